@@ -1,0 +1,8 @@
+namespace BriviNex.MqttNet.Internal;
+
+/// <summary>
+/// This namespace contains internal classes used by BriviNex.
+/// </summary>
+internal class NamespaceDoc
+{
+}

@@ -1,0 +1,12 @@
+using System.Runtime.CompilerServices;
+using BriviNex.BaseLib;
+
+namespace BriviNex.EasyOpc.UA.DataTypeModel
+{
+    /// <summary>
+    /// Irrelevant class whose sole purpose is to host namespace documentation.
+    /// </summary>
+    internal class NamespaceDoc
+    {
+    }
+}

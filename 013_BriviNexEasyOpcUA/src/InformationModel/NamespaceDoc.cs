@@ -1,0 +1,9 @@
+namespace BriviNex.EasyOpc.UA.InformationModel
+{
+    /// <summary>
+    /// Namespace documentation class.
+    /// </summary>
+    internal class NamespaceDoc
+    {
+    }
+}

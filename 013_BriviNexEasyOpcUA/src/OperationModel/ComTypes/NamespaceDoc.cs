@@ -1,0 +1,9 @@
+namespace BriviNex.EasyOpc.UA.OperationModel.ComTypes;
+
+/// <summary>
+/// This class only marks the namespace for documentation.
+/// </summary>
+internal class NamespaceDoc
+{
+        // Namespace = BriviNex.EasyOpc.UA.OperationModel.ComTypes
+}

@@ -1,0 +1,11 @@
+using BriviNex.BaseLib.DesignTime;
+
+namespace BriviNex.EasyOpc.UA.OperationModel.Implementation;
+
+/// <summary>
+/// This class only marks the namespace for documentation.
+/// </summary>
+internal class NamespaceDoc
+{
+        // Namespace = UA.OperationModel.Implementation
+}

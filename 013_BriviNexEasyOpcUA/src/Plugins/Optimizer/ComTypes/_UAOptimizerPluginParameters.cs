@@ -1,0 +1,104 @@
+namespace BriviNex.EasyOpc.UA.Plugins.Optimizer.ComTypes
+{
+#region Using Directives
+
+using System;
+using System.ComponentModel;
+using System.Runtime.InteropServices;
+using JetBrains.Annotations;
+using BriviNex.BaseLib.Annotations;
+using BriviNex.BaseLib.ComTypes;
+
+#endregion
+
+/// <summary>
+/// Contains parameters for OPC-UA Optimizer plug-in.
+/// </summary>
+[Description("Contains parameters for OPC-UA Optimizer plug-in.")]
+[Guid("C7CD4419-5C6D-46F6-9A9E-200C24B6B142")]
+[ComVisible(true)]
+[InterfaceKind(ComInterfaceKind.InterfaceIsIUnknown)]
+[InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
+[MembersFrom(typeof(_Parameters))]
+[CLSCompliant(false)]
+public interface _UAOptimizerPluginParameters
+{
+    /// <summary>
+    /// Returns a string that represents the current object.
+    /// </summary>
+    [Description("Returns a string that represents the current object.")]
+    [NotNull]
+    string ToString();
+
+    /// <summary>
+    /// Determines whether the specified object is equal to the current object.
+    /// </summary>
+    /// <param name="obj">The object to compare with the current object.</param>
+    [Description("Determines whether the specified object is equal to the current object.")]
+    bool Equals([CanBeNull] object? obj);
+
+    /// <summary>
+    /// Returns a hash code for the current object.
+    /// </summary>
+    [Description("Returns a hash code for the current object.")]
+    int GetHashCode();
+
+    /// <summary>
+    /// Gets the Type of the current instance.
+    /// </summary>
+    [Description("Gets the Type of the current instance.")]
+    [CanBeNull]
+    [ThrowsNothing]
+    Type? GetType();
+
+    /// <summary>
+    /// The display string for the current object.
+    /// </summary>
+    [CanBeNull]
+    [DispId(0)]
+    [ImplementedThrough(typeof(object), "ToString")]
+    string? DisplayString
+    {
+        // DisplayString has DispId 0, so COM clients use it as the default member of these
+        // parameters.
+        [Description("The display string for the current object.")]
+        get;
+    }
+
+    /// <summary>
+    /// Creates a new object that is a copy of the current instance.
+    /// </summary>
+    [Description("Creates a new object that is a copy of the current instance.")]
+    [NotNull]
+    object Clone();
+
+    /// <summary>
+    /// A symbolic name of the current parameter combination if it has a standard name.
+    /// Empty otherwise.
+    /// </summary>
+    [NotNull]
+    string StandardName
+    {
+        // StandardName is empty when the current settings match no standard combination, and
+        // reading it never throws.
+        [Description("A symbolic name of the current parameter combination if it has a standard name. Empty otherwise.")]
+        [ThrowsNothing]
+        get;
+        // Assigning a name that is not a standard one throws ArgumentException; null is accepted.
+        [param:CanBeNull]
+        [Throws(typeof(ArgumentException))]
+        set;
+    }
+
+    /// <summary>
+    /// Determines whether request merging is enabled.
+    /// </summary>
+    bool EnableRequestMerging
+    {
+        // This switch turns request merging on or off for the optimizer plug-in.
+        [Description("Determines whether request merging is enabled.")]
+        get;
+        set;
+    }
+}
+}

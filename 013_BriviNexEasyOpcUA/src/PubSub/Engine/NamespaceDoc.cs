@@ -1,0 +1,6 @@
+namespace BriviNex.EasyOpc.UA.PubSub.Engine;
+
+/// <exclude/>
+internal class NamespaceDoc
+{
+} // class NamespaceDoc

@@ -1,0 +1,6 @@
+namespace BriviNex.EasyOpc.UA.PubSub.Extensions;
+
+/// <exclude/>
+internal class NamespaceDoc
+{
+} // class NamespaceDoc

@@ -1,0 +1,102 @@
+using System;
+using System.ComponentModel;
+using System.Runtime.InteropServices;
+using JetBrains.Annotations;
+using BriviNex.BaseLib.Annotations;
+using BriviNex.BaseLib.Collections.ComTypes;
+
+namespace BriviNex.EasyOpc.AlarmsAndEvents.AddressSpace.ComTypes
+{
+
+/// <summary>
+/// A collection of category elements (AECategoryElement), keyed by their Category Ids.
+/// </summary>
+/// <exclude/>
+[CLSCompliant(false)]
+[Description("A collection of category elements (AECategoryElement), keyed by their Category Ids.")]
+[ComVisible(true)]
+[Guid("9C7E1ABA-3EB2-4054-AF70-B9DE0DEFC449")]
+[InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
+[MembersFrom(typeof(System.ICloneable))]
+[KeyedCollection(typeof(int), typeof(AECategoryElement))]
+[Collection(typeof(AECategoryElement))]
+[InterfaceKind(ComInterfaceKind.Collection, AllowWiderInputs = true)]
+public interface _AECategoryElementCollection
+{
+    /// <summary>
+    /// The object members below are repeated so that COM clients of this IUnknown collection can
+    /// call them.
+    /// </summary>
+    [CanBeNull]
+    [Description("Returns a string that represents the current object.")]
+    string ToString();
+
+    [Description("Determines whether the specified object is equal to the current object.")]
+    bool Equals([CanBeNull] object obj);
+
+    [Description("Returns a hash code for the current object.")]
+    int GetHashCode();
+
+    [CanBeNull]
+    [Description("Gets the Type of the current instance.")]
+    [ThrowsNothing]
+    Type GetType();
+
+    /// <summary>
+    /// The copy is returned as object for COM and is never null.
+    /// </summary>
+    [NotNull]
+    [Description("Creates a new object that is a copy of the current instance.")]
+    object Clone();
+
+    /// <summary>
+    /// This indexer is keyed by CategoryId, not by position. It is declared never to return null.
+    /// </summary>
+    [NotNull]
+    AECategoryElement this[int key] {
+        [Description("Gets the element with the specified key.")] get;
+    }
+
+    /// <summary>
+    /// On an empty collection this is 0.
+    /// </summary>
+    int Count {
+        [Description("Gets the number of elements actually contained in the collection.")] get;
+    }
+
+    [NotNull]
+    [Description("Returns an enumerator that iterates through a collection.")]
+    System.Collections.IEnumerator GetEnumerator();
+
+    /// <summary>
+    /// Add takes object so that COM callers can pass wider types. The key is the element's
+    /// CategoryId.
+    /// </summary>
+    [Description("Adds an object to the end of the collection.")]
+    void Add([NotNull] object item);
+
+    [Description("Removes all elements from the collection.")]
+    void Clear();
+
+    /// <summary>
+    /// Call Contains before the indexer when a category id may be absent.
+    /// </summary>
+    [Description("Determines whether the collection contains an element with the specified key.")]
+    bool Contains(int key);
+
+    /// <summary>
+    /// Remove returns false for an absent key rather than throwing.
+    /// </summary>
+    [Description("Removes the element with the specified key from the collection.")]
+    bool Remove(int key);
+
+    /// <summary>
+    /// ToList returns a list with no null entries, for COM callers.
+    /// </summary>
+    [NotNull]
+    [ElementsNotNull]
+    [Description("Creates a list from a keyed collection.")]
+    _ElasticVector ToList();
+} // _AECategoryElementCollection
+
+} // namespace BriviNex.EasyOpc.AlarmsAndEvents.AddressSpace.ComTypes

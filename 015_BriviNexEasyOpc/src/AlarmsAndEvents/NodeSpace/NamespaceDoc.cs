@@ -1,0 +1,11 @@
+#region Namespace
+
+namespace BriviNex.EasyOpc.AlarmsAndEvents.NodeSpace
+{
+    /// <exclude/>
+    internal class NamespaceDoc
+    {
+    }
+}
+
+#endregion

@@ -1,0 +1,11 @@
+#region Namespace
+
+namespace BriviNex.EasyOpc.AlarmsAndEvents.OperationModel.ComTypes
+{
+    /// <exclude/>
+    internal class NamespaceDoc
+    {
+    }
+}
+
+#endregion

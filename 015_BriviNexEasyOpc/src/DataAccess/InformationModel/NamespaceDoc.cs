@@ -1,0 +1,7 @@
+namespace BriviNex.EasyOpc.DataAccess.InformationModel
+{
+	/// <exclude />
+	class NamespaceDoc
+	{
+	}
+}

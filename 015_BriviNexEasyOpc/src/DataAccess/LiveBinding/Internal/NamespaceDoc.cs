@@ -1,0 +1,7 @@
+namespace BriviNex.EasyOpc.DataAccess.LiveBinding.Internal
+{
+    /// <summary>
+    /// Internal objects.
+    /// </summary>
+    internal class NamespaceDoc { }
+}

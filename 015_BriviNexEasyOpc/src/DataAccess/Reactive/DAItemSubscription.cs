@@ -1,0 +1,72 @@
+using System;
+using System.Collections.Generic;
+using JetBrains.Annotations;
+
+using BriviNex.EasyOpc.DataAccess.Generic;
+
+namespace BriviNex.EasyOpc.DataAccess.Reactive
+{
+    /// <summary>
+    /// One item subscription.
+    /// </summary>
+    internal class DAItemSubscription<TValue> : IDisposable
+    {
+        /// <summary>
+        /// Holds the client and handles so that disposing can unsubscribe exactly the items this
+        /// subscription created, then complete the observer.
+        /// </summary>
+        public DAItemSubscription([NotNull] DAClientReactive reactive, [NotNull] IEasyDAClient client,
+            [NotNull] IObserver<EasyDAItemChangedEventArgs<TValue>> observer, [NotNull] IEnumerable<int> handles)
+        {
+            Reactive = reactive;
+            Client = client;
+            Observer = observer;
+            Handles = handles;
+        }
+
+        [NotNull]
+        public IEasyDAClient Client { get; }
+
+        [NotNull]
+        public IEnumerable<int> Handles { get; }
+
+        [NotNull]
+        public IObserver<EasyDAItemChangedEventArgs<TValue>> Observer { get; }
+
+        [NotNull]
+        public DAClientReactive Reactive { get; }
+
+        protected virtual void Dispose(bool disposing)
+        {
+            // Guards against a second unsubscribe and a second OnCompleted when Dispose is called
+            // more than once.
+            if (!_disposed)
+            {
+                Client.UnsubscribeMultipleItems(Handles);
+                Observer.OnCompleted();
+                _disposed = true;
+            }
+        }
+
+        private bool _disposed;
+
+        ~DAItemSubscription()
+        {
+            // Runs the same unsubscribe from the finalizer, so items are released even when the
+            // caller never disposes.
+            Dispose(false);
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+            // Once disposed explicitly, the finalizer has nothing left to do.
+            GC.SuppressFinalize(this);
+        }
+
+        [UsedImplicitly]
+        private void ObjectInvariant()
+        {
+        }
+    }
+}

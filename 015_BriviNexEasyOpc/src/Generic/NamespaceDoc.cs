@@ -1,0 +1,9 @@
+namespace BriviNex.EasyOpc.Generic
+{
+
+    /// <summary>
+    /// Documentation of the namespace only.
+    /// </summary>
+    internal class NamespaceDoc
+    { }
+}

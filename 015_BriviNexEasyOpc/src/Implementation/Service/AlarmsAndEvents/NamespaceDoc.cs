@@ -1,0 +1,10 @@
+namespace BriviNex.EasyOpc.Implementation.Service.AlarmsAndEvents
+{
+	/// <summary>
+	/// Holds documentation for this namespace; it has no members.
+	/// </summary>
+	internal class NamespaceDoc
+	{
+	} // class NamespaceDoc
+
+} // namespace BriviNex.EasyOpc.Implementation.Service.AlarmsAndEvents

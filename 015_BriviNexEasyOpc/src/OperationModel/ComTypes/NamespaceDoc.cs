@@ -1,0 +1,13 @@
+using JetBrains.Annotations;
+
+namespace BriviNex.EasyOpc.OperationModel.ComTypes
+{
+    /// <summary>
+    /// Exists only to carry namespace documentation; UsedImplicitly keeps analyzers from reporting
+    /// it as unused.
+    /// </summary>
+    [UsedImplicitly]
+    class NamespaceDoc
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace BriviNex.BaseLib.Configuration.Internal;
+
+/// <summary>
+/// Dynamic configuration.
+/// </summary>
+internal class NamespaceDoc
+{
+}

@@ -1,0 +1,8 @@
+namespace BriviNex.BaseLib.Configuration;
+
+/// <summary>
+/// Dynamic configuration.
+/// </summary>
+internal class NamespaceDoc
+{
+}

@@ -1,0 +1,11 @@
+namespace BriviNex.BaseLib.Connectivity
+{
+
+/// <summary>
+/// Contains types that describe connectivities.
+/// </summary>
+internal class NamespaceDoc
+{
+}
+
+} // namespace BriviNex.BaseLib.Connectivity

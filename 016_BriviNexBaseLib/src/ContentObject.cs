@@ -1,0 +1,40 @@
+using System.Collections.Generic;
+using System.Diagnostics.Contracts;
+
+using JetBrains.Annotations;
+
+namespace BriviNex.BaseLib
+{
+    [System.CLSCompliant(true)]
+    [System.Runtime.InteropServices.ComVisible(false)]
+    [System.Diagnostics.CodeAnalysis.SuppressMessage("ReSharper", "AutoPropertyCanBeMadeGetOnly.Local")]
+    public abstract class ContentObject<TData> : IContent
+    {
+        public abstract ISet<string> MediaTypes { get; }
+
+        /// <summary>
+        /// Gets the piece of the content.
+        /// </summary>
+        /// <param name="mediaType">The content type.</param>
+        /// <param name="rendering">An object that is a "rendering" or "view" of the content.</param>
+        public abstract object GetMedia(string mediaType, object rendering);
+
+        /// <summary>
+        /// Represents the native data.
+        /// </summary>
+        [NotNull]
+        public TData Data { get; private set; }
+
+
+        /// <summary>
+        /// Under runtime contract checking this invariant is checked after each public member.
+        /// </summary>
+        [System.Diagnostics.Contracts.ContractInvariantMethod]
+        protected virtual void ObjectInvariant()
+        {
+            // Data must never be null. Because its setter is private, derived classes cannot
+            // assign it.
+            Contract.Invariant(Data != null);
+        }
+    }
+}

@@ -1,0 +1,300 @@
+namespace BriviNex.BaseLib
+{
+    #region Using directives
+
+    using System;
+    using System.Collections.Generic;
+    using System.Diagnostics.CodeAnalysis;
+    using System.Diagnostics.Contracts;
+    using System.Linq;
+    using System.Reflection;
+    using System.Runtime.InteropServices;
+    using JetBrains.Annotations;
+    using BriviNex.BaseLib.Extensions;
+
+    #endregion
+
+    /// <summary>
+    /// Provides named values from a class type.
+    /// </summary>
+    /// <remarks>
+    /// <para>
+    /// This class provides named values of public, static fields defined in the provided class type.
+    /// </para>
+    /// </remarks>
+    [ComVisible(false)]
+    [SuppressMessage("ReSharper", "AutoPropertyCanBeMadeGetOnly.Local")]
+    public sealed partial class EnumNamedValues : INamedValues
+    {
+        #region Construction
+
+        /// <summary>
+        /// Initializes a new instance of the
+        ///   <see cref="EnumNamedValues"/>
+        ///   class.
+        /// </summary>
+        /// <param name="providingType">Type of the provider.</param>
+        /// <exception cref="ArgumentNullException">
+        /// <para><paramref name="providingType"/> is a <see langword="null"/> reference.</para>
+        /// </exception>
+        public EnumNamedValues([NotNull] Type providingType)
+        {
+            // The null check comes before the guard flag is raised, so a rejected argument leaves
+            // the instance untouched and no invariant check runs.
+            if (providingType == null)
+                throw new ArgumentNullException(nameof(providingType));
+            bool inInvariantMethodOriginal = _inInvariantMethod;
+            // The guard flag is raised while fields are still being set, so the ProvidingType
+            // setter skips its assertion and no invariant check fires on a half-built instance.
+            _inInvariantMethod = true;
+            // The lock object is created before anything else so the lazy dictionary and
+            // reflection getters always have a non-null object to lock on.
+            _serialize = new object();
+            ProvidingType = providingType;
+            _inInvariantMethod = inInvariantMethodOriginal;
+            // Runs only after the flag is restored; by then both _serialize and _providingType are
+            // set, so both assertions hold.
+            CheckInvariant();
+        }
+
+        #endregion
+
+        #region Public properties
+
+        /// <summary>
+        /// Returns the type of the class that provides the named values.
+        /// </summary>
+        /// <value>
+        /// A type that provides the named values in this instance.
+        /// </value>
+        [NotNull]
+        public Type ProvidingType
+        {
+            get
+            {
+                Type result = _providingType;
+                // Assertions are skipped while the guard flag is raised, which lets construction
+                // and invariant checks read the field before it is known to be set.
+                if (!_inInvariantMethod)
+                {
+                    Contract.Assert(result != null, "ProvidingType != null");
+                }
+                return result;
+            }
+
+            private set
+            {
+                if (!_inInvariantMethod)
+                {
+                    Contract.Assert(value != null, "ProvidingType != null");
+                }
+                _providingType = value;
+                if (!_inInvariantMethod)
+                {
+                    
+                }
+            }
+        }
+
+        #endregion
+
+        #region Public methods
+
+        /// <summary>
+        /// Attempts to find the value corresponding to the specified name. If successful, it returns <see langword="true" />
+        /// and the value. Otherwise, <see langword="false" /> is returned.
+        /// </summary>
+        /// <param name="name">The name.</param>
+        /// <param name="value">The value.</param>
+        /// <returns>
+        /// <see langword="true" /> if the operation was successful; otherwise <see langword="false" />.
+        /// </returns>
+        /// <exception cref="ArgumentNullException">
+        /// <para><paramref name="name"/> is a <see langword="null"/> reference.</para>
+        /// </exception>
+        public bool FindValue([NotNull] string name, out object value)
+        {
+            if (name == null)
+                throw new ArgumentNullException(nameof(name));
+            bool result;
+            bool inInvariantMethodOriginal = _inInvariantMethod;
+            _inInvariantMethod = true;
+            // The lookup reads the type directly on every call and does not use the cached
+            // dictionaries or field list below.
+            result = ProvidingType.TryGetStaticFieldValue(name, out value);
+            // The flag is restored to its saved value, not cleared, so a call nested inside
+            // another guarded section leaves the outer section still guarded.
+            _inInvariantMethod = inInvariantMethodOriginal;
+            CheckInvariant();
+            return result;
+        }
+
+        #endregion
+
+        #region Private methods
+
+        /// <summary>
+        /// Gets the name to value dictionary.
+        /// </summary>
+        /// <returns>Name to value dictionary.</returns>
+        [NotNull]
+        private Dictionary<object, string> NameDictionary
+        {
+            get
+            {
+                Dictionary<object, string> result;
+                // All lazy caches share one lock, so two threads never build the same dictionary
+                // twice or see a half-filled one.
+                lock (_serialize)
+                {
+                    if (_nameDictionary == null)
+                    {
+                        // Non-obsolete names; the value that maps to null is kept apart in
+                        // _nullName, since a dictionary key cannot be null.
+                        RetrieveNames(FieldInfos, false, out _nameDictionary, out _nullName);
+                    }
+                    result = _nameDictionary;
+                }
+                Contract.Assert(result != null);
+                return result;
+            }
+        }
+
+
+        /// <summary>
+        /// Gets the obsolete name dictionary.
+        /// </summary>
+        /// <returns>Obsolete name dictionary.</returns>
+        [NotNull]
+        private Dictionary<object, string> ObsoleteNameDictionary
+        {
+            get
+            {
+                Dictionary<object, string> result;
+                lock (_serialize)
+                {
+                    if (_obsoleteNameDictionary == null)
+                    {
+                        // Same fields as NameDictionary but with the obsolete flag set, cached
+                        // separately so each set is built at most once.
+                        RetrieveNames(FieldInfos, true, out _obsoleteNameDictionary, out _obsoleteNullName);
+                    }
+                    result = _obsoleteNameDictionary;
+                }
+                Contract.Assert(result != null);
+                return result;
+            }
+        }
+
+
+        /// <summary>
+        /// Gets the field infos.
+        /// </summary>
+        /// <returns>Field infos.</returns>
+        [NotNull]
+        private IEnumerable<FieldInfo> FieldInfos
+        {
+            get
+            {
+                IEnumerable<FieldInfo> result;
+                lock (_serialize)
+                {
+                    if (_fieldInfos == null)
+                    {
+                        // Only public static fields are read; instance and non-public fields never
+                        // become named values.
+                        _fieldInfos = ProvidingType.GetFields(BindingFlags.Static | BindingFlags.Public);
+                        Contract.Assume(_fieldInfos != null);
+                    }
+                    result = _fieldInfos;
+                }
+                Contract.Assert(result != null);
+                return result;
+            }
+        }
+
+        #endregion
+
+        #region Private fields
+
+        /// <summary>
+        /// The field backing <see cref="ProvidingType" />.
+        /// </summary>
+        [CanBeNull]
+        private Type _providingType;
+
+        /// <summary>
+        /// The name dictionary.
+        /// </summary>
+        [CanBeNull]
+        private Dictionary<object, string> _nameDictionary;
+
+        /// <summary>
+        /// The null name.
+        /// </summary>
+        [CanBeNull]
+        private string _nullName;
+
+        /// <summary>
+        /// The obsolete name dictionary.
+        /// </summary>
+        [CanBeNull]
+        private Dictionary<object, string> _obsoleteNameDictionary;
+
+        /// <summary>
+        /// The obsolete null name.
+        /// </summary>
+        [CanBeNull]
+        private string _obsoleteNullName;
+
+        /// <summary>
+        /// The field infos.
+        /// </summary>
+        [CanBeNull]
+        private FieldInfo[] _fieldInfos;
+
+        /// <summary>
+        /// The serialize.
+        /// </summary>
+        [NotNull]
+        private readonly object _serialize;
+
+        #endregion
+
+        #region Contract-required boilerplate
+
+        /// <summary>
+        /// Invariant method required by Code Contracts.
+        /// </summary>
+        [ContractInvariantMethod]
+        protected void CheckInvariant()
+        {
+            // Re-entrancy guard: an assertion that reads a guarded property cannot recurse back
+            // into this check.
+            if (!_inInvariantMethod)
+            {
+                _inInvariantMethod = true;
+                try
+                {
+                    Contract.Assert(_serialize != null, "_serialize != null");
+                    Contract.Assert(_providingType != null, "ProvidingType != null");
+                }
+                finally
+                {
+                    // Cleared in finally so a failed assertion does not leave the instance
+                    // permanently skipping its checks.
+                    _inInvariantMethod = false;
+                }
+            }
+        }
+
+        #endregion
+
+        /// <summary>
+        /// Hidden from the debugger so inspecting the object does not show this internal guard
+        /// state.
+        /// </summary>
+        [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+        private bool _inInvariantMethod = false;
+    }
+}

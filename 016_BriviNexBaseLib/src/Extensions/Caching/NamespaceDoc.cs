@@ -1,0 +1,6 @@
+namespace BriviNex.BaseLib.Extensions.Caching;
+
+/// <summary/>
+internal class NamespaceDoc
+{
+}

@@ -1,0 +1,6 @@
+namespace BriviNex.BaseLib.Extensions.Configuration;
+
+/// <summary/>
+internal class NamespaceDoc
+{
+}

@@ -1,0 +1,6 @@
+namespace BriviNex.BaseLib.Extensions.DependencyInjection;
+
+/// <summary/>
+internal class NamespaceDoc
+{
+}

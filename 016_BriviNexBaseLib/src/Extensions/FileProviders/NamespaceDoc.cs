@@ -1,0 +1,9 @@
+namespace BriviNex.BaseLib.Extensions.FileProviders
+{
+/// <summary>
+/// Holds the documentation of the namespace.
+/// </summary>
+internal class NamespaceDoc
+{
+}
+}

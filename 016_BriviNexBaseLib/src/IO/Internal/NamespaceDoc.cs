@@ -1,0 +1,9 @@
+namespace BriviNex.BaseLib.IO.Internal;
+
+/// <summary>
+/// NamespaceDoc.
+/// </summary>
+/// <exclude/>
+internal class NamespaceDoc
+{
+}

@@ -1,0 +1,185 @@
+using System;
+using System.ComponentModel;
+using System.Runtime.InteropServices;
+using JetBrains.Annotations;
+using BriviNex.BaseLib.Annotations;
+using BriviNex.BaseLib.Testing;
+
+namespace BriviNex.BaseLib.IdentityModel.User.ComTypes;
+
+#region // File summary
+
+// Summary:
+//     Exposes the .NET Framework AnonymousTokenInfo class to unmanaged code through
+//     COM interoperability.
+//
+// If you make changes in this interface, you need to:    Make same type changes in AnonymousTokenInfo.
+//
+
+#endregion
+
+/// <summary>
+/// An anonymous token info.
+/// </summary>
+
+[CLSCompliant(false)]
+[ComVisible(true)]
+[Description("An anonymous token info.")]
+[Guid("46F3C283-8B4C-408E-8CC9-F2AFA1F20C5C")]
+[InterfaceKind(ComInterfaceKind.Object)]
+[InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
+[MembersFrom(typeof(_TokenInfo))]
+public interface _AnonymousTokenInfo
+{
+	/// <summary>
+	/// Returns a string that represents the current object.
+	/// </summary>
+
+	[CanBeNull]
+	[Description("Returns a string that represents the current object.")]
+	string ToString();
+
+	/// <summary>
+	/// Determines whether the specified object is equal to the current object.
+	/// </summary>
+
+	[Description("Determines whether the specified object is equal to the current object.")]
+	bool Equals([CanBeNull] object obj);
+
+	/// <summary>
+	/// Returns a hash code for the current object.
+	/// </summary>
+
+	[Description("Returns a hash code for the current object.")]
+	int GetHashCode();
+
+	/// <summary>
+	/// Gets the Type of the current instance.
+	/// </summary>
+
+	[CanBeNull]
+	[Description("Gets the Type of the current instance.")]
+	[ThrowsNothing]
+	Type GetType();
+
+	/// <summary>
+	/// The display string for the current object.
+	/// </summary>
+
+	[CanBeNull]
+	[DispId(0)]
+	[ImplementedThrough(typeof(object), nameof(ToString))]
+	string DisplayString
+	{
+		// The interface is IUnknown-based, so COM clients bind to members by their order here.
+		// Keep the order and make the same change in AnonymousTokenInfo. DispId(0) makes this the
+		// default member. Its value comes from ToString, so it can be null.
+		[Description("The display string for the current object.")]
+		get;
+	}
+
+	/// <summary>
+	/// Creates a new object that is a copy of the current instance.
+	/// </summary>
+
+	[NotNull]
+	[Description("Creates a new object that is a copy of the current instance.")]
+	object Clone();
+
+	/// <summary>
+	/// A symbolic name of the current parameter combination if it has a standard name.
+	/// Empty otherwise.
+	/// </summary>
+
+	[NotNull]
+	string StandardName
+	{
+		// Never throws and never returns null. An empty string means the current parameters have
+		// no standard name.
+		[Description("A symbolic name of the current parameter combination if it has a standard name. Empty otherwise.")]
+		[ThrowsNothing]
+		get;
+
+		// Null is accepted. A name that is rejected raises ArgumentException.
+		[param: CanBeNull]
+		[Throws(typeof(ArgumentException))]
+		set;
+	}
+
+	/// <summary>
+	/// Determines whether this token represents an anonymous user token.
+	/// </summary>
+
+	bool IsAnonymous
+	{
+		[Description("Determines whether this token represents an anonymous user token.")]
+		get;
+	}
+
+	/// <summary>
+	/// Determines whether the token info is (sufficiently) configured.
+	/// </summary>
+
+	bool IsConfigured
+	{
+		[Description("Determines whether the token info is (sufficiently) configured.")]
+		get;
+	}
+
+	/// <summary>
+	/// The URI string of a token profile of this token info.
+	/// </summary>
+
+	[NotNull]
+	[DisplayName("Token Profile URI String")]
+	[InvalidValue(null, typeof(ArgumentNullException))]
+	string TokenProfileUriString
+	{
+		[Description("The URI string of a token profile of this token info.")]
+		get;
+	}
+
+	/// <summary>
+	/// Deconfigures the token info.
+	/// </summary>
+
+	[Description("Deconfigures the token info.")]
+	void Deconfigure();
+
+	/// <summary>
+	/// Determines whether this token info can be used with a given token info policy.
+	/// </summary>
+
+	[Description("Determines whether this token info can be used with a given token info policy.")]
+	bool IsApplicable([NotNull] object tokenInfoPolicy);
+
+	/// <summary>
+	/// Determines whether the anonymous token info is enabled.
+	/// </summary>
+
+	[Category("Classification")]
+	[DisplayName("Is Enabled")]
+	[DefaultValue(true)]
+	bool IsEnabled
+	{
+		// DefaultValue(true) is only component metadata for designers and serializers. It does not
+		// set the property itself.
+		[Description("Determines whether the anonymous token info is enabled.")]
+		get;
+
+		set;
+	}
+
+	/// <summary>
+	/// Determines whether this anonymous token info is a null token info.
+	/// </summary>
+
+	bool IsNull
+	{
+		// A null token info is still a live object. Test this property instead of comparing the
+		// reference with null.
+		[Description("Determines whether this anonymous token info is a null token info.")]
+		get;
+	}
+
+}

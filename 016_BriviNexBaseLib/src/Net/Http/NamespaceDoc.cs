@@ -1,0 +1,9 @@
+namespace BriviNex.BaseLib.Net.Http
+{
+    /// <summary>
+    /// Types for dealing with network protocols
+    /// </summary>
+    internal class NamespaceDoc
+    {
+    }
+}

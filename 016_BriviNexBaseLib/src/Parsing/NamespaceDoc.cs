@@ -1,0 +1,9 @@
+namespace BriviNex.BaseLib.Parsing
+{
+	/// <summary>
+	/// Parser management and grammar interpretation.
+	/// </summary>
+	internal class NamespaceDoc
+	{
+	}
+}

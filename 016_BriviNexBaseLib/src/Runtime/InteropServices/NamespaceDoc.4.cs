@@ -1,0 +1,6 @@
+namespace BriviNex.BaseLib.Runtime.InteropServices
+{
+    namespace Design
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace BriviNex.BaseLib.Xml.Collections.ComTypes
+{
+    /// <summary>
+    ///    Namespace documentation only.
+    /// </summary>
+    // ReSharper disable once ClassNeverInstantiated.Local
+    internal class NamespaceDoc;
+}

@@ -1,0 +1,9 @@
+// ReSharper disable once CheckNamespace
+namespace BriviNex.BaseLib.Aliasing.Internal.Extensions;
+
+/// <content>
+/// Provides documentation for this namespace.
+/// </content>
+internal class NamespaceDoc
+{
+}

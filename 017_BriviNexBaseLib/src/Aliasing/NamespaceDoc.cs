@@ -1,0 +1,10 @@
+using System.Runtime.CompilerServices;
+
+namespace BriviNex.BaseLib.Aliasing
+{
+    // ReSharper disable once HollowTypeName
+    internal class NamespaceDoc
+    {
+        // This is placed here to fix Ctrl+W, F1 when focus is on the namespace name. Do not remove.
+    }
+}

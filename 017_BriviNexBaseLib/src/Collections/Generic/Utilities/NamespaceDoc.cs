@@ -1,0 +1,8 @@
+namespace BriviNex.BaseLib.Collections.Generic.Utilities;
+
+/// <summary>
+/// Utility classes for internal use by <b>BriviNex.BaseLib</b> only. This namespace is not meant for general usage.
+/// </summary>
+internal class NamespaceDoc
+{
+}

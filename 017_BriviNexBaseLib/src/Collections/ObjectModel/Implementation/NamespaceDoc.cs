@@ -1,0 +1,11 @@
+using System.Runtime.CompilerServices;
+
+namespace BriviNex.BaseLib.Collections.ObjectModel.Implementation
+{
+    /// <summary>
+    /// Empty type that carries namespace documentation only.
+    /// </summary>
+    internal class NamespaceDoc
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace BriviNex.BaseLib.ComponentModel;
+
+/// <exclude />
+class NamespaceDoc
+{
+}

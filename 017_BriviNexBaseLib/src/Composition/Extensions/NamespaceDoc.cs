@@ -1,0 +1,6 @@
+namespace BriviNex.BaseLib.Composition.Extensions;
+
+/// <exclude />
+class NamespaceDoc
+{
+}

@@ -1,0 +1,6 @@
+namespace BriviNex.BaseLib.Composition.Utilities;
+
+/// <exclude />
+class NamespaceDoc
+{
+}

@@ -1,0 +1,9 @@
+namespace BriviNex.BaseLib.Configuration.Abstract.Internal
+{
+    /// <summary>
+    /// Internal implementation details.
+    /// </summary>
+    internal class NamespaceDoc
+    {
+    }
+}

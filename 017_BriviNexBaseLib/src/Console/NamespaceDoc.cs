@@ -1,0 +1,8 @@
+namespace BriviNex.BaseLib.Console;
+
+/// <summary>
+/// Contains console-related classes and methods.
+/// </summary>
+class NamespaceDoc
+{
+}

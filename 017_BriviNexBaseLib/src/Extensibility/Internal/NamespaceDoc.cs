@@ -1,0 +1,7 @@
+namespace BriviNex.BaseLib.Extensibility.Internal
+{
+    /// <exclude />
+    internal class NamespaceDoc
+    {
+    }
+}

@@ -1,0 +1,11 @@
+namespace BriviNex.BaseLib.Extensions
+{
+
+/// <summary>
+/// Contains extension methods for common types.
+/// </summary>
+internal class NamespaceDoc
+{
+}
+
+}

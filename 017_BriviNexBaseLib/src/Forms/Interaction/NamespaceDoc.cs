@@ -1,0 +1,11 @@
+using JetBrains.Annotations;
+
+namespace BriviNex.BaseLib.Forms.Interaction;
+
+/// <summary>
+///   Contains system independent types for various user interaction technologies.
+/// </summary>
+[UsedImplicitly]
+class NamespaceDoc
+{
+}

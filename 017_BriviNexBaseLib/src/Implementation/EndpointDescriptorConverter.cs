@@ -1,0 +1,28 @@
+using System.ComponentModel;
+using System.Globalization;
+
+namespace BriviNex.BaseLib.Implementation
+{
+
+////////////////////////////////////////////////////////////////////////////////////////////////////
+/// <summary>
+/// Endpoint descriptor converter.
+/// </summary>
+/// <threadsafety static="true" instance="true" />
+////////////////////////////////////////////////////////////////////////////////////////////////////
+
+internal class EndpointDescriptorConverter : ExpandableObjectConverter
+{
+    // ExpandableObjectConverter overrides
+
+    public override object? ConvertFrom(ITypeDescriptorContext? context, CultureInfo? culture,
+        object value)
+    {
+        // An empty string yields a fresh ObjectDescriptor instead of reaching the base conversion.
+        if (value is string { Length: 0 })
+            return new ObjectDescriptor();
+        return base.ConvertFrom(context, culture, value);
+    }
+}
+
+}

@@ -1,0 +1,9 @@
+namespace BriviNex.BaseLib.Internal
+{
+	/// <summary>
+	/// Documentation only.
+	/// </summary>
+	internal class NamespaceDoc
+	{
+	}
+}

@@ -1,0 +1,7 @@
+namespace BriviNex.BaseLib.Net.Sockets
+{
+    // ReSharper disable once UnusedType.Global
+    internal class NamespaceDoc
+    {
+    }
+}

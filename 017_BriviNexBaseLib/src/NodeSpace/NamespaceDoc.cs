@@ -1,0 +1,8 @@
+namespace BriviNex.BaseLib.NodeSpace;
+
+/// <summary>
+/// A namespace documentation class.
+/// </summary>
+class NamespaceDoc
+{
+}

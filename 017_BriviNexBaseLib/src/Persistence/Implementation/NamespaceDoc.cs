@@ -1,0 +1,9 @@
+namespace BriviNex.BaseLib.Persistence.Implementation
+{
+    /// <summary>
+    /// Empty type that carries only the namespace's documentation.
+    /// </summary>
+    internal class NamespaceDoc
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace BriviNex.BaseLib.Reflection;
+
+/// <exclude />
+internal class NamespaceDoc
+{
+}

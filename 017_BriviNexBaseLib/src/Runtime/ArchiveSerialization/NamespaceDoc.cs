@@ -1,0 +1,6 @@
+namespace BriviNex.BaseLib.Runtime.ArchiveSerialization;
+
+/// <exclude />
+internal class NamespaceDoc
+{
+}

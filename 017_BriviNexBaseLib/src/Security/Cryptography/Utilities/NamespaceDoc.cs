@@ -1,0 +1,9 @@
+namespace BriviNex.BaseLib.Security.Cryptography.Utilities
+{
+    /// <summary>
+    /// NamespaceDoc class for BriviNex.BaseLib.Security.Cryptography.Utilities.
+    /// </summary>
+    class NamespaceDoc
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace BriviNex.BaseLib.Security.Principal
+{
+    // This is a trivial class, but its purpose is to host a namespace-level documentation.
+    // ReSharper disable once ClassNeverInstantiated.Local
+    internal class NamespaceDoc
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace BriviNex.BaseLib.Threading.Tasks;
+
+/// <summary>
+/// Contains task and parallel processing utility classes.
+/// </summary>
+internal class NamespaceDoc
+{
+}

@@ -1,0 +1,50 @@
+using System;
+using System.ComponentModel;
+using System.Runtime.InteropServices;
+
+using BriviNex.BaseLib.Annotations;
+using BriviNex.BaseLib.ComponentModel.Internal;
+
+namespace BriviNex.BaseLib.Transfer;
+
+/// <summary>
+/// Argument directions.
+/// </summary>
+[CLSCompliant(true)]
+[ComVisible(false)]
+[DisplayName2("Argument Directions")]
+[Description("Arguments directions.")]
+[Designable(true)]
+[Flags]
+public enum ArgumentDirections
+{
+    /// <summary>
+    /// No direction.
+    /// </summary>
+    [Description("No direction.")]
+    None = 0,
+
+    /// <summary>
+    /// The argument is a result.
+    /// </summary>
+    [Description("The argument is a result.")]
+    Result = (1 << 0),
+
+    /// <summary>
+    /// The arguments is an input.
+    /// </summary>
+    [Description("The arguments is an input.")]
+    Input = (1 << 1),
+
+    /// <summary>
+    /// The argument is an output.
+    /// </summary>
+    [Description("The argument is an output.")]
+    Output = (1 << 2),
+
+    /// <summary>
+    /// The arguments is an input/output.
+    /// </summary>
+    [Description("The arguments is an input/output.")]
+    InputOutput = Input + Output
+}

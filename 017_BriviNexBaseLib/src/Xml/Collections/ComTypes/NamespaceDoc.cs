@@ -1,0 +1,13 @@
+using System.Xml;
+
+namespace BriviNex.BaseLib.Xml.Collections.ComTypes;
+
+#if DOCUMENTATIONONLY
+/// <summary>
+/// COM interfaces.
+/// </summary>
+[System.Reflection.Obfuscation( Exclude = true, ApplyToMembers = false )]
+internal class NamespaceDoc
+{
+}
+#endif

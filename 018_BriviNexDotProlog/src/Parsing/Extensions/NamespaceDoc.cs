@@ -1,0 +1,9 @@
+namespace BriviNex.DotProlog.Parsing.Extensions
+{
+    /// <summary>
+    ///   (Namespace documentation.)
+    /// </summary>
+    internal class NamespaceDoc
+    {
+    }
+}

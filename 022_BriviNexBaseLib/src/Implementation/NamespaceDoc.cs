@@ -1,0 +1,9 @@
+namespace BriviNex.BaseLib.Implementation
+{
+    /// <summary>
+    /// Internally used infrastructure.
+    /// </summary>
+    class NamespaceDoc
+    {
+    }
+}

@@ -1,0 +1,51 @@
+namespace BriviNex.BaseLib.Forms.Browsing.Generalized
+{
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    internal class Resource1 {
+        private static global::System.Resources.ResourceManager resourceMan;
+        private static global::System.Globalization.CultureInfo resourceCulture;
+        
+        [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+        internal Resource1() { }
+        
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static global::System.Resources.ResourceManager ResourceManager {
+            get {
+                if (object.ReferenceEquals(resourceMan, null)) {
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("BriviNex.BaseLib.Forms.Browsing.Generalized.Resource1", typeof(Resource1).Assembly);
+                    resourceMan = temp;
+                }
+                return resourceMan;
+            }
+        }
+        
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static global::System.Globalization.CultureInfo Culture {
+            get {
+                return resourceCulture;
+            }
+            set {
+                resourceCulture = value;
+            }
+        }
+
+        internal static string BrowseControl_EditNode_NodeConflictCaption {
+            get {
+                return ResourceManager.GetString("BrowseControl_EditNode_NodeConflictCaption", resourceCulture);
+            }
+        }
+
+        internal static string BrowseControl_EditNode_NodeConflictText {
+            get {
+                return ResourceManager.GetString("BrowseControl_EditNode_NodeConflictText", resourceCulture);
+            }
+        }
+
+        internal static string EditContextMenuItem_Text {
+            get {
+                return ResourceManager.GetString("EditContextMenuItem_Text", resourceCulture);
+            }
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace BriviNex.BaseLib.Forms.CommandRouting.Runtime
+{
+    /// <summary>
+    /// Runtime library for command routing.
+    /// </summary>
+    internal class NamespaceDoc
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace BriviNex.EasyOpc.Forms.Internal
+{
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    internal class NamespaceDoc
+    {
+    }
+}

@@ -1,0 +1,52 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics.CodeAnalysis;
+using System.Diagnostics.Contracts;
+using System.Runtime.InteropServices;
+using JetBrains.Annotations;
+using CA = BriviNex.BaseLib.Diagnostics.Contracts.ContractAnnotations;
+
+namespace BriviNex.BaseLib.Browsing
+{
+#pragma warning disable 1591 // Missing XML comment for publicly visible type or member
+
+/// <summary>
+/// Carries a set of types held as MatchTypes; all browsing calls are delegated unchanged.
+/// </summary>
+[ComVisible(false)]
+[SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly")]
+[SuppressMessage("ReSharper", "AutoPropertyCanBeMadeGetOnly.Local")]
+public class TypeMatchBrowseable : DelegatingBrowseable
+{
+[CA.RequiresNotNull("baseBrowseable")]
+[CA.RequiresNotNull("matchTypes")]
+[SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly")]
+public TypeMatchBrowseable([NotNull] IBrowseable baseBrowseable, [NotNull] ISet<Type> matchTypes) :
+    base(baseBrowseable)
+{
+    Contract.Requires<ArgumentNullException>(baseBrowseable != null);
+    Contract.Requires<ArgumentNullException>(matchTypes != null);
+
+    MatchTypes = matchTypes;
+}
+
+/// <summary>
+/// The set is stored as given, not copied, so changes by the caller are visible here.
+/// </summary>
+[NotNull]
+public ISet<Type> MatchTypes { get; private set; }
+
+#region Invariant and Object Invariant
+
+[ContractInvariantMethod]
+[UsedImplicitly, SuppressMessage("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+private void ObjectInvariant()
+{
+    Contract.Invariant(MatchTypes != null);
+}
+
+#endregion
+}
+
+#pragma warning restore 1591
+}

@@ -1,0 +1,9 @@
+namespace BriviNex.BaseLib.ComInterop.Internal
+{
+    /// <summary>
+    /// Holds no members.
+    /// </summary>
+    internal class NamespaceDoc
+    {
+    }
+}

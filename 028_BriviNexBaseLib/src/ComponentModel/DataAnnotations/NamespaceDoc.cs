@@ -1,0 +1,9 @@
+namespace BriviNex.BaseLib.ComponentModel.DataAnnotations
+{
+    /// <summary>
+    /// This empty class only holds the documentation for its namespace.
+    /// </summary>
+    internal class NamespaceDoc
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace BriviNex.BaseLib.Composition
+{
+    /// <exclude/>
+    internal class DisposableCompositor : DisposableInterfaceCompositorBase<IDisposable>
+    {
+    }
+}

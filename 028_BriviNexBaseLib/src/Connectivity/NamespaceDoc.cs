@@ -1,0 +1,10 @@
+namespace BriviNex.BaseLib.Connectivity
+{
+    /// <summary>
+    /// Namespace documentation class.
+    /// </summary>
+    /// <exclude/>
+    internal class NamespaceDoc
+    {
+    }
+}

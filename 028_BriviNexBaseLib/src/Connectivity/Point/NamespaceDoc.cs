@@ -1,0 +1,10 @@
+namespace BriviNex.BaseLib.Connectivity.Point
+{
+    /// <summary>
+    /// Namespace documentation class.
+    /// </summary>
+    /// <exclude/>
+    internal class NamespaceDoc
+    {
+    }
+}

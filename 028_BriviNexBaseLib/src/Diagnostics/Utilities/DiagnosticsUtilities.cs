@@ -1,0 +1,48 @@
+using System;
+using System.Collections.Generic;
+using System.Security;
+using System.Runtime.InteropServices;
+using JetBrains.Annotations;
+using BriviNex.BaseLib.Diagnostics.Contracts;
+
+namespace BriviNex.BaseLib.Diagnostics.Utilities
+{
+    /// <summary>
+    /// Provides generic diagnostics methods.
+    /// </summary>
+    [ComVisible(false)]
+    public static class DiagnosticsUtilities
+    {
+        /// <summary>
+        /// Collects the information about the current application.
+        /// </summary>
+        /// <returns>
+        /// A collection of string where <i>name</i> property is a key and <i>value</i> is the value.
+        /// </returns>
+        [NotNull]
+        [SecuritySafeCritical]
+        public static Dictionary<string, string> CollectApplicationInfo()
+        {
+            ContractUtils.EnsuresNotNullResult<Dictionary<string, string>>();
+            var result = new Dictionary<string, string>();
+            result.Add("ProcessUser", SecurityUtilities.CurrentNameAndSid);
+            // GetEntryAssembly returns null when called from unmanaged hosts, and this line would
+            // then throw.
+            result.Add("ProcessFile", System.Reflection.Assembly.GetEntryAssembly().Location);
+            // Pointer size is 8 bytes only in a 64-bit process.
+            result.Add("64BitProcess", (IntPtr.Size == 8).ToBooleanString());
+            result.Add("CLRVersion", AssemblyUtilities.MscorlibFileVersion);
+
+            return result;
+        }
+
+        /// <summary>
+        /// Writes the beep sound to indicate error.
+        /// </summary>
+        public static void ErrorBeep()
+        {
+            // Frequency 1600 Hz, duration 100 ms; the call blocks for that time.
+            Console.Beep(1600, 100);
+        }
+    }
+}

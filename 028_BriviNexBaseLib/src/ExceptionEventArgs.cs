@@ -1,0 +1,68 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+using System.ComponentModel;
+using System.Runtime.InteropServices;
+using JetBrains.Annotations;
+using BriviNex.BaseLib.Annotations;
+using BriviNex.BaseLib.Testing;
+
+namespace BriviNex.BaseLib
+{
+
+/// <summary>
+/// Encapsulates Exception argument of an event related an exception.
+/// </summary>
+[CLSCompliant(true)]
+[ComVisible(false)]
+[Designable]
+[SuppressMessage("BriviNex.VSI", "CX5211:DesignableTypeBaseDesignable")]
+[Tester("BriviNex.UnitTestLib.Testers.DefaultValueDataMemberTester, BriviNex.UnitTestLib, Version=5.50.405.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
+[TypeConverter(typeof(ExpandableObjectConverter))]
+public class ExceptionEventArgs: EventArgs
+{
+
+#region Construction
+
+/// <summary>
+/// Initializes a new instance of the <see cref="ExceptionEventArgs"/> class.
+/// </summary>
+public ExceptionEventArgs([CanBeNull] Exception exception)
+{
+    // Stored once. The property is get-only, so the value never changes after construction.
+    Exception = exception;
+}
+
+#endregion
+
+#region Public Properties
+
+/// <summary>
+/// Gets Exception, which can be null.
+/// </summary>
+[CanBeNull]
+[DefaultValue(null)]
+[Description("Contains the Exception carried by the event arguments.")]
+[SuppressMessage("BriviNex.VSI", "CX5203:PublicPropertiesDesignable")]
+public Exception Exception { get; }
+
+#endregion
+
+#region Framework Members
+
+/// <summary>
+/// Returns a string representation of the object. Used mostly for debugging and tracing.
+/// </summary>
+public override string ToString()
+{
+    // A null exception is allowed here, so a placeholder text keeps ToString from throwing.
+    return
+        Exception != null
+            ? Exception.ToString()
+            : "(no exception)";
+}
+
+#endregion
+
+}
+
+}

@@ -1,0 +1,9 @@
+namespace BriviNex.BaseLib.Execution
+{
+    /// <summary>
+    /// Namespace documentation stub class for Visual Studio.
+    /// </summary>
+    class NamespaceDoc
+    {
+    }
+}

@@ -1,0 +1,65 @@
+using System.ComponentModel;
+using System.Runtime.InteropServices;
+using System.Diagnostics.CodeAnalysis;
+
+namespace BriviNex.BaseLib.Instrumentation
+{
+    /// <summary>
+    /// Specifies the type of a log entry.
+    /// </summary>
+    /// 
+    /// <remarks>
+    /// These values are used by the logging infrastructure of the .NET Framework and BriviNex.
+    /// </remarks>
+    /// <seealso cref="LogEntryEventArgs"/>
+    [SuppressMessage("Microsoft.Design", "CA1027:MarkEnumsWithFlags")]
+    [ComVisible(true)]
+    [Description("Specifies the type of a log entry.")]
+    [Guid("2A8CCD3B-A4E7-4B00-84BA-70A01B5F6085")]
+    public enum LogEntryType
+    {
+        /// <summary>
+        /// None.
+        /// </summary>
+        [Description("None.")]
+        None = 0,
+
+        /// <summary>
+        /// An error. This indicates a significant problem the user should know about;
+        /// usually a loss of functionality or data.
+        /// </summary>
+        [Description("An error. This indicates a significant problem the user should know about;" +
+                     " usually a loss of functionality or data.")]
+        Error = 0x1,
+
+        /// <summary>
+        /// A warning. This indicates a problem that is not immediately significant, but that may signify conditions
+        /// that could cause future problems.
+        /// </summary>
+        [Description("A warning. This indicates a problem that is not immediately significant, but that may" +
+                     " signify conditions that could cause future problems.")]
+        Warning = 0x2,
+
+        /// <summary>
+        /// An information. This indicates a significant, successful operation.
+        /// </summary>
+        [Description("An information. This indicates a significant, successful operation.")]
+        Information = 0x4,
+
+        /// <summary>
+        /// A success audit. Security: An indication that occurs when an audited access attempt is
+        /// successful; for example, logging on successfully.
+        /// </summary>
+        [Description("A success audit. Security: An indication that occurs when an audited access" +
+                     " attempt is successful; for example, logging on successfully.")]
+        SuccessAudit = 0x8,
+
+        /// <summary>
+        /// A failure audit. Security: An indication that occurs when an audited
+        /// access attempt fails; for example, a failed attempt to open a file.
+        /// </summary>
+        [Description("A failure audit. Security: An indication that occurs when an audited" +
+                     " access attempt fails; for example, a failed attempt to open a file.")]
+        FailureAudit = 0x10,
+    }
+}

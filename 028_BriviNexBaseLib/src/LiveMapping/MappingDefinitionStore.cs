@@ -1,0 +1,25 @@
+namespace BriviNex.BaseLib.LiveMapping
+{
+    using System;
+
+    using JetBrains.Annotations;
+
+    using BriviNex.BaseLib.Diagnostics.Contracts;
+
+    internal static class MappingDefinitionStore
+    {
+        /// <summary>
+        /// A null result means no definition was loaded for the type. Both arguments must be
+        /// non-null.
+        /// </summary>
+        [CanBeNull]
+        public static AbstractTypeMappingDefinition LoadTypeMappingDefinition(
+            [NotNull] Type type, [NotNull] AbstractMappingProvider mappingProvider)
+        {
+            ContractUtils.RequiresNotNull(type, nameof(type));
+            ContractUtils.RequiresNotNull(mappingProvider, nameof(mappingProvider));
+
+            return null;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using System.Runtime.CompilerServices;
+
+namespace BriviNex.BaseLib
+{
+    /// <exclude />
+    class NamespaceDoc
+    {
+    }
+}

@@ -1,0 +1,69 @@
+using System;
+using System.ComponentModel;
+using System.Runtime.InteropServices;
+
+namespace BriviNex.BaseLib.Navigation.Parsing;
+
+/// <summary>
+/// Enumeration of possible format error codes in a browse path string.
+/// </summary>
+[CLSCompliant(true)]
+[ComVisible(true)]
+[Description("Enumeration of possible format error codes in a browse path string.")]
+[Guid("A2A9082F-3F2E-4F9C-81B9-AB67010EC17F")]
+public enum BrowsePathFormatErrorCode
+{
+    /// <summary>
+    /// No format error in a browse path.
+    /// </summary>
+    [Description("No format error in a browse path.")]
+    None = 0,
+
+    /// <summary>
+    /// The browse path is not relative.
+    /// </summary>
+    [Description("The browse path is not relative.")]
+    NotRelative,
+
+    /// <summary>
+    /// No base path given for a relative browse path.
+    /// </summary>
+    [Description("No base path given for a relative browse path.")]
+    RelativeWithNoBase,
+
+    /// <summary>
+    /// Badly formed escape sequence.
+    /// </summary>
+    [Description("Badly formed escape sequence.")]
+    BadlyFormedEscape,
+
+    /// <summary>
+    /// Empty element in a browse path.
+    /// </summary>
+    [Description("Empty element in a browse path.")]
+    EmptyElement,
+
+    /// <summary>
+    /// Invalid browse name.
+    /// </summary>
+    [Description("Invalid browse name.")]
+    InvalidBrowseName,
+
+    /// <summary>
+    /// Invalid reference in a browse path.
+    /// </summary>
+    [Description("Invalid reference in a browse path.")]
+    InvalidReference,
+
+    /// <summary>
+    /// Unknown reference in a browse path.
+    /// </summary>
+    [Description("Unknown reference in a browse path.")]
+    UnknownReference,
+
+    /// <summary>
+    /// Reference in a browse path is too deep.
+    /// </summary>
+    [Description("Reference in a browse path is too deep.")]
+    ReferenceTooDeep,
+}

@@ -1,0 +1,12 @@
+// ReSharper disable CheckNamespace
+
+namespace BriviNex.BaseLib.Net
+{
+    /// <exclude/>
+    class NamespaceDoc
+    {
+        public NamespaceDoc()
+        {
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace BriviNex.BaseLib.OperationModel
+{
+    /// <exclude/>
+    // ReSharper disable once UnusedMember.Global
+    internal class NamespaceDoc
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace BriviNex.BaseLib.Reactive
+{
+    /// <summary>
+    /// Namespace-specific documentation.
+    /// </summary>
+    internal class NamespaceDoc
+    {
+    }
+}

@@ -1,0 +1,31 @@
+using System.Diagnostics.CodeAnalysis;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using JetBrains.Annotations;
+using BriviNex.BaseLib.Diagnostics.Contracts;
+
+namespace BriviNex.BaseLib.Reflection.Extensions
+{
+    /// <summary>
+    /// Provides extension methods for <see cref="PropertyInfo"/>.
+    /// </summary>
+    [ComVisible(false)]
+    public static class PropertyInfoExtension
+    {
+        /// <summary>
+        /// Gets value indicating whether given property is static.
+        /// </summary>
+        /// <param name="propertyInfo">Property being <b>this</b> in this extension method.</param>
+        [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
+        public static bool IsStatic([NotNull] this PropertyInfo propertyInfo)
+        {
+            ContractUtils.RequiresNotNull(propertyInfo, "propertyInfo");
+            MethodInfo setMethod = propertyInfo.GetSetMethod();
+            // Both accessors of one property share the same static-ness, so either one answers the
+            // question. These overloads return public accessors only, so the property needs a
+            // public setter or a public getter.
+            return (setMethod != null) ? setMethod.IsStatic : propertyInfo.GetGetMethod().IsStatic;
+        }
+
+    }
+}

@@ -1,0 +1,13 @@
+using System.Runtime.CompilerServices;
+
+namespace BriviNex.BaseLib.Threading.Utilities
+{
+    /// <summary>
+    /// Central namespace of the Platform SDK.
+    /// </summary>
+    [CompilerGenerated]
+    // ReSharper disable once UnusedMember.Local
+    class NamespaceDoc
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace BriviNex.BaseLib.Xml;
+
+/// <summary>
+/// Contains types related to XML.
+/// </summary>
+class NamespaceDoc
+{
+}

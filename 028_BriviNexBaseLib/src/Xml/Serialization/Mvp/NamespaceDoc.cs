@@ -1,0 +1,10 @@
+using System.Runtime.CompilerServices;
+
+namespace BriviNex.BaseLib.Xml.Serialization.Mvp
+{
+    /// <exclude/>
+    [CompilerGenerated]
+    internal class NamespaceDoc
+    {
+    }
+}

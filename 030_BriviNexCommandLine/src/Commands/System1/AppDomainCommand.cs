@@ -1,0 +1,56 @@
+using System;
+using McMaster.Extensions.CommandLineUtils;
+using BriviNex.BaseLib.Diagnostics;
+using BriviNex.BaseLib.Operations;
+using BriviNex.BaseLib.Utilities.Execution;
+using BriviNex.CommandLine.CommandLine;
+using BriviNex.CommandLine.CommandLine2;
+using BriviNex.CommandLine.CommandLine2.Impl;
+using BriviNex.CommandLine.Properties;
+
+namespace BriviNex.CommandLine.Commands.System1
+{
+    // --- Main Structure ---
+
+    class AppDomainCommand : TargetObjectCommand<AppDomain>
+    {
+        #region Creation
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="AppDomainCommand"/> class.
+        /// </summary>
+        ///
+        public AppDomainCommand([IsNotNull] CommandLineApplication application,
+            Func<CommandBase, AppDomain> createTargetFunction, CommandBase parentCommand, int? interactiveUsage)
+            : base(Always.PassThroughNonNull(application), createTargetFunction, parentCommand, null, interactiveUsage)
+        {
+            application.Description = "Provides access to application domains";
+        }
+
+        /// <summary>
+        /// Registers "appDomain", with the alias "ad", under the given parent.
+        /// </summary>
+        public static void AddToParent([IsNotNull] CommandBase parentCommand)
+        {
+            parentCommand.AddCommand("appDomain|ad",
+                (CommandLineApplication app) =>
+                {
+                    // The target is always the current application domain.
+                    var _ = new AppDomainCommand(app,
+                        _ => AppDomain.CurrentDomain, parentCommand, 1);
+                }
+            );
+        }
+
+        #endregion
+
+        #region Overridden Methods
+
+        protected override void Reset(CommandBase parentCommand)
+        {
+            base.Reset(parentCommand);
+        }
+
+        #endregion
+    }
+}

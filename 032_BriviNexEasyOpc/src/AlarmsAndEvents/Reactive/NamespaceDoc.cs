@@ -1,0 +1,10 @@
+namespace BriviNex.EasyOpc.AlarmsAndEvents.Reactive
+{
+    // ------------------- NamespaceDoc -------------------
+
+    // This class holds the namespace-level documentation.
+
+    internal class NamespaceDoc
+    {
+    }
+}

@@ -1,0 +1,26 @@
+using System.Diagnostics.CodeAnalysis;
+using System.Diagnostics.Contracts;
+using JetBrains.Annotations;
+using BriviNex.BaseLib.Diagnostics;
+using BriviNex.BaseLib.Diagnostics.Contracts;
+
+namespace BriviNex.EasyOpc.DataAccess
+{
+    /// <summary>
+    /// Allows static configuration of the <see cref="EasyDAClient"/> object.
+    /// </summary>
+    [ContractClassFor(typeof(DEasyDAClientConfigurationEvents))]
+    internal abstract class DEasyDAClientConfigurationEventsContract : DEasyDAClientConfigurationEvents
+    {
+        #region Contract-only members
+        /// <summary>
+        /// Raised for loggable entries originating in the OPC-UA client engine and the <see cref="EasyDAClient"/> component.
+        /// </summary>
+        /// <param name="sender">The object that raised the event. Never <see langword="null"/>.</param>
+        /// <param name="eventArgs">Arguments of the event. Never <see langword="null"/>.</param>
+        [SuppressMessage("BriviNex.VSI", "CX5202:DescriptionTextMeetsStandard", MessageId = "CheckSpelling_EasyDAClient")]
+        [SuppressMessage("BriviNex.VSI", "CX5202:DescriptionTextMeetsStandard", MessageId = "CheckSpelling_loggable")]
+        public abstract void LogEntry([NotNull] object sender, [NotNull] LogEntryEventArgs eventArgs);
+        #endregion
+    }
+}

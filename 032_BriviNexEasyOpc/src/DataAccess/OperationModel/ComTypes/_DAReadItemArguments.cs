@@ -1,0 +1,91 @@
+using System;
+using System.ComponentModel;
+using System.Diagnostics.CodeAnalysis;
+using System.Diagnostics.Contracts;
+using System.Runtime.InteropServices;
+using JetBrains.Annotations;
+using BriviNex.BaseLib.Annotations;
+using BriviNex.BaseLib.OperationModel.ComTypes;
+using BriviNex.BaseLib.Testing;
+
+// ReSharper disable once CheckNamespace
+
+namespace BriviNex.EasyOpc.DataAccess.OperationModel.ComTypes
+{
+
+/// <summary>
+/// Holds information necessary to read an OPC item, such OPC server and item descriptor, and
+/// read parameters.
+/// </summary>
+[Description("Holds information necessary to read an OPC item, such OPC server and item descriptor, and " +
+    "read parameters.")]
+[Guid("F1406104-BED0-4D5B-9A42-BFBBD3587C67")]
+[ComVisible(true)]
+[CLSCompliant(false)]
+[SuppressMessage("Microsoft.Naming", "CA1707:IdentifiersShouldNotContainUnderscores")]
+[SuppressMessage("Microsoft.Naming", "CA1715:IdentifiersShouldHaveCorrectPrefix", MessageId = "I")]
+[MembersFrom(typeof(_DAItemArguments))]
+[ContractClass(typeof(DAReadItemArgumentsContract))]
+[InterfaceKind(ComInterfaceKind.EventSinkCompatible)]
+[SuppressMessage("BriviNex.VSI", "CX5202:DescriptionTextMeetsStandard", MessageId = "CheckSpelling_DAVtq")]
+public interface _DAReadItemArguments
+{
+    /// <summary>
+    /// Gets the Type of the current instance.
+    /// </summary>
+    [CanBeNull]
+    [SuppressMessage("Microsoft.Design", "CA1024:UsePropertiesWhereAppropriate")]
+    [SuppressMessage("Microsoft.Naming", "CA1716:IdentifiersShouldNotMatchKeywords", MessageId = "GetType")]
+    [Description("Gets the Type of the current instance.")]
+    Type GetType();
+
+    /// <summary>
+    /// The display string for the current object.
+    /// </summary>
+    [DispId(0)]
+    [CanBeNull]
+    string DisplayString { [Description("The display string for the current object.")] get; }
+
+    /// <summary>
+    /// Creates a new object that is a copy of the current instance.
+    /// </summary>
+    [NotNull]
+    [Description("Creates a new object that is a copy of the current instance.")]
+    object Clone();
+
+    /// <summary>
+    /// Arbitrary object associated with the operation.
+    /// </summary>
+    [CanBeNull]
+    object State { [Description("An arbitrary object associated with the operation.")] get; set; }
+
+    /// <summary>
+    /// Sets an arbitrary object associated with the operation.
+    /// </summary>
+    /// <param name="state">An arbitrary object to associate.</param>
+    [Description("Sets an arbitrary object associated with the operation.")]
+    void SetState([CanBeNull] object state);
+
+    /// <summary>
+    /// OPC server descriptor that determines the OPC server to connect to.
+    /// </summary>
+    [InvalidValue(null, typeof(ArgumentNullException))]
+    [NotNull]
+    ServerDescriptor ServerDescriptor { [Description("Gets or sets the OPC server descriptor that is an argument to the operation.")] get; set; }
+
+    /// <summary>
+    /// OPC item descriptor.
+    /// </summary>
+    [InvalidValue(null, typeof(ArgumentNullException))]
+    [NotNull]
+    DAItemDescriptor ItemDescriptor { [Description("Gets or sets the OPC item descriptor that is an argument to the operation.")] get; set; }
+
+    /// <summary>
+    /// Parameters of the OPC read operation.
+    /// </summary>
+    [InvalidValue(null, typeof(ArgumentNullException))]
+    [NotNull]
+    DAReadParameters ReadParameters { [Description("Contains parameters for OPC read operations, such as the data source or value age.")] get; set; }
+}
+
+}

@@ -1,0 +1,69 @@
+namespace BriviNex.EasyOpc.DataAccess.TypeSafe
+{
+    #region Used namespaces
+
+    using System.Runtime.InteropServices;
+    using System.Diagnostics.CodeAnalysis;
+
+    using JetBrains.Annotations;
+
+    using BriviNex.BaseLib.Diagnostics.Contracts;
+    using BriviNex.EasyOpc.DataAccess.Generic;
+
+    #endregion
+
+    /// <summary>
+    /// Represents the information about a static <see cref='string'/> value leaf write event.
+    /// </summary>
+    [SuppressMessage("Microsoft.Naming", "CA1702:CompoundWordsShouldBeCasedCorrectly")]
+    [SuppressMessage("Microsoft.Naming", "CA1709:IdentifiersShouldBeCasedCorrectly")]
+    [ComVisible(false)]
+    public class DAStringLeafWriteEventArgs : DALeafWriteEventArgs<string>
+    {
+        #region Construction
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="DAStringLeafWriteEventArgs"/> class.
+        /// </summary>
+        public DAStringLeafWriteEventArgs()
+            : this((string)null, 0)
+        {
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="DAStringLeafWriteEventArgs"/> class.
+        /// </summary>
+        /// <param name="vtq">Value-timestamp-quality, or <b>null</b> when writing fails.</param>
+        /// <param name="timestampPresent">Timestamp was present in the transaction. <b>False</b> means timestamp was implicit (original).</param>
+        /// <param name="qualityPresent">Quality was present in the transaction. <b>False</b> means quality was implicit (original).</param>
+        /// <param name="errorCode">Error code.</param>
+        [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
+        public DAStringLeafWriteEventArgs([NotNull] DAVtq<string> vtq, bool timestampPresent, bool qualityPresent, int errorCode)
+            : base(vtq, timestampPresent, qualityPresent, errorCode)
+        {
+            // This check runs only after the base constructor has already received vtq, so the
+            // base sees a null vtq before this line throws. All constructors here route through
+            // this one. The parameterless constructor passes a null string to the value overload,
+            // which wraps it in a new DAVtq. That vtq holds a null value but is itself non-null,
+            // so it passes this check. A null string means "no value", not a missing vtq. The cast
+            // on that null only makes the argument's type explicit.
+            ContractUtils.RequiresNotNull(vtq, "vtq");
+        }
+
+        /// <overloads>Initializes a new instance of the <see cref="DAStringLeafWriteEventArgs"/> class.</overloads>
+        /// <summary>
+        /// Initializes a new instance of the <see cref="DAStringLeafWriteEventArgs"/> class, creating
+        /// a <see cref="DAVtq{T}"/> from the specified <paramref name="value"/>,
+        /// and setting <b>TimestampPresent</b> and <b>QualityPresent</b>
+        /// properties to <b>false</b>.
+        /// </summary>
+        /// <param name="value">Value, or <b>null</b> when writing fails.</param>
+        /// <param name="errorCode">Error code.</param>
+        [SuppressMessage("BriviNex.Annotations", "CX5003:ArgumentValueTypeNullness", MessageId = "0#")]
+        public DAStringLeafWriteEventArgs([CanBeNull] string value, int errorCode)
+            : this(new DAVtq<string>(value), false, false, errorCode)
+        {
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,9 @@
+namespace BriviNex.EasyOpc.Generic
+{
+    /// <summary>
+    /// Provides generic, common definitions for the project.
+    /// </summary>
+    internal class NamespaceDoc
+    {
+    }
+}

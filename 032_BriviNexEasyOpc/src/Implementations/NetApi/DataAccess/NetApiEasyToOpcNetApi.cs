@@ -1,0 +1,6 @@
+namespace BriviNex.EasyOpc.Implementations.NetApi.DataAccess
+{
+    partial class NetApiEasyToOpcNetApi
+    {
+    }
+}

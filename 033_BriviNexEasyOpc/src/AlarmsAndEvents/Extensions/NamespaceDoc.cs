@@ -1,0 +1,11 @@
+namespace BriviNex.EasyOpc.AlarmsAndEvents.Extensions
+{
+    ///////////////////////////////////////////////////////////////////////////
+    /// <summary>
+    /// Namespace documentation (not to be used directly).
+    /// </summary>
+    ///////////////////////////////////////////////////////////////////////////
+    internal class NamespaceDoc
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace BriviNex.EasyOpc.DataAccess.OperationModel
+{
+    internal class NamespaceDoc
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace BriviNex.EasyOpc.OperationModel.ComTypes;
+
+/// <summary>
+/// Documents the BriviNex.EasyOpc.OperationModel.ComTypes namespace.
+/// </summary>
+internal class NamespaceDoc
+{
+}

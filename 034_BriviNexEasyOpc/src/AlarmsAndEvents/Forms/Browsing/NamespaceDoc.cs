@@ -1,0 +1,10 @@
+namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing
+{
+	/// <summary>
+	/// Empty holder for namespace documentation.
+	/// </summary>
+	internal class NamespaceDoc
+	{
+
+	}
+}

@@ -1,0 +1,9 @@
+namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms
+{
+	/// <summary>
+	/// Empty holder for namespace documentation.
+	/// </summary>
+	internal class NamespaceDoc
+	{
+	}
+}

@@ -1,0 +1,36 @@
+namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms
+{
+	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
+	[global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+	internal class Resource1 {
+		private static global::System.Resources.ResourceManager resourceMan;
+		private static global::System.Globalization.CultureInfo resourceCulture;
+		[global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+		internal Resource1() {
+		}
+		[global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+		internal static global::System.Resources.ResourceManager ResourceManager {
+			get {
+				if ((resourceMan == null)) {
+					global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("BriviNex.EasyOpc.AlarmsAndEvents.Forms.Resource1", typeof(Resource1).Assembly);
+					resourceMan = temp;
+				}
+				return resourceMan;
+			}
+		}
+		[global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+		internal static global::System.Globalization.CultureInfo Culture {
+			get {
+				return resourceCulture;
+			}
+			set {
+				resourceCulture = value;
+			}
+		}
+		internal static string OpcAECategoryConditionDialog_Subconditions {
+			get {
+				return ResourceManager.GetString("OpcAECategoryConditionDialog_Subconditions", resourceCulture);
+			}
+		}
+	}
+}

@@ -1,0 +1,5 @@
+namespace BriviNex.EasyOpc.AlarmsAndEvents.OperationModel
+{
+    /// <exclude />
+    class NamespaceDoc { }
+}

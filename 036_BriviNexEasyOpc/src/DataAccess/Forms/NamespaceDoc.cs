@@ -1,0 +1,7 @@
+namespace BriviNex.EasyOpc.DataAccess.Forms
+{
+	/// <exclude/>
+	internal class NamespaceDoc
+	{
+	}
+}

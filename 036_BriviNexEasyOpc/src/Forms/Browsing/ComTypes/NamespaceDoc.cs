@@ -1,0 +1,7 @@
+namespace BriviNex.EasyOpc.Forms.Browsing.ComTypes
+{
+	/// <exclude/>
+	internal class NamespaceDoc
+	{
+	}
+}

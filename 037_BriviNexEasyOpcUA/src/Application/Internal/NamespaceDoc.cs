@@ -1,0 +1,7 @@
+namespace BriviNex.EasyOpc.UA.Application.Internal
+{
+    /// <seealso cref="IEasyUAClientServerApplication"/>
+    internal class NamespaceDoc
+    {
+    }
+}

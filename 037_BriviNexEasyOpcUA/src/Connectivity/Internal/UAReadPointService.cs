@@ -1,0 +1,102 @@
+using System;
+using System.Globalization;
+using JetBrains.Annotations;
+using BriviNex.BaseLib.Connectivity.Point;
+using BriviNex.BaseLib.Diagnostics;
+
+namespace BriviNex.EasyOpc.UA.Connectivity.Internal
+{
+
+using BaseLib.Connectivity;
+
+/// <summary>
+/// OPC-UA connectivity Read point service.
+/// </summary>
+internal class UAReadPointService : InnerService, IReadPointService
+{
+    /// <summary>
+    /// Constructor.
+    /// </summary>
+    public UAReadPointService([NotNull] UAConnectivity connectivity)
+        : base(Check.PassThroughNonNull(connectivity, nameof(connectivity)))
+    {
+    }
+
+    #region Implementation of IPointService
+
+    /// <summary>
+    /// Determines whether this service supports the specified point type.
+    /// </summary>
+    public bool Supports(Type pointType)
+    {
+        // Exact match only; the other methods of this service throw for any type this returns
+        // false for.
+        return (pointType == typeof(UAAttributePoint));
+    }
+    #endregion
+
+    #region Implementation of IReadPointService
+
+    /// <summary>
+    /// Creates a new point reader.
+    /// </summary>
+    public IPointReader CreateReader()
+    {
+        try
+        {
+            // Constructing the reader may throw a licensing exception; any other exception
+            // propagates to the caller.
+            return new UAPointReader(this.Connectivity);
+        }
+        catch (Licensing.LicensingException exception)
+        {
+            // A licensing failure does not throw here: the returned reader stores the exception
+            // into each result argument, so every read reports it and Succeeded returns false.
+            return new FailingPointReader(delegate(Object o) { ((Transfer.ResultArguments) o).Assign(exception); });
+        }
+    }
+    #endregion
+
+    #region Implementation of IOperatePointService
+
+    /// <summary>
+    /// Gets type of the point arguments that are associated with the specified point type.
+    /// </summary>
+    public Type GetArgumentsType(Type pointType)
+    {
+        if (pointType == typeof(UAAttributePoint))
+            return typeof(UAAttributePointReadArguments);
+
+        // Kept consistent with Supports: any point type it rejects throws here.
+        throw new ArgumentException(
+            String.Format(CultureInfo.CurrentCulture,
+                "OPC-UA connectivity read point service cannot provide arguments type for a point of type \"{0}\".", pointType));
+    }
+
+
+    /// <summary>
+    /// Gets type of the point parameters that are associated with the specified point type.
+    /// </summary>
+    public Type GetParametersType(Type pointType)
+    {
+        if (pointType == typeof(UAAttributePoint))
+            return typeof(UAAttributePointReadParameters);
+
+        throw new ArgumentException(
+            String.Format(CultureInfo.CurrentCulture,
+                "OPC-UA connectivity read point service cannot provide parameters type for a point of type \"{0}\".", pointType));
+    }
+
+    /// <summary>
+    /// Determines whether the specified operation succeeded.
+    /// </summary>
+    public bool Succeeded(Object point, Object arguments)
+    {
+        // Arguments must be ResultArguments or the cast throws; the point is ignored and success
+        // means no stored exception.
+        return ((Transfer.ResultArguments) arguments).Exception == null;
+    }
+    #endregion
+}
+
+} // namespace BriviNex.EasyOpc.UA.Connectivity.Internal

@@ -1,0 +1,14 @@
+namespace BriviNex.EasyOpc.UA.Gds.ComTypes
+{
+    #region Namespace documentation for documentation generation tools
+
+    /// <summary>
+    /// This namespace is either obsolete, or for internal use only.
+    /// It will not be part of public documentation. 
+    /// </summary>
+    internal class NamespaceDoc
+    {
+    }
+
+    #endregion Namespace documentation for documentation generation tools
+}

@@ -1,0 +1,307 @@
+using System;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Diagnostics.CodeAnalysis;
+using System.Runtime.InteropServices;
+using JetBrains.Annotations;
+using BriviNex.BaseLib.LiveBinding;
+using BriviNex.BaseLib.Testing;
+using BriviNex.BaseLib.Utilities;
+using BriviNex.EasyOpc.UA.LiveBinding.Internal;
+using BriviNex.EasyOpc.UA.LiveMapping;
+using C = System.Diagnostics.Contracts.Contract;
+
+namespace BriviNex.EasyOpc.UA.LiveBinding
+{
+    /// <summary>
+    /// A class that represents a data binding connecting a .NET control to an OPC-UA server.
+    /// </summary>
+    [ComVisible(false), CLSCompliant(true)]
+    [SuppressMessage("BriviNex.Design", "CX1000:EqualityInDerivedType")]
+    [SuppressMessage("BriviNex.Design", "CX1006:SingleCtorCallingBase")]
+    [SuppressMessage("BriviNex.Interoperability", "CX1417:ComVisibilityFromInterface")]
+    #if !BriviNex_NoObsolete && !BriviNex_NoObsolete1
+    [Obsolete("This class is only made available to assist in migrating older code.")]
+    #endif
+    [TypeConverter(typeof(UADataBindingTypeConverter))]
+    public /* explicit(ClassesMustBeUnsealed) */ class UABinding : MappingBinding
+    {
+        /// <summary>
+        /// Default value for the <see cref="EndpointDescriptor"/> property, formatted for
+        /// use in the <see cref="UADataBindingFactory.MakeFormattedDataBinding"/> method.
+        /// </summary>
+        public const string DefaultAsString = "";
+
+        #region Private Static Fields
+
+        // More constraints in the invariant section below.
+        [NotNull]
+        private static readonly UAEndpointDescriptor DefaultEndpointDescriptor = new UAEndpointDescriptor();
+
+        #endregion
+
+        #region Private Fields
+
+        // More constraints in the invariant section below.
+        #pragma warning disable 169 // "Never used" - seems to be a bug in compiler, property is being used
+        [NotNull]
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        private UAEndpointDescriptor _endpointDescriptor;
+        #pragma warning restore 169
+
+        #endregion
+
+        /// <summary>
+        /// Determines whether two specified instances of the <see cref="UABinding"/> class are equal.
+        /// </summary>
+        /// <param name="left">First object to compare, or <see langword="null"/>.</param>
+        /// <param name="right">The second object to compare, or <see langword="null"/>.</param>
+        /// <returns>
+        /// <see langword="true"/> if <paramref name="left" /> and <paramref name="right" /> are equal;
+        /// otherwise, <see langword="false"/>.
+        /// </returns>
+        public static bool operator ==([CanBeNull] UABinding left, [CanBeNull] UABinding right)
+        {
+            return object.Equals(left, right);
+        }
+
+        /// <summary>
+        /// Determines whether two specified instances of <see cref="UABinding"/> class are not equal.
+        /// </summary>
+        /// <param name="left">First object to compare, or <see langword="null"/>.</param>
+        /// <param name="right">The second object to compare, or <see langword="null"/>.</param>
+        /// <returns>
+        /// <see langword="true"/> if <paramref name="left"/> and <paramref name="right"/> are not equal;
+        /// otherwise, <see langword="false"/>.
+        /// </returns>
+        public static bool operator !=([CanBeNull] UABinding left, [CanBeNull] UABinding right)
+        {
+            return !object.Equals(left, right);
+        }
+
+        #region Public Properties
+
+        #region Obsolete Properties
+
+        /// <summary>
+        /// The binding group. Determines behavior common for all bindings in the group. A default binding group is used if none specified.
+        /// </summary>
+        /// <remarks>
+        /// This is an ambient property; setting it from within the
+        /// <see cref="System.ComponentModel.ISupportInitialize.BeginInit"/>
+        /// and <see cref="ISupportInitialize.EndInit"/> methods signals that all bindings that do not have value for the property
+        /// and that are descendants of the object that controls the batch initialization shall get the new value.
+        /// </remarks>
+        [Category("Binding")]
+        [PropertyBehavior(supportsAmbientValue: true)]
+        [DefaultValue((string) null)]
+        [Description("The binding group. Determines behavior common for all bindings in the group. A default binding group is used if none specified.")]
+        // False positive: return value would be not null if a non-null value was given
+        [CanBeNull]
+        public new UABindingGroup BindingGroup
+        {
+            get { return (UABindingGroup) base.BindingGroup; }
+            set
+            {
+                bool wasEvaluatingInvariant = __nf9335a0b16a19b113d4371f5;
+                __nf9335a0b16a19b113d4371f5 = true;
+                base.BindingGroup = value;
+                __nf9335a0b16a19b113d4371f5 = wasEvaluatingInvariant;
+                __n0b645b34a53a190514324bd4();
+            }
+        }
+
+        /// <summary>
+        /// Used mapper.
+        /// </summary>
+        /// <remarks>
+        /// This is a run-time only property.
+        /// </remarks>
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        // False positive: return value would be not null if a non-null value was given
+        [CanBeNull]
+        public UAClientMapper CurrentMapper
+        {
+            get { return (UAClientMapper) base.CurrentMapper; }
+        }
+
+        /// <summary>
+        /// Used mapping.
+        /// </summary>
+        /// <remarks>
+        /// This is a run-time only property.
+        /// </remarks>
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        // False positive: return value would be not null if a non-null value was given
+        [CanBeNull]
+        public UAMapping CurrentMapping
+        {
+            get { return (UAMapping) base.CurrentMapping; }
+        }
+
+        /// <summary>
+        /// Contains information necessary to identify and connect to an OPC server, such as the server's ProgID.
+        /// </summary>
+        [Category("Source")]
+        [PropertyBehavior(supportsAmbientValue: true)]
+        [RefreshProperties(RefreshProperties.All)]
+        [DefaultValue(typeof(UAEndpointDescriptor), DefaultAsString)]
+        [InvalidValue(null, typeof(ArgumentNullException))]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+        [Description("Contains information necessary to identify and connect to an OPC server, such as the server's ProgID.")]
+        [SuppressMessage("BriviNex.VSI", "CX5202:DescriptionTextMeetsStandard", MessageId = "CheckSpelling_ProgID")]
+        [SuppressMessage("BriviNex.VSI", "CX5204:DefaultValuePrecludesMethods")]
+        [NotNull]
+        public UAEndpointDescriptor EndpointDescriptor
+        {
+            get
+            {
+                C.Ensures(C.Result<UAEndpointDescriptor>() != null);
+                return _endpointDescriptor;
+            }
+
+            [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
+            set
+            {
+                C.Requires<ArgumentNullException>(value != null, "value");
+                bool wasEvaluatingInvariant = __nf9335a0b16a19b113d4371f5;
+                __nf9335a0b16a19b113d4371f5 = true;
+                UAEndpointDescriptor oldEndpointDescriptor = _endpointDescriptor;
+                if (ObjectUtilities.IsNotNull(_endpointDescriptor))
+                    _endpointDescriptor.PropertyChanged -= EndpointDescriptorOnPropertyChanged;
+                _endpointDescriptor = value;
+                _endpointDescriptor.PropertyChanged += EndpointDescriptorOnPropertyChanged;
+                // And now send a single notification for the whole property
+                if (EndpointDescriptor != oldEndpointDescriptor)
+                    OnPropertyChanged("EndpointDescriptor");
+                __nf9335a0b16a19b113d4371f5 = wasEvaluatingInvariant;
+                __n0b645b34a53a190514324bd4();
+            }
+        }
+
+        #endregion
+
+        #endregion
+
+        #region Public Methods
+
+        /// <summary>
+        /// Gets a string that represents the current object.
+        /// </summary>
+        /// <returns>Text that represents the object. This text can be passed to <see cref="UADataBindingFactory.MakeFormattedDataBinding(object,object,string,string)"/>
+        /// method of <see cref="UADataBinding"/> class.</returns>
+        public override string ToLongString()
+        {
+            return String.Concat(base.ToLongString(), ";EndpointDescriptor=", QuotationHelper.AddQuotationsIfNeeded(EndpointDescriptor.ToParseableString()));
+        }
+
+        #endregion
+
+        /// <summary>
+        /// Determines whether the specified object is equal to the current object.
+        /// </summary>
+        /// <param name="other">The object to compare with the current object.</param>
+        /// <returns>
+        /// <see langword="true"/> if the specified object is equal to the current object;
+        /// otherwise, <see langword="false"/>.
+        /// </returns>
+        [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
+        protected bool Equals([NotNull] UABinding other)
+        {
+            C.Requires<ArgumentNullException>(other != null, "other");
+            return base.Equals(other)
+                   && _endpointDescriptor.Equals(other._endpointDescriptor);
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="UABinding"/> class
+        /// with default property values.
+        /// </summary>
+        protected /* sealed */ override void Construct()
+        {
+            base.Construct();
+            ResetEndpointDescriptor(); // to ensure the invariants
+        }
+
+        /// <summary>
+        /// Determines whether the specified object is equal to the current object.
+        /// </summary>
+        /// <param name="obj">The object to compare with the current object, or <see langword="null"/>.</param>
+        /// <returns>
+        /// <see langword="true"/> if the specified object is equal to the current object;
+        /// otherwise, <see langword="false"/>.
+        /// </returns>
+        protected override bool Equals2(object obj)
+        {
+            if (ReferenceEquals(obj, null))
+                return false;
+            if (ReferenceEquals(this, obj))
+                return true;
+            if (obj.GetType() != GetType())
+                return false;
+            return Equals((UABinding) obj);
+        }
+
+        /// <summary>
+        /// Returns a hash code for this instance.
+        /// </summary>
+        /// <returns>
+        /// A hash code for this instance, suitable for use in hashing algorithms and data structures like a hash table.
+        /// </returns>
+        protected override int GetHashCode2()
+        {
+            unchecked
+            {
+                int result = base.GetHashCode2();
+                result = (result * 397) ^ _endpointDescriptor.GetHashCode();
+                return result;
+            }
+        }
+
+        #region Private Methods
+
+        private void EndpointDescriptorOnPropertyChanged(
+            [NotNull] object sender, [NotNull] PropertyChangedEventArgs propertyChangedEventArgs)
+        {
+            C.Requires<ArgumentNullException>(sender != null, "sender");
+            C.Requires<ArgumentNullException>(propertyChangedEventArgs != null, "propertyChangedEventArgs");
+
+            // The ".", which is the only difference from the two-parameter version, is used to compose a "deeper" event
+            base.OnPropertyChanged("EndpointDescriptor." + propertyChangedEventArgs.PropertyName);
+        }
+
+        private void ResetEndpointDescriptor()
+        {
+            C.Ensures(_endpointDescriptor != null);
+            EndpointDescriptor = new UAEndpointDescriptor(DefaultEndpointDescriptor); // must copy
+        }
+
+        private bool ShouldSerializeEndpointDescriptor()
+        {
+            return EndpointDescriptor != DefaultEndpointDescriptor;
+        }
+
+        #endregion
+
+        [ContractInvariantMethod]
+        protected override void __n0b645b34a53a190514324bd4()
+        {
+            base.__n0b645b34a53a190514324bd4();
+            if (!__nf9335a0b16a19b113d4371f5)
+            {
+                __nf9335a0b16a19b113d4371f5 = true;
+                try
+                {
+                    C.Invariant(DefaultEndpointDescriptor != null);
+                    C.Invariant(_endpointDescriptor != null);
+                }
+                finally
+                {
+                    __nf9335a0b16a19b113d4371f5 = false;
+                } // finally
+            }
+        } // __n0b645b34a53a190514324bd4
+    } // class UABinding
+}

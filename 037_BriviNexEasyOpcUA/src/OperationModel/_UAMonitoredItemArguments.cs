@@ -1,0 +1,109 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics.CodeAnalysis;
+using System.Runtime.InteropServices;
+
+using JetBrains.Annotations;
+
+using BriviNex.BaseLib.Annotations;
+using BriviNex.BaseLib.Testing;
+
+
+namespace BriviNex.EasyOpc.UA.OperationModel
+{
+    /// <summary>
+    /// Interface that declares default methods and properties of an object holding all arguments needed to subscribe to a monitored item
+    /// in an OPC-UA server.
+    /// </summary>
+    [ComVisible(true), Guid("4851E2D1-C678-473C-81BE-8318555601B5")]
+    [InterfaceKind(ComInterfaceKind.ObjectModel)]
+    [SuppressMessage("Microsoft.Naming", "CA1707:IdentifiersShouldNotContainUnderscores")]
+    [SuppressMessage("Microsoft.Naming", "CA1711:IdentifiersShouldNotHaveIncorrectSuffix")]
+    [SuppressMessage("Microsoft.Naming", "CA1715:IdentifiersShouldHaveCorrectPrefix", MessageId = "I")]
+    [CLSCompliant(false)]
+    [Description("Holds all arguments needed to subscribe to a monitored item in an OPC-UA server.")]
+    [MembersFrom(typeof(_UAAttributeArguments))]
+    public interface _UAMonitoredItemArguments
+    {
+        /// <summary>
+        /// Returns a string that represents the current object.
+        /// </summary>
+        [CanBeNull, Description("Returns a string that represents the current object.")]
+        string ToString();
+
+        /// <summary>
+        /// Determines whether the specified object is equal to the current object.
+        /// </summary>
+        [Description("Determines whether the specified object is equal to the current object.")]
+        [SuppressMessage("Microsoft.Naming", "CA1720:IdentifiersShouldNotContainTypeNames", MessageId = "obj")]
+        bool Equals([CanBeNull] object obj);
+
+        /// <summary>
+        /// Returns a hash code for the current object.
+        /// </summary>
+        [Description("Returns a hash code for the current object.")]
+        int GetHashCode();
+
+        /// <summary>
+        /// Gets the <see cref="T:System.Type"/> of the current instance.
+        /// </summary>
+        [CanBeNull, Description("Gets the Type of the current instance.")]
+        [SuppressMessage("Microsoft.Design", "CA1024:UsePropertiesWhereAppropriate")]
+        [SuppressMessage("Microsoft.Naming", "CA1716:IdentifiersShouldNotMatchKeywords", MessageId = "GetType")]
+        Type GetType();
+
+        /// <summary>
+        /// For internal use only: The default method name.
+        /// </summary>
+        [DispId(0)]
+        [CanBeNull]
+        string DisplayString { [Description("The display string for the current object.")] get; }
+
+
+        /// <summary>
+        /// An arbitrary object associated with the operation.
+        /// </summary>
+        [CanBeNull]
+        object State { [Description("An arbitrary object associated with the operation.")] get; set; }
+
+        /// <summary>
+        /// Contains the endpoint descriptor, i.e. the data defining a connection to the OPC-UA Server (mainly,
+        /// its URL string).
+        /// </summary>
+        [NotNull, InvalidValue(null, typeof(ArgumentNullException))]
+        UAEndpointDescriptor EndpointDescriptor { [Description("Contains the endpoint descriptor, i.e. the data defining a connection to the OPC-UA Server (mainly, its URL string).")] get; set; }
+
+        /// <summary>
+        /// A descriptor of a node in a server's address space.
+        /// </summary>
+        [NotNull, InvalidValue(null, typeof(ArgumentNullException))]
+        UANodeDescriptor NodeDescriptor { [Description("A descriptor of a node in a server's address space.")] get; set; }
+
+        /// <summary>
+        /// Attribute Id. Identifies an attribute of a node.
+        /// </summary>
+        UAAttributeId AttributeId { [Description("Attribute Id. Identifies an attribute of a node.")] get; set; }
+
+        /// <summary>
+        /// List of index ranges for individual array dimensions.
+        /// </summary>
+        [NotNull, InvalidValue(null, typeof(ArgumentNullException))]
+        [SuppressMessage("Microsoft.Design", "CA1002:DoNotExposeGenericLists")]
+        [SuppressMessage("Microsoft.Usage", "CA2227:CollectionPropertiesShouldBeReadOnly")]
+        UAIndexRangeList IndexRangeList { [Description("List of index ranges for individual array dimensions.")] get; set; }
+
+
+        /// <summary>
+        /// Contains monitoring parameters (such as the sampling interval, and optional data change filter).
+        /// </summary>
+        [NotNull, InvalidValue(null, typeof(ArgumentNullException))]
+        UAMonitoringParameters MonitoringParameters { [Description("Contains monitoring parameters (such as the sampling interval, and optional data change filter).")] get; set; }
+
+        /// <summary>
+        /// Contains subscription parameters (such as the publishing interval).
+        /// </summary>
+        [NotNull, InvalidValue(null, typeof(ArgumentNullException))]
+        UASubscriptionParameters SubscriptionParameters { [Description("Contains subscription parameters (such as the publishing interval).")] get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+// Workaround for .NET defect (causes NDoc "class library" failures).
+
+namespace BriviNex.EasyOpc.UA.AddressSpace.Parsing.ComTypes
+{
+    /// <summary>
+    /// Dummy class.
+    /// </summary>
+    // ReSharper disable once UnusedMember.Global
+    internal class NamespaceDoc
+    {
+    }
+}

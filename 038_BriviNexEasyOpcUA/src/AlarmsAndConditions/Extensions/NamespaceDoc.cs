@@ -1,0 +1,12 @@
+#pragma warning disable 1591 // missing XML comment
+namespace BriviNex.EasyOpc.UA.AlarmsAndConditions.Extensions
+{
+    /// <summary>
+    /// Holds the namespace-level documentation for the extensions namespace and has no members.
+    /// </summary>
+    internal class NamespaceDoc
+    {
+        public NamespaceDoc() { }
+    }
+}
+#pragma warning restore 1591 // missing XML comment

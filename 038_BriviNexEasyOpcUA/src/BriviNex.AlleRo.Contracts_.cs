@@ -1,0 +1,3 @@
+#region Using directives
+
+#endregion

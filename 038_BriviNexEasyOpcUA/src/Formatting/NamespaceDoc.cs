@@ -1,0 +1,9 @@
+using System.Runtime.CompilerServices;
+
+namespace BriviNex.EasyOpc.UA.Formatting
+{
+    /// <exclude/>
+    internal class NamespaceDoc
+    {
+    }
+}

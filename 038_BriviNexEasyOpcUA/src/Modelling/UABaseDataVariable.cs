@@ -1,0 +1,14 @@
+namespace BriviNex.EasyOpc.UA.Modelling
+{
+	using System.Runtime.InteropServices;
+
+	/// <summary>
+	/// Base class generically representing OPC-UA DataVariable
+	/// in .NET, as specified in OPC-UA specification (part 3).
+	/// </summary>
+	[ComVisible(false)]
+	[UATypeDefinitionId("nsu=http://opcfoundation.org/UA/;i=63")]
+	public class UABaseDataVariable<TValue, TAttribute> : UABaseVariable<TValue, TAttribute>
+	{
+	}
+}

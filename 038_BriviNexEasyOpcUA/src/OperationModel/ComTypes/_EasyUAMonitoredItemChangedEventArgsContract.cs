@@ -1,0 +1,142 @@
+namespace BriviNex.EasyOpc.UA.OperationModel.ComTypes
+{
+    using System;
+    using System.Diagnostics.Contracts;
+    using BriviNex.BaseLib.Collections.Specialized;
+    using BriviNex.BaseLib.Diagnostics.Contracts;
+
+    /// <summary>
+    /// Contains contract assertions for <see cref="_EasyUAMonitoredItemChangedEventArgs"/>.
+    /// </summary>
+    [ContractClassFor(typeof(_EasyUAMonitoredItemChangedEventArgs))]
+    internal abstract class _EasyUAMonitoredItemChangedEventArgsContract : _EasyUAMonitoredItemChangedEventArgs
+    {
+        #region _OperationResult Members
+
+        /// <summary>
+        /// Contract: Clone never returns null.
+        /// </summary>
+        public object Clone()
+        {
+            ContractUtils.EnsuresNotNullResult<object>();
+
+            // Only satisfies the compiler; contract bodies are not run for their result.
+            return default(object);
+        }
+
+        public abstract string DisplayString { get; }
+
+        /// <summary>
+        /// Gets a collection of exceptions which concern this <see cref="_OperationResult"/> instance, and its
+        /// operand(s).
+        /// </summary>
+        /// <remarks>
+        /// Any exceptions regarding the overall state of the operation are (usually) also accessible via
+        /// the <see cref="Exception"/> property.
+        /// </remarks>
+        /// <value>
+        /// A collection of exceptions which concern this <see cref="_OperationResult"/> instance.
+        /// </value>
+        /// <seealso cref="Exception"/>
+        public abstract BriviNex.BaseLib.Collections.Specialized.ExceptionCollection Diagnostics { get; set; }
+
+        /// <summary>
+        /// Gets the number of exceptions in the <see cref="_OperationResult.Diagnostics"/> collection.
+        /// </summary>
+        /// <value>
+        /// The number of exceptions in the <see cref="_OperationResult.Diagnostics"/> collection.
+        /// </value>
+        public abstract int DiagnosticsCount { get; }
+
+        /// <summary>
+        /// Gets a summary of exceptions in the <see cref="_OperationResult.Diagnostics"/> collection.
+        /// </summary>
+        /// <value>
+        /// A summary of exceptions in the <see cref="_OperationResult.Diagnostics"/> collection;
+        /// <see langword="null"/> if the collection has no contents.
+        /// </value>
+        /// <seealso cref="Diagnostics"/>
+        public abstract string DiagnosticsSummary { get; }
+
+        /// <summary>
+        /// Gets or sets an error code reported by the underlying implementation
+        /// for this <see cref="_OperationResult"/> instance.
+        /// </summary>
+        /// <value>
+        /// An error code reported by the underlying implementation for this <see cref="_OperationResult"/> instance.
+        /// </value>
+        /// <seealso cref="ErrorMessage"/>
+        public abstract int ErrorCode { get; set; }
+
+        /// <summary>
+        /// Gets or sets an error description reported by the underlying implementation
+        /// for this <see cref="_OperationResult"/> instance.
+        /// </summary>
+        /// <value>
+        /// An error description reported by the underlying implementation for this <see cref="_OperationResult"/>
+        /// instance, or <see langword="null"/> if no error information is available.
+        /// </value>
+        /// <seealso cref="ErrorCode"/>
+        /// <seealso cref="Diagnostics"/>
+        public abstract string ErrorMessage { get; set; }
+
+        /// <summary>
+        /// Gets the brief form of the error description reported by the underlying implementation
+        /// for this <see cref="_OperationResult"/> instance.
+        /// </summary>
+        /// <value>
+        /// The brief form of the error description reported by the underlying implementation
+        /// for this <see cref="_OperationResult"/> instance.
+        /// </value>
+        /// <seealso cref="ErrorMessage"/>
+        public abstract string ErrorMessageBrief { get; }
+
+        /// <summary>
+        /// Gets or sets an exception which reports that the operation failed.
+        /// </summary>
+        /// <value>
+        /// If the operation failed and the information is available, an exception which reports the failure of
+        /// the operation; <see langword="null"/> otherwise.
+        /// </value>
+        /// <seealso cref="Succeeded"/>
+        public abstract Exception Exception { get; set; }
+
+        /// <summary>
+        /// Gets a value which reports whether the operation succeeded.
+        /// </summary>
+        /// <value>
+        /// <see langword="true"/> if the operation succeeded; <see langword="false"/> if it failed.
+        /// </value>
+        public abstract bool Succeeded { get; }
+
+        #endregion
+
+        #region _EasyUAMonitoredItemChangedEventArgs Members
+
+        /// <summary>
+        /// Contract: the monitored item arguments are never null, whether read or assigned.
+        /// </summary>
+        public EasyUAMonitoredItemArguments Arguments
+        {
+            get
+            {
+                // Every implementation must return a non-null value.
+                ContractUtils.EnsuresNotNullResult<EasyUAMonitoredItemArguments>();
+
+                return default(EasyUAMonitoredItemArguments);
+            }
+            set
+            {
+                // Assigning null breaks the precondition.
+                ContractUtils.RequiresNotNull(value, "value");
+            }
+        }
+
+        /// <summary>
+        /// No null rule is declared for the status info.
+        /// </summary>
+        public abstract BriviNex.BaseLib.Data.StatusInfo StatusInfo { get; }
+
+        #endregion
+    }
+}

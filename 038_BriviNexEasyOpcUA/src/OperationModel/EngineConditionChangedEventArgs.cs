@@ -1,0 +1,16 @@
+using System.Diagnostics.CodeAnalysis;
+using System.Runtime.InteropServices;
+using BriviNex.BaseLib.OperationModel;
+
+namespace BriviNex.EasyOpc.UA.OperationModel
+{
+    /// <summary>
+    /// <c>EngineConditionChanged</c> event arguments.
+    /// </summary>
+    [SuppressMessage("BriviNex.Interoperability", "CX1417:ComVisibilityFromInterface")]
+    [ComVisible(false)]
+    [SuppressMessage("BriviNex.Interoperability", "CX1402:ComVisibleOnPublicTypesOnly")]
+    internal class EngineConditionChangedEventArgs : OperationEventArgs
+    {
+    }
+}

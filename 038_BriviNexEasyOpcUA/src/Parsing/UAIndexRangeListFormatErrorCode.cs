@@ -1,0 +1,73 @@
+using System;
+using System.ComponentModel;
+using System.Diagnostics.CodeAnalysis;
+using System.Runtime.InteropServices;
+using BriviNex.BaseLib.Annotations;
+
+namespace BriviNex.EasyOpc.UA.Parsing
+{
+    /// <summary>
+    /// Enumeration of possible format error codes in an OPC-UA index range list string.
+    /// </summary>
+    [CLSCompliant(true)]
+    [Designable]
+    [ComVisible(true)]
+    [Description("Enumeration of possible format error codes in an OPC-UA index range list string.")]
+    [Guid("D33F4A85-2480-4A87-AE25-B6575CD4C44A")]
+    public enum UAIndexRangeListFormatErrorCode
+    {
+        /// <summary>
+        /// No format error in an OPC-UA index range list.
+        /// </summary>
+        [Description("No format error in an OPC-UA index range list.")]
+        None = 0,
+
+        /// <summary>
+        /// A list of index ranges must have at least two entries.
+        /// </summary>
+        [Description("A list of index ranges must have at least two entries.")]
+        TwoEntriesMinimum,
+
+        /// <summary>
+        /// The format of begin index is invalid.
+        /// </summary>
+        [Description("The format of begin index is invalid.")]
+        BeginIndexFormat,
+
+        /// <summary>
+        /// Begin index overflow.
+        /// </summary>
+        [Description("Begin index overflow.")]
+        BeginIndexOverflow,
+
+        /// <summary>
+        /// The format of end index is invalid.
+        /// </summary>
+        [Description("The format of end index is invalid.")]
+        EndIndexFormat,
+
+        /// <summary>
+        /// End index overflow.
+        /// </summary>
+        [Description("End index overflow.")]
+        EndIndexOverflow,
+
+        /// <summary>
+        /// Numeric range does not have a valid start index.
+        /// </summary>
+        [Description("Numeric range does not have a valid start index.")]
+        InvalidStartIndex,
+
+        /// <summary>
+        /// Numeric range does not have a valid end index.
+        /// </summary>
+        [Description("Numeric range does not have a valid end index.")]
+        InvalidEndIndex,
+
+        /// <summary>
+        /// Numeric range does not have a start index that is less than the end index.
+        /// </summary>
+        [Description("Numeric range does not have a start index that is less than the end index.")]
+        StartIndexNotLess,
+    }
+}

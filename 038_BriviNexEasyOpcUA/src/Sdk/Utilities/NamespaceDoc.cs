@@ -1,0 +1,11 @@
+using System.Runtime.CompilerServices;
+
+namespace BriviNex.EasyOpc.UA.Sdk.Utilities
+{
+    /// <summary>
+    /// This empty class carries only namespace-level documentation and is never instantiated.
+    /// </summary>
+    internal class NamespaceDoc
+    {
+    }
+}

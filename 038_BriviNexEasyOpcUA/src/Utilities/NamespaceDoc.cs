@@ -1,0 +1,9 @@
+namespace BriviNex.EasyOpc.UA.Utilities
+{
+    /// <summary>
+    /// This type has no members.
+    /// </summary>
+    class NamespaceDoc
+    {
+    }
+}

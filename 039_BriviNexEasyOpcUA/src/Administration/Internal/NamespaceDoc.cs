@@ -1,0 +1,8 @@
+namespace BriviNex.EasyOpc.UA.Administration.Internal;
+
+/// <summary>
+/// Namespace documentation only.
+/// </summary>
+internal class NamespaceDoc
+{
+}

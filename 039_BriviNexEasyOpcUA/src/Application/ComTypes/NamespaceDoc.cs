@@ -1,0 +1,8 @@
+namespace BriviNex.EasyOpc.UA.Application.ComTypes;
+
+/// <summary>
+/// Namespace documentation only.
+/// </summary>
+internal class NamespaceDoc
+{
+}

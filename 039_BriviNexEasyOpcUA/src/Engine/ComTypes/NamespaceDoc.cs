@@ -1,0 +1,13 @@
+namespace BriviNex.EasyOpc.UA.Engine.ComTypes
+{
+    /// <summary>
+    ///     Functionality specific to the EasyOPC UA.
+    ///     Users do not normally use this namespace directly,
+    ///     unless they are exploring advanced specialized topics.
+    /// </summary>
+    /// <exclude/>
+    // ReSharper disable once PartialTypeWithSinglePart
+    partial class NamespaceDoc
+    {
+    }
+}

@@ -1,0 +1,5 @@
+namespace BriviNex.EasyOpc.UA.InformationModel;
+
+partial class UAModel
+{
+}

@@ -1,0 +1,6 @@
+namespace BriviNex.EasyOpc.UA.InformationResources;
+
+/// <exclude/>
+internal class NamespaceDoc
+{
+}

@@ -1,0 +1,23 @@
+namespace BriviNex.EasyOpc.UA.Plugins.ConsoleInteraction.Internal;
+
+[DebuggerDisplay(DebuggerDisplayStrings.Default), DebuggerTypeProxy(typeof(DebugView))]
+[Tester(typeof(DefaultCtorTester), CommandsCode.Default)]
+[ComVisible(false)]
+[DisplayName("OPC-UA Console Interaction Plug-in")]
+public class UAConsoleInteractionPlugin : ConsoleInteractionPlugin
+{
+    /// <summary>
+    /// Extends the base console provider so that OPC UA client-server prompts are answered on the
+    /// console.
+    /// </summary>
+    protected override ConsoleInteractionProvider CreateInteractionProvider(IRichConsole richConsole)
+    {
+        richConsole.RequiresNotNull(nameof(richConsole));
+        ConsoleInteractionProvider interactionProvider = base.CreateInteractionProvider(richConsole);
+        // The interaction object gets the same provider it is registered in, so its prompts share
+        // that provider's console.
+        interactionProvider.AddService(typeof(IEasyUAClientServerInteraction),
+            new ConsoleEasyUAClientServerInteraction(interactionProvider));
+        return interactionProvider;
+    }
+}

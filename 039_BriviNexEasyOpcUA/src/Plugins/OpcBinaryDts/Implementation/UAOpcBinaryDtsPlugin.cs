@@ -1,0 +1,31 @@
+namespace BriviNex.EasyOpc.UA.Plugins.OpcBinaryDts.Implementation;
+
+[DebuggerDisplay(DebuggerDisplayStrings.Default), DebuggerTypeProxy(typeof(DebugView))]
+[Tester(typeof(DefaultCtorTester), CommandsCode.Default)]
+internal sealed class UAOpcBinaryDtsPlugin : Plugin<UAOpcBinaryDtsParameters>
+{
+    /// <summary>
+    /// Registers a factory that builds an OPC binary data type system from a dictionary provider
+    /// and a complex data converter.
+    /// </summary>
+    public override void Activate(IServiceProvider serviceProvider, IServiceContainer serviceContainer)
+    {
+        base.Activate(serviceProvider, serviceContainer);
+
+        {
+            IAccumulate<Func<IUADataTypeDictionaryProvider, UAComplexDataConverter, IUADataTypeSystem>> target;
+            // Without the accumulator there is nowhere to register, so activation stops quietly
+            // after the base step.
+            if (this.GetMandatoryService(serviceProvider, out target) == false)
+            {
+                return;
+            }
+
+            target.Add((dataTypeDictionaryProvider, complexDataConverter) =>
+                new UAOpcBinaryDts(dataTypeDictionaryProvider, complexDataConverter)
+                {
+                    Parameters = this.Parameters,
+                });
+        }
+    }
+}

@@ -1,0 +1,45 @@
+namespace BriviNex.EasyOpc.UA.Plugins.Optimizer.Implementation;
+
+[DebuggerDisplay(DebuggerDisplayStrings.Default), DebuggerTypeProxy(typeof(DebugView))]
+[Tester(typeof(DefaultCtorTester), CommandsCode.Default)]
+internal sealed class UAOptimizerPlugin : Plugin<UAOptimizerPluginParameters>, IServiceProvider
+{
+    /// <summary>
+    /// Adds a request-merging segment to the client pipeline only when the parameters enable it.
+    /// </summary>
+    public override void Activate(IServiceProvider serviceProvider, IServiceContainer serviceContainer)
+    {
+        base.Activate(serviceProvider, serviceContainer);
+
+        {
+            IArrangePipeline<IEasyUAClient> target;
+            if (this.GetMandatoryService(serviceProvider, out target) == false)
+            {
+                return;
+            }
+
+            // With merging disabled, clients pass through this plug-in unwrapped.
+            if (this.Parameters.EnableRequestMerging)
+            {
+                target.AddSegment(this.CreateRequestMergingClient);
+            }
+        }
+    }
+
+    [CanBeNull]
+    public object GetService([CanBeNull] Type? serviceType)
+    {
+        return null;
+    }
+
+    [NotNull]
+    private RequestMergingEasyUAClient CreateRequestMergingClient([NotNull] IEasyUAClient client)
+    {
+        return new RequestMergingEasyUAClient(client);
+    }
+
+    [UsedImplicitly]
+    private void ObjectInvariant()
+    {
+    }
+}

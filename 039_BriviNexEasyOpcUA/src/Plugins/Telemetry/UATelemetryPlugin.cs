@@ -1,0 +1,43 @@
+namespace BriviNex.EasyOpc.UA.Plugins.Telemetry;
+
+[DebuggerDisplay(DebuggerDisplayStrings.Default), DebuggerTypeProxy(typeof(DebugView))]
+[Tester(typeof(DefaultCtorTester), CommandsCode.Default)]
+internal sealed class UATelemetryPlugin : Plugin<Parameters>, IServiceProvider
+{
+    /// <summary>
+    /// Adds a telemetry segment around every client built by the client pipeline.
+    /// </summary>
+    public override void Activate(IServiceProvider serviceProvider, IServiceContainer serviceContainer)
+    {
+        base.Activate(serviceProvider, serviceContainer);
+
+        {
+            IArrangePipeline<IEasyUAClient> target;
+            // Without the pipeline service no segment is added and activation ends.
+            if (this.GetMandatoryService(serviceProvider, out target) == false)
+            {
+                return;
+            }
+
+            // Each client produced by the pipeline is wrapped in a telemetering client.
+            target.AddSegment(CreateTelemeteringClient);
+        }
+    }
+
+    [CanBeNull]
+    public object GetService([CanBeNull] Type serviceType)
+    {
+        return null;
+    }
+
+    [NotNull]
+    private TelemeteringEasyUAClient CreateTelemeteringClient([NotNull] IEasyUAClient client)
+    {
+        return new TelemeteringEasyUAClient(client);
+    }
+
+    [UsedImplicitly]
+    private void ObjectInvariant()
+    {
+    }
+}

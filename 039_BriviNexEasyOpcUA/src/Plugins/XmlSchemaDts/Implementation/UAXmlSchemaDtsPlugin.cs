@@ -1,0 +1,33 @@
+namespace BriviNex.EasyOpc.UA.Plugins.XmlSchemaDts.Implementation;
+
+[DebuggerDisplay(DebuggerDisplayStrings.Default), DebuggerTypeProxy(typeof(DebugView))]
+[Tester(typeof(DefaultCtorTester), CommandsCode.Default)]
+internal sealed class UAXmlSchemaDtsPlugin : Plugin<UAXmlSchemaDtsParameters>
+{
+    /// <summary>
+    /// Registers a factory that builds an XML schema data type system from a dictionary provider
+    /// and a complex data converter.
+    /// </summary>
+    public override void Activate(IServiceProvider serviceProvider, IServiceContainer serviceContainer)
+    {
+        base.Activate(serviceProvider, serviceContainer);
+
+        {
+            IAccumulate<Func<IUADataTypeDictionaryProvider, UAComplexDataConverter, IUADataTypeSystem>> target;
+            // Without the accumulator there is nowhere to register, so activation stops quietly
+            // after the base step.
+            if (this.GetMandatoryService(serviceProvider, out target) == false)
+            {
+                return;
+            }
+
+            // The factory runs later, once per dictionary provider, and each system gets the
+            // plug-in's parameters.
+            target.Add((dataTypeDictionaryProvider, complexDataConverter) =>
+                new UAXmlSchemaDts(dataTypeDictionaryProvider, complexDataConverter)
+                {
+                    Parameters = this.Parameters,
+                });
+        }
+    }
+}

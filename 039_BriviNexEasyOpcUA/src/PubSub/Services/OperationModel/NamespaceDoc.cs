@@ -1,0 +1,9 @@
+namespace BriviNex.EasyOpc.UA.PubSub.Services.OperationModel
+{
+    /// <summary>
+    /// OperationModel
+    /// </summary>
+    class NamespaceDoc
+    {
+    }
+}

@@ -1,0 +1,27 @@
+using System;
+using System.Runtime.InteropServices;
+using JetBrains.Annotations;
+using Opc.Ua;
+using BriviNex.BaseLib.Collections.Generic.Internal;
+using BriviNex.BaseLib.Diagnostics;
+using BriviNex.BaseLib.Testing;
+using BriviNex.EasyOpc.UA.Sdk.Utilities;
+
+namespace BriviNex.EasyOpc.UA.Sdk.PubSub
+{
+    /// <summary>
+    /// Generation of PubSub (Publisher Subscriber) UA messages.
+    /// </summary>
+    [CLSCompliant(false)]
+    [ComVisible(false)]
+    [Tester("BriviNex.UnitTestLib.Testers.DefaultCtorTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
+    public class MessageGenerator
+    {
+        /// <summary>
+        /// The service message context.
+        /// </summary>
+        [NotNull]
+        protected ServiceMessageContext ServiceMessageContext { get; } =
+            ServiceMessageContextUtilities.CreateDefaultBetter();
+    }
+}

@@ -1,0 +1,8 @@
+namespace BriviNex.Pcap.Internal;
+
+/// <summary>
+/// Internal implementation classes.
+/// </summary>
+internal class NamespaceDoc
+{
+}
