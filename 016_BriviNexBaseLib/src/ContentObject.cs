@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Diagnostics.Contracts;
 
 using JetBrains.Annotations;
+using BriviNex.BaseLib.Media;
 
 namespace BriviNex.BaseLib
 {

@@ -10,7 +10,6 @@ using JetBrains.Annotations;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Runtime.Serialization.Extensions;
 using BriviNex.BaseLib.Testing;
-using BriviNex.BaseLib.TypeConverters;
 using BriviNex.BaseLib.Utilities;
 using BriviNex.BaseLib.Xml.Extensions;
 

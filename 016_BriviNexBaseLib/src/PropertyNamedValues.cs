@@ -1,3 +1,4 @@
+using BriviNex.BaseLib.Identification;
 namespace BriviNex.BaseLib
 {
     #region Using directives

@@ -18,6 +18,7 @@ using BriviNex.BaseLib.Runtime.Serialization;
 using BriviNex.BaseLib.Security;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Xml;
+using BriviNex.BaseLib.Implementation;
 
 namespace BriviNex.BaseLib
 {

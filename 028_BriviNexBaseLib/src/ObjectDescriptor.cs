@@ -16,12 +16,12 @@ using JetBrains.Annotations;
 
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.ComInterop.Database;
-using BriviNex.BaseLib.Core;
 using BriviNex.BaseLib.Diagnostics.Contracts;
 using BriviNex.BaseLib.Extensions;
 using BriviNex.BaseLib.Internal;
 using BriviNex.BaseLib.Security;
 using BriviNex.BaseLib.Testing;
+using BriviNex.BaseLib.Implementation;
 
 #endregion
 

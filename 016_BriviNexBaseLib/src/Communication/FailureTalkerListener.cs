@@ -1,3 +1,4 @@
+using BriviNex.BaseLib.Communication.Internal;
 namespace BriviNex.BaseLib.Communication
 {
     using BriviNex.BaseLib.Diagnostics;

@@ -10,6 +10,7 @@ using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.OperationModel;
 using BriviNex.BaseLib.Threading.Utilities;
 using BriviNex.BaseLib.Timing;
+using BriviNex.BaseLib.Communication.Internal;
 
 namespace BriviNex.BaseLib.Communication
 {

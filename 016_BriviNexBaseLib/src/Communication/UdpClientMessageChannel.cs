@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Net;
+using BriviNex.BaseLib.Communication.Internal;
 
 namespace BriviNex.BaseLib.Communication
 {

@@ -1,4 +1,3 @@
-using BriviNex.BaseLib.ComplexEventProcessing.Engine;
 
 // ReSharper disable IdentifierTypo
 // ReSharper disable CommentTypo

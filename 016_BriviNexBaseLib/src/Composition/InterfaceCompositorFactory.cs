@@ -4,7 +4,6 @@ using System.Runtime.InteropServices;
 using JetBrains.Annotations;
 
 using BriviNex.BaseLib.Diagnostics;
-using BriviNex.BaseLib.ModelComponents;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Utilities;
 

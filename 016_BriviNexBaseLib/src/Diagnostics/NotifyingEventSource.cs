@@ -7,6 +7,7 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Extensions;
+using BriviNex.BaseLib.Instrumentation;
 
 #pragma warning disable 618 // Marked as Obsolete
 

@@ -1,3 +1,4 @@
+using BriviNex.BaseLib.Reflection.Extensions;
 using System;
 using System.ComponentModel;
 using System.ComponentModel.Design;

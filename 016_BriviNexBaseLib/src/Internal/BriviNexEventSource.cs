@@ -4,6 +4,7 @@ using JetBrains.Annotations;
 using BriviNex.BaseLib.Instrumentation;
 using BriviNex.BaseLib.Instrumentation.Internal;
 using BriviNex.BaseLib.Testing;
+using BriviNex.BaseLib.Diagnostics;
 
 namespace BriviNex.BaseLib.Internal {
 

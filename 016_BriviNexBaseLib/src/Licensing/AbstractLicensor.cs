@@ -8,6 +8,7 @@ using BriviNex.BaseLib.Testing;
 
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
+using BriviNex.BaseLib.Internal;
 
 namespace BriviNex.BaseLib.Licensing
 {

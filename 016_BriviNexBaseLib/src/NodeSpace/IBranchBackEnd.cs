@@ -2,6 +2,8 @@ using System;
 using System.Runtime.InteropServices;
 
 using JetBrains.Annotations;
+using BriviNex.BaseLib.NodeSpace.Internal;
+using BriviNex.BaseLib.ObjectSpace;
 
 
 namespace BriviNex.BaseLib.NodeSpace;

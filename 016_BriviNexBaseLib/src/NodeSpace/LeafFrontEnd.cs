@@ -10,6 +10,8 @@ using JetBrains.Annotations;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.NodeSpace.Implementation;
 using BriviNex.BaseLib.Testing;
+using BriviNex.BaseLib.ObjectSpace;
+using BriviNex.BaseLib.ObjectSpace.Implementation;
 
 namespace BriviNex.BaseLib.NodeSpace
 {

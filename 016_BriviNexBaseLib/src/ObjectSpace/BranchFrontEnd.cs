@@ -18,6 +18,7 @@ using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Utilities;
 
 using JetBrains.Annotations;
+using BriviNex.BaseLib.NodeSpace;
 
 namespace BriviNex.BaseLib.ObjectSpace
 {

@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Testing;
+using BriviNex.BaseLib.NodeSpace;
 
 namespace BriviNex.BaseLib.ObjectSpace
 {

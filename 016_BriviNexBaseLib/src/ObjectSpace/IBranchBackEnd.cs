@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using JetBrains.Annotations;
+using BriviNex.BaseLib.NodeSpace.Internal;
 
 namespace BriviNex.BaseLib.ObjectSpace
 {

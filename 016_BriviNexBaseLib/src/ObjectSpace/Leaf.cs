@@ -1,3 +1,4 @@
+using BriviNex.BaseLib.NodeSpace;
 #pragma warning disable 1591
 
 namespace BriviNex.BaseLib.ObjectSpace

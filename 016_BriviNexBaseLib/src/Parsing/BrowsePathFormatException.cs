@@ -11,6 +11,7 @@ using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.ComInterop;
 using BriviNex.BaseLib.Diagnostics.Contracts;
+using BriviNex.BaseLib.Navigation.Parsing.ComTypes;
 
 namespace BriviNex.BaseLib.Parsing
 {

@@ -29,7 +29,7 @@ public interface _Object2
 	/// A string that represents the current object.
 	/// </returns>
 	/// </override>
-	[return: NotNull]
+	[NotNull]
 	[Description("Returns a string that represents the current object.")]
 	string ToString();
 

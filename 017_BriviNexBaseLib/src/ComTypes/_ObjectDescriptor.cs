@@ -32,7 +32,7 @@ public interface _ObjectDescriptor
 	/// A string that represents the current object.
 	/// </returns>
 	/// </override>
-	[return: NotNull]
+	[NotNull]
 	[Description("Returns a string that represents the current object.")]
 	string ToString();
 

@@ -30,7 +30,7 @@ public interface _OutOfSlotsException
 	/// A string that represents the current object.
 	/// </returns>
 	/// </override>
-	[return: NotNull]
+	[NotNull]
 	[Description("Returns a string that represents the current object.")]
 	string ToString();
 
@@ -118,7 +118,7 @@ public interface _OutOfSlotsException
 	[CanBeNull]
 	// ReSharper disable once Annotations.ComOverride
 	[Description("Gets the method that throws the current exception.")]
-	Reflection.MethodBase TargetSite { get; }
+	System.Reflection.MethodBase TargetSite { get; }
 
 	#endregion
 
@@ -138,8 +138,8 @@ public interface _OutOfSlotsException
 	[Description("Sets the SerializationInfo with information about the exception.")]
 	[VBScriptCompatible(false)]
 	[Throws(typeof(ArgumentNullException))]
-	[Throws(typeof(Runtime.Serialization.SerializationException))]
-	void GetObjectData([NotNull] Runtime.Serialization.SerializationInfo info, Runtime.Serialization.StreamingContext context);
+	[Throws(typeof(System.Runtime.Serialization.SerializationException))]
+	void GetObjectData([NotNull] System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context);
 
 	#endregion
 

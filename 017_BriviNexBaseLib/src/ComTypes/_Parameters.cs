@@ -30,7 +30,7 @@ public interface _Parameters
 	/// A string that represents the current object.
 	/// </returns>
 	/// </override>
-	[return: NotNull]
+	[NotNull]
 	[Description("Returns a string that represents the current object.")]
 	string ToString();
 

@@ -33,7 +33,7 @@ public interface _ResourceDescriptor
 	/// A string that represents the current object.
 	/// </returns>
 	/// </override>
-	[return: NotNull]
+	[NotNull]
 	[Description("Returns a string that represents the current object.")]
 	string ToString();
 

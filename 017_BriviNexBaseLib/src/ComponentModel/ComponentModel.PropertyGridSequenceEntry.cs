@@ -1,6 +1,8 @@
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Navigation;
 using System.ComponentModel.DataAnnotations;
+using BriviNex.BaseLib.Browsing;
+using BriviNex.BaseLib.ComponentModel.Internal;
 
 namespace BriviNex.BaseLib.ComponentModel
 {
@@ -11,7 +13,7 @@ namespace BriviNex.BaseLib.ComponentModel
     [global::System.ComponentModel.Description("An entry representing a sequence element in the property grid.")]
     [global::System.ComponentModel.DisplayName("Property Grid Sequence Entry")]
 
-    public class PropertyGridSequenceEntry : global::BriviNex.BaseLib.ComponentModel.PropertyGridTreeEntry
+    public class PropertyGridSequenceEntry : global::BriviNex.BaseLib.ComponentModel.Internal.PropertyGridTreeEntry
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="BaseLib.ComponentModel.PropertyGridSequenceEntry"/> class.

@@ -6,7 +6,7 @@ using JetBrains.Annotations;
 
 using BriviNex.BaseLib.Testing;
 
-namespace BriviNex.BaseLib.ComponentModel
+namespace BriviNex.BaseLib.ComponentModel.Internal
 {
 
 #region Class DisplayName2Attribute

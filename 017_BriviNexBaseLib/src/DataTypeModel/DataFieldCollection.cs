@@ -17,6 +17,7 @@ using BriviNex.BaseLib.Collections.ObjectModel.Internal;
 using BriviNex.BaseLib.DataTypeModel.ComTypes;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Testing;
+using BriviNex.BaseLib.Collections.Generic;
 
 using _DataFieldCollection = BriviNex.BaseLib.DataTypeModel.ComTypes._DataFieldCollection;
 

@@ -14,12 +14,11 @@ using BriviNex.BaseLib.DataTypeModel.Extensions;
 using BriviNex.BaseLib.DataTypeModel.Implementation;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensions.Internal;
-using BriviNex.BaseLib.Globalized;
-using BriviNex.BaseLib.Properties;
 using BriviNex.BaseLib.Runtime.Serialization.Extensions;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Utilities.Internal;
 using BriviNex.BaseLib.Xml.Extensions;
+using BriviNex.BaseLib.Collections.Generic;
 
 
 namespace BriviNex.BaseLib.DataTypeModel

@@ -13,7 +13,6 @@ using BriviNex.BaseLib.DataTypeModel.Internal;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensions;
 using BriviNex.BaseLib.Extensions.Internal;
-using BriviNex.BaseLib.Globalization;
 using BriviNex.BaseLib.Portable;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Utilities.Internal;

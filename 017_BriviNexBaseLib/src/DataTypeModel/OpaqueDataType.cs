@@ -16,6 +16,7 @@ using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Utilities.Internal;
 using BriviNex.BaseLib.Xml;
 using BriviNex.BaseLib.Xml.Extensions;
+using BriviNex.BaseLib.Collections.Generic;
 
 namespace BriviNex.BaseLib.DataTypeModel
 {

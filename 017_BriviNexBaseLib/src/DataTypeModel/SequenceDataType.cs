@@ -17,6 +17,7 @@ using BriviNex.BaseLib.Runtime.Serialization.Extensions;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Utilities.Internal;
 using BriviNex.BaseLib.Xml.Extensions;
+using BriviNex.BaseLib.Collections.Generic;
 
 namespace BriviNex.BaseLib.DataTypeModel
 {

@@ -12,7 +12,6 @@ using BriviNex.BaseLib.Runtime.Serialization.Extensions;
 using BriviNex.BaseLib.Xml.Extensions;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensions.Internal;
-using BriviNex.BaseLib.Serialization;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Utilities.Internal;
 

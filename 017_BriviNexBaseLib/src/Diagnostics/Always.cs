@@ -12,7 +12,6 @@ using BriviNex.BaseLib.Collections.Extensions;
 using BriviNex.BaseLib.Collections.Generic;
 using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
 using BriviNex.BaseLib.Extensions.Internal;
-using BriviNex.BaseLib.Reflection.Internal;
 // ReSharper disable UnusedTypeParameter // Keep type parameters on methods to have generic inference from the command line.
 
 namespace BriviNex.BaseLib.Diagnostics;
@@ -62,7 +61,7 @@ public static class Always
     [Throws(typeof(ArgumentException))]
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public static TValue PassThrough<TValue>([CanBeNull] TValue value,
-        [AssertionCondition(AssertionConditionType.IS_TRUE)] bool condition, [CanBeNull, Localizable(false), LocalizationRequiredAttribute(false)] string paramName)
+        [AssertionCondition(AssertionConditionType.IS_TRUE)] bool condition, [CanBeNull, Localizable(false), LocalizationRequiredAttribute(false), CallerArgumentExpression("value")] string paramName = null)
     {
         // A null message is forwarded, so the thrown exception uses the default message of
         // ArgumentException.
@@ -163,7 +162,7 @@ public static class Always
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public static TSequence PassThroughAllNonNull<TSequence>(
         [AssertionCondition(AssertionConditionType.IS_NOT_NULL), NotNull] TSequence sequence,
-        [InvokerParameterName, Localizable(false), LocalizationRequiredAttribute(false), NotNull] string paramName)
+        [InvokerParameterName, Localizable(false), LocalizationRequiredAttribute(false), NotNull, CallerArgumentExpression("sequence")] string paramName = null)
         where TSequence : IEnumerable
     {
         // The sequence reference is checked before its elements. A null sequence throws
@@ -191,7 +190,7 @@ public static class Always
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public static TSequence PassThroughAllNonNull<TSequence, TElement>(
         [AssertionCondition(AssertionConditionType.IS_NOT_NULL), NotNull] TSequence sequence,
-        [InvokerParameterName, Localizable(false), LocalizationRequiredAttribute(false), NotNull] string paramName)
+        [InvokerParameterName, Localizable(false), LocalizationRequiredAttribute(false), NotNull, CallerArgumentExpression("sequence")] string paramName = null)
         where TSequence : INonNullEnumerable<TElement>
     {
         // For INonNullEnumerable this resolves to the overload that checks only the reference.
@@ -223,7 +222,7 @@ public static class Always
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     // ReSharper disable once UnusedTypeParameter
     public static TValue PassThroughNonNull<TValue>([AssertionCondition(AssertionConditionType.IS_NOT_NULL)] [NotNull] TValue value,
-        [InvokerParameterName, Localizable(false), LocalizationRequiredAttribute(false), NotNull] string paramName)
+        [InvokerParameterName, Localizable(false), LocalizationRequiredAttribute(false), NotNull, CallerArgumentExpression("value")] string paramName = null)
     {
         // The value is returned unchanged after the check, so the call can stand inside a
         // base-constructor argument list.
@@ -251,7 +250,7 @@ public static class Always
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public static TSequence PassThroughNullOrAllNonNull<TSequence>(
         [CanBeNull] TSequence sequence,
-        [InvokerParameterName, Localizable(false), LocalizationRequiredAttribute(false), NotNull] string paramName) where TSequence : IEnumerable
+        [InvokerParameterName, Localizable(false), LocalizationRequiredAttribute(false), NotNull, CallerArgumentExpression("sequence")] string paramName = null) where TSequence : IEnumerable
     {
         // A null sequence is returned as null without an exception.
         RequiresNullOrAllNotNull(sequence, paramName);
@@ -278,7 +277,7 @@ public static class Always
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public static TSequence PassThroughNullOrAllNonNull<TSequence, TElement>(
         [CanBeNull] TSequence sequence,
-        [InvokerParameterName, Localizable(false), LocalizationRequiredAttribute(false), NotNull] string paramName) where TSequence : INonNullEnumerable<TElement>
+        [InvokerParameterName, Localizable(false), LocalizationRequiredAttribute(false), NotNull, CallerArgumentExpression("sequence")] string paramName = null) where TSequence : INonNullEnumerable<TElement>
     {
         // A null sequence is returned as null.
         RequiresNullOrAllNotNull(sequence, paramName);
@@ -296,7 +295,7 @@ public static class Always
     [Throws(typeof(ArgumentException))]
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public static void Requires([AssertionCondition(AssertionConditionType.IS_TRUE)] bool condition,
-        [CanBeNull, Localizable(false), LocalizationRequiredAttribute(false)] string paramName)
+        [CanBeNull, Localizable(false), LocalizationRequiredAttribute(false), CallerArgumentExpression("condition")] string paramName = null)
     {
         // Because this goes through the generic path, ArgumentException is built there with its
         // own error id.
@@ -332,7 +331,7 @@ public static class Always
     [Throws("{TArgumentException}")]
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public static void Requires<TArgumentException>([AssertionCondition(AssertionConditionType.IS_TRUE)] bool condition,
-        [CanBeNull, Localizable(false), LocalizationRequiredAttribute(false)] string paramName) where TArgumentException : ArgumentException
+        [CanBeNull, Localizable(false), LocalizationRequiredAttribute(false), CallerArgumentExpression("condition")] string paramName = null) where TArgumentException : ArgumentException
     {
         if (!condition)
         {
@@ -424,7 +423,7 @@ public static class Always
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public static void RequiresAll<TElement>(
         [AssertionCondition(AssertionConditionType.IS_NOT_NULL), NotNull] IEnumerable<TElement> sequence,
-        [NotNull] Predicate<TElement> predicate, [NotNull, Localizable(false), LocalizationRequiredAttribute(false)] string paramName)
+        [NotNull] Predicate<TElement> predicate, [NotNull, Localizable(false), LocalizationRequiredAttribute(false), CallerArgumentExpression("sequence")] string paramName = null)
     {
         RequiresNotNull(sequence, paramName);
 
@@ -458,7 +457,7 @@ public static class Always
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public static void RequiresAllNotNull<TKey, TValue>(
         [AssertionCondition(AssertionConditionType.IS_NOT_NULL), ElementsNotNull, NotNull] IDictionary<TKey, TValue> dictionary,
-        [InvokerParameterName, Localizable(false), LocalizationRequiredAttribute(false), NotNull] string paramName)
+        [InvokerParameterName, Localizable(false), LocalizationRequiredAttribute(false), NotNull, CallerArgumentExpression("dictionary")] string paramName = null)
     {
         RequiresNotNull(dictionary, paramName);
 
@@ -494,7 +493,7 @@ public static class Always
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public static void RequiresAllNotNull(
         [AssertionCondition(AssertionConditionType.IS_NOT_NULL), NotNull] IEnumerable sequence,
-        [InvokerParameterName, Localizable(false), LocalizationRequiredAttribute(false), NotNull] string paramName)
+        [InvokerParameterName, Localizable(false), LocalizationRequiredAttribute(false), NotNull, CallerArgumentExpression("sequence")] string paramName = null)
     {
         RequiresNotNull(sequence, paramName);
 
@@ -547,7 +546,7 @@ public static class Always
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public static void RequiresAllNotNull<TElement>(
         [AssertionCondition(AssertionConditionType.IS_NOT_NULL), NotNull] INonNullEnumerable<TElement> sequence,
-        [InvokerParameterName, Localizable(false), LocalizationRequiredAttribute(false), NotNull] string paramName)
+        [InvokerParameterName, Localizable(false), LocalizationRequiredAttribute(false), NotNull, CallerArgumentExpression("sequence")] string paramName = null)
     {
         // Only the reference is checked. The INonNullEnumerable type itself stands for elements
         // that are not null, so no scan is made. Overload resolution prefers this overload to the
@@ -574,7 +573,7 @@ public static class Always
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     // ReSharper disable once UnusedParameter.Global
     public static void RequiresNotNull([AssertionCondition(AssertionConditionType.IS_NOT_NULL), NotNull] object value,
-        [InvokerParameterName, Localizable(false), LocalizationRequiredAttribute(false), NotNull] string paramName)
+        [InvokerParameterName, Localizable(false), LocalizationRequiredAttribute(false), NotNull, CallerArgumentExpression("value")] string paramName = null)
     {
         // ArgumentNullException is created with paramName as its parameter name. Because there is
         // no message, the exception type's default text applies.
@@ -597,7 +596,7 @@ public static class Always
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public static void RequiresNullOrAllNotNull<TKey, TValue>(
         [CanBeNull, ElementsNotNull] IDictionary<TKey, TValue> dictionary,
-        [InvokerParameterName, Localizable(false), LocalizationRequiredAttribute(false), NotNull] string paramName)
+        [InvokerParameterName, Localizable(false), LocalizationRequiredAttribute(false), NotNull, CallerArgumentExpression("dictionary")] string paramName = null)
     {
         // A null dictionary is allowed here. Only a present dictionary must have no null values.
         if (dictionary == null)
@@ -636,7 +635,7 @@ public static class Always
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public static void RequiresNullOrAllNotNull(
         [CanBeNull] IEnumerable sequence,
-        [InvokerParameterName, Localizable(false), LocalizationRequiredAttribute(false), NotNull] string paramName)
+        [InvokerParameterName, Localizable(false), LocalizationRequiredAttribute(false), NotNull, CallerArgumentExpression("sequence")] string paramName = null)
     {
         // A null sequence is accepted here, unlike in RequiresAllNotNull.
         if (sequence == null)
@@ -690,7 +689,7 @@ public static class Always
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public static void RequiresNullOrAllNotNull<TElement>(
         [CanBeNull] INonNullEnumerable<TElement> sequence,
-        [InvokerParameterName, Localizable(false), LocalizationRequiredAttribute(false), NotNull] string paramName)
+        [InvokerParameterName, Localizable(false), LocalizationRequiredAttribute(false), NotNull, CallerArgumentExpression("sequence")] string paramName = null)
     {
     }
 

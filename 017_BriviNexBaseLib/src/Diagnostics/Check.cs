@@ -627,7 +627,7 @@ public static class Check
     [NotNull]
     public static TSequence PassThroughAllNonNull<TSequence>(
         [AssertionCondition(AssertionConditionType.IS_NOT_NULL), NotNull] TSequence sequence,
-        [InvokerParameterName, Localizable(false), LocalizationRequired(false), NotNull] string paramName)
+        [InvokerParameterName, Localizable(false), LocalizationRequired(false), NotNull, CallerArgumentExpression("sequence")] string paramName = null)
         where TSequence : IEnumerable
     {
         return sequence;
@@ -652,7 +652,7 @@ public static class Check
     [MustUseReturnValue]
     [NotNull]
     public static T PassThroughNonNull<T>([AssertionCondition(AssertionConditionType.IS_NOT_NULL)][NotNull] T value,
-        [InvokerParameterName, Localizable(false), LocalizationRequired(false), NotNull] string paramName)
+        [InvokerParameterName, Localizable(false), LocalizationRequired(false), NotNull, CallerArgumentExpression("value")] string paramName = null)
     {
         return value;
     }
@@ -676,7 +676,7 @@ public static class Check
     [CanBeNull]
     public static TSequence? PassThroughNullOrAllNonNull<TSequence>(
         [CanBeNull] TSequence? sequence,
-        [InvokerParameterName, Localizable(false), LocalizationRequired(false), NotNull] string paramName)
+        [InvokerParameterName, Localizable(false), LocalizationRequired(false), NotNull, CallerArgumentExpression("sequence")] string paramName = null)
         where TSequence : IEnumerable
     {
         return sequence;
@@ -755,7 +755,7 @@ public static class Check
     [AssertionMethod]
     public static void RequiresAll<TElement>([AssertionCondition(AssertionConditionType.IS_NOT_NULL)]
         [NotNull] IEnumerable<TElement> sequence, [NotNull] Predicate<TElement> predicate,
-        [Localizable(false), LocalizationRequired(false), NotNull] string paramName)
+        [Localizable(false), LocalizationRequired(false), NotNull, CallerArgumentExpression("sequence")] string paramName = null)
     {
         sequence.FindIndex(element => !predicate(element));
     }
@@ -783,7 +783,7 @@ public static class Check
     public static void RequiresAllNotNull<TKey, TValue>(
         [AssertionCondition(AssertionConditionType.IS_NOT_NULL), ElementsNotNull, NotNull]
         IDictionary<TKey, TValue> dictionary,
-        [InvokerParameterName, Localizable(false), LocalizationRequired(false), NotNull] string paramName)
+        [InvokerParameterName, Localizable(false), LocalizationRequired(false), NotNull, CallerArgumentExpression("dictionary")] string paramName = null)
     {
         foreach (KeyValuePair<TKey, TValue> keyValuePair in dictionary)
         {
@@ -818,7 +818,7 @@ public static class Check
     public static void RequiresAllNotNull(
         [AssertionCondition(AssertionConditionType.IS_NOT_NULL), NotNull]
         IEnumerable sequence,
-        [InvokerParameterName, Localizable(false), LocalizationRequired(false), NotNull] string paramName)
+        [InvokerParameterName, Localizable(false), LocalizationRequired(false), NotNull, CallerArgumentExpression("sequence")] string paramName = null)
     {
         if (sequence is IDictionary dictionary)
         {
@@ -857,7 +857,7 @@ public static class Check
     [System.Diagnostics.Conditional("DEBUG")]
 #endif
     public static void RequiresNotNull([AssertionCondition(AssertionConditionType.IS_NOT_NULL), NotNull] object value,
-        [InvokerParameterName, Localizable(false), LocalizationRequired(false), NotNull] string paramName)
+        [InvokerParameterName, Localizable(false), LocalizationRequired(false), NotNull, CallerArgumentExpression("value")] string paramName = null)
     {
     }
 
@@ -883,7 +883,7 @@ public static class Check
 #endif
     public static void RequiresNullOrAllNotNull<TKey, TValue>([CanBeNull, ElementsNotNull]
         IDictionary<TKey, TValue>? dictionary,
-        [InvokerParameterName, Localizable(false), LocalizationRequired(false), NotNull] string paramName)
+        [InvokerParameterName, Localizable(false), LocalizationRequired(false), NotNull, CallerArgumentExpression("dictionary")] string paramName = null)
     {
         if (dictionary == null)
             return;
@@ -919,7 +919,7 @@ public static class Check
 #endif
     public static void RequiresNullOrAllNotNull([CanBeNull]
         IEnumerable? sequence,
-        [InvokerParameterName, Localizable(false), LocalizationRequired(false), NotNull] string paramName)
+        [InvokerParameterName, Localizable(false), LocalizationRequired(false), NotNull, CallerArgumentExpression("sequence")] string paramName = null)
     {
         if (sequence == null)
             return;

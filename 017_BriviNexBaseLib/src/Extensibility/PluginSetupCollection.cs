@@ -13,7 +13,6 @@ using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Collections;
 using BriviNex.BaseLib.Collections.ComTypes;
 using BriviNex.BaseLib.ComponentModel;
-using BriviNex.BaseLib.ComponentModel.ComTypes;
 using BriviNex.BaseLib.ComponentModel.Internal;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensibility.ComTypes;

@@ -1,7 +1,6 @@
 using System.Runtime.InteropServices;
 using BriviNex.BaseLib.Composition;
 using BriviNex.BaseLib.Instrumentation.Internal;
-using BriviNex.BaseLib.SwissKnife;
 
 namespace BriviNex.BaseLib.Instrumentation
 {

@@ -1,5 +1,4 @@
 using System.Security.Permissions;
-using BriviNex.BaseLib.SwissKnife;
 
 namespace BriviNex.BaseLib.Internal
 {

@@ -1,6 +1,7 @@
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Testing;
+using BriviNex.BaseLib.Annotations;
 
 namespace BriviNex.BaseLib.Internal;
 

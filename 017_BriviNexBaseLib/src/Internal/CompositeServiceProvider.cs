@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Diagnostics;
 using System.Reactive.Linq;
 using JetBrains.Annotations;

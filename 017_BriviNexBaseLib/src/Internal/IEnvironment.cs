@@ -4,7 +4,6 @@ using System.IO;
 using System.Runtime.InteropServices;
 using System.Security.Principal;
 using JetBrains.Annotations;
-using BriviNex.BaseLib.SwissKnife;
 using BriviNex.BaseLib.ValueDomains;
 
 namespace BriviNex.BaseLib.Internal

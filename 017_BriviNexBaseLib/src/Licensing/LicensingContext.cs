@@ -3,6 +3,7 @@ using System;
 using BriviNex.BaseLib.Collections.Generic.Internal;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensions;
+using BriviNex.BaseLib.Collections.Generic;
 
 // ReSharper disable once CheckNamespace
 namespace BriviNex.BaseLib.Licensing

@@ -14,7 +14,6 @@ using BriviNex.BaseLib.Utilities;
 using BriviNex.BaseLib.Utilities.Internal;
 using BriviNex.BaseLib.Xml;
 using BriviNex.BaseLib.Xml.Extensions;
-using BriviNex.BaseLib.Xml.Internal;
 namespace BriviNex.BaseLib.OperationModel;
 partial class ValueArguments
 {

@@ -5,7 +5,7 @@ using System.Runtime.InteropServices;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Diagnostics;
-using BriviNex.BaseLib.Metatypes;
+using BriviNex.BaseLib.Internal;
 
 #pragma warning disable 649
 #pragma warning disable 169

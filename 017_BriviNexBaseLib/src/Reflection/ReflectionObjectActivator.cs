@@ -3,7 +3,6 @@ namespace BriviNex.BaseLib.Reflection;
 using BaseLib.Internal;
 using BaseLib.Utilities.Internal;
 using Diagnostics;
-using Extensions.Internal;
 using Utilities;
 
 /// <summary>

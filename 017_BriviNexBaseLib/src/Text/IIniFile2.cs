@@ -69,7 +69,7 @@ public interface IIniFile2 : IIniFile
     /// <remarks>
     /// Key <c>("", "")</c> represents end of file trivia.
     /// </remarks>
-    event DataEventHandler<(string sectionName, string keyName)>? TriviaModified;
+    event DataEventHandler<(string Section, string Key)>? TriviaModified;
 
     #endregion
 }

@@ -1,3 +1,7 @@
+using System.Collections.ObjectModel;
+using BriviNex.BaseLib.Testing;
+using BriviNex.BaseLib.Persistence.Stores;
+using BriviNex.BaseLib.Text.Implementation;
 namespace BriviNex.BaseLib.Text;
 
 /// <summary>

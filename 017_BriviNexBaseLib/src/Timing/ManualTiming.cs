@@ -1,3 +1,4 @@
+using BriviNex.BaseLib.Threading;
 using System;
 using System.ComponentModel;
 using System.Diagnostics;

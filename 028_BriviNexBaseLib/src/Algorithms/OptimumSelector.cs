@@ -3,6 +3,7 @@ using System.Diagnostics.Contracts;
 using System.Runtime.InteropServices;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Diagnostics.Contracts;
+using BriviNex.BaseLib.Algorithms.Internal;
 
 namespace BriviNex.BaseLib.Algorithms
 {

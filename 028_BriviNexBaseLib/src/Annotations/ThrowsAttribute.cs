@@ -18,7 +18,7 @@ namespace BriviNex.BaseLib.Annotations
 	/// cause undetermined results.
 	/// </para>
 	/// </remarks>
-	[AttributeUsage(AttributeTargets.Constructor | AttributeTargets.Method | AttributeTargets.Delegate, AllowMultiple = true)]
+	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
 	[ComVisible(false)]
 	[SuppressMessage("Microsoft.Design", "CA1019:DefineAccessorsForAttributeArguments")]
 	[SuppressMessage("BriviNex.Interoperability", "CX1417:ComVisibilityFromInterface")]

@@ -11,7 +11,7 @@ namespace BriviNex.BaseLib.Annotations
 	/// <summary>
 	/// Specifies that a specific constructor, method, or delegate does not throw any exceptions.
 	/// </summary>
-	[AttributeUsage(AttributeTargets.Constructor | AttributeTargets.Method | AttributeTargets.Delegate)]
+	[AttributeUsage(AttributeTargets.All)]
 	[ComVisible(false)]
 	[SuppressMessage("BriviNex.Interoperability", "CX1417:ComVisibilityFromInterface")]
 	[Tester("BriviNex.UnitTestLib.Testers.DefaultCtorTester, BriviNex.UnitTestLib, Version=5.50.405.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]

@@ -37,12 +37,12 @@ namespace BriviNex.BaseLib.Annotations
         /// Constructor.
         /// </summary>
         /// <param name="vb6Compatible">VB6 compatible.</param>
-        /// <remarks>Sets a <see cref="VB6Compatible"/> to the value of <paramref name="vb6Compatible"/>.</remarks>
+        /// <remarks>Sets a <see cref="VB6Compatible"/> to the value of <paramref name="isCompatible"/>.</remarks>
 		[SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly", MessageId = "vb")]
-		public VB6CompatibleAttribute(bool vb6Compatible)
+		public VB6CompatibleAttribute(bool isCompatible)
         {
             // false is the only value that makes IsDefaultAttribute return false.
-            VB6Compatible = vb6Compatible;
+            VB6Compatible = isCompatible;
         }
 		#region '=' Operators
 

@@ -37,12 +37,12 @@ namespace BriviNex.BaseLib.Annotations
         /// Constructor.
         /// </summary>
         /// <param name="vbScriptCompatible">VBScript compatible.</param>
-        /// <remarks>Sets a <see cref="VBScriptCompatible"/> to the value of <paramref name="vbScriptCompatible"/>.</remarks>
+        /// <remarks>Sets a <see cref="VBScriptCompatible"/> to the value of <paramref name="isCompatible"/>.</remarks>
 		[SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly", MessageId = "vb")]
-		public VBScriptCompatibleAttribute(bool vbScriptCompatible)
+		public VBScriptCompatibleAttribute(bool isCompatible)
         {
             // false is the only value that makes IsDefaultAttribute return false.
-            VBScriptCompatible = vbScriptCompatible;
+            VBScriptCompatible = isCompatible;
         }
 		#region '=' Operators
 

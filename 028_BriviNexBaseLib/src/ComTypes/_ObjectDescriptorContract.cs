@@ -1,3 +1,4 @@
+using System.Diagnostics.Contracts;
 using BriviNex.BaseLib.Security;
 
 namespace BriviNex.BaseLib.ComTypes;

@@ -15,7 +15,6 @@ using BriviNex.BaseLib.ComponentModel;
 using BriviNex.BaseLib.Data;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Diagnostics.Contracts;
-using BriviNex.BaseLib.Parameterized;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Widgets;
 using BriviNex.BaseLib.Xml;

@@ -16,6 +16,7 @@ using BriviNex.BaseLib.ComponentModel;
 using BriviNex.BaseLib.Diagnostics.Contracts;
 using BriviNex.BaseLib.Instrumentation.ComTypes;
 using BriviNex.BaseLib.Testing;
+using BriviNex.BaseLib.ComponentModel.Internal;
 
 namespace BriviNex.BaseLib.Instrumentation
 {

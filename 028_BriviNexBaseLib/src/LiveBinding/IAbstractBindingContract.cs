@@ -1,3 +1,4 @@
+using System.Diagnostics.Contracts;
 using BriviNex.BaseLib.ComponentModel.Referencing;
 
 namespace BriviNex.BaseLib.LiveBinding

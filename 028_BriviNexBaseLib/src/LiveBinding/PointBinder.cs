@@ -30,6 +30,7 @@ using BriviNex.BaseLib.Xml;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Testing;
+using BriviNex.BaseLib.Connectivity.Point.Internal;
 
 namespace BriviNex.BaseLib.LiveBinding
 {

@@ -6,6 +6,7 @@ using BriviNex.BaseLib.Collections.Generic;
 using BriviNex.BaseLib.ComponentModel;
 using BriviNex.BaseLib.Diagnostics.Contracts;
 using BriviNex.BaseLib.ObjectSpace.Internal;
+using BriviNex.BaseLib.NodeSpace;
 
 namespace BriviNex.BaseLib.ObjectSpace
 {

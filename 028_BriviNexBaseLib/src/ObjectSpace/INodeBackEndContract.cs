@@ -1,6 +1,7 @@
 using System.Diagnostics.Contracts;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Diagnostics.Contracts;
+using BriviNex.BaseLib.NodeSpace.Internal;
 
 namespace BriviNex.BaseLib.ObjectSpace
 {

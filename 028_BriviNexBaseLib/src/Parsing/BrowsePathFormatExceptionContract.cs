@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
 using BriviNex.BaseLib.Diagnostics.Contracts;
+using BriviNex.BaseLib.Navigation.Parsing.ComTypes;
 
 
 namespace BriviNex.BaseLib.Parsing

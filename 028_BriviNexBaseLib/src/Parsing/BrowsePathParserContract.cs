@@ -5,6 +5,7 @@ using System.Runtime.InteropServices;
 using BriviNex.BaseLib.Browsing;
 using BriviNex.BaseLib.Collections.Specialized;
 using BriviNex.BaseLib.Diagnostics.Contracts;
+using BriviNex.BaseLib.Navigation.Parsing.ComTypes;
 
 
 namespace BriviNex.BaseLib.Parsing

@@ -8,6 +8,7 @@ using System.Xml.Schema;
 using JetBrains.Annotations;
 
 using BriviNex.BaseLib.Diagnostics.Contracts;
+using BriviNex.BaseLib.Widgets.ComTypes;
 
 namespace BriviNex.BaseLib.Widgets
 {

@@ -1,3 +1,4 @@
+using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.Configuration.CommandLine;
 using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
 

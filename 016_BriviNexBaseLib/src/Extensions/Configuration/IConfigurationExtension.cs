@@ -1,3 +1,4 @@
+using Microsoft.Extensions.Configuration;
 namespace BriviNex.BaseLib.Extensions.Configuration;
 
 /// <summary>

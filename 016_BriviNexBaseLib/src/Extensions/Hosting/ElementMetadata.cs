@@ -7,7 +7,6 @@ using JetBrains.Annotations;
 
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Diagnostics;
-using BriviNex.BaseLib.Extensions.Hosting.FrameworkElementServices;
 using BriviNex.BaseLib.Runtime.Serialization.Extensions;
 using BriviNex.BaseLib.Testing;
 

@@ -7,7 +7,6 @@ using System.Runtime.InteropServices;
 using JetBrains.Annotations;
 
 using BriviNex.BaseLib.Diagnostics;
-using BriviNex.BaseLib.Maths.Internal;
 
 namespace BriviNex.BaseLib.IO.Internal
 {

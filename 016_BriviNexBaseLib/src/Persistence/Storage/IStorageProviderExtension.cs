@@ -1,7 +1,6 @@
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Extensions.FileProviders;
 using BriviNex.BaseLib.Extensions.Internal;
-using BriviNex.BaseLib.Extensions.Internal.FileProviders;
 using BriviNex.BaseLib.Text;
 using BriviNex.BaseLib.Utilities.Internal;
 

@@ -149,7 +149,7 @@ public class CertificateSecurityPlugin : Plugin<CertificateSecurityParameters>, 
 	/// <returns>
 	/// Internally used certificate security provider.
 	/// </returns>
-	[return: NotNull]
+	[NotNull]
 	private ICertificateSecurityProvider CreateInteractionCertificateSecurityProvider([NotNull] IServiceProvider serviceProvider,
 		[NotNull] ICertificateSecurityInteraction certificateSecurityInteraction)
 	{

@@ -432,14 +432,14 @@ public class SecurityKeysInfo :
     [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
     string _SecurityKeysInfo.DisplayString
     {
-        [return: NotNull]
+        [NotNull]
         get { return ToString(); }
     }
 
     [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
     object[] _SecurityKeysInfo.Keys
     {
-        [return: NotNull]
+        [NotNull]
         get
         {
             // COM callers get each key as an array of boxed bytes, one object per byte, because a
@@ -467,7 +467,7 @@ public class SecurityKeysInfo :
     [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
     string _SecurityKeysInfo.SecurityPolicyUriString
     {
-        [return: NotNull]
+        [NotNull]
         get
         {
             return SecurityPolicyUriString;

@@ -8,7 +8,6 @@ using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Collections.Generic.Internal;
 using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
 using BriviNex.BaseLib.Diagnostics;
-using BriviNex.BaseLib.Diagnostics.Internal.Extensions;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Internal;
 using BriviNex.BaseLib.Aliasing.Internal.Extensions;

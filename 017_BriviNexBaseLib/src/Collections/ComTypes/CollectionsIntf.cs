@@ -112,7 +112,7 @@ namespace BriviNex.BaseLib.Collections.ComTypes
         /// The enumerator yields DictionaryEntry pairs; changing the dictionary while enumerating
         /// follows the implementing collection's rules.
         /// </summary>
-        [return: NotNull]
+        [NotNull]
         [Description("Returns a dictionary enumerator object for the dictionary object.")] // OK
         IDictionaryEnumerator GetEnumerator();
 

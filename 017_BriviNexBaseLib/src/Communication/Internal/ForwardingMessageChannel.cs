@@ -45,7 +45,7 @@ public class ForwardingMessageChannel<TMessageReceive, TMessageSend> : IMessageC
 
 
     [Throws(typeof(global::System.ArgumentNullException))]
-    public virtual global::System.IDisposable Subscribe(global::System.IObserver<(long Index, global::System.DateTimeOffset DateTimeOffset, TMessageReceive Message, bool IsBeingClosed)> observer)
+    public virtual global::System.IDisposable Subscribe(global::System.IObserver<(long tickReceived, global::System.DateTimeOffset dateTimeOffsetReceived, TMessageReceive message, bool retain)> observer)
     {
         observer.RequiresNotNull(nameof(observer));
 

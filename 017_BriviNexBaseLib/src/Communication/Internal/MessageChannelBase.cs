@@ -455,7 +455,7 @@ public abstract class MessageChannelBase<TChannelDescriptor, TMessageReceive, TM
 	public abstract Exception? SendMessage([NotNull] TMessageSend message);
 
 	[ThrowsNothing]
-	private void ConnectedConditionStateAutomatonOnConnectedConditionChanged([NotNull] object sender, [NotNull] Internal.ConnectedConditionChangedEventArgs eventArgs)
+	private void ConnectedConditionStateAutomatonOnConnectedConditionChanged([NotNull] object sender, [NotNull] ConnectedConditionChangedEventArgs eventArgs)
 	{
 		ConnectedConditionChanged?.Invoke(this, eventArgs);
 	}

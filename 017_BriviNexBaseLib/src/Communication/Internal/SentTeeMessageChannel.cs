@@ -77,7 +77,7 @@ namespace BriviNex.BaseLib.Communication.Internal
         // Requires NotNull    $observer
         // Ensures NotNull     Return
         [Throws(typeof(ArgumentNullException))]
-        public override IDisposable Subscribe(IObserver<(long SerialNumber, DateTimeOffset Timestamp, TMessageReceive Buffer, bool EndOfMessage)> observer)
+        public override IDisposable Subscribe(IObserver<(long tickReceived, DateTimeOffset dateTimeOffsetReceived, TMessageReceive message, bool retain)> observer)
         {
             // The null check runs here so the argument exception comes from this wrapper rather
             // than from whatever the base subscription does.

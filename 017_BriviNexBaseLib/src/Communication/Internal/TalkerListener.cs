@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.OperationModel;
+using BriviNex.BaseLib.Internal;
 
 namespace BriviNex.BaseLib.Communication.Internal
 {

@@ -8,6 +8,7 @@ using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensions.Internal;
+using BriviNex.BaseLib.Internal;
 
 namespace BriviNex.BaseLib.ComponentModel.Design
 {

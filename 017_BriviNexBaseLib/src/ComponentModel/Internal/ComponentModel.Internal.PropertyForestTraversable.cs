@@ -3,9 +3,9 @@ using BriviNex.BaseLib.Extensions.Internal;
 namespace BriviNex.BaseLib.ComponentModel.Internal
 {
     /// <summary>
-    /// Represents an adapter for a value of <see cref="T:BriviNex.BaseLib.ComponentModel.PropertyTreeNode"/> of a forest structure, based on <see cref="T:System.ComponentModel.PropertyDescriptor"/>.
+    /// Represents an adapter for a value of <see cref="T:BriviNex.BaseLib.ComponentModel.Internal.PropertyTreeNode"/> of a forest structure, based on <see cref="T:System.ComponentModel.PropertyDescriptor"/>.
     /// </summary>
-    internal class PropertyForestTraversable : global::BriviNex.BaseLib.ComponentModel.Internal.PropertyForestTraversable<global::BriviNex.BaseLib.ComponentModel.PropertyTreeNode>
+    internal class PropertyForestTraversable : global::BriviNex.BaseLib.ComponentModel.Internal.PropertyForestTraversable<global::BriviNex.BaseLib.ComponentModel.Internal.PropertyTreeNode>
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="PropertyForestTraversable"/> class.
@@ -21,7 +21,7 @@ namespace BriviNex.BaseLib.ComponentModel.Internal
         /// </summary>
         /// <param name="target">A target for which to convert the forest.</param>
         /// <param name="attributeStore">An attribute store.</param>
-        public PropertyForestTraversable([global::JetBrains.Annotations.NotNull] object target, [global::JetBrains.Annotations.NotNull] global::BriviNex.BaseLib.ComponentModel.AttributeStore attributeStore)
+        public PropertyForestTraversable([global::JetBrains.Annotations.NotNull] object target, [global::JetBrains.Annotations.NotNull] global::BriviNex.BaseLib.ComponentModel.Internal.AttributeStore attributeStore)
             : base(global::BriviNex.BaseLib.Diagnostics.Check.PassThroughNonNull(target), EmptyConvertTo, global::BriviNex.BaseLib.Diagnostics.Check.PassThroughNonNull(attributeStore))
         {
         }
@@ -31,7 +31,7 @@ namespace BriviNex.BaseLib.ComponentModel.Internal
         /// </summary>
         /// <param name="property">The property.</param>
         [global::JetBrains.Annotations.CanBeNull]
-        private static global::BriviNex.BaseLib.ComponentModel.PropertyTreeNode EmptyConvertTo([global::JetBrains.Annotations.NotNull] global::BriviNex.BaseLib.ComponentModel.PropertyTreeNode property)
+        private static global::BriviNex.BaseLib.ComponentModel.Internal.PropertyTreeNode EmptyConvertTo([global::JetBrains.Annotations.NotNull] global::BriviNex.BaseLib.ComponentModel.Internal.PropertyTreeNode property)
         {
             // The identity converter never returns null, so the plain traversable never skips a
             // node.
@@ -51,7 +51,7 @@ namespace BriviNex.BaseLib.ComponentModel.Internal
         /// <param name="target">A target for which to convert the forest.</param>
         /// <param name="convertTo">A function to convert the node to type <typeparamref name="T"/>.</param>
         /// <param name="attributeStore">An attribute store.</param>
-        public PropertyForestTraversable([global::JetBrains.Annotations.NotNull] object target, [global::JetBrains.Annotations.NotNull] global::System.Func<global::BriviNex.BaseLib.ComponentModel.PropertyTreeNode, T> convertTo, [global::JetBrains.Annotations.CanBeNull] global::BriviNex.BaseLib.ComponentModel.AttributeStore attributeStore)
+        public PropertyForestTraversable([global::JetBrains.Annotations.NotNull] object target, [global::JetBrains.Annotations.NotNull] global::System.Func<global::BriviNex.BaseLib.ComponentModel.Internal.PropertyTreeNode, T> convertTo, [global::JetBrains.Annotations.CanBeNull] global::BriviNex.BaseLib.ComponentModel.Internal.AttributeStore attributeStore)
         {
             // Arguments are stored unchecked; the public overloads do the null checks, and
             // attributeStore may be null.
@@ -65,7 +65,7 @@ namespace BriviNex.BaseLib.ComponentModel.Internal
         /// </summary>
         /// <param name="target">A target for which to convert the forest.</param>
         /// <param name="convertTo">A function to convert the node to type <typeparamref name="T"/>.</param>
-        public PropertyForestTraversable([global::JetBrains.Annotations.NotNull] object target, [global::JetBrains.Annotations.NotNull] global::System.Func<global::BriviNex.BaseLib.ComponentModel.PropertyTreeNode, T> convertTo)
+        public PropertyForestTraversable([global::JetBrains.Annotations.NotNull] object target, [global::JetBrains.Annotations.NotNull] global::System.Func<global::BriviNex.BaseLib.ComponentModel.Internal.PropertyTreeNode, T> convertTo)
         : this(global::BriviNex.BaseLib.Diagnostics.Check.PassThroughNonNull(target), global::BriviNex.BaseLib.Diagnostics.Check.PassThroughNonNull(convertTo), null)
         {
         }
@@ -80,13 +80,13 @@ namespace BriviNex.BaseLib.ComponentModel.Internal
         /// _convertTo.
         /// </summary>
         [global::JetBrains.Annotations.NotNull]
-        private readonly global::System.Func<global::BriviNex.BaseLib.ComponentModel.PropertyTreeNode, T> _convertTo;
+        private readonly global::System.Func<global::BriviNex.BaseLib.ComponentModel.Internal.PropertyTreeNode, T> _convertTo;
 
         /// <summary>
         /// _attributeStore.
         /// </summary>
         [global::JetBrains.Annotations.CanBeNull]
-        private readonly global::BriviNex.BaseLib.ComponentModel.AttributeStore _attributeStore;
+        private readonly global::BriviNex.BaseLib.ComponentModel.Internal.AttributeStore _attributeStore;
 
         /// <summary>
         /// Returns the forest traverser.
@@ -128,8 +128,8 @@ namespace BriviNex.BaseLib.ComponentModel.Internal
         /// <param name="attributeStore">An attribute store providing attributes for the nodes.</param>
         public PropertyForestTraverser(
         [global::JetBrains.Annotations.NotNull] object target,
-        [global::JetBrains.Annotations.NotNull] global::System.Func<global::BriviNex.BaseLib.ComponentModel.PropertyTreeNode, T> convertTo,
-        [global::JetBrains.Annotations.CanBeNull] global::BriviNex.BaseLib.ComponentModel.AttributeStore attributeStore)
+        [global::JetBrains.Annotations.NotNull] global::System.Func<global::BriviNex.BaseLib.ComponentModel.Internal.PropertyTreeNode, T> convertTo,
+        [global::JetBrains.Annotations.CanBeNull] global::BriviNex.BaseLib.ComponentModel.Internal.AttributeStore attributeStore)
         : this(CreateRootNode(global::BriviNex.BaseLib.Diagnostics.Check.PassThroughNonNull(target), attributeStore), global::BriviNex.BaseLib.Diagnostics.Check.PassThroughNonNull(convertTo), attributeStore)
         {
         }
@@ -141,9 +141,9 @@ namespace BriviNex.BaseLib.ComponentModel.Internal
         /// <param name="convertTo">A function to convert the node to type <typeparamref name="T"/>.</param>
         /// <param name="attributeStore">An attribute store providing attributes for the nodes.</param>
         private PropertyForestTraverser(
-            [global::JetBrains.Annotations.NotNull] global::BriviNex.BaseLib.ComponentModel.PropertyTreeNode targetProperty,
-            [global::JetBrains.Annotations.NotNull] global::System.Func<global::BriviNex.BaseLib.ComponentModel.PropertyTreeNode, T> convertTo,
-            [global::JetBrains.Annotations.CanBeNull] global::BriviNex.BaseLib.ComponentModel.AttributeStore attributeStore)
+            [global::JetBrains.Annotations.NotNull] global::BriviNex.BaseLib.ComponentModel.Internal.PropertyTreeNode targetProperty,
+            [global::JetBrains.Annotations.NotNull] global::System.Func<global::BriviNex.BaseLib.ComponentModel.Internal.PropertyTreeNode, T> convertTo,
+            [global::JetBrains.Annotations.CanBeNull] global::BriviNex.BaseLib.ComponentModel.Internal.AttributeStore attributeStore)
         {
             this._targetProperty = targetProperty;
             this._convertTo = convertTo;
@@ -156,9 +156,9 @@ namespace BriviNex.BaseLib.ComponentModel.Internal
         /// <param name="target">The target.</param>
         /// <param name="attributeStore">Attribute store.</param>
         [global::JetBrains.Annotations.NotNull]
-        private static global::BriviNex.BaseLib.ComponentModel.PropertyTreeNode CreateRootNode(
+        private static global::BriviNex.BaseLib.ComponentModel.Internal.PropertyTreeNode CreateRootNode(
             [global::JetBrains.Annotations.NotNull] object target,
-            [global::JetBrains.Annotations.CanBeNull] global::BriviNex.BaseLib.ComponentModel.AttributeStore attributeStore)
+            [global::JetBrains.Annotations.CanBeNull] global::BriviNex.BaseLib.ComponentModel.Internal.AttributeStore attributeStore)
         {
             // The target is wrapped as a synthetic property named "[root]" whose value is the
             // target itself. This lets the top level be walked like any nested property.
@@ -167,8 +167,8 @@ namespace BriviNex.BaseLib.ComponentModel.Internal
             // The root's component is the EmptyComponent sentinel. Because of that, children of
             // the root get no parent node and converters are not consulted for the root itself.
             return attributeStore is null ?
-                new global::BriviNex.BaseLib.ComponentModel.PropertyTreeNode(rootProperty, global::BriviNex.BaseLib.ComponentModel.Internal.BasePropertyForestTraverser.EmptyComponent, null) :
-                new global::BriviNex.BaseLib.ComponentModel.PropertyTreeNode(
+                new global::BriviNex.BaseLib.ComponentModel.Internal.PropertyTreeNode(rootProperty, global::BriviNex.BaseLib.ComponentModel.Internal.BasePropertyForestTraverser.EmptyComponent, null) :
+                new global::BriviNex.BaseLib.ComponentModel.Internal.PropertyTreeNode(
                     new global::BriviNex.BaseLib.ComponentModel.AttributeBasedPropertyDescriptor(
                     rootProperty,
                     new global::BriviNex.BaseLib.ComponentModel.CachedAttributeProvider(
@@ -181,7 +181,7 @@ namespace BriviNex.BaseLib.ComponentModel.Internal
         /// Returns component from the specified node, in case it is not the "empty" component. Implements the "no-root" logic in the constructor.
         /// </summary>
         [global::JetBrains.Annotations.CanBeNull]
-        private static object GetComponent([global::JetBrains.Annotations.NotNull] global::BriviNex.BaseLib.ComponentModel.PropertyTreeNode node)
+        private static object GetComponent([global::JetBrains.Annotations.NotNull] global::BriviNex.BaseLib.ComponentModel.Internal.PropertyTreeNode node)
         {
             // Reference comparison against the sentinel tells the synthetic root apart from real
             // components.
@@ -193,7 +193,7 @@ namespace BriviNex.BaseLib.ComponentModel.Internal
         /// </summary>
         /// <param name="node">A tree node. Normally has property descriptor set to the property descriptor corresponding to the "root" property of this traverser.</param>
         [global::JetBrains.Annotations.CanBeNull]
-        private static global::BriviNex.BaseLib.ComponentModel.PropertyTreeNode GetNoRootNode([global::JetBrains.Annotations.NotNull] global::BriviNex.BaseLib.ComponentModel.PropertyTreeNode node)
+        private static global::BriviNex.BaseLib.ComponentModel.Internal.PropertyTreeNode GetNoRootNode([global::JetBrains.Annotations.NotNull] global::BriviNex.BaseLib.ComponentModel.Internal.PropertyTreeNode node)
         {
             // Children of the root are given a null parent, so the synthetic root never appears in
             // a node's parent chain.
@@ -205,7 +205,7 @@ namespace BriviNex.BaseLib.ComponentModel.Internal
         /// </summary>
         /// <param name="node">Node which holds the property.</param>
         [global::JetBrains.Annotations.CanBeNull]
-        private static object GetValue([global::JetBrains.Annotations.NotNull] global::BriviNex.BaseLib.ComponentModel.PropertyTreeNode node)
+        private static object GetValue([global::JetBrains.Annotations.NotNull] global::BriviNex.BaseLib.ComponentModel.Internal.PropertyTreeNode node)
         {
             // A getter that throws is treated as having no value, so one failing property prunes
             // its subtree instead of aborting the walk. Other exception types still propagate.
@@ -375,7 +375,7 @@ namespace BriviNex.BaseLib.ComponentModel.Internal
         /// The node being processed now.
         /// </summary>
         [global::JetBrains.Annotations.CanBeNull]
-        private global::BriviNex.BaseLib.ComponentModel.PropertyTreeNode? _currentProperty;
+        private global::BriviNex.BaseLib.ComponentModel.Internal.PropertyTreeNode? _currentProperty;
 
         /// <summary>
         /// _currentIsValid. The member just holds the information about whether the property _current holds the fresh value.
@@ -399,19 +399,19 @@ namespace BriviNex.BaseLib.ComponentModel.Internal
         /// Attribute store of the traverser.
         /// </summary>
         [global::JetBrains.Annotations.CanBeNull]
-        private readonly global::BriviNex.BaseLib.ComponentModel.AttributeStore? _attributeStore;
+        private readonly global::BriviNex.BaseLib.ComponentModel.Internal.AttributeStore? _attributeStore;
 
         /// <summary>
         /// _convertTo.
         /// </summary>
         [global::JetBrains.Annotations.NotNull]
-        private readonly global::System.Func<global::BriviNex.BaseLib.ComponentModel.PropertyTreeNode, T> _convertTo;
+        private readonly global::System.Func<global::BriviNex.BaseLib.ComponentModel.Internal.PropertyTreeNode, T> _convertTo;
 
         /// <summary>
         /// The property whose children this traverser traverses.
         /// </summary>
         [global::JetBrains.Annotations.NotNull]
-        private readonly global::BriviNex.BaseLib.ComponentModel.PropertyTreeNode _targetProperty;
+        private readonly global::BriviNex.BaseLib.ComponentModel.Internal.PropertyTreeNode _targetProperty;
 
         /// <summary>
         /// _index.
@@ -423,7 +423,7 @@ namespace BriviNex.BaseLib.ComponentModel.Internal
         /// </summary>
         /// <param name="index">The index within the collection of the property.</param>
         [global::JetBrains.Annotations.CanBeNull]
-        private global::BriviNex.BaseLib.ComponentModel.PropertyTreeNode? GetPropertyAt(int index)
+        private global::BriviNex.BaseLib.ComponentModel.Internal.PropertyTreeNode? GetPropertyAt(int index)
         {
             // Properties are computed once per traverser on first use, so later changes to the
             // target's shape are not seen by this instance.
@@ -441,8 +441,8 @@ namespace BriviNex.BaseLib.ComponentModel.Internal
                     // cached per store version. The child's value is read lazily from the parent
                     // value captured here.
                     return this._attributeStore is null ?
-                        new global::BriviNex.BaseLib.ComponentModel.PropertyTreeNode(property, value, GetNoRootNode(this._targetProperty)) :
-                        new global::BriviNex.BaseLib.ComponentModel.PropertyTreeNode(new global::BriviNex.BaseLib.ComponentModel.AttributeBasedPropertyDescriptor(
+                        new global::BriviNex.BaseLib.ComponentModel.Internal.PropertyTreeNode(property, value, GetNoRootNode(this._targetProperty)) :
+                        new global::BriviNex.BaseLib.ComponentModel.Internal.PropertyTreeNode(new global::BriviNex.BaseLib.ComponentModel.AttributeBasedPropertyDescriptor(
                             property,
                             new global::BriviNex.BaseLib.ComponentModel.CachedAttributeProvider(
                                 () => this._attributeStore.Version,

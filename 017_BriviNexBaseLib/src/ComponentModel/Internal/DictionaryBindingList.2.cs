@@ -4,7 +4,6 @@ using System.ComponentModel;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Diagnostics;
-using BriviNex.BaseLib.Linq;
 
 namespace BriviNex.BaseLib.ComponentModel.Internal
 {

@@ -5,6 +5,7 @@ using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.OperationModel.Generic;
+using BriviNex.BaseLib.IO;
 
 namespace BriviNex.BaseLib.ComponentModel.Internal;
 

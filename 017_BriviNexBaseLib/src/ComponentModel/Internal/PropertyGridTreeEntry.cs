@@ -4,6 +4,7 @@ using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Graphs.Internal;
 using BriviNex.BaseLib.Navigation;
 using BriviNex.BaseLib.Testing;
+using BriviNex.BaseLib.Browsing;
 
 namespace BriviNex.BaseLib.ComponentModel.Internal;
 

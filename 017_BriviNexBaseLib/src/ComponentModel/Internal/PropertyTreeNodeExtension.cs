@@ -1,5 +1,4 @@
 using BriviNex.BaseLib.Annotations;
-using BriviNex.BaseLib.ComponentModel.Extensions;
 using BriviNex.BaseLib.Extensions.Internal;
 
 namespace BriviNex.BaseLib.ComponentModel.Internal;

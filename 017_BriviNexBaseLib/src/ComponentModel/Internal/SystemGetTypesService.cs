@@ -1,3 +1,4 @@
+using System.Collections;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensions.Internal;
 

@@ -18,7 +18,7 @@ public abstract class AbstractLinkingTarget : Object2
     /// The value.
     /// </returns>
     [Throws(typeof(TargetAccessException))]
-    [return: CanBeNull]
+    [CanBeNull]
     public abstract object GetValue([NotNull] Type dataType);
 
     /// <summary>

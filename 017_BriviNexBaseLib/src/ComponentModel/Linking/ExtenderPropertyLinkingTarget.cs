@@ -65,7 +65,7 @@ public sealed class ExtenderPropertyLinkingTarget : LinkingTarget
     /// The value.
     /// </returns>
     [Throws(typeof(TargetAccessException))]
-    [return: CanBeNull]
+    [CanBeNull]
     public override object GetValue(Type dataType)
     {
         // Preconditions

@@ -1,3 +1,6 @@
+using BriviNex.BaseLib.ComponentModel.Referencing;
+using BriviNex.BaseLib.Data;
+using BriviNex.BaseLib.Testing;
 namespace BriviNex.BaseLib.ComponentModel.Linking;
 
 /// <summary>

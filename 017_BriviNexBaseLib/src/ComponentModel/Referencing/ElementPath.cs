@@ -4,7 +4,6 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
-using BriviNex.BaseLib.ComponentModel.Extensions;
 using BriviNex.BaseLib.ComponentModel.Internal;
 using BriviNex.BaseLib.ComponentModel.Linking;
 using BriviNex.BaseLib.Diagnostics;

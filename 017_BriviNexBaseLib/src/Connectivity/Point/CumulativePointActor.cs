@@ -9,6 +9,7 @@ using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.OperationModel;
 using BriviNex.BaseLib.Portable;
+using BriviNex.BaseLib.Connectivity.Point.Internal;
 
 namespace BriviNex.BaseLib.Connectivity.Point
 {

@@ -2,6 +2,7 @@ using System;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Testing;
+using BriviNex.BaseLib.Connectivity.Point.Internal;
 
 namespace BriviNex.BaseLib.Connectivity.Point
 {

@@ -5,7 +5,6 @@ using System.Runtime.InteropServices;
 using BriviNex.BaseLib.Collections.ComTypes;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
-using BriviNex.BaseLib.ComCommon;
 using BriviNex.BaseLib.Testing;
 
 namespace BriviNex.BaseLib.DataTypeModel.ComTypes

@@ -4,7 +4,6 @@ using System.Runtime.InteropServices;
 using BriviNex.BaseLib.ComTypes;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
-using BriviNex.BaseLib.ComCommon;
 
 namespace BriviNex.BaseLib.DataTypeModel.ComTypes
 {

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Runtime.InteropServices;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
-using BriviNex.BaseLib.ComCommon;
 
 namespace BriviNex.BaseLib.DataTypeModel.ComTypes
 {

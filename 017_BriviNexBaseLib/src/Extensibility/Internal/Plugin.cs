@@ -9,7 +9,6 @@ using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Configuration.Abstract;
 using BriviNex.BaseLib.Configuration.Abstract.Internal;
 using BriviNex.BaseLib.Diagnostics;
-using BriviNex.BaseLib.Extensibility.Internal.Extensions;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Instrumentation;
 using BriviNex.BaseLib.Instrumentation.Internal;

@@ -11,7 +11,6 @@ using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Configuration.Abstract.Internal;
 using BriviNex.BaseLib.Diagnostics;
-using BriviNex.BaseLib.Extensibility.Internal.Extensions;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.OperationModel;
 using BriviNex.BaseLib.OperationModel.Generic;

@@ -34,7 +34,7 @@ public static class ObjectExtension
     ///   <para><i>annotationList</i> contains one or more elements that are <b>null</b> references.</para>
     /// </exception>
     /// <exception cref="ArgumentNullException"><i>annotationFunction</i> is <b>null</b>.</exception>
-    [return: CanBeNull]
+    [CanBeNull]
     public static T Annotate<T>([CanBeNull] this T obj, [CanBeNull, ItemNotNull] IList<string> annotationList,
         [NotNull] Func<string> annotationFunction)
     {
@@ -65,7 +65,7 @@ public static class ObjectExtension
     /// <param name="indexValue">The index value.</param>
     /// <returns>The same object.</returns>
     /// <exception cref="ArgumentException"><i>annotationList</i> contains one or more elements that are <b>null</b> references.</exception>
-    [return: CanBeNull]
+    [CanBeNull]
     public static T AnnotateWithIndexValue<T>([CanBeNull] this T obj, [CanBeNull, ItemNotNull] IList<string> annotationList,
         [CanBeNull] object indexValue)
     {
@@ -88,7 +88,7 @@ public static class ObjectExtension
     /// <returns>The same object.</returns>
     /// <exception cref="ArgumentException"><i>annotationList</i> contains one or more elements that are <b>null</b> references.</exception>
     /// <exception cref="ArgumentNullException"><i>memberName</i> is <b>null</b>.</exception>
-    [return: CanBeNull]
+    [CanBeNull]
     public static T AnnotateWithMemberName<T>([CanBeNull] this T obj, [CanBeNull, ItemNotNull] IList<string> annotationList, [NotNull] string memberName)
     {
         Always.RequiresNullOrAllNotNull(annotationList);
@@ -260,7 +260,7 @@ public static class ObjectExtension
     /// otherwise, <i>object</i> is returned.
     /// </returns>
     /// <exception cref="ArgumentNullException"><i>obj</i> is <b>null</b>.</exception>
-    [return: CanBeNull]
+    [CanBeNull]
     public static T Coalesce<T>([NotNull] this T obj, [CanBeNull] T oldValue, [CanBeNull] T newValue)
     {
         Always.RequiresNotNull(obj);
@@ -281,7 +281,7 @@ public static class ObjectExtension
     /// <exception cref="ArgumentNullException"><i>obj</i> is <b>null</b>.</exception>
     /// <seealso cref="TypeExtension.FindSingleForestNodeType" />
     /// <seealso cref="IForestTraversable" />
-    [return: CanBeNull]
+    [CanBeNull]
     public static Type ForestNodeType([NotNull] this object obj)
     {
         Always.RequiresNotNull(obj);
@@ -381,7 +381,7 @@ public static class ObjectExtension
 	[Throws(typeof(MemberNotFoundException))]
 	[Throws(typeof(NotSupportedException))]
     [Throws(typeof(TargetException))]
-    [return: CanBeNull]
+    [CanBeNull]
     public static object GetFieldValue([NotNull] this object obj, [NotNull] string name)
     {
         Always.RequiresNotNull(obj);
@@ -409,7 +409,7 @@ public static class ObjectExtension
 	///   <para><b>null</b> when the service or interface was not found.</para>
 	/// </returns>
 	/// <exception cref="ArgumentNullException"><i>obj</i> or <i>interfaceOrServiceType</i> is <b>null</b>.</exception>
-	[return: CanBeNull]
+	[CanBeNull]
     public static object GetInterfaceOrService([NotNull] this object obj, [NotNull] Type interfaceOrServiceType)
     {
         Always.RequiresNotNull(obj);
@@ -459,7 +459,7 @@ public static class ObjectExtension
     ///   <para><b>null</b> when the service or interface was not found.</para>
     /// </returns>
     /// <exception cref="ArgumentNullException"><i>obj</i> is <b>null</b>.</exception>
-    [return: CanBeNull]
+    [CanBeNull]
     public static T GetInterfaceOrService<T>([NotNull] this object obj)
     {
         Always.RequiresNotNull(obj);
@@ -536,7 +536,7 @@ public static class ObjectExtension
     /// <exception cref="ArgumentNullException"><i>obj</i> is <b>null</b>.</exception>
     /// <seealso cref="TypeExtension.FindSingleElementType" />
     /// <seealso cref="System.Collections.IEnumerable" />
-    [return: CanBeNull]
+    [CanBeNull]
     public static Type SequenceElementType([NotNull] this object obj, bool excludeTrivialSequences)
     {
         Always.RequiresNotNull(obj);
@@ -568,7 +568,7 @@ public static class ObjectExtension
     /// <exception cref="ArgumentNullException"><i>obj</i> is <b>null</b>.</exception>
     /// <seealso cref="TypeExtension.FindSingleTreeNodeType" />
     /// <seealso cref="ITreeTraversable" />
-    [return: CanBeNull]
+    [CanBeNull]
     public static Type TreeNodeType([NotNull] this object obj)
     {
         Always.RequiresNotNull(obj);
@@ -592,7 +592,7 @@ public static class ObjectExtension
     /// <param name="cast">When the method succeeds, set to the casted object.</param>
     /// <returns>The exception if cast not possible, otherwise <b>null</b>.</returns>
     /// <exception cref="ArgumentNullException"><i>obj</i> is <b>null</b>.</exception>
-    [return: CanBeNull]
+    [CanBeNull]
     public static Exception TryCast<T>([NotNull] this object obj, [CanBeNull] out T cast) where T : class
     {
         Always.RequiresNotNull(obj);
@@ -618,7 +618,7 @@ public static class ObjectExtension
     /// <param name="value">When the method succeeds, set to the field value.</param>
     /// <returns>The exception if fails, otherwise <b>null</b>.</returns>
     /// <exception cref="ArgumentNullException"><i>obj</i> or <i>name</i> is <b>null</b>.</exception>
-    [return: CanBeNull]
+    [CanBeNull]
     [Throws(typeof(ArgumentNullException))]
     public static Exception TryGetFieldValue([NotNull] this object obj, [NotNull] string name, [CanBeNull] out object value)
     {
@@ -641,7 +641,7 @@ public static class ObjectExtension
 	///   <para><b>null</b> when the method succeeds; otherwise, the exception that describes an error.</para>
 	/// </returns>
 	/// <exception cref="ArgumentNullException"><i>obj</i> or <i>name</i> is <b>null</b>.</exception>
-	[return: CanBeNull]
+	[CanBeNull]
 	[Throws(typeof(ArgumentNullException))]
     public static Exception TryGetFieldValue([NotNull] this object obj, [NotNull] string name, BindingFlags bindingAttr, [CanBeNull] out object value)
     {
@@ -679,7 +679,7 @@ public static class ObjectExtension
 	///   <para><b>null</b> when the method succeeds; otherwise, the exception that describes an error.</para>
 	/// </returns>
 	/// <exception cref="ArgumentNullException"><i>obj</i> or <i>name</i> is <b>null</b>.</exception>
-	[return: CanBeNull]
+	[CanBeNull]
 	[Throws(typeof(ArgumentNullException))]
     public static Exception TryGetPropertyValue([NotNull] this object obj, [NotNull] string name, [CanBeNull] out object value)
     {
@@ -701,7 +701,7 @@ public static class ObjectExtension
 	///   <para><b>null</b> when the method succeeds; otherwise, the exception that describes an error.</para>
 	/// </returns>
 	/// <exception cref="ArgumentNullException"><i>obj</i> or <i>name</i> is <b>null</b>.</exception>
-	[return: CanBeNull]
+	[CanBeNull]
 	[Throws(typeof(ArgumentNullException))]
     public static Exception TryGetPropertyValue([NotNull] this object obj, [NotNull] string name, BindingFlags bindingAttr, [CanBeNull] out object value)
     {
@@ -732,7 +732,7 @@ public static class ObjectExtension
 	/// <returns>The exception if fails, otherwise <b>null</b>.</returns>
 	/// <exception cref="ArgumentNullException"><i>obj</i> or <i>name</i> is <b>null</b>.</exception>
 	/// <seealso cref="Reflection.Extensions.MethodBaseExtension.Invoke(System.Reflection.MethodBase, bool, object, object[])" />
-	[return: CanBeNull]
+	[CanBeNull]
 	[Throws(typeof(ArgumentNullException))]
     public static Exception TryInvokeMethod([NotNull] this object obj, [NotNull] string name, [CanBeNull] [ItemCanBeNull] object[] parameters, [CanBeNull] out object result)
     {
@@ -755,7 +755,7 @@ public static class ObjectExtension
 	///   <para><b>null</b> when the method succeeds; otherwise, the exception that describes an error.</para>
 	/// </returns>
 	/// <exception cref="ArgumentNullException"><i>obj</i> or <i>name</i> is <b>null</b>.</exception>
-	[return: CanBeNull]
+	[CanBeNull]
 	[Throws(typeof(ArgumentNullException))]
     public static Exception TryInvokeMethod([NotNull] this object obj, [NotNull] string name, BindingFlags bindingAttr, [CanBeNull] [ItemCanBeNull] object[] parameters, [CanBeNull] out object result)
     {
@@ -793,7 +793,7 @@ public static class ObjectExtension
 	///   <para><b>null</b> when the method succeeds; otherwise, the exception that describes an error.</para>
 	/// </returns>
 	/// <exception cref="ArgumentNullException"><i>obj</i> or <i>name</i> is <b>null</b>.</exception>
-	[return: CanBeNull]
+	[CanBeNull]
 	[Throws(typeof(ArgumentNullException))]
     public static Exception TryInvokeMethodIncludingAncestorTypes([NotNull] this object obj, [NotNull] string name, BindingFlags bindingAttr, [CanBeNull] [ItemCanBeNull] object[] parameters, [CanBeNull] out object result)
     {

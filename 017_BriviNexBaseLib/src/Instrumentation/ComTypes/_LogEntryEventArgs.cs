@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 using JetBrains.Annotations;
-using BriviNex.BaseLib.SwissKnife;
 
 namespace BriviNex.BaseLib.Instrumentation.ComTypes
 {

@@ -7,6 +7,7 @@ using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Collections.ObjectModel.Internal;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensions.Internal;
+using BriviNex.BaseLib.Internal;
 
 namespace BriviNex.BaseLib.NodeSpace.Internal
 {

@@ -5,7 +5,7 @@ namespace BriviNex.BaseLib.OperationModel.ComTypes
 /// </summary>
 [System.Runtime.InteropServices.GuidAttribute("50E19226-5E5B-4AB8-B9BB-CB5FB3A1C58D")]
 [System.ComponentModel.Description("Holds arguments of an operation in form of a generic Object value.")]
-[global::BriviNex.BaseLib.Annotations.MembersFromAttribute(typeof(BriviNex.BaseLib.OperationModel._OperationArguments))]
+[global::BriviNex.BaseLib.Annotations.MembersFromAttribute(typeof(BriviNex.BaseLib.OperationModel.ComTypes._OperationArguments))]
 [System.Runtime.InteropServices.ComVisibleAttribute(true)]
 [System.Runtime.InteropServices.InterfaceTypeAttribute(System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIUnknown)]
 [global::BriviNex.BaseLib.Annotations.InterfaceKindAttribute(global::BriviNex.BaseLib.Annotations.ComInterfaceKind.Object)]

@@ -3,7 +3,7 @@ namespace BriviNex.BaseLib.OperationModel.ComTypes
 /// <summary>
 /// Holds result of an operation in form of an array of generic <b>Object</b> values.
 /// </summary>
-[global::BriviNex.BaseLib.Annotations.MembersFromAttribute(typeof(BriviNex.BaseLib.OperationModel._OperationResult))]
+[global::BriviNex.BaseLib.Annotations.MembersFromAttribute(typeof(BriviNex.BaseLib.OperationModel.ComTypes._OperationResult))]
 [System.ComponentModel.Description("Holds result of an operation in form of an array of generic Object values.")]
 [System.Runtime.InteropServices.GuidAttribute("5F388852-88D6-4C4E-AA5F-D7C692D4FE09")]
 [System.Runtime.InteropServices.ComVisibleAttribute(true)]
@@ -175,7 +175,7 @@ namespace BriviNex.BaseLib.OperationModel.ComTypes
         /// Gets a normalized Exception object, if the operation has failed.
         /// </summary>
         [global::JetBrains.Annotations.CanBeNull]
-        BriviNex.BaseLib.OperationModel.NormalizedException  NormalizedException
+        BriviNex.BaseLib.NormalizedException  NormalizedException
         {
             // NormalizedException is null exactly when there was no error, so it follows
             // Exception.

@@ -3,7 +3,7 @@ namespace BriviNex.BaseLib.OperationModel.ComTypes
 /// <summary>
 /// Holds result of an operation in form of a generic <b>Object</b> value.
 /// </summary>
-[global::BriviNex.BaseLib.Annotations.MembersFromAttribute(typeof(BriviNex.BaseLib.OperationModel._OperationResult))]
+[global::BriviNex.BaseLib.Annotations.MembersFromAttribute(typeof(BriviNex.BaseLib.OperationModel.ComTypes._OperationResult))]
 [System.ComponentModel.Description("Holds result of an operation in form of a generic Object value.")]
 [System.Runtime.InteropServices.GuidAttribute("AD960B5D-7726-4CD5-9099-D66E300F9BC0")]
 [System.Runtime.InteropServices.ComVisibleAttribute(true)]
@@ -171,7 +171,7 @@ namespace BriviNex.BaseLib.OperationModel.ComTypes
         /// Gets a normalized Exception object, if the operation has failed.
         /// </summary>
         [global::JetBrains.Annotations.CanBeNull]
-        BriviNex.BaseLib.OperationModel.NormalizedException  NormalizedException
+        BriviNex.BaseLib.NormalizedException  NormalizedException
         {
             // NormalizedException is null only when there was no error.
             [System.ComponentModel.Description("A normalized Exception object, or null if there was no error.")]

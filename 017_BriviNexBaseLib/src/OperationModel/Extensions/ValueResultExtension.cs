@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.Runtime.InteropServices;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Diagnostics;
-using BriviNex.BaseLib.Exceptions;
 using BriviNex.BaseLib.Extensions.Internal;
 
 namespace BriviNex.BaseLib.OperationModel.Extensions;

@@ -12,6 +12,7 @@ using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Utilities.Internal;
+using BriviNex.BaseLib.Extensions;
 
 namespace BriviNex.BaseLib.Reflection.Extensions;
 

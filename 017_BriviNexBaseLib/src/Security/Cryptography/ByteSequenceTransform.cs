@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Security.Cryptography;
 using BriviNex.BaseLib.Annotations;
+using BriviNex.BaseLib.Internal;
 
 namespace BriviNex.BaseLib.Security.Cryptography;
 

@@ -1,3 +1,4 @@
+using BriviNex.BaseLib.Testing;
 namespace BriviNex.BaseLib.Security.User;
 
 /// <summary>

@@ -18,7 +18,7 @@ public static class SecureStringUtilities
 	/// A new instance of <see cref="System.Security.SecureString"/>. If
 	/// <paramref name="s"/> is <c>null</c>, <c>null</c> is returned.
 	/// </returns>
-	[return: CanBeNull]
+	[CanBeNull]
 	public static SecureString FromString([CanBeNull] string s)
 	{
 		// Null maps to null instead of an exception. An empty string falls through and yields an

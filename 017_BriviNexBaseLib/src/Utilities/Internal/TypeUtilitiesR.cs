@@ -8,6 +8,7 @@ using JetBrains.Annotations;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Reflection.Extensions;
+using BriviNex.BaseLib.Extensions;
 
 namespace BriviNex.BaseLib.Utilities.Internal;
 

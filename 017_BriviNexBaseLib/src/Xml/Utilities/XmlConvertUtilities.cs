@@ -5,7 +5,6 @@ using System.Xml;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensions;
-using BriviNex.BaseLib.StringTransformations;
 using NotNullAttribute = JetBrains.Annotations.NotNullAttribute;
 
 

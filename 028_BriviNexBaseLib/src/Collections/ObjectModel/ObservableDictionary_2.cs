@@ -187,7 +187,7 @@ public partial class ObservableDictionary<TKey, TValue> : IDictionary, ICollecti
     }
 
     public ICollection<TKey> Keys {
-        [return: NotNull]
+        [NotNull]
         get {
             // Code contracts
             ContractUtils.EnsuresNotNullResult<ICollection<TKey>>();
@@ -219,7 +219,7 @@ public partial class ObservableDictionary<TKey, TValue> : IDictionary, ICollecti
     }
 
     public ICollection<TValue> Values {
-        [return: NotNull]
+        [NotNull]
         get {
             // Code contracts
             ContractUtils.EnsuresNotNullResult<ICollection<TValue>>();

@@ -114,7 +114,7 @@ namespace BriviNex.BaseLib.IdentityModel.User
 
         /// <summary />
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "0")]
-        [return: JetBrains.Annotations.CanBeNull]
+        [JetBrains.Annotations.CanBeNull]
         public virtual System.IdentityModel.Tokens.SecurityToken GetSecurityToken([JetBrains.Annotations.NotNull] BriviNex.BaseLib.IdentityModel.User.TokenInfo tokenInfo, [JetBrains.Annotations.NotNull] BriviNex.BaseLib.IdentityModel.User.TokenInfoPolicy tokenInfoPolicy)
         {
             // Both arguments are required to be non-null. A null result is allowed, as the return

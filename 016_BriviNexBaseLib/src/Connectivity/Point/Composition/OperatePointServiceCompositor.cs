@@ -3,6 +3,7 @@ using System.Diagnostics.Contracts;
 using System.Linq;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Composition;
+using BriviNex.BaseLib.Connectivity.Point.Internal;
 
 namespace BriviNex.BaseLib.Connectivity.Point.Composition
 {

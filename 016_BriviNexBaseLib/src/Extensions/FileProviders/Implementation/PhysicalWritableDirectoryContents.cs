@@ -1,3 +1,4 @@
+using Microsoft.Extensions.FileProviders.Physical;
 using BriviNex.BaseLib.Collections.Generic.Internal;
 using BriviNex.BaseLib.Extensions.FileProviders.Internal;
 using BriviNex.BaseLib.IO.Utilities;

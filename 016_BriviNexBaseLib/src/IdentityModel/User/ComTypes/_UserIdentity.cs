@@ -5,6 +5,7 @@ using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.ComTypes;
 using BriviNex.BaseLib.Testing;
+using BriviNex.BaseLib.IdentityModel.Subject;
 
 namespace BriviNex.BaseLib.IdentityModel.User.ComTypes;
 

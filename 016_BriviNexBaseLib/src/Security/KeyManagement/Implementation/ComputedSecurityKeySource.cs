@@ -6,6 +6,7 @@ using BriviNex.BaseLib.OperationModel;
 using BriviNex.BaseLib.OperationModel.Generic;
 using BriviNex.BaseLib.Security.KeyManagement.Internal;
 using BriviNex.BaseLib.Security.KeyManagement.Internal.Extensions;
+using BriviNex.BaseLib.Internal;
 
 namespace BriviNex.BaseLib.Security.KeyManagement.Implementation {
 using Timing = BriviNex.BaseLib.Timing;

@@ -8,6 +8,7 @@ using BriviNex.BaseLib.OperationModel;
 using BriviNex.BaseLib.OperationModel.Generic;
 using BriviNex.BaseLib.Portable;
 using BriviNex.BaseLib.Security.KeyManagement.Internal;
+using BriviNex.BaseLib.Internal;
 
 namespace BriviNex.BaseLib.Security.KeyManagement.Implementation {
 [Designable(false)]

@@ -11,6 +11,7 @@ using BriviNex.BaseLib.Portable;
 using BriviNex.BaseLib.Security.KeyManagement.Implementation;
 using BriviNex.BaseLib.Timing;
 using BriviNex.BaseLib.Utilities;
+using BriviNex.BaseLib.Internal;
 
 namespace BriviNex.BaseLib.Security.KeyManagement.Internal
 {

@@ -1,6 +1,7 @@
 using System.Runtime.InteropServices;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.OperationModel.Generic;
+using BriviNex.BaseLib.Security.KeyManagement.Implementation;
 
 namespace BriviNex.BaseLib.Security.KeyManagement.Internal
 {

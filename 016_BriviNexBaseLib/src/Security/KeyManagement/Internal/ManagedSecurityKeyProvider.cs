@@ -13,6 +13,7 @@ using BriviNex.BaseLib.OperationModel.Generic;
 using BriviNex.BaseLib.Portable;
 using BriviNex.BaseLib.Security.KeyManagement.Configuration;
 using BriviNex.BaseLib.Timing;
+using BriviNex.BaseLib.Internal;
 
 namespace BriviNex.BaseLib.Security.KeyManagement.Internal
 {

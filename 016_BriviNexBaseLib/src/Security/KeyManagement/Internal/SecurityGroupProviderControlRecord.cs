@@ -4,6 +4,7 @@ using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Identification;
 using BriviNex.BaseLib.Metatypes;
 using BriviNex.BaseLib.OperationModel;
+using BriviNex.BaseLib.Internal;
 
 namespace BriviNex.BaseLib.Security.KeyManagement.Internal;
 

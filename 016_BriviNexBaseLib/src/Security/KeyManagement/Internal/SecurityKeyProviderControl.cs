@@ -17,6 +17,7 @@ using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Metatypes;
 using BriviNex.BaseLib.OperationModel;
 using BriviNex.BaseLib.Portable;
+using BriviNex.BaseLib.Internal;
 
 namespace BriviNex.BaseLib.Security.KeyManagement.Internal
 {

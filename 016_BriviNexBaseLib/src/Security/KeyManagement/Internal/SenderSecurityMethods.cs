@@ -6,6 +6,7 @@ using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Internal;
+using BriviNex.BaseLib.Security.KeyManagement.Implementation;
 
 namespace BriviNex.BaseLib.Security.KeyManagement.Internal
 {

@@ -21,6 +21,7 @@ using BriviNex.BaseLib.Utilities.Internal;
 using System.Collections.Specialized;
 using System.Web;
 using BriviNex.BaseLib.Utilities;
+using BriviNex.BaseLib.Internal;
 
 namespace BriviNex.BaseLib.Security.KeyManagement.Internal
 {

@@ -1,3 +1,5 @@
+using BriviNex.BaseLib.ComponentModel.Referencing;
+using BriviNex.BaseLib.Transfer;
 namespace BriviNex.BaseLib.ComponentModel.Linking.Internal;
 
 /// <summary>

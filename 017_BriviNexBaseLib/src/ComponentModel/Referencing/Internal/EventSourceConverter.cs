@@ -8,7 +8,6 @@ using System.Globalization;
 
 using JetBrains.Annotations;
 
-using BriviNex.BaseLib.ComponentModel.Extensions;
 using BriviNex.BaseLib.Diagnostics;
 
 #endregion

@@ -10,7 +10,6 @@ using System.Globalization;
 using JetBrains.Annotations;
 
 using BriviNex.BaseLib.Collections.Generic.Internal;
-using BriviNex.BaseLib.ComponentModel.Extensions;
 using BriviNex.BaseLib.ComponentModel.Utilities;
 using BriviNex.BaseLib.Diagnostics;
 

@@ -57,7 +57,7 @@ public static class BitStreamExtension
     /// <returns>
     /// Value returned from the delegate.
     /// </returns>
-    [return: JetBrains.Annotations.CanBeNull]
+    [JetBrains.Annotations.CanBeNull]
     public static T KeepPosition<T>([JetBrains.Annotations.NotNull] this BitStream bitStream, [JetBrains.Annotations.NotNull] System.Func<BitStream, T> function)
     {
         Diagnostics.Always.RequiresNotNull(bitStream, nameof(bitStream));
@@ -219,7 +219,7 @@ public static class BitStreamExtension
     /// <returns>
     /// <c>null</c> if the method succeeded, or an exception object that describes the error on failure.
     /// </returns>
-    [return: JetBrains.Annotations.CanBeNull]
+    [JetBrains.Annotations.CanBeNull]
     public static System.Exception TryGetPosition([JetBrains.Annotations.NotNull] this BitStream bitStream, out long position)
     {
         Diagnostics.Always.RequiresNotNull(bitStream, nameof(bitStream));
@@ -300,7 +300,7 @@ public static class BitStreamExtension
     /// <returns>
     /// <c>null</c> if the method succeeded, or an exception object that describes the error on failure.
     /// </returns>
-    [return: JetBrains.Annotations.CanBeNull]
+    [JetBrains.Annotations.CanBeNull]
     public static System.Exception TryKeepPosition([JetBrains.Annotations.NotNull] this BitStream bitStream, [JetBrains.Annotations.NotNull] System.Action<BitStream> action)
     {
         Diagnostics.Always.RequiresNotNull(bitStream, nameof(bitStream));
@@ -344,7 +344,7 @@ public static class BitStreamExtension
     /// <returns>
     /// <c>null</c> if the method succeeded, or an exception object that describes the error on failure.
     /// </returns>
-    [return: JetBrains.Annotations.CanBeNull]
+    [JetBrains.Annotations.CanBeNull]
     public static System.Exception TryKeepPosition<T>([JetBrains.Annotations.NotNull] this BitStream bitStream, [JetBrains.Annotations.NotNull] System.Func<BitStream, T> function, [JetBrains.Annotations.CanBeNull] out T value)
     {
         Diagnostics.Always.RequiresNotNull(bitStream, nameof(bitStream));
@@ -388,7 +388,7 @@ public static class BitStreamExtension
     /// <returns>
     /// <c>null</c> if the method succeeded, or an exception object that describes the error on failure.
     /// </returns>
-    [return: JetBrains.Annotations.CanBeNull]
+    [JetBrains.Annotations.CanBeNull]
     public static System.Exception TryPeekAndTestBytes([JetBrains.Annotations.NotNull] this BitStream bitStream, [JetBrains.Annotations.NotNull] byte[] byteArray, out bool match)
     {
         Diagnostics.Always.RequiresNotNull(bitStream, nameof(bitStream));
@@ -418,7 +418,7 @@ public static class BitStreamExtension
     /// <returns>
     /// <c>null</c> if the method succeeded, or an exception object that describes the error on failure.
     /// </returns>
-    [return: JetBrains.Annotations.CanBeNull]
+    [JetBrains.Annotations.CanBeNull]
     public static System.Exception TryPeekAndTestBytes([JetBrains.Annotations.NotNull] this BitStream bitStream, [JetBrains.Annotations.NotNull] byte[] byteArray, bool reverseBytes, out bool match)
     {
         Diagnostics.Always.RequiresNotNull(bitStream, nameof(bitStream));
@@ -468,7 +468,7 @@ public static class BitStreamExtension
     /// <returns>
     /// <c>null</c> if the method succeeded, or an exception object that describes the error on failure.
     /// </returns>
-    [return: JetBrains.Annotations.CanBeNull]
+    [JetBrains.Annotations.CanBeNull]
     public static System.Exception TryRead([JetBrains.Annotations.NotNull] this BitStream bitStream, [JetBrains.Annotations.NotNull] System.Collections.BitArray bitArray, int offset, int count, out int bitsRead)
     {
         Diagnostics.Always.RequiresNotNull(bitStream, nameof(bitStream));
@@ -528,7 +528,7 @@ public static class BitStreamExtension
     /// </note>
     /// <note type="note">This method must not be used to read single bytes, as this would involve a lot of overhead.</note>
     /// </remarks>
-    [return: JetBrains.Annotations.CanBeNull]
+    [JetBrains.Annotations.CanBeNull]
     public static System.Exception TryReadBytes([JetBrains.Annotations.NotNull] this BitStream bitStream, [JetBrains.Annotations.NotNull] byte[] byteBuffer, int offset, int count, out int bytesRead)
     {
         Diagnostics.Always.RequiresNotNull(bitStream, nameof(bitStream));
@@ -567,7 +567,7 @@ public static class BitStreamExtension
     /// <returns>
     /// <c>null</c> if the method succeeded, or an exception object that describes the error on failure.
     /// </returns>
-    [return: JetBrains.Annotations.CanBeNull]
+    [JetBrains.Annotations.CanBeNull]
     public static System.Exception TrySetPosition([JetBrains.Annotations.NotNull] this BitStream bitStream, long position)
     {
         Diagnostics.Always.RequiresNotNull(bitStream, nameof(bitStream));
@@ -606,7 +606,7 @@ public static class BitStreamExtension
     /// <returns>
     /// <c>null</c> if the method succeeded, or an exception object that describes the error on failure.
     /// </returns>
-    [return: JetBrains.Annotations.CanBeNull]
+    [JetBrains.Annotations.CanBeNull]
     public static System.Exception TrySkip([JetBrains.Annotations.NotNull] this BitStream bitStream, long count)
     {
         Diagnostics.Always.RequiresNotNull(bitStream, nameof(bitStream));
@@ -642,7 +642,7 @@ public static class BitStreamExtension
     /// <returns>
     /// <c>null</c> if the method succeeded, or an exception object that describes the error on failure.
     /// </returns>
-    [return: JetBrains.Annotations.CanBeNull]
+    [JetBrains.Annotations.CanBeNull]
     public static System.Exception TrySkipBytes([JetBrains.Annotations.NotNull] this BitStream bitStream, long byteCount)
     {
         Diagnostics.Always.RequiresNotNull(bitStream, nameof(bitStream));
@@ -685,7 +685,7 @@ public static class BitStreamExtension
     /// <returns>
     /// <c>null</c> if the method succeeded, or an exception object that describes the error on failure.
     /// </returns>
-    [return: JetBrains.Annotations.CanBeNull]
+    [JetBrains.Annotations.CanBeNull]
     public static System.Exception TryWrite([JetBrains.Annotations.NotNull] this BitStream bitStream, [JetBrains.Annotations.NotNull] System.Collections.BitArray bitArray, int offset, int count)
     {
         Diagnostics.Always.RequiresNotNull(bitStream, nameof(bitStream));
@@ -732,7 +732,7 @@ public static class BitStreamExtension
     /// <returns>
     /// <c>null</c> if the method succeeded, or an exception object that describes the error on failure.
     /// </returns>
-    [return: JetBrains.Annotations.CanBeNull]
+    [JetBrains.Annotations.CanBeNull]
     public static System.Exception TryWriteBytes([JetBrains.Annotations.NotNull] this BitStream bitStream, [JetBrains.Annotations.NotNull] byte[] byteBuffer, int offset, int count)
     {
         Diagnostics.Always.RequiresNotNull(bitStream, nameof(bitStream));

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
+using BriviNex.BaseLib.Internal;
 
 namespace BriviNex.BaseLib.Security.Cryptography.PkiCertificates.Internal
 {

@@ -10,6 +10,7 @@ using BriviNex.BaseLib.ComponentModel.Internal;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Security.Cryptography.PkiCertificates.Extensions;
 using BriviNex.BaseLib.Testing;
+using BriviNex.BaseLib.Internal;
 
 namespace BriviNex.BaseLib.Security.Cryptography.PkiCertificates.Internal
 {

@@ -1,0 +1,10 @@
+namespace BriviNex.BaseLib.Annotations;
+
+/// <summary>
+/// Indicates that the elements of the marked collection, array or sequence can be null.
+/// </summary>
+[AttributeUsage(AttributeTargets.All, AllowMultiple = false)]
+[ComVisible(false)]
+public sealed class ElementsCanBeNullAttribute : Attribute
+{
+}
