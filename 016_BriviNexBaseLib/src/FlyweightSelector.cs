@@ -12,6 +12,7 @@ using BriviNex.BaseLib.Runtime.Serialization.Extensions;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Utilities;
 using BriviNex.BaseLib.Xml.Extensions;
+using BriviNex.BaseLib.Utilities.Internal;
 
 namespace BriviNex.BaseLib
 {

@@ -31,7 +31,7 @@ namespace BriviNex.BaseLib
     /// </para>
     /// </remarks>
     [System.Runtime.InteropServices.ComVisible(false)]
-    [TesterAttribute(typeof(BriviNex.UnitTestLib.Testers.DefaultCtorTester))]
+    [Tester("BriviNex.UnitTestLib.Testers.DefaultCtorTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
     [System.Diagnostics.CodeAnalysis.SuppressMessage("BriviNex.Debugger", "CX5401:SoleCollectionRootHidden")]
     public class OADateRoundtrip
     {

@@ -12,6 +12,7 @@ namespace BriviNex.BaseLib
     using System.Runtime.InteropServices;
     using JetBrains.Annotations;
     using BriviNex.BaseLib.Extensions;
+    using BriviNex.BaseLib.Extensions.Internal;
 
     #endregion
 
@@ -137,7 +138,7 @@ namespace BriviNex.BaseLib
             _inInvariantMethod = true;
             // The lookup reads the type directly on every call and does not use the cached
             // dictionaries or property list.
-            result = ProvidingType.TryGetStaticPropertyValue(name, out value);
+            result = ProvidingType.AttemptGetPropertyValue(null, name, out value);
             // The flag is restored to its saved value, not cleared, so a nested call leaves the
             // outer section still guarded.
             _inInvariantMethod = inInvariantMethodOriginal;
@@ -145,9 +146,76 @@ namespace BriviNex.BaseLib
             return result;
         }
 
+        /// <summary>
+        /// Attempts to find the name of the specified value. Current names are preferred over obsolete ones.
+        /// </summary>
+        /// <param name="value">The value.</param>
+        /// <param name="name">The name, or <see langword="null" /> if not found.</param>
+        /// <returns>
+        /// <see langword="true" /> if the name was found; otherwise <see langword="false" />.
+        /// </returns>
+        public bool FindName([CanBeNull] object value, [CanBeNull] out string name)
+        {
+            // Reading the dictionaries first fills in the null names as well.
+            Dictionary<object, string> nameDictionary = NameDictionary;
+            Dictionary<object, string> obsoleteNameDictionary = ObsoleteNameDictionary;
+            if (value == null)
+            {
+                name = _nullName ?? _obsoleteNullName;
+                return name != null;
+            }
+            return nameDictionary.TryGetValue(value, out name) || obsoleteNameDictionary.TryGetValue(value, out name);
+        }
+
+        /// <summary>
+        /// Gets the current (not obsolete) names, including the name of a <see langword="null" /> value if there is one.
+        /// </summary>
+        [NotNull]
+        public IEnumerable<string> GetNames()
+        {
+            Dictionary<object, string> nameDictionary = NameDictionary;
+            return (_nullName == null) ? nameDictionary.Values.ToList() : nameDictionary.Values.Concat(new[] { _nullName }).ToList();
+        }
+
+        /// <summary>
+        /// Gets the values that have a current (not obsolete) name, including <see langword="null" /> if it has one.
+        /// </summary>
+        [NotNull]
+        public IEnumerable<object> GetValues()
+        {
+            Dictionary<object, string> nameDictionary = NameDictionary;
+            return (_nullName == null) ? nameDictionary.Keys.ToList() : nameDictionary.Keys.Concat(new object[] { null }).ToList();
+        }
+
         #endregion
 
         #region Private methods
+
+        /// <summary>
+        /// Builds the value to name dictionary from the public static propertys, taking either only the obsolete ones
+        /// or only the current ones. The name of a <see langword="null" /> value cannot be a dictionary key and is
+        /// returned apart.
+        /// </summary>
+        private static void RetrieveNames([NotNull] IEnumerable<PropertyInfo> propertyInfos, bool obsolete,
+            [NotNull] out Dictionary<object, string> nameDictionary, [CanBeNull] out string nullName)
+        {
+            nameDictionary = new Dictionary<object, string>();
+            nullName = null;
+            foreach (PropertyInfo propertyInfo in propertyInfos)
+            {
+                // Indexers and write-only properties have no single value to name.
+                if ((propertyInfo.GetIndexParameters().Length != 0) || (propertyInfo.GetMethod == null))
+                    continue;
+                if ((propertyInfo.GetCustomAttribute<ObsoleteAttribute>(false) != null) != obsolete)
+                    continue;
+                object value = propertyInfo.GetValue(null, null);
+                if (value == null)
+                    nullName = propertyInfo.Name;
+                // The first name of a value is kept when several names share it.
+                else if (!nameDictionary.ContainsKey(value))
+                    nameDictionary.Add(value, propertyInfo.Name);
+            }
+        }
 
         /// <summary>
         /// Gets the name to value dictionary.

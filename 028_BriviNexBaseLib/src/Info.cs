@@ -9,7 +9,7 @@ using System.Xml.Serialization;
 using JetBrains.Annotations;
 using LINQPad;
 using ComponentModelDescriptionAttribute=System.ComponentModel.DescriptionAttribute;
-using LinqPadCustomMemberProvider = BriviNex.BaseLib.LinqPad.CustomMember.Provider;
+using LinqPadCustomMember = BriviNex.BaseLib.LinqPad.CustomMember;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.ComTypes;
 using BriviNex.BaseLib.Diagnostics.Contracts;
@@ -48,7 +48,7 @@ namespace BriviNex.BaseLib
 [TestOption("UnequalTest", false)]
 [ToolboxItem(false)]
 [TypeConverter(typeof(ExpandableObjectConverter))]
-public class Info: _Info, ICloneable, ICustomMemberProvider, System.Runtime.Serialization.ISerializable, IXmlSerializable
+public class Info: Object2, _Info, ICloneable, ICustomMemberProvider, System.Runtime.Serialization.ISerializable, IXmlSerializable
 {
 
 #region Construction
@@ -207,17 +207,17 @@ private Info DeepClone()
 // LINQPad shows the members listed by the shared provider instead of its default reflection dump.
 IEnumerable<string> ICustomMemberProvider.GetNames()
 {
-    return (LinqPadCustomMemberProvider.GetNames(this));
+    return (LinqPadCustomMember.Provider.GetNames(this));
 }
 
 IEnumerable<Type> ICustomMemberProvider.GetTypes()
 {
-    return (LinqPadCustomMemberProvider.GetTypes(this));
+    return (LinqPadCustomMember.Provider.GetTypes(this));
 }
 
 IEnumerable<object> ICustomMemberProvider.GetValues()
 {
-    return (LinqPadCustomMemberProvider.GetValues(this));
+    return (LinqPadCustomMember.Provider.GetValues(this));
 }
 
 #endregion

@@ -144,6 +144,10 @@ public class MemberNotFoundException : Exception, _MemberNotFoundException
         get { return ToString(); }
     }
     #endregion
+
+    // COM clients see the exception's own Data dictionary through a wrapper.
+    Collections.ComTypes._Dictionary _MemberNotFoundException.Data =>
+        new Collections.Internal.DictionaryWrapper(Data);
     #endregion
 
 #if CONTRACTS_FULL

@@ -337,6 +337,22 @@ namespace BriviNex.BaseLib
             [return: MarshalAs(UnmanagedType.BStr)] get { return ToString(); }
         }
 
+        // COM clients see the exception's own Data dictionary through a wrapper.
+        Collections.ComTypes._Dictionary ComTypes._NormalizedException.Data =>
+            new Collections.Internal.DictionaryWrapper(Data);
+
+        // COM clients get a copy of the normalized data in the dictionary type of the COM interface.
+        Collections.Specialized.StringStringDictionary ComTypes._NormalizedException.NormalizedData
+        {
+            get
+            {
+                var result = new Collections.Specialized.StringStringDictionary();
+                foreach (DictionaryEntry entry in NormalizedData)
+                    result.Add((string)entry.Key, (string)entry.Value);
+                return result;
+            }
+        }
+
         [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
         protected bool Equals([NotNull] NormalizedException other)
         {

@@ -797,6 +797,52 @@ namespace BriviNex.BaseLib
             }
         }
 
+        /// <summary>
+        /// Determines whether CLSID for the object is given in this descriptor.
+        /// </summary>
+        [Description("Determines whether CLSID for the object is given in this descriptor.")]
+        [Browsable(false)]
+        public bool HasClsid
+        {
+            get { return Clsid != Guid.Empty; }
+        }
+
+        /// <summary>
+        /// Determines whether ProgID for the object is given in this descriptor.
+        /// </summary>
+        [Description("Determines whether ProgID for the object is given in this descriptor.")]
+        [Browsable(false)]
+        public bool HasProgId
+        {
+            get { return ProgId.Length != 0; }
+        }
+
+        /// <summary>
+        /// Contains ProgID (if given) or {CLSID} of the object. Setting it sets the <see cref="ServerClass"/>,
+        /// which accepts either form.
+        /// </summary>
+        [Description("Contains ProgID (if given) or {CLSID} of the object.")]
+        [DefaultValue("")]
+        [InvalidValue(null, typeof(ArgumentNullException))]
+        [NotNull]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        [IgnoreDataMember]
+        [XmlIgnore]
+        public string ServerProgram
+        {
+            get
+            {
+                if (HasProgId)
+                    return ProgId;
+                return (ClsidString.Length != 0) ? "{" + ClsidString + "}" : "";
+            }
+            set
+            {
+                ContractUtils.RequiresNotNull(value, "value");
+                ServerClass = value;
+            }
+        }
+
         #endregion
 
         #region Public Instance Properties
@@ -1077,8 +1123,8 @@ namespace BriviNex.BaseLib
         [XmlIgnore]
         public new Uri Uri
         {
-            get { return base.Uri; }
-            set { base.Uri = value; }
+            get { return base.Url; }
+            set { base.Url = value; }
         }
 
         #endregion

@@ -69,6 +69,7 @@ public partial class Parameters : Info, _Parameters, IStandardNamed
         : base(parameters)
     {
         ContractUtils.RequiresNotNull(parameters, nameof(parameters));
+        _standardName = parameters._standardName;
     }
 
     /// <summary>
@@ -87,7 +88,41 @@ public partial class Parameters : Info, _Parameters, IStandardNamed
         : base(info, context)
     {
         ContractUtils.RequiresNotNull(info, nameof(info));
+        _standardName = info.GetString("StandardName");
     }
+    #endregion
+
+    #region StandardName
+
+    /// <summary>
+    /// A symbolic name of the current value if it has a standard name. Empty otherwise.
+    /// </summary>
+    /// <remarks>
+    /// Until it is set, the value comes from <see cref="GetDefaultStandardName"/>.
+    /// </remarks>
+    [NotNull]
+    [Description("A symbolic name of the current value if it has a standard name. Empty otherwise.")]
+    [InvalidValue(null, typeof(ArgumentNullException))]
+    public string StandardName
+    {
+        get
+        {
+            ContractUtils.EnsuresNotNullResult<string>();
+            return _standardName ?? GetDefaultStandardName();
+        }
+        set
+        {
+            ContractUtils.RequiresNotNull(value, nameof(value));
+            _standardName = value;
+        }
+    }
+
+    /// <summary>
+    /// The standard name that has been set, or <see langword="null"/> if none has been set yet.
+    /// </summary>
+    [CanBeNull]
+    private string? _standardName;
+
     #endregion
 
     #region Default
@@ -242,6 +277,7 @@ public partial class Parameters : Info, _Parameters, IStandardNamed
     {
         NoContract.RequiresNotNull(info, nameof(info));
         base.GetObjectData(info, context);
+        info.AddValue("StandardName", _standardName);
     }
 
     #region Parameters Members
@@ -278,6 +314,7 @@ public partial class Parameters : Info, _Parameters, IStandardNamed
     protected virtual void CopyFrom([NotNull] Parameters parameters)
     {
         ContractUtils.RequiresNotNull(parameters, nameof(parameters));
+        _standardName = parameters._standardName;
     }
 
     /// <overloads>
@@ -297,7 +334,7 @@ public partial class Parameters : Info, _Parameters, IStandardNamed
     protected bool Equals([NotNull] Parameters other)
     {
         ContractUtils.RequiresNotNull(other, nameof(other));
-        return true;
+        return StandardName == other.StandardName;
     }
 
     /// <summary>

@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using Microsoft.Extensions.FileProviders;
 using BriviNex.BaseLib.Annotations;
-using BriviNex.BaseLib.CodeAnalysis;
 using BriviNex.BaseLib.Collections.Generic.Extensions;
 using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
 using BriviNex.BaseLib.Diagnostics;
@@ -199,7 +198,7 @@ internal class CommandHistory
             var description = "";
             foreach (var lineInvariant in linesList)
             {
-                if (lineInvariant.StartsWith('#'))
+                if (lineInvariant.StartsWith("#"))
                 {
                     // line starts with '#'
 

@@ -180,6 +180,17 @@ namespace BriviNex.CommandLine
             return exitCode;
         }
 
+        /// <summary>Adds a command line option that can be specified multiple times with multiple values
+        /// (marked "(*)" in the help). This will be used to parse and validate arguments.
+        /// </summary>
+        /// <param name="commandLineApplication">The command line application.</param>
+        /// <param name="template">The pattern used to declare the option.</param>
+        /// <param name="description">The description. Supports MarkdownProperty.</param>
+        public static CommandOption OptionNotNull(this CommandLineApplication commandLineApplication, string template, string description)
+        {
+            return commandLineApplication.OptionNotNull(template, description, CommandOptionType.MultipleValue);
+        }
+
         /// <summary>Adds a command line option. This will be used to parse and validate arguments.
         /// </summary>
         /// <param name="commandLineApplication">The command line application.</param>
@@ -486,9 +497,9 @@ namespace BriviNex.CommandLine
                 // it is just unaesthetic.
                 if (title.Length < maxWidth)
                 {
-                    Spectre.Console.FigletText figletText = new Spectre.Console.FigletText(title)
-                        .Color(Spectre.Console.Color.SteelBlue1_1);
-                    Spectre.Console.AnsiConsole.Write(figletText);
+                    global::Spectre.Console.FigletText figletText = new global::Spectre.Console.FigletText(title)
+                        .Color(global::Spectre.Console.Color.SteelBlue1_1);
+                    global::Spectre.Console.AnsiConsole.Write(figletText);
                 }
             }
         }

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BriviNex.BaseLib.Collections.Generic.Extensions;
+using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Diagnostics.Managed;
 using BriviNex.BaseLib.Extensions.Internal;

@@ -1,3 +1,5 @@
+using BriviNex.BaseLib.Diagnostics.Extensions;
+
 namespace BriviNex.BaseLib.Configuration;
 
 /// <summary>

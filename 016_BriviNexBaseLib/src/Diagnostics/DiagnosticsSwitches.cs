@@ -54,7 +54,7 @@ namespace BriviNex.BaseLib.Diagnostics
             lock (Serialize)
             {
                 // Make sure we are not redefining a switch
-                if (SwitchDictionary.ContainsKeyWithContract(switchName))
+                if (SwitchDictionary.ContainsKey(switchName))
                 {
                     // Once a switch exists under a name, even one created implicitly by
                     // GetBooleanSwitch or ObtainBooleanSwitch, defining that name throws. Callers
@@ -157,7 +157,7 @@ namespace BriviNex.BaseLib.Diagnostics
                 // Find in the dictionary of switches
                 if (!SwitchDictionary.TryGetValue(switchName, out aSwitch))
                 {
-                    Contract.Assume(!SwitchDictionary.ContainsKeyWithContract(switchName));
+                    Contract.Assume(!SwitchDictionary.ContainsKey(switchName));
                     string description = string.Format(CultureInfo.CurrentCulture, "On/off switch.");
                     // If no preset exists, presetValue stays false, so an implicitly created
                     // switch starts disabled.

@@ -153,7 +153,7 @@ namespace BriviNex.BaseLib.Diagnostics
 			// The trace is written before the timestamp is filled in and before subscribers run,
 			// so it shows the entry as received.
 			Trace.WriteLineIf(
-				Instrumentation.EventTracing.TraceLogEntriesSwitch.Enabled,
+				Switches.EventTracing.TraceLogEntriesSwitch.Enabled,
 				String.Format(
 					CultureInfo.InvariantCulture,
 					"LogEntry(\"{0}\",{1},{2},{3}). {4}",

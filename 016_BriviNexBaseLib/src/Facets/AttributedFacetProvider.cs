@@ -74,10 +74,11 @@ public Type BaseType { get; }
 /// </summary>
 /// <param name="obj">The object.</param>
 /// <param name="facetGuid">The GUID.</param>
+/// <param name="context">Context further specifying the object state; facets declared by attributes do not depend on it.</param>
 /// <returns>
 /// The newly created facet.
 /// </returns>
-public TFacet GetObjectFacet(object obj, Guid facetGuid)
+public TFacet GetObjectFacet(object obj, Guid facetGuid, object? context = null)
 {
     Always.RequiresNotNull(obj, nameof(obj));
 

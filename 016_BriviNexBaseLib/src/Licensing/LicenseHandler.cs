@@ -311,7 +311,7 @@ public class LicenseHandler
 		{
 			if (licenseStore.GetLicense(licenseId, out var license))
 			{
-				TraceSources.Licensing.Invoke().SafeTraceInformation("License handler \"{0}\" got license {1} from {2}", Name, license, licenseStore);
+				TraceSources.Licensing.Invoke.SafeTraceInformation("License handler \"{0}\" got license {1} from {2}", Name, license, licenseStore);
 				licenseList.Add(license);
 			}
 		}
@@ -410,7 +410,7 @@ public class LicenseHandler
 	{
 		Always.Requires(!string.IsNullOrEmpty(licenseId), "License ID must be neither null nor empty.");
 		Always.RequiresState(!verify || Ready);
-		TraceSources.Licensing.Invoke().SafeTraceInformation("License handler \"{0}\" obtaining license ID \"{1}\"", Name, licenseId);
+		TraceSources.Licensing.Invoke.SafeTraceInformation("License handler \"{0}\" obtaining license ID \"{1}\"", Name, licenseId);
 		QueryLicenseList(licenseId, out var licenseList);
 		droppedLicenseList = [];
 		license = null;
@@ -421,7 +421,7 @@ public class LicenseHandler
 			// ones are dropped whether or not one has been chosen.
 			if (license != null || !IsLicenseValid(licensedEntityInformation, lic))
 			{
-				TraceSources.Licensing.Invoke().SafeTraceInformation("License handler \"{0}\" dropping invalid license {1}", Name, lic);
+				TraceSources.Licensing.Invoke.SafeTraceInformation("License handler \"{0}\" dropping invalid license {1}", Name, lic);
 				droppedLicenseList.Add(lic);
 			}
 			else
@@ -432,7 +432,7 @@ public class LicenseHandler
 					// only once per license object across calls.
 					if (!lic.Verified && !Licensor.VerifyLicense(lic))
 					{
-						TraceSources.Licensing.Invoke().SafeTraceInformation("License handler \"{0}\" dropping unverified license {1}", Name, lic);
+						TraceSources.Licensing.Invoke.SafeTraceInformation("License handler \"{0}\" dropping unverified license {1}", Name, lic);
 						droppedLicenseList.Add(lic);
 						// A valid but unverified license does not end the search; a later license
 						// in the list may still be chosen.
@@ -444,7 +444,7 @@ public class LicenseHandler
 			}
 		}
 		// The trace runs on both outcomes, so a null license in the log means none was obtained.
-		TraceSources.Licensing.Invoke().SafeTraceInformation("License handler \"{0}\" obtained license {1}", Name, license);
+		TraceSources.Licensing.Invoke.SafeTraceInformation("License handler \"{0}\" obtained license {1}", Name, license);
 		return license != null;
 	}
 

@@ -1,7 +1,6 @@
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Diagnostics;
-using BriviNex.BaseLib.Diagnostics.CodeContracts;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Licensing.Extensions;
 using BriviNex.BaseLib.Portable;

@@ -117,7 +117,7 @@ public class Licensing : LicensingRoot, ILicensing
     [ElementsNotNull]
     public IReadOnlyDictionary<string, ILicense> LicenseDictionary
     {
-        [Pure]
+        [JetBrains.Annotations.Pure]
         get { return _licenseDictionary; }
         private set { _licenseDictionary = Check.PassThroughNullOrAllNonNull(value, nameof(value)); }
     }

@@ -103,6 +103,10 @@ namespace BriviNex.BaseLib.Parsing
             get { Contract.Ensures(Contract.Result<StringParsingError>() != null); var result = (StringParsingError) FormatError; return result; }
         }
 
+        // COM clients see the exception's own Data dictionary through a wrapper.
+        BriviNex.BaseLib.Collections.ComTypes._Dictionary _BrowsePathFormatException.Data =>
+            new BriviNex.BaseLib.Collections.Internal.DictionaryWrapper(Data);
+
         #endregion
 
         #endregion

@@ -11,16 +11,17 @@ using JetBrains.Annotations;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensions;
 using BriviNex.BaseLib.Utilities;
+using BriviNex.BaseLib.Utilities.Internal;
 using BriviNex.BaseLib.Xml.Serialization.Extensions;
 using BriviNex.BaseLib.Xml.Serialization.Mvp;
 
-namespace BriviNex.BaseLib.Xml
+namespace BriviNex.BaseLib.Xml.Extensions
 {
     /// <summary>
     /// <see cref="XmlReader"/> extensions.
     /// </summary>
     [ComVisible(false)]
-    public static class XmlReaderExtension
+    public static partial class XmlReaderExtension
     {
         #region Private Methods
 
@@ -241,7 +242,6 @@ namespace BriviNex.BaseLib.Xml
         [SecuritySafeCritical]
         public static TObject DeserializeIfPresent<TObject>([NotNull] this XmlReader xmlReader,
             [NotNull] string elementName)
-            where TObject : class
         {
             #region Requires
 
@@ -252,7 +252,7 @@ namespace BriviNex.BaseLib.Xml
 
             if (!xmlReader.IsStartElement(elementName))
             {
-                return null;
+                return default;
             }
             return Deserialize<TObject>(xmlReader, elementName);
         }
@@ -282,7 +282,6 @@ namespace BriviNex.BaseLib.Xml
         [SecuritySafeCritical]
         public static TObject DeserializeIfPresent<TObject>([NotNull] this XmlReader xmlReader,
             [NotNull] string elementName, [NotNull] string defaultNamespace)
-            where TObject : class
         {
             #region Requires
 
@@ -294,7 +293,7 @@ namespace BriviNex.BaseLib.Xml
 
             if (!xmlReader.IsStartElement(elementName, defaultNamespace))
             {
-                return null;
+                return default;
             }
             return Deserialize<TObject>(xmlReader, elementName, defaultNamespace);
         }
@@ -313,7 +312,6 @@ namespace BriviNex.BaseLib.Xml
         [SecuritySafeCritical]
         [NotNull]
         public static TObject DeserializeNotNull<TObject>([NotNull] this XmlReader xmlReader)
-            where TObject : class
         {
             #region Requires
 
@@ -346,7 +344,6 @@ namespace BriviNex.BaseLib.Xml
         [NotNull]
         public static TObject DeserializeNotNull<TObject>([NotNull] this XmlReader xmlReader,
             [NotNull] string elementName)
-            where TObject : class
         {
             #region Requires
 
@@ -384,7 +381,6 @@ namespace BriviNex.BaseLib.Xml
         [NotNull]
         public static TObject DeserializeNotNull<TObject>([NotNull] this XmlReader xmlReader,
             [NotNull] string elementName, [NotNull] string defaultNamespace)
-            where TObject : class
         {
             #region Requires
 
@@ -497,7 +493,7 @@ namespace BriviNex.BaseLib.Xml
                 }
 
                 System.Type element;
-                Exception exception = TypeUtilities.SafeGetType(assemblyName, typeName, out element);
+                Exception exception = TypeUtilities.TryGetType(assemblyName, typeName, out element);
                 if (exception != null)
                 {
                     throw new XmlException(

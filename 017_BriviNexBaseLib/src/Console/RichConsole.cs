@@ -726,7 +726,7 @@ public class RichConsole : DisposableObject, IRichConsole
     /// indicates how the text should be shown. Cannot be <see langword="null"/>.
     /// </param>
     [Throws(typeof(ObjectDisposedException))]
-    public void WriteStyledTextLine(ConsoleInteractionParameters parameters, params (InteractionTextStyles style, string text)[] stylesAndTextArray)
+    public void WriteStyledTextLine(ConsoleInteractionParameters parameters, params (InteractionTextStyles Styles, string Text)[] stylesAndTextArray)
     {
         Always.RequiresNotNull(parameters, nameof(parameters));
         Always.RequiresNotNull(stylesAndTextArray, nameof(stylesAndTextArray));

@@ -104,7 +104,7 @@ namespace BriviNex.BaseLib.Interaction
         /// <param name="serviceProvider">A service provider.</param>
         /// <param name="stylesAndTextArray">An array of tuples with text styles and text.</param>
         void Information([NotNull] IServiceProvider serviceProvider,
-            [NotNull] params (InteractionTextStyles styles, string text)[] stylesAndTextArray);
+            [NotNull] params (InteractionTextStyles Styles, string Text)[] stylesAndTextArray);
 
         /// <summary>
         /// Asks the user for a string and returns it.

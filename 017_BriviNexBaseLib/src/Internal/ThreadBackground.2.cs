@@ -127,7 +127,7 @@ public class ThreadBackground<T>: ThreadBackground, IInitialize<T>
     /// <returns>
     /// <see langword="true"/> if the value has been created; otherwise, <see langword="false"/>.
     /// </returns>
-    [Pure]
+    [System.Diagnostics.Contracts.Pure]
     public bool IsValueCreated => _lazy.IsValueCreated;
 
     /// <summary>

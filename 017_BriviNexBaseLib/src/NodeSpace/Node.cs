@@ -13,7 +13,6 @@ using System.Xml;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Collections.Generic.Internal;
 using BriviNex.BaseLib.Diagnostics;
-using BriviNex.BaseLib.Exceptions;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Graphs;
 using BriviNex.BaseLib.Graphs.Internal;

@@ -42,7 +42,7 @@ namespace BriviNex.BaseLib.OperationModel
     [InheritTesters(false)]
     [KnownType(typeof(NormalizedException))]
     [KnownType(typeof(NormalizedExceptionCollection))]
-    [Instances(typeof(BriviNex.BaseLibFactory.OperationModel.OperationResultInstances))]
+    [Instances("BriviNex.BaseLibFactory.OperationModel.OperationResultInstances, BriviNex.BaseLibFactory")]
     [Tester("BriviNex.UnitTestLib.Testers.BinarySerializationTester,BriviNex.UnitTestLib")]
     [Tester("BriviNex.UnitTestLib.Testers.DataContractSerializationTester,BriviNex.UnitTestLib")]
     [Tester("BriviNex.UnitTestLib.Testers.DefaultCtorTester,BriviNex.UnitTestLib")]
@@ -353,7 +353,7 @@ namespace BriviNex.BaseLib.OperationModel
         [DisplayName("Error ID")]
         [DefaultValue(null), ColumnDisplay(RefinementRank = 1)]
         [PropertyBehavior(true)]
-        [ValidValue(null), ValidValues(typeof(string), "BriviNex.BaseLibFactory.StringInstances,BriviNex.BaseLibFactory")]
+        [ValidValue(null), ValidValues(typeof(string)), ValidValues("BriviNex.BaseLibFactory.StringInstances,BriviNex.BaseLibFactory")]
         public string ErrorId
         {
             [ThrowsNothing]
@@ -392,7 +392,7 @@ namespace BriviNex.BaseLib.OperationModel
         [DisplayName("Error Message")]
         [DefaultValue(null), ColumnDisplay(RefinementRank = 2)]
         [PropertyBehavior(true)]
-        [ValidValue(null), ValidValues(typeof(string), "BriviNex.BaseLibFactory.StringInstances,BriviNex.BaseLibFactory")]
+        [ValidValue(null), ValidValues(typeof(string)), ValidValues("BriviNex.BaseLibFactory.StringInstances,BriviNex.BaseLibFactory")]
         public string ErrorMessage
         {
             [Pure, ThrowsNothing]

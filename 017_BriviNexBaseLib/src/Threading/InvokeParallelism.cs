@@ -14,7 +14,7 @@ namespace BriviNex.BaseLib.Threading;
 /// Provides parallelism based on the <c>Invoke</c> method of the <c>Delegate</c> class.
 /// </summary>
 [ComVisible(false)]
-[Tester(typeof(BriviNex.UnitTestLib.Testers.DefaultCtorTester))]
+[Tester("BriviNex.UnitTestLib.Testers.DefaultCtorTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
 public class InvokeParallelism : IParallelism
 {
     #region Public Fields

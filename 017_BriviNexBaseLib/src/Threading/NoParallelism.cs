@@ -14,7 +14,7 @@ namespace BriviNex.BaseLib.Threading;
 /// Provides no parallelism. All actions are performed serially, one after another.
 /// </summary>
 [ComVisible(false)]
-[Tester(typeof(BriviNex.UnitTestLib.Testers.DefaultCtorTester))]
+[Tester("BriviNex.UnitTestLib.Testers.DefaultCtorTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
 public class NoParallelism : IParallelism
 {
     #region Public Fields

@@ -14,7 +14,7 @@ namespace BriviNex.BaseLib.Threading;
 /// occurs while still executing the older one, the new attempt is ignored.
 /// </summary>
 [ComVisible(false)]
-[Tester(typeof(BriviNex.UnitTestLib.Testers.DefaultCtorTester))]
+[Tester("BriviNex.UnitTestLib.Testers.DefaultCtorTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
 public class SingleExecution : BriviNex.BaseLib.Threading.AbstractExecution
 {
     #region Private Fields

@@ -11,7 +11,6 @@ using BriviNex.DotProlog.Predicates.TermInputOutput;
 using BriviNex.DotProlog.Predicates.TermUnification;
 using BriviNex.DotProlog.Predicates.TypeTesting;
 using BriviNex.DotProlog.Terms;
-using BriviNex.DotProlog.Terms.Merger;
 using _PrologUnify_2 = BriviNex.DotProlog.Predicates.TermUnification._PrologUnify_2;
 
 namespace BriviNex.DotProlog.Execution

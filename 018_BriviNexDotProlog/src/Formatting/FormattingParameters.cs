@@ -4,14 +4,13 @@ using JetBrains.Annotations;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Testing;
 using BriviNex.DotProlog.Syntax;
-using BriviNex.UnitTestLib.Testers;
 
 namespace BriviNex.DotProlog.Formatting
 {
     /// <summary>
     /// Contains parameters that control term formatting.
     /// </summary>
-    [Tester(typeof(DefaultCtorTester))]
+    [Tester("BriviNex.UnitTestLib.Testers.DefaultCtorTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
     public class FormattingParameters : IFormattingParameters
     {
         #region Construction

@@ -131,7 +131,7 @@ namespace BriviNex.DotProlog.Loading
                 {
                     // NoInput is the only parse error that ends loading quietly; every other code
                     // becomes a syntax error, and clauses asserted before it stay in the database.
-                    if (termParsingError.Code == TermSyntaxErrorCode.NoInput)
+                    if (termParsingError.Code.Equals(TermSyntaxErrorCode.NoInput))
                         break;
 
                     throw new PrologException(ErrorTerms.SyntaxError(termParsingError.Code.ToString()))

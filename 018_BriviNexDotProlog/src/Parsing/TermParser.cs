@@ -9,7 +9,6 @@ using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Parsing;
-using BriviNex.BaseLib.Parsing.Internal;
 using BriviNex.BaseLib.Testing;
 using BriviNex.DotProlog.Syntax;
 using BriviNex.DotProlog.Terms;

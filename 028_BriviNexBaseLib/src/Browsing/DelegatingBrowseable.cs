@@ -48,6 +48,7 @@ namespace BriviNex.BaseLib.Browsing
         {
             // A null base is rejected here because no member of this class can work without one.
             ContractUtils.RequiresNotNull(baseBrowseable, "baseBrowseable");
+            this.BaseBrowseable = baseBrowseable;
         }
 
         /// <summary>
@@ -92,17 +93,17 @@ namespace BriviNex.BaseLib.Browsing
         /// <summary>
         /// Invokes the method in the base browseable object.
         /// </summary>
-        public virtual IEnumerable<Type> GetAddableBranchTypes(object parentNode)
+        public virtual IEnumerable<Type> GetAddableBranchTypes(object parentNode, bool onlyUserAddable)
         {
-            return this.BaseBrowseable.GetAddableBranchTypes(parentNode);
+            return this.BaseBrowseable.GetAddableBranchTypes(parentNode, onlyUserAddable);
         }
 
         /// <summary>
         /// Invokes the method in the base browseable object.
         /// </summary>
-        public virtual IEnumerable<Type> GetAddableLeafTypes(object parentNode)
+        public virtual IEnumerable<Type> GetAddableLeafTypes(object parentNode, bool onlyUserAddable)
         {
-            return this.BaseBrowseable.GetAddableLeafTypes(parentNode);
+            return this.BaseBrowseable.GetAddableLeafTypes(parentNode, onlyUserAddable);
         }
 
         /// <summary>
@@ -156,6 +157,16 @@ namespace BriviNex.BaseLib.Browsing
             // What counts as the same node is decided by the base, so wrappers keep the base's
             // notion of identity unless they override this.
             return this.BaseBrowseable.MatchNode(parentNode, nodeA, nodeB);
+        }
+
+        public virtual bool IsMyNode(object parentNode, object node)
+        {
+            return this.BaseBrowseable.IsMyNode(parentNode, node);
+        }
+
+        public virtual void NodeAdded(object parentNode, object node)
+        {
+            this.BaseBrowseable.NodeAdded(parentNode, node);
         }
     }
 }

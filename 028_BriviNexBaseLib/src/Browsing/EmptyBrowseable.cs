@@ -74,7 +74,7 @@ namespace BriviNex.BaseLib.Browsing
         /// <summary>
         /// Method that always returns empty enumerable.
         /// </summary>
-        public IEnumerable<Type> GetAddableBranchTypes(object parentNode)
+        public IEnumerable<Type> GetAddableBranchTypes(object parentNode, bool onlyUserAddable)
         {
             // No type can be added because CreateNode never succeeds here.
             return Enumerable.Empty<Type>();
@@ -83,7 +83,7 @@ namespace BriviNex.BaseLib.Browsing
         /// <summary>
         /// Method that always returns empty enumerable.
         /// </summary>
-        public IEnumerable<Type> GetAddableLeafTypes(object parentNode)
+        public IEnumerable<Type> GetAddableLeafTypes(object parentNode, bool onlyUserAddable)
         {
             return Enumerable.Empty<Type>();
         }
@@ -155,6 +155,17 @@ namespace BriviNex.BaseLib.Browsing
             // The static Object.Equals: two nulls match, one null never matches, otherwise the
             // node's own Equals decides.
             return Equals(nodeA, nodeB);
+        }
+
+        public bool IsMyNode(object parentNode, object node)
+        {
+            // No node ever comes from this browseable.
+            return false;
+        }
+
+        public void NodeAdded(object parentNode, object node)
+        {
+            // Nothing.
         }
     }
 }

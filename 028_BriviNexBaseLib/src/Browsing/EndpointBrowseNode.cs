@@ -1,3 +1,4 @@
+using ContractInvariantMethod = System.Diagnostics.Contracts.ContractInvariantMethodAttribute;
 using System;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
@@ -69,7 +70,7 @@ public EndpointBrowseNode([NotNull] string endpointDescriptorString) :
 [Description("Gets the OPC-UA endpoint descriptor.")]
 public EndpointDescriptor EndpointDescriptor
 {
-    [Pure, JetBrains.Annotations.Pure]
+    [@Pure, JetBrains.Annotations.Pure]
     get { return _endpointDescriptor; }
     protected set { _endpointDescriptor = value; }
 }
@@ -79,7 +80,7 @@ public EndpointDescriptor EndpointDescriptor
 [Description("Gets the application name.")]
 public string ApplicationName
 {
-    [Pure, JetBrains.Annotations.Pure]
+    [@Pure, JetBrains.Annotations.Pure]
     get { return _applicationName; }
     protected set { _applicationName = value; }
 }

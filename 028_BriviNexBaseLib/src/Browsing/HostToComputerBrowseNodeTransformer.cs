@@ -9,6 +9,18 @@ namespace BriviNex.BaseLib.Browsing
     /// <summary />
     internal class HostToComputerBrowseNodeTransformer : IObjectTransformer
     {
+        public bool DoesTransformBackObjectTo([NotNull] object obj)
+        {
+            // Only computer nodes are changed by TransformBackObject.
+            return obj is ComputerBrowseNode;
+        }
+
+        public bool DoesTransformObjectTo([NotNull] object obj)
+        {
+            // Only host nodes are changed by TransformObject.
+            return obj is HostBrowseNode;
+        }
+
         /// <summary />
         [NotNull]
         public object TransformBackObject([NotNull] object browseNode)

@@ -122,13 +122,13 @@ namespace BriviNex.BaseLib.Browsing
         }
 
         /// <inheritdoc/>
-        public override IEnumerable<Type> GetAddableBranchTypes(object parentNode)
+        public override IEnumerable<Type> GetAddableBranchTypes(object parentNode, bool onlyUserAddable)
         {
             // Retrieve addable branch types as they are, without transformations
-            IEnumerable<Type> baseAddableBranchTypes = base.GetAddableBranchTypes(parentNode);
+            IEnumerable<Type> baseAddableBranchTypes = base.GetAddableBranchTypes(parentNode, onlyUserAddable);
 
             // And fake the addable leaf types
-            IEnumerable<Type> baseAddableLeafTypes = base.GetAddableLeafTypes(parentNode);
+            IEnumerable<Type> baseAddableLeafTypes = base.GetAddableLeafTypes(parentNode, onlyUserAddable);
             // Leaf types that are shown as branches must also be addable as branches, keeping
             // creation consistent with browsing.
             IEnumerable<Type> faketedAddableLeafTypes = baseAddableLeafTypes
@@ -139,10 +139,10 @@ namespace BriviNex.BaseLib.Browsing
         }
 
         /// <inheritdoc/>
-        public override IEnumerable<Type> GetAddableLeafTypes(object parentNode)
+        public override IEnumerable<Type> GetAddableLeafTypes(object parentNode, bool onlyUserAddable)
         {
             // Get addable types as they are, without transformations
-            IEnumerable<Type> addableLeafTypes = base.GetAddableLeafTypes(parentNode);
+            IEnumerable<Type> addableLeafTypes = base.GetAddableLeafTypes(parentNode, onlyUserAddable);
 
             // Mirrors BrowseLeaves: transformed types stop being addable leaves unless originals
             // are kept.

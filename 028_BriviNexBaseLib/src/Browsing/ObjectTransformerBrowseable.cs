@@ -52,17 +52,17 @@ public override void BrowseLeaves(object parentNode, object nodeFilter, out IEnu
     leaves = transformedLeaves.Select(ObjectTransformer.TransformBackObject);
 }
 
-public override IEnumerable<Type> GetAddableBranchTypes(object parentNode)
+public override IEnumerable<Type> GetAddableBranchTypes(object parentNode, bool onlyUserAddable)
 {
     return base.
-        GetAddableBranchTypes(ObjectTransformer.TransformObject(parentNode)).
+        GetAddableBranchTypes(ObjectTransformer.TransformObject(parentNode), onlyUserAddable).
         Select(ObjectTransformer.TransformBackType);
 }
 
-public override IEnumerable<Type> GetAddableLeafTypes(object parentNode)
+public override IEnumerable<Type> GetAddableLeafTypes(object parentNode, bool onlyUserAddable)
 {
     return base.
-        GetAddableLeafTypes(ObjectTransformer.TransformObject(parentNode)).
+        GetAddableLeafTypes(ObjectTransformer.TransformObject(parentNode), onlyUserAddable).
         Select(ObjectTransformer.TransformBackType);
 }
 

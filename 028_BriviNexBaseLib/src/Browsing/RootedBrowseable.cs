@@ -87,23 +87,23 @@ public override void CreateNode(object parentNode, Type type, string name, out o
     }
 }
 
-public override IEnumerable<Type> GetAddableBranchTypes(object parentNode)
+public override IEnumerable<Type> GetAddableBranchTypes(object parentNode, bool onlyUserAddable)
 {
     lock (_serialize)
     {
         // Asking about a parent counts as knowing it, even before it has been browsed.
         _knownNodes.Add(parentNode);
     }
-    return base.GetAddableBranchTypes(parentNode);
+    return base.GetAddableBranchTypes(parentNode, onlyUserAddable);
 }
 
-public override IEnumerable<Type> GetAddableLeafTypes(object parentNode)
+public override IEnumerable<Type> GetAddableLeafTypes(object parentNode, bool onlyUserAddable)
 {
     lock (_serialize)
     {
         _knownNodes.Add(parentNode);
     }
-    return base.GetAddableLeafTypes(parentNode);
+    return base.GetAddableLeafTypes(parentNode, onlyUserAddable);
 }
 
 public override bool IsBranch(object parentNode, object node)

@@ -63,5 +63,16 @@ namespace BriviNex.BaseLib.Collections
         {
             return GetType();
         }
+
+        // Method forms of the setters, for COM clients that cannot assign properties.
+        void ComTypes._DictionaryEntry2.SetKey(object key)
+        {
+            Key = key;
+        }
+
+        void ComTypes._DictionaryEntry2.SetValue(object value)
+        {
+            Value = value;
+        }
     }
 }

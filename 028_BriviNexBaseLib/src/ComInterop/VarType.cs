@@ -257,7 +257,7 @@ namespace BriviNex.BaseLib.ComInterop
 
             // Values without a standard name, for example arbitrary flag combinations, fall back
             // to their decimal digits.
-            var standardName = StandardNamedValues.FindNameByValue(typeValue);
+            StandardNamedValues.FindName((VarTypes) typeValue, out string standardName);
             if (standardName == null)
                 return typeValue.ToString(CultureInfo.InvariantCulture);
             return standardName;

@@ -1,3 +1,7 @@
+using System.Diagnostics.Contracts;
+
+using BriviNex.BaseLib.Contracts;
+
 namespace BriviNex.BaseLib.ComTypes;
 
 /// <summary>

@@ -40,7 +40,7 @@ namespace BriviNex.BaseLib.Diagnostics
             static void ClassInvariant()
             {
                 // ReSharper disable ObjectCreationAsStatement
-                Contract.Invariant(DisplayProgressSwitch != null, null, "DisplayProgressSwitch != null");
+                Contract.Invariant(DisplayProgressSwitch != null, "DisplayProgressSwitch != null");
                 // ReSharper restore ObjectCreationAsStatement
             }
 
@@ -77,7 +77,7 @@ namespace BriviNex.BaseLib.Diagnostics
             static void ClassInvariant()
             {
                 // ReSharper disable ObjectCreationAsStatement
-                Contract.Invariant(DisplayGetSwitch != null, null, "DisplayGetSwitch != null");
+                Contract.Invariant(DisplayGetSwitch != null, "DisplayGetSwitch != null");
                 // ReSharper restore ObjectCreationAsStatement
             }
 
@@ -113,7 +113,7 @@ namespace BriviNex.BaseLib.Diagnostics
             static void ClassInvariant()
             {
                 // ReSharper disable ObjectCreationAsStatement
-                Contract.Invariant(TraceLogEntriesSwitch != null, null, "TraceLogEntriesSwitch != null");
+                Contract.Invariant(TraceLogEntriesSwitch != null, "TraceLogEntriesSwitch != null");
                 // ReSharper restore ObjectCreationAsStatement
             }
 
@@ -151,7 +151,7 @@ namespace BriviNex.BaseLib.Diagnostics
             static void ClassInvariant()
             {
                 // ReSharper disable ObjectCreationAsStatement
-                Contract.Invariant(AssemblyLoadingSwitch != null, null, "AssemblyLoadingSwitch != null");
+                Contract.Invariant(AssemblyLoadingSwitch != null, "AssemblyLoadingSwitch != null");
                 // ReSharper restore ObjectCreationAsStatement
             }
 
@@ -196,21 +196,21 @@ namespace BriviNex.BaseLib.Diagnostics
                 static void ClassInvariant()
                 {
                     // ReSharper disable ObjectCreationAsStatement
-                    Contract.Invariant(CallPortSwitch != null, null, "CallPortSwitch != null");
+                    Contract.Invariant(CallPortSwitch != null, "CallPortSwitch != null");
                     // EnabledSwitch uses DebugSwitchValue while CallPort, EnterPort and TickCount
                     // default to "1", so the per-port switches are on by default and EnabledSwitch
                     // is the one that keeps them quiet until configured.
-                    Contract.Invariant(EnabledSwitch != null, null, "EnabledSwitch != null");
+                    Contract.Invariant(EnabledSwitch != null, "EnabledSwitch != null");
                     // EnterPortSwitch defaults to "1", unlike Exit and Leave.
-                    Contract.Invariant(EnterPortSwitch != null, null, "EnterPortSwitch != null");
+                    Contract.Invariant(EnterPortSwitch != null, "EnterPortSwitch != null");
                     // ExitPortSwitch and LeavePortSwitch default to DebugSwitchValue.
-                    Contract.Invariant(ExitPortSwitch != null, null, "ExitPortSwitch != null");
+                    Contract.Invariant(ExitPortSwitch != null, "ExitPortSwitch != null");
                     // Leave port output is off unless DebugSwitchValue or configuration enables
                     // it.
-                    Contract.Invariant(LeavePortSwitch != null, null, "LeavePortSwitch != null");
+                    Contract.Invariant(LeavePortSwitch != null, "LeavePortSwitch != null");
                     // TickCountSwitch defaults to "1", so tick counts are included whenever
                     // display output happens at all.
-                    Contract.Invariant(TickCountSwitch != null, null, "TickCountSwitch != null");
+                    Contract.Invariant(TickCountSwitch != null, "TickCountSwitch != null");
                     // ReSharper restore ObjectCreationAsStatement
                 }
 

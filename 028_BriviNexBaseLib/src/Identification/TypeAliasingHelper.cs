@@ -34,6 +34,21 @@ namespace BriviNex.BaseLib.Identification
 
             return null;
         }
+
+        /// <summary>
+        /// Finds the type that an alias refers to.
+        /// </summary>
+        /// <param name="aliasName">Name of the alias.</param>
+        /// <param name="type">The type the alias refers to, or <c>null</c> if not found.</param>
+        /// <returns><c>true</c> if the alias has been found.</returns>
+        public bool FindType(string aliasName, out Type type)
+        {
+            // Every implementation must reject a null alias name.
+            ContractUtils.RequiresNotNull(aliasName, "aliasName");
+
+            type = null;
+            return false;
+        }
         #endregion
     }
 
@@ -66,6 +81,25 @@ namespace BriviNex.BaseLib.Identification
                     // later change to Interfaces is seen at enumeration time.
                     return current.Concat(aliasing.GetAliases(type));
                 });
+        }
+
+        /// <summary>
+        /// Finds the type that an alias refers to.
+        /// </summary>
+        /// <param name="aliasName">Name of the alias.</param>
+        /// <param name="type">The type the alias refers to, or <c>null</c> if not found.</param>
+        /// <returns><c>true</c> if the alias has been found.</returns>
+        public bool FindType(string aliasName, out Type type)
+        {
+            // The implementers are asked in the order of Interfaces, and the first one that knows the
+            // alias wins.
+            foreach (ITypeAliasing aliasing in Interfaces)
+            {
+                if (aliasing.FindType(aliasName, out type))
+                    return true;
+            }
+            type = null;
+            return false;
         }
         #endregion
     }

@@ -221,6 +221,15 @@ namespace BriviNex.BaseLib.Instrumentation
             ContractUtils.RequiresNotNull(source, nameof(source));
             Contract.Requires<ArgumentException>(IsValidEventSource(source), InvalidEventSourceMessage);
             ContractUtils.RequiresNotNull(message, nameof(message));
+
+            Source = source;
+            _message = message;
+            EntryType = entryType;
+            EventId = eventId;
+            Category = category;
+            RawData = rawData;
+            // An entry is stamped when it is made.
+            _timestamp = DateTime.UtcNow;
         }
 
         /// <summary>
@@ -236,6 +245,15 @@ namespace BriviNex.BaseLib.Instrumentation
             // The instance first receives the parameterless defaults through this(), so Source and
             // Message are non-null even before any serialized values are applied.
             ContractUtils.RequiresNotNull(info, nameof(info));
+
+            // The same keys as in GetObjectData.
+            Timestamp = DateTime.SpecifyKind(info.GetDateTime("Timestamp"), DateTimeKind.Utc);
+            Source = info.GetString("Source");
+            Message = info.GetString("Message");
+            EntryType = (LogEntryType)info.GetValue("EntryType", typeof(LogEntryType));
+            EventId = info.GetInt32("EventId");
+            Category = info.GetInt16("Category");
+            RawData = (byte[]?)info.GetValue("RawData", typeof(byte[]));
         }
 
         #endregion
@@ -528,7 +546,7 @@ namespace BriviNex.BaseLib.Instrumentation
         // COM clients get each byte boxed in an object array, a form that clients limited to
         // variants can index. A null array stays null rather than becoming empty. A new array is
         // built on every read.
-        object?[]? _LogEntryEventArgs.RawData
+        object? _LogEntryEventArgs.RawData
         {
             get
             {
@@ -538,18 +556,21 @@ namespace BriviNex.BaseLib.Instrumentation
 
                 return null;
             }
+            set { SetRawData(value); }
         }
 
         DateTime _LogEntryEventArgs.Timestamp
         {
-            // Unlike the managed Timestamp, which is UTC, COM clients see local time.
-            get { return Timestamp.ToLocalTime(); }
+            // The COM interface is in UTC as well; TimestampLocal gives the local time.
+            get { return Timestamp; }
+            set { Timestamp = value; }
         }
 
         // The enum is exposed as its underlying integer so COM clients do not need the enum type.
         int _LogEntryEventArgs.EntryType
         {
             get { return (int)EntryType; }
+            set { EntryType = (LogEntryType)value; }
         }
 
         string _LogEntryEventArgs.DisplayString
@@ -580,6 +601,99 @@ namespace BriviNex.BaseLib.Instrumentation
             // kind.
             Contract.Invariant(_timestamp.Kind == DateTimeKind.Utc);
         }
+        #endregion
+
+        #region Members Completing the Class
+
+        /// <summary>
+        /// The default value of the <see cref="Timestamp"/> property (the minimum date and time, in UTC).
+        /// </summary>
+        public static DateTime DefaultTimestamp => new DateTime(0, DateTimeKind.Utc);
+
+        /// <summary>
+        /// The default value of the <see cref="TimestampLocal"/> property.
+        /// </summary>
+        public static DateTime DefaultTimestampLocal => DefaultTimestamp.ToLocalTime();
+
+        /// <summary>
+        /// Date and time of the log entry message. In UTC, as double-precision floating-point number that contains an
+        /// OLE Automation date.
+        /// </summary>
+        [Description("Date and time of the log entry message. In UTC, as double-precision floating-point number that contains an OLE Automation date.")]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        [XmlIgnore]
+        public double TimestampDouble
+        {
+            get { return Timestamp.ToOADate(); }
+            // An OLE Automation date carries no kind; this one is in UTC.
+            set { Timestamp = DateTime.SpecifyKind(DateTime.FromOADate(value), DateTimeKind.Utc); }
+        }
+
+        /// <summary>
+        /// Date and time of the log entry message. In local time, as double-precision floating-point number that
+        /// contains an OLE Automation date.
+        /// </summary>
+        [Description("Date and time of the log entry message. In local time, as double-precision floating-point number that contains an OLE Automation date.")]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        [XmlIgnore]
+        public double TimestampLocalDouble
+        {
+            get { return TimestampLocal.ToOADate(); }
+            set { TimestampLocal = DateTime.SpecifyKind(DateTime.FromOADate(value), DateTimeKind.Local); }
+        }
+
+        /// <summary>
+        /// Creates a new object that is a copy of the current instance (including the <see cref="Timestamp"/>).
+        /// </summary>
+        [NotNull]
+        public object Clone()
+        {
+            var clone = (LogEntryEventArgs)MemberwiseClone();
+            // The copy gets its own array, so that changing its bytes does not change this entry.
+            clone.RawData = (byte[]?)RawData?.Clone();
+            return clone;
+        }
+
+        /// <summary>
+        /// Sets the binary data associated with the entry, from an array of bytes, or from an array of objects
+        /// convertible to bytes (as COM clients pass them).
+        /// </summary>
+        /// <param name="rawData">The binary data, or <c>null</c>.</param>
+        public void SetRawData([CanBeNull] object? rawData)
+        {
+            if (rawData is null)
+                RawData = null;
+            else if (rawData is byte[] bytes)
+                RawData = bytes;
+            else if (rawData is Array array)
+                RawData = array.Cast<object>().Select(element => Convert.ToByte(element, CultureInfo.InvariantCulture)).ToArray();
+            else
+                throw new ArgumentException("The raw data must be an array of bytes.", nameof(rawData));
+        }
+
+        /// <summary>
+        /// Determines whether the other entry has the same data as this one.
+        /// </summary>
+        protected bool Equals([NotNull] LogEntryEventArgs other)
+        {
+            ContractUtils.RequiresNotNull(other, nameof(other));
+            return (Category == other.Category)
+                && (EntryType == other.EntryType)
+                && (EventId == other.EventId)
+                && (Message == other.Message)
+                && ((RawData == null) ? (other.RawData == null) : ((other.RawData != null) && RawData.SequenceEqual(other.RawData)))
+                && (Source == other.Source)
+                && (Timestamp == other.Timestamp);
+        }
+
+        /// <summary>
+        /// Determines whether the string can be an event source: it must not be null or empty.
+        /// </summary>
+        private static bool IsValidEventSource([CanBeNull] string source)
+        {
+            return !string.IsNullOrEmpty(source);
+        }
+
         #endregion
 
         #region Test Support Methods

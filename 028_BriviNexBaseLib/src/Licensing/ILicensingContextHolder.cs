@@ -4,7 +4,6 @@ using System.Diagnostics.Contracts;
 using System.Runtime.InteropServices;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Composition;
-using BriviNex.BaseLib.Composition.Implementation;
 using BriviNex.BaseLib.Testing;
 
 namespace BriviNex.BaseLib.Licensing;

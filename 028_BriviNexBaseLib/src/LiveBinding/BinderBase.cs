@@ -228,6 +228,16 @@ namespace BriviNex.BaseLib.LiveBinding
         }
 
         /// <summary>
+        /// Unbinds the specified binding, by detaching it from this binder.
+        /// </summary>
+        /// <param name="binding">The binding to unbind; must be a <see cref="BindingBase"/>.</param>
+        public override void Unbind(IAbstractBinding binding)
+        {
+            ContractUtils.RequiresNotNull(binding, "binding");
+            DetachBinding((BindingBase)binding);
+        }
+
+        /// <summary>
         /// Gets or sets a Boolean value that controls whether the binder base
         /// is enabled for run-time activity, or offline (disabled).
         /// </summary>

@@ -11,11 +11,9 @@ using System.Xml;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.ComponentModel;
-using BriviNex.BaseLib.ComponentModel.Exchange;
 using BriviNex.BaseLib.ComponentModel.Referencing;
 using BriviNex.BaseLib.ComponentModel.Referencing.Internal;
 using BriviNex.BaseLib.Diagnostics.Contracts;
-using BriviNex.BaseLib.Serialization;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Xml;
 
@@ -381,6 +379,30 @@ namespace BriviNex.BaseLib.LiveBinding
 		/// </summary>
 		/// <param name="oldValue">Old value of the <see cref="CurrentBinder"/> property.</param>
 		protected virtual void OnCurrentBinderChange([CanBeNull] AbstractBinder oldValue)
+		{
+		}
+
+		/// <summary>
+		/// Equality test that derived bindings refine; the base test is reference equality.
+		/// </summary>
+		/// <param name="obj">An object for comparison with the current object.</param>
+		protected virtual bool Equals2([CanBeNull] object obj)
+		{
+			return ReferenceEquals(this, obj);
+		}
+
+		/// <summary>
+		/// Hash function that derived bindings refine, consistent with <see cref="Equals2"/>.
+		/// </summary>
+		protected virtual int GetHashCode2()
+		{
+			return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
+		}
+
+		/// <summary>
+		/// Checks the invariants of the binding; derived bindings add theirs and call the base method.
+		/// </summary>
+		protected virtual void ContractInvariantMethod()
 		{
 		}
 

@@ -2,7 +2,6 @@ using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.ComponentModel.Referencing;
 using BriviNex.BaseLib.Diagnostics.Contracts;
 using BriviNex.BaseLib.Testing;
-using BriviNex.BaseLib.Tools.DataModel;
 using BriviNex.BaseLib.Utilities;
 using BriviNex.BaseLib.Xml;
 using System;

@@ -26,7 +26,9 @@ namespace BriviNex.BaseLib.Navigation
     using BriviNex.BaseLib.Diagnostics.Contracts;
     using BriviNex.BaseLib.Navigation.ComTypes;
     using BriviNex.BaseLib.Navigation.Internal;
+    using BriviNex.BaseLib.Navigation.Parsing;
     using BriviNex.BaseLib.Testing;
+    using BriviNex.BaseLib.Utilities.Internal;
     using BriviNex.BaseLib.Xml;
 
     #endregion
@@ -98,7 +100,7 @@ namespace BriviNex.BaseLib.Navigation
         /// <param name="browsePath">Browse path to use as a base. May not be <c>null</c>. The created instance contains
         /// a copy of the path.</param>
         [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
-        public BrowsePath([NotNull] BrowsePath browsePath) : this()
+        public BrowsePath([NotNull] BrowsePath browsePath) : this(Always.PassThroughNonNull(browsePath, nameof(browsePath)).BrowseNames)
         {
             // A null source fails here with the argument name reported rather than failing later
             // inside the copy.
@@ -147,6 +149,8 @@ namespace BriviNex.BaseLib.Navigation
             // The base constructor has already consumed the info before this check runs. This
             // check documents the contract rather than guarding the base call.
             ContractUtils.RequiresNotNull(info, nameof(info));
+            // GetObjectData stores only the escaped "PathString", so the names are parsed back from it.
+            _browseNames = Parse(info.GetString("PathString") ?? DefaultPathString).BrowseNames;
         }
 
         #endregion
@@ -284,7 +288,7 @@ namespace BriviNex.BaseLib.Navigation
             Contract.Requires<ArgumentException>(IsValidBrowseName(browseName), Resource1.BrowsePath_EscapeBrowseName_InvalidBrowseName);
             Contract.Ensures(Contract.Result<string>() != null);
 
-            return ToPathString(new BrowsePath(browseName));
+            return ToPathString(new BrowsePath(new[] { browseName }));
         }
 
         /// <summary>
@@ -376,7 +380,7 @@ namespace BriviNex.BaseLib.Navigation
             if (error != null)
             {
                 // Throws. Control does not reach the return when there is an error.
-                StringUtils.ThrowFormatStringError(error, value);
+                BrowsePathParser.CheckFormatError(error, value);
             }
 
             // Non-null whenever no error was reported, which satisfies the Ensures above.
@@ -409,7 +413,7 @@ namespace BriviNex.BaseLib.Navigation
             if (error != null)
             {
                 // Throws with the input string, so callers see which text failed.
-                StringUtils.ThrowFormatStringError(error, value);
+                BrowsePathParser.CheckFormatError(error, value);
             }
             return browsePath;
         }
@@ -556,7 +560,7 @@ namespace BriviNex.BaseLib.Navigation
             if (error != null)
             {
                 // Throws, so the caller never sees a half-applied append.
-                StringUtils.ThrowFormatStringError(error, more);
+                BrowsePathParser.CheckFormatError(error, more);
             }
         }
 
@@ -576,7 +580,7 @@ namespace BriviNex.BaseLib.Navigation
             if (error != null)
             {
                 // When this throws, TryCombine has already left the instance unchanged.
-                StringUtils.ThrowFormatStringError(error, more);
+                BrowsePathParser.CheckFormatError(error, more);
             }
         }
 
@@ -689,8 +693,7 @@ namespace BriviNex.BaseLib.Navigation
             // A non-strict test: a path is a prefix of itself, and the root is a prefix of every
             // path. For example, "/A" is a prefix of "/A/B", but "/A/B" is not a prefix of "/A".
             bool result =
-                IteratorUtils.SequenceOverlap(_browseNames,
-                prefix.BrowseNames);
+                CommonPrefixLength(prefix) == prefix.Length;
             return result;
         }
 
@@ -881,6 +884,9 @@ namespace BriviNex.BaseLib.Navigation
         // COM clients get the same text as ToString and PathString.
         string ComTypes._BrowsePath.DisplayString => ToString();
 
+        // The number of browse names; the root has length 0.
+        int ComTypes._BrowsePath.Length => _browseNames.Count;
+
         void ComTypes._BrowsePath.AppendBrowseName(string browseName)
         {
             // COM may pass null. It is mapped to "", which IsValidBrowseName rejects, so the
@@ -1040,7 +1046,7 @@ namespace BriviNex.BaseLib.Navigation
                 Contract.Ensures(Contract.Result<string>() != null);
                 // The namespace comes from this object, so reading and writing always use the same
                 // one.
-                return NamespaceUtils.FullNamespace(this);
+                return ObjectUtilities.DataContractStaticNamespace(this);
             }
         }
 

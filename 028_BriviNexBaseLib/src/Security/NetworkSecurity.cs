@@ -42,7 +42,7 @@ namespace BriviNex.BaseLib.Security
 	#region Component Designer Attributes
 	#endregion
 	[Designable]
-	[TypeConverter(typeof(Internal.NetworkSecurityConverter))]
+	[TypeConverter(typeof(Implementation.NetworkSecurityConverter))]
 	#region ComVisible Attributes
 	#endregion
 	[ClassInterface(ClassInterfaceType.None), ComDefaultInterface(typeof(_NetworkSecurity)), ComVisible(true)]
@@ -246,7 +246,7 @@ namespace BriviNex.BaseLib.Security
 			get
 			{
 				ContractUtils.EnsuresNotNullResult<NetworkSecurity>();
-				return null
+				return new NetworkSecurity()
 				#if CODE_ANALYSIS
 					?? new NetworkSecurity() // do not remove, FxCop needs it (but the "??" does not work)
 				#endif
@@ -311,7 +311,7 @@ namespace BriviNex.BaseLib.Security
 			get
 			{
 				ContractUtils.EnsuresNotNullResult<NetworkCredential2>();
-				return null
+				return new NetworkCredential2()
 				#if CODE_ANALYSIS && ! VSI_DISABLE_SUPPRESSION
 					?? new NetworkCredential2() // do not remove, FxCop needs it (but the "??" does not work)
 				#endif

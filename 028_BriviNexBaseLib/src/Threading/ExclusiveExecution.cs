@@ -30,9 +30,7 @@ namespace BriviNex.BaseLib.Threading
         {
             Contract.Requires<ArgumentException>(
                 regionName == null || ExclusiveExecutionRegion.IsValidRegionName(regionName),
-                "regionName is not a null reference or a valid region name.",
-                @"
-                (regionName == null) || ExclusiveExecutionRegion.IsValidRegionName(regionName)");
+                "regionName is not a null reference or a valid region name.");
         }
 
         [NotNull]
@@ -40,9 +38,7 @@ namespace BriviNex.BaseLib.Threading
         {
             Contract.Requires<ArgumentException>(
                 regionName == null || ExclusiveExecutionRegion.IsValidRegionName(regionName),
-                "regionName is not a null reference or a valid region name.",
-                @"
-                (regionName == null) || ExclusiveExecutionRegion.IsValidRegionName(regionName)");
+                "regionName is not a null reference or a valid region name.");
 
             // Always returns a non-null name, including when regionName is null.
             ContractUtils.EnsuresNotNullResult<string>();

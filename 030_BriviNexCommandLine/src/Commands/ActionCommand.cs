@@ -29,7 +29,7 @@ public abstract class ActionCommand : CommonCommand
 /// <summary>
 /// Constructor.
 /// </summary>
-protected ActionCommand(CommandLineApplication application, CommandBase parentCommand, object creationContext, int? interactiveUsage)
+protected ActionCommand(CommandLineApplication application, CommandBase parentCommand, object creationContext = null, int? interactiveUsage = null)
     : base(application.PassThroughNonNull("application"), parentCommand, parentCommand.PassThroughNonNull("parentCommand").ServiceProvider, creationContext, interactiveUsage)
 {
 }
@@ -87,7 +87,7 @@ protected bool AddEvent(EventEntry eventEntry, Exception? exception = null, bool
 /// <summary>
 /// Indicates that the current command has generated an event.
 /// </summary>
-protected bool AddEvent(System.Reflection.EventInfo eventInfo, object sender, EventArgs eventArgs,
+protected bool AddEvent(global::System.Reflection.EventInfo eventInfo, object sender, EventArgs eventArgs,
     bool isAmbient = false)
 {
     eventInfo.RequiresNotNull("eventInfo");
@@ -105,7 +105,7 @@ protected bool AddEvent(System.Reflection.EventInfo eventInfo, object sender, Ev
 /// <summary>
 /// Indicates that the current command has generated an event.
 /// </summary>
-protected bool AddEvent(System.Reflection.EventInfo eventInfo, object sender, ExceptionEventArgs exceptionEventArgs,
+protected bool AddEvent(global::System.Reflection.EventInfo eventInfo, object sender, ExceptionEventArgs exceptionEventArgs,
     bool isAmbient = false)
 {
     eventInfo.RequiresNotNull("eventInfo");
@@ -123,7 +123,7 @@ protected bool AddEvent(System.Reflection.EventInfo eventInfo, object sender, Ex
 /// <summary>
 /// Indicates that the current command has generated an event.
 /// </summary>
-protected bool AddEvent(System.Reflection.EventInfo eventInfo, object sender, OperationEventArgs operationEventArgs,
+protected bool AddEvent(global::System.Reflection.EventInfo eventInfo, object sender, OperationEventArgs operationEventArgs,
     bool isAmbient = false)
 {
     eventInfo.RequiresNotNull("eventInfo");
@@ -141,7 +141,7 @@ protected bool AddEvent(System.Reflection.EventInfo eventInfo, object sender, Op
 /// <summary>
 /// Indicates that the current command has generated an event.
 /// </summary>
-protected bool AddEvent(System.Reflection.EventInfo eventInfo, string eventName, object sender,
+protected bool AddEvent(global::System.Reflection.EventInfo eventInfo, string eventName, object sender,
     OperationEventArgs operationEventArgs, bool isAmbient = false)
 {
     // Unlike the other overloads, this one checks neither its arguments nor the Generates* flags
@@ -361,7 +361,7 @@ protected void SetResultObject(object resultObject, string? title = null)
 /// <remarks>
 /// This is similar to <see cref="TryOperation(string,Action)"/> but allows for cancellation.
 /// </remarks>
-protected bool TryCancellableOperation(string message, Action<System.Threading.CancellationToken> cancellableOperation)
+protected bool TryCancellableOperation(string message, Action<global::System.Threading.CancellationToken> cancellableOperation)
 {
     message.RequiresNotNull("message");
     cancellableOperation.RequiresNotNull("cancellableOperation");
@@ -371,7 +371,7 @@ protected bool TryCancellableOperation(string message, Action<System.Threading.C
     message += " (press 'X' to cancel)";
 
     //---
-    var cancellationTokenSource = new System.Threading.CancellationTokenSource();
+    var cancellationTokenSource = new global::System.Threading.CancellationTokenSource();
 
     // The poller stays active only for the duration of the using block, so a key press after the
     // operation ends has no effect; either case of X cancels.
@@ -435,12 +435,12 @@ protected bool TryIO(string[] messageArray, Action ioAction)
 /// <returns>True if OK; otherwise, the error has been posted to this command and false is returned.</returns>
 [Throws(typeof(ArgumentNullException))]
 [Throws(typeof(ArgumentOutOfRangeException))]
-[Throws(typeof(System.IO.DirectoryNotFoundException))]
-[Throws(typeof(System.IO.FileNotFoundException))]
-[Throws(typeof(System.IO.IOException))]
+[Throws(typeof(global::System.IO.DirectoryNotFoundException))]
+[Throws(typeof(global::System.IO.FileNotFoundException))]
+[Throws(typeof(global::System.IO.IOException))]
 [Throws(typeof(NotSupportedException))]
-[Throws(typeof(System.IO.PathTooLongException))]
-[Throws(typeof(System.Security.SecurityException))]
+[Throws(typeof(global::System.IO.PathTooLongException))]
+[Throws(typeof(global::System.Security.SecurityException))]
 [Throws(typeof(UnauthorizedAccessException))]
 
 protected bool TryOperation(string message, Action operation)

@@ -18,6 +18,7 @@ using BriviNex.BaseLib.Formatting;
 using BriviNex.BaseLib.Interaction;
 using BriviNex.BaseLib.IO.Utilities;
 using BriviNex.BaseLib.Text;
+using BriviNex.BaseLib.Text.Implementation;
 using BriviNex.BaseLib.Utilities.Internal;
 using BriviNex.CommandLine.Interaction;
 
@@ -57,6 +58,62 @@ public abstract class CommandBase : ICommand, IParameterResolver<object>
 
     private int _argumentsToSkip;
 
+    /// <summary>
+    /// Initializes the command, hooks it to its <paramref name="application"/>, and prepares its
+    /// arguments, options and subcommands.
+    /// </summary>
+    /// <param name="application">The command line application of this command.</param>
+    /// <param name="parentCommand">The parent command, or <c>null</c> for a root command.</param>
+    /// <param name="serviceProvider">The service provider the command looks its services up in.</param>
+    /// <param name="creationContext">The object that was used to specify this command, or <c>null</c>.</param>
+    protected CommandBase(CommandLineApplication application, CommandBase parentCommand,
+        IServiceProvider serviceProvider, object creationContext = null)
+    {
+        Always.RequiresNotNull(application, nameof(application));
+        Always.RequiresNotNull(serviceProvider, nameof(serviceProvider));
+
+        Application = application;
+        ParentCommand = parentCommand;
+        ServiceProvider = serviceProvider;
+        CreationContext = creationContext;
+        TextWriter = application.Out;
+
+        ArgumentList = new List<(CommandArgument, Action<CommandLineApplication, CommandArgument>)>();
+        OptionList = new List<(CommandOption, Action<CommandLineApplication, CommandOption>)>();
+        ParameterCollection = new SelectorDefinedKeyedCollection<string, CommandParameter>(parameter => parameter.Name);
+        UsageExampleList = new List<string>();
+
+        // Program options and user variables are shared by the whole command hierarchy, so that a
+        // value set in one command is seen by all of them.
+        ProgramOptions = parentCommand?.ProgramOptions ?? new CommandLineProgramOptions();
+        UserVariableParameterResolver = parentCommand?.UserVariableParameterResolver ?? new VariableParameterResolver<object>();
+        CompositeParameterResolver = new CompositeParameterResolver<object> { this, UserVariableParameterResolver };
+        MacroExpander = new MacroExpander(CompositeParameterResolver);
+        GetTypeService = serviceProvider.GetService<IGetTypeService>() ?? TypeCodeGetTypeService.WithArrayRanks;
+
+        InteractionProvider = serviceProvider.GetRequiredService<IInteractionProvider>();
+        GenericInteraction = InteractionProvider.GenericInteraction;
+
+        // A child starts with copies of its parent's views; a root with the default ones.
+        if (parentCommand == null)
+        {
+            ViewEventInteraction = CreateViewValueInteraction(ViewValueType.Default, "");
+            ViewSequenceInteraction = CreateViewSequenceInteraction(ViewSequenceType.Default, "");
+            ViewTreeInteraction = CreateViewTreeInteraction(ViewTreeType.Default, "");
+            ViewValueInteraction = CreateViewValueInteraction(ViewValueType.Default, "");
+        }
+        else
+        {
+            ViewEventInteraction = GetDefaultViewEventInteraction(parentCommand);
+            ViewSequenceInteraction = GetDefaultViewSequenceInteraction(parentCommand);
+            ViewTreeInteraction = GetDefaultViewTreeInteraction(parentCommand);
+            ViewValueInteraction = GetDefaultViewValueInteraction(parentCommand);
+        }
+
+        Initialize();
+        Prepare();
+    }
+
     // ReSharper disable AccessToStaticMemberViaDerivedType
     /// <summary></summary>
     [Throws(typeof(ArgumentException))]
@@ -70,7 +127,7 @@ public abstract class CommandBase : ICommand, IParameterResolver<object>
         Always.RequiresNotNull(getTypeService, "getTypeService");
 
         // Case sensitivity and abbreviation handling follow the program options.
-        return input.ParseTypedOrUntypedValue(getTypeService, !ProgramOptions.CaseSensitive,
+        return ObjectUtilities.ParseTypedOrUntypedValue(input, getTypeService, !ProgramOptions.CaseSensitive,
             ProgramOptions.Abbreviations);
     }
     // ReSharper restore AccessToStaticMemberViaDerivedType
@@ -906,20 +963,20 @@ public abstract class CommandBase : ICommand, IParameterResolver<object>
     /// </remarks>
     /// <param name="name">The name.</param>
     /// <param name="description">A description string.</param>
-    /// <param name="resetAction">An optional action to be performed when the command is prepared.</param>
-    /// <param name="evaluateAction">An optional action to be performed after parsing of the command.</param>
+    /// <param name="application">An optional action to be performed when the command is prepared.</param>
+    /// <param name="bind">An optional action to be performed after parsing of the command.</param>
     public void AddArgument(
         string name, string description,
-        Action<CommandLineApplication, CommandArgument> resetAction, 
-        Action<CommandLineApplication, CommandArgument> evaluateAction)
+        Action<CommandLineApplication, CommandArgument> application, 
+        Action<CommandLineApplication, CommandArgument> bind)
     {
         Always.RequiresNotNull(name, nameof(name));
         Always.RequiresNotNull(description, nameof(description));
-        Always.RequiresNotNull(resetAction, nameof(resetAction));
-        Always.RequiresNotNull(evaluateAction, nameof(evaluateAction));
+        Always.RequiresNotNull(application, nameof(application));
+        Always.RequiresNotNull(bind, nameof(bind));
 
         // Arguments added without the flag accept a single value.
-        AddArgument(name, description, false, resetAction, evaluateAction);
+        AddArgument(name, description, false, application, bind);
     }
 
     /// <summary>

@@ -29,8 +29,8 @@ namespace BriviNex.CommandLine.Commands
         /// <summary>
         /// Constructor.
         /// </summary>
-        protected CommonCommand(CommandLineApplication application, CommandBase parentCommand, IServiceProvider serviceProvider, object creationContext,
-                int? interactiveUsage)
+        protected CommonCommand(CommandLineApplication application, CommandBase parentCommand, IServiceProvider serviceProvider, object creationContext = null,
+                int? interactiveUsage = null)
             : base(Always.PassThroughNonNull(application, nameof(application)), parentCommand,
                 Always.PassThroughNonNull(serviceProvider, nameof(serviceProvider)), creationContext, interactiveUsage)
         {
@@ -155,7 +155,7 @@ namespace BriviNex.CommandLine.Commands
                 DiagnosticsCommand.AddToParent(this);
                 ErrorQCommand.AddToParent(this);
                 EventsQCommand.AddToParent(this);
-                ExecuteCommand.AddToParent(this);
+                Commands.ExecuteCommand.AddToParent(this);
                 ResultQCommand.AddToParent(this);
                 if (ProgramOptions.Advanced)
                 {

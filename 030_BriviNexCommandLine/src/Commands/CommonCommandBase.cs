@@ -12,13 +12,13 @@ using Microsoft.Extensions.FileProviders;
 
 using McMaster.Extensions.CommandLineUtils;
 
-using ObjectDumping;
 
 using Spectre.Console;
 
 using BriviNex.BaseLib;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Collections.Extensions;
+using BriviNex.BaseLib.ComponentModel;
 using BriviNex.BaseLib.CommandLine;
 using BriviNex.BaseLib.Console;
 using BriviNex.BaseLib.Diagnostics;
@@ -46,7 +46,7 @@ namespace BriviNex.CommandLine.Commands
 	public abstract class CommonCommandBase : CommandBase
 	{
 		protected CommonCommandBase(CommandLineApplication application, CommandBase parentCommand,
-			IServiceProvider serviceProvider, object creationContext, int? interactiveUsage)
+			IServiceProvider serviceProvider, object creationContext = null, int? interactiveUsage = null)
 			: base(application.PassThroughNonNull(nameof(application)), parentCommand,
 				serviceProvider.PassThroughNonNull(nameof(serviceProvider)), creationContext)
 		{
@@ -262,7 +262,7 @@ namespace BriviNex.CommandLine.Commands
 				var oldConsoleIn = _saveConsoleIn;
 				if (oldConsoleIn is not null)
 				{
-					var tr = System.Console.In;
+					var tr = global::System.Console.In;
 					_saveConsoleIn = null;
 					ConsoleUtilities.SafeSetIn(oldConsoleIn);
 					tr.Dispose();
@@ -275,7 +275,7 @@ namespace BriviNex.CommandLine.Commands
 				{
 					// Same order as for input: the redirected writer, possibly a tee, is disposed
 					// only after the original writer is back, which also flushes the file.
-					var tr = System.Console.Out;
+					var tr = global::System.Console.Out;
 					_saveConsoleOut = null;
 					ConsoleUtilities.SafeSetOut(oldConsoleOut);
 					tr.Dispose();
@@ -312,14 +312,14 @@ namespace BriviNex.CommandLine.Commands
 				// The original reader is saved only after the redirect succeeds, so a failing file
 				// open leaves nothing for AfterRun to restore.
 				var consoleIn = new StreamReader(this.InputFileCommandOption.ValueNotNull());
-				var tr = System.Console.In;
+				var tr = global::System.Console.In;
 				ConsoleUtilities.SafeSetIn(consoleIn);
 				_saveConsoleIn = tr;
 			}
 
 			if (this.OutputFileCommandOption?.HasValue() ?? false)
 			{
-				var consoleOut = System.Console.Out;
+				var consoleOut = global::System.Console.Out;
 				TextWriter textWriter = new StreamWriter(this.OutputFileCommandOption.ValueNotNull(),
 					this.AppendOutputCommandOption?.HasValue() ?? false, consoleOut.Encoding);
 				if (this.TeeOutputCommandOption?.HasValue() ?? false) // '-o' can be used only with '-of'.
@@ -413,7 +413,7 @@ namespace BriviNex.CommandLine.Commands
 			// the loop starts.
 			for (var i = 0; i < this.ExternalArgumentCount; i++)
 			{
-				var argument = this.ArgumentList[i].Argument;
+				var argument = this.ArgumentList[i].CommandArgument;
 				GenericInteraction.Information(this.ServiceProvider, argument.Name + "=", argument.Value ?? "");
 			}
 			var messageParts = this.GetEnterMessageParts();
@@ -879,7 +879,7 @@ namespace BriviNex.CommandLine.Commands
 
 					// A trailing backslash joins the next line to this one; the backslash itself
 					// is removed and no space is inserted, so "ab\" then "cd" gives "abcd".
-					lineContinues = partialCommandText.EndsWith('\\');
+					lineContinues = partialCommandText.EndsWith("\\");
 					commandText += lineContinues ? partialCommandText.LeftExcept(1) : partialCommandText;
 					// Continuation lines get a bare ">" prompt so the user can tell them from a
 					// new command.
@@ -1118,7 +1118,7 @@ namespace BriviNex.CommandLine.Commands
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 		private string _extractMember = "";
 
-		private TreeTraversalType _treeTraversalType = TreeTraversalType.PreOrder;
+		private TreeTraversalType _treeTraversalType = TreeTraversalType.DepthFirst;
 
 		#region EvaluateViewSpecifier
 
@@ -1223,9 +1223,9 @@ namespace BriviNex.CommandLine.Commands
 			{
 				var method = typeof(ITreeTraversableExtension2).GetMethod(
 					"ToForestTraversable").MakeGenericMethod(treeNodeType);
-				var forestTraversableGeneric = (IForestTraversable)method.FoldedInvoke(null, obj);
+				var forestTraversableGeneric = (IForestTraversable)method.FoldedInvoke(null, [obj]);
 				var forestTraversableGenericNew = (IForestTraversable)typeof(IForestTraversableExtension).GetMethod(
-					"AddIndexes").MakeGenericMethod(treeNodeType).FoldedInvoke(null, forestTraversableGeneric);
+					"AddIndexes").MakeGenericMethod(treeNodeType).FoldedInvoke(null, [forestTraversableGeneric]);
 				var elementType = typeof(KeyValuePair<,>).MakeGenericType([typeof(int[]), treeNodeType]);
 				var sequenceExtensionType = typeof(IForestTraversableExtension);
 				var sequenceExtensionOverloads = sequenceExtensionType.GetMethods();
@@ -1234,7 +1234,7 @@ namespace BriviNex.CommandLine.Commands
 						info => info.GetParameters().Length == 2);
 				var sequenceExtensionMethodTyped = sequenceExtensionMethod.MakeGenericMethod([elementType]);
 				var sequence = (IEnumerable)sequenceExtensionMethodTyped.FoldedInvoke(null,
-						forestTraversableGenericNew, this._treeTraversalType);
+						[forestTraversableGenericNew, this._treeTraversalType]);
 				return (sequence, elementType);
 			}
 			var sequenceElementType = obj.SequenceElementType(true);

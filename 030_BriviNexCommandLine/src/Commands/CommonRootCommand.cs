@@ -167,7 +167,7 @@ namespace BriviNex.CommandLine.Commands
                 // Note: redirected output may not support these operations.
                 // Reason for suppression: https://github.com/dotnet/docs/issues/4697
                 // ReSharper disable once ExceptionNotDocumentedOptional
-                if (!System.Console.IsOutputRedirected)
+                if (!global::System.Console.IsOutputRedirected)
                 {
                     // Zero means no minimum was requested, so the window is left as it is.
                     if (this.MinimumWindowHeight != 0)
@@ -229,7 +229,7 @@ namespace BriviNex.CommandLine.Commands
             if (!this.IsInteractive)
             {
                 // ReSharper disable once ExceptionNotDocumentedOptional
-                ExecuteCommand.AddToParent(this);
+                Commands.ExecuteCommand.AddToParent(this);
             }
 
             // Derived roots can override IncludeInteropServicesCommand to leave out the interop

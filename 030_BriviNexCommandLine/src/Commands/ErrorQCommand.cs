@@ -77,7 +77,7 @@ namespace BriviNex.CommandLine.Commands
             {
                 // The descend view lists the error and its inner errors, not the exception object
                 // itself.
-                this.OutputResult(lastError.GetDescendInfos(), "Error descend");
+                this.OutputResult(ExceptionUtilities.GetDescendInfos(lastError), "Error descend");
             }
         }
     }

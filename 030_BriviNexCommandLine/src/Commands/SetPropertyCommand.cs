@@ -19,7 +19,7 @@ namespace BriviNex.CommandLine.Commands
         /// <param name="parentCommand">Parent command.</param>
         protected SetPropertyCommand(CommandLineApplication application, CommonCommandBase parentCommand)
             : base(Always.PassThroughNonNull(application), Always.PassThroughNonNull(parentCommand),
-                Always.PassThroughNonNull(parentCommand).ServiceProvider, nullableInteractiveUsage: -1)
+                Always.PassThroughNonNull(parentCommand).ServiceProvider, interactiveUsage: -1)
         {
             // An interactive usage of -1 makes interactive help list the arguments.
             application.Description = "Set command property to a given value (see documentation)";

@@ -4,9 +4,6 @@ using McMaster.Extensions.CommandLineUtils;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Threading.Utilities;
 using BriviNex.BaseLib.Utilities.Internal;
-using BriviNex.CommandLine.CommandLine2;
-using BriviNex.CommandLine.CommandLine2.Impl;
-using BriviNex.CommandLine.Properties;
 
 namespace BriviNex.CommandLine.Commands
 {
@@ -42,7 +39,7 @@ namespace BriviNex.CommandLine.Commands
         /// Registers the command as "!wait" under the given parent; the factory builds a new
         /// instance each time the parent asks for it.
         /// </summary>
-        public static void AddToParent([IsNotNull] CommandBase parentCommand)
+        public static void AddToParent(CommandBase parentCommand)
         {
             Always.RequiresNotNull(parentCommand, nameof(parentCommand));
             parentCommand.AddCommand("!wait",
@@ -95,7 +92,7 @@ namespace BriviNex.CommandLine.Commands
                     // execution timespan.
                     CommonCommand.NullableExecutionTimeSpan =
                         TimeSpanUtilities.ParseDuration(argument.ValueNotNull(),
-                            System.Globalization.CultureInfo.InvariantCulture, !ProgramOptions.CaseSensitive);
+                            global::System.Globalization.CultureInfo.InvariantCulture, !ProgramOptions.CaseSensitive);
                 }
             );
             AddParameter("duration", "<milliseconds>|<timeSpan>|Infinite");

@@ -25,6 +25,8 @@ using BriviNex.BaseLib.Reflection.Extensions;
 using BriviNex.BaseLib.Utilities.Internal;
 using BriviNex.CommandLine.Spectre.Console;
 using Spectre.Console;
+using Align = Alba.CsConsoleFormat.Align;
+using Grid = Alba.CsConsoleFormat.Grid;
 
 namespace BriviNex.CommandLine.Interaction
 {
@@ -366,6 +368,39 @@ public abstract partial class GenericInteractionTableInteractionBase<TParameters
 			Color = failureColors.Foreground,
 		};
 		return EnumerableUtilities.One(span);
+	}
+
+	/// <summary>
+	/// Creates a data cell.
+	/// </summary>
+	/// <param name="tableInteractionContext">Table interaction context.</param>
+	/// <param name="isFirstSubRow">Whether this is the first sub-row or not.</param>
+	/// <param name="isLastSubRow">Whether this is the last sub-row or not.</param>
+	/// <param name="subRowCount">The sub-row count.</param>
+	/// <param name="style">Console style of the data.</param>
+	/// <param name="children">Children of the cell.</param>
+	protected virtual Cell CreateDataCell(TableInteractionContext tableInteractionContext,
+		bool isFirstSubRow, bool isLastSubRow, int subRowCount, Style style, params object[] children)
+	{
+		Always.RequiresNotNull(tableInteractionContext, nameof(tableInteractionContext));
+		Always.RequiresNotNull(style, nameof(style));
+
+		Cell cell = this.CreateCell(children);
+		var consoleColors = tableInteractionContext.GetConsoleColors(style);
+		cell.Background = consoleColors.Background;
+		cell.Color = consoleColors.Foreground;
+
+		// Data strokes index DataHorizontalLineWidthArray: the outer index is 1 for rows made of
+		// several sub-rows and 0 otherwise; the inner one is 0 for the top of the first sub-row, 2
+		// for the bottom of the last sub-row, and 1 between sub-rows.
+		LineWidth[] horizontalLineWidths = this.DataHorizontalLineWidthArray[subRowCount > 1 ? 1 : 0];
+		cell.Stroke = new LineThickness(this.DataVerticalLineWidth,
+			horizontalLineWidths[isFirstSubRow ? 0 : 1],
+			this.DataVerticalLineWidth,
+			horizontalLineWidths[isLastSubRow ? 2 : 1]);
+		cell.TextWrap = this.DataTextWrap;
+
+		return cell;
 	}
 
 	/// <summary>

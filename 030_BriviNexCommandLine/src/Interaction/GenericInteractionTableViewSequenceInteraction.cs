@@ -60,14 +60,14 @@ public class GenericInteractionTableViewSequenceInteraction : GenericInteraction
     #region Private methods
 
     /// <summary>
-    /// Status lookup order: a null value gives NotAvailable, then a StatusInfo property, then a
-    /// bool Succeeded property. A value with neither counts as Properly, so it gets no special
+    /// Status lookup order: a null value gives Unknown, then a StatusInfo property, then a
+    /// bool Succeeded property. A value with neither counts as Normal, so it gets no special
     /// coloring.
     /// </summary>
     private static StatusInfo GetRowStatusInfo(Type valueType, object value)
     {
         if (value is null)
-            return StatusInfo.NotAvailable;
+            return StatusInfo.Unknown;
 
         // A null result from TryGetPropertyValue means the property was read; the type test also
         // rejects a property of some other type.
@@ -80,10 +80,10 @@ public class GenericInteractionTableViewSequenceInteraction : GenericInteraction
         if ((valueType.TryGetPropertyValue(value, "Succeeded", out var objectSucceeded) == null) &&
             objectSucceeded is bool succeeded)
         {
-            return succeeded ? StatusInfo.Properly : StatusInfo.Improperly;
+            return succeeded ? StatusInfo.Normal : StatusInfo.Error;
         }
 
-        return StatusInfo.Properly;
+        return StatusInfo.Normal;
     }
 
     private IEnumerable<Column> CreateColumns(Type keyType, IEnumerable<IEnumerable<MemberInfo>> memberInfoGroups) =>
@@ -98,13 +98,13 @@ public class GenericInteractionTableViewSequenceInteraction : GenericInteraction
         var memberInfoRowCount = memberInfoAndRowSpanArray.GetLength(0);
 
         var statusInfo = GetRowStatusInfo(valueType, value);
-        // Properly maps to no value style (null), so value cells keep their normal styling. The
+        // Normal maps to no value style (null), so value cells keep their normal styling. The
         // key cell then falls back to KeyDataStyle.
         var valueStyle = statusInfo switch
         {
-            StatusInfo.NotAvailable => new Spectre.Console.Style(Spectre.Console.Color.Grey, null, null),
-            StatusInfo.Warning => new Spectre.Console.Style(Spectre.Console.Color.Yellow, null, null),
-            StatusInfo.Improperly => new Spectre.Console.Style(Spectre.Console.Color.Red, null, Spectre.Console.Decoration.Italic),
+            StatusInfo.Unknown => new global::Spectre.Console.Style(global::Spectre.Console.Color.Grey, null, null),
+            StatusInfo.Warning => new global::Spectre.Console.Style(global::Spectre.Console.Color.Yellow, null, null),
+            StatusInfo.Error => new global::Spectre.Console.Style(global::Spectre.Console.Color.Red, null, global::Spectre.Console.Decoration.Italic),
             _ => null
         };
 
@@ -213,7 +213,7 @@ public class GenericInteractionTableViewSequenceInteraction : GenericInteraction
         return CreateTableGrid(tableInteractionContext,
             columns,
             headerCells,
-            keySequence.Cast<object?>().Zip(valueSequence.Cast<object?>()),
+            keySequence.Cast<object?>().Zip(valueSequence.Cast<object?>(), (key, value) => (key, value)),
             tuple => CreateDataCells(tableInteractionContext, keyType, tuple.Item1, valueType, tuple.Item2,
                 valueColumnMemberInfoAndRowSpanArray),
             exception =>

@@ -136,8 +136,8 @@ public class GenericInteractionTableViewValueInteraction : GenericInteractionTab
         var consoleStyle = tableInteractionContext.GetConsoleColors(FailureStyle);
         return new Cell(exception.GetType()!.Name)
         {
-            Background = consoleStyle.background,
-            Color = consoleStyle.foreground
+            Background = consoleStyle.Background,
+            Color = consoleStyle.Foreground
         };
     }
 

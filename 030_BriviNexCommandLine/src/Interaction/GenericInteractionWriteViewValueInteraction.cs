@@ -5,7 +5,6 @@ using BriviNex.BaseLib.Formatting;
 using BriviNex.BaseLib.Interaction;
 using BriviNex.BaseLib.Interaction.Extensions;
 using BriviNex.BaseLib.IO.Internal;
-using BriviNex.CommandLine.Text;
 
 namespace BriviNex.CommandLine.Interaction
 {

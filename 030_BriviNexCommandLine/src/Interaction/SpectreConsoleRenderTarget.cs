@@ -1,7 +1,6 @@
 using Alba.CsConsoleFormat;
 
 using BriviNex.BaseLib.Diagnostics;
-using BriviNex.BaseLib.Exceptions;
 using BriviNex.CommandLine.Spectre.Console;
 
 using AnsiConsole = Spectre.Console.AnsiConsole;

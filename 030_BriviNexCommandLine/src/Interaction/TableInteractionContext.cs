@@ -1,7 +1,6 @@
 using Alba.CsConsoleFormat;
 
 using BriviNex.BaseLib.Diagnostics;
-using BriviNex.BaseLib.Exceptions;
 using BriviNex.CommandLine.Spectre.Console;
 using SystemColor = System.ConsoleColor;
 
@@ -49,7 +48,7 @@ namespace BriviNex.CommandLine.Interaction
         /// <remarks>
         /// <para>You should not use this method.</para>
         /// </remarks>
-        public (SystemColor ForegroundColor, SystemColor BackgroundColor) GetConsoleColors(global::Spectre.Console.Style style)
+        public (SystemColor Foreground, SystemColor Background) GetConsoleColors(global::Spectre.Console.Style style)
         {
             // This is the reverse of the colour-to-style mapping; several colour pairs may share
             // one style, so the result need not match the original colours.

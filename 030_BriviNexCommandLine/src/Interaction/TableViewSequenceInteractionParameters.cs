@@ -1,7 +1,6 @@
 using Alba.CsConsoleFormat;
 
 using BriviNex.BaseLib.Diagnostics;
-using BriviNex.BaseLib.Exceptions;
 
 namespace BriviNex.CommandLine.Interaction
 {

@@ -1,5 +1,4 @@
 using BriviNex.BaseLib.Diagnostics;
-using BriviNex.BaseLib.Exceptions;
 
 namespace BriviNex.CommandLine.Interaction
 {

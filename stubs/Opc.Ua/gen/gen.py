@@ -43,7 +43,7 @@ for t in types:
 for extra in ['ApplicationDescription', 'BrowseDescription', 'BrowsePath', 'BrowsePathResult', 'BrowseResult', 'CallMethodRequest',
               'CallMethodResult', 'WriteValue', 'MonitoredItemCreateRequest', 'MonitoredItemCreateResult', 'MonitoredItemModifyRequest',
               'MonitoredItemModifyResult', 'ServerOnNetwork', 'RolePermissionType', 'Argument', 'EnumValueType', 'ReadValueId',
-              'UserTokenPolicy', 'EndpointDescription', 'DataSetReaderDataType', 'PublishedVariableDataType', 'SignedSoftwareCertificate']:
+              'UserTokenPolicy', 'EndpointDescription', 'DataSetReaderDataType', 'PublishedVariableDataType', 'SignedSoftwareCertificate', 'SubscriptionAcknowledgement', 'BrowsePathTarget', 'ReferenceDescription', 'ContentFilterElement']:
     struct_colls[extra + 'Collection'] = extra
 
 def default(ft):

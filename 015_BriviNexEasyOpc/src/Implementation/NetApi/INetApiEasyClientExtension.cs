@@ -10,7 +10,7 @@ namespace BriviNex.EasyOpc.Implementation.NetApi
 	{
 		[CanBeNull]
 		public static Exception TryCheckException([NotNull] this INetApiEasyClient netApiEasyClient,
-			[CanBeNull] Exception exception, bool isOtherMethod)
+			[CanBeNull] Exception exception, bool isOtherMethod = false)
 		{
 			// A null exception passes through as null, with no checks.
 			if (exception == null)

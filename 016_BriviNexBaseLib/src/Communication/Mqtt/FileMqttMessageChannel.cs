@@ -18,7 +18,6 @@ using BriviNex.BaseLib.OperationModel.Generic;
 using BriviNex.BaseLib.Portable;
 using Microsoft.Extensions.FileProviders;
 using BriviNex.BaseLib.Configuration.Abstract.Internal;
-using BriviNex.BaseLib.Switching;
 using BriviNex.BaseLib.Timing;
 
 namespace BriviNex.BaseLib.Communication.Mqtt

@@ -8,7 +8,6 @@ using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
 using BriviNex.BaseLib.Collections.Specialized;
 using BriviNex.BaseLib.Communication.Internal;
 using BriviNex.BaseLib.Diagnostics;
-using BriviNex.BaseLib.Logic;
 using BriviNex.BaseLib.Runtime.Serialization.Extensions;
 using BriviNex.BaseLib.Utilities;
 

@@ -7,7 +7,6 @@ using System.Threading;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Communication.Internal;
-using BriviNex.BaseLib.ErrorHandling;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Net;
 using BriviNex.BaseLib.Net.NetworkInformation;

@@ -45,7 +45,7 @@ public class ActivitySourceManager
 
 				// The weak add is meant to keep a name already in the collection from failing the
 				// whole range when a second assembly declares it again.
-				_activitySourceAttributeKeyedCollection.WeakAddRange(activitySourceAttributes);
+				Array.ForEach(activitySourceAttributes, _activitySourceAttributeKeyedCollection.WeakAdd);
 
 				// Assemblies that are not marked for managed diagnostics, or that declare no
 				// sources, raise no event.

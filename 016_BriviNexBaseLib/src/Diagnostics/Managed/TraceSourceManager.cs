@@ -436,9 +436,8 @@ public class TraceSourceManager
                     attribute => attribute.Name);
                 // Assemblies are deduplicated by full name so the same assembly loaded twice
                 // contributes its attributes once.
-                _traceSourceAttributeKeyedCollection.WeakAddRange(
-                    assemblies.Distinct(new SelectorDefinedEqualityComparer<Assembly, string>(assembly => assembly.FullName))
-                        .SelectMany(GetTraceSourceAttributes));
+                assemblies.Distinct(new SelectorDefinedEqualityComparer<Assembly, string>(assembly => assembly.FullName))
+                    .SelectMany(GetTraceSourceAttributes).ToList().ForEach(_traceSourceAttributeKeyedCollection.WeakAdd);
             }
 
             return _traceSourceAttributeKeyedCollection;

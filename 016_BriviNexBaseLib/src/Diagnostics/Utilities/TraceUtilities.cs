@@ -9,7 +9,7 @@ using JetBrains.Annotations;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Diagnostics.Extensions;
 using BriviNex.BaseLib.Diagnostics.Managed;
-using BriviNex.BaseLib.Diagnostics.Switches;
+using static BriviNex.BaseLib.Diagnostics.Switches;
 
 namespace BriviNex.BaseLib.Diagnostics.Utilities
 {

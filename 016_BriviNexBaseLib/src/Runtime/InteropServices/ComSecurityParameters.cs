@@ -420,7 +420,7 @@ public sealed class ComSecurityParameters: Parameters,
     /// Returns the string representation of this instance.
     /// </summary>
     /// <returns>The string representation of this instance.</returns>
-    protected override string MakeString()
+    public override string ToString()
     {
         // Only values that differ from their defaults are listed, so a default instance gives an
         // empty string; for example, UseCustomSecurity=false with EnsureDataIntegrity=true gives

@@ -8,7 +8,6 @@ using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Collections.Specialized;
 using BriviNex.BaseLib.Diagnostics;
-using BriviNex.BaseLib.ExceptionSupport;
 using BriviNex.BaseLib.Runtime.Serialization.Extensions;
 namespace BriviNex.BaseLib.Security.User
 {

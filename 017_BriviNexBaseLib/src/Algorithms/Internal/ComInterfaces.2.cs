@@ -46,6 +46,11 @@ namespace BriviNex.BaseLib.Algorithms.Internal
         /// <summary>
         /// Candidate was eligible and accepted, and is the best candidate.
         /// </summary>
-        Winner
+        Winner,
+
+        /// <summary>
+        /// Candidate was not eligible (the same as <see cref="NotEligible"/>).
+        /// </summary>
+        Ineligible = NotEligible
     }
 }

@@ -1,3 +1,4 @@
+using BriviNex.BaseLib.Algorithms;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

@@ -162,16 +162,16 @@ namespace BriviNex.BaseLib.ComponentModel.Internal
         {
             // The target is wrapped as a synthetic property named "[root]" whose value is the
             // target itself. This lets the top level be walked like any nested property.
-            var rootProperty = new global::BriviNex.BaseLib.ComponentModel.ValuePropertyDescriptor("[root]", target.GetType(), false, target);
+            var rootProperty = new global::BriviNex.BaseLib.ComponentModel.Internal.ValuePropertyDescriptor("[root]", target.GetType(), false, target);
 
             // The root's component is the EmptyComponent sentinel. Because of that, children of
             // the root get no parent node and converters are not consulted for the root itself.
             return attributeStore is null ?
                 new global::BriviNex.BaseLib.ComponentModel.Internal.PropertyTreeNode(rootProperty, global::BriviNex.BaseLib.ComponentModel.Internal.BasePropertyForestTraverser.EmptyComponent, null) :
                 new global::BriviNex.BaseLib.ComponentModel.Internal.PropertyTreeNode(
-                    new global::BriviNex.BaseLib.ComponentModel.AttributeBasedPropertyDescriptor(
+                    new global::BriviNex.BaseLib.ComponentModel.Internal.AttributeBasedPropertyDescriptor(
                     rootProperty,
-                    new global::BriviNex.BaseLib.ComponentModel.CachedAttributeProvider(
+                    new global::BriviNex.BaseLib.ComponentModel.Internal.CachedAttributeProvider(
                         () => attributeStore.Version,
                         v => attributeStore.GetAttributesFor(null, null, v, rootProperty.PropertyType, rootProperty.Name, global::System.Array.Empty<global::System.Attribute>())),
                     () => target), global::BriviNex.BaseLib.ComponentModel.Internal.BasePropertyForestTraverser.EmptyComponent, null);
@@ -442,9 +442,9 @@ namespace BriviNex.BaseLib.ComponentModel.Internal
                     // value captured here.
                     return this._attributeStore is null ?
                         new global::BriviNex.BaseLib.ComponentModel.Internal.PropertyTreeNode(property, value, GetNoRootNode(this._targetProperty)) :
-                        new global::BriviNex.BaseLib.ComponentModel.Internal.PropertyTreeNode(new global::BriviNex.BaseLib.ComponentModel.AttributeBasedPropertyDescriptor(
+                        new global::BriviNex.BaseLib.ComponentModel.Internal.PropertyTreeNode(new global::BriviNex.BaseLib.ComponentModel.Internal.AttributeBasedPropertyDescriptor(
                             property,
-                            new global::BriviNex.BaseLib.ComponentModel.CachedAttributeProvider(
+                            new global::BriviNex.BaseLib.ComponentModel.Internal.CachedAttributeProvider(
                                 () => this._attributeStore.Version,
                                 v => this._attributeStore.GetAttributesFor(value, null, v, property.PropertyType, property.Name, global::System.Array.Empty<global::System.Attribute>())),
                             () => GetValue(property, value)), value, GetNoRootNode(this._targetProperty));
@@ -466,10 +466,10 @@ namespace BriviNex.BaseLib.ComponentModel.Internal
             object? value;
             // An attribute-based descriptor is copied before its value is remembered, so the
             // shared descriptor held by the node is not modified.
-            global::BriviNex.BaseLib.ComponentModel.AttributeBasedPropertyDescriptor? propertyDescriptor = this._targetProperty.PropertyDescriptor as global::BriviNex.BaseLib.ComponentModel.AttributeBasedPropertyDescriptor;
+            global::BriviNex.BaseLib.ComponentModel.Internal.AttributeBasedPropertyDescriptor? propertyDescriptor = this._targetProperty.PropertyDescriptor as global::BriviNex.BaseLib.ComponentModel.Internal.AttributeBasedPropertyDescriptor;
             if (propertyDescriptor is not null)
             {
-                propertyDescriptor = new global::BriviNex.BaseLib.ComponentModel.AttributeBasedPropertyDescriptor(propertyDescriptor);
+                propertyDescriptor = new global::BriviNex.BaseLib.ComponentModel.Internal.AttributeBasedPropertyDescriptor(propertyDescriptor);
                 value = propertyDescriptor.RememberValue();
             }
             else

@@ -1,6 +1,8 @@
+using System.Drawing;
 using BriviNex.BaseLib.ComponentModel.Referencing;
 using BriviNex.BaseLib.Data;
 using BriviNex.BaseLib.Testing;
+using BriviNex.BaseLib.Utilities.Internal;
 namespace BriviNex.BaseLib.ComponentModel.Linking;
 
 /// <summary>

@@ -8,7 +8,6 @@ using JetBrains.Annotations;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Internal;
 using BriviNex.BaseLib.Utilities.Internal;
-using SuppressMessage = System.Diagnostics.CodeAnalysis.SuppressMessageAttribute;
 
 namespace BriviNex.BaseLib.Extensions.Internal;
 

@@ -1129,6 +1129,28 @@ public static class StringExtension
 	}
 
 	/// <summary>
+	/// Returns an indication whether the input starts with the specified character.
+	/// </summary>
+	[Pure]
+	public static bool StartsWith([NotNull] this string input, char value)
+	{
+		Always.RequiresNotNull(input, nameof(input));
+
+		return input.Length != 0 && input[0] == value;
+	}
+
+	/// <summary>
+	/// Returns an indication whether the input ends with the specified character.
+	/// </summary>
+	[Pure]
+	public static bool EndsWith([NotNull] this string input, char value)
+	{
+		Always.RequiresNotNull(input, nameof(input));
+
+		return input.Length != 0 && input[input.Length - 1] == value;
+	}
+
+	/// <summary>
 	/// Returns an indication whether the input starts with the specified start value and ends with the specified end value.
 	/// </summary>
 	public static bool StartsAndEndsWith([NotNull] this string input, char startValue, char endValue)

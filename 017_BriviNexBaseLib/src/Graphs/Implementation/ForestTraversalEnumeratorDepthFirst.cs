@@ -1,3 +1,4 @@
+using static System.Diagnostics.Contracts.Contract;
 using System.Collections;
 using System.Collections.Generic;
 using JetBrains.Annotations;

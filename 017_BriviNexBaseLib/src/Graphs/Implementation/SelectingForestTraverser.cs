@@ -1,3 +1,4 @@
+using static System.Diagnostics.Contracts.Contract;
 using JetBrains.Annotations;
 
 using BriviNex.BaseLib.Collections.Generic.Internal;

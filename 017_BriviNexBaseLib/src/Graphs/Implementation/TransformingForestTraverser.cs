@@ -1,3 +1,4 @@
+using static System.Diagnostics.Contracts.Contract;
 using System.Collections.Generic;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Graphs.Internal;

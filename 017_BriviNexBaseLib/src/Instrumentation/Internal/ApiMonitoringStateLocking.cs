@@ -1,3 +1,4 @@
+using BriviNex.BaseLib.ComponentModel.Linking;
 using System;
 using System.Diagnostics;
 using System.Reflection;

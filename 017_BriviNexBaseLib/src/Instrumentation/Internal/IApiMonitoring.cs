@@ -1,3 +1,4 @@
+using BriviNex.BaseLib.ComponentModel.Linking;
 using System.Runtime.InteropServices;
 
 namespace BriviNex.BaseLib.Instrumentation.Internal

@@ -1,5 +1,6 @@
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Diagnostics;
+using BriviNex.BaseLib.Licensing;
 
 namespace BriviNex.BaseLib.Internal.Extensions;
 

@@ -15,11 +15,17 @@ global using System.IO;
 global using System.Reflection;
 global using System.Runtime.InteropServices;
 global using System.Security;
+global using System.Text;
 global using System.Threading;
 global using Microsoft.Extensions.Caching.Memory;
 global using Microsoft.Extensions.FileProviders;
 global using Microsoft.Extensions.Primitives;
 global using BriviNex.BaseLib.Annotations;
+global using BriviNex.BaseLib.Contracts;
+global using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
+global using BriviNex.BaseLib.Extensions.Internal;
+global using BriviNex.BaseLib.Xml.Extensions;
+global using BriviNex.BaseLib.Diagnostics;
 global using BriviNex.BaseLib.ComponentModel;
 global using BriviNex.BaseLib.ComponentModel.Internal;
 

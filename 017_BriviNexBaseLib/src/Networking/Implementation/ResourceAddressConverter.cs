@@ -13,7 +13,7 @@ namespace BriviNex.BaseLib.Networking.Implementation
 	/// Converter for the ResourceAddress class.
 	/// </summary>
 
-	[Tester(TypeName="BriviNex.UnitTestLib.Testers.DefaultCtorTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
+	[Tester("BriviNex.UnitTestLib.Testers.DefaultCtorTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
 	internal class ResourceAddressConverter : ExpandableObjectConverter
 	{
 		/// <summary>

@@ -16,7 +16,7 @@ namespace BriviNex.BaseLib.Networking.ValueDomains;
 
 [SuppressMessage("ReSharper", "HeapView.BoxingAllocation")]
 [ValueAnalyzer(typeof(DnsComputerNameValueAnalyzer))]
-[Tester(TypeName="BriviNex.UnitTestLib.Testers.DefaultCtorTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
+[Tester("BriviNex.UnitTestLib.Testers.DefaultCtorTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
 [CLSCompliant(true)]
 [ComVisible(false)]
 public class DnsComputerNameValueDomain

@@ -114,7 +114,7 @@ public class ValueResult<T> : ValueResult
     public ValueResult([NotNull] ValueResult valueResult)
         : base(valueResult.PassThroughNonNull(nameof(valueResult)).State,
             valueResult.PassThroughNonNull(nameof(valueResult)).Exception,
-            valueResult.PassThroughNonNull(nameof(valueResult)).Value.WeakClone()) { }
+            ObjectUtilities.WeakClone(valueResult.PassThroughNonNull(nameof(valueResult)).Value)) { }
 
     /// <summary>
     /// Initializes a new instance of the <see cref="ValueResult{T}" /> class, with serialized data.

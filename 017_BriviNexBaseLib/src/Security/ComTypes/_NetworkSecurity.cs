@@ -5,7 +5,6 @@ using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.ComTypes;
 using BriviNex.BaseLib.Collections.ObjectModel;
-using BriviNex.BaseLib.EventLogging;
 using BriviNex.BaseLib.Net;
 using BriviNex.BaseLib.Testing;
 

@@ -6,7 +6,6 @@ using BriviNex.BaseLib.ComponentModel;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.ComponentModel.DataAnnotations;
 using BriviNex.BaseLib.Design;
-using BriviNex.BaseLib.StandardMarshaling;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Security.ComTypes;
 using BriviNex.BaseLib.Security.OperationModel;

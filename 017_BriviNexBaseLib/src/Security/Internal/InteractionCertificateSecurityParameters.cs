@@ -11,7 +11,6 @@ using BriviNex.BaseLib.Data;
 using BriviNex.BaseLib.Design;
 using BriviNex.BaseLib.Security.ComTypes;
 using BriviNex.BaseLib.Security.Cryptography.PkiCertificates;
-using BriviNex.BaseLib.Security.Cryptography.PkiTrustLists.Internal;
 using BriviNex.BaseLib.Security.OperationModel;
 using BriviNex.BaseLib.Threading.Utilities;
 using BriviNex.BaseLib.Testing;

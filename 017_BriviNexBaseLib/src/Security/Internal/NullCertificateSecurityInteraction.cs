@@ -2,8 +2,6 @@ using System;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
 using BriviNex.BaseLib.Security.Cryptography.PkiCertificates;
-using BriviNex.BaseLib.Security.Diagnostics.Internal;
-using BriviNex.BaseLib.Security.Interaction;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Threading.Utilities;
 using BriviNex.BaseLib.Diagnostics;

@@ -1,3 +1,5 @@
+using static System.FormattableString;
+
 namespace BriviNex.BaseLib.Text.Implementation;
 
 /// <summary>

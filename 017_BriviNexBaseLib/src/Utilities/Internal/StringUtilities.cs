@@ -248,7 +248,7 @@ namespace BriviNex.BaseLib.Utilities.Internal
             // and the last entry is the item itself.
             var count = isLastIndicators.Length;
 
-            var result = new Text.StringBuilder();
+            var result = new System.Text.StringBuilder();
 
             // An array of length 0 or 1 yields an empty string.
             for (int i = 1; i < count; i++)
@@ -292,7 +292,7 @@ namespace BriviNex.BaseLib.Utilities.Internal
         {
             Always.RequiresNotNull(values, nameof(values));
 
-            var result = new Text.StringBuilder();
+            var result = new System.Text.StringBuilder();
             var index = 1;
 
             foreach (var value in values)
@@ -379,7 +379,7 @@ namespace BriviNex.BaseLib.Utilities.Internal
         {
             Always.RequiresNotNull(values, nameof(values));
 
-            var result = new Text.StringBuilder();
+            var result = new System.Text.StringBuilder();
 
             foreach (var value in values)
             {

@@ -24,7 +24,8 @@ namespace BriviNex.BaseLib.Browsing.Extensions
             ContractUtils.RequiresNotNull(parentType, "parentType");
             ContractUtils.RequiresNotNull(browseable, "browseable");
             ContractUtils.EnsuresNotNullResult<CompositeBrowseable>();
-            return default(CompositeBrowseable);
+            compositeBrowseable.Add(parentType, browseable);
+            return compositeBrowseable;
         }
     }
 }

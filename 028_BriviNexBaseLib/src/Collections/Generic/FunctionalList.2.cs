@@ -51,6 +51,68 @@ namespace BriviNex.BaseLib.Collections.Generic
             // The length comes from the tail, so no walk is needed. For example, a tail of length
             // 2 gives a length of 3. The tail was checked non-null above.
             _length = tail._length + 1;
+            unchecked
+            {
+                _hashCode = (tail._hashCode * 397) ^ EqualityComparer<T>.Default.GetHashCode(head);
+            }
+        }
+
+        /// <summary>
+        /// Creates an empty list (no head, no tail). <see cref="FunctionalList.Empty{T}"/> hands out one such
+        /// instance per element type.
+        /// </summary>
+        internal FunctionalList()
+        {
+        }
+
+        /// <summary>
+        /// Gets the number of elements in the list.
+        /// </summary>
+        public int Count
+        {
+            get { return _length; }
+        }
+
+        /// <summary>
+        /// Gets the first element of the list; <c>default(T)</c> for the empty list.
+        /// </summary>
+        [CanBeNull]
+        public T Head
+        {
+            get { return _head; }
+        }
+
+        /// <summary>
+        /// Gets the list without its first element; <c>null</c> for the empty list.
+        /// </summary>
+        [CanBeNull]
+        public FunctionalList<T> Tail
+        {
+            get { return _tail; }
+        }
+
+        /// <summary>
+        /// Returns a new list that has the given element in front of the elements of this list. This list does
+        /// not change.
+        /// </summary>
+        /// <param name="head">The element to put in front.</param>
+        [NotNull]
+        public FunctionalList<T> Insert([NotNull] T head)
+        {
+            return new FunctionalList<T>(head, this);
+        }
+
+        /// <summary>
+        /// Determines whether the other list has the same elements, in the same order.
+        /// </summary>
+        /// <param name="other">The list to compare with.</param>
+        public bool Equals([NotNull] FunctionalList<T> other)
+        {
+            ContractUtils.RequiresNotNull(other, "other");
+            // The cached length and hash tell most different lists apart without a walk.
+            if ((_length != other._length) || (_hashCode != other._hashCode))
+                return false;
+            return System.Linq.Enumerable.SequenceEqual(this, other);
         }
 
         public static bool operator ==([CanBeNull] FunctionalList<T> left, [CanBeNull] FunctionalList<T> right)

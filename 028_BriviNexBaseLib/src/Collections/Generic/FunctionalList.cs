@@ -26,7 +26,7 @@ public static class FunctionalList
         ContractUtils.RequiresNotNull(tail, "tail");
         ContractUtils.EnsuresNotNullResult<FunctionalList<T>>();
 
-        FunctionalList<T> result = default(FunctionalList<T>);
+        FunctionalList<T> result = new FunctionalList<T>(head, tail);
         return result;
     }
 
@@ -40,8 +40,16 @@ public static class FunctionalList
         // Code contracts
         ContractUtils.EnsuresNotNullResult<FunctionalList<T>>();
 
-        FunctionalList<T> result = default(FunctionalList<T>);
-        return result;
+        // One empty list per element type, so that all lists of a type end in the same instance.
+        lock (Serialize)
+        {
+            if (!EmptyListDictionary.TryGetValue(typeof(T), out object emptyList))
+            {
+                emptyList = new FunctionalList<T>();
+                EmptyListDictionary.Add(typeof(T), emptyList);
+            }
+            return (FunctionalList<T>)emptyList;
+        }
     }
 
 
@@ -54,7 +62,7 @@ public static class FunctionalList
         ContractUtils.RequiresNotNull(member, "member");
         ContractUtils.EnsuresNotNullResult<FunctionalList<T>>();
 
-        FunctionalList<T> result = default(FunctionalList<T>);
+        FunctionalList<T> result = Construct(member, Empty<T>());
         return result;
     }
 

@@ -35,6 +35,16 @@ namespace BriviNex.BaseLib.Collections.Generic
         [NotNull]
         public IComparer<T> BaseComparer { get; private set; }
 
+        /// <summary>
+        /// Compares two objects in the order opposite to that of the <see cref="BaseComparer"/>.
+        /// </summary>
+        public int Compare(T x, T y)
+        {
+            // The arguments are swapped rather than the result negated, which would overflow for
+            // int.MinValue.
+            return BaseComparer.Compare(y, x);
+        }
+
         [ContractInvariantMethod]
         [UsedImplicitly]
         private void ObjectInvariant()

@@ -73,6 +73,7 @@ public partial class ObservableDictionary<TKey, TValue> : IDictionary, ICollecti
     public ObservableDictionary([NotNull] IDictionary<TKey, TValue> dictionary) {
         // Code contracts
         ContractUtils.RequiresNotNull(dictionary, "dictionary");
+        _dictionary = new Dictionary<TKey, TValue>(dictionary);
     }
 
     /// <summary>
@@ -102,6 +103,7 @@ public partial class ObservableDictionary<TKey, TValue> : IDictionary, ICollecti
     public ObservableDictionary([NotNull] IDictionary<TKey, TValue> dictionary, [CanBeNull] IEqualityComparer<TKey> comparer) {
         // Code contracts
         ContractUtils.RequiresNotNull(dictionary, "dictionary");
+        _dictionary = new Dictionary<TKey, TValue>(dictionary, comparer);
     }
 
     public ObservableDictionary(int capacity, [CanBeNull] IEqualityComparer<TKey> comparer) {
@@ -192,7 +194,7 @@ public partial class ObservableDictionary<TKey, TValue> : IDictionary, ICollecti
             // Code contracts
             ContractUtils.EnsuresNotNullResult<ICollection<TKey>>();
 
-            ICollection<TKey> result = default(ICollection<TKey>);
+            ICollection<TKey> result = Dictionary.Keys;
             return result;
         }
     }
@@ -224,7 +226,7 @@ public partial class ObservableDictionary<TKey, TValue> : IDictionary, ICollecti
             // Code contracts
             ContractUtils.EnsuresNotNullResult<ICollection<TValue>>();
 
-            ICollection<TValue> result = default(ICollection<TValue>);
+            ICollection<TValue> result = Dictionary.Values;
             return result;
         }
     }
@@ -276,6 +278,29 @@ public partial class ObservableDictionary<TKey, TValue> : IDictionary, ICollecti
 
     public bool IsReadOnly => Dictionary.IsReadOnly;
 
+    /// <summary>
+    /// Gets the number of key/value pairs in the dictionary.
+    /// </summary>
+    public int Count => Dictionary.Count;
+
+    void ICollection.CopyTo(Array array, int index) => ((ICollection)_dictionary).CopyTo(array, index);
+
+    /// <summary>
+    /// Gets the value associated with the specified key.
+    /// </summary>
+    public bool TryGetValue([NotNull] TKey key, out TValue value) => Dictionary.TryGetValue(key, out value);
+
+    void ICollection<KeyValuePair<TKey, TValue>>.Add(KeyValuePair<TKey, TValue> item) => Add(item.Key, item.Value);
+
+    bool ICollection<KeyValuePair<TKey, TValue>>.Remove(KeyValuePair<TKey, TValue> item)
+    {
+        // Only a pair whose value matches too is removed.
+        bool result = Dictionary.Remove(item);
+        if (result)
+            OnCollectionChanged();
+        return result;
+    }
+
     #endregion
 
 
@@ -289,7 +314,7 @@ public partial class ObservableDictionary<TKey, TValue> : IDictionary, ICollecti
             // Code contracts
             ContractUtils.EnsuresNotNullResult<IDictionary<TKey, TValue>>();
 
-            IDictionary<TKey, TValue> result = default(IDictionary<TKey, TValue>);
+            IDictionary<TKey, TValue> result = _dictionary;
             return result;
         }
     }
@@ -339,6 +364,16 @@ public partial class ObservableDictionary<TKey, TValue> : IDictionary, ICollecti
     public void AddRange([NotNull] IDictionary<TKey, TValue> items) {
         // Code contracts
         ContractUtils.RequiresNotNull(items, "items");
+
+        if (items.Count == 0)
+            return;
+        // All keys are checked before any is added, so a duplicate leaves the dictionary unchanged.
+        foreach (TKey key in items.Keys)
+            if (Dictionary.ContainsKey(key))
+                throw new ArgumentException("An item with the same key has already been added.", nameof(items));
+        foreach (KeyValuePair<TKey, TValue> pair in items)
+            Dictionary.Add(pair);
+        OnCollectionChanged(NotifyCollectionChangedAction.Add, items.ToArray());
     }
 
     /// <summary>
@@ -423,6 +458,8 @@ public partial class ObservableDictionary<TKey, TValue> : IDictionary, ICollecti
     protected virtual void OnPropertyChanged([NotNull] string propertyName) {
         // Code contracts
         ContractUtils.RequiresNotNull(propertyName, "propertyName");
+
+        PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
     }
 
 
@@ -453,6 +490,21 @@ public partial class ObservableDictionary<TKey, TValue> : IDictionary, ICollecti
     private void Insert([NotNull] TKey key, [CanBeNull] TValue value, bool add) {
         // Code contracts
         ContractUtils.RequiresNotNull(key, "key");
+
+        if (Dictionary.TryGetValue(key, out TValue item)) {
+            if (add)
+                throw new ArgumentException("An item with the same key has already been added.", nameof(key));
+            // Setting the same value again raises no events.
+            if (Equals(item, value))
+                return;
+            Dictionary[key] = value;
+            OnCollectionChanged(NotifyCollectionChangedAction.Replace,
+                new KeyValuePair<TKey, TValue>(key, value), new KeyValuePair<TKey, TValue>(key, item));
+        }
+        else {
+            Dictionary[key] = value;
+            OnCollectionChanged(NotifyCollectionChangedAction.Add, new KeyValuePair<TKey, TValue>(key, value));
+        }
     }
 
 
@@ -498,6 +550,9 @@ public partial class ObservableDictionary<TKey, TValue> : IDictionary, ICollecti
     private void OnCollectionChanged(NotifyCollectionChangedAction action, [NotNull] IList newItems) {
         // Code contracts
         ContractUtils.RequiresNotNull(newItems, "newItems");
+
+        OnPropertyChanged();
+        CollectionChanged?.Invoke(this, new NotifyCollectionChangedEventArgs(action, newItems));
     }
 
 

@@ -8,6 +8,7 @@ using System.Xml.Schema;
 using System.Xml.Serialization;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Collections.Generic;
+using BriviNex.BaseLib.Collections.Generic.Internal;
 using BriviNex.BaseLib.Diagnostics.Contracts;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Xml;

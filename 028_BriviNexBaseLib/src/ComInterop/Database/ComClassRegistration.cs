@@ -14,10 +14,7 @@ using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Collections.Specialized;
 using BriviNex.BaseLib.ComponentModel;
 using BriviNex.BaseLib.Diagnostics.Contracts;
-using BriviNex.BaseLib.Diagnostics.Log;
-using BriviNex.BaseLib.Serialization;
 using BriviNex.BaseLib.Testing;
-using BriviNex.BaseLibUtilities;
 
 namespace BriviNex.BaseLib.ComInterop.Database
 {

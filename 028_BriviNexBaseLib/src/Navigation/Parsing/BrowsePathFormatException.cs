@@ -190,6 +190,11 @@ public class BrowsePathFormatException : FormatException, _BrowsePathFormatExcep
         }
     }
 
+    // COM clients see the exception's own Data dictionary through a wrapper, so entries added through either view
+    // show in both.
+    BriviNex.BaseLib.Collections.ComTypes._Dictionary _BrowsePathFormatException.Data =>
+        new BriviNex.BaseLib.Collections.Internal.DictionaryWrapper(Data);
+
     #endregion
 
     #region Private Fields

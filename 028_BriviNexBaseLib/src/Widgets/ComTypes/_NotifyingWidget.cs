@@ -9,7 +9,6 @@ namespace BriviNex.BaseLib.Widgets.ComTypes
 {
     /// <include file='CodeDoc/_NotifyingWidget_T.xml' path='doc/target[@name="class"]/*' />
     /// <include file='CodeDoc/_NotifyingWidget.xml' path='doc/target[@name="class"]/*' />
-    [System.Diagnostics.Contracts.ContractClass(typeof(NotifyingWidgetContract))]
     [ComVisible(true)]
     [CLSCompliant(false)]
     [Description("A widget that makes notifications through synchronized callbacks or events.")]

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 // ReSharper disable RedundantUsingDirective
+using JetBrains.Annotations;
 using McMaster.Extensions.CommandLineUtils;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensions.Hosting;

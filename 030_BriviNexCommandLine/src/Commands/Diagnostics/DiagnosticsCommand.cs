@@ -19,7 +19,7 @@ namespace BriviNex.CommandLine.Commands.Diagnostics
         /// ServiceProvider and declares zero arguments.
         /// </summary>
         protected DiagnosticsCommand(CommandLineApplication application, CommonCommandBase parentCommand)
-            : base(application.PassThroughNonNull(nameof(application)), parentCommand, parentCommand.PassThroughNonNull(nameof(parentCommand)).ServiceProvider, arguments: 0)
+            : base(application.PassThroughNonNull(nameof(application)), parentCommand, parentCommand.PassThroughNonNull(nameof(parentCommand)).ServiceProvider, interactiveUsage: 0)
         {
             application.Description = "Control and use program-wide diagnostics";
         }

@@ -15,7 +15,7 @@ namespace BriviNex.CommandLine.Commands.InteropServices
         /// Constructor.
         /// </summary>
         public AssureSecurityInitializationCommand(CommandLineApplication application, CommandBase parentCommand) :
-            base(application.Always().PassThroughNonNull(nameof(application)), parentCommand)
+            base(Always.PassThroughNonNull(application, nameof(application)), parentCommand)
         {
             application.Description = "Assure that COM security is initialized";
         }
@@ -27,7 +27,7 @@ namespace BriviNex.CommandLine.Commands.InteropServices
         {
             // Checks parentCommand up front, because the lambda below uses it only later, when the
             // command is built.
-            parentCommand.Always().RequiresNotNull(nameof(parentCommand));
+            Always.RequiresNotNull(parentCommand, nameof(parentCommand));
             parentCommand.AddCommand(
                 "assureSecurityInitialization|asi",
                 app =>

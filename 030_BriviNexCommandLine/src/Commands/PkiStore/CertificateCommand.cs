@@ -21,7 +21,7 @@ namespace BriviNex.CommandLine.Commands.PkiStore
 
 
         public CertificateCommand(CommandLineApplication application, CommandBase parentCommand)
-            : base(application.Check().PassThroughNonNull(nameof(application)), parentCommand,
+            : base(Check.PassThroughNonNull(application, nameof(application)), parentCommand,
                 parentCommand.PassThroughNonNull(nameof(parentCommand)).ServiceProvider)
         {
             application.Description = "Work with single PKI certificate";
@@ -43,7 +43,7 @@ namespace BriviNex.CommandLine.Commands.PkiStore
             {
                 // The pattern has to select a single certificate; lookup failures raised as
                 // cryptographic errors become OperationExceptions.
-                _pkiCertificateInfo = pkiStore.GetCertificateInfo(pkiStore.GetSingleCertificate(_thumbprintPattern));
+                _pkiCertificateInfo = (PkiCertificateInfo)pkiStore.GetCertificateInfo(pkiStore.GetSingleCertificate(_thumbprintPattern));
             }
             catch (CryptographicException exception)
             {

@@ -20,7 +20,7 @@ namespace BriviNex.CommandLine.Commands.PkiStore
 
 
         public CertificatesQCommand(CommandLineApplication application, CommandBase parentCommand)
-            : base(application.Check().PassThroughNonNull(nameof(application)), parentCommand, null, () => VoidObject.Instance)
+            : base(Check.PassThroughNonNull(application, nameof(application)), parentCommand, null, () => VoidObject.Instance)
         {
             application.Description = "Display the PKI certificates in the store";
         }

@@ -3,7 +3,6 @@
 // ReSharper disable LocalizableElement
 
 using System;
-using Arguments;
 using McMaster.Extensions.CommandLineUtils;
 
 using BriviNex.BaseLib.Diagnostics;
@@ -78,7 +77,7 @@ internal class ExportCertificateCommand : ActionCommand
             {
                 // Absent option restores the same default as the field initializer, so a value
                 // from an earlier run cannot carry over.
-                this._pkiFileFormat = PkiFileFormat.PfxCertificate_PrivateKey;
+                this._pkiFileFormat = PkiFileFormat.Pfx;
             },
             (_, option) =>
             {
@@ -121,7 +120,7 @@ internal class ExportCertificateCommand : ActionCommand
     }
 
     private bool _withPrivateKey;
-    private PkiFileFormat _pkiFileFormat = PkiFileFormat.PfxCertificate_PrivateKey;
+    private PkiFileFormat _pkiFileFormat = PkiFileFormat.Pfx;
     private string _fileName = "";
     private string _password = "";
     private string _thumbprintPattern = "";

@@ -3,7 +3,6 @@
 // ReSharper disable LocalizableElement
 
 using System;
-using Arguments;
 using McMaster.Extensions.CommandLineUtils;
 
 using BriviNex.BaseLib.Diagnostics;
@@ -65,7 +64,7 @@ internal class ImportCertificateCommand : ActionCommand
             {
                 // Resets to the default when the option is not given, matching the field
                 // initializer.
-                this._pkiFileFormat = PkiFileFormat.PfxCertificate_PrivateKey;
+                this._pkiFileFormat = PkiFileFormat.Pfx;
             },
             (_, option) =>
             {
@@ -106,7 +105,7 @@ internal class ImportCertificateCommand : ActionCommand
     }
 
     private bool _overwrite;
-    private PkiFileFormat _pkiFileFormat = PkiFileFormat.PfxCertificate_PrivateKey;
+    private PkiFileFormat _pkiFileFormat = PkiFileFormat.Pfx;
     private string _fileName = "";
     private string _password = "";
 }

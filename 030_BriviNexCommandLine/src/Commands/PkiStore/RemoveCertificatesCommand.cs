@@ -3,7 +3,6 @@
 // ReSharper disable LocalizableElement
 
 using System.Security.Cryptography;
-using Arguments;
 using McMaster.Extensions.CommandLineUtils;
 
 using BriviNex.BaseLib.Diagnostics;

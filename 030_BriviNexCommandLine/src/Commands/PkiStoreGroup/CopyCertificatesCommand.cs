@@ -4,7 +4,6 @@
 
 using System.Linq;
 using System.Security.Cryptography;
-using Arguments;
 using McMaster.Extensions.CommandLineUtils;
 
 using BriviNex.BaseLib.Diagnostics;

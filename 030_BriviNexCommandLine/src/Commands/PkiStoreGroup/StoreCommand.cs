@@ -21,7 +21,7 @@ namespace BriviNex.CommandLine.Commands.PkiStoreGroup
         /// </summary>
         public StoreCommand(CommandLineApplication application, CommandBase parentCommand)
             : base(application.PassThroughNonNull(nameof(application)), parentCommand,
-                parentCommand.Always().PassThroughNonNull(nameof(parentCommand)).ServiceProvider)
+                Always.PassThroughNonNull(parentCommand, nameof(parentCommand)).ServiceProvider)
         {
             application.Description = "Work with certificates and CRLs in the specified PKI store";
         }
@@ -51,7 +51,7 @@ namespace BriviNex.CommandLine.Commands.PkiStoreGroup
             var pkiStoreGroup = ((PkiStoreGroupCommand) ParentCommand).Target;
             try
             {
-                _pkiStoreInfo = pkiStoreGroup.GetStoreInfo(_name);
+                _pkiStoreInfo = (PkiStoreInfo)pkiStoreGroup.GetStoreInfo(_name);
             }
             catch (CryptographicException exception)
             {

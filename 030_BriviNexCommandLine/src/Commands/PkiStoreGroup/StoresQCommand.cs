@@ -22,7 +22,7 @@ namespace BriviNex.CommandLine.Commands.PkiStoreGroup
         /// </summary>
         public StoresQCommand(CommandLineApplication application, CommandBase parentCommand) : base(
             application.PassThroughNonNull(nameof(application)), parentCommand,
-            getArgumentsFunction: () => VoidObject.Instance)
+            null, () => VoidObject.Instance)
         {
             application.Description = "Display the PKI stores with their names";
         }

@@ -15,8 +15,8 @@ namespace BriviNex.CommandLine.Commands.Plugins
     {
         public PluginsCommand(CommandLineApplication application,
             Func<CommandBase, IPluginManagement> createTargetFunction, CommandBase parentCommand)
-            : base(application.Check().PassThroughNonNull(nameof(application)),
-                createTargetFunction.Check().PassThroughNonNull(nameof(createTargetFunction)), parentCommand,
+            : base(Check.PassThroughNonNull(application, nameof(application)),
+                Check.PassThroughNonNull(createTargetFunction, nameof(createTargetFunction)), parentCommand,
                 null, 0)
         {
             application.Description = "Access component plugins";

@@ -17,7 +17,7 @@ namespace BriviNex.CommandLine.Commands.StreamLoader
 
 
         public FromFileCommand(CommandLineApplication application, CommandBase parentCommand, object? creationContext, int? interactiveUsage)
-            : base(application.Check().PassThroughNonNull(nameof(application)), parentCommand, creationContext, interactiveUsage)
+            : base(Check.PassThroughNonNull(application, nameof(application)), parentCommand, creationContext, interactiveUsage)
         {
             application.Description = "Load from a file";
         }

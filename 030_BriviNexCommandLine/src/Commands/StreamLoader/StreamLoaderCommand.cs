@@ -18,7 +18,7 @@ namespace BriviNex.CommandLine.Commands.StreamLoader
             Func<CommandBase, BaseLib.IO.StreamLoader<TValue>> createTargetFunction,
             Func<CommandLineApplication, CommandBase, CommandBase> createChainedCommandFunction,
             CommandBase parentCommand)
-            : base(application.Check().PassThroughNonNull(nameof(application)), createTargetFunction,
+            : base(Check.PassThroughNonNull(application, nameof(application)), createTargetFunction,
                 parentCommand, creationContext: createChainedCommandFunction, interactiveUsage: 0)
         {
 

@@ -1,12 +1,6 @@
 using System;
 using McMaster.Extensions.CommandLineUtils;
 using BriviNex.BaseLib.Diagnostics;
-using BriviNex.BaseLib.Operations;
-using BriviNex.BaseLib.Utilities.Execution;
-using BriviNex.CommandLine.CommandLine;
-using BriviNex.CommandLine.CommandLine2;
-using BriviNex.CommandLine.CommandLine2.Impl;
-using BriviNex.CommandLine.Properties;
 
 namespace BriviNex.CommandLine.Commands.System1
 {
@@ -20,7 +14,7 @@ namespace BriviNex.CommandLine.Commands.System1
         /// Initializes a new instance of the <see cref="AppDomainCommand"/> class.
         /// </summary>
         ///
-        public AppDomainCommand([IsNotNull] CommandLineApplication application,
+        public AppDomainCommand(CommandLineApplication application,
             Func<CommandBase, AppDomain> createTargetFunction, CommandBase parentCommand, int? interactiveUsage)
             : base(Always.PassThroughNonNull(application), createTargetFunction, parentCommand, null, interactiveUsage)
         {
@@ -30,7 +24,7 @@ namespace BriviNex.CommandLine.Commands.System1
         /// <summary>
         /// Registers "appDomain", with the alias "ad", under the given parent.
         /// </summary>
-        public static void AddToParent([IsNotNull] CommandBase parentCommand)
+        public static void AddToParent(CommandBase parentCommand)
         {
             parentCommand.AddCommand("appDomain|ad",
                 (CommandLineApplication app) =>

@@ -3,11 +3,6 @@ using McMaster.Extensions.CommandLineUtils;
 using BriviNex.BaseLib.Deployment.Application;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.OperationModel;
-using BriviNex.BaseLib.Utilities.Execution;
-using BriviNex.CommandLine.CommandLine;
-using BriviNex.CommandLine.CommandLine2;
-using BriviNex.CommandLine.CommandLine2.Impl;
-using BriviNex.CommandLine.Properties;
 using ApplicationDeployment = System.Deployment.Application.ApplicationDeployment;
 
 namespace BriviNex.CommandLine.Commands.System1
@@ -22,7 +17,7 @@ namespace BriviNex.CommandLine.Commands.System1
         /// Initializes a new instance of the <see cref="ApplicationDeploymentCommand"/> class.
         /// </summary>
         ///
-        public ApplicationDeploymentCommand([IsNotNull] CommandLineApplication application,
+        public ApplicationDeploymentCommand(CommandLineApplication application,
             Func<CommandBase, ApplicationDeployment> createTargetFunction, CommandBase parentCommand,
             int? interactiveUsage)
             : base(Always.PassThroughNonNull(application), createTargetFunction, parentCommand, null, interactiveUsage)
@@ -30,7 +25,7 @@ namespace BriviNex.CommandLine.Commands.System1
             application.Description = "Provides access to application deployment";
         }
 
-        public static void AddToParent([IsNotNull] CommandBase parentCommand)
+        public static void AddToParent(CommandBase parentCommand)
         {
             // Registers "applicationDeployment" under the given parent; it has no short alias.
             parentCommand.AddCommand("applicationDeployment",

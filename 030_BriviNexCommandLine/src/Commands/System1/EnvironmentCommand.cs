@@ -2,12 +2,6 @@ using System;
 using McMaster.Extensions.CommandLineUtils;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Internal;
-using BriviNex.BaseLib.Operations;
-using BriviNex.BaseLib.Utilities.Execution;
-using BriviNex.CommandLine.CommandLine;
-using BriviNex.CommandLine.CommandLine2;
-using BriviNex.CommandLine.CommandLine2.Impl;
-using BriviNex.CommandLine.Properties;
 
 namespace BriviNex.CommandLine.Commands.System1
 {
@@ -21,7 +15,7 @@ namespace BriviNex.CommandLine.Commands.System1
         /// Initializes a new instance of the <see cref="EnvironmentCommand"/> class.
         /// </summary>
         ///
-        public EnvironmentCommand([IsNotNull] CommandLineApplication application,
+        public EnvironmentCommand(CommandLineApplication application,
             Func<CommandBase, IEnvironment> createTargetFunction, CommandBase parentCommand, int? interactiveUsage)
             : base(Always.PassThroughNonNull(application), createTargetFunction, parentCommand, null, interactiveUsage)
         {
@@ -32,7 +26,7 @@ namespace BriviNex.CommandLine.Commands.System1
         /// <summary>
         /// Registers "environment", with the alias "e", under the given parent.
         /// </summary>
-        public static void AddToParent([IsNotNull] CommandBase parentCommand)
+        public static void AddToParent(CommandBase parentCommand)
         {
             parentCommand.AddCommand("environment|e",
                 (CommandLineApplication app) =>

@@ -1,9 +1,6 @@
 using McMaster.Extensions.CommandLineUtils;
 using BriviNex.BaseLib.Diagnostics;
-using BriviNex.CommandLine.CommandLine2;
-using BriviNex.CommandLine.CommandLine2.Impl;
-using BriviNex.CommandLine.Properties;
-using BriviNex.CommandLine.Commands.System1.IO;
+using BriviNex.CommandLine.Commands.System.IO;
 using BriviNex.CommandLine.Commands.System1.NetworkInformation;
 using BriviNex.CommandLine.Commands.System1.TcpClient;
 
@@ -19,7 +16,7 @@ namespace BriviNex.CommandLine.Commands.System1
         /// Initializes a new instance of the <see cref="SystemCommand"/> class.
         /// </summary>
         ///
-        public SystemCommand([IsNotNull] CommandLineApplication application, CommandBase parentCommand)
+        public SystemCommand(CommandLineApplication application, CommandBase parentCommand)
             : base(Always.PassThroughNonNull(application), parentCommand, Always.PassThroughNonNull(parentCommand).ServiceProvider
                 , null
                 , 0)
@@ -30,7 +27,7 @@ namespace BriviNex.CommandLine.Commands.System1
         /// <summary>
         /// Registers "system" under the given parent.
         /// </summary>
-        public static void AddToParent([IsNotNull] CommandBase parentCommand)
+        public static void AddToParent(CommandBase parentCommand)
         {
             parentCommand.AddCommand("system",
                 (CommandLineApplication app) => { var _ = new SystemCommand(app, parentCommand); }

@@ -1,12 +1,6 @@
 using McMaster.Extensions.CommandLineUtils;
 using BriviNex.BaseLib.Diagnostics;
-using BriviNex.BaseLib.Operations;
-using BriviNex.BaseLib.Persistence.Extensions;
-using BriviNex.BaseLib.Utilities.Execution;
-using BriviNex.CommandLine.CommandLine;
-using BriviNex.CommandLine.CommandLine2;
-using BriviNex.CommandLine.CommandLine2.Impl;
-using BriviNex.CommandLine.Properties;
+using BriviNex.BaseLib.Persistence.Stores.Extensions;
 
 namespace BriviNex.CommandLine.Commands.Variable
 {
@@ -29,7 +23,7 @@ namespace BriviNex.CommandLine.Commands.Variable
         /// <summary>
         /// Registers "get", with the alias "g", under the given parent.
         /// </summary>
-        public static void AddToParent([IsNotNull] CommonCommandBase parentCommand)
+        public static void AddToParent(CommonCommandBase parentCommand)
         {
             Always.RequiresNotNull(parentCommand, nameof(parentCommand));
             parentCommand.AddCommand("get|g",

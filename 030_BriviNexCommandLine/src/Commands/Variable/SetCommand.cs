@@ -1,13 +1,7 @@
 using System;
 using McMaster.Extensions.CommandLineUtils;
 using BriviNex.BaseLib.Diagnostics;
-using BriviNex.BaseLib.Operations;
 using BriviNex.BaseLib.Persistence.Extensions;
-using BriviNex.BaseLib.Utilities.Execution;
-using BriviNex.CommandLine.CommandLine;
-using BriviNex.CommandLine.CommandLine2;
-using BriviNex.CommandLine.CommandLine2.Impl;
-using BriviNex.CommandLine.Properties;
 
 namespace BriviNex.CommandLine.Commands.Variable
 {
@@ -32,7 +26,7 @@ namespace BriviNex.CommandLine.Commands.Variable
         /// <summary>
         /// Registers "set", with the alias "s", under the given parent.
         /// </summary>
-        public static void AddToParent([IsNotNull] CommonCommandBase parentCommand)
+        public static void AddToParent(CommonCommandBase parentCommand)
         {
             Always.RequiresNotNull(parentCommand, nameof(parentCommand));
             parentCommand.AddCommand("set|s",

@@ -1,9 +1,6 @@
 using System.Linq;
 using McMaster.Extensions.CommandLineUtils;
 using BriviNex.BaseLib.Diagnostics;
-using BriviNex.CommandLine.CommandLine2;
-using BriviNex.CommandLine.CommandLine2.Impl;
-using BriviNex.CommandLine.Properties;
 using BriviNex.BaseLib.Internal;
 
 namespace BriviNex.CommandLine.Commands.Variable
@@ -31,7 +28,7 @@ namespace BriviNex.CommandLine.Commands.Variable
         /// <summary>
         /// Registers "!variable", with the alias "!var", under the given parent.
         /// </summary>
-        public static void AddToParent([IsNotNull] CommonCommandBase parentCommand)
+        public static void AddToParent(CommonCommandBase parentCommand)
         {
             Always.RequiresNotNull(parentCommand, nameof(parentCommand));
             parentCommand.AddCommand("!variable|!var",

@@ -78,6 +78,9 @@ public static class BrowseNames
     public const string NamespaceArray = "NamespaceArray";
     public const string Server = "Server";
     public const string Objects = "Objects";
+    public const string EventId = "EventId", EventType = "EventType", SourceNode = "SourceNode", SourceName = "SourceName", Time = "Time",
+        ReceiveTime = "ReceiveTime", Message = "Message", Severity = "Severity", InputArguments = "InputArguments", OutputArguments = "OutputArguments",
+        WellKnownRole_Anonymous = "Anonymous", WellKnownRole_AuthenticatedUser = "AuthenticatedUser";
 }
 
 public static partial class ObjectIds

@@ -27,6 +27,8 @@ public class ServiceResult
     public ServiceResult(StatusCode code, int index, DiagnosticInfoCollection diagnosticInfos, StringCollection stringTable)
         : this(code, diagnosticInfos != null && index >= 0 && index < diagnosticInfos.Count ? diagnosticInfos[index] : null, stringTable) { }
     public ServiceResult(Exception e) : this(e, StatusCodes.BadUnexpectedError) { }
+    public ServiceResult(Exception innerException, StatusCode code, LocalizedText localizedText) : this(code, localizedText)
+    { if (innerException != null) InnerResult = new ServiceResult(innerException); }
     public ServiceResult(Exception e, uint defaultCode)
     {
         if (e is ServiceResultException sre)
@@ -89,7 +91,7 @@ public class ServiceResultException : Exception
     public ServiceResultException(uint statusCode) : base(GetMessage(statusCode, null)) { Result = new ServiceResult(statusCode); }
     public ServiceResultException(uint statusCode, string message) : base(GetMessage(statusCode, message)) { Result = new ServiceResult(statusCode, message); }
     public ServiceResultException(uint statusCode, Exception e) : base(GetMessage(statusCode, e?.Message), e) { Result = new ServiceResult(statusCode, e?.Message); }
-    public ServiceResultException(uint statusCode, string message, Exception e) : base(GetMessage(statusCode, message), e) { Result = new ServiceResult(statusCode, message); }
+    public ServiceResultException(uint statusCode, string message, Exception innerException) : base(GetMessage(statusCode, message), innerException) { Result = new ServiceResult(statusCode, message); }
     public ServiceResultException(ServiceResult status) : base(GetMessage(status)) { Result = status ?? new ServiceResult(StatusCodes.Bad); }
     public ServiceResultException(ServiceResult status, Exception e) : base(GetMessage(status), e) { Result = status ?? new ServiceResult(StatusCodes.Bad); }
 

@@ -50,6 +50,12 @@ public static partial class StatusCodes
     public const uint Good = 0x00000000;
     public const uint Uncertain = 0x40000000;
     public const uint Bad = 0x80000000;
+    public const uint BadApplicationSignatureInvalid = 0x80580000;
+    public const uint BadCertificatePolicyCheckFailed = 0x81140000;
+    public const uint BadDeadbandFilterInvalid = 0x808E0000;
+    public const uint BadNotExecutable = 0x81110000;
+    public const uint BadViewIdUnknown = 0x806B0000;
+    public const uint BadTcpInternalError = 0x807D0000;
     public const uint BadUnexpectedError = 0x80010000;
     public const uint BadInternalError = 0x80020000;
     public const uint BadOutOfMemory = 0x80030000;

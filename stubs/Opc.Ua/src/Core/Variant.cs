@@ -166,6 +166,7 @@ public class TypeInfo : IFormattable
         return BuiltInType.Null;
     }
     public static BuiltInType GetBuiltInType(NodeId datatypeId, ITypeTable typeTree) => GetBuiltInType(datatypeId);
+    public static bool IsNumericType(BuiltInType builtInType) => builtInType >= BuiltInType.SByte && builtInType <= BuiltInType.Double || builtInType == BuiltInType.Number || builtInType == BuiltInType.Integer || builtInType == BuiltInType.UInteger || builtInType == BuiltInType.Enumeration;
     public static NodeId GetDataTypeId(TypeInfo typeInfo) => typeInfo == null || typeInfo.BuiltInType == BuiltInType.Null ? NodeId.Null : new NodeId((uint)typeInfo.BuiltInType);
     public static NodeId GetDataTypeId(object value) => GetDataTypeId(Construct(value));
     public static NodeId GetDataTypeId(Type type) => new NodeId((uint)GetBuiltInType(type));
@@ -360,6 +361,7 @@ public class ExtensionObject : IFormattable, ICloneable
     public ExtensionObject() { TypeId = ExpandedNodeId.Null; }
     public ExtensionObject(ExpandedNodeId typeId) { TypeId = typeId ?? ExpandedNodeId.Null; }
     public ExtensionObject(IEncodeable encodeable) { Body = encodeable; TypeId = encodeable?.TypeId ?? ExpandedNodeId.Null; }
+    public ExtensionObject(object body) { Body = body; TypeId = (body as IEncodeable)?.TypeId ?? ExpandedNodeId.Null; }
     public ExtensionObject(ExpandedNodeId typeId, object body) { TypeId = typeId ?? ExpandedNodeId.Null; Body = body; }
     public ExtensionObject(ExtensionObject value) { TypeId = value?.TypeId ?? ExpandedNodeId.Null; Body = Utils.Clone(value?.Body); }
 

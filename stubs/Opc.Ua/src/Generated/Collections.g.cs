@@ -654,6 +654,17 @@ public partial class StructureFieldCollection : List<StructureField>, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+public partial class SubscriptionAcknowledgementCollection : List<SubscriptionAcknowledgement>, ICloneable
+{
+    public SubscriptionAcknowledgementCollection() { }
+    public SubscriptionAcknowledgementCollection(int capacity) : base(capacity) { }
+    public SubscriptionAcknowledgementCollection(IEnumerable<SubscriptionAcknowledgement> collection) : base(collection ?? Array.Empty<SubscriptionAcknowledgement>()) { }
+    public static implicit operator SubscriptionAcknowledgementCollection(SubscriptionAcknowledgement[] values) => values == null ? new SubscriptionAcknowledgementCollection() : new SubscriptionAcknowledgementCollection(values);
+
+    public virtual object Clone() { var clone = new SubscriptionAcknowledgementCollection(Count); foreach (var item in this) clone.Add((SubscriptionAcknowledgement)Utils.Clone(item)); return clone; }
+    public new object MemberwiseClone() => base.MemberwiseClone();
+}
+
 public partial class UInt16Collection : List<ushort>, ICloneable
 {
     public UInt16Collection() { }

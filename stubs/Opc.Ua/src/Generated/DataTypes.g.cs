@@ -5468,6 +5468,456 @@ public partial class PubSubConfiguration2DataType : PubSubConfigurationDataType
     }
 }
 
+public partial class EndpointConfiguration : IEncodeable, ICloneable
+{
+    public EndpointConfiguration() { Initialize(); }
+    private void Initialize()
+    {
+    }
+    public int OperationTimeout { get; set; }
+    public bool UseBinaryEncoding { get; set; }
+    public int MaxStringLength { get; set; }
+    public int MaxByteStringLength { get; set; }
+    public int MaxArrayLength { get; set; }
+    public int MaxMessageSize { get; set; }
+    public int MaxBufferSize { get; set; }
+    public int ChannelLifetime { get; set; }
+    public int SecurityTokenLifetime { get; set; }
+    public virtual ExpandedNodeId TypeId => new ExpandedNodeId(331);
+    public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(333);
+    public virtual ExpandedNodeId XmlEncodingId => new ExpandedNodeId(333);
+    public virtual ExpandedNodeId JsonEncodingId => new ExpandedNodeId(333);
+    public virtual void Encode(IEncoder encoder)
+    {
+        encoder.WriteInt32("OperationTimeout", OperationTimeout);
+        encoder.WriteBoolean("UseBinaryEncoding", UseBinaryEncoding);
+        encoder.WriteInt32("MaxStringLength", MaxStringLength);
+        encoder.WriteInt32("MaxByteStringLength", MaxByteStringLength);
+        encoder.WriteInt32("MaxArrayLength", MaxArrayLength);
+        encoder.WriteInt32("MaxMessageSize", MaxMessageSize);
+        encoder.WriteInt32("MaxBufferSize", MaxBufferSize);
+        encoder.WriteInt32("ChannelLifetime", ChannelLifetime);
+        encoder.WriteInt32("SecurityTokenLifetime", SecurityTokenLifetime);
+    }
+    public virtual void Decode(IDecoder decoder)
+    {
+        OperationTimeout = decoder.ReadInt32("OperationTimeout");
+        UseBinaryEncoding = decoder.ReadBoolean("UseBinaryEncoding");
+        MaxStringLength = decoder.ReadInt32("MaxStringLength");
+        MaxByteStringLength = decoder.ReadInt32("MaxByteStringLength");
+        MaxArrayLength = decoder.ReadInt32("MaxArrayLength");
+        MaxMessageSize = decoder.ReadInt32("MaxMessageSize");
+        MaxBufferSize = decoder.ReadInt32("MaxBufferSize");
+        ChannelLifetime = decoder.ReadInt32("ChannelLifetime");
+        SecurityTokenLifetime = decoder.ReadInt32("SecurityTokenLifetime");
+    }
+    public virtual bool IsEqual(IEncodeable encodeable)
+    {
+        if (ReferenceEquals(this, encodeable)) return true;
+        if (!(encodeable is EndpointConfiguration value)) return false;
+        if (!Utils.IsEqual(OperationTimeout, value.OperationTimeout)) return false;
+        if (!Utils.IsEqual(UseBinaryEncoding, value.UseBinaryEncoding)) return false;
+        if (!Utils.IsEqual(MaxStringLength, value.MaxStringLength)) return false;
+        if (!Utils.IsEqual(MaxByteStringLength, value.MaxByteStringLength)) return false;
+        if (!Utils.IsEqual(MaxArrayLength, value.MaxArrayLength)) return false;
+        if (!Utils.IsEqual(MaxMessageSize, value.MaxMessageSize)) return false;
+        if (!Utils.IsEqual(MaxBufferSize, value.MaxBufferSize)) return false;
+        if (!Utils.IsEqual(ChannelLifetime, value.ChannelLifetime)) return false;
+        if (!Utils.IsEqual(SecurityTokenLifetime, value.SecurityTokenLifetime)) return false;
+        return true;
+    }
+    public virtual object Clone()
+    {
+        var clone = (EndpointConfiguration)base.MemberwiseClone();
+        return clone;
+    }
+    public new object MemberwiseClone() => base.MemberwiseClone();
+}
+
+public partial class ServerStatusDataType : IEncodeable, ICloneable
+{
+    public ServerStatusDataType() { Initialize(); }
+    private void Initialize()
+    {
+        StartTime = global::System.DateTime.MinValue;
+        CurrentTime = global::System.DateTime.MinValue;
+        BuildInfo = new BuildInfo();
+        ShutdownReason = global::Opc.Ua.LocalizedText.Null;
+    }
+    public DateTime StartTime { get; set; }
+    public DateTime CurrentTime { get; set; }
+    public ServerState State { get; set; }
+    public BuildInfo BuildInfo { get; set; }
+    public uint SecondsTillShutdown { get; set; }
+    public LocalizedText ShutdownReason { get; set; }
+    public virtual ExpandedNodeId TypeId => new ExpandedNodeId(862);
+    public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(864);
+    public virtual ExpandedNodeId XmlEncodingId => new ExpandedNodeId(864);
+    public virtual ExpandedNodeId JsonEncodingId => new ExpandedNodeId(864);
+    public virtual void Encode(IEncoder encoder)
+    {
+        encoder.WriteDateTime("StartTime", StartTime);
+        encoder.WriteDateTime("CurrentTime", CurrentTime);
+        encoder.WriteEnumerated("State", State);
+        encoder.WriteEncodeable("BuildInfo", BuildInfo, typeof(BuildInfo));
+        encoder.WriteUInt32("SecondsTillShutdown", SecondsTillShutdown);
+        encoder.WriteLocalizedText("ShutdownReason", ShutdownReason);
+    }
+    public virtual void Decode(IDecoder decoder)
+    {
+        StartTime = decoder.ReadDateTime("StartTime");
+        CurrentTime = decoder.ReadDateTime("CurrentTime");
+        State = (ServerState)decoder.ReadEnumerated("State", typeof(ServerState));
+        BuildInfo = (BuildInfo)decoder.ReadEncodeable("BuildInfo", typeof(BuildInfo));
+        SecondsTillShutdown = decoder.ReadUInt32("SecondsTillShutdown");
+        ShutdownReason = decoder.ReadLocalizedText("ShutdownReason");
+    }
+    public virtual bool IsEqual(IEncodeable encodeable)
+    {
+        if (ReferenceEquals(this, encodeable)) return true;
+        if (!(encodeable is ServerStatusDataType value)) return false;
+        if (!Utils.IsEqual(StartTime, value.StartTime)) return false;
+        if (!Utils.IsEqual(CurrentTime, value.CurrentTime)) return false;
+        if (!Utils.IsEqual(State, value.State)) return false;
+        if (!Utils.IsEqual(BuildInfo, value.BuildInfo)) return false;
+        if (!Utils.IsEqual(SecondsTillShutdown, value.SecondsTillShutdown)) return false;
+        if (!Utils.IsEqual(ShutdownReason, value.ShutdownReason)) return false;
+        return true;
+    }
+    public virtual object Clone()
+    {
+        var clone = (ServerStatusDataType)base.MemberwiseClone();
+        clone.BuildInfo = (BuildInfo)Utils.Clone(BuildInfo);
+        clone.ShutdownReason = (LocalizedText)Utils.Clone(ShutdownReason);
+        return clone;
+    }
+    public new object MemberwiseClone() => base.MemberwiseClone();
+}
+
+public partial class SessionDiagnosticsDataType : IEncodeable, ICloneable
+{
+    public SessionDiagnosticsDataType() { Initialize(); }
+    private void Initialize()
+    {
+        SessionId = global::Opc.Ua.NodeId.Null;
+        ClientDescription = new ApplicationDescription();
+        LocaleIds = new StringCollection();
+        ClientConnectionTime = global::System.DateTime.MinValue;
+        ClientLastContactTime = global::System.DateTime.MinValue;
+    }
+    public NodeId SessionId { get; set; }
+    public string SessionName { get; set; }
+    public ApplicationDescription ClientDescription { get; set; }
+    public string ServerUri { get; set; }
+    public string EndpointUrl { get; set; }
+    public StringCollection LocaleIds { get; set; }
+    public double ActualSessionTimeout { get; set; }
+    public uint MaxResponseMessageSize { get; set; }
+    public DateTime ClientConnectionTime { get; set; }
+    public DateTime ClientLastContactTime { get; set; }
+    public uint CurrentSubscriptionsCount { get; set; }
+    public uint CurrentMonitoredItemsCount { get; set; }
+    public uint CurrentPublishRequestsInQueue { get; set; }
+    public virtual ExpandedNodeId TypeId => new ExpandedNodeId(865);
+    public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(867);
+    public virtual ExpandedNodeId XmlEncodingId => new ExpandedNodeId(867);
+    public virtual ExpandedNodeId JsonEncodingId => new ExpandedNodeId(867);
+    public virtual void Encode(IEncoder encoder)
+    {
+        encoder.WriteNodeId("SessionId", SessionId);
+        encoder.WriteString("SessionName", SessionName);
+        encoder.WriteEncodeable("ClientDescription", ClientDescription, typeof(ApplicationDescription));
+        encoder.WriteString("ServerUri", ServerUri);
+        encoder.WriteString("EndpointUrl", EndpointUrl);
+        encoder.WriteStringArray("LocaleIds", LocaleIds);
+        encoder.WriteDouble("ActualSessionTimeout", ActualSessionTimeout);
+        encoder.WriteUInt32("MaxResponseMessageSize", MaxResponseMessageSize);
+        encoder.WriteDateTime("ClientConnectionTime", ClientConnectionTime);
+        encoder.WriteDateTime("ClientLastContactTime", ClientLastContactTime);
+        encoder.WriteUInt32("CurrentSubscriptionsCount", CurrentSubscriptionsCount);
+        encoder.WriteUInt32("CurrentMonitoredItemsCount", CurrentMonitoredItemsCount);
+        encoder.WriteUInt32("CurrentPublishRequestsInQueue", CurrentPublishRequestsInQueue);
+    }
+    public virtual void Decode(IDecoder decoder)
+    {
+        SessionId = decoder.ReadNodeId("SessionId");
+        SessionName = decoder.ReadString("SessionName");
+        ClientDescription = (ApplicationDescription)decoder.ReadEncodeable("ClientDescription", typeof(ApplicationDescription));
+        ServerUri = decoder.ReadString("ServerUri");
+        EndpointUrl = decoder.ReadString("EndpointUrl");
+        LocaleIds = decoder.ReadStringArray("LocaleIds");
+        ActualSessionTimeout = decoder.ReadDouble("ActualSessionTimeout");
+        MaxResponseMessageSize = decoder.ReadUInt32("MaxResponseMessageSize");
+        ClientConnectionTime = decoder.ReadDateTime("ClientConnectionTime");
+        ClientLastContactTime = decoder.ReadDateTime("ClientLastContactTime");
+        CurrentSubscriptionsCount = decoder.ReadUInt32("CurrentSubscriptionsCount");
+        CurrentMonitoredItemsCount = decoder.ReadUInt32("CurrentMonitoredItemsCount");
+        CurrentPublishRequestsInQueue = decoder.ReadUInt32("CurrentPublishRequestsInQueue");
+    }
+    public virtual bool IsEqual(IEncodeable encodeable)
+    {
+        if (ReferenceEquals(this, encodeable)) return true;
+        if (!(encodeable is SessionDiagnosticsDataType value)) return false;
+        if (!Utils.IsEqual(SessionId, value.SessionId)) return false;
+        if (!Utils.IsEqual(SessionName, value.SessionName)) return false;
+        if (!Utils.IsEqual(ClientDescription, value.ClientDescription)) return false;
+        if (!Utils.IsEqual(ServerUri, value.ServerUri)) return false;
+        if (!Utils.IsEqual(EndpointUrl, value.EndpointUrl)) return false;
+        if (!Utils.IsEqual(LocaleIds, value.LocaleIds)) return false;
+        if (!Utils.IsEqual(ActualSessionTimeout, value.ActualSessionTimeout)) return false;
+        if (!Utils.IsEqual(MaxResponseMessageSize, value.MaxResponseMessageSize)) return false;
+        if (!Utils.IsEqual(ClientConnectionTime, value.ClientConnectionTime)) return false;
+        if (!Utils.IsEqual(ClientLastContactTime, value.ClientLastContactTime)) return false;
+        if (!Utils.IsEqual(CurrentSubscriptionsCount, value.CurrentSubscriptionsCount)) return false;
+        if (!Utils.IsEqual(CurrentMonitoredItemsCount, value.CurrentMonitoredItemsCount)) return false;
+        if (!Utils.IsEqual(CurrentPublishRequestsInQueue, value.CurrentPublishRequestsInQueue)) return false;
+        return true;
+    }
+    public virtual object Clone()
+    {
+        var clone = (SessionDiagnosticsDataType)base.MemberwiseClone();
+        clone.SessionId = (NodeId)Utils.Clone(SessionId);
+        clone.ClientDescription = (ApplicationDescription)Utils.Clone(ClientDescription);
+        clone.LocaleIds = (StringCollection)Utils.Clone(LocaleIds);
+        return clone;
+    }
+    public new object MemberwiseClone() => base.MemberwiseClone();
+}
+
+public partial class SubscriptionAcknowledgement : IEncodeable, ICloneable
+{
+    public SubscriptionAcknowledgement() { Initialize(); }
+    private void Initialize()
+    {
+    }
+    public uint SubscriptionId { get; set; }
+    public uint SequenceNumber { get; set; }
+    public virtual ExpandedNodeId TypeId => new ExpandedNodeId(821);
+    public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(823);
+    public virtual ExpandedNodeId XmlEncodingId => new ExpandedNodeId(823);
+    public virtual ExpandedNodeId JsonEncodingId => new ExpandedNodeId(823);
+    public virtual void Encode(IEncoder encoder)
+    {
+        encoder.WriteUInt32("SubscriptionId", SubscriptionId);
+        encoder.WriteUInt32("SequenceNumber", SequenceNumber);
+    }
+    public virtual void Decode(IDecoder decoder)
+    {
+        SubscriptionId = decoder.ReadUInt32("SubscriptionId");
+        SequenceNumber = decoder.ReadUInt32("SequenceNumber");
+    }
+    public virtual bool IsEqual(IEncodeable encodeable)
+    {
+        if (ReferenceEquals(this, encodeable)) return true;
+        if (!(encodeable is SubscriptionAcknowledgement value)) return false;
+        if (!Utils.IsEqual(SubscriptionId, value.SubscriptionId)) return false;
+        if (!Utils.IsEqual(SequenceNumber, value.SequenceNumber)) return false;
+        return true;
+    }
+    public virtual object Clone()
+    {
+        var clone = (SubscriptionAcknowledgement)base.MemberwiseClone();
+        return clone;
+    }
+    public new object MemberwiseClone() => base.MemberwiseClone();
+}
+
+public partial class CloseSessionResponse : IEncodeable, ICloneable
+{
+    public CloseSessionResponse() { Initialize(); }
+    private void Initialize()
+    {
+        ResponseHeader = new ResponseHeader();
+    }
+    public ResponseHeader ResponseHeader { get; set; }
+    public virtual ExpandedNodeId TypeId => new ExpandedNodeId(474);
+    public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(476);
+    public virtual ExpandedNodeId XmlEncodingId => new ExpandedNodeId(476);
+    public virtual ExpandedNodeId JsonEncodingId => new ExpandedNodeId(476);
+    public virtual void Encode(IEncoder encoder)
+    {
+        encoder.WriteEncodeable("ResponseHeader", ResponseHeader, typeof(ResponseHeader));
+    }
+    public virtual void Decode(IDecoder decoder)
+    {
+        ResponseHeader = (ResponseHeader)decoder.ReadEncodeable("ResponseHeader", typeof(ResponseHeader));
+    }
+    public virtual bool IsEqual(IEncodeable encodeable)
+    {
+        if (ReferenceEquals(this, encodeable)) return true;
+        if (!(encodeable is CloseSessionResponse value)) return false;
+        if (!Utils.IsEqual(ResponseHeader, value.ResponseHeader)) return false;
+        return true;
+    }
+    public virtual object Clone()
+    {
+        var clone = (CloseSessionResponse)base.MemberwiseClone();
+        clone.ResponseHeader = (ResponseHeader)Utils.Clone(ResponseHeader);
+        return clone;
+    }
+    public new object MemberwiseClone() => base.MemberwiseClone();
+}
+
+public partial class CancelResponse : IEncodeable, ICloneable
+{
+    public CancelResponse() { Initialize(); }
+    private void Initialize()
+    {
+        ResponseHeader = new ResponseHeader();
+    }
+    public ResponseHeader ResponseHeader { get; set; }
+    public uint CancelCount { get; set; }
+    public virtual ExpandedNodeId TypeId => new ExpandedNodeId(480);
+    public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(482);
+    public virtual ExpandedNodeId XmlEncodingId => new ExpandedNodeId(482);
+    public virtual ExpandedNodeId JsonEncodingId => new ExpandedNodeId(482);
+    public virtual void Encode(IEncoder encoder)
+    {
+        encoder.WriteEncodeable("ResponseHeader", ResponseHeader, typeof(ResponseHeader));
+        encoder.WriteUInt32("CancelCount", CancelCount);
+    }
+    public virtual void Decode(IDecoder decoder)
+    {
+        ResponseHeader = (ResponseHeader)decoder.ReadEncodeable("ResponseHeader", typeof(ResponseHeader));
+        CancelCount = decoder.ReadUInt32("CancelCount");
+    }
+    public virtual bool IsEqual(IEncodeable encodeable)
+    {
+        if (ReferenceEquals(this, encodeable)) return true;
+        if (!(encodeable is CancelResponse value)) return false;
+        if (!Utils.IsEqual(ResponseHeader, value.ResponseHeader)) return false;
+        if (!Utils.IsEqual(CancelCount, value.CancelCount)) return false;
+        return true;
+    }
+    public virtual object Clone()
+    {
+        var clone = (CancelResponse)base.MemberwiseClone();
+        clone.ResponseHeader = (ResponseHeader)Utils.Clone(ResponseHeader);
+        return clone;
+    }
+    public new object MemberwiseClone() => base.MemberwiseClone();
+}
+
+public partial class GetEndpointsRequest : IEncodeable, ICloneable
+{
+    public GetEndpointsRequest() { Initialize(); }
+    private void Initialize()
+    {
+        RequestHeader = new RequestHeader();
+        LocaleIds = new StringCollection();
+        ProfileUris = new StringCollection();
+    }
+    public RequestHeader RequestHeader { get; set; }
+    public string EndpointUrl { get; set; }
+    public StringCollection LocaleIds { get; set; }
+    public StringCollection ProfileUris { get; set; }
+    public virtual ExpandedNodeId TypeId => new ExpandedNodeId(426);
+    public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(428);
+    public virtual ExpandedNodeId XmlEncodingId => new ExpandedNodeId(428);
+    public virtual ExpandedNodeId JsonEncodingId => new ExpandedNodeId(428);
+    public virtual void Encode(IEncoder encoder)
+    {
+        encoder.WriteEncodeable("RequestHeader", RequestHeader, typeof(RequestHeader));
+        encoder.WriteString("EndpointUrl", EndpointUrl);
+        encoder.WriteStringArray("LocaleIds", LocaleIds);
+        encoder.WriteStringArray("ProfileUris", ProfileUris);
+    }
+    public virtual void Decode(IDecoder decoder)
+    {
+        RequestHeader = (RequestHeader)decoder.ReadEncodeable("RequestHeader", typeof(RequestHeader));
+        EndpointUrl = decoder.ReadString("EndpointUrl");
+        LocaleIds = decoder.ReadStringArray("LocaleIds");
+        ProfileUris = decoder.ReadStringArray("ProfileUris");
+    }
+    public virtual bool IsEqual(IEncodeable encodeable)
+    {
+        if (ReferenceEquals(this, encodeable)) return true;
+        if (!(encodeable is GetEndpointsRequest value)) return false;
+        if (!Utils.IsEqual(RequestHeader, value.RequestHeader)) return false;
+        if (!Utils.IsEqual(EndpointUrl, value.EndpointUrl)) return false;
+        if (!Utils.IsEqual(LocaleIds, value.LocaleIds)) return false;
+        if (!Utils.IsEqual(ProfileUris, value.ProfileUris)) return false;
+        return true;
+    }
+    public virtual object Clone()
+    {
+        var clone = (GetEndpointsRequest)base.MemberwiseClone();
+        clone.RequestHeader = (RequestHeader)Utils.Clone(RequestHeader);
+        clone.LocaleIds = (StringCollection)Utils.Clone(LocaleIds);
+        clone.ProfileUris = (StringCollection)Utils.Clone(ProfileUris);
+        return clone;
+    }
+    public new object MemberwiseClone() => base.MemberwiseClone();
+}
+
+public partial class PublishResponse : IEncodeable, ICloneable
+{
+    public PublishResponse() { Initialize(); }
+    private void Initialize()
+    {
+        ResponseHeader = new ResponseHeader();
+        AvailableSequenceNumbers = new UInt32Collection();
+        NotificationMessage = new NotificationMessage();
+        Results = new StatusCodeCollection();
+        DiagnosticInfos = new DiagnosticInfoCollection();
+    }
+    public ResponseHeader ResponseHeader { get; set; }
+    public uint SubscriptionId { get; set; }
+    public UInt32Collection AvailableSequenceNumbers { get; set; }
+    public bool MoreNotifications { get; set; }
+    public NotificationMessage NotificationMessage { get; set; }
+    public StatusCodeCollection Results { get; set; }
+    public DiagnosticInfoCollection DiagnosticInfos { get; set; }
+    public virtual ExpandedNodeId TypeId => new ExpandedNodeId(827);
+    public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(829);
+    public virtual ExpandedNodeId XmlEncodingId => new ExpandedNodeId(829);
+    public virtual ExpandedNodeId JsonEncodingId => new ExpandedNodeId(829);
+    public virtual void Encode(IEncoder encoder)
+    {
+        encoder.WriteEncodeable("ResponseHeader", ResponseHeader, typeof(ResponseHeader));
+        encoder.WriteUInt32("SubscriptionId", SubscriptionId);
+        encoder.WriteUInt32Array("AvailableSequenceNumbers", AvailableSequenceNumbers);
+        encoder.WriteBoolean("MoreNotifications", MoreNotifications);
+        encoder.WriteEncodeable("NotificationMessage", NotificationMessage, typeof(NotificationMessage));
+        encoder.WriteStatusCodeArray("Results", Results);
+        encoder.WriteDiagnosticInfoArray("DiagnosticInfos", DiagnosticInfos);
+    }
+    public virtual void Decode(IDecoder decoder)
+    {
+        ResponseHeader = (ResponseHeader)decoder.ReadEncodeable("ResponseHeader", typeof(ResponseHeader));
+        SubscriptionId = decoder.ReadUInt32("SubscriptionId");
+        AvailableSequenceNumbers = decoder.ReadUInt32Array("AvailableSequenceNumbers");
+        MoreNotifications = decoder.ReadBoolean("MoreNotifications");
+        NotificationMessage = (NotificationMessage)decoder.ReadEncodeable("NotificationMessage", typeof(NotificationMessage));
+        Results = decoder.ReadStatusCodeArray("Results");
+        DiagnosticInfos = decoder.ReadDiagnosticInfoArray("DiagnosticInfos");
+    }
+    public virtual bool IsEqual(IEncodeable encodeable)
+    {
+        if (ReferenceEquals(this, encodeable)) return true;
+        if (!(encodeable is PublishResponse value)) return false;
+        if (!Utils.IsEqual(ResponseHeader, value.ResponseHeader)) return false;
+        if (!Utils.IsEqual(SubscriptionId, value.SubscriptionId)) return false;
+        if (!Utils.IsEqual(AvailableSequenceNumbers, value.AvailableSequenceNumbers)) return false;
+        if (!Utils.IsEqual(MoreNotifications, value.MoreNotifications)) return false;
+        if (!Utils.IsEqual(NotificationMessage, value.NotificationMessage)) return false;
+        if (!Utils.IsEqual(Results, value.Results)) return false;
+        if (!Utils.IsEqual(DiagnosticInfos, value.DiagnosticInfos)) return false;
+        return true;
+    }
+    public virtual object Clone()
+    {
+        var clone = (PublishResponse)base.MemberwiseClone();
+        clone.ResponseHeader = (ResponseHeader)Utils.Clone(ResponseHeader);
+        clone.AvailableSequenceNumbers = (UInt32Collection)Utils.Clone(AvailableSequenceNumbers);
+        clone.NotificationMessage = (NotificationMessage)Utils.Clone(NotificationMessage);
+        clone.Results = (StatusCodeCollection)Utils.Clone(Results);
+        clone.DiagnosticInfos = (DiagnosticInfoCollection)Utils.Clone(DiagnosticInfos);
+        return clone;
+    }
+    public new object MemberwiseClone() => base.MemberwiseClone();
+}
+
 }
 
 namespace Opc.Ua.Gds

@@ -122,6 +122,14 @@ internal static class GeneratedTypes
         typeof(Opc.Ua.PubSubConfigurationDataType),
         typeof(Opc.Ua.PubSubConfiguration2DataType),
         typeof(Opc.Ua.Gds.ApplicationRecordDataType),
+        typeof(Opc.Ua.EndpointConfiguration),
+        typeof(Opc.Ua.ServerStatusDataType),
+        typeof(Opc.Ua.SessionDiagnosticsDataType),
+        typeof(Opc.Ua.SubscriptionAcknowledgement),
+        typeof(Opc.Ua.CloseSessionResponse),
+        typeof(Opc.Ua.CancelResponse),
+        typeof(Opc.Ua.GetEndpointsRequest),
+        typeof(Opc.Ua.PublishResponse),
     };
 }
 }

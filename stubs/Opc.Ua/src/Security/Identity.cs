@@ -27,7 +27,7 @@ public class UserIdentity : IUserIdentity
     public UserIdentity() : this(new AnonymousIdentityToken()) { }
     public UserIdentity(string username, string password) : this(username, Encoding.UTF8.GetBytes(password ?? string.Empty)) { }
     public UserIdentity(string username, byte[] password)
-        : this(new UserNameIdentityToken { UserName = username, Password = password, DecryptedPassword = password == null ? null : Encoding.UTF8.GetString(password) }) { }
+        : this(new UserNameIdentityToken { UserName = username, Password = password, DecryptedPassword = password }) { }
     public UserIdentity(X509Certificate2 certificate) : this(new X509IdentityToken { CertificateData = certificate?.RawData, Certificate = certificate }) { }
     public UserIdentity(UserIdentityToken token)
     {
@@ -52,7 +52,7 @@ public class UserIdentity : IUserIdentity
 
 public partial class UserNameIdentityToken
 {
-    public string DecryptedPassword { get; set; }
+    public byte[] DecryptedPassword { get; set; }
 }
 
 public partial class X509IdentityToken

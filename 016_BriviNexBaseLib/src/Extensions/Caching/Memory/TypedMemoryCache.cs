@@ -31,6 +31,14 @@ public class TypedMemoryCache<TKey, TItem> : ITypedMemoryCache<TKey, TItem>
     }
 
     /// <summary>
+    /// Disposes the inner memory cache, which this typed view owns.
+    /// </summary>
+    public void Dispose()
+    {
+        _innerMemoryCache.Dispose();
+    }
+
+    /// <summary>
     /// Enumerates entries in the cache.
     /// </summary>
     public IEnumerable<KeyValuePair<TKey, ITypedCacheEntry<TKey, TItem>>> EntriesEnumerable =>

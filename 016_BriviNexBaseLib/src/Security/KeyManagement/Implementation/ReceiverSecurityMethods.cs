@@ -4,7 +4,6 @@ using System.IO;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Diagnostics;
-using BriviNex.BaseLib.PortableLinq;
 using BriviNex.BaseLib.Reflection;
 
 namespace BriviNex.BaseLib.Security.KeyManagement.Implementation

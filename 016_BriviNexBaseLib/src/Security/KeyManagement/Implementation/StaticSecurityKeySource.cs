@@ -1,7 +1,6 @@
 using System;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
-using BriviNex.BaseLib.Metatypes;
 using BriviNex.BaseLib.OperationModel;
 using BriviNex.BaseLib.OperationModel.Generic;
 using BriviNex.BaseLib.Security.KeyManagement.Internal;

@@ -7,7 +7,6 @@ using BriviNex.BaseLib.Collections.Generic.Internal;
 using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensions.Internal;
-using BriviNex.BaseLib.Metatypes;
 using BriviNex.BaseLib.OperationModel;
 using BriviNex.BaseLib.OperationModel.Generic;
 using BriviNex.BaseLib.Portable;
@@ -220,7 +219,7 @@ namespace BriviNex.BaseLib.Security.KeyManagement.Internal
         /// A missing group gives a failed result rather than an exception. A token ID outside the
         /// counter type's range is a precondition breach.
         /// </summary>
-        public ValueResult<(string keyId, byte[] key)> GetSecurityKey(string securityGroupId, long securityTokenId)
+        public ValueResult<(string securityPolicyUriString, byte[] key)> GetSecurityKey(string securityGroupId, long securityTokenId)
         {
             Always.RequiresNotNull(securityGroupId, nameof(securityGroupId));
             // Only token IDs within the counter type's bounds are accepted, because the same
@@ -229,7 +228,7 @@ namespace BriviNex.BaseLib.Security.KeyManagement.Internal
 
             ValueResult<ManagedSecurityGroupProviderRecord> groupRecordResult = GetGroupRecord(securityGroupId);
             if (!groupRecordResult.Succeeded)
-                return ValueResult.FromFailed<(string keyId, byte[] key)>(groupRecordResult);
+                return ValueResult.FromFailed<(string securityPolicyUriString, byte[] key)>(groupRecordResult);
 
             return groupRecordResult.Value.GetSecurityKey(securityTokenId);
         }

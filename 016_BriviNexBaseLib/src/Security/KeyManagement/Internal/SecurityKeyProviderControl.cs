@@ -5,7 +5,6 @@ using System.Runtime.InteropServices;
 
 using JetBrains.Annotations;
 
-using BriviNex.BaseLib.Comparison.Internal.Extensions;
 using BriviNex.BaseLib.Identification;
 using BriviNex.BaseLib.Instrumentation.Internal;
 using BriviNex.BaseLib.Annotations;
@@ -14,7 +13,6 @@ using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Diagnostics.Managed;
 using BriviNex.BaseLib.Extensions.Internal;
-using BriviNex.BaseLib.Metatypes;
 using BriviNex.BaseLib.OperationModel;
 using BriviNex.BaseLib.Portable;
 using BriviNex.BaseLib.Internal;

@@ -149,8 +149,8 @@ public class ClassifyingEqualityComparer<TValue, TClass> : IEqualityComparer<TVa
     [UsedImplicitly]
     private void ClassInvariant()
     {
-        Debug.Assert(!(_classEqualityComparer is null));
-        Debug.Assert(!(_classifier is null));
+        System.Diagnostics.Debug.Assert(!(_classEqualityComparer is null));
+        System.Diagnostics.Debug.Assert(!(_classifier is null));
     }
 
     #endregion

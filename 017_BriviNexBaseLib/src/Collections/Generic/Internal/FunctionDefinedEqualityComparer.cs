@@ -132,8 +132,8 @@ public class FunctionDefinedEqualityComparer<T> : IEqualityComparer<T>
     [UsedImplicitly]
     private void ClassInvariant()
     {
-        Debug.Assert(!(_equalsFunction is null));
-        Debug.Assert(!(_getHashCodeFunction is null));
+        System.Diagnostics.Debug.Assert(!(_equalsFunction is null));
+        System.Diagnostics.Debug.Assert(!(_getHashCodeFunction is null));
     }
 
     #endregion

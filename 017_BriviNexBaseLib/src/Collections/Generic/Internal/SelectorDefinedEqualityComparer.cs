@@ -140,8 +140,8 @@ public class SelectorDefinedEqualityComparer<T, TResult> : IEqualityComparer<T>
     [SuppressMessage("Performance", "CA1822:Mark members as static", Justification = "Code contracts")]
     private void ClassInvariant()
     {
-        Debug.Assert(!(_selector is null));
-        Debug.Assert(!(_resultEqualityComparer is null));
+        System.Diagnostics.Debug.Assert(!(_selector is null));
+        System.Diagnostics.Debug.Assert(!(_resultEqualityComparer is null));
     }
 
     #endregion

@@ -138,8 +138,8 @@ public class SelectorEqualityComparer<T, TResult> : IEqualityComparer<T>
     [UsedImplicitly]
     private void ClassInvariant()
     {
-        Debug.Assert(!(_selector is null));
-        Debug.Assert(!(_resultEqualityComparer is null));
+        System.Diagnostics.Debug.Assert(!(_selector is null));
+        System.Diagnostics.Debug.Assert(!(_resultEqualityComparer is null));
     }
 
     #endregion

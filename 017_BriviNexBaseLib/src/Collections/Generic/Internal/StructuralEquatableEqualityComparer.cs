@@ -118,7 +118,7 @@ public class StructuralEquatableEqualityComparer<T> : IEqualityComparer<T> where
     private void ObjectInvariant()
     {
         // The field is readonly and set after validation in the constructor.
-        Debug.Assert(!(_structureEquatableComparer is null));
+        System.Diagnostics.Debug.Assert(!(_structureEquatableComparer is null));
     }
 
     #endregion

@@ -210,7 +210,7 @@ public class ConsoleGenericInteraction : DisposableObject,
     }
 
 
-    public void Information(IServiceProvider serviceProvider, params (InteractionTextStyles style, string text)[] stylesAndTextArray)
+    public void Information(IServiceProvider serviceProvider, params (InteractionTextStyles Styles, string Text)[] stylesAndTextArray)
     {
         Always.RequiresNotNull(serviceProvider, nameof(serviceProvider));
         Always.RequiresNotNull(stylesAndTextArray, nameof(stylesAndTextArray));

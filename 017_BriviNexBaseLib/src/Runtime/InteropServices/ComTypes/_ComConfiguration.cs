@@ -79,7 +79,7 @@ namespace BriviNex.BaseLib.Runtime.InteropServices.ComTypes
         /// Gets contains parameters that influence instantiation in COM.
         /// </summary>
         [global::JetBrains.Annotations.NotNull]
-        BriviNex.BaseLib.Runtime.InteropServices.ComTypes.ComInstantiationParameters  InstantiationParameters
+        BriviNex.BaseLib.Runtime.InteropServices.ComInstantiationParameters  InstantiationParameters
         {
             // InstantiationParameters is never null, and reading it never throws.
             [System.ComponentModel.Description("Contains parameters that influence instantiation in COM.")]
@@ -95,7 +95,7 @@ namespace BriviNex.BaseLib.Runtime.InteropServices.ComTypes
         /// Gets contains parameters that influence security in COM.
         /// </summary>
         [global::JetBrains.Annotations.NotNull]
-        BriviNex.BaseLib.Runtime.InteropServices.ComTypes.ComSecurityParameters  SecurityParameters
+        BriviNex.BaseLib.Runtime.InteropServices.ComSecurityParameters  SecurityParameters
         {
             // SecurityParameters is also never null, and reading it never throws.
             [System.ComponentModel.Description("Contains parameters that influence security in COM.")]

@@ -118,6 +118,6 @@ namespace BriviNex.BaseLib.Runtime.InteropServices.ComTypes
         [System.ComponentModel.Description("Overrides these COM instantiation parameters by other parameters. Modifies these COM instantiation parameters.")]
         [BriviNex.BaseLib.Annotations.ThrowsAttribute(typeof(System.ArgumentNullException))]
         [BriviNex.BaseLib.Annotations.ThrowsAttribute(typeof(System.InvalidCastException))]
-        BriviNex.BaseLib.Runtime.InteropServices.ComTypes.ComInstantiationParameters  OverrideBy([global::JetBrains.Annotations.NotNull] object  other);
+        BriviNex.BaseLib.Runtime.InteropServices.ComInstantiationParameters  OverrideBy([global::JetBrains.Annotations.NotNull] object  other);
     }
 }

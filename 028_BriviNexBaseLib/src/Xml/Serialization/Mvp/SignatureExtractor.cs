@@ -51,6 +51,21 @@ namespace BriviNex.BaseLib.Xml.Serialization.Mvp
         /// </summary>
         /// <param name="overrides">The overrides.</param>
         /// <returns>The signature.</returns>
+        /// <summary>
+        /// Gets the signature of an array of extra types: their assembly-qualified names in sorted order
+        /// (the order of the extra types does not change the serializer), or null for a null array.
+        /// </summary>
+        [CanBeNull]
+        public static string GetTypeArraySignature([CanBeNull, ItemNotNull] System.Type[] types)
+        {
+            if (types == null)
+                return null;
+            var stringSorter = new StringSorter();
+            foreach (System.Type type in types)
+                stringSorter.AddString(type.AssemblyQualifiedName ?? type.FullName ?? type.Name);
+            return string.Join("::", stringSorter.GetOrderedArray());
+        }
+
         [CanBeNull]
         public static string GetOverridesSignature([CanBeNull] XmlAttributeOverrides overrides)
         {

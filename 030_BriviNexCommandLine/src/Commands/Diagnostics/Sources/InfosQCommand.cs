@@ -111,9 +111,9 @@ namespace BriviNex.CommandLine.Commands.Diagnostics.Sources
         /// </value>
         private CommandOption SwitchValueCommandOption { get; set; }
 
-        private System.Collections.Generic.List<string> _containsList = new();
-        private System.Collections.Generic.List<string> _matchList = new();
-        private System.Collections.Generic.List<string> _switchValueList = new();
+        private global::System.Collections.Generic.List<string> _containsList = new();
+        private global::System.Collections.Generic.List<string> _matchList = new();
+        private global::System.Collections.Generic.List<string> _switchValueList = new();
 
         /// <summary>
         /// Shows the infos.

@@ -88,8 +88,8 @@ namespace BriviNex.CommandLine.Commands.Diagnostics.Switches
         /// </value>
         private CommandOption ContainsCommandOption { get; set; }
 
-        private System.Collections.Generic.List<string> _containsList = new();
-        private System.Collections.Generic.List<string> _matchList = new();
+        private global::System.Collections.Generic.List<string> _containsList = new();
+        private global::System.Collections.Generic.List<string> _matchList = new();
 
         /// <summary>
         /// Gets or sets the match command option.

@@ -172,12 +172,12 @@ namespace BriviNex.CommandLine.Commands.Diagnostics.Switches
         }
 
         private bool _multiple;
-        private System.Collections.Generic.List<string> _containsList = new();
-        private System.Collections.Generic.List<string> _matchList = new();
+        private global::System.Collections.Generic.List<string> _containsList = new();
+        private global::System.Collections.Generic.List<string> _matchList = new();
         private string _switchName = "";
         private string _switchValue = "";
-        private System.Collections.Generic.List<string> _typeNameList = new();
-        private System.Collections.Generic.List<string> _valueList = new();
+        private global::System.Collections.Generic.List<string> _typeNameList = new();
+        private global::System.Collections.Generic.List<string> _valueList = new();
 
         /// <summary>
         /// Sets the value.

@@ -17,7 +17,7 @@ namespace BriviNex.CommandLine.Commands.Diagnostics.Trace
         /// shares the parent's ServiceProvider and takes zero arguments.
         /// </summary>
         protected TraceCommand(CommandLineApplication application, CommonCommandBase parentCommand)
-            : base(application.PassThroughNonNull(nameof(application)), parentCommand, parentCommand.PassThroughNonNull(nameof(parentCommand)).ServiceProvider, arguments: 0)
+            : base(application.PassThroughNonNull(nameof(application)), parentCommand, parentCommand.PassThroughNonNull(nameof(parentCommand)).ServiceProvider, interactiveUsage: 0)
         {
             application.Description = "Collect, store, route and analyze tracing messages";
         }

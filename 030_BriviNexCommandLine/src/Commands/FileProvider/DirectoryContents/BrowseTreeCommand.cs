@@ -41,7 +41,7 @@ namespace BriviNex.CommandLine.Commands.FileProvider.DirectoryContents
 
         protected override bool ExecuteCommand()
         {
-            BrowseTree(ParentCommand.Target, _includeFiles);
+            BrowseTree(((TargetObjectCommand<FileSystemNodeTreePosition>)ParentCommand).Target, _includeFiles);
             return true; // Success
         }
 

@@ -41,7 +41,7 @@ namespace BriviNex.CommandLine.Commands.FileProvider.DirectoryContents
 
         protected override bool ExecuteCommand()
         {
-            Clear(ParentCommand.Target);
+            Clear(((TargetObjectCommand<FileSystemNodeTreePosition>)ParentCommand).Target);
             return true; // Success
         }
 

@@ -34,7 +34,7 @@ namespace BriviNex.CommandLine.Commands.FileProvider.DirectoryContents
 
         protected override bool ExecuteCommand()
         {
-            Create(ParentCommand.Target);
+            Create(((TargetObjectCommand<FileSystemNodeTreePosition>)ParentCommand).Target);
             return true; // Success
         }
 

@@ -37,7 +37,7 @@ namespace BriviNex.CommandLine.Commands.FileProvider.DirectoryContents
 
         protected override bool ExecuteCommand()
         {
-            CreateSubdirectory(ParentCommand.Target, _path);
+            CreateSubdirectory(((TargetObjectCommand<FileSystemNodeTreePosition>)ParentCommand).Target, _path);
             return true; // Success
         }
 

@@ -41,7 +41,7 @@ namespace BriviNex.CommandLine.Commands.FileProvider.DirectoryContents
 
         protected override bool ExecuteCommand()
         {
-            Delete(ParentCommand.Target, _recursive);
+            Delete(((TargetObjectCommand<FileSystemNodeTreePosition>)ParentCommand).Target, _recursive);
             return true; // Success
         }
 

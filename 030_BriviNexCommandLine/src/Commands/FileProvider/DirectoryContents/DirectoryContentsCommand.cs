@@ -1,7 +1,6 @@
 using McMaster.Extensions.CommandLineUtils;
 using Microsoft.Extensions.FileProviders;
 using BriviNex.BaseLib.Diagnostics;
-using BriviNex.BaseLib.Exceptions;
 using BriviNex.BaseLib.Extensions;
 using BriviNex.BaseLib.Extensions.FileProviders;
 using BriviNex.BaseLib.Extensions.FileProviders.Internal;
@@ -116,7 +115,7 @@ namespace BriviNex.CommandLine.Commands.FileProvider.DirectoryContents
             if (result is null)
                 return null;
 
-            return System.Linq.Enumerable.Concat(result, new[] { "", ", writable: ",
+            return global::System.Linq.Enumerable.Concat(result, new[] { "", ", writable: ",
                 (Target.DirectoryContents is IWritableDirectoryContents).ToYesOrNoString(), ", path: ", Target.FullPath });
         }
 

@@ -35,7 +35,7 @@ namespace BriviNex.CommandLine.Commands.FileProvider.DirectoryContents
         }
         protected override bool ExecuteCommand()
         {
-            FileInfosQuery(ParentCommand.Target);
+            FileInfosQuery(((TargetObjectCommand<FileSystemNodeTreePosition>)ParentCommand).Target);
             return true; // Success
         }
 

@@ -63,7 +63,7 @@ internal class CopyToCommand : ActionCommand
 
         // TryIO reports the copy and its outcome; whether an existing destination is replaced
         // depends on --overwrite.
-        TryIO("Copying file to: ", destinationFilePathAndName, " , overwrite: ", overwrite.ToYesOrNoString(), "...",
+        TryIO(new[] { "Copying file to: ", destinationFilePathAndName, " , overwrite: ", overwrite.ToYesOrNoString(), "..." },
             () => { writableFileInfo.CopyTo(destinationFilePathAndName, overwrite); });
     }
 

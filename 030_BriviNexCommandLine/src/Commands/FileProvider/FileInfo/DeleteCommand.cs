@@ -55,7 +55,7 @@ internal class DeleteCommand : ActionCommand
 
         // Delete receives the inverse of weak: with --weak, true becomes false, so a missing file
         // is tolerated instead of required.
-        TryIO("Deleting file, weak: ", weak.ToYesOrNoString(), "...",
+        TryIO(new[] { "Deleting file, weak: ", weak.ToYesOrNoString(), "..." },
             () => { writableFileInfo.Delete(!weak); });
     }
 

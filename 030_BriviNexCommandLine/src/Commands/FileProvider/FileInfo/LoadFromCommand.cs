@@ -59,7 +59,7 @@ internal class LoadFromCommand : ActionCommand
         var bytesLoaded = -1L;
 
         // When TryIO returns false, no "Bytes loaded" result is set.
-        if (!TryIO("Loading file from: ", sourceOSFilePath, " ...",
+        if (!TryIO(new[] { "Loading file from: ", sourceOSFilePath, " ..." },
             () => { bytesLoaded = writableFileInfo.LoadFromOSFile(sourceOSFilePath, _copyBufferSize); }))
             return;
 

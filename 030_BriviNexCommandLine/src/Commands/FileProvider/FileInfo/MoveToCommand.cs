@@ -57,7 +57,7 @@ internal class MoveToCommand : ActionCommand
         }
 
         // Whether an existing destination is replaced depends on --overwrite.
-        TryIO("Moving file to: ", destinationFilePathAndName, " , overwrite: ", overwrite.ToYesOrNoString(), "...",
+        TryIO(new[] { "Moving file to: ", destinationFilePathAndName, " , overwrite: ", overwrite.ToYesOrNoString(), "..." },
             () => { writableFileInfo.MoveTo(destinationFilePathAndName, overwrite); });
     }
 

@@ -36,7 +36,7 @@ namespace BriviNex.CommandLine.Commands.FileProvider.FileInfo
 
         protected override bool ExecuteCommand()
         {
-            Rename(ParentCommand.Target, _newFileName);
+            Rename(((TargetObjectCommand<FileSystemNodeTreePosition>)ParentCommand).Target, _newFileName);
             return true; // Success
         }
 

@@ -40,7 +40,7 @@ namespace BriviNex.CommandLine.Commands.FileProvider.FileInfo
 
         protected override bool ExecuteCommand()
         {
-            SaveTo(ParentCommand.Target, _destinationOSFilePath);
+            SaveTo(((TargetObjectCommand<FileSystemNodeTreePosition>)ParentCommand).Target, _destinationOSFilePath);
             return true; // Success
         }
 

@@ -12,8 +12,8 @@ namespace BriviNex.CommandLine.Commands.Plugins.Configuration
     {
         public ConfigurationCommand(CommandLineApplication application,
             Func<CommandBase, IConfigurationService> createTargetFunction, CommandBase parentCommand)
-            : base(application.Check().PassThroughNonNull(nameof(application)),
-                createTargetFunction.Check().PassThroughNonNull(nameof(createTargetFunction)), parentCommand,
+            : base(Check.PassThroughNonNull(application, nameof(application)),
+                Check.PassThroughNonNull(createTargetFunction, nameof(createTargetFunction)), parentCommand,
                 null, 0)
         {
             application.Description = "Inspect and modify the configuration";

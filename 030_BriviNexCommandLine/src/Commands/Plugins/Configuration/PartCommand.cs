@@ -16,7 +16,7 @@ namespace BriviNex.CommandLine.Commands.Plugins.Configuration
 
 
         public PartCommand(CommandLineApplication application, CommandBase parentCommand)
-            : base(application.Check().PassThroughNonNull(nameof(application)), parentCommand,
+            : base(Check.PassThroughNonNull(application, nameof(application)), parentCommand,
                 parentCommand.PassThroughNonNull(nameof(parentCommand)).ServiceProvider)
         {
             application.Description = "Access the specified configuration part";

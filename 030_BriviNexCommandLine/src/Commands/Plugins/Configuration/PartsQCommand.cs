@@ -1,7 +1,6 @@
 using System;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Configuration.Abstract;
-using BriviNex.BaseLib.ObjectDumping.Extensions;
 using McMaster.Extensions.CommandLineUtils;
 using System.Collections.Generic;
 using System.Linq;

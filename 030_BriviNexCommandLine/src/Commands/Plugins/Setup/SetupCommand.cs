@@ -18,7 +18,7 @@ namespace BriviNex.CommandLine.Commands.Plugins.Setup
 
 
         public SetupCommand(CommandLineApplication application, CommandBase parentCommand)
-            : base(application.Check().PassThroughNonNull(nameof(application)), parentCommand,
+            : base(Check.PassThroughNonNull(application, nameof(application)), parentCommand,
                 parentCommand.PassThroughNonNull(nameof(parentCommand)).ServiceProvider)
         {
             application.Description = "Access the specified plugin setup";

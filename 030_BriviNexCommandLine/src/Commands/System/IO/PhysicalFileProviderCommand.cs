@@ -20,7 +20,7 @@ namespace BriviNex.CommandLine.Commands.System.IO
 
 
         public PhysicalFileProviderCommand(CommandLineApplication application, CommandBase parentCommand)
-            : base(application.Check().PassThroughNonNull(nameof(application)), parentCommand,
+            : base(Check.PassThroughNonNull(application, nameof(application)), parentCommand,
                 parentCommand.PassThroughNonNull(nameof(parentCommand)).ServiceProvider)
         {
             application.Description = "File provider for on-disk file system";
@@ -43,8 +43,8 @@ namespace BriviNex.CommandLine.Commands.System.IO
             {
                 try
                 {
-                    IFileProviderEx fileProvider = new PhysicalWritableFileProvider(_root);
-                    return new FileSystemNodeTreePosition(fileProvider: fileProvider);
+                    IFileProvider2 fileProvider = new PhysicalWritableFileProvider(_root);
+                    return new FileSystemNodeTreePosition(null, null, fileProvider);
                 }
                 catch (Exception exception)
                 {

@@ -1,12 +1,6 @@
 using System.Net.NetworkInformation;
 using McMaster.Extensions.CommandLineUtils;
 using BriviNex.BaseLib.Diagnostics;
-using BriviNex.BaseLib.Operations;
-using BriviNex.BaseLib.Utilities.Execution;
-using BriviNex.CommandLine.CommandLine;
-using BriviNex.CommandLine.CommandLine2;
-using BriviNex.CommandLine.CommandLine2.Impl;
-using BriviNex.CommandLine.Properties;
 
 namespace BriviNex.CommandLine.Commands.System1.NetworkInformation
 {
@@ -20,7 +14,7 @@ namespace BriviNex.CommandLine.Commands.System1.NetworkInformation
         /// Initializes a new instance of the <see cref="ListInterfacesCommand"/> class.
         /// </summary>
         ///
-        public ListInterfacesCommand([IsNotNull] CommandLineApplication application, CommandBase parentCommand)
+        public ListInterfacesCommand(CommandLineApplication application, CommandBase parentCommand)
             : base(Always.PassThroughNonNull(application), parentCommand, null, null)
         {
             application.Description = "Show information that describes all network interfaces on the local computer";
@@ -29,7 +23,7 @@ namespace BriviNex.CommandLine.Commands.System1.NetworkInformation
         /// <summary>
         /// Registers "listInterfaces", with the alias "li", under the given parent.
         /// </summary>
-        public static void AddToParent([IsNotNull] CommandBase parentCommand)
+        public static void AddToParent(CommandBase parentCommand)
         {
             Always.RequiresNotNull(parentCommand, nameof(parentCommand));
             parentCommand.AddCommand("listInterfaces|li",

@@ -1,10 +1,6 @@
 using McMaster.Extensions.CommandLineUtils;
 using BriviNex.BaseLib.Diagnostics;
-using BriviNex.BaseLib.Utilities.Execution;
-using BriviNex.CommandLine.CommandLine;
-using BriviNex.CommandLine.CommandLine2;
-using BriviNex.CommandLine.CommandLine2.Impl;
-using BriviNex.CommandLine.Properties;
+using BriviNex.CommandLine.Commands.System.NetworkInformation;
 
 namespace BriviNex.CommandLine.Commands.System1.NetworkInformation
 {
@@ -18,7 +14,7 @@ namespace BriviNex.CommandLine.Commands.System1.NetworkInformation
         /// Initializes a new instance of the <see cref="NetworkInformationCommand"/> class.
         /// </summary>
         ///
-        public NetworkInformationCommand([IsNotNull] CommandLineApplication application, CommandBase parentCommand)
+        public NetworkInformationCommand(CommandLineApplication application, CommandBase parentCommand)
             : base(Always.PassThroughNonNull(application), parentCommand, Always.PassThroughNonNull(parentCommand).ServiceProvider,
                 null, 0)
         {
@@ -28,7 +24,7 @@ namespace BriviNex.CommandLine.Commands.System1.NetworkInformation
         /// <summary>
         /// Registers "networkInformation", with the alias "ni", under the given parent.
         /// </summary>
-        public static void AddToParent([IsNotNull] CommandBase parentCommand)
+        public static void AddToParent(CommandBase parentCommand)
         {
             parentCommand.AddCommand("networkInformation|ni",
                 (CommandLineApplication app) => { var _ = new NetworkInformationCommand(app, parentCommand); }

@@ -1,10 +1,5 @@
 using McMaster.Extensions.CommandLineUtils;
 using BriviNex.BaseLib.Diagnostics;
-using BriviNex.BaseLib.Utilities.Execution;
-using BriviNex.CommandLine.CommandLine;
-using BriviNex.CommandLine.CommandLine2;
-using BriviNex.CommandLine.CommandLine2.Impl;
-using BriviNex.CommandLine.Properties;
 
 namespace BriviNex.CommandLine.Commands.System1.TcpClient
 {
@@ -18,7 +13,7 @@ namespace BriviNex.CommandLine.Commands.System1.TcpClient
         /// Initializes a new instance of the <see cref="TcpClientCommand"/> class.
         /// </summary>
         ///
-        public TcpClientCommand([IsNotNull] CommandLineApplication application, CommandBase parentCommand)
+        public TcpClientCommand(CommandLineApplication application, CommandBase parentCommand)
             : base(Always.PassThroughNonNull(application), parentCommand, Always.PassThroughNonNull(parentCommand).ServiceProvider,
                 null, 0)
         {
@@ -28,7 +23,7 @@ namespace BriviNex.CommandLine.Commands.System1.TcpClient
         /// <summary>
         /// Registers "tcpClient", with the alias "tc", under the given parent.
         /// </summary>
-        public static void AddToParent([IsNotNull] CommandBase parentCommand)
+        public static void AddToParent(CommandBase parentCommand)
         {
             parentCommand.AddCommand("tcpClient|tc",
                 (CommandLineApplication app) => { var _ = new TcpClientCommand(app, parentCommand); }

@@ -3,7 +3,6 @@ using System.Runtime.InteropServices;
 using System.Security.Cryptography.X509Certificates;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Diagnostics;
-using BriviNex.BaseLib.Linq;
 using BriviNex.BaseLib.Security.Cryptography.PkiCertificates;
 using BriviNex.BaseLib.Security.Cryptography.Utilities;
 using BriviNex.BaseLib.Security.Cryptography.X509Certificates;

@@ -1,0 +1,44 @@
+using System.Collections;
+using BriviNex.BaseLib.Collections.Specialized.ComTypes;
+
+namespace BriviNex.BaseLib.Collections.Specialized;
+
+/// <summary>
+/// A dictionary of arbitrary objects, keyed by a string.
+/// </summary>
+[Serializable]
+[CLSCompliant(true)]
+[ComVisible(true)]
+[Guid("5D2E8A17-9C4B-4F3E-B6A0-1E7C3D9F2A48")]
+[ClassInterface(ClassInterfaceType.None)]
+[ComDefaultInterface(typeof(_StringObjectDictionary))]
+[Description("A dictionary of arbitrary objects, keyed by a string.")]
+[ElementsCanBeNull]
+public class StringObjectDictionary : Dictionary<string, object>, _StringObjectDictionary
+{
+	/// <summary>
+	/// Initializes a new, empty instance.
+	/// </summary>
+	public StringObjectDictionary()
+	{
+	}
+
+	/// <summary>
+	/// Initializes a new instance that contains the elements copied from the specified dictionary.
+	/// </summary>
+	/// <param name="dictionary">The dictionary whose elements are copied.</param>
+	public StringObjectDictionary([NotNull, ElementsCanBeNull] IDictionary<string, object> dictionary)
+		: base(dictionary ?? throw new ArgumentNullException(nameof(dictionary)))
+	{
+	}
+
+	/// <summary>
+	/// Initializes a new instance with serialized data.
+	/// </summary>
+	protected StringObjectDictionary([NotNull] SerializationInfo info, StreamingContext context)
+		: base(info, context)
+	{
+	}
+
+	IEnumerator _StringObjectDictionary.GetEnumerator() => GetEnumerator();
+}

@@ -1,0 +1,123 @@
+namespace BriviNex.BaseLib.IO.Extensions;
+
+/// <summary>
+/// Provides additional functionality for <see cref="Stream"/> objects.
+/// </summary>
+[ComVisible(false)]
+public static class StreamExtension
+{
+	/// <summary>
+	/// The buffer size used when none is specified.
+	/// </summary>
+	public const int DefaultBufferSize = 81920;
+
+	/// <summary>
+	/// Determines whether two streams have the same content, reading both from their current positions to their
+	/// ends.
+	/// </summary>
+	/// <param name="first">The first stream.</param>
+	/// <param name="second">The second stream.</param>
+	/// <returns><see langword="true"/> if the remaining bytes of the streams are equal.</returns>
+	public static bool BytesAreEqual([NotNull] this Stream first, [NotNull] Stream second)
+	{
+		Always.RequiresNotNull(first, nameof(first));
+		Always.RequiresNotNull(second, nameof(second));
+
+		var firstBuffer = new byte[DefaultBufferSize];
+		var secondBuffer = new byte[DefaultBufferSize];
+		while (true)
+		{
+			int firstCount = ReadFully(first, firstBuffer);
+			int secondCount = ReadFully(second, secondBuffer);
+			if (firstCount != secondCount)
+				return false;
+			if (firstCount == 0)
+				return true;
+			for (int i = 0; i < firstCount; i++)
+				if (firstBuffer[i] != secondBuffer[i])
+					return false;
+		}
+	}
+
+	/// <summary>
+	/// Copies the stream from its current position to its end into another stream, and returns the count of bytes
+	/// copied.
+	/// </summary>
+	/// <param name="source">The stream to copy from.</param>
+	/// <param name="destination">The stream to copy to.</param>
+	/// <param name="bufferSize">The size of the buffer used for copying.</param>
+	/// <returns>The count of bytes copied.</returns>
+	public static long CopyTo2([NotNull] this Stream source, [NotNull] Stream destination, int bufferSize)
+	{
+		Always.RequiresNotNull(source, nameof(source));
+		Always.RequiresNotNull(destination, nameof(destination));
+		Always.Requires<ArgumentOutOfRangeException>(bufferSize > 0, nameof(bufferSize));
+
+		var buffer = new byte[bufferSize];
+		long totalCount = 0;
+		int count;
+		while ((count = source.Read(buffer, 0, buffer.Length)) != 0)
+		{
+			destination.Write(buffer, 0, count);
+			totalCount += count;
+		}
+		return totalCount;
+	}
+
+	/// <summary>
+	/// Reads the stream from its current position to its end into a new array of bytes.
+	/// </summary>
+	[NotNull]
+	public static byte[] ReadToArrayOfBytes([NotNull] this Stream stream) =>
+		stream.ReadToArrayOfBytes(DefaultBufferSize);
+
+	/// <summary>
+	/// Reads the stream from its current position to its end into a new array of bytes, using a buffer of the
+	/// given size.
+	/// </summary>
+	[NotNull]
+	public static byte[] ReadToArrayOfBytes([NotNull] this Stream stream, int bufferSize)
+	{
+		Always.RequiresNotNull(stream, nameof(stream));
+		Always.Requires<ArgumentOutOfRangeException>(bufferSize > 0, nameof(bufferSize));
+
+		using var memoryStream = new MemoryStream();
+		stream.CopyTo2(memoryStream, bufferSize);
+		return memoryStream.ToArray();
+	}
+
+	/// <summary>
+	/// Copies the stream from its current position to its end into another stream, returning the exception
+	/// instead of throwing it.
+	/// </summary>
+	/// <returns>The exception, or <see langword="null"/> if no exception occurred.</returns>
+	[CanBeNull]
+	public static Exception? TryCopyTo([NotNull] this Stream source, [NotNull] Stream destination)
+	{
+		Always.RequiresNotNull(source, nameof(source));
+		Always.RequiresNotNull(destination, nameof(destination));
+
+		try
+		{
+			source.CopyTo(destination);
+			return null;
+		}
+		catch (Exception exception) when (exception is IOException || exception is NotSupportedException ||
+		                                  exception is ObjectDisposedException || exception is UnauthorizedAccessException)
+		{
+			return exception;
+		}
+	}
+
+	/// <summary>
+	/// Reads into the buffer until it is full or the stream ends, and returns the count of bytes read.
+	/// </summary>
+	private static int ReadFully([NotNull] Stream stream, [NotNull] byte[] buffer)
+	{
+		int totalCount = 0;
+		int count;
+		while (totalCount < buffer.Length && (count = stream.Read(buffer, totalCount, buffer.Length - totalCount)) != 0)
+			totalCount += count;
+		return totalCount;
+	}
+}

@@ -1,0 +1,87 @@
+using System;
+using System.IO;
+using McMaster.Extensions.CommandLineUtils;
+using BriviNex.BaseLib.Configuration.Abstract;
+using BriviNex.BaseLib.Console.Interaction;
+using BriviNex.BaseLib.Extensibility.Internal;
+using BriviNex.BaseLib.IO;
+using BriviNex.BaseLib.OperationModel;
+using BriviNex.BaseLib.OperationModel.Generic;
+using BriviNex.BaseLib.Security.Cryptography.PkiCertificates;
+using BriviNex.BaseLib.Security.Cryptography.PkiCertificates.Internal;
+using BriviNex.CommandLine.Commands;
+using BriviNex.CommandLine.Commands.Application;
+using BriviNex.CommandLine.Commands.PkiApplicationStoreGroup;
+using BriviNex.CommandLine.Commands.PkiStoreGroup;
+using BriviNex.CommandLine.Commands.Plugins;
+using BriviNex.CommandLine.Commands.StreamLoader;
+
+namespace BriviNex.CommandLine.Start;
+
+/// <summary>
+/// The root command of the start program: the common root commands, plus the command groups that no other
+/// command registers.
+/// </summary>
+internal class StartRootCommand : CommonRootCommand
+{
+    private readonly Lazy<PkiApplicationStoreGroup> _lazyApplicationStoreGroup;
+
+    private readonly Lazy<PluginManager> _lazyPluginManager = new(() => new PluginManager(new NoPluginResolveService())
+    {
+        ConfigurationService = { ConfigurationParts = new ConfigurationPartCollection { new ConsoleInteractionParameters() } },
+    });
+
+    private readonly StreamLoader<string> _textLoader = new(stream =>
+    {
+        using var reader = new StreamReader(stream);
+        return ValueResult.Success(reader.ReadToEnd());
+    });
+
+    /// <summary>
+    /// Creates the root command.
+    /// </summary>
+    /// <param name="application">The command line application.</param>
+    /// <param name="serviceProvider">The services the commands look up.</param>
+    /// <param name="pkiDirectory">The directory whose subdirectories hold the PKI stores.</param>
+    public StartRootCommand(CommandLineApplication application, IServiceProvider serviceProvider, string pkiDirectory)
+        : base(application, null, serviceProvider, null, 0)
+    {
+        _lazyApplicationStoreGroup = new(() => new PkiApplicationStoreGroup(
+            CreateCommunicationStoreGroup(Path.Combine(pkiDirectory, "Instance")),
+            CreateCommunicationStoreGroup(Path.Combine(pkiDirectory, "User")),
+            null));
+    }
+
+    /// <inheritdoc />
+    protected override void Reset(CommandBase parentCommand)
+    {
+        base.Reset(parentCommand);
+
+        // The targets are created when a command first uses them.
+        ApplicationCommand.AddToParent(this);
+        LicenseInfoProviderCommand.AddToParent(this);
+        PkiApplicationStoreGroupCommand.AddToParent(this, _ => _lazyApplicationStoreGroup.Value);
+        PkiStoreGroupCommand.AddToParent(this, _ => _lazyApplicationStoreGroup.Value.InstanceGroup);
+        PluginsCommand.AddToParent(this, _ => _lazyPluginManager.Value);
+        AddCommand("streamLoader|sl", application => new StreamLoaderCommand<string>(application, _ => _textLoader,
+            (chainedApplication, subCommand) => new TargetObjectCommand(chainedApplication,
+                _ => ((SubCommandBase<string>)subCommand).Value, subCommand, null, 0),
+            this));
+        SustainCommand.AddToParent(this);
+    }
+
+    private static IPkiCommunicationStoreGroup CreateCommunicationStoreGroup(string directory) =>
+        new PkiCommunicationStoreGroup(
+            new DirectoryPkiStore(Path.Combine(directory, "Own")),
+            new DirectoryPkiStore(Path.Combine(directory, "Trusted")),
+            new DirectoryPkiStore(Path.Combine(directory, "Issuer")),
+            new DirectoryPkiStore(Path.Combine(directory, "Rejected")));
+
+    /// <summary>
+    /// Resolves no plugins: the start program has none of its own.
+    /// </summary>
+    private class NoPluginResolveService : IPluginResolveService
+    {
+        public ValueResult<IPlugin> ResolvePlugin(string uriString) => null;
+    }
+}

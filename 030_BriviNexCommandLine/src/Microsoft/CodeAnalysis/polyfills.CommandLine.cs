@@ -1,0 +1,3 @@
+// The global usings that the BriviNex.CommandLine sources assume.
+
+global using BriviNex.BaseLib.Interaction.Extensions;

@@ -1,0 +1,20 @@
+using System;
+using System.Collections;
+using System.Runtime.InteropServices;
+using JetBrains.Annotations;
+using BriviNex.EasyOpc.AlarmsAndEvents;
+
+namespace BriviNex.EasyOpc.AlarmsAndEvents.ComTypes
+{
+    /// <summary>
+    /// COM interface of <c>AESubscriptionParameters</c>: the members that the class implements explicitly for COM clients.
+    /// </summary>
+    [ComVisible(true)]
+    [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
+    public interface _AESubscriptionParameters
+    {
+        string DisplayString { get; }
+        string StandardName { get; set; }
+        new Type GetType();
+    }
+}

@@ -1,0 +1,24 @@
+using System;
+using System.Collections;
+using System.Runtime.InteropServices;
+using JetBrains.Annotations;
+using BriviNex.BaseLib.Collections.ComTypes;
+
+namespace BriviNex.EasyOpc.ComTypes
+{
+    /// <summary>
+    /// COM interface of <c>ServerElementCollection</c>: the members that the class implements explicitly for COM clients.
+    /// </summary>
+    [ComVisible(true)]
+    [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
+    public interface _ServerElementCollection
+    {
+        IEnumerator GetEnumerator();
+        void Add(object item);
+        bool Contains(string key);
+        bool Remove(string key);
+        _ElasticVector ToList();
+        bool TryGetValue(string key, out object item);
+        new Type GetType();
+    }
+}

@@ -1,0 +1,25 @@
+using System;
+using System.Collections;
+using System.Runtime.InteropServices;
+using JetBrains.Annotations;
+using BriviNex.EasyOpc.DataAccess;
+using BriviNex.EasyOpc.DataAccess.Engine;
+using BriviNex.BaseLib;
+
+namespace BriviNex.EasyOpc.DataAccess.ComTypes
+{
+    /// <summary>
+    /// COM interface of <c>DAPropertyId</c>: the members that the class implements explicitly for COM clients.
+    /// </summary>
+    [ComVisible(true)]
+    [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
+    public interface _DAPropertyId
+    {
+        int NumericalValue { get; set; }
+        string DisplayString { get; }
+        string GetName(string serverClsidString);
+        Type GetPropertyType(string serverClsidString);
+        string StandardName { get; set; }
+        new Type GetType();
+    }
+}

@@ -1,0 +1,23 @@
+using System;
+using System.Collections;
+using System.Runtime.InteropServices;
+using JetBrains.Annotations;
+using BriviNex.EasyOpc.DataAccess;
+using BriviNex.EasyOpc.DataAccess.Engine;
+using BriviNex.BaseLib;
+
+namespace BriviNex.EasyOpc.DataAccess.ComTypes
+{
+    /// <summary>
+    /// COM interface of <c>DAVtq</c>: the members that the class implements explicitly for COM clients.
+    /// </summary>
+    [ComVisible(true)]
+    [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
+    public interface _DAVtq
+    {
+        string DisplayString { get; }
+        DateTime Timestamp { get; set; }
+        DateTime TimestampLocal { get; set; }
+        new Type GetType();
+    }
+}

@@ -1,0 +1,271 @@
+// Stand-in for the OPC UA .NET stack (not the real library): creation of self-signed application instance
+// certificates. The X.509 structure is written in DER here and signed with RSA (so it also works where
+// CertificateRequest is not available, as under Mono); the private key is attached to the certificate object.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
+using System.Text;
+
+namespace Opc.Ua
+{
+public interface ICertificateBuilder
+{
+    ICertificateBuilder SetLifeTime(ushort months);
+    ICertificateBuilder SetNotBefore(DateTime notBefore);
+    ICertificateBuilder SetNotAfter(DateTime notAfter);
+    ICertificateBuilder SetRSAKeySize(ushort keySize);
+    ICertificateBuilder SetHashAlgorithm(HashAlgorithmName hashAlgorithmName);
+    ICertificateBuilder SetSerialNumberLength(int length);
+    X509Certificate2 CreateForRSA();
+}
+
+public static class CertificateFactory
+{
+    public const ushort DefaultKeySize = 2048;
+    public const ushort DefaultLifeTime = 12;
+
+    public static ICertificateBuilder CreateCertificate(string subjectName) => new Builder(null, null, subjectName, null);
+    public static ICertificateBuilder CreateCertificate(string applicationUri, string applicationName, string subjectName, IList<string> domainNames)
+        => new Builder(applicationUri, applicationName, subjectName, domainNames);
+
+    /// <summary>Returns the certificate with the private key of another certificate carrying the same public key.</summary>
+    public static X509Certificate2 CreateCertificateWithPrivateKey(X509Certificate2 certificate, X509Certificate2 certificateWithPrivateKey)
+    {
+        if (!certificateWithPrivateKey.HasPrivateKey) throw new NotSupportedException("Need a certificate with a private key.");
+        var rsa = certificateWithPrivateKey.GetRSAPrivateKey() ?? throw new NotSupportedException("Only RSA keys are supported.");
+        return AttachPrivateKey(certificate, rsa);
+    }
+
+    /// <summary>Returns the certificate with an RSA private key read from PEM (PKCS#1 or unencrypted PKCS#8).</summary>
+    public static X509Certificate2 CreateCertificateWithPEMPrivateKey(X509Certificate2 certificate, byte[] pemDataBlob, char[] password = null)
+    {
+        var text = Encoding.ASCII.GetString(pemDataBlob ?? Array.Empty<byte>());
+        var parameters = Pem.ReadRsaPrivateKey(text);
+        var rsa = new RSACryptoServiceProvider();
+        rsa.ImportParameters(parameters);
+        return AttachPrivateKey(certificate, rsa);
+    }
+
+    internal static X509Certificate2 AttachPrivateKey(X509Certificate2 certificate, RSA rsa)
+    {
+        var parameters = rsa.ExportParameters(true);
+        var csp = new RSACryptoServiceProvider();
+        csp.ImportParameters(parameters);
+        var copy = new X509Certificate2(certificate.RawData);
+        copy.PrivateKey = csp;
+        // round-trip through PFX so the key stays with the certificate wherever it is used.
+        var pfx = copy.Export(X509ContentType.Pfx, string.Empty);
+        return new X509Certificate2(pfx, string.Empty, X509KeyStorageFlags.Exportable);
+    }
+
+    private sealed class Builder : ICertificateBuilder
+    {
+        private readonly string m_applicationUri;
+        private readonly string m_subjectName;
+        private readonly IList<string> m_domainNames;
+        private DateTime m_notBefore = DateTime.UtcNow.AddDays(-1).Date;
+        private DateTime? m_notAfter;
+        private ushort m_lifeTime = DefaultLifeTime;
+        private ushort m_keySize = DefaultKeySize;
+        private HashAlgorithmName m_hash = HashAlgorithmName.SHA256;
+        private int m_serialLength = 16;
+
+        public Builder(string applicationUri, string applicationName, string subjectName, IList<string> domainNames)
+        {
+            m_applicationUri = applicationUri;
+            m_domainNames = domainNames ?? new List<string>();
+            if (string.IsNullOrEmpty(subjectName)) subjectName = "CN=" + (applicationName ?? "UA Application");
+            else if (!subjectName.Contains("=")) subjectName = "CN=" + subjectName;
+            if (m_domainNames.Count > 0 && subjectName.IndexOf("DC=", StringComparison.OrdinalIgnoreCase) < 0) subjectName += ", DC=" + m_domainNames[0];
+            m_subjectName = subjectName;
+        }
+
+        public ICertificateBuilder SetLifeTime(ushort months) { m_lifeTime = months == 0 ? DefaultLifeTime : months; return this; }
+        public ICertificateBuilder SetNotBefore(DateTime notBefore) { m_notBefore = notBefore.ToUniversalTime(); return this; }
+        public ICertificateBuilder SetNotAfter(DateTime notAfter) { m_notAfter = notAfter.ToUniversalTime(); return this; }
+        public ICertificateBuilder SetRSAKeySize(ushort keySize) { m_keySize = keySize == 0 ? DefaultKeySize : keySize; return this; }
+        public ICertificateBuilder SetHashAlgorithm(HashAlgorithmName hashAlgorithmName) { m_hash = hashAlgorithmName; return this; }
+        public ICertificateBuilder SetSerialNumberLength(int length) { m_serialLength = Math.Max(1, Math.Min(20, length)); return this; }
+
+        public X509Certificate2 CreateForRSA()
+        {
+            using (var rsa = new RSACryptoServiceProvider(m_keySize))
+            {
+                var p = rsa.ExportParameters(false);
+                var serial = Nonce.CreateRandomNonceData((uint)m_serialLength);
+                serial[0] &= 0x7F;
+                var name = Der.Name(m_subjectName);
+                var sigAlg = Der.Seq(Der.Oid(m_hash == HashAlgorithmName.SHA1 ? "1.2.840.113549.1.1.5" : m_hash == HashAlgorithmName.SHA512 ? "1.2.840.113549.1.1.13"
+                    : m_hash == HashAlgorithmName.SHA384 ? "1.2.840.113549.1.1.12" : "1.2.840.113549.1.1.11"), Der.Null());
+                var publicKey = Der.Seq(Der.UInt(p.Modulus), Der.UInt(p.Exponent));
+                var spki = Der.Seq(Der.Seq(Der.Oid("1.2.840.113549.1.1.1"), Der.Null()), Der.BitString(publicKey, 0));
+                byte[] keyId;
+                using (var sha1 = SHA1.Create()) keyId = sha1.ComputeHash(publicKey);
+                var altNames = new List<byte[]>();
+                if (!string.IsNullOrEmpty(m_applicationUri)) altNames.Add(Der.Tagged(0x86, Encoding.ASCII.GetBytes(m_applicationUri)));
+                foreach (var d in m_domainNames.Where(d => !string.IsNullOrEmpty(d)))
+                {
+                    if (System.Net.IPAddress.TryParse(d, out var ip)) altNames.Add(Der.Tagged(0x87, ip.GetAddressBytes()));
+                    else altNames.Add(Der.Tagged(0x82, Encoding.ASCII.GetBytes(d)));
+                }
+                var extensions = new List<byte[]>
+                {
+                    Der.Extension("2.5.29.19", true, Der.Seq()),
+                    Der.Extension("2.5.29.15", true, Der.BitString(new byte[] { 0xF4 }, 2)),
+                    Der.Extension("2.5.29.37", false, Der.Seq(Der.Oid("1.3.6.1.5.5.7.3.1"), Der.Oid("1.3.6.1.5.5.7.3.2"))),
+                    Der.Extension("2.5.29.14", false, Der.OctetString(keyId)),
+                };
+                if (altNames.Count > 0) extensions.Add(Der.Extension("2.5.29.17", false, Der.Seq(altNames.ToArray())));
+                var notAfter = m_notAfter ?? m_notBefore.AddMonths(m_lifeTime);
+                var tbs = Der.Seq(
+                    Der.Tagged(0xA0, Der.Int(new byte[] { 2 })),
+                    Der.Int(serial),
+                    sigAlg,
+                    name,
+                    Der.Seq(Der.Time(m_notBefore), Der.Time(notAfter)),
+                    name,
+                    spki,
+                    Der.Tagged(0xA3, Der.Seq(extensions.ToArray())));
+                var signature = rsa.SignData(tbs, m_hash, RSASignaturePadding.Pkcs1);
+                var certificate = new X509Certificate2(Der.Seq(tbs, sigAlg, Der.BitString(signature, 0)));
+                return AttachPrivateKey(certificate, rsa);
+            }
+        }
+    }
+
+    /// <summary>Minimal DER writer for certificate structures.</summary>
+    private static class Der
+    {
+        public static byte[] Tagged(byte tag, byte[] content)
+        {
+            var ms = new MemoryStream();
+            ms.WriteByte(tag);
+            WriteLength(ms, content.Length);
+            ms.Write(content, 0, content.Length);
+            return ms.ToArray();
+        }
+        private static void WriteLength(Stream s, int length)
+        {
+            if (length < 0x80) { s.WriteByte((byte)length); return; }
+            var bytes = new List<byte>();
+            for (int l = length; l > 0; l >>= 8) bytes.Insert(0, (byte)(l & 0xFF));
+            s.WriteByte((byte)(0x80 | bytes.Count));
+            foreach (var b in bytes) s.WriteByte(b);
+        }
+        public static byte[] Seq(params byte[][] items) => Tagged(0x30, items.SelectMany(i => i).ToArray());
+        public static byte[] Set(params byte[][] items) => Tagged(0x31, items.SelectMany(i => i).ToArray());
+        public static byte[] Null() => new byte[] { 0x05, 0x00 };
+        public static byte[] Int(byte[] bigEndian) => Tagged(0x02, bigEndian);
+        public static byte[] UInt(byte[] bigEndian)
+        {
+            int i = 0;
+            while (i < bigEndian.Length - 1 && bigEndian[i] == 0) i++;
+            var trimmed = bigEndian.Skip(i).ToArray();
+            return Tagged(0x02, (trimmed[0] & 0x80) != 0 ? new byte[] { 0 }.Concat(trimmed).ToArray() : trimmed);
+        }
+        public static byte[] BitString(byte[] content, byte unusedBits) => Tagged(0x03, new[] { unusedBits }.Concat(content).ToArray());
+        public static byte[] OctetString(byte[] content) => Tagged(0x04, content);
+        public static byte[] Boolean(bool value) => new byte[] { 0x01, 0x01, value ? (byte)0xFF : (byte)0x00 };
+        public static byte[] Time(DateTime time)
+        {
+            time = time.ToUniversalTime();
+            return time.Year < 2050
+                ? Tagged(0x17, Encoding.ASCII.GetBytes(time.ToString("yyMMddHHmmss", CultureInfo.InvariantCulture) + "Z"))
+                : Tagged(0x18, Encoding.ASCII.GetBytes(time.ToString("yyyyMMddHHmmss", CultureInfo.InvariantCulture) + "Z"));
+        }
+        public static byte[] Oid(string oid)
+        {
+            var arcs = oid.Split('.').Select(a => ulong.Parse(a, CultureInfo.InvariantCulture)).ToArray();
+            var ms = new MemoryStream();
+            ms.WriteByte((byte)(arcs[0] * 40 + arcs[1]));
+            for (int i = 2; i < arcs.Length; i++)
+            {
+                var stack = new Stack<byte>();
+                var v = arcs[i];
+                stack.Push((byte)(v & 0x7F));
+                for (v >>= 7; v > 0; v >>= 7) stack.Push((byte)(0x80 | (v & 0x7F)));
+                while (stack.Count > 0) ms.WriteByte(stack.Pop());
+            }
+            return Tagged(0x06, ms.ToArray());
+        }
+        public static byte[] Extension(string oid, bool critical, byte[] value)
+            => critical ? Seq(Oid(oid), Boolean(true), OctetString(value)) : Seq(Oid(oid), OctetString(value));
+
+        /// <summary>A distinguished name "CN=a, O=b, DC=c" as an X.501 Name (in the order written).</summary>
+        public static byte[] Name(string subject)
+        {
+            var rdns = new List<byte[]>();
+            foreach (var part in subject.Split(',').Select(p => p.Trim()).Where(p => p.Contains("=")))
+            {
+                var key = part.Substring(0, part.IndexOf('=')).Trim().ToUpperInvariant();
+                var value = part.Substring(part.IndexOf('=') + 1).Trim().Trim('"');
+                string oid; byte tag = 0x0C;
+                switch (key)
+                {
+                    case "CN": oid = "2.5.4.3"; break;
+                    case "O": oid = "2.5.4.10"; break;
+                    case "OU": oid = "2.5.4.11"; break;
+                    case "C": oid = "2.5.4.6"; tag = 0x13; break;
+                    case "S": case "ST": oid = "2.5.4.8"; break;
+                    case "L": oid = "2.5.4.7"; break;
+                    case "DC": oid = "0.9.2342.19200300.100.1.25"; tag = 0x16; break;
+                    case "E": oid = "1.2.840.113549.1.9.1"; tag = 0x16; break;
+                    default: continue;
+                }
+                rdns.Add(Set(Seq(Oid(oid), Tagged(tag, Encoding.UTF8.GetBytes(value)))));
+            }
+            return Seq(rdns.ToArray());
+        }
+    }
+
+    /// <summary>Reads an RSA private key from PEM (PKCS#1 "RSA PRIVATE KEY" or PKCS#8 "PRIVATE KEY").</summary>
+    private static class Pem
+    {
+        public static RSAParameters ReadRsaPrivateKey(string pem)
+        {
+            bool pkcs8 = pem.Contains("-----BEGIN PRIVATE KEY-----");
+            bool pkcs1 = pem.Contains("-----BEGIN RSA PRIVATE KEY-----");
+            if (!pkcs8 && !pkcs1) throw new NotSupportedException("Only unencrypted PKCS#1 or PKCS#8 RSA private keys are supported.");
+            var label = pkcs8 ? "PRIVATE KEY" : "RSA PRIVATE KEY";
+            int start = pem.IndexOf("-----BEGIN " + label + "-----", StringComparison.Ordinal) + ("-----BEGIN " + label + "-----").Length;
+            int end = pem.IndexOf("-----END " + label + "-----", start, StringComparison.Ordinal);
+            var der = Convert.FromBase64String(pem.Substring(start, end - start).Replace("\r", "").Replace("\n", "").Trim());
+            int pos = 0;
+            if (pkcs8)
+            {
+                ReadHeader(der, ref pos, 0x30);
+                Skip(der, ref pos);                 // version
+                Skip(der, ref pos);                 // algorithm
+                ReadHeader(der, ref pos, 0x04);     // octet string with the PKCS#1 key
+            }
+            ReadHeader(der, ref pos, 0x30);
+            Skip(der, ref pos);                     // version
+            return new RSAParameters
+            {
+                Modulus = ReadInt(der, ref pos), Exponent = ReadInt(der, ref pos), D = ReadInt(der, ref pos), P = ReadInt(der, ref pos), Q = ReadInt(der, ref pos),
+                DP = ReadInt(der, ref pos), DQ = ReadInt(der, ref pos), InverseQ = ReadInt(der, ref pos)
+            };
+        }
+        private static int ReadHeader(byte[] d, ref int pos, byte tag)
+        {
+            if (d[pos++] != tag) throw new CryptographicException("Unexpected DER tag.");
+            int len = d[pos++];
+            if (len >= 0x80) { int n = len & 0x7F; len = 0; for (int i = 0; i < n; i++) len = (len << 8) | d[pos++]; }
+            return len;
+        }
+        private static void Skip(byte[] d, ref int pos) { pos++; int len = d[pos++]; if (len >= 0x80) { int n = len & 0x7F; len = 0; for (int i = 0; i < n; i++) len = (len << 8) | d[pos++]; } pos += len; }
+        private static byte[] ReadInt(byte[] d, ref int pos)
+        {
+            int len = ReadHeader(d, ref pos, 0x02);
+            var v = new byte[len];
+            Array.Copy(d, pos, v, 0, len);
+            pos += len;
+            return v[0] == 0 && v.Length > 1 ? v.Skip(1).ToArray() : v;
+        }
+    }
+}
+}
