@@ -33,4 +33,15 @@ internal readonly struct ManagedMqttClientOpenResult
     /// The MQTT client, if any.
     /// </summary>
     public IManagedMqttClient? ManagedMqttClient { get; }
+
+    /// <summary>
+    /// Deconstructs the result into its parts.
+    /// </summary>
+    public void Deconstruct(out Exception connectException, out IManagedMqttClient? managedMqttClient,
+        out Func<MqttClientDisconnectedEventArgs, Task> disconnectedHandler)
+    {
+        connectException = ConnectException;
+        managedMqttClient = ManagedMqttClient;
+        disconnectedHandler = DisconnectedHandler;
+    }
 }

@@ -7,7 +7,6 @@ using BriviNex.MqttNet.ManagedServer;
 using System;
 using System.Diagnostics;
 using System.Threading.Tasks;
-using BriviNex.BaseLib.Diagnostics.Internal;
 using BriviNex.BaseLib.ComponentModel.Internal;
 using BriviNex.BaseLib.Extensions.Internal;
 

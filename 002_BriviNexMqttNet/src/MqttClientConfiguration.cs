@@ -1,6 +1,5 @@
 using MQTTnet.Client;
 using BriviNex.BaseLib;
-using BriviNex.BaseLib.Diagnostics.Internal;
 using BriviNex.BaseLib.Security.Internal;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Testing;

@@ -10,7 +10,6 @@ using System.Threading.Tasks;
 using MQTTnet.Extensions.ManagedClient;
 using MQTTnet.Packets;
 using MQTTnet.Server;
-using BriviNex.BaseLib.Diagnostics.Internal;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.MqttNet.ManagedServer;
 

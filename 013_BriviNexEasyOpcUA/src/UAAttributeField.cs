@@ -85,7 +85,7 @@ namespace BriviNex.EasyOpc.UA
         /// </summary>
         /// <param name="simpleAttributeOperand">The <see cref="UASimpleAttributeOperand">UASimpleAttributeOperand</see> object.</param>
         /// <returns>A <see cref="UAAttributeField">UAAttributeField</see> object.</returns>
-        [return: CanBeNull]
+        [CanBeNull]
         [ContractAnnotation("null => null; notnull => notnull")]
         // ReSharper disable once UnusedMember.Global
         public static implicit operator UAAttributeField([CanBeNull] UASimpleAttributeOperand simpleAttributeOperand)
@@ -98,7 +98,7 @@ namespace BriviNex.EasyOpc.UA
         /// </summary>
         /// <param name="simpleAttributeOperand">The <see cref="UASimpleAttributeOperand">UASimpleAttributeOperand</see> object.</param>
         /// <returns>A <see cref="UAAttributeField">UAAttributeField</see> object.</returns>
-        [return: CanBeNull]
+        [CanBeNull]
         [ContractAnnotation("null => null; notnull => notnull")]
         public static UAAttributeField FromUASimpleAttributeOperand([CanBeNull] UASimpleAttributeOperand simpleAttributeOperand)
         {

@@ -39,6 +39,7 @@ using ArgumentException = System.ArgumentException;
 using ArgumentNullException = System.ArgumentNullException;
 using ArgumentOutOfRangeException = System.ArgumentOutOfRangeException;
 using SuppressMessageAttribute = System.Diagnostics.CodeAnalysis.SuppressMessageAttribute;
+using BriviNex.BaseLib.ComponentModel;
 
 namespace BriviNex.EasyOpc.UA
 {

@@ -11,17 +11,17 @@ using JetBrains.Annotations;
 
 using BriviNex.BaseLib;
 using BriviNex.BaseLib.Annotations;
-using BriviNex.BaseLib.Arrays;
+//@@BADUSING using BriviNex.BaseLib.Arrays;
 using BriviNex.BaseLib.Collections.Generic;
 using BriviNex.BaseLib.Collections.Generic.Internal;
 using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
 using BriviNex.BaseLib.ComponentModel;
 using BriviNex.BaseLib.ComponentModel.Internal;
-using BriviNex.BaseLib.ComponentModel.PropertyGridExtension;
+//@@BADUSING using BriviNex.BaseLib.ComponentModel.PropertyGridExtension;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Internal;
 using BriviNex.BaseLib.Testing;
-using BriviNex.BaseLib.TypeConverters;
+//@@BADUSING using BriviNex.BaseLib.TypeConverters;
 using BriviNex.EasyOpc.UA.ComTypes;
 
 namespace BriviNex.EasyOpc.UA

@@ -62,7 +62,7 @@ namespace BriviNex.EasyOpc.UA
         /// </summary>
         /// <param name="eventFilterBuilder">The <see cref="UAEventFilterBuilder">UAEventFilterBuilder</see> object.</param>
         /// <returns>A <see cref="UAEventFilter">UAEventFilter</see> object.</returns>
-        [return: CanBeNull]
+        [CanBeNull]
         [ContractAnnotation("null => null; notnull => notnull")]
         // ReSharper disable once UnusedMember.Global
         public static implicit operator UAEventFilter([CanBeNull] UAEventFilterBuilder eventFilterBuilder)
@@ -77,7 +77,7 @@ namespace BriviNex.EasyOpc.UA
         /// </summary>
         /// <param name="eventFilterBuilder">The <see cref="UAEventFilterBuilder">UAEventFilterBuilder</see> object.</param>
         /// <returns>A <see cref="UAEventFilter">UAEventFilter</see> object.</returns>
-        [return: CanBeNull]
+        [CanBeNull]
         [ContractAnnotation("null => null; notnull => notnull")]
         public static UAEventFilter ToUAEventFilter([CanBeNull] UAEventFilterBuilder eventFilterBuilder)
         {

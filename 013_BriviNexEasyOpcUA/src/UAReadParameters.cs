@@ -372,7 +372,7 @@ public class UAReadParameters : Parameters, BriviNex.EasyOpc.UA.ComTypes._UARead
     /// </summary>
     /// <param name="maximumAge">The <see cref="MaximumAge"/>.</param>
     /// <returns>The constructed object.</returns>
-    [return: NotNull]
+    [NotNull]
     public static implicit operator UAReadParameters(double maximumAge)
     {
         // Validates before FromDouble, which validates again; an out-of-range double throws from
@@ -387,7 +387,7 @@ public class UAReadParameters : Parameters, BriviNex.EasyOpc.UA.ComTypes._UARead
     /// </summary>
     /// <param name="encodingName">The <see cref="EncodingName"/>.</param>
     /// <returns>The constructed object.</returns>
-    [return: NotNull]
+    [NotNull]
     public static implicit operator UAReadParameters([NotNull] UAQualifiedName encodingName)
     {
         Always.RequiresNotNull(encodingName, nameof(encodingName));

@@ -8,6 +8,7 @@ using BriviNex.BaseLib.Collections.Generic;
 using BriviNex.BaseLib.Collections.Generic.Extensions;
 
 using BriviNex.BaseLib.Testing;
+using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
 
 namespace BriviNex.BaseLib
 {
@@ -169,7 +170,7 @@ where TObject : class
             ObjectEntry objectEntry;
             // Creation happens only on a miss, which makes the first request for a selector the
             // one that pays for construction.
-            if (!_objectEntryDictionary.TryGetValueWithContract(selector, out objectEntry))
+            if (!_objectEntryDictionary.TryGetValueWithCheck(selector, out objectEntry))
             {
                 TObject anObject = CreateObject(selector);
                 objectEntry = new ObjectEntry(anObject);

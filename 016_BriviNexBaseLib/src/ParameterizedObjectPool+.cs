@@ -10,6 +10,7 @@ using System.Diagnostics.Contracts;
 using BriviNex.BaseLib.Collections.Generic.Extensions;
 
 using BriviNex.BaseLib.Testing;
+using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
 
 namespace BriviNex.BaseLib
 {
@@ -29,6 +30,11 @@ namespace BriviNex.BaseLib
 		[SuppressMessage("ReSharper", "AutoPropertyCanBeMadeGetOnly.Local")]
 		private partial class ObjectEntry
 		{
+			public ObjectEntry([NotNull] TObject anObject)
+			{
+				Object = anObject;
+			}
+
 			[NotNull]
 			public TObject Object { get; private set; }
 
@@ -106,9 +112,9 @@ namespace BriviNex.BaseLib
 #endif
 			lock (_serialize)
 			{
-				if (!_objectEntryDictionary.TryGetValueWithContract(selector, out ObjectEntry objectEntry))
+				if (!_objectEntryDictionary.TryGetValueWithCheck(selector, out ObjectEntry objectEntry))
 				{
-					Contract.Assume(!_objectEntryDictionary.ContainsKeyWithContract(selector));
+					Contract.Assume(!_objectEntryDictionary.ContainsKeyWithCheck(selector));
 
 					TObject newInstance = CreateObject(selector);
 					Contract.Assume(newInstance != null);

@@ -16,6 +16,4 @@ using System.Security;
 [assembly: ComVisible(false)]
 [assembly: AssemblyVersion("5.50.405.1")]
 [assembly: AssemblyFileVersion("5.50.0405.001")]
-[assembly: AssemblyKeyFile("BriviNex.BaseLib.pfx")]
-[assembly: AssemblyKeyName("KEY_CONTAINER_PLACEHOLDER")]
 [assembly: SecurityTransparent]

@@ -19,6 +19,7 @@ using BriviNex.BaseLib.Security;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Xml;
 using BriviNex.BaseLib.Implementation;
+using BriviNex.BaseLib.Utilities.Internal;
 
 namespace BriviNex.BaseLib
 {
@@ -76,6 +77,33 @@ namespace BriviNex.BaseLib
             base(descriptorString)
         {
             ContractUtils.RequiresNotNull(descriptorString, "descriptorString");
+            Construct();
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="EndpointDescriptor"/>
+        /// class with the specified string and network security.
+        /// </summary>
+        /// <param name="descriptorString">
+        /// A string that identifies the endpoint. This is case sensitive.
+        /// </param>
+        /// <param name="networkSecurity">
+        /// The security settings used by this descriptor.
+        /// </param>
+        public EndpointDescriptor([NotNull] string descriptorString, [NotNull] NetworkSecurity networkSecurity) :
+            base(descriptorString)
+        {
+            ContractUtils.RequiresNotNull(descriptorString, "descriptorString");
+            Construct(networkSecurity);
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="EndpointDescriptor"/>
+        /// class with the default URL string and network security.
+        /// </summary>
+        public EndpointDescriptor()
+        {
+            Construct();
         }
 
         /// <summary>
@@ -107,6 +135,7 @@ namespace BriviNex.BaseLib
             base(resourceDescriptor)
         {
             ContractUtils.RequiresNotNull(resourceDescriptor, "resourceDescriptor");
+            Construct();
         }
 
         /// <summary>
@@ -131,6 +160,7 @@ namespace BriviNex.BaseLib
         {
             ContractUtils.RequiresNotNull(resourceDescriptor, "resourceDescriptor");
             ContractUtils.RequiresNotNull(networkSecurity, "networkSecurity");
+            Construct(networkSecurity);
         }
 
         /// <summary>
@@ -243,7 +273,7 @@ namespace BriviNex.BaseLib
             get
             {
                 ContractUtils.EnsuresNotNullResult<NetworkSecurity>();
-                return default(NetworkSecurity);
+                return new NetworkSecurity();
             }
         }
 
@@ -259,7 +289,7 @@ namespace BriviNex.BaseLib
             get
             {
                 ContractUtils.EnsuresNotNullResult<EndpointDescriptor>();
-                return default(EndpointDescriptor);
+                return new EndpointDescriptor();
             }
         }
 
@@ -282,6 +312,8 @@ namespace BriviNex.BaseLib
             base(info, context)
         {
             ContractUtils.RequiresNotNull(info, "info");
+            // The same key as in GetObjectData.
+            Construct((NetworkSecurity)info.GetValue("NetworkSecurity", typeof(NetworkSecurity)) ?? DefaultNetworkSecurity);
         }
 
         #endregion
@@ -433,9 +465,9 @@ namespace BriviNex.BaseLib
             get
             {
                 ContractUtils.EnsuresNotNullResult<string>();
-                return default(string);
+                return UrlString;
             }
-            // The setter forwards to the base COM interface so both interfaces change one shared
+            // The setter forwardsto the base COM interface so both interfaces change one shared
             // value.
             set { ((_ResourceDescriptor)this).UrlString = value; }
         }
@@ -474,7 +506,7 @@ namespace BriviNex.BaseLib
         {
             ContractUtils.RequiresNotNull(other, "other");
 
-            return default(bool);
+            return base.Equals((ResourceDescriptor)other) && Equals(NetworkSecurity, other.NetworkSecurity);
         }
 
         /// <summary>
@@ -525,7 +557,7 @@ namespace BriviNex.BaseLib
             get
             {
                 ContractUtils.EnsuresNotNullResult<string>();
-                return default(string);
+                return ObjectUtilities.DataContractStaticNamespace<EndpointDescriptor>(this);
             }
         }
 
@@ -543,7 +575,7 @@ namespace BriviNex.BaseLib
         private EndpointDescriptor DeepClone()
         {
             ContractUtils.EnsuresNotNullResult<EndpointDescriptor>();
-            return default(EndpointDescriptor);
+            return new EndpointDescriptor(this);
         }
 
         /// <summary>
@@ -566,6 +598,7 @@ namespace BriviNex.BaseLib
         {
             // Rejects null, because the property is declared as never holding null.
             ContractUtils.RequiresNotNull(networkSecurity, "networkSecurity");
+            NetworkSecurity = networkSecurity;
         }
         #endregion
 

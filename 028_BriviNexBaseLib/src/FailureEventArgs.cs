@@ -33,6 +33,15 @@ public FailureEventArgs([NotNull] Exception exception)
     ContractUtils.RequiresNotNull(exception, nameof(exception));
 }
 
+/// <summary>
+/// Initializes a new instance of the <see cref="FailureEventArgs"/> class that is a copy of another instance.
+/// </summary>
+/// <param name="failureEventArgs">The instance to copy.</param>
+public FailureEventArgs([NotNull] FailureEventArgs failureEventArgs)
+    : base(Diagnostics.Always.PassThroughNonNull(failureEventArgs, nameof(failureEventArgs)).Exception)
+{
+}
+
 #endregion
 
 #region Public Properties
@@ -65,6 +74,40 @@ public override string ToString()
 {
     // No null fallback is needed, unlike the base ToString.
     return (Exception.ToString());
+}
+
+/// <summary>
+/// Creates a new object that is a copy of the current instance.
+/// </summary>
+[NotNull]
+public virtual object Clone()
+{
+    return new FailureEventArgs(this);
+}
+
+/// <summary>
+/// Determines whether the other object is of the same type and carries the same exception.
+/// </summary>
+public override bool Equals(object obj)
+{
+    if ((obj == null) || (obj.GetType() != GetType()))
+        return false;
+    return Equals((FailureEventArgs)obj);
+}
+
+/// <inheritdoc />
+public override int GetHashCode()
+{
+    return Exception.GetHashCode();
+}
+
+/// <summary>
+/// Determines whether the other instance carries the same exception.
+/// </summary>
+protected bool Equals([NotNull] FailureEventArgs other)
+{
+    ContractUtils.RequiresNotNull(other, nameof(other));
+    return Equals(Exception, other.Exception);
 }
 
 #endregion

@@ -17,6 +17,7 @@ using BriviNex.BaseLib.Collections.ObjectModel;
 using BriviNex.BaseLib.Collections.Portable;
 using BriviNex.BaseLib.Diagnostics.Contracts;
 using BriviNex.BaseLib.Xml;
+using BriviNex.BaseLib.Utilities.Internal;
 using ComTypes = BriviNex.BaseLib.ComTypes;
 
 namespace BriviNex.BaseLib
@@ -64,6 +65,7 @@ namespace BriviNex.BaseLib
             // An empty string, not null, means no original type is recorded; the invariant
             // requires this field to be non-null.
             _originalTypeName = "";
+            InitializeData();
             // This flag is set last, after the message and type name hold valid values.
             // Deserialization sets it again in OnDeserializedMethod.
             _constructed = true;
@@ -74,6 +76,25 @@ namespace BriviNex.BaseLib
         public NormalizedException([NotNull] Exception originalException)
         {
             ContractUtils.RequiresNotNull(originalException, "originalException");
+
+            _aMessage = originalException.Message ?? "";
+            _originalType = originalException.GetType();
+            _originalTypeName = _originalType.FullName ?? "";
+            Exception innerException = originalException.InnerException;
+            if (innerException != null)
+                _normalizedInnerException = innerException as NormalizedException ?? new NormalizedException(innerException);
+            HResult = originalException.HResult;
+            HelpLink = originalException.HelpLink;
+            Source = originalException.Source;
+            InitializeData();
+            // The user-defined data are kept; their normalized form holds their text.
+            foreach (DictionaryEntry entry in originalException.Data)
+            {
+                string key = entry.Key?.ToString();
+                if (key != null)
+                    _data[key] = entry.Value;
+            }
+            _constructed = true;
         }
 
         #endregion
@@ -100,6 +121,18 @@ namespace BriviNex.BaseLib
         protected NormalizedException([NotNull] SerializationInfo info, StreamingContext context)
         {
             ContractUtils.RequiresNotNull(info, "info");
+
+            // The same keys as in GetObjectData. The stack trace and target site cannot be restored.
+            _aMessage = info.GetString("Message") ?? "";
+            _normalizedInnerException = (NormalizedException)info.GetValue("NormalizedInnerException", typeof(NormalizedException));
+            InitializeData();
+            var normalizedData = (StringDictionary2)info.GetValue("NormalizedData", typeof(StringDictionary2));
+            if (normalizedData != null)
+                _normalizedData = normalizedData;
+            HResult = info.GetInt32("HResult");
+            HelpLink = info.GetString("HelpLink");
+            Source = info.GetString("Source");
+            _originalTypeName = info.GetString("OriginalTypeName") ?? "";
         }
 
         bool _constructed;
@@ -242,6 +275,31 @@ namespace BriviNex.BaseLib
         {
             ContractUtils.RequiresNotNull(sender, "sender");
             ContractUtils.RequiresNotNull(notifyCollectionChangedEventArgs, "notifyCollectionChangedEventArgs");
+
+            // The normalized data follow the data: each value is kept as its text.
+            if (_updatingData)
+                return;
+            _updatingData = true;
+            try
+            {
+                _normalizedData.Clear();
+                foreach (KeyValuePair<string, object> pair in _data)
+                    _normalizedData.Add(pair.Key, pair.Value?.ToString());
+            }
+            finally
+            {
+                _updatingData = false;
+            }
+        }
+
+        /// <summary>
+        /// Creates the empty data dictionaries, and makes the normalized data follow the data.
+        /// </summary>
+        private void InitializeData()
+        {
+            _data = new ObservableDictionary<string, object>();
+            _normalizedData = new StringDictionary2();
+            _data.CollectionChanged += DataOnCollectionChanged;
         }
 
         #region Serializable form and data
@@ -291,6 +349,25 @@ namespace BriviNex.BaseLib
         void RefreshData()
         {
             ContractUtils.RequiresNotNullState(_normalizedData, "_normalizedData != null");
+
+            // The data are rebuilt from their normalized (text) form, which is what is serialized.
+            if (_data == null)
+            {
+                StringDictionary2 normalizedData = _normalizedData;
+                InitializeData();
+                _normalizedData = normalizedData;
+            }
+            _updatingData = true;
+            try
+            {
+                _data.Clear();
+                foreach (DictionaryEntry entry in _normalizedData)
+                    _data[(string)entry.Key] = entry.Value;
+            }
+            finally
+            {
+                _updatingData = false;
+            }
         }
         #endregion Serializable form and data
 
@@ -298,7 +375,7 @@ namespace BriviNex.BaseLib
         // unreadable.
         [NotNull]
         string XmlNs
-        { get { ContractUtils.EnsuresNotNullResult<string>(); return XmlUtilities.XmlNsBriviNexAlarmAndCondition; } }
+        { get { ContractUtils.EnsuresNotNullResult<string>(); return ObjectUtilities.DataContractStaticNamespace<NormalizedException>(this); } }
 
         [SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "0")]
         [SuppressMessage("BriviNex.Contracts", "CX5100:ArgumentNotNullRequires")]
@@ -329,6 +406,8 @@ namespace BriviNex.BaseLib
                 
             // This closes the wrapper element opened by ReadStartElement.
             reader.ReadEndElement();
+            // The data follow the normalized data just read.
+            RefreshData();
         }
 
         string ComTypes._NormalizedException.DisplayString
@@ -358,6 +437,16 @@ namespace BriviNex.BaseLib
         {
             ContractUtils.RequiresNotNull(other, "other");
 
+            if ((Message != other.Message) || (_originalTypeName != other._originalTypeName) || (HResult != other.HResult) ||
+                (HelpLink != other.HelpLink) || (Source != other.Source) || (NormalizedInnerException != other.NormalizedInnerException))
+                return false;
+            if (NormalizedData.Count != other.NormalizedData.Count)
+                return false;
+            foreach (DictionaryEntry entry in NormalizedData)
+            {
+                if ((string)entry.Value != other.NormalizedData[(string)entry.Key])
+                    return false;
+            }
             return true;
         }
 

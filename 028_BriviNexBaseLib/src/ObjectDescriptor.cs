@@ -262,6 +262,8 @@ namespace BriviNex.BaseLib
         public ObjectDescriptor([NotNull] string machineName, Guid clsid)
         {
             ContractUtils.RequiresNotNull(machineName, "machineName");
+            MachineName = machineName;
+            Clsid = clsid;
         }
 
         /// <summary>
@@ -278,6 +280,8 @@ namespace BriviNex.BaseLib
         {
             ContractUtils.RequiresNotNull(machineName, "machineName");
             ContractUtils.RequiresNotNull(objectId, "objectId");
+            MachineName = machineName;
+            ObjectId = objectId;
         }
 
         /// <summary>
@@ -293,6 +297,7 @@ namespace BriviNex.BaseLib
         : base(descriptorString)
         {
             ContractUtils.RequiresNotNull(descriptorString, "descriptorString");
+            SyncSegmentsFromUri();
         }
 
         /// <summary>
@@ -319,6 +324,7 @@ namespace BriviNex.BaseLib
         {
             ContractUtils.RequiresNotNull(descriptorString, "descriptorString");
             ContractUtils.RequiresNotNull(networkSecurity, "networkSecurity");
+            SyncSegmentsFromUri();
         }
 
         /// <summary>
@@ -336,6 +342,7 @@ namespace BriviNex.BaseLib
             ContractUtils.RequiresNotNull(objectDescriptor, "objectDescriptor");
             Contract.Requires(objectDescriptor.MachineName != null);
             Contract.Requires(objectDescriptor.ServerClass != null);
+            SyncSegmentsFromUri();
         }
 
         #endregion
@@ -352,6 +359,7 @@ namespace BriviNex.BaseLib
             : base(info, context)
         {
             ContractUtils.RequiresNotNull(info, "info");
+            SyncSegmentsFromUri();
         }
 
         #endregion
@@ -518,7 +526,7 @@ namespace BriviNex.BaseLib
                     // A ".." with nothing left to remove would climb above the root, so it is
                     // rejected.
                     if (result.Count == 0)
-                        throw new ArgumentException(Resources.ExceptionObjectDescriptorPathMustBeAbsolute, "uri");
+                        throw new ArgumentException("The path of the object descriptor must be absolute.", "uri");
                     result.RemoveAt(result.Count - 1);
                 }
                 else
@@ -589,7 +597,7 @@ namespace BriviNex.BaseLib
         [DataMember(Name = "MachineName")]
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [NotNull]
-        private string _machineName;
+        private string _machineName = DefaultMachineName;
 
         /// <summary>
         /// <see cref="String">String</see> part of the complete GUID in the form of "{12345678-...}",

@@ -32,5 +32,35 @@ namespace BriviNex.BaseLib
         /// </summary>
         [Description("Positive sign.")]
         Positive = 1,
+
+        /// <summary>
+        /// Zero, i.e. no sign (the same as <see cref="None"/>).
+        /// </summary>
+        [Description("Zero, i.e. no sign.")]
+        Zero = None,
+
+        /// <summary>
+        /// Some sign, not (yet) determined.
+        /// </summary>
+        [Description("Some sign, not (yet) determined.")]
+        Some = 2,
+
+        /// <summary>
+        /// Positive sign (the same as <see cref="Positive"/>).
+        /// </summary>
+        [Description("Positive sign.")]
+        Plus = Positive,
+
+        /// <summary>
+        /// Negative sign (the same as <see cref="Negative"/>).
+        /// </summary>
+        [Description("Negative sign.")]
+        Minus = Negative,
+
+        /// <summary>
+        /// Sign not determined (the same as <see cref="Some"/>).
+        /// </summary>
+        [Description("Sign not determined.")]
+        Indeterminate = Some,
     }
 }

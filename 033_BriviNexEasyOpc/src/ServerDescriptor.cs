@@ -96,6 +96,11 @@ public class ServerDescriptor : ObjectDescriptor, _ServerDescriptor
     /// </summary>
     public const OpcTechnologies DefaultTechnology = OpcTechnologies.Com;
 
+    /// <summary>
+    /// All OPC technologies that OPC Alarms and Events servers are offered with (only COM).
+    /// </summary>
+    public const OpcTechnologies AllAlarmAndEventsTechnologies = OpcTechnologies.Com;
+
     #endregion
 
     #region Public constructors

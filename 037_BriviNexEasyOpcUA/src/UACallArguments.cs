@@ -5,6 +5,9 @@ using System.Globalization;
 using JetBrains.Annotations;
 using BriviNex.BaseLib;
 using BriviNex.BaseLib.Collections.Generic.Extensions;
+using BriviNex.BaseLib.OperationModel;
+using BriviNex.BaseLib.Utilities.Internal;
+using BriviNex.EasyOpc.UA.OperationModel;
 
 namespace BriviNex.EasyOpc.UA
 {

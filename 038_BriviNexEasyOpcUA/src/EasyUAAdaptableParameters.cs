@@ -3,6 +3,7 @@ using System.ComponentModel;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Contracts;
 using BriviNex.BaseLib.Testing;
+using BriviNex.EasyOpc.UA.Engine;
 
 namespace BriviNex.EasyOpc.UA
 {

@@ -5,6 +5,7 @@ using System.Globalization;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Contracts;
 using BriviNex.BaseLib.Testing;
+using BriviNex.EasyOpc.UA.Engine;
 
 namespace BriviNex.EasyOpc.UA
 {

@@ -12,6 +12,8 @@ using BriviNex.BaseLib.OperationModel;
 using BriviNex.BaseLib.Utilities.Internal;
 using BriviNex.EasyOpc.UA.AddressSpace;
 using BriviNex.EasyOpc.UA.OperationModel;
+using BriviNex.BaseLib;
+using BriviNex.BaseLib.Collections.Generic;
 
 namespace BriviNex.EasyOpc.UA;
 

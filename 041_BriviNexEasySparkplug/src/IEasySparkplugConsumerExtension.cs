@@ -16,7 +16,7 @@ namespace BriviNex.EasySparkplug
 #if BRIVINEX_EASYSPARKPLUG_DOCTOOL
 [ExcludeFromCodeCoverage]
 #else
-[System.Runtime.InteropServices.ComVisible(false)]
+[global::System.Runtime.InteropServices.ComVisible(false)]
 #endif
 [ExceptionContractAnnotation(true)]
 [ExceptionContractVerification(true)]

@@ -22,7 +22,7 @@ public static class SparkplugDeviceExtension
     [NotNull]
     #region Annotations
 
-    [Throws(typeof(System.ArgumentNullException))]
+    [Throws(typeof(global::System.ArgumentNullException))]
 
     #endregion
     public static SparkplugDevice SetState([NotNull] this SparkplugDevice device, [CanBeNull] object state)

@@ -25,7 +25,7 @@ namespace BriviNex.EasySparkplug;
 [Serializable]
 [CLSCompliant(true)]
 [Designable]
-[System.ComponentModel.DisplayName("Sparkplug Device Collection")]
+[global::System.ComponentModel.DisplayName("Sparkplug Device Collection")]
 [ExceptionContractAnnotation(true)]
 public class SparkplugDeviceCollection : SelectorDefinedKeyedCollection<string, SparkplugDevice>
 {

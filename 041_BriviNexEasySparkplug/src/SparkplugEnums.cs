@@ -5,7 +5,6 @@ using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.ComponentModel;
 using BriviNex.BaseLib.ComponentModel.Internal;
 using BriviNex.EasySparkplug.OperationModel;
-using Switch = BriviNex.BaseLib.ComponentModel.Internal.SwitchAttribute;
 
 namespace BriviNex.EasySparkplug
 {

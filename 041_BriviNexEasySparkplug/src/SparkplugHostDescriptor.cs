@@ -326,7 +326,7 @@ namespace BriviNex.EasySparkplug
         /// A hash code for the current instance.
         /// </returns>
         [ThrowsNothing]
-        [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1065:DoNotRaiseExceptionsInUnexpectedLocations", Justification = "The exceptions never occur in reality.")]
+        [global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1065:DoNotRaiseExceptionsInUnexpectedLocations", Justification = "The exceptions never occur in reality.")]
         public override int GetHashCode()
         {
             // The system ID hash from the base is multiplied by 397 and XORed with the host ID
@@ -425,7 +425,7 @@ namespace BriviNex.EasySparkplug
 
         [ThrowsNothing]
         [UsedImplicitly]
-        [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1822", Justification = "A method gets called instead of using an attribute to catch undesired annotation usage.")]
+        [global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1822", Justification = "A method gets called instead of using an attribute to catch undesired annotation usage.")]
         private void ObjectInvariant()
         {
         }

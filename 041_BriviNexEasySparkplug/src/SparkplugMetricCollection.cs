@@ -25,7 +25,7 @@ namespace BriviNex.EasySparkplug;
 [Serializable]
 [CLSCompliant(true)]
 [Designable]
-[System.ComponentModel.DisplayName("Sparkplug Metric Collection")]
+[global::System.ComponentModel.DisplayName("Sparkplug Metric Collection")]
 [ExceptionContractAnnotation(true)]
 public class SparkplugMetricCollection : SelectorDefinedKeyedCollection<string, SparkplugMetric>
 {

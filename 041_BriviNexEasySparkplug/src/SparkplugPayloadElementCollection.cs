@@ -15,7 +15,7 @@ namespace BriviNex.EasySparkplug;
 /// <threadsafety static="true" instance="false"/>
 /// <seealso cref="ISparkplugPayloadElementReadOnlyCollection"/>
 [Description("A collection of Sparkplug payload elements.")]
-[System.ComponentModel.DisplayName("Sparkplug Payload Element Collection")]
+[global::System.ComponentModel.DisplayName("Sparkplug Payload Element Collection")]
 [ExceptionContractAnnotation(true)]
 public class SparkplugPayloadElementCollection :
     Collection2<KeyValuePair<string, SparkplugMetricElement>>, ISparkplugPayloadElementReadOnlyCollection

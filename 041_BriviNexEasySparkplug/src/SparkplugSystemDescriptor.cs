@@ -344,7 +344,7 @@ namespace BriviNex.EasySparkplug
         /// A hash code for the current instance.
         /// </returns>
         [ThrowsNothing]
-        [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1065:DoNotRaiseExceptionsInUnexpectedLocations", Justification = "The exceptions never occur in reality.")]
+        [global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1065:DoNotRaiseExceptionsInUnexpectedLocations", Justification = "The exceptions never occur in reality.")]
         public override int GetHashCode() => _systemId.GetHashCode();
 
         /// <summary>
@@ -438,7 +438,7 @@ namespace BriviNex.EasySparkplug
 
         [ThrowsNothing]
         [UsedImplicitly]
-        [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1822", Justification = "A method gets called instead of using an attribute to catch undesired annotation usage.")]
+        [global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1822", Justification = "A method gets called instead of using an attribute to catch undesired annotation usage.")]
         private void ObjectInvariant()
         {
         }

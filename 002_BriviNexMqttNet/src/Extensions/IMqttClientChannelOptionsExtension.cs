@@ -21,9 +21,9 @@ internal static class IMqttClientChannelOptionsExtension
         switch (mqttClientChannelOptions)
         {
             case MqttClientTcpOptions mqttClientTcpOptions:
-                return mqttClientTcpOptions.TypedClone();
+                return (MqttClientTcpOptions)mqttClientTcpOptions.Clone();
             case MqttClientWebSocketOptions mqttClientWebSocketOptions:
-                return mqttClientWebSocketOptions.TypedClone();
+                return (MqttClientWebSocketOptions)mqttClientWebSocketOptions.Clone();
             // Only the TCP and WebSocket options types can be cloned; any other implementation is
             // rejected.
             default:

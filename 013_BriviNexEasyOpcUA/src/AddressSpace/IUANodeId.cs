@@ -4,6 +4,7 @@ using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.EasyOpc.UA.AddressSpace.Implementation;
 using BriviNex.EasyOpc.UA.ValueDomains;
+using BriviNex.EasyOpc.UA.AddressSpace.Internal;
 
 namespace BriviNex.EasyOpc.UA.AddressSpace
 {

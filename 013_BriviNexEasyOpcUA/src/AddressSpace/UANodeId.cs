@@ -29,7 +29,7 @@ using BriviNex.BaseLib.Xml.Extensions;
 using BriviNex.EasyOpc.UA.AddressSpace.ComTypes;
 using BriviNex.EasyOpc.UA.AddressSpace.Implementation;
 using BriviNex.EasyOpc.UA.AddressSpace.Parsing;
-using BriviNex.EasyOpc.UA.AddressSpace.Parsing.Extensions;
+using BriviNex.EasyOpc.UA.AddressSpace.Internal;
 using BriviNex.EasyOpc.UA.AddressSpace.Parsing.Implementation;
 using BriviNex.EasyOpc.UA.Internal.Extensions;
 using BriviNex.EasyOpc.UA.Navigation;

@@ -12,7 +12,7 @@ namespace BriviNex.EasyOpc.UA.Analysis;
 [System.Runtime.InteropServices.ComVisible(false)]
 [System.CLSCompliant(true)]
 #if !EASYOPC_NOTESTERS
-[BriviNex.BaseLib.Testing.Tester(typeof(BriviNex.UnitTestLib.Testers.DefaultCtorTester))]
+[BriviNex.BaseLib.Testing.Tester("BriviNex.UnitTestLib.Testers.DefaultCtorTester, BriviNex.UnitTestLib")]
 #endif
 public class UAEndpointDescriptorStringValueAnalyzer
 :

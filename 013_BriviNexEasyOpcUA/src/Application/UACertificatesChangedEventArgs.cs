@@ -30,9 +30,9 @@ namespace BriviNex.EasyOpc.UA.Application;
 [System.Serializable]
 [System.ComponentModel.TypeConverter(typeof(System.ComponentModel.ExpandableObjectConverter))]
 #if !UAWRAPPERS && !UAWRAPPERSSERVER && !UAWRAPPERSCLIENT && !UAWRAPPERSCLIENTMT && !EASYOPC_NOTESTERS
-[BriviNex.BaseLib.Testing.Tester(typeof(BriviNex.UnitTestLib.Testers.DefaultCtorTester))]
-[BriviNex.BaseLib.Testing.Tester(typeof(BriviNex.UnitTestLib.Testers.ICloneableTester))]
-[BriviNex.BaseLib.Testing.Tester(typeof(BriviNex.UnitTestLib.Testers.ShouldSerializeTester))]
+[BriviNex.BaseLib.Testing.Tester("BriviNex.UnitTestLib.Testers.DefaultCtorTester, BriviNex.UnitTestLib")]
+[BriviNex.BaseLib.Testing.Tester("BriviNex.UnitTestLib.Testers.ICloneableTester, BriviNex.UnitTestLib")]
+[BriviNex.BaseLib.Testing.Tester("BriviNex.UnitTestLib.Testers.ShouldSerializeTester, BriviNex.UnitTestLib")]
 #endif
 public partial class UACertificatesChangedEventArgs : EventArgs,
     EasyOpc.UA.Application.ComTypes._UACertificatesChangedEventArgs,

@@ -4,6 +4,7 @@ using System.Runtime.InteropServices;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Data;
+using BriviNex.BaseLib.Testing;
 
 
 namespace BriviNex.EasyOpc.UA.ComTypes

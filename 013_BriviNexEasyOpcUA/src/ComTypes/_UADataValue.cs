@@ -17,7 +17,7 @@ namespace BriviNex.EasyOpc.UA.ComTypes
 		/// Returns a string that represents the current object.
 		/// </summary>
 		/// <returns>A string that represents the current object.</returns>
-		[return: JetBrains.Annotations.NotNull]
+		[JetBrains.Annotations.NotNull]
 		[System.ComponentModel.Description("Returns a string that represents the current object.")]
 		// ReSharper disable once BuiltInTypeReferenceStyle
 		string ToString();
@@ -41,7 +41,7 @@ namespace BriviNex.EasyOpc.UA.ComTypes
 		/// Gets the System.Type of the current instance.
 		/// </summary>
 		/// <returns> The exact runtime type of the current instance. </returns>
-		[return: JetBrains.Annotations.CanBeNull]
+		[JetBrains.Annotations.CanBeNull]
 		[System.ComponentModel.Description("Gets the Type of the current instance.")]
 		[BriviNex.BaseLib.Annotations.ThrowsNothing]
 		new System.Type GetType();
@@ -65,7 +65,7 @@ namespace BriviNex.EasyOpc.UA.ComTypes
 		/// Creates a new object that is a copy of the current instance.
 		/// </summary>
 		/// <returns> A copy of this UABinary.DataValue object. </returns>
-		[return: JetBrains.Annotations.NotNull]
+		[JetBrains.Annotations.NotNull]
 		[System.ComponentModel.Description("Creates a new object that is a copy of the current instance.")]
 		object Clone();
 
@@ -78,7 +78,7 @@ namespace BriviNex.EasyOpc.UA.ComTypes
 		/// <remarks>
 		/// Null string is treated as an empty string. To take the defaults, just use <see cref="string.Empty"/>.
 		/// </remarks>
-		[return: JetBrains.Annotations.NotNull]
+		[JetBrains.Annotations.NotNull]
 		[System.ComponentModel.Description("Formats the value of the current instance using the specified format.")]
 		[BriviNex.BaseLib.Annotations.VBScriptCompatible(false)]
 		// ReSharper disable once BuiltInTypeReferenceStyle
@@ -96,7 +96,7 @@ namespace BriviNex.EasyOpc.UA.ComTypes
 		/// </item>
 		/// </list>
 		/// </remarks>
-		[return: JetBrains.Annotations.NotNull]
+		[JetBrains.Annotations.NotNull]
 		[System.ComponentModel.Description("Converts the value of the current object to its equivalent string representation using the specified format.")]
 		// ReSharper disable once BuiltInTypeReferenceStyle
 		string ToString([JetBrains.Annotations.CanBeNull] string format);
@@ -359,7 +359,7 @@ namespace BriviNex.EasyOpc.UA.ComTypes
 		/// </summary>
 		/// <returns>A string representation of the data value value, formatted for display purposes.</returns>
 		/// <seealso cref="ToString(string,IFormatProvider)"/>
-		[return: JetBrains.Annotations.NotNull]
+		[JetBrains.Annotations.NotNull]
 		[System.ComponentModel.Description("Returns a value of the data value, formatted for display purposes.")]
 		// ReSharper disable once InconsistentNaming
 		string DisplayValue();

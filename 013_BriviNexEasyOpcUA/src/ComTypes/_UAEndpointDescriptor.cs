@@ -16,7 +16,7 @@ namespace BriviNex.EasyOpc.UA.ComTypes
 		/// Returns a string that represents the current object.
 		/// </summary>
 		/// <returns>A string that represents the current object.</returns>
-		[return: JetBrains.Annotations.NotNull]
+		[JetBrains.Annotations.NotNull]
 		[System.ComponentModel.Description("Returns a string that represents the current object.")]
 		// ReSharper disable once BuiltInTypeReferenceStyle
 		string ToString();
@@ -40,7 +40,7 @@ namespace BriviNex.EasyOpc.UA.ComTypes
 		/// Gets the System.Type of the current instance.
 		/// </summary>
 		/// <returns> The exact runtime type of the current instance. </returns>
-		[return: JetBrains.Annotations.CanBeNull]
+		[JetBrains.Annotations.CanBeNull]
 		[System.ComponentModel.Description("Gets the Type of the current instance.")]
 		[BriviNex.BaseLib.Annotations.ThrowsNothing]
 		new System.Type GetType();
@@ -63,7 +63,7 @@ namespace BriviNex.EasyOpc.UA.ComTypes
 		/// Creates a new object that is a copy of the current instance.
 		/// </summary>
 		/// <returns> A copy of this EasyOPC.UA.UAEndpointDescriptor object. </returns>
-		[return: JetBrains.Annotations.NotNull]
+		[JetBrains.Annotations.NotNull]
 		[System.ComponentModel.Description("Creates a new object that is a copy of the current instance.")]
 		object Clone();
 

@@ -198,7 +198,7 @@ public class UADataChangeNotificationPayload<TValue> : Object2
     /// Converts a given <see cref="EasyUADataChangeNotificationEventArgs"/> to a corresponding <see cref="UADataChangeNotificationPayload"/>.
     /// </summary>
     [ContractAnnotation("null => null; notnull => notnull")]
-    [return: CanBeNull]
+    [CanBeNull]
     public static implicit operator UADataChangeNotificationPayload<TValue>(
         [CanBeNull] EasyUADataChangeNotificationEventArgs<TValue> eventArgs)
     {
@@ -209,7 +209,7 @@ public class UADataChangeNotificationPayload<TValue> : Object2
     /// Converts a given <see cref="EasyUADataChangeNotificationEventArgs"/> to a corresponding <see cref="UADataChangeNotificationPayload"/>.
     /// </summary>
     [ContractAnnotation("null => null; notnull => notnull")]
-    [return: CanBeNull]
+    [CanBeNull]
     public static UADataChangeNotificationPayload<TValue> FromEasyUADataChangeNotificationEventArgs(
         [CanBeNull] EasyUADataChangeNotificationEventArgs<TValue> eventArgs)
     {

@@ -6,7 +6,7 @@ using BriviNex.BaseLib.Annotations;
 using BaseLibIComType = BriviNex.EasyOpc.UA.DataTypeSchema.ComTypes._UADataTypeDefinition;
 using System.Runtime.Serialization;
 using JetBrains.Annotations;
-using BriviNex.BaseLib.Annotations.TypeConverters;
+//@@BADUSING using BriviNex.BaseLib.Annotations.TypeConverters;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Testing;
 using BriviNex.EasyOpc.UA.AddressSpace;

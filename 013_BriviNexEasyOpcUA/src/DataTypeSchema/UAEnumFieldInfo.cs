@@ -141,7 +141,7 @@ public string Description
 [InvalidValue(null, typeof(ArgumentNullException)), NotNull, PropertyBehavior(true)]
 public string DisplayName
 {
-    [return: NotNull] get => _displayName;
+    [NotNull] get => _displayName;
     set => _displayName = Always.PassThroughNonNull(value, "value");
 }
 
@@ -154,7 +154,7 @@ public string DisplayName
 [InvalidValue(null, typeof(ArgumentNullException)), NotNull, PropertyBehavior(true)]
 public string Name
 {
-    [return: NotNull] get => _name;
+    [NotNull] get => _name;
     set => _name = Always.PassThroughNonNull(value, "value");
 }
 

@@ -297,7 +297,7 @@ public class UAStructureField: Info, _UAStructureField
     /// <param name="requireBaseDataTypes">If set, the result is failure if a base data type info cannot be obtained.</param>
     /// <returns>Result containing the <c>UAStructureFieldInfo</c> object or failure.</returns>
 
-    [return: NotNull]
+    [NotNull]
     public ValueResult<UAStructureFieldInfo> ToUAStructureFieldInfoResult([NotNull] IUAReadOnlyDataTypeSchema readOnlyDataTypeSchema, bool requireBaseDataTypes)
     {
         // Argument validation.

@@ -21,6 +21,7 @@ using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Utilities.Internal;
 using BriviNex.BaseLib.Xml.Extensions;
 using BriviNex.EasyOpc.UA.Engine.ComTypes;
+using BriviNex.EasyOpc.UA.Internal;
 
 namespace BriviNex.EasyOpc.UA.Engine
 {
@@ -262,7 +263,7 @@ namespace BriviNex.EasyOpc.UA.Engine
             // only once. Running this again on a policy that already has the entries adds no
             // duplicates.
             StringSet trustedEndpointUrlStrings = new StringSet(certificateAcceptancePolicy.TrustedEndpointUrlStrings);
-            trustedEndpointUrlStrings.AddRange(Internal.EasyUADefinitions.TrustedEndpointUrlStringsAdd);
+            trustedEndpointUrlStrings.AddRange(EasyUADefinitions.TrustedEndpointUrlStringsAdd);
             // The collection is replaced as a whole rather than edited in place. The policy
             // therefore receives a new StringCollection built from the merged set.
             certificateAcceptancePolicy.TrustedEndpointUrlStrings = new StringCollection(trustedEndpointUrlStrings.ToList());

@@ -280,7 +280,7 @@ namespace BriviNex.EasyOpc.UA.Engine
         {
             // The COM members forward to the _Parameters implementation, so COM and .NET callers
             // read and write the same StandardName.
-            [return: NotNull]
+            [NotNull]
             [ThrowsNothing]
             get => ((BaseLib.ComTypes._Parameters) this).StandardName;
             // The setter inherits the validation of _Parameters.StandardName and can throw

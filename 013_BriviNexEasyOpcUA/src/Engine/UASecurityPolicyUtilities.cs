@@ -40,7 +40,7 @@ public static class UASecurityPolicyUtilities
     /// </summary>
     /// <param name="displayName">Name of the display.</param>
     /// <returns></returns>
-    [return: JetBrains.Annotations.NotNull]
+    [JetBrains.Annotations.NotNull]
     [JetBrains.Annotations.MustUseReturnValue]
     [JetBrains.Annotations.Pure]
     [System.Diagnostics.Contracts.Pure]
@@ -58,7 +58,7 @@ public static class UASecurityPolicyUtilities
     /// </summary>
     /// <param name="securityPolicyUriString">The Security Policy URI.</param>
     /// <returns></returns>
-    [return: JetBrains.Annotations.NotNull]
+    [JetBrains.Annotations.NotNull]
     [JetBrains.Annotations.MustUseReturnValue]
     [JetBrains.Annotations.Pure]
     [System.Diagnostics.Contracts.Pure]

@@ -58,7 +58,7 @@ public static class UATransportProfileUriStrings
     /// </summary>
     /// <param name="transportProfileUriString">The transport profile URI.</param>
     /// <returns></returns>
-    [return: JetBrains.Annotations.NotNull]
+    [JetBrains.Annotations.NotNull]
     public static IEnumerable<string> GetDataEncodingNames(
         [JetBrains.Annotations.NotNull] string transportProfileUriString)
     {
@@ -93,7 +93,7 @@ public static class UATransportProfileUriStrings
     /// </summary>
     /// <param name="transportProfileUri">The transport profile URI.</param>
     /// <returns></returns>
-    [return: JetBrains.Annotations.NotNull]
+    [JetBrains.Annotations.NotNull]
     public static IEnumerable<string> GetDataEncodingNames(
         [JetBrains.Annotations.NotNull] Uri transportProfileUri)
     {
@@ -107,7 +107,7 @@ public static class UATransportProfileUriStrings
     /// </summary>
     /// <param name="transportProfileUriString">The transport profile URI.</param>
     /// <returns></returns>
-    [return: JetBrains.Annotations.NotNull]
+    [JetBrains.Annotations.NotNull]
     public static IEnumerable<string> GetProtocolNames(
         [JetBrains.Annotations.NotNull] string transportProfileUriString)
     {
@@ -144,7 +144,7 @@ public static class UATransportProfileUriStrings
     /// </summary>
     /// <param name="transportProfileUri">The transport profile URI.</param>
     /// <returns></returns>
-    [return: JetBrains.Annotations.NotNull]
+    [JetBrains.Annotations.NotNull]
     public static IEnumerable<string> GetProtocolNames(
         [JetBrains.Annotations.NotNull] Uri transportProfileUri)
     {
@@ -158,7 +158,7 @@ public static class UATransportProfileUriStrings
     /// <returns>
     /// The data encoding name from 'XML' or 'Binary' or empty string if there is not exactly one possible name.
     /// </returns>
-    [return: JetBrains.Annotations.NotNull]
+    [JetBrains.Annotations.NotNull]
     public static string GetSingleDataEncodingName(
         [JetBrains.Annotations.NotNull] string transportProfileUriString)
     {
@@ -175,7 +175,7 @@ public static class UATransportProfileUriStrings
     /// <returns>
     /// The data encoding name from 'XML' or 'Binary' or empty string if there is not exactly one possible name.
     /// </returns>
-    [return: JetBrains.Annotations.NotNull]
+    [JetBrains.Annotations.NotNull]
     public static string GetSingleDataEncodingName(
         [JetBrains.Annotations.NotNull] Uri transportProfileUri)
     {
@@ -189,7 +189,7 @@ public static class UATransportProfileUriStrings
     /// <returns>
     /// The protocol name from 'HTTP', 'HTTPS' or 'TCP' or empty string if there is not exactly one possible name.
     /// </returns>
-    [return: JetBrains.Annotations.NotNull]
+    [JetBrains.Annotations.NotNull]
     public static string GetSingleProtocolName(
         [JetBrains.Annotations.NotNull] string transportProfileUriString)
     {
@@ -204,7 +204,7 @@ public static class UATransportProfileUriStrings
     /// <returns>
     /// The protocol name from 'HTTP', 'HTTPS' or 'TCP' or empty string if there is not exactly one possible name.
     /// </returns>
-    [return: JetBrains.Annotations.NotNull]
+    [JetBrains.Annotations.NotNull]
     public static string GetSingleProtocolName(
         [JetBrains.Annotations.NotNull] Uri transportProfileUri)
     {
@@ -249,7 +249,7 @@ public static class UATransportProfileUriStrings
     /// <remarks>
     /// The caller is responsible for validating the parameters.
     /// </remarks>
-    [return: JetBrains.Annotations.NotNull]
+    [JetBrains.Annotations.NotNull]
     public static string DisplayNameToUriString([JetBrains.Annotations.NotNull] string displayName)
     {
         Always.RequiresNotNull(displayName, nameof(displayName));
@@ -272,7 +272,7 @@ public static class UATransportProfileUriStrings
     /// <remarks>
     /// The caller is responsible for validating the parameters.
     /// </remarks>
-    [return: JetBrains.Annotations.NotNull]
+    [JetBrains.Annotations.NotNull]
     public static string UriToDisplayName([JetBrains.Annotations.NotNull] string transportProfileUriString)
     {
         Always.RequiresNotNull(transportProfileUriString, nameof(transportProfileUriString));
@@ -293,7 +293,7 @@ public static class UATransportProfileUriStrings
     /// <remarks>
     /// The caller is responsible for validating the parameters.
     /// </remarks>
-    [return: JetBrains.Annotations.NotNull]
+    [JetBrains.Annotations.NotNull]
     public static string UriToDisplayName([JetBrains.Annotations.NotNull] Uri transportProfileUri)
     {
         return UriToDisplayName(Always.PassThroughNonNull(transportProfileUri, nameof(transportProfileUri)).OriginalString);

@@ -52,7 +52,7 @@ public static class UACodeBitsExtension
     /// <param name="codeBits">The code bits.</param>
     /// <returns></returns>
     [BriviNex.BaseLib.Annotations.ThrowsNothing]
-    [return: JetBrains.Annotations.NotNull]
+    [JetBrains.Annotations.NotNull]
     public static string MakeString(this UACodeBits codeBits)
     {
         // Known values come back as the field name, such as the symbol itself, with no prefix or

@@ -17,7 +17,7 @@ public static class UAEndpointDescriptorExtension
     /// </summary>
     /// <param name="endpointDescriptor">The endpoint descriptor.</param>
     /// <returns></returns>
-    [return: JetBrains.Annotations.NotNull]
+    [JetBrains.Annotations.NotNull]
     public static UAEndpointDescriptor Differentiate(
         [JetBrains.Annotations.NotNull] this UAEndpointDescriptor endpointDescriptor)
     {
@@ -40,7 +40,7 @@ public static class UAEndpointDescriptorExtension
     /// <param name="endpointDescriptor">The endpoint descriptor.</param>
     /// <param name="aliasName">The alias name.</param>
     /// <returns></returns>
-    [return: JetBrains.Annotations.NotNull]
+    [JetBrains.Annotations.NotNull]
     public static UAEndpointDescriptor WithIdentityAlias(
         [JetBrains.Annotations.NotNull] this UAEndpointDescriptor endpointDescriptor,
         [JetBrains.Annotations.NotNull] string aliasName)
@@ -61,7 +61,7 @@ public static class UAEndpointDescriptorExtension
     /// </summary>
     /// <param name="endpointDescriptor">The endpoint descriptor.</param>
     /// <returns></returns>
-    [return: JetBrains.Annotations.NotNull]
+    [JetBrains.Annotations.NotNull]
     public static UAEndpointDescriptor WithAnonymousIdentity(
         [JetBrains.Annotations.NotNull] this UAEndpointDescriptor endpointDescriptor)
     {
@@ -81,7 +81,7 @@ public static class UAEndpointDescriptorExtension
     /// </summary>
     /// <param name="endpointDescriptor">The endpoint descriptor.</param>
     /// <returns></returns>
-    [return: JetBrains.Annotations.NotNull]
+    [JetBrains.Annotations.NotNull]
     public static UAEndpointDescriptor WithKerberosIdentity(
         [JetBrains.Annotations.NotNull] this UAEndpointDescriptor endpointDescriptor)
     {
@@ -102,7 +102,7 @@ public static class UAEndpointDescriptorExtension
     /// <param name="endpointDescriptor">The endpoint descriptor.</param>
     /// <param name="networkCredential">The network credential.</param>
     /// <returns></returns>
-    [return: JetBrains.Annotations.NotNull]
+    [JetBrains.Annotations.NotNull]
     public static UAEndpointDescriptor WithKerberosIdentity(
         [JetBrains.Annotations.NotNull] this UAEndpointDescriptor endpointDescriptor,
         [JetBrains.Annotations.NotNull] NetworkCredential2 networkCredential)
@@ -133,7 +133,7 @@ public static class UAEndpointDescriptorExtension
     /// <param name="userName">The user name.</param>
     /// <param name="password">The password.</param>
     /// <returns></returns>
-    [return: JetBrains.Annotations.NotNull]
+    [JetBrains.Annotations.NotNull]
     public static UAEndpointDescriptor WithKerberosIdentity(
         [JetBrains.Annotations.NotNull] this UAEndpointDescriptor endpointDescriptor,
         [JetBrains.Annotations.CanBeNull] string userName,
@@ -165,7 +165,7 @@ public static class UAEndpointDescriptorExtension
     /// <param name="password">The password.</param>
     /// <param name="domain">The domain.</param>
     /// <returns></returns>
-    [return: JetBrains.Annotations.NotNull]
+    [JetBrains.Annotations.NotNull]
     public static UAEndpointDescriptor WithKerberosIdentity(
         [JetBrains.Annotations.NotNull] this UAEndpointDescriptor endpointDescriptor,
         [JetBrains.Annotations.CanBeNull] string userName,
@@ -196,7 +196,7 @@ public static class UAEndpointDescriptorExtension
     /// <param name="endpointDescriptor">The endpoint descriptor.</param>
     /// <param name="userName">The user name.</param>
     /// <returns></returns>
-    [return: JetBrains.Annotations.NotNull]
+    [JetBrains.Annotations.NotNull]
     public static UAEndpointDescriptor WithUserNameIdentity(
         [JetBrains.Annotations.NotNull] this UAEndpointDescriptor endpointDescriptor,
         [JetBrains.Annotations.NotNull] string userName)
@@ -217,7 +217,7 @@ public static class UAEndpointDescriptorExtension
     /// <param name="userName">The user name.</param>
     /// <param name="password">The password.</param>
     /// <returns></returns>
-    [return: JetBrains.Annotations.NotNull]
+    [JetBrains.Annotations.NotNull]
     public static UAEndpointDescriptor WithUserNameIdentity(
         [JetBrains.Annotations.NotNull] this UAEndpointDescriptor endpointDescriptor,
         [JetBrains.Annotations.NotNull] string userName,
@@ -248,7 +248,7 @@ public static class UAEndpointDescriptorExtension
     /// <param name="fileName">The file name containing the certificate.</param>
     /// <returns></returns>
     /// <exception cref="System.IO.FileNotFoundException">Certificate could not be loaded.</exception>
-    [return: JetBrains.Annotations.NotNull]
+    [JetBrains.Annotations.NotNull]
     public static UAEndpointDescriptor WithX509CertificateIdentity(
         [JetBrains.Annotations.NotNull] this UAEndpointDescriptor endpointDescriptor,
         [JetBrains.Annotations.NotNull] string fileName)
@@ -266,7 +266,7 @@ public static class UAEndpointDescriptorExtension
     /// <param name="password">The password for the certificate.</param>
     /// <returns></returns>
     /// <exception cref="System.IO.FileNotFoundException">Certificate could not be loaded.</exception>
-    [return: JetBrains.Annotations.NotNull]
+    [JetBrains.Annotations.NotNull]
     public static UAEndpointDescriptor WithX509CertificateIdentity(
         [JetBrains.Annotations.NotNull] this UAEndpointDescriptor endpointDescriptor,
         [JetBrains.Annotations.NotNull] string fileName,

@@ -30,7 +30,7 @@ public static class UAMessageSecurityModesExtension
     /// </summary>
     /// <param name="messageSecurityModes">The message security modes.</param>
     /// <returns></returns>
-    [return: JetBrains.Annotations.NotNull]
+    [JetBrains.Annotations.NotNull]
     [BriviNex.BaseLib.Annotations.ThrowsNothing]
     public static string FormatPreciseDisplayName(this UAMessageSecurityModes messageSecurityModes)
     {

@@ -10,7 +10,7 @@ using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Collections.Generic.Internal;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Testing;
-using BriviNex.EasyOpc.UA.Extensions.Internal;
+//@@BADUSING using BriviNex.EasyOpc.UA.Extensions.Internal;
 using PublicBaseLibAPI = BriviNex.BaseLib;
 
 namespace BriviNex.EasyOpc.UA.Filtering

@@ -11,7 +11,7 @@ using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.ComponentModel;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Testing;
-using BriviNex.UnitTestLib.Testers;
+//@@BADUSING using BriviNex.UnitTestLib.Testers;
 
 namespace BriviNex.EasyOpc.UA.Filtering
 {
@@ -30,7 +30,7 @@ namespace BriviNex.EasyOpc.UA.Filtering
     [Instances("BriviNex.EasyOpcFactory.UA.Filtering.UAContentFilterElementInstances, BriviNex.EasyOpcFactory, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
     [Instances("BriviNex.EasyOpcFactory.UA.Filtering.UALiteralOperandInstances, BriviNex.EasyOpcFactory, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
     [Instances("BriviNex.EasyOpcFactory.UA.Filtering.UASimpleAttributeOperandInstances, BriviNex.EasyOpcFactory, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
-    [Tester(typeof(DefaultValueDataMemberTester))]
+    [Tester("BriviNex.UnitTestLib.Testers.DefaultValueDataMemberTester, BriviNex.UnitTestLib")]
     [SerializableAttribute]
     [XmlSchemaProviderAttribute("", IsAny = true)]
     public class UAFilterOperand : Info, _UAFilterOperand

@@ -19,7 +19,7 @@ using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Utilities.Internal;
 using BriviNex.BaseLib.Xml;
 using BriviNex.BaseLib.Xml.Extensions;
-using BriviNex.UnitTestLib.Testers;
+//@@BADUSING using BriviNex.UnitTestLib.Testers;
 
 namespace BriviNex.EasyOpc.UA.Filtering
 {
@@ -34,7 +34,7 @@ namespace BriviNex.EasyOpc.UA.Filtering
     [Description("A collection of content filter operands.")]
     [Designable]
     [TypeConverter(typeof(ExpandableObjectConverter))]
-    [Tester(typeof(DefaultCtorTester))]
+    [Tester("BriviNex.UnitTestLib.Testers.DefaultCtorTester, BriviNex.UnitTestLib")]
     [SerializableAttribute]
     public sealed class UAFilterOperandCollection : Collection<UAFilterOperand>, _UAFilterOperandCollection, IXmlSerializable
     {

@@ -11,7 +11,7 @@ using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.ComponentModel;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Testing;
-using BriviNex.UnitTestLib.Testers;
+//@@BADUSING using BriviNex.UnitTestLib.Testers;
 
 namespace BriviNex.EasyOpc.UA.Filtering
 {
@@ -26,7 +26,7 @@ namespace BriviNex.EasyOpc.UA.Filtering
     [Description("A collection of simple attribute operands.")]
     [Designable]
     [TypeConverter(typeof(ExpandableObjectConverter))]
-    [Tester(typeof(DefaultCtorTester))]
+    [Tester("BriviNex.UnitTestLib.Testers.DefaultCtorTester, BriviNex.UnitTestLib")]
     [SerializableAttribute]
     public sealed class UASimpleAttributeOperandCollection : Collection<UASimpleAttributeOperand>, 
         _UASimpleAttributeOperandCollection

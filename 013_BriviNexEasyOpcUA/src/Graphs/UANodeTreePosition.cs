@@ -2,6 +2,12 @@ using System.Runtime.Serialization;
 using BriviNex.BaseLib.Runtime.Serialization;
 using BriviNex.BaseLib.Runtime.Serialization.Extensions;
 using BriviNex.EasyOpc.UA.AddressSpace;
+using BriviNex.BaseLib.ComponentModel.DataAnnotations;
+using BriviNex.BaseLib.Diagnostics;
+using BriviNex.BaseLib.Testing;
+using System.ComponentModel;
+using System.Runtime.InteropServices;
+using BriviNex.BaseLib.Annotations;
 
 namespace BriviNex.EasyOpc.UA.Graphs;
 

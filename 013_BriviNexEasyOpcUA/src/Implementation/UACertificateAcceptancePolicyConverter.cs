@@ -1,4 +1,6 @@
 using BriviNex.EasyOpc.UA.Engine;
+using System.ComponentModel;
+using System.Globalization;
 
 namespace BriviNex.EasyOpc.UA.Implementation;
 

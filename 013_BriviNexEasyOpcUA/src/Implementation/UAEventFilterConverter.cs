@@ -1,3 +1,5 @@
+using System.ComponentModel;
+using System.Globalization;
 namespace BriviNex.EasyOpc.UA.Implementation;
 
 /// <summary>

@@ -1,3 +1,5 @@
+using System.ComponentModel;
+using System.Runtime.InteropServices;
 namespace BriviNex.EasyOpc.UA.InformationModel;
 
 /// <summary>

@@ -570,7 +570,7 @@ namespace BriviNex.EasyOpc.UA.Navigation
         /// <param name="targetName">The object to create this object from.</param>
         /// <returns>The created instance.</returns>
         [ThrowsNothing]
-        [return: CanBeNull]
+        [CanBeNull]
         [return: ContractAnnotation("null => null; notnull => notnull")]
         public static UABrowsePathElement FromUAQualifiedName([CanBeNull] UAQualifiedName targetName)
         {
@@ -585,7 +585,7 @@ namespace BriviNex.EasyOpc.UA.Navigation
         /// <param name="targetName">The object to create this object from.</param>
         /// <returns>The created instance.</returns>
         [ThrowsNothing]
-        [return: CanBeNull]
+        [CanBeNull]
         [return: ContractAnnotation("null => null; notnull => notnull")]
         public static implicit operator UABrowsePathElement([CanBeNull] UAQualifiedName targetName)
         {

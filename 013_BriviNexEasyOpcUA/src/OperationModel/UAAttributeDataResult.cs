@@ -14,7 +14,7 @@ using BriviNex.BaseLib.Data;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.OperationModel;
-using BriviNex.BaseLib.OperationModel.CommonData;
+//@@BADUSING using BriviNex.BaseLib.OperationModel.CommonData;
 using BriviNex.BaseLib.OperationModel.Formatting;
 using BriviNex.BaseLib.OperationModel.Generic;
 using BriviNex.BaseLib.Portable;
@@ -256,7 +256,7 @@ public class UAAttributeDataResult : OperationResult, ComTypes._UAAttributeDataR
     /// Converts an instance of this class to an instance of the <see cref="ValueResult"/> class.
     /// </summary>
     [ThrowsNothing]
-    [return: CanBeNull]
+    [CanBeNull]
     [ContractAnnotation("null => null; notnull => notnull")]
     public static explicit operator ValueResult([CanBeNull] UAAttributeDataResult attributeDataResult)
     {
@@ -291,7 +291,7 @@ public class UAAttributeDataResult : OperationResult, ComTypes._UAAttributeDataR
     /// Returns value part of the attribute result as <see cref="ValueResult"/>.
     /// </summary>
     [ThrowsNothing]
-    [return: CanBeNull]
+    [CanBeNull]
     [ContractAnnotation("null => null; notnull => notnull")]
     public static ValueResult ToValueResult([CanBeNull] UAAttributeDataResult attributeDataResult)
     {

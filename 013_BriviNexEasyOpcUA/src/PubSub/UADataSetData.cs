@@ -19,6 +19,7 @@ using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Utilities.Internal;
 
 using BriviNex.EasyOpc.UA.PubSub.Configuration;
+using BriviNex.BaseLib.ComponentModel;
 
 namespace BriviNex.EasyOpc.UA.PubSub
 {

@@ -22,6 +22,7 @@ using BriviNex.EasyOpc.UA.PubSub.ComTypes;
 using BriviNex.EasyOpc.UA.PubSub.Configuration;
 using BriviNex.EasyOpc.UA.Extensions;
 using JetBrains.Annotations;
+using BriviNex.BaseLib.ComponentModel;
 
 namespace BriviNex.EasyOpc.UA.PubSub;
 
@@ -364,7 +365,7 @@ public class UAPubSubCommunicationParameters : Parameters, _UAPubSubCommunicatio
     {
         // The standard name is forwarded to the base _Parameters implementation, so both COM
         // interfaces see the same value.
-        [return: NotNull]
+        [NotNull]
         get => (this as _Parameters).StandardName;
         set => (this as _Parameters).StandardName = value;
     }
@@ -372,7 +373,7 @@ public class UAPubSubCommunicationParameters : Parameters, _UAPubSubCommunicatio
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     string _UAPubSubCommunicationParameters.SecurityGroupId
     {
-        [return: NotNull]
+        [NotNull]
         get => SecurityGroupId;
         // COM callers may pass null. It is mapped to an empty string because the managed setter
         // rejects null.

@@ -24,6 +24,7 @@ using BriviNex.BaseLib.Xml.Extensions;
 using BriviNex.EasyOpc.UA.PubSub.Configuration;
 using BriviNex.EasyOpc.UA.PubSub.Extensions;
 using BriviNex.EasyOpc.UA.PubSub.Engine;
+using BriviNex.BaseLib.ComponentModel;
 
 namespace BriviNex.EasyOpc.UA.PubSub
 {

@@ -24,6 +24,7 @@ using BriviNex.BaseLib.Xml.Extensions;
 using BriviNex.EasyOpc.UA.Engine;
 using BriviNex.EasyOpc.UA.PubSub.ComTypes;
 using BriviNex.EasyOpc.UA.PubSub.Configuration;
+using BriviNex.BaseLib.ComponentModel;
 
 namespace BriviNex.EasyOpc.UA.PubSub
 {

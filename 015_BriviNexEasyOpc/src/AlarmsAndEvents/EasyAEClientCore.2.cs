@@ -24,7 +24,7 @@ using BriviNex.EasyOpc.AlarmsAndEvents.Diagnostics;
 using BriviNex.EasyOpc.AlarmsAndEvents.Engine;
 using BriviNex.EasyOpc.AlarmsAndEvents.Plugins.Optimizer.Internal;
 using BriviNex.EasyOpc.AlarmsAndEvents.Plugins.Telemetry;
-using BriviNex.EasyOpc.Implementation.Native.AlarmsAndEvents;
+using BriviNex.EasyOpc.Implementations.Native.AlarmsAndEvents;
 using BriviNex.EasyOpc.Implementation.NetApi.AlarmsAndEvents;
 
 namespace BriviNex.EasyOpc.AlarmsAndEvents

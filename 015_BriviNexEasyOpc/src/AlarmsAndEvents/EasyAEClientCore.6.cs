@@ -7,7 +7,7 @@ using BriviNex.BaseLib.Extensions.Configuration;
 using BriviNex.BaseLib.Extensions.Hosting;
 using BriviNex.EasyOpc.AlarmsAndEvents.Engine;
 using BriviNex.EasyOpc.AlarmsAndEvents.Internal;
-using BriviNex.EasyOpc.Implementation.Native.AlarmsAndEvents;
+using BriviNex.EasyOpc.Implementations.Native.AlarmsAndEvents;
 
 namespace BriviNex.EasyOpc.AlarmsAndEvents
 {

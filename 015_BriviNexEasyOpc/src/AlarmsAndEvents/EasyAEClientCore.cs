@@ -34,7 +34,7 @@ using BriviNex.EasyOpc.AlarmsAndEvents.Diagnostics;
 using BriviNex.EasyOpc.AlarmsAndEvents.Engine;
 using BriviNex.EasyOpc.AlarmsAndEvents.Internal;
 using BriviNex.EasyOpc.Implementation;
-using BriviNex.EasyOpc.Implementation.Native.AlarmsAndEvents;
+using BriviNex.EasyOpc.Implementations.Native.AlarmsAndEvents;
 using BriviNex.EasyOpc.Implementation.NetApi.AlarmsAndEvents;
 using BriviNex.EasyOpc.OperationModel;
 

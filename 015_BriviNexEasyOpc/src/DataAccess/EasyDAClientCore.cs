@@ -52,9 +52,10 @@ using BriviNex.EasyOpc.DataAccess.Plugins.Optimizer.Internal;
 using BriviNex.EasyOpc.DataAccess.Plugins.Telemetry;
 using BriviNex.EasyOpc.Engine;
 using BriviNex.EasyOpc.Implementation;
-using BriviNex.EasyOpc.Implementation.Native.DataAccess;
+using BriviNex.EasyOpc.Implementations.Native.DataAccess;
 using BriviNex.EasyOpc.Implementation.NetApi.DataAccess;
 using BriviNex.EasyOpc.OperationModel;
+using BriviNex.EasyOpc.DataAccess.Implementation;
 
 namespace BriviNex.EasyOpc.DataAccess
 {

@@ -322,6 +322,12 @@ namespace BriviNex.EasyOpc.Engine
         {
             return base.GetType();
         }
+
+        ComInstantiationParameters ComTypes._EasyMachineParameters.GetEffectiveComInstantiationParameters(object comConfiguration)
+        {
+            Always.RequiresNotNull(comConfiguration, nameof(comConfiguration));
+            return ((ComConfiguration)comConfiguration).InstantiationParameters.OverrideBy(ComInstantiationParameters);
+        }
         #endregion
 
         // Copies through the copy constructor. PropertyChanged subscribers are not carried over.

@@ -8,7 +8,6 @@ using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Utilities.Internal;
 using BriviNex.EasyOpc.DataAccess;
-using BriviNex.EasyOpc.DataAccess.Analysis;
 using BriviNex.EasyOpc.DataAccess.Internal;
 using BriviNex.EasyOpc.Implementation.NetApi.DataAccess;
 

@@ -14,7 +14,7 @@ using BriviNex.BaseLib.Internal;
 using BriviNex.BaseLib.Text;
 using BriviNex.BaseLib.Text.Extensions;
 
-namespace BriviNex.EasyOpc.Implementation
+namespace BriviNex.EasyOpc.Internal
 {
     /// <summary>
     /// Lookup server elements. Initializes from an embedded resource.

@@ -6,7 +6,6 @@ using System.Security;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Security;
 using BriviNex.BaseLib.Testing;
-using BriviNex.EasyOpc.Internal.Resources;
 
 namespace BriviNex.EasyOpc.Internal
 {

@@ -12,6 +12,7 @@ using JetBrains.Annotations;
 using BriviNex.BaseLib.Collections.Generic;
 using BriviNex.BaseLib.Collections.Generic.Extensions;
 using BriviNex.BaseLib.Testing;
+using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
 
 #endregion
 
@@ -53,6 +54,11 @@ namespace BriviNex.BaseLib.Abstract
         [SuppressMessage("ReSharper", "AutoPropertyCanBeMadeGetOnly.Local")]
         private partial class ObjectEntry
         {
+            public ObjectEntry([NotNull] TObject anObject)
+            {
+                Object = anObject;
+            }
+
             [NotNull]
             public TObject Object { get; private set; }
 
@@ -121,9 +127,9 @@ namespace BriviNex.BaseLib.Abstract
             lock (_serialize)
             {
                 ObjectEntry objectEntry;
-                if (!_objectEntryDictionary.TryGetValueWithContract(selector, out objectEntry))
+                if (!_objectEntryDictionary.TryGetValueWithCheck(selector, out objectEntry))
                 {
-                    Contract.Assume(!_objectEntryDictionary.ContainsKeyWithContract(selector));
+                    Contract.Assume(!_objectEntryDictionary.ContainsKeyWithCheck(selector));
                     var newObject = CreateObject(selector);
                     Contract.Assume(newObject != null);
                     objectEntry = new ObjectEntry(newObject);

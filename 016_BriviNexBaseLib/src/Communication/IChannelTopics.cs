@@ -23,6 +23,18 @@ namespace BriviNex.BaseLib.Communication
 
 
         /// <summary>
+        /// Determines whether the message channel supports receiving messages in topics.
+        /// </summary>
+        bool CanReceive { get; }
+
+
+        /// <summary>
+        /// Determines whether the message channel supports sending messages in topics.
+        /// </summary>
+        bool CanSend { get; }
+
+
+        /// <summary>
         /// Closes the specified receive topic.
         /// </summary>
         /// <param name="receiveTopicHandle">The receive topic handle.</param>

@@ -4,6 +4,7 @@ namespace BriviNex.BaseLib.Communication
     using System.Collections.Generic;
     using System.Threading.Tasks;
     using BriviNex.BaseLib.Collections.Generic;
+    using BriviNex.BaseLib.Collections.Generic.Internal;
     using BriviNex.BaseLib.Diagnostics;
     using BriviNex.BaseLib.OperationModel;
     using BriviNex.BaseLib.Threading.Utilities;
@@ -118,7 +119,7 @@ namespace BriviNex.BaseLib.Communication
             // Since now, we are using the established event pattern.
 
             OnConnectedConditionChanged(
-                new ConnectedConditionChangedEventArgs { ConnectionState = ConnectionState.Disconnecting });
+                new ConnectedConditionChangedEventArgs { ConnectionState = CommunicationConnectionState.Disconnecting });
         }
 
         /// <summary>
@@ -127,7 +128,7 @@ namespace BriviNex.BaseLib.Communication
         public void ChannelDone()
         {
             OnConnectedConditionChanged(
-                new ConnectedConditionChangedEventArgs { ConnectionState = ConnectionState.Disconnected });
+                new ConnectedConditionChangedEventArgs { ConnectionState = CommunicationConnectionState.Disconnected });
         }
 
         /// <summary>
@@ -149,7 +150,7 @@ namespace BriviNex.BaseLib.Communication
             // first.
             OnConnectedConditionChanged(new ConnectedConditionChangedEventArgs
             {
-                ConnectionState = ConnectionState.Disconnected,
+                ConnectionState = CommunicationConnectionState.Disconnected,
                 Exception = exception,
                 RetrialDelay = retrialDelay});
 
@@ -164,7 +165,7 @@ namespace BriviNex.BaseLib.Communication
         public void ChannelOpening()
         {
             OnConnectedConditionChanged(
-                new ConnectedConditionChangedEventArgs { ConnectionState = ConnectionState.Connecting });
+                new ConnectedConditionChangedEventArgs { ConnectionState = CommunicationConnectionState.Connecting });
         }
 
         /// <summary>
@@ -173,7 +174,7 @@ namespace BriviNex.BaseLib.Communication
         public void ChannelReady()
         {
             OnConnectedConditionChanged(
-                new ConnectedConditionChangedEventArgs { ConnectionState = ConnectionState.Connected });
+                new ConnectedConditionChangedEventArgs { ConnectionState = CommunicationConnectionState.Connected });
         }
 
         /// <summary>
@@ -383,7 +384,7 @@ namespace BriviNex.BaseLib.Communication
         [JetBrains.Annotations.NotNull]
         // ReSharper disable once UseObjectOrCollectionInitializer
         private readonly HashSet<IObserver<(long tickReceived, TMessageReceive message)>> _observers =
-            new HashSet<IObserver<(long tickReceived, TMessageReceive message)>>(ReferenceEqualityComparer<IObserver<(long tickReceived, TMessageReceive message)>>.Instance);
+            new HashSet<IObserver<(long tickReceived, TMessageReceive message)>>(ReferenceEqualityComparer<IObserver<(long tickReceived, TMessageReceive message)>>.Default);
 
         // ! IObserver !
         

@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Collections.Generic;
+using BriviNex.BaseLib.Collections.Generic.Internal;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.OperationModel;
 using BriviNex.BaseLib.Threading.Utilities;
@@ -99,7 +100,7 @@ namespace BriviNex.BaseLib.Communication
             // and raises ConnectedConditionChanged synchronously on the calling thread.
             OnConnectedConditionChanged(new ConnectedConditionChangedEventArgs
             {
-                ConnectionState = ConnectionState.Disconnecting,
+                ConnectionState = CommunicationConnectionState.Disconnecting,
             });
         }
 
@@ -111,7 +112,7 @@ namespace BriviNex.BaseLib.Communication
         {
             OnConnectedConditionChanged(new ConnectedConditionChangedEventArgs
             {
-                ConnectionState = ConnectionState.Disconnected,
+                ConnectionState = CommunicationConnectionState.Disconnected,
             });
         }
 
@@ -129,7 +130,7 @@ namespace BriviNex.BaseLib.Communication
 
             OnConnectedConditionChanged(new ConnectedConditionChangedEventArgs
             {
-                ConnectionState = ConnectionState.Disconnected,
+                ConnectionState = CommunicationConnectionState.Disconnected,
                 Exception = exception,
                 RetrialDelay = retrialDelay,
             });
@@ -147,7 +148,7 @@ namespace BriviNex.BaseLib.Communication
         {
             OnConnectedConditionChanged(new ConnectedConditionChangedEventArgs
             {
-                ConnectionState = ConnectionState.Connecting,
+                ConnectionState = CommunicationConnectionState.Connecting,
             });
         }
 
@@ -159,7 +160,7 @@ namespace BriviNex.BaseLib.Communication
         {
             OnConnectedConditionChanged(new ConnectedConditionChangedEventArgs
             {
-                ConnectionState = ConnectionState.Connected,
+                ConnectionState = CommunicationConnectionState.Connected,
             });
         }
 
@@ -298,7 +299,7 @@ namespace BriviNex.BaseLib.Communication
             Always.RequiresNotNull(value, nameof(value));
             // CanSend is settable on the descriptor, so it is checked on every call rather than
             // once at construction.
-            Always.Requires<NotSupportedException>(ChannelDescriptor.CanSend);
+            Always.RequiresCore<NotSupportedException>(ChannelDescriptor.CanSend);
 
             Debug.Assert(value != null);
 

@@ -50,7 +50,7 @@ namespace BriviNex.BaseLib.Communication
         public override void Close()
         {
             // Close without a prior Open throws InvalidOperationException.
-            Always.Requires<System.InvalidOperationException>(IsStarted);
+            Always.RequiresCore<System.InvalidOperationException>(IsStarted);
 
             // Halt runs before Dispose so the TalkerListener can report its closing state while
             // still usable.
@@ -69,7 +69,7 @@ namespace BriviNex.BaseLib.Communication
         public override void Open()
         {
             // Opening twice throws; Close must come between two Open calls.
-            Always.Requires<System.InvalidOperationException>(!IsStarted);
+            Always.RequiresCore<System.InvalidOperationException>(!IsStarted);
 
             // The base call resets SendMessageCount before the new TalkerListener can send
             // anything.
@@ -97,7 +97,7 @@ namespace BriviNex.BaseLib.Communication
         {
             Always.RequiresNotNull(message, nameof(message));
             // Sending on a closed channel throws instead of returning an exception.
-            Always.Requires<System.InvalidOperationException>(IsStarted);
+            Always.RequiresCore<System.InvalidOperationException>(IsStarted);
 
             if (!CanSend)
             {

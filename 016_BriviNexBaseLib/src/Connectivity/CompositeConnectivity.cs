@@ -12,6 +12,7 @@ using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Collections.Generic;
 using BriviNex.BaseLib.Collections.Generic.Extensions;
+using BriviNex.BaseLib.Collections.Generic.Internal;
 using BriviNex.BaseLib.Composition;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Internal;
@@ -19,6 +20,7 @@ using BriviNex.BaseLib.Runtime.Serialization;
 using BriviNex.BaseLib.Runtime.Serialization.Extensions;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Utilities;
+using BriviNex.BaseLib.Utilities.Internal;
 using BriviNex.BaseLib.Xml;
 using BriviNex.BaseLib.Xml.Extensions;
 

@@ -42,6 +42,16 @@ namespace BriviNex.BaseLib.Diagnostics
 		private LogEntryEventHandler _logEntry;
 
 		/// <summary>
+		/// Initializes a new instance of the <see cref="NotifyingEventSource"/> class.
+		/// </summary>
+		/// <param name="sourceName">Name of the event source; must not be null or empty.</param>
+		public NotifyingEventSource([NotNull] string sourceName)
+		{
+			Always.Requires<ArgumentException>(!String.IsNullOrEmpty(sourceName), nameof(sourceName));
+			this.SourceName = sourceName;
+		}
+
+		/// <summary>
 		/// Occurs when an event is logged by a source of such event.
 		/// </summary>
 		public event LogEntryEventHandler LogEntry

@@ -1040,7 +1040,7 @@ public class License : ILicense, IMfcArchiveSerialization, IRegistrySerializable
     [UsedImplicitly]
     private void ObjectInvariant()
     {
-        Invariant.InvariantThat(_lockCount >= 0);
+        Invariant.Require(_lockCount >= 0);
     }
 
     private void Unlock()

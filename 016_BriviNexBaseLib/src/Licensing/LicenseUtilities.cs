@@ -45,7 +45,7 @@ namespace BriviNex.BaseLib.Licensing
         /// </returns>
         public static bool ReadLicenseFromBinaryStream([NotNull] Stream binaryStream, [CanBeNull] out ILicense? license)
         {
-            var mfcArchive = new MfcArchive(binaryStream, ArchiveOp.Read);
+            var mfcArchive = new MfcArchive(binaryStream, ArchiveOp.Load);
             var mfcLicense = new License();
 
             try

@@ -13,6 +13,7 @@ using System.Runtime.Serialization;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Collections.Generic;
+using BriviNex.BaseLib.Collections.Generic.Internal;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Runtime.Serialization.Extensions;

@@ -11,11 +11,13 @@ using System.Xml;
 
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Collections.Generic;
+using BriviNex.BaseLib.Collections.Generic.Internal;
 using BriviNex.BaseLib.Collections.Generic.Extensions;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.ObjectSpace.Implementation;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Utilities;
+using BriviNex.BaseLib.Utilities.Internal;
 
 using JetBrains.Annotations;
 using BriviNex.BaseLib.NodeSpace;
@@ -50,7 +52,7 @@ public class BranchFrontEnd: Branch, IValueEquatable
     // here and replayed at the last unlock.
     [CanBeNull]
     [ElementsNotNull]
-    private NodeCollection _removedNodes;
+    private List<Node> _removedNodes;
 
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     [CanBeNull]
@@ -206,7 +208,7 @@ public class BranchFrontEnd: Branch, IValueEquatable
 
         // A fresh collection per lock period, so removals from an earlier period are never
         // replayed again.
-        _removedNodes = new NodeCollection();
+        _removedNodes = new List<Node>();
     }
 
     protected override void OnLastUnlock()
@@ -334,7 +336,7 @@ public class BranchFrontEnd: Branch, IValueEquatable
 
     private void DetachAllNodes()
     {
-        NodesInDictionaries.ForEach(DetachNode);
+        NodesInDictionaries.ForAll(DetachNode);
     }
 
     private void DetachNode([NotNull] Node oldNode)

@@ -85,6 +85,19 @@ internal partial class AssemblyIdentityElement : Info
         PublicKeyToken = publicKeyToken;
     }
 
+    /// <summary>
+    /// Initializes a new instance of the <see cref="AssemblyIdentityElement"/> class as a deep copy of another instance.
+    /// </summary>
+    /// <param name="other">The instance to copy.</param>
+    public AssemblyIdentityElement([NotNull] AssemblyIdentityElement other) :
+        base(Check.PassThroughNonNull(other))
+    {
+        _cultureName = other._cultureName;
+        _name = other._name;
+        ProcessorArchitecture = other.ProcessorArchitecture;
+        PublicKeyToken = (byte[]?)other.PublicKeyToken?.Clone();
+    }
+
     // '==' and '!=' operators ____________________________________________________________________
     /// <summary>
     /// Implements the operator ==.

@@ -9,6 +9,8 @@ using System.Threading;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Utilities;
 using BriviNex.BaseLib.Collections.Generic;
+using BriviNex.BaseLib.Collections.Generic.Internal;
+using BriviNex.BaseLib.Utilities.Internal;
 using BriviNex.BaseLib.Collections.Generic.Extensions;
 
 namespace BriviNex.BaseLib.Threading
@@ -524,7 +526,7 @@ namespace BriviNex.BaseLib.Threading
             ConcurrentDictionary<int, TResult> resultDictionary = new ConcurrentDictionary<int, TResult>();
             // Handles are compared by reference, so each started operation counts as a distinct
             // entry even if its handle type overrides equality.
-            HashSet<WaitHandle> waitHandleSet = new HashSet<WaitHandle>(ReferenceEqualityComparer<WaitHandle>.Instance);
+            HashSet<WaitHandle> waitHandleSet = new HashSet<WaitHandle>(ReferenceEqualityComparer<WaitHandle>.Default);
             List<WaitHandle> waitHandleList = new List<WaitHandle>();
             int n = 0;
             foreach (TSource element in source)

@@ -121,6 +121,16 @@ namespace BriviNex.BaseLib.UX
         }
 
         /// <summary>
+        /// Initializes a new instance that locates the given type (by the simple name of its assembly, and its full
+        /// name); an empty locator for a <see langword="null"/> type.
+        /// </summary>
+        /// <param name="type">The type to locate.</param>
+        public TypeLocator([CanBeNull] Type type)
+            : this(type?.Assembly.GetName().Name ?? "", type?.FullName ?? type?.Name ?? "")
+        {
+        }
+
+        /// <summary>
         /// Constructor. Initializes the instance from another Type Locator.
         /// </summary>
         /// <param name="typeLocator">

@@ -26,7 +26,7 @@ public class AliasesChangedEventArgs : EventArgs
     /// <item><term><paramref name="aliasChangedNotifications"/> is <see langword="null"/></term></item>
     /// </list></exception>
     [Throws(typeof(ArgumentNullException))]
-    public AliasesChangedEventArgs([ItemNotNull] [NotNull] AliasChangedNotification[] aliasChangedNotifications)
+    public AliasesChangedEventArgs([ItemNotNull] [NotNull] params AliasChangedNotification[] aliasChangedNotifications)
         : base()
     {
         // Both the array and each of its elements must be non-null. The array is kept as given, so

@@ -64,6 +64,14 @@ namespace BriviNex.BaseLib.Annotations
         /// An interface of a read-only COM collection object without keys and with unique items.
         /// </summary>
         ReadOnlySet,
+        /// <summary>
+        /// A dual interface (callable both through its v-table and through IDispatch).
+        /// </summary>
+        Dual,
+        /// <summary>
+        /// An interface excluded from the COM type library.
+        /// </summary>
+        Excluded,
     }
 
     #endregion

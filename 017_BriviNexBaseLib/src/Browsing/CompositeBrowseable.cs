@@ -33,6 +33,26 @@ public class CompositeBrowseable : MultiBrowseable, IEnumerable<KeyValuePair<Typ
 		_associations.Add(new KeyValuePair<Type, IBrowseable>(parentType, browseable));
 	}
 
+	/// <summary>
+	/// Associates a browseable with a type of parent nodes (the same as <see cref="Add"/>).
+	/// </summary>
+	/// <param name="parentType">The type of parent nodes.</param>
+	/// <param name="browseable">The browseable giving the children of such parent nodes.</param>
+	public void AddAssociation([NotNull] Type parentType, [NotNull] IBrowseable browseable) => Add(parentType, browseable);
+
+	/// <summary>
+	/// Associates a browseable with a type of parent nodes, and returns this object, so that associations can be
+	/// chained.
+	/// </summary>
+	/// <param name="parentType">The type of parent nodes.</param>
+	/// <param name="browseable">The browseable giving the children of such parent nodes.</param>
+	[NotNull]
+	public CompositeBrowseable Associate([NotNull] Type parentType, [NotNull] IBrowseable browseable)
+	{
+		Add(parentType, browseable);
+		return this;
+	}
+
 	/// <inheritdoc />
 	public IEnumerator<KeyValuePair<Type, IBrowseable>> GetEnumerator() => _associations.GetEnumerator();
 

@@ -1,3 +1,5 @@
+using BriviNex.BaseLib.Collections.Generic.Internal;
+
 namespace BriviNex.BaseLib.Browsing;
 
 /// <summary>

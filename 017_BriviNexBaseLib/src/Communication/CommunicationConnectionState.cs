@@ -42,4 +42,47 @@ public enum CommunicationConnectionState
 	/// </summary>
 	[Description("Waiting before the connection is checked again.")]
 	ConnectionCheckingDelay = 4,
+
+	/// <summary>
+	/// Not connected; the same as <see cref="Disconnected"/>.
+	/// </summary>
+	[Description("Not connected.")]
+	NotConnected = Disconnected,
+
+	/// <summary>
+	/// Closed; the same as <see cref="Disconnected"/>.
+	/// </summary>
+	[Description("Closed.")]
+	Closed = Disconnected,
+
+	/// <summary>
+	/// Opening; the same as <see cref="Connecting"/>.
+	/// </summary>
+	[Description("Opening.")]
+	Opening = Connecting,
+
+	/// <summary>
+	/// The state is not settled yet (the connection is being established or re-established); the same as
+	/// <see cref="Connecting"/>.
+	/// </summary>
+	[Description("Unknown (connecting or reconnecting).")]
+	Unknown = Connecting,
+
+	/// <summary>
+	/// Open; the same as <see cref="Connected"/>.
+	/// </summary>
+	[Description("Open.")]
+	Open = Connected,
+
+	/// <summary>
+	/// Opened; the same as <see cref="Connected"/>.
+	/// </summary>
+	[Description("Opened.")]
+	Opened = Connected,
+
+	/// <summary>
+	/// Closing; the same as <see cref="Disconnecting"/>.
+	/// </summary>
+	[Description("Closing.")]
+	Closing = Disconnecting,
 }

@@ -217,7 +217,7 @@ public class LicensingManagement
         Always.RequiresNotNull(filePath, nameof(filePath));
 
         // This path does no existence check, so a file that does not exist is still registered.
-        RegisterResource(FileResourceDictionary, componentName, licenseId, UriUtilities.MakeFileUri(filePath));
+        RegisterResource(FileResourceDictionary, componentName, licenseId, new ResourceDescriptor(UriUtilities.MakeFileUri(filePath)));
     }
 
     /// <summary>
@@ -240,7 +240,7 @@ public class LicensingManagement
         // Files are kept in FileResourceDictionary and managed resources in
         // ManagedResourceDictionary, so the same component and license ID can be registered once
         // in each.
-        RegisterResourceWithExistenceCheck(FileResourceDictionary, componentName, licenseId, UriUtilities.MakeFileUri(filePath));
+        RegisterResourceWithExistenceCheck(FileResourceDictionary, componentName, licenseId, new ResourceDescriptor(UriUtilities.MakeFileUri(filePath)));
     }
 
     /// <summary>
@@ -266,7 +266,7 @@ public class LicensingManagement
 
         // A name containing '*' is registered as a pattern URI, and no check is made that any
         // resource matches it.
-        RegisterResource(ManagedResourceDictionary, componentName, licenseId, assembly.MakeNetResourceUri(resourceNameOrPattern));
+        RegisterResource(ManagedResourceDictionary, componentName, licenseId, new ResourceDescriptor(assembly.MakeNetResourceUri(resourceNameOrPattern)));
     }
 
     /// <summary>
@@ -293,7 +293,7 @@ public class LicensingManagement
 
         // Whether a resource with a wildcard pattern counts as existing is decided by the stream
         // resource handler.
-        RegisterResourceWithExistenceCheck(ManagedResourceDictionary, componentName, licenseId, assembly.MakeNetResourceUri(resourceNameOrPattern));
+        RegisterResourceWithExistenceCheck(ManagedResourceDictionary, componentName, licenseId, new ResourceDescriptor(assembly.MakeNetResourceUri(resourceNameOrPattern)));
     }
 
     #endregion Public instance methods

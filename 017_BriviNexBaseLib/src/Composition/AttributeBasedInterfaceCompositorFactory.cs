@@ -63,14 +63,14 @@ public class AttributeBasedInterfaceCompositorFactory : IInterfaceCompositorFact
             return (typeof(DisposableCompositor), false);
 
         // Get the InterfaceCompositor attribute from the type; currently we only accept custom attributes
-        if (type.TryGetCustomAttribute(out InterfaceCompositorAttribute? attribute) != null)
+        if (TypeUtilities.TryGetCustomAttribute(type, out InterfaceCompositorAttribute? attribute) != null)
             return (null, false);
         // A null attribute means the interface is not composable, so no compositor is created.
         if (attribute == null)
             return (null, false);
 
         // Resolve compositor type
-        if (attribute.CompositorTypeName.TryGetType(true, out Type? compositorType) != null)
+        if (TypeUtilities.TryGetType(attribute.CompositorTypeName, true, out Type? compositorType) != null)
             return (null, false);
 
         // A type name that fails to resolve has already returned null above, so compositorType is

@@ -232,7 +232,7 @@ public abstract class CompositeDataType : DataType, _CompositeDataType, INonNull
     {
         // A null name from a COM client becomes an empty string, so it reaches Remove without
         // failing the null check.
-        Remove(fieldName.NullToEmpty());
+        Remove(StringUtilities.NullToEmpty(fieldName));
     }
 
     Type _CompositeDataType.GetType()

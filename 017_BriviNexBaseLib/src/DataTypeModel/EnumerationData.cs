@@ -462,7 +462,7 @@ public sealed class EnumerationData : GenericData, _EnumerationData
 
 	string _EnumerationData.ToString(string format)
 	{
-		return ToString(format ?? "");
+		return ToString(format ?? "", null);
 	}
 
 	EnumerationData _EnumerationData.AsEnumerationData()

@@ -209,7 +209,7 @@ public sealed class FieldDataDictionary :
 		// Keys and Values are hashed in enumeration order. Equal dictionaries with different
 		// insertion histories can therefore give different hash codes unless HashCodeOfElements is
 		// order-independent.
-		return Keys.HashCodeOfElements(ignoreNulls: false) ^ Values.HashCodeOfElements(ignoreNulls: false);
+		return Keys.HashCodeOfElements(orderSensitive: false) ^ Values.HashCodeOfElements(orderSensitive: false);
 	}
 
 

@@ -179,7 +179,7 @@ public sealed class OpaqueData : GenericData, ComTypes._OpaqueData
         : base(dataType)
     {
         byteArray.RequiresNotNull(nameof(byteArray));
-        (sizeInBits >= 0).Requires<ArgumentOutOfRangeException>(nameof(sizeInBits));
+        Always.Requires<ArgumentOutOfRangeException>(sizeInBits >= 0, nameof(sizeInBits));
         (sizeInBits <= byteArray.Length * 8).Requires();
 
         // The array is stored without copying, and _value stays null until Value is first read.
@@ -431,7 +431,7 @@ public sealed class OpaqueData : GenericData, ComTypes._OpaqueData
     public void SetByteArrayValue([NotNull] byte[] byteArray, [ValueLimits(0, int.MaxValue)] int sizeInBits)
     {
         byteArray.RequiresNotNull(nameof(byteArray));
-        (sizeInBits >= 0).Requires<ArgumentOutOfRangeException>(nameof(sizeInBits));
+        Always.Requires<ArgumentOutOfRangeException>(sizeInBits >= 0, nameof(sizeInBits));
         (sizeInBits <= byteArray.Length * 8).Requires();
 
         // No change if the value and size do not change
@@ -554,7 +554,7 @@ public sealed class OpaqueData : GenericData, ComTypes._OpaqueData
     void ComTypes._OpaqueData.SetByteArrayValue(object byteArray, [ValueLimits(0, int.MaxValue)] int sizeInBits)
     {
         byteArray.RequiresNotNull(nameof(byteArray));
-        (sizeInBits >= 0).Requires<ArgumentOutOfRangeException>(nameof(sizeInBits));
+        Always.Requires<ArgumentOutOfRangeException>(sizeInBits >= 0, nameof(sizeInBits));
         (sizeInBits <= ((object[])byteArray).Length * 8).Requires();
         // ReSharper disable once CoVariantArrayConversion
         SetByteArrayValue(((object[])byteArray).Select(Convert.ToByte).ToArray(), sizeInBits);

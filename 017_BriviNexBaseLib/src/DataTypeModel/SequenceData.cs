@@ -820,7 +820,7 @@ public sealed class SequenceData : GenericData, ComTypes._SequenceData, IEnumera
             stringBuilder.AppendLine(result);
             for (int i = 0; i < this.Elements.Count; i++)
             {
-                stringBuilder.AppendFormat(formatProvider, "  [{0}] {1}", i, this.Elements[i]?.ToString("V", formatProvider).IndentLines(spaceCountPerLevel: 2, levels: 1));
+                stringBuilder.AppendFormat(formatProvider, "  [{0}] {1}", i, this.Elements[i]?.ToString("V", formatProvider).IndentLines(2, 1, true));
             }
             return stringBuilder.ToString();
         }

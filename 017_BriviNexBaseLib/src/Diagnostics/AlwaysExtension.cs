@@ -80,4 +80,14 @@ public static class AlwaysExtension
 		[InvokerParameterName, NotNull, CallerArgumentExpression("sequence")] string paramName = null)
 		where TSequence : IEnumerable
 		=> Always.PassThroughNullOrAllNonNull(sequence, paramName);
+
+	/// <summary>
+	/// Requires that the value of a data member is not null; throws <see cref="InvalidOperationException"/> otherwise.
+	/// </summary>
+	[DebuggerStepThrough]
+	[AssertionMethod]
+	[Throws(typeof(InvalidOperationException))]
+	public static void RequiresStateNotNull([AssertionCondition(AssertionConditionType.IS_NOT_NULL), CanBeNull] this object value,
+		[NotNull, CallerArgumentExpression("value")] string dataMemberName = null)
+		=> Always.RequiresStateNotNull(value, dataMemberName);
 }

@@ -20,6 +20,7 @@ using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Utilities;
 using BriviNex.BaseLib.Utilities.Internal;
 using BriviNex.BaseLib.Xml.Extensions;
+using System.Diagnostics.Contracts;
 
 namespace BriviNex.BaseLib.Extensibility
 {

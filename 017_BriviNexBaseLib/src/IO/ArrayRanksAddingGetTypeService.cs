@@ -94,7 +94,7 @@ public ValueResult<Type?>? GetType([NotNull] string typeName, bool mustFind, boo
     }
 
     // We will be invoking the inner service on the array type's element type.
-    string elementTypeName = typeName.Mid(startIndex: 0, length: index);
+    string elementTypeName = typeName.Mid(0, index);
 
     // Try to parse the rank specifiers.
     Exception? exception = ArrayUtilities.TryParseRankSpecifiers(

@@ -60,5 +60,11 @@ namespace BriviNex.BaseLib.Instrumentation
         [Description(@"A failure audit. Security: An indication that occurs when an audited access attempt fails; "
             + "for example, a failed attempt to open a file.")]
         FailureAudit = 16,
+
+        [Description("A verbose entry. This indicates a detail that is of interest mainly when tracing.")]
+        Verbose = 32,
+
+        [Description("An information (the same as Information).")]
+        Informational = Information,
     }
 }

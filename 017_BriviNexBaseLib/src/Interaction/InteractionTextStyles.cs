@@ -25,6 +25,16 @@ namespace BriviNex.BaseLib.Interaction
         /// <summary>
         /// A highlighted style.
         /// </summary>
-        Highlight = 0x02
+        Highlight = 0x02,
+
+        /// <summary>
+        /// The default style of the platform (no special style).
+        /// </summary>
+        PlatformDefault = None,
+
+        /// <summary>
+        /// The style of instructional text (presented in the alternate style).
+        /// </summary>
+        Instructional = Alternate
     }
 }

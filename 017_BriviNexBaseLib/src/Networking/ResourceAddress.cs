@@ -193,7 +193,7 @@ public class ResourceAddress : NetworkAddress, _ResourceAddress
 	public static ResourceAddress FromString([CanBeNull] string? descriptorString)
 	{
 		if (!(descriptorString is null))
-			return new ResourceAddress((ResourceDescriptor)descriptorString);
+			return new ResourceAddress(new ResourceDescriptor(descriptorString));
 		else
 			return Null;
 	}

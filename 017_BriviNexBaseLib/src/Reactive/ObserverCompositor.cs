@@ -59,19 +59,19 @@ namespace BriviNex.BaseLib.Reactive
         {
             // Every registered observer receives the same value. How the base stores and iterates
             // them decides the call order.
-            Interfaces.OptimizedForEach(observer => observer.OnNext(value));
+            ParallelUtilities.OptimizedForEach(Interfaces, observer => observer.OnNext(value));
         }
 
         public void OnError(Exception error)
         {
             Always.RequiresNotNull(error, nameof(error));
 
-            Interfaces.OptimizedForEach(observer => observer.OnError(error));
+            ParallelUtilities.OptimizedForEach(Interfaces, observer => observer.OnError(error));
         }
 
         public void OnCompleted()
         {
-            Interfaces.OptimizedForEach(observer => observer.OnCompleted());
+            ParallelUtilities.OptimizedForEach(Interfaces, observer => observer.OnCompleted());
         }
 
         #endregion

@@ -43,7 +43,7 @@ public static class ThreadingUtilities
         // thread within one poll.
         bool disposed = false;
 
-        Thread thread = ThreadFactory.Instance.Create(delegate
+        Thread thread = ThreadFactory.Instance.Create(delegate ()
             {
                 // Polls about every 50 ms with no overall time limit; the loop ends when the
                 // cancel condition is met or the returned object is disposed.
@@ -115,7 +115,7 @@ public static class ThreadingUtilities
         // the caller cannot tell the lock was not taken.
         Monitor.TryEnter(obj, millisecondsTimeout, ref taken);
 
-        return new ActionDefinedDisposable(delegate
+        return new ActionDefinedDisposable(delegate ()
         {
             if (taken)
             {
@@ -215,7 +215,7 @@ public static class ThreadingUtilities
     internal static IDisposable WithInterlockedExecution([NotNull] InterlockedExecutionRegion region)
     {
         // Create the object.
-        return new ActionDefinedDisposable(delegate
+        return new ActionDefinedDisposable(delegate ()
         {
             // Only decrements; the matching increment is expected to be done by the caller before
             // this object is created.

@@ -14,6 +14,7 @@ using BriviNex.BaseLib.Collections.Generic;
 using BriviNex.BaseLib.OperationModel.Generic;
 using BriviNex.BaseLib.Diagnostics.Contracts;
 using BriviNex.BaseLib.Threading.Utilities;
+using BriviNex.BaseLib.Collections.Generic.Internal;
 
 namespace BriviNex.BaseLib.Algorithms
 {
@@ -293,7 +294,7 @@ namespace BriviNex.BaseLib.Algorithms
 
 		[NotNull]
 		private readonly Dictionary<TClient, IAsyncResult> _asyncResultDictionary
-			= new Dictionary<TClient, IAsyncResult>(ReferenceEqualityComparer<TClient>.Instance);
+			= new Dictionary<TClient, IAsyncResult>(ReferenceEqualityComparer<TClient>.Default);
 			// ReSharper disable once UseObjectOrCollectionInitializer
 
 		/// <summary>

@@ -41,6 +41,16 @@ namespace BriviNex.BaseLib.Algorithms
         /// <summary>
         /// Forces retrial even if the retrial delay has not passed.
         /// </summary>
+        /// <summary>
+        /// Determines how long to wait (in milliseconds) after the given failure before retrying; -1 means not to
+        /// retry. This implementation allows retrying at once; derived classes base the delay on their settings.
+        /// </summary>
+        /// <param name="exception">The exception that caused the failure.</param>
+        protected virtual int DetermineRetrialDelay([NotNull] Exception exception)
+        {
+            return 0;
+        }
+
         public void ForceRetrial()
         {
             // A delay of zero makes the next NeedsReconnectNow check depend only on whether an

@@ -154,18 +154,11 @@ public class ComputerBrowseNode
 
         // A null hostBrowseNode throws NullReferenceException here despite the CanBeNull
         // annotation.
-        switch (hostBrowseNode.HostKind)
-        {
-            case HostKind.Unknown:
-                return Any;
-            case HostKind.Local:
-                return Local;
-            case HostKind.RemoteByName:
-                return new ComputerBrowseNode(hostBrowseNode.Host);
-            default:
-                // Any HostKind not listed above throws.
-                throw new EnumerationValueNotSupportedException();
-        }
+        if (hostBrowseNode.IsAny)
+            return Any;
+        if (hostBrowseNode.IsLocal)
+            return Local;
+        return new ComputerBrowseNode(hostBrowseNode.HostName);
     }
 
     [Category("Classification")]

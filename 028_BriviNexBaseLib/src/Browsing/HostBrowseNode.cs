@@ -13,6 +13,7 @@ using BriviNex.BaseLib.Facets;
 using BriviNex.BaseLib.Media;
 using BriviNex.BaseLib.Network;
 using BriviNex.BaseLib.Networking;
+using BriviNex.BaseLib.Networking.Internal;
 using BriviNex.BaseLib.Testing;
 
 namespace BriviNex.BaseLib.Browsing
@@ -81,7 +82,7 @@ namespace BriviNex.BaseLib.Browsing
             {
                 // The body only states the contract; callers may rely on a non-null node.
                 ContractUtils.EnsuresNotNullResult<HostBrowseNode>();
-                return default(HostBrowseNode);
+                return new HostBrowseNode(AnyHostName);
             }
         }
 
@@ -96,7 +97,7 @@ namespace BriviNex.BaseLib.Browsing
             {
                 // The contract promises callers a non-null node for the local machine.
                 ContractUtils.EnsuresNotNullResult<HostBrowseNode>();
-                return default(HostBrowseNode);
+                return new HostBrowseNode("localhost");
             }
         }
 
@@ -135,7 +136,11 @@ namespace BriviNex.BaseLib.Browsing
         {
             // A null computer node is accepted, yet a non-null host node is still promised.
             ContractUtils.EnsuresNotNullResult<HostBrowseNode>();
-            return default(HostBrowseNode);
+            if (computerBrowseNode == null || computerBrowseNode.IsAny)
+                return Any;
+            if (computerBrowseNode.IsLocal)
+                return Local;
+            return new HostBrowseNode(computerBrowseNode.MachineName.ToLowerInvariant());
         }
 
         #region Public Properties
@@ -196,7 +201,7 @@ namespace BriviNex.BaseLib.Browsing
         {
             // Whether a name counts as local is decided entirely by HostNameUtilities, not by this
             // class.
-            get { return HostNameUtilities.IsLocal(this.HostName); }
+            get { return HostNameUtilities.IsLocalHostOrAddress(this.HostName) || HostNameUtilities.IsThisComputerName(this.HostName); }
         }
         #endregion
 
@@ -227,7 +232,7 @@ namespace BriviNex.BaseLib.Browsing
         {
             // Only the argument contract is stated here; the matching rule itself is not.
             ContractUtils.RequiresNotNull(otherHostName, "otherHostName");
-            return default(bool);
+            return HostNameUtilities.Match(this.HostName, otherHostName);
         }
 
 
@@ -264,7 +269,8 @@ namespace BriviNex.BaseLib.Browsing
         {
             // The override of Equals only calls this after ruling out null and a type mismatch.
             ContractUtils.RequiresNotNull(other, "other");
-            return default(bool);
+            return string.Equals(this.HostName, other.HostName, StringComparison.Ordinal) &&
+                   Equals(this.HostElement, other.HostElement);
         }
         #endregion
     }

@@ -8,6 +8,7 @@ using System.Runtime.InteropServices;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Diagnostics.Contracts;
 using BriviNex.BaseLib.Utilities;
+using BriviNex.BaseLib.Utilities.Internal;
 
 namespace BriviNex.BaseLib.Browsing
 {
@@ -58,8 +59,7 @@ namespace BriviNex.BaseLib.Browsing
             {
                 // Promises callers a non-null set.
                 ContractUtils.EnsuresNotNullResult<HashSet<Type>>();
-                // Nothing.
-                return default(HashSet<Type>);
+                return _types;
             }
         }
 
@@ -74,6 +74,7 @@ namespace BriviNex.BaseLib.Browsing
         {
             // A null type is rejected because ShouldTransformType would call methods on it.
             ContractUtils.RequiresNotNull(type, "type");
+            _types.Add(type);
         }
 
         /// <inheritdoc/>
@@ -159,7 +160,7 @@ namespace BriviNex.BaseLib.Browsing
             out bool parentHasLeaves, out IEnumerable<Exception> exceptions)
         {
             // Null parent is rejected here, so the root cannot be queried through this override.
-            BriviNex.BaseLib.Diagnostics.Contracts.NoContract.RequiresNotNull(parentNode, "parentNode");
+            NoContract.RequiresNotNull(parentNode, "parentNode");
             bool baseHasBranches;
             bool baseHasLeaves;
             base.HasChildren(parentNode, out baseHasBranches, out baseHasLeaves, out exceptions);
@@ -175,7 +176,7 @@ namespace BriviNex.BaseLib.Browsing
         public override bool IsBranch(object parentNode, object node)
         {
             // Null nodes are rejected because node.GetType is called below.
-            BriviNex.BaseLib.Diagnostics.Contracts.NoContract.RequiresNotNull(node, "node");
+            NoContract.RequiresNotNull(node, "node");
             // First let's ask the base browseable class
             var baseResult = base.IsBranch(parentNode, node);
             // The base answer wins first, so the type test runs only for nodes the base does not
@@ -193,7 +194,7 @@ namespace BriviNex.BaseLib.Browsing
         [SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "1")]
         public override bool IsLeaf(object parentNode, object node)
         {
-            BriviNex.BaseLib.Diagnostics.Contracts.NoContract.RequiresNotNull(node, "node");
+            NoContract.RequiresNotNull(node, "node");
             // The base is not consulted here, so any non-null node of a non-transformed type
             // counts as a leaf.
             return this.KeepOriginalLeaves || !this.ShouldTransformType(node.GetType());

@@ -143,7 +143,7 @@ namespace BriviNex.BaseLib.Browsing
         {
             // Callers reach this only with a non-null node of the same runtime type.
             ContractUtils.RequiresNotNull(other, "other");
-            return default(bool);
+            return DomainName == other.DomainName;
         }
         #endregion
     }

@@ -85,7 +85,8 @@ namespace BriviNex.BaseLib.Browsing
             // Static analysis flags this method as one that could be static, because it reads no
             // instance state.
             ContractUtils.RequiresNotNull(other, "other");
-            return default(bool);
+            // All root nodes (of the same type, which the caller has checked) are equal.
+            return true;
         }
     }
 }

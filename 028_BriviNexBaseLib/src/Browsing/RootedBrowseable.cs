@@ -5,6 +5,7 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Collections.Generic;
+using BriviNex.BaseLib.Collections.Generic.Internal;
 using BriviNex.BaseLib.Collections.Generic.Extensions;
 using CA = BriviNex.BaseLib.Diagnostics.Contracts.ContractAnnotations;
 
@@ -20,7 +21,7 @@ namespace BriviNex.BaseLib.Browsing
 public class RootedBrowseable : RestrictedParentNodeBrowseable
 {
 [NotNull]
-private readonly HashSet<object> _knownNodes = new HashSet<object>(ReferenceEqualityComparer<object>.Instance);
+private readonly HashSet<object> _knownNodes = new HashSet<object>(ReferenceEqualityComparer<object>.Default);
 
 [NotNull]
 private readonly object _serialize = new object();

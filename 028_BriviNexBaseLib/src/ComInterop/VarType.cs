@@ -81,7 +81,7 @@ namespace BriviNex.BaseLib.ComInterop
         /// <param name="varType">The object to copy data from.</param>
         [SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly")]
         public VarType([NotNull] VarType varType)
-            : this((VarTypes) varType)
+            : this(Always.PassThroughNonNull(varType, nameof(varType)).InternalValue)
         {
             ContractUtils.RequiresNotNull(varType, "varType");
         }
@@ -467,7 +467,7 @@ if (value == NumericalValue) return; if (this.PropertyChanging != null) this.Pro
             {
                 ContractUtils.EnsuresNotNullResult<string>();
 
-                return WhereDefined.InfoNs;
+                return this.DataContractStaticNamespace();
             }
         }
 

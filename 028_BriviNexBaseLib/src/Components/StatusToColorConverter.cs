@@ -17,6 +17,7 @@ using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Utilities;
 using BriviNex.BaseLib.Widgets;
 using BriviNex.BaseLib.Xml;
+using BriviNex.BaseLib.Utilities.Internal;
 
 namespace BriviNex.BaseLib.Components
 {

@@ -33,7 +33,8 @@ namespace BriviNex.BaseLib.Composition
                 {
                     // Services are merged in order, and a later service overwrites an earlier
                     // one's value for the same key. With no services the result is empty.
-                    license.LicenseInfo.ForEach(pair => licenseInfo[pair.Key] = pair.Value);
+                    foreach (KeyValuePair<string, object> pair in license.LicenseInfo)
+                        licenseInfo[pair.Key] = pair.Value;
                 }
                 return licenseInfo;
             }

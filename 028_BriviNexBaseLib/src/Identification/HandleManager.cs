@@ -42,6 +42,7 @@ namespace BriviNex.BaseLib.Identification
             // A null cookie manager violates the contract. The default constructor passes
             // SharedInstance, so handles come from the process-wide generator.
             ContractUtils.RequiresNotNull(cookieManager, "cookieManager");
+            _cookieManager = cookieManager;
         }
 
         /// <summary>
@@ -49,7 +50,7 @@ namespace BriviNex.BaseLib.Identification
         /// </summary>
         /// <param name="offset">An offset for the <see cref="CookieManager">CookieManager</see>.</param>
         public HandleManager(int offset)
-            : this(CookieManager.Create(offset, true))
+            : this(new CookieManager(offset))
         {
         }
         #endregion
@@ -67,7 +68,28 @@ namespace BriviNex.BaseLib.Identification
             // possible.
             ContractUtils.RequiresNotNull(anObject, "anObject");
 
-            return 0;
+            lock (_serialize)
+            {
+                // A cookie manager shared with other handle managers may give values that this one never
+                // sees, but never the same value twice (until it wraps around); such a value is skipped.
+                int handle;
+                do
+                    handle = _cookieManager.NextCookieValue();
+                while (_objectDictionary.ContainsKey(handle));
+                _objectDictionary.Add(handle, anObject);
+                return handle;
+            }
+        }
+
+        /// <summary>
+        /// Determines whether no handle is allocated.
+        /// </summary>
+        public bool IsEmpty()
+        {
+            lock (_serialize)
+            {
+                return _objectDictionary.Count == 0;
+            }
         }
 
         /// <summary>
@@ -106,7 +128,7 @@ namespace BriviNex.BaseLib.Identification
             lock (_serialize)
             {
                 // Returns false when the handle is unknown, including the invalid handle 0.
-                return _objectDictionary.RemoveWithContract(handle);
+                return _objectDictionary.Remove(handle);
             }
         }
 
@@ -119,9 +141,12 @@ namespace BriviNex.BaseLib.Identification
         public T GetObject(int handle)
         {
             // The caller may assume a non-null object for any handle this method accepts.
-            ContractUtils.EnsuresNotNullResult<T>();
-
-            return default(T);
+            lock (_serialize)
+            {
+                if (!_objectDictionary.TryGetValue(handle, out T anObject))
+                    throw new ArgumentException(Resource1.HandleManager_NonExistingHandle, "handle");
+                return anObject;
+            }
         }
 
         /// <summary>
@@ -136,7 +161,11 @@ namespace BriviNex.BaseLib.Identification
             // the lock.
             ContractUtils.EnsuresNotNullResult<IReadOnlyDictionary<int, T>>();
 
-            return null;
+            // A copy, so that the caller may enumerate it while handles are allocated and freed.
+            lock (_serialize)
+            {
+                return new Dictionary<int, T>(_objectDictionary);
+            }
         }
 
         /// <summary>
@@ -153,7 +182,7 @@ namespace BriviNex.BaseLib.Identification
             // The early return for 0 skips the lock, since 0 is never stored.
             lock (_serialize)
             {
-                return _objectDictionary.ContainsKeyWithContract(handle);
+                return _objectDictionary.ContainsKey(handle);
             }
         }
         #endregion Methods

@@ -34,7 +34,35 @@ namespace BriviNex.BaseLib.Identification
             // Callers may rely on a non-null result and need no null check.
             ContractUtils.EnsuresNotNullResult<INamedValues>();
 
-            return null;
+            lock (Serialize)
+            {
+                if (!PropertyNamedValuesDictionary.TryGetValue(providingType, out PropertyNamedValues result))
+                {
+                    result = new PropertyNamedValues(providingType);
+                    PropertyNamedValuesDictionary.Add(providingType, result);
+                }
+                return result;
+            }
+        }
+
+        /// <summary>
+        /// Retrieves <b>PropertyOrFieldNamedValues</b> that give names to the values of the static properties and fields
+        /// of a given type (one instance per type is kept).
+        /// </summary>
+        [NotNull]
+        public static PropertyOrFieldNamedValues GetPropertyOrFieldNamedValues([NotNull] Type providingType)
+        {
+            ContractUtils.RequiresNotNull(providingType, "providingType");
+
+            lock (Serialize)
+            {
+                if (!PropertyOrFieldNamedValuesDictionary.TryGetValue(providingType, out PropertyOrFieldNamedValues result))
+                {
+                    result = new PropertyOrFieldNamedValues(null, providingType);
+                    PropertyOrFieldNamedValuesDictionary.Add(providingType, result);
+                }
+                return result;
+            }
         }
 
         [ContractInvariantMethod, UsedImplicitly]
@@ -58,6 +86,13 @@ namespace BriviNex.BaseLib.Identification
         [NotNull]
         private static readonly Dictionary<Type, PropertyNamedValues> PropertyNamedValuesDictionary =
             new Dictionary<Type, PropertyNamedValues>();
+
+        /// <summary>
+        /// Holds one PropertyOrFieldNamedValues per providing type.
+        /// </summary>
+        [NotNull]
+        private static readonly Dictionary<Type, PropertyOrFieldNamedValues> PropertyOrFieldNamedValuesDictionary =
+            new Dictionary<Type, PropertyOrFieldNamedValues>();
 
         /// <summary>
         /// Lock object for the static dictionary; it exists only to serialize access.

@@ -37,6 +37,20 @@ public interface ILicensor
     bool Request();
 
     /// <summary>
+    /// Makes (signs) a license.
+    /// </summary>
+    /// <param name="parameters">
+    /// Parameters data to be placed into the license.
+    /// </param>
+    /// <param name="license">
+    /// The license.
+    /// </param>
+    /// <returns>
+    /// True on success; otherwise, false.
+    /// </returns>
+    bool MakeLicense([NotNull] byte[] parameters, [NotNull] ILicense license);
+
+    /// <summary>
     /// Verifies a license.
     /// </summary>
     /// <param name="license">

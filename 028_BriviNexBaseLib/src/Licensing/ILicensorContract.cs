@@ -13,6 +13,8 @@ namespace BriviNex.BaseLib.Licensing
 
         public abstract int RequestCount { get; }
 
+        public abstract bool MakeLicense(byte[] parameters, ILicense license);
+
         public string SecretBase
         {
             get

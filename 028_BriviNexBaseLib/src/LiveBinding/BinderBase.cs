@@ -16,6 +16,7 @@ using Annotations = JetBrains.Annotations;
 
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Collections.Generic;
+using BriviNex.BaseLib.Collections.Generic.Internal;
 using BriviNex.BaseLib.ComponentModel;
 using BriviNex.BaseLib.ComponentModel.Referencing;
 using BriviNex.BaseLib.Diagnostics.Contracts;
@@ -42,9 +43,16 @@ namespace BriviNex.BaseLib.LiveBinding
     [Tester("BriviNex.UnitTestLib.Testers.DefaultValueDataMemberTester, BriviNex.UnitTestLib, Version=5.50.405.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
     [Tester("BriviNex.UnitTestLib.Testers.ShouldSerializeTester, BriviNex.UnitTestLib, Version=5.50.405.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
     [ToolboxItem(false)]
-    public abstract partial class BinderBase : AbstractBinder, IValueEquatable
+    public abstract partial class BinderBase : AbstractBinder, IValueEquatable, IComponentNotify
     {
         #region Construction
+
+        /// <summary>
+        /// Protected constructor.
+        /// </summary>
+        protected BinderBase()
+        {
+        }
 
         /// <summary>
         /// Protected constructor.
@@ -112,6 +120,10 @@ namespace BriviNex.BaseLib.LiveBinding
         protected override void Construct()
         {
             base.Construct();
+
+            // The context of the creating thread (null when that thread has none) is where
+            // Synchronize and Raise run the target and event handler code.
+            _synchronizationContext = SynchronizationContext.Current;
 
             //
             // BindingGroups property
@@ -284,7 +296,7 @@ namespace BriviNex.BaseLib.LiveBinding
 
             // This check uses NoContract rather than ContractUtils, unlike the other argument
             // checks in this class.
-            BriviNex.BaseLib.Diagnostics.Contracts.NoContract.RequiresNotNull(info, "info");
+            BriviNex.BaseLib.Contracts.NoContract.RequiresNotNull(info, "info");
 
             #endregion
 
@@ -339,6 +351,72 @@ namespace BriviNex.BaseLib.LiveBinding
         #endregion
 
         #region Protected Methods
+
+        /// <summary>
+        /// Returns the attached bindings that belong to any of the specified binding groups.
+        /// </summary>
+        /// <param name="bindingGroups">The binding groups. A <b>null</b> element stands for the
+        /// <see cref="DefaultBindingGroup"/>, which also holds the bindings that have no binding group.</param>
+        /// <returns>The attached bindings of the binding groups.</returns>
+        [NotNull]
+        protected IEnumerable<BindingBase> GetBindingsForGroups([NotNull] IEnumerable<AbstractBindingGroup> bindingGroups)
+        {
+            ContractUtils.RequiresNotNull(bindingGroups, "bindingGroups");
+
+            var groupSet = new HashSet<AbstractBindingGroup>(
+                bindingGroups.Select(bindingGroup => bindingGroup ?? DefaultBindingGroup),
+                ReferenceEqualityComparer<AbstractBindingGroup>.Default);
+            return _attachedBindings.Where(binding => groupSet.Contains(binding.BindingGroup ?? DefaultBindingGroup)).ToList();
+        }
+
+        /// <summary>
+        /// Calls a function on the synchronization context of the thread that created the binder, and waits for its result.
+        /// </summary>
+        /// <typeparam name="T">The type of the result.</typeparam>
+        /// <param name="function">The function to call.</param>
+        /// <returns>The result of the function.</returns>
+        /// <remarks>Without such context, or when already on it, the function is called directly.</remarks>
+        protected T Synchronize<T>([NotNull] Func<T> function)
+        {
+            ContractUtils.RequiresNotNull(function, "function");
+
+            SynchronizationContext synchronizationContext = _synchronizationContext;
+            if (synchronizationContext == null || synchronizationContext == SynchronizationContext.Current)
+                return function();
+
+            T result = default(T);
+            Exception exception = null;
+            synchronizationContext.Send(_ =>
+            {
+                try
+                {
+                    result = function();
+                }
+                catch (Exception e)
+                {
+                    // Carried back to the calling thread, so the caller sees the failure.
+                    exception = e;
+                }
+            }, null);
+            if (exception != null)
+                throw exception;
+            return result;
+        }
+
+        /// <summary>
+        /// Calls an action on the synchronization context of the thread that created the binder, and waits for it.
+        /// </summary>
+        /// <param name="action">The action to call.</param>
+        protected void Synchronize([NotNull] Action action)
+        {
+            ContractUtils.RequiresNotNull(action, "action");
+
+            Synchronize(() =>
+            {
+                action();
+                return true;
+            });
+        }
 
         /// <summary>
         /// Attaches a binding.
@@ -461,6 +539,36 @@ namespace BriviNex.BaseLib.LiveBinding
 
         #region Private Methods
 
+        /// <summary>
+        /// Raises an event. With <paramref name="enqueue"/> set to <b>true</b>, the handler is posted to the
+        /// synchronization context of the thread that created the binder (if any) and this method returns without
+        /// waiting; otherwise the handler is called on that context (or directly) before this method returns.
+        /// </summary>
+        void IComponentNotify.Raise<TEventArgs>(EventHandler<TEventArgs> handler, TEventArgs eventArgs, bool? enqueue)
+        {
+            ContractUtils.RequiresNotNull(eventArgs, "eventArgs");
+
+            if (handler == null)
+                return;
+
+            SynchronizationContext synchronizationContext = _synchronizationContext;
+            if (enqueue == true && synchronizationContext != null)
+                synchronizationContext.Post(_ => handler(this, eventArgs), null);
+            else
+                Synchronize(() => handler(this, eventArgs));
+        }
+
+        /// <summary>
+        /// Makes or breaks the links of all attached bindings.
+        /// </summary>
+        /// <param name="make">If <b>true</b>, the links are made; if <b>false</b>, they are broken.</param>
+        private void MakeBindingsLinks(bool make)
+        {
+            // A snapshot, since making or breaking links may attach or detach bindings.
+            foreach (BindingBase binding in _attachedBindings.ToList())
+                binding.MakeLinks(this, make);
+        }
+
         [ContractInvariantMethod]
         [SuppressMessage("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
         [UsedImplicitly]
@@ -502,6 +610,9 @@ namespace BriviNex.BaseLib.LiveBinding
             DefaultBindingGroup = CreateDefaultBindingGroup();
         }
 
+        [NotNull]
+        private string XmlNs => this.DataContractStaticNamespace();
+
         private bool ShouldSerializeDefaultBindingGroup()
         {
             // Serialization is skipped while the current default group has the same value as a
@@ -516,6 +627,11 @@ namespace BriviNex.BaseLib.LiveBinding
         #region Private Fields
 
         private IEnumerable<AbstractBindingGroup> _bindingGroups;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        [NonSerialized]
+        [CanBeNull]
+        private SynchronizationContext _synchronizationContext;
         private AbstractBindingGroup _defaultBindingGroup;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -524,7 +640,7 @@ namespace BriviNex.BaseLib.LiveBinding
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [NotNull]
         private readonly HashSet<BindingBase> _attachedBindings
-            = new HashSet<BindingBase>(ReferenceEqualityComparer<BindingBase>.Instance);
+            = new HashSet<BindingBase>(ReferenceEqualityComparer<BindingBase>.Default);
 
         #endregion
     }

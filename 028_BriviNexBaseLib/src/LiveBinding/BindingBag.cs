@@ -18,6 +18,7 @@ namespace BriviNex.BaseLib.LiveBinding
     using LiveBinding.Internal;
     using Testing;
     using Utilities;
+    using Utilities.Internal;
 
     #endregion
 
@@ -89,6 +90,29 @@ namespace BriviNex.BaseLib.LiveBinding
             : this(bindingProvider, new IAbstractBinding[0])
         {
             // Nothing
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="BindingBag"/> class that holds a single binding.
+        /// </summary>
+        /// <param name="binding">The binding.</param>
+        public BindingBag([NotNull] IAbstractBinding binding)
+            : this(null, new[] { binding })
+        {
+            // Nothing
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="BindingBag"/> class.
+        /// </summary>
+        /// <param name="bindingProvider">The binding provider.</param>
+        /// <param name="bindings">The bindings held in the bag; the array itself is stored.</param>
+        public BindingBag([CanBeNull] IBindingProvider bindingProvider, [NotNull] IAbstractBinding[] bindings)
+        {
+            ContractUtils.RequiresNotNull(bindings, "bindings");
+
+            BindingProvider = bindingProvider;
+            _bindings = bindings;
         }
 
         #endregion

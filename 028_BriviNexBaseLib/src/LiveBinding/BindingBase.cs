@@ -488,6 +488,21 @@ namespace BriviNex.BaseLib.LiveBinding
 			return serializingClone;
 		}
 
+		/// <summary>
+		/// Makes a shallow clone of this object by passing the data from <see cref="GetObjectData"/> to the
+		/// deserialization constructor of its type; the serialized values themselves are not copied.
+		/// </summary>
+		[NotNull]
+		private object MakeShallowSerializingClone()
+		{
+			Type type = GetType();
+			var info = new SerializationInfo(type, new FormatterConverter());
+			var context = new StreamingContext(StreamingContextStates.Clone);
+			GetObjectData(info, context);
+			return Activator.CreateInstance(type, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic,
+				null, new object[] { info, context }, CultureInfo.InvariantCulture);
+		}
+
 		// This method is called only by the Code Contracts rewriter, which is why it is marked as
 		// used implicitly.
 		[ContractInvariantMethod]

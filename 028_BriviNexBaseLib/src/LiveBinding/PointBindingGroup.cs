@@ -146,14 +146,14 @@ namespace BriviNex.BaseLib.LiveBinding
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         [CanBeNull]
-        public new PointBinder OnlineBinder
+        public new PointBinderCore OnlineBinder
         {
             [System.Diagnostics.Contracts.Pure]
             [JetBrains.Annotations.Pure]
             get
             {
                 // The cast throws InvalidCastException if the base binder is not a PointBinder.
-                return (PointBinder)base.OnlineBinder;
+                return (PointBinderCore)base.OnlineBinder;
             }
         }
 
@@ -261,6 +261,14 @@ namespace BriviNex.BaseLib.LiveBinding
                 "Internal error. Online binder is not online when executing Write on the point binding group.");
         }
 
+        /// <summary>
+        /// Initializes a new instance of the <see cref="PointBindingGroup"/> class, with default property values.
+        /// </summary>
+        public PointBindingGroup()
+        {
+            // The base constructor calls Construct, which sets the defaults.
+        }
+
         // Chains to this(), so all fields start from their defaults via Construct.
         [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
         [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
@@ -289,10 +297,10 @@ namespace BriviNex.BaseLib.LiveBinding
             // inherited state.
             return
                 base.ValueEquals(other) &&
-                ObjectUtilities.IsTrue(AutoRead == other.AutoRead) &&
-                ObjectUtilities.IsTrue(AutoSubscribe == other.AutoSubscribe) &&
-                ObjectUtilities.IsTrue(AutoWrite == other.AutoWrite) &&
-                ObjectUtilities.IsTrue(Equals(ReadEventSource, other.ReadEventSource)) &&
+                AutoRead == other.AutoRead &&
+                AutoSubscribe == other.AutoSubscribe &&
+                AutoWrite == other.AutoWrite &&
+                Equals(ReadEventSource, other.ReadEventSource) &&
                 Equals(WriteEventSource, other.WriteEventSource);
         }
 
@@ -382,6 +390,21 @@ namespace BriviNex.BaseLib.LiveBinding
             return bindingGroup;
         }
 
+        /// <summary>
+        /// Copies the property values of another point binding group into this one; the event sources are cloned.
+        /// </summary>
+        /// <param name="pointBindingGroup">The point binding group to copy from.</param>
+        private void CopyFrom([NotNull] PointBindingGroup pointBindingGroup)
+        {
+            ContractUtils.RequiresNotNull(pointBindingGroup, "pointBindingGroup");
+
+            AutoRead = pointBindingGroup.AutoRead;
+            AutoSubscribe = pointBindingGroup.AutoSubscribe;
+            AutoWrite = pointBindingGroup.AutoWrite;
+            ReadEventSource = (EventSource)pointBindingGroup.ReadEventSource.Clone();
+            WriteEventSource = (EventSource)pointBindingGroup.WriteEventSource.Clone();
+        }
+
         [ContractInvariantMethod]
         [UsedImplicitly]
         private void ObjectInvariant()
@@ -396,7 +419,7 @@ namespace BriviNex.BaseLib.LiveBinding
             get
             {
                 ContractUtils.EnsuresNotNullResult<string>();
-                return BriviNex.BaseLib.LiveBinding.XmlNs.Value;
+                return this.DataContractStaticNamespace();
             }
         }
 

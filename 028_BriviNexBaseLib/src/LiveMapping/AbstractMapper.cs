@@ -10,6 +10,7 @@ using System.Security;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Collections.Generic;
+using BriviNex.BaseLib.Collections.Generic.Internal;
 using BriviNex.BaseLib.ComponentModel;
 using BriviNex.BaseLib.ComponentModel.Linking;
 using BriviNex.BaseLib.Diagnostics.Contracts;
@@ -72,7 +73,7 @@ namespace BriviNex.BaseLib.LiveMapping
         /// </summary>
         [NotNull]
         private readonly HashSet<AbstractMapping> _mappingSet =
-            new HashSet<AbstractMapping>(ReferenceEqualityComparer<AbstractMapping>.Instance);
+            new HashSet<AbstractMapping>(ReferenceEqualityComparer<AbstractMapping>.Default);
 
         /// <summary>
         /// Keyed and valued by the same source, compared by reference, so a lookup with one
@@ -81,7 +82,7 @@ namespace BriviNex.BaseLib.LiveMapping
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [NotNull]
         private readonly Dictionary<AbstractMappingSource, AbstractMappingSource> _mappingSources =
-            new Dictionary<AbstractMappingSource, AbstractMappingSource>(ReferenceEqualityComparer<AbstractMappingSource>.Instance);
+            new Dictionary<AbstractMappingSource, AbstractMappingSource>(ReferenceEqualityComparer<AbstractMappingSource>.Default);
 
         #endregion
 
@@ -138,6 +139,14 @@ namespace BriviNex.BaseLib.LiveMapping
 
 
         #region Public Properties
+
+        /// <summary>
+        /// Gets all the mappings that were created by this mapper.
+        /// </summary>
+        [Browsable(false)]
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        [NotNull]
+        public IEnumerable<AbstractMapping> Mappings => _mappingSet;
 
         /// <summary>
         /// Contains a value of a template for a mapping context to be used.

@@ -12,6 +12,7 @@ namespace BriviNex.BaseLib.LiveMapping
 
     using BriviNex.BaseLib.Annotations;
     using BriviNex.BaseLib.Collections.Generic;
+    using BriviNex.BaseLib.Collections.Generic.Internal;
     using BriviNex.BaseLib.Diagnostics.Contracts;
     using BriviNex.BaseLib.Testing;
 
@@ -44,7 +45,7 @@ namespace BriviNex.BaseLib.LiveMapping
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [NotNull]
         private readonly HashSet<AbstractMapping> _mappings =
-            new HashSet<AbstractMapping>(ReferenceEqualityComparer<AbstractMapping>.Instance);
+            new HashSet<AbstractMapping>(ReferenceEqualityComparer<AbstractMapping>.Default);
 
         /// <summary>
         /// Determines whether there are any mappings associated with this mapping source.

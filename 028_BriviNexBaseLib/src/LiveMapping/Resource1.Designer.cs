@@ -173,5 +173,32 @@ namespace BriviNex.BaseLib.LiveMapping
                 return ResourceManager.GetString("ValidationException_DefaultMessage", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   The message for a mapping tag that is null or an empty string (asked by HasMappingTag).
+        /// </summary>
+        internal static string AbstractMapping_HasMappingTag_The_mapping_tag_must_not_be_null_or_an_empty_string_ {
+            get {
+                return "The mapping tag must not be null or an empty string.";
+            }
+        }
+        
+        /// <summary>
+        ///   The message for a MappingTagAttribute created with a null or empty tag.
+        /// </summary>
+        internal static string MappingTagAttribute_MappingTagAttribute_The_mapping_tag_must_not_be_null_or_an_empty_string_ {
+            get {
+                return "The mapping tag must not be null or an empty string.";
+            }
+        }
+        
+        /// <summary>
+        ///   The message for a MetaMemberAttribute created with a null or empty member name.
+        /// </summary>
+        internal static string MetaMemberAttribute_MetaMemberAttribute_The_meta_member_name_must_not_be_null_or_an_empty_string_ {
+            get {
+                return "The meta member name must not be null or an empty string.";
+            }
+        }
     }
 }

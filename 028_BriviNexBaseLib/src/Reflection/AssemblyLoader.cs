@@ -11,6 +11,7 @@ using System.Security;
 using BriviNex.BaseLib.Collections.Generic;
 using BriviNex.BaseLib.Diagnostics.Contracts;
 using JetBrains.Annotations;
+using BriviNex.BaseLib.Collections.Generic.Internal;
 
 namespace BriviNex.BaseLib.Reflection
 {
@@ -71,7 +72,7 @@ namespace BriviNex.BaseLib.Reflection
         /// The set of scanned assemblies.
         /// </summary>
         [NotNull] private static readonly HashSet<Assembly> ScannedAssemblySet =
-            new HashSet<Assembly>(ReferenceEqualityComparer<Assembly>.Instance);
+            new HashSet<Assembly>(ReferenceEqualityComparer<Assembly>.Default);
 
         /// <summary>
         /// Lock object.

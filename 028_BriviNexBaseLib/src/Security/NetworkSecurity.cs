@@ -648,7 +648,7 @@ namespace BriviNex.BaseLib.Security
 				#if CODE_ANALYSIS
 					null /* Cannot return "" to FxCop because of StyleCop Rule 1500 */ ??
 				#endif
-				XmlNamespace;
+				this.DataContractStaticNamespace();
 			}
 		}
 		#endregion

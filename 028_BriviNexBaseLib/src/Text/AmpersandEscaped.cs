@@ -30,7 +30,7 @@ namespace BriviNex.BaseLib.Text
             // The result is never null, even for an empty value. Both Pure attributes let
             // contracts and checkers call this as free of side effects.
             ContractUtils.EnsuresNotNullResult<string>();
-            return null;
+            return ReplaceByEscapeSequence(charToEscape.ToString(), value);
         }
 
         //////////////////////////////////////////////////////////////////////////
@@ -48,7 +48,15 @@ namespace BriviNex.BaseLib.Text
             ContractUtils.RequiresNotNull(charsToEscape, "charsToEscape");
             ContractUtils.RequiresNotNull(value, "value");
             ContractUtils.EnsuresNotNullResult<string>();
-            return null;
+            // Each character from the set is preceded by the escape character, e.g. "a/b" with "/" gives "a&/b".
+            var stringBuilder = new System.Text.StringBuilder(value.Length);
+            foreach (char c in value)
+            {
+                if (charsToEscape.IndexOf(c) >= 0)
+                    stringBuilder.Append(EscapeCharacter);
+                stringBuilder.Append(c);
+            }
+            return stringBuilder.ToString();
         }
     }
 }

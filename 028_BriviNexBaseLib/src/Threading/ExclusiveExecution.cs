@@ -30,7 +30,9 @@ namespace BriviNex.BaseLib.Threading
         {
             Contract.Requires<ArgumentException>(
                 regionName == null || ExclusiveExecutionRegion.IsValidRegionName(regionName),
-                "regionName is not a null reference or a valid region name.");
+                "regionName is not a null reference or a valid region name.",
+                @"
+                (regionName == null) || ExclusiveExecutionRegion.IsValidRegionName(regionName)");
         }
 
         [NotNull]
@@ -38,7 +40,9 @@ namespace BriviNex.BaseLib.Threading
         {
             Contract.Requires<ArgumentException>(
                 regionName == null || ExclusiveExecutionRegion.IsValidRegionName(regionName),
-                "regionName is not a null reference or a valid region name.");
+                "regionName is not a null reference or a valid region name.",
+                @"
+                (regionName == null) || ExclusiveExecutionRegion.IsValidRegionName(regionName)");
 
             // Always returns a non-null name, including when regionName is null.
             ContractUtils.EnsuresNotNullResult<string>();

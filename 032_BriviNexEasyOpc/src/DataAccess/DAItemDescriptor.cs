@@ -27,6 +27,7 @@ using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Xml;
 using BriviNex.EasyOpc.DataAccess.AddressSpace;
 using BriviNex.EasyOpc.DataAccess.Internal;
+using BriviNex.EasyOpc.DataAccess.Implementation;
 
 #endregion
 
@@ -629,7 +630,7 @@ namespace BriviNex.EasyOpc.DataAccess
         /// <param name="informativeOnly">Should the resulting string be
         /// identifying enough? For this class, ignored.</param>
         /// <returns>The "argument" string.</returns>
-        public override string MakeArgumentString(bool informativeOnly)
+        protected override string MakeArgumentString(bool informativeOnly)
         {
             Contract.Ensures(Contract.Result<string>() != null);
 

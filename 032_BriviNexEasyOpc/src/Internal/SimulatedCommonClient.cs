@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Diagnostics.Contracts;
+using System.Linq;
 using System.Runtime.InteropServices;
 using JetBrains.Annotations;
 using BriviNex.BaseLib;
@@ -10,7 +11,10 @@ using BriviNex.BaseLib.Diagnostics.Contracts;
 using BriviNex.BaseLib.Navigation;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Widgets;
-using BriviNex.EasyOpc.ObjectSpace;
+using BriviNex.EasyOpc.NodeSpace;
+using BriviNex.EasyOpc.OperationModel;
+using BriviNex.BaseLib.Runtime.InteropServices;
+using BriviNex.BaseLib.Extensions.Internal;
 
 namespace BriviNex.EasyOpc.Internal
 {
@@ -60,6 +64,8 @@ namespace BriviNex.EasyOpc.Internal
 		public SimulatedCommonClient([NotNull] IContainer container)
 		{
 			ContractUtils.RequiresNotNull(container, "container");
+			Construct();
+			container.Add(this);
 		}
 
 		/// <summary>
@@ -72,6 +78,7 @@ namespace BriviNex.EasyOpc.Internal
 			: base(client)
 		{
 			ContractUtils.RequiresNotNull(client, "client");
+			ComputerDictionary = new Dictionary<string, Computer>(client.ComputerDictionary);
 		}
 		#endregion // Construction
 
@@ -81,15 +88,17 @@ namespace BriviNex.EasyOpc.Internal
 			// Contract: the method returns normally only when exception is null, so a non-null
 			// exception must leave by throwing.
 			Contract.Ensures(exception == null);
+			if (exception != null)
+				throw new OpcException("The simulated OPC client operation has failed.", exception);
 		}
 
 		[NotNull]
-		protected static Exception CreateException([NotNull, LocalizationRequired(true)] string message)
+		protected static Exception CreateException([NotNull, LocalizationRequired(true)] string message, [NotNull] string errorId)
 		{
 			// The message must be non-null, and the returned exception is never null.
 			ContractUtils.RequiresNotNull(message, "message");
 			ContractUtils.EnsuresNotNullResult<Exception>();
-			return default(Exception);
+			return new SimulatedCOMException(message).SetErrorId(errorId);
 		}
 
 		[NotNull]
@@ -99,7 +108,7 @@ namespace BriviNex.EasyOpc.Internal
 			// The browse path must be non-null, and the node id returned is never null.
 			ContractUtils.RequiresNotNull(browsePath, "browsePath");
 			ContractUtils.EnsuresNotNullResult<string>();
-			return default(string);
+			return String.Join(".", browsePath.BrowseNames);
 		}
 
 		#region IValueEquatable
@@ -110,7 +119,7 @@ namespace BriviNex.EasyOpc.Internal
 			// Callers outside the class normally come through ValueEquals(object), which has
 			// already filtered out null and mismatched types.
 			ContractUtils.RequiresNotNull(other, "other");
-			return default(bool);
+			return ComputerDictionary.OrderBy(pair => pair.Key).SequenceEqual(other.ComputerDictionary.OrderBy(pair => pair.Key));
 		}
 
 		[SuppressMessage("Microsoft.Naming", "CA1720:IdentifiersShouldNotContainTypeNames", MessageId = "obj")]
@@ -143,7 +152,7 @@ namespace BriviNex.EasyOpc.Internal
 		{
 			// DeepClone guarantees a non-null result.
 			ContractUtils.EnsuresNotNullResult<SimulatedCommonClient>();
-			return default(SimulatedCommonClient);
+			return new SimulatedCommonClient(this);
 		}
 		#endregion // IDeepCloneable
 
@@ -177,6 +186,11 @@ namespace BriviNex.EasyOpc.Internal
 			Contract.Invariant(ComputerDictionary != null);
 		}
 		#endregion
+
+		private void Construct()
+		{
+			ComputerDictionary = new Dictionary<string, Computer>();
+		}
 
 		#region OPC Properties
 

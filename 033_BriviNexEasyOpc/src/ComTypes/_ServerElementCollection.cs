@@ -13,6 +13,7 @@ namespace BriviNex.EasyOpc.ComTypes
     [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
     public interface _ServerElementCollection
     {
+        ServerElement this[string key] { get; }
         IEnumerator GetEnumerator();
         void Add(object item);
         bool Contains(string key);

@@ -16,6 +16,7 @@ using BriviNex.EasyOpc.UA.Engine.ComTypes;
 using BriviNex.BaseLib.ComTypes;
 using Annotations = JetBrains.Annotations;
 using Type = System.Type;
+using BriviNex.BaseLib.Utilities.Internal;
 
 // ReSharper disable once CheckNamespace
 namespace BriviNex.EasyOpc.UA.Engine;

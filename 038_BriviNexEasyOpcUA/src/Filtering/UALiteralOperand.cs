@@ -23,6 +23,7 @@ using BriviNex.BaseLib.Xml;
 using BriviNex.EasyOpc.UA.Filtering.ComTypes;
 
 using BriviNex.BaseLib.Diagnostics.Contracts;
+using BriviNex.BaseLib.Utilities.Internal;
 
 namespace BriviNex.EasyOpc.UA.Filtering
 {

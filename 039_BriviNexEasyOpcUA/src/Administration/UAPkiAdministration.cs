@@ -11,6 +11,7 @@ using BriviNex.BaseLib.Security.Cryptography.PkiCertificates.Internal;
 using BriviNex.BaseLib.Testing;
 using BriviNex.EasyOpc.UA.Application;
 using BriviNex.EasyOpc.UA.Toolkit.ClientServer;
+using BriviNex.EasyOpc.UA.Administration.Internal;
 
 
 namespace BriviNex.EasyOpc.UA.Administration

@@ -342,7 +342,7 @@ public class EasyUAAlarmsAndConditionsClientCore : EasyUASpecializedClient, IEas
 
     #region Private methods
 
-    [return: NotNull]
+    [NotNull]
     private EasyUAAlarmsAndConditionsClientCore DeepClone()
     {
         // This goes through the copy constructor, not the constructor that shares state, so the

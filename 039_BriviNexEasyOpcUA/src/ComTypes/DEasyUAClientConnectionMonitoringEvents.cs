@@ -4,15 +4,15 @@ using System.Runtime.InteropServices;
 using JetBrains.Annotations;
 using BriviNex.BaseLib;
 using BriviNex.BaseLib.Annotations;
-using BriviNex.BaseLib.Ipc;
+//@@BADUSING using BriviNex.BaseLib.Ipc;
 using BriviNex.EasyOpc.UA;
 using BriviNex.EasyOpc.UA.OperationModel;
-using BriviNex.EasyOpc.UA.Query;
+//@@BADUSING using BriviNex.EasyOpc.UA.Query;
 using LogEntryEventHandler=BriviNex.BaseLib.Instrumentation.LogEntryEventHandler;
-using UnknownReceiver=BriviNex.BaseLib.Ipc.UnknownReceiver;
+//@@BADUSING using UnknownReceiver=BriviNex.BaseLib.Ipc.UnknownReceiver;
 using System.ComponentModel;
-using DescriptionReceiver=BriviNex.BaseLib.Ipc.DescriptionReceiver;
-using XmlReceiver=BriviNex.BaseLib.Ipc.XmlReceiver;
+//@@BADUSING using DescriptionReceiver=BriviNex.BaseLib.Ipc.DescriptionReceiver;
+//@@BADUSING using XmlReceiver=BriviNex.BaseLib.Ipc.XmlReceiver;
 
 namespace BriviNex.EasyOpc.UA.ComTypes
 {

@@ -33,7 +33,7 @@ public static partial class IEasyUAFileTransferExtension
     /// Object containing the directory contents.
     /// </returns>
     [Throws(typeof(ArgumentNullException))]
-    [return: NotNull]
+    [NotNull]
     public static FileProviders.IDirectoryContents2 GetDirectoryContents2(this IEasyUAFileTransfer fileTransfer,
         UAEndpointDescriptor endpointDescriptor, UANamedNodePath directoryNamedNodePath)
     {
@@ -60,7 +60,7 @@ public static partial class IEasyUAFileTransferExtension
     /// Object containing the directory contents.
     /// </returns>
     [Throws(typeof(ArgumentNullException))]
-    [return: NotNull]
+    [NotNull]
     public static FileProviders.IDirectoryContents2 GetDirectoryContents2(this IEasyUAFileTransfer fileTransfer,
         UAEndpointDescriptor endpointDescriptor, UANodeDescriptor baseNodeDescriptor,
         IReadOnlyList<string> basePathElements, string? subpath)
@@ -96,7 +96,7 @@ public static partial class IEasyUAFileTransferExtension
     /// Object containing the directory contents.
     /// </returns>
     [Throws(typeof(ArgumentNullException))]
-    [return: NotNull]
+    [NotNull]
     public static FileProviders.IDirectoryContents2 GetDirectoryContents2(this IEasyUAFileTransfer fileTransfer,
         UAEndpointDescriptor endpointDescriptor, UANodeDescriptor baseNodeDescriptor, string? subpath)
     {
@@ -121,7 +121,7 @@ public static partial class IEasyUAFileTransferExtension
     /// This method returns an "invalid" file info for invalid paths. It never returns null.
     /// </remarks>
     [Throws(typeof(ArgumentNullException))]
-    [return: NotNull]
+    [NotNull]
     public static FileProviders.IFileInfo2 GetFileInfo2(this IEasyUAFileTransfer fileTransfer,
         UAEndpointDescriptor endpointDescriptor, UANamedNodeDescriptor fileNamedNodeDescriptor)
     {
@@ -149,7 +149,7 @@ public static partial class IEasyUAFileTransferExtension
     /// This method returns an "invalid" file info for invalid paths. It never returns null.
     /// </remarks>
     [Throws(typeof(ArgumentNullException))]
-    [return: NotNull]
+    [NotNull]
     public static FileProviders.IFileInfo2 GetFileInfo2(this IEasyUAFileTransfer fileTransfer,
         UAEndpointDescriptor endpointDescriptor, UANodeDescriptor baseNodeDescriptor,
         IReadOnlyList<string> basePathElements, string? subpath)
@@ -200,7 +200,7 @@ public static partial class IEasyUAFileTransferExtension
     /// This method returns an "invalid" file info for invalid paths. It never returns null.
     /// </remarks>
     [Throws(typeof(ArgumentNullException))]
-    [return: NotNull]
+    [NotNull]
     public static FileProviders.IFileInfo2 GetFileInfo2(this IEasyUAFileTransfer fileTransfer,
         UAEndpointDescriptor endpointDescriptor, UANodeDescriptor baseNodeDescriptor, string? subpath)
     {
@@ -219,7 +219,7 @@ public static partial class IEasyUAFileTransferExtension
     /// <param name="endpointDescriptor">Descriptor specifying the UA endpoint to operate on.</param>
     /// <param name="directoryNodeDescriptor">The directory node.</param>
     [Throws(typeof(ArgumentNullException))]
-    [return: NotNull]
+    [NotNull]
     public static FileProviders.IFileProvider2 GetFileProvider2(this IEasyUAFileTransfer fileTransfer,
         UAEndpointDescriptor endpointDescriptor, UANodeDescriptor directoryNodeDescriptor)
     {
@@ -246,7 +246,7 @@ public static partial class IEasyUAFileTransferExtension
     /// Object containing the directory contents.
     /// </returns>
     [Throws(typeof(ArgumentNullException))]
-    [return: NotNull]
+    [NotNull]
     public static FileProviders.IWritableDirectoryContents GetWritableDirectoryContents(
         this IEasyUAFileTransfer fileTransfer, UAEndpointDescriptor endpointDescriptor,
         UANamedNodePath directoryNamedNodePath)
@@ -273,7 +273,7 @@ public static partial class IEasyUAFileTransferExtension
     /// Object containing the directory contents.
     /// </returns>
     [Throws(typeof(ArgumentNullException))]
-    [return: NotNull]
+    [NotNull]
     public static FileProviders.IWritableDirectoryContents GetWritableDirectoryContents(
         this IEasyUAFileTransfer fileTransfer, UAEndpointDescriptor endpointDescriptor,
         UANodeDescriptor baseNodeDescriptor, IReadOnlyList<string> basePathElements, string? subpath)
@@ -309,7 +309,7 @@ public static partial class IEasyUAFileTransferExtension
     /// Object containing the directory contents.
     /// </returns>
     [Throws(typeof(ArgumentNullException))]
-    [return: NotNull]
+    [NotNull]
     public static FileProviders.IWritableDirectoryContents GetWritableDirectoryContents(
         this IEasyUAFileTransfer fileTransfer, UAEndpointDescriptor endpointDescriptor,
         UANodeDescriptor baseNodeDescriptor, string? subpath)
@@ -335,7 +335,7 @@ public static partial class IEasyUAFileTransferExtension
     /// This method returns an "invalid" file info for invalid paths. It never returns null.
     /// </remarks>
     [Throws(typeof(ArgumentNullException))]
-    [return: NotNull]
+    [NotNull]
     public static FileProviders.IWritableFileInfo GetWritableFileInfo(this IEasyUAFileTransfer fileTransfer,
         UAEndpointDescriptor endpointDescriptor, UANamedNodeDescriptor fileNamedNodeDescriptor)
     {
@@ -363,7 +363,7 @@ public static partial class IEasyUAFileTransferExtension
     /// This method returns an "invalid" file info for invalid paths. It never returns null.
     /// </remarks>
     [Throws(typeof(ArgumentNullException))]
-    [return: NotNull]
+    [NotNull]
     public static FileProviders.IWritableFileInfo GetWritableFileInfo(this IEasyUAFileTransfer fileTransfer,
         UAEndpointDescriptor endpointDescriptor, UANodeDescriptor baseNodeDescriptor,
         IReadOnlyList<string> basePathElements, string? subpath)
@@ -414,7 +414,7 @@ public static partial class IEasyUAFileTransferExtension
     /// This method returns an "invalid" file info for invalid paths. It never returns null.
     /// </remarks>
     [Throws(typeof(ArgumentNullException))]
-    [return: NotNull]
+    [NotNull]
     public static FileProviders.IWritableFileInfo GetWritableFileInfo(this IEasyUAFileTransfer fileTransfer,
         UAEndpointDescriptor endpointDescriptor, UANodeDescriptor baseNodeDescriptor, string? subpath)
     {
@@ -433,7 +433,7 @@ public static partial class IEasyUAFileTransferExtension
     /// <param name="endpointDescriptor">Descriptor specifying the UA endpoint to operate on.</param>
     /// <param name="directoryNodeDescriptor">The directory node.</param>
     [Throws(typeof(ArgumentNullException))]
-    [return: NotNull]
+    [NotNull]
     public static FileProviders.IWritableFileProvider GetWritableFileProvider(this IEasyUAFileTransfer fileTransfer,
         UAEndpointDescriptor endpointDescriptor, UANodeDescriptor directoryNodeDescriptor)
     {
@@ -486,7 +486,7 @@ public static partial class IEasyUAFileTransferExtension
     /// </returns>
     [Throws(typeof(ArgumentNullException))]
     [Throws(typeof(UAException))]
-    [return: NotNull]
+    [NotNull]
     [return: ElementsNotNull]
     public static Dictionary<string, UANodeDescriptor> BrowseDirectories(this IEasyUAFileTransfer fileTransfer,
         UAEndpointDescriptor endpointDescriptor, UANodeDescriptor directoryNodeDescriptor)
@@ -567,7 +567,7 @@ public static partial class IEasyUAFileTransferExtension
     /// </returns>
     [Throws(typeof(ArgumentNullException))]
     [Throws(typeof(UAException))]
-    [return: NotNull]
+    [NotNull]
     [return: ElementsNotNull]
     public static Dictionary<string, UANodeDescriptor> BrowseFiles(this IEasyUAFileTransfer fileTransfer,
         UAEndpointDescriptor endpointDescriptor, UANodeDescriptor directoryNodeDescriptor)

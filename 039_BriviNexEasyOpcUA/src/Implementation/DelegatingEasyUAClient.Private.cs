@@ -8,6 +8,7 @@ using BriviNex.BaseLib.OperationModel;
 using BriviNex.BaseLib.OperationModel.Generic;
 using BriviNex.EasyOpc.UA.Discovery;
 using BriviNex.EasyOpc.UA.OperationModel;
+using BriviNex.BaseLib;
 
 namespace BriviNex.EasyOpc.UA.Implementation;
 

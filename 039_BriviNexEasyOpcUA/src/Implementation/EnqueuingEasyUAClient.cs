@@ -8,6 +8,7 @@ using BriviNex.BaseLib.Transformation;
 using BriviNex.EasyOpc.UA.Diagnostics;
 using BriviNex.EasyOpc.UA.Internal;
 using BriviNex.EasyOpc.UA.OperationModel;
+using BriviNex.BaseLib.Algorithms;
 
 namespace BriviNex.EasyOpc.UA.Implementation
 {

@@ -34,6 +34,7 @@ using System.Globalization;
 using System.Linq;
 using System.Net.Sockets;
 using System.Security.Cryptography.X509Certificates;
+using BriviNex.BaseLib.Collections.Generic;
 
 namespace BriviNex.EasyOpc.UA.Implementation
 {

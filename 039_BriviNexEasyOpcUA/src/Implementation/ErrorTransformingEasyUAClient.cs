@@ -11,6 +11,8 @@ using BriviNex.EasyOpc.UA.Discovery;
 using BriviNex.EasyOpc.UA.Engine;
 using BriviNex.EasyOpc.UA.OperationModel;
 using JetBrains.Annotations;
+using BriviNex.BaseLib;
+using BriviNex.BaseLib.Collections.Generic;
 
 // ReSharper disable once CheckNamespace; the type is intentionally in an auxiliary place
 namespace BriviNex.EasyOpc.UA.Implementation

@@ -8,7 +8,7 @@ using BaseLib.Extensions.Internal;
 /// <summary>
 /// An OPC UA client that fails every operation with an exception provided by the derived class.
 /// </summary>
-[BriviNex.BaseLib.Testing.Tester(typeof(BriviNex.UnitTestLib.Testers.DefaultCtorTester))]
+[BriviNex.BaseLib.Testing.Tester("BriviNex.UnitTestLib.Testers.DefaultCtorTester, BriviNex.UnitTestLib")]
 internal abstract class FailingEasyUAClient : BriviNex.BaseLib.DisposableObject, IEasyUAClient
 {
     /// <summary>

@@ -6,6 +6,7 @@ using BaseLib.Collections.Generic.Internal.Extensions;
 using BaseLib.Extensions.Internal;
 using OperationModel;
 using BaseLib.Testing;
+using BriviNex.BaseLib;
 
 /// <summary>
 /// Specialized worker class for Easy OPC clients that translates to/from inner handles and handles returned

@@ -7,6 +7,7 @@ using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Internal;
 using BriviNex.BaseLib.IO.Extensions;
+using System.IO;
 
 namespace BriviNex.EasyOpc.UA.Internal;
 

@@ -3,6 +3,7 @@ using JetBrains.Annotations;
 using Microsoft.Extensions.DependencyInjection;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Internal;
+using BriviNex.BaseLib;
 
 namespace BriviNex.EasyOpc.UA.Internal;
 

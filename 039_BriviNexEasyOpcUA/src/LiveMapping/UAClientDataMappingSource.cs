@@ -7,6 +7,7 @@ using BriviNex.BaseLib;
 using BriviNex.BaseLib.LiveMapping;
 using BriviNex.EasyOpc.UA;
 using BriviNex.EasyOpc.UA.OperationModel;
+using BriviNex.BaseLib.Diagnostics;
 
 
 // ReSharper disable CheckNamespace
@@ -45,7 +46,7 @@ namespace BriviNex.EasyOpc.UA.LiveMapping
         /// is an array, the indexRangeList is mandatory.
         /// </param>
         public UAClientDataMappingSource([NotNull] UAEndpointDescriptor endpointDescriptor, [NotNull] UANodeDescriptor nodeDescriptor, UAAttributeId attributeId, [NotNull, ItemNotNull] UAIndexRangeList indexRangeList)
-            : this(Diagnostics.Always.PassThroughNonNull(endpointDescriptor, nameof(endpointDescriptor)), Diagnostics.Always.PassThroughNonNull(nodeDescriptor, nameof(nodeDescriptor)), attributeId, Diagnostics.Always.PassThroughAllNonNull(indexRangeList, nameof(indexRangeList)), null, null, null)
+            : this(Always.PassThroughNonNull(endpointDescriptor, nameof(endpointDescriptor)), Always.PassThroughNonNull(nodeDescriptor, nameof(nodeDescriptor)), attributeId, Always.PassThroughAllNonNull(indexRangeList, nameof(indexRangeList)), null, null, null)
         {
         }
 
@@ -76,7 +77,7 @@ namespace BriviNex.EasyOpc.UA.LiveMapping
         /// of the parameters.
         /// </param>
         public UAClientDataMappingSource([NotNull] UAEndpointDescriptor endpointDescriptor, [NotNull] UANodeDescriptor nodeDescriptor, UAAttributeId attributeId, [NotNull, ItemNotNull] UAIndexRangeList indexRangeList, [CanBeNull] UAMonitoringParameters monitoringParameters, [CanBeNull] UASubscriptionParameters subscriptionParameters)
-            : this(Diagnostics.Always.PassThroughNonNull(endpointDescriptor, nameof(endpointDescriptor)), Diagnostics.Always.PassThroughNonNull(nodeDescriptor, nameof(nodeDescriptor)), attributeId, Diagnostics.Always.PassThroughAllNonNull(indexRangeList, nameof(indexRangeList)), monitoringParameters, subscriptionParameters, null)
+            : this(Always.PassThroughNonNull(endpointDescriptor, nameof(endpointDescriptor)), Always.PassThroughNonNull(nodeDescriptor, nameof(nodeDescriptor)), attributeId, Always.PassThroughAllNonNull(indexRangeList, nameof(indexRangeList)), monitoringParameters, subscriptionParameters, null)
         {
         }
 
@@ -102,7 +103,7 @@ namespace BriviNex.EasyOpc.UA.LiveMapping
         /// The read parameters (such as data source or value age).
         /// </param>
         public UAClientDataMappingSource([NotNull] UAEndpointDescriptor endpointDescriptor, [NotNull] UANodeDescriptor nodeDescriptor, UAAttributeId attributeId, [NotNull, ItemNotNull] UAIndexRangeList indexRangeList, [NotNull] UAReadParameters readParameters)
-            : this(Diagnostics.Always.PassThroughNonNull(endpointDescriptor, nameof(endpointDescriptor)), Diagnostics.Always.PassThroughNonNull(nodeDescriptor, nameof(nodeDescriptor)), attributeId, Diagnostics.Always.PassThroughAllNonNull(indexRangeList, nameof(indexRangeList)), null, null, Diagnostics.Always.PassThroughNonNull(readParameters, nameof(readParameters)))
+            : this(Always.PassThroughNonNull(endpointDescriptor, nameof(endpointDescriptor)), Always.PassThroughNonNull(nodeDescriptor, nameof(nodeDescriptor)), attributeId, Always.PassThroughAllNonNull(indexRangeList, nameof(indexRangeList)), null, null, Always.PassThroughNonNull(readParameters, nameof(readParameters)))
         {
         }
 
@@ -136,13 +137,13 @@ namespace BriviNex.EasyOpc.UA.LiveMapping
         /// The read parameters (such as data source or value age).
         /// </param>
         public UAClientDataMappingSource([NotNull] UAEndpointDescriptor endpointDescriptor, [NotNull] UANodeDescriptor nodeDescriptor, UAAttributeId attributeId, [NotNull, ItemNotNull] UAIndexRangeList indexRangeList, [CanBeNull] UAMonitoringParameters monitoringParameters, [CanBeNull] UASubscriptionParameters subscriptionParameters, [CanBeNull] UAReadParameters readParameters)
-            : base(Diagnostics.Always.PassThroughNonNull(endpointDescriptor, nameof(endpointDescriptor)))
+            : base(Always.PassThroughNonNull(endpointDescriptor, nameof(endpointDescriptor)))
         {
             // Preconditions
-            Diagnostics.Always.RequiresNotNull(nodeDescriptor, nameof(nodeDescriptor));
+            Always.RequiresNotNull(nodeDescriptor, nameof(nodeDescriptor));
             // The list itself and every item in it must be non-null. An empty list is allowed and
             // means no index range.
-            Diagnostics.Always.RequiresAllNotNull(indexRangeList, nameof(indexRangeList));
+            Always.RequiresAllNotNull(indexRangeList, nameof(indexRangeList));
 
             // Body
             this.NodeDescriptor = nodeDescriptor;

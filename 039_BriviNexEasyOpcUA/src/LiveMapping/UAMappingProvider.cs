@@ -9,6 +9,7 @@ using BriviNex.BaseLib.LiveMapping;
 using BriviNex.BaseLib.Reflection.Extensions;
 using BriviNex.EasyOpc.UA.Extensions;
 using BriviNex.EasyOpc.UA.OperationModel;
+using BriviNex.BaseLib.Diagnostics;
 
 
 // ReSharper disable CheckNamespace
@@ -148,7 +149,7 @@ namespace BriviNex.EasyOpc.UA.LiveMapping
         [CanBeNull]
         public UATypeMappingDefinition GetTypeMappingDefinition([NotNull] Type type)
         {
-            Diagnostics.Always.RequiresNotNull(type, nameof(type));
+            Always.RequiresNotNull(type, nameof(type));
 
             // The base lookup returns definitions created by NewTypeMappingDefinition, so the cast
             // holds. A null result passes through unchanged.

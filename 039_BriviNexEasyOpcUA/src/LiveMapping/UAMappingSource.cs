@@ -5,6 +5,7 @@ using System.Runtime.InteropServices;
 using JetBrains.Annotations;
 using BriviNex.BaseLib;
 using BriviNex.BaseLib.LiveMapping;
+using BriviNex.BaseLib.Diagnostics;
 
 
 // ReSharper disable CheckNamespace
@@ -27,7 +28,7 @@ namespace BriviNex.EasyOpc.UA.LiveMapping
         {
             // Every UA source must have an endpoint, and EndpointDescriptor is read-only after
             // construction.
-            Diagnostics.Always.RequiresNotNull(endpointDescriptor, nameof(endpointDescriptor));
+            Always.RequiresNotNull(endpointDescriptor, nameof(endpointDescriptor));
             EndpointDescriptor = endpointDescriptor;
         }
 
@@ -97,7 +98,7 @@ namespace BriviNex.EasyOpc.UA.LiveMapping
         /// <returns><c>True</c> if the specified <c>object</c> is equal to the current object; otherwise, <c>false</c>.</returns>
         protected bool Equals([NotNull] UAMappingSource other)
         {
-            Diagnostics.Always.RequiresNotNull(other, nameof(other));
+            Always.RequiresNotNull(other, nameof(other));
 
             if (ReferenceEquals(this, other))
                 return true;

@@ -5,7 +5,7 @@ namespace BriviNex.EasyOpc.UA.Sdk;
 /// <summary>
 /// ArrayCustomData.
 /// </summary>
-[BriviNex.BaseLib.Testing.Tester(typeof(BriviNex.UnitTestLib.Testers.ICloneableTester))]
+[BriviNex.BaseLib.Testing.Tester("BriviNex.UnitTestLib.Testers.ICloneableTester, BriviNex.UnitTestLib")]
 internal sealed class ArrayCustomData : CustomData
 {
     /// <summary>

@@ -3,7 +3,7 @@ namespace BriviNex.EasyOpc.UA.Sdk;
 /// <summary>
 /// Holds an enumeration value as its integer; a plain int copy is enough for cloning.
 /// </summary>
-[BriviNex.BaseLib.Testing.Tester(typeof(BriviNex.UnitTestLib.Testers.ICloneableTester))]
+[BriviNex.BaseLib.Testing.Tester("BriviNex.UnitTestLib.Testers.ICloneableTester, BriviNex.UnitTestLib")]
 internal sealed class EnumCustomData : CustomData
 {
     public EnumCustomData(

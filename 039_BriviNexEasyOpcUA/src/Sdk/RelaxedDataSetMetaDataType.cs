@@ -4,7 +4,7 @@ namespace BriviNex.EasyOpc.UA.Sdk;
 /// Decodes dataset metadata using the relaxed element types, so node ids and qualified names in
 /// nested parts are read leniently.
 /// </summary>
-[BriviNex.BaseLib.Testing.Tester(typeof(BriviNex.UnitTestLib.Testers.ICloneableTester))]
+[BriviNex.BaseLib.Testing.Tester("BriviNex.UnitTestLib.Testers.ICloneableTester, BriviNex.UnitTestLib")]
 [System.ComponentModel.TypeConverter(typeof(System.ComponentModel.ExpandableObjectConverter))]
 internal class RelaxedDataSetMetaDataType : Opc.Ua.DataSetMetaDataType
 {

@@ -6,7 +6,7 @@ namespace BriviNex.EasyOpc.UA.Sdk;
 /// The data type id and the property keys and values are read leniently; all other fields use the
 /// standard readers.
 /// </summary>
-[BriviNex.BaseLib.Testing.Tester(typeof(BriviNex.UnitTestLib.Testers.ICloneableTester))]
+[BriviNex.BaseLib.Testing.Tester("BriviNex.UnitTestLib.Testers.ICloneableTester, BriviNex.UnitTestLib")]
 [System.ComponentModel.TypeConverter(typeof(System.ComponentModel.ExpandableObjectConverter))]
 internal class RelaxedFieldMetaData : Opc.Ua.FieldMetaData
 {

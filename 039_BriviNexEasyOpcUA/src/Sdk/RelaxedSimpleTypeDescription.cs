@@ -2,7 +2,7 @@ using BriviNex.EasyOpc.UA.Sdk.Extensions;
 
 namespace BriviNex.EasyOpc.UA.Sdk;
 
-[BriviNex.BaseLib.Testing.Tester(typeof(BriviNex.UnitTestLib.Testers.ICloneableTester))]
+[BriviNex.BaseLib.Testing.Tester("BriviNex.UnitTestLib.Testers.ICloneableTester, BriviNex.UnitTestLib")]
 [System.ComponentModel.TypeConverter(typeof(System.ComponentModel.ExpandableObjectConverter))]
 internal class RelaxedSimpleTypeDescription : Opc.Ua.SimpleTypeDescription
 {

@@ -3,7 +3,7 @@ namespace BriviNex.EasyOpc.UA.Sdk;
 /// <summary>
 /// BriviNex.EasyOpc.UA.Sdk.SimpleCustomData.
 /// </summary>
-[BriviNex.BaseLib.Testing.Tester(typeof(BriviNex.UnitTestLib.Testers.ICloneableTester))]
+[BriviNex.BaseLib.Testing.Tester("BriviNex.UnitTestLib.Testers.ICloneableTester, BriviNex.UnitTestLib")]
 internal sealed class SimpleCustomData : CustomData
 {
     /// <summary>

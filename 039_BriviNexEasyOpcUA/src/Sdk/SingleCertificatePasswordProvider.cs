@@ -26,7 +26,7 @@ internal class SingleCertificatePasswordProvider : Opc.Ua.ICertificatePasswordPr
     }
 
     /// <inheritdoc/>
-    [return: JetBrains.Annotations.CanBeNull]
+    [JetBrains.Annotations.CanBeNull]
     public char[] GetPassword([JetBrains.Annotations.NotNull] Opc.Ua.CertificateIdentifier certificateIdentifier)
     {
         // A fresh char array is returned on each call, so the caller may clear it without

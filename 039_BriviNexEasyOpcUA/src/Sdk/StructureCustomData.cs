@@ -7,7 +7,7 @@ namespace BriviNex.EasyOpc.UA.Sdk;
 /// <summary>
 /// BriviNex.EasyOpc.UA.Sdk.StructureCustomData.
 /// </summary>
-[BriviNex.BaseLib.Testing.Tester(typeof(BriviNex.UnitTestLib.Testers.ICloneableTester))]
+[BriviNex.BaseLib.Testing.Tester("BriviNex.UnitTestLib.Testers.ICloneableTester, BriviNex.UnitTestLib")]
 internal sealed class StructureCustomData : CustomData, Opc.Ua.IEncodeable, System.IFormattable
 {
     public StructureCustomData(

@@ -11,8 +11,8 @@ internal class Utils2
     /// <param name="telemetry">The telemetry.</param>
     /// <param name="useAsnParser">If set to <c>true</c> use ASN parser, otherwise auto-determine.</param>
     /// <returns>Chain of certificate. First cert ist subject cert.</returns>
-    [return: JetBrains.Annotations.ItemNotNull]
-    [return: JetBrains.Annotations.NotNull]
+    [JetBrains.Annotations.ItemNotNull]
+    [JetBrains.Annotations.NotNull]
     public static System.Security.Cryptography.X509Certificates.X509Certificate2Collection ParseCertificateChainBlob(System.ReadOnlyMemory<byte> certificateData, [JetBrains.Annotations.CanBeNull] Opc.Ua.ITelemetryContext telemetry, bool useAsnParser = false)
     {
         // Splits a blob of back-to-back DER certificates into a collection, first certificate

@@ -13,6 +13,7 @@ using BriviNex.EasyOpc.UA.OperationModel;
 using BriviNex.EasyOpc.UA.Services.ComTypes;
 using BriviNex.EasyOpc.UA.Services.ComTypes.Implementation;
 using BriviNex.EasyOpc.UA.Services.Implementation;
+using BriviNex.BaseLib;
 
 namespace BriviNex.EasyOpc.UA.Services;
 

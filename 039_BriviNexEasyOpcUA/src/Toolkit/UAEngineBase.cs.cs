@@ -41,6 +41,7 @@ using BriviNex.EasyOpc.UA.Sdk.Extensions;
 using BriviNex.EasyOpc.UA.Sdk.Utilities;
 using BriviNex.EasyOpc.UA.Toolkit.Diagnostics;
 using BriviNex.EasyOpc.UA.Toolkit.Utilities;
+using BriviNex.BaseLib.Algorithms;
 
 namespace BriviNex.EasyOpc.UA.Toolkit
 {

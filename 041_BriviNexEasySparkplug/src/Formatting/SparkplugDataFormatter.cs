@@ -49,9 +49,9 @@ namespace BriviNex.EasySparkplug.Formatting
         {
             int timestampIndex = new[]
             {
-                new System.Predicate<SparkplugData>(dataValue => !dataValue.HasTimestamp),
+                new global::System.Predicate<SparkplugData>(dataValue => !dataValue.HasTimestamp),
             }.FindIndexOrCount(predicate => predicate(arg));
-            return System.Math.Max(0, count - timestampIndex - 1);
+            return global::System.Math.Max(0, count - timestampIndex - 1);
         }
     }
 }

@@ -322,7 +322,7 @@ namespace BriviNex.EasySparkplug.Implementation
                 BasicEdgeNode?.RaisePayloadNotification(eventArgs);
         }
 
-        [System.Diagnostics.Contracts.ContractInvariantMethod, BriviNex.BaseLib.Annotations.ThrowsNothing]
+        [global::System.Diagnostics.Contracts.ContractInvariantMethod, BriviNex.BaseLib.Annotations.ThrowsNothing]
         [UsedImplicitly]
         private void ObjectInvariant()
         {

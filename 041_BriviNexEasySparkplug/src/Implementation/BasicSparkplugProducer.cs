@@ -49,9 +49,9 @@ internal abstract class BasicSparkplugProducer: BasicSparkplugComponent, ISparkp
             BriviNex.BaseLib.Timing.SystemTiming.Instance, BriviNex.BaseLib.Timing.DefaultSystemClock.Instance);
 
     [NotNull]
-    private readonly System.Threading.ReaderWriterLockSlim
-        _dataSourceConnectionReaderWriterLockSlim = new System.Threading.ReaderWriterLockSlim(
-            System.Threading.LockRecursionPolicy.SupportsRecursion);
+    private readonly global::System.Threading.ReaderWriterLockSlim
+        _dataSourceConnectionReaderWriterLockSlim = new global::System.Threading.ReaderWriterLockSlim(
+            global::System.Threading.LockRecursionPolicy.SupportsRecursion);
 
     private int _publishingInterval = DefaultPublishingInterval;
 

@@ -1,6 +1,7 @@
 using System;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
+using BriviNex.BaseLib.Communication;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.OperationModel;
 using BriviNex.EasySparkplug.Engine.Implementation;

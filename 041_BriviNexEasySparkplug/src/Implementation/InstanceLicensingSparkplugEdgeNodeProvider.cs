@@ -5,7 +5,6 @@ using BriviNex.BaseLib.Collections.Specialized;
 using BriviNex.BaseLib.ComponentModel;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Licensing;
-using BriviNex.BaseLib.Logging;
 using BriviNex.BaseLib.Utilities.Internal;
 using BriviNex.EasySparkplug.OperationModel;
 using BriviNex.Easy.Internal;

@@ -13,7 +13,7 @@ namespace BriviNex.EasySparkplug.OperationModel
     /// <footnoteGroup ref="exceptionNote" />
     [ExceptionContractAnnotation(true)]
     [Serializable]
-    [System.ComponentModel.DisplayName("Sparkplug Exception")]
+    [global::System.ComponentModel.DisplayName("Sparkplug Exception")]
     public class SparkplugException : BriviNex.BaseLib.OperationModel.OperationException
     {
         /// <summary>
@@ -91,7 +91,7 @@ namespace BriviNex.EasySparkplug.OperationModel
                 innerErrorId = "??";
             }
             // Formatting uses the current culture, so the depth number follows the user's locale.
-            string result = String.Format(System.Globalization.CultureInfo.CurrentCulture,
+            string result = String.Format(global::System.Globalization.CultureInfo.CurrentCulture,
                 introFormat,
                 innerErrorId,
                 innerException.GetBaseException().Source,

@@ -186,7 +186,7 @@ public class SparkplugMetricSubscriptionArguments : SparkplugSubscriptionArgumen
 	/// <exception cref="System.Runtime.Serialization.SerializationException">An error occurred when deserializing an instance. The source information is invalid.</exception>
 	/// <threadsafety static="true" instance="false" />
 	[ThrowsAttribute(typeof(ArgumentNullException))]
-	[ThrowsAttribute(typeof(System.Runtime.Serialization.SerializationException))]
+	[ThrowsAttribute(typeof(global::System.Runtime.Serialization.SerializationException))]
 	protected SparkplugMetricSubscriptionArguments([NotNull] SerializationInfo info, StreamingContext context)
 		: base(Always.PassThroughNonNull(info, nameof(info)), context)
 	{

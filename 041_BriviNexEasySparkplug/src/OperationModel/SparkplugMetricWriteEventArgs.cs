@@ -7,7 +7,6 @@ using BriviNex.BaseLib;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensions.Internal;
-using BriviNex.BaseLib.Scheduling.Internal;
 using BriviNex.BaseLib.Testing;
 
 namespace BriviNex.EasySparkplug.OperationModel

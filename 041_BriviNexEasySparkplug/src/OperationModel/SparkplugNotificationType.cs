@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.ComponentModel.Internal;
-using Switch = BriviNex.BaseLib.ComponentModel.Internal.SwitchAttribute;
 
 namespace BriviNex.EasySparkplug.OperationModel
 {
@@ -54,5 +53,26 @@ namespace BriviNex.EasySparkplug.OperationModel
         [Description("Command message has been received.")]
         [DisplayName2("Command")]
         Command,
+
+        /// <summary>
+        /// Status message (of a host application) has been received.
+        /// </summary>
+        [Description("Status message (of a host application) has been received.")]
+        [DisplayName2("Status")]
+        Status,
+
+        /// <summary>
+        /// The exchange of messages with the Sparkplug system is up and running.
+        /// </summary>
+        [Description("The exchange of messages with the Sparkplug system is up and running.")]
+        [DisplayName2("Exchange Up And Running")]
+        ExchangeUpAndRunning,
+
+        /// <summary>
+        /// The exchange of messages with the Sparkplug system is down.
+        /// </summary>
+        [Description("The exchange of messages with the Sparkplug system is down.")]
+        [DisplayName2("Exchange Down")]
+        ExchangeDown,
     }
 }

@@ -228,7 +228,7 @@ public class SparkplugPayloadPublicationArguments : SparkplugPublicationArgument
 	/// <exception cref="System.Runtime.Serialization.SerializationException">An error occurred when deserializing an instance. The source information is invalid.</exception>
 	/// <threadsafety static="true" instance="false" />
 	[ThrowsAttribute(typeof(ArgumentNullException))]
-	[ThrowsAttribute(typeof(System.Runtime.Serialization.SerializationException))]
+	[ThrowsAttribute(typeof(global::System.Runtime.Serialization.SerializationException))]
 	protected SparkplugPayloadPublicationArguments([NotNull] SerializationInfo info, StreamingContext context)
 		: base(Always.PassThroughNonNull(info, nameof(info)), context)
 	{

@@ -7,7 +7,6 @@ using JetBrains.Annotations;
 using BriviNex.BaseLib;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Diagnostics;
-using BriviNex.BaseLib.Scheduling.Internal;
 using BriviNex.BaseLib.Testing;
 using BriviNex.EasySparkplug.ValueDomains;
 

@@ -6,7 +6,6 @@ using JetBrains.Annotations;
 using BriviNex.BaseLib;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Diagnostics;
-using BriviNex.BaseLib.Scheduling.Internal;
 using BriviNex.BaseLib.Testing;
 
 namespace BriviNex.EasySparkplug.OperationModel

@@ -3,8 +3,6 @@ using System.Runtime.InteropServices;
 
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.ValueDomains;
-using BriviNex.BaseLib.ValueDomains.Complex;
-using BriviNex.BaseLib.ValueDomains.Simple;
 
 namespace BriviNex.EasySparkplug.ValueDomains
 {

@@ -14,7 +14,7 @@ namespace BriviNex.EasyOpc.UA.AddressSpace.ComTypes;
 [Guid("888C25BD-F172-47AC-81C6-4451F084C995")]
 [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
 [MembersFrom(typeof(_UANamespaceQualified))]
-[MembersFrom(typeof(BriviNex.BaseLib.Internal.IStandardNamed))]
+[MembersFrom(typeof(BriviNex.BaseLib.IStandardNamed))]
 [InterfaceKind(ComInterfaceKind.IncompleteDual)]
 public interface _UANodeId
 {

@@ -4,6 +4,7 @@ using System.Runtime.InteropServices;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Internal;
 using BriviNex.EasyOpc.UA.ValueDomains;
+using BriviNex.BaseLib;
 
 namespace BriviNex.EasyOpc.UA.AddressSpace.ComTypes;
 

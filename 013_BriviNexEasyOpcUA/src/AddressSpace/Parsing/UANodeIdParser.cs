@@ -9,7 +9,7 @@ using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.ComponentModel;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Testing;
-using BriviNex.EasyOpc.UA.AddressSpace.Parsing.Extensions;
+//@@BADUSING using BriviNex.EasyOpc.UA.AddressSpace.Parsing.Extensions;
 using BriviNex.EasyOpc.UA.ValueDomains;
 
 namespace BriviNex.EasyOpc.UA.AddressSpace.Parsing

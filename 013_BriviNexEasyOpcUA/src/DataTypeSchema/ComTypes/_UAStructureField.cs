@@ -7,7 +7,7 @@ using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.ComTypes;
 using BriviNex.BaseLib.OperationModel.ComTypes;
 using BriviNex.EasyOpc.UA.AddressSpace;
-using BriviNex.EasyOpc.UA.ComTypesInternal;
+//@@BADUSING using BriviNex.EasyOpc.UA.ComTypesInternal;
 using BriviNex.EasyOpc.UA.OperationModel.ComTypes;
 
 namespace BriviNex.EasyOpc.UA.DataTypeSchema.ComTypes

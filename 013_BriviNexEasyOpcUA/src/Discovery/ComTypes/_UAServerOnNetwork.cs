@@ -5,7 +5,7 @@ using System.Runtime.InteropServices;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.ComponentModel.Internal;
-using BriviNex.BaseLib.Interop;
+//@@BADUSING using BriviNex.BaseLib.Interop;
 using BriviNex.BaseLib.ComTypes;
 using BriviNex.BaseLib.Collections.Specialized;
 

@@ -6,7 +6,7 @@ using BriviNex.BaseLib.ComponentModel.Internal;
 using BriviNex.BaseLib.ComTypes;
 using BriviNex.BaseLib.Configuration.Abstract;
 using BriviNex.BaseLib.Extensibility;
-using BriviNex.BaseLib.Interop;
+//@@BADUSING using BriviNex.BaseLib.Interop;
 
 namespace BriviNex.EasyOpc.UA.Engine.ComTypes;
 

@@ -8,7 +8,7 @@ using BriviNex.BaseLib.ComTypes;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Collections;
 using BriviNex.BaseLib.Collections.Specialized;
-using BriviNex.BaseLib.LicensingSupport;
+//@@BADUSING using BriviNex.BaseLib.LicensingSupport;
 using BriviNex.BaseLib.Security;
 using BriviNex.EasyOpc.UA.Administration;
 

@@ -8,8 +8,8 @@ using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Collections;
 using BriviNex.BaseLib.Collections.Specialized;
 using BriviNex.BaseLib.IdentityModel.Subject;
-using BriviNex.BaseLib.LicensingSupport;
-using BriviNex.BaseLib.ServiceModel.Endpoints;
+//@@BADUSING using BriviNex.BaseLib.LicensingSupport;
+//@@BADUSING using BriviNex.BaseLib.ServiceModel.Endpoints;
 using BriviNex.BaseLib.Testing;
 
 #pragma warning disable 618

@@ -1,3 +1,4 @@
+using BriviNex.BaseLib.Annotations;
 namespace BriviNex.EasyOpc.UA.Implementation.Extensions
 {
     /// <summary>

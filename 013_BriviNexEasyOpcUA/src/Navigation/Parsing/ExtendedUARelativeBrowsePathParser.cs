@@ -12,7 +12,7 @@ using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Text;
 using BriviNex.EasyOpc.UA.AddressSpace;
 using BriviNex.EasyOpc.UA.AddressSpace.Parsing;
-using BriviNex.EasyOpc.UA.AddressSpace.Parsing.Extensions;
+//@@BADUSING using BriviNex.EasyOpc.UA.AddressSpace.Parsing.Extensions;
 using BriviNex.EasyOpc.UA.Navigation.Parsing.ComTypes;
 using BriviNex.EasyOpc.UA.ValueDomains;
 

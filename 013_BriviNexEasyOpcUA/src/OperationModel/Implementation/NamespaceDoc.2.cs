@@ -1,4 +1,4 @@
-using BriviNex.BaseLib.DesignTime;
+//@@BADUSING using BriviNex.BaseLib.DesignTime;
 
 namespace BriviNex.EasyOpc.UA.OperationModel.Implementation;
 

@@ -2,7 +2,7 @@ using System.ComponentModel;
 using System.ComponentModel.Design.Serialization;
 using System.Globalization;
 using System.Reflection;
-using BriviNex.BaseLib.DesignTime;
+//@@BADUSING using BriviNex.BaseLib.DesignTime;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Testing;
 

@@ -7,6 +7,7 @@ using BriviNex.BaseLib.Algorithms.Extensions;
 using BriviNex.BaseLib.Algorithms.Internal;
 using BriviNex.BaseLib.ComponentModel.Internal;
 using BriviNex.BaseLib.Testing;
+using BriviNex.BaseLib;
 
 namespace BriviNex.EasyOpc.UA.OperationModel.Internal
 {

@@ -391,7 +391,7 @@ public class UABrokerDataSetWriterTransportParameters : UADataSetWriterTransport
     /// <summary>
     /// Goes through the copy constructor, so every field, including the base part, is copied.
     /// </summary>
-    [return: NotNull]
+    [NotNull]
     private UABrokerDataSetWriterTransportParameters DeepClone()
     {
         return new UABrokerDataSetWriterTransportParameters(this);
@@ -831,7 +831,7 @@ public class UABrokerWriterGroupTransportParameters : UAWriterGroupTransportPara
         return "\"" + QueueName + "\"";
     }
 
-    [return: NotNull]
+    [NotNull]
     private UABrokerWriterGroupTransportParameters DeepClone()
     {
         return new UABrokerWriterGroupTransportParameters(this);

@@ -18,7 +18,7 @@ using BriviNex.BaseLib.Collections.ObjectModel.Internal;
 using BriviNex.BaseLib.ComponentModel;
 using BriviNex.BaseLib.Internal;
 using BriviNex.BaseLib.Testing;
-using BriviNex.UnitTestLib.Testers;
+//@@BADUSING using BriviNex.UnitTestLib.Testers;
 
 using NotNullAttribute = JetBrains.Annotations.NotNullAttribute;
 
@@ -36,17 +36,17 @@ namespace BriviNex.EasyOpc.UA.PubSub.Configuration
     [Designable]  // The way to make this class to even appear in designer pickers.
     [DisplayName("OPC-UA Dataset Writer Data Collection")]
     [Description("A collection of OPC-UA dataset writers.")]
-    [Tester(typeof(BinarySerializationTester))]
-    [Tester(typeof(CopyCtorTester))]
-    [Tester(typeof(DataContractSerializationTester))]
-    [Tester(typeof(DefaultCtorTester))]
-    [Tester(typeof(EqualityOperatorsTester))]
-    [Tester(typeof(EquivalenceTester))]
-    [Tester(typeof(ICloneableTester))]
-    [Tester(typeof(InvalidValueDataMemberTester))]
-    [Tester(typeof(PropertyBehaviorTester))]
-    [Tester(typeof(ValidValueDataMemberTester))]
-    [Tester(typeof(XmlSerializationTester))]
+    [Tester("BriviNex.UnitTestLib.Testers.BinarySerializationTester, BriviNex.UnitTestLib")]
+    [Tester("BriviNex.UnitTestLib.Testers.CopyCtorTester, BriviNex.UnitTestLib")]
+    [Tester("BriviNex.UnitTestLib.Testers.DataContractSerializationTester, BriviNex.UnitTestLib")]
+    [Tester("BriviNex.UnitTestLib.Testers.DefaultCtorTester, BriviNex.UnitTestLib")]
+    [Tester("BriviNex.UnitTestLib.Testers.EqualityOperatorsTester, BriviNex.UnitTestLib")]
+    [Tester("BriviNex.UnitTestLib.Testers.EquivalenceTester, BriviNex.UnitTestLib")]
+    [Tester("BriviNex.UnitTestLib.Testers.ICloneableTester, BriviNex.UnitTestLib")]
+    [Tester("BriviNex.UnitTestLib.Testers.InvalidValueDataMemberTester, BriviNex.UnitTestLib")]
+    [Tester("BriviNex.UnitTestLib.Testers.PropertyBehaviorTester, BriviNex.UnitTestLib")]
+    [Tester("BriviNex.UnitTestLib.Testers.ValidValueDataMemberTester, BriviNex.UnitTestLib")]
+    [Tester("BriviNex.UnitTestLib.Testers.XmlSerializationTester, BriviNex.UnitTestLib")]
     [PublicAPI]
     public sealed class UADataSetWriterDataCollection : SelectorDefinedKeyedCollection<string, UADataSetWriterData>,
         ComTypes._UADataSetWriterDataCollection

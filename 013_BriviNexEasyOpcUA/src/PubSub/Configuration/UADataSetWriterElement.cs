@@ -124,7 +124,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.Configuration
         /// <summary>
         /// Converts this instance to a <see cref="UADataSetWriterDescriptor"/> instance.
         /// </summary>
-        [return: CanBeNull]
+        [CanBeNull]
         [ContractAnnotation("null => null; notnull => notnull")]
         public static implicit operator UADataSetWriterDescriptor?([CanBeNull] UADataSetWriterElement dataSetWriterElement)
         {

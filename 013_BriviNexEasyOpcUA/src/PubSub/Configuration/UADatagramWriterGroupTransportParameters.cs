@@ -12,7 +12,7 @@ using BriviNex.BaseLib.ComponentModel.Internal;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Networking;
-using BriviNex.BaseLib.Networking.ComponentModel;
+//@@BADUSING using BriviNex.BaseLib.Networking.ComponentModel;
 using BriviNex.BaseLib.Testing;
 
 namespace BriviNex.EasyOpc.UA.PubSub.Configuration

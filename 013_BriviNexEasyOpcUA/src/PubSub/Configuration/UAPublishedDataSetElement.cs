@@ -11,7 +11,7 @@ using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Internal;
 using BriviNex.EasyOpc.UA.PubSub.Configuration.ComTypes;
-using BriviNex.EasyOpc.UA.PubSub.Configuration.Design;
+//@@BADUSING using BriviNex.EasyOpc.UA.PubSub.Configuration.Design;
 using GuidConverter = System.ComponentModel.GuidConverter;
 using BriviNex.BaseLib.Testing;
 

@@ -12,7 +12,7 @@ using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Internal;
 using BriviNex.EasyOpc.UA.Filtering;
 using BriviNex.EasyOpc.UA.PubSub.Configuration.ComTypes;
-using BriviNex.EasyOpc.UA.PubSub.Configuration.Design;
+using BriviNex.BaseLib.Testing;
 using BriviNex.EasyOpc.UA.PubSub.Configuration.Extensions;
 
 namespace BriviNex.EasyOpc.UA.PubSub.Configuration

@@ -17,7 +17,7 @@ using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Utilities.Internal;
 using BriviNex.BaseLib.Xml.Extensions;
-using BriviNex.BaseLibPrimitives.Resources;
+//@@BADUSING using BriviNex.BaseLibPrimitives.Resources;
 using BriviNex.EasyOpc.UA.PubSub.Configuration.ComTypes;
 using BriviNex.EasyOpc.UA.Utilities.Internal;
 

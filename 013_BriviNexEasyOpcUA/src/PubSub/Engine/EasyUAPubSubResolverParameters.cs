@@ -224,7 +224,7 @@ public sealed class EasyUAPubSubResolverParameters : UAPubSubResolverParameters,
     [NotNull]
     private string XmlNs => ObjectUtilities.DataContractStaticNamespace(this);
 
-    [return: NotNull]
+    [NotNull]
     private EasyUAPubSubResolverParameters DeepClone()
     {
         return new EasyUAPubSubResolverParameters(this);

@@ -1,3 +1,10 @@
+using BriviNex.BaseLib.Algorithms;
+using BriviNex.BaseLib.Testing;
+using BriviNex.BaseLib.Utilities.Internal;
+using BriviNex.EasyOpc.UA.PubSub.InformationModel;
+using System.ComponentModel;
+using System.Runtime.InteropServices;
+using BriviNex.BaseLib.Annotations;
 namespace BriviNex.EasyOpc.UA.PubSub.Engine;
 
 /// <summary>

@@ -55,7 +55,7 @@ public static class UAPubSubConnectionDescriptorExtension
         UsePcapMessageChannelDynamic(pubSubConnectionDescriptor, "BriviNex.Pcap.CaptureDeviceUdpMessageChannel", captureFileName);
     }
 
-    [return: NotNull]
+    [NotNull]
     internal static UAPubSubConnectionDescriptor ToPhysical([NotNull] this UAPubSubConnectionDescriptor pubSubConnectionDescriptor, [NotNull] string transportProfileUriString, bool assumeTopicTree, bool force)
     {
         // The copy is physicalized, so the caller's descriptor is never modified.

@@ -123,7 +123,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.InformationModel
         /// <returns>
         /// A new object that is a copy of the current instance.
         /// </returns>
-        [return: NotNull]
+        [NotNull]
         public override object Clone()
         {
             // Clone goes through the copy constructor, so the clone gets its own set of URI

@@ -5,6 +5,7 @@ using System;
 using System.ComponentModel;
 using BriviNex.BaseLib.Testing;
 using BriviNex.EasyOpc.UA.PubSub.Configuration;
+using BriviNex.BaseLib.ComponentModel;
 
 namespace BriviNex.EasyOpc.UA.PubSub.OperationModel
 {

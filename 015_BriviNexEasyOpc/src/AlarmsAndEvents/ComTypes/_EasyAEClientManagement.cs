@@ -1,7 +1,6 @@
 using BriviNex.BaseLib;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Widgets.ComTypes;
-using BriviNex.EasyOpc.AlarmsAndEvents.Assistants;
 using BriviNex.EasyOpc.AlarmsAndEvents.Diagnostics;
 using BriviNex.EasyOpc.AlarmsAndEvents.Engine;
 using JetBrains.Annotations;

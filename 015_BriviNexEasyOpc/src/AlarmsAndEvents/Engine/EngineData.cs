@@ -17,6 +17,7 @@ using BriviNex.BaseLib.Xml.Extensions;
 using BriviNex.EasyOpc.AlarmsAndEvents.Engine.ComTypes;
 using BriviNex.EasyOpc.Engine;
 using BriviNex.EasyOpc.Engine.ComTypes;
+using BriviNex.BaseLib.Runtime.InteropServices;
 
 
 namespace BriviNex.EasyOpc.AlarmsAndEvents.Engine
@@ -537,6 +538,12 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Engine
         Type _EasyAEClientParameters.GetType()
         {
             return base.GetType();
+        }
+
+        ComInstantiationParameters _EasyAEClientParameters.GetEffectiveComInstantiationParameters(object comConfiguration)
+        {
+            Always.RequiresNotNull(comConfiguration, nameof(comConfiguration));
+            return GetEffectiveComInstantiationParameters((ComConfiguration)comConfiguration);
         }
     }
 

@@ -1,6 +1,7 @@
 using BriviNex.EasyOpc.AlarmsAndEvents.AddressSpace;
 using BriviNex.EasyOpc.AlarmsAndEvents.OperationModel;
 using BriviNex.BaseLib.Identification;
+using BriviNex.EasyOpc.OperationModel;
 
 namespace BriviNex.EasyOpc.AlarmsAndEvents.Implementation
 {

@@ -16,9 +16,6 @@ using BriviNex.BaseLib.Runtime.Serialization.Extensions;
 using BriviNex.BaseLib.Utilities;
 using BriviNex.BaseLib.Xml;
 using BriviNex.BaseLib.Xml.Extensions;
-using BriviNex.EasyOpc.AlarmsAndEvents.EasyAEClientModel;
-using BriviNex.EasyOpc.AlarmsAndEvents.BatchingModel;
-using BriviNex.EasyOpc.AlarmsAndEvents.OperationModel.AEEventDataItems;
 // ReSharper disable RedundantNameQualifier
 // ReSharper disable InconsistentNaming
 using System.Diagnostics;

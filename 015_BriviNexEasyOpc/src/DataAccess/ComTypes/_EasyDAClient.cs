@@ -130,15 +130,6 @@ namespace BriviNex.EasyOpc.DataAccess.ComTypes
         bool ValueEquals([CanBeNull] object other);
 
 
-        /// <summary>Capacity of the notification queue.</summary>
-        int NotificationQueueCapacity {[Description("Capacity of the notification queue.")] get; set;}
-
-        /// <summary>The idle time before the internal thread executing the queued notifications is stopped (in milliseconds).</summary>
-        int NotificationQueueIdleTimeToSleep {[Description("The idle time before the internal thread executing the queued notifications is stopped (in milliseconds).")] get; set;}
-
-        /// <summary>Determines whether the component will deliver all notifications in a queued manner.</summary>
-        bool QueueNotifications {[Description("Determines whether the component will deliver all notifications in a queued manner.")] get; set;}
-
         /// <summary>The alias provider to be used for resolving aliases by this component.</summary>
         [NotNull]
         _AliasProvider AliasProvider {[Description("The alias provider to be used for resolving aliases by this component.")] get; set;}

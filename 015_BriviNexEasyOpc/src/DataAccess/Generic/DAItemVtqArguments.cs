@@ -307,7 +307,7 @@ public sealed class DAItemVtqArguments<T>
 	/// <exception cref="System.ArgumentException">
 	/// The VTQ does not fit the generic type <typeparamref name="T" />.
 	/// </exception>
-	protected override void CheckVtq(DAVtq vtq)
+	protected override void ValidateVtq(DAVtq vtq)
 	{
 		// Base
 		base.CheckVtq(vtq);

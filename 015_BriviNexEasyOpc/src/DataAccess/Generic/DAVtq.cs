@@ -230,7 +230,7 @@ public sealed class DAVtq<TValue>
 	/// <exception cref="System.ArgumentException">
 	/// The value to set is not compatible with the type parameter.
 	/// </exception>
-	protected override void CheckValue(object value)
+	protected override void ValidateValue(object value)
 	{
 		// Base
 		base.CheckValue(value);

@@ -216,7 +216,7 @@ public sealed class DAVtqResult<TValue>
 	/// <exception cref="System.ArgumentException">
 	/// The VTQ does not fit the generic type <typeparamref name="TValue" />.
 	/// </exception>
-	protected override void CheckVtq(DAVtq vtq)
+	protected override void ValidateVtq(DAVtq vtq)
 	{
 		// Base
 		base.CheckVtq(vtq);

@@ -20,7 +20,7 @@ namespace BriviNex.EasyOpc.DataAccess.Generic
 [Serializable]
 [ComVisible(false)]
 [DisplayName("Easy OPC-DA Item Changed Event Arguments")]
-[Tester("BriviNex.UnitTestLib.Testers.DefaultValueDataMemberTester, BriviNex.UnitTestLib, Version=" + AboutBox.AssemblyVersionString + ", Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
+[Tester("BriviNex.UnitTestLib.Testers.DefaultValueDataMemberTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
 [TypeConverter(typeof(ExpandableObjectConverter))]
 public sealed class EasyDAItemChangedEventArgs<TValue> : EasyDAItemChangedEventArgs
 {
@@ -210,7 +210,7 @@ public sealed class EasyDAItemChangedEventArgs<TValue> : EasyDAItemChangedEventA
     /// <remarks>
     /// This method does nothing when the VTQ is OK. It throws an exception when the VTQ is not OK.
     /// </remarks>
-    protected override void CheckVtq(DAVtq vtq)
+    protected override void ValidateVtq(DAVtq vtq)
     {
         // The base checks run first, so their rules (for example, on null) apply before the type
         // test here.

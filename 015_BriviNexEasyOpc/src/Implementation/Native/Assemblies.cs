@@ -45,10 +45,10 @@ internal static class Assemblies
     }
 
     [NotNull, UsedImplicitly]
-    public static Assembly EasyOpcClassicRaw_amd64 => typeof(BriviNex.EasyOpcRaw.DataAccess.RawEasyDAClient64).Assembly;
+    public static Assembly EasyOpcClassicRaw_amd64 => Assembly.Load("App_Web_BriviNex.EasyOpcClassicRaw.amd64, Version=5.84.374.1, Culture=neutral, PublicKeyToken=6faddca41dacb409");
 
     [NotNull, UsedImplicitly]
-    public static Assembly EasyOpcClassicRaw_x86 => typeof(BriviNex.EasyOpcRaw.DataAccess.RawEasyDAClient32).Assembly;
+    public static Assembly EasyOpcClassicRaw_x86 => Assembly.Load("App_Web_BriviNex.EasyOpcClassicRaw.x86, Version=5.84.374.1, Culture=neutral, PublicKeyToken=6faddca41dacb409");
 
     [CanBeNull]
     private static VC142RedistBoxer _vc142RedistBoxer;

@@ -6,7 +6,7 @@ namespace BriviNex.EasyOpc.Implementation.NetApi
     /// <summary>
     /// The subscriptions a leaf client holds for one server.
     /// </summary>
-    internal interface INetApiSubscriptions
+    internal interface INetApiSubscriptions : IDisposable
     {
         /// <summary>
         /// The subscription set the subscriptions were created in.

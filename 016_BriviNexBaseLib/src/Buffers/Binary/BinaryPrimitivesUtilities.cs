@@ -18,7 +18,8 @@ namespace BriviNex.BaseLib.Buffers.Binary
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         public static double ReadDoubleLittleEndian(ReadOnlySpan<byte> source)
         {
-            return BinaryPrimitives.ReadDoubleLittleEndian(source);
+            // .NET Framework has no floating-point BinaryPrimitives; the bits go through the integer methods.
+            return BitConverter.Int64BitsToDouble(BinaryPrimitives.ReadInt64LittleEndian(source));
         }
 
         /// <summary>
@@ -27,7 +28,7 @@ namespace BriviNex.BaseLib.Buffers.Binary
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         public static float ReadSingleLittleEndian(ReadOnlySpan<byte> source)
         {
-            return BinaryPrimitives.ReadSingleLittleEndian(source);
+            return BitConverter.ToSingle(BitConverter.GetBytes(BinaryPrimitives.ReadInt32LittleEndian(source)), 0);
         }
 
         /// <summary>
@@ -36,7 +37,7 @@ namespace BriviNex.BaseLib.Buffers.Binary
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         public static void WriteDoubleLittleEndian(Span<byte> destination, double value)
         {
-            BinaryPrimitives.WriteDoubleLittleEndian(destination, value);
+            BinaryPrimitives.WriteInt64LittleEndian(destination, BitConverter.DoubleToInt64Bits(value));
         }
 
         /// <summary>
@@ -45,7 +46,7 @@ namespace BriviNex.BaseLib.Buffers.Binary
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         public static void WriteSingleLittleEndian(Span<byte> destination, float value)
         {
-            BinaryPrimitives.WriteSingleLittleEndian(destination, value);
+            BinaryPrimitives.WriteInt32LittleEndian(destination, BitConverter.ToInt32(BitConverter.GetBytes(value), 0));
         }
     }
 }

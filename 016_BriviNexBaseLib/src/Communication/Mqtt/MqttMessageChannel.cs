@@ -145,7 +145,7 @@ namespace BriviNex.BaseLib.Communication.Mqtt
             // overlap but are spelled differently are merged separately.
             return
                 CombineQoS(receiveTopicDescriptors.Where(descriptor => descriptor.TopicNameOrFilter == topicNameOrFilter)
-                    .Select(descriptor => descriptor.SubscribeQoS));
+                    .Select(descriptor => (int) descriptor.SubscribeQoS));
         }
 
         #region Message Sending and Receiving

@@ -442,7 +442,7 @@ internal class UdpClientTalkerListener : TalkerListener<byte[]>
         // every call, so a queued callback keeps its own values.
         void FifoCallback(object _ignored)
         {
-            _udpClientMessageChannel.MessageReceived(receiveEndTick, receivedEndDateTimeOffset, new ValueTuple<IPEndPoint, byte[]>(localEndPoint, dgram));
+            _udpClientMessageChannel.MessageReceived(receiveEndTick, receivedEndDateTimeOffset, new ValueTuple<IPEndPoint, byte[]>(localEndPoint, dgram), false);
         }
 
         _fifoExecution.Queue(FifoCallback);

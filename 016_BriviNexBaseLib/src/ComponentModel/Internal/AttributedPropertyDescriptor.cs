@@ -392,7 +392,7 @@ protected virtual Attribute[] NewAttributes
             return Array.Empty<Attribute>();
         // Base attributes are left out here. Each property getter falls back to the base value
         // itself when no override is found.
-        return AttributeStore.MergeAttributes(_newAttributesProvider?.GetAttributes(GetValue()), _newAttributes);
+        return AttributeStore.MergeAttributes(_newAttributesProvider?.GetAttributes(GetValue()), _newAttributes, null);
     }
 }
 

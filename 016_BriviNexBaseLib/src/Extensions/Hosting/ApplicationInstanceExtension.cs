@@ -6,6 +6,7 @@ using System.Runtime.InteropServices;
 using System.Security;
 using JetBrains.Annotations;
 using Microsoft.Extensions.Configuration;
+using ConfigurationBuilder = Microsoft.Extensions.Configuration.ConfigurationBuilder;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
 using BriviNex.BaseLib.Diagnostics;

@@ -9,6 +9,7 @@ using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Utilities;
+using BriviNex.BaseLib.Utilities.Internal;
 
 #endregion
 
@@ -29,7 +30,7 @@ public static class ParameterInfoExtensionR
     public static string GetParametersString(
         [CanBeNull]
         [ElementsNotNull]
-        ParameterInfo[]? parameters, bool withDelegateParameters,
+        this ParameterInfo[]? parameters, bool withDelegateParameters,
         [CanBeNull] TypeNameFormatInfo? typeNameFormatInfo, bool asExtension)
     {
         // Null is allowed and yields an empty string, while a null element is rejected up front
@@ -144,7 +145,7 @@ public static class ParameterInfoExtensionR
     // ReSharper disable once UnusedMethodReturnValue.Global
     [CanBeNull]
     [ElementsNotNull]
-    public static Type[]? GetParameterTypes([CanBeNull] [ElementsNotNull] ParameterInfo[]? parameters)
+    public static Type[]? GetParameterTypes([CanBeNull] [ElementsNotNull] this ParameterInfo[]? parameters)
     {
         // Null input returns null rather than an empty array, so callers must distinguish the two.
         Always.RequiresNullOrAllNotNull(parameters, nameof(parameters));

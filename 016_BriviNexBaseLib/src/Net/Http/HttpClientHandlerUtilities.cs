@@ -1,3 +1,6 @@
+using System.Net.Http;
+using System.Threading.Tasks;
+
 namespace BriviNex.BaseLib.Net.Http;
 
 /// <summary>

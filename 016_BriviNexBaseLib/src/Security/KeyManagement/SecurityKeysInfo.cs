@@ -1,4 +1,5 @@
 using _SecurityKeysInfo = BriviNex.BaseLib.Security.KeyManagement.ComTypes._SecurityKeysInfo;
+using BriviNex.BaseLib.Runtime.Serialization.Extensions;
 
 namespace BriviNex.BaseLib.Security.KeyManagement;
 

@@ -79,7 +79,7 @@ namespace BriviNex.BaseLib.Text.Json
         /// <see cref="Exception"/> on failure; otherwise <b>null</b>.
         /// </returns>
         [CanBeNull]
-        public static Exception TryDeserialize<TValue>([NotNull] Stream utf8JsonStream, [CanBeNull] out TValue result)
+        public static Exception TryDeserialize<TValue>([NotNull] this Stream utf8JsonStream, [CanBeNull] out TValue result)
         {
             // The stream overload takes no options, so the serializer defaults are used. The
             // stream is read but not closed.
@@ -137,7 +137,7 @@ namespace BriviNex.BaseLib.Text.Json
         /// <see cref="Exception"/> on failure; otherwise <b>null</b>.
         /// </returns>
         [CanBeNull]
-        public static Exception TrySerialize<TValue>([NotNull] Stream utf8JsonStream, [CanBeNull] TValue value, [CanBeNull] JsonSerializerOptions options)
+        public static Exception TrySerialize<TValue>([NotNull] this Stream utf8JsonStream, [CanBeNull] TValue value, [CanBeNull] JsonSerializerOptions options)
         {
             // The stream is written but not closed or flushed here. A failure may leave partial
             // output in it.

@@ -175,7 +175,7 @@ namespace BriviNex.BaseLib.Aliasing.Internal
                             Dictionary<IDisposable, Action<ValueResult<TAlias>>> actionDictionary;
                             if (_topicDictionary.TryGetValue(aliasChangedNotification.OldAliasName, out actionDictionary))
                             {
-                                InvokeResolveActions(actionDictionary, null);
+                                InvokeResolveActions(actionDictionary, (ValueResult<TAlias>)null);
                             }
                         }
                         else
@@ -205,7 +205,7 @@ namespace BriviNex.BaseLib.Aliasing.Internal
                                 // one.
                                 if (_topicDictionary.TryGetValue(aliasChangedNotification.OldAliasName, out actionDictionary))
                                 {
-                                    InvokeResolveActions(actionDictionary, null);
+                                    InvokeResolveActions(actionDictionary, (ValueResult<TAlias>)null);
                                 }
                                 if (_topicDictionary.TryGetValue(aliasChangedNotification.NewAliasName, out actionDictionary))
                                 {

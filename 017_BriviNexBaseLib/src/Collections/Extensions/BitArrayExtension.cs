@@ -68,7 +68,7 @@ public static class BitArrayExtension
 
         // Bit order inside each byte is kept and only the byte order is reversed; for example,
         // bytes [01,02] become [02,01].
-        return new BitArray(bitArray.ToArrayOfBytes().Reverse().ToArray());
+        return new BitArray(Enumerable.Reverse(bitArray.ToArrayOfBytes()).ToArray());
     }
 
     /// <summary>

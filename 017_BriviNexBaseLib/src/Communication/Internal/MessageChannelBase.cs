@@ -228,7 +228,7 @@ public abstract class MessageChannelBase<TChannelDescriptor, TMessageReceive, TM
 		{
 			// Each observer goes through ObserverOnNext, so one observer that throws is reported
 			// via ObserverFailure and the rest still receive the message.
-			_observers.OptimizedForEach(observer => ObserverOnNext((tickReceived, dateTimeOffsetReceived, message, retain), observer),
+			ParallelUtilities.OptimizedForEach(_observers, observer => ObserverOnNext((tickReceived, dateTimeOffsetReceived, message, retain), observer),
 				minimumCount: ParallelMinimumCount);
 		}
 	}
@@ -427,7 +427,7 @@ public abstract class MessageChannelBase<TChannelDescriptor, TMessageReceive, TM
 		{
 			// Each observer is wrapped by ObserverOnError, so an observer that throws on the error
 			// is reported and the others still get it.
-			_observers.OptimizedForEach(observer => ObserverOnError(error, observer));
+			ParallelUtilities.OptimizedForEach(_observers, observer => ObserverOnError(error, observer));
 		}
 	}
 

@@ -74,7 +74,7 @@ public override PropertyDescriptorCollection GetProperties([CanBeNull, ItemNotNu
             // created for every element.
             foreach (long[] index in array.LongSequenceOfIndices())
             {
-                var propertyDescriptor = new ArrayPropertyDescriptor(array, index, attributes: null);
+                var propertyDescriptor = new ArrayPropertyDescriptor(array, index, attributes: null, readOnly: false);
                 propertyDescriptorList.Add(propertyDescriptor);
             }
             return new PropertyDescriptorCollection((PropertyDescriptor[])propertyDescriptorList.ToArray(typeof(PropertyDescriptor)));
@@ -87,7 +87,7 @@ public override PropertyDescriptorCollection GetProperties([CanBeNull, ItemNotNu
             int count = collection.Count;
             for (int index = 0; index < count; index++)
             {
-                var propertyDescriptor = new CollectionPropertyDescriptor(collection, index, attributes: null);
+                var propertyDescriptor = new CollectionPropertyDescriptor(collection, index, attributes: null, readOnly: false);
                 propertyDescriptorList1.Add(propertyDescriptor);
             }
             return new PropertyDescriptorCollection((PropertyDescriptor[])propertyDescriptorList1.ToArray(typeof(PropertyDescriptor)));

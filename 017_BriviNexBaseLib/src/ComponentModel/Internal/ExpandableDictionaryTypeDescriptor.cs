@@ -70,7 +70,7 @@ public override PropertyDescriptorCollection GetProperties([CanBeNull, ItemNotNu
         foreach (DictionaryEntry dictionaryEntry in dictionary)
         {
             var key = dictionaryEntry.Key;
-            var propertyDescriptor = new DictionaryPropertyDescriptor(dictionary, key, attributes: null);
+            var propertyDescriptor = new DictionaryPropertyDescriptor(dictionary, key, attributes: null, readOnly: false);
             propertyDescriptorList.Add(propertyDescriptor);
         }
         // The descriptors appear in the order the dictionary enumerates its entries.

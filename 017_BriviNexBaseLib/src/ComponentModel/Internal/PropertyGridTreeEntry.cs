@@ -1,3 +1,4 @@
+using System.Collections;
 using System.ComponentModel.DataAnnotations;
 using BriviNex.BaseLib.ComponentModel.DataAnnotations;
 using BriviNex.BaseLib.Diagnostics;

@@ -78,8 +78,7 @@ internal static class PropertyTreeNodeExtension
 						var componentType = propertyDescriptor.ComponentType;
 						if (componentType != null)
 						{
-							var invocationTarget = propertyDescriptor
-								.GetInvocationTarget(componentType, component);
+							var invocationTarget = TypeDescriptor.GetAssociation(componentType, component);
 							// A ShouldSerialize result of false means the value is at its default,
 							// hence the negation.
 							var result = !(bool)method.Invoke(invocationTarget, null);
@@ -98,7 +97,7 @@ internal static class PropertyTreeNodeExtension
 			if (actualPropertyDescriptor.TryInvokeMethod("GetValue", BindingFlags.Instance | BindingFlags.Public,
 				new[]
 				{
-					(propertyDescriptor.ComponentType == null) ? null : propertyDescriptor.GetInvocationTarget(propertyDescriptor.ComponentType, component)
+					(propertyDescriptor.ComponentType == null) ? null : TypeDescriptor.GetAssociation(propertyDescriptor.ComponentType, component)
 				},
 				out object value) !=
 				null)

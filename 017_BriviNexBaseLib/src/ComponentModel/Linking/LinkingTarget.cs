@@ -86,7 +86,7 @@ public abstract class LinkingTarget : AbstractLinkingTarget
         // Events are not among the allowed members, so a path naming an event cannot be linked.
         const MemberTypes defaultAllowedMemberTypes = MemberTypes.Field | MemberTypes.Method | MemberTypes.Property;
         ElementPathSegment[] targetPathSegmentArray = ElementPath
-            .MakeSegments(objectType, targetPathElements, ignoreCase, defaultAllowedMemberTypes, extenderProvider)
+            .MakeSegments(objectType, targetPathElements, ignoreCase, defaultAllowedMemberTypes, extenderProvider, null)
             .ToArray();
         return Create(targetObject, targetPathSegmentArray);
     }

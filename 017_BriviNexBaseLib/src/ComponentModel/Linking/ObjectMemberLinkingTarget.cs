@@ -1,3 +1,5 @@
+using BriviNex.BaseLib.Reflection.Extensions;
+
 namespace BriviNex.BaseLib.ComponentModel.Linking;
 
 /// <summary>

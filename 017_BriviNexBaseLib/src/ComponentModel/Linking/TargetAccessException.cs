@@ -1,3 +1,5 @@
+using BriviNex.BaseLib.Runtime.Serialization.Extensions;
+
 namespace BriviNex.BaseLib.ComponentModel.Linking;
 
 /// <summary>

@@ -28,7 +28,7 @@ public class TargetDataEventArgs : DataEventArgs
     /// <param name="data">The data associated with the event.</param>
     /// <param name="targetObject">The target object of the linking.</param>
     public TargetDataEventArgs(object? data, object? targetObject)
-        : base(data)
+        : base(data, targetObject)
     {
         // The setter is private, so the target is fixed at construction; the parameterless
         // constructor leaves both data and target null.

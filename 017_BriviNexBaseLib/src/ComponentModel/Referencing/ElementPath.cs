@@ -167,7 +167,7 @@ public static class ElementPath
     {
         Always.RequiresAllNotNull(elements);
 
-        return string.Join('.', elements);
+        return string.Join(".", elements);
     }
 
     /// <summary>
@@ -400,7 +400,8 @@ public static class ElementPath
             }
             // A null result means no public instance member matched, which is reported together
             // with the full path and index.
-            memberInfo ??= throw new MemberLinkingException($"The element path cannot find the object member for member name '{memberName}' of object type \"{objectType}\" while processing the target path \"{PathFromElements(pathElements)}\" at index {index}.").SetErrorId("BriviNex.{9C4CD4E6}");
+            if (memberInfo == null)
+                throw new MemberLinkingException($"The element path cannot find the object member for member name '{memberName}' of object type \"{objectType}\" while processing the target path \"{PathFromElements(pathElements)}\" at index {index}.").SetErrorId("BriviNex.{9C4CD4E6}");
         }
 
         segment = new ElementPathSegment(objectType, memberName, memberInfo, outputExtenderProvider, outputExtenderEventProvider);

@@ -97,7 +97,7 @@ public sealed class ElementPathSegment : Object2
         // object as its only argument, instead of being read from the target itself.
         return
             ExtenderProvider != null ? ((MethodInfo)MemberInfo).Invoke(ExtenderProvider, new[] { targetObject }) :
-            MemberInfo.GetValue(targetObject);
+            MemberInfo.GetValue(targetObject, null);
     }
 
     /// <summary>

@@ -54,7 +54,7 @@ public static class PropertyDescriptorUtilities
     {
         // A null array is allowed and means no filtering, but a non-null array must not contain
         // null entries.
-        Always.RequiresNullOrAllNotNull<IEnumerable>(attributes);
+        Always.RequiresNullOrAllNotNull(attributes);
 
         // done
         return GetPropertiesAndFields(type, attributes, BindingFlags.Static | BindingFlags.Public | BindingFlags.FlattenHierarchy, setReadOnly, skipConstant);
@@ -92,7 +92,7 @@ public static class PropertyDescriptorUtilities
     {
         // Same rule as above: null is accepted, null items are not. Constants are never skipped
         // here because instance members cannot be const.
-        Always.RequiresNullOrAllNotNull<IEnumerable>(attributes);
+        Always.RequiresNullOrAllNotNull(attributes);
 
         // done
         return GetPropertiesAndFields(type, attributes, BindingFlags.Instance | BindingFlags.Public | BindingFlags.FlattenHierarchy, setReadOnly, false);
@@ -134,7 +134,7 @@ public static class PropertyDescriptorUtilities
     {
         // Passes the caller's member types as given, so a combination other than Property or Field
         // yields no descriptors for those members.
-        Always.RequiresNullOrAllNotNull<IEnumerable>(attributes);
+        Always.RequiresNullOrAllNotNull(attributes);
 
         // done
         return GetMembers(type, attributes, BindingFlags.Instance | BindingFlags.Public | BindingFlags.FlattenHierarchy, setReadOnly, allowedMembers, false);
@@ -181,7 +181,7 @@ public static class PropertyDescriptorUtilities
     {
         // This fixes the member types to properties and fields, the only kinds GetMembers turns
         // into descriptors.
-        Always.RequiresNullOrAllNotNull<IEnumerable>(attributes);
+        Always.RequiresNullOrAllNotNull(attributes);
 
         return GetMembers(type, attributes, bindingFlags, setReadOnly, MemberTypes.Property | MemberTypes.Field, skipConstant);
     }
@@ -224,7 +224,7 @@ public static class PropertyDescriptorUtilities
         bool setReadOnly, MemberTypes allowedMemberTypes, bool skipConstant)
     {
         // Verify parameter
-        Always.RequiresNullOrAllNotNull<IEnumerable>(attributes);
+        Always.RequiresNullOrAllNotNull(attributes);
 
         // Create result collection variable
         var result = new PropertyDescriptorCollection(Array.Empty<PropertyDescriptor>());

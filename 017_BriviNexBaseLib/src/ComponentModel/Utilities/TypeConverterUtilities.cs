@@ -60,7 +60,7 @@ public static class TypeConverterUtilities
         // expanded objects.
         Always.RequiresNotNull(value);
         // A set holding null items is rejected, matching the non-null contract on its items.
-        Always.RequiresAllNotNull<IEnumerable>(autoExpandedObjects);
+        Always.RequiresAllNotNull(autoExpandedObjects);
 
         // Each object is expanded at most once, so a user who later collapses the node is not
         // forced open again.

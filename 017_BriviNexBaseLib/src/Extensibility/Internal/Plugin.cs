@@ -14,6 +14,7 @@ using BriviNex.BaseLib.Instrumentation;
 using BriviNex.BaseLib.Instrumentation.Internal;
 using BriviNex.BaseLib.Runtime.Serialization.Extensions;
 using BriviNex.BaseLib.Testing;
+using System.Diagnostics.Contracts;
 
 namespace BriviNex.BaseLib.Extensibility.Internal
 {

@@ -18,6 +18,7 @@ using BriviNex.BaseLib.Portable;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
 using BriviNex.BaseLib.Extensions;
+using System.Diagnostics.Contracts;
 
 namespace BriviNex.BaseLib.Extensibility.Internal
 {

@@ -11,6 +11,7 @@ using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Analysis;
+using BriviNex.BaseLib.Collections.Generic.Internal;
 using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.OperationModel;
@@ -396,7 +397,7 @@ public static class ExceptionExtension
         if (exception is AggregateException aggregateException)
             return aggregateException.InnerExceptions;
         if (exception.InnerException != null)
-            return new SingleItemReadOnlyList<Exception>(exception.InnerException);
+            return new One<Exception>(exception.InnerException);
         return Array.Empty<Exception>();
     }
 

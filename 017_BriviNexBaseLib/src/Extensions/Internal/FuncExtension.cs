@@ -20,7 +20,7 @@ public static class FuncExtension
     {
         // The explicit type argument pins the check to the delegate type; the memoized result is
         // owned by the returned MemoizedComputation.
-        Always.RequiresNotNull<Func<TInput, TOutput>>(function);
+        Always.RequiresNotNull(function);
 
         return MemoizedComputation.FromFunc(function);
     }
@@ -34,8 +34,8 @@ public static class FuncExtension
     public static MemoizedComputation<TInput, TOutput> Memoize<TInput, TOutput>([NotNull] this Func<TInput, TOutput> function, [NotNull]
         IEqualityComparer<TInput> equalityComparer)
     {
-        Always.RequiresNotNull<Func<TInput, TOutput>>(function);
-        Always.RequiresNotNull<IEqualityComparer<TInput>>(equalityComparer);
+        Always.RequiresNotNull(function);
+        Always.RequiresNotNull(equalityComparer);
 
         return MemoizedComputation.FromFunc(function, equalityComparer);
     }

@@ -161,7 +161,7 @@ public static class INamedValuesExtension
 
             // Splitting into at most two parts takes one name per pass; for "A, B,C" the passes
             // yield "A", "B", "C".
-            string[] parts = value.Split(',', 2);
+            string[] parts = value.Split(new[] { ',' }, 2);
             string toEncoderName = parts[0];
             // This check is always case-sensitive; ignoreCase is not applied to individual names.
             if (!namedValues.HasValue(toEncoderName))

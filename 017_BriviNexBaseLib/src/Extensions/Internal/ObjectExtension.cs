@@ -6,6 +6,7 @@ using System.Runtime.InteropServices;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Abstract;
 using BriviNex.BaseLib.Annotations;
+using BriviNex.BaseLib.Collections.Generic.Utilities;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Graphs;
 using BriviNex.BaseLib.Graphs.Internal;
@@ -295,6 +296,25 @@ public static class ObjectExtension
         // An IForestTraversable without a single declared node type reports object, so callers
         // still treat it as a forest; anything else gives null.
         return obj is IForestTraversable ? typeof(object) : null;
+    }
+
+    /// <summary>
+    /// Generates a sequence that consists of just this object (see <see cref="EnumerableUtilities.One{T}"/>).
+    /// </summary>
+    [NotNull]
+    public static IEnumerable<T> One<T>([CanBeNull] this T obj)
+    {
+        return EnumerableUtilities.One(obj);
+    }
+
+    /// <summary>
+    /// Gets the namespace given in the <see cref="DataContractAttribute"/> associated with the static type
+    /// <typeparamref name="T"/> of the object (see <see cref="ObjectUtilities.DataContractStaticNamespace{T}"/>).
+    /// </summary>
+    [NotNull, ThrowsNothing]
+    public static string DataContractStaticNamespace<T>([CanBeNull] this T obj)
+    {
+        return ObjectUtilities.DataContractStaticNamespace(obj);
     }
 
     /// <summary>

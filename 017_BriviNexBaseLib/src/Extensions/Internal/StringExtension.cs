@@ -70,7 +70,7 @@ public static class StringExtension
 	/// </summary>
 	[MustUseReturnValue]
 	[Pure]
-	public static bool ContainsAny([NotNull] this string input, [NotNull] char[] anyOf)
+	public static bool ContainsAny([NotNull] this string input, [NotNull] params char[] anyOf)
 	{
 		Always.RequiresNotNull(input, nameof(input));
 		Always.RequiresNotNull(anyOf, nameof(anyOf));
@@ -171,6 +171,18 @@ public static class StringExtension
 		Always.Requires<ArgumentOutOfRangeException>(columnCount >= 0, nameof(columnCount));
 
 		return new string(' ', columnCount) + input;
+	}
+
+	/// <summary>
+	/// Indents each line of the input by the given count of spaces. The empty remainder after a final line terminator is
+	/// not taken as a line (so it is not indented), while an unterminated last line is.
+	/// </summary>
+	[NotNull]
+	public static string IndentLines([NotNull] this string input, int indentCount)
+	{
+		Always.RequiresNotNull(input, nameof(input));
+
+		return input.IndentLines(indentCount, input.Length == 0 || input.EndsWith('\n'));
 	}
 
 	/// <summary>
@@ -817,6 +829,13 @@ public static class StringExtension
 
 		return newString.ToString();
 	}
+
+	/// <summary>
+	/// Removes the lines that are empty or consist of white space only; an unterminated last line with other
+	/// characters is kept.
+	/// </summary>
+	[NotNull]
+	public static string RemoveWhiteSpaceLines([NotNull] this string input) => input.RemoveWhiteSpaceLines(false);
 
 	/// <summary>
 	/// Removes all lines containing white space, without by default including the final unterminated line, if any.

@@ -100,6 +100,14 @@ public static class TypeExtension
 		typeof(ulong)
 	};
 
+	/// <summary>
+	/// Returns the base type of the type (see <see cref="TypeUtilities.GetBaseType"/>); <c>null</c> for interfaces
+	/// and for <see cref="object"/>.
+	/// </summary>
+	[Pure]
+	[CanBeNull]
+	public static Type? GetBaseType([NotNull] this Type type) => TypeUtilities.GetBaseType(type);
+
 	/////////////////////////////////////////////////////////////////////////////////////////////////////////////
 	/// <summary>
 	/// Attempts to get the value of a field from a type.

@@ -1,3 +1,5 @@
+using System.Runtime.Serialization.Formatters.Binary;
+
 namespace BriviNex.BaseLib.IO.Extensions;
 
 /// <summary>
@@ -107,6 +109,90 @@ public static class StreamExtension
 		{
 			return exception;
 		}
+	}
+
+	/// <summary>
+	/// Deserializes an object from the stream (from its current position) using binary serialization.
+	/// </summary>
+	[CanBeNull]
+	public static object? BinaryDeserialize([NotNull] this Stream stream)
+	{
+		Always.RequiresNotNull(stream, nameof(stream));
+
+		return new BinaryFormatter().Deserialize(stream);
+	}
+
+	/// <summary>
+	/// Serializes an object into the seekable stream (at its current position) using binary serialization, and then
+	/// returns the stream to that position, so that the object can be read back by <see cref="BinaryDeserialize"/>.
+	/// </summary>
+	public static void BinarySerialize([NotNull] this Stream stream, [NotNull] object value)
+	{
+		Always.RequiresNotNull(stream, nameof(stream));
+		Always.RequiresNotNull(value, nameof(value));
+
+		long position = stream.Position;
+		new BinaryFormatter().Serialize(stream, value);
+		stream.Position = position;
+	}
+
+	/// <summary>
+	/// Determines whether the seekable stream (from its current position) looks like text: it starts with a byte order
+	/// mark, or its first bytes (as many as the sample length) contain no control characters other than tab, line
+	/// feed, form feed and carriage return. The stream is returned to its position.
+	/// </summary>
+	/// <param name="stream">The stream.</param>
+	/// <param name="sampleLength">The count of bytes to examine.</param>
+	public static bool IsText([NotNull] this Stream stream, int sampleLength)
+	{
+		Always.RequiresNotNull(stream, nameof(stream));
+		Always.Requires<ArgumentOutOfRangeException>(sampleLength > 0, nameof(sampleLength));
+
+		long position = stream.Position;
+		var sample = new byte[sampleLength];
+		int count;
+		try
+		{
+			count = ReadFully(stream, sample);
+		}
+		finally
+		{
+			stream.Position = position;
+		}
+
+		bool hasUtf8Bom = count >= 3 && sample[0] == 0xEF && sample[1] == 0xBB && sample[2] == 0xBF;
+		bool hasUtf16Bom = count >= 2 && ((sample[0] == 0xFF && sample[1] == 0xFE) || (sample[0] == 0xFE && sample[1] == 0xFF));
+		if (hasUtf8Bom || hasUtf16Bom)
+			return true;
+
+		for (int i = 0; i < count; i++)
+		{
+			byte b = sample[i];
+			if (b < 0x20 && b != '\t' && b != '\n' && b != '\f' && b != '\r')
+				return false;
+		}
+		return true;
+	}
+
+	/// <summary>
+	/// Reads the stream from its current position to its end as text, in UTF-8 unless a byte order mark tells
+	/// otherwise. The stream is left open.
+	/// </summary>
+	[NotNull]
+	public static string ReadToString([NotNull] this Stream stream) => stream.ReadToString(Encoding.UTF8);
+
+	/// <summary>
+	/// Reads the stream from its current position to its end as text, in the given encoding unless a byte order mark
+	/// tells otherwise. The stream is left open.
+	/// </summary>
+	[NotNull]
+	public static string ReadToString([NotNull] this Stream stream, [NotNull] Encoding encoding)
+	{
+		Always.RequiresNotNull(stream, nameof(stream));
+		Always.RequiresNotNull(encoding, nameof(encoding));
+
+		using var streamReader = new StreamReader(stream, encoding, true, DefaultBufferSize, true);
+		return streamReader.ReadToEnd();
 	}
 
 	/// <summary>

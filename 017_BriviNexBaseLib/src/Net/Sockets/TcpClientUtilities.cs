@@ -1,5 +1,6 @@
 using System.Diagnostics;
 using System.Net.Sockets;
+using System.Threading.Tasks;
 using System.Runtime.InteropServices;
 
 using JetBrains.Annotations;
@@ -149,15 +150,15 @@ public static class TcpClientUtilities
             // The positive result is rebuilt into a SocketException, so the fault report carries
             // the platform's error text for that code.
             var exception = new SocketException(result).SetErrorId("BriviNex.{3E9C059C}");
-            interactionProvider.Fault(serviceProvider, caption: "TCP Connect Test Socket Error",
-                exception: exception);
+            interactionProvider.Fault(serviceProvider, title: "TCP Connect Test Socket Error",
+                error: exception);
             return false;
         }
 
         if (reportSuccess)
         {
-            interactionProvider.Message(serviceProvider, caption: "TCP Connect Test Success",
-                message: $"Successfully made a TCP connection to \"{hostName}:{port}\".\r\nTime taken: {timeElapsedMilliseconds} milliseconds.");
+            interactionProvider.Message(serviceProvider, title: "TCP Connect Test Success",
+                text: $"Successfully made a TCP connection to \"{hostName}:{port}\".\r\nTime taken: {timeElapsedMilliseconds} milliseconds.");
         }
 
         return true;

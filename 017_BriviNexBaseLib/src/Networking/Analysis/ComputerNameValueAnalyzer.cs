@@ -27,7 +27,8 @@ public abstract class ComputerNameValueAnalyzer : ValueAnalyzer<string>
     private static readonly GenericDiagnosticDescriptor ThisComputerNameTypoRule = new(
         "BASE0005",
         "The computer name used looks like a typo of the local computer name",
-        "The computer name used, \"{0}\", looks like a typo of the local computer name, \"{1}\".");
+        "The computer name used, \"{0}\", looks like a typo of the local computer name, \"{1}\".",
+        "", GenericDiagnosticSeverity.Warning, true);
 
     /// <summary>
     /// Analysis rule - the computer name looks like an URI.
@@ -36,7 +37,8 @@ public abstract class ComputerNameValueAnalyzer : ValueAnalyzer<string>
     private static readonly GenericDiagnosticDescriptor UriLikeRule = new(
         "BASE0007",
         "The computer name looks like a URI",
-        "The computer name '{0}' looks like a URI with scheme '{1}'; this is most likely incorrect.");
+        "The computer name '{0}' looks like a URI with scheme '{1}'; this is most likely incorrect.",
+        "", GenericDiagnosticSeverity.Warning, true);
 
     #endregion
 

@@ -62,7 +62,8 @@ public class DnsComputerNameValueAnalyzer : ComputerNameValueAnalyzer
     private static readonly GenericDiagnosticDescriptor EmptyRule = new(
         "BASE0002",
         "The host name used is empty",
-        "The host name used is empty.");
+        "The host name used is empty.",
+        "", GenericDiagnosticSeverity.Warning, true);
 
     /// <summary>
     /// Analysis rule - the host name used looks like a typo of a common name.
@@ -71,7 +72,8 @@ public class DnsComputerNameValueAnalyzer : ComputerNameValueAnalyzer
     private static readonly GenericDiagnosticDescriptor CommonNameTypoRule = new(
         "BASE0009",
         "The host name used looks like a typo of a common name",
-        "The host name used, \"{0}\", looks like a typo of the common name \"{1}\".");
+        "The host name used, \"{0}\", looks like a typo of the common name \"{1}\".",
+        "", GenericDiagnosticSeverity.Warning, true);
 
     /// <summary>
     /// Analysis rule - the host name used looks like a typo of a common address.
@@ -80,7 +82,8 @@ public class DnsComputerNameValueAnalyzer : ComputerNameValueAnalyzer
     private static readonly GenericDiagnosticDescriptor CommonAddressTypoRule = new(
         "BASE0010",
         "The host name used looks like a typo of a common address",
-        "The host name used, \"{0}\", looks like a typo of a common address \"{1}\".");
+        "The host name used, \"{0}\", looks like a typo of a common address \"{1}\".",
+        "", GenericDiagnosticSeverity.Warning, true);
 
     /// <summary>
     /// Analysis rule - the host name used looks like typo of a reserved name.
@@ -89,7 +92,8 @@ public class DnsComputerNameValueAnalyzer : ComputerNameValueAnalyzer
     private static readonly GenericDiagnosticDescriptor ReservedNameTypoRule = new(
         "BASE0003",
         "The host name used looks like a typo of a reserved name",
-        "The host name used, \"{0}\", looks like a typo of the reserved name \"{1}\".");
+        "The host name used, \"{0}\", looks like a typo of the reserved name \"{1}\".",
+        "", GenericDiagnosticSeverity.Warning, true);
 
     /// <summary>
     /// Analysis rule - the host name used looks like typo of a reserved address.
@@ -98,7 +102,8 @@ public class DnsComputerNameValueAnalyzer : ComputerNameValueAnalyzer
     private static readonly GenericDiagnosticDescriptor ReservedAddressTypoRule = new(
         "BASE0008",
         "The host name used looks like a typo of a reserved address",
-        "The host name used, \"{0}\", looks like a typo of a reserved address \"{1}\".");
+        "The host name used, \"{0}\", looks like a typo of a reserved address \"{1}\".",
+        "", GenericDiagnosticSeverity.Warning, true);
 
     /// <summary>
     /// Analysis rule - the DNS host name contains disallowed characters.
@@ -107,7 +112,8 @@ public class DnsComputerNameValueAnalyzer : ComputerNameValueAnalyzer
     private static readonly GenericDiagnosticDescriptor DisallowedCharactersRule = new(
         "BASE0013",
         "The DNS host name contains disallowed character(s)",
-        "The DNS host name '{0}' contains disallowed character(s).");
+        "The DNS host name '{0}' contains disallowed character(s).",
+        "", GenericDiagnosticSeverity.Warning, true);
 
     #endregion
 

@@ -133,24 +133,21 @@ namespace BriviNex.BaseLib.Networking.Analysis
             "BASE0006",
             "The computer name contains character(s) that are allowed in neither NetBIOS computer/domain names nor in DNS host/domain names",
             "The computer name '{0}' contains character(s) that are allowed in neither NetBIOS computer/domain names nor in DNS host/domain names.",
-            diagnosticSeverity: GenericDiagnosticSeverity.Warning,
-            isIncludedByDefault: true);
+            "", GenericDiagnosticSeverity.Warning, true);
 
         [NotNull]
         private static readonly GenericDiagnosticDescriptor NameContainsAPeriodRule = new GenericDiagnosticDescriptor(
             "BASE0011",
             "The computer name contains a period ('.')",
             "The computer name '{0}' contains a period ('.'). Periods should not be used.",
-            diagnosticSeverity: GenericDiagnosticSeverity.Warning,
-            isIncludedByDefault: true);
+            "", GenericDiagnosticSeverity.Warning, true);
 
         [NotNull]
         private static readonly GenericDiagnosticDescriptor NameStartsWithAPeriodRule = new GenericDiagnosticDescriptor(
             "BASE0012",
             "The computer name cannot start with a period ('.')",
             "The computer name ('{0}') cannot start with a period ('.').",
-            diagnosticSeverity: GenericDiagnosticSeverity.Warning,
-            isIncludedByDefault: true);
+            "", GenericDiagnosticSeverity.Warning, true);
         #endregion
     }
 }

@@ -370,7 +370,7 @@ public static class MemberInfoExtensionR
             args = methodBase.GetParameters();
         }
 
-        return ParameterInfoExtensionR.GetParametersString(args, withDelegateParameters, typeNameFormatInfo, alwaysDisplayType: asExtension);
+        return ParameterInfoExtensionR.GetParametersString(args, withDelegateParameters, typeNameFormatInfo, asExtension);
     }
 
     /// <summary>
@@ -803,7 +803,7 @@ public static class MemberInfoExtensionR
         {
             // Distance is how far the attribute's runtime class sits from T; maxResult lets the
             // lookup stop once it cannot beat the best distance so far.
-            int distance = attribute.GetType().GetDerivedLevel(typeof(T), maxResult: nearestDistance);
+            int distance = attribute.GetType().GetDerivedLevel(typeof(T), maxLevel: nearestDistance);
             if (distance < nearestDistance)
             {
                 // A strictly nearer attribute discards every earlier candidate.

@@ -297,7 +297,7 @@ private int TasksInQueue { get { return _taskBlockingCollection.Count; } }
 [NotNull]
 private Thread CreateThread([CanBeNull] String baseName)
 {
-    var threadWrapper = new Wrapper<Thread>();
+    var threadWrapper = new Wrapper<Thread>(null);
     
     // Create a new thread.
     var newThread = ThreadFactory.Instance.Create(() =>

@@ -52,7 +52,7 @@ public static class ThreadUtilities
 
         // The parameterless form gets the same SafeInvoke wrapping as the parameterized one.
         return new Thread(
-            () => ActionExtension.SafeInvoke(threadStart)
+            () => ActionExtension.SafeInvoke(threadStart.Invoke)
             );
     }
 

@@ -66,7 +66,7 @@ public static class BitConverterUtilities
         // differs.
         if (littleEndian != BitConverter.IsLittleEndian)
         {
-            return result.Reverse().ToArray();
+            return Enumerable.Reverse(result).ToArray();
         }
         return result;
     }

@@ -270,7 +270,7 @@ FormattableString.Invariant($"Parsing as enumeration value of type \"{enumType}\
         // The name list goes through Ellipt(10) before joining, so large enumerations do not flood
         // the message.
         argumentException.AddDetail(
-            "Valid names: " + String.Join(", ", Enum.GetNames(enumType).Ellipt(10)) + ".");
+            "Valid names: " + String.Join(", ", Enum.GetNames(enumType).Ellipt(10, "...")) + ".");
         List<string> flags = new List<string>();
         if (!ignoreCase)
         {

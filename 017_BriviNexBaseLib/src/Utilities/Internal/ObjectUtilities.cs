@@ -326,7 +326,7 @@ public static class ObjectUtilities
     /// Calling this method always does nothing. Useful as an <see cref="Action{object}"/> can be supplied
     /// for the sole purpose of some side-effect the operation still has in such a situation.
     /// </remarks>
-    public static void Ignore([CanBeNull] object obj)
+    public static void Ignore([CanBeNull] this object obj)
     {
     }
 

@@ -8,6 +8,7 @@ using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Licensing;
 using BriviNex.BaseLib.Testing;
+using License = System.ComponentModel.License;
 
 namespace BriviNex.BaseLib.Widgets.Licensing
 {

@@ -23,7 +23,7 @@ namespace BriviNex.BaseLib.Browsing.Extensions
             // promised non-null.
             ContractUtils.RequiresNotNull(browseable, "browseable");
             ContractUtils.EnsuresNotNullResult<CachedBrowseable>();
-            return default(CachedBrowseable);
+            return new CachedBrowseable(browseable);
         }
 
 
@@ -39,7 +39,9 @@ namespace BriviNex.BaseLib.Browsing.Extensions
             ContractUtils.RequiresNotNull(parentNode, "parentNode");
             ContractUtils.RequiresNotNull(extenderBrowseable, "extenderBrowseable");
             ContractUtils.EnsuresNotNullResult<ExtensionBrowseable>();
-            return default(ExtensionBrowseable);
+            var extensionBrowseable = new ExtensionBrowseable(browseable);
+            extensionBrowseable.AddExtension(parentNode, extenderBrowseable);
+            return extensionBrowseable;
         }
 
 
@@ -52,7 +54,8 @@ namespace BriviNex.BaseLib.Browsing.Extensions
             // to the given types.
             ContractUtils.RequiresNotNull(browseable, "browseable");
             ContractUtils.EnsuresNotNullResult<LeavesToBranchesBrowseable>();
-            return default(LeavesToBranchesBrowseable);
+            // Every leaf type derives from object, so all leaves are presented as branches.
+            return browseable.LeavesToBranches(new[] { typeof(object) }, keepOriginalLeaves, cacheBase);
         }
 
         /// <summary />
@@ -64,7 +67,8 @@ namespace BriviNex.BaseLib.Browsing.Extensions
             // An empty set of types is still accepted; only null is rejected.
             ContractUtils.RequiresNotNull(types, "types");
             ContractUtils.EnsuresNotNullResult<LeavesToBranchesBrowseable>();
-            return default(LeavesToBranchesBrowseable);
+            // The base is browsed twice for each parent (for branches and for leaves), which a cache avoids.
+            return new LeavesToBranchesBrowseable(cacheBase ? browseable.Cache() : browseable, types, keepOriginalLeaves);
         }
 
         /// <summary />
@@ -76,7 +80,7 @@ namespace BriviNex.BaseLib.Browsing.Extensions
             // The root node must be non-null because the returned browseable is anchored on it.
             ContractUtils.RequiresNotNull(rootNode, "rootNode");
             ContractUtils.EnsuresNotNullResult<RootedBrowseable>();
-            return default(RootedBrowseable);
+            return new RootedBrowseable(browseable, rootNode);
         }
 
 
@@ -89,7 +93,7 @@ namespace BriviNex.BaseLib.Browsing.Extensions
             // The set of types to match must be non-null, though it may be empty.
             ContractUtils.RequiresNotNull(matchTypes, "matchTypes");
             ContractUtils.EnsuresNotNullResult<TypeMatchBrowseable>();
-            return default(TypeMatchBrowseable);
+            return new TypeMatchBrowseable(browseable, matchTypes);
         }
     }
 }

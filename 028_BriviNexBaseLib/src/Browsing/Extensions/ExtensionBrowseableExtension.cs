@@ -24,7 +24,8 @@ namespace BriviNex.BaseLib.Browsing.Extensions
             ContractUtils.RequiresNotNull(parentNode, "parentNode");
             ContractUtils.RequiresNotNull(extenderBrowseable, "extenderBrowseable");
             ContractUtils.EnsuresNotNullResult<ExtensionBrowseable>();
-            return default(ExtensionBrowseable);
+            browseable.AddExtension(parentNode, extenderBrowseable);
+            return browseable;
         }
     }
 }

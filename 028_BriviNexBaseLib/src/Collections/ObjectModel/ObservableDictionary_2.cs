@@ -641,7 +641,7 @@ public partial class ObservableDictionary<TKey, TValue> : IDictionary, ICollecti
         public DictionaryEntry Entry {
             get {
                 KeyValuePair<TKey, TValue> pair = _genericEnumerator.Current;
-                return GetDictionaryEntry(pair);
+                return new DictionaryEntry(pair.Key, pair.Value);
             }
         }
 

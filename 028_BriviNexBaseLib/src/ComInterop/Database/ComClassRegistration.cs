@@ -446,9 +446,9 @@ namespace BriviNex.BaseLib.ComInterop.Database
 
             // The CLSID key must already exist and be writable; it is opened rather than created
             // so a missing CLSID root is reported instead of silently created.
-            RegistryKey clsidRegistryKey = classesRootRegistryKey.OpenSubKey(Constants.ClsidRegistryKeyName, true);
+            RegistryKey clsidRegistryKey = classesRootRegistryKey.OpenSubKey("CLSID", true);
             if (clsidRegistryKey == null)
-                throw new InvalidOperationException(Strings.ExceptionComClassRegistration_RegistryKeyWasNotFound("CLSID"));
+                throw new InvalidOperationException(string.Format(CultureInfo.CurrentCulture, "The \"{0}\" registry key was not found.", "CLSID"));
             try
             {
                 // CreateSubKey opens the class key if it already exists, so re-registering
@@ -528,9 +528,9 @@ namespace BriviNex.BaseLib.ComInterop.Database
         {
             ContractUtils.RequiresNotNull(classesRootRegistryKey, "classesRootRegistryKey");
 
-            RegistryKey clsidRegistryKey = classesRootRegistryKey.OpenSubKey(Constants.ClsidRegistryKeyName, true);
+            RegistryKey clsidRegistryKey = classesRootRegistryKey.OpenSubKey("CLSID", true);
             if (clsidRegistryKey == null)
-                throw new InvalidOperationException(Strings.ExceptionComClassRegistration_RegistryKeyWasNotFound("CLSID"));
+                throw new InvalidOperationException(string.Format(CultureInfo.CurrentCulture, "The \"{0}\" registry key was not found.", "CLSID"));
             try
             {
                 // Categories are removed before the class tree; once the class key is gone there
@@ -550,7 +550,7 @@ namespace BriviNex.BaseLib.ComInterop.Database
         {
             ContractUtils.EnsuresNotNullResult<string>();
 
-            return String.Format(DiagFormat.CurrentCulture, "Clsid:{0}", ObjectId);
+            return String.Format(CultureInfo.CurrentCulture, "Clsid:{0}", ObjectId);
         }
 
         /// <summary>
@@ -623,10 +623,10 @@ namespace BriviNex.BaseLib.ComInterop.Database
             // Categories are not compared, so two registrations differing only in categories are
             // equal; strings use culture-aware comparison.
             return Clsid == other.Clsid
-                && FrameworkUtils.CurrentCultureCompareEqual(HumanReadableName, other.HumanReadableName)
-                && FrameworkUtils.CurrentCultureCompareEqual(ProgId, other.ProgId)
+                && string.Equals(HumanReadableName, other.HumanReadableName, StringComparison.CurrentCulture)
+                && string.Equals(ProgId, other.ProgId, StringComparison.CurrentCulture)
                 && TypeLibId == other.TypeLibId
-                && FrameworkUtils.CurrentCultureCompareEqual(VersionIndependentProgId, other.VersionIndependentProgId);
+                && string.Equals(VersionIndependentProgId, other.VersionIndependentProgId, StringComparison.CurrentCulture);
         }
 
         [SuppressMessage("Microsoft.Design", "CA1026:DefaultParametersShouldNotBeUsed")]
@@ -697,7 +697,7 @@ namespace BriviNex.BaseLib.ComInterop.Database
             ContractUtils.RequiresNotNull(classRegistryKey, "classRegistryKey");
 
             // Categories
-            if (ImplementedCategories.DeepSequenceCompare(DefaultImplementedCategories))
+            if (ImplementedCategories.SequenceEqual(DefaultImplementedCategories))
                 classRegistryKey.DeleteSubKeyTree("Implemented Categories", false);
             else
             {
@@ -832,7 +832,11 @@ namespace BriviNex.BaseLib.ComInterop.Database
         {
             ContractUtils.EnsuresNotNullResult<ComClassRegistration>();
 
-            return (ComClassRegistration) BaseLibUtilitiesInternalInitializer.DeepCloner.DeepClone(this);
+            // A copy of the runtime type, with its own category collection and no event handlers.
+            var clone = (ComClassRegistration) MemberwiseClone();
+            clone.PropertyChanged = null;
+            clone._implementedCategories = new Collection<Guid>(ImplementedCategories.ToList());
+            return clone;
         }
 
         #endregion

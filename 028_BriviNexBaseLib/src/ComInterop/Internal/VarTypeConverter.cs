@@ -67,7 +67,7 @@ namespace BriviNex.BaseLib.ComInterop.Internal
                 // VT_EMPTY maps to the parameterless constructor, matching what ConvertFrom builds
                 // from "Empty". Every other kind goes through the Int32 constructor with
                 // NumericalValue.
-                if (varTypeValue.InternalValue == VarEnum.VT_EMPTY)
+                if (varTypeValue.InternalValue == VarTypes.Empty)
                 {
                     ConstructorInfo ctor = typeof(VarType).GetConstructor(Type.EmptyTypes);
                     return new InstanceDescriptor(ctor, new object[] { });

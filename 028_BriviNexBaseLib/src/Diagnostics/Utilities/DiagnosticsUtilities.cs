@@ -11,7 +11,7 @@ namespace BriviNex.BaseLib.Diagnostics.Utilities
     /// Provides generic diagnostics methods.
     /// </summary>
     [ComVisible(false)]
-    public static class DiagnosticsUtilities
+    public static partial class DiagnosticsUtilities
     {
         /// <summary>
         /// Collects the information about the current application.
@@ -25,13 +25,13 @@ namespace BriviNex.BaseLib.Diagnostics.Utilities
         {
             ContractUtils.EnsuresNotNullResult<Dictionary<string, string>>();
             var result = new Dictionary<string, string>();
-            result.Add("ProcessUser", SecurityUtilities.CurrentNameAndSid);
+            result.Add("ProcessUser", CurrentUserNameAndSid());
             // GetEntryAssembly returns null when called from unmanaged hosts, and this line would
             // then throw.
             result.Add("ProcessFile", System.Reflection.Assembly.GetEntryAssembly().Location);
             // Pointer size is 8 bytes only in a 64-bit process.
-            result.Add("64BitProcess", (IntPtr.Size == 8).ToBooleanString());
-            result.Add("CLRVersion", AssemblyUtilities.MscorlibFileVersion);
+            result.Add("64BitProcess", (IntPtr.Size == 8).ToString());
+            result.Add("CLRVersion", MscorlibFileVersion());
 
             return result;
         }
@@ -42,7 +42,7 @@ namespace BriviNex.BaseLib.Diagnostics.Utilities
         public static void ErrorBeep()
         {
             // Frequency 1600 Hz, duration 100 ms; the call blocks for that time.
-            Console.Beep(1600, 100);
+            System.Console.Beep(1600, 100);
         }
     }
 }

@@ -85,10 +85,10 @@ public class BrowsePathFormatException : FormatException, _BrowsePathFormatExcep
 
         : base(message, innerException)
     {
-        // FormatError is never assigned here; the setter that carries the non-null rule is private
-        // and is not called from any constructor shown.
+        // FormatError is assigned through its private setter, which carries the non-null rule.
         ContractUtils.RequiresNotNull(message, "message");
         ContractUtils.RequiresNotNull(formatError, "formatError");
+        FormatError = formatError;
     }
 
     /// <summary>
@@ -101,8 +101,9 @@ public class BrowsePathFormatException : FormatException, _BrowsePathFormatExcep
         : base(info, context)
     {
         // base(info, context) has already run when this check executes; the FormatError value
-        // written by GetObjectData is not read back here.
+        // written by GetObjectData is read back below.
         ContractUtils.RequiresNotNull(info, "info");
+        _formatError = (IStringParsingError)info.GetValue("FormatError", typeof(IStringParsingError));
     }
 
     #endregion
@@ -129,13 +130,14 @@ public class BrowsePathFormatException : FormatException, _BrowsePathFormatExcep
         get
         {
             ContractUtils.EnsuresNotNullResult<IStringParsingError>();
-            return default(IStringParsingError);
+            return _formatError;
         }
         private set
         {
             // The setter carries the same non-null rule as the invariant on _formatError, so any
             // assignment path inherits it.
             ContractUtils.RequiresNotNull(value, "value");
+            _formatError = value;
         }
     }
 

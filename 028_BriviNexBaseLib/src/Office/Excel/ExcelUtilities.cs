@@ -98,9 +98,8 @@ namespace BriviNex.BaseLib.Office.Excel
             if (expression == null) throw new System.ArgumentNullException(nameof(expression));
             ContractUtils.EnsuresNotNullResult<string>();
 
-            // The expression is wrapped as the single argument of the formula function, so it is
-            // quoted as a string constant like any other argument.
-            return FormatFunction(ExcelFunctions.FormulaName, expression.ToObjectEnumerable());
+            // A leading "=" makes Excel take the cell text as a formula (GetClipboardText keys on it too).
+            return "=" + expression;
         }
 
         /// <summary>
@@ -131,7 +130,7 @@ namespace BriviNex.BaseLib.Office.Excel
             const string delimiter = ",";
             // A null argument becomes an empty slot, so (1, null, 2) formats as "1,,2" and the
             // argument positions are kept.
-            string result = functionArguments.Select(argument => argument == null ? string.Empty : FormatConstant(argument)).JoinToString(delimiter);
+            string result = string.Join(delimiter, functionArguments.Select(argument => argument == null ? string.Empty : FormatConstant(argument)));
             return result;
         }
 

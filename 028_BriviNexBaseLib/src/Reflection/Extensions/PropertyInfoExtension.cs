@@ -27,5 +27,19 @@ namespace BriviNex.BaseLib.Reflection.Extensions
             return (setMethod != null) ? setMethod.IsStatic : propertyInfo.GetGetMethod().IsStatic;
         }
 
+        /// <summary>
+        /// Gets the designer serialization visibility of the property, given by its (possibly inherited)
+        /// <see cref="System.ComponentModel.DesignerSerializationVisibilityAttribute"/>.
+        /// </summary>
+        /// <param name="propertyInfo">Property being <b>this</b> in this extension method.</param>
+        /// <returns>The visibility from the attribute, or <see cref="System.ComponentModel.DesignerSerializationVisibility.Visible"/> without it.</returns>
+        public static System.ComponentModel.DesignerSerializationVisibility GetDesignerSerializationVisibility([NotNull] this PropertyInfo propertyInfo)
+        {
+            ContractUtils.RequiresNotNull(propertyInfo, "propertyInfo");
+            var attribute = (System.ComponentModel.DesignerSerializationVisibilityAttribute)Attribute.GetCustomAttribute(
+                propertyInfo, typeof(System.ComponentModel.DesignerSerializationVisibilityAttribute), true);
+            return (attribute ?? System.ComponentModel.DesignerSerializationVisibilityAttribute.Default).Visibility;
+        }
+
     }
 }

@@ -44,7 +44,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.AddressSpace
 [Instances(typeof(AENodeElement))]
 [Tester("BriviNex.UnitTestLib.Testers.DefaultValueDataMemberTester, BriviNex.UnitTestLib, Version=5.50.405.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
 [TypeConverter(typeof(ExpandableObjectConverter))]
-public sealed class AENodeElement : NodeElement, _AENodeElement
+public class AENodeElement : NodeElement, _AENodeElement
 {
     #region Public constants
 

@@ -1,4 +1,5 @@
 using System;
+using BriviNex.BaseLib.Collections.Specialized;
 using System.Collections;
 using System.Runtime.InteropServices;
 using JetBrains.Annotations;
@@ -17,6 +18,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.ComTypes
         IEnumerator GetEnumerator();
         bool Remove(int key);
         bool TryGetValue(int key, out object value);
+        Int32Collection this[int key] { get; }
         void Add(int key, object item);
         new Type GetType();
         bool ContainsValue(long[] value);

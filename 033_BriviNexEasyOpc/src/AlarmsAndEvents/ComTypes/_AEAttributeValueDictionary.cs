@@ -17,6 +17,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.ComTypes
         IEnumerator GetEnumerator();
         bool Remove(int key);
         bool TryGetValue(int key, out object value);
+        object this[int key] { get; set; }
         void Add(int key, object item);
         new Type GetType();
         bool ContainsValue(object value);

@@ -319,7 +319,7 @@ public abstract class ErrorTransformingEasyAEClient : DelegatingEasyAEClient, IE
     /// An object with the server list.
     /// </returns>
     public override ServerElementCollection BrowseServers(
-        [ValueDomain(typeof(ValueDomains.UncOrDnsComputerNameValueDomain))] string? location,
+        [ValueDomain(typeof(BaseLib.ValueDomains.UncOrDnsComputerNameValueDomain))] string? location,
         OpcTechnologies technologies = ServerDescriptor.AllAlarmAndEventsTechnologies)
     
     {

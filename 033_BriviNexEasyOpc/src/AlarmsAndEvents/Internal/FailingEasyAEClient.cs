@@ -188,7 +188,7 @@ public abstract class FailingEasyAEClient : DisposableObject, IEasyAEClient
     /// <inheritdoc/>
     [Throws(typeof(ObjectDisposedException))]
     public ServerElementCollection BrowseServers(
-        [ValueDomain(typeof(ValueDomains.UncOrDnsComputerNameValueDomain))] string? location,
+        [ValueDomain(typeof(BaseLib.ValueDomains.UncOrDnsComputerNameValueDomain))] string? location,
         OpcTechnologies technologies = ServerDescriptor.AllAlarmAndEventsTechnologies)
     {
         // Guards

@@ -16,7 +16,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.OperationModel
     [ComVisible(false)]
     [Description("Holds arguments need to perform OPC-A&E condition acknowledgement operation.")]
     [DisplayName("OPC-A&E Acknowledge Condition Arguments")]
-    [BaseLib.Testing.Instances(typeof(EasyOpcFactory.AlarmsAndEvents.OperationModel.AEAcknowledgeConditionArgumentsInstances))]
+    [BaseLib.Testing.Instances("BriviNex.EasyOpcFactory.AlarmsAndEvents.OperationModel.AEAcknowledgeConditionArgumentsInstances, BriviNex.EasyOpcFactory, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
     [BaseLib.Testing.Tester(typeof(UnitTestLib.Testers.DefaultValueDataMemberTester))]
     [BaseLib.Testing.Tester(typeof(UnitTestLib.Testers.ShouldSerializeTester))]
     public sealed partial class AEAcknowledgeConditionArguments : BriviNex.BaseLib.OperationModel.OperationArguments

@@ -11,7 +11,6 @@ using BriviNex.BaseLib.Threading.Utilities;
 using BriviNex.BaseLib.ValueDomains;
 using BriviNex.EasyOpc.AlarmsAndEvents.AddressSpace;
 using BriviNex.EasyOpc.AlarmsAndEvents.Internal;
-using BriviNex.EasyOpc.AlarmsAndEvents.RuntimeLibrary;
 using BriviNex.EasyOpc.OperationModel;
 
 namespace BriviNex.EasyOpc.AlarmsAndEvents.OperationModel;

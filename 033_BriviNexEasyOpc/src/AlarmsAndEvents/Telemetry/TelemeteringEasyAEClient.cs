@@ -10,6 +10,7 @@ using BriviNex.EasyOpc.AlarmsAndEvents.Internal;
 using BriviNex.EasyOpc.AlarmsAndEvents.OperationModel;
 using BriviNex.EasyOpc.Implementation;
 using BriviNex.EasyOpc.OperationModel;
+using BriviNex.EasyOpc.Internal;
 
 namespace BriviNex.EasyOpc.AlarmsAndEvents.Telemetry;
 

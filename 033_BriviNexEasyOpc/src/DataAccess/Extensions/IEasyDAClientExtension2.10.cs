@@ -15,9 +15,6 @@ namespace BriviNex.EasyOpc.DataAccess.Extensions
     /// <summary>
     /// Provides extension methods for the <see cref="IEasyDAClient"/> interface.
     /// </summary>
-    [ComVisible(false)]
-    [ExceptionContractVerification(true)]
-    [ExceptionContractAnnotation(true)]
     public static partial class IEasyDAClientExtension2
     {
         #region Public methods

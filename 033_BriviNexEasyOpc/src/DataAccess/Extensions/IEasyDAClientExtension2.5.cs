@@ -24,7 +24,7 @@ namespace BriviNex.EasyOpc.DataAccess.Extensions
         /// <param name="itemId">OPC item name.</param>
         /// <returns>Value in the <see cref="Decimal"/> data type.</returns>
         [Throws(typeof(ArgumentNullException))]
-        [Throws(typeof(OperationModel.OpcException))]
+        [Throws(typeof(EasyOpc.OperationModel.OpcException))]
         public static decimal ReadItemValueDecimal([NotNull] this IEasyDAClient client,
             [NotNull, ValueDomain(typeof(BaseLib.ValueDomains.UncOrDnsComputerNameValueDomain))] string machineName,
             [NotNull] string serverClass, [NotNull] string itemId)
@@ -53,7 +53,7 @@ namespace BriviNex.EasyOpc.DataAccess.Extensions
         /// <returns>Value in the <see cref="Decimal"/> data type.</returns>
         [Throws(typeof(ArgumentNullException))]
         [Throws(typeof(ArgumentOutOfRangeException))]
-        [Throws(typeof(OperationModel.OpcException))]
+        [Throws(typeof(EasyOpc.OperationModel.OpcException))]
         public static decimal ReadItemValueDecimal([NotNull] this IEasyDAClient client,
             [NotNull, ValueDomain(typeof(BaseLib.ValueDomains.UncOrDnsComputerNameValueDomain))] string machineName,
             [NotNull] string serverClass, [NotNull] string itemId,
@@ -88,7 +88,7 @@ namespace BriviNex.EasyOpc.DataAccess.Extensions
         /// <param name="itemId">OPC item name.</param>
         /// <returns>Value in the <see cref="Double"/> data type.</returns>
         [Throws(typeof(ArgumentNullException))]
-        [Throws(typeof(OperationModel.OpcException))]
+        [Throws(typeof(EasyOpc.OperationModel.OpcException))]
         public static double ReadItemValueDouble([NotNull] this IEasyDAClient client,
             [NotNull, ValueDomain(typeof(BaseLib.ValueDomains.UncOrDnsComputerNameValueDomain))] string machineName,
             [NotNull] string serverClass, [NotNull] string itemId)
@@ -116,7 +116,7 @@ namespace BriviNex.EasyOpc.DataAccess.Extensions
         /// <returns>Value in the <see cref="Double"/> data type.</returns>
         [Throws(typeof(ArgumentNullException))]
         [Throws(typeof(ArgumentOutOfRangeException))]
-        [Throws(typeof(OperationModel.OpcException))]
+        [Throws(typeof(EasyOpc.OperationModel.OpcException))]
         public static double ReadItemValueDouble([NotNull] this IEasyDAClient client,
             [NotNull, ValueDomain(typeof(BaseLib.ValueDomains.UncOrDnsComputerNameValueDomain))] string machineName,
             [NotNull] string serverClass, [NotNull] string itemId,
@@ -142,7 +142,7 @@ namespace BriviNex.EasyOpc.DataAccess.Extensions
         /// <param name="nodeDescriptor">Node descriptor.</param>
         /// <returns>Value in the <see cref="Double"/> data type.</returns>
         [Throws(typeof(ArgumentNullException))]
-        [Throws(typeof(OperationModel.OpcException))]
+        [Throws(typeof(EasyOpc.OperationModel.OpcException))]
         public static double ReadItemValueDouble([NotNull] this IEasyDAClient client, [NotNull] ServerDescriptor serverDescriptor, [NotNull] DANodeDescriptor nodeDescriptor)
         {
             // The descriptor overloads are where every string-based overload of the same type ends
@@ -165,7 +165,7 @@ namespace BriviNex.EasyOpc.DataAccess.Extensions
         /// <param name="readParameters">DA-specific read parameters.</param>
         /// <returns>Value in the <see cref="Double"/> data type.</returns>
         [Throws(typeof(ArgumentNullException))]
-        [Throws(typeof(OperationModel.OpcException))]
+        [Throws(typeof(EasyOpc.OperationModel.OpcException))]
         public static double ReadItemValueDouble([NotNull] this IEasyDAClient client, [NotNull] ServerDescriptor serverDescriptor, [NotNull] DANodeDescriptor nodeDescriptor, [NotNull] DAReadParameters readParameters)
         {
             Always.RequiresNotNull(client, nameof(client));
@@ -189,7 +189,7 @@ namespace BriviNex.EasyOpc.DataAccess.Extensions
         /// <param name="nodeDescriptor">Node descriptor.</param>
         /// <returns>Value in the <see cref="Int16"/> data type.</returns>
         [Throws(typeof(ArgumentNullException))]
-        [Throws(typeof(OperationModel.OpcException))]
+        [Throws(typeof(EasyOpc.OperationModel.OpcException))]
         public static short ReadItemValueInt16([NotNull] this IEasyDAClient client, [NotNull] ServerDescriptor serverDescriptor, [NotNull] DANodeDescriptor nodeDescriptor)
         {
             // An Int16 result ranges from -32,768 to 32,767. How a server value outside that range
@@ -211,7 +211,7 @@ namespace BriviNex.EasyOpc.DataAccess.Extensions
         /// <param name="readParameters">DA-specific read parameters.</param>
         /// <returns>Value in the <see cref="Int16"/> data type.</returns>
         [Throws(typeof(ArgumentNullException))]
-        [Throws(typeof(OperationModel.OpcException))]
+        [Throws(typeof(EasyOpc.OperationModel.OpcException))]
         public static short ReadItemValueInt16([NotNull] this IEasyDAClient client, [NotNull] ServerDescriptor serverDescriptor, [NotNull] DANodeDescriptor nodeDescriptor, [NotNull] DAReadParameters readParameters)
         {
             Always.RequiresNotNull(client, nameof(client));
@@ -232,7 +232,7 @@ namespace BriviNex.EasyOpc.DataAccess.Extensions
         /// <param name="itemId">OPC item name.</param>
         /// <returns>Value in the <see cref="Int16"/> data type.</returns>
         [Throws(typeof(ArgumentNullException))]
-        [Throws(typeof(OperationModel.OpcException))]
+        [Throws(typeof(EasyOpc.OperationModel.OpcException))]
         public static short ReadItemValueInt16([NotNull] this IEasyDAClient client,
             [NotNull, ValueDomain(typeof(BaseLib.ValueDomains.UncOrDnsComputerNameValueDomain))] string machineName,
             [NotNull] string serverClass, [NotNull] string itemId)
@@ -259,7 +259,7 @@ namespace BriviNex.EasyOpc.DataAccess.Extensions
         /// <returns>Value in the <see cref="Int16"/> data type.</returns>
         [Throws(typeof(ArgumentNullException))]
         [Throws(typeof(ArgumentOutOfRangeException))]
-        [Throws(typeof(OperationModel.OpcException))]
+        [Throws(typeof(EasyOpc.OperationModel.OpcException))]
         public static short ReadItemValueInt16([NotNull] this IEasyDAClient client,
             [NotNull, ValueDomain(typeof(BaseLib.ValueDomains.UncOrDnsComputerNameValueDomain))] string machineName,
             [NotNull] string serverClass, [NotNull] string itemId,
@@ -289,7 +289,7 @@ namespace BriviNex.EasyOpc.DataAccess.Extensions
         /// <param name="nodeDescriptor">Node descriptor.</param>
         /// <returns>Value in the <see cref="Int32"/> data type.</returns>
         [Throws(typeof(ArgumentNullException))]
-        [Throws(typeof(OperationModel.OpcException))]
+        [Throws(typeof(EasyOpc.OperationModel.OpcException))]
         public static int ReadItemValueInt32([NotNull] this IEasyDAClient client, [NotNull] ServerDescriptor serverDescriptor, [NotNull] DANodeDescriptor nodeDescriptor)
         {
             // An Int32 result ranges from -2,147,483,648 to 2,147,483,647. Handling of wider
@@ -309,7 +309,7 @@ namespace BriviNex.EasyOpc.DataAccess.Extensions
         /// <param name="readParameters">DA-specific read parameters.</param>
         /// <returns>Value in the <see cref="Int32"/> data type.</returns>
         [Throws(typeof(ArgumentNullException))]
-        [Throws(typeof(OperationModel.OpcException))]
+        [Throws(typeof(EasyOpc.OperationModel.OpcException))]
         public static int ReadItemValueInt32([NotNull] this IEasyDAClient client, [NotNull] ServerDescriptor serverDescriptor, [NotNull] DANodeDescriptor nodeDescriptor, [NotNull] DAReadParameters readParameters)
         {
             Always.RequiresNotNull(client, nameof(client));
@@ -330,7 +330,7 @@ namespace BriviNex.EasyOpc.DataAccess.Extensions
         /// <param name="itemId">OPC item name.</param>
         /// <returns>Value in the <see cref="Int32"/> data type.</returns>
         [Throws(typeof(ArgumentNullException))]
-        [Throws(typeof(OperationModel.OpcException))]
+        [Throws(typeof(EasyOpc.OperationModel.OpcException))]
         public static int ReadItemValueInt32([NotNull] this IEasyDAClient client,
             [NotNull, ValueDomain(typeof(BaseLib.ValueDomains.UncOrDnsComputerNameValueDomain))] string machineName,
             [NotNull] string serverClass, [NotNull] string itemId)
@@ -355,7 +355,7 @@ namespace BriviNex.EasyOpc.DataAccess.Extensions
         /// <returns>Value in the <see cref="Int32"/> data type.</returns>
         [Throws(typeof(ArgumentNullException))]
         [Throws(typeof(ArgumentOutOfRangeException))]
-        [Throws(typeof(OperationModel.OpcException))]
+        [Throws(typeof(EasyOpc.OperationModel.OpcException))]
         public static int ReadItemValueInt32([NotNull] this IEasyDAClient client,
             [NotNull, ValueDomain(typeof(BaseLib.ValueDomains.UncOrDnsComputerNameValueDomain))] string machineName,
             [NotNull] string serverClass, [NotNull] string itemId,
@@ -383,7 +383,7 @@ namespace BriviNex.EasyOpc.DataAccess.Extensions
         /// <param name="nodeDescriptor">Node descriptor.</param>
         /// <returns>Value in the <see cref="Int64"/> data type.</returns>
         [Throws(typeof(ArgumentNullException))]
-        [Throws(typeof(OperationModel.OpcException))]
+        [Throws(typeof(EasyOpc.OperationModel.OpcException))]
         public static long ReadItemValueInt64([NotNull] this IEasyDAClient client, [NotNull] ServerDescriptor serverDescriptor, [NotNull] DANodeDescriptor nodeDescriptor)
         {
             // An Int64 result ranges from -9,223,372,036,854,775,808 to 9,223,372,036,854,775,807.
@@ -403,7 +403,7 @@ namespace BriviNex.EasyOpc.DataAccess.Extensions
         /// <param name="readParameters">DA-specific read parameters.</param>
         /// <returns>Value in the <see cref="Int64"/> data type.</returns>
         [Throws(typeof(ArgumentNullException))]
-        [Throws(typeof(OperationModel.OpcException))]
+        [Throws(typeof(EasyOpc.OperationModel.OpcException))]
         public static long ReadItemValueInt64([NotNull] this IEasyDAClient client, [NotNull] ServerDescriptor serverDescriptor, [NotNull] DANodeDescriptor nodeDescriptor, [NotNull] DAReadParameters readParameters)
         {
             Always.RequiresNotNull(client, nameof(client));
@@ -423,7 +423,7 @@ namespace BriviNex.EasyOpc.DataAccess.Extensions
         /// <param name="itemId">OPC item name.</param>
         /// <returns>Value in the <see cref="Int64"/> data type.</returns>
         [Throws(typeof(ArgumentNullException))]
-        [Throws(typeof(OperationModel.OpcException))]
+        [Throws(typeof(EasyOpc.OperationModel.OpcException))]
         public static long ReadItemValueInt64([NotNull] this IEasyDAClient client,
             [NotNull, ValueDomain(typeof(BaseLib.ValueDomains.UncOrDnsComputerNameValueDomain))] string machineName,
             [NotNull] string serverClass, [NotNull] string itemId)
@@ -448,7 +448,7 @@ namespace BriviNex.EasyOpc.DataAccess.Extensions
         /// <returns>Value in the <see cref="Int64"/> data type.</returns>
         [Throws(typeof(ArgumentNullException))]
         [Throws(typeof(ArgumentOutOfRangeException))]
-        [Throws(typeof(OperationModel.OpcException))]
+        [Throws(typeof(EasyOpc.OperationModel.OpcException))]
         public static long ReadItemValueInt64([NotNull] this IEasyDAClient client,
             [NotNull, ValueDomain(typeof(BaseLib.ValueDomains.UncOrDnsComputerNameValueDomain))] string machineName,
             [NotNull] string serverClass, [NotNull] string itemId,
@@ -476,7 +476,7 @@ namespace BriviNex.EasyOpc.DataAccess.Extensions
         /// <param name="nodeDescriptor">Node descriptor.</param>
         /// <returns>Value in the <see cref="IntPtr"/> data type.</returns>
         [Throws(typeof(ArgumentNullException))]
-        [Throws(typeof(OperationModel.OpcException))]
+        [Throws(typeof(EasyOpc.OperationModel.OpcException))]
         public static IntPtr ReadItemValueIntPtr([NotNull] this IEasyDAClient client, [NotNull] ServerDescriptor serverDescriptor, [NotNull] DANodeDescriptor nodeDescriptor)
         {
             // IntPtr is native-sized, so its range depends on the process: 4 bytes in a 32-bit
@@ -500,7 +500,7 @@ namespace BriviNex.EasyOpc.DataAccess.Extensions
         /// <param name="readParameters">DA-specific read parameters.</param>
         /// <returns>Value in the <see cref="IntPtr"/> data type.</returns>
         [Throws(typeof(ArgumentNullException))]
-        [Throws(typeof(OperationModel.OpcException))]
+        [Throws(typeof(EasyOpc.OperationModel.OpcException))]
         public static IntPtr ReadItemValueIntPtr([NotNull] this IEasyDAClient client, [NotNull] ServerDescriptor serverDescriptor, [NotNull] DANodeDescriptor nodeDescriptor, [NotNull] DAReadParameters readParameters)
         {
             Always.RequiresNotNull(client, nameof(client));
@@ -521,7 +521,7 @@ namespace BriviNex.EasyOpc.DataAccess.Extensions
         /// <param name="itemId">OPC item name.</param>
         /// <returns>Value in the <see cref="IntPtr"/> data type.</returns>
         [Throws(typeof(ArgumentNullException))]
-        [Throws(typeof(OperationModel.OpcException))]
+        [Throws(typeof(EasyOpc.OperationModel.OpcException))]
         public static IntPtr ReadItemValueIntPtr([NotNull] this IEasyDAClient client,
             [NotNull, ValueDomain(typeof(BaseLib.ValueDomains.UncOrDnsComputerNameValueDomain))] string machineName,
             [NotNull] string serverClass, [NotNull] string itemId)
@@ -546,7 +546,7 @@ namespace BriviNex.EasyOpc.DataAccess.Extensions
         /// <returns>Value in the <see cref="IntPtr"/> data type.</returns>
         [Throws(typeof(ArgumentNullException))]
         [Throws(typeof(ArgumentOutOfRangeException))]
-        [Throws(typeof(OperationModel.OpcException))]
+        [Throws(typeof(EasyOpc.OperationModel.OpcException))]
         public static IntPtr ReadItemValueIntPtr([NotNull] this IEasyDAClient client,
             [NotNull, ValueDomain(typeof(BaseLib.ValueDomains.UncOrDnsComputerNameValueDomain))] string machineName,
             [NotNull] string serverClass, [NotNull] string itemId,
@@ -574,7 +574,7 @@ namespace BriviNex.EasyOpc.DataAccess.Extensions
         /// <param name="nodeDescriptor">Node descriptor.</param>
         /// <returns>Value in the <see cref="Single"/> data type.</returns>
         [Throws(typeof(ArgumentNullException))]
-        [Throws(typeof(OperationModel.OpcException))]
+        [Throws(typeof(EasyOpc.OperationModel.OpcException))]
         public static float ReadItemValueSingle([NotNull] this IEasyDAClient client, [NotNull] ServerDescriptor serverDescriptor, [NotNull] DANodeDescriptor nodeDescriptor)
         {
             // Single keeps about 7 significant digits. For example, 16,777,217 cannot be held
@@ -597,7 +597,7 @@ namespace BriviNex.EasyOpc.DataAccess.Extensions
         /// <param name="readParameters">DA-specific read parameters.</param>
         /// <returns>Value in the <see cref="Single"/> data type.</returns>
         [Throws(typeof(ArgumentNullException))]
-        [Throws(typeof(OperationModel.OpcException))]
+        [Throws(typeof(EasyOpc.OperationModel.OpcException))]
         public static float ReadItemValueSingle([NotNull] this IEasyDAClient client, [NotNull] ServerDescriptor serverDescriptor, [NotNull] DANodeDescriptor nodeDescriptor, [NotNull] DAReadParameters readParameters)
         {
             Always.RequiresNotNull(client, nameof(client));

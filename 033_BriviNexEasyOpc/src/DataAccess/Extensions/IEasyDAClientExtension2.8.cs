@@ -18,9 +18,7 @@ namespace BriviNex.EasyOpc.DataAccess.Extensions
 	/// <summary>
 	/// Extensions for the <see cref="IEasyDAClient"/> interface.
 	/// </summary>
-	[ComVisible(false)]
-	[ExceptionContractVerification(true), ExceptionContractAnnotation(true)]
-	public static class IEasyDAClientExtension2
+	public static partial class IEasyDAClientExtension2
 	{
 		#region Extension methods
 

@@ -4,7 +4,6 @@ using BriviNex.BaseLib.Testing;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.EasyOpc.DataAccess.Engine;
-using BriviNex.EasyOpcFactory.DataAccess.Engine;
 
 namespace BriviNex.EasyOpc.DataAccess.Internal;
 
@@ -19,7 +18,7 @@ public class EasyDAClientStaticDataBase
     [NotNull]
     [InvalidValue(null, typeof(ArgumentNullException))]
     [ValidValues(typeof(EasyDAAdaptableParameters))]
-    [ValidValues(typeof(EasyDAAdaptableParametersInstances))]
+    [ValidValues("BriviNex.EasyOpcFactory.DataAccess.Engine.EasyDAAdaptableParametersInstances, BriviNex.EasyOpcFactory, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
     [PropertyBehavior(hasExtendedModify: true)]
     public EasyDAAdaptableParameters AdaptableParameters
     {
@@ -36,7 +35,7 @@ public class EasyDAClientStaticDataBase
     [NotNull]
     [InvalidValue(null, typeof(ArgumentNullException))]
     [ValidValues(typeof(EasyDASharedParameters))]
-    [ValidValues(typeof(EasyDASharedParametersInstances))]
+    [ValidValues("BriviNex.EasyOpcFactory.DataAccess.Engine.EasyDASharedParametersInstances, BriviNex.EasyOpcFactory, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
     [PropertyBehavior(hasExtendedModify: true)]
     public EasyDASharedParameters SharedParameters
     {

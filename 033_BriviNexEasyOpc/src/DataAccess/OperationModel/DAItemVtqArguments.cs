@@ -109,7 +109,7 @@ namespace BriviNex.EasyOpc.DataAccess.OperationModel
         /// or <paramref name="itemId"/> or <paramref name="quality"/> is a <see langword="null"/> reference (<see langword="Nothing"/> in Visual Basic).</exception>
         [Throws(typeof(ArgumentException))]
         [Throws(typeof(ArgumentNullException))]
-        public DAItemVtqArguments([NotNull] [ValueDomain(typeof(ValueDomains.UncOrDnsComputerNameValueDomain))] string machineName,
+        public DAItemVtqArguments([NotNull] [ValueDomain(typeof(BaseLib.ValueDomains.UncOrDnsComputerNameValueDomain))] string machineName,
             [NotNull] string serverClass, [NotNull] string itemId, [NotNull] VarType dataType,
             [CanBeNull] object value, DateTime timestamp, [NotNull] DAQuality quality, [CanBeNull] object state)
             : this(new ServerDescriptor(machineName.PassThroughNonNull("machineName"), serverClass.PassThroughNonNull("serverClass")),
@@ -133,7 +133,7 @@ namespace BriviNex.EasyOpc.DataAccess.OperationModel
         /// <param name="quality">The quality.</param>
         [Throws(typeof(ArgumentException))]
         [Throws(typeof(ArgumentNullException))]
-        public DAItemVtqArguments([NotNull] [ValueDomain(typeof(ValueDomains.UncOrDnsComputerNameValueDomain))] string machineName,
+        public DAItemVtqArguments([NotNull] [ValueDomain(typeof(BaseLib.ValueDomains.UncOrDnsComputerNameValueDomain))] string machineName,
             [NotNull] string serverClass, [NotNull] string itemId,
             [CanBeNull] object value, DateTime timestamp, [NotNull] DAQuality quality)
             : this(machineName.PassThroughNonNull("machineName"), serverClass.PassThroughNonNull("serverClass"),

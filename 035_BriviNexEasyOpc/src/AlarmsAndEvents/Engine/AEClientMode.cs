@@ -1,3 +1,5 @@
+using BriviNex.BaseLib.ComTypes;
+using BriviNex.EasyOpc.AlarmsAndEvents.Engine.ComTypes;
 namespace BriviNex.EasyOpc.AlarmsAndEvents.Engine
 {
 #region Used namespaces
@@ -100,7 +102,7 @@ public class AEClientMode : Parameters, _AEClientMode, ICloneable
 		get
 		{
 			ContractUtils.EnsuresNotNullResult<AEClientMode>();
-			return default(AEClientMode);
+			return new AEClientMode();
 		}
 	}
 
@@ -205,7 +207,7 @@ public class AEClientMode : Parameters, _AEClientMode, ICloneable
 	private AEClientMode Clone()
 	{
 		ContractUtils.EnsuresNotNullResult<AEClientMode>();
-		return default(AEClientMode);
+		return new AEClientMode(this);
 	}
 
 	[ContractInvariantMethod]
@@ -229,7 +231,7 @@ public class AEClientMode : Parameters, _AEClientMode, ICloneable
 		get
 		{
 			ContractUtils.EnsuresNotNullResult<string>();
-			return default(string);
+			return ToString();
 		}
 	}
 
@@ -238,7 +240,7 @@ public class AEClientMode : Parameters, _AEClientMode, ICloneable
 		get
 		{
 			ContractUtils.EnsuresNotNullResult<string>();
-			return default(string);
+			return ((_Parameters)this).StandardName;
 		}
 		set
 		{
@@ -253,7 +255,7 @@ public class AEClientMode : Parameters, _AEClientMode, ICloneable
 		{
 			ContractUtils.RequiresNotNull(clientMode, "clientMode");
 		}
-		return default(bool);
+		return true; // no state of its own
 	}
 
 	/// <summary>

@@ -11,6 +11,8 @@ using BriviNex.BaseLib.Diagnostics.Contracts;
 using BriviNex.BaseLib.Testing;
 using JetBrains.Annotations;
 using System.Diagnostics.Contracts;
+using BriviNex.BaseLib.ComTypes;
+using BriviNex.EasyOpc.AlarmsAndEvents.Engine.ComTypes;
 
 namespace BriviNex.EasyOpc.AlarmsAndEvents.Engine
 {

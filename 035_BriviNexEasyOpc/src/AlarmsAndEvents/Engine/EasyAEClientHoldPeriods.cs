@@ -17,6 +17,8 @@ using JetBrains.Annotations;
 using System.Diagnostics.Contracts;
 using System.Security.Policy;
 using BriviNex.BaseLib.Threading.Utilities;
+using BriviNex.BaseLib.ComTypes;
+using BriviNex.EasyOpc.AlarmsAndEvents.Engine.ComTypes;
 #pragma warning disable 618
 
 namespace BriviNex.EasyOpc.AlarmsAndEvents.Engine

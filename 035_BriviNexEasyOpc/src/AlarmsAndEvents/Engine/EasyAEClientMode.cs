@@ -10,6 +10,8 @@ using BriviNex.BaseLib;
 using BriviNex.BaseLib.Diagnostics.Contracts;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Xml;
+using BriviNex.BaseLib.ComTypes;
+using BriviNex.EasyOpc.AlarmsAndEvents.Engine.ComTypes;
 
 namespace BriviNex.EasyOpc.AlarmsAndEvents.Engine
 {

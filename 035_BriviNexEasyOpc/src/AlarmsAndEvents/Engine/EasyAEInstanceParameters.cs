@@ -16,6 +16,9 @@ using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Diagnostics.Contracts;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Xml;
+using BriviNex.BaseLib.ComTypes;
+using BriviNex.EasyOpc.AlarmsAndEvents.Engine.ComTypes;
+using BriviNex.EasyOpc.Engine;
 
 namespace BriviNex.EasyOpc.AlarmsAndEvents.Engine
 {
@@ -36,7 +39,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Engine
     [Instances(typeof(EasyAEInstanceParameters))]
     [SuppressMessage("BriviNex.Interoperability", "CX1428:MaximumOneNewComVisibleInterface")]
     [TypeConverter(typeof(ExpandableObjectConverter))]
-    public class EasyAEInstanceParameters : Parameters, _EasyAEInstanceParameters, ICloneable, INotifyPropertyChanged
+    public class EasyAEInstanceParameters : EasyInstanceParameters, _EasyAEInstanceParameters, ICloneable
     {
         #region Constructors and destructor
 
@@ -67,8 +70,8 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Engine
             ContractUtils.RequiresNotNull(holdPeriods, "holdPeriods");
             // The given references are stored as they are. Later changes made through the caller's
             // references show up here.
-            _holdPeriods = holdPeriods;
-            _mode = clientMode;
+            HoldPeriods = holdPeriods;
+            Mode = clientMode;
         }
 
         /// <summary>
@@ -80,12 +83,10 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Engine
         [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
         [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
         public EasyAEInstanceParameters([NotNull] EasyAEInstanceParameters instanceParameters)
-            : this(
-                // ReSharper disable AssignNullToNotNullAttribute
-                new EasyAEClientMode(instanceParameters.Mode),
-                new EasyAEClientHoldPeriods(instanceParameters.HoldPeriods))
-        // ReSharper restore AssignNullToNotNullAttribute
+            : base(instanceParameters)
         {
+            Mode = new EasyAEClientMode(instanceParameters.Mode);
+            HoldPeriods = new EasyAEClientHoldPeriods(instanceParameters.HoldPeriods);
             // The chained call copies Mode and HoldPeriods before this body runs, so the clone
             // shares neither nested object with the source.
             ContractUtils.RequiresNotNull(instanceParameters, "instanceParameters");
@@ -101,6 +102,8 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Engine
             : base(info, context)
         {
             ContractUtils.RequiresNotNull(info, "info");
+            HoldPeriods = (EasyAEClientHoldPeriods)info.GetValue("HoldPeriods", typeof(EasyAEClientHoldPeriods));
+            Mode = (EasyAEClientMode)info.GetValue("Mode", typeof(EasyAEClientMode));
         }
 
         #endregion
@@ -163,6 +166,15 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Engine
         {
             // Never null according to ObjectInvariant.
             get { return _holdPeriods; }
+            set
+            {
+                ContractUtils.RequiresNotNull(value, "value");
+                if (HasHoldPeriods())
+                    _holdPeriods.PropertyChanged -= HoldPeriodsOnPropertyChanged;
+                _holdPeriods = value;
+                _holdPeriods.PropertyChanged += HoldPeriodsOnPropertyChanged;
+                OnPropertyChanged();
+            }
         }
 
         /// <summary>
@@ -178,6 +190,15 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Engine
         public EasyAEClientMode Mode
         {
             get { return _mode; }
+            set
+            {
+                ContractUtils.RequiresNotNull(value, "value");
+                if (HasMode())
+                    _mode.PropertyChanged -= ModeOnPropertyChanged;
+                _mode = value;
+                _mode.PropertyChanged += ModeOnPropertyChanged;
+                OnPropertyChanged();
+            }
         }
 
         #endregion
@@ -230,8 +251,9 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Engine
         /// <summary>
         /// Reset.
         /// </summary>
-        public virtual void Reset()
+        protected override void Reset(bool withPlugins)
         {
+            base.Reset(withPlugins);
             HoldPeriods = EasyAEClientHoldPeriods.Default;
             Mode = EasyAEClientMode.Default;
         }
@@ -245,17 +267,6 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Engine
             // The clone gets copies of the nested objects, not shared references.
             return Clone();
         }
-
-        #endregion
-
-        #region INotifyPropertyChanged Members
-
-        /// <summary>
-        /// Occurs when a property value changes.
-        /// </summary>
-        [Description("Occurs when a property value changes.")]
-        [field: NonSerialized]
-        public event PropertyChangedEventHandler PropertyChanged;
 
         #endregion
 
@@ -276,6 +287,9 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Engine
         public override void GetObjectData([NotNull] SerializationInfo info, StreamingContext context)
         {
             ContractUtils.RequiresNotNull(info, "info");
+            base.GetObjectData(info, context);
+            info.AddValue("HoldPeriods", HoldPeriods);
+            info.AddValue("Mode", Mode);
         }
 
         #endregion
@@ -322,23 +336,9 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Engine
             ContractUtils.RequiresNotNull(other, "other");
             // The static object.Equals handles a null on either side, then defers to the nested
             // types' own Equals.
-            return Equals(HoldPeriods, other.HoldPeriods)
+            return base.Equals(other)
+                   && Equals(HoldPeriods, other.HoldPeriods)
                    && Equals(Mode, other.Mode);
-        }
-
-        #endregion
-
-        #region Notification helper methods
-
-        [SuppressMessage("Microsoft.Design", "CA1026:DefaultParametersShouldNotBeUsed")]
-        protected virtual void OnPropertyChanged([CallerMemberName] [CanBeNull] string propertyName = null)
-        {
-            // The handler is copied to a local, so an unsubscribe on another thread between the
-            // check and the call cannot lead to a null invoke.
-            var handler = PropertyChanged;
-            // CallerMemberName supplies the calling member's name. A null name means all
-            // properties changed, by INotifyPropertyChanged convention.
-            handler?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
 
         #endregion
@@ -446,8 +446,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Engine
         /// <returns>
         /// Cloned object.
         /// </returns>
-        [NotNull]
-        private EasyAEInstanceParameters Clone()
+        public override object Clone()
         {
             return new EasyAEInstanceParameters(this);
         }
@@ -477,6 +476,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Engine
             ContractUtils.RequiresNotNull(sender, "sender");
             ContractUtils.RequiresNotNull(propertyChangedEventArgs, "propertyChangedEventArgs");
             // ReSharper restore AssignNullToNotNullAttribute
+            OnPropertyChanged("HoldPeriods");
         }
 
         private void ModeOnPropertyChanged([NotNull] object sender,
@@ -486,6 +486,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Engine
             ContractUtils.RequiresNotNull(sender, "sender");
             ContractUtils.RequiresNotNull(propertyChangedEventArgs, "propertyChangedEventArgs");
             // ReSharper restore AssignNullToNotNullAttribute
+            OnPropertyChanged("Mode");
         }
 
         /// <summary>

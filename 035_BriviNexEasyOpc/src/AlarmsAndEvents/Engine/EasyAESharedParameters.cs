@@ -1,3 +1,5 @@
+using BriviNex.BaseLib.ComTypes;
+using BriviNex.EasyOpc.AlarmsAndEvents.Engine.ComTypes;
 namespace BriviNex.EasyOpc.AlarmsAndEvents.Engine
 {
 #region Used namespaces
@@ -115,6 +117,10 @@ public partial class EasyAESharedParameters : Parameters, _EasyAESharedParameter
 			ContractUtils.RequiresNotNull(clientParameters, "clientParameters");
 			ContractUtils.RequiresNotNull(linkParameters, "linkParameters");
 		}
+		EngineParameters = engineParameters;
+		MachineParameters = machineParameters;
+		ClientParameters = clientParameters;
+		LinkParameters = linkParameters;
 	}
 
 	/// <summary>
@@ -166,7 +172,7 @@ public partial class EasyAESharedParameters : Parameters, _EasyAESharedParameter
 		get
 		{
 			ContractUtils.EnsuresNotNullResult<EasyAESharedParameters>();
-			return default(EasyAESharedParameters);
+			return new EasyAESharedParameters();
 		}
 	}
 
@@ -200,7 +206,16 @@ public partial class EasyAESharedParameters : Parameters, _EasyAESharedParameter
 	[ValidValues(typeof(EasyAEClientParameters))]
 
 #endregion
-	public EasyAEClientParameters ClientParameters { get { return _clientParameters; } }
+	public EasyAEClientParameters ClientParameters
+	{
+		get { return _clientParameters; }
+		set
+		{
+			ContractUtils.RequiresNotNull(value, "value");
+			_clientParameters = value;
+			OnPropertyChanged();
+		}
+	}
 
 /// <summary>
 /// Gets the <b>EngineParameters</b> property, i.e. parameters for global (component-wide) aspects of the component.
@@ -219,7 +234,16 @@ public partial class EasyAESharedParameters : Parameters, _EasyAESharedParameter
 	[ValidValues(typeof(EasyAEEngineParameters))]
 
 #endregion
-	public EasyAEEngineParameters EngineParameters { get { return _engineParameters; } }
+	public EasyAEEngineParameters EngineParameters
+	{
+		get { return _engineParameters; }
+		set
+		{
+			ContractUtils.RequiresNotNull(value, "value");
+			_engineParameters = value;
+			OnPropertyChanged();
+		}
+	}
 
 /// <summary>
 /// Gets the <b>LinkParameters</b> property, i.e. parameters for the "link".
@@ -243,7 +267,16 @@ public partial class EasyAESharedParameters : Parameters, _EasyAESharedParameter
 	[ValidValues(typeof(EasyAELinkParameters))]
 
 #endregion
-	public EasyAELinkParameters LinkParameters { get { return _linkParameters; } }
+	public EasyAELinkParameters LinkParameters
+	{
+		get { return _linkParameters; }
+		set
+		{
+			ContractUtils.RequiresNotNull(value, "value");
+			_linkParameters = value;
+			OnPropertyChanged();
+		}
+	}
 
 /// <summary>
 /// Gets the <b>MachineParameters</b> property, i.e. parameters for various aspects of working with a computer
@@ -262,7 +295,16 @@ public partial class EasyAESharedParameters : Parameters, _EasyAESharedParameter
 	[ValidValues(typeof(EasyMachineParameters))]
 
 #endregion
-	public EasyMachineParameters MachineParameters { get { return _machineParameters; } }
+	public EasyMachineParameters MachineParameters
+	{
+		get { return _machineParameters; }
+		set
+		{
+			ContractUtils.RequiresNotNull(value, "value");
+			_machineParameters = value;
+			OnPropertyChanged();
+		}
+	}
 
 	/// <summary>
 	/// The runtime types must match exactly, so an instance of a derived type never equals an
@@ -351,7 +393,10 @@ public partial class EasyAESharedParameters : Parameters, _EasyAESharedParameter
 		{
 			ContractUtils.RequiresNotNull(other, "other");
 		}
-		return default(bool);
+		return ClientParameters.Equals(other.ClientParameters) &&
+			EngineParameters.Equals(other.EngineParameters) &&
+			MachineParameters.Equals(other.MachineParameters) &&
+			LinkParameters.Equals(other.LinkParameters);
 	}
 
 	/// <summary>
@@ -458,7 +503,7 @@ public partial class EasyAESharedParameters : Parameters, _EasyAESharedParameter
 		get
 		{
 			ContractUtils.EnsuresNotNullResult<string>();
-			return default(string);
+			return "http://schemas.datacontract.org/2004/07/" + typeof(EasyAESharedParameters).Namespace;
 		}
 	}
 
@@ -470,7 +515,7 @@ public partial class EasyAESharedParameters : Parameters, _EasyAESharedParameter
 	private EasyAESharedParameters Clone()
 	{
 		ContractUtils.EnsuresNotNullResult<EasyAESharedParameters>();
-		return default(EasyAESharedParameters);
+		return new EasyAESharedParameters(this);
 	}
 
 	/// <summary>
@@ -556,7 +601,7 @@ public partial class EasyAESharedParameters : Parameters, _EasyAESharedParameter
 		get
 		{
 			ContractUtils.EnsuresNotNullResult<string>();
-			return default(string);
+			return ToString();
 		}
 	}
 
@@ -565,7 +610,7 @@ public partial class EasyAESharedParameters : Parameters, _EasyAESharedParameter
 		get
 		{
 			ContractUtils.EnsuresNotNullResult<string>();
-			return default(string);
+			return ((_Parameters)this).StandardName;
 		}
 		// Forwards through the cast to the _Parameters implementation.
 		set

@@ -9,6 +9,8 @@ using BriviNex.BaseLib;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Diagnostics.Contracts;
 using BriviNex.BaseLib.Testing;
+using BriviNex.BaseLib.ComTypes;
+using BriviNex.EasyOpc.DataAccess.Engine.ComTypes;
 
 namespace BriviNex.EasyOpc.DataAccess.Engine
 {

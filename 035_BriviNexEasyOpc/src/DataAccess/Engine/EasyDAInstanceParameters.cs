@@ -14,6 +14,9 @@ using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Diagnostics.Contracts;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Xml;
+using BriviNex.BaseLib.ComTypes;
+using BriviNex.EasyOpc.DataAccess.Engine.ComTypes;
+using BriviNex.EasyOpc.Engine;
 
 namespace BriviNex.EasyOpc.DataAccess.Engine
 {
@@ -38,7 +41,7 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
     [KnownType(typeof(EasyDAClientHoldPeriods))]
     [SuppressMessage("BriviNex.Interoperability", "CX1428:MaximumOneNewComVisibleInterface")]
     [TypeConverter(typeof(ExpandableObjectConverter))]
-    public class EasyDAInstanceParameters : Parameters, _EasyDAInstanceParameters, ICloneable, INotifyPropertyChanged
+    public class EasyDAInstanceParameters : EasyInstanceParameters, _EasyDAInstanceParameters, ICloneable
     {
         /// <summary>
         /// Each child settings object is created from its own Default member; whether those are
@@ -80,14 +83,14 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
         [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
         [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
         public EasyDAInstanceParameters([NotNull] EasyDAInstanceParameters instanceParameters)
-            : this(
-                new EasyDAClientMode(instanceParameters.Mode),
-                new EasyDAClientUpdateRates(instanceParameters.UpdateRates),
-                new EasyDAClientTimeouts(instanceParameters.Timeouts),
-                new EasyDAClientHoldPeriods(instanceParameters.HoldPeriods))
+            : base(instanceParameters)
         {
             ContractUtils.RequiresNotNull(instanceParameters, "instanceParameters");
             Contract.Requires(instanceParameters.Mode != null);
+            Mode = new EasyDAClientMode(instanceParameters.Mode);
+            UpdateRates = new EasyDAClientUpdateRates(instanceParameters.UpdateRates);
+            Timeouts = new EasyDAClientTimeouts(instanceParameters.Timeouts);
+            HoldPeriods = new EasyDAClientHoldPeriods(instanceParameters.HoldPeriods);
         }
 
         [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
@@ -258,8 +261,9 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
         /// Each assignment raises its own PropertyChanged event, so one reset produces four
         /// notifications.
         /// </summary>
-        public virtual void Reset()
+        protected override void Reset(bool withPlugins)
         {
+            base.Reset(withPlugins);
             HoldPeriods = EasyDAClientHoldPeriods.Default;
             Mode = EasyDAClientMode.Default;
             Timeouts = EasyDAClientTimeouts.Default;
@@ -280,10 +284,6 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
         }
 
         #endregion // System.ICloneable interface implementation
-
-        [Description("Occurs when a property value changes.")]
-        [field: NonSerialized]
-        public event PropertyChangedEventHandler PropertyChanged;
 
         [SecurityCritical]
         [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
@@ -309,7 +309,7 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
             {
                 ContractUtils.EnsuresNotNullResult<string>();
 
-                return base.DisplayString;
+                return ToString();
             }
         }
 
@@ -334,21 +334,11 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
             ContractUtils.RequiresNotNull(other, "other");
             // Children are compared with their own == operators, in the same order used by
             // GetHashCode.
-            return HoldPeriods == other.HoldPeriods
+            return base.Equals(other)
+                && HoldPeriods == other.HoldPeriods
                 && Mode == other.Mode
                 && Timeouts == other.Timeouts
                 && UpdateRates == other.UpdateRates;
-        }
-
-        [SuppressMessage("Microsoft.Design", "CA1026:DefaultParametersShouldNotBeUsed")]
-        protected virtual void OnPropertyChanged([CallerMemberName] [CanBeNull] string propertyName = null)
-        {
-            // A local copy is taken so that a handler removed between the null check and the call
-            // cannot cause a null invocation. When the method is called from a setter without a
-            // name, CallerMemberName fills in the property name.
-            PropertyChangedEventHandler handler = PropertyChanged;
-            if (handler != null)
-                handler(this, new PropertyChangedEventArgs(propertyName));
         }
 
         [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
@@ -433,10 +423,8 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
             }
         }
 
-        [NotNull]
-        private EasyDAInstanceParameters Clone()
+        public override object Clone()
         {
-            ContractUtils.EnsuresNotNullResult<EasyDAInstanceParameters>();
             return new EasyDAInstanceParameters(this);
         }
 

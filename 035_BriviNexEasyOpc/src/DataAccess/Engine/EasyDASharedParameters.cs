@@ -25,8 +25,9 @@ using BriviNex.BaseLib.Ole;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Xml;
 
-using BriviNex.EasyOpc.Diagnostics;
 using BriviNex.EasyOpc.Engine;
+using BriviNex.BaseLib.ComTypes;
+using BriviNex.EasyOpc.DataAccess.Engine.ComTypes;
 #endregion
 
 namespace BriviNex.EasyOpc.DataAccess.Engine

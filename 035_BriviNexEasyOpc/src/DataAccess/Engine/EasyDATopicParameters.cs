@@ -16,6 +16,8 @@ using BriviNex.BaseLib.Diagnostics.Contracts;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Threading.Utilities;
 using BriviNex.BaseLib.Xml;
+using BriviNex.BaseLib.ComTypes;
+using BriviNex.EasyOpc.DataAccess.Engine.ComTypes;
 
 // ReSharper disable DoNotCallOverridableMethodsInConstructor
 // ReSharper disable PossibleNullReferenceException

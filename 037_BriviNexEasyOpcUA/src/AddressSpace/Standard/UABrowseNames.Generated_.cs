@@ -1,5 +1,5 @@
 using System.Diagnostics;
-using BriviNex.EasyOpc.UA.OpcClient;
+//@@BADUSING using BriviNex.EasyOpc.UA.OpcClient;
 
 // ReSharper disable ClassCanBeStatic
 // ReSharper disable InconsistentNaming

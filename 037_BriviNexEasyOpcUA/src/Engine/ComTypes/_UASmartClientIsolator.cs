@@ -6,7 +6,7 @@ using JetBrains.Annotations;
 
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.ComTypes;
-using BriviNex.BaseLib.Serialization;
+//@@BADUSING using BriviNex.BaseLib.Serialization;
 using BriviNex.BaseLib.Testing;
 
 using BriviNex.EasyOpc.UA.Engine;

@@ -12,6 +12,7 @@ using BriviNex.EasyOpc.UA.FileTransfer;
 using BriviNex.EasyOpc.UA.IO.Extensions;
 using BriviNex.EasyOpc.UA.Navigation;
 using BriviNex.EasyOpc.UA.OperationModel;
+using System.IO;
 
 namespace BriviNex.EasyOpc.UA.Extensions.FileProviders;
 

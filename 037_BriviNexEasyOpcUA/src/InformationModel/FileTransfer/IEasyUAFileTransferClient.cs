@@ -7,7 +7,7 @@ using JetBrains.Annotations;
 using BriviNex.BaseLib;
 using BriviNex.EasyOpc.UA;
 using BriviNex.EasyOpc.UA.Engine;
-using BriviNex.EasyOpc.UA.Implementations.NetSdk.Internal;
+using BriviNex.EasyOpc.UA.FileTransfer;
 using BriviNex.EasyOpc.UA.InformationModel.FileTransfer;
 
 namespace BriviNex.EasyOpc.UA.InformationModel.FileTransfer

@@ -13,6 +13,7 @@ using BriviNex.BaseLib.OperationModel.Generic;
 using BriviNex.BaseLib.Portable;
 using BriviNex.EasyOpc.UA.Implementation;
 using BriviNex.EasyOpc.UA.PubSub.OperationModel;
+using BriviNex.EasyOpc.UA.Internal;
 
 namespace BriviNex.EasyOpc.UA.PubSub.Implementation
 {

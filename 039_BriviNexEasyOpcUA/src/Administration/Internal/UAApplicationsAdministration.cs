@@ -208,7 +208,7 @@ public class UAApplicationsAdministration
 
     #region Private static methods
 
-    [return: NotNull]
+    [NotNull]
     [ThrowsNothing]
     private static IEasyUAClientServerApplication FromSdkApplicationConfiguration(
         [NotNull] ApplicationConfiguration sdkApplicationConfiguration, [CanBeNull] ITelemetryContext? sdkTelemetryContext,

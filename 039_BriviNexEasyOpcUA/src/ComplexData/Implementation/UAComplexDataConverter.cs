@@ -3,7 +3,7 @@ using JetBrains.Annotations;
 using BriviNex.BaseLib.Collections.Generic.Internal;
 using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
 using BriviNex.BaseLib.DataTypeModel;
-using BriviNex.BaseLib.DataTypeModel.Generic;
+//@@BADUSING using BriviNex.BaseLib.DataTypeModel.Generic;
 using BriviNex.BaseLib.OperationModel;
 using BriviNex.BaseLib.OperationModel.Generic;
 using BriviNex.EasyOpc.UA.DataTypeModel;

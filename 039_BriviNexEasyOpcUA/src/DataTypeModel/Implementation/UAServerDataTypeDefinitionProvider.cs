@@ -84,7 +84,7 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel.Implementation
         #region Private methods
 
         // ----------------------------------------------------------------------
-        [return: NotNull]
+        [NotNull]
         [ItemNotNull]
         private ValueResult<UADataTypeInfo>[] GetDataTypeInfosFromDataTypeDescriptions(
             [NotNull] UAEndpointDescriptor endpointDescriptor,

@@ -4,7 +4,7 @@ using Microsoft.Extensions.Caching.Memory;
 using BriviNex.BaseLib.Extensions.Caching.Memory;
 using BriviNex.BaseLib.Internal;
 using BriviNex.BaseLib.OperationModel.Generic.Internal;
-using BriviNex.BaseLib.System;
+//@@BADUSING using BriviNex.BaseLib.System;
 using BriviNex.EasyOpc.UA.AddressSpace;
 
 namespace BriviNex.EasyOpc.UA.FileTransfer.Implementation;

@@ -1,3 +1,8 @@
+using BriviNex.BaseLib;
+using BriviNex.BaseLib.Arrangement;
+using BriviNex.BaseLib.Extensibility.Internal;
+using BriviNex.BaseLib.Testing;
+using BriviNex.EasyOpc.UA.Telemetry;
 namespace BriviNex.EasyOpc.UA.Plugins.Telemetry;
 
 [DebuggerDisplay(DebuggerDisplayStrings.Default), DebuggerTypeProxy(typeof(DebugView))]

@@ -5,7 +5,7 @@ using System.Runtime.InteropServices;
 
 using JetBrains.Annotations;
 #if DESIGN
-using BriviNex.BaseLib.Design.ComponentModel;
+//@@BADUSING using BriviNex.BaseLib.Design.ComponentModel;
 #endif
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Collections.Specialized;

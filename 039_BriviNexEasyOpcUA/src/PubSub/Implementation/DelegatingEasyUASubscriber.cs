@@ -17,6 +17,7 @@ using BriviNex.BaseLib.OperationModel;
 using BriviNex.BaseLib.OperationModel.Generic;
 using BriviNex.EasyOpc.UA.PubSub.Configuration;
 using BriviNex.EasyOpc.UA.PubSub.OperationModel;
+using BriviNex.BaseLib;
 
 namespace BriviNex.EasyOpc.UA.PubSub.Implementation
 {

@@ -8,6 +8,7 @@ using BriviNex.BaseLib.Testing;
 using BriviNex.EasyOpc.UA.PubSub.Diagnostics;
 using BriviNex.EasyOpc.UA.PubSub.Engine;
 using BriviNex.EasyOpc.UA.PubSub.OperationModel;
+using BriviNex.BaseLib.Algorithms;
 
 namespace BriviNex.EasyOpc.UA.PubSub.Implementation
 {

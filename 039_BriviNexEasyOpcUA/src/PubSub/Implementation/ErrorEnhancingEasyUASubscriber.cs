@@ -6,7 +6,7 @@ using System.Diagnostics;
 using System.Linq;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Collections.Generic.Internal;
-using BriviNex.BaseLib.ComponentModelEx.Internal;
+using BriviNex.BaseLib.Collections.Generic;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Diagnostics.Utilities;
 using BriviNex.BaseLib.Extensions.Internal;

@@ -7,6 +7,8 @@ using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Internal;
 using BriviNex.BaseLib.Transformation;
 using BriviNex.EasyOpc.UA.PubSub.OperationModel;
+using BriviNex.BaseLib;
+using BriviNex.BaseLib.Collections.Generic;
 
 namespace BriviNex.EasyOpc.UA.PubSub.Implementation
 {

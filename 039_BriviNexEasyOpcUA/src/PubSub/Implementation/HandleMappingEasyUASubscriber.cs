@@ -11,6 +11,7 @@ using BriviNex.BaseLib.Identification;
 using BriviNex.BaseLib.OperationModel;
 using BriviNex.BaseLib.Testing;
 using BriviNex.EasyOpc.UA.PubSub.OperationModel;
+using BriviNex.BaseLib;
 
 namespace BriviNex.EasyOpc.UA.PubSub.Implementation;
 

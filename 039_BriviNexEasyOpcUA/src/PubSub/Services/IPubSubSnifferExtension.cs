@@ -2,6 +2,8 @@ using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Threading.Tasks;
 using BriviNex.EasyOpc.UA.PubSub.OperationModel;
 using BriviNex.EasyOpc.UA.PubSub.Services.OperationModel;
+using System.Runtime.InteropServices;
+using BriviNex.BaseLib.Annotations;
 
 namespace BriviNex.EasyOpc.UA.PubSub.Services;
 

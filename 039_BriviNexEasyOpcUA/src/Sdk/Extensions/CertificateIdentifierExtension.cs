@@ -2,6 +2,7 @@ using System.Security.Cryptography.X509Certificates;
 using JetBrains.Annotations;
 using Opc.Ua;
 using BriviNex.BaseLib.Security.Cryptography.X509Certificates;
+using BriviNex.BaseLib.Security.Cryptography.X509Certificates.Utilities;
 
 namespace BriviNex.EasyOpc.UA.Sdk.Extensions;
 

@@ -1,7 +1,7 @@
 using System.Linq;
 using JetBrains.Annotations;
 using BriviNex.BaseLib;
-using BriviNex.BaseLib.Exceptions.Internal;
+//@@BADUSING using BriviNex.BaseLib.Exceptions.Internal;
 using BriviNex.EasyOpc.UA.Engine;
 using Opc.Ua;
 

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.CompilerServices;
 using JetBrains.Annotations;
-using BriviNex.BaseLib.Exceptions.Internal;
+//@@BADUSING using BriviNex.BaseLib.Exceptions.Internal;
 using BriviNex.BaseLib.Extensions.Internal;
 using Opc.Ua;
 

@@ -7,6 +7,7 @@ using BriviNex.BaseLib.Identification;
 using BriviNex.BaseLib.Instrumentation.Internal;
 using BriviNex.BaseLib.OperationModel;
 using BriviNex.BaseLib.OperationModel.Generic.Internal;
+using BriviNex.EasyOpc.UA.Sdk.PubSub.Internal;
 
 namespace BriviNex.EasyOpc.UA.Sdk.PubSub;
 

@@ -1,6 +1,6 @@
 using JetBrains.Annotations;
 using Opc.Ua;
-using BriviNex.BaseLib.JetBrainsUtilities;
+//@@BADUSING using BriviNex.BaseLib.JetBrainsUtilities;
 using BriviNex.EasyOpc.UA.DataTypeSchema;
 using BriviNex.EasyOpc.UA.Toolkit;
 

@@ -6,6 +6,7 @@ using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.OperationModel;
 using BriviNex.EasyOpc.UA.Diagnostics;
 using BriviNex.EasyOpc.UA.OperationModel;
+using BriviNex.BaseLib.Algorithms;
 
 #pragma warning disable 1591
 

@@ -12,6 +12,8 @@ using BriviNex.BaseLib.Threading.Utilities;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.EasyOpc.UA.Implementation;
 using BriviNex.EasyOpc.UA.OperationModel;
+using BriviNex.BaseLib;
+using BriviNex.BaseLib.Collections.Generic;
 
 namespace BriviNex.EasyOpc.UA.Services.Implementation
 {

@@ -4,6 +4,7 @@ using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Diagnostics.Extensions;
 using BriviNex.BaseLib.Testing;
 using BriviNex.EasyOpc.UA.Engine;
+using BriviNex.BaseLib.Algorithms;
 
 namespace BriviNex.EasyOpc.UA.Toolkit.Client
 {

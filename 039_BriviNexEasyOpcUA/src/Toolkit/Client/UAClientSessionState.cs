@@ -3,6 +3,7 @@ using BriviNex.BaseLib.Algorithms.Internal;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Testing;
 using BriviNex.EasyOpc.UA.Toolkit.Client.Diagnostics;
+using BriviNex.BaseLib.Algorithms;
 
 namespace BriviNex.EasyOpc.UA.Toolkit.Client;
 

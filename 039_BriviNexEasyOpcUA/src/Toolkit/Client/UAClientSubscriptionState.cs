@@ -5,6 +5,7 @@ using BriviNex.BaseLib.Algorithms.Internal;
 using BriviNex.BaseLib.Diagnostics.Extensions;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Testing;
+using BriviNex.BaseLib.Algorithms;
 
 namespace BriviNex.EasyOpc.UA.Toolkit.Client
 {

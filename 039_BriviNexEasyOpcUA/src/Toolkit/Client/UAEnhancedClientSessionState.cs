@@ -2,7 +2,7 @@ using JetBrains.Annotations;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Testing;
 using BriviNex.EasyOpc.UA.Engine;
-using BriviNex.EasyOpc.UA.Sdk.Descriptors;
+//@@BADUSING using BriviNex.EasyOpc.UA.Sdk.Descriptors;
 
 namespace BriviNex.EasyOpc.UA.Toolkit.Client;
 

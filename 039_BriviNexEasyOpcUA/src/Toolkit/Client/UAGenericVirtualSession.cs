@@ -3,6 +3,7 @@ using System.Globalization;
 using System.Linq;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Diagnostics;
+using BriviNex.EasyOpc.UA.Sdk;
 
 #nullable enable
 

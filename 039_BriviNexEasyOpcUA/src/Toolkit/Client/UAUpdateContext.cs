@@ -5,6 +5,7 @@ using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Utilities.Internal;
 using Opc.Ua;
 using Opc.Ua.Client;
+using BriviNex.EasyOpc.UA.Toolkit.ClientServer;
 
 namespace BriviNex.EasyOpc.UA.Toolkit.Client
 {

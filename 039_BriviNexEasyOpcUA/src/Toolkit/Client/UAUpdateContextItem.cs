@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Diagnostics;
+using BriviNex.EasyOpc.UA.Toolkit.ClientServer;
 
 namespace BriviNex.EasyOpc.UA.Toolkit.Client
 {

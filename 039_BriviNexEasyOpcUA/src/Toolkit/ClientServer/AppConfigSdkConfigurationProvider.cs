@@ -10,6 +10,7 @@ using BriviNex.EasyOpc.UA.Toolkit.ClientServer.Diagnostics;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Extensions.Internal;
 using JetBrains.Annotations;
+using System.IO;
 
 namespace BriviNex.EasyOpc.UA.Toolkit.ClientServer;
 

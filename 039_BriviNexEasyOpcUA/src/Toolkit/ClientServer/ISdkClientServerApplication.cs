@@ -1,3 +1,4 @@
+using System.IO;
 namespace BriviNex.EasyOpc.UA.Toolkit.ClientServer
 {
     // ReSharper disable InconsistentNaming

@@ -3,7 +3,7 @@ using System.ComponentModel.DataAnnotations;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.ComponentModel.DataAnnotations;
-using BriviNex.BaseLib.ComponentModel.DataAnnotations.Internal;
+//@@BADUSING using BriviNex.BaseLib.ComponentModel.DataAnnotations.Internal;
 using BriviNex.BaseLib.Security.Cryptography.PkiCertificates;
 
 namespace BriviNex.EasyOpc.UA.Toolkit.ClientServer;

@@ -11,6 +11,7 @@ using BriviNex.EasyOpc.UA.AddressSpace;
 using BriviNex.EasyOpc.UA.Application;
 using BriviNex.EasyOpc.UA.Gds.Internal;
 using Opc.Ua;
+using System.IO;
 
 namespace BriviNex.EasyOpc.UA.Toolkit.ClientServer;
 

@@ -24,6 +24,7 @@ using BriviNex.EasyOpc.UA.Engine;
 using BriviNex.EasyOpc.UA.Engine.Internal;
 using BriviNex.EasyOpc.UA.Sdk.Extensions;
 using BriviNex.EasyOpc.UA.Toolkit.Sdk;
+using BriviNex.BaseLib.Algorithms;
 
 namespace BriviNex.EasyOpc.UA.Toolkit.ClientServer;
 

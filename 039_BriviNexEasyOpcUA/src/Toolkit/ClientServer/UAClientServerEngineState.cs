@@ -3,6 +3,7 @@ using JetBrains.Annotations;
 using BriviNex.BaseLib.Algorithms.Internal;
 using BriviNex.BaseLib.Testing;
 using BriviNex.EasyOpc.UA.Toolkit.Diagnostics;
+using BriviNex.BaseLib.Algorithms;
 
 namespace BriviNex.EasyOpc.UA.Toolkit.ClientServer;
 

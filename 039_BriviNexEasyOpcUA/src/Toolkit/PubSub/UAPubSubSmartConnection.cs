@@ -1,7 +1,7 @@
 using JetBrains.Annotations;
 using BriviNex.BaseLib;
 using BriviNex.BaseLib.Annotations;
-using BriviNex.BaseLib.Arrays;
+//@@BADUSING using BriviNex.BaseLib.Arrays;
 using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.OperationModel;

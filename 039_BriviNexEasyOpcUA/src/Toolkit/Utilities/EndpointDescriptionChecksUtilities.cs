@@ -1,8 +1,8 @@
 using Opc.Ua;
-using BriviNex.EasyOpc.UA.Client;
+//@@BADUSING using BriviNex.EasyOpc.UA.Client;
 using JetBrains.Annotations;
 using BriviNex.EasyOpc.UA.Engine;
-using OpcEndpointDescriptionChecks = BriviNex.EasyOpc.UA.Toolkit.Client.EndpointDescriptionChecks;
+using OpcEndpointDescriptionChecks = BriviNex.EasyOpc.UA.Toolkit.ClientServer.EndpointDescriptionChecks;
 
 namespace BriviNex.EasyOpc.UA.Toolkit.Utilities
 {

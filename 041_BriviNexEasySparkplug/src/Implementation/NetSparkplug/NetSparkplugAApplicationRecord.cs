@@ -184,7 +184,7 @@ namespace BriviNex.EasySparkplug.Implementation.NetSparkplug
             this._sdkSparkplugApplication.StatusMessageReceived += this.OnApplicationVersionAStatusMessageReceived;
         }
 
-        public override Task PublishDeviceCommand(System.Collections.Generic.IEnumerable<NetSparkplugMetricRecord> metricRecords,
+        public override Task PublishDeviceCommand(global::System.Collections.Generic.IEnumerable<NetSparkplugMetricRecord> metricRecords,
             string groupId, string edgeNodeId, string deviceId,
             SparkplugMetricIdentificationMode metricIdentificationMode)
         {
@@ -194,7 +194,7 @@ namespace BriviNex.EasySparkplug.Implementation.NetSparkplug
                 .PublishDeviceCommand(NetSparkplugAUtilities.KuraMetricsFromMetricRecords(metricRecords), groupId, edgeNodeId, deviceId);
         }                                                
 
-        public override Task PublishNodeCommand(System.Collections.Generic.IEnumerable<NetSparkplugMetricRecord> metricRecords,
+        public override Task PublishNodeCommand(global::System.Collections.Generic.IEnumerable<NetSparkplugMetricRecord> metricRecords,
             string groupId, string edgeNodeId, SparkplugMetricIdentificationMode metricIdentificationMode)
         {
             // As for device commands, the identification mode has no effect on what is published.

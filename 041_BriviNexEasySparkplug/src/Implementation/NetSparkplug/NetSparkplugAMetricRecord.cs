@@ -62,7 +62,7 @@ namespace BriviNex.EasySparkplug.Implementation.NetSparkplug
 
         public override SdkBPropertySet Properties { get; set; }
 
-        public override System.DateTimeOffset? Timestamp { get; set; }
+        public override global::System.DateTimeOffset? Timestamp { get; set; }
         #endregion
     }
 }

@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using JetBrains.Annotations;
 
 using BriviNex.BaseLib.Diagnostics;
-using BriviNex.EasySparkplug.Enumerations;
 
 using SparkplugNet.Core;
 using SparkplugNet.Core.Enumerations;

@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 
 using JetBrains.Annotations;
 
-using BriviNex.EasySparkplug.Implementation.NetSparkplug.Sdk;
 
 // ReSharper disable once RedundantUsingDirective
 using BriviNex.BaseLib.Diagnostics;

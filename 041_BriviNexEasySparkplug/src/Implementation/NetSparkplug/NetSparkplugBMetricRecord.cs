@@ -1,6 +1,5 @@
 using JetBrains.Annotations;
 
-using BriviNex.EasySparkplug.Implementation.NetSparkplug.Sdk;
 
 using BriviNex.BaseLib.Diagnostics;
 
@@ -72,7 +71,7 @@ namespace BriviNex.EasySparkplug.Implementation.NetSparkplug
         /// Converts between the SDK timestamp form and a nullable DateTimeOffset in both
         /// directions, so a missing timestamp can be read and written as null.
         /// </summary>
-        public override System.DateTimeOffset? Timestamp
+        public override global::System.DateTimeOffset? Timestamp
         {
             get => NetSparkplugUtilities.NullableDateTimeOffsetFromSdkTimestamp(_sdkMetric.Timestamp);
             set => _sdkMetric.Timestamp = NetSparkplugUtilities.SdkTimestampFromNullableDateTimeOffset(value);

@@ -2,7 +2,6 @@ using System;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.EasySparkplug.Engine.Implementation;
-using BriviNex.EasySparkplug.Engine.Interfaces;
 using SparkplugNet.Core.Node;
 using SparkplugNet.VersionB;
 using SparkplugNet.VersionB.Data;

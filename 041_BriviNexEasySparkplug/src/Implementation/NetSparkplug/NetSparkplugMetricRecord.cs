@@ -7,6 +7,7 @@ using BriviNex.BaseLib.Diagnostics;
 
 using SparkplugNet.Core.Interfaces;
 using SparkplugNet.VersionB.Data;
+using DataType = SparkplugNet.VersionB.Data.DataType;
 
 namespace BriviNex.EasySparkplug.Implementation.NetSparkplug
 {

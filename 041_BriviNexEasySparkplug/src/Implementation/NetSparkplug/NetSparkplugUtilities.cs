@@ -57,7 +57,7 @@ namespace BriviNex.EasySparkplug.Implementation.NetSparkplug
             var md5 = sdkMetaData.Md5 ?? "";
             var description = sdkMetaData.Description ?? "";
             var metadata =
-                new SparkplugMetadata(dataType, isMultiPart, contentType, size, sequence, fileName, fileType, md5,
+                new SparkplugMetadata((SparkplugDataType) dataType, isMultiPart, contentType, size, sequence, fileName, fileType, md5,
                     description);
             // Only template metrics carry a definition name. A definition names itself after the
             // metric; an instance points to its definition through TemplateRef, with an empty
@@ -616,27 +616,27 @@ namespace BriviNex.EasySparkplug.Implementation.NetSparkplug
                     // Array cases produce object[] rather than typed arrays, since each element
                     // goes through the same widening as the scalar case. A null Value here throws
                     // from Cast.
-                    result = ((System.Collections.IEnumerable) sdkValue).Cast<object>().Select(ValueFromSdkInt8Value)
+                    result = ((global::System.Collections.IEnumerable) sdkValue).Cast<object>().Select(ValueFromSdkInt8Value)
                         .ToArray();
                     break;
 
                 case DataType.UInt16Array:
-                    result = ((System.Collections.IEnumerable) sdkValue).Cast<object>().Select(ValueFromSdkUInt16Value)
+                    result = ((global::System.Collections.IEnumerable) sdkValue).Cast<object>().Select(ValueFromSdkUInt16Value)
                         .ToArray();
                     break;
 
                 case DataType.UInt32Array:
-                    result = ((System.Collections.IEnumerable) sdkValue).Cast<object>().Select(ValueFromSdkUInt32Value)
+                    result = ((global::System.Collections.IEnumerable) sdkValue).Cast<object>().Select(ValueFromSdkUInt32Value)
                         .ToArray();
                     break;
 
                 case DataType.UInt64Array:
-                    result = ((System.Collections.IEnumerable) sdkValue).Cast<object>().Select(ValueFromSdkUInt64Value)
+                    result = ((global::System.Collections.IEnumerable) sdkValue).Cast<object>().Select(ValueFromSdkUInt64Value)
                         .ToArray();
                     break;
 
                 case DataType.DateTimeArray:
-                    result = ((System.Collections.IEnumerable) sdkValue).Cast<object>()
+                    result = ((global::System.Collections.IEnumerable) sdkValue).Cast<object>()
                         .Select(ValueFromSdkDateTimeValue).ToArray();
                     break;
 

@@ -1,12 +1,14 @@
 // Stand-in for the OPC UA .NET stack (not the real library): node ids, qualified names, localized texts, GUIDs.
 using System;
+using System.Runtime.Serialization;
 using System.Globalization;
 using System.Text;
 
 namespace Opc.Ua
 {
-public enum IdType { Numeric = 0, String = 1, Guid = 2, Opaque = 3 }
+[DataContract(Namespace = Namespaces.OpcUaXsd)] public enum IdType { [EnumMember(Value = "Numeric_0")] Numeric = 0, [EnumMember(Value = "String_1")] String = 1, [EnumMember(Value = "Guid_2")] Guid = 2, [EnumMember(Value = "Opaque_3")] Opaque = 3 }
 
+[DataContract(Namespace = Namespaces.OpcUaXsd)]
 public class NodeId : IComparable, IFormattable, IEquatable<NodeId>, ICloneable
 {
     public NodeId() { IdType = IdType.Numeric; Identifier = 0u; }
@@ -41,6 +43,14 @@ public class NodeId : IComparable, IFormattable, IEquatable<NodeId>, ICloneable
     public ushort NamespaceIndex { get; private set; }
     public IdType IdType { get; private set; }
     public object Identifier { get; private set; }
+    /// <summary>The XML form ("ns=2;s=x") used by DataContract serialization (configuration files).</summary>
+    [DataMember(Name = "Identifier", Order = 1, IsRequired = false)]
+    private string XmlEncodedText
+    {
+        get => IsNull(this) ? null : ToString();
+        set { var n = string.IsNullOrEmpty(value) ? Null : Parse(value); IdType = n.IdType; Identifier = n.Identifier; NamespaceIndex = n.NamespaceIndex; }
+    }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { IdType = IdType.Numeric; Identifier = 0u; }
     public bool IsNullNodeId => IsNull(this);
     public uint NumericIdentifier => Identifier is uint u ? u : 0;
     public string IdentifierText => FormatIdentifier();
@@ -170,6 +180,7 @@ public class NodeId : IComparable, IFormattable, IEquatable<NodeId>, ICloneable
     public object Clone() => MemberwiseClone();
 }
 
+[DataContract(Namespace = Namespaces.OpcUaXsd)]
 public class ExpandedNodeId : IComparable, IFormattable, IEquatable<ExpandedNodeId>, ICloneable
 {
     public ExpandedNodeId() { InnerNodeId = NodeId.Null; }
@@ -193,6 +204,14 @@ public class ExpandedNodeId : IComparable, IFormattable, IEquatable<ExpandedNode
     internal NodeId InnerNodeId { get; set; }
     public string NamespaceUri { get; private set; }
     public uint ServerIndex { get; private set; }
+    /// <summary>The XML form used by DataContract serialization (configuration files).</summary>
+    [DataMember(Name = "Identifier", Order = 1, IsRequired = false)]
+    private string XmlEncodedText
+    {
+        get => IsNull ? null : ToString();
+        set { var e = string.IsNullOrEmpty(value) ? Null : Parse(value); InnerNodeId = e.InnerNodeId ?? NodeId.Null; NamespaceUri = e.NamespaceUri; ServerIndex = e.ServerIndex; }
+    }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { InnerNodeId = NodeId.Null; }
     public ushort NamespaceIndex => InnerNodeId.NamespaceIndex;
     public IdType IdType => InnerNodeId.IdType;
     public object Identifier => InnerNodeId.Identifier;
@@ -280,6 +299,7 @@ public class ExpandedNodeId : IComparable, IFormattable, IEquatable<ExpandedNode
     public object Clone() => MemberwiseClone();
 }
 
+[DataContract(Namespace = Namespaces.OpcUaXsd)]
 public class QualifiedName : IFormattable, IEquatable<QualifiedName>, IComparable, ICloneable
 {
     public QualifiedName() { }
@@ -288,7 +308,9 @@ public class QualifiedName : IFormattable, IEquatable<QualifiedName>, IComparabl
     public QualifiedName(QualifiedName value) { Name = value?.Name; NamespaceIndex = value?.NamespaceIndex ?? 0; }
 
     public static readonly QualifiedName Null = new QualifiedName();
+    [DataMember(Name = "Name", Order = 2, IsRequired = false)]
     public string Name { get; private set; }
+    [DataMember(Name = "NamespaceIndex", Order = 1, IsRequired = false)]
     public ushort NamespaceIndex { get; private set; }
 
     public static bool IsNull(QualifiedName value) => value is null || (value.NamespaceIndex == 0 && string.IsNullOrEmpty(value.Name));
@@ -330,6 +352,7 @@ public class TranslationInfo
     public object[] Args { get; set; }
 }
 
+[DataContract(Namespace = Namespaces.OpcUaXsd)]
 public class LocalizedText : IFormattable, IEquatable<LocalizedText>, ICloneable
 {
     public LocalizedText() { }
@@ -340,7 +363,9 @@ public class LocalizedText : IFormattable, IEquatable<LocalizedText>, ICloneable
     public LocalizedText(LocalizedText value) { Locale = value?.Locale; Text = value?.Text; TranslationInfo = value?.TranslationInfo; }
 
     public static readonly LocalizedText Null = new LocalizedText();
+    [DataMember(Name = "Locale", Order = 1, IsRequired = false)]
     public string Locale { get; private set; }
+    [DataMember(Name = "Text", Order = 2, IsRequired = false)]
     public string Text { get; private set; }
     public TranslationInfo TranslationInfo { get; private set; }
 

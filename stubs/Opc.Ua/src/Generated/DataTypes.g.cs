@@ -2,25 +2,35 @@
 // Each type encodes and decodes its fields in the order of types.txt through IEncoder/IDecoder.
 using System;
 using System.Collections.Generic;
+using System.Runtime.Serialization;
 using System.Xml;
 
 namespace Opc.Ua
 {
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class RequestHeader : IEncodeable, ICloneable
 {
     public RequestHeader() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         AuthenticationToken = global::Opc.Ua.NodeId.Null;
         Timestamp = global::System.DateTime.MinValue;
         AdditionalHeader = new global::Opc.Ua.ExtensionObject();
     }
+    [DataMember(Name = "AuthenticationToken", IsRequired = false, Order = 1)]
     public NodeId AuthenticationToken { get; set; }
+    [DataMember(Name = "Timestamp", IsRequired = false, Order = 2)]
     public DateTime Timestamp { get; set; }
+    [DataMember(Name = "RequestHandle", IsRequired = false, Order = 3)]
     public uint RequestHandle { get; set; }
+    [DataMember(Name = "ReturnDiagnostics", IsRequired = false, Order = 4)]
     public uint ReturnDiagnostics { get; set; }
+    [DataMember(Name = "AuditEntryId", IsRequired = false, Order = 5)]
     public string AuditEntryId { get; set; }
+    [DataMember(Name = "TimeoutHint", IsRequired = false, Order = 6)]
     public uint TimeoutHint { get; set; }
+    [DataMember(Name = "AdditionalHeader", IsRequired = false, Order = 7)]
     public ExtensionObject AdditionalHeader { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(389);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(391);
@@ -69,20 +79,28 @@ public partial class RequestHeader : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class ResponseHeader : IEncodeable, ICloneable
 {
     public ResponseHeader() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         Timestamp = global::System.DateTime.MinValue;
         StringTable = new StringCollection();
         AdditionalHeader = new global::Opc.Ua.ExtensionObject();
     }
+    [DataMember(Name = "Timestamp", IsRequired = false, Order = 1)]
     public DateTime Timestamp { get; set; }
+    [DataMember(Name = "RequestHandle", IsRequired = false, Order = 2)]
     public uint RequestHandle { get; set; }
+    [DataMember(Name = "ServiceResult", IsRequired = false, Order = 3)]
     public StatusCode ServiceResult { get; set; }
+    [DataMember(Name = "ServiceDiagnostics", IsRequired = false, Order = 4)]
     public DiagnosticInfo ServiceDiagnostics { get; set; }
+    [DataMember(Name = "StringTable", IsRequired = false, Order = 5)]
     public StringCollection StringTable { get; set; }
+    [DataMember(Name = "AdditionalHeader", IsRequired = false, Order = 6)]
     public ExtensionObject AdditionalHeader { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(392);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(394);
@@ -129,20 +147,29 @@ public partial class ResponseHeader : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class ApplicationDescription : IEncodeable, ICloneable
 {
     public ApplicationDescription() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         ApplicationName = global::Opc.Ua.LocalizedText.Null;
         DiscoveryUrls = new StringCollection();
     }
+    [DataMember(Name = "ApplicationUri", IsRequired = false, Order = 1)]
     public string ApplicationUri { get; set; }
+    [DataMember(Name = "ProductUri", IsRequired = false, Order = 2)]
     public string ProductUri { get; set; }
+    [DataMember(Name = "ApplicationName", IsRequired = false, Order = 3)]
     public LocalizedText ApplicationName { get; set; }
+    [DataMember(Name = "ApplicationType", IsRequired = false, Order = 4)]
     public ApplicationType ApplicationType { get; set; }
+    [DataMember(Name = "GatewayServerUri", IsRequired = false, Order = 5)]
     public string GatewayServerUri { get; set; }
+    [DataMember(Name = "DiscoveryProfileUri", IsRequired = false, Order = 6)]
     public string DiscoveryProfileUri { get; set; }
+    [DataMember(Name = "DiscoveryUrls", IsRequired = false, Order = 7)]
     public StringCollection DiscoveryUrls { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(308);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(310);
@@ -191,16 +218,23 @@ public partial class ApplicationDescription : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class UserTokenPolicy : IEncodeable, ICloneable
 {
     public UserTokenPolicy() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
     }
+    [DataMember(Name = "PolicyId", IsRequired = false, Order = 1)]
     public string PolicyId { get; set; }
+    [DataMember(Name = "TokenType", IsRequired = false, Order = 2)]
     public UserTokenType TokenType { get; set; }
+    [DataMember(Name = "IssuedTokenType", IsRequired = false, Order = 3)]
     public string IssuedTokenType { get; set; }
+    [DataMember(Name = "IssuerEndpointUrl", IsRequired = false, Order = 4)]
     public string IssuerEndpointUrl { get; set; }
+    [DataMember(Name = "SecurityPolicyUri", IsRequired = false, Order = 5)]
     public string SecurityPolicyUri { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(304);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(306);
@@ -241,21 +275,31 @@ public partial class UserTokenPolicy : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class EndpointDescription : IEncodeable, ICloneable
 {
     public EndpointDescription() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         Server = new ApplicationDescription();
         UserIdentityTokens = new UserTokenPolicyCollection();
     }
+    [DataMember(Name = "EndpointUrl", IsRequired = false, Order = 1)]
     public string EndpointUrl { get; set; }
+    [DataMember(Name = "Server", IsRequired = false, Order = 2)]
     public ApplicationDescription Server { get; set; }
+    [DataMember(Name = "ServerCertificate", IsRequired = false, Order = 3)]
     public byte[] ServerCertificate { get; set; }
+    [DataMember(Name = "SecurityMode", IsRequired = false, Order = 4)]
     public MessageSecurityMode SecurityMode { get; set; }
+    [DataMember(Name = "SecurityPolicyUri", IsRequired = false, Order = 5)]
     public string SecurityPolicyUri { get; set; }
+    [DataMember(Name = "UserIdentityTokens", IsRequired = false, Order = 6)]
     public UserTokenPolicyCollection UserIdentityTokens { get; set; }
+    [DataMember(Name = "TransportProfileUri", IsRequired = false, Order = 7)]
     public string TransportProfileUri { get; set; }
+    [DataMember(Name = "SecurityLevel", IsRequired = false, Order = 8)]
     public byte SecurityLevel { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(312);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(314);
@@ -308,16 +352,22 @@ public partial class EndpointDescription : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class ServerOnNetwork : IEncodeable, ICloneable
 {
     public ServerOnNetwork() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         ServerCapabilities = new StringCollection();
     }
+    [DataMember(Name = "RecordId", IsRequired = false, Order = 1)]
     public uint RecordId { get; set; }
+    [DataMember(Name = "ServerName", IsRequired = false, Order = 2)]
     public string ServerName { get; set; }
+    [DataMember(Name = "DiscoveryUrl", IsRequired = false, Order = 3)]
     public string DiscoveryUrl { get; set; }
+    [DataMember(Name = "ServerCapabilities", IsRequired = false, Order = 4)]
     public StringCollection ServerCapabilities { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(12189);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(12207);
@@ -356,13 +406,17 @@ public partial class ServerOnNetwork : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class SignatureData : IEncodeable, ICloneable
 {
     public SignatureData() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
     }
+    [DataMember(Name = "Algorithm", IsRequired = false, Order = 1)]
     public string Algorithm { get; set; }
+    [DataMember(Name = "Signature", IsRequired = false, Order = 2)]
     public byte[] Signature { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(456);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(458);
@@ -395,13 +449,17 @@ public partial class SignatureData : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class SignedSoftwareCertificate : IEncodeable, ICloneable
 {
     public SignedSoftwareCertificate() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
     }
+    [DataMember(Name = "CertificateData", IsRequired = false, Order = 1)]
     public byte[] CertificateData { get; set; }
+    [DataMember(Name = "Signature", IsRequired = false, Order = 2)]
     public byte[] Signature { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(344);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(346);
@@ -435,12 +493,15 @@ public partial class SignedSoftwareCertificate : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class UserIdentityToken : IEncodeable, ICloneable
 {
     public UserIdentityToken() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
     }
+    [DataMember(Name = "PolicyId", IsRequired = false, Order = 1)]
     public string PolicyId { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(316);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(318);
@@ -469,9 +530,11 @@ public partial class UserIdentityToken : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class AnonymousIdentityToken : UserIdentityToken
 {
     public AnonymousIdentityToken() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
     }
@@ -501,14 +564,19 @@ public partial class AnonymousIdentityToken : UserIdentityToken
     }
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class UserNameIdentityToken : UserIdentityToken
 {
     public UserNameIdentityToken() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
     }
+    [DataMember(Name = "UserName", IsRequired = false, Order = 1)]
     public string UserName { get; set; }
+    [DataMember(Name = "Password", IsRequired = false, Order = 2)]
     public byte[] Password { get; set; }
+    [DataMember(Name = "EncryptionAlgorithm", IsRequired = false, Order = 3)]
     public string EncryptionAlgorithm { get; set; }
     public override ExpandedNodeId TypeId => new ExpandedNodeId(322);
     public override ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(324);
@@ -546,12 +614,15 @@ public partial class UserNameIdentityToken : UserIdentityToken
     }
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class X509IdentityToken : UserIdentityToken
 {
     public X509IdentityToken() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
     }
+    [DataMember(Name = "CertificateData", IsRequired = false, Order = 1)]
     public byte[] CertificateData { get; set; }
     public override ExpandedNodeId TypeId => new ExpandedNodeId(325);
     public override ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(327);
@@ -583,13 +654,17 @@ public partial class X509IdentityToken : UserIdentityToken
     }
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class IssuedIdentityToken : UserIdentityToken
 {
     public IssuedIdentityToken() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
     }
+    [DataMember(Name = "TokenData", IsRequired = false, Order = 1)]
     public byte[] TokenData { get; set; }
+    [DataMember(Name = "EncryptionAlgorithm", IsRequired = false, Order = 2)]
     public string EncryptionAlgorithm { get; set; }
     public override ExpandedNodeId TypeId => new ExpandedNodeId(938);
     public override ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(940);
@@ -624,22 +699,33 @@ public partial class IssuedIdentityToken : UserIdentityToken
     }
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class CreateSessionRequest : IEncodeable, ICloneable
 {
     public CreateSessionRequest() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         RequestHeader = new RequestHeader();
         ClientDescription = new ApplicationDescription();
     }
+    [DataMember(Name = "RequestHeader", IsRequired = false, Order = 1)]
     public RequestHeader RequestHeader { get; set; }
+    [DataMember(Name = "ClientDescription", IsRequired = false, Order = 2)]
     public ApplicationDescription ClientDescription { get; set; }
+    [DataMember(Name = "ServerUri", IsRequired = false, Order = 3)]
     public string ServerUri { get; set; }
+    [DataMember(Name = "EndpointUrl", IsRequired = false, Order = 4)]
     public string EndpointUrl { get; set; }
+    [DataMember(Name = "SessionName", IsRequired = false, Order = 5)]
     public string SessionName { get; set; }
+    [DataMember(Name = "ClientNonce", IsRequired = false, Order = 6)]
     public byte[] ClientNonce { get; set; }
+    [DataMember(Name = "ClientCertificate", IsRequired = false, Order = 7)]
     public byte[] ClientCertificate { get; set; }
+    [DataMember(Name = "RequestedSessionTimeout", IsRequired = false, Order = 8)]
     public double RequestedSessionTimeout { get; set; }
+    [DataMember(Name = "MaxResponseMessageSize", IsRequired = false, Order = 9)]
     public uint MaxResponseMessageSize { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(459);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(461);
@@ -696,9 +782,11 @@ public partial class CreateSessionRequest : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class CreateSessionResponse : IEncodeable, ICloneable
 {
     public CreateSessionResponse() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         ResponseHeader = new ResponseHeader();
@@ -708,15 +796,25 @@ public partial class CreateSessionResponse : IEncodeable, ICloneable
         ServerSoftwareCertificates = new SignedSoftwareCertificateCollection();
         ServerSignature = new SignatureData();
     }
+    [DataMember(Name = "ResponseHeader", IsRequired = false, Order = 1)]
     public ResponseHeader ResponseHeader { get; set; }
+    [DataMember(Name = "SessionId", IsRequired = false, Order = 2)]
     public NodeId SessionId { get; set; }
+    [DataMember(Name = "AuthenticationToken", IsRequired = false, Order = 3)]
     public NodeId AuthenticationToken { get; set; }
+    [DataMember(Name = "RevisedSessionTimeout", IsRequired = false, Order = 4)]
     public double RevisedSessionTimeout { get; set; }
+    [DataMember(Name = "ServerNonce", IsRequired = false, Order = 5)]
     public byte[] ServerNonce { get; set; }
+    [DataMember(Name = "ServerCertificate", IsRequired = false, Order = 6)]
     public byte[] ServerCertificate { get; set; }
+    [DataMember(Name = "ServerEndpoints", IsRequired = false, Order = 7)]
     public EndpointDescriptionCollection ServerEndpoints { get; set; }
+    [DataMember(Name = "ServerSoftwareCertificates", IsRequired = false, Order = 8)]
     public SignedSoftwareCertificateCollection ServerSoftwareCertificates { get; set; }
+    [DataMember(Name = "ServerSignature", IsRequired = false, Order = 9)]
     public SignatureData ServerSignature { get; set; }
+    [DataMember(Name = "MaxRequestMessageSize", IsRequired = false, Order = 10)]
     public uint MaxRequestMessageSize { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(462);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(464);
@@ -780,9 +878,11 @@ public partial class CreateSessionResponse : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class ActivateSessionRequest : IEncodeable, ICloneable
 {
     public ActivateSessionRequest() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         RequestHeader = new RequestHeader();
@@ -792,11 +892,17 @@ public partial class ActivateSessionRequest : IEncodeable, ICloneable
         UserIdentityToken = new global::Opc.Ua.ExtensionObject();
         UserTokenSignature = new SignatureData();
     }
+    [DataMember(Name = "RequestHeader", IsRequired = false, Order = 1)]
     public RequestHeader RequestHeader { get; set; }
+    [DataMember(Name = "ClientSignature", IsRequired = false, Order = 2)]
     public SignatureData ClientSignature { get; set; }
+    [DataMember(Name = "ClientSoftwareCertificates", IsRequired = false, Order = 3)]
     public SignedSoftwareCertificateCollection ClientSoftwareCertificates { get; set; }
+    [DataMember(Name = "LocaleIds", IsRequired = false, Order = 4)]
     public StringCollection LocaleIds { get; set; }
+    [DataMember(Name = "UserIdentityToken", IsRequired = false, Order = 5)]
     public ExtensionObject UserIdentityToken { get; set; }
+    [DataMember(Name = "UserTokenSignature", IsRequired = false, Order = 6)]
     public SignatureData UserTokenSignature { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(465);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(467);
@@ -846,18 +952,24 @@ public partial class ActivateSessionRequest : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class ActivateSessionResponse : IEncodeable, ICloneable
 {
     public ActivateSessionResponse() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         ResponseHeader = new ResponseHeader();
         Results = new StatusCodeCollection();
         DiagnosticInfos = new DiagnosticInfoCollection();
     }
+    [DataMember(Name = "ResponseHeader", IsRequired = false, Order = 1)]
     public ResponseHeader ResponseHeader { get; set; }
+    [DataMember(Name = "ServerNonce", IsRequired = false, Order = 2)]
     public byte[] ServerNonce { get; set; }
+    [DataMember(Name = "Results", IsRequired = false, Order = 3)]
     public StatusCodeCollection Results { get; set; }
+    [DataMember(Name = "DiagnosticInfos", IsRequired = false, Order = 4)]
     public DiagnosticInfoCollection DiagnosticInfos { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(468);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(470);
@@ -899,16 +1011,22 @@ public partial class ActivateSessionResponse : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class OpenSecureChannelRequest : IEncodeable, ICloneable
 {
     public OpenSecureChannelRequest() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         RequestHeader = new RequestHeader();
     }
+    [DataMember(Name = "RequestHeader", IsRequired = false, Order = 1)]
     public RequestHeader RequestHeader { get; set; }
+    [DataMember(Name = "ClientProtocolVersion", IsRequired = false, Order = 2)]
     public uint ClientProtocolVersion { get; set; }
+    [DataMember(Name = "ClientNonce", IsRequired = false, Order = 3)]
     public byte[] ClientNonce { get; set; }
+    [DataMember(Name = "RequestedLifetime", IsRequired = false, Order = 4)]
     public uint RequestedLifetime { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(444);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(446);
@@ -948,15 +1066,19 @@ public partial class OpenSecureChannelRequest : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class GetEndpointsResponse : IEncodeable, ICloneable
 {
     public GetEndpointsResponse() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         ResponseHeader = new ResponseHeader();
         Endpoints = new EndpointDescriptionCollection();
     }
+    [DataMember(Name = "ResponseHeader", IsRequired = false, Order = 1)]
     public ResponseHeader ResponseHeader { get; set; }
+    [DataMember(Name = "Endpoints", IsRequired = false, Order = 2)]
     public EndpointDescriptionCollection Endpoints { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(429);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(431);
@@ -990,17 +1112,22 @@ public partial class GetEndpointsResponse : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class SetPublishingModeResponse : IEncodeable, ICloneable
 {
     public SetPublishingModeResponse() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         ResponseHeader = new ResponseHeader();
         Results = new StatusCodeCollection();
         DiagnosticInfos = new DiagnosticInfoCollection();
     }
+    [DataMember(Name = "ResponseHeader", IsRequired = false, Order = 1)]
     public ResponseHeader ResponseHeader { get; set; }
+    [DataMember(Name = "Results", IsRequired = false, Order = 2)]
     public StatusCodeCollection Results { get; set; }
+    [DataMember(Name = "DiagnosticInfos", IsRequired = false, Order = 3)]
     public DiagnosticInfoCollection DiagnosticInfos { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(802);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(804);
@@ -1038,17 +1165,23 @@ public partial class SetPublishingModeResponse : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class ReadValueId : IEncodeable, ICloneable
 {
     public ReadValueId() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         NodeId = global::Opc.Ua.NodeId.Null;
         DataEncoding = global::Opc.Ua.QualifiedName.Null;
     }
+    [DataMember(Name = "NodeId", IsRequired = false, Order = 1)]
     public NodeId NodeId { get; set; }
+    [DataMember(Name = "AttributeId", IsRequired = false, Order = 2)]
     public uint AttributeId { get; set; }
+    [DataMember(Name = "IndexRange", IsRequired = false, Order = 3)]
     public string IndexRange { get; set; }
+    [DataMember(Name = "DataEncoding", IsRequired = false, Order = 4)]
     public QualifiedName DataEncoding { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(626);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(628);
@@ -1088,17 +1221,23 @@ public partial class ReadValueId : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class ReadRequest : IEncodeable, ICloneable
 {
     public ReadRequest() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         RequestHeader = new RequestHeader();
         NodesToRead = new ReadValueIdCollection();
     }
+    [DataMember(Name = "RequestHeader", IsRequired = false, Order = 1)]
     public RequestHeader RequestHeader { get; set; }
+    [DataMember(Name = "MaxAge", IsRequired = false, Order = 2)]
     public double MaxAge { get; set; }
+    [DataMember(Name = "TimestampsToReturn", IsRequired = false, Order = 3)]
     public TimestampsToReturn TimestampsToReturn { get; set; }
+    [DataMember(Name = "NodesToRead", IsRequired = false, Order = 4)]
     public ReadValueIdCollection NodesToRead { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(629);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(631);
@@ -1138,17 +1277,22 @@ public partial class ReadRequest : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class ReadResponse : IEncodeable, ICloneable
 {
     public ReadResponse() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         ResponseHeader = new ResponseHeader();
         Results = new DataValueCollection();
         DiagnosticInfos = new DiagnosticInfoCollection();
     }
+    [DataMember(Name = "ResponseHeader", IsRequired = false, Order = 1)]
     public ResponseHeader ResponseHeader { get; set; }
+    [DataMember(Name = "Results", IsRequired = false, Order = 2)]
     public DataValueCollection Results { get; set; }
+    [DataMember(Name = "DiagnosticInfos", IsRequired = false, Order = 3)]
     public DiagnosticInfoCollection DiagnosticInfos { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(632);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(634);
@@ -1186,16 +1330,22 @@ public partial class ReadResponse : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class WriteValue : IEncodeable, ICloneable
 {
     public WriteValue() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         NodeId = global::Opc.Ua.NodeId.Null;
     }
+    [DataMember(Name = "NodeId", IsRequired = false, Order = 1)]
     public NodeId NodeId { get; set; }
+    [DataMember(Name = "AttributeId", IsRequired = false, Order = 2)]
     public uint AttributeId { get; set; }
+    [DataMember(Name = "IndexRange", IsRequired = false, Order = 3)]
     public string IndexRange { get; set; }
+    [DataMember(Name = "Value", IsRequired = false, Order = 4)]
     public DataValue Value { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(668);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(670);
@@ -1235,16 +1385,21 @@ public partial class WriteValue : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class ViewDescription : IEncodeable, ICloneable
 {
     public ViewDescription() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         ViewId = global::Opc.Ua.NodeId.Null;
         Timestamp = global::System.DateTime.MinValue;
     }
+    [DataMember(Name = "ViewId", IsRequired = false, Order = 1)]
     public NodeId ViewId { get; set; }
+    [DataMember(Name = "Timestamp", IsRequired = false, Order = 2)]
     public DateTime Timestamp { get; set; }
+    [DataMember(Name = "ViewVersion", IsRequired = false, Order = 3)]
     public uint ViewVersion { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(511);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(513);
@@ -1280,19 +1435,27 @@ public partial class ViewDescription : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class BrowseDescription : IEncodeable, ICloneable
 {
     public BrowseDescription() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         NodeId = global::Opc.Ua.NodeId.Null;
         ReferenceTypeId = global::Opc.Ua.NodeId.Null;
     }
+    [DataMember(Name = "NodeId", IsRequired = false, Order = 1)]
     public NodeId NodeId { get; set; }
+    [DataMember(Name = "BrowseDirection", IsRequired = false, Order = 2)]
     public BrowseDirection BrowseDirection { get; set; }
+    [DataMember(Name = "ReferenceTypeId", IsRequired = false, Order = 3)]
     public NodeId ReferenceTypeId { get; set; }
+    [DataMember(Name = "IncludeSubtypes", IsRequired = false, Order = 4)]
     public bool IncludeSubtypes { get; set; }
+    [DataMember(Name = "NodeClassMask", IsRequired = false, Order = 5)]
     public uint NodeClassMask { get; set; }
+    [DataMember(Name = "ResultMask", IsRequired = false, Order = 6)]
     public uint ResultMask { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(514);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(516);
@@ -1338,9 +1501,11 @@ public partial class BrowseDescription : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class ReferenceDescription : IEncodeable, ICloneable
 {
     public ReferenceDescription() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         ReferenceTypeId = global::Opc.Ua.NodeId.Null;
@@ -1349,12 +1514,19 @@ public partial class ReferenceDescription : IEncodeable, ICloneable
         DisplayName = global::Opc.Ua.LocalizedText.Null;
         TypeDefinition = global::Opc.Ua.ExpandedNodeId.Null;
     }
+    [DataMember(Name = "ReferenceTypeId", IsRequired = false, Order = 1)]
     public NodeId ReferenceTypeId { get; set; }
+    [DataMember(Name = "IsForward", IsRequired = false, Order = 2)]
     public bool IsForward { get; set; }
+    [DataMember(Name = "NodeId", IsRequired = false, Order = 3)]
     public ExpandedNodeId NodeId { get; set; }
+    [DataMember(Name = "BrowseName", IsRequired = false, Order = 4)]
     public QualifiedName BrowseName { get; set; }
+    [DataMember(Name = "DisplayName", IsRequired = false, Order = 5)]
     public LocalizedText DisplayName { get; set; }
+    [DataMember(Name = "NodeClass", IsRequired = false, Order = 6)]
     public NodeClass NodeClass { get; set; }
+    [DataMember(Name = "TypeDefinition", IsRequired = false, Order = 7)]
     public ExpandedNodeId TypeDefinition { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(518);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(520);
@@ -1406,15 +1578,20 @@ public partial class ReferenceDescription : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class BrowseResult : IEncodeable, ICloneable
 {
     public BrowseResult() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         References = new ReferenceDescriptionCollection();
     }
+    [DataMember(Name = "StatusCode", IsRequired = false, Order = 1)]
     public StatusCode StatusCode { get; set; }
+    [DataMember(Name = "ContinuationPoint", IsRequired = false, Order = 2)]
     public byte[] ContinuationPoint { get; set; }
+    [DataMember(Name = "References", IsRequired = false, Order = 3)]
     public ReferenceDescriptionCollection References { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(522);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(524);
@@ -1451,17 +1628,23 @@ public partial class BrowseResult : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class RelativePathElement : IEncodeable, ICloneable
 {
     public RelativePathElement() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         ReferenceTypeId = global::Opc.Ua.NodeId.Null;
         TargetName = global::Opc.Ua.QualifiedName.Null;
     }
+    [DataMember(Name = "ReferenceTypeId", IsRequired = false, Order = 1)]
     public NodeId ReferenceTypeId { get; set; }
+    [DataMember(Name = "IsInverse", IsRequired = false, Order = 2)]
     public bool IsInverse { get; set; }
+    [DataMember(Name = "IncludeSubtypes", IsRequired = false, Order = 3)]
     public bool IncludeSubtypes { get; set; }
+    [DataMember(Name = "TargetName", IsRequired = false, Order = 4)]
     public QualifiedName TargetName { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(537);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(539);
@@ -1501,13 +1684,16 @@ public partial class RelativePathElement : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class RelativePath : IEncodeable, ICloneable
 {
     public RelativePath() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         Elements = new RelativePathElementCollection();
     }
+    [DataMember(Name = "Elements", IsRequired = false, Order = 1)]
     public RelativePathElementCollection Elements { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(540);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(542);
@@ -1537,15 +1723,19 @@ public partial class RelativePath : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class BrowsePath : IEncodeable, ICloneable
 {
     public BrowsePath() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         StartingNode = global::Opc.Ua.NodeId.Null;
         RelativePath = new RelativePath();
     }
+    [DataMember(Name = "StartingNode", IsRequired = false, Order = 1)]
     public NodeId StartingNode { get; set; }
+    [DataMember(Name = "RelativePath", IsRequired = false, Order = 2)]
     public RelativePath RelativePath { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(543);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(545);
@@ -1579,14 +1769,18 @@ public partial class BrowsePath : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class BrowsePathTarget : IEncodeable, ICloneable
 {
     public BrowsePathTarget() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         TargetId = global::Opc.Ua.ExpandedNodeId.Null;
     }
+    [DataMember(Name = "TargetId", IsRequired = false, Order = 1)]
     public ExpandedNodeId TargetId { get; set; }
+    [DataMember(Name = "RemainingPathIndex", IsRequired = false, Order = 2)]
     public uint RemainingPathIndex { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(546);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(548);
@@ -1619,14 +1813,18 @@ public partial class BrowsePathTarget : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class BrowsePathResult : IEncodeable, ICloneable
 {
     public BrowsePathResult() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         Targets = new BrowsePathTargetCollection();
     }
+    [DataMember(Name = "StatusCode", IsRequired = false, Order = 1)]
     public StatusCode StatusCode { get; set; }
+    [DataMember(Name = "Targets", IsRequired = false, Order = 2)]
     public BrowsePathTargetCollection Targets { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(549);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(551);
@@ -1659,17 +1857,22 @@ public partial class BrowsePathResult : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class CallMethodRequest : IEncodeable, ICloneable
 {
     public CallMethodRequest() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         ObjectId = global::Opc.Ua.NodeId.Null;
         MethodId = global::Opc.Ua.NodeId.Null;
         InputArguments = new VariantCollection();
     }
+    [DataMember(Name = "ObjectId", IsRequired = false, Order = 1)]
     public NodeId ObjectId { get; set; }
+    [DataMember(Name = "MethodId", IsRequired = false, Order = 2)]
     public NodeId MethodId { get; set; }
+    [DataMember(Name = "InputArguments", IsRequired = false, Order = 3)]
     public VariantCollection InputArguments { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(704);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(706);
@@ -1707,18 +1910,24 @@ public partial class CallMethodRequest : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class CallMethodResult : IEncodeable, ICloneable
 {
     public CallMethodResult() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         InputArgumentResults = new StatusCodeCollection();
         InputArgumentDiagnosticInfos = new DiagnosticInfoCollection();
         OutputArguments = new VariantCollection();
     }
+    [DataMember(Name = "StatusCode", IsRequired = false, Order = 1)]
     public StatusCode StatusCode { get; set; }
+    [DataMember(Name = "InputArgumentResults", IsRequired = false, Order = 2)]
     public StatusCodeCollection InputArgumentResults { get; set; }
+    [DataMember(Name = "InputArgumentDiagnosticInfos", IsRequired = false, Order = 3)]
     public DiagnosticInfoCollection InputArgumentDiagnosticInfos { get; set; }
+    [DataMember(Name = "OutputArguments", IsRequired = false, Order = 4)]
     public VariantCollection OutputArguments { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(707);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(709);
@@ -1759,9 +1968,11 @@ public partial class CallMethodResult : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class MonitoringFilter : IEncodeable, ICloneable
 {
     public MonitoringFilter() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
     }
@@ -1789,14 +2000,19 @@ public partial class MonitoringFilter : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class DataChangeFilter : MonitoringFilter
 {
     public DataChangeFilter() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
     }
+    [DataMember(Name = "Trigger", IsRequired = false, Order = 1)]
     public DataChangeTrigger Trigger { get; set; }
+    [DataMember(Name = "DeadbandType", IsRequired = false, Order = 2)]
     public uint DeadbandType { get; set; }
+    [DataMember(Name = "DeadbandValue", IsRequired = false, Order = 3)]
     public double DeadbandValue { get; set; }
     public override ExpandedNodeId TypeId => new ExpandedNodeId(722);
     public override ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(724);
@@ -1833,9 +2049,11 @@ public partial class DataChangeFilter : MonitoringFilter
     }
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class FilterOperand : IEncodeable, ICloneable
 {
     public FilterOperand() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
     }
@@ -1863,12 +2081,15 @@ public partial class FilterOperand : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class ElementOperand : FilterOperand
 {
     public ElementOperand() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
     }
+    [DataMember(Name = "Index", IsRequired = false, Order = 1)]
     public uint Index { get; set; }
     public override ExpandedNodeId TypeId => new ExpandedNodeId(592);
     public override ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(594);
@@ -1899,12 +2120,15 @@ public partial class ElementOperand : FilterOperand
     }
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class LiteralOperand : FilterOperand
 {
     public LiteralOperand() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
     }
+    [DataMember(Name = "Value", IsRequired = false, Order = 1)]
     public Variant Value { get; set; }
     public override ExpandedNodeId TypeId => new ExpandedNodeId(595);
     public override ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(597);
@@ -1936,18 +2160,25 @@ public partial class LiteralOperand : FilterOperand
     }
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class AttributeOperand : FilterOperand
 {
     public AttributeOperand() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         NodeId = global::Opc.Ua.NodeId.Null;
         BrowsePath = new RelativePath();
     }
+    [DataMember(Name = "NodeId", IsRequired = false, Order = 1)]
     public NodeId NodeId { get; set; }
+    [DataMember(Name = "Alias", IsRequired = false, Order = 2)]
     public string Alias { get; set; }
+    [DataMember(Name = "BrowsePath", IsRequired = false, Order = 3)]
     public RelativePath BrowsePath { get; set; }
+    [DataMember(Name = "AttributeId", IsRequired = false, Order = 4)]
     public uint AttributeId { get; set; }
+    [DataMember(Name = "IndexRange", IsRequired = false, Order = 5)]
     public string IndexRange { get; set; }
     public override ExpandedNodeId TypeId => new ExpandedNodeId(598);
     public override ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(600);
@@ -1992,17 +2223,23 @@ public partial class AttributeOperand : FilterOperand
     }
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class SimpleAttributeOperand : FilterOperand
 {
     public SimpleAttributeOperand() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         TypeDefinitionId = global::Opc.Ua.NodeId.Null;
         BrowsePath = new QualifiedNameCollection();
     }
+    [DataMember(Name = "TypeDefinitionId", IsRequired = false, Order = 1)]
     public NodeId TypeDefinitionId { get; set; }
+    [DataMember(Name = "BrowsePath", IsRequired = false, Order = 2)]
     public QualifiedNameCollection BrowsePath { get; set; }
+    [DataMember(Name = "AttributeId", IsRequired = false, Order = 3)]
     public uint AttributeId { get; set; }
+    [DataMember(Name = "IndexRange", IsRequired = false, Order = 4)]
     public string IndexRange { get; set; }
     public override ExpandedNodeId TypeId => new ExpandedNodeId(601);
     public override ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(603);
@@ -2044,14 +2281,18 @@ public partial class SimpleAttributeOperand : FilterOperand
     }
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class ContentFilterElement : IEncodeable, ICloneable
 {
     public ContentFilterElement() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         FilterOperands = new ExtensionObjectCollection();
     }
+    [DataMember(Name = "FilterOperator", IsRequired = false, Order = 1)]
     public FilterOperator FilterOperator { get; set; }
+    [DataMember(Name = "FilterOperands", IsRequired = false, Order = 2)]
     public ExtensionObjectCollection FilterOperands { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(583);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(585);
@@ -2084,13 +2325,16 @@ public partial class ContentFilterElement : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class ContentFilter : IEncodeable, ICloneable
 {
     public ContentFilter() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         Elements = new ContentFilterElementCollection();
     }
+    [DataMember(Name = "Elements", IsRequired = false, Order = 1)]
     public ContentFilterElementCollection Elements { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(586);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(588);
@@ -2120,15 +2364,19 @@ public partial class ContentFilter : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class EventFilter : MonitoringFilter
 {
     public EventFilter() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         SelectClauses = new SimpleAttributeOperandCollection();
         WhereClause = new ContentFilter();
     }
+    [DataMember(Name = "SelectClauses", IsRequired = false, Order = 1)]
     public SimpleAttributeOperandCollection SelectClauses { get; set; }
+    [DataMember(Name = "WhereClause", IsRequired = false, Order = 2)]
     public ContentFilter WhereClause { get; set; }
     public override ExpandedNodeId TypeId => new ExpandedNodeId(725);
     public override ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(727);
@@ -2164,17 +2412,24 @@ public partial class EventFilter : MonitoringFilter
     }
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class MonitoringParameters : IEncodeable, ICloneable
 {
     public MonitoringParameters() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         Filter = new global::Opc.Ua.ExtensionObject();
     }
+    [DataMember(Name = "ClientHandle", IsRequired = false, Order = 1)]
     public uint ClientHandle { get; set; }
+    [DataMember(Name = "SamplingInterval", IsRequired = false, Order = 2)]
     public double SamplingInterval { get; set; }
+    [DataMember(Name = "Filter", IsRequired = false, Order = 3)]
     public ExtensionObject Filter { get; set; }
+    [DataMember(Name = "QueueSize", IsRequired = false, Order = 4)]
     public uint QueueSize { get; set; }
+    [DataMember(Name = "DiscardOldest", IsRequired = false, Order = 5)]
     public bool DiscardOldest { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(740);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(742);
@@ -2216,16 +2471,21 @@ public partial class MonitoringParameters : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class MonitoredItemCreateRequest : IEncodeable, ICloneable
 {
     public MonitoredItemCreateRequest() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         ItemToMonitor = new ReadValueId();
         RequestedParameters = new MonitoringParameters();
     }
+    [DataMember(Name = "ItemToMonitor", IsRequired = false, Order = 1)]
     public ReadValueId ItemToMonitor { get; set; }
+    [DataMember(Name = "MonitoringMode", IsRequired = false, Order = 2)]
     public MonitoringMode MonitoringMode { get; set; }
+    [DataMember(Name = "RequestedParameters", IsRequired = false, Order = 3)]
     public MonitoringParameters RequestedParameters { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(743);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(745);
@@ -2262,17 +2522,24 @@ public partial class MonitoredItemCreateRequest : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class MonitoredItemCreateResult : IEncodeable, ICloneable
 {
     public MonitoredItemCreateResult() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         FilterResult = new global::Opc.Ua.ExtensionObject();
     }
+    [DataMember(Name = "StatusCode", IsRequired = false, Order = 1)]
     public StatusCode StatusCode { get; set; }
+    [DataMember(Name = "MonitoredItemId", IsRequired = false, Order = 2)]
     public uint MonitoredItemId { get; set; }
+    [DataMember(Name = "RevisedSamplingInterval", IsRequired = false, Order = 3)]
     public double RevisedSamplingInterval { get; set; }
+    [DataMember(Name = "RevisedQueueSize", IsRequired = false, Order = 4)]
     public uint RevisedQueueSize { get; set; }
+    [DataMember(Name = "FilterResult", IsRequired = false, Order = 5)]
     public ExtensionObject FilterResult { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(746);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(748);
@@ -2314,14 +2581,18 @@ public partial class MonitoredItemCreateResult : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class MonitoredItemModifyRequest : IEncodeable, ICloneable
 {
     public MonitoredItemModifyRequest() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         RequestedParameters = new MonitoringParameters();
     }
+    [DataMember(Name = "MonitoredItemId", IsRequired = false, Order = 1)]
     public uint MonitoredItemId { get; set; }
+    [DataMember(Name = "RequestedParameters", IsRequired = false, Order = 2)]
     public MonitoringParameters RequestedParameters { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(755);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(757);
@@ -2354,16 +2625,22 @@ public partial class MonitoredItemModifyRequest : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class MonitoredItemModifyResult : IEncodeable, ICloneable
 {
     public MonitoredItemModifyResult() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         FilterResult = new global::Opc.Ua.ExtensionObject();
     }
+    [DataMember(Name = "StatusCode", IsRequired = false, Order = 1)]
     public StatusCode StatusCode { get; set; }
+    [DataMember(Name = "RevisedSamplingInterval", IsRequired = false, Order = 2)]
     public double RevisedSamplingInterval { get; set; }
+    [DataMember(Name = "RevisedQueueSize", IsRequired = false, Order = 3)]
     public uint RevisedQueueSize { get; set; }
+    [DataMember(Name = "FilterResult", IsRequired = false, Order = 4)]
     public ExtensionObject FilterResult { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(758);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(760);
@@ -2402,9 +2679,11 @@ public partial class MonitoredItemModifyResult : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class NotificationData : IEncodeable, ICloneable
 {
     public NotificationData() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
     }
@@ -2432,13 +2711,17 @@ public partial class NotificationData : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class MonitoredItemNotification : IEncodeable, ICloneable
 {
     public MonitoredItemNotification() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
     }
+    [DataMember(Name = "ClientHandle", IsRequired = false, Order = 1)]
     public uint ClientHandle { get; set; }
+    [DataMember(Name = "Value", IsRequired = false, Order = 2)]
     public DataValue Value { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(806);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(808);
@@ -2471,14 +2754,18 @@ public partial class MonitoredItemNotification : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class EventFieldList : IEncodeable, ICloneable
 {
     public EventFieldList() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         EventFields = new VariantCollection();
     }
+    [DataMember(Name = "ClientHandle", IsRequired = false, Order = 1)]
     public uint ClientHandle { get; set; }
+    [DataMember(Name = "EventFields", IsRequired = false, Order = 2)]
     public VariantCollection EventFields { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(917);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(919);
@@ -2511,15 +2798,19 @@ public partial class EventFieldList : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class DataChangeNotification : NotificationData
 {
     public DataChangeNotification() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         MonitoredItems = new MonitoredItemNotificationCollection();
         DiagnosticInfos = new DiagnosticInfoCollection();
     }
+    [DataMember(Name = "MonitoredItems", IsRequired = false, Order = 1)]
     public MonitoredItemNotificationCollection MonitoredItems { get; set; }
+    [DataMember(Name = "DiagnosticInfos", IsRequired = false, Order = 2)]
     public DiagnosticInfoCollection DiagnosticInfos { get; set; }
     public override ExpandedNodeId TypeId => new ExpandedNodeId(809);
     public override ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(811);
@@ -2555,13 +2846,16 @@ public partial class DataChangeNotification : NotificationData
     }
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class EventNotificationList : NotificationData
 {
     public EventNotificationList() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         Events = new EventFieldListCollection();
     }
+    [DataMember(Name = "Events", IsRequired = false, Order = 1)]
     public EventFieldListCollection Events { get; set; }
     public override ExpandedNodeId TypeId => new ExpandedNodeId(914);
     public override ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(916);
@@ -2593,13 +2887,17 @@ public partial class EventNotificationList : NotificationData
     }
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class StatusChangeNotification : NotificationData
 {
     public StatusChangeNotification() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
     }
+    [DataMember(Name = "Status", IsRequired = false, Order = 1)]
     public StatusCode Status { get; set; }
+    [DataMember(Name = "DiagnosticInfo", IsRequired = false, Order = 2)]
     public DiagnosticInfo DiagnosticInfo { get; set; }
     public override ExpandedNodeId TypeId => new ExpandedNodeId(818);
     public override ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(820);
@@ -2634,16 +2932,21 @@ public partial class StatusChangeNotification : NotificationData
     }
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class NotificationMessage : IEncodeable, ICloneable
 {
     public NotificationMessage() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         PublishTime = global::System.DateTime.MinValue;
         NotificationData = new ExtensionObjectCollection();
     }
+    [DataMember(Name = "SequenceNumber", IsRequired = false, Order = 1)]
     public uint SequenceNumber { get; set; }
+    [DataMember(Name = "PublishTime", IsRequired = false, Order = 2)]
     public DateTime PublishTime { get; set; }
+    [DataMember(Name = "NotificationData", IsRequired = false, Order = 3)]
     public ExtensionObjectCollection NotificationData { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(803);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(805);
@@ -2679,14 +2982,18 @@ public partial class NotificationMessage : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class RolePermissionType : IEncodeable, ICloneable
 {
     public RolePermissionType() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         RoleId = global::Opc.Ua.NodeId.Null;
     }
+    [DataMember(Name = "RoleId", IsRequired = false, Order = 1)]
     public NodeId RoleId { get; set; }
+    [DataMember(Name = "Permissions", IsRequired = false, Order = 2)]
     public uint Permissions { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(96);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(128);
@@ -2719,17 +3026,23 @@ public partial class RolePermissionType : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class EUInformation : IEncodeable, ICloneable
 {
     public EUInformation() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         DisplayName = global::Opc.Ua.LocalizedText.Null;
         Description = global::Opc.Ua.LocalizedText.Null;
     }
+    [DataMember(Name = "NamespaceUri", IsRequired = false, Order = 1)]
     public string NamespaceUri { get; set; }
+    [DataMember(Name = "UnitId", IsRequired = false, Order = 2)]
     public int UnitId { get; set; }
+    [DataMember(Name = "DisplayName", IsRequired = false, Order = 3)]
     public LocalizedText DisplayName { get; set; }
+    [DataMember(Name = "Description", IsRequired = false, Order = 4)]
     public LocalizedText Description { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(887);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(889);
@@ -2769,13 +3082,17 @@ public partial class EUInformation : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class Range : IEncodeable, ICloneable
 {
     public Range() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
     }
+    [DataMember(Name = "Low", IsRequired = false, Order = 1)]
     public double Low { get; set; }
+    [DataMember(Name = "High", IsRequired = false, Order = 2)]
     public double High { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(884);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(886);
@@ -2807,19 +3124,26 @@ public partial class Range : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class Argument : IEncodeable, ICloneable
 {
     public Argument() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         DataType = global::Opc.Ua.NodeId.Null;
         ArrayDimensions = new UInt32Collection();
         Description = global::Opc.Ua.LocalizedText.Null;
     }
+    [DataMember(Name = "Name", IsRequired = false, Order = 1)]
     public string Name { get; set; }
+    [DataMember(Name = "DataType", IsRequired = false, Order = 2)]
     public NodeId DataType { get; set; }
+    [DataMember(Name = "ValueRank", IsRequired = false, Order = 3)]
     public int ValueRank { get; set; }
+    [DataMember(Name = "ArrayDimensions", IsRequired = false, Order = 4)]
     public UInt32Collection ArrayDimensions { get; set; }
+    [DataMember(Name = "Description", IsRequired = false, Order = 5)]
     public LocalizedText Description { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(296);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(298);
@@ -2863,16 +3187,21 @@ public partial class Argument : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class EnumValueType : IEncodeable, ICloneable
 {
     public EnumValueType() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         DisplayName = global::Opc.Ua.LocalizedText.Null;
         Description = global::Opc.Ua.LocalizedText.Null;
     }
+    [DataMember(Name = "Value", IsRequired = false, Order = 1)]
     public long Value { get; set; }
+    [DataMember(Name = "DisplayName", IsRequired = false, Order = 2)]
     public LocalizedText DisplayName { get; set; }
+    [DataMember(Name = "Description", IsRequired = false, Order = 3)]
     public LocalizedText Description { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(7594);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(8251);
@@ -2909,13 +3238,17 @@ public partial class EnumValueType : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class TimeZoneDataType : IEncodeable, ICloneable
 {
     public TimeZoneDataType() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
     }
+    [DataMember(Name = "Offset", IsRequired = false, Order = 1)]
     public short Offset { get; set; }
+    [DataMember(Name = "DaylightSavingInOffset", IsRequired = false, Order = 2)]
     public bool DaylightSavingInOffset { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(8912);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(8917);
@@ -2947,18 +3280,26 @@ public partial class TimeZoneDataType : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class BuildInfo : IEncodeable, ICloneable
 {
     public BuildInfo() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         BuildDate = global::System.DateTime.MinValue;
     }
+    [DataMember(Name = "ProductUri", IsRequired = false, Order = 1)]
     public string ProductUri { get; set; }
+    [DataMember(Name = "ManufacturerName", IsRequired = false, Order = 2)]
     public string ManufacturerName { get; set; }
+    [DataMember(Name = "ProductName", IsRequired = false, Order = 3)]
     public string ProductName { get; set; }
+    [DataMember(Name = "SoftwareVersion", IsRequired = false, Order = 4)]
     public string SoftwareVersion { get; set; }
+    [DataMember(Name = "BuildNumber", IsRequired = false, Order = 5)]
     public string BuildNumber { get; set; }
+    [DataMember(Name = "BuildDate", IsRequired = false, Order = 6)]
     public DateTime BuildDate { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(338);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(340);
@@ -3002,14 +3343,18 @@ public partial class BuildInfo : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class KeyValuePair : IEncodeable, ICloneable
 {
     public KeyValuePair() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         Key = global::Opc.Ua.QualifiedName.Null;
     }
+    [DataMember(Name = "Key", IsRequired = false, Order = 1)]
     public QualifiedName Key { get; set; }
+    [DataMember(Name = "Value", IsRequired = false, Order = 2)]
     public Variant Value { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(14533);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(14846);
@@ -3043,9 +3388,11 @@ public partial class KeyValuePair : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class TrustListDataType : IEncodeable, ICloneable
 {
     public TrustListDataType() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         TrustedCertificates = new ByteStringCollection();
@@ -3053,10 +3400,15 @@ public partial class TrustListDataType : IEncodeable, ICloneable
         IssuerCertificates = new ByteStringCollection();
         IssuerCrls = new ByteStringCollection();
     }
+    [DataMember(Name = "SpecifiedLists", IsRequired = false, Order = 1)]
     public uint SpecifiedLists { get; set; }
+    [DataMember(Name = "TrustedCertificates", IsRequired = false, Order = 2)]
     public ByteStringCollection TrustedCertificates { get; set; }
+    [DataMember(Name = "TrustedCrls", IsRequired = false, Order = 3)]
     public ByteStringCollection TrustedCrls { get; set; }
+    [DataMember(Name = "IssuerCertificates", IsRequired = false, Order = 4)]
     public ByteStringCollection IssuerCertificates { get; set; }
+    [DataMember(Name = "IssuerCrls", IsRequired = false, Order = 5)]
     public ByteStringCollection IssuerCrls { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(12554);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(12680);
@@ -3101,13 +3453,17 @@ public partial class TrustListDataType : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class ConfigurationVersionDataType : IEncodeable, ICloneable
 {
     public ConfigurationVersionDataType() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
     }
+    [DataMember(Name = "MajorVersion", IsRequired = false, Order = 1)]
     public uint MajorVersion { get; set; }
+    [DataMember(Name = "MinorVersion", IsRequired = false, Order = 2)]
     public uint MinorVersion { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(14593);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(14847);
@@ -3139,15 +3495,19 @@ public partial class ConfigurationVersionDataType : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class DataTypeDescription : IEncodeable, ICloneable
 {
     public DataTypeDescription() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         DataTypeId = global::Opc.Ua.NodeId.Null;
         Name = global::Opc.Ua.QualifiedName.Null;
     }
+    [DataMember(Name = "DataTypeId", IsRequired = false, Order = 1)]
     public NodeId DataTypeId { get; set; }
+    [DataMember(Name = "Name", IsRequired = false, Order = 2)]
     public QualifiedName Name { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(14525);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(125);
@@ -3181,9 +3541,11 @@ public partial class DataTypeDescription : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class DataTypeDefinition : IEncodeable, ICloneable
 {
     public DataTypeDefinition() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
     }
@@ -3211,21 +3573,30 @@ public partial class DataTypeDefinition : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class StructureField : IEncodeable, ICloneable
 {
     public StructureField() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         Description = global::Opc.Ua.LocalizedText.Null;
         DataType = global::Opc.Ua.NodeId.Null;
         ArrayDimensions = new UInt32Collection();
     }
+    [DataMember(Name = "Name", IsRequired = false, Order = 1)]
     public string Name { get; set; }
+    [DataMember(Name = "Description", IsRequired = false, Order = 2)]
     public LocalizedText Description { get; set; }
+    [DataMember(Name = "DataType", IsRequired = false, Order = 3)]
     public NodeId DataType { get; set; }
+    [DataMember(Name = "ValueRank", IsRequired = false, Order = 4)]
     public int ValueRank { get; set; }
+    [DataMember(Name = "ArrayDimensions", IsRequired = false, Order = 5)]
     public UInt32Collection ArrayDimensions { get; set; }
+    [DataMember(Name = "MaxStringLength", IsRequired = false, Order = 6)]
     public uint MaxStringLength { get; set; }
+    [DataMember(Name = "IsOptional", IsRequired = false, Order = 7)]
     public bool IsOptional { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(101);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(14844);
@@ -3275,18 +3646,24 @@ public partial class StructureField : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class StructureDefinition : DataTypeDefinition
 {
     public StructureDefinition() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         DefaultEncodingId = global::Opc.Ua.NodeId.Null;
         BaseDataType = global::Opc.Ua.NodeId.Null;
         Fields = new StructureFieldCollection();
     }
+    [DataMember(Name = "DefaultEncodingId", IsRequired = false, Order = 1)]
     public NodeId DefaultEncodingId { get; set; }
+    [DataMember(Name = "BaseDataType", IsRequired = false, Order = 2)]
     public NodeId BaseDataType { get; set; }
+    [DataMember(Name = "StructureType", IsRequired = false, Order = 3)]
     public StructureType StructureType { get; set; }
+    [DataMember(Name = "Fields", IsRequired = false, Order = 4)]
     public StructureFieldCollection Fields { get; set; }
     public override ExpandedNodeId TypeId => new ExpandedNodeId(99);
     public override ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(122);
@@ -3329,12 +3706,15 @@ public partial class StructureDefinition : DataTypeDefinition
     }
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class EnumField : EnumValueType
 {
     public EnumField() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
     }
+    [DataMember(Name = "Name", IsRequired = false, Order = 1)]
     public string Name { get; set; }
     public override ExpandedNodeId TypeId => new ExpandedNodeId(102);
     public override ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(14845);
@@ -3365,13 +3745,16 @@ public partial class EnumField : EnumValueType
     }
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class EnumDefinition : DataTypeDefinition
 {
     public EnumDefinition() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         Fields = new EnumFieldCollection();
     }
+    [DataMember(Name = "Fields", IsRequired = false, Order = 1)]
     public EnumFieldCollection Fields { get; set; }
     public override ExpandedNodeId TypeId => new ExpandedNodeId(100);
     public override ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(123);
@@ -3403,13 +3786,16 @@ public partial class EnumDefinition : DataTypeDefinition
     }
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class StructureDescription : DataTypeDescription
 {
     public StructureDescription() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         StructureDefinition = new StructureDefinition();
     }
+    [DataMember(Name = "StructureDefinition", IsRequired = false, Order = 1)]
     public StructureDefinition StructureDefinition { get; set; }
     public override ExpandedNodeId TypeId => new ExpandedNodeId(15487);
     public override ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(126);
@@ -3441,14 +3827,18 @@ public partial class StructureDescription : DataTypeDescription
     }
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class EnumDescription : DataTypeDescription
 {
     public EnumDescription() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         EnumDefinition = new EnumDefinition();
     }
+    [DataMember(Name = "EnumDefinition", IsRequired = false, Order = 1)]
     public EnumDefinition EnumDefinition { get; set; }
+    [DataMember(Name = "BuiltInType", IsRequired = false, Order = 2)]
     public byte BuiltInType { get; set; }
     public override ExpandedNodeId TypeId => new ExpandedNodeId(15488);
     public override ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(127);
@@ -3483,14 +3873,18 @@ public partial class EnumDescription : DataTypeDescription
     }
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class SimpleTypeDescription : DataTypeDescription
 {
     public SimpleTypeDescription() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         BaseDataType = global::Opc.Ua.NodeId.Null;
     }
+    [DataMember(Name = "BaseDataType", IsRequired = false, Order = 1)]
     public NodeId BaseDataType { get; set; }
+    [DataMember(Name = "BuiltInType", IsRequired = false, Order = 2)]
     public byte BuiltInType { get; set; }
     public override ExpandedNodeId TypeId => new ExpandedNodeId(15005);
     public override ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(15421);
@@ -3525,9 +3919,11 @@ public partial class SimpleTypeDescription : DataTypeDescription
     }
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class DataTypeSchemaHeader : IEncodeable, ICloneable
 {
     public DataTypeSchemaHeader() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         Namespaces = new StringCollection();
@@ -3535,9 +3931,13 @@ public partial class DataTypeSchemaHeader : IEncodeable, ICloneable
         EnumDataTypes = new EnumDescriptionCollection();
         SimpleDataTypes = new SimpleTypeDescriptionCollection();
     }
+    [DataMember(Name = "Namespaces", IsRequired = false, Order = 1)]
     public StringCollection Namespaces { get; set; }
+    [DataMember(Name = "StructureDataTypes", IsRequired = false, Order = 2)]
     public StructureDescriptionCollection StructureDataTypes { get; set; }
+    [DataMember(Name = "EnumDataTypes", IsRequired = false, Order = 3)]
     public EnumDescriptionCollection EnumDataTypes { get; set; }
+    [DataMember(Name = "SimpleDataTypes", IsRequired = false, Order = 4)]
     public SimpleTypeDescriptionCollection SimpleDataTypes { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(15534);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(15676);
@@ -3579,15 +3979,20 @@ public partial class DataTypeSchemaHeader : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class UABinaryFileDataType : DataTypeSchemaHeader
 {
     public UABinaryFileDataType() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         FileHeader = new KeyValuePairCollection();
     }
+    [DataMember(Name = "SchemaLocation", IsRequired = false, Order = 1)]
     public string SchemaLocation { get; set; }
+    [DataMember(Name = "FileHeader", IsRequired = false, Order = 2)]
     public KeyValuePairCollection FileHeader { get; set; }
+    [DataMember(Name = "Body", IsRequired = false, Order = 3)]
     public Variant Body { get; set; }
     public override ExpandedNodeId TypeId => new ExpandedNodeId(15006);
     public override ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(15422);
@@ -3626,9 +4031,11 @@ public partial class UABinaryFileDataType : DataTypeSchemaHeader
     }
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class FieldMetaData : IEncodeable, ICloneable
 {
     public FieldMetaData() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         Description = global::Opc.Ua.LocalizedText.Null;
@@ -3637,15 +4044,25 @@ public partial class FieldMetaData : IEncodeable, ICloneable
         DataSetFieldId = global::Opc.Ua.Uuid.Empty;
         Properties = new KeyValuePairCollection();
     }
+    [DataMember(Name = "Name", IsRequired = false, Order = 1)]
     public string Name { get; set; }
+    [DataMember(Name = "Description", IsRequired = false, Order = 2)]
     public LocalizedText Description { get; set; }
+    [DataMember(Name = "FieldFlags", IsRequired = false, Order = 3)]
     public ushort FieldFlags { get; set; }
+    [DataMember(Name = "BuiltInType", IsRequired = false, Order = 4)]
     public byte BuiltInType { get; set; }
+    [DataMember(Name = "DataType", IsRequired = false, Order = 5)]
     public NodeId DataType { get; set; }
+    [DataMember(Name = "ValueRank", IsRequired = false, Order = 6)]
     public int ValueRank { get; set; }
+    [DataMember(Name = "ArrayDimensions", IsRequired = false, Order = 7)]
     public UInt32Collection ArrayDimensions { get; set; }
+    [DataMember(Name = "MaxStringLength", IsRequired = false, Order = 8)]
     public uint MaxStringLength { get; set; }
+    [DataMember(Name = "DataSetFieldId", IsRequired = false, Order = 9)]
     public Uuid DataSetFieldId { get; set; }
+    [DataMember(Name = "Properties", IsRequired = false, Order = 10)]
     public KeyValuePairCollection Properties { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(14524);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(14839);
@@ -3705,9 +4122,11 @@ public partial class FieldMetaData : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class DataSetMetaDataType : DataTypeSchemaHeader
 {
     public DataSetMetaDataType() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         Description = global::Opc.Ua.LocalizedText.Null;
@@ -3715,10 +4134,15 @@ public partial class DataSetMetaDataType : DataTypeSchemaHeader
         DataSetClassId = global::Opc.Ua.Uuid.Empty;
         ConfigurationVersion = new ConfigurationVersionDataType();
     }
+    [DataMember(Name = "Name", IsRequired = false, Order = 1)]
     public string Name { get; set; }
+    [DataMember(Name = "Description", IsRequired = false, Order = 2)]
     public LocalizedText Description { get; set; }
+    [DataMember(Name = "Fields", IsRequired = false, Order = 3)]
     public FieldMetaDataCollection Fields { get; set; }
+    [DataMember(Name = "DataSetClassId", IsRequired = false, Order = 4)]
     public Uuid DataSetClassId { get; set; }
+    [DataMember(Name = "ConfigurationVersion", IsRequired = false, Order = 5)]
     public ConfigurationVersionDataType ConfigurationVersion { get; set; }
     public override ExpandedNodeId TypeId => new ExpandedNodeId(14523);
     public override ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(124);
@@ -3764,21 +4188,31 @@ public partial class DataSetMetaDataType : DataTypeSchemaHeader
     }
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class PublishedVariableDataType : IEncodeable, ICloneable
 {
     public PublishedVariableDataType() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         PublishedVariable = global::Opc.Ua.NodeId.Null;
         MetaDataProperties = new QualifiedNameCollection();
     }
+    [DataMember(Name = "PublishedVariable", IsRequired = false, Order = 1)]
     public NodeId PublishedVariable { get; set; }
+    [DataMember(Name = "AttributeId", IsRequired = false, Order = 2)]
     public uint AttributeId { get; set; }
+    [DataMember(Name = "SamplingIntervalHint", IsRequired = false, Order = 3)]
     public double SamplingIntervalHint { get; set; }
+    [DataMember(Name = "DeadbandType", IsRequired = false, Order = 4)]
     public uint DeadbandType { get; set; }
+    [DataMember(Name = "DeadbandValue", IsRequired = false, Order = 5)]
     public double DeadbandValue { get; set; }
+    [DataMember(Name = "IndexRange", IsRequired = false, Order = 6)]
     public string IndexRange { get; set; }
+    [DataMember(Name = "SubstituteValue", IsRequired = false, Order = 7)]
     public Variant SubstituteValue { get; set; }
+    [DataMember(Name = "MetaDataProperties", IsRequired = false, Order = 8)]
     public QualifiedNameCollection MetaDataProperties { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(14273);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(14323);
@@ -3831,13 +4265,16 @@ public partial class PublishedVariableDataType : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class PublishedDataItemsDataType : IEncodeable, ICloneable
 {
     public PublishedDataItemsDataType() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         PublishedData = new PublishedVariableDataTypeCollection();
     }
+    [DataMember(Name = "PublishedData", IsRequired = false, Order = 1)]
     public PublishedVariableDataTypeCollection PublishedData { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(15581);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(15679);
@@ -3867,17 +4304,22 @@ public partial class PublishedDataItemsDataType : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class PublishedEventsDataType : IEncodeable, ICloneable
 {
     public PublishedEventsDataType() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         EventNotifier = global::Opc.Ua.NodeId.Null;
         SelectedFields = new SimpleAttributeOperandCollection();
         Filter = new ContentFilter();
     }
+    [DataMember(Name = "EventNotifier", IsRequired = false, Order = 1)]
     public NodeId EventNotifier { get; set; }
+    [DataMember(Name = "SelectedFields", IsRequired = false, Order = 2)]
     public SimpleAttributeOperandCollection SelectedFields { get; set; }
+    [DataMember(Name = "Filter", IsRequired = false, Order = 3)]
     public ContentFilter Filter { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(15582);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(15681);
@@ -3915,9 +4357,11 @@ public partial class PublishedEventsDataType : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class PublishedDataSetDataType : IEncodeable, ICloneable
 {
     public PublishedDataSetDataType() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         DataSetFolder = new StringCollection();
@@ -3925,10 +4369,15 @@ public partial class PublishedDataSetDataType : IEncodeable, ICloneable
         ExtensionFields = new KeyValuePairCollection();
         DataSetSource = new global::Opc.Ua.ExtensionObject();
     }
+    [DataMember(Name = "Name", IsRequired = false, Order = 1)]
     public string Name { get; set; }
+    [DataMember(Name = "DataSetFolder", IsRequired = false, Order = 2)]
     public StringCollection DataSetFolder { get; set; }
+    [DataMember(Name = "DataSetMetaData", IsRequired = false, Order = 3)]
     public DataSetMetaDataType DataSetMetaData { get; set; }
+    [DataMember(Name = "ExtensionFields", IsRequired = false, Order = 4)]
     public KeyValuePairCollection ExtensionFields { get; set; }
+    [DataMember(Name = "DataSetSource", IsRequired = false, Order = 5)]
     public ExtensionObject DataSetSource { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(15578);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(15677);
@@ -3973,12 +4422,15 @@ public partial class PublishedDataSetDataType : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class NetworkAddressDataType : IEncodeable, ICloneable
 {
     public NetworkAddressDataType() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
     }
+    [DataMember(Name = "NetworkInterface", IsRequired = false, Order = 1)]
     public string NetworkInterface { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(15502);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(21151);
@@ -4007,12 +4459,15 @@ public partial class NetworkAddressDataType : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class NetworkAddressUrlDataType : NetworkAddressDataType
 {
     public NetworkAddressUrlDataType() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
     }
+    [DataMember(Name = "Url", IsRequired = false, Order = 1)]
     public string Url { get; set; }
     public override ExpandedNodeId TypeId => new ExpandedNodeId(15510);
     public override ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(21152);
@@ -4043,9 +4498,11 @@ public partial class NetworkAddressUrlDataType : NetworkAddressDataType
     }
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class ConnectionTransportDataType : IEncodeable, ICloneable
 {
     public ConnectionTransportDataType() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
     }
@@ -4073,13 +4530,16 @@ public partial class ConnectionTransportDataType : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class DatagramConnectionTransportDataType : ConnectionTransportDataType
 {
     public DatagramConnectionTransportDataType() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         DiscoveryAddress = new global::Opc.Ua.ExtensionObject();
     }
+    [DataMember(Name = "DiscoveryAddress", IsRequired = false, Order = 1)]
     public ExtensionObject DiscoveryAddress { get; set; }
     public override ExpandedNodeId TypeId => new ExpandedNodeId(17467);
     public override ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(17468);
@@ -4111,13 +4571,17 @@ public partial class DatagramConnectionTransportDataType : ConnectionTransportDa
     }
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class BrokerConnectionTransportDataType : ConnectionTransportDataType
 {
     public BrokerConnectionTransportDataType() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
     }
+    [DataMember(Name = "ResourceUri", IsRequired = false, Order = 1)]
     public string ResourceUri { get; set; }
+    [DataMember(Name = "AuthenticationProfileUri", IsRequired = false, Order = 2)]
     public string AuthenticationProfileUri { get; set; }
     public override ExpandedNodeId TypeId => new ExpandedNodeId(15007);
     public override ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(15479);
@@ -4151,9 +4615,11 @@ public partial class BrokerConnectionTransportDataType : ConnectionTransportData
     }
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class WriterGroupTransportDataType : IEncodeable, ICloneable
 {
     public WriterGroupTransportDataType() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
     }
@@ -4181,13 +4647,17 @@ public partial class WriterGroupTransportDataType : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class DatagramWriterGroupTransportDataType : WriterGroupTransportDataType
 {
     public DatagramWriterGroupTransportDataType() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
     }
+    [DataMember(Name = "MessageRepeatCount", IsRequired = false, Order = 1)]
     public byte MessageRepeatCount { get; set; }
+    [DataMember(Name = "MessageRepeatDelay", IsRequired = false, Order = 2)]
     public double MessageRepeatDelay { get; set; }
     public override ExpandedNodeId TypeId => new ExpandedNodeId(15532);
     public override ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(21155);
@@ -4221,18 +4691,25 @@ public partial class DatagramWriterGroupTransportDataType : WriterGroupTransport
     }
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class DatagramWriterGroupTransport2DataType : DatagramWriterGroupTransportDataType
 {
     public DatagramWriterGroupTransport2DataType() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         Address = new global::Opc.Ua.ExtensionObject();
         DatagramQos = new ExtensionObjectCollection();
     }
+    [DataMember(Name = "Address", IsRequired = false, Order = 1)]
     public ExtensionObject Address { get; set; }
+    [DataMember(Name = "QosCategory", IsRequired = false, Order = 2)]
     public string QosCategory { get; set; }
+    [DataMember(Name = "DatagramQos", IsRequired = false, Order = 3)]
     public ExtensionObjectCollection DatagramQos { get; set; }
+    [DataMember(Name = "DiscoveryAnnounceRate", IsRequired = false, Order = 4)]
     public uint DiscoveryAnnounceRate { get; set; }
+    [DataMember(Name = "Topic", IsRequired = false, Order = 5)]
     public string Topic { get; set; }
     public override ExpandedNodeId TypeId => new ExpandedNodeId(23613);
     public override ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(23864);
@@ -4277,15 +4754,21 @@ public partial class DatagramWriterGroupTransport2DataType : DatagramWriterGroup
     }
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class BrokerWriterGroupTransportDataType : WriterGroupTransportDataType
 {
     public BrokerWriterGroupTransportDataType() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
     }
+    [DataMember(Name = "QueueName", IsRequired = false, Order = 1)]
     public string QueueName { get; set; }
+    [DataMember(Name = "ResourceUri", IsRequired = false, Order = 2)]
     public string ResourceUri { get; set; }
+    [DataMember(Name = "AuthenticationProfileUri", IsRequired = false, Order = 3)]
     public string AuthenticationProfileUri { get; set; }
+    [DataMember(Name = "RequestedDeliveryGuarantee", IsRequired = false, Order = 4)]
     public BrokerTransportQualityOfService RequestedDeliveryGuarantee { get; set; }
     public override ExpandedNodeId TypeId => new ExpandedNodeId(15667);
     public override ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(15727);
@@ -4325,9 +4808,11 @@ public partial class BrokerWriterGroupTransportDataType : WriterGroupTransportDa
     }
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class WriterGroupMessageDataType : IEncodeable, ICloneable
 {
     public WriterGroupMessageDataType() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
     }
@@ -4355,17 +4840,24 @@ public partial class WriterGroupMessageDataType : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class UadpWriterGroupMessageDataType : WriterGroupMessageDataType
 {
     public UadpWriterGroupMessageDataType() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         PublishingOffset = new DoubleCollection();
     }
+    [DataMember(Name = "GroupVersion", IsRequired = false, Order = 1)]
     public uint GroupVersion { get; set; }
+    [DataMember(Name = "DataSetOrdering", IsRequired = false, Order = 2)]
     public DataSetOrderingType DataSetOrdering { get; set; }
+    [DataMember(Name = "NetworkMessageContentMask", IsRequired = false, Order = 3)]
     public uint NetworkMessageContentMask { get; set; }
+    [DataMember(Name = "SamplingOffset", IsRequired = false, Order = 4)]
     public double SamplingOffset { get; set; }
+    [DataMember(Name = "PublishingOffset", IsRequired = false, Order = 5)]
     public DoubleCollection PublishingOffset { get; set; }
     public override ExpandedNodeId TypeId => new ExpandedNodeId(15645);
     public override ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(15715);
@@ -4409,12 +4901,15 @@ public partial class UadpWriterGroupMessageDataType : WriterGroupMessageDataType
     }
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class JsonWriterGroupMessageDataType : WriterGroupMessageDataType
 {
     public JsonWriterGroupMessageDataType() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
     }
+    [DataMember(Name = "NetworkMessageContentMask", IsRequired = false, Order = 1)]
     public uint NetworkMessageContentMask { get; set; }
     public override ExpandedNodeId TypeId => new ExpandedNodeId(15657);
     public override ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(15724);
@@ -4445,9 +4940,11 @@ public partial class JsonWriterGroupMessageDataType : WriterGroupMessageDataType
     }
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class DataSetWriterTransportDataType : IEncodeable, ICloneable
 {
     public DataSetWriterTransportDataType() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
     }
@@ -4475,17 +4972,25 @@ public partial class DataSetWriterTransportDataType : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class BrokerDataSetWriterTransportDataType : DataSetWriterTransportDataType
 {
     public BrokerDataSetWriterTransportDataType() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
     }
+    [DataMember(Name = "QueueName", IsRequired = false, Order = 1)]
     public string QueueName { get; set; }
+    [DataMember(Name = "ResourceUri", IsRequired = false, Order = 2)]
     public string ResourceUri { get; set; }
+    [DataMember(Name = "AuthenticationProfileUri", IsRequired = false, Order = 3)]
     public string AuthenticationProfileUri { get; set; }
+    [DataMember(Name = "RequestedDeliveryGuarantee", IsRequired = false, Order = 4)]
     public BrokerTransportQualityOfService RequestedDeliveryGuarantee { get; set; }
+    [DataMember(Name = "MetaDataQueueName", IsRequired = false, Order = 5)]
     public string MetaDataQueueName { get; set; }
+    [DataMember(Name = "MetaDataUpdateTime", IsRequired = false, Order = 6)]
     public double MetaDataUpdateTime { get; set; }
     public override ExpandedNodeId TypeId => new ExpandedNodeId(15669);
     public override ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(15729);
@@ -4531,9 +5036,11 @@ public partial class BrokerDataSetWriterTransportDataType : DataSetWriterTranspo
     }
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class DataSetWriterMessageDataType : IEncodeable, ICloneable
 {
     public DataSetWriterMessageDataType() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
     }
@@ -4561,15 +5068,21 @@ public partial class DataSetWriterMessageDataType : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class UadpDataSetWriterMessageDataType : DataSetWriterMessageDataType
 {
     public UadpDataSetWriterMessageDataType() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
     }
+    [DataMember(Name = "DataSetMessageContentMask", IsRequired = false, Order = 1)]
     public uint DataSetMessageContentMask { get; set; }
+    [DataMember(Name = "ConfiguredSize", IsRequired = false, Order = 2)]
     public ushort ConfiguredSize { get; set; }
+    [DataMember(Name = "NetworkMessageNumber", IsRequired = false, Order = 3)]
     public ushort NetworkMessageNumber { get; set; }
+    [DataMember(Name = "DataSetOffset", IsRequired = false, Order = 4)]
     public ushort DataSetOffset { get; set; }
     public override ExpandedNodeId TypeId => new ExpandedNodeId(15652);
     public override ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(15717);
@@ -4609,12 +5122,15 @@ public partial class UadpDataSetWriterMessageDataType : DataSetWriterMessageData
     }
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class JsonDataSetWriterMessageDataType : DataSetWriterMessageDataType
 {
     public JsonDataSetWriterMessageDataType() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
     }
+    [DataMember(Name = "DataSetMessageContentMask", IsRequired = false, Order = 1)]
     public uint DataSetMessageContentMask { get; set; }
     public override ExpandedNodeId TypeId => new ExpandedNodeId(15664);
     public override ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(15725);
@@ -4645,9 +5161,11 @@ public partial class JsonDataSetWriterMessageDataType : DataSetWriterMessageData
     }
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class ReaderGroupTransportDataType : IEncodeable, ICloneable
 {
     public ReaderGroupTransportDataType() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
     }
@@ -4675,9 +5193,11 @@ public partial class ReaderGroupTransportDataType : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class ReaderGroupMessageDataType : IEncodeable, ICloneable
 {
     public ReaderGroupMessageDataType() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
     }
@@ -4705,9 +5225,11 @@ public partial class ReaderGroupMessageDataType : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class DataSetReaderTransportDataType : IEncodeable, ICloneable
 {
     public DataSetReaderTransportDataType() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
     }
@@ -4735,16 +5257,23 @@ public partial class DataSetReaderTransportDataType : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class BrokerDataSetReaderTransportDataType : DataSetReaderTransportDataType
 {
     public BrokerDataSetReaderTransportDataType() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
     }
+    [DataMember(Name = "QueueName", IsRequired = false, Order = 1)]
     public string QueueName { get; set; }
+    [DataMember(Name = "ResourceUri", IsRequired = false, Order = 2)]
     public string ResourceUri { get; set; }
+    [DataMember(Name = "AuthenticationProfileUri", IsRequired = false, Order = 3)]
     public string AuthenticationProfileUri { get; set; }
+    [DataMember(Name = "RequestedDeliveryGuarantee", IsRequired = false, Order = 4)]
     public BrokerTransportQualityOfService RequestedDeliveryGuarantee { get; set; }
+    [DataMember(Name = "MetaDataQueueName", IsRequired = false, Order = 5)]
     public string MetaDataQueueName { get; set; }
     public override ExpandedNodeId TypeId => new ExpandedNodeId(15670);
     public override ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(15733);
@@ -4787,9 +5316,11 @@ public partial class BrokerDataSetReaderTransportDataType : DataSetReaderTranspo
     }
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class DataSetReaderMessageDataType : IEncodeable, ICloneable
 {
     public DataSetReaderMessageDataType() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
     }
@@ -4817,21 +5348,32 @@ public partial class DataSetReaderMessageDataType : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class UadpDataSetReaderMessageDataType : DataSetReaderMessageDataType
 {
     public UadpDataSetReaderMessageDataType() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         DataSetClassId = global::Opc.Ua.Uuid.Empty;
     }
+    [DataMember(Name = "GroupVersion", IsRequired = false, Order = 1)]
     public uint GroupVersion { get; set; }
+    [DataMember(Name = "NetworkMessageNumber", IsRequired = false, Order = 2)]
     public ushort NetworkMessageNumber { get; set; }
+    [DataMember(Name = "DataSetOffset", IsRequired = false, Order = 3)]
     public ushort DataSetOffset { get; set; }
+    [DataMember(Name = "DataSetClassId", IsRequired = false, Order = 4)]
     public Uuid DataSetClassId { get; set; }
+    [DataMember(Name = "NetworkMessageContentMask", IsRequired = false, Order = 5)]
     public uint NetworkMessageContentMask { get; set; }
+    [DataMember(Name = "DataSetMessageContentMask", IsRequired = false, Order = 6)]
     public uint DataSetMessageContentMask { get; set; }
+    [DataMember(Name = "PublishingInterval", IsRequired = false, Order = 7)]
     public double PublishingInterval { get; set; }
+    [DataMember(Name = "ReceiveOffset", IsRequired = false, Order = 8)]
     public double ReceiveOffset { get; set; }
+    [DataMember(Name = "ProcessingOffset", IsRequired = false, Order = 9)]
     public double ProcessingOffset { get; set; }
     public override ExpandedNodeId TypeId => new ExpandedNodeId(15653);
     public override ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(15718);
@@ -4886,13 +5428,17 @@ public partial class UadpDataSetReaderMessageDataType : DataSetReaderMessageData
     }
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class JsonDataSetReaderMessageDataType : DataSetReaderMessageDataType
 {
     public JsonDataSetReaderMessageDataType() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
     }
+    [DataMember(Name = "NetworkMessageContentMask", IsRequired = false, Order = 1)]
     public uint NetworkMessageContentMask { get; set; }
+    [DataMember(Name = "DataSetMessageContentMask", IsRequired = false, Order = 2)]
     public uint DataSetMessageContentMask { get; set; }
     public override ExpandedNodeId TypeId => new ExpandedNodeId(15665);
     public override ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(15726);
@@ -4926,23 +5472,34 @@ public partial class JsonDataSetReaderMessageDataType : DataSetReaderMessageData
     }
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class DataSetWriterDataType : IEncodeable, ICloneable
 {
     public DataSetWriterDataType() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         DataSetWriterProperties = new KeyValuePairCollection();
         TransportSettings = new global::Opc.Ua.ExtensionObject();
         MessageSettings = new global::Opc.Ua.ExtensionObject();
     }
+    [DataMember(Name = "Name", IsRequired = false, Order = 1)]
     public string Name { get; set; }
+    [DataMember(Name = "Enabled", IsRequired = false, Order = 2)]
     public bool Enabled { get; set; }
+    [DataMember(Name = "DataSetWriterId", IsRequired = false, Order = 3)]
     public ushort DataSetWriterId { get; set; }
+    [DataMember(Name = "DataSetFieldContentMask", IsRequired = false, Order = 4)]
     public uint DataSetFieldContentMask { get; set; }
+    [DataMember(Name = "KeyFrameCount", IsRequired = false, Order = 5)]
     public uint KeyFrameCount { get; set; }
+    [DataMember(Name = "DataSetName", IsRequired = false, Order = 6)]
     public string DataSetName { get; set; }
+    [DataMember(Name = "DataSetWriterProperties", IsRequired = false, Order = 7)]
     public KeyValuePairCollection DataSetWriterProperties { get; set; }
+    [DataMember(Name = "TransportSettings", IsRequired = false, Order = 8)]
     public ExtensionObject TransportSettings { get; set; }
+    [DataMember(Name = "MessageSettings", IsRequired = false, Order = 9)]
     public ExtensionObject MessageSettings { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(15597);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(15682);
@@ -4998,20 +5555,29 @@ public partial class DataSetWriterDataType : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class PubSubGroupDataType : IEncodeable, ICloneable
 {
     public PubSubGroupDataType() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         SecurityKeyServices = new EndpointDescriptionCollection();
         GroupProperties = new KeyValuePairCollection();
     }
+    [DataMember(Name = "Name", IsRequired = false, Order = 1)]
     public string Name { get; set; }
+    [DataMember(Name = "Enabled", IsRequired = false, Order = 2)]
     public bool Enabled { get; set; }
+    [DataMember(Name = "SecurityMode", IsRequired = false, Order = 3)]
     public MessageSecurityMode SecurityMode { get; set; }
+    [DataMember(Name = "SecurityGroupId", IsRequired = false, Order = 4)]
     public string SecurityGroupId { get; set; }
+    [DataMember(Name = "SecurityKeyServices", IsRequired = false, Order = 5)]
     public EndpointDescriptionCollection SecurityKeyServices { get; set; }
+    [DataMember(Name = "MaxNetworkMessageSize", IsRequired = false, Order = 6)]
     public uint MaxNetworkMessageSize { get; set; }
+    [DataMember(Name = "GroupProperties", IsRequired = false, Order = 7)]
     public KeyValuePairCollection GroupProperties { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(15609);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(15689);
@@ -5060,9 +5626,11 @@ public partial class PubSubGroupDataType : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class WriterGroupDataType : PubSubGroupDataType
 {
     public WriterGroupDataType() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         LocaleIds = new StringCollection();
@@ -5070,14 +5638,23 @@ public partial class WriterGroupDataType : PubSubGroupDataType
         MessageSettings = new global::Opc.Ua.ExtensionObject();
         DataSetWriters = new DataSetWriterDataTypeCollection();
     }
+    [DataMember(Name = "WriterGroupId", IsRequired = false, Order = 1)]
     public ushort WriterGroupId { get; set; }
+    [DataMember(Name = "PublishingInterval", IsRequired = false, Order = 2)]
     public double PublishingInterval { get; set; }
+    [DataMember(Name = "KeepAliveTime", IsRequired = false, Order = 3)]
     public double KeepAliveTime { get; set; }
+    [DataMember(Name = "Priority", IsRequired = false, Order = 4)]
     public byte Priority { get; set; }
+    [DataMember(Name = "LocaleIds", IsRequired = false, Order = 5)]
     public StringCollection LocaleIds { get; set; }
+    [DataMember(Name = "HeaderLayoutUri", IsRequired = false, Order = 6)]
     public string HeaderLayoutUri { get; set; }
+    [DataMember(Name = "TransportSettings", IsRequired = false, Order = 7)]
     public ExtensionObject TransportSettings { get; set; }
+    [DataMember(Name = "MessageSettings", IsRequired = false, Order = 8)]
     public ExtensionObject MessageSettings { get; set; }
+    [DataMember(Name = "DataSetWriters", IsRequired = false, Order = 9)]
     public DataSetWriterDataTypeCollection DataSetWriters { get; set; }
     public override ExpandedNodeId TypeId => new ExpandedNodeId(15480);
     public override ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(21150);
@@ -5136,9 +5713,11 @@ public partial class WriterGroupDataType : PubSubGroupDataType
     }
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class DataSetReaderDataType : IEncodeable, ICloneable
 {
     public DataSetReaderDataType() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         DataSetMetaData = new DataSetMetaDataType();
@@ -5148,22 +5727,39 @@ public partial class DataSetReaderDataType : IEncodeable, ICloneable
         MessageSettings = new global::Opc.Ua.ExtensionObject();
         SubscribedDataSet = new global::Opc.Ua.ExtensionObject();
     }
+    [DataMember(Name = "Name", IsRequired = false, Order = 1)]
     public string Name { get; set; }
+    [DataMember(Name = "Enabled", IsRequired = false, Order = 2)]
     public bool Enabled { get; set; }
+    [DataMember(Name = "PublisherId", IsRequired = false, Order = 3)]
     public Variant PublisherId { get; set; }
+    [DataMember(Name = "WriterGroupId", IsRequired = false, Order = 4)]
     public ushort WriterGroupId { get; set; }
+    [DataMember(Name = "DataSetWriterId", IsRequired = false, Order = 5)]
     public ushort DataSetWriterId { get; set; }
+    [DataMember(Name = "DataSetMetaData", IsRequired = false, Order = 6)]
     public DataSetMetaDataType DataSetMetaData { get; set; }
+    [DataMember(Name = "DataSetFieldContentMask", IsRequired = false, Order = 7)]
     public uint DataSetFieldContentMask { get; set; }
+    [DataMember(Name = "MessageReceiveTimeout", IsRequired = false, Order = 8)]
     public double MessageReceiveTimeout { get; set; }
+    [DataMember(Name = "KeyFrameCount", IsRequired = false, Order = 9)]
     public uint KeyFrameCount { get; set; }
+    [DataMember(Name = "HeaderLayoutUri", IsRequired = false, Order = 10)]
     public string HeaderLayoutUri { get; set; }
+    [DataMember(Name = "SecurityMode", IsRequired = false, Order = 11)]
     public MessageSecurityMode SecurityMode { get; set; }
+    [DataMember(Name = "SecurityGroupId", IsRequired = false, Order = 12)]
     public string SecurityGroupId { get; set; }
+    [DataMember(Name = "SecurityKeyServices", IsRequired = false, Order = 13)]
     public EndpointDescriptionCollection SecurityKeyServices { get; set; }
+    [DataMember(Name = "DataSetReaderProperties", IsRequired = false, Order = 14)]
     public KeyValuePairCollection DataSetReaderProperties { get; set; }
+    [DataMember(Name = "TransportSettings", IsRequired = false, Order = 15)]
     public ExtensionObject TransportSettings { get; set; }
+    [DataMember(Name = "MessageSettings", IsRequired = false, Order = 16)]
     public ExtensionObject MessageSettings { get; set; }
+    [DataMember(Name = "SubscribedDataSet", IsRequired = false, Order = 17)]
     public ExtensionObject SubscribedDataSet { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(15623);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(15703);
@@ -5247,17 +5843,22 @@ public partial class DataSetReaderDataType : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class ReaderGroupDataType : PubSubGroupDataType
 {
     public ReaderGroupDataType() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         TransportSettings = new global::Opc.Ua.ExtensionObject();
         MessageSettings = new global::Opc.Ua.ExtensionObject();
         DataSetReaders = new DataSetReaderDataTypeCollection();
     }
+    [DataMember(Name = "TransportSettings", IsRequired = false, Order = 1)]
     public ExtensionObject TransportSettings { get; set; }
+    [DataMember(Name = "MessageSettings", IsRequired = false, Order = 2)]
     public ExtensionObject MessageSettings { get; set; }
+    [DataMember(Name = "DataSetReaders", IsRequired = false, Order = 3)]
     public DataSetReaderDataTypeCollection DataSetReaders { get; set; }
     public override ExpandedNodeId TypeId => new ExpandedNodeId(15520);
     public override ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(21153);
@@ -5297,9 +5898,11 @@ public partial class ReaderGroupDataType : PubSubGroupDataType
     }
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class PubSubConnectionDataType : IEncodeable, ICloneable
 {
     public PubSubConnectionDataType() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         Address = new global::Opc.Ua.ExtensionObject();
@@ -5308,14 +5911,23 @@ public partial class PubSubConnectionDataType : IEncodeable, ICloneable
         WriterGroups = new WriterGroupDataTypeCollection();
         ReaderGroups = new ReaderGroupDataTypeCollection();
     }
+    [DataMember(Name = "Name", IsRequired = false, Order = 1)]
     public string Name { get; set; }
+    [DataMember(Name = "Enabled", IsRequired = false, Order = 2)]
     public bool Enabled { get; set; }
+    [DataMember(Name = "PublisherId", IsRequired = false, Order = 3)]
     public Variant PublisherId { get; set; }
+    [DataMember(Name = "TransportProfileUri", IsRequired = false, Order = 4)]
     public string TransportProfileUri { get; set; }
+    [DataMember(Name = "Address", IsRequired = false, Order = 5)]
     public ExtensionObject Address { get; set; }
+    [DataMember(Name = "ConnectionProperties", IsRequired = false, Order = 6)]
     public KeyValuePairCollection ConnectionProperties { get; set; }
+    [DataMember(Name = "TransportSettings", IsRequired = false, Order = 7)]
     public ExtensionObject TransportSettings { get; set; }
+    [DataMember(Name = "WriterGroups", IsRequired = false, Order = 8)]
     public WriterGroupDataTypeCollection WriterGroups { get; set; }
+    [DataMember(Name = "ReaderGroups", IsRequired = false, Order = 9)]
     public ReaderGroupDataTypeCollection ReaderGroups { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(15617);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(15694);
@@ -5374,16 +5986,21 @@ public partial class PubSubConnectionDataType : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class PubSubConfigurationDataType : IEncodeable, ICloneable
 {
     public PubSubConfigurationDataType() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         PublishedDataSets = new PublishedDataSetDataTypeCollection();
         Connections = new PubSubConnectionDataTypeCollection();
     }
+    [DataMember(Name = "PublishedDataSets", IsRequired = false, Order = 1)]
     public PublishedDataSetDataTypeCollection PublishedDataSets { get; set; }
+    [DataMember(Name = "Connections", IsRequired = false, Order = 2)]
     public PubSubConnectionDataTypeCollection Connections { get; set; }
+    [DataMember(Name = "Enabled", IsRequired = false, Order = 3)]
     public bool Enabled { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(15530);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(21154);
@@ -5420,16 +6037,21 @@ public partial class PubSubConfigurationDataType : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class PubSubConfiguration2DataType : PubSubConfigurationDataType
 {
     public PubSubConfiguration2DataType() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         DefaultSecurityKeyServices = new EndpointDescriptionCollection();
         ConfigurationProperties = new KeyValuePairCollection();
     }
+    [DataMember(Name = "DefaultSecurityKeyServices", IsRequired = false, Order = 1)]
     public EndpointDescriptionCollection DefaultSecurityKeyServices { get; set; }
+    [DataMember(Name = "ConfigurationVersion", IsRequired = false, Order = 2)]
     public uint ConfigurationVersion { get; set; }
+    [DataMember(Name = "ConfigurationProperties", IsRequired = false, Order = 3)]
     public KeyValuePairCollection ConfigurationProperties { get; set; }
     public override ExpandedNodeId TypeId => new ExpandedNodeId(23602);
     public override ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(23853);
@@ -5468,20 +6090,31 @@ public partial class PubSubConfiguration2DataType : PubSubConfigurationDataType
     }
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class EndpointConfiguration : IEncodeable, ICloneable
 {
     public EndpointConfiguration() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
     }
+    [DataMember(Name = "OperationTimeout", IsRequired = false, Order = 1)]
     public int OperationTimeout { get; set; }
+    [DataMember(Name = "UseBinaryEncoding", IsRequired = false, Order = 2)]
     public bool UseBinaryEncoding { get; set; }
+    [DataMember(Name = "MaxStringLength", IsRequired = false, Order = 3)]
     public int MaxStringLength { get; set; }
+    [DataMember(Name = "MaxByteStringLength", IsRequired = false, Order = 4)]
     public int MaxByteStringLength { get; set; }
+    [DataMember(Name = "MaxArrayLength", IsRequired = false, Order = 5)]
     public int MaxArrayLength { get; set; }
+    [DataMember(Name = "MaxMessageSize", IsRequired = false, Order = 6)]
     public int MaxMessageSize { get; set; }
+    [DataMember(Name = "MaxBufferSize", IsRequired = false, Order = 7)]
     public int MaxBufferSize { get; set; }
+    [DataMember(Name = "ChannelLifetime", IsRequired = false, Order = 8)]
     public int ChannelLifetime { get; set; }
+    [DataMember(Name = "SecurityTokenLifetime", IsRequired = false, Order = 9)]
     public int SecurityTokenLifetime { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(331);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(333);
@@ -5534,9 +6167,11 @@ public partial class EndpointConfiguration : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class ServerStatusDataType : IEncodeable, ICloneable
 {
     public ServerStatusDataType() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         StartTime = global::System.DateTime.MinValue;
@@ -5544,11 +6179,17 @@ public partial class ServerStatusDataType : IEncodeable, ICloneable
         BuildInfo = new BuildInfo();
         ShutdownReason = global::Opc.Ua.LocalizedText.Null;
     }
+    [DataMember(Name = "StartTime", IsRequired = false, Order = 1)]
     public DateTime StartTime { get; set; }
+    [DataMember(Name = "CurrentTime", IsRequired = false, Order = 2)]
     public DateTime CurrentTime { get; set; }
+    [DataMember(Name = "State", IsRequired = false, Order = 3)]
     public ServerState State { get; set; }
+    [DataMember(Name = "BuildInfo", IsRequired = false, Order = 4)]
     public BuildInfo BuildInfo { get; set; }
+    [DataMember(Name = "SecondsTillShutdown", IsRequired = false, Order = 5)]
     public uint SecondsTillShutdown { get; set; }
+    [DataMember(Name = "ShutdownReason", IsRequired = false, Order = 6)]
     public LocalizedText ShutdownReason { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(862);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(864);
@@ -5594,9 +6235,11 @@ public partial class ServerStatusDataType : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class SessionDiagnosticsDataType : IEncodeable, ICloneable
 {
     public SessionDiagnosticsDataType() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         SessionId = global::Opc.Ua.NodeId.Null;
@@ -5605,18 +6248,31 @@ public partial class SessionDiagnosticsDataType : IEncodeable, ICloneable
         ClientConnectionTime = global::System.DateTime.MinValue;
         ClientLastContactTime = global::System.DateTime.MinValue;
     }
+    [DataMember(Name = "SessionId", IsRequired = false, Order = 1)]
     public NodeId SessionId { get; set; }
+    [DataMember(Name = "SessionName", IsRequired = false, Order = 2)]
     public string SessionName { get; set; }
+    [DataMember(Name = "ClientDescription", IsRequired = false, Order = 3)]
     public ApplicationDescription ClientDescription { get; set; }
+    [DataMember(Name = "ServerUri", IsRequired = false, Order = 4)]
     public string ServerUri { get; set; }
+    [DataMember(Name = "EndpointUrl", IsRequired = false, Order = 5)]
     public string EndpointUrl { get; set; }
+    [DataMember(Name = "LocaleIds", IsRequired = false, Order = 6)]
     public StringCollection LocaleIds { get; set; }
+    [DataMember(Name = "ActualSessionTimeout", IsRequired = false, Order = 7)]
     public double ActualSessionTimeout { get; set; }
+    [DataMember(Name = "MaxResponseMessageSize", IsRequired = false, Order = 8)]
     public uint MaxResponseMessageSize { get; set; }
+    [DataMember(Name = "ClientConnectionTime", IsRequired = false, Order = 9)]
     public DateTime ClientConnectionTime { get; set; }
+    [DataMember(Name = "ClientLastContactTime", IsRequired = false, Order = 10)]
     public DateTime ClientLastContactTime { get; set; }
+    [DataMember(Name = "CurrentSubscriptionsCount", IsRequired = false, Order = 11)]
     public uint CurrentSubscriptionsCount { get; set; }
+    [DataMember(Name = "CurrentMonitoredItemsCount", IsRequired = false, Order = 12)]
     public uint CurrentMonitoredItemsCount { get; set; }
+    [DataMember(Name = "CurrentPublishRequestsInQueue", IsRequired = false, Order = 13)]
     public uint CurrentPublishRequestsInQueue { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(865);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(867);
@@ -5684,13 +6340,17 @@ public partial class SessionDiagnosticsDataType : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class SubscriptionAcknowledgement : IEncodeable, ICloneable
 {
     public SubscriptionAcknowledgement() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
     }
+    [DataMember(Name = "SubscriptionId", IsRequired = false, Order = 1)]
     public uint SubscriptionId { get; set; }
+    [DataMember(Name = "SequenceNumber", IsRequired = false, Order = 2)]
     public uint SequenceNumber { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(821);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(823);
@@ -5722,13 +6382,16 @@ public partial class SubscriptionAcknowledgement : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class CloseSessionResponse : IEncodeable, ICloneable
 {
     public CloseSessionResponse() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         ResponseHeader = new ResponseHeader();
     }
+    [DataMember(Name = "ResponseHeader", IsRequired = false, Order = 1)]
     public ResponseHeader ResponseHeader { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(474);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(476);
@@ -5758,14 +6421,18 @@ public partial class CloseSessionResponse : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class CancelResponse : IEncodeable, ICloneable
 {
     public CancelResponse() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         ResponseHeader = new ResponseHeader();
     }
+    [DataMember(Name = "ResponseHeader", IsRequired = false, Order = 1)]
     public ResponseHeader ResponseHeader { get; set; }
+    [DataMember(Name = "CancelCount", IsRequired = false, Order = 2)]
     public uint CancelCount { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(480);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(482);
@@ -5798,18 +6465,24 @@ public partial class CancelResponse : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class GetEndpointsRequest : IEncodeable, ICloneable
 {
     public GetEndpointsRequest() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         RequestHeader = new RequestHeader();
         LocaleIds = new StringCollection();
         ProfileUris = new StringCollection();
     }
+    [DataMember(Name = "RequestHeader", IsRequired = false, Order = 1)]
     public RequestHeader RequestHeader { get; set; }
+    [DataMember(Name = "EndpointUrl", IsRequired = false, Order = 2)]
     public string EndpointUrl { get; set; }
+    [DataMember(Name = "LocaleIds", IsRequired = false, Order = 3)]
     public StringCollection LocaleIds { get; set; }
+    [DataMember(Name = "ProfileUris", IsRequired = false, Order = 4)]
     public StringCollection ProfileUris { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(426);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(428);
@@ -5850,9 +6523,11 @@ public partial class GetEndpointsRequest : IEncodeable, ICloneable
     public new object MemberwiseClone() => base.MemberwiseClone();
 }
 
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class PublishResponse : IEncodeable, ICloneable
 {
     public PublishResponse() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         ResponseHeader = new ResponseHeader();
@@ -5861,12 +6536,19 @@ public partial class PublishResponse : IEncodeable, ICloneable
         Results = new StatusCodeCollection();
         DiagnosticInfos = new DiagnosticInfoCollection();
     }
+    [DataMember(Name = "ResponseHeader", IsRequired = false, Order = 1)]
     public ResponseHeader ResponseHeader { get; set; }
+    [DataMember(Name = "SubscriptionId", IsRequired = false, Order = 2)]
     public uint SubscriptionId { get; set; }
+    [DataMember(Name = "AvailableSequenceNumbers", IsRequired = false, Order = 3)]
     public UInt32Collection AvailableSequenceNumbers { get; set; }
+    [DataMember(Name = "MoreNotifications", IsRequired = false, Order = 4)]
     public bool MoreNotifications { get; set; }
+    [DataMember(Name = "NotificationMessage", IsRequired = false, Order = 5)]
     public NotificationMessage NotificationMessage { get; set; }
+    [DataMember(Name = "Results", IsRequired = false, Order = 6)]
     public StatusCodeCollection Results { get; set; }
+    [DataMember(Name = "DiagnosticInfos", IsRequired = false, Order = 7)]
     public DiagnosticInfoCollection DiagnosticInfos { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(827);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(829);
@@ -5923,9 +6605,11 @@ public partial class PublishResponse : IEncodeable, ICloneable
 namespace Opc.Ua.Gds
 {
 using Opc.Ua;
+[DataContract(Namespace = global::Opc.Ua.Namespaces.OpcUaXsd)]
 public partial class ApplicationRecordDataType : IEncodeable, ICloneable
 {
     public ApplicationRecordDataType() { Initialize(); }
+    [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
         ApplicationId = global::Opc.Ua.NodeId.Null;
@@ -5933,12 +6617,19 @@ public partial class ApplicationRecordDataType : IEncodeable, ICloneable
         DiscoveryUrls = new StringCollection();
         ServerCapabilities = new StringCollection();
     }
+    [DataMember(Name = "ApplicationId", IsRequired = false, Order = 1)]
     public NodeId ApplicationId { get; set; }
+    [DataMember(Name = "ApplicationUri", IsRequired = false, Order = 2)]
     public string ApplicationUri { get; set; }
+    [DataMember(Name = "ApplicationType", IsRequired = false, Order = 3)]
     public ApplicationType ApplicationType { get; set; }
+    [DataMember(Name = "ApplicationNames", IsRequired = false, Order = 4)]
     public LocalizedTextCollection ApplicationNames { get; set; }
+    [DataMember(Name = "ProductUri", IsRequired = false, Order = 5)]
     public string ProductUri { get; set; }
+    [DataMember(Name = "DiscoveryUrls", IsRequired = false, Order = 6)]
     public StringCollection DiscoveryUrls { get; set; }
+    [DataMember(Name = "ServerCapabilities", IsRequired = false, Order = 7)]
     public StringCollection ServerCapabilities { get; set; }
     public virtual ExpandedNodeId TypeId => new ExpandedNodeId(1);
     public virtual ExpandedNodeId BinaryEncodingId => new ExpandedNodeId(134);

@@ -1,6 +1,6 @@
 // Stand-in for the OPC UA .NET stack (not the real library): creation of self-signed application instance
 // certificates. The X.509 structure is written in DER here and signed with RSA (so it also works where
-// CertificateRequest is not available, as under Mono); the private key is attached to the certificate object.
+// CertificateRequest is not available, as under Mono); the private key is attached through a PKCS#12 blob built here.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -9,6 +9,7 @@ using System.Linq;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
+using System.Text.RegularExpressions;
 
 namespace Opc.Ua
 {
@@ -52,14 +53,78 @@ public static class CertificateFactory
 
     internal static X509Certificate2 AttachPrivateKey(X509Certificate2 certificate, RSA rsa)
     {
-        var parameters = rsa.ExportParameters(true);
-        var csp = new RSACryptoServiceProvider();
-        csp.ImportParameters(parameters);
-        var copy = new X509Certificate2(certificate.RawData);
-        copy.PrivateKey = csp;
-        // round-trip through PFX so the key stays with the certificate wherever it is used.
-        var pfx = copy.Export(X509ContentType.Pfx, string.Empty);
+        // The key is attached by building a PKCS#12 blob by hand and loading it again: setting
+        // X509Certificate2.PrivateKey is not supported on every runtime (Mono throws).
+        var pfx = BuildPfx(certificate.RawData, rsa.ExportParameters(true));
         return new X509Certificate2(pfx, string.Empty, X509KeyStorageFlags.Exportable);
+    }
+
+    /// <summary>Builds an unencrypted PKCS#12 blob (empty password, SHA-1 MAC) with one certificate and its RSA key.</summary>
+    private static byte[] BuildPfx(byte[] certificateDer, RSAParameters p)
+    {
+        var rsaPrivateKey = Der.Seq(Der.Int(new byte[] { 0 }), Der.UInt(p.Modulus), Der.UInt(p.Exponent), Der.UInt(p.D), Der.UInt(p.P), Der.UInt(p.Q),
+            Der.UInt(p.DP), Der.UInt(p.DQ), Der.UInt(p.InverseQ));
+        var privateKeyInfo = Der.Seq(Der.Int(new byte[] { 0 }), Der.Seq(Der.Oid("1.2.840.113549.1.1.1"), Der.Null()), Der.OctetString(rsaPrivateKey));
+        byte[] localKeyId;
+        using (var sha1 = SHA1.Create()) localKeyId = sha1.ComputeHash(certificateDer);
+        var attributes = Der.Set(Der.Seq(Der.Oid("1.2.840.113549.1.9.21"), Der.Set(Der.OctetString(localKeyId))));
+        // The key goes into a pkcs8ShroudedKeyBag (pbeWithSHAAnd3-KeyTripleDES-CBC, empty password):
+        // some PKCS#12 readers (BoringSSL under Mono) skip plain key bags.
+        var keySalt = Nonce.CreateRandomNonceData(8);
+        byte[] encryptedKey;
+        using (var des = TripleDES.Create())
+        {
+            des.Mode = CipherMode.CBC; des.Padding = PaddingMode.PKCS7;
+            des.Key = Pkcs12Kdf(new byte[] { 0, 0 }, keySalt, 1, 1, 24);
+            des.IV = Pkcs12Kdf(new byte[] { 0, 0 }, keySalt, 1, 2, 8);
+            using (var enc = des.CreateEncryptor()) encryptedKey = enc.TransformFinalBlock(privateKeyInfo, 0, privateKeyInfo.Length);
+        }
+        var encryptedPrivateKeyInfo = Der.Seq(Der.Seq(Der.Oid("1.2.840.113549.1.12.1.3"), Der.Seq(Der.OctetString(keySalt), Der.Int(new byte[] { 1 }))),
+            Der.OctetString(encryptedKey));
+        var keyBag = Der.Seq(Der.Oid("1.2.840.113549.1.12.10.1.2"), Der.Tagged(0xA0, encryptedPrivateKeyInfo), attributes);
+        var certBag = Der.Seq(Der.Oid("1.2.840.113549.1.12.10.1.3"),
+            Der.Tagged(0xA0, Der.Seq(Der.Oid("1.2.840.113549.1.9.22.1"), Der.Tagged(0xA0, Der.OctetString(certificateDer)))), attributes);
+        byte[] Data(byte[] content) => Der.Seq(Der.Oid("1.2.840.113549.1.7.1"), Der.Tagged(0xA0, Der.OctetString(content)));
+        var authenticatedSafe = Der.Seq(Data(Der.Seq(certBag)), Data(Der.Seq(keyBag)));
+        var salt = Nonce.CreateRandomNonceData(8);
+        const int iterations = 1;
+        var macKey = Pkcs12Kdf(new byte[] { 0, 0 }, salt, iterations, 3, 20);
+        byte[] mac;
+        using (var hmac = new HMACSHA1(macKey)) mac = hmac.ComputeHash(authenticatedSafe);
+        var macData = Der.Seq(Der.Seq(Der.Seq(Der.Oid("1.3.14.3.2.26"), Der.Null()), Der.OctetString(mac)), Der.OctetString(salt), Der.Int(new byte[] { iterations }));
+        return Der.Seq(Der.Int(new byte[] { 3 }), Data(authenticatedSafe), macData);
+    }
+
+    /// <summary>PKCS#12 key derivation (RFC 7292 B.2) with SHA-1.</summary>
+    private static byte[] Pkcs12Kdf(byte[] password, byte[] salt, int iterations, byte id, int length)
+    {
+        const int u = 20, v = 64;
+        byte[] Repeat(byte[] src) { if (src.Length == 0) return src; var r = new byte[v * ((src.Length + v - 1) / v)]; for (int i = 0; i < r.Length; i++) r[i] = src[i % src.Length]; return r; }
+        var d = Enumerable.Repeat(id, v).ToArray();
+        var input = Repeat(salt).Concat(Repeat(password)).ToArray();
+        var output = new List<byte>();
+        using (var sha1 = SHA1.Create())
+        {
+            while (output.Count < length)
+            {
+                var a = sha1.ComputeHash(d.Concat(input).ToArray());
+                for (int i = 1; i < iterations; i++) a = sha1.ComputeHash(a);
+                output.AddRange(a);
+                var b = new byte[v];
+                for (int i = 0; i < v; i++) b[i] = a[i % u];
+                for (int j = 0; j < input.Length; j += v)
+                {
+                    int carry = 1;
+                    for (int k = v - 1; k >= 0; k--)
+                    {
+                        int sum = input[j + k] + b[k] + carry;
+                        input[j + k] = (byte)sum;
+                        carry = sum >> 8;
+                    }
+                }
+            }
+        }
+        return output.Take(length).ToArray();
     }
 
     private sealed class Builder : ICertificateBuilder
@@ -80,7 +145,7 @@ public static class CertificateFactory
             m_domainNames = domainNames ?? new List<string>();
             if (string.IsNullOrEmpty(subjectName)) subjectName = "CN=" + (applicationName ?? "UA Application");
             else if (!subjectName.Contains("=")) subjectName = "CN=" + subjectName;
-            if (m_domainNames.Count > 0 && subjectName.IndexOf("DC=", StringComparison.OrdinalIgnoreCase) < 0) subjectName += ", DC=" + m_domainNames[0];
+            if (m_domainNames.Count > 0) subjectName = Regex.Replace(subjectName, "DC=localhost", "DC=" + m_domainNames[0], RegexOptions.IgnoreCase);
             m_subjectName = subjectName;
         }
 
@@ -218,6 +283,8 @@ public static class CertificateFactory
                 }
                 rdns.Add(Set(Seq(Oid(oid), Tagged(tag, Encoding.UTF8.GetBytes(value)))));
             }
+            // Written in reverse, as X500DistinguishedName does, so Subject reads back in the given order.
+            rdns.Reverse();
             return Seq(rdns.ToArray());
         }
     }
@@ -244,11 +311,22 @@ public static class CertificateFactory
             }
             ReadHeader(der, ref pos, 0x30);
             Skip(der, ref pos);                     // version
+            var modulus = ReadInt(der, ref pos); var exponent = ReadInt(der, ref pos); var d = ReadInt(der, ref pos);
+            var p = ReadInt(der, ref pos); var q = ReadInt(der, ref pos); var dp = ReadInt(der, ref pos); var dq = ReadInt(der, ref pos); var iq = ReadInt(der, ref pos);
+            // RSA providers want D as long as the modulus and the CRT parts half as long (leading zeros kept).
+            int half = (modulus.Length + 1) / 2;
             return new RSAParameters
             {
-                Modulus = ReadInt(der, ref pos), Exponent = ReadInt(der, ref pos), D = ReadInt(der, ref pos), P = ReadInt(der, ref pos), Q = ReadInt(der, ref pos),
-                DP = ReadInt(der, ref pos), DQ = ReadInt(der, ref pos), InverseQ = ReadInt(der, ref pos)
+                Modulus = modulus, Exponent = exponent, D = Pad(d, modulus.Length), P = Pad(p, half), Q = Pad(q, half),
+                DP = Pad(dp, half), DQ = Pad(dq, half), InverseQ = Pad(iq, half)
             };
+        }
+        private static byte[] Pad(byte[] v, int length)
+        {
+            if (v.Length >= length) return v;
+            var r = new byte[length];
+            Array.Copy(v, 0, r, length - v.Length, v.Length);
+            return r;
         }
         private static int ReadHeader(byte[] d, ref int pos, byte tag)
         {

@@ -1,6 +1,7 @@
 // Stand-in for the OPC UA .NET stack (not the real library): the server's shared state (IServerInternal), the
 // operation context of a request, the server system context and the server properties.
 using System;
+using System.Runtime.Serialization;
 using System.Collections.Generic;
 using System.Threading;
 using Microsoft.Extensions.Logging;
@@ -188,7 +189,7 @@ public class ServerSystemContext : SessionSystemContext
 
 namespace Opc.Ua
 {
-public enum ServerState { Running = 0, Failed = 1, NoConfiguration = 2, Suspended = 3, Shutdown = 4, Test = 5, CommunicationFault = 6, Unknown = 7 }
+[DataContract(Namespace = Namespaces.OpcUaXsd)] public enum ServerState { [EnumMember(Value = "Running_0")] Running = 0, [EnumMember(Value = "Failed_1")] Failed = 1, [EnumMember(Value = "NoConfiguration_2")] NoConfiguration = 2, [EnumMember(Value = "Suspended_3")] Suspended = 3, [EnumMember(Value = "Shutdown_4")] Shutdown = 4, [EnumMember(Value = "Test_5")] Test = 5, [EnumMember(Value = "CommunicationFault_6")] CommunicationFault = 6, [EnumMember(Value = "Unknown_7")] Unknown = 7 }
 /// <summary>The description of the server product shown in its BuildInfo.</summary>
 public class ServerProperties
 {

@@ -68,7 +68,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.Configuration.ComTypes
         UAKeyValueDictionary CustomPropertyValueDictionary { [System.ComponentModel.Description("Specifies additional properties for the configured PubSub object.")] get; set; }
 
         [NotNull]
-        string Name { [System.ComponentModel.Description("The name of the PubSub object.")] [return: NotNull] get; [param: CanBeNull] set; }
+        string Name { [System.ComponentModel.Description("The name of the PubSub object.")] [NotNull] get; [param: CanBeNull] set; }
 
         /// <summary>
         /// Given as an object array so scripting clients get a SAFEARRAY of variants; no item is
@@ -98,13 +98,13 @@ namespace BriviNex.EasyOpc.UA.PubSub.Configuration.ComTypes
         /// Getter never returns null; the setter accepts null.
         /// </summary>
         [NotNull]
-        string DataSetFieldIdString { [System.ComponentModel.Description("The unique ID for the field in the dataset, expressed as a string.")] [return: NotNull] get; [param: CanBeNull] set; }
+        string DataSetFieldIdString { [System.ComponentModel.Description("The unique ID for the field in the dataset, expressed as a string.")] [NotNull] get; [param: CanBeNull] set; }
 
         [NotNull]
         UANodeId DataTypeId { [System.ComponentModel.Description("The node Id of the data type of this field.")] get; set; }
 
         [NotNull]
-        string Description { [System.ComponentModel.Description("Description of the field.")] [return: NotNull] get; [param: CanBeNull] set; }
+        string Description { [System.ComponentModel.Description("Description of the field.")] [NotNull] get; [param: CanBeNull] set; }
 
         /// <summary>
         /// Held as long so the full unsigned 32-bit range fits; VB6 and VBScript cannot use it and

@@ -69,7 +69,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.Configuration.ComTypes
         /// form.
         /// </summary>
         [NotNull]
-        string Name { [System.ComponentModel.Description("The name of the PubSub object.")] [return: NotNull] get; [param: CanBeNull] set; }
+        string Name { [System.ComponentModel.Description("The name of the PubSub object.")] [NotNull] get; [param: CanBeNull] set; }
 
         bool Enabled { [System.ComponentModel.Description("The enabled state of the PubSub component.")] get; set; }
 
@@ -132,7 +132,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.Configuration.ComTypes
         _UADataSetWriterMessageParameters MessageParameters { [System.ComponentModel.Description("Dataset message mapping specific dataset writer parameters.")] get; set; }
 
         [NotNull]
-        string PublishedDataSetName { [System.ComponentModel.Description("The name of the corresponding published dataset.")] [return: NotNull] get; [param: CanBeNull] set; }
+        string PublishedDataSetName { [System.ComponentModel.Description("The name of the corresponding published dataset.")] [NotNull] get; [param: CanBeNull] set; }
 
         /// <summary>
         /// Null means no transport-mapping specific parameters are set for this writer.

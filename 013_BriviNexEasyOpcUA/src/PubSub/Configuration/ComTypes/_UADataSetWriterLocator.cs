@@ -61,17 +61,17 @@ namespace BriviNex.EasyOpc.UA.PubSub.Configuration.ComTypes
         /// dataset writer within that group.
         /// </summary>
         [NotNull]
-        string DataSetWriterName { [System.ComponentModel.Description("Name of the dataset writer.")] [return: NotNull] get; [param: CanBeNull] set; }
+        string DataSetWriterName { [System.ComponentModel.Description("Name of the dataset writer.")] [NotNull] get; [param: CanBeNull] set; }
 
         [NotNull]
-        string PubSubConnectionName { [System.ComponentModel.Description("Name of the PubSub connection.")] [return: NotNull] get; [param: CanBeNull] set; }
+        string PubSubConnectionName { [System.ComponentModel.Description("Name of the PubSub connection.")] [NotNull] get; [param: CanBeNull] set; }
 
         /// <summary>
         /// Setters accept null but getters never return null, so callers can test for an empty
         /// string rather than for null.
         /// </summary>
         [NotNull]
-        string WriterGroupName { [System.ComponentModel.Description("Name of the writer group.")] [return: NotNull] get; [param: CanBeNull] set; }
+        string WriterGroupName { [System.ComponentModel.Description("Name of the writer group.")] [NotNull] get; [param: CanBeNull] set; }
 
         #endregion
     }

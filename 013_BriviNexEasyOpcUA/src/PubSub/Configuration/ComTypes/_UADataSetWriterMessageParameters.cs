@@ -64,7 +64,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.Configuration.ComTypes
                 "A symbolic name of the current parameter combination if it has a standard name. Empty otherwise."
             )]
             [ThrowsNothing]
-            [return: NotNull]
+            [NotNull]
             get;
             // Assigning a name that is not a known standard name throws ArgumentException.
             [param: CanBeNull]

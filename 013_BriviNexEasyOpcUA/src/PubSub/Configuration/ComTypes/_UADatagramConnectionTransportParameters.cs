@@ -65,7 +65,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.Configuration.ComTypes
                 "A symbolic name of the current parameter combination if it has a standard name. Empty otherwise."
             )]
             [ThrowsNothing]
-            [return: NotNull]
+            [NotNull]
             get;
             [param: CanBeNull]
             [Throws(typeof(ArgumentException))]

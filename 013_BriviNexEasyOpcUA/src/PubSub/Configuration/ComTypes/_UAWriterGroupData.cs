@@ -50,7 +50,7 @@ public interface _UAWriterGroupData
     /// Never returns null.
     /// </summary>
     [Description("Converts a dataset writer element from a configuration to a UAWriterGroupDescriptor.")]
-    [return: NotNull]
+    [NotNull]
     UAWriterGroupDescriptor ToUAWriterGroupDescriptor();
     [NotNull]
     UAKeyValueDictionary CustomPropertyValueDictionary { [Description("Specifies additional properties for the configured PubSub object.")] get; set; }

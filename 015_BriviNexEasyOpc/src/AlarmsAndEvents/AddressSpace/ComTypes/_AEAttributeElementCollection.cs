@@ -100,6 +100,10 @@ public interface _AEAttributeElementCollection
     [ElementsNotNull]
     [Description("Creates a list from a keyed collection.")]
     _ElasticVector ToList();
+
+    /// <summary>Gets the element with the specified key, if present.</summary>
+    [Description("Gets the element with the specified key, if present.")]
+    bool TryGetValue(int key, out object item);
 } // _AEAttributeElementCollection
 
 } // namespace BriviNex.EasyOpc.AlarmsAndEvents.AddressSpace.ComTypes

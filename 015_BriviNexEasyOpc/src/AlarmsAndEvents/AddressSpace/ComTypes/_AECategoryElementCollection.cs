@@ -97,6 +97,10 @@ public interface _AECategoryElementCollection
     [ElementsNotNull]
     [Description("Creates a list from a keyed collection.")]
     _ElasticVector ToList();
+
+    /// <summary>Gets the element with the specified key, if present.</summary>
+    [Description("Gets the element with the specified key, if present.")]
+    bool TryGetValue(int key, out object item);
 } // _AECategoryElementCollection
 
 } // namespace BriviNex.EasyOpc.AlarmsAndEvents.AddressSpace.ComTypes

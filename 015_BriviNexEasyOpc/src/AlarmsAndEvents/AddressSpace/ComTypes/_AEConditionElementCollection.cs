@@ -97,6 +97,10 @@ public interface _AEConditionElementCollection
     [ElementsNotNull]
     [Description("Creates a list from a keyed collection.")]
     _ElasticVector ToList();
+
+    /// <summary>Gets the element with the specified key, if present.</summary>
+    [Description("Gets the element with the specified key, if present.")]
+    bool TryGetValue(string key, out object item);
 } // _AEConditionElementCollection
 
 } // namespace BriviNex.EasyOpc.AlarmsAndEvents.AddressSpace.ComTypes

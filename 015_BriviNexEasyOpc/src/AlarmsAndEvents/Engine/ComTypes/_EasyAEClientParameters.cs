@@ -128,7 +128,7 @@ public interface
     /// </summary>
     [Description("Determines the effective COM instantiation parameters.")]
     [NotNull]
-    ComInstantiationParameters GetEffectiveComInstantiationParameters();
+    ComInstantiationParameters GetEffectiveComInstantiationParameters([NotNull] object comConfiguration);
 
     int RequestQueueSize
     {

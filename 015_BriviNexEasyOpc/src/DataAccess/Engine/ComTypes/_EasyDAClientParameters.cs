@@ -89,7 +89,7 @@ public interface _EasyDAClientParameters
 	/// </summary>
 	[Description("Determines the effective COM instantiation parameters.")]
 	[NotNull]
-	ComInstantiationParameters GetEffectiveComInstantiationParameters();
+	ComInstantiationParameters GetEffectiveComInstantiationParameters([NotNull] object comConfiguration);
 
 	/// <summary>
 	/// The interval timeout and the total timeout are separate limits in milliseconds; the total is

@@ -117,7 +117,7 @@ namespace BriviNex.EasyOpc.Implementation.NetApi.DataAccess
         public EasyClientConnectDataParameters EasyClientConnectDataParameters =>
             new EasyClientConnectDataParameters(Isolated ? IsolatedParameters : AdaptableParameters,
                 SharedParameters.MachineParameters.ComInstantiationParameters,
-                SharedParameters.ClientParameters.GetEffectiveComInstantiationParameters());
+                SharedParameters.ClientParameters.GetEffectiveComInstantiationParameters(ComManagement.Instance.Configuration));
 
         public Guid IsolatedGuid => Isolated ? _instanceGuid : Guid.Empty;
 

@@ -45,7 +45,7 @@ public class TypedMemoryCache<TKey, TItem> : ITypedMemoryCache<TKey, TItem>
         from o in InnerEntriesEnumerable.Cast<object>()
         let key = KeyValuePairUtilities.GetKey<TKey>(o)
         let value = KeyValuePairUtilities.GetValue<ICacheEntry>(o)
-        select new KeyValuePair<TKey, ITypedCacheEntry<TKey, TItem>>(key, new TypedCacheEntry<TKey, TItem>(value));
+        select new KeyValuePair<TKey, ITypedCacheEntry<TKey, TItem>>(key, new AdaptedTypedCacheEntry<TKey, TItem>(value));
 
     /// <summary>
     /// See <see cref="ITypedMemoryCache{TKey,TItem}.CreateEntry"/>.
@@ -57,7 +57,7 @@ public class TypedMemoryCache<TKey, TItem> : ITypedMemoryCache<TKey, TItem>
         // The entry is committed to the inner cache only when the returned entry is disposed, as
         // with IMemoryCache.
         ICacheEntry cacheEntry = _innerMemoryCache.CreateEntry(key);
-        return new TypedCacheEntry<TKey, TItem>(cacheEntry);
+        return new AdaptedTypedCacheEntry<TKey, TItem>(cacheEntry);
     }
 
     /// <summary>

@@ -1,5 +1,6 @@
 using BriviNex.BaseLib.Extensions.FileProviders.Internal;
 using BriviNex.BaseLib.IO.Utilities;
+using Microsoft.Extensions.FileProviders.Physical;
 
 namespace BriviNex.BaseLib.Extensions.FileProviders.Implementation
 {

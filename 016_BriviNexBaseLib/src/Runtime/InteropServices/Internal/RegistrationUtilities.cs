@@ -24,7 +24,7 @@ public static class RegistrationUtilities
         // CreateSubKey also creates the ProgID key if it is absent. The default value under CLSID
         // holds the class GUID in the braced "B" form, "{...}", and registering again overwrites
         // it.
-        var registryKey = Registry.ClassesRoot.CreateSubKey(progId + @"\CLSID");
+        var registryKey = Microsoft.Win32.Registry.ClassesRoot.CreateSubKey(progId + @"\CLSID");
         if (registryKey is not null)
         {
             registryKey.SetValue(null, clsid.ToString(@"B"), RegistryValueKind.String);
@@ -43,6 +43,6 @@ public static class RegistrationUtilities
 
         // Passing false makes removing an absent key a no-op. Only the CLSID subkey is deleted;
         // the ProgID key itself is left in place.
-        Registry.ClassesRoot.DeleteSubKey(progId + @"\CLSID", false);
+        Microsoft.Win32.Registry.ClassesRoot.DeleteSubKey(progId + @"\CLSID", false);
     }
 }

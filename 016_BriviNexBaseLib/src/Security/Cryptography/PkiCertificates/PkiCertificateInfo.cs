@@ -88,32 +88,32 @@ public class PkiCertificateInfo : Info, IPkiCertificateInfo
 		// default mode runs each factory at most once, even when several threads read the value at
 		// the same time.
 		_lazyIssuerDnsFromAlternativeName = new(() =>
-			Certificate.SafeGetNameInfo(X509NameType.DnsFromAlternativeName, issuerCertificate: true));
+			Certificate.SafeGetNameInfo(X509NameType.DnsFromAlternativeName, forIssuer: true));
 		_lazyIssuerDnsName = new(() =>
-			Certificate.SafeGetNameInfo(X509NameType.DnsName, issuerCertificate: true));
+			Certificate.SafeGetNameInfo(X509NameType.DnsName, forIssuer: true));
 		_lazyIssuerEmailName = new(() =>
-			Certificate.SafeGetNameInfo(X509NameType.EmailName, issuerCertificate: true));
+			Certificate.SafeGetNameInfo(X509NameType.EmailName, forIssuer: true));
 		_lazyIssuerSimpleName = new(() =>
-			Certificate.SafeGetNameInfo(X509NameType.SimpleName, issuerCertificate: true));
+			Certificate.SafeGetNameInfo(X509NameType.SimpleName, forIssuer: true));
 		_lazyIssuerUpnName = new(() =>
-			Certificate.SafeGetNameInfo(X509NameType.UpnName, issuerCertificate: true));
+			Certificate.SafeGetNameInfo(X509NameType.UpnName, forIssuer: true));
 		_lazyIssuerUrlName = new(() =>
-			Certificate.SafeGetNameInfo(X509NameType.UrlName, issuerCertificate: true));
+			Certificate.SafeGetNameInfo(X509NameType.UrlName, forIssuer: true));
 
 		// The subject lookups mirror the issuer ones above and differ only in the
 		// issuerCertificate flag. Keep the two groups paired when a name type is added.
 		_lazySubjectDnsFromAlternativeName = new(() =>
-			Certificate.SafeGetNameInfo(X509NameType.DnsFromAlternativeName, issuerCertificate: false));
+			Certificate.SafeGetNameInfo(X509NameType.DnsFromAlternativeName, forIssuer: false));
 		_lazySubjectDnsName = new(() =>
-			Certificate.SafeGetNameInfo(X509NameType.DnsName, issuerCertificate: false));
+			Certificate.SafeGetNameInfo(X509NameType.DnsName, forIssuer: false));
 		_lazySubjectEmailName = new(() =>
-			Certificate.SafeGetNameInfo(X509NameType.EmailName, issuerCertificate: false));
+			Certificate.SafeGetNameInfo(X509NameType.EmailName, forIssuer: false));
 		_lazySubjectSimpleName = new(() =>
-			Certificate.SafeGetNameInfo(X509NameType.SimpleName, issuerCertificate: false));
+			Certificate.SafeGetNameInfo(X509NameType.SimpleName, forIssuer: false));
 		_lazySubjectUpnName = new(() =>
-			Certificate.SafeGetNameInfo(X509NameType.UpnName, issuerCertificate: false));
+			Certificate.SafeGetNameInfo(X509NameType.UpnName, forIssuer: false));
 		_lazySubjectUrlName = new(() =>
-			Certificate.SafeGetNameInfo(X509NameType.UrlName, issuerCertificate: false));
+			Certificate.SafeGetNameInfo(X509NameType.UrlName, forIssuer: false));
 	}
 
 	/// <summary>

@@ -1,3 +1,6 @@
+using BriviNex.BaseLib.Portable;
+using BriviNex.BaseLib.Security.KeyManagement.Internal.Extensions;
+
 namespace BriviNex.BaseLib.Security.KeyManagement.Internal;
 
 /// <summary>

@@ -1,3 +1,5 @@
+using BriviNex.BaseLib.Collections.ObjectModel.Extensions;
+
 namespace BriviNex.BaseLib.Security.KeyManagement.Internal;
 
 /// <summary>

@@ -124,13 +124,13 @@ public class SenderSecurityMethods : SecurityMethods
             case 2:
                 // Reversing before BitConverter assumes a little-endian machine, so the bytes {
                 // 0x01, 0x02 } display as 258.
-                result += $@" ({BitConverter.ToUInt16(this.SecurityToken.Reverse().ToArray(), 0)})";
+                result += $@" ({BitConverter.ToUInt16(Enumerable.Reverse(this.SecurityToken).ToArray(), 0)})";
                 break;
             case 4:
-                result += $@" ({BitConverter.ToUInt32(this.SecurityToken.Reverse().ToArray(), 0)})";
+                result += $@" ({BitConverter.ToUInt32(Enumerable.Reverse(this.SecurityToken).ToArray(), 0)})";
                 break;
             case 8:
-                result += $@" ({BitConverter.ToUInt64(this.SecurityToken.Reverse().ToArray(), 0)})";
+                result += $@" ({BitConverter.ToUInt64(Enumerable.Reverse(this.SecurityToken).ToArray(), 0)})";
                 break;
         }
         return result;

@@ -151,7 +151,7 @@ public static class ArgumentLinkingUtilities
         // this list, so no path segment here names an event.
         var targetPathSegmentArray = ElementPath.MakeSegments(
             objectType, pathElements, ignoreCase,
-            MemberTypes.Field | MemberTypes.Property | MemberTypes.Method).ToArray();
+            MemberTypes.Field | MemberTypes.Property | MemberTypes.Method, null, null).ToArray();
 
         return targetPathSegmentArray;
     }

@@ -14,6 +14,7 @@ using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Interaction;
+using BriviNex.BaseLib.Interaction.Utilities;
 using BriviNex.BaseLib.Testing;
 
 #endregion

@@ -67,6 +67,45 @@ public static class ITypedCacheEntryExtension
 	}
 
 	/// <summary>
+	/// Sets an absolute expiration time, relative to now.
+	/// </summary>
+	[NotNull]
+	public static ITypedCacheEntry<TKey, TItem> SetAbsoluteExpiration<TKey, TItem>([NotNull] this ITypedCacheEntry<TKey, TItem> entry,
+		TimeSpan relative)
+	{
+		Always.RequiresNotNull(entry, nameof(entry));
+
+		entry.AbsoluteExpirationRelativeToNow = relative;
+		return entry;
+	}
+
+	/// <summary>
+	/// Sets the size of the cache entry value.
+	/// </summary>
+	[NotNull]
+	public static ITypedCacheEntry<TKey, TItem> SetSize<TKey, TItem>([NotNull] this ITypedCacheEntry<TKey, TItem> entry, long size)
+	{
+		Always.RequiresNotNull(entry, nameof(entry));
+		Always.Requires<ArgumentOutOfRangeException>(size >= 0, nameof(size));
+
+		entry.Size = size;
+		return entry;
+	}
+
+	/// <summary>
+	/// Sets how long the cache entry can be inactive (not accessed) before it is removed.
+	/// </summary>
+	[NotNull]
+	public static ITypedCacheEntry<TKey, TItem> SetSlidingExpiration<TKey, TItem>([NotNull] this ITypedCacheEntry<TKey, TItem> entry,
+		TimeSpan offset)
+	{
+		Always.RequiresNotNull(entry, nameof(entry));
+
+		entry.SlidingExpiration = offset;
+		return entry;
+	}
+
+	/// <summary>
 	/// Sets the value of the cache entry.
 	/// </summary>
 	[NotNull]

@@ -45,6 +45,13 @@ public class ValueEventArgs<T> : OperationModel.ValueEventArgs
     public ValueEventArgs([CanBeNull] T value) : base(value) { }
 
     /// <summary>
+    /// Initializes a new instance of the <see cref="ValueEventArgs{T}" /> class that is a copy of another instance.
+    /// </summary>
+    /// <param name="valueEventArgs">The instance to copy.</param>
+    public ValueEventArgs([NotNull] ValueEventArgs<T> valueEventArgs)
+        : base((ValueEventArgs)valueEventArgs.PassThroughNonNull(nameof(valueEventArgs))) { }
+
+    /// <summary>
     /// Initializes a new instance of the <see cref="ValueEventArgs{T}" /> class, copying data from an
     /// instance of the base class.
     /// </summary>

@@ -27,7 +27,7 @@ namespace System.Diagnostics.Contracts
         /// <param name="condition">Boolean condition for the contract.</param>
         /// <param name="userSuppliedString">A string provided by the developer to be used as a string description when the contract fails.</param>
         /// <param name="sourceText">A code description, usually the actual source code text for the condition</param>
-        public static void Requires(bool condition, string userSuppliedString, string sourceText)
+        public static void Requires(bool condition, string userSuppliedString = null, string sourceText = null)
         {
         }
         #endregion
@@ -39,7 +39,7 @@ namespace System.Diagnostics.Contracts
         /// <param name="condition">Boolean condition for the contract.</param>
         /// <param name="userSuppliedString">A string provided by the developer to be used as a description when the contract fails.</param>
         /// <param name="sourceText">A code description, usually the actual source code text for the condition</param>
-        public static void Invariant(bool condition, string userSuppliedString, string sourceText)
+        public static void Invariant(bool condition, string userSuppliedString = null, string sourceText = null)
         {
         }
 
@@ -52,15 +52,35 @@ namespace System.Diagnostics.Contracts
         /// <param name="condition">Boolean condition for the postcondition.</param>
         /// <param name="userSuppliedString">A string provided by the developer to be used as a description when the contract fails.</param>
         /// <param name="sourceText">A code description, usually the actual source code text for the condition</param>
-        public static void Ensures(bool condition, string userSuppliedString, string sourceText)
+        public static void Ensures(bool condition, string userSuppliedString = null, string sourceText = null)
         {
         }
 
         #endregion
         #region Assert
         /// <overloads>Specifies a contract such that the contract failure is displayed to the user in a non-fatal way.</overloads>
-        public static void Assert(bool condition, string userSuppliedString, string sourceText)
+        public static void Assert(bool condition, string userSuppliedString = null, string sourceText = null)
         {
+        }
+        #endregion
+
+        #region Assume
+        public static void Assume(bool condition, string userSuppliedString = null, string sourceText = null)
+        {
+        }
+        #endregion
+
+        #region Result
+        public static T Result<T>()
+        {
+            return default(T);
+        }
+        #endregion
+
+        #region ForAll
+        public static bool ForAll<T>(Collections.Generic.IEnumerable<T> collection, Predicate<T> predicate)
+        {
+            return true;
         }
         #endregion
 
@@ -71,7 +91,7 @@ namespace System.Diagnostics.Contracts
         /// method here it is empty, so no exception is ever thrown at runtime; the arguments are
         /// still evaluated at each call site.
         /// </summary>
-        public static void Requires<TException>(bool condition, string userSuppliedString, string sourceText)
+        public static void Requires<TException>(bool condition, string userSuppliedString = null, string sourceText = null)
             where TException : Exception
         {
         }
@@ -82,7 +102,7 @@ namespace System.Diagnostics.Contracts
         /// </summary>
         /// <typeparam name="TException">Exception that this contract guards against</typeparam>
         /// <param name="condition">Boolean condition for the postcondition</param>
-        public static void EnsuresOnThrow<TException>(bool condition, string userSuppliedString, string sourceText)
+        public static void EnsuresOnThrow<TException>(bool condition, string userSuppliedString = null, string sourceText = null)
             where TException : Exception
         {
         }

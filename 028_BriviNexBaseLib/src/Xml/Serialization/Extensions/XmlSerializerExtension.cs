@@ -14,7 +14,7 @@ namespace BriviNex.BaseLib.Xml.Serialization.Extensions
     /// Provides useful extension methods for serialization with XmlSerializer.
     /// </summary>
     [ComVisible(false)]
-    public static class XmlSerializerExtension
+    public static partial class XmlSerializerExtension
     {
         /// <summary>
         /// Deserializes the specified string.

@@ -6,6 +6,7 @@ using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Diagnostics.Contracts;
 using BriviNex.BaseLib.Testing;
+using BriviNex.EasyOpc.Implementation.Native;
 using BriviNex.EasyOpc.AlarmsAndEvents;
 using BriviNex.EasyOpc.AlarmsAndEvents.Internal;
 using BriviNex.EasyOpc.AlarmsAndEvents.Engine;
@@ -46,6 +47,12 @@ namespace BriviNex.EasyOpc.Implementations.Native.AlarmsAndEvents
 
         #region Public Static Properties
 
+        [NotNull]
+        private static EasyAEAdaptableParameters _adaptableParameters = EasyAEAdaptableParameters.Default;
+
+        [NotNull]
+        private static EasyAESharedParameters _sharedParameters = EasyAESharedParameters.Default;
+
         /// <summary>
         /// Adaptable parameters for non-isolated client objects.
         /// </summary>
@@ -62,13 +69,14 @@ namespace BriviNex.EasyOpc.Implementations.Native.AlarmsAndEvents
                 BriviNex.BaseLib.Diagnostics.Contracts.ContractUtils.EnsuresNotNullResult<
                     BriviNex.EasyOpc.AlarmsAndEvents.Engine.EasyAEAdaptableParameters>();
 
-                return null;
+                return _adaptableParameters;
             }
             set
             {
                 // A null value is refused with ArgumentNullException, as the InvalidValue
                 // attribute states.
                 BriviNex.BaseLib.Diagnostics.Contracts.ContractUtils.RequiresNotNull(value, "value");
+                _adaptableParameters = value;
             }
         }
 
@@ -87,12 +95,13 @@ namespace BriviNex.EasyOpc.Implementations.Native.AlarmsAndEvents
                 BriviNex.BaseLib.Diagnostics.Contracts.ContractUtils.EnsuresNotNullResult<
                     BriviNex.EasyOpc.AlarmsAndEvents.Engine.EasyAESharedParameters>();
 
-                return null;
+                return _sharedParameters;
             }
             set
             {
                 // Null is rejected before any assignment, matching the InvalidValue attribute.
                 BriviNex.BaseLib.Diagnostics.Contracts.ContractUtils.RequiresNotNull(value, "value");
+                _sharedParameters = value;
             }
         }
 
@@ -131,7 +140,7 @@ namespace BriviNex.EasyOpc.Implementations.Native.AlarmsAndEvents
             BriviNex.BaseLib.Diagnostics.Contracts.ContractUtils.EnsuresNotNullResult<
                 BriviNex.EasyOpc.AlarmsAndEvents.IEasyAEClient>();
 
-            return null;
+            return (IEasyAEClient)Activator.CreateInstance(RawType);
         }
 
         #endregion
@@ -176,10 +185,10 @@ namespace BriviNex.EasyOpc.Implementations.Native.AlarmsAndEvents
         /// <summary>
         /// Performs tasks associated with freeing, releasing, or resetting unmanaged resources.
         /// </summary>
-        protected override void DisposeBaseClient()
+        protected override void DisposeInnerClient()
         {
             // Disposal only cancels every event subscription on the base client.
-            BaseClient.UnsubscribeAllEvents();
+            InnerClient.UnsubscribeAllEvents();
         }
 
         #endregion
@@ -219,7 +228,7 @@ namespace BriviNex.EasyOpc.Implementations.Native.AlarmsAndEvents
                 BriviNex.BaseLib.Diagnostics.Contracts.ContractUtils.EnsuresNotNullResult<
                     BriviNex.EasyOpc.AlarmsAndEvents.IEasyAEClientSettings>();
 
-                return null;
+                return (IEasyAEClientSettings)InnerClient;
             }
         }
 

@@ -6,6 +6,7 @@ using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Diagnostics.Contracts;
 using BriviNex.BaseLib.Testing;
+using BriviNex.EasyOpc.Implementation.Native;
 using BriviNex.EasyOpc.DataAccess;
 using BriviNex.EasyOpc.DataAccess.Engine;
 using BriviNex.EasyOpc.DataAccess.Internal;
@@ -46,6 +47,12 @@ namespace BriviNex.EasyOpc.Implementations.Native.DataAccess
 
         #region Public Static Properties
 
+        [NotNull]
+        private static EasyDAAdaptableParameters _adaptableParameters = EasyDAAdaptableParameters.Default;
+
+        [NotNull]
+        private static EasyDASharedParameters _sharedParameters = EasyDASharedParameters.Default;
+
         /// <summary>
         /// Adaptable parameters for non-isolated client objects.
         /// </summary>
@@ -64,13 +71,14 @@ namespace BriviNex.EasyOpc.Implementations.Native.DataAccess
                 BriviNex.BaseLib.Diagnostics.Contracts.ContractUtils.EnsuresNotNullResult<
                     BriviNex.EasyOpc.DataAccess.Engine.EasyDAAdaptableParameters>();
 
-                return null;
+                return _adaptableParameters;
             }
             // A null value is refused with ArgumentNullException, matching the InvalidValue
             // attribute above.
             set
             {
                 BriviNex.BaseLib.Diagnostics.Contracts.ContractUtils.RequiresNotNull(value, "value");
+                _adaptableParameters = value;
             }
         }
 
@@ -90,13 +98,14 @@ namespace BriviNex.EasyOpc.Implementations.Native.DataAccess
                 BriviNex.BaseLib.Diagnostics.Contracts.ContractUtils.EnsuresNotNullResult<
                     BriviNex.EasyOpc.DataAccess.Engine.EasyDASharedParameters>();
 
-                return null;
+                return _sharedParameters;
             }
             set
             {
                 // Null is rejected here before anything is stored, as the InvalidValue attribute
                 // declares.
                 BriviNex.BaseLib.Diagnostics.Contracts.ContractUtils.RequiresNotNull(value, "value");
+                _sharedParameters = value;
             }
         }
 
@@ -113,7 +122,7 @@ namespace BriviNex.EasyOpc.Implementations.Native.DataAccess
             {
                 BriviNex.BaseLib.Diagnostics.Contracts.ContractUtils.EnsuresNotNullResult<Type>();
 
-                return null;
+                return Assemblies.GetRawType(RawTypeName);
             }
         }
 
@@ -142,7 +151,7 @@ namespace BriviNex.EasyOpc.Implementations.Native.DataAccess
             BriviNex.BaseLib.Diagnostics.Contracts.ContractUtils.EnsuresNotNullResult<
                 BriviNex.EasyOpc.DataAccess.IEasyDAClient>();
 
-            return null;
+            return (IEasyDAClient)Activator.CreateInstance(RawType);
         }
 
         #endregion
@@ -189,11 +198,11 @@ namespace BriviNex.EasyOpc.Implementations.Native.DataAccess
         /// <summary>
         /// Performs tasks associated with freeing, releasing, or resetting unmanaged resources.
         /// </summary>
-        protected override void DisposeBaseClient()
+        protected override void DisposeInnerClient()
         {
             // Disposal only unsubscribes every item on the base client; no other cleanup is done
             // here.
-            BaseClient.UnsubscribeAllItems();
+            InnerClient.UnsubscribeAllItems();
         }
 
         #endregion
@@ -234,7 +243,7 @@ namespace BriviNex.EasyOpc.Implementations.Native.DataAccess
                 BriviNex.BaseLib.Diagnostics.Contracts.ContractUtils.EnsuresNotNullResult<
                     BriviNex.EasyOpc.DataAccess.IEasyDAClientSettings>();
 
-                return null;
+                return (IEasyDAClientSettings)InnerClient;
             }
         }
 

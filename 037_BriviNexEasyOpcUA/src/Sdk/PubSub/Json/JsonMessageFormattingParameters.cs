@@ -11,6 +11,7 @@ using BriviNex.BaseLib.ComponentModel;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Runtime.Serialization.Extensions;
 using BriviNex.BaseLib.Testing;
+using BriviNex.EasyOpc.UA.PubSub.Json;
 
 // ReSharper disable InvalidValue
 #pragma warning disable SA1204 // Static elements after instance elements

@@ -345,7 +345,7 @@ internal sealed class NetSdkEasyUAClient : FinalizableDisposableObject,
         return DisposeGuardNotNull(() => InternalIsKnownMonitoredItemSubscriptionHandle(handle));
     }
 
-    [return: CanBeNull]
+    [CanBeNull]
     public object GetService([NotNull] Type serviceType)
     {
         return InternalGetService(serviceType);

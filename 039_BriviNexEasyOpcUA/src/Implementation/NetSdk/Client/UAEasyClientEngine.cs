@@ -20,6 +20,7 @@ using BriviNex.EasyOpc.UA.Engine;
 using BriviNex.EasyOpc.UA.OperationModel;
 using BriviNex.EasyOpc.UA.Toolkit.Client;
 using BriviNex.EasyOpc.UA.Toolkit.ClientServer;
+using System.Threading;
 
 namespace BriviNex.EasyOpc.UA.Implementation.NetSdk.Client;
 

@@ -1,3 +1,7 @@
+using BriviNex.BaseLib.Console.Interaction.Internal;
+using BriviNex.BaseLib.Security.Cryptography.PkiCertificates;
+using BriviNex.EasyOpc.UA.Interaction;
+using BriviNex.BaseLib.Security.Cryptography.Utilities;
 namespace BriviNex.EasyOpc.UA.Plugins.ConsoleInteraction.Implementation;
 
 internal class ConsoleEasyUAClientServerInteraction : ConsoleInteractionBase, IEasyUAClientServerInteraction

@@ -1,3 +1,11 @@
+using BriviNex.BaseLib.Console;
+using BriviNex.BaseLib.Console.Interaction.Internal;
+using BriviNex.BaseLib.Plugins.ConsoleInteraction;
+using BriviNex.BaseLib.Testing;
+using BriviNex.EasyOpc.UA.Interaction;
+using BriviNex.EasyOpc.UA.Plugins.ConsoleInteraction.Implementation;
+using System.ComponentModel;
+using System.Runtime.InteropServices;
 namespace BriviNex.EasyOpc.UA.Plugins.ConsoleInteraction.Internal;
 
 [DebuggerDisplay(DebuggerDisplayStrings.Default), DebuggerTypeProxy(typeof(DebugView))]

@@ -1,3 +1,6 @@
+using BriviNex.BaseLib.Arrangement;
+using BriviNex.BaseLib.Extensibility.Internal;
+using BriviNex.BaseLib.Testing;
 namespace BriviNex.EasyOpc.UA.Plugins.Optimizer.Implementation;
 
 [DebuggerDisplay(DebuggerDisplayStrings.Default), DebuggerTypeProxy(typeof(DebugView))]

@@ -1,3 +1,13 @@
+using BriviNex.BaseLib.Algorithms.Internal;
+using BriviNex.BaseLib.Aliasing;
+using BriviNex.BaseLib.Aliasing.Internal;
+using BriviNex.BaseLib.Extensibility.Internal;
+using BriviNex.BaseLib.Licensing;
+using BriviNex.BaseLib.Testing;
+using BriviNex.EasyOpc.UA.DataTypeModel;
+using BriviNex.EasyOpc.UA.DataTypeModel.Implementation;
+using BriviNex.EasyOpc.UA.Internal;
+using BriviNex.EasyOpc.UA.Operations;
 namespace BriviNex.EasyOpc.UA.Plugins.ServerDtmp.Implementation;
 
 [DebuggerDisplay(DebuggerDisplayStrings.Default), DebuggerTypeProxy(typeof(DebugView))]

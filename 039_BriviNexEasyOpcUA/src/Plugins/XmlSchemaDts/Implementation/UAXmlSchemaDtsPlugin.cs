@@ -1,3 +1,9 @@
+using BriviNex.BaseLib.Algorithms.Internal;
+using BriviNex.BaseLib.Extensibility.Internal;
+using BriviNex.BaseLib.Testing;
+using BriviNex.EasyOpc.UA.ComplexData.Implementation;
+using BriviNex.EasyOpc.UA.DataTypeModel;
+using BriviNex.EasyOpc.UA.DataTypeModel.Implementation;
 namespace BriviNex.EasyOpc.UA.Plugins.XmlSchemaDts.Implementation;
 
 [DebuggerDisplay(DebuggerDisplayStrings.Default), DebuggerTypeProxy(typeof(DebugView))]

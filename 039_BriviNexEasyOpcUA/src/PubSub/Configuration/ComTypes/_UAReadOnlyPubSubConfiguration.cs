@@ -7,7 +7,7 @@ using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Collections.Specialized;
 #if DESIGN
-using BriviNex.BaseLib.Design.ComponentModel;
+//@@BADUSING using BriviNex.BaseLib.Design.ComponentModel;
 #endif
 using BriviNex.EasyOpc.UA.AddressSpace;
 using BriviNex.EasyOpc.UA.OperationModel;

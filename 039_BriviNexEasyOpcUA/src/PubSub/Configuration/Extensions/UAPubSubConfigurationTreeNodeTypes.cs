@@ -6,7 +6,7 @@ using System.ComponentModel.Design;
 using System.Runtime.InteropServices;
 
 #if DESIGN
-using BriviNex.BaseLib.Design.ComponentModel;
+//@@BADUSING using BriviNex.BaseLib.Design.ComponentModel;
 #endif
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.ComponentModel.Internal;

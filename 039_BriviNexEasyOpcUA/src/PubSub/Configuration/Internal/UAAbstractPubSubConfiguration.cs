@@ -481,7 +481,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.Configuration.Internal
         /// The annotation promises COM callers a non-null collection, which relies on the abstract
         /// method never returning null.
         /// </summary>
-        [return: JetBrains.Annotations.NotNull]
+        [JetBrains.Annotations.NotNull]
         StringCollection ComTypes._UAReadOnlyPubSubConfiguration.ListDataSetWriterNames([NotNull] string pubSubConnectionName,
             string writerGroupName)
         {

@@ -28,6 +28,7 @@ using BriviNex.EasyOpc.UA.OperationModel;
 using BriviNex.EasyOpc.UA.PubSub.Configuration.ComTypes;
 using BriviNex.EasyOpc.UA.PubSub.Configuration.Extensions;
 using BriviNex.EasyOpc.UA.PubSub.Configuration.Utilities;
+using System.IO;
 
 namespace BriviNex.EasyOpc.UA.PubSub.Configuration.Internal;
 

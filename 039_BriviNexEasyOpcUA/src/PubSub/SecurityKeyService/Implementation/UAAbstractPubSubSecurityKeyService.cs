@@ -17,6 +17,7 @@ using BriviNex.BaseLib.Security.KeyManagement.Configuration;
 using BriviNex.EasyOpc.UA.OperationModel;
 using BriviNex.EasyOpc.UA.PubSub.SecurityKeyService.ComTypes;
 using BriviNex.EasyOpc.UA.PubSub.SecurityKeyService.Extensions;
+using System.ComponentModel;
 
 namespace BriviNex.EasyOpc.UA.PubSub.SecurityKeyService.Implementation
 {

@@ -7,6 +7,7 @@ using BriviNex.BaseLib.Diagnostics.Managed;
 using BriviNex.BaseLib.OperationModel;
 using BriviNex.BaseLib.Security.KeyManagement;
 using BriviNex.EasyOpc.UA.OperationModel;
+using BriviNex.BaseLib.Annotations;
 
 namespace BriviNex.EasyOpc.UA.PubSub.SecurityKeyService.Implementation
 {

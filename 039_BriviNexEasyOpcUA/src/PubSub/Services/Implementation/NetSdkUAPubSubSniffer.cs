@@ -1,6 +1,7 @@
 using System.Diagnostics;
 using BriviNex.EasyOpc.UA.Implementation.NetSdk.PubSub;
 using BriviNex.EasyOpc.UA.PubSub.Services.OperationModel;
+using System.Runtime.InteropServices;
 
 namespace BriviNex.EasyOpc.UA.PubSub.Services.Implementation;
 

@@ -1,5 +1,6 @@
 using System.Runtime.Serialization;
 using BriviNex.BaseLib.Collections.Generic.Utilities;
+using BriviNex.BaseLib.Annotations;
 
 namespace BriviNex.EasyOpc.UA.PubSub.Services.OperationModel;
 

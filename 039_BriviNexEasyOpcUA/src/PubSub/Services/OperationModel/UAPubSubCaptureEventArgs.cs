@@ -7,6 +7,10 @@ using BriviNex.BaseLib.Text.Extensions;
 using BriviNex.BaseLib.Utilities.Internal;
 using BriviNex.EasyOpc.UA.Implementation.NetSdk.PubSub;
 using BriviNex.EasyOpc.UA.PubSub.OperationModel;
+using BriviNex.BaseLib.Testing;
+using System.ComponentModel;
+using System.Runtime.InteropServices;
+using BriviNex.BaseLib.Annotations;
 
 namespace BriviNex.EasyOpc.UA.PubSub.Services.OperationModel
 {

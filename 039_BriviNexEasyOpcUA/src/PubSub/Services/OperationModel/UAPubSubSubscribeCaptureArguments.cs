@@ -4,6 +4,10 @@ using System.Diagnostics;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
 using BriviNex.EasyOpc.UA.PubSub.OperationModel;
+using BriviNex.BaseLib.Testing;
+using System.ComponentModel;
+using System.Runtime.InteropServices;
+using BriviNex.BaseLib.Annotations;
 
 namespace BriviNex.EasyOpc.UA.PubSub.Services.OperationModel
 {

@@ -1,7 +1,7 @@
 using System.Collections.Immutable;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Diagnostics;
-using BriviNex.BaseLib.Metatypes;
+using BriviNex.BaseLib.Internal;
 using BriviNex.BaseLib.Reactive;
 using BriviNex.BaseLib.Utilities.Internal;
 

@@ -4,7 +4,7 @@ using BriviNex.BaseLib;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.OperationModel.Generic;
 using Opc.Ua;
-using BriviNex.TelraFen.PubSub;
+//@@BADUSING using BriviNex.TelraFen.PubSub;
 
 namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Json
 {

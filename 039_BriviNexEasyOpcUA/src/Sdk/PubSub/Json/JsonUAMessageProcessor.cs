@@ -6,7 +6,7 @@ using BriviNex.BaseLib.Diagnostics.Managed;
 using BriviNex.BaseLib.Internal;
 using BriviNex.BaseLib.OperationModel.Generic;
 using BriviNex.BaseLib.Testing;
-using BriviNex.TelraFen.PubSub;
+//@@BADUSING using BriviNex.TelraFen.PubSub;
 
 namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Json
 {

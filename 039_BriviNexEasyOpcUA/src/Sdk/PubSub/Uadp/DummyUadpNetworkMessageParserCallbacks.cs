@@ -7,6 +7,7 @@ using BriviNex.BaseLib.OperationModel.Generic;
 using BriviNex.BaseLib.Security.KeyManagement.Internal;
 using BriviNex.EasyOpc.UA.Engine;
 using Opc.Ua;
+using BriviNex.BaseLib.Security.KeyManagement.Implementation;
 
 namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp;
 

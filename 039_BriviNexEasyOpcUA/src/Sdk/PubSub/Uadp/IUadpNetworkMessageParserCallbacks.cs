@@ -3,6 +3,7 @@ using Opc.Ua;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.OperationModel.Generic;
 using BriviNex.BaseLib.Security.KeyManagement.Internal;
+using BriviNex.BaseLib.Security.KeyManagement.Implementation;
 
 namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp;
 

@@ -7,6 +7,7 @@ using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Internal;
 using BriviNex.BaseLib.OperationModel;
 using BriviNex.EasyOpc.UA.Toolkit.PubSub;
+using BriviNex.EasyOpc.UA.Sdk.PubSub.Internal;
 
 namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp;
 

@@ -1,4 +1,5 @@
 using System;
+using BriviNex.EasyOpc.UA.Sdk.PubSub.Internal;
 
 namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp;
 

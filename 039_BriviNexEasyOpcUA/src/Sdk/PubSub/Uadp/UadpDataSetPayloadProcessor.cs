@@ -4,7 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using BriviNex.BaseLib.Diagnostics.Managed;
 using BriviNex.BaseLib.Internal;
-using BriviNex.BaseLib.Metatypes;
+using BriviNex.EasyOpc.UA.Sdk.PubSub.Internal;
 using BriviNex.BaseLib.OperationModel.Generic;
 using BriviNex.BaseLib.Reactive;
 using BriviNex.BaseLib.Utilities.Internal;

@@ -2,6 +2,7 @@ using System;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Internal;
 using System.IO;
+using BriviNex.EasyOpc.UA.Sdk.PubSub.Internal;
 
 namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp;
 

@@ -2,6 +2,8 @@ using BriviNex.BaseLib.OperationModel;
 using BriviNex.BaseLib.OperationModel.Generic;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Internal;
+using BriviNex.EasyOpc.UA.Sdk.PubSub.Internal;
+using System.IO;
 
 // ReSharper disable once CheckNamespace
 namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp;

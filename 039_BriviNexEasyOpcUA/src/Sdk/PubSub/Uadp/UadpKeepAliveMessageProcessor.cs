@@ -1,6 +1,7 @@
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Internal;
+using System.IO;
 
 // ReSharper disable once CheckNamespace
 namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp;

@@ -16,6 +16,7 @@ using BriviNex.EasyOpc.UA.Sdk.Utilities;
 using BriviNex.EasyOpc.UA.Toolkit.PubSub;
 using JetBrains.Annotations;
 using Opc.Ua;
+using BriviNex.BaseLib.Security.KeyManagement.Implementation;
 
 // ReSharper disable once CheckNamespace
 namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp

@@ -26,6 +26,7 @@ using BriviNex.BaseLib.Testing;
 using BriviNex.EasyOpc.UA.Engine;
 using BriviNex.EasyOpc.UA.Sdk.Extensions;
 using BriviNex.EasyOpc.UA.Sdk.Utilities;
+using BriviNex.EasyOpc.UA.Sdk.PubSub.Internal;
 
 namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
 {

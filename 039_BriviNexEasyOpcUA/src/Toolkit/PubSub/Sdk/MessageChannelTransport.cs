@@ -17,11 +17,11 @@ using BriviNex.BaseLib.Security.Internal;
 using BriviNex.BaseLib.Timing;
 using BriviNex.EasyOpc.UA.Engine;
 using BriviNex.EasyOpc.UA.Sdk;
-using BriviNex.EasyOpc.UA.Sdk.Communication;
+//@@BADUSING using BriviNex.EasyOpc.UA.Sdk.Communication;
 using BriviNex.EasyOpc.UA.Sdk.PubSub.Configuration;
 using BriviNex.EasyOpc.UA.Sdk.Utilities;
 using Opc.Ua;
-using BriviNex.EasyOpc.UA.Toolkit.PubSub.Sdk.Builtin;
+//@@BADUSING using BriviNex.EasyOpc.UA.Toolkit.PubSub.Sdk.Builtin;
 using ValueEventHandler = BriviNex.BaseLib.OperationModel.ValueEventHandler;
 
 // ReSharper disable ArrangeAccessorOwnerBody

@@ -13,6 +13,7 @@ using BriviNex.BaseLib.Timing;
 using BriviNex.EasyOpc.UA.Sdk;
 using BriviNex.EasyOpc.UA.Sdk.PubSub;
 using BriviNex.EasyOpc.UA.Toolkit.PubSub.Sdk.Extensions;
+using BriviNex.EasyOpc.UA.Sdk.PubSub.Internal;
 
 namespace BriviNex.EasyOpc.UA.Toolkit.PubSub.Sdk;
 

@@ -29,6 +29,7 @@ using BriviNex.EasyOpc.UA.Sdk.PubSub;
 using BriviNex.EasyOpc.UA.Sdk.PubSub.Utilities;
 using BriviNex.EasyOpc.UA.Sdk.Utilities;
 using BriviNex.EasyOpc.UA.Toolkit.PubSub.Sdk.Json;
+using BriviNex.BaseLib.Communication;
 
 namespace BriviNex.EasyOpc.UA.Toolkit.PubSub.Sdk;
 

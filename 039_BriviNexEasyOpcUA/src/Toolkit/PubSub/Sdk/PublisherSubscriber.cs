@@ -19,7 +19,7 @@ using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Diagnostics.Managed.Extensions;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Instrumentation.Internal;
-using BriviNex.BaseLib.Metatypes;
+using BriviNex.BaseLib.Internal;
 using BriviNex.BaseLib.OperationModel;
 using BriviNex.BaseLib.OperationModel.Generic;
 using BriviNex.BaseLib.Portable;

@@ -12,6 +12,7 @@ using BriviNex.BaseLib.Timing;
 using BriviNex.EasyOpc.UA.Sdk.PubSub;
 using BriviNex.EasyOpc.UA.Sdk.PubSub.DataTypes;
 using Opc.Ua;
+using BriviNex.EasyOpc.UA.Sdk.PubSub.Internal;
 
 #pragma warning disable SA1402 // FileMayOnlyContainASingleClass
 

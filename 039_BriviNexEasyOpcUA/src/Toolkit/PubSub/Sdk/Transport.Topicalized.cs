@@ -12,6 +12,7 @@ using BriviNex.BaseLib.OperationModel;
 using BriviNex.BaseLib.OperationModel.Generic;
 using BriviNex.BaseLib.Portable;
 using BriviNex.BaseLib.Timing;
+using BriviNex.BaseLib.Communication;
 // ReSharper disable FileNamespaceMismatch
 // ReSharper disable RedundantNameQualifier
 #nullable enable

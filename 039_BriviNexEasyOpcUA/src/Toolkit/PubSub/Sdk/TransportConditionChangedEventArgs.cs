@@ -192,7 +192,7 @@ public class TransportConditionChangedEventArgs : ConnectedConditionChangedEvent
             && ReferenceEquals(Transport, other.Transport);
     }
 
-    [return: NotNull]
+    [NotNull]
     private TransportConditionChangedEventArgs DeepClone()
     {
         return new TransportConditionChangedEventArgs(this);

@@ -1,5 +1,6 @@
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Communication.Internal;
+using BriviNex.BaseLib.Communication;
 
 namespace BriviNex.EasyOpc.UA.Toolkit.PubSub.Sdk;
 

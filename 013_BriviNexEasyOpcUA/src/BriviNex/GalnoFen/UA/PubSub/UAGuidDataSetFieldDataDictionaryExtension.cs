@@ -7,7 +7,7 @@ using JetBrains.Annotations;
 
 using BriviNex.BaseLib.Diagnostics;
 
-namespace BriviNex.GalnoFen.UA.PubSub;
+namespace BriviNex.EasyOpc.UA.PubSub;
 
 /// <summary>
 /// Provides extension methods for <see cref="UAGuidDataSetFieldDataDictionary"/>.

@@ -3,6 +3,7 @@ using JetBrains.Annotations;
 using BriviNex.BaseLib.Collections.Specialized;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Security.Cryptography.PkiCertificates;
+using BriviNex.BaseLib.Security.Cryptography.Utilities;
 using BriviNex.BaseLib.Security.Cryptography.X509Certificates;
 
 namespace BriviNex.BaseLib.Security.Cryptography.PkiCertificates.Extensions;
@@ -70,5 +71,50 @@ public static class IPkiCertificateExtension2
         if (subjectAltNameExtension is null)
             return null;
         return new StringCollection(subjectAltNameExtension.UniformResourceIdentifierList);
+    }
+
+    /// <summary>
+    /// Safely gets the list of Domain Name Server (DNS) entries included in the Subject Alternative Name extension
+    /// (see <see cref="GetDnsNames"/>).
+    /// </summary>
+    /// <param name="pkiCertificate">The <see cref="IPkiCertificate"/> instance to query.</param>
+    /// <returns>The entries, or <b>null</b> if there is no such extension or it could not be read.</returns>
+    [CanBeNull]
+    [ItemNotNull]
+    public static StringCollection? SafeGetDnsNames([NotNull] this IPkiCertificate pkiCertificate)
+    {
+        Always.RequiresNotNull(pkiCertificate, nameof(pkiCertificate));
+
+        return CryptographyUtilities.SafeCryptographicFunction(() => GetDnsNames(pkiCertificate));
+    }
+
+    /// <summary>
+    /// Safely gets the list of I.P. Address entries included in the Subject Alternative Name extension
+    /// (see <see cref="GetIPAddresses"/>).
+    /// </summary>
+    /// <param name="pkiCertificate">The <see cref="IPkiCertificate"/> instance to query.</param>
+    /// <returns>The entries, or <b>null</b> if there is no such extension or it could not be read.</returns>
+    [CanBeNull]
+    [ItemNotNull]
+    public static StringCollection? SafeGetIPAddresses([NotNull] this IPkiCertificate pkiCertificate)
+    {
+        Always.RequiresNotNull(pkiCertificate, nameof(pkiCertificate));
+
+        return CryptographyUtilities.SafeCryptographicFunction(() => GetIPAddresses(pkiCertificate));
+    }
+
+    /// <summary>
+    /// Safely gets the list of Uniform Resource Identifier (URI) entries included in the Subject Alternative Name
+    /// extension (see <see cref="GetUniformResourceIdentifiers"/>).
+    /// </summary>
+    /// <param name="pkiCertificate">The <see cref="IPkiCertificate"/> instance to query.</param>
+    /// <returns>The entries, or <b>null</b> if there is no such extension or it could not be read.</returns>
+    [CanBeNull]
+    [ItemNotNull]
+    public static StringCollection? SafeGetUniformResourceIdentifiers([NotNull] this IPkiCertificate pkiCertificate)
+    {
+        Always.RequiresNotNull(pkiCertificate, nameof(pkiCertificate));
+
+        return CryptographyUtilities.SafeCryptographicFunction(() => GetUniformResourceIdentifiers(pkiCertificate));
     }
 }

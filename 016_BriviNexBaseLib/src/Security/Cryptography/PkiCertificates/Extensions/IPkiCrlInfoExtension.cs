@@ -41,7 +41,9 @@ public static class IPkiCrlInfoExtension
         var chain = new X509Chain();
         // With downloads off, missing intermediates are not fetched, so the chain may stop early
         // and revocations of absent CA certificates go unseen.
+#if NET5_0_OR_GREATER // .NET Framework has no such policy setting
         chain.ChainPolicy.DisableCertificateDownloads = true; // Important for performance!
+#endif
         // Revocation is checked against this CRL below, so the platform's own online check is
         // turned off.
         chain.ChainPolicy.RevocationMode = X509RevocationMode.NoCheck;

@@ -55,6 +55,20 @@ namespace BriviNex.BaseLib.Collections.Generic.Internal.Extensions
         }
 
         /// <summary>
+        /// Determines whether no value in the dictionary is <b>null</b>.
+        /// </summary>
+        /// <typeparam name="TKey">Type of dictionary keys.</typeparam>
+        /// <typeparam name="TValue">Type of dictionary values.</typeparam>
+        /// <param name="dictionary">Dictionary to work with.</param>
+        [MustUseReturnValue, Pure]
+        public static bool AllValuesNotNull<TKey, TValue>([NotNull] this IDictionary<TKey, TValue> dictionary)
+        {
+            Always.RequiresNotNull(dictionary, nameof(dictionary));
+
+            return dictionary.Values.All(value => value != null);
+        }
+
+        /// <summary>
         /// Wraps <see cref="IDictionary{TKey,TValue}.ContainsKey"/> with checks for <b>null</b> pre-conditions.
         /// </summary>
         /// <typeparam name="TKey">Type of dictionary keys.</typeparam>

@@ -29,6 +29,19 @@ namespace BriviNex.BaseLib.Collections.Generic.Internal.Extensions
     public static class IEnumerableExtension
     {
         /// <summary>
+        /// Determines whether no element of the sequence is <b>null</b>.
+        /// </summary>
+        /// <param name="source">The source sequence.</param>
+        /// <returns><b>true</b> if the sequence contains no <b>null</b> element, <b>false</b> otherwise.</returns>
+        [MustUseReturnValue, Pure]
+        public static bool AllNotNull<T>([NotNull] this IEnumerable<T> source)
+        {
+            Always.RequiresNotNull(source, "source");
+
+            return source.All(element => element != null);
+        }
+
+        /// <summary>
         /// Adds boolean value to each element, indicating whether the element is the last element of <see cref="IEnumerable{T}"/> sequence.
         /// </summary>
         ///
@@ -324,11 +337,28 @@ namespace BriviNex.BaseLib.Collections.Generic.Internal.Extensions
             // untouched source as the single chunk, without copying it.
             if (chunkSize != 0)
             {
-                result = source.Chunk(chunkSize);
+                result = Chunk(source, chunkSize);
                 return result;
             }
             result = new One<IEnumerable<T>>(source);
             return result;
+
+            // Enumerable.Chunk is not in net48: yields arrays of at most size elements.
+            static IEnumerable<T[]> Chunk(IEnumerable<T> sequence, int size)
+            {
+                var chunk = new List<T>(size);
+                foreach (T element in sequence)
+                {
+                    chunk.Add(element);
+                    if (chunk.Count == size)
+                    {
+                        yield return chunk.ToArray();
+                        chunk.Clear();
+                    }
+                }
+                if (chunk.Count != 0)
+                    yield return chunk.ToArray();
+            }
         }
 
         /// <summary>

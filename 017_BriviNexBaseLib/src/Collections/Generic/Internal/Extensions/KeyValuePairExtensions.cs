@@ -17,6 +17,15 @@ public static class KeyValuePairExtensions
 #region Public Methods at KeyValuePairT<tKey,tValue>
 
     /// <summary>
+    /// Deconstructs a key-value pair into its key and value.
+    /// </summary>
+    public static void Deconstruct<TKey, TValue>(this KeyValuePair<TKey, TValue> pair, out TKey key, out TValue value)
+    {
+        key = pair.Key;
+        value = pair.Value;
+    }
+
+    /// <summary>
     /// Returns a key-value pair with "inverted direction".
     /// <para/>DEVIATION: new method.
     /// </summary>

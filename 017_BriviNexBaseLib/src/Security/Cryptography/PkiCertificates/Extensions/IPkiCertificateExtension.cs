@@ -88,8 +88,8 @@ public static class IPkiCertificateExtension
 
         // Collects OIDs from every enhanced key usage extension in order, skipping null entries;
         // duplicates across extensions are kept.
-        FunctionalList<Oid> items = x509EnhancedKeyUsageExtensions.Aggregate(new FunctionalList<Oid>(),
-            (current, extension) => current.InsertRange(extension.EnhancedKeyUsages.Cast<Oid>().Where(oid => oid != null)));
+        IEnumerable<Oid> items = x509EnhancedKeyUsageExtensions.SelectMany(
+            extension => extension.EnhancedKeyUsages.Cast<Oid>().Where(oid => oid != null));
 
         // With no such extension the result is an empty collection, never null.
         return OidCollectionUtilities.Create(items);
@@ -254,6 +254,41 @@ public static class IPkiCertificateExtension
         Always.RequiresNotNull(pkiCertificate);
 
         return CryptographyUtilities.SafeCryptographicFunction(() => pkiCertificate.Extensions);
+    }
+
+    /// <summary>
+    ///     Safely gets a well-formatted string containing the overview information about this PKI certificate
+    ///     (see <see cref="GetOverviewString"/>).
+    /// </summary>
+    /// <param name="pkiCertificate">
+    ///     The PKI certificate. Must not be null.
+    /// </param>
+    /// <returns>
+    ///     The information string; an empty string if the certificate information could not be read.
+    /// </returns>
+    [NotNull]
+    public static string SafeGetOverviewString([NotNull] this IPkiCertificate pkiCertificate)
+    {
+        Always.RequiresNotNull(pkiCertificate);
+
+        return CryptographyUtilities.SafeCryptographicFunction(() => GetOverviewString(pkiCertificate), "");
+    }
+
+    /// <summary>
+    ///     Safely returns a string describing the public key type (see <see cref="GetPublicKeyTypeString"/>).
+    /// </summary>
+    /// <param name="pkiCertificate">
+    ///     The PKI certificate. Must not be null.
+    /// </param>
+    /// <returns>
+    ///     Public key type description; an empty string if the key information could not be obtained.
+    /// </returns>
+    [NotNull]
+    public static string SafeGetPublicKeyTypeString([NotNull] this IPkiCertificate pkiCertificate)
+    {
+        Always.RequiresNotNull(pkiCertificate);
+
+        return CryptographyUtilities.SafeCryptographicFunction(() => GetPublicKeyTypeString(pkiCertificate), "");
     }
 
     /// <summary>

@@ -8,7 +8,7 @@ using BriviNex.BaseLib.Diagnostics;
 using BriviNex.EasyOpc.UA.PubSub.Services;
 using BriviNex.EasyOpc.UA.Sdk.PubSub;
 using BriviNex.EasyOpc.UA.Sdk.PubSub.Json;
-using BriviNex.EasyOpc.UA.Sdk.PubSub.PubSubConnection;
+using BriviNex.BaseLib.Annotations;
 
 using Opc.Ua;
 

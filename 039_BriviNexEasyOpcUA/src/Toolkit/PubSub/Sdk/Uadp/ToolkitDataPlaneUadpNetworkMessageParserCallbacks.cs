@@ -10,6 +10,7 @@ using BriviNex.EasyOpc.UA.PubSub;
 using BriviNex.EasyOpc.UA.Sdk;
 using BriviNex.EasyOpc.UA.Sdk.Extensions;
 using BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp;
+using BriviNex.BaseLib.Security.KeyManagement.Implementation;
 
 namespace BriviNex.EasyOpc.UA.Toolkit.PubSub.Sdk.Uadp;
 

@@ -1,6 +1,7 @@
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Security.KeyManagement.Internal;
 using BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp;
+using BriviNex.BaseLib.Security.KeyManagement.Implementation;
 
 namespace BriviNex.EasyOpc.UA.Toolkit.PubSub.Sdk.Uadp;
 

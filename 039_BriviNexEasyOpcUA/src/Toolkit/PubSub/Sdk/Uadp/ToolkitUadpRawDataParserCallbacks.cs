@@ -9,6 +9,7 @@ using BriviNex.BaseLib.OperationModel.Generic;
 using BriviNex.BaseLib.Portable;
 using BriviNex.EasyOpc.UA.Sdk.Extensions;
 using BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp;
+using BriviNex.BaseLib.Collections.Generic;
 namespace BriviNex.EasyOpc.UA.Toolkit.PubSub.Sdk.Uadp
 {
     /// <summary>

@@ -11,7 +11,7 @@ using BriviNex.BaseLib.ComponentModel.DataAnnotations;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Runtime.Serialization.Extensions;
 
-namespace BriviNex.GalnoFen.UA.PubSub.Internal;
+namespace BriviNex.EasyOpc.UA.PubSub.Internal;
 
 /// <summary>
 /// Represents a node in a OPC-UA capture header statistics forest.

@@ -1,0 +1,24 @@
+// The global usings that the BriviNex.AlleRo sources assume.
+
+global using System;
+global using System.Collections.Generic;
+global using System.Diagnostics;
+global using System.Diagnostics.CodeAnalysis;
+global using System.Linq;
+global using System.Runtime.Serialization;
+global using System.Xml;
+global using JetBrains.Annotations;
+global using BriviNex.BaseLib.Contracts;
+global using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
+global using BriviNex.BaseLib.Extensions.Internal;
+global using BriviNex.BaseLib.Xml.Extensions;
+global using BriviNex.BaseLib.Diagnostics;
+
+namespace System.Diagnostics.Contracts
+{
+	/// <summary>Tells code analysis that the marked parameter is validated as not null by the method.</summary>
+	[AttributeUsage(AttributeTargets.Parameter)]
+	internal sealed class ValidatedNotNullAttribute : Attribute
+	{
+	}
+}

@@ -1,0 +1,26 @@
+using System;
+using System.Collections;
+using System.Runtime.InteropServices;
+using JetBrains.Annotations;
+using BriviNex.EasyOpc.AlarmsAndEvents;
+using BriviNex.EasyOpc.AlarmsAndEvents.AddressSpace;
+using BriviNex.BaseLib.Collections.ComTypes;
+
+namespace BriviNex.EasyOpc.AlarmsAndEvents.AddressSpace.ComTypes
+{
+    /// <summary>
+    /// COM interface of <c>AESubconditionElementCollection</c>: the members that the class implements explicitly for COM clients.
+    /// </summary>
+    [ComVisible(true)]
+    [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
+    public interface _AESubconditionElementCollection
+    {
+        AESubconditionElement this[string key] { get; }
+        IEnumerator GetEnumerator();
+        void Add(object item);
+        bool Contains(string key);
+        bool Remove(string key);
+        _ElasticVector ToList();
+        new Type GetType();
+    }
+}

@@ -1,0 +1,84 @@
+using System;
+using System.Collections.Concurrent;
+using System.ComponentModel.Design;
+using System.Linq;
+using System.Reactive;
+using System.Text;
+using System.Threading;
+using BriviNex.BaseLib.Communication.Mqtt;
+using BriviNex.BaseLib.Timing;
+using BriviNex.Mqtt;
+using MQTTnet;
+using MQTTnet.Server;
+using Xunit;
+
+namespace BriviNex.Mqtt.Tests
+{
+    public class MqttClientMessageChannelTests
+    {
+        private static MqttServer StartBroker(int port)
+        {
+            var server = new MqttFactory().CreateMqttServer(
+                new MqttServerOptionsBuilder().WithDefaultEndpoint().WithDefaultEndpointPort(port).Build());
+            server.StartAsync().Wait();
+            return server;
+        }
+
+        private static MqttClientMessageChannel CreateChannel(string urlString)
+        {
+            var descriptor = new MqttMessageChannelDescriptor(true, true, "", urlString, "mqtt019", true);
+            return new MqttClientMessageChannel(descriptor, SystemTiming.Instance, DefaultSystemClock.Instance, new ServiceContainer())
+            {
+                OpenFailureWaitDelay = 100
+            };
+        }
+
+        [Fact]
+        public void ChannelPublishesAndReceivesThroughBroker()
+        {
+            using var broker = StartBroker(18191);
+            var channel = CreateChannel("mqtt://localhost:18191");
+            var received = new BlockingCollection<(string TopicName, string Text)>();
+            channel.Subscribe(Observer.Create<(long, DateTimeOffset, (object ReceiveTopicHandle, string TopicName, MqttMessage MqttMessage) Message, bool)>(
+                tuple => received.Add((tuple.Message.TopicName, Encoding.UTF8.GetString(tuple.Message.MqttMessage.Payload)))));
+            var subscribed = new ManualResetEventSlim();
+            channel.ReceiveTopicStatusChanged += (sender, e) => subscribed.Set();
+            channel.Open();
+            try
+            {
+                channel.OpenReceiveTopic(new MqttReceiveTopicDescriptor("brivinex/019/#", 1), null);
+                Assert.True(subscribed.Wait(TimeSpan.FromSeconds(10)));
+                var sendTopic = channel.OpenSendTopic(new MqttSendTopicDescriptor("brivinex/019/temperature", 1), null);
+
+                Assert.Null(channel.SendMessage((sendTopic, new MqttMessage(Encoding.UTF8.GetBytes("21.5")))));
+
+                Assert.True(received.TryTake(out var message, TimeSpan.FromSeconds(10)));
+                Assert.Equal(("brivinex/019/temperature", "21.5"), message);
+            }
+            finally
+            {
+                channel.Close();
+            }
+        }
+
+        [Theory]
+        [InlineData("mqtts://localhost:18192", "does not have binding for scheme")]
+        [InlineData("mqtt://localhost:18192/topic", "should be empty")]
+        public void ChannelRefusesUrlItCannotServe(string urlString, string expectedMessagePart)
+        {
+            var channel = CreateChannel(urlString);
+            var failures = new BlockingCollection<Exception>();
+            channel.OpenFailure += (sender, e) => failures.Add(e.Exception);
+            channel.Open();
+            try
+            {
+                Assert.True(failures.TryTake(out var failure, TimeSpan.FromSeconds(10)));
+                Assert.Contains(expectedMessagePart, failure.InnerException?.Message ?? failure.Message);
+            }
+            finally
+            {
+                channel.Close();
+            }
+        }
+    }
+}
