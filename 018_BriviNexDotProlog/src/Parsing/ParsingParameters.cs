@@ -17,7 +17,7 @@ public class ParsingParameters : IParsingParameters
     /// Constructor with the standard operator table; double-quoted text reads as a code list, as the
     /// ISO default of the double_quotes flag says.
     /// </summary>
-    public ParsingParameters() : this(OperatorTable.Standard, DoubleQuotesFlag.Codes)
+    public ParsingParameters() : this(Syntax.OperatorTable.Standard, DoubleQuotesFlag.Codes)
     {
     }
 

@@ -49,7 +49,7 @@ public class NTerm : INonNullEnumerable<Term> {
     [SuppressMessage("Microsoft.Reliability", "CA2000:DisposeObjectsBeforeLosingScope", Justification = "False positive.")]
     public NTerm([NotNull] string atomName, [NotNull] [ItemNotNull] params Term[] argumentArray) : this(
         Always.PassThroughNonNull(atomName, nameof(atomName)),
-        Always.PassThroughAllNonNull(argumentArray, nameof(argumentArray))) { }
+        (IList<Term>) Always.PassThroughAllNonNull(argumentArray, nameof(argumentArray))) { }
 
     // INTERFACE //
 

@@ -14,6 +14,7 @@ using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Diagnostics.Contracts;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Xml;
+using BriviNex.EasyOpc.AlarmsAndEvents.AddressSpace.ComTypes;
 
 namespace BriviNex.EasyOpc.AlarmsAndEvents.AddressSpace
 {
