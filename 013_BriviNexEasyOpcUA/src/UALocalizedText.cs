@@ -1,3 +1,4 @@
+using BriviNex.BaseLib.Runtime.Serialization.Extensions;
 namespace BriviNex.EasyOpc.UA
 {
 	/// <summary>

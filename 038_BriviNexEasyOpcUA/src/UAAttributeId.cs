@@ -159,5 +159,47 @@ namespace BriviNex.EasyOpc.UA
         /// </summary>
         [Description("Whether the method can be called by the current user.")]
         UserExecutable = 22,
+
+        /// <summary>
+        /// The definition of the data type (a structure or an enumeration).
+        /// </summary>
+        [Description("The definition of the data type (a structure or an enumeration).")]
+        DataTypeDefinition = 23,
+
+        /// <summary>
+        /// The permissions that apply to the node for all roles.
+        /// </summary>
+        [Description("The permissions that apply to the node for all roles.")]
+        RolePermissions = 24,
+
+        /// <summary>
+        /// The permissions that apply to the node for the roles of the current session.
+        /// </summary>
+        [Description("The permissions that apply to the node for the roles of the current session.")]
+        UserRolePermissions = 25,
+
+        /// <summary>
+        /// The access restrictions that apply to the node.
+        /// </summary>
+        [Description("The access restrictions that apply to the node.")]
+        AccessRestrictions = 26,
+
+        /// <summary>
+        /// The extended access level of the variable.
+        /// </summary>
+        [Description("The extended access level of the variable.")]
+        AccessLevelEx = 27,
+
+        /// <summary>
+        /// The value does not come from (or go to) an attribute of a node.
+        /// </summary>
+        [Description("The value does not come from (or go to) an attribute of a node.")]
+        Undefined = None,
+
+        /// <summary>
+        /// Not a valid attribute.
+        /// </summary>
+        [Description("Not a valid attribute.")]
+        Invalid = -1,
     }
 }

@@ -25,7 +25,7 @@ internal sealed class StartProgram : IDisposable
     /// <summary>Runs the program with the given arguments and standard input, and returns its exit code and output.</summary>
     public (int ExitCode, string Output) Run(string input, params string[] args)
     {
-        var exePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BriviNex.CommandLine.Start.exe");
+        var exePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "brivinex.exe");
         var arguments = string.Join(" ", args.Select(Quote));
         var onMono = Type.GetType("Mono.Runtime") != null;
         var startInfo = new ProcessStartInfo(onMono ? "mono" : exePath, onMono ? Quote(exePath) + " " + arguments : arguments)

@@ -111,6 +111,15 @@ namespace BriviNex.DotProlog.Tests
         }
 
         [Fact]
+        public void Catch_UnknownPredicate_UnifiesTheErrorWithTheCatcher()
+        {
+            Engine engine = CreateEngine(Family);
+
+            Assert.Equal(new[] { "procedure" },
+                Answers(engine, "catch(no_such(1), error(existence_error(T, _), _), true).", "T"));
+        }
+
+        [Fact]
         public void ClrInvoke_CallsStaticMethod_AndClrConvertGivesThePrologValue()
         {
             Engine engine = CreateEngine("");
@@ -144,7 +153,8 @@ namespace BriviNex.DotProlog.Tests
             Term goal = Parse("maplist(append([a]), [[b], [c]], L).", out ParsingContext parsingContext);
             Variable list = parsingContext.VariableNameDictionary["L"];
 
-            Assert.Equal(new[] { Parse("[[a, b], [a, c]].") }, engine.Call(goal).Select(_ => list.Dereference()).ToList());
+            // The copy takes the values of the bound variables inside the list.
+            Assert.Equal(new[] { Parse("[[a, b], [a, c]].") }, engine.Call(goal).Select(_ => list.CreateRenamedCopy()).ToList());
             Assert.Single(Answers(engine,
                 "clr_type('System.String', T), clr_type('System.IComparable', I), type_interface(T, I).", "T"));
         }

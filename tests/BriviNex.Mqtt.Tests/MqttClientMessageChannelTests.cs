@@ -39,7 +39,8 @@ namespace BriviNex.Mqtt.Tests
             using var broker = StartBroker(18191);
             var channel = CreateChannel("mqtt://localhost:18191");
             var received = new BlockingCollection<(string TopicName, string Text)>();
-            channel.Subscribe(Observer.Create<(long, DateTimeOffset, (object ReceiveTopicHandle, string TopicName, MqttMessage MqttMessage) Message, bool)>(
+            // The subscription ends when its handle is collected, so the handle is kept.
+            using var subscription = channel.Subscribe(Observer.Create<(long, DateTimeOffset, (object ReceiveTopicHandle, string TopicName, MqttMessage MqttMessage) Message, bool)>(
                 tuple => received.Add((tuple.Message.TopicName, Encoding.UTF8.GetString(tuple.Message.MqttMessage.Payload)))));
             var subscribed = new ManualResetEventSlim();
             channel.ReceiveTopicStatusChanged += (sender, e) => subscribed.Set();

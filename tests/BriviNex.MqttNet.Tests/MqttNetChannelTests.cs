@@ -4,6 +4,7 @@ using System.ComponentModel.Design;
 using System.Reactive;
 using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using BriviNex.BaseLib.Communication.Mqtt;
 using BriviNex.BaseLib.Timing;
 using BriviNex.MqttNet;
@@ -24,12 +25,16 @@ namespace BriviNex.MqttNet.Tests
             return channel;
         }
 
-        private static BlockingCollection<(string TopicName, string Text)> CollectReceived(ManagedMqttClientMessageChannel channel)
+        /// <summary>
+        /// Collects the messages that the channel receives, until the returned subscription is disposed (or collected).
+        /// </summary>
+        private static IDisposable CollectReceived(ManagedMqttClientMessageChannel channel,
+            out BlockingCollection<(string TopicName, string Text)> received)
         {
-            var received = new BlockingCollection<(string TopicName, string Text)>();
-            channel.Subscribe(Observer.Create<(long, DateTimeOffset, (object ReceiveTopicHandle, string TopicName, MqttMessage MqttMessage) Message, bool)>(
-                tuple => received.Add((tuple.Message.TopicName, Encoding.UTF8.GetString(tuple.Message.MqttMessage.Payload)))));
-            return received;
+            var messages = new BlockingCollection<(string TopicName, string Text)>();
+            received = messages;
+            return channel.Subscribe(Observer.Create<(long, DateTimeOffset, (object ReceiveTopicHandle, string TopicName, MqttMessage MqttMessage) Message, bool)>(
+                tuple => messages.Add((tuple.Message.TopicName, Encoding.UTF8.GetString(tuple.Message.MqttMessage.Payload)))));
         }
 
         /// <summary>
@@ -48,13 +53,13 @@ namespace BriviNex.MqttNet.Tests
         }
 
         [Fact]
-        public void ClientChannelPublishesAndReceivesThroughBroker()
+        public async Task ClientChannelPublishesAndReceivesThroughBroker()
         {
             using var broker = new MqttFactory().CreateMqttServer(
                 new MqttServerOptionsBuilder().WithDefaultEndpoint().WithDefaultEndpointPort(18021).Build());
-            broker.StartAsync().Wait();
+            await broker.StartAsync();
             var channel = CreateClientChannel("mqtt://localhost:18021", "mqttnet-client");
-            var received = CollectReceived(channel);
+            using var subscription = CollectReceived(channel, out var received);
             channel.Open();
             try
             {
@@ -79,7 +84,7 @@ namespace BriviNex.MqttNet.Tests
             var serverChannel = new ManagedMqttServerMessageChannel(new MqttMessageChannelDescriptor(false, true, "", "", null, true),
                 SystemTiming.Instance, DefaultSystemClock.Instance, new ServiceContainer());
             var clientChannel = CreateClientChannel("mqtt://localhost", "mqttnet-server-client");
-            var received = CollectReceived(clientChannel);
+            using var subscription = CollectReceived(clientChannel, out var received);
             serverChannel.Open();
             clientChannel.Open();
             try

@@ -94,7 +94,9 @@ private IEnumerable<Solution> ExecuteCatch([NotNull] Term goal, [NotNull] Term c
 {
     // Only MoveNext sits inside the try, because C# forbids yield return in a try block that has a
     // catch clause. Exceptions raised while the recovery goal runs are not caught here.
-    var e = ((IEngine)this).Call(goal, executionContext);
+    // The goal is called on the first MoveNext, inside the try below, so that an error raised at
+    // once by the call, such as an unknown procedure, is caught too.
+    var e = Enumerable.Repeat(goal, 1).SelectMany(g => ((IEngine)this).Call(g, executionContext));
     using var enumerator = e.GetEnumerator();
     while (true)
     {

@@ -12,6 +12,7 @@ using JetBrains.Annotations;
 
 using BaseLib.Collections.Generic;
 using BaseLib.Collections.Generic.Internal;
+using BaseLib.Collections.Generic.Internal.Extensions;
 using BaseLib.Diagnostics;
 using BriviNex.DotProlog.Terms.Extensions;
 

@@ -10,7 +10,9 @@ using System.Runtime.Serialization;
 
 using JetBrains.Annotations;
 
+using BaseLib.Collections.Generic.Extensions;
 using BaseLib.Collections.Generic.Internal;
+using BaseLib.Collections.Generic.Internal.Extensions;
 using BaseLib.Diagnostics;
 using BaseLib.Testing;
 

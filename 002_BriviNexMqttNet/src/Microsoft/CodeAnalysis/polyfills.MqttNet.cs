@@ -4,3 +4,5 @@ global using System;
 global using System.Collections.Generic;
 global using System.Threading;
 global using System.Threading.Tasks;
+global using JetBrains.Annotations;
+global using BriviNex.BaseLib.Extensions.Internal;

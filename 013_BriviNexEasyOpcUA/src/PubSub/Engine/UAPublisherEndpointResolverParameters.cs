@@ -5,6 +5,7 @@ using BriviNex.EasyOpc.UA.PubSub.InformationModel;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 using BriviNex.BaseLib.Annotations;
+using BriviNex.BaseLib.Runtime.Serialization.Extensions;
 namespace BriviNex.EasyOpc.UA.PubSub.Engine;
 
 /// <summary>

@@ -5,6 +5,7 @@ using BriviNex.BaseLib.Utilities.Internal;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 using BriviNex.BaseLib.Annotations;
+using BriviNex.BaseLib.Runtime.Serialization.Extensions;
 namespace BriviNex.EasyOpc.UA.PubSub.Engine;
 
 /// <summary>

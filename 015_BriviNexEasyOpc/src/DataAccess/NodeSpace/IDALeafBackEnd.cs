@@ -10,7 +10,7 @@ namespace BriviNex.EasyOpc.DataAccess.NodeSpace
 /// <summary>
 /// Interfaces the engine <see cref="DANodeBackEnd"/> of an OPC-DA leaf to its front-end.
 /// </summary>
-internal interface IDALeafBackEnd : ILeafBackEnd, IDANodeBackEnd
+public interface IDALeafBackEnd : ILeafBackEnd, IDANodeBackEnd
 {
 	/// <summary>
 	/// Access rights.

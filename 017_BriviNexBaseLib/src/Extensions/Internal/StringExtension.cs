@@ -20,6 +20,15 @@ namespace BriviNex.BaseLib.Extensions.Internal;
 public static class StringExtension
 {
 	/// <summary>
+	/// Determines whether the string contains the specified character.
+	/// </summary>
+	[Pure]
+	public static bool Contains([NotNull] this string input, char value)
+	{
+		return input.PassThroughNonNull(nameof(input)).IndexOf(value) >= 0;
+	}
+
+	/// <summary>
 	/// Returns the characters of the input starting after the start value.
 	/// If the input does not start with the start value, it returns null.
 	/// </summary>

@@ -71,6 +71,57 @@ public static class ConvertUtilities
 	}
 
 	/// <summary>
+	/// Converts a value to the specified type; a value that cannot be cast to the type gives an
+	/// <see cref="ArgumentException"/> that tells the value and the type.
+	/// </summary>
+	/// <param name="value">The value to convert.</param>
+	/// <param name="conversionType">The type to convert to.</param>
+	/// <param name="provider">Culture-specific formatting information, or <c>null</c>.</param>
+	/// <exception cref="ArgumentException">The value cannot be converted to the type.</exception>
+	/// <exception cref="FormatException">The value is not in a format recognized by the type.</exception>
+	/// <exception cref="OverflowException">The value is out of the range of the type.</exception>
+	[CanBeNull]
+	public static object EnrichedChangeType([CanBeNull] object value, [NotNull] Type conversionType,
+		[CanBeNull] IFormatProvider provider)
+	{
+		Always.RequiresNotNull(conversionType, nameof(conversionType));
+		try
+		{
+			return Convert.ChangeType(value, conversionType, provider);
+		}
+		catch (Exception exception) when (exception is InvalidCastException or ArgumentOutOfRangeException)
+		{
+			throw new ArgumentException(
+				string.Format(CultureInfo.CurrentCulture, "The value \"{0}\" cannot be converted to type '{1}'.", value, conversionType),
+				nameof(value), exception);
+		}
+	}
+
+	/// <summary>
+	/// Attempts to convert a value to the specified type (see <see cref="EnrichedChangeType"/>).
+	/// </summary>
+	/// <param name="value">The value to convert.</param>
+	/// <param name="conversionType">The type to convert to.</param>
+	/// <param name="provider">Culture-specific formatting information, or <c>null</c>.</param>
+	/// <param name="result">The converted value, or <c>null</c> if the conversion has failed.</param>
+	/// <returns><c>null</c> on success; otherwise the exception that tells why the conversion has failed.</returns>
+	[CanBeNull]
+	public static Exception TryEnrichedChangeType([CanBeNull] object value, [NotNull] Type conversionType,
+		[CanBeNull] IFormatProvider provider, [CanBeNull] out object result)
+	{
+		try
+		{
+			result = EnrichedChangeType(value, conversionType, provider);
+			return null;
+		}
+		catch (Exception exception) when (exception is ArgumentException or FormatException or OverflowException)
+		{
+			result = null;
+			return exception;
+		}
+	}
+
+	/// <summary>
 	/// Converts bytes to a string of two uppercase hexadecimal digits per byte, with a separator between the bytes.
 	/// </summary>
 	/// <param name="bytes">The bytes.</param>

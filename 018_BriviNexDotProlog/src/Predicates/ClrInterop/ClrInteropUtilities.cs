@@ -385,7 +385,7 @@ namespace BriviNex.DotProlog.Predicates.ClrInterop
                         // The method is chosen only by name and parameter count. If the type has
                         // several two-argument Add overloads, the one picked depends on
                         // TryGetRequiredMethod, not on the types of the arguments.
-                        var ex = type.TryGetRequiredMethod(info => info.Name == "Add" && info.GetParameters().Length == 2, ref addMethod2);
+                        var ex = type.TryGetRequiredMethod(info => info.Name == "Add" && info.GetParameters().Length == 2, out addMethod2);
                         if (ex != null)
                             return executionContext.ClrError(ex);
                     }
@@ -405,7 +405,7 @@ namespace BriviNex.DotProlog.Predicates.ClrInterop
                     solution += s;
 
                     // The return value of Add is written into a scratch variable and ignored.
-                    var exception = addMethod2.TryInvoke(@object, new[] {argument0, argument1}, ref argument);
+                    var exception = addMethod2.TryInvoke(@object, new[] {argument0, argument1}, out argument);
                     if (exception != null)
                         return executionContext.ClrError(exception);
                 }
@@ -414,7 +414,7 @@ namespace BriviNex.DotProlog.Predicates.ClrInterop
                     // "collection" element
                     if (addMethod1 == null)
                     {
-                        var exception = type.TryGetRequiredMethod(info => info.Name == "Add" && info.GetParameters().Length == 1, ref addMethod1);
+                        var exception = type.TryGetRequiredMethod(info => info.Name == "Add" && info.GetParameters().Length == 1, out addMethod1);
                         if (exception != null)
                             return executionContext.ClrError(exception);
                     }
@@ -426,7 +426,7 @@ namespace BriviNex.DotProlog.Predicates.ClrInterop
                         return null;
                     solution += s;
 
-                    var exception2 = addMethod1.TryInvoke(@object, new[] {argumentn}, ref argument);
+                    var exception2 = addMethod1.TryInvoke(@object, new[] {argumentn}, out argument);
                     if (exception2 != null)
                         return executionContext.ClrError(exception2);
                 }

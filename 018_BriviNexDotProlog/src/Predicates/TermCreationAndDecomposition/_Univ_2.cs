@@ -17,7 +17,7 @@ namespace BriviNex.DotProlog.Predicates.TermCreationAndDecomposition
         if (term.TryGetCompound(out compound))
         {
           // Builds the list with the functor name plus the arguments, so foo(a,b) gives [foo,a,b].
-          return executionContext.Unify(listTerm, new NList(compound.Arguments) { compound.Atom });
+          return executionContext.Unify(listTerm, new NList(new Term[] { compound.Atom }.Concat(compound.Arguments)));
         }
         else if (term.IsVariable)
         {

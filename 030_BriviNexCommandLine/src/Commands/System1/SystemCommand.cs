@@ -1,3 +1,5 @@
+using System;
+using System.Runtime.CompilerServices;
 using McMaster.Extensions.CommandLineUtils;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.CommandLine.Commands.System.IO;
@@ -45,7 +47,10 @@ namespace BriviNex.CommandLine.Commands.System1
             base.Reset(parentCommand);
             // Subcommands
             AppDomainCommand.AddToParent(this);
-            ApplicationDeploymentCommand.AddToParent(this);
+            // Mono's System.Deployment has no ApplicationDeployment type, so the command is added only where the type
+            // exists, and from a method of its own, which is compiled only when it is called.
+            if (Type.GetType("System.Deployment.Application.ApplicationDeployment, System.Deployment, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a") != null)
+                AddApplicationDeploymentCommand();
             EnvironmentCommand.AddToParent(this);
             IOCommand.AddToParent(this);
             NetworkInformationCommand.AddToParent(this);
@@ -53,5 +58,8 @@ namespace BriviNex.CommandLine.Commands.System1
         }
 
         #endregion
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void AddApplicationDeploymentCommand() => ApplicationDeploymentCommand.AddToParent(this);
     }
 }

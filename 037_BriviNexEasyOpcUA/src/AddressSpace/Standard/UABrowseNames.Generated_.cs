@@ -1,5 +1,5 @@
 using System.Diagnostics;
-//@@BADUSING using BriviNex.EasyOpc.UA.OpcClient;
+using BriviNex.EasyOpc.UA.OpcClient;
 
 // ReSharper disable ClassCanBeStatic
 // ReSharper disable InconsistentNaming

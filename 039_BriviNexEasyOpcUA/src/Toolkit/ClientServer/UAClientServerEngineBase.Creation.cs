@@ -25,6 +25,7 @@ using BriviNex.EasyOpc.UA.Engine.Internal;
 using BriviNex.EasyOpc.UA.Sdk.Extensions;
 using BriviNex.EasyOpc.UA.Toolkit.Sdk;
 using BriviNex.BaseLib.Algorithms;
+using BriviNex.BaseLib.Extensions.Hosting;
 
 namespace BriviNex.EasyOpc.UA.Toolkit.ClientServer;
 

@@ -2,6 +2,7 @@ using BriviNex.BaseLib.Console.Interaction.Internal;
 using BriviNex.BaseLib.Security.Cryptography.PkiCertificates;
 using BriviNex.EasyOpc.UA.Interaction;
 using BriviNex.BaseLib.Security.Cryptography.Utilities;
+using BriviNex.BaseLib.Security.Cryptography.PkiCertificates.Extensions;
 namespace BriviNex.EasyOpc.UA.Plugins.ConsoleInteraction.Implementation;
 
 internal class ConsoleEasyUAClientServerInteraction : ConsoleInteractionBase, IEasyUAClientServerInteraction

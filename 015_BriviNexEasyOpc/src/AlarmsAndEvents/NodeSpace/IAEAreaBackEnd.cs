@@ -1,0 +1,11 @@
+// Back end of an area in the OPC-A&E node space (written from IAEComponentBackEnd.RootBackEnd).
+using System.Runtime.InteropServices;
+using BriviNex.BaseLib.NodeSpace;
+
+namespace BriviNex.EasyOpc.AlarmsAndEvents.NodeSpace
+{
+[ComVisible(false)]
+public interface IAEAreaBackEnd : IBranchBackEnd
+{
+}
+}

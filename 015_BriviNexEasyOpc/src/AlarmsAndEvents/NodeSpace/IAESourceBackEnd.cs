@@ -1,0 +1,11 @@
+// Back end of an event source in the OPC-A&E node space (written from AEServerSource.LeafBackEnd).
+using System.Runtime.InteropServices;
+using BriviNex.BaseLib.NodeSpace;
+
+namespace BriviNex.EasyOpc.AlarmsAndEvents.NodeSpace
+{
+[ComVisible(false)]
+public interface IAESourceBackEnd : ILeafBackEnd
+{
+}
+}
