@@ -11,16 +11,13 @@ using JetBrains.Annotations;
 
 using BriviNex.BaseLib;
 using BriviNex.BaseLib.Annotations;
-//@@BADUSING using BriviNex.BaseLib.Arrays;
 using BriviNex.BaseLib.Collections.Generic;
 using BriviNex.BaseLib.Collections.Generic.Internal;
 using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
 using BriviNex.BaseLib.ComponentModel;
-//@@BADUSING using BriviNex.BaseLib.ComponentModel.PropertyGridExtension;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Internal;
 using BriviNex.BaseLib.Testing;
-//@@BADUSING using BriviNex.BaseLib.TypeConverters;
 using BriviNex.EasyOpc.UA.ComTypes;
 using BriviNex.EasyOpc.UA.Filtering;
 

@@ -7,7 +7,6 @@ using System.Xml.Schema;
 using BriviNex.BaseLib;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
-//@@BADUSING using BriviNex.BaseLib.Conversion.Converters;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Runtime.Serialization.Extensions;

@@ -23,7 +23,6 @@ using BriviNex.BaseLib.Internal;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Utilities.Internal;
 using BriviNex.BaseLib.Xml.Extensions;
-//@@BADUSING using BriviNex.BaseLib.Xml.Internal;
 using BriviNex.EasyOpc.UA.AddressSpace;
 using BriviNex.EasyOpc.UA.ComTypes;
 

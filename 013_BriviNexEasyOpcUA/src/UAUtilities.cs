@@ -11,7 +11,6 @@ using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Identification;
 using BriviNex.BaseLib.OperationModel;
 using BriviNex.BaseLib.OperationModel.Generic;
-//@@BADUSING using BriviNex.BaseLib.Streams;
 using BriviNex.BaseLib.Utilities;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;

@@ -6,7 +6,11 @@ using BriviNex.BaseLib.Console;
 using BriviNex.BaseLib.Console.Interaction;
 using BriviNex.BaseLib.Console.Interaction.Internal;
 using BriviNex.BaseLib.Diagnostics;
+using BriviNex.BaseLib.Diagnostics.Managed;
 using BriviNex.BaseLib.Interaction;
+
+// The switches and trace sources declared in this assembly are managed by the diagnostics commands.
+[assembly: ManagedDiagnostics]
 
 namespace BriviNex.CommandLine.Start;
 
@@ -20,15 +24,26 @@ public static class Program
     /// </summary>
     public const string PkiDirectoryVariable = "BRIVINEX_PKI_DIRECTORY";
 
+    private const string TraceSourceName = "brivinex";
+
+    /// <summary>
+    /// The trace source of the start program.
+    /// </summary>
+    [Switch(TraceSourceName, typeof(SourceSwitch), SwitchDescription = "The start program of the command line.")]
+    [TraceSource(TraceSourceName)]
+    internal static TraceSource TraceSource => TraceSourceManager.Instance.ProtectedGetTraceSource(TraceSourceName);
+
     /// <summary>
     /// Creates the root command and the services its commands look up, and runs the command line.
     /// </summary>
     /// <returns>The exit code of the command.</returns>
     public static int Main(string[] args)
     {
-        // Trace entries are recorded so that they can be shown by "diagnostics trace entries?".
+        // Trace entries are recorded so that they can be shown by "!diagnostics trace entries?".
         var traceRecorder = new ListTraceListener();
         Trace.Listeners.Add(traceRecorder);
+        TraceListenerManager.Instance.ImplicitTraceListenerCollection.Add(traceRecorder);
+        TraceSource.TraceEvent(TraceEventType.Information, 0, "Starting with arguments: " + string.Join(" ", args));
 
         var services = new ServiceContainer();
         services.AddService(typeof(IInteractionProvider),

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing.Design;
 using System.Runtime.InteropServices;
 using BriviNex.BaseLib.Annotations;
-//@@BADUSING using BriviNex.BaseLib.ComponentModel.Editors;
 using BriviNex.BaseLib.Runtime.InteropServices;
 
 namespace BriviNex.EasyOpc.UA

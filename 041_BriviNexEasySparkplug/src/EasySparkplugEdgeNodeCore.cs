@@ -100,7 +100,6 @@ namespace BriviNex.EasySparkplug
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public object State { get; set; }
-
         /// <inheritdoc/>
         [MustUseReturnValue]
         public override string ToString() => BasicEdgeNode.ToString();
@@ -136,72 +135,31 @@ namespace BriviNex.EasySparkplug
         #region IEasySparkplugEdgeNode Members (forwarded)
 
         /// <inheritdoc cref="IEasySparkplugEdgeNode.AutoConnectSystem"/>
-        public bool AutoConnectSystem
-        {
-            get => BasicEdgeNode.AutoConnectSystem;
-            set => BasicEdgeNode.AutoConnectSystem = value;
-        }
-
+        public bool AutoConnectSystem { get => BasicEdgeNode.AutoConnectSystem; set => BasicEdgeNode.AutoConnectSystem = value; }
         /// <inheritdoc cref="IEasySparkplugEdgeNode.BirthDeathSequenceNumber"/>
-        public byte BirthDeathSequenceNumber
-        {
-            get => BasicEdgeNode.BirthDeathSequenceNumber;
-            set => BasicEdgeNode.BirthDeathSequenceNumber = value;
-        }
-
+        public byte BirthDeathSequenceNumber { get => BasicEdgeNode.BirthDeathSequenceNumber; set => BasicEdgeNode.BirthDeathSequenceNumber = value; }
         /// <inheritdoc cref="IEasySparkplugEdgeNode.Devices"/>
         public SparkplugDeviceCollection Devices => BasicEdgeNode.Devices;
-
         /// <inheritdoc cref="IEasySparkplugEdgeNode.EdgeNodeId"/>
-        public string EdgeNodeId
-        {
-            get => BasicEdgeNode.EdgeNodeId;
-            set => BasicEdgeNode.EdgeNodeId = value;
-        }
-
+        public string EdgeNodeId { get => BasicEdgeNode.EdgeNodeId; set => BasicEdgeNode.EdgeNodeId = value; }
         /// <inheritdoc cref="IEasySparkplugEdgeNode.GroupId"/>
-        public string GroupId
-        {
-            get => BasicEdgeNode.GroupId;
-            set => BasicEdgeNode.GroupId = value;
-        }
-
+        public string GroupId { get => BasicEdgeNode.GroupId; set => BasicEdgeNode.GroupId = value; }
         /// <inheritdoc cref="IEasySparkplugEdgeNode.IsSystemConnected"/>
         public bool IsSystemConnected => BasicEdgeNode.IsSystemConnected;
-
         /// <inheritdoc cref="IEasySparkplugEdgeNode.PrimaryHostId"/>
-        public string PrimaryHostId
-        {
-            get => BasicEdgeNode.PrimaryHostId;
-            set => BasicEdgeNode.PrimaryHostId = value;
-        }
-
+        public string PrimaryHostId { get => BasicEdgeNode.PrimaryHostId; set => BasicEdgeNode.PrimaryHostId = value; }
         /// <inheritdoc cref="IEasySparkplugEdgeNode.SystemConnectionParameters"/>
-        public SparkplugConnectionParameters SystemConnectionParameters
-        {
-            get => BasicEdgeNode.SystemConnectionParameters;
-            set => BasicEdgeNode.SystemConnectionParameters = value;
-        }
-
+        public SparkplugConnectionParameters SystemConnectionParameters { get => BasicEdgeNode.SystemConnectionParameters; set => BasicEdgeNode.SystemConnectionParameters = value; }
         /// <inheritdoc cref="IEasySparkplugEdgeNode.SystemDescriptor"/>
-        public SparkplugSystemDescriptor SystemDescriptor
-        {
-            get => BasicEdgeNode.SystemDescriptor;
-            set => BasicEdgeNode.SystemDescriptor = value;
-        }
-
+        public SparkplugSystemDescriptor SystemDescriptor { get => BasicEdgeNode.SystemDescriptor; set => BasicEdgeNode.SystemDescriptor = value; }
         /// <inheritdoc cref="IEasySparkplugEdgeNode.PerformConnectSystem"/>
         public void PerformConnectSystem() => BasicEdgeNode.PerformConnectSystem();
-
         /// <inheritdoc cref="IEasySparkplugEdgeNode.PerformDisconnectSystem"/>
         public void PerformDisconnectSystem() => BasicEdgeNode.PerformDisconnectSystem();
-
         /// <inheritdoc cref="IEasySparkplugEdgeNode.PerformRebirth"/>
         public void PerformRebirth() => BasicEdgeNode.PerformRebirth();
-
         /// <inheritdoc cref="IEasySparkplugEdgeNode.Start"/>
         public void Start() => BasicEdgeNode.Start();
-
         /// <inheritdoc cref="IEasySparkplugEdgeNode.Stop"/>
         public void Stop() => BasicEdgeNode.Stop();
 
@@ -209,251 +167,78 @@ namespace BriviNex.EasySparkplug
 
         #region ISparkplugProducer Members (forwarded)
 
-        /// <summary>
-        /// The metrics of the producer.
-        /// </summary>
+        /// <inheritdoc/>
         public SparkplugMetricCollection Metrics => BasicEdgeNode.Metrics;
-
-        /// <summary>
-        /// If set to true, the producer operates in the report-by-exception mode.
-        /// </summary>
-        public bool ReportByException
-        {
-            get => BasicEdgeNode.ReportByException;
-            set => BasicEdgeNode.ReportByException = value;
-        }
-
-        /// <summary>
-        /// Determines when the data source of the producer is connected.
-        /// </summary>
-        public SparkplugDataSourceConnectionMode DataSourceConnectionMode
-        {
-            get => BasicEdgeNode.DataSourceConnectionMode;
-            set => BasicEdgeNode.DataSourceConnectionMode = value;
-        }
-
-        /// <summary>
-        /// If set to true, data values of incompatible types are converted when processing commands.
-        /// </summary>
-        public bool ConvertCommandData
-        {
-            get => BasicEdgeNode.ConvertCommandData;
-            set => BasicEdgeNode.ConvertCommandData = value;
-        }
-
-        /// <summary>
-        /// If set to true, only the last data point is sent in the event of multiple data points.
-        /// </summary>
-        public bool PublishLastDataOnly
-        {
-            get => BasicEdgeNode.PublishLastDataOnly;
-            set => BasicEdgeNode.PublishLastDataOnly = value;
-        }
-
-        /// <summary>
-        /// Determines how metrics are identified in the data messages.
-        /// </summary>
-        public SparkplugMetricIdentificationMode MetricIdentificationMode
-        {
-            get => BasicEdgeNode.MetricIdentificationMode;
-            set => BasicEdgeNode.MetricIdentificationMode = value;
-        }
-
-        /// <summary>
-        /// Determines whether publishing is locked.
-        /// </summary>
+        /// <inheritdoc/>
+        public bool ReportByException { get => BasicEdgeNode.ReportByException; set => BasicEdgeNode.ReportByException = value; }
+        /// <inheritdoc/>
+        public SparkplugDataSourceConnectionMode DataSourceConnectionMode { get => BasicEdgeNode.DataSourceConnectionMode; set => BasicEdgeNode.DataSourceConnectionMode = value; }
+        /// <inheritdoc/>
+        public bool ConvertCommandData { get => BasicEdgeNode.ConvertCommandData; set => BasicEdgeNode.ConvertCommandData = value; }
+        /// <inheritdoc/>
+        public bool PublishLastDataOnly { get => BasicEdgeNode.PublishLastDataOnly; set => BasicEdgeNode.PublishLastDataOnly = value; }
+        /// <inheritdoc/>
+        public SparkplugMetricIdentificationMode MetricIdentificationMode { get => BasicEdgeNode.MetricIdentificationMode; set => BasicEdgeNode.MetricIdentificationMode = value; }
+        /// <inheritdoc/>
         public bool IsPublishingLocked => BasicEdgeNode.IsPublishingLocked;
-
-        /// <summary>
-        /// Publishing interval, in milliseconds.
-        /// </summary>
-        public int PublishingInterval
-        {
-            get => BasicEdgeNode.PublishingInterval;
-            set => BasicEdgeNode.PublishingInterval = value;
-        }
-
-        /// <summary>
-        /// Determines whether the host application is online.
-        /// </summary>
+        /// <inheritdoc/>
+        public int PublishingInterval { get => BasicEdgeNode.PublishingInterval; set => BasicEdgeNode.PublishingInterval = value; }
+        /// <inheritdoc/>
         public bool ApplicationOnline => BasicEdgeNode.ApplicationOnline;
-
-        /// <summary>
-        /// Determines whether the producer is online.
-        /// </summary>
+        /// <inheritdoc/>
         public bool ProducerOnline => BasicEdgeNode.ProducerOnline;
-
-        /// <summary>
-        /// The connected condition of the data source.
-        /// </summary>
+        /// <inheritdoc/>
         public ConnectedCondition DataSourceCondition => BasicEdgeNode.DataSourceCondition;
-
-        /// <summary>
-        /// Determines whether the producer is started.
-        /// </summary>
+        /// <inheritdoc/>
         public bool IsStarted => BasicEdgeNode.IsStarted;
-
-        /// <inheritdoc cref="ISparkplugProducer.PerformConnectDataSource"/>
+        /// <inheritdoc/>
         public void PerformConnectDataSource() => BasicEdgeNode.PerformConnectDataSource();
-
-        /// <inheritdoc cref="ISparkplugProducer.PerformDisconnectDataSource"/>
+        /// <inheritdoc/>
         public void PerformDisconnectDataSource() => BasicEdgeNode.PerformDisconnectDataSource();
-
-        /// <inheritdoc cref="ISparkplugProducer.PerformPoll"/>
+        /// <inheritdoc/>
         public void PerformPoll() => BasicEdgeNode.PerformPoll();
-
-        /// <inheritdoc cref="ISparkplugProducer.PublishDataPayload"/>
+        /// <inheritdoc/>
         public void PublishDataPayload(SparkplugPayload payload) => BasicEdgeNode.PublishDataPayload(payload);
-
-        /// <inheritdoc cref="ISparkplugProducer.LockPublishing"/>
+        /// <inheritdoc/>
         public void LockPublishing() => BasicEdgeNode.LockPublishing();
-
-        /// <inheritdoc cref="ISparkplugProducer.UnlockPublishing"/>
+        /// <inheritdoc/>
         public void UnlockPublishing() => BasicEdgeNode.UnlockPublishing();
-
-        /// <inheritdoc cref="ISparkplugProducer.DataSourceConnectionFailure"/>
+        /// <inheritdoc/>
         public void DataSourceConnectionFailure(Exception exception, int reconnectIntervalMilliseconds) => BasicEdgeNode.DataSourceConnectionFailure(exception, reconnectIntervalMilliseconds);
-
-        /// <inheritdoc cref="ISparkplugProducer.DataSourceConnectionSuccess"/>
+        /// <inheritdoc/>
         public void DataSourceConnectionSuccess() => BasicEdgeNode.DataSourceConnectionSuccess();
-
-        /// <inheritdoc cref="ISparkplugProducer.DataSourceDisconnectionSuccess"/>
+        /// <inheritdoc/>
         public void DataSourceDisconnectionSuccess() => BasicEdgeNode.DataSourceDisconnectionSuccess();
-
-        /// <summary>
-        /// Raised by the producer; see the <c>ProducerOnlineChanged</c> event of the producer interfaces.
-        /// </summary>
-        public event EventHandler ProducerOnlineChanged
-        {
-            add => BasicEdgeNode.ProducerOnlineChanged += value;
-            remove => BasicEdgeNode.ProducerOnlineChanged -= value;
-        }
-
-        /// <summary>
-        /// Raised by the producer; see the <c>ApplicationOnlineChanged</c> event of the producer interfaces.
-        /// </summary>
-        public event EventHandler ApplicationOnlineChanged
-        {
-            add => BasicEdgeNode.ApplicationOnlineChanged += value;
-            remove => BasicEdgeNode.ApplicationOnlineChanged -= value;
-        }
-
-        /// <summary>
-        /// Raised by the producer; see the <c>ConnectDataSource</c> event of the producer interfaces.
-        /// </summary>
-        public event SparkplugProducerProcessedEventHandler ConnectDataSource
-        {
-            add => BasicEdgeNode.ConnectDataSource += value;
-            remove => BasicEdgeNode.ConnectDataSource -= value;
-        }
-
-        /// <summary>
-        /// Raised by the producer; see the <c>DisconnectDataSource</c> event of the producer interfaces.
-        /// </summary>
-        public event SparkplugProducerProcessedEventHandler DisconnectDataSource
-        {
-            add => BasicEdgeNode.DisconnectDataSource += value;
-            remove => BasicEdgeNode.DisconnectDataSource -= value;
-        }
-
-        /// <summary>
-        /// Raised by the producer; see the <c>Poll</c> event of the producer interfaces.
-        /// </summary>
-        public event SparkplugProducerPollEventHandler Poll
-        {
-            add => BasicEdgeNode.Poll += value;
-            remove => BasicEdgeNode.Poll -= value;
-        }
-
-        /// <summary>
-        /// Raised by the producer; see the <c>DataSourceConditionChanged</c> event of the producer interfaces.
-        /// </summary>
-        public event ConnectedConditionChangedEventHandler DataSourceConditionChanged
-        {
-            add => BasicEdgeNode.DataSourceConditionChanged += value;
-            remove => BasicEdgeNode.DataSourceConditionChanged -= value;
-        }
-
-        /// <summary>
-        /// Raised by the producer; see the <c>PublishingError</c> event of the producer interfaces.
-        /// </summary>
-        public event SparkplugProducerErrorEventHandler PublishingError
-        {
-            add => BasicEdgeNode.PublishingError += value;
-            remove => BasicEdgeNode.PublishingError -= value;
-        }
-
-        /// <summary>
-        /// Raised by the producer; see the <c>WriteError</c> event of the producer interfaces.
-        /// </summary>
-        public event SparkplugProducerErrorEventHandler WriteError
-        {
-            add => BasicEdgeNode.WriteError += value;
-            remove => BasicEdgeNode.WriteError -= value;
-        }
-
-        /// <summary>
-        /// Raised by the producer; see the <c>MetricNotification</c> event of the producer interfaces.
-        /// </summary>
-        public event EasySparkplugMetricNotificationEventHandler MetricNotification
-        {
-            add => BasicEdgeNode.MetricNotification += value;
-            remove => BasicEdgeNode.MetricNotification -= value;
-        }
-
-        /// <summary>
-        /// Raised by the producer; see the <c>PayloadNotification</c> event of the producer interfaces.
-        /// </summary>
-        public event EasySparkplugPayloadNotificationEventHandler PayloadNotification
-        {
-            add => BasicEdgeNode.PayloadNotification += value;
-            remove => BasicEdgeNode.PayloadNotification -= value;
-        }
-
-        /// <summary>
-        /// Raised by the producer; see the <c>Read</c> event of the producer interfaces.
-        /// </summary>
-        public event SparkplugMetricReadEventHandler Read
-        {
-            add => BasicEdgeNode.Read += value;
-            remove => BasicEdgeNode.Read -= value;
-        }
-
-        /// <summary>
-        /// Raised by the producer; see the <c>Write</c> event of the producer interfaces.
-        /// </summary>
-        public event SparkplugMetricWriteEventHandler Write
-        {
-            add => BasicEdgeNode.Write += value;
-            remove => BasicEdgeNode.Write -= value;
-        }
-
-        /// <summary>
-        /// Raised by the producer; see the <c>Starting</c> event of the producer interfaces.
-        /// </summary>
-        public event EventHandler Starting
-        {
-            add => BasicEdgeNode.Starting += value;
-            remove => BasicEdgeNode.Starting -= value;
-        }
-
-        /// <summary>
-        /// Raised by the producer; see the <c>Stopped</c> event of the producer interfaces.
-        /// </summary>
-        public event EventHandler Stopped
-        {
-            add => BasicEdgeNode.Stopped += value;
-            remove => BasicEdgeNode.Stopped -= value;
-        }
-
-        /// <summary>
-        /// Raised by the producer; see the <c>SystemConnectionStateChanged</c> event of the producer interfaces.
-        /// </summary>
-        public event SparkplugConnectionStateChangedEventHandler SystemConnectionStateChanged
-        {
-            add => BasicEdgeNode.SystemConnectionStateChanged += value;
-            remove => BasicEdgeNode.SystemConnectionStateChanged -= value;
-        }
+        /// <inheritdoc/>
+        public event EventHandler ProducerOnlineChanged { add => BasicEdgeNode.ProducerOnlineChanged += value; remove => BasicEdgeNode.ProducerOnlineChanged -= value; }
+        /// <inheritdoc/>
+        public event EventHandler ApplicationOnlineChanged { add => BasicEdgeNode.ApplicationOnlineChanged += value; remove => BasicEdgeNode.ApplicationOnlineChanged -= value; }
+        /// <inheritdoc/>
+        public event SparkplugProducerProcessedEventHandler ConnectDataSource { add => BasicEdgeNode.ConnectDataSource += value; remove => BasicEdgeNode.ConnectDataSource -= value; }
+        /// <inheritdoc/>
+        public event SparkplugProducerProcessedEventHandler DisconnectDataSource { add => BasicEdgeNode.DisconnectDataSource += value; remove => BasicEdgeNode.DisconnectDataSource -= value; }
+        /// <inheritdoc/>
+        public event SparkplugProducerPollEventHandler Poll { add => BasicEdgeNode.Poll += value; remove => BasicEdgeNode.Poll -= value; }
+        /// <inheritdoc/>
+        public event ConnectedConditionChangedEventHandler DataSourceConditionChanged { add => BasicEdgeNode.DataSourceConditionChanged += value; remove => BasicEdgeNode.DataSourceConditionChanged -= value; }
+        /// <inheritdoc/>
+        public event SparkplugProducerErrorEventHandler PublishingError { add => BasicEdgeNode.PublishingError += value; remove => BasicEdgeNode.PublishingError -= value; }
+        /// <inheritdoc/>
+        public event SparkplugProducerErrorEventHandler WriteError { add => BasicEdgeNode.WriteError += value; remove => BasicEdgeNode.WriteError -= value; }
+        /// <inheritdoc/>
+        public event EasySparkplugMetricNotificationEventHandler MetricNotification { add => BasicEdgeNode.MetricNotification += value; remove => BasicEdgeNode.MetricNotification -= value; }
+        /// <inheritdoc/>
+        public event EasySparkplugPayloadNotificationEventHandler PayloadNotification { add => BasicEdgeNode.PayloadNotification += value; remove => BasicEdgeNode.PayloadNotification -= value; }
+        /// <inheritdoc/>
+        public event SparkplugMetricReadEventHandler Read { add => BasicEdgeNode.Read += value; remove => BasicEdgeNode.Read -= value; }
+        /// <inheritdoc/>
+        public event SparkplugMetricWriteEventHandler Write { add => BasicEdgeNode.Write += value; remove => BasicEdgeNode.Write -= value; }
+        /// <inheritdoc/>
+        public event EventHandler Starting { add => BasicEdgeNode.Starting += value; remove => BasicEdgeNode.Starting -= value; }
+        /// <inheritdoc/>
+        public event EventHandler Stopped { add => BasicEdgeNode.Stopped += value; remove => BasicEdgeNode.Stopped -= value; }
+        /// <inheritdoc/>
+        public event SparkplugConnectionStateChangedEventHandler SystemConnectionStateChanged { add => BasicEdgeNode.SystemConnectionStateChanged += value; remove => BasicEdgeNode.SystemConnectionStateChanged -= value; }
 
         #endregion
 

@@ -199,7 +199,20 @@ namespace BriviNex.EasySparkplug.Tests
                 string.Join(",", payload.PayloadElementCollection.Select(pair => pair.Key + "=" + pair.Value.MetricData.Value));
 
             public void OnConnectedConditionChanged(ConnectedCondition connectedCondition) =>
-                Add("condition " + connectedCondition.ConnectionState + (connectedCondition.Exception == null ? "" : " failed"));
+                Add("condition " + StateName(connectedCondition.ConnectionState) + (connectedCondition.Exception == null ? "" : " failed"));
+
+            // The state enumeration has aliases (Open, Closed, ...), so its names are not used.
+            private static string StateName(CommunicationConnectionState state)
+            {
+                switch (state)
+                {
+                    case CommunicationConnectionState.Connected: return "Connected";
+                    case CommunicationConnectionState.Connecting: return "Connecting";
+                    case CommunicationConnectionState.Disconnecting: return "Disconnecting";
+                    case CommunicationConnectionState.Disconnected: return "Disconnected";
+                    default: return ((int)state).ToString();
+                }
+            }
 
             public void OnApplicationStatePayload(bool online, DateTime timestamp) => Add("host " + online);
 

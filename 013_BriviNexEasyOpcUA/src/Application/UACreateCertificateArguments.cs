@@ -14,7 +14,7 @@ using BriviNex.BaseLib.Collections.Generic.Extensions;
 using BriviNex.BaseLib.Collections.Specialized;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Security;
-//@@BADUSING using BriviNex.BaseLib.Collections.Specialized.Extensions;
+using BriviNex.BaseLib.Collections.Specialized.Extensions;
 using BriviNex.BaseLib.Runtime.Serialization;
 using BriviNex.BaseLib.Runtime.Serialization.Extensions;
 using BriviNex.BaseLib.Testing;

@@ -12,14 +12,11 @@ using BriviNex.BaseLib.Collections;
 using BriviNex.BaseLib.Collections.ComTypes;
 using BriviNex.BaseLib.ComponentModel;
 using BriviNex.BaseLib.ComTypes;
-//@@BADUSING using BriviNex.BaseLib.Interop;
-//@@BADUSING using BriviNex.BaseLib.Messaging;
 using BriviNex.BaseLib.Runtime;
 
 using BriviNex.EasyOpc.UA.AddressSpace;
 using BriviNex.EasyOpc.UA.Discovery;
 using BriviNex.EasyOpc.UA.Navigation;
-//@@BADUSING using BriviNex.EasyOpc.UA.Runtime;
 
 // ReSharper disable PartialTypeWithSinglePart
 // ReSharper disable RedundantEmptyNamespaceBody

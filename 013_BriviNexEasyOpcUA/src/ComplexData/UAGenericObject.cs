@@ -20,7 +20,7 @@ using BriviNex.BaseLib.Utilities.Internal;
 using BriviNex.BaseLib.Xml.Extensions;
 using BriviNex.EasyOpc.UA.ComplexData.ComTypes;
 using BriviNex.EasyOpc.UA.InformationModel;
-//@@BADUSING using BriviNex.EasyOpc.UA.Plugins.ComplexData.Internal;
+using BriviNex.EasyOpc.UA.Plugins.ComplexData.Internal;
 
 namespace BriviNex.EasyOpc.UA.ComplexData
 {

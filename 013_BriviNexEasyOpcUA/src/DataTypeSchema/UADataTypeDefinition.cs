@@ -6,7 +6,6 @@ using BriviNex.BaseLib.Annotations;
 using BaseLibIComType = BriviNex.EasyOpc.UA.DataTypeSchema.ComTypes._UADataTypeDefinition;
 using System.Runtime.Serialization;
 using JetBrains.Annotations;
-//@@BADUSING using BriviNex.BaseLib.Annotations.TypeConverters;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Testing;
 using BriviNex.EasyOpc.UA.AddressSpace;

@@ -2,12 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.ComponentModel;
-//@@BADUSING using BriviNex.BaseLib.Serialization;
 using BriviNex.BaseLib.Collections.ObjectModel.Internal;
 using System.Xml;
 using System.Linq;
 using JetBrains.Annotations;
-//@@BADUSING using BriviNex.BaseLib.Comparison.Internal;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.OperationModel;
@@ -25,7 +23,6 @@ using BriviNex.BaseLib.Collections.Generic.Internal;
 using BriviNex.BaseLib.Collections.Generic.Extensions;
 using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
 using BriviNex.BaseLib.Collections.ObjectModel.Extensions;
-//@@BADUSING using BriviNex.BaseLib.Annotations.TypeConverters;
 using System.ComponentModel.DataAnnotations;
 
 namespace BriviNex.EasyOpc.UA.DataTypeSchema

@@ -30,7 +30,6 @@ using BriviNex.EasyOpc.UA.Discovery.ComTypes;
 using BriviNex.EasyOpc.UA.Discovery.Extensions;
 using BriviNex.EasyOpc.UA.Engine;
 using BriviNex.EasyOpc.UA.OperationModel;
-//@@BADUSING using BriviNex.EasyOpc.UA.Proprietary.Discovery;
 using Testing = BriviNex.BaseLib.Testing;
 
 #nullable enable

@@ -15,7 +15,7 @@ using BriviNex.BaseLib.Collections.Generic.Extensions;
 using BriviNex.BaseLib.Collections.Generic.Internal;
 using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
 using BriviNex.BaseLib.Collections.Specialized;
-//@@BADUSING using BriviNex.BaseLib.Collections.Specialized.Extensions;
+using BriviNex.BaseLib.Collections.Specialized.Extensions;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensions;
 using BriviNex.BaseLib.Extensions.Internal;

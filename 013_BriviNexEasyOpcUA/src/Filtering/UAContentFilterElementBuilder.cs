@@ -10,7 +10,6 @@ using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Collections.Generic.Internal;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Testing;
-//@@BADUSING using BriviNex.EasyOpc.UA.Extensions.Internal;
 using PublicBaseLibAPI = BriviNex.BaseLib;
 
 namespace BriviNex.EasyOpc.UA.Filtering

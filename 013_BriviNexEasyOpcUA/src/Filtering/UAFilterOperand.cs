@@ -11,7 +11,6 @@ using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.ComponentModel;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Testing;
-//@@BADUSING using BriviNex.UnitTestLib.Testers;
 
 namespace BriviNex.EasyOpc.UA.Filtering
 {

@@ -19,7 +19,6 @@ using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Utilities.Internal;
 using BriviNex.BaseLib.Xml;
 using BriviNex.BaseLib.Xml.Extensions;
-//@@BADUSING using BriviNex.UnitTestLib.Testers;
 
 namespace BriviNex.EasyOpc.UA.Filtering
 {

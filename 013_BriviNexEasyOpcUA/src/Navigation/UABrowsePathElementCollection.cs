@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.Runtime.InteropServices;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
-//@@BADUSING using BriviNex.BaseLib.DesignTime;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Testing;
 using BriviNex.EasyOpc.UA.AddressSpace;

@@ -14,7 +14,6 @@ using BriviNex.BaseLib.Data;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.OperationModel;
-//@@BADUSING using BriviNex.BaseLib.OperationModel.CommonData;
 using BriviNex.BaseLib.OperationModel.Formatting;
 using BriviNex.BaseLib.OperationModel.Generic;
 using BriviNex.BaseLib.Portable;

@@ -675,6 +675,14 @@ namespace BriviNex.EasyOpc.DataAccess
         #endregion Interface _DAGroupParameters
 
         #region Overridable Methods
+
+        /// <summary>
+        /// Returns default value for RequestedUpdateRate (derived parameter classes may have another one).
+        /// </summary>
+        protected virtual int GetRequestedUpdateRateDefault()
+        {
+            return DefaultRequestedUpdateRate;
+        }
         /// <summary>
         /// Reads from an XML element.
         /// </summary>
@@ -689,7 +697,7 @@ namespace BriviNex.EasyOpc.DataAccess
             // class content, because the reader moves forward only. Changing the order on one side
             // alone would misalign the reading. Each default here matches the default passed to
             // the writer.
-            RequestedUpdateRate = reader.ReadElementContentAsIntWithDefault("RequestedUpdateRate", XmlNs, DefaultRequestedUpdateRate);
+            RequestedUpdateRate = reader.ReadElementContentAsIntWithDefault("RequestedUpdateRate", XmlNs, GetRequestedUpdateRateDefault());
             PercentDeadband = reader.ReadElementContentAsFloatWithDefault("PercentDeadband", XmlNs, DefaultPercentDeadband);
             Locale = reader.ReadElementContentAsLongWithDefault("Locale", XmlNs, DefaultLocale);
         }
@@ -705,7 +713,7 @@ namespace BriviNex.EasyOpc.DataAccess
             NoContract.RequiresNotNull(writer, "writer");
             base.WriteXmlElement(writer);
             // The order and defaults must stay in step with ReadXmlElement.
-            writer.WriteElementStringAsIntWithDefault("RequestedUpdateRate", XmlNs, RequestedUpdateRate, DefaultRequestedUpdateRate);
+            writer.WriteElementStringAsIntWithDefault("RequestedUpdateRate", XmlNs, RequestedUpdateRate, GetRequestedUpdateRateDefault());
             writer.WriteElementStringAsFloatWithDefault("PercentDeadband", XmlNs, PercentDeadband, DefaultPercentDeadband);
             writer.WriteElementStringAsLongWithDefault("Locale", XmlNs, Locale, DefaultLocale);
         }

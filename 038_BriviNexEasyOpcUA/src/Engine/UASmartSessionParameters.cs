@@ -11,7 +11,7 @@ using BriviNex.BaseLib.Diagnostics.Contracts;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.ComTypes;
-//@@BADUSING using BriviNex.BaseLib.Serialization;
+using BriviNex.BaseLib.Serialization;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Xml;
 using BriviNex.EasyOpc.UA.Engine.ComTypes;

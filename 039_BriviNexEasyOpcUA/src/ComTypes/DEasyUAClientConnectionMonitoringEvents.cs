@@ -4,15 +4,10 @@ using System.Runtime.InteropServices;
 using JetBrains.Annotations;
 using BriviNex.BaseLib;
 using BriviNex.BaseLib.Annotations;
-//@@BADUSING using BriviNex.BaseLib.Ipc;
 using BriviNex.EasyOpc.UA;
 using BriviNex.EasyOpc.UA.OperationModel;
-//@@BADUSING using BriviNex.EasyOpc.UA.Query;
 using LogEntryEventHandler=BriviNex.BaseLib.Instrumentation.LogEntryEventHandler;
-//@@BADUSING using UnknownReceiver=BriviNex.BaseLib.Ipc.UnknownReceiver;
 using System.ComponentModel;
-//@@BADUSING using DescriptionReceiver=BriviNex.BaseLib.Ipc.DescriptionReceiver;
-//@@BADUSING using XmlReceiver=BriviNex.BaseLib.Ipc.XmlReceiver;
 
 namespace BriviNex.EasyOpc.UA.ComTypes
 {

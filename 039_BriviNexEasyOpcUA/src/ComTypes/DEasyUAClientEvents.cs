@@ -5,29 +5,10 @@ using System.Runtime.InteropServices;
 using JetBrains.Annotations;
 using BriviNex.BaseLib;
 using BriviNex.BaseLib.Annotations;
-//@@BADUSING using BriviNex.BaseLib.Ipc;
 using BriviNex.EasyOpc.UA;
 using BriviNex.EasyOpc.UA.OperationModel;
-//@@BADUSING using BooleanReceiver=BriviNex.BaseLib.Ipc.BooleanReceiver;
-//@@BADUSING using ByteReceiver=BriviNex.BaseLib.Ipc.ByteReceiver;
-//@@BADUSING using CharReceiver=BriviNex.BaseLib.Ipc.CharReceiver;
-//@@BADUSING using DateTimeReceiver=BriviNex.BaseLib.Ipc.DateTimeReceiver;
-//@@BADUSING using DecimalReceiver=BriviNex.BaseLib.Ipc.DecimalReceiver;
-//@@BADUSING using DescriptionReceiver=BriviNex.BaseLib.Ipc.DescriptionReceiver;
-//@@BADUSING using DoubleReceiver=BriviNex.BaseLib.Ipc.DoubleReceiver;
 using FailureEventArgs=BriviNex.BaseLib.FailureEventArgs;
 using FailureEventHandler=BriviNex.BaseLib.FailureEventHandler;
-//@@BADUSING using FloatReceiver=BriviNex.BaseLib.Ipc.FloatReceiver;
-//@@BADUSING using Int16Receiver=BriviNex.BaseLib.Ipc.Int16Receiver;
-//@@BADUSING using Int32Receiver=BriviNex.BaseLib.Ipc.Int32Receiver;
-//@@BADUSING using Int64Receiver=BriviNex.BaseLib.Ipc.Int64Receiver;
-//@@BADUSING using SByteReceiver=BriviNex.BaseLib.Ipc.SByteReceiver;
-//@@BADUSING using Ipc_StringReceiver=BriviNex.BaseLib.Ipc.StringReceiver;
-//@@BADUSING using UInt16Receiver=BriviNex.BaseLib.Ipc.UInt16Receiver;
-//@@BADUSING using UInt32Receiver=BriviNex.BaseLib.Ipc.UInt32Receiver;
-//@@BADUSING using UInt64Receiver=BriviNex.BaseLib.Ipc.UInt64Receiver;
-//@@BADUSING using UnknownReceiver=BriviNex.BaseLib.Ipc.UnknownReceiver;
-//@@BADUSING using XmlReceiver=BriviNex.BaseLib.Ipc.XmlReceiver;
 
 namespace BriviNex.EasyOpc.UA.ComTypes
 {

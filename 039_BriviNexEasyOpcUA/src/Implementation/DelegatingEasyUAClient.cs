@@ -6,7 +6,6 @@ using BriviNex.BaseLib.ComponentModel.Internal;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Identification;
-//@@BADUSING using BriviNex.BaseLib.Linq;
 using BriviNex.BaseLib.OperationModel;
 using BriviNex.BaseLib.OperationModel.Generic;
 using BriviNex.BaseLib.Threading.Utilities;

@@ -10,7 +10,7 @@ using Opc.Ua;
 
 using BriviNex.BaseLib;
 using BriviNex.BaseLib.ComponentModel;
-//@@BADUSING using BriviNex.BaseLib.ComponentModel.Container;
+using BriviNex.BaseLib.ComponentModel.Container;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Internal;

@@ -9,7 +9,6 @@ using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.ComponentModel;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Testing;
-//@@BADUSING using BriviNex.EasyOpc.UA.AddressSpace.Parsing.Extensions;
 using BriviNex.EasyOpc.UA.ValueDomains;
 
 namespace BriviNex.EasyOpc.UA.AddressSpace.Parsing

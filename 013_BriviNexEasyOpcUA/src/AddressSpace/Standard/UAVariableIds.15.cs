@@ -1,7 +1,7 @@
 using JetBrains.Annotations;
 using BriviNex.EasyOpc.UA.AddressSpace;
 using BriviNex.EasyOpc.UA.Internal;
-//@@BADUSING using BriviNex.EasyOpc.UA.AddressSpace.Standard.Internal;
+using BriviNex.EasyOpc.UA.AddressSpace.Standard.Internal;
 
 namespace BriviNex.EasyOpc.UA.AddressSpace.Standard
 {

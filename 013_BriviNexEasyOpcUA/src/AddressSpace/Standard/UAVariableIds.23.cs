@@ -2,7 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using JetBrains.Annotations;
 using BriviNex.BaseLib;
-//@@BADUSING using BriviNex.EasyOpc.UA.AddressSpace.Standard.Internal;
+using BriviNex.EasyOpc.UA.AddressSpace.Standard.Internal;
 
 namespace BriviNex.EasyOpc.UA.AddressSpace.Standard
 {

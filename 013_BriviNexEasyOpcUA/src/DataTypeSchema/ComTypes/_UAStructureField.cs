@@ -7,7 +7,6 @@ using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.ComTypes;
 using BriviNex.BaseLib.OperationModel.ComTypes;
 using BriviNex.EasyOpc.UA.AddressSpace;
-//@@BADUSING using BriviNex.EasyOpc.UA.ComTypesInternal;
 using BriviNex.EasyOpc.UA.OperationModel.ComTypes;
 
 namespace BriviNex.EasyOpc.UA.DataTypeSchema.ComTypes

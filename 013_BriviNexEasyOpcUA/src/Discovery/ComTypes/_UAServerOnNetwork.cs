@@ -5,7 +5,6 @@ using System.Runtime.InteropServices;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.ComponentModel.Internal;
-//@@BADUSING using BriviNex.BaseLib.Interop;
 using BriviNex.BaseLib.ComTypes;
 using BriviNex.BaseLib.Collections.Specialized;
 

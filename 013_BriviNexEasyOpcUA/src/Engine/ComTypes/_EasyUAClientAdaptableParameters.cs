@@ -5,7 +5,6 @@ using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.ComponentModel.Internal;
 using BriviNex.BaseLib.ComTypes;
-//@@BADUSING using BriviNex.BaseLib.Interop;
 using BriviNex.BaseLib.Testing;
 
 namespace BriviNex.EasyOpc.UA.Engine.ComTypes;

@@ -6,7 +6,6 @@ using BriviNex.BaseLib.ComponentModel.Internal;
 using BriviNex.BaseLib.ComTypes;
 using BriviNex.BaseLib.Configuration.Abstract;
 using BriviNex.BaseLib.Extensibility;
-//@@BADUSING using BriviNex.BaseLib.Interop;
 
 namespace BriviNex.EasyOpc.UA.Engine.ComTypes;
 

@@ -7,7 +7,6 @@ using BriviNex.BaseLib.ComTypes;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Collections;
 using BriviNex.BaseLib.Collections.Specialized;
-//@@BADUSING using BriviNex.BaseLib.LicensingSupport;
 using BriviNex.BaseLib.Testing;
 
 #pragma warning disable 618

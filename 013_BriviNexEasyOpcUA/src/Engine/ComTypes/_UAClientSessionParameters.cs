@@ -8,8 +8,6 @@ using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Collections;
 using BriviNex.BaseLib.Collections.Specialized;
 using BriviNex.BaseLib.IdentityModel.Subject;
-//@@BADUSING using BriviNex.BaseLib.LicensingSupport;
-//@@BADUSING using BriviNex.BaseLib.ServiceModel.Endpoints;
 using BriviNex.BaseLib.Testing;
 
 #pragma warning disable 618

@@ -12,7 +12,6 @@ using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Text;
 using BriviNex.EasyOpc.UA.AddressSpace;
 using BriviNex.EasyOpc.UA.AddressSpace.Parsing;
-//@@BADUSING using BriviNex.EasyOpc.UA.AddressSpace.Parsing.Extensions;
 using BriviNex.EasyOpc.UA.Navigation.Parsing.ComTypes;
 using BriviNex.EasyOpc.UA.ValueDomains;
 

@@ -13,7 +13,6 @@ using BriviNex.BaseLib.Text;
 using BriviNex.BaseLib.Utilities;
 using BriviNex.EasyOpc.UA.AddressSpace;
 using BriviNex.EasyOpc.UA.AddressSpace.Parsing;
-//@@BADUSING using BriviNex.EasyOpc.UA.AddressSpace.Parsing.Extensions;
 using BriviNex.EasyOpc.UA.ValueDomains;
 
 namespace BriviNex.EasyOpc.UA.Navigation.Parsing

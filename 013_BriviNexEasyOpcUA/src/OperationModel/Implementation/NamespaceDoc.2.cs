@@ -1,4 +1,3 @@
-//@@BADUSING using BriviNex.BaseLib.DesignTime;
 
 namespace BriviNex.EasyOpc.UA.OperationModel.Implementation;
 

@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.ComponentModel.Design.Serialization;
 using System.Globalization;
 using System.Reflection;
-//@@BADUSING using BriviNex.BaseLib.DesignTime;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Testing;
 

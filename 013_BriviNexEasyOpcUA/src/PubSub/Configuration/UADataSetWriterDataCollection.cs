@@ -18,7 +18,6 @@ using BriviNex.BaseLib.Collections.ObjectModel.Internal;
 using BriviNex.BaseLib.ComponentModel;
 using BriviNex.BaseLib.Internal;
 using BriviNex.BaseLib.Testing;
-//@@BADUSING using BriviNex.UnitTestLib.Testers;
 
 using NotNullAttribute = JetBrains.Annotations.NotNullAttribute;
 

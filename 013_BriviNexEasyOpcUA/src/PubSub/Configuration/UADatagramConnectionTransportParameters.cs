@@ -14,7 +14,6 @@ using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Internal;
 using BriviNex.BaseLib.Networking;
-//@@BADUSING using BriviNex.BaseLib.Networking.ComponentModel;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Utilities.Internal;
 using BriviNex.BaseLib.Xml.Extensions;

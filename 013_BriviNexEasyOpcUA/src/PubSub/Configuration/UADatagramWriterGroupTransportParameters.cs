@@ -12,7 +12,6 @@ using BriviNex.BaseLib.ComponentModel.Internal;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Networking;
-//@@BADUSING using BriviNex.BaseLib.Networking.ComponentModel;
 using BriviNex.BaseLib.Testing;
 
 namespace BriviNex.EasyOpc.UA.PubSub.Configuration

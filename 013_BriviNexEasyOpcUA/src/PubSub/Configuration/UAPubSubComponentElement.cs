@@ -9,7 +9,6 @@ using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Testing;
 using BriviNex.EasyOpc.UA.PubSub.Configuration.ComTypes;
-//@@BADUSING using BriviNex.EasyOpc.UA.PubSub.Configuration.Design;
 
 namespace BriviNex.EasyOpc.UA.PubSub.Configuration
 {

@@ -11,7 +11,6 @@ using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
 using BriviNex.BaseLib.Collections.Specialized;
 using BriviNex.BaseLib.ComponentModel;
 using BriviNex.BaseLib.Diagnostics;
-//@@BADUSING using BriviNex.BaseLib.Drawing.Internal;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Networking;
 using BriviNex.BaseLib.Testing;

@@ -11,7 +11,6 @@ using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Internal;
 using BriviNex.EasyOpc.UA.PubSub.Configuration.ComTypes;
-//@@BADUSING using BriviNex.EasyOpc.UA.PubSub.Configuration.Design;
 using GuidConverter = System.ComponentModel.GuidConverter;
 using BriviNex.BaseLib.Testing;
 

@@ -7,7 +7,6 @@ using BriviNex.BaseLib;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.EasyOpc.UA.PubSub.Configuration.ComTypes;
-//@@BADUSING using BriviNex.EasyOpc.UA.PubSub.Configuration.Design;
 using BriviNex.EasyOpc.UA.PubSub.Configuration.Extensions;
 
 namespace BriviNex.EasyOpc.UA.PubSub.Configuration

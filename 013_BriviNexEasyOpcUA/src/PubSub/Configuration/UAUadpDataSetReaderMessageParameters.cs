@@ -17,7 +17,6 @@ using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Utilities.Internal;
 using BriviNex.BaseLib.Xml.Extensions;
-//@@BADUSING using BriviNex.BaseLibPrimitives.Resources;
 using BriviNex.EasyOpc.UA.PubSub.Configuration.ComTypes;
 using BriviNex.EasyOpc.UA.Utilities.Internal;
 

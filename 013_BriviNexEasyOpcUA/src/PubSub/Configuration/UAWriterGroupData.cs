@@ -8,7 +8,6 @@ using BriviNex.BaseLib.Collections.ObjectModel;
 using BriviNex.BaseLib.Collections.Specialized;
 using BriviNex.BaseLib.ComponentModel;
 using BriviNex.BaseLib.Diagnostics;
-//@@BADUSING using BriviNex.BaseLib.Drawing.Internal;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Testing;
 

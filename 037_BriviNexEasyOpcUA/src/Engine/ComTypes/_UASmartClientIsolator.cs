@@ -6,7 +6,6 @@ using JetBrains.Annotations;
 
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.ComTypes;
-//@@BADUSING using BriviNex.BaseLib.Serialization;
 using BriviNex.BaseLib.Testing;
 
 using BriviNex.EasyOpc.UA.Engine;

@@ -13,7 +13,6 @@ using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Networking;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Utilities;
-//@@BADUSING using BriviNex.EasyOpc.UA.Core.Utilities;
 using BriviNex.EasyOpc.UA.PubSub.Configuration.ComTypes;
 using BriviNex.EasyOpc.UA.Sdk.Utilities;
 using BriviNex.EasyOpc.UA.Toolkit;

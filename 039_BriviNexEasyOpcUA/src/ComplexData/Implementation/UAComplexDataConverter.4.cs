@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
-//@@BADUSING using BriviNex.BaseLib.Linq.Internal.Extensions;
 using BriviNex.BaseLib.OperationModel;
 using BriviNex.BaseLib.OperationModel.Generic;
 using BriviNex.EasyOpc.UA.AddressSpace;

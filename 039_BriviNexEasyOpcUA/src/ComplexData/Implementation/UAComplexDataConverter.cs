@@ -3,7 +3,6 @@ using JetBrains.Annotations;
 using BriviNex.BaseLib.Collections.Generic.Internal;
 using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
 using BriviNex.BaseLib.DataTypeModel;
-//@@BADUSING using BriviNex.BaseLib.DataTypeModel.Generic;
 using BriviNex.BaseLib.OperationModel;
 using BriviNex.BaseLib.OperationModel.Generic;
 using BriviNex.EasyOpc.UA.DataTypeModel;

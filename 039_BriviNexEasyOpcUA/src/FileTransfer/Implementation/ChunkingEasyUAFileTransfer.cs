@@ -9,7 +9,6 @@ using BriviNex.BaseLib.OperationModel.Generic;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Utilities.Internal;
 using BriviNex.EasyOpc.UA.AddressSpace;
-//@@BADUSING using BriviNex.EasyOpc.UA.FileTransfer.Core;
 using BriviNex.EasyOpc.UA.OperationModel;
 
 namespace BriviNex.EasyOpc.UA.FileTransfer.Implementation;

@@ -4,7 +4,6 @@ using Microsoft.Extensions.Caching.Memory;
 using BriviNex.BaseLib.Extensions.Caching.Memory;
 using BriviNex.BaseLib.Internal;
 using BriviNex.BaseLib.OperationModel.Generic.Internal;
-//@@BADUSING using BriviNex.BaseLib.System;
 using BriviNex.EasyOpc.UA.AddressSpace;
 
 namespace BriviNex.EasyOpc.UA.FileTransfer.Implementation;

@@ -3,7 +3,6 @@ using Microsoft.Extensions.DependencyInjection;
 using BriviNex.BaseLib.Communication;
 using BriviNex.BaseLib.Internal;
 using BriviNex.BaseLib.OperationModel.Generic.Internal;
-//@@BADUSING using BriviNex.BaseLib.System;
 using BriviNex.BaseLib.Utilities.Internal;
 using BriviNex.EasyOpc.UA.AddressSpace;
 using BriviNex.EasyOpc.UA.AddressSpace.Standard;

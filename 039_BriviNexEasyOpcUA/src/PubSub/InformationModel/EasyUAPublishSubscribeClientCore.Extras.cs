@@ -18,13 +18,11 @@ using BriviNex.EasyOpc.UA.Implementation;
 using BriviNex.EasyOpc.UA.InformationModel;
 using BriviNex.EasyOpc.UA.Navigation;
 using BriviNex.EasyOpc.UA.OperationModel;
-//@@BADUSING using BriviNex.EasyOpc.UA.PubSub.AddressSpace.Configuration;
 using BriviNex.EasyOpc.UA.PubSub.Configuration;
 using BriviNex.EasyOpc.UA.PubSub.InformationModel;
 using BriviNex.EasyOpc.UA.PubSub.SecurityKeyService;
 using BriviNex.EasyOpc.UA.Utilities;
 using BriviNex.EasyOpc.UA.Utilities.Internal;
-//@@BADUSING using BriviNex.EasyOpc.UA.Widening;
 using BriviNex.BaseLib.Extensions.Internal;
 
 namespace BriviNex.EasyOpc.UA.PubSub.InformationModel

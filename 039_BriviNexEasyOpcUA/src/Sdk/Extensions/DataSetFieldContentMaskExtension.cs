@@ -3,7 +3,7 @@ using JetBrains.Annotations;
 using Opc.Ua;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.EasyOpc.UA.PubSub.Json;
-//@@BADUSING using BriviNex.EasyOpc.UA.Sdk.Extensions.Internal;
+using BriviNex.EasyOpc.UA.Sdk.Extensions.Internal;
 
 namespace BriviNex.EasyOpc.UA.Sdk.Extensions;
 

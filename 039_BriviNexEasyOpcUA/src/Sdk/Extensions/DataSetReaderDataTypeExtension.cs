@@ -3,7 +3,6 @@ using JetBrains.Annotations;
 using Opc.Ua;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Security.KeyManagement.Configuration;
-//@@BADUSING using BriviNex.EasyOpc.UA.Sdk.Extensions.Internal;
 
 namespace BriviNex.EasyOpc.UA.Sdk.Extensions;
 

@@ -1,7 +1,6 @@
 using System.Linq;
 using JetBrains.Annotations;
 using BriviNex.BaseLib;
-//@@BADUSING using BriviNex.BaseLib.Exceptions.Internal;
 using BriviNex.EasyOpc.UA.Engine;
 using Opc.Ua;
 

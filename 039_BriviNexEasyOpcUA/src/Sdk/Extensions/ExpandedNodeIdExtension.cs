@@ -4,7 +4,6 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Diagnostics;
-//@@BADUSING using BriviNex.BaseLib.Exceptions.Internal;
  using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Reflection;
 using BriviNex.BaseLib.Reflection.Extensions;

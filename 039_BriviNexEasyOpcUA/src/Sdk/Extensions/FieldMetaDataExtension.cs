@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
 using JetBrains.Annotations;
-//@@BADUSING using BriviNex.BaseLib.Exceptions.Internal;
 using BriviNex.BaseLib.Extensions.Internal;
 using Opc.Ua;
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Diagnostics;
-//@@BADUSING using BriviNex.BaseLib.Exceptions.Internal;
 using BriviNex.BaseLib.Extensions.Internal;
 using Opc.Ua;
 using Opc.Ua2;

@@ -2,7 +2,6 @@ using JetBrains.Annotations;
 using Opc.Ua;
 using BriviNex.EasyOpc.UA.Engine;
 using BriviNex.EasyOpc.UA.Internal;
-//@@BADUSING using BriviNex.EasyOpc.UA.Settings.Engine;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Extensions;
 // ReSharper disable CheckNamespace

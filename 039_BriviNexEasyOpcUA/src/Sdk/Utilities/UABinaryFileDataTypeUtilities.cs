@@ -3,7 +3,6 @@ using System.Runtime.InteropServices;
 using JetBrains.Annotations;
 using Opc.Ua;
 using BriviNex.BaseLib.Diagnostics;
-//@@BADUSING using BriviNex.BaseLib.SysUtilities;
 using BriviNex.EasyOpc.UA.Toolkit;
 
 namespace BriviNex.EasyOpc.UA.Sdk.Utilities;

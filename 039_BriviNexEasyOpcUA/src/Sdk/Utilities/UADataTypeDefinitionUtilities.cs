@@ -2,7 +2,6 @@ using System.Linq;
 using JetBrains.Annotations;
 using Opc.Ua;
 using BriviNex.BaseLib.Collections.Generic.Extensions;
-//@@BADUSING using BriviNex.BaseLib.JetBrainsUtilities;
 using BriviNex.EasyOpc.UA.DataTypeSchema;
 using BriviNex.EasyOpc.UA.Toolkit;
 

@@ -1,6 +1,5 @@
 using JetBrains.Annotations;
 using Opc.Ua;
-//@@BADUSING using BriviNex.BaseLib.JetBrainsUtilities;
 using BriviNex.EasyOpc.UA.DataTypeSchema;
 using BriviNex.EasyOpc.UA.Toolkit;
 

@@ -14,12 +14,10 @@ using BriviNex.BaseLib.OperationModel.Generic;
 using BriviNex.BaseLib.Testing;
 using BriviNex.EasyOpc.UA.AddressSpace;
 using BriviNex.EasyOpc.UA.DataAccess;
-//@@BADUSING using BriviNex.EasyOpc.UA.Events;
 using BriviNex.EasyOpc.UA.Sdk.Extensions;
 using BriviNex.EasyOpc.UA.Toolkit.ClientServer;
 using BriviNex.EasyOpc.UA.Toolkit.Client.Diagnostics;
 using BriviNex.EasyOpc.UA.Engine;
-//@@BADUSING using BriviNex.EasyOpc.UA.Engine.Diagnostics;
 
 namespace BriviNex.EasyOpc.UA.Toolkit.Client
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Opc.Ua;
 using System.Linq;
 using JetBrains.Annotations;
-//@@BADUSING using BriviNex.EasyOpc.UA.Client;
 using BriviNex.EasyOpc.UA.Engine;
 using BriviNex.EasyOpc.UA.Toolkit.ClientServer;
 using BriviNex.EasyOpc.UA.Toolkit.Sdk;

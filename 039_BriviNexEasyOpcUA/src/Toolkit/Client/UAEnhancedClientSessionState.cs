@@ -2,7 +2,6 @@ using JetBrains.Annotations;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Testing;
 using BriviNex.EasyOpc.UA.Engine;
-//@@BADUSING using BriviNex.EasyOpc.UA.Sdk.Descriptors;
 
 namespace BriviNex.EasyOpc.UA.Toolkit.Client;
 

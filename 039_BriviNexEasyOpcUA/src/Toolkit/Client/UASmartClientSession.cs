@@ -6,7 +6,6 @@ using System.Threading;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Aliasing;
 using BriviNex.BaseLib.Annotations;
-//@@BADUSING using BriviNex.BaseLib.Auditing;
 using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensions.Internal;

@@ -7,7 +7,6 @@ using BriviNex.BaseLib.Collections.ThreadSafe;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Examination;
 using BriviNex.BaseLib.IdentityModel.Subject;
-//@@BADUSING using BriviNex.BaseLib.IdentityModel.Subject.Extensions;
 using BriviNex.BaseLib.Net.Internal;
 using BriviNex.BaseLib.Networking.Internal;
 using BriviNex.BaseLib.Persistence.Stores.Extensions;
@@ -44,7 +43,6 @@ using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Text.Extensions;
 using ClientBase_ValidateResponse=BriviNex.EasyOpc.UA.Sdk.Shims.ClientBaseShim;
 using System.Linq;
-//@@BADUSING using BriviNex.BaseLib.Profiling;
 using BriviNex.BaseLib.Security.Cryptography.Extensions;
 
 namespace BriviNex.EasyOpc.UA.Toolkit.Client;

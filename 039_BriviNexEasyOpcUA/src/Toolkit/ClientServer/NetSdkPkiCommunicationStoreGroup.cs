@@ -6,7 +6,6 @@ using Newtonsoft.Json;
 using BriviNex.BaseLib;
 using BriviNex.BaseLib.Algorithms.Internal;
 using BriviNex.BaseLib.ComponentModel;
-//@@BADUSING using BriviNex.BaseLib.ComponentModel.DataAnnotations.Internal;
 using BriviNex.BaseLib.Net;
 using BriviNex.BaseLib.Security.Cryptography.PkiCertificates;
 using BriviNex.BaseLib.Security.Cryptography.PkiCertificates.Internal;

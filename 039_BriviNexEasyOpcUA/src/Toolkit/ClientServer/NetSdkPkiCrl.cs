@@ -3,7 +3,6 @@ using System.Security.Cryptography.X509Certificates;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
 using Opc.Ua.Security.Certificates;
-//@@BADUSING using BriviNex.BaseLib.Linq;
 using BriviNex.BaseLib.Security.Cryptography.PkiCertificates;
 
 namespace BriviNex.EasyOpc.UA.Toolkit.ClientServer;

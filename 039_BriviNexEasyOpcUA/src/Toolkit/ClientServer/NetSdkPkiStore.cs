@@ -12,7 +12,6 @@ using BriviNex.BaseLib.Algorithms.Internal;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.IO.Utilities;
-//@@BADUSING using BriviNex.BaseLib.Linq;
 using BriviNex.BaseLib.Portable;
 using BriviNex.BaseLib.Runtime.InteropServices.Utilities;
 using BriviNex.BaseLib.Security.Cryptography.PkiCertificates;

@@ -3,7 +3,6 @@ using System.ComponentModel.DataAnnotations;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.ComponentModel.DataAnnotations;
-//@@BADUSING using BriviNex.BaseLib.ComponentModel.DataAnnotations.Internal;
 using BriviNex.BaseLib.Security.Cryptography.PkiCertificates;
 
 namespace BriviNex.EasyOpc.UA.Toolkit.ClientServer;

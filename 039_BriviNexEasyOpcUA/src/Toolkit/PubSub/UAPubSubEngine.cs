@@ -4,7 +4,6 @@ using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Internal;
 using BriviNex.BaseLib.Networking;
-//@@BADUSING using BriviNex.BaseLib.Networking.Primitives;
 using BriviNex.BaseLib.OperationModel;
 using BriviNex.EasyOpc.UA.Engine;
 using BriviNex.EasyOpc.UA.PubSub;

@@ -1,7 +1,6 @@
 using JetBrains.Annotations;
 using BriviNex.BaseLib;
 using BriviNex.BaseLib.Annotations;
-//@@BADUSING using BriviNex.BaseLib.Arrays;
 using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.OperationModel;

@@ -1,5 +1,4 @@
 using Opc.Ua;
-//@@BADUSING using BriviNex.EasyOpc.UA.Client;
 using JetBrains.Annotations;
 using BriviNex.EasyOpc.UA.Engine;
 using OpcEndpointDescriptionChecks = BriviNex.EasyOpc.UA.Toolkit.ClientServer.EndpointDescriptionChecks;

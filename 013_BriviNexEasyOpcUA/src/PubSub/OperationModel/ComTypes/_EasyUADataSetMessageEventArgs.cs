@@ -6,7 +6,7 @@ using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.ComTypes;
 using BriviNex.EasyOpc.UA.PubSub.Configuration;
 using BriviNex.EasyOpc.UA.PubSub.OperationModel;
-//@@BADUSING using BriviNex.EasyOpc.UA.PubSub.Engine.Parameters;
+using BriviNex.EasyOpc.UA.PubSub.Engine.Parameters;
 using BriviNex.BaseLib.Collections.Specialized;
 
 namespace BriviNex.EasyOpc.UA.PubSub.OperationModel.ComTypes

@@ -17,7 +17,7 @@ using Opc.Ua;
 using BriviNex.BaseLib;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Diagnostics;
-//@@BADUSING using BriviNex.BaseLib.Exceptions;
+using BriviNex.BaseLib.Exceptions;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Identification;
 using BriviNex.BaseLib.Internal;
@@ -28,11 +28,11 @@ using BriviNex.BaseLib.Portable;
 using BriviNex.BaseLib.Utilities.Internal;
 using BriviNex.EasyOpc.UA.Engine;
 using BriviNex.EasyOpc.UA.Sdk.Extensions;
-//@@BADUSING using BriviNex.EasyOpc.UA.Sdk.Internal;
+using BriviNex.EasyOpc.UA.Sdk.Internal;
 using BriviNex.EasyOpc.UA.Sdk.Utilities;
-//@@BADUSING using BriviNex.EasyOpc.UA.Sdk.Utilities.Internal;
+using BriviNex.EasyOpc.UA.Sdk.Utilities.Internal;
 using BriviNex.EasyOpc.UA.Toolkit.PubSub;
-//@@BADUSING using BriviNex.EasyOpc.UA.Toolkit.PubSub.Json;
+using BriviNex.EasyOpc.UA.Toolkit.PubSub.Json;
 
 using static System.FormattableString;
 

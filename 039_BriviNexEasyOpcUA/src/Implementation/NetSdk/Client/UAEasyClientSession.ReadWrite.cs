@@ -8,7 +8,7 @@ using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.OperationModel;
 using BriviNex.BaseLib.OperationModel.Generic;
 using BriviNex.BaseLib.Threading;
-//@@BADUSING using BriviNex.EasyOpc.UA.Implementation.NetSdk.Conversion;
+using BriviNex.EasyOpc.UA.Implementation.NetSdk.Conversion;
 using BriviNex.EasyOpc.UA.OperationModel;
 using BriviNex.EasyOpc.UA.Toolkit.Client;
 using BriviNex.EasyOpc.UA.Toolkit.ClientServer;

@@ -13,7 +13,6 @@ using BriviNex.BaseLib.Security.Cryptography.PkiCertificates.Internal;
 using BriviNex.BaseLib.Threading;
 using BriviNex.EasyOpc.UA.AddressSpace;
 using BriviNex.EasyOpc.UA.AddressSpace.Standard;
-//@@BADUSING using BriviNex.EasyOpc.UA.Implementation.NetSdk.Conversion;
 using BriviNex.EasyOpc.UA.OperationModel;
 using BriviNex.EasyOpc.UA.Toolkit.Client;
 using BriviNex.EasyOpc.UA.Toolkit.ClientServer;

@@ -6,7 +6,6 @@ using BriviNex.BaseLib.Testing;
 using BriviNex.EasyOpc.UA.PubSub.Services.Implementation;
 using BriviNex.EasyOpc.UA.PubSub.Services.OperationModel;
 using BriviNex.BaseLib.Aliasing;
-//@@BADUSING using BriviNex.BaseLib.Marshaling;
 using BriviNex.EasyOpc.UA.PubSub.Engine;
 using BriviNex.EasyOpc.UA.PubSub.OperationModel;
 

@@ -7,7 +7,6 @@ using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Collections.Specialized;
 #if DESIGN
-//@@BADUSING using BriviNex.BaseLib.Design.ComponentModel;
 #endif
 using BriviNex.EasyOpc.UA.AddressSpace;
 using BriviNex.EasyOpc.UA.OperationModel;

@@ -6,7 +6,6 @@ using System.ComponentModel.Design;
 using System.Runtime.InteropServices;
 
 #if DESIGN
-//@@BADUSING using BriviNex.BaseLib.Design.ComponentModel;
 #endif
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.ComponentModel.Internal;

@@ -4,7 +4,6 @@ using System.Runtime.InteropServices;
 using JetBrains.Annotations;
 
 #if DESIGN
-//@@BADUSING using BriviNex.BaseLib.Design.ComponentModel;
 #endif
 using BriviNex.BaseLib.Annotations;
 using BriviNex.EasyOpc.UA.AddressSpace;

@@ -3,9 +3,6 @@
 namespace BriviNex.EasyOpc.UA.PubSub.SecurityKeyService.Graphs;
 
 using JetBrains.Annotations;
-//@@BADUSING using BriviNex.EasyOpc.UA.Backends.Implementation.Wrapper;
-//@@BADUSING using BriviNex.EasyOpc.UA.ClientModel;
-//@@BADUSING using BriviNex.EasyOpc.UA.Discovery.Implementation.Wrapper;
 using BriviNex.EasyOpc.UA.Discovery;
 using BriviNex.EasyOpc.UA.PubSub.SecurityKeyService.Extensions;
 

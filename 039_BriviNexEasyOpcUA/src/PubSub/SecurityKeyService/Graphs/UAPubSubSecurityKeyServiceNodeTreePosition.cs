@@ -9,15 +9,10 @@ using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Graphs;
 using BriviNex.BaseLib.Net;
-//@@BADUSING using BriviNex.BaseLib.OperationModel.Internal;
 using BriviNex.BaseLib.Runtime;
 using BriviNex.BaseLib.Runtime.Serialization.Extensions;
-//@@BADUSING using BriviNex.BaseLib.Scripting.Internal;
 using BriviNex.BaseLib.Security.KeyManagement.Configuration;
 using BriviNex.BaseLib.Testing;
-//@@BADUSING using BriviNex.EasyOpc.UA.Backends.Implementation.Wrapper;
-//@@BADUSING using BriviNex.EasyOpc.UA.ClientModel;
-//@@BADUSING using BriviNex.EasyOpc.UA.Discovery.Implementation.Wrapper;
 using BriviNex.EasyOpc.UA.Discovery;
 using BriviNex.EasyOpc.UA.PubSub.SecurityKeyService.Extensions;
 

@@ -4,18 +4,12 @@ using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Collections.Specialized;
 using BriviNex.BaseLib.Diagnostics.Managed;
 using BriviNex.BaseLib.Diagnostics;
-//@@BADUSING using BriviNex.BaseLib.ExceptionBasedExpressions.Instrumentation.Internal;
-//@@BADUSING using BriviNex.BaseLib.Expression.Internal;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Identification;
 using BriviNex.BaseLib.Instrumentation.Internal;
-//@@BADUSING using BriviNex.BaseLib.OperationModel.Internal;
-//@@BADUSING using BriviNex.BaseLib.Scripting.Internal;
 using BriviNex.BaseLib.Security.KeyManagement.Configuration;
 using BriviNex.BaseLib.Security.KeyManagement;
-//@@BADUSING using BriviNex.BaseLib.Variants;
 using BriviNex.BaseLib;
-//@@BADUSING using BriviNex.EasyOpc.UA.Access.Specific.Internal;
 
 using BriviNex.EasyOpc.UA.OperationModel;
 

@@ -4,7 +4,6 @@ using BriviNex.BaseLib;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.OperationModel.Generic;
 using Opc.Ua;
-//@@BADUSING using BriviNex.TelraFen.PubSub;
 
 namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Json
 {

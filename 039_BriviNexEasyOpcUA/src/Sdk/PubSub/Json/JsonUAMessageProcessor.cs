@@ -6,7 +6,6 @@ using BriviNex.BaseLib.Diagnostics.Managed;
 using BriviNex.BaseLib.Internal;
 using BriviNex.BaseLib.OperationModel.Generic;
 using BriviNex.BaseLib.Testing;
-//@@BADUSING using BriviNex.TelraFen.PubSub;
 
 namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Json
 {

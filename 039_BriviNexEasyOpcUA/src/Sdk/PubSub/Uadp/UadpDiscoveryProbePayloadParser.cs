@@ -1,13 +1,11 @@
 using System;
 using System.IO;
 using JetBrains.Annotations;
-//@@BADUSING using BriviNex.BaseLib.Cryptography;
 using BriviNex.BaseLib.IO.Extensions;
 using BriviNex.BaseLib.OperationModel;
 using BriviNex.BaseLib.OperationModel.Generic;
 using BriviNex.BaseLib.Text.Extensions;
 using BriviNex.EasyOpc.UA.Engine;
-//@@BADUSING using BriviNex.EasyOpc.UA.Protocol.UADP;
 using BriviNex.EasyOpc.UA.Sdk.Extensions;
 using BriviNex.EasyOpc.UA.Sdk.Utilities;
 using BriviNex.EasyOpc.UA.Services;

@@ -17,11 +17,9 @@ using BriviNex.BaseLib.Security.Internal;
 using BriviNex.BaseLib.Timing;
 using BriviNex.EasyOpc.UA.Engine;
 using BriviNex.EasyOpc.UA.Sdk;
-//@@BADUSING using BriviNex.EasyOpc.UA.Sdk.Communication;
 using BriviNex.EasyOpc.UA.Sdk.PubSub.Configuration;
 using BriviNex.EasyOpc.UA.Sdk.Utilities;
 using Opc.Ua;
-//@@BADUSING using BriviNex.EasyOpc.UA.Toolkit.PubSub.Sdk.Builtin;
 using ValueEventHandler = BriviNex.BaseLib.OperationModel.ValueEventHandler;
 
 // ReSharper disable ArrangeAccessorOwnerBody

@@ -2,7 +2,6 @@ using JetBrains.Annotations;
 using BriviNex.BaseLib;
 using BriviNex.BaseLib.OperationModel;
 using BriviNex.BaseLib.OperationModel.Generic;
-//@@BADUSING using BriviNex.BaseLib.OperationModel.Internal;
 using BriviNex.BaseLib.Security.KeyManagement.Internal;
 using BriviNex.EasyOpc.UA.PubSub.InformationModel;
 
