@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel.Design;
 using System.Diagnostics;
 using McMaster.Extensions.CommandLineUtils;
+using McMaster.Extensions.CommandLineUtils.HelpText;
 using BriviNex.BaseLib.Console;
 using BriviNex.BaseLib.Console.Interaction;
 using BriviNex.BaseLib.Console.Interaction.Internal;
@@ -50,7 +51,8 @@ public static class Program
             new ConsoleInteractionProvider(new ConsoleGenericInteraction(RichConsole.CurrentInstance, new ConsoleInteractionParameters())));
         services.AddService(typeof(ITraceRecordingControl), traceRecorder);
 
-        var application = new CommandLineApplication { Name = "brivinex" };
+        var application = new CommandLineApplication(DefaultHelpTextGenerator.Singleton, new HelpConsole(), Environment.CurrentDirectory, true)
+            { Name = "brivinex" };
         var pkiDirectory = Environment.GetEnvironmentVariable(PkiDirectoryVariable);
         if (string.IsNullOrEmpty(pkiDirectory))
             pkiDirectory = System.IO.Path.Combine(

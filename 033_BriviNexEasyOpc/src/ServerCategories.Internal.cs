@@ -4,7 +4,6 @@ using JetBrains.Annotations;
 using BriviNex.BaseLib;
 using BriviNex.BaseLib.ComponentModel;
 using BriviNex.BaseLib.Diagnostics;
-using BriviNex.BaseLib.ObjectModel;
 using BriviNex.BaseLib.Threading.Tasks;
 using BriviNex.BaseLib.Utilities;
 using BriviNex.BaseLib.Utilities.Internal;

@@ -11,7 +11,6 @@ using BriviNex.BaseLib;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.ComponentModel;
 using BriviNex.BaseLib.Diagnostics;
-using BriviNex.BaseLib.ObjectModel;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Utilities;
 using BriviNex.BaseLib.Utilities.Internal;

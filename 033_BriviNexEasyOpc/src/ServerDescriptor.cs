@@ -455,7 +455,7 @@ public class ServerDescriptor : ObjectDescriptor, _ServerDescriptor
     /// </para>
     /// </remarks>
     [ContractAnnotation("null => null; notnull => notnull")]
-    [return: CanBeNull]
+    [CanBeNull]
     [BaseLib.Annotations.ThrowsNothing]
     public static implicit operator ServerDescriptor?([CanBeNull] ComClassRegistration? comClassRegistration)
     {
@@ -492,7 +492,7 @@ public class ServerDescriptor : ObjectDescriptor, _ServerDescriptor
     /// </para>
     /// </remarks>
     [ContractAnnotation("null => null; notnull => notnull")]
-    [return: CanBeNull]
+    [CanBeNull]
     [BaseLib.Annotations.ThrowsNothing]
     public static implicit operator ServerDescriptor?([CanBeNull] ServerElement? serverElement)
     {
@@ -512,7 +512,7 @@ public class ServerDescriptor : ObjectDescriptor, _ServerDescriptor
     /// </para>
     /// </remarks>
     [ContractAnnotation("null => null; notnull => notnull")]
-    [return: CanBeNull]
+    [CanBeNull]
     [BaseLib.Annotations.ThrowsNothing]
     public static implicit operator ServerDescriptor?([CanBeNull] [ValueDomain(typeof(ServerDescriptorStringValueDomain))] string? descriptorString)
     {
@@ -530,7 +530,7 @@ public class ServerDescriptor : ObjectDescriptor, _ServerDescriptor
     /// <returns>
     /// A new instance of the <see cref="ServerDescriptor"/> class for the specified <see cref="ComClassRegistration"/> instance.
     /// </returns>
-    [return: CanBeNull]
+    [CanBeNull]
     [ContractAnnotation("null => null; notnull => notnull")]
     [BaseLib.Annotations.ThrowsNothing]
     public static ServerDescriptor? FromComClassRegistration([CanBeNull] ComClassRegistration? comClassRegistration)
@@ -563,7 +563,7 @@ public class ServerDescriptor : ObjectDescriptor, _ServerDescriptor
     /// <returns>
     /// A new instance of the <see cref="ServerDescriptor"/> class for the specified <see cref="ServerElement"/> instance.
     /// </returns>
-    [return: CanBeNull]
+    [CanBeNull]
     [ContractAnnotation("null => null; notnull => notnull")]
     [BaseLib.Annotations.ThrowsNothing]
     public static ServerDescriptor? FromServerElement([CanBeNull] ServerElement? serverElement)
@@ -584,7 +584,7 @@ public class ServerDescriptor : ObjectDescriptor, _ServerDescriptor
     /// <returns>
     /// A new instance of the <see cref="ServerDescriptor"/> class for the specified descriptor string.
     /// </returns>
-    [return: CanBeNull]
+    [CanBeNull]
     [ContractAnnotation("null => null; notnull => notnull")]
     [BaseLib.Annotations.ThrowsNothing]
     public static ServerDescriptor? FromString([CanBeNull] [ValueDomain(typeof(ServerDescriptorStringValueDomain))] string? descriptorString)

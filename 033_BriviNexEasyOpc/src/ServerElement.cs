@@ -17,7 +17,6 @@ using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Facets;
 using BriviNex.BaseLib.Media;
 using BriviNex.BaseLib.Runtime.Serialization.Extensions;
-using BriviNex.BaseLib.Runtime.Serialization.Formatters;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Text;
 using BriviNex.BaseLib.Utilities;
@@ -241,7 +240,7 @@ namespace BriviNex.EasyOpc
 
 
         /// <summary>Conversion operator, converts the server element to a string of its UrlString property value.</summary>
-        [return: CanBeNull]
+        [CanBeNull]
         [ContractAnnotation("null => null; notnull => notnull")]
         public static implicit operator string([CanBeNull] ServerElement serverElement)
         {
@@ -606,7 +605,7 @@ namespace BriviNex.EasyOpc
 
 
         /// <summary>String representation of the ServerElement object.</summary>
-        [return: NotNull]
+        [NotNull]
         public override string ToString()
         {
             return UrlString;

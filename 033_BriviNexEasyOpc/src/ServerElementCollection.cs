@@ -319,7 +319,7 @@ public sealed class ServerElementCollection : KeyedCollection2<string, ServerEle
     /// </summary>
     /// <param name="item">The item from which to extract the key.</param>
     /// <returns>The key for the specified item.</returns>
-    [return: NotNull]
+    [NotNull]
     protected override string GetKeyForItem([NotNull] ServerElement item)
     {
         // The item's UrlString is its key, so two elements with the same UrlString cannot both be

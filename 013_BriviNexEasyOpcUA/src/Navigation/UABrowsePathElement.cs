@@ -571,7 +571,7 @@ namespace BriviNex.EasyOpc.UA.Navigation
         /// <returns>The created instance.</returns>
         [ThrowsNothing]
         [CanBeNull]
-        [return: ContractAnnotation("null => null; notnull => notnull")]
+        [ContractAnnotation("null => null; notnull => notnull")]
         public static UABrowsePathElement FromUAQualifiedName([CanBeNull] UAQualifiedName targetName)
         {
             // A null name maps to null, so the implicit conversion below never throws. A non-null
@@ -586,7 +586,7 @@ namespace BriviNex.EasyOpc.UA.Navigation
         /// <returns>The created instance.</returns>
         [ThrowsNothing]
         [CanBeNull]
-        [return: ContractAnnotation("null => null; notnull => notnull")]
+        [ContractAnnotation("null => null; notnull => notnull")]
         public static implicit operator UABrowsePathElement([CanBeNull] UAQualifiedName targetName)
         {
             // Implicit conversion lets a plain qualified name be used wherever an element is

@@ -13,6 +13,7 @@ using BriviNex.BaseLib.Runtime.InteropServices.Utilities;
 using BriviNex.BaseLib.Utilities;
 using BriviNex.EasyOpc.Analysis;
 using BriviNex.EasyOpc.Engine;
+using BriviNex.BaseLib.Collections.Generic;
 
 namespace BriviNex.EasyOpc.Implementation
 {

@@ -6,6 +6,7 @@ using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Utilities.Internal;
 using BriviNex.EasyOpc.DataAccess;
+using BriviNex.BaseLib.Collections.Generic;
 
 namespace BriviNex.EasyOpc.Implementation
 {

@@ -10,6 +10,7 @@ using BriviNex.BaseLib.Utilities.Internal;
 using BriviNex.EasyOpc.AlarmsAndEvents;
 using BriviNex.EasyOpc.AlarmsAndEvents.Analysis;
 using BriviNex.EasyOpc.AlarmsAndEvents.Internal;
+using BriviNex.BaseLib.Collections.Generic;
 
 namespace BriviNex.EasyOpc.Implementation
 {

@@ -10,6 +10,7 @@ using BriviNex.BaseLib.Utilities.Internal;
 using BriviNex.EasyOpc.DataAccess;
 using BriviNex.EasyOpc.DataAccess.Internal;
 using BriviNex.EasyOpc.Implementation.NetApi.DataAccess;
+using BriviNex.BaseLib.Collections.Generic;
 
 namespace BriviNex.EasyOpc.Implementation
 {

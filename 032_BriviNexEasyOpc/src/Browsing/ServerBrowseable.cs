@@ -171,12 +171,27 @@ namespace BriviNex.EasyOpc.Browsing
             }
         }
 
-        public IEnumerable<Type> GetAddableBranchTypes(object parentNode)
+        /// <summary>
+        /// Determines whether the node belongs to this browseable (it is one of its branches or leaves).
+        /// </summary>
+        public bool IsMyNode(object parentNode, object node)
+        {
+            return IsLeaf(parentNode, node) || IsBranch(parentNode, node);
+        }
+
+        /// <summary>
+        /// Nodes are not added to this browseable, so there is nothing to do.
+        /// </summary>
+        public void NodeAdded(object parentNode, object node)
+        {
+        }
+
+        public IEnumerable<Type> GetAddableBranchTypes(object parentNode, bool onlyUserAddable)
         {
             return Enumerable.Empty<Type>();
         }
 
-        public IEnumerable<Type> GetAddableLeafTypes(object parentNode)
+        public IEnumerable<Type> GetAddableLeafTypes(object parentNode, bool onlyUserAddable)
         {
             var result = new List<Type>();
             // Servers can be added by hand only under a computer node.

@@ -17,9 +17,7 @@ using System.Xml;
 using JetBrains.Annotations;
 
 using BriviNex.BaseLib.Annotations;
-using BriviNex.BaseLib.Expressions;
 using BriviNex.BaseLib.ComInterop;
-using BriviNex.BaseLib.DataAnnotations;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Diagnostics.Contracts;
 using BriviNex.BaseLib.Navigation;
@@ -509,7 +507,7 @@ namespace BriviNex.EasyOpc.DataAccess
         public
             string AccessPath
                 {
-                [return: NotNull]
+                [NotNull]
                     get
                     {
                     // The invariant keeps the backing field non-null, so this postcondition always

@@ -17,7 +17,6 @@ using BriviNex.BaseLib.Collections.Specialized;
 using BriviNex.BaseLib.ComponentModel;
 using BriviNex.BaseLib.ComponentModel.DataAnnotations;
 using BriviNex.BaseLib.Diagnostics;
-using BriviNex.BaseLib.Linq;
 using BriviNex.BaseLib.Runtime.InteropServices.Extensions;
 using BriviNex.BaseLib.Runtime.Serialization.Extensions;
 using BriviNex.BaseLib.Testing;

@@ -41,7 +41,7 @@ public sealed class OpcException : OperationException, BriviNex.EasyOpc.Operatio
     /// </summary>
     /// <param name="innerException">The exception that caused the OPC exception.</param>
     /// <returns>The exception that was created.</returns>
-    [return: NotNull]
+    [NotNull]
     [Throws(typeof(ArgumentNullException))]
     public static OpcException Create([NotNull] Exception innerException)
     {

@@ -2762,7 +2762,7 @@ namespace BriviNex.EasyOpc.UA.Application
             /// <summary>
             /// Gets a sequence of delays for the polls.
             /// </summary>
-            [NotNull, InstantHandle, ThrowsNothing]
+            [NotNull, ThrowsNothing]
             private IEnumerable<int> GetDelays()
             {
                 // The first poll comes after 500 ms, then every 2000 ms without end. The end of

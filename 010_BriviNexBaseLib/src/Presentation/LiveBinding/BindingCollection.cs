@@ -39,7 +39,7 @@ namespace BriviNex.BaseLib.Presentation.LiveBinding
         /// </summary>
         /// <param name="bindingCollection">The binding collection used to initialize the new instance.</param>
         public BindingCollection([NotNull] [ItemNotNull] BindingCollection bindingCollection)
-            : this(Always.PassThroughAllNonNull(nameof(bindingCollection), bindingCollection).ToArray(), true)
+            : this(Always.PassThroughAllNonNull(bindingCollection, nameof(bindingCollection)).ToArray(), true)
         {
         }
 
@@ -79,7 +79,7 @@ namespace BriviNex.BaseLib.Presentation.LiveBinding
         {
             // ToArray takes a snapshot, so bindings added to or removed from this collection later
             // do not show up in the returned bag.
-            return new BindingBag(this.ToArray());
+            return new BindingBag(null, this.ToArray());
         }
 
         /// <summary>

@@ -43,12 +43,12 @@ namespace BriviNex.BaseLib.Presentation.LiveBinding
         /// </summary>
         /// <param name="setBindingBag">The source object.</param>
         public SetBindingBag([NotNull] SetBindingBag setBindingBag)
-            : base(Always.PassThroughNonNull(nameof(setBindingBag), setBindingBag))
+            : base(Always.PassThroughNonNull(setBindingBag, nameof(setBindingBag)))
         {
         }
 
         internal SetBindingBag([NotNull] SetExtendedProperty setExtendedProperty, bool resetExtendee)
-            : base(Check.PassThroughNonNull(nameof(setExtendedProperty), setExtendedProperty), resetExtendee)
+            : base(Check.PassThroughNonNull(setExtendedProperty, nameof(setExtendedProperty)), resetExtendee)
         {
         }
 
@@ -184,7 +184,7 @@ namespace BriviNex.BaseLib.Presentation.LiveBinding
             typedProvider.BeginInit();
             // The bag is built from a snapshot array, so later changes to Bindings do not reach
             // the extender until this action runs again.
-            typedProvider.SetBindingBag(this.Extendee, new BindingBag(this.Bindings.ToArray()));
+            typedProvider.SetBindingBag(this.Extendee, new BindingBag(null, this.Bindings.ToArray()));
             typedProvider.EndInit();
         }
 

@@ -205,7 +205,6 @@ public class UAPubSubConfigurationData : UAPubSubConfigurationElement, ComTypes.
     string ComTypes._UAPubSubConfigurationData.DisplayString => ToString();
 
     /// This is an explicit COM Interface tunnel. It is not intended to be used directly by user code.
-    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     Type ComTypes._UAPubSubConfigurationData.GetType()
     {
         return GetType();

@@ -199,7 +199,6 @@ public class UAPubSubConnectionData : UAPubSubConnectionElement, ComTypes._UAPub
     }
 
     /// This is an explicit COM Interface tunnel. It is not intended to be used directly by user code.
-    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     Type ComTypes._UAPubSubConnectionData.GetType()
     {
         return GetType();

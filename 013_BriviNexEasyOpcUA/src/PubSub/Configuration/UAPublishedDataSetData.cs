@@ -202,7 +202,6 @@ public class UAPublishedDataSetData : UAPublishedDataSetElement, ComTypes._UAPub
     }
 
     /// This is an explicit COM Interface tunnel. It is not intended to be used directly by user code.
-    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     Type ComTypes._UAPublishedDataSetData.GetType()
     {
         return GetType();

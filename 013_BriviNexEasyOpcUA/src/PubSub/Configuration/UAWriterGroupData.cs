@@ -189,7 +189,6 @@ public class UAWriterGroupData : UAWriterGroupElement, ComTypes._UAWriterGroupDa
     }
 
     /// This is an explicit COM Interface tunnel. It is not intended to be used directly by user code.
-    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     Type ComTypes._UAWriterGroupData.GetType()
     {
         return GetType();

@@ -299,7 +299,6 @@ public class UAPublisherConfigurationResolutionParameters : Parameters, ComTypes
         set => ((BaseLib.ComTypes._Parameters)this).StandardName = value;
     }
 
-    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     Type ComTypes._UAPublisherConfigurationResolutionParameters.GetType()
     {
         return base.GetType();

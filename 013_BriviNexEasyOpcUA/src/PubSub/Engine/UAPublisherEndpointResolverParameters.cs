@@ -217,7 +217,6 @@ public class UAPublisherEndpointResolverParameters : PeriodicResolverParameters,
         set => ((BaseLib.ComTypes._Parameters)this).StandardName = value;
     }
 
-    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     Type ComTypes._UAPublisherEndpointResolverParameters.GetType()
     {
         return base.GetType();

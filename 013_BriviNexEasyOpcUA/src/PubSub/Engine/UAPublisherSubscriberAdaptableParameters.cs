@@ -229,7 +229,6 @@ public class UAPublisherSubscriberAdaptableParameters : Parameters, ComTypes._UA
         set => ((BaseLib.ComTypes._Parameters)this).StandardName = value;
     }
 
-    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     Type ComTypes._UAPublisherSubscriberAdaptableParameters.GetType()
     {
         return base.GetType();

@@ -205,7 +205,7 @@ public sealed class AEAttributeElement : Info, ComTypes._AEAttributeElement
 
         #region Cast Operators
 
-        [return: CanBeNull]
+        [CanBeNull]
         public static implicit operator string([CanBeNull] AEAttributeElement attributeElement)
         {
             // A null element casts to a null string, not to an empty one.

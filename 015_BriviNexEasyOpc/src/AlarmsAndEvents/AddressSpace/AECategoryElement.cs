@@ -198,7 +198,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.AddressSpace
         /// Content of the <see cref="ToString"/> method,
         /// or <c>null</c> if parameter <paramref name="categoryElement"/> is <c>null</c>.
         /// </returns>
-        [return: CanBeNull]
+        [CanBeNull]
         public static implicit operator string([CanBeNull] AECategoryElement categoryElement)
         {
             if (categoryElement is null)

@@ -2,6 +2,7 @@ using BriviNex.EasyOpc.AlarmsAndEvents.AddressSpace;
 using BriviNex.EasyOpc.AlarmsAndEvents.OperationModel;
 using BriviNex.BaseLib.Identification;
 using BriviNex.EasyOpc.OperationModel;
+using System.ComponentModel;
 
 namespace BriviNex.EasyOpc.AlarmsAndEvents.Implementation
 {

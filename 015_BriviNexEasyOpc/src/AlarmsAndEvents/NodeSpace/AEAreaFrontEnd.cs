@@ -5,6 +5,7 @@ using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.NodeSpace;
 using BriviNex.BaseLib.Testing;
+using BriviNex.BaseLib.ObjectSpace;
 
 namespace BriviNex.EasyOpc.AlarmsAndEvents.NodeSpace
 {

@@ -8,7 +8,6 @@ using JetBrains.Annotations;
 using BriviNex.EasyOpc.AlarmsAndEvents.OperationModel.ComTypes;
 using BriviNex.BaseLib.ComTypes;
 using BriviNex.BaseLib.Diagnostics;
-using BriviNex.BaseLib.Graphics.Design;
 using BriviNex.BaseLib.Net;
 using BriviNex.BaseLib.OperationModel;
 using BriviNex.BaseLib.OperationModel.ComTypes;

@@ -107,7 +107,7 @@ public sealed class EasyDAItemChangedEventArgs<TValue> : EasyDAItemChangedEventA
     /// <returns>
     /// Converted object, or null reference if <paramref name="eventArgs"/> is null.
     /// </returns>
-    [return: CanBeNull]
+    [CanBeNull]
     [ContractAnnotation("null => null; notnull => notnull")]
     public static explicit operator DAVtqResult<TValue> ([CanBeNull] EasyDAItemChangedEventArgs<TValue> eventArgs)
     {
@@ -122,7 +122,7 @@ public sealed class EasyDAItemChangedEventArgs<TValue> : EasyDAItemChangedEventA
     /// <returns>
     /// Converted object, or null reference if <paramref name="eventArgs"/> is null.
     /// </returns>
-    [return: CanBeNull]
+    [CanBeNull]
     [ContractAnnotation("null => null; notnull => notnull")]
     public static DAVtqResult<TValue> ToDAVtqResult([CanBeNull] EasyDAItemChangedEventArgs<TValue> eventArgs)
     {

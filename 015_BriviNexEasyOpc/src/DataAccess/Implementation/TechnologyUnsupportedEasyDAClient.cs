@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Extensions.Internal;
-using BriviNex.BaseLib.NetFramework;
 using BriviNex.BaseLib.Runtime.InteropServices.Utilities;
 using BriviNex.BaseLib.Testing;
 

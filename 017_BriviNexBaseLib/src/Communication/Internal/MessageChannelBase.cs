@@ -150,7 +150,9 @@ public abstract class MessageChannelBase<TChannelDescriptor, TMessageReceive, TM
 	/// </summary>
 	[Throws(typeof(ArgumentException))]
 	[Throws(typeof(ArgumentNullException))]
-	public void ChannelFailed([NotNull] Exception exception, int retrialDelay)
+	/// <param name="exception">The exception that caused the failure.</param>
+	/// <param name="retrialDelay">Delay before the retrial, in milliseconds; <see cref="Timeout.Infinite"/> (the default) for none.</param>
+	public void ChannelFailed([NotNull] Exception exception, int retrialDelay = Timeout.Infinite)
 	{
 		Always.RequiresNotNull(exception, nameof(exception));
 		// Both arguments are checked before the condition changes, so a rejected call leaves the

@@ -1,4 +1,5 @@
 using System;
+using System.Net.Security;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
 
@@ -43,6 +44,12 @@ namespace BriviNex.BaseLib.Security.Internal
 			Certificate = new PkiCertificate(certificate);
 			Chain = chain;
 			TransportPolicyErrors = transportPolicyErrors;
+		}
+
+		public ValidateCertificateInput([NotNull] object sender, [NotNull] object target, [NotNull] IPkiCertificate pkiCertificate, [NotNull] PkiChain pkiChain, SslPolicyErrors sslPolicyErrors)
+			// TransportPolicyErrors uses the same flag values as SslPolicyErrors.
+			: this(sender, target, pkiCertificate, pkiChain, (TransportPolicyErrors) sslPolicyErrors)
+		{
 		}
 
 		public ValidateCertificateInput([NotNull] ValidateCertificateInput validateCertificateInput)

@@ -18,7 +18,6 @@ using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
 using BriviNex.BaseLib.Collections.ObjectModel;
 using BriviNex.BaseLib.Collections.ObjectModel.Extensions;
 using BriviNex.BaseLib.Collections.ObjectModel.Internal;
-using BriviNex.BaseLib.Collections.Runtime.Internal;
 using BriviNex.BaseLib.ComponentModel;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Internal;

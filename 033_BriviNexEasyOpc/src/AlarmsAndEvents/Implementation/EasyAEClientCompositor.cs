@@ -23,6 +23,7 @@ using BriviNex.EasyOpc.AlarmsAndEvents.AddressSpace;
 using BriviNex.EasyOpc.AlarmsAndEvents.Internal;
 using BriviNex.EasyOpc.AlarmsAndEvents.OperationModel;
 using BriviNex.EasyOpc.OperationModel;
+using BriviNex.BaseLib.Algorithms;
 // ReSharper disable CheckNamespace
 
 namespace BriviNex.EasyOpc.AlarmsAndEvents.Implementation

@@ -10,6 +10,7 @@ using BriviNex.EasyOpc.AlarmsAndEvents.Diagnostics;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Testing;
+using BriviNex.BaseLib.Algorithms;
 
 namespace BriviNex.EasyOpc.AlarmsAndEvents.Internal
 {

@@ -14,6 +14,7 @@ using BriviNex.BaseLib.Internal;
 using BriviNex.EasyOpc.AlarmsAndEvents.AddressSpace;
 using BriviNex.EasyOpc.AlarmsAndEvents.OperationModel;
 using BriviNex.EasyOpc.OperationModel;
+using BriviNex.BaseLib.Collections.Generic;
 
 namespace BriviNex.EasyOpc.AlarmsAndEvents.Internal;
 

@@ -9,7 +9,6 @@ using JetBrains.Annotations;
 using BriviNex.BaseLib;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Diagnostics;
-using BriviNex.BaseLib.EventProviding;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Identification;
 using BriviNex.BaseLib.Testing;

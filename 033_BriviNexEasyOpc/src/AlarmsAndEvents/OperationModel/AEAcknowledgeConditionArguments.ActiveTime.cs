@@ -24,12 +24,12 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.OperationModel
         /// <exception cref="System.ArgumentException">The value has <see cref="DateTimeKind.Local"/> as the <see cref="P:System.DateTime.Kind"/> property.</exception>
         [Description("An active time corresponding to the Source and Condition Name pair. In UTC.")]
         [DisplayName("Active Time")]
-        [BaseLib.Testing.InvalidValues(typeof(BaseLibFactory.DateTimeLocalInstances), typeof(System.ArgumentException))]
-        [BaseLib.Testing.InvalidValues(typeof(BaseLibFactory.DateTimeUnspecifiedNormalInstances), typeof(System.ArgumentException))]
+        [BaseLib.Testing.InvalidValues("BriviNex.BaseLibFactory.DateTimeLocalInstances, BriviNex.BaseLibFactory, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff", typeof(System.ArgumentException))]
+        [BaseLib.Testing.InvalidValues("BriviNex.BaseLibFactory.DateTimeUnspecifiedNormalInstances, BriviNex.BaseLibFactory, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff", typeof(System.ArgumentException))]
         [BaseLib.Testing.PropertyBehavior(true)]
         [RefreshProperties(RefreshProperties.All)]
-        [BaseLib.Testing.ValidValues(typeof(BaseLibFactory.DateTimeBoundaryInstances))]
-        [BaseLib.Testing.ValidValues(typeof(BaseLibFactory.DateTimeUtcInstances))]
+        [BaseLib.Testing.ValidValues("BriviNex.BaseLibFactory.DateTimeBoundaryInstances, BriviNex.BaseLibFactory, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
+        [BaseLib.Testing.ValidValues("BriviNex.BaseLibFactory.DateTimeUtcInstances, BriviNex.BaseLibFactory, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
         public System.DateTime ActiveTime {
             get {
                 // The stored value is always UTC-normalised, because every path that writes it
@@ -111,12 +111,12 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.OperationModel
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         [DisplayName("Active Time Local")]
         [IgnoreDataMember]
-        [BaseLib.Testing.InvalidValues(typeof(BaseLibFactory.DateTimeUtcInstances), typeof(System.ArgumentException))]
-        [BaseLib.Testing.InvalidValues(typeof(BaseLibFactory.DateTimeUnspecifiedNormalInstances), typeof(System.ArgumentException))]
+        [BaseLib.Testing.InvalidValues("BriviNex.BaseLibFactory.DateTimeUtcInstances, BriviNex.BaseLibFactory, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff", typeof(System.ArgumentException))]
+        [BaseLib.Testing.InvalidValues("BriviNex.BaseLibFactory.DateTimeUnspecifiedNormalInstances, BriviNex.BaseLibFactory, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff", typeof(System.ArgumentException))]
         [BaseLib.Testing.PropertyBehavior(false)]
         [RefreshProperties(RefreshProperties.All)]
-        [BaseLib.Testing.ValidValues(typeof(BaseLibFactory.DateTimeBoundaryInstances))]
-        [BaseLib.Testing.ValidValues(typeof(BaseLibFactory.DateTimeLocalInstances))]
+        [BaseLib.Testing.ValidValues("BriviNex.BaseLibFactory.DateTimeBoundaryInstances, BriviNex.BaseLibFactory, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
+        [BaseLib.Testing.ValidValues("BriviNex.BaseLibFactory.DateTimeLocalInstances, BriviNex.BaseLibFactory, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
         public System.DateTime ActiveTimeLocal {
             get {
                 // The limit-preserving conversion keeps MinValue and MaxValue as they are instead

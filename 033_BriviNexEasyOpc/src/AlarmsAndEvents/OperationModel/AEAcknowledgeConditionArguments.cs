@@ -17,8 +17,8 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.OperationModel
     [Description("Holds arguments need to perform OPC-A&E condition acknowledgement operation.")]
     [DisplayName("OPC-A&E Acknowledge Condition Arguments")]
     [BaseLib.Testing.Instances("BriviNex.EasyOpcFactory.AlarmsAndEvents.OperationModel.AEAcknowledgeConditionArgumentsInstances, BriviNex.EasyOpcFactory, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
-    [BaseLib.Testing.Tester(typeof(UnitTestLib.Testers.DefaultValueDataMemberTester))]
-    [BaseLib.Testing.Tester(typeof(UnitTestLib.Testers.ShouldSerializeTester))]
+    [BaseLib.Testing.Tester("BriviNex.UnitTestLib.Testers.DefaultValueDataMemberTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
+    [BaseLib.Testing.Tester("BriviNex.UnitTestLib.Testers.ShouldSerializeTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
     public sealed partial class AEAcknowledgeConditionArguments : BriviNex.BaseLib.OperationModel.OperationArguments
     {
         /// <summary>

@@ -2,7 +2,6 @@ using System;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Diagnostics;
-using BriviNex.BaseLib.ExtensionMethods;
 
 namespace BriviNex.EasyOpc.DataAccess.Extensions
 {

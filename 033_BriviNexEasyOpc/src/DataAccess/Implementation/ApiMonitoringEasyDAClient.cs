@@ -1,3 +1,5 @@
+using System.Reflection;
+using System.Diagnostics.CodeAnalysis;
 namespace BriviNex.EasyOpc.DataAccess.Implementation;
 
 /// <summary>

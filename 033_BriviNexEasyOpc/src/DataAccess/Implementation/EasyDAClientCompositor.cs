@@ -31,6 +31,7 @@ using BriviNex.EasyOpc.DataAccess.Internal;
 using BriviNex.EasyOpc.DataAccess.OperationModel;
 using BriviNex.EasyOpc.OperationModel;
 using ServerDescriptor = BriviNex.EasyOpc.ServerDescriptor;
+using BriviNex.BaseLib.Algorithms;
 
 #endregion
 

@@ -15,7 +15,6 @@ using BriviNex.BaseLib.OperationModel.Generic;
 using BriviNex.BaseLib.OperationModel.Generic.Internal;
 using BriviNex.BaseLib.Persistence.Storage;
 using BriviNex.BaseLib.Portable;
-using BriviNex.BaseLib.Portable.Internal;
 using BriviNex.BaseLib.Runtime.InteropServices;
 using BriviNex.BaseLib.Xml;
 using BriviNex.EasyOpc.DataAccess.AddressSpace;

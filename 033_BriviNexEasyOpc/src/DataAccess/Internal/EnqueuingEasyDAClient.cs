@@ -10,6 +10,7 @@ using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Threading.Utilities;
 using BriviNex.EasyOpc.DataAccess.Diagnostics;
 using BriviNex.EasyOpc.DataAccess.OperationModel;
+using BriviNex.BaseLib.Algorithms;
 
 namespace BriviNex.EasyOpc.DataAccess.Internal;
 

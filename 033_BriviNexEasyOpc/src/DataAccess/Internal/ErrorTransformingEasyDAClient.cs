@@ -9,11 +9,11 @@ using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Internal;
 using BriviNex.BaseLib.OperationModel;
 using BriviNex.BaseLib.Extensions.Internal;
-using BriviNex.BaseLib.OperationModel.Internal;
 using BriviNex.EasyOpc.DataAccess.AddressSpace;
 using BriviNex.EasyOpc.DataAccess.OperationModel;
 using BriviNex.EasyOpc.OperationModel;
 using System;
+using BriviNex.BaseLib.Collections.Generic;
 
 
 namespace BriviNex.EasyOpc.DataAccess.Internal

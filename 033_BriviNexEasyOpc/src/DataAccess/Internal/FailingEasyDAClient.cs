@@ -11,7 +11,6 @@ using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Identification;
-using BriviNex.BaseLib.Messaging;
 using BriviNex.BaseLib.OperationModel;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.ValueDomains;

@@ -17,7 +17,6 @@ using BriviNex.BaseLib.OperationModel;
 using BriviNex.BaseLib.OperationModel.ComTypes;
 using BriviNex.BaseLib.OperationModel.Formatting;
 using BriviNex.BaseLib.Portable;
-using BriviNex.BaseLib.Resources;
 using BriviNex.BaseLib.Runtime.Serialization.Extensions;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Utilities.Internal;

@@ -18,7 +18,7 @@ partial class EasyDAItemChangedEventArgs
 	/// states.
 	/// </summary>
 	[ThrowsNothing]
-	[return: CanBeNull]
+	[CanBeNull]
 	[ContractAnnotation("null => null; notnull => notnull")]
 	public static explicit operator DAVtqResult([CanBeNull] EasyDAItemChangedEventArgs eventArgs)
 	{

@@ -16,3 +16,12 @@ global using BriviNex.EasyOpc.DataAccess.AddressSpace;
 global using BriviNex.EasyOpc.DataAccess.Internal;
 global using BriviNex.EasyOpc.DataAccess.OperationModel;
 global using BriviNex.EasyOpc.Implementation.NetApi.Internal;
+
+namespace System.Diagnostics.Contracts
+{
+	/// <summary>Tells code analysis that the marked parameter is validated as not null by the method (as in the BaseLib and AlleRo polyfills).</summary>
+	[AttributeUsage(AttributeTargets.Parameter)]
+	internal sealed class ValidatedNotNullAttribute : Attribute
+	{
+	}
+}

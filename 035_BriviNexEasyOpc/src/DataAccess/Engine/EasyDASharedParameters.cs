@@ -19,9 +19,7 @@ using JetBrains.Annotations;
 
 using BriviNex.BaseLib;
 using BriviNex.BaseLib.ComInterop;
-using BriviNex.BaseLib.Converters;
 using BriviNex.BaseLib.Diagnostics.Contracts;
-using BriviNex.BaseLib.Ole;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Xml;
 

@@ -71,21 +71,21 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub
             }
         }
 
-        [PublicAPI, Pure, CanBeNull]
+        [PublicAPI, CanBeNull]
         public PubSubConnection PubSubConnection
         {
             get;
             internal set;
         }
 
-        [PublicAPI, Pure, NotNull]
+        [PublicAPI, NotNull]
         public UAPubSubSmartConnectionKey SmartConnectionKey { get; }
 
         /// <summary>
         /// Instantiation number.
         /// This can be used to uniquely identify an instance even after releasing.
         /// </summary>
-        [PublicAPI, Pure]
+        [PublicAPI]
         public int InstantiationNumber { get; }
 
 
@@ -99,7 +99,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub
         /// Usage count.
         /// How many times this object has been requested and not yet released.
         /// </summary>
-        [PublicAPI, Pure]
+        [PublicAPI]
         public int UsageCount
         {
             get { return _usageCount; }
@@ -113,7 +113,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub
         /// <summary>
         /// The smart engine to which this smart connection is bound.
         /// </summary>
-        [PublicAPI, Pure, CanBeNull]
+        [PublicAPI, CanBeNull]
         public UAPubSubSmartEngine SmartEngine
         {
             get => _smartEngine;

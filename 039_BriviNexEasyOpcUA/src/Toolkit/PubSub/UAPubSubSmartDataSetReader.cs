@@ -29,7 +29,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub
         /// <summary>
         /// Usage count.
         /// </summary>
-        [PublicAPI, Pure]
+        [PublicAPI]
         public int UsageCount
         {
             get { return _usageCount; }
@@ -66,7 +66,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub
         /// <summary>
         /// The DataSetReader this smart DataSetReader is bound to (if any).
         /// </summary>
-        [PublicAPI, Pure, CanBeNull]
+        [PublicAPI, CanBeNull]
         public DataSetReader DataSetReader { get; internal set; }
 
         /// <summary>
@@ -96,7 +96,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub
         /// <summary>
         /// The smart reader group to which this "smart" DataSetReader is bound.
         /// </summary>
-        [PublicAPI, Pure, CanBeNull]
+        [PublicAPI, CanBeNull]
         public UAPubSubSmartReaderGroup SmartReaderGroup
         {
             get => _smartReaderGroup;
@@ -115,7 +115,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub
         /// <summary>
         /// The key of the current "smart" DataSetReader.
         /// </summary>
-        [PublicAPI, Pure, NotNull]
+        [PublicAPI, NotNull]
         public UAPubSubSmartDataSetReaderKey SmartDataSetReaderKey => _smartDataSetReaderKey;
 
         /// <summary>

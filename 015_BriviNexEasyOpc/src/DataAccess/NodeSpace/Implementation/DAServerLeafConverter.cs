@@ -1,6 +1,8 @@
 using System.Security;
 using System.Security.Permissions;
 using JetBrains.Annotations;
+using System.ComponentModel;
+using System.Globalization;
 namespace BriviNex.EasyOpc.DataAccess.NodeSpace.Implementation;
 
 

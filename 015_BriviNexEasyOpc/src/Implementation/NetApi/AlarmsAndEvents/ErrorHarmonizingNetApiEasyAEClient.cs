@@ -4,6 +4,7 @@ using BriviNex.BaseLib.Collections.Generic.Internal;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.EasyOpc.AlarmsAndEvents;
 using BriviNex.EasyOpc.AlarmsAndEvents.Internal;
+using BriviNex.BaseLib.Collections.Generic;
 
 namespace BriviNex.EasyOpc.Implementation.NetApi.AlarmsAndEvents
 {

@@ -6,6 +6,7 @@ using BriviNex.BaseLib.Collections.Generic.Internal;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.EasyOpc.DataAccess;
 using BriviNex.EasyOpc.DataAccess.Internal;
+using BriviNex.BaseLib.Collections.Generic;
 
 
 namespace BriviNex.EasyOpc.Implementation.NetApi.DataAccess

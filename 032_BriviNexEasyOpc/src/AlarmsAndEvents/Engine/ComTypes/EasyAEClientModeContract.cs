@@ -26,7 +26,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Engine.ComTypes
         string _EasyAEClientMode.AcknowledgerId
         {
             [System.Diagnostics.Contracts.Pure]
-            [return: NotNull]
+            [NotNull]
             get
             {
                 // This postcondition is what guarantees implementations never return a null

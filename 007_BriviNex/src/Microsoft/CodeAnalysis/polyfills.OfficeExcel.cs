@@ -1,0 +1,3 @@
+// The global usings that the BriviNex.Office.Excel sources assume.
+
+global using BriviNex.BaseLib.Connectivity.Point;
