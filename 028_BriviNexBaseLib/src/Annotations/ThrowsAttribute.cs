@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Diagnostics.CodeAnalysis;
 using System.Diagnostics.Contracts;
 using System.Runtime.InteropServices;
@@ -35,6 +36,8 @@ namespace BriviNex.BaseLib.Annotations
             // A null name is rejected. The Type overload below passes "" rather than null when the
             // type has no assembly-qualified name.
             ContractUtils.RequiresNotNull(exceptionTypeName, "exceptionTypeName");
+            ExceptionTypeName = exceptionTypeName;
+            ExceptionTypeNames = new[] { exceptionTypeName };
 		}
 
 
@@ -48,6 +51,19 @@ namespace BriviNex.BaseLib.Annotations
 			: this(elementType.AssemblyQualifiedName ?? "") // Use Assembly Qualified Name
 		{
             ContractUtils.RequiresNotNull(elementType, "elementType");
+		}
+
+		/// <summary>
+		/// Constructor for more exception types at once.
+		/// </summary>
+		/// <param name="elementType">Element type</param>
+		/// <param name="otherElementTypes">Further element types</param>
+		public ThrowsAttribute([NotNull] Type elementType, [NotNull, ItemNotNull] params Type[] otherElementTypes)
+			: this(elementType)
+		{
+			ContractUtils.RequiresNotNull(otherElementTypes, "otherElementTypes");
+			ExceptionTypeNames = new[] { elementType }.Concat(otherElementTypes)
+				.Select(type => type.AssemblyQualifiedName ?? "").ToArray();
 		}
         #region '=' Operators
 
@@ -84,6 +100,12 @@ namespace BriviNex.BaseLib.Annotations
         /// <value>Exception type name.</value>
         [NotNull]
         public string ExceptionTypeName { get; private set; }
+
+        /// <summary>
+        /// Gets the names of all exception types given (the first is <see cref="ExceptionTypeName"/>).
+        /// </summary>
+        [NotNull, ItemNotNull]
+        public string[] ExceptionTypeNames { get; private set; }
 		#endregion
 
 		#region Public and Internal Methods
@@ -144,7 +166,7 @@ namespace BriviNex.BaseLib.Annotations
         {
             ContractUtils.RequiresNotNull(other, "other");
 
-            return false;
+            return ExceptionTypeNames.SequenceEqual(other.ExceptionTypeNames);
         }
 		#endregion
 	}

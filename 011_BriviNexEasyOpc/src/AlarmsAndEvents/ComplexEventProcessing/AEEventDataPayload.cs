@@ -169,6 +169,23 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.ComplexEventProcessing
             ContractUtils.RequiresNotNull(message, "message");
             ContractUtils.RequiresNotNull(qualifiedSourceName, "qualifiedSourceName");
             ContractUtils.RequiresNotNull(subconditionName, "subconditionName");
+
+            QualifiedSourceName = qualifiedSourceName;
+            Time = time;
+            Message = message;
+            EventType = eventType;
+            CategoryId = categoryId;
+            Severity = severity;
+            ConditionName = conditionName;
+            SubconditionName = subconditionName;
+            Enabled = enabled;
+            Active = active;
+            Acknowledged = acknowledged;
+            Quality = quality;
+            AcknowledgeRequired = acknowledgeRequired;
+            ActiveTime = activeTime;
+            Cookie = cookie;
+            ActorId = actorId;
         }
 
         #region Conversion operators

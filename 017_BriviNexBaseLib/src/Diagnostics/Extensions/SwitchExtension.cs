@@ -286,6 +286,6 @@ public static class SwitchExtension
 	[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 	[NotNull]
 	private static readonly PropertyInfo ValuePropertyInfo =
-		typeof(Switch).GetRuntimeProperty("Value");
+		typeof(Switch).GetProperty("Value", BindingFlags.NonPublic | BindingFlags.Instance);
 }
 }

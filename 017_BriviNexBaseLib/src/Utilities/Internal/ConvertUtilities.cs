@@ -122,6 +122,25 @@ public static class ConvertUtilities
 	}
 
 	/// <summary>
+	/// Attempts to convert a value to a 32-bit signed integer.
+	/// </summary>
+	/// <returns><c>null</c> on success; otherwise the exception that tells why the conversion has failed.</returns>
+	[CanBeNull]
+	public static Exception TryToInt32([CanBeNull] object value, [CanBeNull] IFormatProvider provider, out int result)
+	{
+		try
+		{
+			result = Convert.ToInt32(value, provider);
+			return null;
+		}
+		catch (Exception exception) when (exception is FormatException or InvalidCastException or OverflowException)
+		{
+			result = 0;
+			return exception;
+		}
+	}
+
+	/// <summary>
 	/// Converts bytes to a string of two uppercase hexadecimal digits per byte, with a separator between the bytes.
 	/// </summary>
 	/// <param name="bytes">The bytes.</param>

@@ -622,20 +622,6 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
 
         #region Types
 
-        // ReSharper disable UnusedMember.Local
-        private enum SelectedDestinationControl
-        {
-            /// <summary>
-            /// The first member has the value 0, so it is also the default for a field of this type
-            /// that was never set.
-            /// </summary>
-            None,
-            TreeView,
-            ListView,
-            SelectedListView,
-        }
-        // ReSharper restore UnusedMember.Local
-
 
         // ReSharper disable once UnusedMember.Local
         private enum BrowseNodesControlPersistenceProperty

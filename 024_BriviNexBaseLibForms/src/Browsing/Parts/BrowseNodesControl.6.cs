@@ -29,14 +29,6 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
     /// <summary>
     /// A control for browsing and selecting a node.
     /// </summary>
-    [Description("A control for browsing and selecting a node.")]
-    [Tester("BriviNex.UnitTestLib.Testers.DefaultCtorTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
-    [Tester("BriviNex.UnitTestLib.Testers.DefaultValueDataMemberTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
-    [Tester("BriviNex.UnitTestLib.Testers.InvalidValueDataMemberTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
-    [Tester("BriviNex.UnitTestLib.Testers.ShouldSerializeTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
-    [ToolboxItem(false)]
-    [Designable]
-    [DisplayName("Browse Nodes Control")]
     internal partial class BrowseNodesControl : UserControl,
         IBrowseErrorPresentation,
         IBrowseNodesControl,

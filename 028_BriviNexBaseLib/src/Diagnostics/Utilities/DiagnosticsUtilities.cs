@@ -1,3 +1,4 @@
+using BriviNex.BaseLib.Collections.Specialized;
 using System;
 using System.Collections.Generic;
 using System.Security;
@@ -21,10 +22,10 @@ namespace BriviNex.BaseLib.Diagnostics.Utilities
         /// </returns>
         [NotNull]
         [SecuritySafeCritical]
-        public static Dictionary<string, string> CollectApplicationInfo()
+        public static StringObjectDictionary CollectApplicationInfo()
         {
-            ContractUtils.EnsuresNotNullResult<Dictionary<string, string>>();
-            var result = new Dictionary<string, string>();
+            ContractUtils.EnsuresNotNullResult<StringObjectDictionary>();
+            var result = new StringObjectDictionary();
             result.Add("ProcessUser", CurrentUserNameAndSid());
             // GetEntryAssembly returns null when called from unmanaged hosts, and this line would
             // then throw.

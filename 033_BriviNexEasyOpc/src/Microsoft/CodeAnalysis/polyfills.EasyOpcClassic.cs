@@ -16,6 +16,24 @@ global using BriviNex.EasyOpc.DataAccess.AddressSpace;
 global using BriviNex.EasyOpc.DataAccess.Internal;
 global using BriviNex.EasyOpc.DataAccess.OperationModel;
 global using BriviNex.EasyOpc.Implementation.NetApi.Internal;
+global using System.ComponentModel;
+global using System.Diagnostics.CodeAnalysis;
+global using System.Globalization;
+global using System.Reflection;
+global using System.Runtime.InteropServices;
+global using System.Runtime.Serialization;
+global using System.Text;
+global using System.Threading;
+global using System.Xml;
+global using BriviNex.BaseLib.Contracts;
+global using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
+global using BriviNex.BaseLib.ComponentModel;
+global using BriviNex.BaseLib.ComponentModel.Internal;
+global using BriviNex.BaseLib.Diagnostics;
+global using BriviNex.BaseLib.Execution;
+global using BriviNex.BaseLib.Extensions.Internal;
+global using BriviNex.BaseLib.Utilities.Internal;
+global using BriviNex.BaseLib.Xml.Extensions;
 
 namespace System.Diagnostics.Contracts
 {

@@ -24,7 +24,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.Extensions
                     return ApplicationType.Server;
                 case UAApplicationTypes.Client:
                     return ApplicationType.Client;
-                case UAApplicationTypes.ClientAndServer:
+                case UAApplicationTypes.ClientOrServer:
                     return ApplicationType.ClientAndServer;
                 case UAApplicationTypes.DiscoveryServer:
                     return ApplicationType.DiscoveryServer;

@@ -582,8 +582,8 @@ internal sealed class NetSdkEasyUAClient : FinalizableDisposableObject,
         // HasFlag on a combined filter is true for each requested bit, so when both Server and
         // DiscoveryServer are requested, the filter below keeps nothing. An element is classified
         // as either one or the other, never both.
-        bool mustBeServer = queryApplicationsFilter.ApplicationTypes.HasFlag(UAApplicationType.Server);
-        bool mustBeDiscoveryServer = queryApplicationsFilter.ApplicationTypes.HasFlag(UAApplicationType.DiscoveryServer);
+        bool mustBeServer = queryApplicationsFilter.ApplicationTypes.HasFlag(UAApplicationTypes.Server);
+        bool mustBeDiscoveryServer = queryApplicationsFilter.ApplicationTypes.HasFlag(UAApplicationTypes.DiscoveryServer);
 
         StringSet serverCapabilities = new StringSet(queryApplicationsFilter.ServerCapabilities);
         // Zero is passed for the first two numeric arguments of QueryServers, and the first out
@@ -639,7 +639,7 @@ internal sealed class NetSdkEasyUAClient : FinalizableDisposableObject,
         // because the filter asks for clients, Positive means success, Negative means it failed.
         // Together with hasExceptionSign it decides whether to throw at the end.
         Sign sign = Sign.Zero;
-        if (!queryApplicationsFilter.ApplicationTypes.HasFlag(UAApplicationType.Client))       // NOTE: For client applications, we cannot query servers -- even if the manager software "registers" them there. This is not even by design of the specification. 
+        if (!queryApplicationsFilter.ApplicationTypes.HasFlag(UAApplicationTypes.Client))       // NOTE: For client applications, we cannot query servers -- even if the manager software "registers" them there. This is not even by design of the specification. 
         {
             try
             {
@@ -880,7 +880,7 @@ internal sealed class NetSdkEasyUAClient : FinalizableDisposableObject,
     {
         // A filter with neither Server nor DiscoveryServer cannot match anything network discovery
         // returns, so an empty result is returned without contacting the network.
-        if ((networkServerDiscoveryQuery.ApplicationTypes & (UAApplicationType.Server | UAApplicationType.DiscoveryServer)) == 0)
+        if ((networkServerDiscoveryQuery.ApplicationTypes & (UAApplicationTypes.Server | UAApplicationTypes.DiscoveryServer)) == 0)
             return new UADiscoveryElementCollection();
 
         var exception = ClientEngine.DiscoverApplicationsOnNetwork(networkServerDiscoveryQuery.DiscoveryHost, networkServerDiscoveryQuery.ServerCapabilityFilter,

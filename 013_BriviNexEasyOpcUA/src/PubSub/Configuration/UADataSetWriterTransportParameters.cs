@@ -1,0 +1,153 @@
+using System;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Diagnostics.CodeAnalysis;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Runtime.Serialization;
+using JetBrains.Annotations;
+using BriviNex.BaseLib;
+using BriviNex.BaseLib.ComponentModel.Internal;
+using BriviNex.BaseLib.Diagnostics;
+using BriviNex.EasyOpc.UA.PubSub.Configuration.ComTypes;
+using ComDataObjects = BriviNex.EasyOpc.UA.PubSub.Configuration.ComTypes;
+
+namespace BriviNex.EasyOpc.UA.PubSub.Configuration
+{
+	/// <summary>
+	/// Base type for transport mapping specific dataset writer settings; it has no fields of its own,
+	/// so equality, hashing and copying come from the base.
+	/// </summary>
+	[Serializable]
+	[ClassInterface(ClassInterfaceType.None)]
+	[CLSCompliant(true)]
+	[ComDefaultInterface(typeof(_UADataSetWriterTransportParameters))]
+	[ComVisible(false)]
+	[Description("An abstract base type for transport mapping specific dataset writer parameters.")]
+	[BaseLib.Annotations.Designable]
+	[DisplayName("OPC UA DataSet Writer Transport Parameters")]
+	[Guid("57C71F7C-3660-44D9-9C29-3BE5AB9AE205")]
+	[TypeConverter(typeof(ThisTypeConverter))]
+	public class UADataSetWriterTransportParameters :
+		Parameters, _UADataSetWriterTransportParameters
+	{
+		private class ThisTypeConverter : ConvertToDefaultConstructorInstanceDescriptorTypeConverter
+		{
+			public ThisTypeConverter()
+				: base(new ExpandableObjectConverter(), typeof (UADataSetWriterTransportParameters))
+			{
+			}
+		}
+
+		#region Constructor(s)
+
+		/// <summary>
+		/// Internal constructors leave creation of this base type to the library, apart from
+		/// Default.
+		/// </summary>
+		internal UADataSetWriterTransportParameters()
+		{
+		}
+
+		/// <summary>
+		/// Copy constructor; the base
+		/// copies the inherited settings.
+		/// </summary>
+		internal UADataSetWriterTransportParameters([NotNull] UADataSetWriterTransportParameters parameters)
+			: base(Check.PassThroughNonNull(parameters, nameof (parameters)))
+		{
+		}
+
+		#endregion
+
+		#region Public static properties
+
+		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
+		[NotNull]
+		public static UADataSetWriterTransportParameters Default
+		{
+			// Returns a new instance on each read, so callers can modify it freely.
+			get { return new UADataSetWriterTransportParameters(); }
+		}
+
+		#endregion
+
+		#region Operators
+
+		public static bool operator ==([CanBeNull] UADataSetWriterTransportParameters left,
+			[CanBeNull] UADataSetWriterTransportParameters right)
+		{
+			return Equals(left, right);
+		}
+
+		public static bool operator !=([CanBeNull] UADataSetWriterTransportParameters left,
+			[CanBeNull] UADataSetWriterTransportParameters right)
+		{
+			return !Equals(left, right);
+		}
+
+		#endregion
+
+		#region Overrides from object
+
+		public override bool Equals(object obj)
+		{
+			if (ReferenceEquals(null, obj)) return false;
+			if (ReferenceEquals(this, obj)) return true;
+			// Exact runtime type match stops two different transport mappings with equal base
+			// settings from being treated as equal.
+			if (obj.GetType() != GetType()) return false;
+			return Equals((UADataSetWriterTransportParameters) obj);
+		}
+
+		public override int GetHashCode()
+		{
+			// Must stay consistent with Equals, which also relies on the base alone.
+			return base.GetHashCode();
+		}
+
+		#endregion
+
+		#region Explicitly implemented interfaces - _UADataSetWriterTransportParameters
+
+		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
+		string _UADataSetWriterTransportParameters.DisplayString
+		{
+			get { return ToString(); }
+		}
+
+		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
+		[IgnoreDataMember]
+		string _UADataSetWriterTransportParameters.StandardName
+		{
+			// Shares StandardName with the base COM interface so both interfaces see one value.
+			get { return ((BaseLib.ComTypes._Parameters)this).StandardName; }
+			set { ((BaseLib.ComTypes._Parameters)this).StandardName = value; }
+		}
+
+		#endregion
+
+		#region Equality members
+
+		protected bool Equals([NotNull] UADataSetWriterTransportParameters other)
+		{
+			Always.RequiresNotNull(other, nameof (other));
+
+			return base.Equals(other);
+		}
+
+		#endregion
+
+		#region Explicitly implemented members - _UADataSetWriterTransportParameters
+
+		/// <summary>
+		/// Makes the runtime type reachable from COM, where object.GetType cannot be called.
+		/// </summary>
+		Type _UADataSetWriterTransportParameters.GetType()
+		{
+			return base.GetType();
+		}
+
+		#endregion
+	}
+}
