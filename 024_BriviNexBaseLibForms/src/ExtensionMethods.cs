@@ -3,7 +3,6 @@
 using Diag=System.Diagnostics;
 using JetBrains.Annotations;
 using BriviNex.BaseLib;
-using BriviNex.BaseLib.IandA;
 
 #endregion
 

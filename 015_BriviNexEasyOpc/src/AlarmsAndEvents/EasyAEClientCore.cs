@@ -37,6 +37,8 @@ using BriviNex.EasyOpc.Implementation;
 using BriviNex.EasyOpc.Implementations.Native.AlarmsAndEvents;
 using BriviNex.EasyOpc.Implementation.NetApi.AlarmsAndEvents;
 using BriviNex.EasyOpc.OperationModel;
+using BriviNex.EasyOpc.AlarmsAndEvents.Implementation;
+using BriviNex.EasyOpc.AlarmsAndEvents.OperationModel;
 
 namespace BriviNex.EasyOpc.AlarmsAndEvents
 {

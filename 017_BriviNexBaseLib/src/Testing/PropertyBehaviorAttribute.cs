@@ -63,7 +63,9 @@ public sealed class
         bool valueLimiting = false,
         bool visible = false,
         bool isBad = false,
-        bool hasSecondValue = false)
+        bool hasSecondValue = false,
+        bool includeInTestedCultures = false,
+        bool isJittable = false)
     {
         Value = value;
     }
@@ -72,5 +74,25 @@ public sealed class
     /// Boolean value.
     /// </summary>
     public bool Value { get; }
+
+    /// <summary>
+    /// Whether the property value is persisted.
+    /// </summary>
+    public bool IsPersistable { get; set; }
+
+    /// <summary>
+    /// Whether the property value survives a round trip (e.g. through serialization).
+    /// </summary>
+    public bool IsRoundTrip { get; set; }
+
+    /// <summary>
+    /// Whether the property is nullable, but not visibly so.
+    /// </summary>
+    public bool HiddenNullable { get; set; }
+
+    /// <summary>
+    /// Whether the property can be bound to.
+    /// </summary>
+    public bool IsBindable { get; set; }
 }
 }

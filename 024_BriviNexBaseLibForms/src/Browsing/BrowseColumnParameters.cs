@@ -7,7 +7,7 @@ namespace BriviNex.BaseLib.Forms.Browsing
     /// <seealso cref="BrowseNodesForm" />
     /// <seealso cref="BrowseTreeForm" />
     [System.Runtime.InteropServices.ComVisible(false)]
-    [Testing.Tester("BriviNex.UnitTestLib.Testers.DefaultCtorTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
+    [BaseLib.Testing.Tester("BriviNex.UnitTestLib.Testers.DefaultCtorTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
     public class BrowseColumnParameters
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
 using System.Windows.Forms;
-using BriviNex.BaseLib.Forms.Browsing.Controls;
 
 namespace BriviNex.BaseLib.Forms.Browsing
 {

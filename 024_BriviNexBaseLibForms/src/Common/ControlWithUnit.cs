@@ -3,17 +3,12 @@ using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensions;
 using BriviNex.BaseLib.Extensions.Internal;
-using BriviNex.BaseLib.Forms.Controls.DurationControls;
-using BriviNex.BaseLib.Forms.Controls.EventControls;
-using BriviNex.BaseLib.Forms.Controls.TimeControls;
-using BriviNex.BaseLib.Forms.Controls.UnitControls;
 using System;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using BriviNex.BaseLib.Math;
 using BriviNex.BaseLib.Time;
 
 namespace BriviNex.BaseLib.Forms.Common

@@ -4,8 +4,6 @@ using JetBrains.Annotations;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Forms.Common;
 using BriviNex.BaseLib.Forms.Extensions;
-using BriviNex.BaseLib.Forms.ResourceAccess;
-using BriviNex.BaseLib.Forms.ResourceAccess.Images;
 using BriviNex.BaseLib.Testing;
 using System.Windows.Forms;
 

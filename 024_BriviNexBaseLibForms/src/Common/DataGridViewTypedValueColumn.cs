@@ -5,7 +5,6 @@ using JetBrains.Annotations;
 
 using BriviNex.BaseLib.ComponentModel;
 using BriviNex.BaseLib.Diagnostics;
-using BriviNex.BaseLib.Resources;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Utilities.Internal;
 

@@ -1,5 +1,4 @@
 using System;
-using BriviNex.BaseLib.ComponentModel.Design.Internal;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Reflection.Extensions;

@@ -9,7 +9,6 @@ using JetBrains.Annotations;
 
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Forms.Extensions;
-using BriviNex.BaseLib.Forms.Primitives;
 
 namespace BriviNex.BaseLib.Forms.Common
 {

@@ -12,8 +12,6 @@ using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Forms.Extensions;
 using BriviNex.BaseLib.Forms.Krypton.Toolkit;
-using BriviNex.BaseLib.Reflection.Internal;
-using BriviNex.BaseLib.Resources.Internal;
 using BriviNex.BaseLib.Testing;
 
 // ReSharper disable once CheckNamespace

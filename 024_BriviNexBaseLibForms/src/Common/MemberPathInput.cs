@@ -14,12 +14,10 @@ using System.Security;
 using System.Windows.Forms;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
-using BriviNex.BaseLib.Application;
 using BriviNex.BaseLib.ComponentModel.Referencing;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Forms.Design;
 using BriviNex.BaseLib.Testing;
-using BriviNex.UnitTestLib.Testers;
 
 
 namespace BriviNex.BaseLib.Forms.Common
@@ -30,42 +28,37 @@ namespace BriviNex.BaseLib.Forms.Common
     [DisplayName("Member Path Input")]
     [Designable]
 
-    [Tester(typeof(DefaultCtorTester))]
+    [Tester("BriviNex.UnitTestLib.Testers.DefaultCtorTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
 
-    [Tester(typeof(DefaultValueDataMemberTester), TestedPropertyName = "AllowedFinalMemberTypes", DefaultValue = DefaultAllowedMemberTypes)]
-    [Tester(typeof(InvalidValueDataMemberTester), TestedPropertyName = "AllowedFinalMemberTypes", InvalidValue = "0",
-        ExpectedExceptionTypes = new[] { typeof(ArgumentException) }, EnumInvalidValue = true)]
+    [Tester("BriviNex.UnitTestLib.Testers.DefaultValueDataMemberTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff", "TestedPropertyName = 'AllowedFinalMemberTypes', DefaultValue = DefaultAllowedMemberTypes")]
+    [Tester("BriviNex.UnitTestLib.Testers.InvalidValueDataMemberTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff", "TestedPropertyName = 'AllowedFinalMemberTypes', InvalidValue = '0', ExpectedExceptionTypes = new[] { typeof(ArgumentException) }, EnumInvalidValue = true")]
 
-    [Tester(typeof(DefaultValueDataMemberTester), TestedPropertyName = "ShowOverloadsCount", DefaultValue = DefaultShowOverloadsCount)]
+    [Tester("BriviNex.UnitTestLib.Testers.DefaultValueDataMemberTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff", "TestedPropertyName = 'ShowOverloadsCount', DefaultValue = DefaultShowOverloadsCount")]
 
-    [Tester(typeof(DefaultValueDataMemberTester), TestedPropertyName = "MemberTypeFilter", DefaultValue = DefaultFinalMemberTypeFilter)]
-    [Tester(typeof(InvalidValueDataMemberTester), TestedPropertyName = "MemberTypeFilter", InvalidValue = "0",
-        ExpectedExceptionTypes = new[] { typeof(ArgumentException) }, EnumInvalidValue = true)]
+    [Tester("BriviNex.UnitTestLib.Testers.DefaultValueDataMemberTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff", "TestedPropertyName = 'MemberTypeFilter', DefaultValue = DefaultFinalMemberTypeFilter")]
+    [Tester("BriviNex.UnitTestLib.Testers.InvalidValueDataMemberTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff", "TestedPropertyName = 'MemberTypeFilter', InvalidValue = '0', ExpectedExceptionTypes = new[] { typeof(ArgumentException) }, EnumInvalidValue = true")]
 
-    [Tester(typeof(DefaultValueDataMemberTester), TestedPropertyName = "IntermediateReturnedTypes", DefaultValue = DefaultExpandablePropertyTypes)]
-    [Tester(typeof(InvalidValueDataMemberTester), TestedPropertyName = "IntermediateReturnedTypes", InvalidValue = "0",
-        ExpectedExceptionTypes = new[] { typeof(ArgumentException) }, EnumInvalidValue = true)]
+    [Tester("BriviNex.UnitTestLib.Testers.DefaultValueDataMemberTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff", "TestedPropertyName = 'IntermediateReturnedTypes', DefaultValue = DefaultExpandablePropertyTypes")]
+    [Tester("BriviNex.UnitTestLib.Testers.InvalidValueDataMemberTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff", "TestedPropertyName = 'IntermediateReturnedTypes', InvalidValue = '0', ExpectedExceptionTypes = new[] { typeof(ArgumentException) }, EnumInvalidValue = true")]
 
-    [Tester(typeof(DefaultValueDataMemberTester), TestedPropertyName = "Categorized", DefaultValue = DefaultCategorized)]
+    [Tester("BriviNex.UnitTestLib.Testers.DefaultValueDataMemberTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff", "TestedPropertyName = 'Categorized', DefaultValue = DefaultCategorized")]
 
-    [Tester(typeof(DefaultValueDataMemberTester), TestedPropertyName = "AutoExpandCategory", DefaultValue = DefaultAutoExpandCategory)]
+    [Tester("BriviNex.UnitTestLib.Testers.DefaultValueDataMemberTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff", "TestedPropertyName = 'AutoExpandCategory', DefaultValue = DefaultAutoExpandCategory")]
 
-    [Tester(typeof(DefaultValueDataMemberTester), TestedPropertyName = "GroupedMethodsWithOneParameter", DefaultValue = DefaultGroupedMethodsWithOneParameter)]
+    [Tester("BriviNex.UnitTestLib.Testers.DefaultValueDataMemberTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff", "TestedPropertyName = 'GroupedMethodsWithOneParameter', DefaultValue = DefaultGroupedMethodsWithOneParameter")]
 
-    [Tester(typeof(InvalidValueDataMemberTester), TestedPropertyName = "Members", InvalidValue = (object)null,
-        ExpectedExceptionTypes = new[] { typeof(ArgumentNullException) })]
-    [Tester(typeof(DefaultValueDataMemberTester), TestedPropertyName = "MemberInfoProvider", DefaultValue = (object)null)]
-    [Tester(typeof(DefaultValueDataMemberTester), TestedPropertyName = "DefaultMemberPath", DefaultValue = (string)null)]
-    [Tester(typeof(ShouldSerializeTester), TestedPropertyName = "Initializing")]
+    [Tester("BriviNex.UnitTestLib.Testers.InvalidValueDataMemberTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff", "TestedPropertyName = 'Members', InvalidValue = (object)null, ExpectedExceptionTypes = new[] { typeof(ArgumentNullException) }")]
+    [Tester("BriviNex.UnitTestLib.Testers.DefaultValueDataMemberTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff", "TestedPropertyName = 'MemberInfoProvider', DefaultValue = (object)null")]
+    [Tester("BriviNex.UnitTestLib.Testers.DefaultValueDataMemberTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff", "TestedPropertyName = 'DefaultMemberPath', DefaultValue = (string)null")]
+    [Tester("BriviNex.UnitTestLib.Testers.ShouldSerializeTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff", "TestedPropertyName = 'Initializing'")]
 
-    [Tester(typeof(DefaultValueDataMemberTester), TestedPropertyName = "InvisibleUnusedFilterButtons", DefaultValue = DefaultInvisibleUnusedFilterButtons)]
-    [Tester(typeof(DefaultValueDataMemberTester), TestedPropertyName = "DisableUnusedFilterButtons", DefaultValue = DefaultDisableUnusedFilterButtons)]
-    [Tester(typeof(DefaultValueDataMemberTester), TestedPropertyName = "CommandButtonsVisible", DefaultValue = DefaultCommandButtonsVisible)]
+    [Tester("BriviNex.UnitTestLib.Testers.DefaultValueDataMemberTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff", "TestedPropertyName = 'InvisibleUnusedFilterButtons', DefaultValue = DefaultInvisibleUnusedFilterButtons")]
+    [Tester("BriviNex.UnitTestLib.Testers.DefaultValueDataMemberTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff", "TestedPropertyName = 'DisableUnusedFilterButtons', DefaultValue = DefaultDisableUnusedFilterButtons")]
+    [Tester("BriviNex.UnitTestLib.Testers.DefaultValueDataMemberTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff", "TestedPropertyName = 'CommandButtonsVisible', DefaultValue = DefaultCommandButtonsVisible")]
 
-    [Tester(typeof(InvalidValueDataMemberTester), TestedPropertyName = "SelectedMemberInfoPath", InvalidValue = (object)null,
-        ExpectedExceptionTypes = new[] { typeof(ArgumentNullException) })]
-    [Tester(typeof(DefaultValueDataMemberTester), TestedPropertyName = "SelectedMemberPath", DefaultValue = (string)null)]
-    [Tester(typeof(DefaultValueDataMemberTester), TestedPropertyName = "EscapePressed", DefaultValue = false)]
+    [Tester("BriviNex.UnitTestLib.Testers.InvalidValueDataMemberTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff", "TestedPropertyName = 'SelectedMemberInfoPath', InvalidValue = (object)null, ExpectedExceptionTypes = new[] { typeof(ArgumentNullException) }")]
+    [Tester("BriviNex.UnitTestLib.Testers.DefaultValueDataMemberTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff", "TestedPropertyName = 'SelectedMemberPath', DefaultValue = (string)null")]
+    [Tester("BriviNex.UnitTestLib.Testers.DefaultValueDataMemberTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff", "TestedPropertyName = 'EscapePressed', DefaultValue = false")]
     public class MemberPathInput : UserControl, ISupportInitialize
     {
         /// <summary>Default value of the <see cref="AllowedFinalMemberTypes"/> property.</summary>

@@ -25,10 +25,10 @@ namespace BriviNex.BaseLib.Forms.Common
     [System.ComponentModel.ToolboxItem(false)]
     [System.ComponentModel.DisplayName("Message Control")]
     [ComVisible(false)]
-    [Tester(typeof(UnitTestLib.Testers.DefaultCtorTester))]
-    [Tester(typeof(UnitTestLib.Testers.DefaultValueDataMemberTester))]
-    [Tester(typeof(UnitTestLib.Testers.InvalidValueDataMemberTester))]
-    [Tester(typeof(UnitTestLib.Testers.ShouldSerializeTester))]
+    [Tester("BriviNex.UnitTestLib.Testers.DefaultCtorTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
+    [Tester("BriviNex.UnitTestLib.Testers.DefaultValueDataMemberTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
+    [Tester("BriviNex.UnitTestLib.Testers.InvalidValueDataMemberTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
+    [Tester("BriviNex.UnitTestLib.Testers.ShouldSerializeTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
     [Designable]
     public class MessageControl : UserControl
     {

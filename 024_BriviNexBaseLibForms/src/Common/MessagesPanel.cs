@@ -24,7 +24,7 @@ namespace BriviNex.BaseLib.Forms.Common
     [System.ComponentModel.ToolboxItem(false)]
     [System.ComponentModel.DisplayName("Messages Panel")]
     [ComVisible(false)]
-    [Tester(typeof(UnitTestLib.Testers.DefaultCtorTester))]
+    [Tester("BriviNex.UnitTestLib.Testers.DefaultCtorTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
     [Designable]
     public class MessagesPanel : UserControl
     {

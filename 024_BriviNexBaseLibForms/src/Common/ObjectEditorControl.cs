@@ -13,7 +13,6 @@ using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
 using BriviNex.BaseLib.ComponentModel;
 using BriviNex.BaseLib.Forms.CommandRouting;
-using BriviNex.BaseLib.Forms.Common.Internal;
 using BriviNex.BaseLib.Forms.Common.Utilities;
 using BriviNex.BaseLib.Forms.Extensions;
 using BriviNex.BaseLib.Testing;

@@ -9,7 +9,6 @@ using JetBrains.Annotations;
 using BriviNex.BaseLib.Collections.Generic.Internal;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensions.Internal;
-using BriviNex.BaseLib.Serialization;
 using BriviNex.BaseLib.Threading.Extensions;
 using BriviNex.BaseLib.Threading.Utilities;
 using BriviNex.BaseLib.Testing;

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 
 using JetBrains.Annotations;
 
-using BriviNex.BaseLib.UserSettings;
 
 namespace BriviNex.BaseLib.Forms.Common
 {
@@ -114,7 +113,7 @@ namespace BriviNex.BaseLib.Forms.Common
         /// </summary>
         [NotNull]
         [Description("User settings persistence.")]
-        [Testing.InvalidValue(null, typeof(ArgumentNullException))]
+        [BaseLib.Testing.InvalidValue(null, typeof(ArgumentNullException))]
         [DisplayName("User Settings Persistence")]
         // ReSharper disable once StringLiteralTypo
         [Browsable(false)]

@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.Xml.Serialization;
 using JetBrains.Annotations;
-using BriviNex.BaseLib.VariaLogic.Instance;
 
 namespace BriviNex.BaseLib.Forms.Common
 {

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using BriviNex.BaseLib.Forms.Extensions;
 
 using JetBrains.Annotations;
-using BriviNex.BaseLib.ObjectModel;
 
 namespace BriviNex.BaseLib.Forms.Common
 {

@@ -10,7 +10,6 @@ using BriviNex.BaseLib.ComponentModel;
 using BriviNex.BaseLib.ComponentModel.Internal;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensions.Internal;
-using BriviNex.BaseLib.Resources;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Utilities.Internal;
 

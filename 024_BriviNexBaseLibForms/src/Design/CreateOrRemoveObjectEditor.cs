@@ -8,7 +8,6 @@ using System.Windows.Forms.Design;
 
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensions.Internal;
-using BriviNex.BaseLib.Forms.Design.Internal;
 using BriviNex.BaseLib.Portable;
 using BriviNex.BaseLib.Testing;
 

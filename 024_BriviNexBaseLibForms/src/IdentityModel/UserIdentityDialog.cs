@@ -89,7 +89,7 @@ namespace BriviNex.BaseLib.Forms.IdentityModel
         [System.ComponentModel.Category("Inputs/Outputs")]
         [System.ComponentModel.Description("Specifies user's identity, using one or more token infos, such as anonymous, username, Kerberos, or X.509 certificate.")]
         [System.ComponentModel.DisplayName("User Identity")]
-        [Testing.InvalidValue(null, typeof(System.ArgumentNullException))]
+        [BaseLib.Testing.InvalidValue(null, typeof(System.ArgumentNullException))]
         [NotNull]
         public UserIdentity UserIdentity
         {

@@ -11,7 +11,6 @@ using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.IdentityModel;
 using BriviNex.BaseLib.IdentityModel.Subject;
 using BriviNex.BaseLib.Testing;
-using BriviNex.UnitTestLib.Testers;
 
 namespace BriviNex.BaseLib.Forms.IdentityModel
 {
@@ -20,10 +19,10 @@ namespace BriviNex.BaseLib.Forms.IdentityModel
     ///     <see cref="KerberosTokenInfo"/> and <see cref="X509CertificateTokenInfo"/>).
     /// </summary>
     [Designable(false)]
-    [Tester(typeof(DefaultCtorTester))]
-    [Tester(typeof(DefaultValueDataMemberTester))]
-    [Tester(typeof(InvalidValueDataMemberTester))]
-    [Tester(typeof(ShouldSerializeTester))]
+    [Tester("BriviNex.UnitTestLib.Testers.DefaultCtorTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
+    [Tester("BriviNex.UnitTestLib.Testers.DefaultValueDataMemberTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
+    [Tester("BriviNex.UnitTestLib.Testers.InvalidValueDataMemberTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
+    [Tester("BriviNex.UnitTestLib.Testers.ShouldSerializeTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
     [DisplayName("User Identity Info Control")]
     [ToolboxItem(false)]
     internal class UserIdentityInfoControl : UserValueControl

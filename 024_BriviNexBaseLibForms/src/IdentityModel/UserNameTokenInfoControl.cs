@@ -12,7 +12,6 @@ using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Forms.Extensions;
 using BriviNex.BaseLib.IdentityModel.Subject;
 using BriviNex.BaseLib.Testing;
-using BriviNex.UnitTestLib.Testers;
 
 namespace BriviNex.BaseLib.Forms.IdentityModel
 {
@@ -20,10 +19,10 @@ namespace BriviNex.BaseLib.Forms.IdentityModel
     ///     A user control for <see cref="UserNameTokenInfo"/>.
     /// </summary>
     [Designable]
-    [Tester(typeof(DefaultCtorTester))]
-    [Tester(typeof(DefaultValueDataMemberTester))]
-    [Tester(typeof(InvalidValueDataMemberTester))]
-    [Tester(typeof(ShouldSerializeTester))]
+    [Tester("BriviNex.UnitTestLib.Testers.DefaultCtorTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
+    [Tester("BriviNex.UnitTestLib.Testers.DefaultValueDataMemberTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
+    [Tester("BriviNex.UnitTestLib.Testers.InvalidValueDataMemberTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
+    [Tester("BriviNex.UnitTestLib.Testers.ShouldSerializeTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
     [DisplayName("User Name Token Info Control")]
     [ToolboxItem(false)]
     internal class UserNameTokenInfoControl : UserControl

@@ -14,7 +14,6 @@ using BriviNex.BaseLib.Console;
 using BriviNex.BaseLib.Forms.Common;
 using BriviNex.BaseLib.Forms.Common.Extensions;
 using BriviNex.BaseLib.Forms.Common.Utilities;
-using BriviNex.BaseLib.Forms.Interaction.Views;
 using BriviNex.BaseLib.Forms.Utilities;
 using BriviNex.BaseLib.Interaction;
 using BriviNex.BaseLib.Interaction.Utilities;

@@ -22,10 +22,10 @@ namespace BriviNex.BaseLib.Forms.Net
 /// </summary>
 [Designable, DisplayName(@"Network Credential Control")]
 [ToolboxItem(false)]
-[Tester(typeof(UnitTestLib.Testers.DefaultCtorTester))]
-[Tester(typeof(UnitTestLib.Testers.DefaultValueDataMemberTester))]
-[Tester(typeof(UnitTestLib.Testers.InvalidValueDataMemberTester))]
-[Tester(typeof(UnitTestLib.Testers.ShouldSerializeTester))]
+[Tester("BriviNex.UnitTestLib.Testers.DefaultCtorTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
+[Tester("BriviNex.UnitTestLib.Testers.DefaultValueDataMemberTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
+[Tester("BriviNex.UnitTestLib.Testers.InvalidValueDataMemberTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
+[Tester("BriviNex.UnitTestLib.Testers.ShouldSerializeTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
 internal class NetworkCredentialControl : UserControl
 {
 

@@ -14,6 +14,7 @@ using BriviNex.EasyOpc.AlarmsAndEvents.AddressSpace;
 using BriviNex.EasyOpc.AlarmsAndEvents.Diagnostics;
 using BriviNex.EasyOpc.AlarmsAndEvents.OperationModel;
 using BriviNex.EasyOpc.OperationModel;
+using BriviNex.EasyOpc.AlarmsAndEvents.Internal;
 
 namespace BriviNex.EasyOpc.AlarmsAndEvents.Implementation
 {

@@ -6,6 +6,7 @@ using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Runtime.InteropServices.Utilities;
 using BriviNex.BaseLib.Testing;
 using BriviNex.EasyOpc.AlarmsAndEvents.OperationModel;
+using BriviNex.EasyOpc.AlarmsAndEvents.Internal;
 
 namespace BriviNex.EasyOpc.AlarmsAndEvents.Implementation;
 

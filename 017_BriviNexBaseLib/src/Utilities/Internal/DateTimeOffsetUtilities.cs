@@ -11,4 +11,13 @@ public static class DateTimeOffsetUtilities
 	/// value as the time of a file that does not exist.
 	/// </summary>
 	public static readonly DateTimeOffset MinimumFileTime = new DateTimeOffset(DateTime.FromFileTimeUtc(0));
+
+	/// <summary>
+	/// Converts a Unix time in milliseconds to a <see cref="DateTimeOffset"/> (with zero offset); a time outside the
+	/// range of <see cref="DateTimeOffset"/> gives its smallest or largest value.
+	/// </summary>
+	/// <param name="milliseconds">The number of milliseconds since 1970-01-01, in UTC.</param>
+	[ThrowsNothing]
+	public static DateTimeOffset SafeFromUnixTimeMilliseconds(long milliseconds) =>
+		new DateTimeOffset(DateTimeUtilities.SafeFromUnixTimeMilliseconds(milliseconds));
 }

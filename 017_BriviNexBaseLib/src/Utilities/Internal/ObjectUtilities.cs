@@ -847,7 +847,7 @@ public static class ObjectUtilities
     /// or the original object <paramref name="value"/>.
     /// </returns>
     [CanBeNull]
-    public static object? WeakChangeType([CanBeNull] object? value, [NotNull] Type type)
+    public static object? WeakChangeType([CanBeNull] this object? value, [NotNull] Type type)
     {
         type.RequiresNotNull(nameof(type));
 

@@ -10,7 +10,6 @@ using Microsoft.Extensions.DependencyInjection;
 using BriviNex.BaseLib.ComponentModel.Design;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Forms.Browsing.Parts;
-using BriviNex.BaseLib.Forms.Commands;
 using BriviNex.BaseLib.Forms.Design;
 using BriviNex.BaseLib.Internal;
 

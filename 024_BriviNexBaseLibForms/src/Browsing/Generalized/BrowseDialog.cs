@@ -13,10 +13,8 @@ using BriviNex.BaseLib.Extensions;
 using BriviNex.BaseLib.Facets;
 using BriviNex.BaseLib.Forms.Browsing.Generalized.Internal;
 using BriviNex.BaseLib.Forms.Browsing.Parts;
-using BriviNex.BaseLib.Forms.Commands;
 using BriviNex.BaseLib.Forms.Extensions;
 using BriviNex.BaseLib.Forms.Facets;
-using BriviNex.BaseLib.Forms.Rendering;
 using BriviNex.BaseLib.Media;
 using BriviNex.BaseLib.Testing;
 

@@ -13,13 +13,6 @@ using BriviNex.BaseLib.ComponentModel;
 using BriviNex.BaseLib.ComponentModel.DataAnnotations;
 using BriviNex.BaseLib.Extensions;
 using BriviNex.BaseLib.Extensions.Internal;
-using BriviNex.BaseLib.Forms.Reflection;
-using BriviNex.BaseLib.Forms.Resources;
-using BriviNex.BaseLib.Parts;
-using BriviNex.BaseLib.PromiseProlog;
-using BriviNex.BaseLib.Scripting.MicroFormat;
-using BriviNex.BaseLib.Scripting.VersionModifying;
-using BriviNex.BaseLib.TreeViewControls;
 
 // ReSharper disable once CheckNamespace
 namespace BriviNex.BaseLib.Forms.Browsing.Parts {

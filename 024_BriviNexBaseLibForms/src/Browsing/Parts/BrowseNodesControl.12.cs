@@ -11,7 +11,6 @@ using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Forms.Common;
 using BriviNex.BaseLib.Forms.Extensions;
 using BriviNex.BaseLib.Threading;
-using BriviNex.BaseLib.Types;
 
 namespace BriviNex.BaseLib.Forms.Browsing.Parts
 {

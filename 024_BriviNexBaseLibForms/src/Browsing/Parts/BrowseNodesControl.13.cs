@@ -13,8 +13,6 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
     using BriviNex.BaseLib.Annotations;
     using BriviNex.BaseLib.ComponentModel;
     using BriviNex.BaseLib.Diagnostics;
-    using BriviNex.BaseLib.Forms.Browsing.Parts.Common;
-    using BriviNex.BaseLib.Forms.Browsing.Parts.Resources.InternalEnumConversion;
     using BriviNex.BaseLib.Forms.Common;
     using BriviNex.BaseLib.Testing;
 

@@ -17,13 +17,9 @@ using BriviNex.BaseLib.Data;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensions;
 using BriviNex.BaseLib.Forms.Browsing;
-using BriviNex.BaseLib.Forms.Browsing.Parts.BrowseNodesControllers;
-using BriviNex.BaseLib.Forms.Browsing.Parts.BrowseNodesControllers.Custom;
 using BriviNex.BaseLib.Forms.Common;
-using BriviNex.BaseLib.HumanInterface.Generic;
 using BriviNex.BaseLib.Threading;
 
-using BriviNex.BaseLib.Forms.Browsing.Parts.Resources;
 
 namespace BriviNex.BaseLib.Forms.Browsing.Parts
 {

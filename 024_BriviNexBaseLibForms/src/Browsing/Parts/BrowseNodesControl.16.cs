@@ -10,18 +10,13 @@ using Microsoft.Extensions.DependencyInjection;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Browsing;
 using BriviNex.BaseLib.ComponentModel;
-using BriviNex.BaseLib.ExceptionalResult;
 using BriviNex.BaseLib.Extensions;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Forms.Browsing;
-using BriviNex.BaseLib.Forms.Browsing.Hosts;
-using BriviNex.BaseLib.Forms.Browsing.Infrastructure;
-using BriviNex.BaseLib.Forms.Browsing.Nodes;
 using BriviNex.BaseLib.Forms.Common;
 using BriviNex.BaseLib.Forms.Common.ComponentModel;
 using BriviNex.BaseLib.Forms.Common.Extensions;
 using BriviNex.BaseLib.Forms.Extensions;
-using BriviNex.BaseLib.PropertyAccess;
 using BriviNex.BaseLib.Testing;
 
 namespace BriviNex.BaseLib.Forms.Browsing.Parts

@@ -12,12 +12,8 @@ using JetBrains.Annotations;
 
 using BriviNex.BaseLib.Browsing;
 using BriviNex.BaseLib.Collections;
-using BriviNex.BaseLib.GuardLib;
-using BriviNex.BaseLib.Sequences;
 using BriviNex.BaseLib.Xml;
 
-using BriviNex.BaseLib.Forms.Browsing.Viewmodels;
-using BriviNex.BaseLib.Forms.Properties;
 using BriviNex.BaseLib.Testing;
 
 using BriviNex.BaseLib.Annotations;

@@ -16,8 +16,6 @@ using Microsoft.Extensions.DependencyInjection;
 using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
 using BriviNex.BaseLib.ComponentModel;
 using BriviNex.BaseLib.Extensions.Internal;
-using BriviNex.BaseLib.Forms.Browsing.Bookmarks;
-using BriviNex.BaseLib.Forms.Browsing.Descriptors;
 using BriviNex.BaseLib.Forms.Common;
 using BriviNex.BaseLib.Testing;
 

@@ -20,8 +20,6 @@ using BriviNex.BaseLib.Forms.Common;
 using BriviNex.BaseLib.Forms.Extensions;
 using BriviNex.BaseLib.Forms.Testing;
 using BriviNex.BaseLib.Runtime;
-using BriviNex.BaseLib.Serialization;
-using BriviNex.BaseLib.ServiceModel.Extensions;
 using BriviNex.BaseLib.Testing;
 
 

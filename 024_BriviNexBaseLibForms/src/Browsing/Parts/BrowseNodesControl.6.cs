@@ -14,11 +14,8 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
     using Microsoft.Extensions.DependencyInjection;
 
     using BriviNex.BaseLib.Annotations;
-    using BriviNex.BaseLib.Collections.Immutable;
-    using BriviNex.BaseLib.ExceptionHandling;
     using BriviNex.BaseLib.Forms.Browsing.Extensions;
     using BriviNex.BaseLib.Forms.Common.Extensions;
-    using BriviNex.BaseLib.Forms.Diagnostics;
     using BriviNex.BaseLib.Forms.Extensions;
     using BriviNex.BaseLib.Reflection;
     using BriviNex.BaseLib.Testing;

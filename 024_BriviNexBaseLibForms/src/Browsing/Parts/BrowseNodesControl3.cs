@@ -8,15 +8,9 @@ using JetBrains.Annotations;
 using Microsoft.Extensions.DependencyInjection;
 
 using BriviNex.BaseLib.Browsing;
-using BriviNex.BaseLib.Browsing.ExtraFields;
-using BriviNex.BaseLib.Browsing.Icons;
-using BriviNex.BaseLib.Browsing2017;
 using BriviNex.BaseLib.Collections.Generic.Internal;
-using BriviNex.BaseLib.Forms.App;
-using BriviNex.BaseLib.Forms.Browsing.OperationModes;
 using BriviNex.BaseLib.Forms.Common;
 using BriviNex.BaseLib.Forms.Internal;
-using BriviNex.BaseLib.Threading.DotNetExtender;
 
 namespace BriviNex.BaseLib.Forms.Browsing.Parts
 {

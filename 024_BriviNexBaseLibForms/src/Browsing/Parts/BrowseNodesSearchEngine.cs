@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Linq;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Diagnostics;
-using BriviNex.BaseLib.Forms.Browsing.Styling;
 using BriviNex.BaseLib.Forms.Common;
 
 namespace BriviNex.BaseLib.Forms.Browsing.Parts

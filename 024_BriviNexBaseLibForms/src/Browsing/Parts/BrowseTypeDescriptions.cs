@@ -13,7 +13,6 @@ using BriviNex.BaseLib.Forms;
 using BriviNex.BaseLib.Forms.Common;
 using BriviNex.BaseLib.Forms.Common.Extensions;
 using BriviNex.BaseLib.Forms.Extensions;
-using BriviNex.BaseLib.ObjectModel;
 
 namespace BriviNex.BaseLib.Forms.Browsing.Parts
 {

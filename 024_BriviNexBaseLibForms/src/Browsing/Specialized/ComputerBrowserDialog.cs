@@ -17,7 +17,6 @@ using BriviNex.BaseLib.Forms.Common;
 using BriviNex.BaseLib.Forms.Common.Utilities;
 using BriviNex.BaseLib.Forms.Design;
 using BriviNex.BaseLib.Shell;
-using BriviNex.BaseLib.Shell.ShellApi;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Threading.Extensions;
 using BriviNex.BaseLib.Threading.Utilities;

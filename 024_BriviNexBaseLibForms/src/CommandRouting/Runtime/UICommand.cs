@@ -6,7 +6,7 @@ namespace BriviNex.BaseLib.Forms.CommandRouting.Runtime
     /// <completionlist cref="UICommand"/>
     [System.Runtime.InteropServices.ComVisible(false)]
     [Annotations.Designable(false)]
-    [Testing.Tester("BriviNex.UnitTestLib.Testers.DefaultCtorTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
+    [BaseLib.Testing.Tester("BriviNex.UnitTestLib.Testers.DefaultCtorTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
     public class UICommand : Object2
     {
         #region Construction
@@ -101,7 +101,7 @@ namespace BriviNex.BaseLib.Forms.CommandRouting.Runtime
         /// <value>
         /// The command name.
         /// </value>
-        [Testing.InvalidValue(null, typeof(System.ArgumentNullException))]
+        [BaseLib.Testing.InvalidValue(null, typeof(System.ArgumentNullException))]
         [JetBrains.Annotations.NotNull]
         public string Name
         {

@@ -67,9 +67,9 @@ namespace BriviNex.BaseLib.Forms.Connectivity.Data
 	/// <see langword="Rows"/>
 	/// </remarks>
 	[ToolboxItem(false)]
-	[Testing.Tester("BriviNex.UnitTestLib.Testers.DefaultCtorTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
-	[Testing.Tester("BriviNex.UnitTestLib.Testers.DefaultValueDataMemberTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
-	[Testing.Tester("BriviNex.UnitTestLib.Testers.ShouldSerializeTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
+	[BaseLib.Testing.Tester("BriviNex.UnitTestLib.Testers.DefaultCtorTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
+	[BaseLib.Testing.Tester("BriviNex.UnitTestLib.Testers.DefaultValueDataMemberTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
+	[BaseLib.Testing.Tester("BriviNex.UnitTestLib.Testers.ShouldSerializeTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
 	[ComVisible(false)]
 	[Designable]
 	[DisplayName("Live Point Data View")]
@@ -458,9 +458,9 @@ namespace BriviNex.BaseLib.Forms.Connectivity.Data
 		[DefaultValue(true)]
 		[Description("Determines whether the entered values will be parsed before use.")]
 		[DisplayName("Parse Entered Values")]
-		[Testing.PropertyBehavior(true)]
-		[Testing.ValidValue(false)]
-		[Testing.ValidValue(true)]
+		[BaseLib.Testing.PropertyBehavior(true)]
+		[BaseLib.Testing.ValidValue(false)]
+		[BaseLib.Testing.ValidValue(true)]
 		public bool ParseEnteredValues { get; set; }
 
 		#endregion
@@ -498,7 +498,7 @@ namespace BriviNex.BaseLib.Forms.Connectivity.Data
 		[DefaultValue(null)]
 		[Description("The connectivity to use with this live point data view.")]
 		[DisplayName("Connectivity")]
-		[Testing.PropertyBehavior(true)]
+		[BaseLib.Testing.PropertyBehavior(true)]
 		[TypeConverter(typeof(ReferenceConverter))]
 		[CanBeNull]
 		public IConnectivity? Connectivity

@@ -30,7 +30,7 @@ namespace BriviNex.BaseLib.Forms.Networking.Internal
 /// </summary>
 [ComVisible(false)]
 [Designable(false)]
-[Tester(typeof(UnitTestLib.Testers.DefaultCtorTester))]
+[Tester("BriviNex.UnitTestLib.Testers.DefaultCtorTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
 [ToolboxItem(false)]
 public class NetworkAddressControl : UserValueControl
 {

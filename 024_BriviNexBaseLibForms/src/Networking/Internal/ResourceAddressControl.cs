@@ -19,7 +19,7 @@ namespace BriviNex.BaseLib.Forms.Networking.Internal
 
 [ComVisible(false)]
 [Designable(false)]
-[Tester(typeof(UnitTestLib.Testers.DefaultCtorTester))]
+[Tester("BriviNex.UnitTestLib.Testers.DefaultCtorTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
 [ToolboxItem(false)]
 public class ResourceAddressControl : NetworkAddressControl
 {

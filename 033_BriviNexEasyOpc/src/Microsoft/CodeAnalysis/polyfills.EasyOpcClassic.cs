@@ -16,7 +16,6 @@ global using BriviNex.EasyOpc.DataAccess.AddressSpace;
 global using BriviNex.EasyOpc.DataAccess.Internal;
 global using BriviNex.EasyOpc.DataAccess.OperationModel;
 global using BriviNex.EasyOpc.Implementation.NetApi.Internal;
-global using System.ComponentModel;
 global using System.Diagnostics.CodeAnalysis;
 global using System.Globalization;
 global using System.Reflection;

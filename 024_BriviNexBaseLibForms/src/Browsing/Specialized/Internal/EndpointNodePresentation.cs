@@ -19,7 +19,6 @@ using BriviNex.BaseLib.Drawing.Extensions;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Forms.Browsing.Extensions;
 using BriviNex.BaseLib.Forms.Common;
-using BriviNex.BaseLib.Forms.ComponentModel.Design;
 using BriviNex.BaseLib.Forms.Design.Extensions;
 using BriviNex.BaseLib.Internal;
 using BriviNex.BaseLib.Testing;

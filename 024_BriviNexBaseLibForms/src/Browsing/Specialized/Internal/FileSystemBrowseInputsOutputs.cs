@@ -33,7 +33,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Specialized.Internal
     [Tester("BriviNex.UnitTestLib.Testers.InvalidValueDataMemberTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
     [Tester("BriviNex.UnitTestLib.Testers.PropertyBehaviorTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
     [Tester("BriviNex.UnitTestLib.Testers.ValidValueDataMemberTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
-    [Testing.Instances(typeof(FileSystemBrowseInputsOutputs))]
+    [BaseLib.Testing.Instances(typeof(FileSystemBrowseInputsOutputs))]
     [Annotations.Designable(false)]
     [ComVisible(false)]
     [ClassInterface(ClassInterfaceType.None)]

@@ -5,7 +5,6 @@ using System.Runtime.Serialization;
 using System.Security.Permissions;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
-using BriviNex.BaseLib.Com.Common;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Testing;
 
