@@ -381,6 +381,18 @@ return DeepClone();
 
 #region // ILicensingContextHolder implementation
 
+///
+/// The licensing context of the widget (the same as through ILicensingContextHolder).
+///
+[Browsable(false)]
+[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+[NotNull]
+public LicensingContext Context
+{
+get { return ((ILicensingContextHolder)this).Context; }
+set { ((ILicensingContextHolder)this).Context = value; }
+}
+
 [InvalidValue(null, typeof(ArgumentNullException))]
 LicensingContext ILicensingContextHolder.Context
 {
