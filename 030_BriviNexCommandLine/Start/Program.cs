@@ -52,7 +52,8 @@ public static class Program
         services.AddService(typeof(ITraceRecordingControl), traceRecorder);
 
         var application = new CommandLineApplication(DefaultHelpTextGenerator.Singleton, new HelpConsole(), Environment.CurrentDirectory, true)
-            { Name = "brivinex" };
+            // Subcommands take this from their parent: options such as "-!op" and "-os" have short names of several characters.
+            { Name = "brivinex", ClusterOptions = false };
         var pkiDirectory = Environment.GetEnvironmentVariable(PkiDirectoryVariable);
         if (string.IsNullOrEmpty(pkiDirectory))
             pkiDirectory = System.IO.Path.Combine(

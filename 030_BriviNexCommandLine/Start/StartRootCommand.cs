@@ -59,14 +59,17 @@ internal class StartRootCommand : CommonRootCommand
 
         // The targets are created when a command first uses them.
         ApplicationCommand.AddToParent(this);
-        LicenseInfoProviderCommand.AddToParent(this);
         PkiApplicationStoreGroupCommand.AddToParent(this, _ => _lazyApplicationStoreGroup.Value);
         PkiStoreGroupCommand.AddToParent(this, _ => _lazyApplicationStoreGroup.Value.InstanceGroup);
         PluginsCommand.AddToParent(this, _ => _lazyPluginManager.Value);
-        AddCommand("streamLoader|sl", application => new StreamLoaderCommand<string>(application, _ => _textLoader,
-            (chainedApplication, subCommand) => new TargetObjectCommand(chainedApplication,
-                _ => ((SubCommandBase<string>)subCommand).Value, subCommand, null, 0),
-            this));
+        AddCommand("streamLoader|sl", application =>
+        {
+            application.Description = "Load a text from a file or a URI";
+            new StreamLoaderCommand<string>(application, _ => _textLoader,
+                (chainedApplication, subCommand) => new TargetObjectCommand(chainedApplication,
+                    _ => ((SubCommandBase<string>)subCommand).Value, subCommand, null, 0),
+                this);
+        });
         SustainCommand.AddToParent(this);
     }
 

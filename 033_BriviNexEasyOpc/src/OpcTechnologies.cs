@@ -55,5 +55,17 @@ namespace BriviNex.EasyOpc
 
         /// <summary>OPC Unified Architecture (never the technology of an OPC Classic server descriptor).</summary>
         UA = 8,
+
+        /// <summary>OPC Classic over COM, the technology whose proxies/stubs the PS boxing registers.</summary>
+        Classic = Com,
+
+        /// <summary>The same as <see cref="Unknown"/> (the name the technology licensing uses).</summary>
+        OpcUnknown = Unknown,
+
+        /// <summary>The same as <see cref="Com"/> (the name the technology licensing uses).</summary>
+        OpcCom = Com,
+
+        /// <summary>The same as <see cref="Xml"/> (the name the technology licensing uses).</summary>
+        OpcXml = Xml,
     }
 }

@@ -171,6 +171,33 @@ public class StartProgramTests
     }
 
     [Fact]
+    public void FileProviderLoadsAndSavesFilesAndDirectoriesFromAndToTheOperatingSystem()
+    {
+        using var program = new StartProgram();
+        var root = Path.Combine(program.Directory, "files");
+        var outside = Path.Combine(program.Directory, "outside");
+        Directory.CreateDirectory(Path.Combine(root, "saved"));
+        Directory.CreateDirectory(Path.Combine(outside, "tree", "inner"));
+        File.WriteAllText(Path.Combine(outside, "source.txt"), "hello");
+        File.WriteAllText(Path.Combine(outside, "tree", "inner", "deep.txt"), "deep");
+        string[] On(params string[] command) => new[] { "system", "io", "physicalFileProvider", root }.Concat(command).ToArray();
+
+        // "-os" is a short option name of two characters, given to a nested command.
+        Assert.Contains("Bytes loaded (value): 5",
+            program.Run("", On("fileInfo", "loaded.txt", "loadFrom", "-os", Path.Combine(outside, "source.txt"))).Output);
+        Assert.Contains("Bytes saved (value): 5",
+            program.Run("", On("fileInfo", "loaded.txt", "saveTo", "-os", Path.Combine(outside, "copy.txt"))).Output);
+        Assert.Equal("hello", File.ReadAllText(Path.Combine(outside, "copy.txt")));
+
+        program.Run("", On("directoryContents", "saved", "loadFrom", "-os", Path.Combine(outside, "tree")));
+        Assert.Equal("deep", File.ReadAllText(Path.Combine(root, "saved", "inner", "deep.txt")));
+        Directory.CreateDirectory(Path.Combine(outside, "back"));
+        Assert.Contains("(BytesCopied, FilesCopied, DirectoriesCopied) (value): (4, 1, 1)",
+            program.Run("", On("directoryContents", "saved", "saveTo", "-os", Path.Combine(outside, "back"))).Output);
+        Assert.Equal("deep", File.ReadAllText(Path.Combine(outside, "back", "inner", "deep.txt")));
+    }
+
+    [Fact]
     public void ApplicationConfigurationIsShownAndSetupEnablesTheUsageTelemetrySegment()
     {
         using var program = new StartProgram();

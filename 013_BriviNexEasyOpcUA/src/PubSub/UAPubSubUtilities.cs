@@ -240,8 +240,8 @@ public static class UAPubSubUtilities
                 return "opc.eth";
             case UAPubSubTransportProfileUriStrings.MqttJson:
             case UAPubSubTransportProfileUriStrings.MqttUadp:
-            case UAPubSubTransportProfileUriStrings.MqttAutoJson:
-            case UAPubSubTransportProfileUriStrings.MqttAutoUadp:
+            case UAPubSubTransportProfileUriStrings.MqttAutoOrJson:
+            case UAPubSubTransportProfileUriStrings.MqttAutoOrUadp:
                 return "mqtt";
             case UAPubSubTransportProfileUriStrings.UdpUadp:
                 return "opc.udp";
@@ -267,8 +267,8 @@ public static class UAPubSubUtilities
             case UAPubSubTransportProfileUriStrings.AmqpUadp:
             case UAPubSubTransportProfileUriStrings.MqttUadp:
             case UAPubSubTransportProfileUriStrings.EthUadp:
-            case UAPubSubTransportProfileUriStrings.MqttAutoJson:
-            case UAPubSubTransportProfileUriStrings.MqttAutoUadp:
+            case UAPubSubTransportProfileUriStrings.MqttAutoOrJson:
+            case UAPubSubTransportProfileUriStrings.MqttAutoOrUadp:
             case UAPubSubTransportProfileUriStrings.UdpUadp:
                 return false;
             default:
@@ -292,8 +292,8 @@ public static class UAPubSubUtilities
                 return true;
             case UAPubSubTransportProfileUriStrings.AmqpJson:
             case UAPubSubTransportProfileUriStrings.MqttJson:
-            case UAPubSubTransportProfileUriStrings.MqttAutoJson:
-            case UAPubSubTransportProfileUriStrings.MqttAutoUadp:
+            case UAPubSubTransportProfileUriStrings.MqttAutoOrJson:
+            case UAPubSubTransportProfileUriStrings.MqttAutoOrUadp:
                 return false;
             default:
                 return false;
@@ -314,8 +314,8 @@ public static class UAPubSubUtilities
             case UAPubSubTransportProfileUriStrings.AmqpUadp:
             case UAPubSubTransportProfileUriStrings.MqttJson:
             case UAPubSubTransportProfileUriStrings.MqttUadp:
-            case UAPubSubTransportProfileUriStrings.MqttAutoJson:
-            case UAPubSubTransportProfileUriStrings.MqttAutoUadp:
+            case UAPubSubTransportProfileUriStrings.MqttAutoOrJson:
+            case UAPubSubTransportProfileUriStrings.MqttAutoOrUadp:
                 return true;
             case UAPubSubTransportProfileUriStrings.EthUadp:
             case UAPubSubTransportProfileUriStrings.UdpUadp:
@@ -334,8 +334,8 @@ public static class UAPubSubUtilities
             case UAPubSubTransportProfileUriStrings.EthUadp:
             case UAPubSubTransportProfileUriStrings.UdpUadp:
                 return true;
-            case UAPubSubTransportProfileUriStrings.MqttAutoJson:
-            case UAPubSubTransportProfileUriStrings.MqttAutoUadp:
+            case UAPubSubTransportProfileUriStrings.MqttAutoOrJson:
+            case UAPubSubTransportProfileUriStrings.MqttAutoOrUadp:
             case UAPubSubTransportProfileUriStrings.AmqpJson:
             case UAPubSubTransportProfileUriStrings.AmqpUadp:
             case UAPubSubTransportProfileUriStrings.MqttJson:
@@ -358,8 +358,8 @@ public static class UAPubSubUtilities
         {
             case UAPubSubTransportProfileUriStrings.AmqpJson:
             case UAPubSubTransportProfileUriStrings.MqttJson:
-            case UAPubSubTransportProfileUriStrings.MqttAutoJson:
-            case UAPubSubTransportProfileUriStrings.MqttAutoUadp:
+            case UAPubSubTransportProfileUriStrings.MqttAutoOrJson:
+            case UAPubSubTransportProfileUriStrings.MqttAutoOrUadp:
                 return true;
             case UAPubSubTransportProfileUriStrings.AmqpUadp:
             case UAPubSubTransportProfileUriStrings.MqttUadp:
@@ -383,8 +383,8 @@ public static class UAPubSubUtilities
             case UAPubSubTransportProfileUriStrings.AmqpUadp:
             case UAPubSubTransportProfileUriStrings.MqttUadp:
             case UAPubSubTransportProfileUriStrings.EthUadp:
-            case UAPubSubTransportProfileUriStrings.MqttAutoJson:
-            case UAPubSubTransportProfileUriStrings.MqttAutoUadp:
+            case UAPubSubTransportProfileUriStrings.MqttAutoOrJson:
+            case UAPubSubTransportProfileUriStrings.MqttAutoOrUadp:
             case UAPubSubTransportProfileUriStrings.UdpUadp:
                 return true;
             case UAPubSubTransportProfileUriStrings.AmqpJson:
@@ -407,11 +407,11 @@ public static class UAPubSubUtilities
         {
             case UAPubSubTransportProfileUriStrings.AmqpJson:
             case UAPubSubTransportProfileUriStrings.MqttJson:
-            case UAPubSubTransportProfileUriStrings.MqttAutoJson:
+            case UAPubSubTransportProfileUriStrings.MqttAutoOrJson:
                 return true;
             case UAPubSubTransportProfileUriStrings.AmqpUadp:
             case UAPubSubTransportProfileUriStrings.MqttUadp:
-            case UAPubSubTransportProfileUriStrings.MqttAutoUadp:
+            case UAPubSubTransportProfileUriStrings.MqttAutoOrUadp:
             case UAPubSubTransportProfileUriStrings.EthUadp:
             case UAPubSubTransportProfileUriStrings.UdpUadp:
                 return false;
@@ -429,12 +429,12 @@ public static class UAPubSubUtilities
             case UAPubSubTransportProfileUriStrings.AmqpUadp:
             case UAPubSubTransportProfileUriStrings.MqttUadp:
             case UAPubSubTransportProfileUriStrings.EthUadp:
-            case UAPubSubTransportProfileUriStrings.MqttAutoUadp:
+            case UAPubSubTransportProfileUriStrings.MqttAutoOrUadp:
             case UAPubSubTransportProfileUriStrings.UdpUadp:
                 return true;
             case UAPubSubTransportProfileUriStrings.AmqpJson:
             case UAPubSubTransportProfileUriStrings.MqttJson:
-            case UAPubSubTransportProfileUriStrings.MqttAutoJson:
+            case UAPubSubTransportProfileUriStrings.MqttAutoOrJson:
                 return false;
             default:
                 return false;

@@ -244,6 +244,34 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
         /// <exception cref="T:System.ArgumentOutOfRangeException">
         /// The bounds set defined by <see cref="IsValidCategoryId"/> were exceeded.
         /// </exception>
+        /// <summary>
+        /// Validates each attribute id in a list, as <see cref="ValidateAttributeId"/> does for a single one.
+        /// </summary>
+        /// <param name="attributeIds">The attribute ids.</param>
+        /// <param name="paramName">The name of the parameter with which <paramref name="attributeIds"/> corresponds.</param>
+        /// <exception cref="T:System.ArgumentOutOfRangeException">An element is not a valid attribute id.</exception>
+        [Throws(typeof(ArgumentOutOfRangeException))]
+        public static void ValidateAttributeIdList([NotNull] long[] attributeIds, [InvokerParameterName] [NotNull] string paramName)
+        {
+            Always.RequiresNotNull(attributeIds, paramName);
+            foreach (long attributeId in attributeIds)
+                ValidateAttributeId(attributeId, paramName);
+        }
+
+        /// <summary>
+        /// Validates an event cookie.
+        /// </summary>
+        /// <param name="cookie">The cookie.</param>
+        /// <param name="paramName">The name of the parameter with which <paramref name="cookie"/> corresponds.</param>
+        /// <exception cref="T:System.ArgumentOutOfRangeException">
+        /// The bounds set defined by <see cref="IsValidCookie"/> were exceeded.
+        /// </exception>
+        [Throws(typeof(ArgumentOutOfRangeException))]
+        public static void ValidateCookie(long cookie, [InvokerParameterName] [NotNull] string paramName)
+        {
+            Always.Requires<ArgumentOutOfRangeException>(IsValidCookie(cookie), paramName);
+        }
+
         [Throws(typeof(ArgumentOutOfRangeException))]
         public static void ValidateCategoryId(long categoryId, [InvokerParameterName] [NotNull] string paramName)
         {

@@ -13,6 +13,7 @@ using BriviNex.BaseLib.Persistence.Storage;
 using BriviNex.BaseLib.Threading;
 using BriviNex.EasyOpc.AlarmsAndEvents.Engine;
 using BriviNex.EasyOpc.AlarmsAndEvents.Internal;
+using BriviNex.EasyOpc.AlarmsAndEvents.Implementation;
 
 namespace BriviNex.EasyOpc.AlarmsAndEvents
 {

@@ -8,6 +8,7 @@ using BriviNex.BaseLib.Extensions.Hosting;
 using BriviNex.EasyOpc.AlarmsAndEvents.Engine;
 using BriviNex.EasyOpc.AlarmsAndEvents.Internal;
 using BriviNex.EasyOpc.Implementations.Native.AlarmsAndEvents;
+using BriviNex.EasyOpc.AlarmsAndEvents.Implementation;
 
 namespace BriviNex.EasyOpc.AlarmsAndEvents
 {

@@ -5,6 +5,7 @@ using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Execution;
 using BriviNex.EasyOpc.AlarmsAndEvents.Internal;
+using BriviNex.EasyOpc.AlarmsAndEvents.Implementation;
 
 namespace BriviNex.EasyOpc.AlarmsAndEvents
 {

@@ -404,7 +404,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
                 {
                     // ValueOrDefault avoids creating an inner client only to dispose it. A client
                     // that was never used is left alone.
-                    this._lazyInnerClient.ValueOrDefault()?.Dispose();
+                    (this._lazyInnerClient.ValueOrDefault() as IDisposable)?.Dispose();
                 }
                 _disposed = true;
             }

@@ -26,7 +26,7 @@ namespace BriviNex.BaseLib.Forms.ComTypes
         /// <summary>
         /// Object members repeated so COM clients can call them.
         /// </summary>
-        [return: NotNull]
+        [NotNull]
         [Description("Returns a string that represents the current object.")]
         string ToString();
 

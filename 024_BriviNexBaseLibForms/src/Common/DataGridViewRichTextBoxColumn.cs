@@ -220,7 +220,7 @@ namespace BriviNex.BaseLib.Forms.Common
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public override DataGridViewCell CellTemplate
 		{
-			[return: CanBeNull]
+			[CanBeNull]
 			get { return base.CellTemplate; }
 			set
 			{

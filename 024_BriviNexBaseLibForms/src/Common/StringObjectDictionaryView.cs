@@ -145,7 +145,7 @@ namespace BriviNex.BaseLib.Forms.Common
 
         #region Invariant mechanism
 
-        [UsedImplicitly, ObjectInvariantMethod]
+        [UsedImplicitly, BaseLib.Diagnostics.ObjectInvariantMethod]
         private void ObjectInvariant()
         {
             Invariant.For(this);

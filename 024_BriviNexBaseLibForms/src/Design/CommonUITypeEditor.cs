@@ -142,7 +142,7 @@ protected virtual void OnUnexpectedError([CanBeNull] IServiceProvider? servicePr
 /// <param name="value">The object to edit.</param>
 /// <returns>The new value of the object. If the value of the object has not changed, this should return the same
 /// object it was passed.</returns>
-[return: CanBeNull]
+[CanBeNull]
 protected virtual object? UnsafeEditValue([CanBeNull] ITypeDescriptorContext? context, [CanBeNull] IServiceProvider? provider, [CanBeNull] object? value)
 {
 	// The default defers to the base editor; overrides do the real editing and may throw, since

@@ -40,6 +40,15 @@ namespace BriviNex.EasyOpc.DataAccess
             }
         }
         
+        /// <summary>
+        ///   Looks up a localized string similar to Specified value, of CLR type '{0}', cannot be converted to a DAQuality instance..
+        /// </summary>
+        internal static string DAQualityTypeConverter_ConvertTo_NotADAQuality {
+            get {
+                return ResourceManager.GetString("DAQualityTypeConverter_ConvertTo_NotADAQuality", resourceCulture);
+            }
+        }
+        
         internal static string DAItemDescriptor_NodeElementIsNotleaf {
             get {
                 return ResourceManager.GetString("DAItemDescriptor_NodeElementIsNotleaf", resourceCulture);

@@ -560,7 +560,7 @@ public static class UAInternalUtilities
     [Annotations.ThrowsNothing]
     public static bool IndicatesNonexistentNode(
         [NotNull]
-        Exception exception)
+        this Exception exception)
     {
         Always.RequiresNotNull(exception);
 

@@ -9,6 +9,8 @@ using BriviNex.BaseLib.Collections.Specialized;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Licensing;
 using BriviNex.BaseLib.Testing;
+using BriviNex.BaseLib.Widgets.Licensing;
+using BriviNex.Easy.Internal;
 using BriviNex.BaseLib.ValueDomains;
 using BriviNex.EasyOpc.AlarmsAndEvents.AddressSpace;
 using BriviNex.EasyOpc.AlarmsAndEvents.Diagnostics;
@@ -22,25 +24,6 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Implementation
     [InheritTesters(false)]
     internal class LicensingEasyAEClient : DelegatingEasyAEClient, ILicenseInfoProvider
     {
-        static LicensingEasyAEClient()
-        {
-            // Licensing is set up once per process, at the first use of the type, and shared by
-            // every instance.
-            Licensing = Easy.GetLicensing(new[] { "Multipurpose" }, "EasyAEClient");
-            ((BriviNex.BaseLib.Licensing.Licensing) Licensing).Start();
-            ((BriviNex.BaseLib.Licensing.Licensing) Licensing).ActivateLicenses();
-            Licensing.Invalid += LicensingOnInvalid;
-            Licensing.Valid += LicensingOnValid;
-
-            StringObjectDictionary licenseInfo = Licensing.GetLicenseInfo(LicensingContext.Empty);
-            // Missing license fields are logged as 0 or an empty string instead of failing type
-            // initialization.
-            EasyAEClientEventSource.Log.LicensingStarted(
-                (uint) (licenseInfo.GetValueOrDefault2(CommonLicensing.MakeLicenseInfoKey("Multipurpose", "SerialNumber")) ?? 0U),
-                (string) licenseInfo.GetValueOrDefault2(CommonLicensing.MakeLicenseInfoKey("Multipurpose", "IssuerName")) ?? "",
-                (string) licenseInfo.GetValueOrDefault2(CommonLicensing.MakeLicenseInfoKey("Multipurpose", "SubjectName")) ?? "");
-        }
-
         public LicensingEasyAEClient([NotNull] IEasyAEClient innerClient, [NotNull] IEasyAEClient instance)
             : base(Check.PassThroughNonNull(innerClient, nameof(innerClient)))
         {
@@ -48,6 +31,10 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Implementation
             // Lazy, so the COM interface license is checked at most once per instance, and only
             // when a COM context asks for it.
             _lazyComInterfaceLicensingException = new Lazy<LicensingException>(CheckComInterfaceLicense);
+
+            // As in the DA counterpart: the licensing object is per client instance, started here.
+            ((ILicensing)_commonLicensing).Start();
+            ((ILicensing)_commonLicensing).ActivateLicenses();
         }
 
         [UsedImplicitly]
@@ -79,17 +66,6 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Implementation
                 SubconditionChanged = false,
             };
             return eventArgs;
-        }
-
-        private static void LicensingOnInvalid([NotNull] object sender, [NotNull] FailureEventArgs failureEventArgs)
-        {
-            Exception exception = failureEventArgs.Exception!;
-            EasyAEClientEventSource.Log.LicensingCheckInvalid(exception.Message ?? "");
-        }
-
-        private static void LicensingOnValid([NotNull] object sender, [NotNull] EventArgs eventArgs)
-        {
-            EasyAEClientEventSource.Log.LicensingCheckValid();
         }
 
         public override AEConditionState GetConditionState(ServerDescriptor serverDescriptor, AENodeDescriptor sourceDescriptor,
@@ -145,7 +121,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Implementation
         public IEasyAEClient Instance { get; }
 
         [Description("Provides dictionary of license data fields and their values.")]
-        public StringObjectDictionary LicenseInfo => Licensing.GetLicenseInfo(((ILicensingContextHolder) Instance).Context);
+        public StringObjectDictionary LicenseInfo => _commonLicensing.GetLicenseInfo(((ILicensingContextHolder) Instance).Context);
 
         protected override bool DoesTransformBackNotificationEventArgsExceptArguments => true;
 
@@ -183,7 +159,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Implementation
         {
             LicensingContext context = ((ILicensingContextHolder) Instance).Context;
 
-            LicensingException? exception = Licensing.CheckLicenseValidity(Instance, context);
+            LicensingException? exception = _commonLicensing.TryCheckLicenseValidity(Instance, context);
             if (exception != null)
                 return exception;
 
@@ -214,8 +190,14 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Implementation
                 throw OpcException.Create(exception);
         }
 
+        /// <summary>
+        /// The 5.84 licensing glue (<see cref="BriviNex.Easy.Internal.EasyOpc"/>), as the DA client's licensing
+        /// wrapper obtains it.
+        /// </summary>
         [NotNull]
-        private static readonly CommonLicensing Licensing;
+        private readonly ICommonLicensing _commonLicensing = Easy.Internal.EasyOpc.Consumer.CommonLicensingProvider.GetCommonLicensing(
+            Easy.Internal.EasyOpc.Consumer.ResolvedLicensingComponentName, new[] { "Multipurpose" }, "EasyAEClient",
+            EasyAEClientCore.SharedServiceProvider);
         [NotNull]
         private readonly Lazy<LicensingException?> _lazyComInterfaceLicensingException;
     }

@@ -8,6 +8,7 @@ using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.ValueDomains;
 using BriviNex.EasyOpc.AlarmsAndEvents.AddressSpace;
 using BriviNex.EasyOpc.OperationModel;
+using BriviNex.EasyOpc.AlarmsAndEvents.Internal;
 
 namespace BriviNex.EasyOpc.AlarmsAndEvents.Implementation;
 

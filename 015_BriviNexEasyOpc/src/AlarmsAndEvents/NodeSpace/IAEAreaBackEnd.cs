@@ -5,7 +5,7 @@ using BriviNex.BaseLib.NodeSpace;
 namespace BriviNex.EasyOpc.AlarmsAndEvents.NodeSpace
 {
 [ComVisible(false)]
-public interface IAEAreaBackEnd : IBranchBackEnd
+public interface IAEAreaBackEnd : BriviNex.BaseLib.ObjectSpace.IBranchBackEnd
 {
 }
 }

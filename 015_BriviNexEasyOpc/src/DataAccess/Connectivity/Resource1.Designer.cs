@@ -39,6 +39,31 @@ namespace BriviNex.EasyOpc.DataAccess.Connectivity
             set { resourceCulture = value; }
         }
 
+        /// <summary>
+        ///   Looks up a localized string similar to Specified value, of CLR type '{0}', cannot be converted to a DAItemPointReadParameters instance..
+        /// </summary>
+        internal static string DAItemPointReadParametersTypeConverter_ConvertTo_DAItemPointReadParameters => ResourceManager.GetString("DAItemPointReadParametersTypeConverter_ConvertTo_DAItemPointReadParameters", resourceCulture);
+
+        /// <summary>
+        ///   Looks up a localized string similar to Specified value, of CLR type '{0}', cannot be converted to a DAItemPointSubscribeParameters instance..
+        /// </summary>
+        internal static string DAItemPointSubscribeParametersTypeConverter_ConvertTo_DAItemPointSubscribeParameters => ResourceManager.GetString("DAItemPointSubscribeParametersTypeConverter_ConvertTo_DAItemPointSubscribeParameters", resourceCulture);
+
+        /// <summary>
+        ///   Looks up a localized string similar to Specified value, of CLR type '{0}', cannot be converted to a DAPropertyPoint instance..
+        /// </summary>
+        internal static string DAPropertyPointTypeConverter_ConvertTo_DAPropertyPoint => ResourceManager.GetString("DAPropertyPointTypeConverter_ConvertTo_DAPropertyPoint", resourceCulture);
+
+        /// <summary>
+        ///   Looks up a localized string similar to Specified value, of CLR type '{0}', cannot be converted to a DAItemPoint instance..
+        /// </summary>
+        internal static string DAItemPointTypeConverter_ConvertTo_DAItemPoint => ResourceManager.GetString("DAItemPointTypeConverter_ConvertTo_DAItemPoint", resourceCulture);
+
+        /// <summary>
+        ///   Looks up a localized string similar to Specified value, of CLR type '{0}', cannot be converted to a DAItemPointWriteParameters instance..
+        /// </summary>
+        internal static string DAItemPointWriteParametersTypeConverter_ConvertTo_DAItemPointWriteParameters => ResourceManager.GetString("DAItemPointWriteParametersTypeConverter_ConvertTo_DAItemPointWriteParameters", resourceCulture);
+
         internal static string DAConnectivity_Configuration_NotADAConnectivityConfiguration => ResourceManager.GetString("DAConnectivity_Configuration_NotADAConnectivityConfiguration", resourceCulture);
     }
 }

@@ -20,7 +20,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
 
     // ReSharper disable RedundantNameQualifier
     internal partial class BrowseNodesControl : UserControl, IBrowseErrorPresentation, BriviNex.BaseLib.Forms.Browsing.Parts.IBrowseNodesControl,
-        BaseLib.Forms.Browsing.Parts.IBrowseErrorsProducer, BaseLib.Forms.Browsing.Parts.IBrowsePresentationHost, Microsoft.Extensions.DependencyInjection.IServiceScope,
+        BaseLib.Forms.Browsing.Parts.IBrowseErrorsProducer, BaseLib.Forms.Browsing.IBrowsePresentationHost, Microsoft.Extensions.DependencyInjection.IServiceScope,
         IBrowseNodesControlCommunication
     // ReSharper restore RedundantNameQualifier
     {

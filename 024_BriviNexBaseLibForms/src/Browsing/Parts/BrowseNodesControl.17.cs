@@ -16,7 +16,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
         /// Returns null for ids with no resource text here, and for any enum value not listed,
         /// through the default branch.
         /// </summary>
-        [return: CanBeNull]
+        [CanBeNull]
         private static string GetStringFromResource(BrowseNodesTextId index)
         {
             switch (index)

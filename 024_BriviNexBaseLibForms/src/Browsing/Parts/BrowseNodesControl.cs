@@ -681,7 +681,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
 
         [global::System.ComponentModel.DesignerSerializationVisibility(global::System.ComponentModel.DesignerSerializationVisibility.Hidden)]
         [global::System.ComponentModel.Browsable(false)]
-        public BriviNex.BaseLib.Forms.Browsing.Parts.BrowseNodesFormViews CurrentViews
+        public BriviNex.BaseLib.Forms.Browsing.BrowseNodesFormViews CurrentViews
         {
             // Starts from SupportedViews and clears the Info, ActionsPane and LegendPane bits
             // whose pane is turned off; other bits pass through unchanged. For example, supported
@@ -689,25 +689,25 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
             get
             {
                 var result = SupportedViews;
-                if ((result & BriviNex.BaseLib.Forms.Browsing.Parts.BrowseNodesFormViews.Info) != 0)
+                if ((result & BriviNex.BaseLib.Forms.Browsing.BrowseNodesFormViews.Info) != 0)
                 {
                     if (turnNodeInformationPaneOnOffToolStripMenuItem.Checked == false)
                     {
-                        result &= ~BriviNex.BaseLib.Forms.Browsing.Parts.BrowseNodesFormViews.Info;
+                        result &= ~BriviNex.BaseLib.Forms.Browsing.BrowseNodesFormViews.Info;
                     }
                 }
-                if ((result & BriviNex.BaseLib.Forms.Browsing.Parts.BrowseNodesFormViews.ActionsPane) != 0)
+                if ((result & BriviNex.BaseLib.Forms.Browsing.BrowseNodesFormViews.ActionsPane) != 0)
                 {
                     if (turnActionsPaneOnOffToolStripMenuItem.Checked == false)
                     {
-                        result &= ~BriviNex.BaseLib.Forms.Browsing.Parts.BrowseNodesFormViews.ActionsPane;
+                        result &= ~BriviNex.BaseLib.Forms.Browsing.BrowseNodesFormViews.ActionsPane;
                     }
                 }
-                if ((result & BriviNex.BaseLib.Forms.Browsing.Parts.BrowseNodesFormViews.LegendPane) != 0)
+                if ((result & BriviNex.BaseLib.Forms.Browsing.BrowseNodesFormViews.LegendPane) != 0)
                 {
                     if (turnLegendPaneOnOffToolStripMenuItem.Checked == false)
                     {
-                        result &= ~BriviNex.BaseLib.Forms.Browsing.Parts.BrowseNodesFormViews.LegendPane;
+                        result &= ~BriviNex.BaseLib.Forms.Browsing.BrowseNodesFormViews.LegendPane;
                     }
                 }
                 return result;

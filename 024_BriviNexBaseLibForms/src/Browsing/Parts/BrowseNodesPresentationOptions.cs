@@ -4,7 +4,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
     /// Options for flat list presentation.
     /// </summary>
     [System.Runtime.InteropServices.ComVisible(false)]
-    [BriviNex.BaseLib.Testing.Tester(typeof(global::BriviNex.UnitTestLib.Testers.DefaultCtorTester))]
+    [BriviNex.BaseLib.Testing.Tester("BriviNex.UnitTestLib.Testers.DefaultCtorTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
     public class BrowseNodesPresentationOptions
     {
         /// <summary>

@@ -64,7 +64,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
 			this.branchFilterCancelButton = new System.Windows.Forms.Button();
 			this.branchesFilterLabel = new System.Windows.Forms.Label();
 			this.listPanel = new System.Windows.Forms.Panel();
-			this.nodesListView = new BriviNex.BaseLib.Forms.Common.ListViewNoFlicker();
+			this.nodesListView = new BriviNex.BaseLib.Forms.Common.ListView2();
 			this.leafFilterSplitter = new System.Windows.Forms.Splitter();
 			this.listTopPanel = new System.Windows.Forms.Panel();
 			this.listViewsCheckBox = new System.Windows.Forms.CheckBox();
@@ -87,7 +87,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
 			this.nodeIdentificationTextBox = new System.Windows.Forms.TextBox();
 			this.nodeIdentificationLabel = new System.Windows.Forms.Label();
 			this.selectedNodesPanel = new System.Windows.Forms.Panel();
-			this.selectedNodesListView = new BriviNex.BaseLib.Forms.Common.ListViewNoFlicker();
+			this.selectedNodesListView = new BriviNex.BaseLib.Forms.Common.ListView2();
 			this.selectedTopPanel = new System.Windows.Forms.Panel();
 			this.selectedListViewsCheckBox = new System.Windows.Forms.CheckBox();
 			this.selectedNodesLabel = new System.Windows.Forms.Label();

@@ -230,13 +230,13 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
         [NotNull]
         private Panel listPanel;
         [NotNull]
-        private ListViewNoFlicker nodesListView;
+        private ListView2 nodesListView;
         [NotNull]
         private Panel bottomPanel;
         [NotNull]
         private Panel selectedNodesPanel;
         [NotNull]
-        private ListViewNoFlicker selectedNodesListView;
+        private ListView2 selectedNodesListView;
         [NotNull]
         private Label selectedNodesLabel;
         [NotNull]

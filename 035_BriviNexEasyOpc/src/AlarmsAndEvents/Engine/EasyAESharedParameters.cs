@@ -65,7 +65,7 @@ using BriviNex.EasyOpc.Engine;
 
 
 #endregion
-public partial class EasyAESharedParameters : Parameters, _EasyAESharedParameters, ICloneable, INotifyPropertyChanged
+public partial class EasyAESharedParameters : ComponentParameters, _EasyAESharedParameters, ICloneable, INotifyPropertyChanged
 {
 #region Private Fields
 
@@ -139,6 +139,8 @@ public partial class EasyAESharedParameters : Parameters, _EasyAESharedParameter
 		{
 			ContractUtils.RequiresNotNull(sharedParameters, "sharedParameters");
 			Contract.Requires(sharedParameters.EngineParameters != null);
+			PluginConfigurations = new BriviNex.BaseLib.Configuration.Abstract.ConfigurationPartCollection(sharedParameters.PluginConfigurations);
+			PluginSetups = new BriviNex.BaseLib.Extensibility.PluginSetupCollection(sharedParameters.PluginSetups);
 			Contract.Requires(sharedParameters.MachineParameters != null);
 			Contract.Requires(sharedParameters.ClientParameters != null);
 			Contract.Requires(sharedParameters.LinkParameters != null);
@@ -344,8 +346,17 @@ public partial class EasyAESharedParameters : Parameters, _EasyAESharedParameter
 	/// Puts each part back to its type's Default in the order client, engine, machine, link. Each
 	/// goes through its own Reset method, so a change to one reset also applies here.
 	/// </summary>
-	public void Reset()
+	public new void Reset()
 	{
+		Reset(true);
+	}
+
+	/// <summary>
+	/// Resets the plug-ins (through the base) and the parameter parts to their defaults.
+	/// </summary>
+	protected override void Reset(bool withPlugins)
+	{
+		base.Reset(withPlugins);
 		ResetClientParameters();
 		ResetEngineParameters();
 		ResetMachineParameters();
@@ -383,6 +394,7 @@ public partial class EasyAESharedParameters : Parameters, _EasyAESharedParameter
 		{
 			ContractUtils.RequiresNotNull(info, "info");
 		}
+		base.GetObjectData(info, context);
 	}
 
 #region Protected Methods

@@ -49,7 +49,7 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
 [KnownType(typeof(EasyDAClientParameters))]
 [KnownType(typeof(EasyDATopicParameters))]
 [BriviNex.BaseLib.Annotations.MembersFrom(typeof(_Parameters))]
-public class EasyDASharedParameters : Parameters, _EasyDASharedParameters, ICloneable, INotifyPropertyChanged
+public class EasyDASharedParameters : ComponentParameters, _EasyDASharedParameters, ICloneable, INotifyPropertyChanged
 {
     #region Constructors
     /// Constructor. Initializes the object with default values.
@@ -93,6 +93,8 @@ public class EasyDASharedParameters : Parameters, _EasyDASharedParameters, IClon
                 new EasyDATopicParameters(sharedParameters.TopicParameters))
     {
         ContractUtils.RequiresNotNull(sharedParameters, nameof(sharedParameters));
+        PluginConfigurations = new BriviNex.BaseLib.Configuration.Abstract.ConfigurationPartCollection(sharedParameters.PluginConfigurations);
+        PluginSetups = new BriviNex.BaseLib.Extensibility.PluginSetupCollection(sharedParameters.PluginSetups);
         Contract.Requires(sharedParameters.EngineParameters != null);
         Contract.Requires(sharedParameters.MachineParameters != null);
         Contract.Requires(sharedParameters.ClientParameters != null);
@@ -307,8 +309,15 @@ public class EasyDASharedParameters : Parameters, _EasyDASharedParameters, IClon
     }
 
     /// Resets object values to their defaults.
-    public void Reset()
+    public new void Reset()
     {
+        Reset(true);
+    }
+
+    /// Resets the plug-ins (through the base) and the parameter parts to their defaults.
+    protected override void Reset(bool withPlugins)
+    {
+        base.Reset(withPlugins);
         ResetClientParameters();
         ResetEngineParameters();
         ResetMachineParameters();
@@ -356,6 +365,7 @@ public class EasyDASharedParameters : Parameters, _EasyDASharedParameters, IClon
     public override void GetObjectData([NotNull] SerializationInfo info, StreamingContext context)
     {
         ContractUtils.RequiresNotNull(info, nameof(info));
+        base.GetObjectData(info, context);
     }
 
     /// User-friendly parameters' display string.

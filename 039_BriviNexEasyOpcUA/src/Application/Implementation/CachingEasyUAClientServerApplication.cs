@@ -23,6 +23,7 @@ using BriviNex.EasyOpc.UA.Administration;
 using BriviNex.EasyOpc.UA.Discovery;
 using BriviNex.EasyOpc.UA.Gds;
 using BriviNex.EasyOpc.UA.OperationModel;
+using DisposableObject = BriviNex.BaseLib.DisposableObject;
 
 namespace BriviNex.EasyOpc.UA.Application.Implementation
 {

@@ -28,6 +28,7 @@ using BriviNex.EasyOpc.UA.Navigation;
 using BriviNex.EasyOpc.UA.Navigation.Extensions;
 using BriviNex.EasyOpc.UA.OperationModel;
 using BriviNex.EasyOpc.UA.Services;
+using DisposableObject = BriviNex.BaseLib.DisposableObject;
 #endregion
 
 namespace BriviNex.EasyOpc.UA.FileTransfer.Implementation

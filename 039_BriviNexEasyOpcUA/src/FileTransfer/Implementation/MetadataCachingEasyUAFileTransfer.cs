@@ -16,6 +16,7 @@ using BriviNex.BaseLib.OperationModel.Generic;
 using BriviNex.BaseLib.Threading;
 using BriviNex.EasyOpc.UA.AddressSpace;
 using BriviNex.EasyOpc.UA.OperationModel;
+using DisposableObject = BriviNex.BaseLib.DisposableObject;
 
 namespace BriviNex.EasyOpc.UA.FileTransfer.Implementation;
 

@@ -19,7 +19,8 @@ namespace BriviNex.BaseLib.Collections.ObjectModel.Internal
     [DisplayName("Selector Defined Keyed Collection")]
     [CLSCompliant(true)]
     [TypeConverter(typeof(CollectionConverter))]
-    public class SelectorDefinedKeyedCollection<TKey, TItem> : KeyedCollection2<TKey, TItem>, ICloneable
+    public class SelectorDefinedKeyedCollection<TKey, TItem> : KeyedCollection2<TKey, TItem>, ICloneable,
+        BriviNex.BaseLib.Collections.Generic.IReadOnlyKeyedCollection<TKey, TItem>
     {
         /// <summary>
         /// Marked NonSerialized, so a deserialized instance has a null selector and GetKeyForItem

@@ -26,7 +26,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Specialized.ComTypes
         /// Returns the display name of the object.
         /// </summary>
         /// <returns>The display name.</returns>
-        [return: NotNull]
+        [NotNull]
         [Description("Returns a string that represents the current object.")]
         string ToString();
 

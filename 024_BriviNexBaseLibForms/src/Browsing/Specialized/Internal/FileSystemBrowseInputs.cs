@@ -77,7 +77,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Specialized.Internal
         {
             // Builds a new instance on every call. A caller that changes the result or subscribes
             // to PropertyChanged does not affect anyone else's default.
-            [return: NotNull]
+            [NotNull]
             get { return new FileSystemBrowseInputs(); }
         }
 
@@ -158,7 +158,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Specialized.Internal
         /// <summary>
         /// Creates a new object that is a copy of the current instance.
         /// </summary>
-        [return: NotNull]
+        [NotNull]
         [Pure]
         public override object Clone()
         {

@@ -79,7 +79,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Specialized.Internal
         /// <returns>
         ///  The text to be displayed.
         /// </returns>
-        [return: NotNull]
+        [NotNull]
         public string GetText(BrowseNodesTextId id)
         {
             // Texts come from the default presentation and keep its localization.

@@ -481,7 +481,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Specialized.Internal
 
         #region Private Methods
 
-        [System.Diagnostics.Contracts.ObjectInvariantMethod]
+        [BriviNex.BaseLib.Diagnostics.ObjectInvariantMethod]
         [UsedImplicitly]
         private void ObjectInvariant()
         {

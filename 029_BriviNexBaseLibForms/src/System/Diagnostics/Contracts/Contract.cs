@@ -28,7 +28,7 @@ namespace System.Diagnostics.Contracts
         /// <remarks>
         /// This method is a partial equivalent of the System.Diagnostics.Contracts.Contract.Ensures(Boolean, String, String).
         /// </remarks>
-        public static void Ensures(bool condition, string userSuppliedString, string sourceText)
+        public static void Ensures(bool condition, string userSuppliedString = null, string sourceText = null)
         {
         }
 
@@ -53,7 +53,7 @@ namespace System.Diagnostics.Contracts
         /// <remarks>
         /// This method is a partial equivalent of the System.Diagnostics.Contracts.Contract.Requires(Boolean, String, String).
         /// </remarks>
-        public static void Requires<TException>(bool condition, string userSuppliedString, string sourceText)
+        public static void Requires<TException>(bool condition, string userSuppliedString = null, string sourceText = null)
         {
         }
 
@@ -71,7 +71,7 @@ namespace System.Diagnostics.Contracts
         /// Actual source code text representing the condition, to be shown in the exception message. If null,
         /// the code contract is usually rewritten to provide the source code text.
         /// </param>
-        public static void Invariant(bool condition, string userSuppliedString, string sourceText)
+        public static void Invariant(bool condition, string userSuppliedString = null, string sourceText = null)
         {
         }
 
@@ -82,9 +82,36 @@ namespace System.Diagnostics.Contracts
         /// failure on a false condition must test and throw itself, because a false argument passes
         /// through silently.
         /// </summary>
-        public static void Requires(bool condition, string userSuppliedString, string sourceText)
+        public static void Requires(bool condition, string userSuppliedString = null, string sourceText = null)
         {
         }
 
+
+        public static void Assert(bool condition, string userSuppliedString = null, string sourceText = null)
+        {
+        }
+
+        public static void Assume(bool condition, string userSuppliedString = null, string sourceText = null)
+        {
+        }
+
+        public static void EndContractBlock()
+        {
+        }
+
+        public static T Result<T>()
+        {
+            return default(T);
+        }
+
+        public static bool ForAll<T>(Collections.Generic.IEnumerable<T> collection, Predicate<T> predicate)
+        {
+            return true;
+        }
+
+        public static void EnsuresOnThrow<TException>(bool condition, string userSuppliedString = null, string sourceText = null)
+            where TException : Exception
+        {
+        }
     }
 }

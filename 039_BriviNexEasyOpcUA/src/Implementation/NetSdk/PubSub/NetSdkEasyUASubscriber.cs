@@ -27,6 +27,7 @@ using BriviNex.EasyOpc.UA.PubSub.Services;
 using BriviNex.EasyOpc.UA.PubSub.Services.Implementation;
 using BriviNex.EasyOpc.UA.PubSub.Services.OperationModel;
 using BriviNex.BaseLib.Instrumentation;
+using DisposableObject = BriviNex.BaseLib.DisposableObject;
 
 namespace BriviNex.EasyOpc.UA.Implementation.NetSdk.PubSub;
 

@@ -1,0 +1,451 @@
+using System;
+using System.Drawing;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Text;
+using System.Windows.Forms;
+using JetBrains.Annotations;
+
+namespace BriviNex.BaseLib.Forms.Common
+{
+    /// <summary>
+    /// The Win32 window messages, notifications, structures and functions that the controls of this assembly use
+    /// (user32, comctl32 and uxtheme), with a few helpers built on them.
+    /// </summary>
+    /// <remarks>
+    /// The helpers work through the public control handles; where the platform has no Win32 window behind a control
+    /// (Windows Forms under Mono), they do nothing.
+    /// </remarks>
+    internal static class NativeMethods
+    {
+        #region Window messages
+
+        public const int WM_DESTROY = 0x0002;
+        public const int WM_SETREDRAW = 0x000B;
+        public const int WM_PAINT = 0x000F;
+        public const int WM_ERASEBKGND = 0x0014;
+        public const int WM_SETCURSOR = 0x0020;
+        public const int WM_MOUSEACTIVATE = 0x0021;
+        public const int WM_WINDOWPOSCHANGING = 0x0046;
+        public const int WM_NOTIFY = 0x004E;
+        public const int WM_NCHITTEST = 0x0084;
+        public const int WM_KEYDOWN = 0x0100;
+        public const int WM_HSCROLL = 0x0114;
+        public const int WM_VSCROLL = 0x0115;
+        public const int WM_LBUTTONDOWN = 0x0201;
+        public const int WM_REFLECT = 0x2000;
+        public const int WM_NOTIFYREFLECT = WM_REFLECT + WM_NOTIFY;
+
+        #endregion
+
+        #region Control messages and notifications
+
+        public const int EM_SETSEL = 0x00B1;
+        public const int EM_SETMARGINS = 0x00D3;
+        public const int WM_SETFONT = 0x0030;
+        public const int EC_RIGHTMARGIN = 0x0002;
+        public const int EM_SETCUEBANNER = 0x1501;
+        public const int CBN_DROPDOWN = 7;
+
+        public const int LVM_FIRST = 0x1000;
+        public const int LVM_GETITEMCOUNT = LVM_FIRST + 4;
+        public const int LVM_GETEDITCONTROL = LVM_FIRST + 24;
+        public const int LVN_FIRST = -100;
+        public const int LVN_ITEMCHANGING = LVN_FIRST - 0;
+        public const int LVN_ITEMCHANGED = LVN_FIRST - 1;
+        public const int LVN_DELETEITEM = LVN_FIRST - 3;
+        public const int LVIF_STATE = 0x0008;
+        public const int LVIS_FOCUSED = 0x0001;
+
+        public const int HDN_FIRST = -300;
+        public const int HDN_ITEMCHANGINGA = HDN_FIRST - 0;
+        public const int HDN_ITEMCHANGEDA = HDN_FIRST - 1;
+        public const int HDN_DIVIDERDBLCLICKA = HDN_FIRST - 5;
+        public const int HDN_BEGINTRACKA = HDN_FIRST - 6;
+        public const int HDN_ENDTRACKA = HDN_FIRST - 7;
+        public const int HDN_ITEMCHANGINGW = HDN_FIRST - 20;
+        public const int HDN_ITEMCHANGEDW = HDN_FIRST - 21;
+        public const int HDN_DIVIDERDBLCLICKW = HDN_FIRST - 25;
+        public const int HDN_BEGINTRACKW = HDN_FIRST - 26;
+        public const int HDN_ENDTRACKW = HDN_FIRST - 27;
+
+        public const int NM_CUSTOMDRAW = -12;
+        public const int CDDS_PREPAINT = 0x00000001;
+        public const int CDDS_POSTPAINT = 0x00000002;
+        public const int CDDS_ITEM = 0x00010000;
+        public const int CDDS_ITEMPREPAINT = CDDS_ITEM | CDDS_PREPAINT;
+        public const int CDDS_ITEMPOSTPAINT = CDDS_ITEM | CDDS_POSTPAINT;
+        public const int CDRF_NOTIFYPOSTPAINT = 0x00000010;
+
+        /// <summary>Custom draw stages.</summary>
+        [Flags]
+        public enum CDDS
+        {
+            CDDS_PREPAINT = NativeMethods.CDDS_PREPAINT,
+            CDDS_POSTPAINT = NativeMethods.CDDS_POSTPAINT,
+            CDDS_ITEMPREPAINT = NativeMethods.CDDS_ITEMPREPAINT,
+            CDDS_ITEMPOSTPAINT = NativeMethods.CDDS_ITEMPOSTPAINT,
+        }
+
+        /// <summary>Custom draw return flags.</summary>
+        [Flags]
+        public enum CDRF
+        {
+            CDRF_DODEFAULT = 0,
+            CDRF_NOTIFYPOSTPAINT = NativeMethods.CDRF_NOTIFYPOSTPAINT,
+            CDRF_NOTIFYITEMDRAW = 0x00000020,
+        }
+
+        public const int TTM_ADDTOOL = 0x0432;
+        public const int TTM_SETMAXTIPWIDTH = 0x0418;
+        public const int TTF_CENTERTIP = 0x0002;
+        public const int TTF_ABSOLUTE = 0x0080;
+
+        public const int TB_THUMBPOSITION = 4;
+        public const int TB_ENDTRACK = 8;
+        public const int SB_LEFT = 6;
+        public const int SB_BOTTOM = 7;
+        public const int SB_HORZ = 0;
+        public const int SB_VERT = 1;
+
+        public const int HTTRANSPARENT = -1;
+        public const int HTHSCROLL = 6;
+        public const int HTVSCROLL = 7;
+
+        public const int GWL_STYLE = -16;
+        public const uint WS_VSCROLL = 0x00200000;
+        public const uint WS_HSCROLL = 0x00100000;
+
+        public const int SWP_NOSIZE = 0x0001;
+        public const int SWP_NOMOVE = 0x0002;
+        public const int SWP_NOZORDER = 0x0004;
+        public const int SWP_NOACTIVATE = 0x0010;
+
+        public static readonly HandleRef HWND_TOPMOST = new HandleRef(null, new IntPtr(-1));
+        public static readonly HandleRef HWND_NOTOPMOST = new HandleRef(null, new IntPtr(-2));
+
+        /// <summary>Commands of <see cref="ShowWindow"/>.</summary>
+        public enum ShowWindowCommand
+        {
+            SW_HIDE = 0,
+            SW_SHOWNOACTIVATE = 4,
+            SW_SHOW = 5,
+        }
+
+        /// <summary>The parts of a <see cref="SCROLLINFO"/> that are read or set.</summary>
+        [Flags]
+        public enum ScrollInfoFlags
+        {
+            SIF_RANGE = 0x0001,
+            SIF_PAGE = 0x0002,
+            SIF_POS = 0x0004,
+            SIF_TRACKPOS = 0x0010,
+            SIF_ALL = SIF_RANGE | SIF_PAGE | SIF_POS | SIF_TRACKPOS,
+        }
+
+        #endregion
+
+        #region Structures
+
+        [StructLayout(LayoutKind.Sequential)]
+        public struct RECT
+        {
+            public int left;
+            public int top;
+            public int right;
+            public int bottom;
+        }
+
+        [StructLayout(LayoutKind.Sequential)]
+        public struct POINT
+        {
+            public int x;
+            public int y;
+        }
+
+        [StructLayout(LayoutKind.Sequential)]
+        public struct NMHDR
+        {
+            public IntPtr hwndFrom;
+            public IntPtr idFrom;
+            public int code;
+        }
+
+        [StructLayout(LayoutKind.Sequential)]
+        public struct NMHEADER
+        {
+            public NMHDR hdr;
+            public int iItem;
+            public int iButton;
+            public IntPtr pItem;
+        }
+
+        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
+        public struct HDITEM
+        {
+            /// <summary>The members of <see cref="HDITEM"/> that are valid.</summary>
+            [Flags]
+            public enum Masks
+            {
+                HDI_WIDTH = 0x0001,
+                HDI_TEXT = 0x0002,
+                HDI_FORMAT = 0x0004,
+            }
+
+            public Masks mask;
+            public int cxy;
+            public IntPtr pszText;
+            public IntPtr hbm;
+            public int cchTextMax;
+            public int fmt;
+            public IntPtr lParam;
+            public int iImage;
+            public int iOrder;
+        }
+
+        [StructLayout(LayoutKind.Sequential)]
+        public struct HDHITTESTINFO
+        {
+            public int pt_x;
+            public int pt_y;
+            public int flags;
+            public int iItem;
+        }
+
+        [StructLayout(LayoutKind.Sequential)]
+        public struct NMLISTVIEW
+        {
+            public NMHDR hdr;
+            public int iItem;
+            public int iSubItem;
+            public int uNewState;
+            public int uOldState;
+            public int uChanged;
+            public POINT ptAction;
+            public IntPtr lParam;
+        }
+
+        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
+        public struct LVITEM
+        {
+            public int mask;
+            public int iItem;
+            public int iSubItem;
+            public int state;
+            public int stateMask;
+            public IntPtr pszText;
+            public int cchTextMax;
+            public int iImage;
+            public IntPtr lParam;
+        }
+
+        [StructLayout(LayoutKind.Sequential)]
+        public struct NMCUSTOMDRAW
+        {
+            public NMHDR hdr;
+            public int dwDrawStage;
+            public IntPtr hdc;
+            public RECT rc;
+            public IntPtr dwItemSpec;
+            public int uItemState;
+            public IntPtr lItemlParam;
+        }
+
+        [StructLayout(LayoutKind.Sequential)]
+        public struct NMLVCUSTOMDRAW
+        {
+            public NMCUSTOMDRAW nmcd;
+            public int clrText;
+            public int clrTextBk;
+            public int iSubItem;
+        }
+
+        [StructLayout(LayoutKind.Sequential)]
+        public struct NMTVCUSTOMDRAW
+        {
+            public NMCUSTOMDRAW nmcd;
+            public int clrText;
+            public int clrTextBk;
+            public int iLevel;
+        }
+
+        [StructLayout(LayoutKind.Sequential)]
+        public struct WINDOWPOS
+        {
+            public IntPtr hwnd;
+            public IntPtr hwndInsertAfter;
+            public int x;
+            public int y;
+            public int cx;
+            public int cy;
+            public int flags;
+        }
+
+        [StructLayout(LayoutKind.Sequential)]
+        public class SCROLLINFO
+        {
+            public int cbSize = Marshal.SizeOf(typeof(SCROLLINFO));
+            public ScrollInfoFlags fMask;
+            public int nMin;
+            public int nMax;
+            public int nPage;
+            public int nPos;
+            public int nTrackPos;
+        }
+
+        [StructLayout(LayoutKind.Sequential)]
+        public struct COMBOBOXINFO
+        {
+            public int cbSize;
+            public RECT rcItem;
+            public RECT rcButton;
+            public int stateButton;
+            public IntPtr hwndCombo;
+            public IntPtr hwndEdit;
+            public IntPtr hwndList;
+        }
+
+        #endregion
+
+        #region Functions
+
+        [DllImport("user32.dll", CharSet = CharSet.Auto)]
+        public static extern IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam);
+
+        [DllImport("user32.dll", CharSet = CharSet.Auto)]
+        public static extern IntPtr SendMessage(HandleRef hWnd, int msg, IntPtr wParam, IntPtr lParam);
+
+        [DllImport("user32.dll", CharSet = CharSet.Auto)]
+        public static extern IntPtr SendMessage(IntPtr hWnd, int msg, int wParam, IntPtr lParam);
+
+        [DllImport("user32.dll", CharSet = CharSet.Unicode)]
+        public static extern IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wParam, string lParam);
+
+        [DllImport("user32.dll", EntryPoint = "SendMessage", CharSet = CharSet.Auto)]
+        public static extern IntPtr SendMessageHDHITTESTINFO(IntPtr hWnd, int msg, IntPtr wParam, ref HDHITTESTINFO lParam);
+
+        [DllImport("user32.dll", CharSet = CharSet.Auto)]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        public static extern bool PostMessage(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam);
+
+        [DllImport("user32.dll")]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        public static extern bool GetWindowRect(IntPtr hWnd, ref RECT rect);
+
+        [DllImport("user32.dll")]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        public static extern bool GetClientRect(IntPtr hWnd, ref RECT rect);
+
+        [DllImport("user32.dll")]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        public static extern bool ClientToScreen(IntPtr hWnd, ref RECT rect);
+
+        [DllImport("user32.dll")]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        public static extern bool SetWindowPos(IntPtr hWnd, IntPtr hWndInsertAfter, int x, int y, int cx, int cy, int flags);
+
+        [DllImport("user32.dll")]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        public static extern bool ShowWindow(IntPtr hWnd, int nCmdShow);
+
+        [DllImport("user32.dll")]
+        public static extern IntPtr SetParent(IntPtr hWndChild, IntPtr hWndNewParent);
+
+        [DllImport("user32.dll", EntryPoint = "GetWindowLong")]
+        public static extern uint GetWindowLong(IntPtr hWnd, int index);
+
+        [DllImport("user32.dll", EntryPoint = "SetWindowLong")]
+        public static extern uint SetWindowLong(IntPtr hWnd, int index, uint newLong);
+
+        [DllImport("user32.dll")]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        public static extern bool GetScrollInfo(IntPtr hWnd, int bar, [In, Out] SCROLLINFO scrollInfo);
+
+        [DllImport("user32.dll")]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        public static extern bool GetComboBoxInfo(IntPtr hWnd, ref COMBOBOXINFO info);
+
+        [DllImport("user32.dll", CharSet = CharSet.Unicode)]
+        public static extern uint RealGetWindowClass(IntPtr hWnd, [Out] char[] className, uint classNameMax);
+
+        [DllImport("user32.dll")]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        public static extern bool ReleaseCapture();
+
+        [DllImport("user32.dll")]
+        public static extern IntPtr WindowFromPoint(POINT point);
+
+        [DllImport("user32.dll", CharSet = CharSet.Unicode)]
+        public static extern int SetWindowTextW(IntPtr hWnd, string text);
+
+        [DllImport("uxtheme.dll", CharSet = CharSet.Unicode)]
+        public static extern int SetWindowTheme(IntPtr hWnd, string subAppName, string subIdList);
+
+        #endregion
+
+        #region Word helpers
+
+        public static int LOWORD(IntPtr value) => unchecked((int)(long)value) & 0xFFFF;
+
+        public static int HIWORD(IntPtr value) => (unchecked((int)(long)value) >> 16) & 0xFFFF;
+
+        public static int SignedLOWORD(IntPtr value) => unchecked((short)LOWORD(value));
+
+        public static int SignedHIWORD(IntPtr value) => unchecked((short)HIWORD(value));
+
+        public static IntPtr MAKELONG(int low, int high) => (IntPtr)((high << 16) | (low & 0xFFFF));
+
+        #endregion
+
+        #region Helpers
+
+        /// <summary>
+        /// Puts a text into the label edit box of a list view that is editing an item label, selects a part of it and
+        /// sets its font. A negative selection start selects the whole text.
+        /// </summary>
+        public static void SetEditedText([NotNull] ListView listView, [CanBeNull] string text, int selectionStart, int selectionLength,
+            [CanBeNull] Font font)
+        {
+            if (!listView.IsHandleCreated || !HasWin32Windows)
+                return;
+            IntPtr editHandle = SendMessage(listView.Handle, LVM_GETEDITCONTROL, IntPtr.Zero, IntPtr.Zero);
+            if (editHandle == IntPtr.Zero)
+                return;
+            SetWindowTextW(editHandle, text ?? "");
+            if (font != null)
+                SendMessage(editHandle, WM_SETFONT, font.ToHfont(), (IntPtr)1);
+            // A negative start selects all (EM_SETSEL with 0, -1).
+            int start = selectionStart < 0 ? 0 : selectionStart;
+            int end = selectionStart < 0 ? -1 : selectionStart + Math.Max(selectionLength, 0);
+            SendMessage(editHandle, EM_SETSEL, (IntPtr)start, (IntPtr)end);
+        }
+
+        /// <summary>
+        /// Sets the maximum width of the tips of a tool tip, which makes longer tips wrap.
+        /// </summary>
+        public static void SetMaximumWidth([NotNull] ToolTip toolTip, int maximumWidth)
+        {
+            if (!HasWin32Windows)
+                return;
+            // ToolTip keeps its window handle in a non-public Handle property.
+            var handleProperty = typeof(ToolTip).GetProperty("Handle", BindingFlags.Instance | BindingFlags.NonPublic);
+            if (handleProperty?.GetValue(toolTip, null) is IntPtr handle && handle != IntPtr.Zero)
+                SendMessage(handle, TTM_SETMAXTIPWIDTH, IntPtr.Zero, (IntPtr)maximumWidth);
+        }
+
+        /// <summary>
+        /// Whether control handles are Win32 windows (not so with Windows Forms under Mono).
+        /// </summary>
+        public static bool HasWin32Windows => Type.GetType("Mono.Runtime") == null;
+
+        #endregion
+    }
+
+    /// <summary>
+    /// Window message numbers used with <see cref="NativeMethods.SendMessage(HandleRef, int, IntPtr, IntPtr)"/>.
+    /// </summary>
+    internal static class Win32Message
+    {
+        public const int WM_GETFONT = 0x0031;
+    }
+}
