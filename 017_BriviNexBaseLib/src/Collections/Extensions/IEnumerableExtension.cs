@@ -137,7 +137,7 @@ public static class IEnumerableExtension
         IList sourceAsList = source as IList;
         // The IList path throws ArgumentOutOfRangeException for a too-large index, as
         // Enumerable.ElementAt does.
-        return sourceAsList != null ? sourceAsList[index] : source.Cast<object>().ElementAt(index);
+        return sourceAsList != null ? sourceAsList[index] : Enumerable.ElementAt(source.Cast<object>(), index);
     }
 
     /// <summary>

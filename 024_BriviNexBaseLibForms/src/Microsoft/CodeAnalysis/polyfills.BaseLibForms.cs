@@ -10,6 +10,8 @@ global using System.Runtime.Serialization;
 global using System.Xml;
 // Namespaces of BaseLib types that moved between versions (the Forms sources name them without these usings).
 global using BriviNex.BaseLib.Contracts;
+global using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
+global using BriviNex.BaseLib.Extensions.Internal;
 global using BriviNex.BaseLib.Extensions;
 global using BriviNex.BaseLib.Collections.Generic;
 global using BriviNex.BaseLib.Collections.ObjectModel;
