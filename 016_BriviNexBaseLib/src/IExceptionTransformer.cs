@@ -20,9 +20,10 @@ public interface IExceptionTransformer
     /// A new exception derived from <see cref="Exception"/> or the same exception if there's nothing to transform
     /// or the transformer refuses to transform the exception.
     /// </returns>
+    /// <param name="reverseExceptionPath">The exception, preceded by the exceptions that contain it (innermost first).</param>
     [NotNull]
     Exception TransformException(
-        [NotNull] Exception exception,
+        [NotNull] BriviNex.BaseLib.Collections.Generic.FunctionalList<Exception> reverseExceptionPath,
         [NotNull] Func<object, object?> getDataItemFunction,
         int operandCount,
         [CallerMemberName, NotNull] string methodOrEventName = "");

@@ -24,12 +24,7 @@ namespace BriviNex.CommandLine.Start;
 /// </summary>
 internal class StartRootCommand : CommonRootCommand
 {
-    private readonly Lazy<PkiApplicationStoreGroup> _lazyApplicationStoreGroup;
-
-    private readonly Lazy<PluginManager> _lazyPluginManager = new(() => new PluginManager(new NoPluginResolveService())
-    {
-        ConfigurationService = { ConfigurationParts = new ConfigurationPartCollection { new ConsoleInteractionParameters() } },
-    });
+    private readonly string _pkiDirectory;
 
     private readonly StreamLoader<string> _textLoader = new(stream =>
     {
@@ -46,10 +41,7 @@ internal class StartRootCommand : CommonRootCommand
     public StartRootCommand(CommandLineApplication application, IServiceProvider serviceProvider, string pkiDirectory)
         : base(application, null, serviceProvider, null, 0)
     {
-        _lazyApplicationStoreGroup = new(() => new PkiApplicationStoreGroup(
-            CreateCommunicationStoreGroup(Path.Combine(pkiDirectory, "Instance")),
-            CreateCommunicationStoreGroup(Path.Combine(pkiDirectory, "User")),
-            null));
+        _pkiDirectory = pkiDirectory;
     }
 
     /// <inheritdoc />
@@ -57,11 +49,18 @@ internal class StartRootCommand : CommonRootCommand
     {
         base.Reset(parentCommand);
 
-        // The targets are created when a command first uses them.
+        // Each command creates its own target when it first uses it, and disposes it after it has run.
         ApplicationCommand.AddToParent(this);
-        PkiApplicationStoreGroupCommand.AddToParent(this, _ => _lazyApplicationStoreGroup.Value);
-        PkiStoreGroupCommand.AddToParent(this, _ => _lazyApplicationStoreGroup.Value.InstanceGroup);
-        PluginsCommand.AddToParent(this, _ => _lazyPluginManager.Value);
+        LicenseInfoProviderCommand.AddToParent(this);
+        PkiApplicationStoreGroupCommand.AddToParent(this, _ => new PkiApplicationStoreGroup(
+            CreateCommunicationStoreGroup(Path.Combine(_pkiDirectory, "Instance")),
+            CreateCommunicationStoreGroup(Path.Combine(_pkiDirectory, "User")),
+            null));
+        PkiStoreGroupCommand.AddToParent(this, _ => CreateCommunicationStoreGroup(Path.Combine(_pkiDirectory, "Instance")));
+        PluginsCommand.AddToParent(this, _ => new PluginManager(new NoPluginResolveService())
+        {
+            ConfigurationService = { ConfigurationParts = new ConfigurationPartCollection { new ConsoleInteractionParameters() } },
+        });
         AddCommand("streamLoader|sl", application =>
         {
             application.Description = "Load a text from a file or a URI";

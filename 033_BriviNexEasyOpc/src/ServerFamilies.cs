@@ -18,6 +18,9 @@ namespace BriviNex.EasyOpc
         /// <summary>OPC Data Access.</summary>
         OpcDataAccess = 1,
 
+        /// <summary>OPC Data Access (short name).</summary>
+        DA = OpcDataAccess,
+
         /// <summary>OPC Alarms and Events.</summary>
         OpcAlarmsAndEvents = 2,
 

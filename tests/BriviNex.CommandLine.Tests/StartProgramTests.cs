@@ -113,6 +113,32 @@ public class StartProgramTests
     }
 
     [Fact]
+    public void AnElementIsExtractedFromAResultSequenceAndViewedWithItsProperties()
+    {
+        using var program = new StartProgram();
+
+        // The stores are listed as a sequence that is not a list.
+        var (exitCode, output) = program.Run("", "storeGroup", "stores?", "-!xe", "1", "-!xm", "Name");
+
+        Assert.Equal(0, exitCode);
+        Assert.Contains("Result (extracting: element 1, member 'Name') (value): Trusted", output);
+        Assert.Contains("  StoreTypeName: DirectoryPkiStore",
+            program.Run("", "storeGroup", "stores?", "-!xe", "1", "-!vv:Properties").Output);
+    }
+
+    [Fact]
+    public void CommandGroupsWorkAgainWhenRepeatedInTheInteractiveLoop()
+    {
+        using var program = new StartProgram();
+
+        // Each command disposes its target after it has run; the next one must get a new target.
+        var (_, output) = program.Run("asg stores?\nasg stores?\nplugins configuration parts?\nplugins configuration parts?\n", "-i");
+
+        Assert.Equal(2, output.Split(new[] { "Instance.Rejected" }, StringSplitOptions.None).Length - 1);
+        Assert.Equal(2, output.Split(new[] { "Console Interaction Parameters" }, StringSplitOptions.None).Length - 1);
+    }
+
+    [Fact]
     public void PkiCertificatesAreImportedListedExportedCopiedMovedAndRemoved()
     {
         using var program = new StartProgram();

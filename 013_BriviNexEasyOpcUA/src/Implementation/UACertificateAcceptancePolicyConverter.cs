@@ -1,5 +1,6 @@
 using BriviNex.EasyOpc.UA.Engine;
 using System.ComponentModel;
+using System.ComponentModel.Design.Serialization;
 using System.Globalization;
 
 namespace BriviNex.EasyOpc.UA.Implementation;

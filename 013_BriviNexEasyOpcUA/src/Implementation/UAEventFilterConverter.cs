@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using System.ComponentModel.Design.Serialization;
 using System.Globalization;
 namespace BriviNex.EasyOpc.UA.Implementation;
 

@@ -112,7 +112,7 @@ namespace BriviNex.EasyOpc.Engine
             {
                 return new ComInstantiationParameters
                 {
-                    ExecutionContext = 20L
+                    ExecutionContext = 20
                 };
             }
         }

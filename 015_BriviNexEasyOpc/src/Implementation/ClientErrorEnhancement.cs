@@ -14,6 +14,7 @@ using BriviNex.BaseLib.Utilities;
 using BriviNex.EasyOpc.Analysis;
 using BriviNex.EasyOpc.Engine;
 using BriviNex.BaseLib.Collections.Generic;
+using BriviNex.EasyOpc.Implementation.NetApi;
 
 namespace BriviNex.EasyOpc.Implementation
 {

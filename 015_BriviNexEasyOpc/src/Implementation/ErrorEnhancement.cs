@@ -12,6 +12,7 @@ using BriviNex.BaseLib.Runtime.InteropServices;
 using BriviNex.BaseLib.Runtime.InteropServices.Internal;
 using BriviNex.BaseLib.Utilities;
 using BriviNex.EasyOpc.Engine;
+using BriviNex.EasyOpc.Implementation.NetApi;
 
 namespace BriviNex.EasyOpc.Implementation
 {

@@ -11,6 +11,7 @@ using BriviNex.EasyOpc.DataAccess;
 using BriviNex.EasyOpc.DataAccess.Internal;
 using BriviNex.EasyOpc.Implementation.NetApi.DataAccess;
 using BriviNex.BaseLib.Collections.Generic;
+using BriviNex.EasyOpc.DataAccess.Analysis;
 
 namespace BriviNex.EasyOpc.Implementation
 {

@@ -46,6 +46,22 @@ public class GenericDiagnosticDescriptor : Object2
     }
 
     /// <summary>
+    /// Initializes an instance of the <see cref="GenericDiagnosticDescriptor"/> class that is enabled by default.
+    /// </summary>
+    /// <param name="id">The unique ID of the diagnostic.</param>
+    /// <param name="title">The title for the diagnostic.</param>
+    /// <param name="messageFormat">The message format for the diagnostic.</param>
+    /// <param name="category">The category of the diagnostic (like Design, Naming etc.).</param>
+    /// <param name="severity">The default severity of the diagnostic.</param>
+    /// <param name="help">An optional longer description, telling the user what to do.</param>
+    public GenericDiagnosticDescriptor([NotNull] string id, [NotNull] string title, [NotNull] string messageFormat,
+        [NotNull] string category = "", GenericDiagnosticSeverity severity = GenericDiagnosticSeverity.Warning,
+        [CanBeNull] string help = null)
+        : this(id, title, messageFormat, category, severity, true, help)
+    {
+    }
+
+    /// <summary>
     /// Does the real work of the public constructor, which validates its arguments first and then
     /// forwards them here, so every value reaching this constructor has already passed its checks.
     /// </summary>

@@ -40,6 +40,11 @@ namespace BriviNex.BaseLib.Analysis
         /// Error message.
         /// </summary>
         Error = 0x04,
+
+        /// <summary>
+        /// A hint; treated like <see cref="Hidden"/>.
+        /// </summary>
+        Hint = Hidden,
     }
 
     #endregion

@@ -40,7 +40,70 @@ public enum StatusInfo
     /// Error status.
     /// </summary>
     [Description("Error status.")]
-    Error = 3
+    Error = 3,
+
+    // Names that the status of the particular technologies is expressed with; each is the same as one of the four
+    // basic codes above.
+
+    /// <summary>
+    /// No status (the same as <see cref="Unknown"/>).
+    /// </summary>
+    [Description("No status.")]
+    None = Unknown,
+
+    /// <summary>
+    /// Good status (the same as <see cref="Normal"/>).
+    /// </summary>
+    [Description("Good status.")]
+    Good = Normal,
+
+    /// <summary>
+    /// Nominal status (the same as <see cref="Normal"/>).
+    /// </summary>
+    [Description("Nominal status.")]
+    Nominal = Normal,
+
+    /// <summary>
+    /// OK status (the same as <see cref="Normal"/>).
+    /// </summary>
+    [Description("OK status.")]
+    Ok = Normal,
+
+    /// <summary>
+    /// Success (the same as <see cref="Normal"/>).
+    /// </summary>
+    [Description("Success.")]
+    Success = Normal,
+
+    /// <summary>
+    /// Uncertain status (the same as <see cref="Warning"/>).
+    /// </summary>
+    [Description("Uncertain status.")]
+    Uncertain = Warning,
+
+    /// <summary>
+    /// Bad or uncertain status (the same as <see cref="Warning"/>).
+    /// </summary>
+    [Description("Bad or uncertain status.")]
+    BadOrUncertain = Warning,
+
+    /// <summary>
+    /// A failure that can be ignored (the same as <see cref="Warning"/>).
+    /// </summary>
+    [Description("Ignorable failure.")]
+    FailureIgnorable = Warning,
+
+    /// <summary>
+    /// Bad status (the same as <see cref="Error"/>).
+    /// </summary>
+    [Description("Bad status.")]
+    Bad = Error,
+
+    /// <summary>
+    /// Failure (the same as <see cref="Error"/>).
+    /// </summary>
+    [Description("Failure.")]
+    Failure = Error,
 }
 
 }

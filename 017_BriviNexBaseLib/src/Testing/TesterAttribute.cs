@@ -16,8 +16,8 @@ public sealed class
     /// <summary>
     /// Passes an empty parameter string, so Parameters is never null.
     /// </summary>
-    public TesterAttribute([NotNull] string typeName)
-        : this(Assert.PassThroughNonNull(typeName), "")
+    public TesterAttribute([NotNull] string tester)
+        : this(Assert.PassThroughNonNull(tester), "")
     {
     }
 

@@ -46,5 +46,23 @@ public enum ArgumentDirections
     /// The arguments is an input/output.
     /// </summary>
     [Description("The arguments is an input/output.")]
-    InputOutput = Input + Output
+    InputOutput = Input + Output,
+
+    /// <summary>
+    /// The argument is an input (the same as <see cref="Input"/>).
+    /// </summary>
+    [Description("The arguments is an input.")]
+    In = Input,
+
+    /// <summary>
+    /// The argument is an output (the same as <see cref="Output"/>).
+    /// </summary>
+    [Description("The argument is an output.")]
+    Out = Output,
+
+    /// <summary>
+    /// The argument is an input/output (the same as <see cref="InputOutput"/>).
+    /// </summary>
+    [Description("The arguments is an input/output.")]
+    InOut = InputOutput,
 }

@@ -190,7 +190,13 @@ internal enum BrowseErrorLevel
 	CodeContractViolation = 0,
 	BrowsingException = 1,
 	SemanticsDataError = 2,
-	PresentationDataError = 3
+	PresentationDataError = 3,
+	Error = 4,
+	Fatal = 5,
+	Info = 6,
+	Information = 7,
+	Temporary = 8,
+	Warning = 9,
 }
 [System.Runtime.InteropServices.ComVisible(false)]
 [System.ComponentModel.EditorAttribute(typeof(BriviNex.BaseLib.Forms.Design.FlagsEnumEditor), typeof(System.Drawing.Design.UITypeEditor))]
@@ -254,7 +260,9 @@ public enum BrowseNodeInformationTypes
 	/// <summary>
 	/// All without FormInformation: 131071 - 32 = 131039.
 	/// </summary>
-	Default = 131039
+	Default = 131039,
+	ClearingLeaf = 0x20000,
+	Error = 0x40000,
 }
 [System.Runtime.InteropServices.ComVisible(false)]
 [System.ComponentModel.EditorAttribute(typeof(BriviNex.BaseLib.Forms.Design.FlagsEnumEditor), typeof(System.Drawing.Design.UITypeEditor))]
@@ -269,7 +277,8 @@ public enum BrowseNodeKinds
 	/// <summary>
 	/// Branch | Leaf = 3.
 	/// </summary>
-	All = 3
+	All = 3,
+	Container = 0x4,
 }
 [System.Runtime.InteropServices.ComVisible(false)]
 [System.ComponentModel.EditorAttribute(typeof(BriviNex.BaseLib.Forms.Design.FlagsEnumEditor), typeof(System.Drawing.Design.UITypeEditor))]
@@ -284,7 +293,10 @@ public enum BrowseNodeUpdatePhases
 	/// <summary>
 	/// Part | Done = 3.
 	/// </summary>
-	PartAndDone = 3
+	PartAndDone = 3,
+	Complete = 0x4,
+	CompleteWithoutParts = 0x8,
+	TemporaryDone = 0x10,
 }
 internal enum BrowseNodesCallBackFunction
 {
@@ -304,7 +316,8 @@ internal enum BrowseNodesCallBackFunction
 	CollapseSublevel = 13,
 	AddNewNode = 14,
 	DoAction = 15,
-	ReCall = 16
+	ReCall = 16,
+	SetPathOnlyLastVariety = 17,
 }
 /// <summary>
 /// The phases array must not be null, while the parameters may be null. Setting requeue to true
@@ -334,7 +347,8 @@ public enum BrowseNodesControlStatus
 	AddingManuallyAdded = 1,
 	AddingSubtree = 2,
 	SettingCurrentPath = 4,
-	AddingSelectedNodes = 8
+	AddingSelectedNodes = 8,
+	Idle = 0x10,
 }
 [System.Runtime.InteropServices.ComVisible(false)]
 [BriviNex.BaseLib.Annotations.DesignableAttribute]
@@ -360,7 +374,8 @@ public enum BrowseNodesFormIcon
 	AddedNode = 4,
 	BrowsedNode = 5,
 	SelectableNode = 6,
-	NoSelectableNode = 7
+	NoSelectableNode = 7,
+	FormIcon = 8,
 }
 [System.Runtime.InteropServices.ComVisible(false)]
 [BriviNex.BaseLib.Annotations.DesignableAttribute]
@@ -511,7 +526,21 @@ public enum BrowseNodesTextId
 	ErrSelectedNodesIsMuch = 1206,
 	ErrNoControlForSelectedNodes = 1208,
 	ErrInvalidBrowseIconImageConversion = 1209,
-	MessageBoxTextFormat = 1300
+	MessageBoxTextFormat = 1300,
+	BranchesFilter = 1301,
+	ErrAddNodeManuallySelectedTextFormat = 1302,
+	ErrAddNodeNonLastTextFormat = 1303,
+	ErrAddNodeTextFormat = 1304,
+	ErrSetPathAddNodeManuallySelectedTextFormat = 1305,
+	ErrSetPathAddNodeNonLastTextFormat = 1306,
+	ErrSetPathAddNodeWillNotBeTextFormat = 1307,
+	FirstCodeContractViolationId = 1308,
+	FirstCriticalErrorId = 1309,
+	FirstErrorId = 1310,
+	FirstExceptionId = 1311,
+	FirstPresentationDataErrorId = 1312,
+	FirstSemanticsDataErrorId = 1313,
+	LeavesFilter = 1314,
 }
 [System.Runtime.InteropServices.ComVisible(false)]
 public enum BrowseNodesToolBarLocation
@@ -533,7 +562,9 @@ public enum BrowseNodesToolBarLocation
 public enum BrowseTerminalNodePlace
 {
 	PreferList = 0,
-	PreferTree = 1
+	PreferTree = 1,
+	List = 2,
+	Tree = 3,
 }
 internal interface IBrowseContent
 {

@@ -59,6 +59,7 @@ namespace BriviNex.BaseLib.Forms.Common
         /// <summary>
         /// All time units.
         /// </summary>
-        All = Days | Hours | Minutes | Seconds | Milliseconds
-    }
+        All = Days | Hours | Minutes | Seconds | Milliseconds,
+	Default = 0x20,
+}
 }

@@ -147,7 +147,9 @@ public class GenericInteractionPropertiesViewValueInteraction : IViewValueIntera
         if (value is null || value.IsAtomic())
             return true;
 
-        foreach (var propertyInfo in (showType ?? value.GetType()).GetProperties(BindingFlags.Public | BindingFlags.Instance)
+        // A show type of object (what the generic callers pass for an object variable) has no properties to show.
+        var type = (showType is null) || (showType == typeof(object)) ? value.GetType() : showType;
+        foreach (var propertyInfo in type.GetProperties(BindingFlags.Public | BindingFlags.Instance)
                      .Where(info => info.CanRead && info.GetIndexParameters().Length == 0))
         {
             string text;

@@ -13,6 +13,7 @@ using BriviNex.BaseLib.Utilities;
 using BriviNex.BaseLib.Win32;
 using BriviNex.EasyOpc.AlarmsAndEvents;
 using BriviNex.EasyOpc.DataAccess;
+using BriviNex.EasyOpc.OperationModel;
 
 namespace BriviNex.EasyOpc.Browsing
 {
@@ -49,6 +50,9 @@ namespace BriviNex.EasyOpc.Browsing
             // getAEClientFunction to be null.
             System.Diagnostics.Contracts.Contract.Requires((serverFamilies & ServerFamilies.OpcDataAccess) == 0 || getDAClientFunction != null);
             System.Diagnostics.Contracts.Contract.Requires((serverFamilies & ServerFamilies.OpcAlarmsAndEvents) == 0 || getAEClientFunction != null);
+            ServerFamilies = serverFamilies;
+            GetDAClientFunction = getDAClientFunction;
+            GetAEClientFunction = getAEClientFunction;
         }
 
         #endregion // Construction
@@ -263,6 +267,14 @@ namespace BriviNex.EasyOpc.Browsing
             ContractUtils.RequiresNotNull(location, "location");
             serverElementCollection = null;
             exceptionList = null;
+            try
+            {
+                serverElementCollection = GetAEClientFunction().BrowseServers(location, OpcTechnologies.All);
+            }
+            catch (OpcException exception)
+            {
+                exceptionList = new List<Exception> { new BrowseException(Resource1.ProblemBrowsingOpcAEServers, exception) };
+            }
         }
 
         private void BrowseDAServers(
@@ -274,6 +286,53 @@ namespace BriviNex.EasyOpc.Browsing
             ContractUtils.RequiresNotNull(location, "location");
             serverElementCollection = null;
             exceptionList = null;
+            try
+            {
+                serverElementCollection = GetDAClientFunction().BrowseServers(location, technologies);
+            }
+            catch (OpcException exception)
+            {
+                exceptionList = new List<Exception> { new BrowseException(Resource1.ProblemBrowsingOpcDAServers, exception) };
+            }
+        }
+
+        /// <summary>
+        /// Browses the OPC servers of the requested families on the computer of the parent node; the servers are
+        /// leaves. A parent that is not a specific computer has none.
+        /// </summary>
+        private void BrowseNodes([CanBeNull] object parentNode, [NotNull] out IEnumerable<object> leaves,
+            [NotNull] out IEnumerable<Exception> exceptions)
+        {
+            var leafList = new List<object>();
+            var exceptionList = new List<Exception>();
+            leaves = leafList;
+            exceptions = exceptionList;
+
+            if (!(parentNode is ComputerBrowseNode computerNode) || computerNode.IsAny)
+                return;
+            if (ServerFamilies == ServerFamilies.None)
+            {
+                exceptionList.Add(new BrowseException(Resource1.NoOpcServerFamily));
+                return;
+            }
+
+            string location = computerNode.MachineName;
+            if ((ServerFamilies & ServerFamilies.OpcDataAccess) != 0)
+            {
+                BrowseDAServers(location, OpcTechnologies.All, out ServerElementCollection daServers, out List<Exception> daExceptions);
+                if (daServers != null)
+                    leafList.AddRange(daServers.Select(element => (object)new ServerBrowseNode(new ServerDescriptor(location, element), element, Guid.Empty)));
+                if (daExceptions != null)
+                    exceptionList.AddRange(daExceptions);
+            }
+            if ((ServerFamilies & ServerFamilies.OpcAlarmsAndEvents) != 0)
+            {
+                BrowseAEServers(location, out ServerElementCollection aeServers, out List<Exception> aeExceptions);
+                if (aeServers != null)
+                    leafList.AddRange(aeServers.Select(element => (object)new ServerBrowseNode(new ServerDescriptor(location, element), element, Guid.Empty)));
+                if (aeExceptions != null)
+                    exceptionList.AddRange(aeExceptions);
+            }
         }
 
         #endregion // Private Methods

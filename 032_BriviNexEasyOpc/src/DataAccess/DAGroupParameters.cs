@@ -189,6 +189,30 @@ namespace BriviNex.EasyOpc.DataAccess
                 return new DAGroupParameters();
             }
         }
+
+        /// <summary>
+        /// A "fast" instance (requested update rate 200 ms), for fast plotting. A new instance on each call.
+        /// </summary>
+        [NotNull]
+        public static DAGroupParameters Fast => new DAGroupParameters(200);
+
+        /// <summary>
+        /// A "very fast" instance (requested update rate 50 ms), for very fast plotting. A new instance on each call.
+        /// </summary>
+        [NotNull]
+        public static DAGroupParameters VeryFast => new DAGroupParameters(50);
+
+        /// <summary>
+        /// A "slow" instance (requested update rate 5000 ms), for slow plotting. A new instance on each call.
+        /// </summary>
+        [NotNull]
+        public static DAGroupParameters Slow => new DAGroupParameters(5000);
+
+        /// <summary>
+        /// A "very slow" instance (requested update rate 20000 ms), for very slow plotting. A new instance on each call.
+        /// </summary>
+        [NotNull]
+        public static DAGroupParameters VerySlow => new DAGroupParameters(20000);
         #endregion
 
         #region Public Class Methods
@@ -732,7 +756,7 @@ namespace BriviNex.EasyOpc.DataAccess
                 Contract.Ensures(Contract.Result<string>() != null);
                 // Reading and writing use the same namespace, so elements written by one instance
                 // are found when another reads them.
-                return OpcXmlDaUtilities.XmlNs;
+                return ObjectUtilities.DataContractStaticNamespace(this);
             }
         }
 

@@ -638,7 +638,7 @@ namespace BriviNex.EasyOpc.DataAccess
             // Once the access path differs from the default, the type must also be written, even
             // if it is the default, so that the access path stays in third position.
             string baseResult = base.MakeArgumentString(informativeOnly);
-            string dataTypeCreateArgument = RequestedDataType.MakeCreateArgumentString(false);
+            string dataTypeCreateArgument = global::System.String.Format(global::System.Globalization.CultureInfo.InvariantCulture, @"{0}=""{1}""", "RequestedDataType", RequestedDataType);
             // Only an access path equal to the empty default lets the type and path be omitted;
             // any other value, even whitespace, forces all three parts.
             if (AccessPath == DefaultAccessPath) {
@@ -648,7 +648,7 @@ namespace BriviNex.EasyOpc.DataAccess
                 return baseResult + ", " + dataTypeCreateArgument;
             }
             return baseResult + ", " + dataTypeCreateArgument + ", " +
-                ArgumentUtilities.MakeArgumentString(AccessPath, false);
+                global::System.String.Format(global::System.Globalization.CultureInfo.InvariantCulture, @"{0}=""{1}""", "AccessPath", AccessPath);
         }
 
         /// <summary>
@@ -752,7 +752,7 @@ namespace BriviNex.EasyOpc.DataAccess
 
                 // Both XML read and write use this namespace, so the elements round-trip only with
                 // the same value on each side.
-                return DAUtilities.DefaultOpcDaXmlNs;
+                return ObjectUtilities.DataContractStaticNamespace(this);
             }
         }
 
@@ -773,7 +773,7 @@ namespace BriviNex.EasyOpc.DataAccess
 
             // Clone browse path
             if (!ReferenceEquals(result.BrowsePath, null))
-                result.BrowsePath = result.BrowsePath.Clone();
+                result.BrowsePath = (BrowsePath)result.BrowsePath.Clone();
 
             // Clone variant type
             result._requestedDataType = (VarType)RequestedDataType.Clone();

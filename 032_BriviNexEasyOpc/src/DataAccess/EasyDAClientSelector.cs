@@ -123,7 +123,7 @@ public sealed class EasyDAClientSelector : FlyweightSelector<EasyDAInstanceParam
         get
         {
             ContractUtils.EnsuresNotNullResult<EasyDAClientSelector>();
-            return null;
+            return new EasyDAClientSelector();
         }
     }
     #endregion
@@ -241,7 +241,7 @@ public sealed class EasyDAClientSelector : FlyweightSelector<EasyDAInstanceParam
     private EasyDAClientSelector DeepClone()
     {
         ContractUtils.EnsuresNotNullResult<EasyDAClientSelector>();
-        return null;
+        return new EasyDAClientSelector(this);
     }
     #endregion
 }

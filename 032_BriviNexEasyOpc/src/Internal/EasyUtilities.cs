@@ -1,8 +1,10 @@
+using System;
 using JetBrains.Annotations;
 using BriviNex.BaseLib;
 using BriviNex.BaseLib.Diagnostics.Contracts;
 using BriviNex.BaseLib.OperationModel;
 using System.Diagnostics.Contracts;
+using BriviNex.EasyOpc.OperationModel;
 
 namespace BriviNex.EasyOpc.Internal
 {
@@ -19,8 +21,11 @@ namespace BriviNex.EasyOpc.Internal
 			// Together with the next line, this requires an exception exactly when the error code
 			// is negative. A negative code without an exception breaks the precondition, and so
 			// does an exception with a code of zero or above.
-			Contract.Requires(operationResult.Exception == null || operationResult.ErrorCode < 0);
-			Contract.Requires(operationResult.Exception != null || operationResult.ErrorCode >= 0);
+			// 5.84: OperationResult has no error code; a failed result carries its exception, which is thrown
+			// (wrapped in an OpcException unless it already is one), as the UA sibling UAException.CheckSuccess does.
+			Exception exception = operationResult.Exception;
+			if (exception != null)
+				throw exception as OpcException ?? OpcException.Create(exception);
 		}
 		#endregion
 	}

@@ -10,7 +10,6 @@ using Opc.Ua;
 
 using BriviNex.BaseLib;
 using BriviNex.BaseLib.ComponentModel;
-using BriviNex.BaseLib.ComponentModel.Container;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Internal;

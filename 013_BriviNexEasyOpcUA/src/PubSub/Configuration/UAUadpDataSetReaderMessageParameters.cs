@@ -675,7 +675,7 @@ public class UAUadpDataSetReaderMessageParameters : UADataSetReaderMessageParame
 	private void ObjectInvariant()
 	{
 		// ReSharper disable ExpressionIsAlwaysNull
-		Always.Invariant(DataSetClassId != null);
+		BriviNex.BaseLib.Invariant.Require(DataSetClassId != null);
 		// ReSharper restore ExpressionIsAlwaysNull
 	}
 

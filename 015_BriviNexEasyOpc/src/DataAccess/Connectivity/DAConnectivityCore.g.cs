@@ -48,6 +48,7 @@ using System.Globalization;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
 using System.Xml;
+using BriviNex.BaseLib.Connectivity.Point;
 
 namespace BriviNex.EasyOpc.DataAccess.Connectivity
 {

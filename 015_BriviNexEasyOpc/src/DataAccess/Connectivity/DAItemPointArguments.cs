@@ -17,8 +17,6 @@ using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Transfer;
 using BriviNex.BaseLib.Utilities.Internal;
 using BriviNex.BaseLib.Xml.Extensions;
-using BriviNex.EasyOpc.ClassicEx.OpcWrappers;
-using BriviNex.EasyOpc.DataAccess.Principal;
 
 
 namespace BriviNex.EasyOpc.DataAccess.Connectivity;

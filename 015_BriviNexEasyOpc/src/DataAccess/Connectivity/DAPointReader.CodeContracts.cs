@@ -6,7 +6,8 @@ using JetBrains.Annotations;
 using BriviNex.BaseLib.Collections.Generic.Extensions;
 using BriviNex.BaseLib.Connectivity.Point;
 using BriviNex.BaseLib.OperationModel;
-using BriviNex.BaseLib.Properties;
+using BriviNex.BaseLib.Connectivity.Point.Internal;
+using BriviNex.EasyOpc.DataAccess.Connectivity.Implementation;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Threading.Tasks;
 using BriviNex.EasyOpc.DataAccess.OperationModel;
@@ -59,6 +60,17 @@ internal class DAPointReader : CumulativePointActor, IPointReader
         DAItemPointReadArguments itemPointReadArguments = (DAItemPointReadArguments)vtqResult.State;
         Contract.Assume(itemPointReadArguments != null, "Null result arguments in OPC-DA point reader.");
         itemPointReadArguments.Assign(vtqResult);
+    }
+
+    /// <summary>
+    /// Constructor; obtains the licensed client of the connectivity, as the point writer and subscriber do.
+    /// </summary>
+    /// <exception cref="BriviNex.BaseLib.Licensing.LicensingException">The connectivity is not licensed (the caller
+    /// then creates a failing reader).</exception>
+    public DAPointReader([NotNull] DAConnectivityCore connectivity)
+    {
+        Contract.Requires<ArgumentNullException>(connectivity != null, nameof(connectivity));
+        Client = connectivity.GetLicensedClient();
     }
 
     [NotNull]
@@ -140,13 +152,13 @@ internal class DAPointReader : CumulativePointActor, IPointReader
         // Empty batches are skipped so that no client call is made for a kind of read that was
         // never requested.
         if (readItemValueArgumentsList.Count != 0)
-            actions.Add(() => IEnumerableExtension.ForEach<ValueResult>(
+            actions.Add(() => BriviNex.BaseLib.Collections.Generic.Extensions.IEnumerableExtension.ForEach<ValueResult>(
                 Client.ReadMultipleItemValues(readItemValueArgumentsList.ToArray()), ProcessResult));
         if (readItemArgumentsList.Count != 0)
-            actions.Add(() => IEnumerableExtension.ForEach<DAVtqResult>(
+            actions.Add(() => BriviNex.BaseLib.Collections.Generic.Extensions.IEnumerableExtension.ForEach<DAVtqResult>(
                 Client.ReadMultipleItems(readItemArgumentsList.ToArray()), ProcessResult));
         if (getPropertyValueArgumentsList.Count != 0)
-            actions.Add(() => IEnumerableExtension.ForEach<ValueResult>(
+            actions.Add(() => BriviNex.BaseLib.Collections.Generic.Extensions.IEnumerableExtension.ForEach<ValueResult>(
                 Client.GetMultiplePropertyValues(getPropertyValueArgumentsList.ToArray()), ProcessResult));
         // Returns only after all the batches have finished, because the results have already been
         // assigned back to the callers by then.

@@ -14,7 +14,6 @@ using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Utilities.Internal;
 using BriviNex.BaseLib.Xml.Extensions;
 using BriviNex.EasyOpc.DataAccess.Connectivity.Implementation;
-using BriviNex.EasyOpc.DataAccess.OperationModel.Implementation;
 using ObjectExtension = BriviNex.BaseLib.Extensions.Internal.ObjectExtension;
 using ServerDescriptor = BriviNex.EasyOpc.ServerDescriptor;
 using XmlReaderExtension = BriviNex.BaseLib.Xml.Extensions.XmlReaderExtension;

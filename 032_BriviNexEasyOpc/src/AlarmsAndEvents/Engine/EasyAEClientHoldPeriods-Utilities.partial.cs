@@ -25,7 +25,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Engine
             #endregion
 
             #region Copy all fields
-            ((Parameters) this).CopyTo(target);
+            target.CopyFrom(this);
             // The base-class state has already been copied by the line above. Assigning through
             // the setter raises PropertyChanged on the target only when its value actually
             // changes.

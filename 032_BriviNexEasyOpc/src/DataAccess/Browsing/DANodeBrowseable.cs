@@ -64,7 +64,7 @@ namespace BriviNex.EasyOpc.DataAccess.Browsing
             // filter are not read here.
             DANodeBrowseFilter nodeBrowseFilter = nodeFilter as DANodeBrowseFilter ?? new DANodeBrowseFilter();
             DABrowseParameters result = new DABrowseParameters {
-                BrowseFilter = browseFilter, NamePattern = nodeBrowseFilter.NamePattern,
+                BrowseFilter = browseFilter, ElementNameFilter = nodeBrowseFilter.NamePattern,
                 VendorFilter = nodeBrowseFilter.VendorFilter
             };
             return result;
@@ -197,12 +197,12 @@ namespace BriviNex.EasyOpc.DataAccess.Browsing
             // used.
             DABranchBrowseFilter filter = nodeFilter as DABranchBrowseFilter ?? new DABranchBrowseFilter();
             // The server is asked for branches only.
-            DABrowseParameters browseParameters = GetBrowseParameters(filter, DABrowseFilter.BranchOnly);
+            DABrowseParameters browseParameters = GetBrowseParameters(filter, DABrowseFilter.BranchesOnly);
             DANodeElement[] childNodes;
             try
             {
                 // The client is fetched now, not at construction.
-                childNodes = GetClientFunction().BrowseElements(serverDescriptor, nodeDescriptor, browseParameters);
+                childNodes = GetClientFunction().BrowseNodes(serverDescriptor, nodeDescriptor, browseParameters).ToArray();
             }
             catch (OpcException ex)
             {
@@ -270,11 +270,11 @@ namespace BriviNex.EasyOpc.DataAccess.Browsing
             // filter.
             DALeafBrowseFilter filter = nodeFilter as DALeafBrowseFilter ?? new DALeafBrowseFilter();
             // The server is asked for leaves only.
-            DABrowseParameters browseParameters = GetBrowseParameters(filter, DABrowseFilter.LeafOnly);
+            DABrowseParameters browseParameters = GetBrowseParameters(filter, DABrowseFilter.LeavesOnly);
             DANodeElement[] childNodes;
             try
             {
-                childNodes = GetClientFunction().BrowseElements(serverDescriptor, nodeDescriptor, browseParameters);
+                childNodes = GetClientFunction().BrowseNodes(serverDescriptor, nodeDescriptor, browseParameters).ToArray();
             }
             catch (OpcException ex)
             {

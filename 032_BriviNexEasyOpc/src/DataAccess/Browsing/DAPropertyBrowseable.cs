@@ -164,7 +164,7 @@ namespace BriviNex.EasyOpc.DataAccess.Browsing
             try
             {
                 // The node filter is not used. All properties the server reports are requested.
-                propertyElements = GetClientFunction().QueryAvailableProperties(serverDescriptor, nodeDescriptor);
+                propertyElements = GetClientFunction().BrowseProperties(serverDescriptor, nodeDescriptor).ToArray();
             }
             catch (OpcException ex)
             {

@@ -30,10 +30,10 @@ namespace BriviNex.EasyOpc.DataAccess.Connectivity
     [ComVisible(false)]
     [DisplayName("OPC-DA Item Point")]
     [BriviNex.BaseLib.Testing.Instances("BriviNex.EasyOpcFactory.DataAccess.Connectivity.DAItemPointInstances, BriviNex.EasyOpcFactory," +
-                  "Version=" + BriviNex.BaseLib.AssemblyRef.Version + ", Culture=neutral, " +
-                  "PublicKeyToken=" + BriviNex.BaseLib.AssemblyRef.PublicKeyToken)]
+                  "Version=" + global::AssemblyRef.Version + ", Culture=neutral, " +
+                  "PublicKeyToken=" + global::AssemblyRef.PublicKeyToken)]
     [KnownType(typeof(DAItemDescriptor))]
-    [BriviNex.BaseLib.Testing.Tester("BriviNex.UnitTestLib.Testers.ShouldSerializeTester, BriviNex.UnitTestLib, Version=" + BriviNex.BaseLib.AssemblyRef.Version + ", Culture=neutral, PublicKeyToken=" + BriviNex.BaseLib.AssemblyRef.PublicKeyToken + "")]
+    [BriviNex.BaseLib.Testing.Tester("BriviNex.UnitTestLib.Testers.ShouldSerializeTester, BriviNex.UnitTestLib, Version=" + global::AssemblyRef.Version + ", Culture=neutral, PublicKeyToken=" + global::AssemblyRef.PublicKeyToken + "")]
     [ToolboxBitmap(typeof (DAItemPoint))]
     [TypeConverter(typeof(DAItemPointTypeConverter))]
     public sealed class DAItemPoint : DAPoint, IFormattable
@@ -77,7 +77,7 @@ namespace BriviNex.EasyOpc.DataAccess.Connectivity
         /// <param name="itemPoint">The instance to copy from.</param>
         [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
         public DAItemPoint([NotNull] DAItemPoint itemPoint)
-            : this(itemPoint.ServerDescriptor.TypedClone(), itemPoint.ItemDescriptor.TypedClone())
+            : this(new ServerDescriptor(itemPoint.ServerDescriptor), itemPoint.ItemDescriptor.TypedClone())
         {
             ContractUtils.RequiresNotNull(itemPoint, "itemPoint");
         }
@@ -187,8 +187,8 @@ namespace BriviNex.EasyOpc.DataAccess.Connectivity
         [BriviNex.BaseLib.Testing.InvalidValue(null, typeof(ArgumentNullException))]
         [BriviNex.BaseLib.Testing.PropertyBehavior(true)]
         [BriviNex.BaseLib.Testing.ValidValues("BriviNex.EasyOpcFactory.DataAccess.DAItemDescriptorInstances, BriviNex.EasyOpcFactory," +
-                        "Version=" + BriviNex.BaseLib.AssemblyRef.Version + ", Culture=neutral, " +
-                        "PublicKeyToken=" + BriviNex.BaseLib.AssemblyRef.PublicKeyToken)]
+                        "Version=" + global::AssemblyRef.Version + ", Culture=neutral, " +
+                        "PublicKeyToken=" + global::AssemblyRef.PublicKeyToken)]
         [BriviNex.BaseLib.Testing.ValidValues(typeof(DAItemDescriptor))]
         [NotNull]
         public DAItemDescriptor ItemDescriptor

@@ -220,7 +220,7 @@ namespace BriviNex.EasyOpc.DataAccess.Connectivity
         public override void GetObjectData(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context)
         {
             // CX5100
-            global::BriviNex.BaseLib.Diagnostics.Contracts.NoContract.RequiresNotNull(info, nameof(info));
+            global::BriviNex.BaseLib.Contracts.NoContract.RequiresNotNull(info, nameof(info));
 
             // Base data first, then the "ValueOnly" entry.
             base.GetObjectData(info, context);

@@ -418,7 +418,7 @@ public class ForwardingEasyAEClient : Object2, IEasyAEClient
     {
         // A derived class can override this to keep the inner client alive when the wrapper is
         // disposed.
-        InnerClient.Dispose();
+        (InnerClient as IDisposable)?.Dispose();
     }
 
     /// <summary>

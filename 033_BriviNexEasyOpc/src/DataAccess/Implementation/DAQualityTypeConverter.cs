@@ -103,7 +103,7 @@ internal class DAQualityTypeConverter : ExpandableObjectConverter
 			return
 				StringExtension.IsEmpty(stringValue)
 					? new DAQuality()
-					: new DAQuality((ushort) UInt16Converter.ConvertFrom(context, culture, value));
+					: new DAQuality((int)(ushort) UInt16Converter.ConvertFrom(context, culture, value));
 
 		// Non-string inputs go to the base converter.
 		return base.ConvertFrom(context, culture, value);

@@ -315,7 +315,7 @@ public class ForwardingEasyDAClient : Object2, IEasyDAClient, IDisposable, IServ
 	{
 		// The wrapper owns the inner client, and disposing the wrapper disposes the inner client
 		// too.
-		InnerClient.Dispose();
+		(InnerClient as IDisposable)?.Dispose();
 	}
 
 	/// <summary>

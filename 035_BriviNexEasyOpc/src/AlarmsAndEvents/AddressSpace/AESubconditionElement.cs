@@ -112,6 +112,10 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.AddressSpace
             ContractUtils.RequiresNotNull(name, nameof(name));
             ContractUtils.RequiresNotNull(definition, nameof(definition));
             ContractUtils.RequiresNotNull(description, nameof(description));
+            _name = name;
+            _definition = definition;
+            Severity = severity;
+            _description = description;
         }
 
         /// <summary>
@@ -126,7 +130,11 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.AddressSpace
         {
             ContractUtils.RequiresNotNull(info, nameof(info));
 
-            // Nothing is necessary here, since the base constructor handles the deserialization.
+            // The members written by GetObjectData.
+            _name = info.GetString(nameof(Name)) ?? DefaultName;
+            _definition = info.GetString(nameof(Definition)) ?? DefaultDefinition;
+            Severity = info.GetInt32(nameof(Severity));
+            _description = info.GetString(nameof(Description)) ?? DefaultDescription;
         }
 
         // Equality
@@ -188,11 +196,12 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.AddressSpace
             get
             {
                 ContractUtils.EnsuresNotNullResult<string>();
-                return null;
+                return _name;
             }
             set
             {
                 ContractUtils.RequiresNotNull(value, nameof(value));
+                _name = value;
             }
         }
 
@@ -212,11 +221,12 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.AddressSpace
             get
             {
                 ContractUtils.EnsuresNotNullResult<string>();
-                return null;
+                return _definition;
             }
             set
             {
                 ContractUtils.RequiresNotNull(value, nameof(value));
+                _definition = value;
             }
         }
 
@@ -257,11 +267,12 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.AddressSpace
             get
             {
                 ContractUtils.EnsuresNotNullResult<string>();
-                return null;
+                return _description;
             }
             set
             {
                 ContractUtils.RequiresNotNull(value, nameof(value));
+                _description = value;
             }
         }
 
@@ -294,7 +305,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.AddressSpace
         public override string ToString()
         {
             ContractUtils.EnsuresNotNullResult<string>();
-            return null;
+            return Name;
         }
 
         // ICloneable
@@ -395,7 +406,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.AddressSpace
             get
             {
                 ContractUtils.EnsuresNotNullResult<string>();
-                return null;
+                return ObjectUtilities.DataContractStaticNamespace(this);
             }
         }
 
@@ -406,7 +417,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.AddressSpace
         private AESubconditionElement Clone()
         {
             ContractUtils.EnsuresNotNullResult<AESubconditionElement>();
-            return null;
+            return new AESubconditionElement(this);
         }
 
         /// <summary>
@@ -421,7 +432,8 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.AddressSpace
         private bool Equals([NotNull] AESubconditionElement other)
         {
             ContractUtils.RequiresNotNull(other, nameof(other));
-            return false;
+            return Name == other.Name && Definition == other.Definition && Severity == other.Severity &&
+                Description == other.Description;
         }
 
         // Object Invariant

@@ -20,7 +20,6 @@ using BriviNex.BaseLib.OperationModel.Generic.Internal;
 using BriviNex.BaseLib.Portable;
 using BriviNex.EasyOpc.UA.AddressSpace;
 using BriviNex.EasyOpc.UA.AddressSpace.Standard;
-using BriviNex.EasyOpc.UA.DataModel;
 using BriviNex.EasyOpc.UA.Extensions;
 using BriviNex.EasyOpc.UA.InformationModel;
 using BriviNex.EasyOpc.UA.InformationModel.Internal;

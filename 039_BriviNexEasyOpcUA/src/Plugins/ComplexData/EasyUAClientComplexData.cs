@@ -9,7 +9,6 @@ using System.Linq;
 using BriviNex.BaseLib;
 using BriviNex.BaseLib.OperationModel;
 using BriviNex.BaseLib.Diagnostics;
-using BriviNex.BaseLib.Web.ObjectModel;
 using BriviNex.EasyOpc.UA.AddressSpace;
 using BriviNex.EasyOpc.UA.DataTypeModel;
 using BriviNex.EasyOpc.UA.DataTypeModel.ComTypes;

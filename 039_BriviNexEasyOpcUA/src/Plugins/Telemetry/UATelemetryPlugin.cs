@@ -1,3 +1,4 @@
+using System.ComponentModel.Design;
 using BriviNex.BaseLib;
 using BriviNex.BaseLib.Arrangement;
 using BriviNex.BaseLib.Extensibility.Internal;
@@ -5,8 +6,7 @@ using BriviNex.BaseLib.Testing;
 using BriviNex.EasyOpc.UA.Telemetry;
 namespace BriviNex.EasyOpc.UA.Plugins.Telemetry;
 
-[DebuggerDisplay(DebuggerDisplayStrings.Default), DebuggerTypeProxy(typeof(DebugView))]
-[Tester(typeof(DefaultCtorTester), CommandsCode.Default)]
+[Tester("BriviNex.UnitTestLib.Testers.DefaultCtorTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
 internal sealed class UATelemetryPlugin : Plugin<Parameters>, IServiceProvider
 {
     /// <summary>

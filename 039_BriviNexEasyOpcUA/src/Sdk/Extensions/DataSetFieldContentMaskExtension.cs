@@ -3,7 +3,6 @@ using JetBrains.Annotations;
 using Opc.Ua;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.EasyOpc.UA.PubSub.Json;
-using BriviNex.EasyOpc.UA.Sdk.Extensions.Internal;
 
 namespace BriviNex.EasyOpc.UA.Sdk.Extensions;
 

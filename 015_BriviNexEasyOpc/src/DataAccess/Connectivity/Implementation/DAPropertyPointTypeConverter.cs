@@ -12,7 +12,6 @@ namespace BriviNex.EasyOpc.DataAccess.Connectivity.Implementation
     using JetBrains.Annotations;
 
     using BriviNex.BaseLib.Annotations;
-    using BriviNex.BaseLib.Design.ComponentModel;
     using BriviNex.BaseLib.Extensions.Internal;
 
     #endregion

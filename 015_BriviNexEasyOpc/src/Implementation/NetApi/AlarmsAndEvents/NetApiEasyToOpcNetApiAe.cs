@@ -151,7 +151,7 @@ namespace BriviNex.EasyOpc.Implementation.NetApi.AlarmsAndEvents
         public AEConditionState GetConditionState([NotNull] ServerDescriptor serverDescriptor,
             [NotNull] AENodeDescriptor sourceDescriptor, [NotNull] string conditionName, [NotNull] long[] attributes)
         {
-            return OnServer(serverDescriptor, NetApiEasyAEClient.TryCheckNodeDescriptor(sourceDescriptor, false), server =>
+            return OnServer<AEConditionState>(serverDescriptor, NetApiEasyAEClient.TryCheckNodeDescriptor(sourceDescriptor, false), server =>
             {
                 Condition condition = server.GetConditionState(sourceDescriptor.QualifiedName, conditionName,
                     ToIntArray(attributes), out Exception exception);

@@ -61,7 +61,7 @@ namespace BriviNex.EasyOpc.Implementation.NetApi.DataAccess
 
                 // Add task if there is at least one item to modify
                 if (argumentsArray.Any())
-                    AddTask(() => ModifyItems0(argumentsArray));
+                    AddTask(() => ModifyItems0(argumentsArray), 0);
             }
         }
 
@@ -121,10 +121,10 @@ namespace BriviNex.EasyOpc.Implementation.NetApi.DataAccess
             // Try to find the subscription with the specified, or a newer parameters
             lock (SubscribedObjectsBySubscription)
             {
-                foreach (var subscription in SubscribedObjectsBySubscription.Keys)
+                foreach (var existingSubscription in SubscribedObjectsBySubscription.Keys)
                 {
-                    if (subscription.IsValid && subscription.ContainsRequestedParameters(requestedParameters))
-                        return subscription; // Use this subscription
+                    if (existingSubscription.IsValid && existingSubscription.ContainsRequestedParameters(requestedParameters))
+                        return existingSubscription; // Use this subscription
                 }
             }
 
@@ -573,7 +573,7 @@ namespace BriviNex.EasyOpc.Implementation.NetApi.DataAccess
                         {
                             item.PreparedToAdd();
                         }
-                        AddTask(() => AddObjects(itemsToAdd));
+                        AddTask(() => AddObjects(itemsToAdd), 0);
                     }
 
                     // Parameters of items in one subscription must be the same
@@ -762,7 +762,7 @@ namespace BriviNex.EasyOpc.Implementation.NetApi.DataAccess
                     if (item == null || !itemsToWork.Contains(result.ClientHandle))
                         continue;
 
-                    OperationResult operationResult = NetApiEasyToOpcNetApiDa.ToOperationResult(result, item.State);
+                    OperationResult operationResult = NetApiEasyToOpcNetApiDa.ToOperationResult(result, item.State, null, 0, false);
                     if (operationResult.Succeeded)
                     {
                         // Save CLSID and PROGID of the item for later use

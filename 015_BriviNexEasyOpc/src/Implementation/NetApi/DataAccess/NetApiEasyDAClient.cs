@@ -15,6 +15,7 @@ using BriviNex.EasyOpc.DataAccess;
 using BriviNex.EasyOpc.DataAccess.AddressSpace;
 using BriviNex.EasyOpc.DataAccess.Engine;
 using BriviNex.EasyOpc.DataAccess.OperationModel;
+using BriviNex.BaseLib.Runtime.InteropServices;
 
 namespace BriviNex.EasyOpc.Implementation.NetApi.DataAccess
 {

@@ -844,7 +844,7 @@ namespace BriviNex.EasyOpc.Implementation.NetApi.DataAccess
 			// agrees with the short returned here.
 			if (valueType == typeof(Type) || string.Equals(valueType.FullName, "System.RuntimeType", StringComparison.Ordinal))
 				// Special case - convert .NET Type to a number
-				return (short)ToVarType(value as Type);
+				return (short)ToVarType(value as Type).InternalValue;
 			// Quality becomes its numeric code. ToVarType reports I2 for it, and accessRights and
 			// euType below become int, reported as I4.
 			if (valueType == typeof(Quality))
@@ -1031,7 +1031,7 @@ namespace BriviNex.EasyOpc.Implementation.NetApi.DataAccess
 		internal static DAQuality ToDAQuality(Quality quality)
 		{
 			// The code is reinterpreted as ushort for DAQuality, e.g. a code of 192 stays 192.
-			return new DAQuality((ushort)quality.GetCode());
+			return new DAQuality((int)(ushort)quality.GetCode());
 		}
 
 		#region Non-public members
@@ -1235,7 +1235,7 @@ namespace BriviNex.EasyOpc.Implementation.NetApi.DataAccess
 		private static DAPropertyId ToDAPropertyId(PropertyID propertyID)
 		{
 			// The signed code is reinterpreted as unsigned, e.g. a code of -1 becomes 4294967295.
-			return new DAPropertyId((uint)propertyID.Code);
+			return new DAPropertyId((long)(uint)propertyID.Code);
 		}
         #endregion
         #region Value Retrieval

@@ -76,8 +76,10 @@ namespace BriviNex.BaseLib.Forms.Common
         /// Every single bit ORed together: 1 | 2 | 4 | 8 | 16 | 32 = 63. A new option has to be
         /// added here as well, or All will not include it.
         /// </summary>
-        All = ((Pinable | Closable | Movable | Resizable) | Unpinable | Focusable)
-    }
+        All = ((Pinable | Closable | Movable | Resizable) | Unpinable | Focusable),
+	DeactivationCloseIfActivated = 0x40,
+	DeactivationCloseIfTopmost = 0x80,
+}
 
     [global::BriviNex.BaseLib.Annotations.DesignableAttribute(true)]
     [global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
@@ -441,8 +443,9 @@ namespace BriviNex.BaseLib.Forms.Common
         Waiting = 1, 
         Accepted = 2, 
         TimeoutExpired = 3, 
-        Cancelled = 4
-    }
+        Cancelled = 4,
+	Done = 5,
+}
 
     [global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
     public enum RichTextBoxCommand : int
@@ -472,8 +475,10 @@ namespace BriviNex.BaseLib.Forms.Common
         SearchAndSelectPrevious = 4, 
         SearchAllAndSelectNext = 5, 
         SearchAllAndSelectPrevious = 6, 
-        SearchAll = 7
-    }
+        SearchAll = 7,
+	SearchAllAndSelectFirst = 8,
+	SearchAllAndSelectLast = 9,
+}
 
     enum SearchEngineResult : int
     {

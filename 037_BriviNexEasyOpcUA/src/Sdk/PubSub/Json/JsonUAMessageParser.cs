@@ -17,7 +17,6 @@ using Opc.Ua;
 using BriviNex.BaseLib;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Diagnostics;
-using BriviNex.BaseLib.Exceptions;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Identification;
 using BriviNex.BaseLib.Internal;
@@ -28,11 +27,8 @@ using BriviNex.BaseLib.Portable;
 using BriviNex.BaseLib.Utilities.Internal;
 using BriviNex.EasyOpc.UA.Engine;
 using BriviNex.EasyOpc.UA.Sdk.Extensions;
-using BriviNex.EasyOpc.UA.Sdk.Internal;
 using BriviNex.EasyOpc.UA.Sdk.Utilities;
-using BriviNex.EasyOpc.UA.Sdk.Utilities.Internal;
 using BriviNex.EasyOpc.UA.Toolkit.PubSub;
-using BriviNex.EasyOpc.UA.Toolkit.PubSub.Json;
 
 using static System.FormattableString;
 

@@ -8,8 +8,7 @@ using System.ComponentModel;
 using System.Runtime.InteropServices;
 namespace BriviNex.EasyOpc.UA.Plugins.ConsoleInteraction.Internal;
 
-[DebuggerDisplay(DebuggerDisplayStrings.Default), DebuggerTypeProxy(typeof(DebugView))]
-[Tester(typeof(DefaultCtorTester), CommandsCode.Default)]
+[Tester("BriviNex.UnitTestLib.Testers.DefaultCtorTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
 [ComVisible(false)]
 [DisplayName("OPC-UA Console Interaction Plug-in")]
 public class UAConsoleInteractionPlugin : ConsoleInteractionPlugin

@@ -1,3 +1,4 @@
+using System.ComponentModel.Design;
 using BriviNex.BaseLib.Algorithms.Internal;
 using BriviNex.BaseLib.Extensibility.Internal;
 using BriviNex.BaseLib.Testing;
@@ -6,8 +7,7 @@ using BriviNex.EasyOpc.UA.DataTypeModel;
 using BriviNex.EasyOpc.UA.DataTypeModel.Implementation;
 namespace BriviNex.EasyOpc.UA.Plugins.OpcBinaryDts.Implementation;
 
-[DebuggerDisplay(DebuggerDisplayStrings.Default), DebuggerTypeProxy(typeof(DebugView))]
-[Tester(typeof(DefaultCtorTester), CommandsCode.Default)]
+[Tester("BriviNex.UnitTestLib.Testers.DefaultCtorTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
 internal sealed class UAOpcBinaryDtsPlugin : Plugin<UAOpcBinaryDtsParameters>
 {
     /// <summary>

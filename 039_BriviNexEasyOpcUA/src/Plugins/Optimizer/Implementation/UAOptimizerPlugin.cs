@@ -1,10 +1,10 @@
+using System.ComponentModel.Design;
 using BriviNex.BaseLib.Arrangement;
 using BriviNex.BaseLib.Extensibility.Internal;
 using BriviNex.BaseLib.Testing;
 namespace BriviNex.EasyOpc.UA.Plugins.Optimizer.Implementation;
 
-[DebuggerDisplay(DebuggerDisplayStrings.Default), DebuggerTypeProxy(typeof(DebugView))]
-[Tester(typeof(DefaultCtorTester), CommandsCode.Default)]
+[Tester("BriviNex.UnitTestLib.Testers.DefaultCtorTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
 internal sealed class UAOptimizerPlugin : Plugin<UAOptimizerPluginParameters>, IServiceProvider
 {
     /// <summary>

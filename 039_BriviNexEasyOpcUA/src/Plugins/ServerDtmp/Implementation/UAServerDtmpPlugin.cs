@@ -1,3 +1,4 @@
+using System.ComponentModel.Design;
 using BriviNex.BaseLib.Algorithms.Internal;
 using BriviNex.BaseLib.Aliasing;
 using BriviNex.BaseLib.Aliasing.Internal;
@@ -10,8 +11,7 @@ using BriviNex.EasyOpc.UA.Internal;
 using BriviNex.EasyOpc.UA.Operations;
 namespace BriviNex.EasyOpc.UA.Plugins.ServerDtmp.Implementation;
 
-[DebuggerDisplay(DebuggerDisplayStrings.Default), DebuggerTypeProxy(typeof(DebugView))]
-[Tester(typeof(DefaultCtorTester), CommandsCode.Default)]
+[Tester("BriviNex.UnitTestLib.Testers.DefaultCtorTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
 internal sealed class UAServerDtmpPlugin : Plugin<UAServerDtmpPluginParameters>
 {
     /// <summary>

@@ -42,7 +42,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.Configuration.Internal
         /// </returns>
         /// <exception cref="UAException">Some problem specific to OPC UA occurred during the attempted operation.</exception>
         [Throws(typeof(ArgumentNullException))]
-        [Throws(typeof(OperationModel.UAException))]
+        [Throws(typeof(UAException))]
         [Throws(typeof(UALogicalException))]
         public abstract UAPubSubConnectionElement FindConnectionElement([NotNull] string pubSubConnectionName);
 
@@ -57,7 +57,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.Configuration.Internal
         /// </returns>
         /// <exception cref="UAException">Some problem specific to OPC UA occurred during the attempted operation.</exception>
         [Throws(typeof(ArgumentNullException))]
-        [Throws(typeof(OperationModel.UAException))]
+        [Throws(typeof(UAException))]
         [Throws(typeof(UALogicalException))]
         public abstract UADataSetWriterElement FindDataSetWriterElement(
             [NotNull] string pubSubConnectionName, [NotNull] string writerGroupName, [NotNull] string dataSetWriterName);
@@ -72,7 +72,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.Configuration.Internal
         /// </returns>
         /// <exception cref="UAException">Some problem specific to OPC UA occurred during the attempted operation.</exception>
         [Throws(typeof(ArgumentNullException))]
-        [Throws(typeof(OperationModel.UAException))]
+        [Throws(typeof(UAException))]
         [Throws(typeof(UALogicalException))]
         public abstract UAPublishedDataSetElement FindPublishedDataSetElement(
             [NotNull] string publishedDataSetName, [NotNull] [ItemNotNull] IReadOnlyList<string> dataSetFolderPath);
@@ -87,7 +87,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.Configuration.Internal
         /// </returns>
         /// <exception cref="UAException">Some problem specific to OPC UA occurred during the attempted operation.</exception>
         [Throws(typeof(ArgumentNullException))]
-        [Throws(typeof(OperationModel.UAException))]
+        [Throws(typeof(UAException))]
         [Throws(typeof(UALogicalException))]
         public abstract UAWriterGroupElement FindWriterGroupElement(
             [NotNull] string pubSubConnectionName, [NotNull] string writerGroupName);
@@ -103,7 +103,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.Configuration.Internal
         /// </returns>
         /// <exception cref="UAException">Some problem specific to OPC UA occurred during the attempted operation.</exception>
         [Throws(typeof(ArgumentNullException))]
-        [Throws(typeof(OperationModel.UAException))]
+        [Throws(typeof(UAException))]
         public abstract ValueResult[] GetMultipleExtensionFieldValues(
             [NotNull] string publishedDataSetName, [NotNull] [ItemNotNull] IReadOnlyList<string> dataSetFolderPath,
             [NotNull] [ItemNotNull] IReadOnlyList<UAQualifiedName> extensionFieldQualifiedNameList);
@@ -118,7 +118,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.Configuration.Internal
         /// </returns>
         /// <exception cref="UAException">Some problem specific to OPC UA occurred during the attempted operation.</exception>
         [Throws(typeof(ArgumentNullException))]
-        [Throws(typeof(OperationModel.UAException))]
+        [Throws(typeof(UAException))]
         [Throws(typeof(UALogicalException))]
         public abstract UAPublishedDataSetSourceElement GetPublishedDataSetSourceElement(
             [NotNull] string publishedDataSetName, [NotNull] [ItemNotNull] IReadOnlyList<string> dataSetFolderPath);
@@ -130,7 +130,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.Configuration.Internal
         /// The PubSub configuration element.
         /// </returns>
         /// <exception cref="UAException">Some problem specific to OPC UA occurred during the attempted operation.</exception>
-        [Throws(typeof(OperationModel.UAException))]
+        [Throws(typeof(UAException))]
         [Throws(typeof(UALogicalException))]
         public abstract UAPubSubConfigurationElement GetPubSubConfigurationElement();
 
@@ -144,7 +144,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.Configuration.Internal
         /// </returns>
         /// <exception cref="UAException">Some problem specific to OPC UA occurred during the attempted operation.</exception>
         [Throws(typeof(ArgumentNullException))]
-        [Throws(typeof(OperationModel.UAException))]
+        [Throws(typeof(UAException))]
         [Throws(typeof(UALogicalException))]
         public abstract bool HasDataSetFolder(
             [NotNull] [ItemNotNull] IReadOnlyList<string> dataSetFolderPath, [NotNull] string dataSetFolderName);
@@ -160,7 +160,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.Configuration.Internal
         /// </returns>
         /// <exception cref="UAException">Some problem specific to OPC UA occurred during the attempted operation.</exception>
         [Throws(typeof(ArgumentNullException))]
-        [Throws(typeof(OperationModel.UAException))]
+        [Throws(typeof(UAException))]
         [Throws(typeof(UALogicalException))]
         public abstract bool HasExtensionField([NotNull] string publishedDataSetName,
             [NotNull] [ItemNotNull] IReadOnlyList<string> dataSetFolderPath, [NotNull] UAQualifiedName extensionFieldQualifiedName);
@@ -177,7 +177,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.Configuration.Internal
         /// </remarks>
         /// <exception cref="UAException">Some problem specific to OPC UA occurred during the attempted operation.</exception>
         [Throws(typeof(ArgumentNullException))]
-        [Throws(typeof(OperationModel.UAException))]
+        [Throws(typeof(UAException))]
         [Throws(typeof(UALogicalException))]
         public abstract StringCollection ListConnectionNames();
 
@@ -194,7 +194,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.Configuration.Internal
         /// </remarks>
         /// <exception cref="UAException">Some problem specific to OPC UA occurred during the attempted operation.</exception>
         [Throws(typeof(ArgumentNullException))]
-        [Throws(typeof(OperationModel.UAException))]
+        [Throws(typeof(UAException))]
         [Throws(typeof(UALogicalException))]
         public abstract StringCollection ListDataSetFolderNames([NotNull] [ItemNotNull] IReadOnlyList<string> dataSetFolderPath);
 
@@ -212,7 +212,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.Configuration.Internal
         /// </remarks>
         /// <exception cref="UAException">Some problem specific to OPC UA occurred during the attempted operation.</exception>
         [Throws(typeof(ArgumentNullException))]
-        [Throws(typeof(OperationModel.UAException))]
+        [Throws(typeof(UAException))]
         [Throws(typeof(UALogicalException))]
         public abstract StringCollection ListDataSetWriterNames(
             [NotNull] string pubSubConnectionName, [NotNull] string writerGroupName);
@@ -225,7 +225,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.Configuration.Internal
         /// </returns>
         /// <exception cref="UAException">Some problem specific to OPC UA occurred during the attempted operation.</exception>
         [Throws(typeof(ArgumentNullException))]
-        [Throws(typeof(OperationModel.UAException))]
+        [Throws(typeof(UAException))]
         [Throws(typeof(UALogicalException))]
         public abstract UADataSetWriterLocator[] ListDataSetWriterLocators(
             [NotNull] string publishedDataSetName, [NotNull] [ItemNotNull] IReadOnlyList<string> dataSetFolderPath);
@@ -240,7 +240,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.Configuration.Internal
         /// </returns>
         /// <exception cref="UAException">Some problem specific to OPC UA occurred during the attempted operation.</exception>
         [Throws(typeof(ArgumentNullException))]
-        [Throws(typeof(OperationModel.UAException))]
+        [Throws(typeof(UAException))]
         [Throws(typeof(UALogicalException))]
         public abstract UAQualifiedNameSet ListExtensionFieldQualifiedNames(
             [NotNull] string publishedDataSetName, [NotNull] [ItemNotNull] IReadOnlyList<string> dataSetFolderPath);
@@ -258,7 +258,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.Configuration.Internal
         /// </remarks>
         /// <exception cref="UAException">Some problem specific to OPC UA occurred during the attempted operation.</exception>
         [Throws(typeof(ArgumentNullException))]
-        [Throws(typeof(OperationModel.UAException))]
+        [Throws(typeof(UAException))]
         [Throws(typeof(UALogicalException))]
         public abstract StringCollection ListPublishedDataSetNames(
             [NotNull] [ItemNotNull] IReadOnlyList<string> dataSetFolderPath, bool recursive);
@@ -275,7 +275,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.Configuration.Internal
         /// </remarks>
         /// <exception cref="UAException">Some problem specific to OPC UA occurred during the attempted operation.</exception>
         [Throws(typeof(ArgumentNullException))]
-        [Throws(typeof(OperationModel.UAException))]
+        [Throws(typeof(UAException))]
         [Throws(typeof(UALogicalException))]
         public abstract StringCollection ListWriterGroupNames([NotNull] string pubSubConnectionName);
 

@@ -16,7 +16,7 @@ partial class UAPubSubCaptureEventArgs
     {
         // The same rules as the Arguments setter and the Tick setter, checked as an object
         // invariant.
-        Invariant.Requires(_arguments != null);
-        Invariant.Requires(_tick >= 0);
+        BriviNex.BaseLib.Invariant.Require(_arguments != null);
+        BriviNex.BaseLib.Invariant.Require(_tick >= 0);
     }
 }

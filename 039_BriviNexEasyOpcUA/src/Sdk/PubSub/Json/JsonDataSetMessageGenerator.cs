@@ -9,7 +9,6 @@ using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Internal;
-using BriviNex.BaseLib.Metatypes;
 using BriviNex.BaseLib.OperationModel;
 using BriviNex.BaseLib.OperationModel.Generic;
 using BriviNex.BaseLib.Testing;
