@@ -2,7 +2,7 @@ using System;
 using System.Runtime.CompilerServices;
 using JetBrains.Annotations;
 
-namespace BriviNex.BaseLib
+namespace BriviNex.BaseLib.Internal
 {
 
 /// <summary>

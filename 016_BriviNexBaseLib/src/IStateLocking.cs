@@ -1,7 +1,7 @@
 using System;
 using JetBrains.Annotations;
 
-namespace BriviNex.BaseLib
+namespace BriviNex.BaseLib.Internal
 {
 
 /// <summary>

@@ -353,7 +353,8 @@ namespace BriviNex.EasyOpc
             var resultPair = (nodeDescriptorBrowsePathPair.Item1.TypedClone(), new BrowsePath(nodeDescriptorBrowsePathPair.Item2));
             if (browsePath is not null)
             {
-                resultPair.Item2.AppendRelative(browsePath.BrowseNames);
+                foreach (string browseName in browsePath.BrowseNames)
+                    resultPair.Item2.AppendBrowseName(browseName);
             }
             return resultPair;
         }

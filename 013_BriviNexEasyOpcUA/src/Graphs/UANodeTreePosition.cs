@@ -8,6 +8,7 @@ using BriviNex.BaseLib.Testing;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 using BriviNex.BaseLib.Annotations;
+using Testing = BriviNex.BaseLib.Testing;
 
 namespace BriviNex.EasyOpc.UA.Graphs;
 

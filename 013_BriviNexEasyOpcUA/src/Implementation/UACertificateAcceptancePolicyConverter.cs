@@ -2,6 +2,7 @@ using BriviNex.EasyOpc.UA.Engine;
 using System.ComponentModel;
 using System.ComponentModel.Design.Serialization;
 using System.Globalization;
+using Testing = BriviNex.BaseLib.Testing;
 
 namespace BriviNex.EasyOpc.UA.Implementation;
 

@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using System.ComponentModel.Design.Serialization;
 using System.Globalization;
+using Testing = BriviNex.BaseLib.Testing;
 namespace BriviNex.EasyOpc.UA.Implementation;
 
 /// <summary>

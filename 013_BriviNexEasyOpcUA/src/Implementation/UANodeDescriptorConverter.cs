@@ -3,6 +3,7 @@ using BriviNex.EasyOpc.UA.Navigation;
 using System.ComponentModel;
 using System.ComponentModel.Design.Serialization;
 using System.Globalization;
+using Testing = BriviNex.BaseLib.Testing;
 
 namespace BriviNex.EasyOpc.UA.Implementation;
 

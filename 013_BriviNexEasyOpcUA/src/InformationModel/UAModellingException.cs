@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using System.Runtime.InteropServices;
+using Testing = BriviNex.BaseLib.Testing;
 namespace BriviNex.EasyOpc.UA.InformationModel;
 
 /// <summary>

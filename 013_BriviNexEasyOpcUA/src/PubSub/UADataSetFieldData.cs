@@ -8,8 +8,7 @@ using BriviNex.BaseLib.ComponentModel;
 using BriviNex.BaseLib.ComponentModel.DataAnnotations;
 using _System = System;  // A workaround for a bug in IntelliSense in Visual Studio < 2019. It is not an optical masterpiece, but it allows the code to compile also in VS2017.
 
-using System.Diagnostics; using XmlIncludes = BriviNex.BaseLib.XmlIncludesAttribute;
-using AnyType = BriviNex.EasyOpc.UA.UAVariant;
+using System.Diagnostics;
 using ScalarType = System.Object;
 using Primitive = System.Object;
 using Category = System.ComponentModel.CategoryAttribute;
@@ -32,7 +31,7 @@ namespace BriviNex.EasyOpc.UA.PubSub
     [_System.Runtime.InteropServices.ClassInterfaceAttribute(_System.Runtime.InteropServices.ClassInterfaceType.None)]
     [_System.Runtime.InteropServices.ComDefaultInterfaceAttribute(typeof(ComTypes._UADataSetFieldData))]
     [_System.SerializableAttribute]
-    public partial class UADataSetFieldData : BriviNex.EasyOpc.UA.PubSub.UADataValue,  ComTypes._UADataSetFieldData, _System.IFormattable
+    public partial class UADataSetFieldData : BriviNex.EasyOpc.UA.UADataValue,  ComTypes._UADataSetFieldData, _System.IFormattable
     {
 
         /// <summary>

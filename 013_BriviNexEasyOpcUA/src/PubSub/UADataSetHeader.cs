@@ -8,8 +8,7 @@ using BriviNex.BaseLib.ComponentModel;
 using BriviNex.BaseLib.ComponentModel.DataAnnotations;
 using _System = System;  // A workaround for a bug in IntelliSense in Visual Studio < 2019. It is not an optical masterpiece, but it allows the code to compile also in VS2017.
 
-using System.Diagnostics; using XmlIncludes = BriviNex.BaseLib.XmlIncludesAttribute;
-using AnyType = BriviNex.EasyOpc.UA.UAVariant;
+using System.Diagnostics;
 using ScalarType = System.Object;
 using Primitive = System.Object;
 using Category = System.ComponentModel.CategoryAttribute;

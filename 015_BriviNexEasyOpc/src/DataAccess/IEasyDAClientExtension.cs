@@ -632,7 +632,7 @@ public static class IEasyDAClientExtension
         Always.RequiresNotNull(vtq, "vtq");
         DAItemVtqArguments[] itemVtqArgumentsArray = { new DAItemVtqArguments(serverDescriptor, itemDescriptor, vtq) };
         // Only the first result is checked, because the batch always holds exactly one write.
-        DAResult result = client.WriteMultipleItems(itemVtqArgumentsArray)[0];
+        OperationResult result = client.WriteMultipleItems(itemVtqArgumentsArray)[0];
         EasyUtilities.CheckSuccess(result);
     }
 
@@ -737,7 +737,7 @@ public static class IEasyDAClientExtension
         Always.RequiresNotNull(itemValueArguments, "itemValueArguments");
 
         DAItemValueArguments[] itemValueArgumentsArray = { itemValueArguments };
-        DAResult result = client.WriteMultipleItemValues(itemValueArgumentsArray)[0];
+        OperationResult result = client.WriteMultipleItemValues(itemValueArgumentsArray)[0];
         // Throws OpcException when the single write failed; when it succeeds, nothing is returned.
         EasyUtilities.CheckSuccess(result);
     }

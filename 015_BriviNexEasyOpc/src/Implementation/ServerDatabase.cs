@@ -116,6 +116,25 @@ namespace BriviNex.EasyOpc.Internal
         /// </summary>
         /// <param name="serverDescriptor">The <see cref="ServerDescriptor">Server descriptor</see> to use.</param>
         /// <returns>The <see cref="ServerCategories"/> of the server found.</returns>
+        /// <summary>
+        /// The server element with the given CLSID, or null if the database has none.
+        /// </summary>
+        [CanBeNull]
+        public ServerElement FindServerElement(Guid clsid) => _serverElementByClsidKeyedCollection.Find(clsid);
+
+        /// <summary>
+        /// The server element with the given ProgID (compared without regard to case), or null if the database has none.
+        /// </summary>
+        [CanBeNull]
+        public ServerElement FindServerElement([NotNull] string progId) =>
+            _serverElementByProgIdKeyedCollection.Find(Check.PassThroughNonNull(progId, nameof(progId)));
+
+        /// <summary>
+        /// All server elements of the database.
+        /// </summary>
+        [NotNull, ItemNotNull]
+        public IEnumerable<ServerElement> ServerElements => _serverElementSet;
+
         [CanBeNull]
         public ServerCategories FindServerCategories([NotNull] ServerDescriptor serverDescriptor)
         {

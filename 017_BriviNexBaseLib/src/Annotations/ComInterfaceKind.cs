@@ -362,6 +362,22 @@ namespace BriviNex.BaseLib.Annotations
         /// COM interface kind: writable list.
         /// </summary>
         WritableList,
+        /// <summary>
+        /// COM interface kind: adaptable parameters.
+        /// </summary>
+        AdaptableParameters,
+        /// <summary>
+        /// COM interface kind: event sink compatible.
+        /// </summary>
+        EventSinkCompatible,
+        /// <summary>
+        /// COM interface kind: IDispatch.
+        /// </summary>
+        IDispatch,
+        /// <summary>
+        /// COM interface kind: late binding.
+        /// </summary>
+        LateBinding,
     }
 
     #endregion

@@ -33,6 +33,34 @@ namespace BriviNex.BaseLib.Algorithms
 
 
 
+        #region Public Methods
+
+        /// <summary>
+        /// Enters one (nested) locking; the first one calls <see cref="OnFirstLock"/>.
+        /// </summary>
+        public void Lock()
+        {
+            lock (_serialize)
+            {
+                if (_lockCount++ == 0)
+                    OnFirstLock();
+            }
+        }
+
+        /// <summary>
+        /// Leaves one (nested) locking; the last one calls <see cref="OnLastUnlock"/>.
+        /// </summary>
+        public void Unlock()
+        {
+            lock (_serialize)
+            {
+                if (--_lockCount == 0)
+                    OnLastUnlock();
+            }
+        }
+
+        #endregion
+
         #region Protected and Private Methods
 
         /// <summary>

@@ -35,6 +35,7 @@ namespace BriviNex.BaseLib.Algorithms
             // The serialize object is required. Passing a shared object lets several states lock
             // on the same monitor.
             ContractUtils.RequiresNotNull(serialize, "serialize");
+            Serialize = serialize;
         }
 
         /// <summary>

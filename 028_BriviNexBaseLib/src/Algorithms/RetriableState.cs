@@ -32,7 +32,7 @@ namespace BriviNex.BaseLib.Algorithms
                 var oldException = _exception;
                 _exception = value;
                 // The handler runs only when the reference changes. Assigning the same exception
-                // again does not recompute the delay or call Failed.
+                // again does not recompute the delay or call OnFailed.
                 if (value != oldException)
                     OnExceptionChange(oldException);
             }
@@ -46,7 +46,7 @@ namespace BriviNex.BaseLib.Algorithms
         /// retry. This implementation allows retrying at once; derived classes base the delay on their settings.
         /// </summary>
         /// <param name="exception">The exception that caused the failure.</param>
-        protected virtual int DetermineRetrialDelay([NotNull] Exception exception)
+        public virtual int DetermineRetrialDelay([NotNull] Exception exception)
         {
             return 0;
         }
@@ -98,7 +98,7 @@ namespace BriviNex.BaseLib.Algorithms
         /// Called when an exception occurred at connection.
         /// </summary>
         /// <param name="exception">The exception that occurred.</param>
-        protected virtual void Failed([NotNull] Exception exception)
+        protected virtual void OnFailed([NotNull] Exception exception)
         {
             ContractUtils.RequiresNotNull(exception, "exception");
         }
@@ -121,8 +121,9 @@ namespace BriviNex.BaseLib.Algorithms
             {
                 // The delay is recomputed for each new exception, so different failures can wait
                 // for different times.
+                FailureTick = Environment.TickCount;
                 _retrialDelay = DetermineRetrialDelay(Exception);
-                Failed(Exception);
+                OnFailed(Exception);
             }
         }
 

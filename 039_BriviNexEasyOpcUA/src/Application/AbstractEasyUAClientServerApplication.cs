@@ -65,6 +65,7 @@ using BriviNex.EasyOpc.UA.OperationModel;
 using BriviNex.EasyOpc.UA.Services;
 using BriviNex.EasyOpc.UA.Services.Extensions;
 using BriviNex.EasyOpc.UA.Toolkit.ClientServer;
+using StringCollection = BriviNex.BaseLib.Collections.Specialized.StringCollection;
 
 namespace BriviNex.EasyOpc.UA.Application
 {

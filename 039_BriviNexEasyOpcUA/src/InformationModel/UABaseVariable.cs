@@ -111,7 +111,7 @@ public abstract class UABaseVariable<TValue, TAttribute>: UAMappedNode
     [Description("Contains the data value/timestamps/status code combination.")]
     [DefaultValue(null)]
     [MappingTag("BriviNex.EasyOpc.UA.InformationModel.VariableValue")]
-    [UAData(Kind=UADataMappingKind.AttributeData, Operations=UADataMappingOperations.GetValue | UADataMappingOperations.ListenerNotifyItemValue)]
+    [UAData(Kind=UADataMappingKind.AttributeData, Operations=UADataMappingOperations.ReadAndSubscribe)]
     [CanBeNull]
     public UAAttributeData<TValue> AttributeData
     {
@@ -205,7 +205,7 @@ public abstract class UABaseVariable<TValue, TAttribute>: UAMappedNode
     [DisplayName("Server Timestamp")]
     [Description("Contains the server timestamp. In UTC.")]
     [MappingTag("BriviNex.EasyOpc.UA.InformationModel.VariableValue")]
-    [UAData(Kind=UADataMappingKind.ServerTimestamp, Operations=UADataMappingOperations.GetValue | UADataMappingOperations.ListenerNotifyItemValue)]
+    [UAData(Kind=UADataMappingKind.ServerTimestamp, Operations=UADataMappingOperations.ReadAndSubscribe)]
     public DateTime ServerTimestamp
     {
         get;
@@ -218,7 +218,7 @@ public abstract class UABaseVariable<TValue, TAttribute>: UAMappedNode
     [DisplayName("Server Timestamp Local")]
     [Description("Contains the server timestamp. In local time.")]
     [MappingTag("BriviNex.EasyOpc.UA.InformationModel.VariableValue")]
-    [UAData(Kind=UADataMappingKind.ServerTimestampLocal, Operations=UADataMappingOperations.GetValue | UADataMappingOperations.ListenerNotifyItemValue)]
+    [UAData(Kind=UADataMappingKind.ServerTimestampLocal, Operations=UADataMappingOperations.ReadAndSubscribe)]
     public DateTime ServerTimestampLocal
     {
         get;
@@ -231,7 +231,7 @@ public abstract class UABaseVariable<TValue, TAttribute>: UAMappedNode
     [DisplayName("Source Timestamp")]
     [Description("Contains the source timestamp. In UTC.")]
     [MappingTag("BriviNex.EasyOpc.UA.InformationModel.VariableValue")]
-    [UAData(Kind=UADataMappingKind.SourceTimestamp, Operations=UADataMappingOperations.GetValue | UADataMappingOperations.ListenerNotifyItemValue)]
+    [UAData(Kind=UADataMappingKind.SourceTimestamp, Operations=UADataMappingOperations.ReadAndSubscribe)]
     public DateTime SourceTimestamp
     {
         get;
@@ -244,7 +244,7 @@ public abstract class UABaseVariable<TValue, TAttribute>: UAMappedNode
     [DisplayName("Source Timestamp Local")]
     [Description("Contains the source timestamp. In local time.")]
     [MappingTag("BriviNex.EasyOpc.UA.InformationModel.VariableValue")]
-    [UAData(Kind=UADataMappingKind.SourceTimestampLocal, Operations=UADataMappingOperations.GetValue | UADataMappingOperations.ListenerNotifyItemValue)]
+    [UAData(Kind=UADataMappingKind.SourceTimestampLocal, Operations=UADataMappingOperations.ReadAndSubscribe)]
     public DateTime SourceTimestampLocal
     {
         get;
@@ -262,7 +262,7 @@ public abstract class UABaseVariable<TValue, TAttribute>: UAMappedNode
     [Description("Contains the status code for the result of the operation.")]
     [MappingTag("BriviNex.EasyOpc.UA.InformationModel.VariableValue")]
     [InvalidValue(null, typeof(ArgumentNullException))]
-    [UAData(Kind=UADataMappingKind.StatusCode, Operations=UADataMappingOperations.GetValue | UADataMappingOperations.ListenerNotifyItemValue)]
+    [UAData(Kind=UADataMappingKind.StatusCode, Operations=UADataMappingOperations.ReadAndSubscribe)]
     [NotNull]
     public UAStatusCode StatusCode
     {

@@ -13,7 +13,6 @@ global using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
 global using BriviNex.BaseLib.Extensions.Internal;
 global using BriviNex.BaseLib.Xml.Extensions;
 global using BriviNex.BaseLib.Diagnostics;
-global using Testing = BriviNex.BaseLib.Testing;
 
 namespace System.Diagnostics.Contracts
 {

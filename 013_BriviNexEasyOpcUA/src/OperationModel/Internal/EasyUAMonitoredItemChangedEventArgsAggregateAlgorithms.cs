@@ -25,11 +25,11 @@ namespace BriviNex.EasyOpc.UA.OperationModel.Internal
         /// </summary>
         [DisplayName2("State Statistics")]
         [NotNull]
-        public ISequenceAggregateAlgorithm<EasyUAMonitoredItemChangedEventArgs, float, IReadOnlyDictionary<Wrapper, TemporalSequenceStatisticsEntry>> StateStatistics { get; } =
-            ((ISequenceAggregateAlgorithm<Wrapper, float, IReadOnlyDictionary<Wrapper, TemporalSequenceStatisticsEntry>>)
-                new FunctionDefinedSequenceAggregateAlgorithm<Wrapper, float, IReadOnlyDictionary<Wrapper, TemporalSequenceStatisticsEntry>>(
-                    () => new DistinctInputStatisticsSequenceAggregator<Wrapper>()))
-            .MapInput((EasyUAMonitoredItemChangedEventArgs eventArgs) => new Wrapper(eventArgs.Arguments.State));
+        public ISequenceAggregateAlgorithm<EasyUAMonitoredItemChangedEventArgs, float, IReadOnlyDictionary<Wrapper<object>, TemporalSequenceStatisticsEntry>> StateStatistics { get; } =
+            ((ISequenceAggregateAlgorithm<Wrapper<object>, float, IReadOnlyDictionary<Wrapper<object>, TemporalSequenceStatisticsEntry>>)
+                new FunctionDefinedSequenceAggregateAlgorithm<Wrapper<object>, float, IReadOnlyDictionary<Wrapper<object>, TemporalSequenceStatisticsEntry>>(
+                    () => new DistinctInputStatisticsSequenceAggregator<Wrapper<object>>()))
+            .MapInput((EasyUAMonitoredItemChangedEventArgs eventArgs) => new Wrapper<object>(eventArgs.Arguments.State));
 
         /// <summary>
         /// Shared default instance; the algorithm property holds no per-call data, so one instance

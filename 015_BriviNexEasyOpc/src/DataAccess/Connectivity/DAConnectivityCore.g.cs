@@ -81,6 +81,18 @@ namespace BriviNex.EasyOpc.DataAccess.Connectivity
             _xmlSerializationHints = new XmlSerializationHints();
         }
 
+        /// <summary>
+        /// Copy constructor (used by <see cref="DeepClone"/>): a new instance with a copy of the configuration and
+        /// the same alias provider; the client is not shared, the copy obtains its own.
+        /// </summary>
+        /// <param name="connectivity">The instance to copy from.</param>
+        protected DAConnectivityCore([NotNull] DAConnectivityCore connectivity) : this()
+        {
+            Always.RequiresNotNull(connectivity, nameof(connectivity));
+            _aliasProvider = connectivity._aliasProvider;
+            _configuration = (DAConnectivityConfiguration)connectivity._configuration.Clone();
+        }
+
 
 
 

@@ -310,7 +310,7 @@ public sealed class DAItemVtqArguments<T>
 	protected override void ValidateVtq(DAVtq vtq)
 	{
 		// Base
-		base.CheckVtq(vtq);
+		base.ValidateVtq(vtq);
 
 		// Special check
 		if (!(vtq is DAVtq<T>))

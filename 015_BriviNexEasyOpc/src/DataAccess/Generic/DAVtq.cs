@@ -233,7 +233,7 @@ public sealed class DAVtq<TValue>
 	protected override void ValidateValue(object value)
 	{
 		// Base
-		base.CheckValue(value);
+		base.ValidateValue(value);
 
 		// Special check
 		if (value != null && !(value is TValue))

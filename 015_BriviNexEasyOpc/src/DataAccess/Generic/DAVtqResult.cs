@@ -219,7 +219,7 @@ public sealed class DAVtqResult<TValue>
 	protected override void ValidateVtq(DAVtq vtq)
 	{
 		// Base
-		base.CheckVtq(vtq);
+		base.ValidateVtq(vtq);
 
 		// Special check
 		if (vtq != null && !(vtq is DAVtq<TValue>))

@@ -214,7 +214,7 @@ public sealed class EasyDAItemChangedEventArgs<TValue> : EasyDAItemChangedEventA
     {
         // The base checks run first, so their rules (for example, on null) apply before the type
         // test here.
-        base.CheckVtq(vtq);
+        base.ValidateVtq(vtq);
         // Values of a matching type that are not DAVtq<TValue> instances are rejected as well;
         // callers must convert them first, as FromUntyped and the copying constructor do.
         if (!(vtq is DAVtq<TValue>))

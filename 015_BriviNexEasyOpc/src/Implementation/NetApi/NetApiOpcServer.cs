@@ -704,7 +704,7 @@ namespace BriviNex.EasyOpc.Implementation.NetApi
         /// </summary>
         private Boolean IsHeldAt(Int64 tickCount)
         {
-            return !_holdTick.IsIntervalOver(_holdPeriod, tickCount);
+            return !BriviNex.BaseLib.Threading.TickCountUtilities.IsIntervalOver(_holdTick, (long)_holdPeriod, tickCount);
         }
 
         private void HoldFor(Int32 period)
@@ -714,7 +714,7 @@ namespace BriviNex.EasyOpc.Implementation.NetApi
             if (IsHeldAt(tickCount))
             {
                 // shorten period to what is left from previous settings
-                Int64 timeout = _holdTick.TimeoutSince(_holdPeriod, tickCount);
+                Int64 timeout = BriviNex.BaseLib.Threading.TickCountUtilities.TimeoutSince(_holdTick, _holdPeriod, tickCount);
                 // A new hold can lengthen the remaining wait but never shorten it. For example, if
                 // timeout is 6000 and period is 2000, the hold is restarted now with 6000.
                 if (period < timeout)

@@ -171,6 +171,15 @@ public static class StringExtension
 	}
 
 	/// <summary>
+	/// Formats the string with the given arguments, using the current culture.
+	/// </summary>
+	[Pure]
+	[NotNull]
+	[StringFormatMethod("format")]
+	public static string FormatCurrent([NotNull] this string format, [NotNull] params object[] args) =>
+		string.Format(CultureInfo.CurrentCulture, format, args);
+
+	/// <summary>
 	/// Indents the input by inserting the specified number of spaces.
 	/// </summary>
 	[NotNull]

@@ -224,7 +224,6 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
         private int _delayForDisplayingWorkingTextAfterSetCurrentPath = 100;
 
 
-        #region ' CTOR '
         /// <summary>
         /// Order matters here. Default-attribute reset runs before InitializeComponent, and
         /// _componentsAreInitialized is set only after it. Until then, property setters such as
@@ -333,9 +332,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
             }
         }
 
-        #endregion
 
-        #region ' IBrowseableHostExtension '
         /// <summary>
         /// Gets or sets the shared allowed kinds of selected nodes.
         /// </summary>

@@ -133,7 +133,30 @@ public class AENodeElement : NodeElement, _AENodeElement
     /// Deserialization constructor. The base class restores all state, and this class adds no
     /// fields of its own.
     /// </summary>
-    private AENodeElement([NotNull] SerializationInfo info, StreamingContext context)
+    /// <summary>
+    /// Initializes an element for the node a descriptor identifies (the starting position of an address space
+    /// traversal): the same browse path and qualified name, named by the last browse name (or else the qualified
+    /// name), taken as an area that may have children.
+    /// </summary>
+    /// <param name="nodeDescriptor">The node descriptor.</param>
+    public AENodeElement([NotNull] AENodeDescriptor nodeDescriptor)
+        : this(GetNameOf(nodeDescriptor), nodeDescriptor.BrowsePath, nodeDescriptor.QualifiedName ?? DefaultQualifiedName,
+            true, false, true)
+    {
+    }
+
+    [NotNull]
+    private static string GetNameOf([NotNull] AENodeDescriptor nodeDescriptor)
+    {
+        if (nodeDescriptor is null)
+            throw new ArgumentNullException(nameof(nodeDescriptor));
+        BrowsePath browsePath = nodeDescriptor.BrowsePath;
+        if (browsePath != null && browsePath.BrowseNames.Count > 0)
+            return browsePath.BrowseNames[browsePath.BrowseNames.Count - 1];
+        return nodeDescriptor.QualifiedName ?? "";
+    }
+
+    protected AENodeElement([NotNull] SerializationInfo info, StreamingContext context)
         : base(info, context)
     {
         // Code contracts

@@ -124,6 +124,22 @@ namespace BriviNex.EasyOpc.DataAccess.Connectivity
         }
 
         #endregion
+        #region Conversion operators
+
+        /// <summary>
+        /// Converts the item point to the arguments of an operation on the item (its server and item descriptors).
+        /// </summary>
+        /// <param name="itemPoint">The item point.</param>
+        [NotNull]
+        public static explicit operator BriviNex.EasyOpc.DataAccess.OperationModel.DAItemArguments([NotNull] DAItemPoint itemPoint)
+        {
+            if (itemPoint is null)
+                throw new ArgumentNullException(nameof(itemPoint));
+            return new BriviNex.EasyOpc.DataAccess.OperationModel.DAItemArguments(itemPoint.ServerDescriptor, itemPoint.ItemDescriptor);
+        }
+
+        #endregion
+
         #region Equality operator support
 
         /// <summary>

@@ -40,6 +40,14 @@ namespace BriviNex.EasyOpc.DataAccess.Extensions
         }
 
         /// <summary>
+        /// Constructor from property ID values (the predefined sets below are written with them).
+        /// </summary>
+        public DAPropertyIdSet([NotNull] IEnumerable<DAPropertyIds> collection)
+            : base(Always.PassThroughNonNull(collection, nameof(collection)).Select(id => new DAPropertyId(id)))
+        {
+        }
+
+        /// <summary>
         /// Deserialization constructor.
         /// </summary>
 

@@ -66,7 +66,7 @@ namespace BriviNex.EasyOpc.DataAccess.Extensions
             // Adapt items to a more generic list
             var itemArgumentsAndArgsExitPredicateList = (from tuple in argumentsAndExitPredicateList
                 select (tuple.Arguments, new Func<EasyDAItemChangedEventArgs, bool>(
-                    (args) => tuple.ExitPredicate(args)
+                    (args) => tuple.ExitPredicate((DAVtqResult)args)
                 ))).ToList();
             // Invoke the generic collection waiting method
             return client.WaitForMultipleItems(itemArgumentsAndArgsExitPredicateList, millisecondsTimeout);
@@ -182,7 +182,7 @@ namespace BriviNex.EasyOpc.DataAccess.Extensions
                 // out; with 3 items of which 1 timed out it still says 3 item(s).
                 DAVtqResult result = (eventArgs is null) ? new DAVtqResult(state, new TimeoutException($"Timeout waiting {TimeoutUtilities.TimeoutToString(millisecondsTimeout)} milliseconds for {n} OPC-DA item(s).")
                     .SetErrorId("BriviNex.{032FEC3D}")
-                ) : eventArgs;
+                ) : (DAVtqResult)eventArgs;
                 results[i] = result;
             }
 
@@ -395,6 +395,17 @@ namespace BriviNex.EasyOpc.DataAccess.Extensions
 
         [NotNull]
         [ThrowsNothing]
+        /// <summary>
+        /// Whether a change notification carries a value whose quality is not worse than the minimum (the quality
+        /// choice bit field, Bad &lt; Uncertain &lt; Good, is compared).
+        /// </summary>
+        private static bool IsVtqResultOk([CanBeNull] EasyDAItemChangedEventArgs eventArgs, [NotNull] DAQuality minimumQuality)
+        {
+            if (eventArgs is null || !eventArgs.Succeeded || eventArgs.Vtq is null)
+                return false;
+            return eventArgs.Vtq.Quality.QualityChoiceBitField >= minimumQuality.QualityChoiceBitField;
+        }
+
         internal static ValueResult WaitForOneItemValue([NotNull] this IEasyDAClient client,
             [NotNull] DAItemGroupArguments itemGroupArguments,
             int millisecondsTimeout)

@@ -16,7 +16,7 @@ internal class ApiMonitoringEasyDAClient : DelegatingEasyDAClient, IApiMonitorin
     /// <param name="innerClient">The client object to wrap.</param>
     /// <param name="lineage">Lineage to be inherited.</param>
     public ApiMonitoringEasyDAClient([NotNull] IEasyDAClient innerClient, Luid lineage)
-        : base(innerClient.CheckedNotNull(nameof(innerClient)))
+        : base(Always.PassThroughNonNull(innerClient, nameof(innerClient)))
     {
         // The monitor reports each entry through MonitorApi with this wrapper as sender; the event
         // is read at raise time, so handlers added after construction are still called, and with
@@ -228,7 +228,7 @@ internal class ApiMonitoringEasyDAClient : DelegatingEasyDAClient, IApiMonitorin
         // An empty argument array is passed explicitly because this member takes no parameters.
         _apiMonitor.MonitorCall(UnsubscribeAllItemsMethodInfo,
             () => base.UnsubscribeAllItems(),
-            EmptyArray<object>.Value);
+            System.Array.Empty<object>());
     }
 
     /// <summary>

@@ -33,7 +33,7 @@ internal class DequeuingEasyDAClient : ForwardingEasyDAClient, IEasyDAClientDequ
     /// </summary>
     /// <param name="innerClient">The client object to wrap.</param>
     public DequeuingEasyDAClient([NotNull] IEasyDAClient innerClient)
-        : base(innerClient.CheckedNotNull(nameof(innerClient)))
+        : base(Always.PassThroughNonNull(innerClient, nameof(innerClient)))
     {
         // Both properties start at their defaults and can be changed before the first subscribe
         // starts polling.
@@ -163,7 +163,7 @@ internal class DequeuingEasyDAClient : ForwardingEasyDAClient, IEasyDAClientDequ
     private void StartItemChangedPolling()
     {
         Action action = ItemChangedPollLoop;
-        Parallelism.Maximum.Start(action);
+        BriviNex.BaseLib.Threading.Parallelism.Maximum.Start(action);
     }
 
     #endregion

@@ -352,7 +352,7 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
             {
                 ContractUtils.EnsuresNotNullResult<string>();
                 // Forwards the COM interface member to the inherited DisplayString.
-                return DisplayString;
+                return ToString();
             }
         }
 
@@ -481,7 +481,7 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
             get
             {
                 ContractUtils.EnsuresNotNullResult<string>();
-                return XmlNamespace;
+                return ObjectUtilities.DataContractStaticNamespace(this);
             }
         }
 

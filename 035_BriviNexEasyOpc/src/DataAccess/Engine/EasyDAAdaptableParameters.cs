@@ -193,7 +193,7 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
             get
             {
                 ContractUtils.EnsuresNotNullResult<string>();
-                return DisplayString;
+                return ToString();
             }
         }
 

@@ -421,7 +421,7 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
             get
             {
                 ContractUtils.EnsuresNotNullResult<string>();
-                return base.DisplayString;
+                return ToString();
             }
         }
 
@@ -514,7 +514,7 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
             {
                 ContractUtils.EnsuresNotNullResult<string>();
                 // Both settings classes use the same XML namespace.
-                return NamespaceUri.EasyOpcClassicXmlNs;
+                return ObjectUtilities.DataContractStaticNamespace(this);
             }
         }
 

@@ -267,7 +267,7 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
             get
             {
                 ContractUtils.EnsuresNotNullResult<string>();
-                return base.DisplayString;
+                return ToString();
             }
         }
 
@@ -342,7 +342,7 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
             get
             {
                 ContractUtils.EnsuresNotNullResult<string>();
-                return NamespaceUri.EasyOpcClassicXmlNs;
+                return ObjectUtilities.DataContractStaticNamespace(this);
             }
         }
 

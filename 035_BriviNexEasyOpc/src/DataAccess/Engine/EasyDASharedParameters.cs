@@ -374,7 +374,7 @@ public class EasyDASharedParameters : ComponentParameters, _EasyDASharedParamete
         get
         {
             ContractUtils.EnsuresNotNullResult<string>();
-            return TextUtilities.XmlStringFormat(this);
+            return ToString();
         }
     }
 
@@ -580,7 +580,7 @@ public class EasyDASharedParameters : ComponentParameters, _EasyDASharedParamete
         get
         {
             ContractUtils.EnsuresNotNullResult<string>();
-            return Namespaces.SharedParameters;
+            return ObjectUtilities.DataContractStaticNamespace(this);
         }
     }
     #endregion

@@ -219,7 +219,7 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
                 // The contract states that this property never returns null.
                 ContractUtils.EnsuresNotNullResult<EasyDATopicParameters>();
                 // ReSharper disable once ArrangeStaticMemberQualifier
-                return Defaults.DefaultEasyDATopicParameters;
+                return new EasyDATopicParameters();
             }
         }
 
@@ -978,7 +978,7 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
             get
             {
                 ContractUtils.EnsuresNotNullResult<string>();
-                return _XmlNs;
+                return ObjectUtilities.DataContractStaticNamespace(this);
             }
         }
 

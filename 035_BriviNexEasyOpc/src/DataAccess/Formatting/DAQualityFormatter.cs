@@ -120,7 +120,7 @@ namespace BriviNex.EasyOpc.DataAccess.Formatting
                 delegate(DAQuality quality) { return quality.IsBad; },
                 delegate(DAQuality quality) { return ! quality.IsGood; },
                 delegate(DAQuality quality) { return quality.StatusBitField != DAStatusChoice.GoodNonspecific; },
-                delegate(DAQuality quality) { return quality.LimitBitField != DALimitBit.None; },
+                delegate(DAQuality quality) { return quality.LimitBitField != DALimitChoice.LimitOk; },
             };
             int index = predicates.FindIndexOrCount(
                 delegate(Predicate<DAQuality> predicate) { return predicate(arg); });

@@ -6,6 +6,7 @@ using BriviNex.BaseLib.Security.Cryptography.X509Certificates.Utilities;
 using BriviNex.EasyOpc.UA.Discovery;
 using BriviNex.EasyOpc.UA.Toolkit.ClientServer;
 using Opc.Ua;
+using StringCollection = BriviNex.BaseLib.Collections.Specialized.StringCollection;
 
 namespace BriviNex.EasyOpc.UA.Administration.Implementation
 {

@@ -4,6 +4,7 @@ using BriviNex.EasyOpc.UA.Discovery;
 using Opc.Ua;
 using BriviNex.EasyOpc.UA.Sdk.Extensions;
 using BriviNex.EasyOpc.UA.Sdk.Utilities;
+using StringCollection = BriviNex.BaseLib.Collections.Specialized.StringCollection;
 
 namespace BriviNex.EasyOpc.UA.Administration.Implementation
 {

@@ -24,6 +24,7 @@ using BriviNex.EasyOpc.UA.Gds;
 using BriviNex.EasyOpc.UA.Gds.Internal;
 using BriviNex.EasyOpc.UA.OperationModel;
 using BriviNex.EasyOpc.UA.Toolkit.ClientServer;
+using StringCollection = BriviNex.BaseLib.Collections.Specialized.StringCollection;
 
 namespace BriviNex.EasyOpc.UA.Implementation.NetSdk;
 

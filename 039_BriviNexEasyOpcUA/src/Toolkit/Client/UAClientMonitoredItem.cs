@@ -249,7 +249,7 @@ internal class UAClientMonitoredItem : UAClientMonitoredItemBase
             return; // Subscription is being stopped or removed
         }
         // When the session has no converter, the memory converter is used instead.
-        UAConverter converter = clientSession.Converter ?? UAMemoryConverter.Instance;
+        UAConverter converter = (UAConverter)clientSession.Converter ?? UAMemoryConverter.Instance;
 
         UAAttributeData? attributeData = null;
         List<System.Exception>? conversionExceptions = null;

@@ -516,7 +516,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.Client
             // The counter is kept per session and per status code; only the first occurrence of
             // each code raises the event, so repeated delete failures do not flood the event
             // source.
-            ulong errorCount = InternalClientSession.Counters.Increment("MonitoredItemDeleteError", statusCodeNumber);
+            int errorCount = InternalClientSession.Counters.Increment("MonitoredItemDeleteError", statusCodeNumber);
             if (errorCount <= 1)
                 EngineEventSource?.MonitoredItemDeleteError(endpointUrl, statusCodeNumber, monitoredItemId, nodeDescriptorString, sdkResult.ToString() ?? "");
         }

@@ -237,7 +237,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.Client
                         case UABrowseDirections.Inverse:
                             sdkBrowseDirection = BrowseDirection.Inverse;
                             break;
-                        case UABrowseDirections.Any:
+                        case UABrowseDirections.Both:
                             sdkBrowseDirection = BrowseDirection.Both;
                             break;
                         default:
@@ -416,7 +416,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.Client
                 BrowseName = targetName,
                 DisplayName = target_DisplayName,
                 IsForward = sdkTarget.IsForward,
-                NodeClass = sdkTarget.NodeClass,
+                NodeClass = (UANodeClass)sdkTarget.NodeClass,
                 ReferenceTypeId = referenceTypeId,
                 TypeDefinition = typeDefinition,
                 BrowsePath = targetBrowsePath
@@ -995,7 +995,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.Client
         /// Current implementation of the <i>converter</i> object required to convert between UA and SDK object space.
         /// </summary>
         [CanBeNull]
-        protected internal UAClientSessionConverter Converter { [Pure] get; private set; }
+        protected internal UAClientSessionConverter Converter { [JetBrains.Annotations.Pure] get; private set; }
 
         #endregion PROTECTED PROPERTIES
 

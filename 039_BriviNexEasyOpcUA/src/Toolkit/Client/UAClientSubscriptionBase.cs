@@ -432,7 +432,7 @@ partial class UAClientSubscriptionBase : UASubscription, IDisposable
         if (virtualSession is null)
         {
             SubscriptionWarnings.Clear();
-            SubscriptionException = UAEngineException.Create(UAEngineReason.ClientSessionNotConnected,
+            SubscriptionException = UAEngineException.Create(UAEngineReason.ClientSessionNotConnected, null,
                 InternalClientSession.SessionException?.Message);
             return;
         }
@@ -1297,7 +1297,7 @@ partial class UAClientSubscriptionBase : UASubscription, IDisposable
         // Perform one service call for many operations.
         ClientSession.ResolveNodeDescriptorArray(nodeDescriptorArray,
             out var generalExceptionArray,
-            out var nodeIdArray,
+            out NodeId[] nodeIdArray,
             out var warningsArray);
 
         for (int i = 0; i <= operationCount - 1; i++)
@@ -1465,7 +1465,7 @@ partial class UAClientSubscriptionBase : UASubscription, IDisposable
             // fail. Without RequireMinimumRevisedLifetimeCount, a lifetime below 3 × keep-alive is
             // logged and accepted.
             if (ClientSubscriptionParameters.RequireMinimumRevisedLifetimeCount)
-                return UAEngineException.Create(UAEngineReason.RevisedLifetimeCountBelowMinimum, endpointUrlString,
+                return UAEngineException.Create(UAEngineReason.RevisedLifetimeCountBelowMinimum, null, endpointUrlString,
                     subscriptionId, revisedLifetimeCount, requestedLifetimeCount, revisedMaxKeepAliveCount);
         }
 
@@ -1626,7 +1626,7 @@ partial class UAClientSubscriptionBase : UASubscription, IDisposable
             var endpointUrlString = clientSession.EndpointDescriptor.UrlString;
             if (clientSession.Counters.Increment("SubscriptionIdDuplicate") <= 1)
                 EngineEventSource?.SubscriptionIdDuplicate(endpointUrlString, subscriptionId);
-            return UAEngineException.Create(UAEngineReason.SubscriptionIdDuplicate, endpointUrlString, subscriptionId);
+            return UAEngineException.Create(UAEngineReason.SubscriptionIdDuplicate, null, endpointUrlString, subscriptionId);
         }
         return null;
     }
@@ -1709,7 +1709,7 @@ partial class UAClientSubscriptionBase : UASubscription, IDisposable
         if (PublishingHalted)
         {
             var exception =
-                UAEngineException.Create(UAEngineReason.PublishingHaltedByBadNotificationCondition, endpointUrlString,
+                UAEngineException.Create(UAEngineReason.PublishingHaltedByBadNotificationCondition, null, endpointUrlString,
                     subscriptionId, msElapsedSinceLastNotification, currentKeepAliveCount, currentPublishingInterval,
                     probationaryPeriodMs);
             SubscriptionException = exception;

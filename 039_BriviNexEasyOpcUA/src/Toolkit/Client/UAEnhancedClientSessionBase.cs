@@ -27,7 +27,7 @@ internal /*open*/ class UAEnhancedClientSessionBase : UAClientSession
 		[NotNull] BuildInfo sdkBuildInfo)
 	{
 		// BuildInfo fields may be null if Standard UA variables are not implemented in the server
-		var softwareVersionFields = ((sdkBuildInfo.SoftwareVersion ?? "") + ".").Split('.', 2);
+		var softwareVersionFields = ((sdkBuildInfo.SoftwareVersion ?? "") + ".").Split(new[] { '.' }, 2);
 		// TryParse results are ignored on purpose: any field that is empty or not purely digits
 		// (NumberStyles.None rejects signs and spaces) becomes 0.
 		int.TryParse(softwareVersionFields[0], NumberStyles.None, CultureInfo.InvariantCulture,
@@ -36,7 +36,7 @@ internal /*open*/ class UAEnhancedClientSessionBase : UAClientSession
 		// gives "4.1." and parses to 0, not 4.
 		int.TryParse(softwareVersionFields[1], NumberStyles.None, CultureInfo.InvariantCulture,
 			out int versionMinor);
-		var buildNumberFields = ((sdkBuildInfo.BuildNumber ?? "") + ".").Split('.', 2);
+		var buildNumberFields = ((sdkBuildInfo.BuildNumber ?? "") + ".").Split(new[] { '.' }, 2);
 		int.TryParse(buildNumberFields[0], NumberStyles.None, CultureInfo.InvariantCulture, out int buildMajor);
 		int.TryParse(buildNumberFields[1], NumberStyles.None, CultureInfo.InvariantCulture, out int buildMinor);
 		return (versionMajor, versionMinor, buildMajor, buildMinor);

@@ -6,7 +6,6 @@ using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.ComTypes;
 using BriviNex.BaseLib.OperationModel.ComTypes;
 using BriviNex.BaseLib.Testing;
-using BriviNex.BaseLib.ValueDescription;
 using BriviNex.EasyOpc.UA.PubSub.Configuration;
 
 namespace BriviNex.EasyOpc.UA.PubSub.OperationModel.ComTypes

@@ -13,6 +13,7 @@ using BriviNex.BaseLib.Threading;
 using BriviNex.BaseLib.Threading.Extensions;
 using BriviNex.BaseLib.Threading.Tasks;
 using BriviNex.EasyOpc.DataAccess.OperationModel;
+using BriviNex.BaseLib.Connectivity.Point;
 
 namespace BriviNex.EasyOpc.DataAccess.Connectivity.Implementation
 {

@@ -80,7 +80,7 @@ public class DAAddressSpaceNavigable: INavigable
         }
 
         var referenceList = new List<DAAddressSpaceReference>();
-        if (referenceDirection != NavigableReferenceDirections.Foreward)
+        if (referenceDirection != NavigableReferenceDirections.Forward)
         {
             // Only forward references are produced; every other direction gets an empty successful
             // list.

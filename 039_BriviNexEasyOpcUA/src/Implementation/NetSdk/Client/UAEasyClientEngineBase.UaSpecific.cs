@@ -36,6 +36,7 @@ using BriviNex.EasyOpc.UA.OperationModel;
 using BriviNex.EasyOpc.UA.Toolkit.Client;
 using BriviNex.EasyOpc.UA.Toolkit.Server;
 using Enumerable = System.Linq.Enumerable;
+using Testing = BriviNex.BaseLib.Testing;
 
 namespace BriviNex.EasyOpc.UA.Implementation.NetSdk.Client;
 

@@ -342,15 +342,29 @@ namespace BriviNex.BaseLib.Collections.Generic.Internal.Extensions
             }
             result = new One<IEnumerable<T>>(source);
             return result;
+        }
 
-            // Enumerable.Chunk is not in net48: yields arrays of at most size elements.
-            static IEnumerable<T[]> Chunk(IEnumerable<T> sequence, int size)
+        /// <summary>
+        /// Splits the sequence into arrays of at most the specified size (as Enumerable.Chunk, which net48 lacks).
+        /// </summary>
+        /// <param name="source">The source sequence.</param>
+        /// <param name="size">The maximum size of each chunk; must be positive.</param>
+        /// <returns>A sequence of chunks; the last one can be shorter.</returns>
+        [NotNull, ItemNotNull]
+        public static IEnumerable<T[]> Chunk<T>([NotNull] this IEnumerable<T> source, int size)
+        {
+            Always.RequiresNotNull(source, "source");
+            Always.Requires<ArgumentOutOfRangeException>(size > 0, "size");
+            return ChunkIterator(source, size);
+
+            static IEnumerable<T[]> ChunkIterator(IEnumerable<T> sequence, int chunkSize)
             {
-                var chunk = new List<T>(size);
+                // The list grows as needed, so a huge size (such as int.MaxValue for "no limit") allocates nothing up front.
+                var chunk = new List<T>();
                 foreach (T element in sequence)
                 {
                     chunk.Add(element);
-                    if (chunk.Count == size)
+                    if (chunk.Count == chunkSize)
                     {
                         yield return chunk.ToArray();
                         chunk.Clear();
