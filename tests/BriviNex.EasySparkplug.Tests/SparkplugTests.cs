@@ -92,6 +92,17 @@ namespace BriviNex.EasySparkplug.Tests
         }
 
         [Fact]
+        public void WithNoLicenceTheLicensingWrapperRefusesToPublish()
+        {
+            var events = new EventLog();
+            var provider = new InstanceLicensingSparkplugEdgeNodeProvider(CreateEdgeNode(1893, events), new EasySparkplugEdgeNodeCore());
+
+            var exception = provider.PublishNodeBirth(Payload("speed", 12.5, SparkplugDataType.Double));
+
+            Assert.IsType<BriviNex.BaseLib.Licensing.LicensingException>(exception);
+        }
+
+        [Fact]
         public void HostApplicationRequestsRebirthOnDataWithoutBirth()
         {
             using var broker = StartBroker(18042);

@@ -23,7 +23,6 @@ using SerializationInfo = System.Runtime.Serialization.SerializationInfo;
 using StreamingContext = System.Runtime.Serialization.StreamingContext;
 using SerializationException = System.Runtime.Serialization.SerializationException;
 using InstancesAttribute = BriviNex.BaseLib.Testing.InstancesAttribute;
-using ComTypes = BriviNex.EasyOpc.UA.OperationModel.ComTypes;
 using ComVisibleAttribute = System.Runtime.InteropServices.ComVisibleAttribute;
 using ClassInterfaceAttribute = System.Runtime.InteropServices.ClassInterfaceAttribute;
 using ClassInterfaceType = System.Runtime.InteropServices.ClassInterfaceType;

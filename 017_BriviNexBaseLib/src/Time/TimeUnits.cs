@@ -53,5 +53,10 @@ public enum TimeUnits
     /// <summary>
     /// All units.
     /// </summary>
-    All = Days + Hours + Minutes + Seconds + Milliseconds
+    All = Days + Hours + Minutes + Seconds + Milliseconds,
+
+    /// <summary>
+    /// The default units (all units).
+    /// </summary>
+    Default = All
 }

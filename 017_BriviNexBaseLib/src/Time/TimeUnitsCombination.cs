@@ -91,4 +91,9 @@ public enum TimeUnitsCombination
     /// Days only.
     /// </summary>
     Days = TimeUnits.Days,
+
+    /// <summary>
+    /// Displayed as milliseconds only.
+    /// </summary>
+    DisplayAsMilliseconds = Milliseconds,
 }

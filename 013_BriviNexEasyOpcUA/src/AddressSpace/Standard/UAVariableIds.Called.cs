@@ -170,4 +170,34 @@ public static partial class UAVariableIds
 	/// </summary>
 	[NotNull]
 	public static UANodeId Server_ServerCapabilities_MaxByteStringLength => LazyServer_ServerCapabilities_MaxByteStringLength.Value;
+
+	[DebuggerBrowsable(DebuggerBrowsableState.Never)]
+	[NotNull]
+	private static readonly Lazy<UANodeId> LazyServer_ServerCapabilities_MaxMonitoredItemsPerSubscription = new(() => UANodeId.CreateStandard(24104));
+
+	/// <summary>
+	/// Gets variable 'Server_ServerCapabilities_MaxMonitoredItemsPerSubscription' id.
+	/// </summary>
+	[NotNull]
+	public static UANodeId Server_ServerCapabilities_MaxMonitoredItemsPerSubscription => LazyServer_ServerCapabilities_MaxMonitoredItemsPerSubscription.Value;
+
+	[DebuggerBrowsable(DebuggerBrowsableState.Never)]
+	[NotNull]
+	private static readonly Lazy<UANodeId> LazyServer_ServerCapabilities_OperationLimits_MaxNodesPerRegisterNodes = new(() => UANodeId.CreateStandard(11711));
+
+	/// <summary>
+	/// Gets variable 'Server_ServerCapabilities_OperationLimits_MaxNodesPerRegisterNodes' id.
+	/// </summary>
+	[NotNull]
+	public static UANodeId Server_ServerCapabilities_OperationLimits_MaxNodesPerRegisterNodes => LazyServer_ServerCapabilities_OperationLimits_MaxNodesPerRegisterNodes.Value;
+
+	[DebuggerBrowsable(DebuggerBrowsableState.Never)]
+	[NotNull]
+	private static readonly Lazy<UANodeId> LazyServer_ServerStatus_BuildInfo = new(() => UANodeId.CreateStandard(2260));
+
+	/// <summary>
+	/// Gets variable 'Server_ServerStatus_BuildInfo' id.
+	/// </summary>
+	[NotNull]
+	public static UANodeId Server_ServerStatus_BuildInfo => LazyServer_ServerStatus_BuildInfo.Value;
 }

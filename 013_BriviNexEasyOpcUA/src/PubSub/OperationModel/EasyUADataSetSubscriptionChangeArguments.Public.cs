@@ -44,7 +44,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.OperationModel
 		[DisplayName("Dataset Metadata")]
 		[PropertyBehavior(isRequired: true)]
 		[DefaultValue(null)]
-		[BriviNex.BaseLib.ComponentModel.Internal.NullableData]
+		[BriviNex.BaseLib.ComponentModel.NullableData]
         public UADataSetMetaData? DataSetMetaData
 		{
 			// Null is allowed and is the default: the change leaves the metadata as it was.

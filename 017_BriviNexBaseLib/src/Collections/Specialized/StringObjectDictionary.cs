@@ -40,5 +40,12 @@ public class StringObjectDictionary : Dictionary<string, object>, _StringObjectD
 	{
 	}
 
+	/// <summary>
+	/// A new empty dictionary (a new instance on each read, as the dictionary can be changed).
+	/// </summary>
+	[DebuggerBrowsable(DebuggerBrowsableState.Never)]
+	[NotNull]
+	public static StringObjectDictionary Empty => new StringObjectDictionary();
+
 	IEnumerator _StringObjectDictionary.GetEnumerator() => GetEnumerator();
 }

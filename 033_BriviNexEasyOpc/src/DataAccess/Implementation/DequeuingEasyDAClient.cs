@@ -163,7 +163,7 @@ internal class DequeuingEasyDAClient : ForwardingEasyDAClient, IEasyDAClientDequ
     private void StartItemChangedPolling()
     {
         Action action = ItemChangedPollLoop;
-        BriviNex.BaseLib.Threading.Parallelism.Maximum.Start(action);
+        BriviNex.BaseLib.Threading.Parallelism.Maximum.Start(action, null);
     }
 
     #endregion

@@ -282,7 +282,7 @@ namespace BriviNex.EasyOpc.DataAccess.OperationModel
         {
             // A null argument or a different runtime type returns false, which makes the cast
             // below succeed.
-            if (Check.IsNullReferenceOrTypeMismatch(obj, GetType()))
+            if (obj is null || obj.GetType() != GetType())
                 return false;
             var c = (DAHandleGroupArguments)obj;
             return Equals(c);

@@ -293,7 +293,7 @@ public partial class EasyUAPublishSubscribeClientCore : EasyUASpecializedClient,
         // Any readable State other than Disabled, including Paused or Error, counts as enabled. A
         // value that does not convert to an int makes this conversion fail rather than yield
         // false.
-        return value.ConvertValueTo<int>() != (int)UAPubSubState.Disabled;
+        return UAInternalUtilities.ConvertValueTo<int>(value) != (int)global::Opc.Ua.PubSubState.Disabled;
     }
     #endregion
 }

@@ -314,7 +314,7 @@ private static DataChangeFilter GetSdkDataChangeFilter([NotNull] UADataChangeFil
 {
     var sdkDataChangeFilter = new DataChangeFilter
     {
-        Trigger = dataChangeFilter.Trigger,
+        Trigger = (DataChangeTrigger)dataChangeFilter.Trigger,
         DeadbandType = (uint) dataChangeFilter.DeadbandType,
         DeadbandValue = dataChangeFilter.DeadbandValue
     };
@@ -511,7 +511,7 @@ private static Exception MakeSdkFilterOperator(UAFilterOperator filterOperator,
         case UAFilterOperator.InList:
             sdkFilterOperator = FilterOperator.InList;
             return null;
-        case UAFilterOperator.Equal:
+        case UAFilterOperator.Equals:
             sdkFilterOperator = FilterOperator.Equals;
             return null;
         case UAFilterOperator.GreaterThan:
@@ -529,7 +529,7 @@ private static Exception MakeSdkFilterOperator(UAFilterOperator filterOperator,
         case UAFilterOperator.RelatedTo:
             sdkFilterOperator = FilterOperator.RelatedTo;
             return null;
-        case UAFilterOperator.BetweenAnd:
+        case UAFilterOperator.Between:
             sdkFilterOperator = FilterOperator.Between;
             return null;
         case UAFilterOperator.And:

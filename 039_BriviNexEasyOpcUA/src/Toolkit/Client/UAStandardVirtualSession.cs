@@ -822,7 +822,7 @@ internal class UAStandardVirtualSession : UAVirtualSession
 
         // Handlers and encodeable types are set up before publishing the session in the field, so
         // callers never see an open session without them.
-        tempSdkSession.ReturnDiagnostics = ClientSessionParameters.DiagnosticsMasks;
+        tempSdkSession.ReturnDiagnostics = (DiagnosticsMasks)ClientSessionParameters.DiagnosticsMasks;
         SetupSdkSessionEncodeableTypes(tempSdkSession);
         SetupSdkSessionPublishError(tempSdkSession);
         SetupSdkSessionUserIdentity(tempSdkSession);

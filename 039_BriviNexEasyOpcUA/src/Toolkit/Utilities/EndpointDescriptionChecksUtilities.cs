@@ -13,7 +13,7 @@ internal static class EndpointDescriptionChecksUtilities
     /// object with every check off maps to None.
     /// </summary>
     public static OpcEndpointDescriptionChecks FromUAToolkitEndpointDescriptionChecks(
-        [NotNull] UAEndpointDescriptionChecks endpointDescriptionChecks)
+        [NotNull] this UAEndpointDescriptionChecks endpointDescriptionChecks)
     {
         var result = OpcEndpointDescriptionChecks.None;
         if (endpointDescriptionChecks.CheckEndpointUrl)

@@ -29,7 +29,7 @@ namespace BriviNex.EasyOpc.DataAccess.Connectivity.Implementation
     [Tester("BriviNex.UnitTestLib.Testers.ValidValueDataMemberTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
     [Tester("BriviNex.UnitTestLib.Testers.XamlSerializationTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
     [Tester("BriviNex.UnitTestLib.Testers.XmlSerializationTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
-    internal class DAPointSubscriber : CumulativePointSubscriber
+    internal class DAPointSubscriber : CumulativePointSubscriber, IPointSubscriber
     {
         /// <summary>
         /// Constructor.
