@@ -60,7 +60,7 @@ namespace BriviNex.EasyOpc.UA
         }
 
         public StringUANodeIdDictionary([NotNull] IEnumerable<KeyValuePair<string, UANodeId>> collection)
-            : base(Always.PassThroughNonNull(collection, nameof(collection)))
+            : base(Always.PassThroughNonNull(collection, nameof(collection)).ToDictionary(pair => pair.Key, pair => pair.Value))
         {
         }
 

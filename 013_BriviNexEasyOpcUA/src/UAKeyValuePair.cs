@@ -252,7 +252,7 @@ namespace BriviNex.EasyOpc.UA
         private void ObjectInvariant()
         {
             // Holds because every path that writes _key rejects null first.
-            BriviNex.BaseLib.Diagnostics.Always.Invariant(_key != null);
+            BriviNex.BaseLib.Diagnostics.Check.Invariant(_key != null);
         }
 
         #endregion

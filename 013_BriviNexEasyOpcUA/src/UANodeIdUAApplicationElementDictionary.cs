@@ -76,7 +76,7 @@ namespace BriviNex.EasyOpc.UA
         /// </summary>
         /// <param name="collection"></param>
         public UANodeIdUAApplicationElementDictionary([NotNull] IEnumerable<KeyValuePair<UANodeId, UAApplicationElement>> collection)
-            : base(collection.PassThroughNonNull(nameof(collection)))
+            : base(collection.PassThroughNonNull(nameof(collection)).ToDictionary(pair => pair.Key, pair => pair.Value))
         {
         }
 

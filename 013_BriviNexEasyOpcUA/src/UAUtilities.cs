@@ -36,6 +36,11 @@ public static class UAUtilities
     public const int OpcUANamespaceIndex = (int)0;
 
     /// <summary>
+    ///  The largest valid node ID namespace index (the index must fit in an unsigned 16-bit value).
+    /// </summary>
+    public const int MaximumNamespaceIndex = ushort.MaxValue;
+
+    /// <summary>
     ///  URI string identifying the built-in OPC UA namespace.
     /// </summary>
     [ValueDomain(typeof(UANamespaceUriStringValueDomain))]

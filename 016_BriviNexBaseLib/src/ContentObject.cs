@@ -11,6 +11,15 @@ namespace BriviNex.BaseLib
     [System.Diagnostics.CodeAnalysis.SuppressMessage("ReSharper", "AutoPropertyCanBeMadeGetOnly.Local")]
     public abstract class ContentObject<TData> : IContent
     {
+        /// <summary>
+        /// Initializes a new instance of the content object for the specified data.
+        /// </summary>
+        /// <param name="data">The data that the content presents. Must not be <c>null</c>.</param>
+        protected ContentObject([NotNull] TData data)
+        {
+            Data = data;
+        }
+
         public abstract ISet<string> MediaTypes { get; }
 
         /// <summary>

@@ -52,6 +52,17 @@ public class ParameterizedSelector<TInstanceParameters, TAdaptableParameters> :
 	}
 
 	/// <summary>
+	/// Sets the object properties back to their defaults.
+	/// </summary>
+	public void Reset()
+	{
+		InstanceParameters = new TInstanceParameters();
+		Isolated = false;
+		Differentiator = string.Empty;
+		IsolatedParameters = new TAdaptableParameters();
+	}
+
+	/// <summary>
 	/// Initializes a new instance from serialized data.
 	/// </summary>
 	protected ParameterizedSelector([NotNull] SerializationInfo info, StreamingContext context)

@@ -32,6 +32,20 @@ public ExceptionEventArgs([CanBeNull] Exception exception)
     Exception = exception;
 }
 
+/// <summary>
+/// Initializes a new instance of the <see cref="ExceptionEventArgs"/> class with the values of another instance.
+/// </summary>
+public ExceptionEventArgs([NotNull] ExceptionEventArgs exceptionEventArgs)
+    : this(Diagnostics.Always.PassThroughNonNull(exceptionEventArgs, nameof(exceptionEventArgs)).Exception)
+{
+}
+
+/// <summary>
+/// A new instance with no exception.
+/// </summary>
+[NotNull]
+public new static ExceptionEventArgs Empty => new ExceptionEventArgs((Exception)null);
+
 #endregion
 
 #region Public Properties
@@ -60,6 +74,23 @@ public override string ToString()
             ? Exception.ToString()
             : "(no exception)";
 }
+
+/// <summary>
+/// Determines whether the specified object has the same type and exception as this one.
+/// </summary>
+public override bool Equals(object obj) =>
+    (obj is ExceptionEventArgs other) && (other.GetType() == GetType()) && Equals(Exception, other.Exception);
+
+/// <summary>
+/// Returns a hash code for the current object.
+/// </summary>
+public override int GetHashCode() => Exception?.GetHashCode() ?? 0;
+
+/// <summary>
+/// Creates a new object that is a copy of the current instance.
+/// </summary>
+[NotNull]
+public virtual object Clone() => new ExceptionEventArgs(this);
 
 #endregion
 

@@ -36,7 +36,7 @@ namespace BriviNex.EasyOpc.UA
     [Tester("BriviNex.UnitTestLib.Testers.XamlSerializationTester, BriviNex.UnitTestLib")]
     [Tester("BriviNex.UnitTestLib.Testers.XmlSerializationTester, BriviNex.UnitTestLib")]
     public sealed class EasyUAClientSelector :
-        FlyweightSelector<EasyUAInstanceParameters, EasyUAAdaptableParameters>
+        FlyweightSelector<EasyUAClientInstanceParameters, EasyUAClientAdaptableParameters>
     {
         /// <summary>
         /// Default constructor.
@@ -54,8 +54,8 @@ namespace BriviNex.EasyOpc.UA
         [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
         public EasyUAClientSelector([NotNull] EasyUAClientSelector selector)
             :
-            base(new EasyUAInstanceParameters(selector.InstanceParameters), selector.Isolated, selector.Differentiator,
-                new EasyUAAdaptableParameters(selector.IsolatedParameters))
+            base(new EasyUAClientInstanceParameters(selector.InstanceParameters), selector.Isolated, selector.Differentiator,
+                new EasyUAClientAdaptableParameters(selector.IsolatedParameters))
         {
             // The base initializer has already dereferenced selector before this check runs, so a
             // null argument fails there first; this line only documents the requirement.
@@ -85,7 +85,7 @@ namespace BriviNex.EasyOpc.UA
         [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
         public EasyUAClientSelector([NotNull] string differentiator, bool isolated)
             :
-            base(EasyUAInstanceParameters.Default, isolated, differentiator, EasyUAAdaptableParameters.Default)
+            base(EasyUAClientInstanceParameters.Default, isolated, differentiator, EasyUAClientAdaptableParameters.Default)
         {
             // Default and adaptable parameters come from the shared Default instances; the
             // differentiator and the isolated flag are the only values the caller sets here.

@@ -94,7 +94,7 @@ namespace BriviNex.EasyOpc.UA.AddressSpace
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [NotNull]
-        private static readonly UANodeIdParser Parser = new UANodeIdParser(null);
+        private static readonly UANodeIdParser Parser = new UANodeIdParser((string)null);
 
         /// <summary>
         /// Defines how strings are compared.

@@ -464,7 +464,7 @@ namespace BriviNex.EasyOpc.UA.AddressSpace
 				{
 					// No default namespace URI is passed here, so the namespace comes only from
 					// the text itself.
-					var parser = new UAQualifiedNameParser(null);
+					var parser = new UAQualifiedNameParser((string)null);
 					// The parser writes the name straight into the field, so the cache must still
 					// be invalidated after the namespace properties are set below.
 					var error = parser.TryParse(value, out var namespaceIndex, out var namespaceUriString, out _name);

@@ -424,8 +424,8 @@ public partial class UACertificatesChangedEventArgs : EventArgs,
     [JetBrains.Annotations.UsedImplicitly]
     private void ObjectInvariant()
     {
-        BaseLib.Contracts.Invariant.RequiresAllNotNull(this._ownCertificatesChangedSubIdSet);
-        BaseLib.Contracts.Invariant.RequiresAllNotNull(this._privateKeyPasswordChangedSubIdSet);
+        BaseLib.Diagnostics.Check.InvariantAllNotNull(this._ownCertificatesChangedSubIdSet, nameof(_ownCertificatesChangedSubIdSet));
+        BaseLib.Diagnostics.Check.InvariantAllNotNull(this._privateKeyPasswordChangedSubIdSet, nameof(_privateKeyPasswordChangedSubIdSet));
     }
 
     #endregion

@@ -70,7 +70,7 @@ namespace BriviNex.EasyOpc.UA.Application
         /// copied to the new collection; <i>cannot</i> be <c>null</c>.
         /// </param>
         public UANodeIdPkiCertificateDictionary([NotNull] IEnumerable<KeyValuePair<UANodeId, IPkiCertificate>> collection)
-            : base(Always.PassThroughNonNull(collection, nameof(collection)))
+            : base(Always.PassThroughNonNull(collection, nameof(collection)).ToDictionary(pair => pair.Key, pair => pair.Value))
         {
         }
 

@@ -11,6 +11,7 @@ using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Collections.Generic.Extensions;
 using BriviNex.BaseLib.Collections.Specialized;
+using BriviNex.BaseLib.Collections.Specialized.Extensions;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Runtime.Serialization.Extensions;
 using BriviNex.BaseLib.Testing;

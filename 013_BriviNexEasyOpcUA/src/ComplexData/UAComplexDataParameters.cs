@@ -67,7 +67,7 @@ public class UAComplexDataParameters : Parameters, _UAComplexDataParameters
     {
         // The base call has already rejected null; this check only documents the precondition for
         // the line below.
-        _ = Always.RequiresNotNull(complexDataParameters);
+        Always.RequiresNotNull(complexDataParameters);
         TryResolveMissingDataTypeEncodingIds = complexDataParameters.TryResolveMissingDataTypeEncodingIds;
     }
 
@@ -173,7 +173,7 @@ public class UAComplexDataParameters : Parameters, _UAComplexDataParameters
     /// </summary>
     public override void GetObjectData(SerializationInfo info, StreamingContext context)
     {
-        _ = Always.RequiresNotNull(info);
+        Always.RequiresNotNull(info);
 
         // Add the base class data
         base.GetObjectData(info, context);
@@ -211,7 +211,7 @@ public class UAComplexDataParameters : Parameters, _UAComplexDataParameters
     /// </summary>
     protected override void ReadXmlElement(XmlReader reader)
     {
-        _ = Always.RequiresNotNull(reader);
+        Always.RequiresNotNull(reader);
 
         // Read the base class data
         base.ReadXmlElement(reader);
@@ -227,7 +227,7 @@ public class UAComplexDataParameters : Parameters, _UAComplexDataParameters
     /// </summary>
     protected override void WriteXmlElement(XmlWriter writer)
     {
-        _ = Always.RequiresNotNull(writer);
+        Always.RequiresNotNull(writer);
 
         // Write the base class data
         base.WriteXmlElement(writer);

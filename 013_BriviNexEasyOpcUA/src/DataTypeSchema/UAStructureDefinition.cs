@@ -105,7 +105,7 @@ namespace BriviNex.EasyOpc.UA.DataTypeSchema
             [Throws(typeof(InvalidEnumArgumentException))]
             set
             {
-                Always.Requires<InvalidEnumArgumentException>(value.IsDefined(), nameof(value));
+                Always.Requires<InvalidEnumArgumentException>(EnumUtilities.IsDefined(value), nameof(value));
                 _structureType = value;
             }
         }

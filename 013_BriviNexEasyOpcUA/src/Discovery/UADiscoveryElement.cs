@@ -144,7 +144,7 @@ namespace BriviNex.EasyOpc.UA.Discovery
         [Throws(typeof(ArgumentNullException))]
         public UADiscoveryElement([NotNull] IUAReadOnlyDiscoveryElement discoveryElement)
             : this(Always.PassThroughNonNull(discoveryElement).ApplicationType,
-                Always.PassThroughNonNull(discoveryElement).DiscoveryUriString,
+                Always.PassThroughNonNull(discoveryElement).DiscoveryUriStrings,
                 Always.PassThroughNonNull(discoveryElement).ApplicationName,
                 Always.PassThroughNonNull(discoveryElement).ProductUriString,
                 Always.PassThroughNonNull(discoveryElement).ApplicationUriString,
@@ -176,7 +176,7 @@ namespace BriviNex.EasyOpc.UA.Discovery
             [NotNull] IEnumerable<string> serverCapabilities)
             : this(UAApplicationTypesUtilities.FromServerCapabilities(
                 Always.PassThroughNonNull(serverCapabilities, nameof(serverCapabilities))).SanitizePermittedCombination(),
-                Always.PassThroughNonNull(discoveryUrlString), "", "", "", "", "",
+                new[] { Always.PassThroughNonNull(discoveryUrlString) }, "", "", "", "", "",
                 Always.PassThroughNonNull(serverName),
                 Always.PassThroughNonNull(serverCapabilities))
         {
@@ -249,7 +249,7 @@ namespace BriviNex.EasyOpc.UA.Discovery
             [NotNull] string gatewayServerUriString)
             : this(
                 applicationType,
-                Always.PassThroughNonNull(discoveryUriString),
+                new[] { Always.PassThroughNonNull(discoveryUriString) },
                 Always.PassThroughNonNull(applicationName),
                 Always.PassThroughNonNull(productUriString),
                 Always.PassThroughNonNull(applicationUriString),
@@ -1020,9 +1020,9 @@ Name")]
 
             // endpointSelectionPolicy
             writer.SerializeIfNotNull(
-                localName: "EndpointSelectionPolicy",
-                ns: XmlNs,
-                value: EndpointSelectionPolicy);
+                "EndpointSelectionPolicy",
+                XmlNs,
+                EndpointSelectionPolicy);
 
             // endpointUriString
             writer.WriteElementStringWithDefault(

@@ -6,6 +6,7 @@ using BriviNex.BaseLib.ComponentModel.DataAnnotations;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Testing;
 using System.ComponentModel;
+using System.ComponentModel.DataAnnotations;
 using System.Runtime.InteropServices;
 using BriviNex.BaseLib.Annotations;
 using Testing = BriviNex.BaseLib.Testing;

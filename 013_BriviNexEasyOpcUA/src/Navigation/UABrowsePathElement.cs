@@ -799,7 +799,7 @@ namespace BriviNex.EasyOpc.UA.Navigation
             // Null only when the element type is Empty and the target name is null. The reference
             // type ID is not considered.
             [Pure]
-            get { return ElementType == UABrowsePathElementType.Empty && TargetName.IsNull; }
+            get { return ElementType == UABrowsePathElementType.AnyHierarchical && TargetName.IsNull; }
         }
 
         /// <summary>

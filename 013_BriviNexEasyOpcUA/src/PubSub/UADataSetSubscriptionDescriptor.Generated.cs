@@ -347,8 +347,7 @@ namespace BriviNex.EasyOpc.UA.PubSub
 
             // Custom properties
             connectionDescriptor.CustomPropertyValueDictionary.UpdateRange(
-                pubSubConnectionElement.CustomPropertyValueDictionary.RestrictScope(
-                    UAKeyValueDictionaryExtension.Scope.PublishedData));
+                pubSubConnectionElement.CustomPropertyValueDictionary.RestrictScope(1));
 
             // Network address
             string interfaceName = connectionDescriptor.NetworkAddress.InterfaceName;

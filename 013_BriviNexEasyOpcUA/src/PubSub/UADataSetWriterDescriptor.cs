@@ -73,7 +73,7 @@ public sealed class UADataSetWriterDescriptor : UAPubSubObjectDescriptor, _UADat
         _dataSetWriterId = dataSetWriterDescriptor.DataSetWriterId;
     }
 
-    internal UADataSetWriterDescriptor([NotNull] UADataSetWriterElement dataSetWriterElement) : base(Check.PassThroughNonNull(dataSetWriterElement, nameof(dataSetWriterElement)))
+    internal UADataSetWriterDescriptor([NotNull] UADataSetWriterElement dataSetWriterElement) : base((UAPubSubObjectElement)Check.PassThroughNonNull(dataSetWriterElement, nameof(dataSetWriterElement)))
     {
         // Goes through the property setter, so an element ID outside 0..65535 throws
         // ArgumentOutOfRangeException.

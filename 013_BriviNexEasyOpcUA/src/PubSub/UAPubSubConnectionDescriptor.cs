@@ -130,7 +130,7 @@ public sealed partial class UAPubSubConnectionDescriptor : UAPubSubObjectDescrip
 
 	internal UAPubSubConnectionDescriptor([NotNull] UAPubSubConnectionElement pubSubConnectionElement)
 		:
-		base(Check.PassThroughNonNull(pubSubConnectionElement, nameof(pubSubConnectionElement)))
+		base((UAPubSubObjectElement)Check.PassThroughNonNull(pubSubConnectionElement, nameof(pubSubConnectionElement)))
 	{
 		// The element's parameters and address are cloned so later edits to the descriptor do not
 		// change the configuration element.

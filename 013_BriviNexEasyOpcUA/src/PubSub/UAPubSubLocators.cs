@@ -250,7 +250,7 @@ namespace BriviNex.EasyOpc.UA.PubSub
         /// The name of the dataset writer.
         /// </summary>
         [Category("Advanced")]
-        [InvalidValue(nullValue: null, exceptionType: typeof(ArgumentNullException))]
+        [InvalidValue(null, typeof(ArgumentNullException))]
         [IsValueEvident(true), PropertyBehavior(true)]
         [Description("The name of the dataset writer.")]
         [DisplayName("Dataset Writer Name")]
@@ -319,7 +319,7 @@ namespace BriviNex.EasyOpc.UA.PubSub
         /// </summary>
         [Category("General")]
         [IsValueEvident(true), PropertyBehavior(true)]
-        [InvalidValue(nullValue: null, exceptionType: typeof(ArgumentNullException))]
+        [InvalidValue(null, typeof(ArgumentNullException))]
         [Description("Identifies the publisher.")]
         [DisplayName("Publisher Id")]
         public UAPublisherId PublisherId
@@ -353,7 +353,7 @@ namespace BriviNex.EasyOpc.UA.PubSub
         /// The name of the writer group.
         /// </summary>
         [Category("Advanced")]
-        [InvalidValue(nullValue: null, exceptionType: typeof(ArgumentNullException))]
+        [InvalidValue(null, typeof(ArgumentNullException))]
         [IsValueEvident(true), PropertyBehavior(true)]
         [Description("The name of the writer group.")]
         [DisplayName("Writer Group Name")]

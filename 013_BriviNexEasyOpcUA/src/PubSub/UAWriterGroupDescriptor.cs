@@ -86,7 +86,7 @@ namespace BriviNex.EasyOpc.UA.PubSub
 
 		internal UAWriterGroupDescriptor(
 			[NotNull] Configuration.UAWriterGroupElement writerGroupElement)
-			: base(Check.PassThroughNonNull(writerGroupElement, nameof(writerGroupElement)))
+			: base((Configuration.UAPubSubGroupElement)Check.PassThroughNonNull(writerGroupElement, nameof(writerGroupElement)))
 		{
 			// Assigned through the property, so an Id from the configuration element outside
 			// 0..65535 throws instead of being stored.

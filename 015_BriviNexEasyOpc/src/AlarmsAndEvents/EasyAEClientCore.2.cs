@@ -277,7 +277,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
                         {
                             // A non-null exception is returned as a failure result rather than
                             // thrown.
-                            Exception exception = TypeUtilities.EnrichedTryGetType("BriviNex.EasyOpc.Forms.Plugins.WindowsFormsInteraction.OpcWindowsFormsInteractionPlugin, BriviNex.EasyOpcForms, Version=5.84.374.1, Culture=neutral, PublicKeyToken=6faddca41dacb409", throwIfUnresolvable: true, type: out type);
+                            Exception exception = TypeUtilities.EnrichedTryGetType("BriviNex.EasyOpc.Forms.Plugins.WindowsFormsInteraction.OpcWindowsFormsInteractionPlugin, BriviNex.EasyOpcForms, Version=5.84.374.1, Culture=neutral, PublicKeyToken=6faddca41dacb409", mustFind: true, type: out type);
                             if (exception != null)
                                 return ValueResult.Failure<IPlugin>(exception);
                         }

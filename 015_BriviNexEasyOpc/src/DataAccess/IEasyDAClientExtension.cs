@@ -1565,8 +1565,8 @@ public static class IEasyDAClientExtension
         // The key lookup resolves data items from the single failing argument, and the operand
         // count and the "ReadMultipleItems" name describe the whole batch that the failure came
         // from.
-        return exceptionTransformer.TransformException(exception,
-            (key) => Implementation.ErrorTransformingEasyDAClient.GetDataItem(readItemArguments, key),
+        return exceptionTransformer.TransformException(BriviNex.BaseLib.Collections.Generic.FunctionalList.One(exception),
+            (key) => Internal.ErrorTransformingEasyDAClient.GetDataItem(readItemArguments, key),
             operandCount, "ReadMultipleItems");
     }
 

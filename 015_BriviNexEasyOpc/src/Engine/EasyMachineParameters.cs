@@ -15,6 +15,7 @@ using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Utilities;
 using BriviNex.BaseLib.Xml.Extensions;
 using BriviNex.EasyOpc.Engine.ComTypes;
+using BriviNex.BaseLib.Runtime.InteropServices.Extensions;
 
 // ReSharper disable All
 

@@ -7,6 +7,7 @@ using JetBrains.Annotations;
 using BriviNex.BaseLib.Collections.Generic;
 using BriviNex.BaseLib.Collections.Generic.Extensions;
 using BriviNex.BaseLib.Diagnostics;
+using BriviNex.BaseLib.Collections.Generic.Internal;
 
 namespace BriviNex.EasyOpc.Implementation
 {

@@ -13,6 +13,7 @@ using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Internal;
 using BriviNex.BaseLib.Text;
 using BriviNex.BaseLib.Text.Extensions;
+using BriviNex.BaseLib.Collections.Generic.Internal;
 
 namespace BriviNex.EasyOpc.Internal
 {

@@ -2,6 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.NodeSpace.Internal;
+using BriviNex.BaseLib.NodeSpace;
 
 namespace BriviNex.BaseLib.ObjectSpace
 {

@@ -6,6 +6,7 @@ using System.Runtime.Serialization;
 using System.Xml;
 
 using BriviNex.BaseLib.Diagnostics;
+using BriviNex.BaseLib.NodeSpace;
 using BriviNex.BaseLib.ObjectSpace.Implementation;
 using BriviNex.BaseLib.Testing;
 

@@ -424,7 +424,6 @@ namespace BriviNex.BaseLib.Xml.Extensions
         [NotNull]
         public static TObject DeserializeWithDefault<TObject>([NotNull] this XmlReader xmlReader,
             [NotNull] string elementName, [NotNull] string defaultNamespace, [NotNull] TObject defaultValue)
-            where TObject : class
         {
             #region Requires
 

@@ -31,6 +31,11 @@ public enum VarTypes
     Empty = 0,
 
     /// <summary>
+    /// No type specified (the same as <see cref="Empty"/>).
+    /// </summary>
+    None = Empty,
+
+    /// <summary>
     /// VT_NULL. Similar to .NET's null value.
     /// </summary>
     [Description("VT_NULL. Indicates a null value, similar to a null value in SQL.")]

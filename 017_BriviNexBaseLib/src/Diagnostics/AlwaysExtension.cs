@@ -50,6 +50,16 @@ public static class AlwaysExtension
 		=> Always.RequiresNullOrAllNotNull(sequence, paramName);
 
 	/// <summary>
+	/// Requires that the condition about the value is true, and returns the value; throws <see cref="ArgumentException"/> otherwise.
+	/// </summary>
+	[DebuggerStepThrough]
+	[Throws(typeof(ArgumentException))]
+	public static TValue PassThrough<TValue>([CanBeNull] this TValue value,
+		[AssertionCondition(AssertionConditionType.IS_TRUE)] bool condition,
+		[InvokerParameterName, CanBeNull, CallerArgumentExpression("value")] string paramName = null)
+		=> Always.PassThrough(value, condition, paramName);
+
+	/// <summary>
 	/// Requires that the value is not null, and returns it.
 	/// </summary>
 	[DebuggerStepThrough]

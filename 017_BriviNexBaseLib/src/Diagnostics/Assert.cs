@@ -68,6 +68,34 @@ public static class Assert
 			throw new ArgumentNullException();
 	}
 
+	/// <summary>
+	/// Asserts that an object that the state of the current object requires is specified (not <see langword="null"/>).
+	/// </summary>
+	/// <param name="value">The object.</param>
+	/// <param name="name">The name of the object, for the message.</param>
+	/// <exception cref="InvalidOperationException">The object is <see langword="null"/> (in a <b>DEBUG</b> compilation).</exception>
+	[AssertionMethod]
+	[Conditional("DEBUG")]
+	[DebuggerStepThrough]
+	public static void SpecifiedObject([AssertionCondition(AssertionConditionType.IS_NOT_NULL)] [CanBeNull] object? value, [NotNull] string name)
+	{
+		if (value == null)
+			throw new InvalidOperationException($"The object \"{name}\" is not specified.");
+	}
+
+	/// <summary>
+	/// Asserts that a condition on the state of the program holds.
+	/// </summary>
+	/// <exception cref="InvalidOperationException">The condition is <see langword="false"/> (in a <b>DEBUG</b> compilation).</exception>
+	[AssertionMethod]
+	[Conditional("DEBUG")]
+	[DebuggerStepThrough]
+	public static void True([AssertionCondition(AssertionConditionType.IS_TRUE)] bool condition)
+	{
+		if (!condition)
+			throw new InvalidOperationException("An asserted condition does not hold.");
+	}
+
 	[Conditional("DEBUG")]
 	private static void RequiresAllNotNull([CanBeNull] IEnumerable? sequence)
 	{

@@ -19,5 +19,15 @@ public enum TreeTraversalType
 	/// <summary>
 	/// Breadth first search (BFS).
 	/// </summary>
-	BreadthFirst
+	BreadthFirst,
+
+	/// <summary>
+	/// Pre-order traversal, in which each node comes before its children (the same as <see cref="DepthFirst"/>).
+	/// </summary>
+	PreOrder = DepthFirst,
+
+	/// <summary>
+	/// Depth first pre-order traversal (the same as <see cref="DepthFirst"/>).
+	/// </summary>
+	DepthFirstPreOrder = DepthFirst,
 }

@@ -11,7 +11,7 @@ namespace BriviNex.BaseLib.Internal;
 /// </summary>
 [CLSCompliant(true)]
 [ComVisible(false)]
-public class OverridingServiceProvider : IServiceOverrider
+public class OverridingServiceProvider : IServiceOverrider, IServiceProvider
 {
     #region Construction
 

@@ -1,4 +1,4 @@
-namespace BriviNex.BaseLib.ObjectSpace;
+namespace BriviNex.BaseLib.NodeSpace;
 
 /// <summary>
 /// The back-end of a leaf node, created by the back-end of its parent branch, and disposed of when

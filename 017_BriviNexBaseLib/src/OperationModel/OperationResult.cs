@@ -269,6 +269,33 @@ namespace BriviNex.BaseLib.OperationModel
         }
 
 
+        /// <summary>
+        /// Performs an operation, and makes a result from its outcome, catching exceptions of the given type.
+        /// </summary>
+        /// <typeparam name="TException">The type of exceptions that become a failed result.</typeparam>
+        /// <param name="action">The action that performs the operation.</param>
+        /// <returns>
+        /// A successful result, or a failed result with the caught exception. Exceptions of other types are not caught.
+        /// </returns>
+        [NotNull]
+        [Throws(typeof(ArgumentNullException))]
+        public static OperationResult PerformOperation<TException>([NotNull] Action action)
+            where TException : Exception
+        {
+            Always.RequiresNotNull(action, nameof(action));
+
+            try
+            {
+                action();
+                return Success;
+            }
+            catch (TException exception)
+            {
+                return Failure(exception);
+            }
+        }
+
+
         [ThrowsNothing]
         [UsedImplicitly]
         private static void ClassInvariant()
@@ -544,6 +571,18 @@ namespace BriviNex.BaseLib.OperationModel
         {
             [Pure, ThrowsNothing]
             get { return Exception is null; }
+        }
+
+
+        /// <summary>
+        /// Gets indication whether the operation has failed (the opposite of <see cref="Succeeded"/>).
+        /// </summary>
+        [Browsable(false)]
+        [XmlIgnore]
+        public bool Failed
+        {
+            [Pure, ThrowsNothing]
+            get { return !Succeeded; }
         }
 
 

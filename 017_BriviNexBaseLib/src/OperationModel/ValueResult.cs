@@ -259,6 +259,31 @@ public class ValueResult : OperationResult, _ValueResult
 	}
 
 	/// <summary>
+	/// Combines a typed result and an untyped result into one: the combined value when both have succeeded, or the
+	/// failure of the first one that has failed.
+	/// </summary>
+	/// <typeparam name="T1">The type of the first value.</typeparam>
+	/// <typeparam name="TResult">The type of the combined value.</typeparam>
+	/// <param name="result1">The first result.</param>
+	/// <param name="result2">The second result.</param>
+	/// <param name="combiner">The function that combines the two values.</param>
+	[NotNull]
+	[Throws(typeof(ArgumentNullException))]
+	public static ValueResult<TResult> Combine<T1, TResult>([NotNull] ValueResult<T1> result1,
+		[NotNull] ValueResult result2, [NotNull] Func<T1, object, TResult> combiner)
+	{
+		Always.RequiresNotNull(result1, nameof(result1));
+		Always.RequiresNotNull(result2, nameof(result2));
+		Always.RequiresNotNull(combiner, nameof(combiner));
+
+		if (!result1.Succeeded)
+			return FromFailed<TResult>(result1);
+		if (!result2.Succeeded)
+			return FromFailed<TResult>(result2);
+		return Success(combiner(result1.Value, result2.Value));
+	}
+
+	/// <summary>
 	/// Performs an operation that returns a value, and makes a result from its outcome.
 	/// </summary>
 	/// <typeparam name="T">The type of the value.</typeparam>
@@ -332,8 +357,15 @@ public class ValueResult : OperationResult, _ValueResult
 			// Validated before the store, so a rejected value leaves the previous one in place.
 			ValidateValue(value);
 			_value = value;
+			ValueChanged?.Invoke(this, EventArgs.Empty);
 		}
 	}
+
+	/// <summary>
+	/// Occurs when <see cref="Value"/> has been assigned.
+	/// </summary>
+	[field: NonSerialized]
+	public event EventHandler ValueChanged;
 
 	/// <summary>
 	/// Gets the value if the operation has succeeded, and <c>null</c> if it has failed (whatever is in

@@ -17,7 +17,7 @@ namespace BriviNex.BaseLib.Security;
 [DisplayName("Certificate Acceptance Policy")]
 [TypeConverter(typeof(ExpandableObjectConverter))]
 [Designable]
-public class CertificateAcceptancePolicy : Parameters
+public class CertificateAcceptancePolicy : Parameters, ComTypes._CertificateAcceptancePolicy
 {
 	#region Construction
 
@@ -133,6 +133,10 @@ public class CertificateAcceptancePolicy : Parameters
 	/// Creates a new object that is a copy of the current instance.
 	/// </summary>
 	public override object Clone() => new CertificateAcceptancePolicy(this);
+
+	string ComTypes._CertificateAcceptancePolicy.DisplayString => ToString();
+
+	Type ComTypes._CertificateAcceptancePolicy.GetType() => GetType();
 
 	/// <summary>
 	/// Populates a <see cref="SerializationInfo"/> with the data needed to serialize this object.

@@ -96,4 +96,10 @@ public enum TimeUnitsCombination
     /// Displayed as milliseconds only.
     /// </summary>
     DisplayAsMilliseconds = Milliseconds,
+
+    /// <summary>
+    /// All time units (the same as <see cref="DaysHoursMinutesSecondsMilliseconds"/>).
+    /// </summary>
+    [Description("All time units.")]
+    All = DaysHoursMinutesSecondsMilliseconds,
 }

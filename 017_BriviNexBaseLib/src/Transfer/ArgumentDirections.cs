@@ -49,6 +49,12 @@ public enum ArgumentDirections
     InputOutput = Input + Output,
 
     /// <summary>
+    /// The argument is a state (a member that a selector may read besides the outputs).
+    /// </summary>
+    [Description("The argument is a state.")]
+    State = (1 << 3),
+
+    /// <summary>
     /// The argument is an input (the same as <see cref="Input"/>).
     /// </summary>
     [Description("The arguments is an input.")]

@@ -137,13 +137,14 @@ namespace BriviNex.BaseLib.Forms.Browsing
         /// <remarks>
         /// The host is expected to update the browse tree to reflect the created node.
         /// </remarks>
-        public bool CreateNode(object parentNode, Type type, out object? nodeCreated)
+        public bool CreateNode(object parentNode, Type type, object? creationInfo, IBrowsePresentationHost browsePresentationHost, out object? nodeCreated, out bool shouldAutoExpand)
         {
             Always.RequiresNotNull(parentNode, nameof(parentNode));
             Always.RequiresNotNull(type, nameof(type));
 
             // Initialize output values
             nodeCreated = null;
+            shouldAutoExpand = false;
 
             // Returning false tells the host that nothing was created, so nodeCreated stays null.
             return false;
@@ -515,7 +516,7 @@ namespace BriviNex.BaseLib.Forms.Browsing
         /// can cause an ArgumentOutOfRangeException in the call to the
         /// <see cref="ModifyNodeStyle">ModifyNodeStyle</see> method.
         /// </remarks>
-        public IEnumerable<Guid?> GetNodeIconGuids(object node)
+        public IEnumerable<Guid?> GetNodeIconGuids(object node, bool isManual)
         {
             Always.RequiresNotNull(node, nameof(node));
 
@@ -614,10 +615,10 @@ namespace BriviNex.BaseLib.Forms.Browsing
         /// The value of <paramref name="node"/> can be the same as the value of <paramref name="oldNode"/>,
         /// or a totally different object.
         /// </remarks>
-        public void NodeEdited(object node, object oldNode)
+        public void NodeEdited(object node, IEnumerable<object> oldNodePath, IBrowsePresentationHost browsePresentationHost)
         {
             Always.RequiresNotNull(node, nameof(node));
-            Always.RequiresNotNull(oldNode, nameof(oldNode));
+            Always.RequiresNotNull(oldNodePath, nameof(oldNodePath));
         }
 
         /// <summary>

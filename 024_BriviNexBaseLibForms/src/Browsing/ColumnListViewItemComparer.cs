@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.Windows.Forms;
 using JetBrains.Annotations;
+using BriviNex.BaseLib.Forms.Browsing.Parts;
 using BriviNex.BaseLib.Forms.Extensions;
 using BriviNex.BaseLib.Testing;
 

@@ -562,13 +562,13 @@ namespace BriviNex.BaseLib.Forms.Common
             Debug.Assert(_control != null);
             // The number of lowest units per control unit is expected to be a whole number, such
             // as 60, not 0.5.
-            Debug.Assert((float)ExtendedMath.Remainder(_lowestUnitsNumber, 1) == 0.0);
+            Debug.Assert((float)(_lowestUnitsNumber % 1) == 0.0);
             Debug.Assert(_defaultDecimalPlaces >= -1);
             Debug.Assert(_decimalPlaces >= -1);
             Debug.Assert(_width >= -1);
             // Once the control is initialized, the checks expect to run on the thread that owns
             // the control.
-            Debug.Assert(!IsInitialized || !ControlExtensions.CheckAccessRequired(_control));
+            Debug.Assert(!IsInitialized || !_control.InvokeRequired);
         }
 
         internal virtual void SetLayout()

@@ -250,7 +250,7 @@ public class EventsPropertyGridPanel : UserControl
         // The format info is serialized only when it differs from the defaults, that is, when a
         // namespace is imported or the format is not OnlyNameExceptSystem.
         return _typeNameFormatInfo.ImportedNamespaces.Any() ||
-            (_typeNameFormatInfo.TypeNameFormat != TypeNameFormat.OnlyNameExceptSystem);
+            (_typeNameFormatInfo.TypeNameFormat != TypeNameFormat.QualifiedAsNeeded);
     }
 
 
@@ -535,7 +535,7 @@ public class EventsPropertyGridPanel : UserControl
         // Imported namespaces only affect names in the OnlyNameExceptSystem format. Under any
         // other format, a change to them skips the refresh.
         if ((String.Equals(e.PropertyName, nameof(TypeNameFormatInfo.ImportedNamespaces))) &&
-            (_typeNameFormatInfo.TypeNameFormat != TypeNameFormat.OnlyNameExceptSystem))
+            (_typeNameFormatInfo.TypeNameFormat != TypeNameFormat.QualifiedAsNeeded))
         {
             return;
         }

@@ -118,15 +118,15 @@ namespace BriviNex.BaseLib.Forms.Design
             // Prepare the adapter.
             var collectionEditorControls = new CollectionEditorControls(collectionForm)
             {
-                AddDownMenu = collectionForm.GetFieldValueOrNull<ContextMenuStrip>("addDownMenu"),
-                AddRemoveTableLayoutPanel = collectionForm.GetFieldValueOrNull<TableLayoutPanel>("addRemoveTableLayoutPanel"),
-                CancelButton = collectionForm.GetFieldValueOrNull<Button>("cancelButton"),
-                DownButton = collectionForm.GetFieldValueOrNull<Button>("downButton"),
-                Listbox = collectionForm.GetFieldValueOrNull<ListBox>("listbox"),
-                MembersLabel = collectionForm.GetFieldValueOrNull<Label>("membersLabel"),
-                OkButton = collectionForm.GetFieldValueOrNull<Button>("okButton"),
+                AddDownMenu = collectionForm.GetFieldValueOrNull67<ContextMenuStrip>("addDownMenu"),
+                AddRemoveTableLayoutPanel = collectionForm.GetFieldValueOrNull67<TableLayoutPanel>("addRemoveTableLayoutPanel"),
+                CancelButton = collectionForm.GetFieldValueOrNull67<Button>("cancelButton"),
+                DownButton = collectionForm.GetFieldValueOrNull67<Button>("downButton"),
+                Listbox = collectionForm.GetFieldValueOrNull67<ListBox>("listbox"),
+                MembersLabel = collectionForm.GetFieldValueOrNull67<Label>("membersLabel"),
+                OkButton = collectionForm.GetFieldValueOrNull67<Button>("okButton"),
                 PropertyGrid = FindPropertyGrid(collectionForm),
-                UpButton = collectionForm.GetFieldValueOrNull<Button>("upButton"),
+                UpButton = collectionForm.GetFieldValueOrNull67<Button>("upButton"),
             };
 
             // Call our controls implementation.
@@ -391,7 +391,7 @@ namespace BriviNex.BaseLib.Forms.Design
                     {
                         // The item type is read from a private field of the menu item. Items
                         // without that field, or with no override text, keep the base text.
-                        var itemType = toolStripItem.GetFieldValueOrNull<Type>("itemType");
+                        var itemType = toolStripItem.GetFieldValueOrNull67<Type>("itemType");
                         if (itemType != null)
                         {
                             string typeDisplayText = GetTypeDisplayText(itemType);

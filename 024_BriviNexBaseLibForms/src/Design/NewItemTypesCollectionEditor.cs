@@ -254,7 +254,7 @@ namespace BriviNex.BaseLib.Forms.Design
         {
             var collectionForm = base.CreateCollectionForm();
 
-            var listBox = collectionForm.GetFieldValueOrNull<ListBox>("listbox");
+            var listBox = collectionForm.GetFieldValueOrNull67<ListBox>("listbox");
 
             if (listBox != null)
             {

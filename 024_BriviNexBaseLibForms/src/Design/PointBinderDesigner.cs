@@ -43,7 +43,7 @@ public class PointBinderDesigner : AbstractBinderDesigner
         Always.RequiresNotNull(extendee, nameof(extendee));
 
         DesignerVerbCollection verbs = base.GetExtendeeVerbs(bindingExtender, extendee);
-        verbs.Add(new CommandVerb(Forms.Resource1.PointBinderDesigner_GetExtendeeVerbs_BindToPoint,
+        verbs.Add(new CommandVerb(Resource1.PointBinderDesigner_GetExtendeeVerbs_BindToPoint,
             () => BindToPoint(bindingExtender, extendee),
             OnCommandVerbUnexpectedError));
         return verbs;

@@ -736,7 +736,7 @@ namespace BriviNex.BaseLib.Forms.Extensions
         /// the <paramref name="masterControl"/> height plus a specified <paramref name="delta"/>,
         /// as the master control is being resized.
         /// </summary>
-        public static void KeepHeightOf([NotNull] this Control control, [NotNull] Control masterControl, int delta)
+        public static void KeepHeightOf([NotNull] this Control control, [NotNull] Control masterControl, int delta = 0)
         {
             Always.RequiresNotNull(control, nameof(control));
             Always.RequiresNotNull(masterControl, nameof(masterControl));

@@ -61,7 +61,7 @@ namespace BriviNex.BaseLib.Forms.IdentityModel
         /// </summary>
         [Description("A Kerberos (issued) token info.")]
         [DisplayName("Kerberos Token Info")]
-        [InvalidValue(testedMethods: null, expectedException: typeof(ArgumentNullException))]
+        [InvalidValue((string)null, typeof(ArgumentNullException))]
         [NotNull]
         public KerberosTokenInfo KerberosTokenInfo
         {

@@ -59,7 +59,7 @@ namespace BriviNex.BaseLib.Forms.IdentityModel
         /// </summary>
         [Description("A username token info (with optional password).")]
         [DisplayName("User Name Token Info")]
-        [InvalidValue(testedMethods: null, expectedException: typeof(ArgumentNullException))]
+        [InvalidValue((string)null, typeof(ArgumentNullException))]
         [NotNull]
         public UserNameTokenInfo UserNameTokenInfo
         {

@@ -809,7 +809,7 @@ namespace BriviNex.BaseLib.Forms.Testing
         {
             switch (e.Method)
             {
-                case CloneInstanceMethod.Constructor1:
+                case CloneInstanceMethod.Constructor:
                     if (_showCloneWarnings)
                     {
                         StringInputBox.Show(this, TestingResource.TypeInstance_CloneInstance_Value_cloned_by_invoke_constructor_with_one_parameter,
@@ -817,7 +817,7 @@ namespace BriviNex.BaseLib.Forms.Testing
                            TestingResource.ObjectTestbedForm_InstanceCloning_Show_cloning_related_warnings, ref _showCloneWarnings);
                     }
                     break;
-                case CloneInstanceMethod.FormatterStructure:
+                case CloneInstanceMethod.ValueType:
                     // Only structs get this warning, since for them a formatter copy duplicates
                     // their own fields while referenced objects stay shared.
                     if (e.InstanceType.IsStruct() && _showCloneWarnings)
@@ -1803,7 +1803,7 @@ namespace BriviNex.BaseLib.Forms.Testing
 
         private void FillTypeNameDisplayComboBox()
         {
-            typeNameDisplayComboBox.Items.Add(new ComboBoxItem(TestingResource.ObjectTestbedForm_TypeNameFormat_FullyQualified) { Tag = TypeNameFormat.Qualified });
+            typeNameDisplayComboBox.Items.Add(new ComboBoxItem(TestingResource.ObjectTestbedForm_TypeNameFormat_FullyQualified) { Tag = TypeNameFormat.FullyQualified });
             typeNameDisplayComboBox.Items.Add(new ComboBoxItem(TestingResource.ObjectTestbedForm_TypeNameFormat_QualifiedAsNeeded) { Tag = TypeNameFormat.QualifiedAsNeeded });
             typeNameDisplayComboBox.Items.Add(new ComboBoxItem(TestingResource.ObjectTestbedForm_TypeNameFormat_Unqualified) { Tag = TypeNameFormat.Unqualified });
 

@@ -86,6 +86,12 @@ public class AbstractBinding: Widget, IAbstractBinding, INotifyPropertyChanged, 
     {
         // Contracts
         ContractUtils.RequiresNotNull(binding, "binding");
+
+        ValueTarget = binding.ValueTarget.TypedClone();
+        StringFormat = binding.StringFormat;
+        Converter = binding.Converter;
+        ConverterParameter = binding.ConverterParameter;
+        Culture = binding.Culture;
     }
 
 
@@ -102,6 +108,8 @@ public class AbstractBinding: Widget, IAbstractBinding, INotifyPropertyChanged, 
     {
         // Contracts
         ContractUtils.RequiresNotNull(binding, "binding");
+
+        ValueTarget = binding.ValueTarget.TypedClone();
     }
 
 
@@ -117,6 +125,9 @@ public class AbstractBinding: Widget, IAbstractBinding, INotifyPropertyChanged, 
     {
         // Contracts
         ContractUtils.RequiresNotNull(container, "container");
+
+        Construct();
+        container.Add(this);
     }
 
 
@@ -135,6 +146,13 @@ public class AbstractBinding: Widget, IAbstractBinding, INotifyPropertyChanged, 
     {
         // Contracts
         ContractUtils.RequiresNotNull(info, "info");
+
+        // The keys are those written by GetObjectData.
+        ValueTarget = (ValueTarget)info.GetValue("ValueTarget", typeof(ValueTarget));
+        StringFormat = info.GetString("StringFormat");
+        Converter = (IDataConverter)info.GetValue("Converter", typeof(IDataConverter));
+        ConverterParameter = info.GetValue("ConverterParameter", typeof(object));
+        Culture = (CultureInfo)info.GetValue("Culture", typeof(CultureInfo));
     }
 
     #endregion Construction
@@ -227,7 +245,7 @@ public class AbstractBinding: Widget, IAbstractBinding, INotifyPropertyChanged, 
         get
         {
             ContractUtils.EnsuresNotNullResult<ValueTarget>();
-            return default(ValueTarget);
+            return ADefaultValueTarget;
         }
     }
     #endregion Design-Time Public Static Properties
@@ -362,11 +380,16 @@ public class AbstractBinding: Widget, IAbstractBinding, INotifyPropertyChanged, 
         get
         {
             ContractUtils.EnsuresNotNullResult<string>();
-            return default(string);
+            return _stringFormat;
         }
         set
         {
             ContractUtils.RequiresNotNull(value, "value");
+            if (value == _stringFormat)
+                return;
+
+            _stringFormat = value;
+            OnPropertyChanged();
         }
     }
     #endregion Property StringFormat
@@ -484,11 +507,21 @@ public class AbstractBinding: Widget, IAbstractBinding, INotifyPropertyChanged, 
         get
         {
             ContractUtils.EnsuresNotNullResult<ValueTarget>();
-            return default(ValueTarget);
+            return _valueTarget;
         }
         set
         {
             ContractUtils.RequiresNotNull(value, "value");
+            if (ReferenceEquals(value, _valueTarget))
+                return;
+
+            // Changes inside the target are re-raised as changes of this property (see
+            // ValueTargetOnPropertyChanged), so the handler moves with the target.
+            if (_valueTarget != null)
+                _valueTarget.PropertyChanged -= ValueTargetOnPropertyChanged;
+            _valueTarget = value;
+            _valueTarget.PropertyChanged += ValueTargetOnPropertyChanged;
+            OnPropertyChanged();
         }
     }
     #endregion Property ValueTarget
@@ -624,7 +657,22 @@ public class AbstractBinding: Widget, IAbstractBinding, INotifyPropertyChanged, 
         // since the missing piece is the binding's own configuration.
         ContractUtils.RequiresNotNullState(ValueTarget.TargetObject, Resource1.BindingBase_CreateLinkingTarget_NullTargetObject);
         ContractUtils.EnsuresNotNullResult<LinkingTarget>();
-        return default(LinkingTarget);
+        LinkingTarget linkingTarget;
+        try
+        {
+            linkingTarget = NewLinkingTarget(ValueTarget);
+        }
+        catch (MemberLinkingException memberLinkingException)
+        {
+            throw new BindingException(memberLinkingException.Message, memberLinkingException);
+        }
+        // The value conversion settings of the binding travel with the linking target. An empty
+        // StringFormat means no formatting, which the linking target expresses by null.
+        linkingTarget.Converter = Converter;
+        linkingTarget.ConverterParameter = ConverterParameter;
+        linkingTarget.Culture = DetermineTargetCulture();
+        linkingTarget.StringFormat = String.IsNullOrEmpty(StringFormat) ? null : StringFormat;
+        return linkingTarget;
     }
     #endregion Method CreateLinkingTarget
 
@@ -639,7 +687,7 @@ public class AbstractBinding: Widget, IAbstractBinding, INotifyPropertyChanged, 
     protected virtual CultureInfo DetermineTargetCulture()
     {
         ContractUtils.EnsuresNotNullResult<CultureInfo>();
-        return default(CultureInfo);
+        return Culture ?? CultureInfo.CurrentCulture;
     }
     #endregion Method DetermineTargetCulture
 
@@ -658,7 +706,7 @@ public class AbstractBinding: Widget, IAbstractBinding, INotifyPropertyChanged, 
         // member cannot be linked.
         Contract.Requires<ArgumentException>(valueTarget.TargetObject != null, Resource1.AbstractBinding_NewLinkingTarget_ValueTarget_TargetObject_Null);
         ContractUtils.EnsuresNotNullResult<LinkingTarget>();
-        return default(LinkingTarget);
+        return LinkingTarget.Create(valueTarget);
     }
     #endregion Method NewLinkingTarget
 
@@ -725,7 +773,12 @@ public class AbstractBinding: Widget, IAbstractBinding, INotifyPropertyChanged, 
     protected bool ValueEquals([NotNull] AbstractBinding other)
     {
         ContractUtils.RequiresNotNull(other, "other");
-        return default(bool);
+        return base.ValueEquals(other) &&
+               Equals(ValueTarget, other.ValueTarget) &&
+               String.Equals(StringFormat, other.StringFormat) &&
+               Equals(Converter, other.Converter) &&
+               Equals(ConverterParameter, other.ConverterParameter) &&
+               Equals(Culture, other.Culture);
     }
 
 
@@ -768,7 +821,7 @@ public class AbstractBinding: Widget, IAbstractBinding, INotifyPropertyChanged, 
         get
         {
             ContractUtils.EnsuresNotNullResult<string>();
-            return default(string);
+            return this.DataContractStaticNamespace();
         }
     }
 
@@ -790,7 +843,7 @@ public class AbstractBinding: Widget, IAbstractBinding, INotifyPropertyChanged, 
     private AbstractBinding DeepClone()
     {
         ContractUtils.EnsuresNotNullResult<AbstractBinding>();
-        return default(AbstractBinding);
+        return new AbstractBinding(this);
     }
     #endregion Method DeepClone
 
@@ -803,6 +856,7 @@ public class AbstractBinding: Widget, IAbstractBinding, INotifyPropertyChanged, 
     {
         ContractUtils.RequiresNotNull(sender, "sender");
         ContractUtils.RequiresNotNull(propertyChangedEventArgs, "propertyChangedEventArgs");
+        OnPropertyChanged("ValueTarget." + propertyChangedEventArgs.PropertyName);
     }
 
     #endregion Event handlers

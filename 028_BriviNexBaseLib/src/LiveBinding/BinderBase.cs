@@ -208,6 +208,17 @@ namespace BriviNex.BaseLib.LiveBinding
                 "Event handler method must not be null when binder base links an event source.");
 
             #endregion
+
+            try
+            {
+                // Linking failures are reported through EventLinkingFailure, not thrown, so one bad
+                // event source does not stop the others from linking.
+                eventSource.Link(link, eventHandler);
+            }
+            catch (ComponentModel.Linking.MemberLinkingException eventLinkingException)
+            {
+                RaiseEventLinkingFailure(new EventLinkingFailureEventArgs(eventLinkingException));
+            }
         }
 
         /// <summary>
@@ -439,6 +450,13 @@ namespace BriviNex.BaseLib.LiveBinding
             Contract.Requires<ArgumentException>(binding.CurrentBinder == null,
                 "Binder base cannot attach binding that has a current binder.");
             #endregion
+
+            binding.Attach(this);
+            _attachedBindings.Add(binding);
+            // A binding attached while online gets its links at once; the others get them when
+            // the binder goes online.
+            if (Online)
+                binding.MakeLinks(this, true);
         }
 
         /// <summary>
@@ -464,6 +482,11 @@ namespace BriviNex.BaseLib.LiveBinding
             Contract.Requires(!Online || binding.BindingGroup == null || binding.BindingGroup.OnlineBinder != null);
 
             #endregion
+
+            if (Online)
+                binding.MakeLinks(this, false);
+            _attachedBindings.Remove(binding);
+            binding.Detach(this);
         }
 
         /// <summary>
@@ -590,6 +613,8 @@ namespace BriviNex.BaseLib.LiveBinding
             ContractUtils.RequiresNotNull(eventLinkingFailureEventArgs, "eventLinkingFailureEventArgs");
 
             #endregion
+
+            EventLinkingFailure?.Invoke(this, eventLinkingFailureEventArgs);
         }
 
         private void SetGroupsOnlineBinder([CanBeNull] AbstractBinder onlineBinder)
@@ -601,6 +626,12 @@ namespace BriviNex.BaseLib.LiveBinding
             Contract.Requires<ArgumentException>(onlineBinder == null || onlineBinder == this);
 
             #endregion
+
+            // The default group holds the bindings that name no group; setting the online binder
+            // of a group makes (or removes) its links.
+            foreach (AbstractBindingGroup bindingGroup in BindingGroups.Concat(new[] { DefaultBindingGroup })
+                         .Where(bindingGroup => bindingGroup != null).Distinct(ReferenceEqualityComparer<AbstractBindingGroup>.Default))
+                bindingGroup.OnlineBinder = onlineBinder;
         }
 
         private void ResetDefaultBindingGroup()

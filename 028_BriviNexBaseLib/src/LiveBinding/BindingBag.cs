@@ -103,6 +103,16 @@ namespace BriviNex.BaseLib.LiveBinding
         }
 
         /// <summary>
+        /// Initializes a new instance of the <see cref="BindingBag"/> class that holds the specified bindings.
+        /// </summary>
+        /// <param name="bindings">The bindings.</param>
+        public BindingBag([NotNull] IAbstractBinding[] bindings)
+            : this(null, bindings)
+        {
+            // Nothing
+        }
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="BindingBag"/> class.
         /// </summary>
         /// <param name="bindingProvider">The binding provider.</param>
@@ -253,7 +263,10 @@ namespace BriviNex.BaseLib.LiveBinding
         {
             ContractUtils.RequiresNotNull(other, "other");
 
-            return default(bool);
+            // The same provider, and equivalent bindings in the same order.
+            return Equals(BindingProvider, other.BindingProvider) &&
+                   Bindings.Length == other.Bindings.Length &&
+                   Bindings.Zip(other.Bindings, ObjectUtilities.ValueEquals).All(equal => equal);
         }
     }
 }

@@ -77,6 +77,9 @@ namespace BriviNex.BaseLib.LiveBinding
 		{
 			// Contract
 			ContractUtils.RequiresNotNull(binding, "binding");
+
+			// The copy belongs to the same group; it is not attached to any binder.
+			_bindingGroup = binding.BindingGroup;
 		}
 
 		/// <summary>
@@ -102,6 +105,8 @@ namespace BriviNex.BaseLib.LiveBinding
 		{
 			// Contract
 			ContractUtils.RequiresNotNull(info, "info");
+
+			_bindingGroup = (AbstractBindingGroup)info.GetValue("BindingGroup", typeof(AbstractBindingGroup));
 		}
 
 		/// <summary>
@@ -251,6 +256,18 @@ namespace BriviNex.BaseLib.LiveBinding
 			// ReSharper disable PossibleNullReferenceException
 			Contract.Requires<InvalidOperationException>(CurrentBinder == null, "The binding is already attached to some binder.");
 			// ReSharper restore PossibleNullReferenceException
+
+			// AfterAttach sees the new binder; when it fails, the binding stays detached.
+			CurrentBinder = binder;
+			try
+			{
+				AfterAttach();
+			}
+			catch
+			{
+				CurrentBinder = null;
+				throw;
+			}
 		}
 
 		/// <summary>
@@ -279,6 +296,16 @@ namespace BriviNex.BaseLib.LiveBinding
 			// rather than this message.
 			Contract.Requires<InvalidOperationException>(ReferenceEquals(binder, CurrentBinder), "The binding is not attached to this binder.");
 			// ReSharper restore PossibleNullReferenceException
+
+			// AfterDetach still sees the binder; the binding is detached even when it fails.
+			try
+			{
+				AfterDetach();
+			}
+			finally
+			{
+				CurrentBinder = null;
+			}
 		}
 
 		/// <summary>
@@ -432,7 +459,7 @@ namespace BriviNex.BaseLib.LiveBinding
 			// overload, which filters out null before calling this one.
 			ContractUtils.RequiresNotNull(other, "other");
 			// ReSharper disable ArrangeMethodOrOperatorBody
-			return false;
+			return base.ValueEquals(other) && Equals(BindingGroup, other.BindingGroup);
 			// ReSharper restore ArrangeMethodOrOperatorBody
 		}
 

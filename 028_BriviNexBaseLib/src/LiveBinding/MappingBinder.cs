@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.ComponentModel.Design.Serialization;
 using System.Diagnostics.CodeAnalysis;
 using System.Diagnostics.Contracts;
+using System.Linq;
 using System.Runtime.InteropServices;
 
 using JetBrains.Annotations;
@@ -146,8 +147,12 @@ namespace BriviNex.BaseLib.LiveBinding
             // The result must not be null, although it may hold duplicate mappings.
             ContractUtils.EnsuresNotNullResult<IEnumerable<TMapping>>();
 
-            // This body returns the default value despite the non-null postcondition.
-            return default(IEnumerable<TMapping>); // dummy
+            // The current mappings of the attached mapping bindings of the groups.
+            return GetBindingsForGroups(bindingGroups)
+                .OfType<MappingBinding>()
+                .Select(mappingBinding => mappingBinding.CurrentMapping as TMapping)
+                .Where(mapping => mapping != null)
+                .ToList();
         }
 
         /// <summary>
@@ -166,6 +171,7 @@ namespace BriviNex.BaseLib.LiveBinding
             // shape expected of the mapper's failure event.
             ContractUtils.RequiresNotNull(sender, "sender");
             ContractUtils.RequiresNotNull(mappingUpdateFailureEventArgs, "mappingUpdateFailureEventArgs");
+            RaiseMappingUpdateFailure(mappingUpdateFailureEventArgs);
         }
 
         #endregion

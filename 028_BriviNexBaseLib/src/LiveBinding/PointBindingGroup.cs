@@ -231,6 +231,7 @@ namespace BriviNex.BaseLib.LiveBinding
             ContractUtils.RequiresNotNullState(OnlineBinder, Resource1.PointBindingGroup_ExecuteRead_OnlineBinder_Null);
             Contract.Requires(OnlineBinder.Online,
                 "Internal error. Online binder is not online when executing Read on the point binding group.");
+            OnlineBinder.Read(BindingGroupForBinder);
         }
 
         /// <remarks>
@@ -245,6 +246,7 @@ namespace BriviNex.BaseLib.LiveBinding
             ContractUtils.RequiresNotNullState(OnlineBinder, Resource1.PointBindingGroup_ExecuteSubscribe_OnlineBinder_Null);
             Contract.Requires(OnlineBinder.Online,
                 "Internal error. Online binder is not online when executing Subscribe on the point binding group.");
+            OnlineBinder.Subscribe(active, BindingGroupForBinder);
         }
 
         /// <remarks>
@@ -259,6 +261,7 @@ namespace BriviNex.BaseLib.LiveBinding
             ContractUtils.RequiresNotNullState(OnlineBinder, Resource1.PointBindingGroup_ExecuteWrite_OnlineBinder_Null);
             Contract.Requires(OnlineBinder.Online,
                 "Internal error. Online binder is not online when executing Write on the point binding group.");
+            OnlineBinder.Write(BindingGroupForBinder);
         }
 
         /// <summary>
@@ -276,6 +279,7 @@ namespace BriviNex.BaseLib.LiveBinding
             : this()
         {
             ContractUtils.RequiresNotNull(pointBindingGroup, "pointBindingGroup");
+            CopyFrom(pointBindingGroup);
         }
 
         [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
@@ -284,6 +288,12 @@ namespace BriviNex.BaseLib.LiveBinding
             : base(info, context)
         {
             ContractUtils.RequiresNotNull(info, "info");
+            // The names are those written by GetObjectData.
+            AutoRead = info.GetBoolean("AutoRead");
+            AutoSubscribe = info.GetBoolean("AutoSubscribe");
+            AutoWrite = info.GetBoolean("AutoWrite");
+            ReadEventSource = (EventSource)info.GetValue("ReadEventSource", typeof(EventSource));
+            WriteEventSource = (EventSource)info.GetValue("WriteEventSource", typeof(EventSource));
         }
 
         [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
@@ -431,6 +441,7 @@ namespace BriviNex.BaseLib.LiveBinding
             ContractUtils.RequiresNotNullState(OnlineBinder, Resource1.PointBindingGroup_ReadEventHandler_OnlineBinder_Null);
             Contract.Requires(OnlineBinder.Online,
                 "Internal error. Online binder is not online in the Read event handler on the connectivity binding group.");            
+            ExecuteRead();
         }
 
         private void WriteEventHandler([NotNull] object sender, [NotNull] EventArgs eventArgs)
@@ -440,6 +451,34 @@ namespace BriviNex.BaseLib.LiveBinding
             ContractUtils.RequiresNotNullState(OnlineBinder, Resource1.PointBindingGroup_WriteEventHandler_OnlineBinder_Null);
             Contract.Requires(OnlineBinder.Online,
                 "Internal error. Online binder is not online in the Write event handler on the connectivity binding group.");
+            ExecuteWrite();
+        }
+
+        // The binder stands for its default group by null.
+        [CanBeNull]
+        private PointBindingGroup BindingGroupForBinder => ReferenceEquals(this, OnlineBinder.DefaultBindingGroup) ? null : this;
+
+        /// <summary>
+        /// Makes or removes the links of the group with its online binder: the automatic Read when going online, the
+        /// automatic Write when going offline, the automatic subscription, and the Read and Write event sources.
+        /// </summary>
+        protected internal override void MakeLinks(bool make)
+        {
+            base.MakeLinks(make);
+            if (make)
+            {
+                if (AutoRead)
+                    ExecuteRead();
+            }
+            else
+            {
+                if (AutoWrite)
+                    ExecuteWrite();
+            }
+            if (AutoSubscribe)
+                ExecuteSubscribe(make);
+            OnlineBinder.LinkEventSource(make, ReadEventSource, ReadEventHandler);
+            OnlineBinder.LinkEventSource(make, WriteEventSource, WriteEventHandler);
         }
 
         private void ResetReadEventSource()

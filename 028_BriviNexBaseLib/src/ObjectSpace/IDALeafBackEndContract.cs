@@ -1,4 +1,5 @@
 using System.Diagnostics.Contracts;
+using BriviNex.BaseLib.NodeSpace;
 
 namespace BriviNex.BaseLib.ObjectSpace
 {

@@ -23,11 +23,11 @@ namespace BriviNex.BaseLib.Testing
         /// <summary>
         /// Initializes a new instance of the <see cref="TesterAttribute" /> class.
         /// </summary>
-        /// <param name="tester">Fully qualified name of the tester type.</param>
-        public TesterAttribute([global::JetBrains.Annotations.NotNull] string tester)
-            : this(tester, "")
+        /// <param name="typeName">Fully qualified name of the tester type.</param>
+        public TesterAttribute([global::JetBrains.Annotations.NotNull] string typeName)
+            : this(typeName, "")
         {
-            BriviNex.BaseLib.Diagnostics.Contracts.ContractUtils.RequiresNotNull(tester, "tester");
+            BriviNex.BaseLib.Diagnostics.Contracts.ContractUtils.RequiresNotNull(typeName, "typeName");
         }
 
         /// <summary>

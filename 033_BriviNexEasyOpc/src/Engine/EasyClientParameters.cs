@@ -426,7 +426,7 @@ namespace BriviNex.EasyOpc.Engine
                 // Unlike the reconnect delays, 0 is rejected here and -1 is accepted, matching
                 // ValueLimits(-1, Int32.MaxValue). For example, -1, 1 and 15000 pass, while 0 and
                 // Int32.MinValue throw.
-                TimeoutUtilities.ValidateNonzeroTimeout(value);
+                TimeoutUtilities.ValidateNonzeroTimeout(value, nameof(value));
 
                 if (value == _serverStatusCheckPeriod)
                     return;  // No change

@@ -118,10 +118,10 @@ public partial class UAOwnCertificateExaminer
                     "Visit the individual certificate type tabs for details.\n\n"
                     ) +
                 string.Join("\n", examinationSummaryDictionary.Select(pair =>
-                    string.Format(cultureInfo, "{0}: {1}", UACertificateTypeIds.GetTitle(pair.Key), pair.Value)));
+                    string.Format(cultureInfo, "{0}: {1}", UACertificateTypeIds.GetTitle(pair.Key, null), pair.Value)));
 
         // Calculate the common element set too, if any
-        var elementSet = examinationSummaryDictionary.Values.Select(summary => summary.ElementSet).
+        var elementSet = examinationSummaryDictionary.Values.Select(summary => new HashSet<UACertificateExaminationElement>(summary.ElementSet)).
             SameElementOrDefault(HashSetEqualityComparer<UACertificateExaminationElement>.Default);
         // When the element sets differ, the consolidated set is empty rather than a union.
         elementSet ??= new HashSet<UACertificateExaminationElement>();
@@ -160,21 +160,21 @@ public partial class UAOwnCertificateExaminer
     [ElementsNotNull]
     public IEnumerable<ExaminationEntry<UACertificateExaminationElement>> Examine()
     {
-        var maxSeverity = ExaminationSeverity.Ok;
+        var maxSeverity = ExaminationSeverity.Unknown;
         // Entries are passed through lazily while the highest severity seen is tracked. An empty
         // inner sequence leaves this at Ok.
         foreach (var examinationEntry in InnerExamine())
         {
-            maxSeverity = examinationEntry.Severity.MaxOf(maxSeverity);
+            if (examinationEntry.Severity > maxSeverity) maxSeverity = examinationEntry.Severity;
             yield return examinationEntry;
         }
 
         // The location entry is added only when nothing above Ok was reported. That includes the
         // pack case, which yields nothing once some certificate is present.
-        if (maxSeverity == ExaminationSeverity.Ok)
+        if (maxSeverity <= ExaminationSeverity.Information)
         {
             yield return new ExaminationEntry<UACertificateExaminationElement>(
-                UACertificateExaminationElement.CertificateInStore, ExaminationSeverity.Ok,
+                UACertificateExaminationElement.Ok, ExaminationSeverity.Information,
                 ("The certificate is located in: " +
                  _clientServerApplication.ApplicationStoreGroup.InstanceGroup?.OwnStore) + ".");
         }
@@ -253,7 +253,7 @@ public partial class UAOwnCertificateExaminer
                 : ownCertificate is null)
         {
             yield return new ExaminationEntry<UACertificateExaminationElement>(
-                UACertificateExaminationElement.CertificateNotPresent, ExaminationSeverity.Suggestion,
+                UACertificateExaminationElement.NoCurrentCertificate, ExaminationSeverity.Suggestion,
                 "A certificate is not strictly necessary at all times; " +
                 "when it is needed (for secure communication), the application will create it automatically.\n" +
                 "It is recommended, however, that you create a self-signed certificate, " +
@@ -328,7 +328,7 @@ public partial class UAOwnCertificateExaminer
                 PkiCertificateInfoExaminationElement.AlreadyExpired => UACertificateExaminationElement.AlreadyExpired,
                 PkiCertificateInfoExaminationElement.ExpiresSoon => UACertificateExaminationElement.ExpiresSoon,
                 PkiCertificateInfoExaminationElement.SmallKeySize => UACertificateExaminationElement.SmallKeySize,
-                PkiCertificateInfoExaminationElement.Ok => UACertificateExaminationElement.Ok,
+                PkiCertificateInfoExaminationElement.OK => UACertificateExaminationElement.Ok,
                 _ => UACertificateExaminationElement.PkiOther
             };
 
@@ -339,16 +339,16 @@ public partial class UAOwnCertificateExaminer
                 anyError = true;
             }
 
-            yield return new ExaminationEntry<UACertificateExaminationElement>(uaElement, examinationEntry.Severity,
-                examinationEntry.Exception,
-                examinationEntry.Instruction);
+            yield return examinationEntry.Exception is null
+                ? new ExaminationEntry<UACertificateExaminationElement>(uaElement, examinationEntry.Severity, examinationEntry.Message)
+                : new ExaminationEntry<UACertificateExaminationElement>(uaElement, examinationEntry.Severity, examinationEntry.Exception);
         }
 
         // Check the certificate subject name
         if (certificateInfo.Subject != certificateSubject)
         {
             yield return new ExaminationEntry<UACertificateExaminationElement>(
-                UACertificateExaminationElement.SubjectMismatch, ExaminationSeverity.Info,
+                UACertificateExaminationElement.SubjectMismatch, ExaminationSeverity.Information,
                 $"The application expects the certificate with subject name \"{certificateSubject}\", " +
                 $"but the certificate could only be found using the relaxed search, " +
                 $"with subject name \"{certificateInfo.Subject}\" could be found.\n" +
@@ -360,7 +360,7 @@ public partial class UAOwnCertificateExaminer
             certificateInfo.SubjectUrlName != applicationManifest!.ApplicationUriString)
         {
             yield return new ExaminationEntry<UACertificateExaminationElement>(
-                UACertificateExaminationElement.ApplicationUriMismatch, ExaminationSeverity.Warning,
+                UACertificateExaminationElement.UriMismatch, ExaminationSeverity.Warning,
                 "The application manifest declares the application URI as " +
                 $"\"{applicationManifest.ApplicationUriString}\", " +
                 $"but the certificate contains \"{certificateInfo.SubjectUrlName}\" (in its Subject URL Name).");
@@ -375,7 +375,7 @@ public partial class UAOwnCertificateExaminer
             if (certificatePrivateKeyPasswordStrength == 0)
             {
                 yield return new ExaminationEntry<UACertificateExaminationElement>(
-                    UACertificateExaminationElement.PrivateKeyNotPasswordProtected, ExaminationSeverity.Ok,
+                    UACertificateExaminationElement.NoPassword, ExaminationSeverity.Information,
                     PrivateKeyPasswordChangeFeasible
                         ? "Consider creating or obtaining a certificate with password-protected private key."
                         : "");
@@ -383,7 +383,7 @@ public partial class UAOwnCertificateExaminer
             else if (certificatePrivateKeyPasswordStrength < LowestNormalPrivateKeyPasswordStrength)
             {
                 yield return new ExaminationEntry<UACertificateExaminationElement>(
-                    UACertificateExaminationElement.PrivateKeyPasswordWeak, ExaminationSeverity.Info,
+                    UACertificateExaminationElement.WeakPassword, ExaminationSeverity.Information,
                     PrivateKeyPasswordChangeFeasible
                         ? "Consider protecting the certificate's private key with a stronger password."
                         : "");
@@ -391,7 +391,7 @@ public partial class UAOwnCertificateExaminer
             else
             {
                 yield return new ExaminationEntry<UACertificateExaminationElement>(
-                    UACertificateExaminationElement.PasswordProtected, ExaminationSeverity.Ok);
+                    UACertificateExaminationElement.PasswordProtected, ExaminationSeverity.Information);
             }
 
             yield break;

@@ -383,6 +383,12 @@ namespace BriviNex.EasyOpc.UA.Filtering
             set { ValueTypeFullName = value ?? ""; }
         }
 
+        TypeCode _UALiteralOperand.ValueTypeCode
+        {
+            get { return TypeCodeUtilities.FromType(ValueType); }
+            set { ValueType = TypeCodeUtilities.GetType(value) ?? DefaultValueType; }
+        }
+
         Type _UALiteralOperand.GetType()
         {
             return base.GetType();
@@ -448,7 +454,7 @@ namespace BriviNex.EasyOpc.UA.Filtering
             get
             {
                 ContractUtils.EnsuresNotNullResult<string>();
-                return UASchema.EasyUANs;
+                return ObjectUtilities.DataContractStaticNamespace<UALiteralOperand>(this);
             }
         }
 
@@ -466,7 +472,7 @@ namespace BriviNex.EasyOpc.UA.Filtering
         {
             base.ReadXmlElement(reader);
             ValueTypeFullName = reader.ReadElementContentAsStringWithDefault("ValueTypeFullName", XmlNs, "");
-            Value = reader.DynamicDeserialize<object>("Value", XmlNs);
+            Value = reader.PolymorphicDeserialize<object>("Value", XmlNs);
         }
 
         #region Description
@@ -483,7 +489,7 @@ namespace BriviNex.EasyOpc.UA.Filtering
         {
             base.WriteXmlElement(writer);
             writer.WriteElementStringWithDefault("ValueTypeFullName", XmlNs, ValueTypeFullName, "");
-            writer.DynamicSerialize("Value", XmlNs, Value);
+            writer.PolymorphicSerialize("Value", XmlNs, Value);
         }
 
         [ContractInvariantMethod, UsedImplicitly]

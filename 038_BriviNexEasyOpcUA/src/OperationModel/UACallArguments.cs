@@ -16,10 +16,11 @@ using BriviNex.BaseLib.Collections.Generic.Extensions;
 using BriviNex.BaseLib.OperationModel;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Utilities;
+using BriviNex.BaseLib.Utilities.Internal;
 using BriviNex.BaseLib.Xml;
 using BriviNex.EasyOpc.UA.OperationModel.Internal;
 
-using _BaseLib = BriviNex.BaseLib.Diagnostics.Contracts;
+using _BaseLib = BriviNex.BaseLib.Contracts;
 
 namespace BriviNex.EasyOpc.UA.OperationModel
 {
@@ -70,9 +71,8 @@ void ComTypes._UACallArguments.SetState(System.Object state)
     base.SetState(state);
 }
 
-object[] ComTypes._UACallArguments.InputTypeCodes
+object ComTypes._UACallArguments.InputTypeCodes
 {
-    [return: MarshalAs(UnmanagedType.SafeArray, SafeArraySubType = VarEnum.VT_VARIANT)]
     get
     {
         // Each TypeCode is boxed so it can travel as a VARIANT in the SAFEARRAY.
@@ -81,7 +81,6 @@ object[] ComTypes._UACallArguments.InputTypeCodes
             InputTypeCodes.Cast<object>().ToArray();
     }
 
-    [param: MarshalAs(UnmanagedType.SafeArray, SafeArraySubType = VarEnum.VT_VARIANT)]
     set
     {
         // COM hands each item over as a VARIANT, so it is converted to an integer with the
@@ -89,43 +88,39 @@ object[] ComTypes._UACallArguments.InputTypeCodes
         // null item becomes TypeCode.Empty, which stands for "no type hint" for that argument.
         InputTypeCodes =
             value == null ? null :
-            value.Select(o => o == null ? TypeCode.Empty : (TypeCode) System.Convert.ToInt32(o, CultureInfo.InvariantCulture)).ToArray();
+            ((object[])value).Select(o => o == null ? TypeCode.Empty : (TypeCode) System.Convert.ToInt32(o, CultureInfo.InvariantCulture)).ToArray();
     }
 
 }
 
-object[] ComTypes._UACallArguments.InputTypeFullNames
+object ComTypes._UACallArguments.InputTypeFullNames
 {
-    [return: MarshalAs(UnmanagedType.SafeArray, SafeArraySubType = VarEnum.VT_VARIANT)]
     get
     {
         var result = this.InputTypeFullNames;
         return result == null ? null : result.Cast<object>().ToArray();
     }
 
-    [param: MarshalAs(UnmanagedType.SafeArray, SafeArraySubType = VarEnum.VT_VARIANT)]
     set
     {
         // Cast throws InvalidCastException if any item the COM client sends is not a string.
-        this.InputTypeFullNames = value == null ? null : value.Cast<string>().ToArray();
+        this.InputTypeFullNames = value == null ? null : ((object[])value).Cast<string>().ToArray();
     }
 
 }
 
-object[] ComTypes._UACallArguments.InputTypes
+object ComTypes._UACallArguments.InputTypes
 {
-    [return: MarshalAs(UnmanagedType.SafeArray, SafeArraySubType = VarEnum.VT_DISPATCH)]
     get
     {
         var result = InputTypes;
         return result == null ? null : result.Cast<object>().ToArray();
     }
 
-    [param: MarshalAs(UnmanagedType.SafeArray, SafeArraySubType = VarEnum.VT_DISPATCH)]
     set
     {
         // Cast throws InvalidCastException if any item is not a Type.
-        InputTypes = value == null ? null : value.Cast<Type>().ToArray();
+        InputTypes = value == null ? null : ((object[])value).Cast<Type>().ToArray();
     }
 
 }
@@ -134,18 +129,16 @@ object[] ComTypes._UACallArguments.InputTypes
 /// The ref SAFEARRAY parameters let automation clients that can only pass arrays by reference set
 /// the arrays.
 /// </summary>
-void ComTypes._UACallArguments.SetInputArguments(
-    [MarshalAs(UnmanagedType.SafeArray), In, Out] ref object[] inputArguments)
+void ComTypes._UACallArguments.SetInputArguments(object inputArguments)
 {
-    InputArguments = inputArguments;
+    InputArguments = (object[])inputArguments;
 }
 
 /// <summary>
 /// Routed through the COM-side property so VARIANT items get the same conversion as the property
 /// setter.
 /// </summary>
-void ComTypes._UACallArguments.SetInputTypeCodes(
-    [MarshalAs(UnmanagedType.SafeArray), In, Out] ref object[] inputTypeCodes)
+void ComTypes._UACallArguments.SetInputTypeCodes(object inputTypeCodes)
 {
     ((ComTypes._UACallArguments)this).InputTypeCodes = inputTypeCodes;
 }
@@ -175,7 +168,8 @@ Type ComTypes._UACallArguments.GetType() => base.GetType();
 [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
 public UACallArguments()
 {
-    Construct();
+    ResetInputArguments();
+    ResetMethodNodeDescriptor();
 }
 
 /// <summary>
@@ -387,7 +381,7 @@ public static UANodeDescriptor DefaultMethodNodeDescriptor
     get
     {
         _BaseLib::ContractUtils.EnsuresNotNullResult<UANodeDescriptor>();
-        return default(UANodeDescriptor);
+        return new UANodeDescriptor();
     }
 }
 
@@ -583,7 +577,7 @@ public Type[] InputTypes
 [PropertyBehavior(true)]
 [InvalidValue(null, typeof(ArgumentNullException))]
 [ValidValues("BriviNex.EasyOpcFactory.UA.UANodeDescriptorInstances, BriviNex.EasyOpcFactory")]
-[ValidValues(typeof(BriviNex.EasyOpc.UA.OperationModel.UANodeDescriptor))]
+[ValidValues(typeof(UANodeDescriptor))]
 [Description("Method Node Id. Identifies the method node in OPC server's address space.")]
 public UANodeDescriptor MethodNodeDescriptor
 {
@@ -669,7 +663,7 @@ public override object Clone()
 [SecurityCritical]
 public override void GetObjectData(SerializationInfo info, StreamingContext context)
 {
-    _BaseLib::NoContract.RequiresNotNull(info, nameof(info));
+    _BaseLib::ContractUtils.RequiresNotNull(info, nameof(info));
     base.GetObjectData(info, context);
     info.AddValue("MethodNodeDescriptor", MethodNodeDescriptor);
     info.AddValue("InputArguments", InputArguments);
@@ -686,7 +680,11 @@ public override void GetObjectData(SerializationInfo info, StreamingContext cont
 protected bool Equals([NotNull] UACallArguments other)
 {
     _BaseLib::ContractUtils.RequiresNotNull(other, nameof(other));
-    return default(System.Boolean);
+    return
+        base.Equals(other) &&
+        ObjectUtilities.ValueEquals(InputArguments, other.InputArguments) &&
+        Equals(MethodNodeDescriptor, other.MethodNodeDescriptor) &&
+        ObjectUtilities.ValueEquals(InputTypeFullNames, other.InputTypeFullNames);
 }
 
 /// <summary>
@@ -729,7 +727,7 @@ private string XmlNs
     get
     {
         _BaseLib::ContractUtils.EnsuresNotNullResult<string>();
-        return default(string);
+        return ObjectUtilities.DataContractStaticNamespace<UACallArguments>(this);
     }
 }
 

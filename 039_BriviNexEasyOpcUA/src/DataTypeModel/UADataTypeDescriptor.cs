@@ -262,7 +262,7 @@ public class UADataTypeDescriptor : Info, _UADataTypeDescriptor
     {
         // Only the description is shown. Two descriptors from different dictionaries can print the
         // same text.
-        return this.DataTypeDescription.FormatValue();
+        return StringUtilities.FormatValue(this.DataTypeDescription);
     }
 
     /// <summary>
@@ -347,7 +347,7 @@ public class UADataTypeDescriptor : Info, _UADataTypeDescriptor
             return false;
         // Value equality, not reference equality, so two separately cloned descriptions with the
         // same content compare equal.
-        if (!this.DataTypeDescription.ValueEquals(other.DataTypeDescription))
+        if (!ObjectUtilities.ValueEquals(this.DataTypeDescription, other.DataTypeDescription))
             return false;
 
         // Attention: Don't forget to modify GetHashCode when adding/removing fields here

@@ -974,7 +974,7 @@ namespace BriviNex.EasyOpc.UA.Implementation
                                 var summary = new UAOwnCertificateExaminer(application, certificateSubId, certificateTypeId).ExamineAndSummarize();
                                 if ((int)summary.Severity >= (int)ExaminationSeverity.Error)
                                 {
-                                    outermostException.AddDetail($"Application certificate examination for type \"{UACertificateTypeIds.GetTitle(certificateTypeId)}\" yields '{summary.Severity}' severity. Summary: {summary.Brief}.");
+                                    outermostException.AddDetail($"Application certificate examination for type \"{UACertificateTypeIds.GetTitle(certificateTypeId, null)}\" yields '{summary.Severity}' severity. Summary: {summary.Brief}.");
                                 }
                             }
 

@@ -299,7 +299,7 @@ public sealed class UAMappingContext : AbstractMappingContext
         {
             // This builds a single forward step named after the member in the default namespace
             // and formats it back to text for Combine.
-            browsePathFromAttribute = new UABrowsePathElement(UABrowsePathElementType.Forward,
+            browsePathFromAttribute = new UABrowsePathElement(UABrowsePathElementType.AnyHierarchical,
                 new UAQualifiedName(defaultNamespaceUriString, memberName)).Format(defaultNamespaceUriString);
         }
 

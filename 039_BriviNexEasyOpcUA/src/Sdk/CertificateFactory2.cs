@@ -12,8 +12,8 @@ namespace BriviNex.EasyOpc.UA.Sdk
         [CanBeNull]
         public static X509Certificate2 Create(ReadOnlyMemory<byte> encodedData, bool useCache)
         {
-            // useCache is not read; every call builds a new certificate from the span.
-            return new X509Certificate2(encodedData.Span);
+            // useCache is not read; every call builds a new certificate from the bytes.
+            return new X509Certificate2(encodedData.ToArray());
         }
     }
 }

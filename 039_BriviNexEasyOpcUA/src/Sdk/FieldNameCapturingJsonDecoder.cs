@@ -38,7 +38,7 @@ internal class FieldNameCapturingJsonDecoder : FieldNameCapturingDecoder, IJsonD
     [NotNull]
     public IReadOnlyList<string> FieldPath => _fieldNameList;
 
-    public (int Line, int Column) CurrentPosition => _innerJsonDecoder.CurrentPosition;
+    public (int LineNumber, int LinePosition) CurrentPosition => _innerJsonDecoder.CurrentPosition;
 
     public Stack<object> Stack => _innerJsonDecoder.Stack;
 

@@ -163,7 +163,7 @@ namespace BriviNex.EasyOpc.UA.Sdk
             return (builtInType, arrayRank);
         }
 
-        public (int Line, int Position) CurrentPosition
+        public (int LineNumber, int LinePosition) CurrentPosition
         {
             get
             {

@@ -32,7 +32,7 @@ internal sealed class StructureCustomData : CustomData, Opc.Ua.IEncodeable, Syst
     {
         // Each field value is cloned in turn and null field values stay null, so the copy shares
         // no CustomData with the source.
-        this.FieldDictionary = structureCustomData.FieldDictionary.Select(pair => new System.Collections.Generic.KeyValuePair<string, CustomData>(pair.Key, pair.Value?.TypedClone())).ToDictionary();
+        this.FieldDictionary = structureCustomData.FieldDictionary.Select(pair => new System.Collections.Generic.KeyValuePair<string, CustomData>(pair.Key, pair.Value?.TypedClone())).ToDictionary(pair => pair.Key, pair => pair.Value);
     }
 
     [JetBrains.Annotations.NotNull, JetBrains.Annotations.ItemCanBeNull]

@@ -636,7 +636,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit
 			EventSource?.EngineConnectFailure(exception.Message ?? "");
 			var innerException = exception.InnerException;
 			if (innerException != null)
-				EventSource?.EngineConnectFailureDetails("InnerException", innerException.GetDescendLines(true, true, true, includeStackTrace: false, includeData: false));
+				EventSource?.EngineConnectFailureDetails("InnerException", innerException.GetDescendLines(true, true, true, includeTargetSites: false, includeInnermostStackTrace: false));
 
 			var stackTrace = exception.StackTrace;
 			if (! string.IsNullOrEmpty(stackTrace))

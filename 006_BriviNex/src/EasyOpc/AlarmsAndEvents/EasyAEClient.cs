@@ -31,6 +31,7 @@ using BriviNex.BaseLib.ValueDomains;
 using BriviNex.EasyOpc.AlarmsAndEvents.AddressSpace;
 using BriviNex.EasyOpc.AlarmsAndEvents.ComTypes;
 using BriviNex.EasyOpc.AlarmsAndEvents.Engine;
+using BriviNex.BaseLib;
 
 namespace BriviNex.EasyOpc.AlarmsAndEvents
 {

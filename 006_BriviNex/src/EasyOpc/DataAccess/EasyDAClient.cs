@@ -32,6 +32,7 @@ using BriviNex.EasyOpc.DataAccess.Extensions;
 using BriviNex.EasyOpc.DataAccess.OperationModel;
 using BriviNex.EasyOpc.Engine;
 using DAUtilitiesBase = BriviNex.EasyOpc.DataAccess.DAUtilities;
+using BriviNex.BaseLib;
 
 namespace BriviNex.EasyOpc.DataAccess
 {

@@ -126,7 +126,7 @@ public interface _UANodeElement
     }
 
     /// <summary>The class of the node.</summary>
-    BriviNex.EasyOpc.UA.UANodeClass NodeClass
+    BriviNex.EasyOpc.UA.AddressSpace.UANodeClass NodeClass
     {
         // The setter below rejects values outside the UANodeClass enumeration.
         [Description("The class of the node.")]

@@ -210,17 +210,17 @@ namespace BriviNex.EasyOpc.UA.Engine.Analysis
 					// warning, so up to three may appear.
 					var organicSecurityRanking = endpointSelectionPolicy.OrganicSecurityRanking;
 
-					if (endpointSelectionPolicy.RequireAuthentication && organicSecurityRanking.Authentication == BaseLib.Security.CommunicationAttributeRank.NotAchievable)
+					if (endpointSelectionPolicy.RequireAuthentication && organicSecurityRanking.Authentication == BaseLib.Sign.Negative)
 					{
 						yield return GenericDiagnostic.Create(ConflictingAuthentication);
 					}
 
-					if (endpointSelectionPolicy.RequireConfidentiality && organicSecurityRanking.Confidentiality == BaseLib.Security.CommunicationAttributeRank.NotAchievable)
+					if (endpointSelectionPolicy.RequireConfidentiality && organicSecurityRanking.Confidentiality == BaseLib.Sign.Negative)
 					{
 						yield return GenericDiagnostic.Create(ConflictingConfidentiality);
 					}
 
-					if (endpointSelectionPolicy.RequireIntegrity && organicSecurityRanking.Integrity == BaseLib.Security.CommunicationAttributeRank.NotAchievable)
+					if (endpointSelectionPolicy.RequireIntegrity && organicSecurityRanking.Integrity == BaseLib.Sign.Negative)
 					{
 						yield return GenericDiagnostic.Create(ConflictingIntegrity);
 					}

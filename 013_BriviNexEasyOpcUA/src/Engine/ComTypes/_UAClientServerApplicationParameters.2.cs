@@ -8,7 +8,6 @@ using BriviNex.BaseLib.ComTypes;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Collections;
 using BriviNex.BaseLib.Collections.Specialized;
-using BriviNex.BaseLib.LicensingSupport;
 using BriviNex.BaseLib.Security;
 using BriviNex.EasyOpc.UA.Administration;
 

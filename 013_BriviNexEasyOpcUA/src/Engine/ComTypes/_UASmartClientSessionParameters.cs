@@ -141,7 +141,7 @@ namespace BriviNex.EasyOpc.UA.Engine.ComTypes
         /// The types of vendor-specific diagnostics to be returned by the server in the responses.
         /// </summary>
         [Description("The types of vendor-specific diagnostics to be returned by the server in the responses.")]
-        BriviNex.EasyOpc.UA.UADiagnosticsMasks DiagnosticsMasks { get; set; }
+        BriviNex.EasyOpc.UA.Engine.UADiagnosticsMasks DiagnosticsMasks { get; set; }
 
         /// <summary>
         /// Configures checks on an endpoint description.
@@ -149,7 +149,7 @@ namespace BriviNex.EasyOpc.UA.Engine.ComTypes
         [BriviNex.BaseLib.Testing.InvalidValue(null, typeof(System.ArgumentNullException))]
         [JetBrains.Annotations.NotNull]
         [Description("Configures checks on an endpoint description.")]
-        BriviNex.EasyOpc.UA.UAEndpointDescriptionChecks EndpointDescriptionChecks { get; [param: BriviNex.BaseLib.Annotations.Throws(typeof(System.ArgumentNullException))]set; }
+        BriviNex.EasyOpc.UA.Engine.UAEndpointDescriptionChecks EndpointDescriptionChecks { get; [param: BriviNex.BaseLib.Annotations.Throws(typeof(System.ArgumentNullException))]set; }
 
         /// <summary>
         /// Determines how the UA client chooses the endpoint from the endpoints provided by the UA server.
@@ -157,7 +157,7 @@ namespace BriviNex.EasyOpc.UA.Engine.ComTypes
         [BriviNex.BaseLib.Testing.InvalidValue(null, typeof(System.ArgumentNullException))]
         [JetBrains.Annotations.NotNull]
         [Description("Determines how the UA client chooses the endpoint from the endpoints provided by the UA server.")]
-        BriviNex.EasyOpc.UA.UAEndpointSelectionPolicy EndpointSelectionPolicy { get; [param: BriviNex.BaseLib.Annotations.Throws(typeof(System.ArgumentNullException))]set; }
+        BriviNex.EasyOpc.UA.Engine.UAEndpointSelectionPolicy EndpointSelectionPolicy { get; [param: BriviNex.BaseLib.Annotations.Throws(typeof(System.ArgumentNullException))]set; }
 
         /// <summary>
         /// A timeout for endpoint selection (in milliseconds).

@@ -596,7 +596,7 @@ namespace BriviNex.EasyOpc.UA.Navigation.Parsing
 				// Moves the unescaped text before the first unescaped ']' into nodeIdString and
 				// leaves the rest, starting at ']', in value. For input "[X]/a", nodeIdString
 				// becomes "X" and value becomes "]/a".
-				CharacterEscaped.Ampersand.ParseAndUnescapeUntil(value, s => s[0] == UABrowsePathParser.ArgumentEndCharacter, ref nodeIdString, ref value);
+				CharacterEscaped.Ampersand.ParseAndUnescapeUntil(value, s => s[0] == UABrowsePathParser.ArgumentEndCharacter, out nodeIdString, out value);
 				// Nothing left means no closing ']' was found, for example with "[X/a".
 				if (value.IsEmpty())
 				{

@@ -128,7 +128,7 @@ public class UACaptureHeaderAggregateAlgorithms : UAPubSubHeaderAggregateAlgorit
     {
         // Received captures get only a publisher level; other capture types get the full
         // publisher, writer group and writer path of three levels.
-        int depth = captureHeader.CaptureType == UACaptureType.Received ? 1 : 3;
+        int depth = (captureHeader.CaptureType & Services.UAPubSubCaptureTypes.NetworkTraffic) != 0 ? 1 : 3;
         // Keys in the "object Ids path" are derived from original properties, but we need a reduced (summary) header.
         var reducedCaptureHeader = new UACaptureHeader(captureHeader)
         {

@@ -18,6 +18,7 @@ using BriviNex.BaseLib.ComponentModel;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Testing;
 using BriviNex.EasyOpc.AlarmsAndEvents.AddressSpace.ComTypes;
+using BriviNex.BaseLib.Collections.ObjectModel.Internal;
 
 
 namespace BriviNex.EasyOpc.AlarmsAndEvents.AddressSpace

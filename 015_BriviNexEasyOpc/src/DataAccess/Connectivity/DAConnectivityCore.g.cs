@@ -68,7 +68,39 @@ namespace BriviNex.EasyOpc.DataAccess.Connectivity
         /// </summary>
         protected DAConnectivityCore()
         {
-            NetworkManagementClient = NetworkManagementClient.SharedInstance;
+            InitializeCore();
+        }
+
+        /// <summary>
+        /// Designer constructor (the component adds itself to the container).
+        /// </summary>
+        /// <param name="container">The container.</param>
+        protected DAConnectivityCore([NotNull] IContainer container)
+            : base(Always.PassThroughNonNull(container, nameof(container)))
+        {
+            InitializeCore();
+        }
+
+        /// <summary>
+        /// Deserialization constructor: restores what <see cref="GetObjectData"/> writes.
+        /// </summary>
+        protected DAConnectivityCore([NotNull] SerializationInfo info, StreamingContext context)
+            : base(Always.PassThroughNonNull(info, nameof(info)), context)
+        {
+            InitializeCore();
+            ItemReadParametersTemplate = (DAItemPointReadParameters)info.GetValue(nameof(ItemReadParametersTemplate), typeof(DAItemPointReadParameters));
+            ItemSubscribeParametersTemplate = (DAItemPointSubscribeParameters)info.GetValue(nameof(ItemSubscribeParametersTemplate), typeof(DAItemPointSubscribeParameters));
+            ItemWriteParametersTemplate = (DAItemPointWriteParameters)info.GetValue(nameof(ItemWriteParametersTemplate), typeof(DAItemPointWriteParameters));
+            ClientInstanceParameters = (EasyDAInstanceParameters)info.GetValue(nameof(ClientInstanceParameters), typeof(EasyDAInstanceParameters));
+            ClientIsolatedParameters = (EasyDAAdaptableParameters)info.GetValue(nameof(ClientIsolatedParameters), typeof(EasyDAAdaptableParameters));
+        }
+
+        /// <summary>
+        /// The state every constructor starts from (the former body of the default constructor).
+        /// </summary>
+        private void InitializeCore()
+        {
+            NetworkManagementClient = BriviNex.BaseLib.Network.Management.NetworkManagementClient.SharedInstance;
             _aliasProvider = AliasingManagement.Instance.AliasRepository;
             _configuration = DefaultConfiguration;
             _serialize = new object();
@@ -540,7 +572,7 @@ namespace BriviNex.EasyOpc.DataAccess.Connectivity
         /// Gets the network management client.
         /// </summary>
         [NotNull, DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal INetworkManagementClient NetworkManagementClient { get; }
+        internal INetworkManagementClient NetworkManagementClient { get; private set; }
 
 
 
@@ -897,7 +929,7 @@ namespace BriviNex.EasyOpc.DataAccess.Connectivity
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [NotNull]
-        private readonly object _serialize;
+        private object _serialize;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [NotNull]
@@ -906,7 +938,7 @@ namespace BriviNex.EasyOpc.DataAccess.Connectivity
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [ElementsNotNull]
         [NotNull]
-        private readonly TypeAliasingDictionary _typeAliasing;
+        private TypeAliasingDictionary _typeAliasing;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [NotNull]
@@ -914,7 +946,7 @@ namespace BriviNex.EasyOpc.DataAccess.Connectivity
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [NotNull]
-        private readonly XmlSerializationHints _xmlSerializationHints;
+        private XmlSerializationHints _xmlSerializationHints;
 
 
 

@@ -7,7 +7,7 @@ using JetBrains.Annotations;
 
 #endregion
 
-namespace BriviNex.BaseLib.Algorithms.Internal
+namespace BriviNex.BaseLib
 {
 
 /// <summary>

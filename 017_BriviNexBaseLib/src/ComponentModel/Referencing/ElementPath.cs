@@ -26,7 +26,7 @@ public static class ElementPath
     /// </summary>
     /// <param name="path">Element path.</param>
     [NotNull]
-    public static IEnumerable<string> ElementsFromPath([NotNull] string path)
+    public static IEnumerable<string> ElementsFromPath([NotNull] this string path)
     {
         Always.RequiresNotNull(path);
 

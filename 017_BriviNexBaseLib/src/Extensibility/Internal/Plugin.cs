@@ -100,6 +100,17 @@ namespace BriviNex.BaseLib.Extensibility.Internal
             return service;
         }
 
+        /// <summary>
+        ///     Gets a given service from the service provider, which is mandatory for a plug-in; tells whether it was
+        ///     available.
+        /// </summary>
+        protected bool GetMandatoryService<TService>([NotNull] IServiceProvider serviceProvider, [CanBeNull] out TService service)
+            where TService : class
+        {
+            service = GetMandatoryService<TService>(serviceProvider);
+            return service != null;
+        }
+
         [NotNull]
         private TParameters _parameters = new TParameters();
 

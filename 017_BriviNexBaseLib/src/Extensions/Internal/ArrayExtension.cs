@@ -1342,6 +1342,13 @@ public static class ArrayExtension
     }
 
     /// <summary>
+    ///   Returns a string representation of the array, formatted by the given parameters with the current culture.
+    /// </summary>
+    [NotNull]
+    public static string ToString([ItemCanBeNull] [NotNull] this Array array, [NotNull] ArrayFormattingParameters format) =>
+        array.ToString((IFormatProvider?)null, format);
+
+    /// <summary>
     ///   Returns a string representation of the array.
     /// </summary>
     /// <param name="array">

@@ -38,6 +38,11 @@ public static class DoubleExtension
     }
 
     /// <summary>
+    /// Determines whether this value is positive infinity (see <see cref="DoubleUtilities.SafeIsPositiveInfinity"/>).
+    /// </summary>
+    public static bool SafeIsPositiveInfinity(this double value) => DoubleUtilities.SafeIsPositiveInfinity(value);
+
+    /// <summary>
     /// Determines whether this value is exactly equal to another number.
     /// </summary>
     public static bool PreciseEquals(this double value, double other)

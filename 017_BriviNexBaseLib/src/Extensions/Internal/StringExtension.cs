@@ -20,6 +20,20 @@ namespace BriviNex.BaseLib.Extensions.Internal;
 public static class StringExtension
 {
 	/// <summary>
+	/// Returns the input, or null when the input is empty.
+	/// </summary>
+	[Pure]
+	[CanBeNull]
+	public static string AsNullWhenEmpty([CanBeNull] this string input) => string.IsNullOrEmpty(input) ? null : input;
+
+	/// <summary>
+	/// Returns the input, or an empty string when the input is null.
+	/// </summary>
+	[Pure]
+	[NotNull]
+	public static string EmptyIfNull([CanBeNull] this string input) => input ?? string.Empty;
+
+	/// <summary>
 	/// Determines whether the string contains the specified character.
 	/// </summary>
 	[Pure]

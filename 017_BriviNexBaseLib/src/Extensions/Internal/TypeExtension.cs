@@ -21,6 +21,12 @@ namespace BriviNex.BaseLib.Extensions.Internal;
 [System.Runtime.InteropServices.ComVisible(false)]
 public static class TypeExtension
 {
+    /// <summary>
+    /// Creates a new object of the type; see <see cref="Utilities.Internal.ObjectUtilities.Instantiate"/>.
+    /// </summary>
+    [NotNull]
+    public static object Instantiate([NotNull] this Type type) => Utilities.Internal.ObjectUtilities.Instantiate(type);
+
 	/////////////////////////////////////////////////////////////////////////////////////////////////////////////
 	/// <summary>
 	/// Integral types.

@@ -206,4 +206,106 @@ public static class StreamExtension
 			totalCount += count;
 		return totalCount;
 	}
+
+	/// <summary>
+	/// Returns the stream when it can seek; otherwise a wrapper that keeps the bytes read so far in memory, so that
+	/// they can be sought back to.
+	/// </summary>
+	[NotNull]
+	public static Stream AsSeekable([NotNull] this Stream stream)
+	{
+		Always.RequiresNotNull(stream, nameof(stream));
+		return stream.CanSeek ? stream : new BriviNex.BaseLib.IO.Implementation.SeekableStream(stream);
+	}
+
+	/// <summary>
+	/// Determines whether the position of the (seekable) stream is at or past its end.
+	/// </summary>
+	public static bool IsAtEnd([NotNull] this Stream stream)
+	{
+		Always.RequiresNotNull(stream, nameof(stream));
+		return stream.Position >= stream.Length;
+	}
+
+	/// <summary>
+	/// Writes a number of bytes that can exceed the range of <see cref="int"/>, in pieces.
+	/// </summary>
+	public static void LongWrite([NotNull] this Stream stream, [NotNull] byte[] buffer, long offset, long count)
+	{
+		Always.RequiresNotNull(stream, nameof(stream));
+		Always.RequiresNotNull(buffer, nameof(buffer));
+		Always.Requires<ArgumentOutOfRangeException>(offset >= 0 && count >= 0 && offset + count <= buffer.LongLength, nameof(count));
+
+		while (count > 0)
+		{
+			int pieceCount = (int)Math.Min(count, int.MaxValue);
+			if (offset <= int.MaxValue)
+				stream.Write(buffer, (int)offset, pieceCount);
+			else
+			{
+				var piece = new byte[pieceCount];
+				Array.Copy(buffer, offset, piece, 0, pieceCount);
+				stream.Write(piece, 0, pieceCount);
+			}
+			offset += pieceCount;
+			count -= pieceCount;
+		}
+	}
+
+	/// <summary>
+	/// Reads exactly the given number of bytes; throws <see cref="EndOfStreamException"/> when the stream ends
+	/// before that.
+	/// </summary>
+	[NotNull]
+	public static byte[] ReadFull([NotNull] this Stream stream, int count)
+	{
+		Always.RequiresNotNull(stream, nameof(stream));
+		Always.Requires<ArgumentOutOfRangeException>(count >= 0, nameof(count));
+
+		var buffer = new byte[count];
+		if (ReadFully(stream, buffer) < count)
+			throw new EndOfStreamException($"The stream has ended before {count} bytes could be read.");
+		return buffer;
+	}
+
+	/// <summary>
+	/// Gets the position of the stream, or null when the stream cannot tell it (cannot seek, or is closed).
+	/// </summary>
+	[CanBeNull]
+	public static long? SafeGetPosition([NotNull] this Stream stream)
+	{
+		Always.RequiresNotNull(stream, nameof(stream));
+		try
+		{
+			return stream.CanSeek ? stream.Position : null;
+		}
+		catch (Exception exception) when (exception is NotSupportedException or ObjectDisposedException or IOException)
+		{
+			return null;
+		}
+	}
+
+	/// <summary>
+	/// Wraps the stream so that writing (or setting the length) past the end of the wrapped stream fills the gap with
+	/// zeros first.
+	/// </summary>
+	/// <param name="stream">The stream to wrap.</param>
+	/// <param name="innerStreamGuaranteedEmpty">Whether the wrapped stream is known to be empty.</param>
+	/// <param name="innerStreamGuaranteedExpanded">Whether the wrapped stream is known to reach the current position.</param>
+	[NotNull]
+	public static Stream ToExpandable([NotNull] this Stream stream, bool innerStreamGuaranteedEmpty, bool innerStreamGuaranteedExpanded)
+	{
+		Always.RequiresNotNull(stream, nameof(stream));
+		return new BriviNex.BaseLib.IO.Implementation.ExpandableStream(stream, innerStreamGuaranteedEmpty, innerStreamGuaranteedExpanded);
+	}
+
+	/// <summary>
+	/// Wraps the stream so that it ends at the given length (counted from the start of the wrapped stream).
+	/// </summary>
+	[NotNull]
+	public static Stream ToTruncated([NotNull] this Stream stream, long maximumLength, bool leaveOpen)
+	{
+		Always.RequiresNotNull(stream, nameof(stream));
+		return new BriviNex.BaseLib.IO.Internal.TruncatedStream(stream, maximumLength, leaveOpen);
+	}
 }

@@ -135,6 +135,19 @@ public static class HostNameUtilities
 	}
 
 	/// <summary>
+	/// Gets a warning about a host name that looks wrong (e.g. a typo of a common or reserved name, or disallowed
+	/// characters), as given by the <see cref="Analysis.DnsComputerNameValueAnalyzer"/>.
+	/// </summary>
+	/// <returns>The text of the first warning, or <see langword="null"/> if there is none.</returns>
+	[CanBeNull]
+	public static string? GetWarning([NotNull] [ValueDomain(typeof(DnsComputerNameValueDomain))] string hostName)
+	{
+		Always.RequiresNotNull(hostName, nameof(hostName));
+
+		return Analysis.DnsComputerNameValueAnalyzer.Instance.Analyze(hostName).FirstOrDefault()?.Message;
+	}
+
+	/// <summary>
 	/// Determines whether the host name string refers to local host -- to this (our) computer.
 	/// </summary>
 

@@ -19,7 +19,7 @@ public static class MethodBaseExtension
     /// An exception thrown by the invoked member is rethrown without the <see cref="TargetInvocationException"/> wrapper.
     /// </summary>
     [CanBeNull]
-    public static object? FoldedInvoke([NotNull] this MethodBase methodBase, [CanBeNull] object? obj, [CanBeNull] [ItemCanBeNull] object?[]? parameters)
+    public static object? FoldedInvoke([NotNull] this MethodBase methodBase, [CanBeNull] object? obj, [CanBeNull] [ItemCanBeNull] params object?[]? parameters)
     {
         Always.RequiresNotNull(methodBase, nameof(methodBase));
 

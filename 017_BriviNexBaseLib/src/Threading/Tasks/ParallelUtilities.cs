@@ -103,7 +103,7 @@ public static class ParallelUtilities
     /// The parallel loop is used if the content of the specified <paramref name="source"/>
     /// cannot be counted without major effort (not readily countable).
     /// </remarks>
-    public static void OptimizedForEach<TSource>([NotNull] [ItemCanBeNull] IEnumerable<TSource> source, [NotNull] Action<TSource> body)
+    public static void OptimizedForEach<TSource>([NotNull] [ItemCanBeNull] this IEnumerable<TSource> source, [NotNull] Action<TSource> body)
     {
         // The default threshold is 2, so only sources known to hold at least two items are
         // processed in parallel.

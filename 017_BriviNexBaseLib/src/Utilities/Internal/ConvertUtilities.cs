@@ -141,6 +141,185 @@ public static class ConvertUtilities
 	}
 
 	/// <summary>
+	/// Attempts to convert a value to a Boolean.
+	/// </summary>
+	/// <returns><c>null</c> on success; otherwise the exception that tells why the conversion has failed.</returns>
+	[CanBeNull]
+	public static Exception TryToBoolean([CanBeNull] object value, [CanBeNull] IFormatProvider provider, out bool result)
+	{
+		try
+		{
+			result = Convert.ToBoolean(value, provider);
+			return null;
+		}
+		catch (Exception exception) when (exception is FormatException or InvalidCastException or OverflowException)
+		{
+			result = false;
+			return exception;
+		}
+	}
+
+	/// <summary>
+	/// Attempts to convert a value to a double-precision floating-point number.
+	/// </summary>
+	/// <returns><c>null</c> on success; otherwise the exception that tells why the conversion has failed.</returns>
+	[CanBeNull]
+	public static Exception TryToDouble([CanBeNull] object value, [CanBeNull] IFormatProvider provider, out double result)
+	{
+		try
+		{
+			result = Convert.ToDouble(value, provider);
+			return null;
+		}
+		catch (Exception exception) when (exception is FormatException or InvalidCastException or OverflowException)
+		{
+			result = 0;
+			return exception;
+		}
+	}
+
+	/// <summary>
+	/// Attempts to convert a value to a 64-bit signed integer.
+	/// </summary>
+	/// <returns><c>null</c> on success; otherwise the exception that tells why the conversion has failed.</returns>
+	[CanBeNull]
+	public static Exception TryToInt64([CanBeNull] object value, [CanBeNull] IFormatProvider provider, out long result)
+	{
+		try
+		{
+			result = Convert.ToInt64(value, provider);
+			return null;
+		}
+		catch (Exception exception) when (exception is FormatException or InvalidCastException or OverflowException)
+		{
+			result = 0;
+			return exception;
+		}
+	}
+
+	/// <summary>
+	/// Attempts to convert a value to a 16-bit unsigned integer.
+	/// </summary>
+	/// <returns><c>null</c> on success; otherwise the exception that tells why the conversion has failed.</returns>
+	[CanBeNull]
+	public static Exception TryToUInt16([CanBeNull] object value, [CanBeNull] IFormatProvider provider, out ushort result)
+	{
+		try
+		{
+			result = Convert.ToUInt16(value, provider);
+			return null;
+		}
+		catch (Exception exception) when (exception is FormatException or InvalidCastException or OverflowException)
+		{
+			result = 0;
+			return exception;
+		}
+	}
+
+	/// <summary>
+	/// Attempts to convert a value to a 32-bit unsigned integer.
+	/// </summary>
+	/// <returns><c>null</c> on success; otherwise the exception that tells why the conversion has failed.</returns>
+	[CanBeNull]
+	public static Exception TryToUInt32([CanBeNull] object value, [CanBeNull] IFormatProvider provider, out uint result)
+	{
+		try
+		{
+			result = Convert.ToUInt32(value, provider);
+			return null;
+		}
+		catch (Exception exception) when (exception is FormatException or InvalidCastException or OverflowException)
+		{
+			result = 0;
+			return exception;
+		}
+	}
+
+	/// <summary>
+	/// Attempts to convert a value to a string.
+	/// </summary>
+	/// <returns><c>null</c> on success; otherwise the exception that tells why the conversion has failed.</returns>
+	[CanBeNull]
+	public static Exception TryToString([CanBeNull] object value, [CanBeNull] IFormatProvider provider, out string result)
+	{
+		try
+		{
+			result = Convert.ToString(value, provider);
+			return null;
+		}
+		catch (Exception exception) when (exception is FormatException or InvalidCastException or OverflowException)
+		{
+			result = null;
+			return exception;
+		}
+	}
+
+	/// <summary>
+	/// Attempts to convert a value to the given type, using <see cref="Convert.ChangeType(object, Type, IFormatProvider)"/>.
+	/// </summary>
+	/// <returns><c>null</c> on success; otherwise the exception that tells why the conversion has failed.</returns>
+	[CanBeNull]
+	public static Exception TryChangeType([CanBeNull] object value, [NotNull] Type conversionType, [CanBeNull] IFormatProvider provider,
+		[CanBeNull] out object result)
+	{
+		Always.RequiresNotNull(conversionType, nameof(conversionType));
+		try
+		{
+			result = Convert.ChangeType(value, conversionType, provider);
+			return null;
+		}
+		catch (Exception exception) when (exception is FormatException or InvalidCastException or OverflowException or ArgumentException)
+		{
+			result = null;
+			return exception;
+		}
+	}
+
+	/// <summary>
+	/// Determines whether the string can be a Base64-encoded value: its length (without white space) is a multiple of
+	/// four, it consists of Base64 characters only, and it has at most two padding characters, at the end.
+	/// </summary>
+	[Pure]
+	public static bool CanBeBase64String([NotNull] string s)
+	{
+		Always.RequiresNotNull(s, nameof(s));
+
+		int length = 0;
+		int paddingCount = 0;
+		foreach (char c in s)
+		{
+			if (char.IsWhiteSpace(c))
+				continue;
+			if (c == '=')
+				paddingCount++;
+			else if (paddingCount != 0 || !(c is >= 'A' and <= 'Z' or >= 'a' and <= 'z' or >= '0' and <= '9' or '+' or '/'))
+				return false;
+			length++;
+		}
+		return length % 4 == 0 && paddingCount <= 2;
+	}
+
+	/// <summary>
+	/// Attempts to convert a Base64-encoded string to bytes.
+	/// </summary>
+	/// <returns><c>null</c> on success; otherwise the exception that tells why the conversion has failed.</returns>
+	[CanBeNull]
+	public static Exception TryFromBase64String([NotNull] string s, [CanBeNull] out byte[] bytes)
+	{
+		Always.RequiresNotNull(s, nameof(s));
+		try
+		{
+			bytes = Convert.FromBase64String(s);
+			return null;
+		}
+		catch (FormatException exception)
+		{
+			bytes = null;
+			return exception;
+		}
+	}
+
+	/// <summary>
 	/// Converts bytes to a string of two uppercase hexadecimal digits per byte, with a separator between the bytes.
 	/// </summary>
 	/// <param name="bytes">The bytes.</param>

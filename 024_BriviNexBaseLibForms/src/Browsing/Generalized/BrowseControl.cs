@@ -345,7 +345,7 @@ public class BrowseControl : UserControl, ISupportInitialize
 
         // When the element is absent, the current settings are kept. The element name must match
         // the one SaveUserSettings writes.
-        var value = xmlReader.ReadElementContentAsStringIfPresent("BrowseNodesControl.UserSettingsPersistence");
+        var value = xmlReader.ReadElementContentAsStringIfPresent("BrowseNodesControl.UserSettingsPersistence", "");
         if (value != null)
         {
             browseNodesControl.UserSettingsPersistence = value;

@@ -30,21 +30,40 @@ namespace BriviNex.BaseLib.Forms.Browsing.Generalized
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized string similar to Node Conflict.
+        /// </summary>
         internal static string BrowseControl_EditNode_NodeConflictCaption {
             get {
                 return ResourceManager.GetString("BrowseControl_EditNode_NodeConflictCaption", resourceCulture);
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized string similar to A node with the same identity already exists at this place. The edited node cannot replace it.
+        /// </summary>
         internal static string BrowseControl_EditNode_NodeConflictText {
             get {
                 return ResourceManager.GetString("BrowseControl_EditNode_NodeConflictText", resourceCulture);
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized string similar to &amp;Edit....
+        /// </summary>
         internal static string EditContextMenuItem_Text {
             get {
                 return ResourceManager.GetString("EditContextMenuItem_Text", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static global::System.Drawing.Bitmap Edit {
+            get {
+                object obj = ResourceManager.GetObject("Edit", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
             }
         }
     }

@@ -17,6 +17,7 @@ using BriviNex.BaseLib.Xml;
 using BriviNex.BaseLib.Testing;
 
 using BriviNex.BaseLib.Annotations;
+using BriviNex.BaseLib.Diagnostics;
 
 namespace BriviNex.BaseLib.Forms.Browsing.Parts
 {
@@ -172,7 +173,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
             [UsedImplicitly]
             private void ObjectInvariant()
             {
-                Assert.Nothing(NewNode);
+                Assert.RequiresNotNull(NewNode);
             }
 
             public AddNewNodeContinueCallBackParameters([NotNull] TreeNode newNode, Guid isActiveGuid, [NotNull] Guid lineGuid)
@@ -190,8 +191,8 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
             [UsedImplicitly]
             private void ObjectInvariant()
             {
-                Assert.Nothing(ParentTreeNode);
-                Assert.Nothing(DescriptionKind);
+                Assert.RequiresNotNull(ParentTreeNode);
+                Assert.RequiresNotNull(DescriptionKind);
             }
 
             /// <summary>
@@ -330,7 +331,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
             [UsedImplicitly]
             private void ObjectInvariant()
             {
-                Assert.Nothing(CallBackParameters);
+                Assert.RequiresNotNull(CallBackParameters);
             }
 
             public ReCallCallBackParameters([NotNull] BrowseNodesCallBackParameters callBackParameters, Guid isActiveGuid, [NotNull] Guid lineGuid)
@@ -348,7 +349,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
             [UsedImplicitly]
             private void ObjectInvariant()
             {
-                Assert.Nothing(ImageGuidToRemove);
+                Assert.RequiresNotNull(ImageGuidToRemove);
             }
 
             public RemoveUnusedImagesCallBackParameters([NotNull] List<Guid> imageGuidToRemove, Guid isActiveGuid, [NotNull] Guid lineGuid)
@@ -406,7 +407,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
             [UsedImplicitly]
             private void ObjectInvariant()
             {
-                Assert.Nothing(Action);
+                Assert.RequiresNotNull(Action);
             }
 
             /// <summary>
@@ -431,7 +432,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
             [UsedImplicitly]
             private void ObjectInvariant()
             {
-                Assert.Nothing(Thread);
+                Assert.RequiresNotNull(Thread);
             }
 
             /// <summary>
@@ -568,7 +569,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
             [UsedImplicitly]
             private void ObjectInvariant()
             {
-                Assert.Nothing(StatusLink);
+                Assert.RequiresNotNull(StatusLink);
             }
 
             /// <summary>
@@ -591,7 +592,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
             [UsedImplicitly]
             private void ObjectInvariant()
             {
-                Assert.Nothing(Item);
+                Assert.RequiresNotNull(Item);
             }
 
             /// <summary>

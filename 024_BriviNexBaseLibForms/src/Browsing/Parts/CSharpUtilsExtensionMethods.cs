@@ -19,8 +19,8 @@ internal static class CSharpUtilsExtensionMethods
     /// is not set and is not counted.
     /// </summary>
     public static int ResetPropertiesUsingDefaultAttributes(
-        [NotNull] object o,
-        bool initInheritedProperties)
+        [NotNull] this object o,
+        bool initInheritedProperties = false)
     {
         int result = 0;
         Type objectType = o.GetType();

@@ -96,14 +96,14 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
 		        if (control == null)
 			        return;
 				// ToolTip keeps per-control info in a private "tools" dictionary keyed by control.
-				var dictionary = typeof(System.Windows.Forms.ToolTip).GetFieldValueOrNull(sender, "tools") as System.Collections.IDictionary;
+				var dictionary = typeof(System.Windows.Forms.ToolTip).GetFieldValueOrNull67(sender, "tools") as System.Collections.IDictionary;
 		        if (dictionary == null)
 			        return;
 		        var info = dictionary[control];
-				var currentlyActiveTooltipItem = typeof(System.Windows.Forms.ToolStrip).GetFieldValueOrNull(control, "currentlyActiveTooltipItem") as System.Windows.Forms.ToolStripDropDownItem;
+				var currentlyActiveTooltipItem = typeof(System.Windows.Forms.ToolStrip).GetFieldValueOrNull67(control, "currentlyActiveTooltipItem") as System.Windows.Forms.ToolStripDropDownItem;
 		        if (currentlyActiveTooltipItem != null)
 		        {
-			        var tooltipText = info?.GetFieldValueOrNull("caption") as string;
+			        var tooltipText = info?.GetFieldValueOrNull67("caption") as string;
 			        // Adjusts only when the tooltip shows the active item's own text.
 			        if (string.Equals(tooltipText, currentlyActiveTooltipItem.ToolTipText))
 			        {
@@ -111,7 +111,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
 					        return;
 				        // Position is looked up as a field first, then as a property; whichever is
 				        // found gets the new value.
-				        var positionfieldInfo = info != null ? TypeExtensionR.GetField(info.GetType(), "Position") : null;
+				        var positionfieldInfo = info != null ? TypeExtensionR.GetField67(info.GetType(), "Position") : null;
 				        var positionpropertyInfo = positionfieldInfo != null ? null
 					        : info?.GetType().GetProperty("Position", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
 				        var position = positionfieldInfo?.GetValue(info) ?? positionpropertyInfo?.GetValue(info);

@@ -17,6 +17,9 @@ global using BriviNex.BaseLib.Collections.Generic;
 global using BriviNex.BaseLib.Collections.ObjectModel;
 global using BriviNex.BaseLib.Connectivity.Point.Internal;
 global using BriviNex.BaseLib.Connectivity.Point.Internal.Composition;
+global using BriviNex.BaseLib.Reflection.Extensions;
+global using BriviNex.BaseLib.Utilities.Internal;
+global using BriviNex.BaseLib.ComponentModel;
 
 namespace Microsoft.CodeAnalysis
 {

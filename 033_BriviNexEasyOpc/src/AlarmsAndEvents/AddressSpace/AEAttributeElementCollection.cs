@@ -271,7 +271,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.AddressSpace
             if (obj is null || GetType() != obj.GetType())
                 return false;
             var other = (AEAttributeElementCollection) obj;
-            return ContentEquals(other);
+            return this.ContentEquals(other);
         }
 
         public override int GetHashCode()

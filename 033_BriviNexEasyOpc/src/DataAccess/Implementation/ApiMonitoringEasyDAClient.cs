@@ -1,5 +1,6 @@
 using System.Reflection;
 using System.Diagnostics.CodeAnalysis;
+using BriviNex.BaseLib.Identification;
 namespace BriviNex.EasyOpc.DataAccess.Implementation;
 
 /// <summary>

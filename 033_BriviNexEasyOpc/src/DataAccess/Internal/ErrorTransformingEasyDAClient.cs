@@ -50,7 +50,7 @@ public abstract class ErrorTransformingEasyDAClient: DelegatingEasyDAClient, IEx
     // ----------------------------------------------------------------------------
 
     [CanBeNull]
-    private static object GetDataItem([NotNull] DAItemArguments itemArguments, [NotNull] object key)
+    internal static object GetDataItem([NotNull] DAItemArguments itemArguments, [NotNull] object key)
     {
         // A key that is not a string becomes null here and falls through to the server lookup,
         // which also returns null for it.

@@ -153,7 +153,7 @@ internal abstract class DataConvertingEasyUASubscriber<TConversionContext> : Del
         // Element-level conversion and the array hooks are supplied as callbacks, so overriding
         // ArrayNeedsElementConversion or NewArrayElementType changes how arrays are walked, for
         // conversions in either direction.
-        return UAUtilities.ConvertValuesUsing(convertValueArgumentsList, list => convertElementsFunction(conversionContext, list), ArrayNeedsElementConversion, NewArrayElementType, convertingBack);
+        return UA.Utilities.Internal.UAInternalUtilities.ConvertValuesUsing(convertValueArgumentsList, list => convertElementsFunction(conversionContext, list), ArrayNeedsElementConversion, NewArrayElementType, convertingBack);
     }
 
     #endregion

@@ -97,7 +97,7 @@ namespace BriviNex.EasyOpc.UA.Administration.Implementation
             // The rejected store is a plain store identifier, so it takes no validation options.
             sdkSecurityConfiguration.RejectedCertificateStore ??= new CertificateStoreIdentifier();
             sdkSecurityConfiguration.RejectedCertificateStore.UpdateFrom(
-                readOnlyApplicationManifest.RejectedStorePath);
+                readOnlyApplicationManifest.RejectedStorePath, CertificateValidationOptions.Default);
 
             sdkSecurityConfiguration.HttpsIssuerCertificates ??= new CertificateTrustList();
             sdkSecurityConfiguration.HttpsIssuerCertificates.UpdateFrom(

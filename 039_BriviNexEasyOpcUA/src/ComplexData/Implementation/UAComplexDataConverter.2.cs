@@ -62,7 +62,7 @@ namespace BriviNex.EasyOpc.UA.ComplexData.Implementation
                 list => list.IfThenElse(
                     tuple => tuple.dataTypeInfoResult.Value is null,
                     list2 => ConvertExtensionObjectInfosToGenericDataInDataTypeDictionaryModel(list2.Select(tuple => tuple.convertExtensionObjectArguments).ToList(), complexDataParameters),
-                    list2 => ConvertExtensionObjectInfosToGenericDataInDataTypeDefinitionModel(list2.Select(tuple => (tuple.convertExtensionObjectArguments, tuple.dataTypeInfoResult.Value)).ToList(), complexDataParameters)));
+                    list2 => ConvertExtensionObjectInfosToGenericDataInDataTypeDefinitionModel(list2.Select(tuple => (tuple.convertExtensionObjectArguments, tuple.dataTypeInfoResult.Value)).ToList())));
         }
     }
     #endregion

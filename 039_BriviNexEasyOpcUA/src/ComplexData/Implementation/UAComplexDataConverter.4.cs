@@ -49,7 +49,7 @@ namespace BriviNex.EasyOpc.UA.ComplexData.Implementation
                 // A failed encoding becomes a failed result for that item only. A successful one
                 // is wrapped together with the item's node descriptor.
                 extensionObjectResultArray[i] = valueResult.Succeeded
-                    ? ValueResult.Success(new UAExtensionObject(encodeBodyArguments.NodeDescriptor, valueResult.Value))
+                    ? ValueResult.Success(new UAExtensionObject(encodeBodyArguments.NodeDescriptor.NodeId, valueResult.Value))
                     : ValueResult.FromFailed<UAExtensionObject>(valueResult);
             });
 
@@ -89,7 +89,7 @@ namespace BriviNex.EasyOpc.UA.ComplexData.Implementation
                     tuples => tuples.Select(tuple =>
                         ValueResult.FromFailed<UAExtensionObject>(tuple.valueResult)),
                     tuples => tuples.Select(tuple =>
-                        ValueResult.Success(new UAExtensionObject(tuple.arguments.NodeDescriptor, tuple.valueResult.Value)))
+                        ValueResult.Success(new UAExtensionObject(tuple.arguments.NodeDescriptor.NodeId, tuple.valueResult.Value)))
                 );
         }
 

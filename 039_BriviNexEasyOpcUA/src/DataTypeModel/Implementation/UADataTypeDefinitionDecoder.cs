@@ -501,20 +501,20 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel.Implementation
 		{
 			switch (structureTypeInfo.StructureType)
 			{
-				case UAStructureType.Standard:
-				case UAStructureType.Enum:
+				case UAStructureType.Structure:
+				case UAStructureType.StructureWithSubtypedValues:
 				{
 					return DecodeStructure(fieldName, structureTypeInfo, allowSubtyping, nestingLevel, decoder);
 				}
 
-				case UAStructureType.StandardWithOptionalFields:
+				case UAStructureType.StructureWithOptionalFields:
 				{
 					return DecodeStructureWithOptionalFields(fieldName, structureTypeInfo, allowSubtyping, nestingLevel,
 						decoder);
 				}
 
 				case UAStructureType.Union:
-				case UAStructureType.UnionWithOptionalFields:
+				case UAStructureType.UnionWithSubtypedValues:
 				{
 					return DecodeUnion(fieldName, structureTypeInfo, allowSubtyping, nestingLevel, decoder);
 				}

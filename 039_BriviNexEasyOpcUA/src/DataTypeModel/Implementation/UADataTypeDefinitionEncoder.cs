@@ -587,8 +587,8 @@ where TEncoder: IEncoder
                 return OperationResult.FromException(new NotImplementedException().SetErrorId("BriviNex.{C76E2FC0}"));
             // Option-set structure kinds are handled through enumeration type infos, so reaching
             // them here means the type info is inconsistent.
-            case UAStructureType.EnumTypeOptionSet:
-            case UAStructureType.StructureTypeOptionSet:
+            case UAStructureType.StructureWithSubtypedValues:
+            case UAStructureType.UnionWithSubtypedValues:
                 return OperationResult.Failure(
                     new UAEngineException(12200,
                         $"The type of structure type info \"{structureTypeInfo}\" is unexpectedly a '{structureTypeInfo.StructureType}' for structured data in data type definition encoder ({this})."));

@@ -666,7 +666,7 @@ internal sealed class UAOpcBinaryDataTypeDictionaryEncoder
         // The terminator is written only once, after all elements. An empty sequence therefore
         // encodes as the terminator alone.
         if (reverseBytes)
-            terminator = terminator.Reverse().ToArray();
+            terminator = Enumerable.Reverse(terminator).ToArray();
         _encodedBitStream.TryWriteBytes(terminator, 0, terminator.Length);
 
         return OperationResult.Success;

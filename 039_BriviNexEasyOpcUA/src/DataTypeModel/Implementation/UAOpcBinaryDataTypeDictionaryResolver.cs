@@ -54,7 +54,7 @@ internal class UAOpcBinaryDataTypeDictionaryResolver : UADataTypeDictionaryResol
         if (NodeIdParser.TryParse(location, true, out var nodeId) == null)
         {
             // String node IDs are excluded because almost any text would parse as one.
-            if (nodeId.NodeIdType != UANodeIdType.Null && nodeId.NodeIdType != UANodeIdType.String)
+            if (nodeId.NodeIdType != UANodeIdType.None && nodeId.NodeIdType != UANodeIdType.String)
             {
                 // It's a node identifier.
                 return new UAModelNodeDescriptor(

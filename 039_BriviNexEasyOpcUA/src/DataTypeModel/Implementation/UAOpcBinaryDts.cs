@@ -158,7 +158,7 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel.Implementation
         {
             // The string limit is passed as uint. A negative limit wraps around to a very large
             // value rather than being rejected.
-            return simpleTypeInfo.BuiltInType.GetElementSize((uint) maximumStringLength, fixedLayout);
+            return ((BuiltInType)simpleTypeInfo.BuiltInType).GetElementSize((uint) maximumStringLength, fixedLayout);
         }
 
         // The size of the given data type, as a structure field, when decoded from an OPC Binary stream.

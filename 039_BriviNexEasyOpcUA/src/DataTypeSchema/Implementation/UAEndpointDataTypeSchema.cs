@@ -314,7 +314,7 @@ namespace BriviNex.EasyOpc.UA.DataTypeSchema.Implementation
             // Browsing HasSubtype backward from a data type yields its supertype; exactly one is
             // expected, and SingleResultSelector fails the item otherwise.
             var browseParameters = new UABrowseParameters(UANodeClass.DataType, UAReferenceTypeIds.HasSubtype)
-                {BrowseDirections = UABrowseDirections.Backward};
+                {BrowseDirections = UABrowseDirections.Inverse};
 
             // The browse operations are all created before any Result is read, which is what the
             // first ToList forces; reading Result inside the same lazy chain would handle them one

@@ -47,12 +47,12 @@ public partial class EasyUAPublishSubscribeClientCore : EasyUASpecializedClient,
         var objectTypeNodeElement =
             /*.AP.*/ ReadOnlyModelProvider.BrowseTypeDefinition(new UAModelNodeDescriptor(endpointDescriptor, nodeDescriptor),
                 UANodeClass.ObjectType)
-            /*.GVNO.UAE.*/ .GetValueNotNullOrThrow(Create: UAException.Create);
+            /*.GVNO.UAE.*/ .GetValueNotNullOrThrow(UAException.Create);
 
         var uadpObjectTypeNodeId = UAObjectTypeIds.UadpWriterGroupMessageType;
         if (/*.AP.*/ ReadOnlyModelProvider.IsTypeSameOrSubtypeOf(UANodeClass.ObjectType,
             /*.IAPI.*/ new UAModelNodeDescriptor(endpointDescriptor, objectTypeNodeElement), uadpObjectTypeNodeId)
-            /*.GVNO.UAE.*/ .GetValueNotNullOrThrow(Create: UAException.Create))
+            /*.GVNO.UAE.*/ .GetValueNotNullOrThrow(UAException.Create))
         {
             // The four UADP properties are read in one call, and each absent property takes the
             // matching default from the tuple: version 0L, ordering 0, mask 0, and a null offset.
@@ -114,7 +114,7 @@ public partial class EasyUAPublishSubscribeClientCore : EasyUASpecializedClient,
         if (/*.AP.*/ ReadOnlyModelProvider.IsTypeSameOrSubtypeOf(UANodeClass.ObjectType,
             /*-------------------------------------------------*/ new UAModelNodeDescriptor(endpointDescriptor,
             /*--*/ objectTypeNodeElement), jsonObjectTypeNodeId)
-            /*.GVNO.UAE.*/ .GetValueNotNullOrThrow(Create: UAException.Create))
+            /*.GVNO.UAE.*/ .GetValueNotNullOrThrow(UAException.Create))
         {
             // The JSON mask is read without a default, so this branch relies on the property being
             // present.
@@ -172,12 +172,12 @@ public partial class EasyUAPublishSubscribeClientCore : EasyUASpecializedClient,
         var objectTypeNodeElement =
             /*.AP.*/ ReadOnlyModelProvider.BrowseTypeDefinition(new UAModelNodeDescriptor(endpointDescriptor, nodeDescriptor),
                 UANodeClass.ObjectType)
-            /*.GVNO.UAE.*/ .GetValueNotNullOrThrow(Create: UAException.Create);
+            /*.GVNO.UAE.*/ .GetValueNotNullOrThrow(UAException.Create);
 
         var datagramObjectTypeNodeId = UAObjectTypeIds.DatagramWriterGroupTransportType;
         if (/*.AP.*/ ReadOnlyModelProvider.IsTypeSameOrSubtypeOf(UANodeClass.ObjectType,
             /*.IAPI.*/ new UAModelNodeDescriptor(endpointDescriptor, objectTypeNodeElement), datagramObjectTypeNodeId)
-            /*.GVNO.UAE.*/ .GetValueNotNullOrThrow(Create: UAException.Create))
+            /*.GVNO.UAE.*/ .GetValueNotNullOrThrow(UAException.Create))
         {
             // An absent repeat count defaults to 0 and an absent repeat delay defaults to 0.0.
             var readData =
@@ -210,7 +210,7 @@ public partial class EasyUAPublishSubscribeClientCore : EasyUASpecializedClient,
         if (/*.AP.*/ ReadOnlyModelProvider.IsTypeSameOrSubtypeOf(UANodeClass.ObjectType,
             /*-------------------------------------------------*/ new UAModelNodeDescriptor(endpointDescriptor,
             /*--*/ objectTypeNodeElement), brokerObjectTypeNodeId)
-            /*.GVNO.UAE.*/ .GetValueNotNullOrThrow(Create: UAException.Create))
+            /*.GVNO.UAE.*/ .GetValueNotNullOrThrow(UAException.Create))
         {
             // Unlike the datagram branch, this read supplies no defaults. Null strings are
             // replaced with empty strings below, so the result never holds null URIs or queue
@@ -278,12 +278,12 @@ public partial class EasyUAPublishSubscribeClientCore : EasyUASpecializedClient,
         var objectTypeNodeElement =
             /*.AP.*/ ReadOnlyModelProvider.BrowseTypeDefinition(new UAModelNodeDescriptor(endpointDescriptor, nodeDescriptor),
                 UANodeClass.ObjectType | UANodeClass.VariableType)
-            /*.GVNO.UAE.*/ .GetValueNotNullOrThrow(Create: UAException.Create);
+            /*.GVNO.UAE.*/ .GetValueNotNullOrThrow(UAException.Create);
 
         var networkAddressTypeNodeId = UAObjectTypeIds.NetworkAddressType;
         if (!/*.AP.*/ ReadOnlyModelProvider.IsTypeSameOrSubtypeOf(UANodeClass.ObjectType,
             /*.IAPI.*/ new UAModelNodeDescriptor(endpointDescriptor, objectTypeNodeElement), networkAddressTypeNodeId)
-            /*.GVNO.UAE.*/ .GetValueNotNullOrThrow(Create: UAException.Create))
+            /*.GVNO.UAE.*/ .GetValueNotNullOrThrow(UAException.Create))
         {
             // An address node that is not a NetworkAddressType object may still be a plain
             // property holding the URL string. In that case the address is built from the string
@@ -291,7 +291,7 @@ public partial class EasyUAPublishSubscribeClientCore : EasyUASpecializedClient,
             if (/*.AP.*/ ReadOnlyModelProvider.IsTypeSameOrSubtypeOf(UANodeClass.VariableType,
             /*-------------------------------------------------*/ new UAModelNodeDescriptor(endpointDescriptor,
             /*--------------*/ objectTypeNodeElement), UAVariableTypeIds.PropertyType)
-            /*.GVNO.UAE.*/ .GetValueNotNullOrThrow(Create: UAException.Create))
+            /*.GVNO.UAE.*/ .GetValueNotNullOrThrow(UAException.Create))
             {
                 var urlString =
                     /*.Ext.*/ LicensedClient.ReadValue<string>(endpointDescriptor, nodeDescriptor);
@@ -313,13 +313,13 @@ public partial class EasyUAPublishSubscribeClientCore : EasyUASpecializedClient,
         // exception below.
         var resourceDescriptorObjectTypeNodeElement =
             /*.AP.*/ ReadOnlyModelProvider.BrowseTypeDefinition(new UAModelNodeDescriptor(endpointDescriptor, nodeDescriptor))
-            /*.GVNO.UAE.*/ .GetValueNotNullOrThrow(Create: UAException.Create);
+            /*.GVNO.UAE.*/ .GetValueNotNullOrThrow(UAException.Create);
 
         var networkAddressUrlTypeNodeId = UAObjectTypeIds.NetworkAddressUrlType;
         if (/*.AP.*/ ReadOnlyModelProvider.IsTypeSameOrSubtypeOf(UANodeClass.ObjectType,
         /*--------------------------------------------------*/ new UAModelNodeDescriptor(endpointDescriptor,
         /*--------------------------*/ resourceDescriptorObjectTypeNodeElement), networkAddressUrlTypeNodeId)
-            /*.GVNO.UAE.*/ .GetValueNotNullOrThrow(Create: UAException.Create))
+            /*.GVNO.UAE.*/ .GetValueNotNullOrThrow(UAException.Create))
         {
             var url =
                 /*.Ext.*/ LicensedClient.ReadValue<string>(endpointDescriptor,

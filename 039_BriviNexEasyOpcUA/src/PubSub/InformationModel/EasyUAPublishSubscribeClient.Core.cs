@@ -108,7 +108,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.InformationModel
 				}
 
 				namespaceTable = new NamespaceTable(namespaceTableResult.Value);
-				uaMemoryConverter = new UAMemoryConverter(namespaceTable);
+				uaMemoryConverter = new UAMemoryConverter(namespaceTableResult.Value);
 			}
 
 			// retrieve data set writer using the default method, by retrieving relevant information from data set writer object properties

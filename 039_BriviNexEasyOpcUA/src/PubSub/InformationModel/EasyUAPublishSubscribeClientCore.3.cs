@@ -20,11 +20,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.InformationModel;
 /// <summary>
 /// The core part of the <see cref="EasyUAPublishSubscribeClient"/> object.
 /// </summary>
-[Serializable]
-[ComVisible(false)]
-[Description("The core part of the EasyUAPublishSubscribeClient object.")]
-[DisplayName("AlleRo Publish-Subscribe Client Core")]
-[Testing.Tester("BriviNex.UnitTestLib.Testers.DefaultCtorTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
+[BriviNex.BaseLib.Testing.Tester("BriviNex.UnitTestLib.Testers.DefaultCtorTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
 public partial class EasyUAPublishSubscribeClientCore : EasyUASpecializedClient, IEasyUAPublishSubscribeClient
 {
     #region Private methods

@@ -143,8 +143,8 @@ namespace BriviNex.EasyOpc.UA.PubSub.InformationModel
         {
             // The presence of a GetSecurityGroup method under PublishSubscribe decides whether
             // FindSecurityGroup can be used against this server.
-            UABrowsePath relativePath = UABrowsePathElement.HasComponent(UABrowseNames.GetSecurityGroup);
-            return LicensedClient.NodeExists(endpointDescriptor, this.GetPublishSubscribeNodeDescriptor() + relativePath);
+            UABrowsePathElement relativePath = UABrowsePathElement.HasComponent(UABrowseNames.GetSecurityGroup);
+            return LicensedClient.NodeExists(endpointDescriptor, GetPublishSubscribeNodeDescriptor() + relativePath);
         }
 
         [NotNull]
@@ -258,7 +258,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.InformationModel
         {
             // Each requested field becomes a HasProperty step below the extension fields node;
             // results keep the order of the input list, one per name.
-            UANodeDescriptor extensionFieldsNodeDescriptor = this.GetExtensionFieldsNodeDescriptor(publishedDataSetNodeDescriptor);
+            UANodeDescriptor extensionFieldsNodeDescriptor = GetExtensionFieldsNodeDescriptor(publishedDataSetNodeDescriptor);
             return LicensedClient.ReadMultipleValues(endpointDescriptor,
                 extensionFieldQualifiedNameList.Select(name => extensionFieldsNodeDescriptor + UABrowsePathElement.HasProperty(name)).ToArray());
         }

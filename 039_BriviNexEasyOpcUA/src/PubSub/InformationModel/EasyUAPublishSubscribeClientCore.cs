@@ -138,7 +138,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.InformationModel
                     throw UAException.Create(namespaceTableResult.Exception);
                 }
                 var netNamespaceTable = new NamespaceTable(namespaceTableResult.Value);
-                var converter = new UAMemoryConverter(netNamespaceTable);
+                var converter = new UAMemoryConverter(namespaceTableResult.Value);
                 var netCompatible = UAPubSubConnectionElementUtilities.CreateFrom(pubSubConnectionDataType, converter, netNamespaceTable);
                 return netCompatible;
             }
@@ -367,7 +367,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.InformationModel
                     throw UAException.Create(namespaceTableResult.Exception);
                 }
                 var netNamespaceTable = new NamespaceTable(namespaceTableResult.Value);
-                var converter = new UAMemoryConverter(netNamespaceTable);
+                var converter = new UAMemoryConverter(namespaceTableResult.Value);
                 var netCompatible = UAWriterGroupElementUtilities.CreateFrom(writerGroupDataType, converter, netNamespaceTable);
                 return netCompatible;
             }

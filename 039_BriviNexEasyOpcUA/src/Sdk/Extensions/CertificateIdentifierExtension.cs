@@ -1,4 +1,5 @@
 using System.Security.Cryptography.X509Certificates;
+using System.Threading.Tasks;
 using JetBrains.Annotations;
 using Opc.Ua;
 using BriviNex.BaseLib.Security.Cryptography.X509Certificates;
@@ -71,7 +72,7 @@ static class CertificateIdentifierExtension
     {
         // A null subject name is treated as empty. Without a common name no match is possible, so
         // null is returned before any store is opened.
-        string? commonName = Utilities.X500DistinguishedNameUtilities.FindCommonName(certificateIdentifier.SubjectName ?? "");
+        string? commonName = X500DistinguishedNameUtilities.FindCommonName(certificateIdentifier.SubjectName ?? "");
         if (commonName is null)
         {
             return null;
@@ -87,7 +88,7 @@ static class CertificateIdentifierExtension
             foreach (X509Certificate2 certificate in certificates)
             {
                 // Check the subject name
-                if (Utilities.X500DistinguishedNameUtilities.FindCommonName(certificate.Subject ?? "") != commonName)
+                if (X500DistinguishedNameUtilities.FindCommonName(certificate.Subject ?? "") != commonName)
                 {
                     continue;
                 }

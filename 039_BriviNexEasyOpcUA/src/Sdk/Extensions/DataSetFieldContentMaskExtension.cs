@@ -44,7 +44,7 @@ public static class DataSetFieldContentMaskExtension
         bool anyDataValueFieldEnabled = dataSetFieldContentMask.AnyDataValueFieldEnabled();
         // At MinimalOptimized level or above with an optimized encoding, RawData is ignored and
         // the DataValue fields alone decide the representation.
-        if (jsonMessageSpecificationLevel >= JsonMessageSpecificationLevelInternal.MinimalOptimized &&
+        if (jsonMessageSpecificationLevel >= JsonMessageSpecificationLevel.Version_1_05_01 &&
             jsonEncodingType.IsOptimized())
         {
             return anyDataValueFieldEnabled;
@@ -61,7 +61,7 @@ public static class DataSetFieldContentMaskExtension
         JsonMessageSpecificationLevel jsonMessageSpecificationLevel, JsonEncodingType jsonEncodingType)
     {
         // Raw data is never used at the optimized level with an optimized encoding.
-        if (jsonMessageSpecificationLevel >= JsonMessageSpecificationLevelInternal.MinimalOptimized &&
+        if (jsonMessageSpecificationLevel >= JsonMessageSpecificationLevel.Version_1_05_01 &&
             jsonEncodingType.IsOptimized())
         {
             return false;
@@ -78,7 +78,7 @@ public static class DataSetFieldContentMaskExtension
         bool anyDataValueFieldEnabled = dataSetFieldContentMask.AnyDataValueFieldEnabled();
         // At the optimized level a field is a Variant whenever no DataValue field is set, even if
         // RawData is set.
-        if (jsonMessageSpecificationLevel >= JsonMessageSpecificationLevelInternal.MinimalOptimized &&
+        if (jsonMessageSpecificationLevel >= JsonMessageSpecificationLevel.Version_1_05_01 &&
             jsonEncodingType.IsOptimized())
         {
             return !anyDataValueFieldEnabled;

@@ -22,8 +22,8 @@ namespace BriviNex.EasyOpc.UA.Sdk.Extensions
         public static UAApplicationDescription CreateFrom([NotNull] ApplicationDescription sdkApplicationDescription)
         {
             // Application type
-            var applicationType = Check.PassThroughNonNull(sdkApplicationDescription, nameof(sdkApplicationDescription)).ApplicationType
-                .FromSdkApplicationType();
+            var applicationType = BriviNex.EasyOpc.UA.Sdk.Utilities.UAApplicationTypesUtilities2.FromSdkApplicationType(
+                Check.PassThroughNonNull(sdkApplicationDescription, nameof(sdkApplicationDescription)).ApplicationType);
 
             // Discovery URLs
             var sdkDiscoveryUrlList = Check.PassThroughNonNull(sdkApplicationDescription, nameof(sdkApplicationDescription)).DiscoveryUrls;

@@ -104,8 +104,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub
         /// <returns>
         /// A <see cref="ValueTuple" /> object.
         /// </returns>
-        public virtual (DateTime Timestamp, ushort Picoseconds, StatusCode StatusCode, DataValue[]
-            DataFields, bool CenterFrame)? PullData()
+        public virtual (DateTime Timestamp, ushort PicoSeconds, StatusCode StatusCode, DataValue[] DataFields, bool IsMetaDataVersionChanged)? PullData()
         {
             // Null means no data is available. Unlike GetNamespaceTable, this member is virtual
             // and can be overridden.
@@ -118,8 +117,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub
         /// <returns>
         /// A <see cref="ValueTuple" /> object.
         /// </returns>
-        public virtual (DateTime Timestamp, ushort Picoseconds, StatusCode StatusCode, DataValue[]
-            DataFields, bool CenterFrame)? PullEvent()
+        public virtual (DateTime Timestamp, ushort PicoSeconds, StatusCode StatusCode, DataValue[] DataFields, bool IsMetaDataVersionChanged)? PullEvent()
         {
             // Null means no event is available. With the default KeyFrameCount of 1, the generator
             // treats itself as producing data, not events.

@@ -61,18 +61,18 @@ public interface IDataSetMessageGeneratorCallbacks
     /// Pulls the latest data from the source (only called in "data set pull" mode).
     /// </summary>
     /// <returns>
-    /// The publish time, picoseconds, status code, data values and whether to include the timestamp,
+    /// The timestamp, picoseconds, status code, data fields and whether the metadata version has changed,
     /// or null to indicate that the pull should not send data.
     /// </returns>
-    (DateTime PublishTime, ushort PicoSeconds, StatusCode StatusCode, DataValue[] DataValues, bool IncludeTimestamp)? PullData();
+    (DateTime Timestamp, ushort PicoSeconds, StatusCode StatusCode, DataValue[] DataFields, bool IsMetaDataVersionChanged)? PullData();
 
     /// <summary>
     /// Pulls the latest event from the source (only called in "data set pull" mode for event generators).
     /// </summary>
     /// <returns>
-    /// The timestamp, picoseconds, status code, data values and whether to include the timestamp,
+    /// The timestamp, picoseconds, status code, data fields and whether the metadata version has changed,
     /// or null to indicate that the pull should not send data.
     /// </returns>
-    (DateTime Timestamp, ushort PicoSeconds, StatusCode StatusCode, DataValue[] DataValues, bool IncludeTimestamp)? PullEvent();
+    (DateTime Timestamp, ushort PicoSeconds, StatusCode StatusCode, DataValue[] DataFields, bool IsMetaDataVersionChanged)? PullEvent();
 
 }

@@ -10,7 +10,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub;
 /// </summary>
 [CLSCompliant(false)]
 [ComVisible(false)]
-public interface INetworkMessageProcessor : IObserver<(long TickReceived, DateTimeOffset DateTimeOffsetReceived, (object? Origin, byte[] Message, bool WasCoercedToString, bool MayBePartial) TransportMessage)>
+public interface INetworkMessageProcessor : IObserver<(long TickReceived, DateTimeOffset DateTimeOffsetReceived, (object? Origin, byte[]? Buffer, bool Retain, bool Compressed) NetworkMessage)>
 {
     /// <summary>
     /// Occurs when a traffic message has been parsed.

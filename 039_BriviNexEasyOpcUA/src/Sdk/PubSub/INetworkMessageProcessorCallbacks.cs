@@ -26,5 +26,5 @@ public interface INetworkMessageProcessorCallbacks: IParsingErrorCallback
     void OnTransportMessage(
         long tickReceived,
         DateTimeOffset dateTimeOffsetReceived,
-        (object? Origin, byte[] Message, bool WasCoercedToString, bool MayBePartial) transportMessage);
+        (object? Origin, byte[]? Buffer, bool Retain, bool Compressed) transportMessage);
 }

@@ -105,7 +105,7 @@ public abstract class NetworkMessageProcessor : MessageProcessor, INetworkMessag
 	/// Used by parsers to indicate that a message was not accepted because of parsing error.
 	/// </summary>
 	public void SignalParseFailure(long tick, DateTimeOffset dateTimeOffset, [NotNull] object source,
-		[NotNull] OperationResult operationResult, [CanBeNull] object? publisherId, ushort writerGroupId)
+		[NotNull] OperationResult operationResult, [CanBeNull] object? publisherId = null, ushort writerGroupId = 0)
 	{
 		Always.RequiresNotNull(source);
 		Always.RequiresNotNull(operationResult);

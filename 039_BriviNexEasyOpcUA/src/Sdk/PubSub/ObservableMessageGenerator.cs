@@ -97,7 +97,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub
             }
             // Disposing the result removes the observer; disposing it again finds nothing to
             // remove and changes nothing.
-            return new ActionDefinedDisposable(delegate
+            return new ActionDefinedDisposable((Action)delegate
             {
                 Unsubscribe(observer);
             });

@@ -9,7 +9,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.Utilities
     internal static class JsonDataSetMessageTypeUtilities
     {
         [NotNull]
-        public static string FormatJson(JsonDataSetMessageType jsonDataSetMessageType)
+        public static string FormatJson(this JsonDataSetMessageType jsonDataSetMessageType)
         {
             switch (jsonDataSetMessageType)
             {

@@ -26,11 +26,11 @@ internal static class MessageSecurityModeUtilities
         var result = new HashSet<MessageSecurityMode>();
         // Each flag is tested on its own, so a combined value yields several modes, and a value
         // with no known flag yields an empty set.
-        if ((messageSecurityModes & UAMessageSecurityModes.None) != 0)
+        if ((messageSecurityModes & UAMessageSecurityModes.SecurityNone) != 0)
             result.AddNew(MessageSecurityMode.None);
-        if ((messageSecurityModes & UAMessageSecurityModes.Sign) != 0)
+        if ((messageSecurityModes & UAMessageSecurityModes.SecuritySign) != 0)
             result.AddNew(MessageSecurityMode.Sign);
-        if ((messageSecurityModes & UAMessageSecurityModes.SignAndEncrypt) != 0)
+        if ((messageSecurityModes & UAMessageSecurityModes.SecuritySignAndEncrypt) != 0)
             result.AddNew(MessageSecurityMode.SignAndEncrypt);
 
         return result;

@@ -7,10 +7,10 @@ namespace BriviNex.EasyOpc.UA.Sdk.Utilities;
 /// <summary>
 /// Utilities for working with instances of various types, relating to <b>PortableQualifiedName</b>.
 /// </summary>
-internal class PortableQualifiedNameUtilities
+internal static class PortableQualifiedNameUtilities
 {
     [NotNull]
-    public static PortableQualifiedName FromUAQualifiedName([NotNull] UAQualifiedName uaQualifiedName)
+    public static PortableQualifiedName FromUAQualifiedName([NotNull] this UAQualifiedName uaQualifiedName)
     {
         // Only the name and the namespace URI string are carried over; no namespace index is
         // copied.

@@ -35,6 +35,27 @@ internal class NetSdkPkiApplicationStoreGroup: PkiApplicationStoreGroup
     {
     }
 
+    /// <summary>
+    /// Creates the group from its individual stores: the instance group gets the own, trusted, issuer and rejected
+    /// stores; the user and HTTPS groups get their trusted and issuer stores, and are left out when both are null.
+    /// </summary>
+    internal NetSdkPkiApplicationStoreGroup(
+        [CanBeNull] IPkiStore rejectedStore,
+        [CanBeNull] IPkiStore instanceOwnStore,
+        [CanBeNull] IPkiStore trustedStore,
+        [CanBeNull] IPkiStore issuerStore,
+        [CanBeNull] IPkiStore userTrustedStore,
+        [CanBeNull] IPkiStore userIssuerStore,
+        [CanBeNull] IPkiStore httpsTrustedStore,
+        [CanBeNull] IPkiStore httpsIssuerStore
+    )
+        : this(
+            new PkiCommunicationStoreGroup(instanceOwnStore, trustedStore, issuerStore, rejectedStore),
+            (userTrustedStore ?? userIssuerStore) is null ? null : new PkiCommunicationStoreGroup(null, userTrustedStore, userIssuerStore, null),
+            (httpsTrustedStore ?? httpsIssuerStore) is null ? null : new PkiCommunicationStoreGroup(null, httpsTrustedStore, httpsIssuerStore, null))
+    {
+    }
+
     #region Declared properties
 
     /// <summary>

@@ -597,12 +597,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.ClientServer
             this.EngineEventSource?.ApplicationStatePersistenceInFailure(
                 operationName,
                 exception.GetErrorId(),
-                exception.GetDescendLines(
-                    includeThisExceptionType: false,
-                    includeThisExceptionMessage: true,
-                    includeAllDescendExceptionTypes: false,
-                    includeAllDescendExceptionMessages: false,
-                    includeStackTrace: false));
+                exception.Message);
         }
 
         [BaseLib.Annotations.ThrowsNothing]

@@ -166,6 +166,21 @@ public static class AsnUtils
     }
 }
 
+public static class X509Extensions
+{
+    /// <summary>Finds the extension of the given type in the certificate; the subject alternative name comes back in its typed form.</summary>
+    public static T FindExtension<T>(this X509Certificate2 certificate) where T : X509Extension
+    {
+        foreach (var extension in certificate.Extensions)
+        {
+            if (extension is T typed) return typed;
+            if (typeof(T) == typeof(X509SubjectAltNameExtension) && extension.Oid?.Value == X509SubjectAltNameExtension.SubjectAltName2Oid)
+                return (T)(X509Extension)new X509SubjectAltNameExtension(extension);
+        }
+        return null;
+    }
+}
+
 public static class X509PfxUtils
 {
     public static bool IsECDsaSignature(X509Certificate2 certificate)
@@ -182,6 +197,37 @@ public class X509SubjectAltNameExtension : X509Extension
 
     public X509SubjectAltNameExtension(AsnEncodedData encodedExtension, bool critical) : base(encodedExtension, critical) { Decode(); }
     public X509SubjectAltNameExtension(X509Extension extension) : this(extension, extension.Critical) { }
+
+    /// <summary>Builds the extension (not critical) for an application URI and domain names; an entry that parses as an IP address
+    /// is written as such.</summary>
+    public X509SubjectAltNameExtension(string applicationUri, IEnumerable<string> domainNames)
+        : base(SubjectAltName2Oid, Encode(applicationUri, domainNames), false) { Decode(); }
+
+    private static byte[] Encode(string applicationUri, IEnumerable<string> domainNames)
+    {
+        var content = new List<byte>();
+        void Add(byte tag, byte[] value) { content.Add(tag); content.AddRange(EncodeLength(value.Length)); content.AddRange(value); }
+        if (!string.IsNullOrEmpty(applicationUri)) Add(0x86, Encoding.ASCII.GetBytes(applicationUri));
+        foreach (var name in domainNames ?? Enumerable.Empty<string>())
+        {
+            if (string.IsNullOrEmpty(name)) continue;
+            if (System.Net.IPAddress.TryParse(name, out var ipAddress)) Add(0x87, ipAddress.GetAddressBytes());
+            else Add(0x82, Encoding.ASCII.GetBytes(name));
+        }
+        var result = new List<byte> { 0x30 };
+        result.AddRange(EncodeLength(content.Count));
+        result.AddRange(content);
+        return result.ToArray();
+    }
+
+    private static byte[] EncodeLength(int length)
+    {
+        if (length < 0x80) return new[] { (byte)length };
+        var bytes = new List<byte>();
+        for (int l = length; l > 0; l >>= 8) bytes.Insert(0, (byte)(l & 0xFF));
+        bytes.Insert(0, (byte)(0x80 | bytes.Count));
+        return bytes.ToArray();
+    }
 
     public IReadOnlyList<string> Uris => m_uris;
     public IReadOnlyList<string> DomainNames => m_domainNames;

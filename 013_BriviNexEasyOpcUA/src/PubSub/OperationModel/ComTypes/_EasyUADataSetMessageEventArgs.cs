@@ -6,7 +6,6 @@ using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.ComTypes;
 using BriviNex.EasyOpc.UA.PubSub.Configuration;
 using BriviNex.EasyOpc.UA.PubSub.OperationModel;
-using BriviNex.EasyOpc.UA.PubSub.Engine.Parameters;
 using BriviNex.BaseLib.Collections.Specialized;
 
 namespace BriviNex.EasyOpc.UA.PubSub.OperationModel.ComTypes

@@ -76,7 +76,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.OperationModel.ComTypes
 		/// descriptor to resolve the dataset.
 		/// </summary>
 		[JetBrains.Annotations.NotNull]
-		BriviNex.EasyOpc.UA.UADataSetSubscriptionDescriptor DataSetSubscriptionDescriptor
+		BriviNex.EasyOpc.UA.PubSub.UADataSetSubscriptionDescriptor DataSetSubscriptionDescriptor
 		{
 			[System.ComponentModel.Description(@"Describes the dataset to be subscribed to, in physical or logical terms.")]
 			get;

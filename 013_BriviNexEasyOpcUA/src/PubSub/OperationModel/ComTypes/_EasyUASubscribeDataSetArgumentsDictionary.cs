@@ -9,7 +9,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.OperationModel.ComTypes
 	[System.CLSCompliant(false)]
 	[System.Runtime.InteropServices.ComVisible(true)]
 	[System.ComponentModel.Description(@"A dictionary of OPC-UA subscribe data set argument objects, keyed by data set handle.")]
-	[BriviNex.BaseLib.Annotations.Dictionary(typeof(int), typeof(BriviNex.EasyOpc.UA.PubSub.EasyUASubscribeDataSetArguments))]
+	[BriviNex.BaseLib.Annotations.Dictionary(typeof(int), typeof(BriviNex.EasyOpc.UA.PubSub.OperationModel.EasyUASubscribeDataSetArguments))]
 	[System.Runtime.InteropServices.Guid("14DE08AF-640B-46CE-A57C-FE2A4919E579")]
 	[BriviNex.BaseLib.Annotations.InterfaceKind(BriviNex.BaseLib.Annotations.ComInterfaceKind.WritableList)]
 	[System.Runtime.InteropServices.InterfaceType(System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIUnknown)]
@@ -36,7 +36,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.OperationModel.ComTypes
 		/// EasyUASubscribeDataSetArguments instance.
 		/// </summary>
 		[JetBrains.Annotations.NotNull]
-		BriviNex.EasyOpc.UA.PubSub.EasyUASubscribeDataSetArguments this[int key]
+		BriviNex.EasyOpc.UA.PubSub.OperationModel.EasyUASubscribeDataSetArguments this[int key]
 		{
 			[System.ComponentModel.Description(@"Gets or sets the element with the specified key.")]
 			get;

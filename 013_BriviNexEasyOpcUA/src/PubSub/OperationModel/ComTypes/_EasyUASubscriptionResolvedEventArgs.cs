@@ -46,7 +46,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.OperationModel.ComTypes
 		/// descriptor.
 		/// </summary>
 		[JetBrains.Annotations.NotNull]
-		BriviNex.EasyOpc.UA.UADataSetSubscriptionDescriptor DataSetSubscriptionDescriptor
+		BriviNex.EasyOpc.UA.PubSub.UADataSetSubscriptionDescriptor DataSetSubscriptionDescriptor
 		{
 			[System.ComponentModel.Description(@"Contains information needed to subscribe to a dataset.")]
 			get;

@@ -65,7 +65,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.OperationModel.ComTypes
 		/// Annotated NotNull, and it describes the dataset in physical or logical terms.
 		/// </summary>
 		[JetBrains.Annotations.NotNull]
-		BriviNex.EasyOpc.UA.UADataSetSubscriptionDescriptor DataSetSubscriptionDescriptor
+		BriviNex.EasyOpc.UA.PubSub.UADataSetSubscriptionDescriptor DataSetSubscriptionDescriptor
 		{
 			[System.ComponentModel.Description(@"Describes the dataset to be subscribed to, in physical or logical terms.")]
 			get;

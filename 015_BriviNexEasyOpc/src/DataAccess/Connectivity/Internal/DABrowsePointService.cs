@@ -15,6 +15,7 @@ using BriviNex.BaseLib.Network;
 using BriviNex.EasyOpc.Browsing;
 using BriviNex.EasyOpc.DataAccess.AddressSpace;
 using BriviNex.EasyOpc.DataAccess.Browsing;
+using BriviNex.BaseLib.Network.Management;
 
 namespace BriviNex.EasyOpc.DataAccess.Connectivity.Internal
 {

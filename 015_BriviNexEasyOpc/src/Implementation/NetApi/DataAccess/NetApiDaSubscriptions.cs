@@ -14,6 +14,7 @@ using BriviNex.BaseLib.OperationModel;
 
 using BriviNex.EasyOpc.DataAccess;
 using BriviNex.EasyOpc.DataAccess.OperationModel;
+using BriviNex.BaseLib.Collections.Generic;
 
 namespace BriviNex.EasyOpc.Implementation.NetApi.DataAccess
 {

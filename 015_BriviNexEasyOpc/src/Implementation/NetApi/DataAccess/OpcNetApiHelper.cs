@@ -13,6 +13,7 @@ using BriviNex.BaseLib.Collections.Generic.Internal;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Portable;
 using BriviNex.EasyOpc.Engine;
+using BriviNex.BaseLib.Collections.Generic;
 
 namespace BriviNex.EasyOpc.Implementation.NetApi.DataAccess
 {

@@ -35,5 +35,37 @@ public enum PkiApplicationStoreKind
     /// Denotes the PKI application store kind for HTTPS certificates.
     /// </summary>
     [Description("Denotes the PKI application store kind for HTTPS certificates.")]
-    Https
+    Https,
+
+    // Other names of the kinds above.
+
+    /// <summary>
+    /// The PKI application store kind for application instance certificates (the same as <see cref="Instance"/>).
+    /// </summary>
+    [Description("The PKI application store kind for application instance certificates.")]
+    ApplicationStoreKind = Instance,
+
+    /// <summary>
+    /// The main PKI application store kind (the same as <see cref="Instance"/>).
+    /// </summary>
+    [Description("The main PKI application store kind.")]
+    Main = Instance,
+
+    /// <summary>
+    /// The default PKI application store kind (the same as <see cref="Instance"/>).
+    /// </summary>
+    [Description("The default PKI application store kind.")]
+    Default = Instance,
+
+    /// <summary>
+    /// The PKI application store kind of the certificates given by the SDK configuration (the same as <see cref="Instance"/>).
+    /// </summary>
+    [Description("The PKI application store kind of the certificates given by the SDK configuration.")]
+    SdkConfiguration = Instance,
+
+    /// <summary>
+    /// The PKI application store kind for HTTPS certificates (the same as <see cref="Https"/>).
+    /// </summary>
+    [Description("The PKI application store kind for HTTPS certificates.")]
+    HttpsStoreKind = Https,
 }

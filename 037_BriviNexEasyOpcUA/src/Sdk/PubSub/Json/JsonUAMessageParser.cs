@@ -361,7 +361,7 @@ public class JsonUAMessageParser
     {
         // IDs look like "BriviNex:" followed by the counter value. They are invariant-culture
         // formatted, so the text does not depend on locale.
-        return I($"BriviNex:{_complementaryMessageIdObjectCounter.Next()}");
+        return Invariant($"BriviNex:{_complementaryMessageIdObjectCounter.Next()}");
     }
 
     [UsedImplicitly]
@@ -959,7 +959,7 @@ public class JsonUAMessageParser
         }
 
         // Read and branch by contained data set message count
-        var messages = jsonDecoder3.GetField(nameof(JsonDataMessage.Messages));
+        var messages = jsonDecoder3.GetField("Messages");
         
         List<object?>? messageArray = null;
         if (MessageParsingParameters.AutoRecognizeMessageFormat)
@@ -974,7 +974,7 @@ public class JsonUAMessageParser
             if (messageArray == null)
             {
                 var exception = new UAEngineException(23203, "The OPC UA PubSub JSON message parser " +
-                    "expected an array for the " + nameof(JsonDataMessage.Messages) + " field of data message with message ID " +
+                    "expected an array for the " + "Messages" + " field of data message with message ID " +
                     messageId + ".");
                 return ValueResult.Failure<(JsonMessageRejectionReasons, JsonUAMessage?, object?)>(
                     MessageParser.AddMessageDetails(exception, tickReceived, dateTimeOffsetReceived, origin, messageId, publisherId, dataSetClassId));
@@ -1497,28 +1497,28 @@ public class JsonUAMessageParser
 
         // Note that sequence numbers at data set levels are only negotiated via the information model [*-7.2.4.4.8], do not require transmission
         long sequenceNumber = jsonDataSetMessageContentMask.HasFlag(JsonDataSetMessageContentMask.SequenceNumber) &&
-                              jsonDecoder3.HasField(nameof(JsonDataSetMessage.SequenceNumber))
-            ? jsonDecoder3.ReadUInt32(nameof(JsonDataSetMessage.SequenceNumber))
+                              jsonDecoder3.HasField("SequenceNumber")
+            ? jsonDecoder3.ReadUInt32("SequenceNumber")
             : -1;
 
         // Without the MetaDataVersion flag the version defaults to 0.0. It is null only when the
         // flag is set and the read produced nothing. Auto-recognition tolerates that, and later
         // the version counts as 0.0.
         ConfigurationVersionDataType? metaDataVersion = jsonDataSetMessageContentMask.HasFlag(JsonDataSetMessageContentMask.MetaDataVersion)
-            ? jsonDecoder3.ReadEncodeable<ConfigurationVersionDataType>(nameof(JsonDataSetMessage.MetaDataVersion))
+            ? jsonDecoder3.ReadEncodeable<ConfigurationVersionDataType>("MetaDataVersion")
             : new ConfigurationVersionDataType();
         if (metaDataVersion is null && !MessageParsingParameters.AutoRecognizeMessageFormat)
         {
             var exception = new UAEngineException(23206,
                 "In the OPC UA PubSub JSON message parser, the " +
-                nameof(JsonDataSetMessage.MetaDataVersion) + " structure is missing.");
+                "MetaDataVersion" + " structure is missing.");
             return ValueResult.Failure<(JsonDataSetMessage, DataSetFieldsData?)>(
                 AddMessageDetails(exception, tickReceived, dateTimeOffsetReceived, origin, messageId, publisherId, dataSetClassId, dataSetWriterId, sequenceNumber, dataSetWriterName));
         }
 
         // With this, minor version may be present even if major version is not
         if (jsonDataSetMessageContentMask.HasFlag(JsonDataSetMessageContentMask.MinorVersion) &&
-            !jsonDecoder3.HasField(nameof(JsonDataSetMessage.MetaDataVersion)))
+            !jsonDecoder3.HasField("MetaDataVersion"))
         {
             // MetaDataVersion can still be null here in auto-recognition mode, so a structure is
             // created to hold the minor version.
@@ -1532,8 +1532,8 @@ public class JsonUAMessageParser
 
         // A missing Status member means Good.
         StatusCode statusCode = jsonDataSetMessageContentMask.HasFlag(JsonDataSetMessageContentMask.Status) &&
-                                jsonDecoder3.HasField(nameof(JsonDataSetMessage.Status))
-            ? jsonDecoder3.ReadStatusCode(nameof(JsonDataSetMessage.Status))
+                                jsonDecoder3.HasField("Status")
+            ? jsonDecoder3.ReadStatusCode("Status")
             : StatusCodes.Good;
 
         // Default message type - don't change even if reading below fails
@@ -1544,7 +1544,7 @@ public class JsonUAMessageParser
         // Message type
         if (jsonDataSetMessageContentMask.HasFlag(JsonDataSetMessageContentMask.MessageType))
         {
-            var messageType = jsonDecoder3.ReadString(nameof(JsonDataSetMessage.MessageType));
+            var messageType = jsonDecoder3.ReadString("MessageType");
             // An absent or null MessageType keeps the default and leaves the "from default" flag
             // set, which allows the KeyFrame-to-DeltaFrame downgrade later.
             if (messageType is not null)
@@ -1553,7 +1553,7 @@ public class JsonUAMessageParser
                 {
                     var exception = new UAEngineException(23206,
                         "In the OPC UA PubSub JSON message parser, the " +
-                        $"{nameof(JsonDataSetMessage.MessageType)} (for the dataset) has an invalid value, \"{messageType}\".");
+                        $"{"MessageType"} (for the dataset) has an invalid value, \"{messageType}\".");
                     return ValueResult.Failure<(JsonDataSetMessage, DataSetFieldsData?)>(
                         AddMessageDetails(exception, tickReceived, dateTimeOffsetReceived, origin, messageId, publisherId, dataSetClassId, dataSetWriterId, sequenceNumber, dataSetWriterName));
                 }
@@ -1576,7 +1576,7 @@ public class JsonUAMessageParser
         }
 
         // Test for "keep-alive"
-        if (!jsonDecoder3.HasField(nameof(JsonDataSetMessage.Payload)))
+        if (!jsonDecoder3.HasField("Payload"))
         {
             return ParseDataSetKeepAliveMessage(origin, jsonDecoder3, networkMessageParserCallbacks, jsonMessageParserCallbacks, dataSetMetaDataCallback,
                 publisherId, dataSetClassId, dataSetWriterId, dataSetWriterName, writerGroupName, dataSetMessageIndex, sequenceNumber, timestamp, statusCode.Code,
@@ -1584,12 +1584,12 @@ public class JsonUAMessageParser
         }
 
         // Parse the payload
-        var payloadField = jsonDecoder3.GetField(nameof(JsonDataSetMessage.Payload));
+        var payloadField = jsonDecoder3.GetField("Payload");
         if (payloadField == null)
         {
             var exception = new UAEngineException(23207,
                 "In the OPC UA PubSub JSON message parser, the " +
-                $"{nameof(JsonDataSetMessage.Payload)} field is missing from the DataSetMessage.");
+                $"{"Payload"} field is missing from the DataSetMessage.");
             return ValueResult.Failure<(JsonDataSetMessage, DataSetFieldsData?)>(
                 AddMessageDetails(exception, tickReceived, dateTimeOffsetReceived, origin, messageId, publisherId, dataSetClassId, dataSetWriterId, sequenceNumber, dataSetWriterName, jsonDataSetMessageType));
         }
@@ -1849,7 +1849,8 @@ public class JsonUAMessageParser
         // adds one. Any other sign leaves the count unchanged. The sentinel values of -1 can only
         // survive when every hypothesis is disqualified, and that case is reported as failure
         // further down.
-        var bestHypothesis = (JsonDataSetFieldContentType)(-1), bestEncoding = (JsonEncodingType)(-1);
+        var bestHypothesis = (JsonDataSetFieldContentType)(-1);
+        var bestEncoding = (JsonEncodingType)(-1);
         int bestCount = -1;
         foreach (var (hypFieldContentType, hypEncodingType) in GenerateHypotheses())
         {
@@ -2322,7 +2323,7 @@ public class JsonUAMessageParser
     {
         // Either member is enough to count as a dataset message header.
         return jsonDecoder3.HasField(nameof(JsonDataSetMessage.DataSetWriterId)) || // DataSetWriterId
-               jsonDecoder3.HasField(nameof(JsonDataSetMessage.Payload)); // Payload
+               jsonDecoder3.HasField("Payload"); // Payload
     }
 
     /// <summary>

@@ -322,7 +322,7 @@ class IUAReadOnlyPubSubConfigurationExtension
 
         // Code
         // Pass null as dataset folder
-        return readOnlyPubSubConfiguration.FindPublishedDataSetElement(publishedDataSetName, folderPath: null);
+        return readOnlyPubSubConfiguration.FindPublishedDataSetElement(publishedDataSetName, dataSetFolderPath: null);
     }
 
     /// <summary>
@@ -808,6 +808,35 @@ class IUAReadOnlyPubSubConfigurationExtension
         // Code
         return readOnlyPubSubConfiguration.HasExtensionField(publishedDataSetName, dataSetFolderPath: null,
             extensionFieldQualifiedName);
+    }
+
+    /// <summary>
+    /// Lists all available data set writer locators, in all PubSub connections.
+    /// </summary>
+    /// <param name="readOnlyPubSubConfiguration">
+    /// The associated <see cref="IUAReadOnlyPubSubConfiguration"/>.
+    /// </param>
+    /// <returns>Data set writer locators.</returns>
+    /// <exception cref="ArgumentNullException"><paramref name="readOnlyPubSubConfiguration"/> is a <see langword="null"/> reference.</exception>
+    /// <exception cref="UAException">OPC UA error occurred.</exception>
+    /// <exception cref="UALogicalException">Logical error occurred.</exception>
+    [ItemNotNull]
+    [NotNull]
+    [Throws(typeof(ArgumentNullException))]
+    [Throws(typeof(UAException))]
+    [Throws(typeof(UALogicalException))]
+    public static
+    UADataSetWriterLocator[] ListAllDataSetWriterLocators(
+        [NotNull] this IUAReadOnlyPubSubConfiguration readOnlyPubSubConfiguration)
+    {
+        // Validate arguments
+        Always.RequiresNotNull(readOnlyPubSubConfiguration);
+
+        // Code
+        return readOnlyPubSubConfiguration.ListConnectionNames()
+            .SelectMany(pubSubConnectionName =>
+                readOnlyPubSubConfiguration.ListAllConnectionDataSetWriterLocators(pubSubConnectionName))
+            .ToArray();
     }
 
     /// <summary>

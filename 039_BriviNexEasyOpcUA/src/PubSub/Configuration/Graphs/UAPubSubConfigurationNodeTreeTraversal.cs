@@ -14,6 +14,35 @@ namespace BriviNex.EasyOpc.UA.PubSub.Configuration.Graphs;
 internal static class UAPubSubConfigurationNodeTreeTraversal
 {
     /// <summary>
+    /// Builds the root node, for the PubSub configuration itself. Its children are the connections, then the dataset
+    /// folders and the published datasets at the top of the dataset folder tree, each kind read only when the
+    /// node-type flags request it.
+    /// </summary>
+    public static (UAPubSubConfigurationNodeTreePosition, IEnumerator<ITreeTraverser<UAPubSubConfigurationNodeTreePosition>>) PubSubConfiguration(UAPubSubConfigurationNodeTreePosition? parentPosition,
+        UAPubSubConfigurationElement pubSubConfigurationElement, UAPubSubConfigurationTreeNodeTypes treeNodeTypes, IUAReadOnlyPubSubConfiguration readOnlyPubSubConfiguration)
+    {
+        IReadOnlyList<string> rootDataSetFolderPath = Array.Empty<string>();
+        ValueResult<KeyedCollection<string, UAPubSubConnectionElement>>? browseConnectionsFunctionResult = treeNodeTypes.HasFlag(UAPubSubConfigurationTreeNodeTypes.PubSubConnection) ? ValueResult.PerformOperation(() => BrowseConnections(readOnlyPubSubConfiguration)) : null;
+        ValueResult<StringCollection>? listDataSetFolderNamesFunctionResult = treeNodeTypes.HasFlag(UAPubSubConfigurationTreeNodeTypes.DataSetFolder) ? ValueResult.PerformOperation(() => readOnlyPubSubConfiguration.ListDataSetFolderNames(rootDataSetFolderPath)) : null;
+        ValueResult<KeyedCollection<string, UAPublishedDataSetElement>>? browsePublishedDataSetsFunctionResult = treeNodeTypes.HasFlag(UAPubSubConfigurationTreeNodeTypes.PublishedDataSet) ? ValueResult.PerformOperation(() => readOnlyPubSubConfiguration.BrowsePublishedDataSets(rootDataSetFolderPath, false)) : null;
+
+        // As with the folders, the first recorded failure goes to the node, and a node with an error has no children.
+        Exception? exception = new OperationResult?[] { browseConnectionsFunctionResult, listDataSetFolderNamesFunctionResult, browsePublishedDataSetsFunctionResult }.FirstOrDefault(result => result?.Exception is not null)?.Exception;
+
+        UAPubSubConfigurationNodeTreePosition node = new UAPubSubConfigurationNodeTreePosition(parentPosition, exception) { PubSubConfigurationElement = pubSubConfigurationElement };
+
+        IEnumerator<ITreeTraverser<UAPubSubConfigurationNodeTreePosition>> children = exception is not null
+            ? EmptyEnumerator<ITreeTraverser<UAPubSubConfigurationNodeTreePosition>>.Instance
+            : new ConcatenatingEnumerator<ITreeTraverser<UAPubSubConfigurationNodeTreePosition>>(
+                Enumerable.Empty<IEnumerator<ITreeTraverser<UAPubSubConfigurationNodeTreePosition>>>().AppendOneIf(
+                    browseConnectionsFunctionResult is not null, () => GetConnectionEnumerator(node, browseConnectionsFunctionResult!.Value, treeNodeTypes, readOnlyPubSubConfiguration)).AppendOneIf(
+                    listDataSetFolderNamesFunctionResult is not null, () => GetDataSetFolderNameEnumerator(node, listDataSetFolderNamesFunctionResult!.Value, rootDataSetFolderPath, treeNodeTypes, readOnlyPubSubConfiguration)).AppendOneIf(
+                    browsePublishedDataSetsFunctionResult is not null, () => GetPublishedDataSetEnumerator(node, browsePublishedDataSetsFunctionResult!.Value, rootDataSetFolderPath, treeNodeTypes, readOnlyPubSubConfiguration)).ToList()
+            );
+        return (node, children);
+    }
+
+    /// <summary>
     /// Builds a dataset folder node together with a lazy enumerator over its children. The folder's
     /// own contents are read here, when the node is built, but each child node is built only when
     /// its traverser is expanded.
@@ -131,6 +160,20 @@ internal static class UAPubSubConfigurationNodeTreeTraversal
             ? EmptyEnumerator<ITreeTraverser<UAPubSubConfigurationNodeTreePosition>>.Instance
             : GetDataSetWriterEnumerator(node, browseDataSetWritersFunctionResult.Value, pubSubConnectionName, writerGroupElement.Name, treeNodeTypes, readOnlyPubSubConfiguration);
         return (node, children);
+    }
+
+    /// <summary>
+    /// The connection elements of the configuration, keyed by their names.
+    /// </summary>
+    private static KeyedCollection<string, UAPubSubConnectionElement> BrowseConnections(IUAReadOnlyPubSubConfiguration readOnlyPubSubConfiguration)
+    {
+        var connections = new SelectorDefinedKeyedCollection<string, UAPubSubConnectionElement>(element => element.Name);
+        foreach (string name in readOnlyPubSubConfiguration.ListConnectionNames())
+        {
+            if (!connections.Contains(name))
+                connections.Add(readOnlyPubSubConfiguration.GetConnectionElement(name));
+        }
+        return connections;
     }
 
     /// <summary>

@@ -40,10 +40,10 @@ namespace BriviNex.EasyOpc.UA.PubSub.Configuration.Implementation
             throw CreateUAException();
         }
 
-        public (UAConfigurationVersion Version, UAStatusCode[] StatusCodes) AddPublishedDataItems(
+        public (UAConfigurationVersion configurationVersion, UAStatusCode[] addResults) AddPublishedDataItems(
             IReadOnlyList<string> dataSetFolderPath, string publishedDataSetName,
-            IReadOnlyList<(string DataItemFolderPath, UADataSetFieldFlags Flags,
-                UAPublishedVariableData Data)> dataItemsToAdd)
+            IReadOnlyList<(string fieldNameAlias, UADataSetFieldFlags dataSetFieldFlags,
+                UAPublishedVariableData publishedVariableData)> dataItemsToAdd)
         {
             // The folder path must be non-null with no null entries here, while the item list
             // itself is only checked for null, not its entries.
@@ -56,7 +56,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.Configuration.Implementation
 
         public UAConfigurationVersion AddPublishedEvents(IReadOnlyList<string> dataSetFolderPath,
             string publishedDataSetName, UANodeId eventNotifier,
-            IReadOnlyList<(string EventFolderPath, UASimpleAttributeOperand Data)> eventsToAdd,
+            IReadOnlyList<(string fieldNameAlias, UASimpleAttributeOperand browsePath)> eventsToAdd,
             UAEventFilter contentFilter)
         {
             Always.RequiresAllNotNull(dataSetFolderPath, nameof(dataSetFolderPath));

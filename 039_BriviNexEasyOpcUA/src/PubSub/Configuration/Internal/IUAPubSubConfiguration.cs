@@ -78,9 +78,9 @@ namespace BriviNex.EasyOpc.UA.PubSub.Configuration.Internal
         /// </exception>
         [Throws(typeof(UAException))]
         [PublicAPI]
-        (UAConfigurationVersion configurationVersion, UAStatusCode[] results) AddPublishedDataItems(
+        (UAConfigurationVersion configurationVersion, UAStatusCode[] addResults) AddPublishedDataItems(
             [NotNull, ItemNotNull] IReadOnlyList<string> dataSetFolderPath, [NotNull] string publishedDataSetName,
-            [NotNull] IReadOnlyList<(string itemIdentifier, UADataSetFieldFlags dataSetFieldFlags,
+            [NotNull] IReadOnlyList<(string fieldNameAlias, UADataSetFieldFlags dataSetFieldFlags,
             UAPublishedVariableData publishedVariableData)> dataItemsToAdd);
 
         /// <summary>
@@ -117,8 +117,8 @@ namespace BriviNex.EasyOpc.UA.PubSub.Configuration.Internal
         [NotNull]
         UAConfigurationVersion AddPublishedEvents(
             [NotNull, ItemNotNull] IReadOnlyList<string> dataSetFolderPath, [NotNull] string publishedDataSetName,
-            [NotNull] UANodeId eventNotifier, [NotNull] IReadOnlyList<(string displayName,
-                        UASimpleAttributeOperand simpleAttributeOperand)> eventsToAdd, [NotNull] UAEventFilter contentFilter);
+            [NotNull] UANodeId eventNotifier, [NotNull] IReadOnlyList<(string fieldNameAlias,
+                        UASimpleAttributeOperand browsePath)> eventsToAdd, [NotNull] UAEventFilter contentFilter);
 
         /// <summary>
         /// Adds a PubSub connection to the configuration.

@@ -222,7 +222,7 @@ public class UAPubSubMemoryConfiguration : UAAbstractPubSubConfiguration, IUAPub
         var configurationVersion = new UAConfigurationVersion();
 
         // Second result is array, one Status Code (OPC-UA result) for each item
-        return (configurationVersion, ArrayUtilities.Repeat<UAStatusCode>(BriviNex.EasyOpc.UA.UASeverity.Good, dataItemsToAdd.Count));
+        return (configurationVersion, ArrayUtilities.Repeat<UAStatusCode>(BriviNex.EasyOpc.UA.UASeverity.GoodOrSuccess, dataItemsToAdd.Count));
     }
 
     /// <summary>

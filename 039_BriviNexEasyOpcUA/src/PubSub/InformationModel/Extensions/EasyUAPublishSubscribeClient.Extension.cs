@@ -60,7 +60,7 @@ public static class IEasyUAPublishSubscribeClientExtension
         // LoadStandardOrAccess is the default here, so a server without a configuration file node
         // still yields a configuration through read operations.
         return AccessOrLoadReadOnlyConfiguration(publishSubscribeClient, endpointDescriptor,
-            UAPubSubConfigurationAccessMethod.LoadStandardOrAccess);
+            UAPubSubConfigurationAccessMethod.PreferLoadFromFileNode);
     }
 
     /// <summary>
@@ -102,12 +102,12 @@ public static class IEasyUAPublishSubscribeClientExtension
         // defined but has no case here.
         switch (pubSubConfigurationAccessMethod)
         {
-            case UAPubSubConfigurationAccessMethod.Access:
+            case UAPubSubConfigurationAccessMethod.ObjectAccessOnly:
                 return publishSubscribeClient.AccessReadOnlyConfiguration(endpointDescriptor);
-            case UAPubSubConfigurationAccessMethod.LoadStandard:
+            case UAPubSubConfigurationAccessMethod.LoadFromFileNodeOnly:
                 return
                     publishSubscribeClient.LoadReadOnlyConfigurationFromFileNode(endpointDescriptor);
-            case UAPubSubConfigurationAccessMethod.LoadStandardOrAccess:
+            case UAPubSubConfigurationAccessMethod.PreferLoadFromFileNode:
                 // Looks the file node up once and reuses it, so the server is not searched again
                 // inside the file-node overload; a null result means no file node, and the method
                 // falls back to reading the configuration node by node.

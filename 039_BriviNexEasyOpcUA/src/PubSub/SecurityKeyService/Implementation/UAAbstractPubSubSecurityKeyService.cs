@@ -44,6 +44,7 @@ internal abstract class UAAbstractPubSubSecurityKeyService :
 
         // COM interfaces /////////////////////////////////////////////////////
 
+        _UAReadOnlyPubSubSecurityKeyService,
         _UAPubSubSecurityKeyService
 
     #endregion

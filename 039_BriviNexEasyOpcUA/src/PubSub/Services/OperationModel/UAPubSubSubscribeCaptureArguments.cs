@@ -22,7 +22,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.Services.OperationModel
         /// <summary>
         /// A default value for the <see cref="CaptureTypes"/> property.
         /// </summary>
-        public const UAPubSubCaptureTypes DefaultCaptureTypes = UAPubSubCaptureTypes.AllButUnknown;
+        public const UAPubSubCaptureTypes DefaultCaptureTypes = UAPubSubCaptureTypes.All;
 
         #region Constructors
 
@@ -33,7 +33,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.Services.OperationModel
         {
             // This is the same value as DefaultCaptureTypes, on which the DefaultValue attribute
             // of CaptureTypes relies.
-            CaptureTypes = UAPubSubCaptureTypes.AllButUnknown;
+            CaptureTypes = UAPubSubCaptureTypes.All;
         }
 
         /// <summary>

@@ -14,7 +14,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Internal
     /// determined by a function based on the value.
     /// </summary>
     internal class DynamicDistributingNetworkMessageProcessor :
-        DynamicDistributingObserver<(long TickReceivedOrGenerated, DateTimeOffset DateTime, (object? PublisherId, byte[] BufferReceived, bool GenerateError, bool IsInitial) Data)>, INetworkMessageProcessor
+        DynamicDistributingObserver<(long TickReceived, DateTimeOffset DateTimeOffsetReceived, (object? Origin, byte[]? Buffer, bool Retain, bool Compressed) NetworkMessage)>, INetworkMessageProcessor
     {
         /// <summary>
         /// Distributes each received value to the processors that the function selects from the
@@ -23,8 +23,8 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Internal
         /// </summary>
         public DynamicDistributingNetworkMessageProcessor(
             [NotNull] [ItemNotNull] ISet<INetworkMessageProcessor> networkMessageProcessorSet,
-            [NotNull] Func<(long TickReceivedOrGenerated, DateTimeOffset DateTime, (object? PublisherId, byte[] BufferReceived, bool GenerateError, bool IsInitial) Data), IEnumerable<INetworkMessageProcessor>> getNetworkMessageProcessorsFunction) :
-            base(new HashSet<IObserver<(long TickReceivedOrGenerated, DateTimeOffset DateTime, (object? PublisherId, byte[] BufferReceived, bool GenerateError, bool IsInitial) Data)>>(Check.PassThroughAllNonNull(networkMessageProcessorSet, nameof(networkMessageProcessorSet))), Check.PassThroughNonNull(getNetworkMessageProcessorsFunction, nameof(getNetworkMessageProcessorsFunction)))
+            [NotNull] Func<(long TickReceived, DateTimeOffset DateTimeOffsetReceived, (object? Origin, byte[]? Buffer, bool Retain, bool Compressed) NetworkMessage), IEnumerable<INetworkMessageProcessor>> getNetworkMessageProcessorsFunction) :
+            base(new HashSet<IObserver<(long TickReceived, DateTimeOffset DateTimeOffsetReceived, (object? Origin, byte[]? Buffer, bool Retain, bool Compressed) NetworkMessage)>>(Check.PassThroughAllNonNull(networkMessageProcessorSet, nameof(networkMessageProcessorSet))), Check.PassThroughNonNull(getNetworkMessageProcessorsFunction, nameof(getNetworkMessageProcessorsFunction)))
         {
             // Handlers are attached for the lifetime of this object and are never detached here.
             foreach (var networkMessageProcessor in networkMessageProcessorSet)

@@ -28,7 +28,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Internal
         }
 
         // ReSharper disable InconsistentNaming
-        public virtual void OnNext((long TickReceivedOrGenerated, DateTimeOffset DateTime, (object? PublisherId, byte[] BufferReceived, bool GenerateError, bool IsInitial) Data) value)
+        public virtual void OnNext((long TickReceived, DateTimeOffset DateTimeOffsetReceived, (object? Origin, byte[]? Buffer, bool Retain, bool Compressed) NetworkMessage) value)
         {
             _innerNetworkMessageProcessor.OnNext(value);
         }

@@ -74,12 +74,12 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Internal
             Passivate();
         }
 
-        public override void OnNext((long TickReceivedOrGenerated, DateTimeOffset DateTime, (object? PublisherId, byte[] BufferReceived, bool GenerateError, bool IsInitial) Data) value)
+        public override void OnNext((long TickReceived, DateTimeOffset DateTimeOffsetReceived, (object? Origin, byte[]? Buffer, bool Retain, bool Compressed) NetworkMessage) value)
         {
-            (long TickReceivedOrGenerated, DateTimeOffset DateTime, (object? PublisherId, byte[] BufferReceived, bool GenerateError, bool IsInitial) Data) subscribeData = value;
-            var tickActivated = subscribeData.TickReceivedOrGenerated;
-            var publisherId = subscribeData.Data.PublisherId;
-            var bufferReceived = subscribeData.Data.BufferReceived;
+            (long TickReceived, DateTimeOffset DateTimeOffsetReceived, (object? Origin, byte[]? Buffer, bool Retain, bool Compressed) NetworkMessage) subscribeData = value;
+            var tickActivated = subscribeData.TickReceived;
+            var publisherId = subscribeData.NetworkMessage.Origin;
+            var bufferReceived = subscribeData.NetworkMessage.Buffer;
             // A value with neither publisher ID nor buffer marks activation: the timeout clock
             // starts from its tick, and the value is still forwarded to the inner processor.
             if ((publisherId == null) && (bufferReceived == null))

@@ -50,10 +50,10 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Json
             // maximum back to zero is ordered as a continuation. Messages the ordering stage gives
             // up on go to a null observer and are dropped without any callback.
             return new MessageOrderingObserver<(JsonDataMessage jsonDataMessage, JsonDataSetMessage jsonDataSetMessage, DataSetFieldsData dataSetFieldsData)>
-                (metatype: CircularCounterType.UInt32,
-                    getSequenceNumberFrom: tuple => tuple.Item2.DataSetMessageSequenceNumber,
+                (circularCounterType: CircularCounterType.UInt32,
+                    getSequenceNumberFunction: tuple => tuple.Item2.DataSetMessageSequenceNumber,
                     reorderingAreaSize: reorderingAreaSize, sequenceRestartThreshold: sequenceRestartThreshold, orderedMessageObserver: orderedMessageObserver,
-                    deadLetterMessageObserver: NullObserver<(JsonDataMessage jsonDataMessage, JsonDataSetMessage jsonDataSetMessage, DataSetFieldsData dataSetFieldsData)>.Instance);
+                    droppedMessageObserver: NullObserver<(JsonDataMessage jsonDataMessage, JsonDataSetMessage jsonDataSetMessage, DataSetFieldsData dataSetFieldsData)>.Instance);
         }
 
         [NotNull]
@@ -70,10 +70,10 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Json
             // always passes. Numbers that fail the UInt16 validity check skip the comparison and
             // always pass, yet still become the new state.
             return new StatefulFilteringObserver<(JsonDataMessage jsonDataMessage, JsonDataSetMessage jsonDataSetMessage, DataSetFieldsData dataSetFieldsData), long>(innerObserver: innerObserver,
-                passPredicate: (lastProcessedSequenceNumber, messageTuple) => lastProcessedSequenceNumber == -1 ||
+                predicate: (lastProcessedSequenceNumber, messageTuple) => lastProcessedSequenceNumber == -1 ||
                     !SequenceNumberType.UInt16.IsValid(messageTuple.jsonDataSetMessage.DataSetMessageSequenceNumber) ||
                     IsAcceptedCorrelation(SequenceNumberType.UInt32.Correlate(messageTuple.jsonDataSetMessage.DataSetMessageSequenceNumber, lastProcessedSequenceNumber)),
-                updateFunction: (lastProcessedSequenceNumber, messageTuple) => messageTuple.Item2.DataSetMessageSequenceNumber, initialState: -1);
+                transition: (lastProcessedSequenceNumber, messageTuple) => messageTuple.Item2.DataSetMessageSequenceNumber, initialState: -1);
         }
 
         private static (ushort dataSetWriterIdKey, string dataSetWriterNameKey, int dataSetMessageIndexKey) GetSplittingKey((JsonDataMessage jsonDataMessage, JsonDataSetMessage jsonDataSetMessage, DataSetFieldsData dataSetFieldsData) tuple)

@@ -416,7 +416,7 @@ public class JsonDataSetMessageGenerator : DataSetMessageGenerator
             if (pullResult == null)
             {
                 return ValueResult.Failure<(JsonDataSetMessage DataSetMessage, bool IsMetaDataVersionChanged)>(
-                    new UAEngineException(UAEngineError.JsonDataSetMessageDataGeneratorFailurePullingData,
+                    new UAEngineException(26104,
                         "The JSON dataset message data generator failed pulling data for a message."));
             }
 

@@ -22,13 +22,13 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Json
             switch (jsonDataSetMessageType)
             {
                 case JsonDataSetMessageType.KeyFrame:
-                    return UAPubSubCaptureTypes.KeyFrame;
+                    return UAPubSubCaptureTypes.DataSetKeyFrame;
                 case JsonDataSetMessageType.DeltaFrame:
-                    return UAPubSubCaptureTypes.DeltaFrame;
+                    return UAPubSubCaptureTypes.DataSetDeltaFrame;
                 case JsonDataSetMessageType.Event:
-                    return UAPubSubCaptureTypes.Event;
+                    return UAPubSubCaptureTypes.DataSetEvent;
                 case JsonDataSetMessageType.KeepAlive:
-                    return UAPubSubCaptureTypes.KeepAlive;
+                    return UAPubSubCaptureTypes.DataSetKeepAlive;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(jsonDataSetMessageType), jsonDataSetMessageType, null).SetErrorId("BriviNex.{CF7AAF84}");
             }

@@ -32,9 +32,9 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Json
             Always.RequiresNotNull(jsonMetaDataMessage, nameof(jsonMetaDataMessage));
             Always.RequiresNotNull(stream, nameof(stream));
 
-            // Below FullInStream the encoder writes straight to the caller's stream, indenting
+            // Below Full the encoder writes straight to the caller's stream, indenting
             // only as far as the configured level allows.
-            if (MessageFormattingParameters.MetaDataMessagePrettificationLevel < JsonMetaDataMessagePrettificationLevel.FullInStream)
+            if (MessageFormattingParameters.MetaDataMessagePrettificationLevel < JsonMetaDataMessagePrettificationLevel.Full)
             {
                 // The writer is opened with leaveOpen so disposing it flushes but leaves the
                 // caller's stream open.
@@ -92,9 +92,9 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Json
                 }
                 // Encoders from 1.04 onwards get the extra flag; the encoding type also follows
                 // the specification level.
-                JsonEncoder2 jsonEncoder = Utilities.JsonEncoder2Utilities.Create(serviceMessageContext,
+                JsonEncoder2 jsonEncoder = JsonEncoder2Utilities.Create(serviceMessageContext,
                     JsonPubSubUtilities.DetermineMessageEncodingType(MessageFormattingParameters.SpecificationLevel),
-                    MessageFormattingParameters.SpecificationLevel >= SpecificationLevel.SevenDotFourDotZero,
+                    MessageFormattingParameters.SpecificationLevel >= JsonMessageSpecificationLevel.Version_1_04,
                     streamWriter, false);
 
                 // Fields sit one level inside the message object; null means no line breaks at
@@ -104,7 +104,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Json
                 // Metadata messages always carry the PublisherId; WriterGroupName is written only
                 // from specification 1.05.
                 OperationResult operationResult = FormatUAMessageHeader(jsonMetaDataMessage, jsonEncoder, innerIndentation, true,
-                    MessageFormattingParameters.SpecificationLevel >= SpecificationLevel.SevenDotFiveDotZero);
+                    MessageFormattingParameters.SpecificationLevel >= JsonMessageSpecificationLevel.Version_1_05_01);
                 if (!operationResult.Succeeded)
                 {
                     return operationResult;
@@ -113,11 +113,11 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Json
                 jsonEncoder.WriteEncodeable("MetaData", metaData, typeof(DataSetMetaDataType), innerIndentation);
                 // DataSetWriterName exists only from 1.03 and Timestamp only from 1.04, so older
                 // levels omit them.
-                if (MessageFormattingParameters.SpecificationLevel >= SpecificationLevel.SevenDotThreeDotZero)
+                if (MessageFormattingParameters.SpecificationLevel >= JsonMessageSpecificationLevel.Version_1_04)
                 {
                     jsonEncoder.WriteString("DataSetWriterName", jsonMetaDataMessage.DataSetWriterName, innerIndentation);
                 }
-                if (MessageFormattingParameters.SpecificationLevel >= SpecificationLevel.SevenDotFourDotZero)
+                if (MessageFormattingParameters.SpecificationLevel >= JsonMessageSpecificationLevel.Version_1_04)
                 {
                     jsonEncoder.WriteDateTime("Timestamp", jsonMetaDataMessage.Timestamp, innerIndentation);
                 }
@@ -130,7 +130,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Json
             {
                 // Only encoder-expected exceptions become a failed result; anything else
                 // propagates unchanged.
-                if (Utilities.JsonEncoder2Utilities.IsExpectedException(exception))
+                if (JsonEncoder2Utilities.IsExpectedException(exception))
                 {
                     // Only executed for ServiceResultException, nothing is executed otherwise.
                     (exception as ServiceResultException)?.ImproveMessage();

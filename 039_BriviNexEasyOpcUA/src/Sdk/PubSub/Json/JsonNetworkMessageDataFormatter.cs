@@ -88,7 +88,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Json
             }
             catch (Exception exception)
             {
-                if (Utilities.JsonEncoder2Utilities.IsExpectedException(exception))
+                if (JsonEncoder2Utilities.IsExpectedException(exception))
                 {
                     // Only executed for ServiceResultException, nothing is executed otherwise.
                     (exception as ServiceResultException)?.ImproveMessage();

@@ -40,16 +40,16 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Json
                 {
                     using (var streamWriter = new StreamWriter(stream, JsonEncoding, 1024, true))
                     {
-                        JsonEncoder2 jsonEncoder = Utilities.JsonEncoder2Utilities.Create(ServiceMessageContext,
+                        JsonEncoder2 jsonEncoder = JsonEncoder2Utilities.Create(ServiceMessageContext,
                             JsonPubSubUtilities.DetermineMessageEncodingType(MessageFormattingParameters.SpecificationLevel),
-                            MessageFormattingParameters.SpecificationLevel >= SpecificationLevel.SevenDotFourDotZero,
+                            MessageFormattingParameters.SpecificationLevel >= JsonMessageSpecificationLevel.Version_1_04,
                             streamWriter, false);
 
                         string? indentation = GetNetworkMessageIndentation(JsonNetworkMessagePrettificationLevel.NetworkMessage, 1, jsonNetworkMessageContentMask);
 
                         // WriterGroupName requires both the content mask flag and specification
                         // 1.04 or later.
-                        bool writerGroupNameEnabled = MessageFormattingParameters.SpecificationLevel >= SpecificationLevel.SevenDotFourDotZero &&
+                        bool writerGroupNameEnabled = MessageFormattingParameters.SpecificationLevel >= JsonMessageSpecificationLevel.Version_1_04 &&
                                                       jsonNetworkMessageContentMask.HasFlag(JsonNetworkMessageContentMask.WriterGroupName);
                         OperationResult operationResult = FormatUAMessageHeader(jsonDataMessage, jsonEncoder, indentation,
                             jsonNetworkMessageContentMask.HasFlag(JsonNetworkMessageContentMask.PublisherId), 
@@ -95,7 +95,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Json
             }
             catch (Exception exception)
             {
-                if (Utilities.JsonEncoder2Utilities.IsExpectedException(exception))
+                if (JsonEncoder2Utilities.IsExpectedException(exception))
                 {
                     // Only executed for ServiceResultException, nothing is executed otherwise.
                     (exception as ServiceResultException)?.ImproveMessage();

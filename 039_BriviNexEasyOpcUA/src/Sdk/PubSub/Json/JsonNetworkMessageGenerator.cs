@@ -120,7 +120,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Json
                 // message with the function of the source it came from.
                 dataSetMessageGenerator.Generate(currentTick,
                     messages => result = result.Concat(messages.Select(tuple =>
-                        (tuple.JsonDataSetMessage, formatDataSetMessageFunction, tuple.IsKeepAliveMessage))));
+                        (tuple.DataSetMessage, formatDataSetMessageFunction, tuple.DataSetMessage.IsKeepAlive))));
             }
 
             // The sequence is built with deferred Concat and Select. Nothing is materialized until

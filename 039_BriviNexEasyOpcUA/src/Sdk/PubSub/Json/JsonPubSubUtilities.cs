@@ -29,7 +29,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Json
         {
             // Before V1.05, or with an encoding that is not optimized, only the three basic types
             // are produced. Variant takes precedence over DataValue, and RawData is the fallback.
-            if (jsonMessageSpecificationLevel < JsonMessageSpecificationLevel.V1Dot05 || !jsonEncodingType.IsOptimized())
+            if (jsonMessageSpecificationLevel < JsonMessageSpecificationLevel.Version_1_05_01 || !jsonEncodingType.IsOptimized())
             {
                 if (dataSetFieldContentMask.IsRepresentedAsJsonVariant(jsonMessageSpecificationLevel, jsonEncodingType))
                     return JsonDataSetFieldContentType.Variant;
@@ -82,12 +82,12 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Json
             DataSetFieldContentMask dataSetFieldContentMask,
             JsonMessageSpecificationLevel jsonMessageSpecificationLevel)
         {
-            if (jsonMessageSpecificationLevel < JsonMessageSpecificationLevel.V1Dot05)
+            if (jsonMessageSpecificationLevel < JsonMessageSpecificationLevel.Version_1_05_01)
             {
                 // From V1.03 the FieldEncoding1 flag decides the encoding. Below V1.03 the
                 // expression reduces to having no RawData and no DataValue fields enabled. For
                 // example, an empty mask gives Reversible.
-                var reversibleEncodingNeeded = jsonMessageSpecificationLevel >= JsonMessageSpecificationLevel.V1Dot03
+                var reversibleEncodingNeeded = jsonMessageSpecificationLevel >= JsonMessageSpecificationLevel.Version_1_04
                     ? jsonDataSetMessageContentMask.HasFlag(JsonDataSetMessageContentMask.FieldEncoding1)
                     : !dataSetFieldContentMask.GetRawData() && (!dataSetFieldContentMask.AnyDataValueFieldEnabled() || dataSetFieldContentMask.GetRawData());
                 return reversibleEncodingNeeded ? JsonEncodingType.Reversible : JsonEncodingType.NonReversible;
@@ -126,7 +126,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Json
         {
             // The whole message uses Reversible below V1.05 and Compact from V1.05 on, regardless
             // of the field settings.
-            return jsonMessageSpecificationLevel < JsonMessageSpecificationLevel.V1Dot05
+            return jsonMessageSpecificationLevel < JsonMessageSpecificationLevel.Version_1_05_01
                 ? JsonEncodingType.Reversible
                 : JsonEncodingType.Compact;
         }

@@ -10,6 +10,7 @@ using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.OperationModel;
 using BriviNex.BaseLib.Testing;
 using Opc.Ua;
+using Opc.Ua2;
 using BriviNex.EasyOpc.UA.Engine;
 
 namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Json

@@ -92,7 +92,7 @@ internal class UadpDataDeltaFrameMessageDataParser : UadpDataSetMessageParser
                     serviceResultException.ImproveMessage();
                 }
 
-                AddMessageDetails(toBeWrapped, tickReceived, dateTimeOffsetReceived, origin, decoder.LastFieldName, position: decoder.LastFieldPosition);
+                AddMessageDetails(toBeWrapped, tickReceived, dateTimeOffsetReceived, origin, decoder.LastFieldName, null, decoder.LastFieldPosition);
                 return ValueResult.Failure<DataSetFieldsData>(toBeWrapped);
             }
             else

@@ -63,16 +63,14 @@ internal class UadpDataDeltaFrameMessageProcessor : UadpDataSetMessageProcessor
         var pubSubLocators = new PubSubLocators(
             publisherId: uadpNetworkMessage.PublisherId,
             writerGroupId: uadpNetworkMessage.WriterGroupId,
-            connectionName: null,
-            dataSetWriterId: uadpDataSetMessage.DataSetWriterId,
-            dataSetMetaDataKey: null);
+            dataSetWriterId: uadpDataSetMessage.DataSetWriterId);
         // The metadata is requested through a delegate, so the lookup runs only if and when the
         // parser asks for it.
         var result = parser.Parse(
-            tickReceivedOrGenerated: uadpNetworkMessage.TickReceivedOrGenerated,
-            dateTimeOffsetReceivedOrGenerated: uadpNetworkMessage.DateTimeOffsetReceivedOrGenerated,
+            tickReceived: uadpNetworkMessage.TickReceivedOrGenerated,
+            dateTimeOffsetReceived: uadpNetworkMessage.DateTimeOffsetReceivedOrGenerated,
             origin: uadpNetworkMessage.Origin,
-            obtainDataSetMetaDataDataSetMetaData: () => DataSetMetaDataCallback.ObtainDataSetMetaData(uadpNetworkMessage.Origin, pubSubLocators,
+            obtainDataSetMetaDataFunction: () => DataSetMetaDataCallback.ObtainDataSetMetaData(uadpNetworkMessage.Origin, pubSubLocators,
                 uadpNetworkMessage.DataSetClassId,
                 new ConfigurationVersionDataSelector(
                     uadpDataSetMessage.MetaDataVersionMajorVersion,
@@ -81,7 +79,7 @@ internal class UadpDataDeltaFrameMessageProcessor : UadpDataSetMessageProcessor
                     true,
                     false),
                 false),
-            dataSetFlags: uadpDataSetMessage.EncodingFlags,
+            encodingFlags: uadpDataSetMessage.EncodingFlags,
             timestamp: uadpDataSetMessage.Timestamp,
             picoseconds: uadpDataSetMessage.Picoseconds,
             status: uadpDataSetMessage.Status,
@@ -95,9 +93,9 @@ internal class UadpDataDeltaFrameMessageProcessor : UadpDataSetMessageProcessor
             MessageProcessor.AddBufferAndBytesConsumed(result.Exception, messageData, stream);
 
             UadpDataSetMessageProcessorCallbacks.OnParseFailure(
-                tickObtained: uadpNetworkMessage.TickReceivedOrGenerated,
-                dateTimeOffsetObtained: uadpNetworkMessage.DateTimeOffsetReceivedOrGenerated,
-                parser: this, treeParser: parser, result: result,
+                tick: uadpNetworkMessage.TickReceivedOrGenerated,
+                dateTimeOffset: uadpNetworkMessage.DateTimeOffsetReceivedOrGenerated,
+                target: this, source: parser, operationResult: result,
                 pubSubLocators: new PubSubLocators(
                     publisherId: uadpNetworkMessage.PublisherId,
                     writerGroupId: uadpNetworkMessage.WriterGroupId,

@@ -119,7 +119,7 @@ internal class UadpDataKeyFrameMessageDataParser : UadpDataSetMessageParser
                 // Only the key frame parser asks the decoder to add its own details before the
                 // message context is attached.
                 binaryDecoder.EnhanceException(toBeWrapped);
-                AddMessageDetails(toBeWrapped, tickReceived, dateTimeOffsetReceived, origin, decoder.LastFieldName, position: decoder.LastFieldPosition);
+                AddMessageDetails(toBeWrapped, tickReceived, dateTimeOffsetReceived, origin, decoder.LastFieldName, null, decoder.LastFieldPosition);
                 return ValueResult.Failure<DataSetFieldsData>(toBeWrapped);
             }
             else

@@ -62,17 +62,15 @@ internal class UadpDataKeyFrameMessageProcessor : UadpDataSetMessageProcessor
         var pubSubLocators = new PubSubLocators(
             publisherId: uadpNetworkMessage.PublisherId,
             writerGroupId: uadpNetworkMessage.WriterGroupId,
-            connectionName: null,
-            dataSetWriterId: uadpDataSetMessage.DataSetWriterId,
-            dataSetMetaDataKey: null);
+            dataSetWriterId: uadpDataSetMessage.DataSetWriterId);
         // Unlike the delta-frame path, dataSetFlags is passed before the metadata delegate; named
         // arguments keep this order harmless.
         var result = parser.Parse(
-            tickReceivedOrGenerated: uadpNetworkMessage.TickReceivedOrGenerated,
-            dateTimeOffsetReceivedOrGenerated: uadpNetworkMessage.DateTimeOffsetReceivedOrGenerated,
+            tickReceived: uadpNetworkMessage.TickReceivedOrGenerated,
+            dateTimeOffsetReceived: uadpNetworkMessage.DateTimeOffsetReceivedOrGenerated,
             origin: uadpNetworkMessage.Origin,
-            dataSetFlags: uadpDataSetMessage.EncodingFlags,
-            obtainDataSetMetaDataDataSetMetaData: () => DataSetMetaDataCallback.ObtainDataSetMetaData(uadpNetworkMessage.Origin, pubSubLocators,
+            encodingFlags: uadpDataSetMessage.EncodingFlags,
+            obtainDataSetMetaDataFunction: () => DataSetMetaDataCallback.ObtainDataSetMetaData(uadpNetworkMessage.Origin, pubSubLocators,
                 uadpNetworkMessage.DataSetClassId,
                 new ConfigurationVersionDataSelector(
                     uadpDataSetMessage.MetaDataVersionMajorVersion,
@@ -94,9 +92,9 @@ internal class UadpDataKeyFrameMessageProcessor : UadpDataSetMessageProcessor
             MessageProcessor.AddBufferAndBytesConsumed(result.Exception, messageData, stream);
 
             UadpDataSetMessageProcessorCallbacks.OnParseFailure(
-                tickObtained: uadpNetworkMessage.TickReceivedOrGenerated,
-                dateTimeOffsetObtained: uadpNetworkMessage.DateTimeOffsetReceivedOrGenerated,
-                parser: this, treeParser: parser, result: result,
+                tick: uadpNetworkMessage.TickReceivedOrGenerated,
+                dateTimeOffset: uadpNetworkMessage.DateTimeOffsetReceivedOrGenerated,
+                target: this, source: parser, operationResult: result,
                 pubSubLocators: new PubSubLocators(
                     publisherId: uadpNetworkMessage.PublisherId,
                     writerGroupId: uadpNetworkMessage.WriterGroupId,

@@ -289,7 +289,7 @@ internal class UadpDataSetMessageDataGenerator : DataSetMessageGenerator
                     new UAEngineException(26104,
                         "The UADP dataset message generator failed pulling data for a message."));
 
-            var dataFields = pullDataResult.Value.fields;
+            var dataFields = pullDataResult.Value.DataFields;
             // The new fields become the comparison baseline before the message is built, so a
             // later delta compares against these values even when this message turns out empty or
             // fails to format.
@@ -303,7 +303,7 @@ internal class UadpDataSetMessageDataGenerator : DataSetMessageGenerator
             // restarts the count at 1. With KeyFrameCount 4 the sequence is key, delta, delta,
             // delta, key. With KeyFrameCount 0 or 1 the counter never leaves the range where every
             // message is a key frame.
-            if (!pullDataResult.Value.isHeartbeat && _dataFramesIncludingKeyFrameInclusive > 0 &&
+            if (!pullDataResult.Value.IsMetaDataVersionChanged && _dataFramesIncludingKeyFrameInclusive > 0 &&
                 _dataFramesIncludingKeyFrameInclusive != keyFrameCount)
             {
                 _dataFramesIncludingKeyFrameInclusive++;
@@ -317,9 +317,9 @@ internal class UadpDataSetMessageDataGenerator : DataSetMessageGenerator
                         )>(createDataDeltaFrameMessageDataResult);
 
                 return ValueResult.Success((
-                    (byte)UadpDataSetMessageType.DataDeltaFrame, pullDataResult.Value.timestamp,
-                    pullDataResult.Value.pico, pullDataResult.Value.status, createDataDeltaFrameMessageDataResult.Value,
-                    pullDataResult.Value.fields, pullDataResult.Value.isHeartbeat
+                    (byte)UadpDataSetMessageType.DataDeltaFrame, pullDataResult.Value.Timestamp,
+                    pullDataResult.Value.PicoSeconds, pullDataResult.Value.StatusCode, createDataDeltaFrameMessageDataResult.Value,
+                    pullDataResult.Value.DataFields, pullDataResult.Value.IsMetaDataVersionChanged
                 ));
             }
 
@@ -330,9 +330,9 @@ internal class UadpDataSetMessageDataGenerator : DataSetMessageGenerator
                     )>(createDataKeyFrameMessageDataResult);
 
             return ValueResult.Success((
-                (byte)UadpDataSetMessageType.DataKeyFrame, pullDataResult.Value.timestamp, pullDataResult.Value.pico,
-                pullDataResult.Value.status, createDataKeyFrameMessageDataResult.Value, pullDataResult.Value.fields,
-                pullDataResult.Value.isHeartbeat
+                (byte)UadpDataSetMessageType.DataKeyFrame, pullDataResult.Value.Timestamp, pullDataResult.Value.PicoSeconds,
+                pullDataResult.Value.StatusCode, createDataKeyFrameMessageDataResult.Value, pullDataResult.Value.DataFields,
+                pullDataResult.Value.IsMetaDataVersionChanged
             ));
         }
     }
@@ -347,7 +347,7 @@ internal class UadpDataSetMessageDataGenerator : DataSetMessageGenerator
         while (DataSetMessageGeneratorCallbacks.PullEvent() is var pullEventResult &&
                pullEventResult.HasValue)
         {
-            var eventFields = pullEventResult.Value.fields;
+            var eventFields = pullEventResult.Value.DataFields;
             var createdEventMessageDataResult = CreateEventMessageData(eventFields, null);
             if (!createdEventMessageDataResult.Succeeded)
             {
@@ -360,9 +360,9 @@ internal class UadpDataSetMessageDataGenerator : DataSetMessageGenerator
             var generatedData = createdEventMessageDataResult.Value;
 
             var messageResult = (
-                (byte)UadpDataSetMessageType.Event, pullEventResult.Value.timestamp, pullEventResult.Value.pico,
-                pullEventResult.Value.status, generatedData, pullEventResult.Value.fields,
-                pullEventResult.Value.isHeartbeat
+                (byte)UadpDataSetMessageType.Event, pullEventResult.Value.Timestamp, pullEventResult.Value.PicoSeconds,
+                pullEventResult.Value.StatusCode, generatedData, pullEventResult.Value.DataFields,
+                pullEventResult.Value.IsMetaDataVersionChanged
             );
 
             yield return messageResult;

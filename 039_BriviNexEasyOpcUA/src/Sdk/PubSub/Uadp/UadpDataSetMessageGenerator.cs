@@ -241,10 +241,10 @@ internal class UadpDataSetMessageGenerator : UadpMessagePayloadGenerator
 		}
 
 		var messageSecuritySettings = new Dictionary<ushort, object>();
-		uadpNetworkMessageGenerator.Generate(currentTick, currentDateTimeOffset, payload, isChunk: true,
+		uadpNetworkMessageGenerator.Generate(currentTick, currentDateTimeOffset, payload, isChunkMessage: true,
 			dataSetMessageElement.DataSetClassId, networkMessageNumber, new UInt16Collection(new[] { dataSetMessageElement.DataSetMessage.DataSetWriterId }),
-			messageSecuritySettings, [dataSetMessageElement.DataSetMessage], isRetain: dataSetMessageElement.Retain,
-			discoveryResponse: false);
+			messageSecuritySettings, [dataSetMessageElement.DataSetMessage], retain: dataSetMessageElement.Retain,
+			compressed: false);
 	}
 
 	private void GenerateNetworkMessage(long currentTick, DateTimeOffset currentDateTimeOffset,
@@ -332,8 +332,8 @@ internal class UadpDataSetMessageGenerator : UadpMessagePayloadGenerator
 
 		var messageSecuritySettings = new Dictionary<ushort, object>();
 		uadpNetworkMessageGenerator.Generate(currentTick, currentDateTimeOffset, data, false, commonClassId ?? Guid.Empty,
-			networkMessageNumber, dataSetWriterIds, messageSecuritySettings, dataSetMessageElementList.Select(element => element.DataSetMessage), isRetain: retain,
-			discoveryResponse: false);
+			networkMessageNumber, dataSetWriterIds, messageSecuritySettings, dataSetMessageElementList.Select(element => element.DataSetMessage), retain: retain,
+			compressed: false);
 	}
 
 	private int GetNextDataSetMessageSequenceNumber([NotNull] UadpDataSetMessageDataGenerator uadpDataSetMessageDataGenerator)

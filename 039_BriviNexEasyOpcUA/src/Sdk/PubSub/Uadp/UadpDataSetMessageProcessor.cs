@@ -66,10 +66,10 @@ internal abstract class UadpDataSetMessageProcessor : MessageProcessor, IObserve
         // Dummy
     }
 
-    public void OnNext((UadpNetworkMessage uadpNetworkMessage, UadpDataSetMessage uadpDataSetMessage) value)
+    public void OnNext((UadpNetworkMessage, UadpDataSetMessage) value)
     {
         // Processing runs on the caller's thread, so a slow parse delays the next message from the
         // source.
-        Process(value.uadpNetworkMessage, value.uadpDataSetMessage);
+        Process(value.Item1, value.Item2);
     }
 }

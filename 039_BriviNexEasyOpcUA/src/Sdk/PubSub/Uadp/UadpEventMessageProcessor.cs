@@ -12,6 +12,9 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp;
 /// </summary>
 internal class UadpEventMessageProcessor : UadpDataSetMessageProcessor
 {
+	[NotNull]
+	private readonly Initialize<UadpEventMessageDataParser> _initializeUadpEventMessageParser;
+
 	public UadpEventMessageProcessor(
 		[NotNull] IDataSetMessageProcessorCallbacks dataSetMessageProcessorCallbacks,
 		[NotNull] IUadpDataSetPayloadParserCallbacks uadpDataSetPayloadParserCallbacks,
@@ -75,7 +78,7 @@ internal class UadpEventMessageProcessor : UadpDataSetMessageProcessor
 			// passed as the failure's source.
 			UadpDataSetMessageProcessorCallbacks.OnParseFailure(uadpNetworkMessage.TickReceivedOrGenerated,
 				uadpNetworkMessage.DateTimeOffsetReceivedOrGenerated, this, uadpEventMessageParser, operationResult,
-				locators: new PubSubLocators(uadpNetworkMessage.PublisherId, uadpNetworkMessage.WriterGroupId,
+				new PubSubLocators(uadpNetworkMessage.PublisherId, uadpNetworkMessage.WriterGroupId,
 					uadpDataSetMessage.DataSetWriterId));
 			return;
 		}

@@ -12,6 +12,9 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp;
 /// </summary>
 internal class UadpKeepAliveMessageProcessor : UadpDataSetMessageProcessor
 {
+	[NotNull]
+	private readonly Initialize<UadpKeepAliveMessageDataParser> _initializeUadpKeepAliveMessageParser;
+
 	public UadpKeepAliveMessageProcessor(
 		[NotNull] IDataSetMessageProcessorCallbacks dataSetMessageProcessorCallbacks,
 		[NotNull] IUadpDataSetPayloadParserCallbacks uadpDataSetPayloadParserCallbacks,
@@ -68,7 +71,7 @@ internal class UadpKeepAliveMessageProcessor : UadpDataSetMessageProcessor
 			// passed as the failure's source.
 			UadpDataSetMessageProcessorCallbacks.OnParseFailure(uadpNetworkMessage.TickReceivedOrGenerated,
 				uadpNetworkMessage.DateTimeOffsetReceivedOrGenerated, this, uadpKeepAliveMessageParser, operationResult,
-				locators: new PubSubLocators(uadpNetworkMessage.PublisherId, uadpNetworkMessage.WriterGroupId,
+				new PubSubLocators(uadpNetworkMessage.PublisherId, uadpNetworkMessage.WriterGroupId,
 					uadpDataSetMessage.DataSetWriterId));
 			return;
 		}

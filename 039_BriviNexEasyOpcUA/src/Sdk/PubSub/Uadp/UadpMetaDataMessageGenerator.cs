@@ -74,7 +74,7 @@ internal class UadpMetaDataMessageGenerator : MetaDataMessageGenerator
         _networkMessageGeneratorSubscription = null;
     }
 
-    protected override void ConsumeMetaData((StatusCode statusCode, DataSetMetaDataType dataSetMetaData) metaData)
+    protected override void ConsumeMetaData((StatusCode StatusCode, DataSetMetaDataType MetaData) metaData)
     {
         var (statusCode, dataSetMetaData) = metaData;
         // Each announcement draws a new sequence number from the provider, so two announcements

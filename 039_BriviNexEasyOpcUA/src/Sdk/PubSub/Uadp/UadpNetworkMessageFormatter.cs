@@ -1,3 +1,4 @@
+using BriviNex.BaseLib.IO.Extensions;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;

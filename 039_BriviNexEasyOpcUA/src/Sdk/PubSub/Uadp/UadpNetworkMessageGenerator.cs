@@ -96,16 +96,16 @@ internal class UadpNetworkMessageGenerator : NetworkMessageGenerator
 
     #region Overriden Emit
 
-    protected override void Emit((byte[] NetworkMessage, IEnumerable<DataSetMessage>? DataSetMessages) messageData)
+    protected override void Emit((byte[] MessageData, IEnumerable<DataSetMessage>? DataSetMessages) messageData)
     {
         // Messages shorter than MinNetworkMessageSize are padded with zero bytes up to that size,
         // so a 40-byte message with a minimum of 64 gets 24 trailing zeros; longer messages are
         // left as they are.
-        var actualSize = (ulong)messageData.NetworkMessage.Length;
+        var actualSize = (ulong)messageData.MessageData.Length;
         if (actualSize < this.UadpNetworkMessageGeneratorCallbacks.MinNetworkMessageSize)
         {
             // The cast to int assumes the configured minimum fits in an int.
-            Array.Resize(ref messageData.NetworkMessage, (int) this.UadpNetworkMessageGeneratorCallbacks.MinNetworkMessageSize);
+            Array.Resize(ref messageData.MessageData, (int) this.UadpNetworkMessageGeneratorCallbacks.MinNetworkMessageSize);
         }
 
         base.Emit(messageData);

@@ -161,8 +161,8 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
                             return ValueResult.Failure<(UadpNetworkMessageRejectionReasons rejectionReasons,
                                 UadpNetworkMessage message, object details)>(AddMessageDetails(new UAEngineException(23101,
                                     $"Unknown PublisherId type ({publisherIdType}) in UADP NetworkMessage parser."),
-                                tickReceived, dateTimeOffsetReceived, origin, decoder.LastFieldName,
-                                lastFieldPosition: decoder.LastFieldPosition));
+                                tickReceived, dateTimeOffsetReceived, origin, decoder.LastFieldName, null,
+                                decoder.LastFieldPosition));
                     }
                 }
 
@@ -632,7 +632,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
                 var rawMessageSize = 0L;
                 byte[] rawMessage = null;
 
-                if (uadpNetworkMessageParserCallbacks.ShouldParsePayload(publisher: publisherId, writerGroupId, dataSetWriterId))
+                if (uadpNetworkMessageParserCallbacks.ShouldParsePayload(publisherId, writerGroupId, dataSetWriterId))
                 {
 
                     //
@@ -764,12 +764,12 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
                     {
                         // For unencrypted data, the security footer is not split off. It stays at
                         // the end of rawMessage.
-                        rawMessage = stream.ReadFull(payloadAndSecurityFooterSize);
+                        rawMessage = stream.ReadFull((int)payloadAndSecurityFooterSize);
                     }
                 }
 
                 var message = new UadpNetworkMessage(tickReceived, dateTimeOffsetReceived, origin,
-                    chunkMessage: chunkMessageEnabled,
+                    isChunkMessage: chunkMessageEnabled,
                     networkMessageType: networkMessageType,
                     publisherId: publisherId,
                     dataSetClassId: dataSetClassId,
@@ -779,12 +779,12 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
                     sequenceNumber: sequenceNumber,
                     dataSetWriterIds: dataSetWriterIds == null ? null : new UInt16Collection(dataSetWriterIds),
                     timestamp: timestamp,
-                    picoSeconds: picoSeconds,
+                    picoseconds: picoSeconds,
                     promotedFields: promotedFields,
                     signed: signed,
                     encrypted: encrypted,
-                    rawMessageSize: rawMessageSize,
-                    rawMessage: rawMessage,
+                    payloadOffset: rawMessageSize,
+                    payload: rawMessage,
                     retain: retain,
                     compressed: compressed
                     );
@@ -806,8 +806,8 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
                         serviceResultException.ImproveMessage();
                     }
                     _ = AddMessageDetails(exception, tickReceived, dateTimeOffsetReceived, origin,
-                        decoder.LastFieldName,
-                        lastFieldPosition: decoder.LastFieldPosition);
+                        decoder.LastFieldName, null,
+                        decoder.LastFieldPosition);
                     return ValueResult.Failure<(UadpNetworkMessageRejectionReasons rejectionReasons,
                         UadpNetworkMessage message, object details)>(exception);
                 }

@@ -30,7 +30,7 @@ internal static class UABrokerDataSetReaderTransportParametersUtilities
 		uaBrokerDataSetReaderTransportParameters.MetaDataQueueName = sdkBrokerDataSetReaderTransportData.MetaDataQueueName ?? string.Empty;
 		uaBrokerDataSetReaderTransportParameters.QueueName = sdkBrokerDataSetReaderTransportData.QueueName ?? string.Empty;
 		// The delivery guarantee is copied as is, without any mapping.
-		uaBrokerDataSetReaderTransportParameters.RequestedDeliveryGuarantee = sdkBrokerDataSetReaderTransportData.RequestedDeliveryGuarantee;
+		uaBrokerDataSetReaderTransportParameters.RequestedDeliveryGuarantee = (UABrokerTransportQualityOfService)sdkBrokerDataSetReaderTransportData.RequestedDeliveryGuarantee;
 		uaBrokerDataSetReaderTransportParameters.ResourceUriString = sdkBrokerDataSetReaderTransportData.ResourceUri ?? string.Empty;
 	}
 

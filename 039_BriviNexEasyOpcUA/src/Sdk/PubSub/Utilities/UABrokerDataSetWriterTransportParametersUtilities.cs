@@ -32,7 +32,7 @@ internal static class UABrokerDataSetWriterTransportParametersUtilities
 		// Null queue and URI strings from the SDK become empty strings, so the UA parameters never
 		// hold null for them.
 		uaBrokerDataSetWriterTransportParameters.QueueName = sdkBrokerDataSetWriterTransportData.QueueName ?? string.Empty;
-		uaBrokerDataSetWriterTransportParameters.RequestedDeliveryGuarantee = sdkBrokerDataSetWriterTransportData.RequestedDeliveryGuarantee;
+		uaBrokerDataSetWriterTransportParameters.RequestedDeliveryGuarantee = (UABrokerTransportQualityOfService)sdkBrokerDataSetWriterTransportData.RequestedDeliveryGuarantee;
 		uaBrokerDataSetWriterTransportParameters.ResourceUriString = sdkBrokerDataSetWriterTransportData.ResourceUri ?? string.Empty;
 	}
 

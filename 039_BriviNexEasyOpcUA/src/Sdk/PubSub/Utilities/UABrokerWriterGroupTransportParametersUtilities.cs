@@ -17,7 +17,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Utilities
 			UAWriterGroupTransportParametersUtilities.AssignFrom(uaBrokerWriterGroupTransportParameters, brokerWriterGroupTransportData);
 			uaBrokerWriterGroupTransportParameters.AuthenticationProfileUriString = brokerWriterGroupTransportData.AuthenticationProfileUri ?? string.Empty;
 			uaBrokerWriterGroupTransportParameters.QueueName = brokerWriterGroupTransportData.QueueName ?? string.Empty;
-			uaBrokerWriterGroupTransportParameters.RequestedDeliveryGuarantee = brokerWriterGroupTransportData.RequestedDeliveryGuarantee;
+			uaBrokerWriterGroupTransportParameters.RequestedDeliveryGuarantee = (UABrokerTransportQualityOfService)brokerWriterGroupTransportData.RequestedDeliveryGuarantee;
 			uaBrokerWriterGroupTransportParameters.ResourceUriString = brokerWriterGroupTransportData.ResourceUri ?? string.Empty;
 		}
 

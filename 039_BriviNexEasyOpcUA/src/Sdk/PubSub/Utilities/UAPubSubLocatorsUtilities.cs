@@ -28,9 +28,8 @@ internal static class UAPubSubLocatorsUtilities
         uaPubSubLocators.DataSetWriterName = sdkNotificationHeader.DataSetWriterName ?? "";
         // A publisher ID that fails the validity check becomes UAPublisherId.Null instead of
         // raising an error; a null ID is accepted as valid.
-        uaPubSubLocators.PublisherId = (UAPublisherId.IsValidInternalValue(sdkNotificationHeader.PublisherId,
-            allowNull: true)
-            ? UAPublisherId.FromInternalValue(sdkNotificationHeader.PublisherId, allowNull: true)
+        uaPubSubLocators.PublisherId = (UAPublisherId.IsValidInternalValue(sdkNotificationHeader.PublisherId)
+            ? UAPublisherId.FromInternalValue(sdkNotificationHeader.PublisherId)
             : UAPublisherId.Null);
         // Group names and IDs follow the same rules as the writer fields above.
         uaPubSubLocators.WriterGroupId = (int) sdkNotificationHeader.WriterGroupId;
@@ -52,9 +51,8 @@ internal static class UAPubSubLocatorsUtilities
         uaPubSubLocators.DataSetWriterId = (int) sdkPubSubLocators.DataSetWriterId;
         uaPubSubLocators.DataSetWriterName = sdkPubSubLocators.DataSetWriterName ?? "";
         // An unrecognized publisher ID value falls back to UAPublisherId.Null.
-        uaPubSubLocators.PublisherId = (UAPublisherId.IsValidInternalValue(sdkPubSubLocators.PublisherId,
-            allowNull: true)
-            ? UAPublisherId.FromInternalValue(sdkPubSubLocators.PublisherId, allowNull: true)
+        uaPubSubLocators.PublisherId = (UAPublisherId.IsValidInternalValue(sdkPubSubLocators.PublisherId)
+            ? UAPublisherId.FromInternalValue(sdkPubSubLocators.PublisherId)
             : UAPublisherId.Null);
         uaPubSubLocators.WriterGroupId = (int) sdkPubSubLocators.WriterGroupId;
         uaPubSubLocators.WriterGroupName = sdkPubSubLocators.WriterGroupName ?? "";

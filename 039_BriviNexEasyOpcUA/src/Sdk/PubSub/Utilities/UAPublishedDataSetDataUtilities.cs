@@ -51,8 +51,8 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Utilities
             });
             // Null folder entries become empty strings, so the path never contains null items.
             uaPublishedDataSetData.DataSetFolderPath = sdkPublishedDataSetData.DataSetFolder is null
-                ? new StringCollection()
-                : new StringCollection(System.Linq.Enumerable.Select(sdkPublishedDataSetData.DataSetFolder,
+                ? new BriviNex.BaseLib.Collections.Specialized.StringCollection()
+                : new BriviNex.BaseLib.Collections.Specialized.StringCollection(System.Linq.Enumerable.Select(sdkPublishedDataSetData.DataSetFolder,
                     s => s ?? string.Empty));
         }
 

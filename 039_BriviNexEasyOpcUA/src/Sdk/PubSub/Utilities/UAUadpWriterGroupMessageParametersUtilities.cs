@@ -27,7 +27,7 @@ internal static class UAUadpWriterGroupMessageParametersUtilities
         // Base writer group message fields are assigned before the UADP-specific ones.
         UAWriterGroupMessageParametersUtilities.AssignFrom(
             uaUadpWriterGroupMessageParameters, uadpWriterGroupMessageData);
-        uaUadpWriterGroupMessageParameters.DataSetOrdering = uadpWriterGroupMessageData.DataSetOrdering;
+        uaUadpWriterGroupMessageParameters.DataSetOrdering = (UADataSetOrdering)uadpWriterGroupMessageData.DataSetOrdering;
         // GroupVersion is widened to long, so every unsigned value fits.
         uaUadpWriterGroupMessageParameters.GroupVersion = (long) uadpWriterGroupMessageData.GroupVersion;
         uaUadpWriterGroupMessageParameters.NetworkMessageContentMask =

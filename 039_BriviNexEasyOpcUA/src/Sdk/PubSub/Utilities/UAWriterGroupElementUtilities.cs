@@ -34,7 +34,7 @@ internal static class UAWriterGroupElementUtilities
         // Shared group fields, such as name and properties, are assigned first.
         UAPubSubGroupElementUtilities.AssignFrom(uaWriterGroupElement, sdkWriterGroupData, converter, sdkNamespaceTable);
         // Negative keep-alive times are clamped to 0, for example -5 becomes 0.
-        uaWriterGroupElement.KeepAliveTime = double.Max(sdkWriterGroupData.KeepAliveTime, 0);
+        uaWriterGroupElement.KeepAliveTime = Math.Max(sdkWriterGroupData.KeepAliveTime, 0);
         // A null locale list becomes empty, and null entries become empty strings.
         uaWriterGroupElement.LocaleIds = (sdkWriterGroupData.LocaleIds is null)
             ? ([])
@@ -57,7 +57,7 @@ internal static class UAWriterGroupElementUtilities
 
         uaWriterGroupElement.Priority = sdkWriterGroupData.Priority;
         // A negative publishing interval is clamped to 0.
-        uaWriterGroupElement.PublishingInterval = double.Max(sdkWriterGroupData.PublishingInterval, 0);
+        uaWriterGroupElement.PublishingInterval = Math.Max(sdkWriterGroupData.PublishingInterval, 0);
 
         body = sdkWriterGroupData.TransportSettings?.Body;
         // Any other or null transport body leaves TransportParameters unchanged.

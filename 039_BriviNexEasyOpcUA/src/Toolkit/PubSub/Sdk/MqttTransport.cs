@@ -1031,7 +1031,7 @@ internal class MqttTransport : MessageChannelTransport<
         // We always generate in the "full" variant, mainly to support metadata messages, possibly also to satisfy the subscriber.
         JsonEnvelopeMapping jsonEnvelopeMapping = new JsonEnvelopeMapping
         {
-            JsonMessageSpecificationLevel = JsonMessageSpecificationLevel.Full
+            JsonMessageSpecificationLevel = JsonMessageSpecificationLevel.LastReleasedVersion
         };
         return ValueResult.Success<IEnvelopeMapping>(jsonEnvelopeMapping);
     }

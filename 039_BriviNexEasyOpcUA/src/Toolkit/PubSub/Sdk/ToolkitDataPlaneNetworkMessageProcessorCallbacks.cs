@@ -121,7 +121,7 @@ public class ToolkitDataPlaneNetworkMessageProcessorCallbacks :
     /// <summary>
     /// Called when a transport message is received.
     /// </summary>
-    public void OnTransportMessage(long tickReceived, DateTimeOffset dateTimeOffsetReceived, TransportMessage transportMessage)
+    public void OnTransportMessage(long tickReceived, DateTimeOffset dateTimeOffsetReceived, (object? Origin, byte[]? Buffer, bool Retain, bool Compressed) transportMessage)
     {
         // A negative tick is rejected even though no capture sink may be set, so callers must
         // supply valid ticks at all times.
@@ -170,14 +170,14 @@ public class ToolkitDataPlaneNetworkMessageProcessorCallbacks :
         return new CaptureNotification(
             networkMessage.TickReceivedOrGenerated,
             networkMessage.DateTimeOffsetReceivedOrGenerated,
-            UAPubSubCaptureTypes.NetworkMessageIn, 
+            UAPubSubCaptureTypes.NetworkMessage, 
             notificationHeader,
             networkMessage.Payload
         );
     }
     
     [NotNull]
-    private CaptureNotification CreateCaptureNotification(long tickReceived, DateTimeOffset dateTimeOffsetReceived, TransportMessage transportMessage)
+    private CaptureNotification CreateCaptureNotification(long tickReceived, DateTimeOffset dateTimeOffsetReceived, (object? Origin, byte[]? Buffer, bool Retain, bool Compressed) transportMessage)
     {
         // Transport messages are captured as raw buffers before parsing, so only the encoded
         // publisher id is available here.
@@ -185,7 +185,7 @@ public class ToolkitDataPlaneNetworkMessageProcessorCallbacks :
         return new CaptureNotification(
             tickReceived,
             dateTimeOffsetReceived,
-            UAPubSubCaptureTypes.TransportMessageIn, 
+            UAPubSubCaptureTypes.TransportMessage, 
             notificationHeader,
             transportMessage.Buffer
         );
@@ -207,14 +207,14 @@ public class ToolkitDataPlaneNetworkMessageProcessorCallbacks :
     }
 
     [NotNull]
-    private NotificationHeader CreateNotificationHeader([NotNull] TransportMessage transportMessage)
+    private NotificationHeader CreateNotificationHeader((object? Origin, byte[]? Buffer, bool Retain, bool Compressed) transportMessage)
     {
         return new NotificationHeader(
             this.Transport.MappingName, 
             transportMessage.Origin,
             this.MessageMappingName,
-            transportMessage.PublisherIdEncoded,
-            transportMessage.Retain);
+            transportMessage.Retain,
+            transportMessage.Compressed);
     }
 
     #endregion // Other operations

@@ -129,7 +129,7 @@ public class ToolkitDataSetMessageGeneratorCallbacks : IDataSetMessageGeneratorC
     /// Pulls dataset data from a data source.
     /// </summary>
     /// <returns>Timestamp of acquisition, dataset sequence number, status, values, instantaneous data set.</returns>
-    public virtual (DateTime Timestamp, UInt16 SequenceNumber, StatusCode Status, DataValue[] Values, bool Steady)? PullData()
+    public virtual (DateTime Timestamp, ushort PicoSeconds, StatusCode StatusCode, DataValue[] DataFields, bool IsMetaDataVersionChanged)? PullData()
     {
         return this.DataSource.PullDataSet(this.PubSubConnectionData, this.WriterGroupData, this.DataSetWriterData);
     }
@@ -138,7 +138,7 @@ public class ToolkitDataSetMessageGeneratorCallbacks : IDataSetMessageGeneratorC
     /// Pulls event from a data source.
     /// </summary>
     /// <returns>Timestamp of acquisition, dataset sequence number, status, values, instantaneous data set.</returns>
-    public virtual (DateTime Timestamp, UInt16 SequenceNumber, StatusCode Status, DataValue[] Values, bool Steady)? PullEvent()
+    public virtual (DateTime Timestamp, ushort PicoSeconds, StatusCode StatusCode, DataValue[] DataFields, bool IsMetaDataVersionChanged)? PullEvent()
     {
         // Events are pulled through the same data-set call as data, so PullEvent and PullData
         // yield the same source.

@@ -68,7 +68,7 @@ internal class ToolkitDiscoveryNetworkMessageProcessorCallbacks :
     /// <summary>
     /// Called when a transport message is received.
     /// </summary>
-    public void OnTransportMessage(long tickReceived, DateTimeOffset dateTimeOffsetReceived, TransportMessage transportMessage)
+    public void OnTransportMessage(long tickReceived, DateTimeOffset dateTimeOffsetReceived, (object? Origin, byte[]? Buffer, bool Retain, bool Compressed) transportMessage)
     {
     }
     

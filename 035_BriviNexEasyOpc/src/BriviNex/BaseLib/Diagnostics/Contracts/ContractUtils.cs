@@ -103,5 +103,15 @@ namespace BriviNex.BaseLib.Diagnostics.Contracts
             // marked for localization, unlike the parameter name in RequiresNotNull.
             Contract.Requires<InvalidOperationException>(value != null, message);
         }
+    
+        /// <summary>
+        /// Code Contracts abbreviator for a non-null method result (no run-time effect), as in the sibling copies of
+        /// this class (e.g. 037 BriviNex/BaseLib/Contracts/ContractUtils.cs).
+        /// </summary>
+        [ContractAbbreviator]
+        [SuppressMessage("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+        public static void EnsuresNotNullResult<T>() where T : class
+        {
+        }
     }
 }

@@ -43,13 +43,13 @@ public class JsonEnvelopeMapping : IEnvelopeMapping
     /// Gets or sets the JsonMessageSpecificationLevel property that defines the envelope
     /// the <see cref="TryEncodeVariant"/> method will use to wrap the variants.
     /// </summary>
-    public JsonMessageSpecificationLevel JsonMessageSpecificationLevel { get; set; } = JsonMessageSpecificationLevel.V1_04_WithPlainValues;
+    public JsonMessageSpecificationLevel JsonMessageSpecificationLevel { get; set; } = JsonMessageSpecificationLevel.Version_1_04_2;
 
     public static JsonEncodingType DetermineEnvelopeEncodingType(JsonMessageSpecificationLevel jsonMessageSpecificationLevel)
     {
-        // Levels at or above V1_04_WithPlainValues use non-reversible envelope encoding, and lower
+        // Levels at or above Version_1_04_2 use non-reversible envelope encoding, and lower
         // levels use verbose encoding. This relies on the enum values being ordered by level.
-        var x = jsonMessageSpecificationLevel >= JsonMessageSpecificationLevel.V1_04_WithPlainValues
+        var x = jsonMessageSpecificationLevel >= JsonMessageSpecificationLevel.Version_1_04_2
             ? JsonEncodingType.NonReversible
             : JsonEncodingType.Verbose;
         return x;
@@ -76,9 +76,9 @@ public class JsonEnvelopeMapping : IEnvelopeMapping
                 return null;
             default:
                 var encodingType = DetermineEnvelopeEncodingType(JsonMessageSpecificationLevel);
-                // This is a separate threshold from the encoding type. V1_04 and everything above
+                // This is a separate threshold from the encoding type. Version_1_04 and everything above
                 // it ask for reversible encoding, even when the encoding type is non-reversible.
-                var useReversibleEncoding = JsonMessageSpecificationLevel >= JsonMessageSpecificationLevel.V1_04;
+                var useReversibleEncoding = JsonMessageSpecificationLevel >= JsonMessageSpecificationLevel.Version_1_04;
                 return JsonEncoder2Utilities.TryFormatVariant(ServiceMessageContext, encodingType, useReversibleEncoding, variant,
                     out encoded);
         }

@@ -199,7 +199,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub.Sdk.Json
             NotificationHeader notificationHeader = CreateNotificationHeader(jsonApplicationDescriptionMessage);
             return new CaptureNotification(jsonApplicationDescriptionMessage.TickReceivedOrGenerated,
                 jsonApplicationDescriptionMessage.DateTimeOffsetReceivedOrGenerated,
-                UAPubSubCaptureTypes.ApplicationDescription, notificationHeader);
+                UAPubSubCaptureTypes.AnnouncementApplicationDescription, notificationHeader);
         }
 
         [NotNull]
@@ -207,7 +207,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub.Sdk.Json
         {
             NotificationHeader notificationHeader = CreateNotificationHeader(jsonMetaDataMessage);
             return new CaptureNotification(jsonMetaDataMessage.TickReceivedOrGenerated,
-                jsonMetaDataMessage.DateTimeOffsetReceivedOrGenerated, UAPubSubCaptureTypes.MetaData,
+                jsonMetaDataMessage.DateTimeOffsetReceivedOrGenerated, UAPubSubCaptureTypes.AnnouncementDataSetMetaData,
                 notificationHeader);
         }
 
@@ -217,7 +217,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub.Sdk.Json
         {
             NotificationHeader notificationHeader = CreateNotificationHeader(jsonPubSubConnectionMessage);
             return new CaptureNotification(jsonPubSubConnectionMessage.TickReceivedOrGenerated,
-                jsonPubSubConnectionMessage.DateTimeOffsetReceivedOrGenerated, UAPubSubCaptureTypes.PubSubConnection,
+                jsonPubSubConnectionMessage.DateTimeOffsetReceivedOrGenerated, UAPubSubCaptureTypes.AnnouncementPubSubConnection,
                 notificationHeader);
         }
 
@@ -227,7 +227,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub.Sdk.Json
         {
             NotificationHeader notificationHeader = CreateNotificationHeader(jsonServerEndpointsMessage);
             return new CaptureNotification(jsonServerEndpointsMessage.TickReceivedOrGenerated,
-                jsonServerEndpointsMessage.DateTimeOffsetReceivedOrGenerated, UAPubSubCaptureTypes.ServerEndpoints,
+                jsonServerEndpointsMessage.DateTimeOffsetReceivedOrGenerated, UAPubSubCaptureTypes.AnnouncementServerEndpoints,
                 notificationHeader);
         }
 
@@ -236,7 +236,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub.Sdk.Json
         {
             NotificationHeader notificationHeader = CreateNotificationHeader(jsonStatusMessage);
             return new CaptureNotification(jsonStatusMessage.TickReceivedOrGenerated,
-                jsonStatusMessage.DateTimeOffsetReceivedOrGenerated, UAPubSubCaptureTypes.Status, notificationHeader);
+                jsonStatusMessage.DateTimeOffsetReceivedOrGenerated, UAPubSubCaptureTypes.AnnouncementStatus, notificationHeader);
         }
 
         /// <summary>

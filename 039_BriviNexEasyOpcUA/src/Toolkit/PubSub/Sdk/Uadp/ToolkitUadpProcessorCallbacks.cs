@@ -76,7 +76,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub.Sdk.Uadp
             if (captureSink != null)
             {
                 CaptureNotification captureNotification = this.CreateCaptureNotification(
-                    BriviNex.EasyOpc.UA.PubSub.Services.UAPubSubCaptureTypes.OpcUaBinaryDataModelDataDelta,
+                    BriviNex.EasyOpc.UA.PubSub.Services.UAPubSubCaptureTypes.DataSetDeltaFrame,
                     uadpNetworkMessage, uadpDataSetMessage);
                 captureSink.OnCapture(this.PubSubConnectionData, this.ReaderGroupData, this.DataSetReaderData,
                     captureNotification);
@@ -110,7 +110,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub.Sdk.Uadp
             if (captureSink != null)
             {
                 CaptureNotification captureNotification = this.CreateCaptureNotification(
-                    BriviNex.EasyOpc.UA.PubSub.Services.UAPubSubCaptureTypes.OpcUaBinaryDataModelDataKeyframe,
+                    BriviNex.EasyOpc.UA.PubSub.Services.UAPubSubCaptureTypes.DataSetKeyFrame,
                     uadpNetworkMessage, uadpDataSetMessage);
                 captureSink.OnCapture(this.PubSubConnectionData, this.ReaderGroupData, this.DataSetReaderData,
                     captureNotification);
@@ -137,7 +137,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub.Sdk.Uadp
             if (captureSink != null)
             {
                 CaptureNotification captureNotification = this.CreateCaptureNotification(
-                    BriviNex.EasyOpc.UA.PubSub.Services.UAPubSubCaptureTypes.OpcUaBinaryDataModelEvent,
+                    BriviNex.EasyOpc.UA.PubSub.Services.UAPubSubCaptureTypes.DataSetEvent,
                     uadpNetworkMessage, uadpDataSetMessage);
                 captureSink.OnCapture(this.PubSubConnectionData, this.ReaderGroupData, this.DataSetReaderData,
                     captureNotification);
@@ -165,7 +165,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub.Sdk.Uadp
             if (captureSink != null)
             {
                 CaptureNotification captureNotification = this.CreateCaptureNotification(
-                    BriviNex.EasyOpc.UA.PubSub.Services.UAPubSubCaptureTypes.OpcUaBinaryDataModelKeepAlive,
+                    BriviNex.EasyOpc.UA.PubSub.Services.UAPubSubCaptureTypes.DataSetKeepAlive,
                     uadpNetworkMessage, uadpDataSetMessage);
                 captureSink.OnCapture(this.PubSubConnectionData, this.ReaderGroupData, this.DataSetReaderData,
                     captureNotification);
@@ -258,7 +258,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub.Sdk.Uadp
             NotificationHeader notificationHeader = this.CreateNotificationHeader(uadpNetworkMessage, uadpDataSetMetaDataAnnouncementMessage);
             return new CaptureNotification(uadpNetworkMessage.TickReceivedOrGenerated,
                 uadpNetworkMessage.DateTimeOffsetReceivedOrGenerated,
-                BriviNex.EasyOpc.UA.PubSub.Services.UAPubSubCaptureTypes.OpcUaBinaryDiscoveryAnnouncementDataSetMetaData, notificationHeader);
+                BriviNex.EasyOpc.UA.PubSub.Services.UAPubSubCaptureTypes.AnnouncementDataSetMetaData, notificationHeader);
         }
 
         [NotNull]
@@ -342,7 +342,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub.Sdk.Uadp
             for (int index = 0; index < uadpDataSetWriterConfigurationAnnouncementMessage.DataSetWriterIds.Count; index++)
                 yield return new CaptureNotification(uadpNetworkMessage.TickReceivedOrGenerated,
                     uadpNetworkMessage.DateTimeOffsetReceivedOrGenerated,
-                    BriviNex.EasyOpc.UA.PubSub.Services.UAPubSubCaptureTypes.OpcUaBinaryDiscoveryAnnouncementDataSetWriter,
+                    BriviNex.EasyOpc.UA.PubSub.Services.UAPubSubCaptureTypes.AnnouncementDataSetWriter,
                     this.CreateNotificationHeader(uadpNetworkMessage, uadpDataSetWriterConfigurationAnnouncementMessage, index));
         }
 
@@ -382,7 +382,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub.Sdk.Uadp
             for (int index = 0; index < uadpNetworkMessage.DataSetWriterIds?.Count; index++)
                 yield return new CaptureNotification(uadpNetworkMessage.TickReceivedOrGenerated,
                         uadpNetworkMessage.DateTimeOffsetReceivedOrGenerated,
-                        BriviNex.EasyOpc.UA.PubSub.Services.UAPubSubCaptureTypes.OpcUaBinaryDataModel,
+                        BriviNex.EasyOpc.UA.PubSub.Services.UAPubSubCaptureTypes.UnparsedDataSet,
                         CreateNotificationHeader(uadpNetworkMessage, index));
         }
 
@@ -502,10 +502,10 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub.Sdk.Uadp
             switch (opcUAApplicationInformationAnnouncementMessage.ApplicationInformationType)
             {
                 case OpcUAApplicationInformationTypes.ApplicationDescription:
-                    uaPubSubCaptureType = BriviNex.EasyOpc.UA.PubSub.Services.UAPubSubCaptureTypes.OpcUaBinaryDiscoveryAnnouncementOpcUaApplicationInformationApplicationDescription;
+                    uaPubSubCaptureType = BriviNex.EasyOpc.UA.PubSub.Services.UAPubSubCaptureTypes.AnnouncementApplicationDescription;
                     break;
                 case OpcUAApplicationInformationTypes.Status:
-                    uaPubSubCaptureType = BriviNex.EasyOpc.UA.PubSub.Services.UAPubSubCaptureTypes.OpcUaBinaryDiscoveryAnnouncementOpcUaApplicationInformationStatus;
+                    uaPubSubCaptureType = BriviNex.EasyOpc.UA.PubSub.Services.UAPubSubCaptureTypes.AnnouncementStatus;
                     break;
             }
             return new CaptureNotification(uadpNetworkMessage.TickReceivedOrGenerated,
@@ -565,7 +565,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub.Sdk.Uadp
             NotificationHeader notificationHeader = this.CreateNotificationHeader(uadpNetworkMessage, uadpServerEndpointsAnnouncementMessage);
             return new CaptureNotification(uadpNetworkMessage.TickReceivedOrGenerated,
                 uadpNetworkMessage.DateTimeOffsetReceivedOrGenerated,
-    BriviNex.EasyOpc.UA.PubSub.Services.UAPubSubCaptureTypes.OpcUaBinaryDiscoveryAnnouncementServerEndpoints,
+    BriviNex.EasyOpc.UA.PubSub.Services.UAPubSubCaptureTypes.AnnouncementServerEndpoints,
                 notificationHeader);
         }
 
@@ -645,7 +645,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub.Sdk.Uadp
         private CaptureNotification CreateCaptureNotification([NotNull] UadpNetworkMessage uadpNetworkMessage, [NotNull] UadpPubSubConnectionConfigurationAnnouncementMessage pubSubConnectionConfigurationAnnouncementMessage)
         {
             NotificationHeader notificationHeader = this.CreateNotificationHeader(uadpNetworkMessage, pubSubConnectionConfigurationAnnouncementMessage);
-            return new CaptureNotification(uadpNetworkMessage.TickReceivedOrGenerated, uadpNetworkMessage.DateTimeOffsetReceivedOrGenerated, BriviNex.EasyOpc.UA.PubSub.Services.UAPubSubCaptureTypes.OpcUaBinaryDiscoveryAnnouncementPubSubConnectionConfiguration, notificationHeader);
+            return new CaptureNotification(uadpNetworkMessage.TickReceivedOrGenerated, uadpNetworkMessage.DateTimeOffsetReceivedOrGenerated, BriviNex.EasyOpc.UA.PubSub.Services.UAPubSubCaptureTypes.AnnouncementPubSubConnection, notificationHeader);
         }
 
         [NotNull]
@@ -702,7 +702,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub.Sdk.Uadp
             if (captureSink != null)
             {
                 CaptureNotification captureNotification = this.CreateCaptureNotification(
-                    BriviNex.EasyOpc.UA.PubSub.Services.UAPubSubCaptureTypes.OpcUaBinaryDiscoveryAnnouncement,
+                    BriviNex.EasyOpc.UA.PubSub.Services.UAPubSubCaptureTypes.UnparsedDiscoveryAnnouncement,
                     uadpNetworkMessage);
                 captureSink.OnCapture(this.Transport.PubSubConnectionData, this.ReaderGroupData, this.DataSetReaderData,
                     captureNotification);
@@ -713,7 +713,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub.Sdk.Uadp
         private CaptureNotification CreateCaptureNotification([NotNull] UadpNetworkMessage uadpNetworkMessage, [NotNull] UadpFindApplicationsProbeMessage findApplicationsProbeMessage)
         {
             NotificationHeader notificationHeader = this.CreateNotificationHeader(uadpNetworkMessage, findApplicationsProbeMessage);
-            return new CaptureNotification(uadpNetworkMessage.TickReceivedOrGenerated, uadpNetworkMessage.DateTimeOffsetReceivedOrGenerated, BriviNex.EasyOpc.UA.PubSub.Services.UAPubSubCaptureTypes.OpcUaBinaryDiscoveryProbeFindApplications, notificationHeader);
+            return new CaptureNotification(uadpNetworkMessage.TickReceivedOrGenerated, uadpNetworkMessage.DateTimeOffsetReceivedOrGenerated, BriviNex.EasyOpc.UA.PubSub.Services.UAPubSubCaptureTypes.ProbeFindApplications, notificationHeader);
         }
 
         [NotNull]
@@ -759,41 +759,41 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub.Sdk.Uadp
             // a single notification that carries no writer id.
             switch (uadpPublisherInformationProbeMessage.InformationType)
             {
-                case 1: // PublisherCapabilities
+                case 1: // PublisherServerEndpoints
                     yield return new CaptureNotification(
                         uadpNetworkMessage.TickReceivedOrGenerated,
                         uadpNetworkMessage.DateTimeOffsetReceivedOrGenerated,
-                        UAPubSubCaptureTypes.OpcUaBinaryDiscoveryProbePublisherInformationPublisherCapabilities,
+                        UAPubSubCaptureTypes.ProbePublisherServerEndpoints,
                         this.CreateNotificationHeader(uadpNetworkMessage, uadpPublisherInformationProbeMessage));
                     break;
-                case 2: // PublisherConfiguration
+                case 2: // DataSetMetaData
                     for (int index = 0; index < uadpPublisherInformationProbeMessage.DataSetWriterIds?.Count; index++)
                         yield return new CaptureNotification(
                             uadpNetworkMessage.TickReceivedOrGenerated,
                             uadpNetworkMessage.DateTimeOffsetReceivedOrGenerated,
-                            UAPubSubCaptureTypes.OpcUaBinaryDiscoveryProbePublisherInformationPublisherConfiguration,
+                            UAPubSubCaptureTypes.ProbePublisherDataSetMetaData,
                             this.CreateNotificationHeader(uadpNetworkMessage, uadpPublisherInformationProbeMessage, index));
                     break;
-                case 3: // SubscribedDataSets
+                case 3: // DataSetWriterConfiguration
                     for (int index = 0; index < uadpPublisherInformationProbeMessage.DataSetWriterIds?.Count; index++)
                         yield return new CaptureNotification(
                             uadpNetworkMessage.TickReceivedOrGenerated,
                             uadpNetworkMessage.DateTimeOffsetReceivedOrGenerated,
-                            UAPubSubCaptureTypes.OpcUaBinaryDiscoveryProbePublisherInformationSubscribedDataSets,
+                            UAPubSubCaptureTypes.ProbePublisherDataSetWriter,
                             this.CreateNotificationHeader(uadpNetworkMessage, uadpPublisherInformationProbeMessage, index));
                     break;
-                case 4: // DataSetMetaData
+                case 4: // WriterGroupConfiguration
                     yield return new CaptureNotification(
                         uadpNetworkMessage.TickReceivedOrGenerated,
                         uadpNetworkMessage.DateTimeOffsetReceivedOrGenerated,
-                        UAPubSubCaptureTypes.OpcUaBinaryDiscoveryProbePublisherInformationDataSetMetaData,
+                        UAPubSubCaptureTypes.ProbePublisherWriterGroup,
                         this.CreateNotificationHeader(uadpNetworkMessage, uadpPublisherInformationProbeMessage));
                     break;
-                case 5: // Subscription
+                case 5: // PubSubConnections
                     yield return new CaptureNotification(
                         uadpNetworkMessage.TickReceivedOrGenerated,
                         uadpNetworkMessage.DateTimeOffsetReceivedOrGenerated,
-                        UAPubSubCaptureTypes.OpcUaBinaryDiscoveryProbePublisherInformationSubscription,
+                        UAPubSubCaptureTypes.ProbePublisherPubSubConnections,
                         this.CreateNotificationHeader(uadpNetworkMessage, uadpPublisherInformationProbeMessage));
                     break;
             }
@@ -863,7 +863,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub.Sdk.Uadp
             var captureSink = this.CaptureSink;
             if (captureSink != null)
             {
-                CaptureNotification captureNotification = this.CreateCaptureNotification(BriviNex.EasyOpc.UA.PubSub.Services.UAPubSubCaptureTypes.OpcUaBinaryDiscoveryProbe, uadpNetworkMessage);
+                CaptureNotification captureNotification = this.CreateCaptureNotification(BriviNex.EasyOpc.UA.PubSub.Services.UAPubSubCaptureTypes.UnparsedDiscoveryProbe, uadpNetworkMessage);
                 captureSink.OnCapture(this.Transport.PubSubConnectionData, this.ReaderGroupData, this.DataSetReaderData, captureNotification);
             }
         }

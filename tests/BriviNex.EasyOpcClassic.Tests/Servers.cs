@@ -1,0 +1,36 @@
+using System;
+using System.Threading;
+using BriviNex.EasyOpc;
+using Opc.StandIn;
+
+namespace BriviNex.EasyOpcClassic.Tests
+{
+	// The stand-in servers the tests talk to. Each test class uses its own server URL, so the servers (created on
+	// first use with the default address space / areas) are not shared between tests that change them.
+	internal static class Servers
+	{
+		// XML-DA: under Mono the product's .NET API DA client refuses "opcda" off Windows (COM is not available), so
+		// the DA tests reach the stand-in DA server over its XML-DA factory.
+		public static ServerDescriptor Da(string name) => new ServerDescriptor("http://localhost/StandIn/" + name);
+
+		public static DaServer DaServer(string name) => StandInServers.Da("http://localhost/StandIn/" + name);
+
+		// A&E has only the COM technology; the stand-in's OpcCom factory serves "opcae" URLs in process.
+		public static ServerDescriptor Ae(string progId) => new ServerDescriptor("opcae://localhost/" + progId);
+
+		public static AeServer AeServer(string progId) => StandInServers.Ae("opcae://localhost/" + progId);
+
+		/// <summary>Waits until the condition holds, or the timeout (ms) passes; returns the last evaluation.</summary>
+		public static bool WaitFor(Func<bool> condition, int millisecondsTimeout = 10000)
+		{
+			DateTime end = DateTime.UtcNow.AddMilliseconds(millisecondsTimeout);
+			while (!condition())
+			{
+				if (DateTime.UtcNow > end)
+					return condition();
+				Thread.Sleep(20);
+			}
+			return true;
+		}
+	}
+}
