@@ -260,15 +260,15 @@ public static class IEasyUAClientExtension2
 	#region Endpoint
 
 	/// <summary>
-	/// Tests the connection to the endpoint, by reading the state of the server. Does not throw: the failure is in the
-	/// result.
+	/// Tests the connection to the endpoint, by reading the service level of the server (0=worst, 255=best), which is
+	/// the value of the result. Does not throw: the failure is in the result.
 	/// </summary>
 	[NotNull]
-	public static OperationResult TestEndpoint([NotNull] this IEasyUAClient client,
+	public static ValueResult TestEndpoint([NotNull] this IEasyUAClient client,
 		[NotNull] UAEndpointDescriptor endpointDescriptor)
 	{
-		var result = client.ReadAttribute(endpointDescriptor, UAVariableIds.Server_ServerStatus_State, UAAttributeId.Value);
-		return result.Succeeded ? new OperationResult() : new OperationResult(null, result.Exception);
+		var result = client.ReadAttribute(endpointDescriptor, UAVariableIds.Server_ServiceLevel, UAAttributeId.Value);
+		return result.Succeeded ? new ValueResult((object)null, result.AttributeData.Value) : new ValueResult((object)null, result.Exception);
 	}
 
 	#endregion

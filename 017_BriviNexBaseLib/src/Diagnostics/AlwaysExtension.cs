@@ -40,6 +40,17 @@ public static class AlwaysExtension
 		=> Always.RequiresAllNotNull(sequence, paramName);
 
 	/// <summary>
+	/// Requires that all elements of the sequence satisfy the predicate.
+	/// </summary>
+	[DebuggerStepThrough]
+	[AssertionMethod]
+	[Throws(typeof(ArgumentException))]
+	public static void RequiresAll<TElement>([AssertionCondition(AssertionConditionType.IS_NOT_NULL), NotNull] this IEnumerable<TElement> sequence,
+		[NotNull] Predicate<TElement> predicate,
+		[InvokerParameterName, NotNull, CallerArgumentExpression("sequence")] string paramName = null)
+		=> Always.RequiresAll(sequence, predicate, paramName);
+
+	/// <summary>
 	/// Requires that the sequence, if not null, contains no null elements.
 	/// </summary>
 	[DebuggerStepThrough]

@@ -567,7 +567,7 @@ public sealed class UICommandTarget : Component, IUICommandRoutingTarget
                     // back through Data, which must be a Wrapper, or the cast throws.
                     var parameters = new object[1];
                     isEnabledObject = methodInfo.Invoke(target, parameters);
-                    ((Wrapper)args.CommandEventArgs.Data).Wrapped = parameters[0];
+                    ((Wrapper<object>)args.CommandEventArgs.Data).Wrapped = parameters[0];
                     break;
                 default:
                     throw new NotImplementedException("Attribute-based UI methods with more than one parameter are not yet implemented.")

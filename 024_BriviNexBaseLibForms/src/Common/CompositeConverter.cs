@@ -26,6 +26,16 @@ namespace BriviNex.BaseLib.Forms.Common
 		private readonly IEnumerable<TypeConverter> _converters;
 
 		/// <summary>
+		/// Initializes a new instance: conversions to other types go to the base converter, conversions from a value go to
+		/// the first of the converters that accepts it.
+		/// </summary>
+		public CompositeConverter([NotNull] TypeConverter baseConverter, [NotNull] IEnumerable<TypeConverter> converters)
+		{
+			_baseConverter = BriviNex.BaseLib.Diagnostics.Always.PassThroughNonNull(baseConverter, nameof(baseConverter));
+			_converters = BriviNex.BaseLib.Diagnostics.Always.PassThroughNonNull(converters, nameof(converters));
+		}
+
+		/// <summary>
 		/// Definition of contract invariants for this type.
 		/// </summary>
 		[ContractInvariantMethod]

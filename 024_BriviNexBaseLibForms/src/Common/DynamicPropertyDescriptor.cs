@@ -49,7 +49,7 @@ namespace BriviNex.BaseLib.Forms.Common
                 Check.PassThroughNonNull(name, nameof(name)),
                 AttributeUtilities.AddAttribute(
                     Check.PassThroughNullOrAllNonNull(attributes, nameof(attributes)),
-                    new ComponentModel.Internal.EditableChildPropertiesAttribute(true)
+                    new EditableChildPropertiesAttribute(true)
                 )
             )
         {
@@ -69,7 +69,7 @@ namespace BriviNex.BaseLib.Forms.Common
                     new Attribute[]
                     {
                         new PropertyCustomOrderAttribute(propertyOrder),
-                        new ComponentModel.Internal.EditableChildPropertiesAttribute(true)
+                        new EditableChildPropertiesAttribute(true)
                     }
                 )
              )
@@ -89,7 +89,7 @@ namespace BriviNex.BaseLib.Forms.Common
                     new Attribute[]
                     {
                         new PropertyCustomOrderAttribute(propertyOrder),
-                        new ComponentModel.Internal.EditableChildPropertiesAttribute(true)
+                        new EditableChildPropertiesAttribute(true)
                     }
                 )
              )

@@ -256,7 +256,7 @@ namespace BriviNex.BaseLib.Forms.Common
                 object elementValue = null;
                 if(this._value != null)
                 {
-                    ArgumentLinkingUtilities.TryGetElement(this._elementPath, false, false, this._value, ref elementValue);
+                    ArgumentLinkingUtilities.TryGetElement(this._elementPath, false, false, this._value, out elementValue);
                 }
 
                 InnerControlValue = elementValue;

@@ -171,7 +171,7 @@ namespace BriviNex.BaseLib.Forms.Common
         [MustUseReturnValue]
         public override string ToString()
         {
-            return EventInfo.GetMemberInfoString(true, true, TypeNameFormatInfo);
+            return EventInfo.GetMemberInfoString(true, true, TypeNameFormatInfo, false);
         }
 
         /// <summary>
@@ -197,7 +197,7 @@ namespace BriviNex.BaseLib.Forms.Common
             return EventInfo.GetMemberInfoString(
                 string.Format(System.Globalization.CultureInfo.CurrentCulture, memberWithTypeFormat, modifiers, "{0}", "{1}"),
                 string.Format(System.Globalization.CultureInfo.CurrentCulture, memberWithTypeFormat, modifiers, "{0}", "{1}"),
-                true, TypeNameFormatInfo);
+                true, TypeNameFormatInfo, false);
         }
 
         /// <summary>

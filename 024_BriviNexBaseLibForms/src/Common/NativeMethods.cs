@@ -312,6 +312,9 @@ namespace BriviNex.BaseLib.Forms.Common
         [DllImport("user32.dll", CharSet = CharSet.Auto)]
         public static extern IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam);
 
+        [DllImport("user32.dll")]
+        public static extern IntPtr SendMessage(IntPtr hWnd, uint msg, IntPtr wParam, IntPtr lParam);
+
         [DllImport("user32.dll", CharSet = CharSet.Auto)]
         public static extern IntPtr SendMessage(HandleRef hWnd, int msg, IntPtr wParam, IntPtr lParam);
 
@@ -375,8 +378,23 @@ namespace BriviNex.BaseLib.Forms.Common
         [DllImport("user32.dll")]
         public static extern IntPtr WindowFromPoint(POINT point);
 
-        [DllImport("user32.dll", CharSet = CharSet.Unicode)]
-        public static extern int SetWindowTextW(IntPtr hWnd, string text);
+        [DllImport("user32.dll", CharSet = CharSet.Unicode, EntryPoint = "SetWindowTextW")]
+        private static extern int SetWindowTextWNative(IntPtr hWnd, string text);
+
+        /// <summary>
+        /// Sets the text (caption) of a window. Without Win32 windows, the text of the control with the handle is set.
+        /// </summary>
+        /// <returns>Non-zero on success; zero on failure.</returns>
+        public static int SetWindowTextW(IntPtr hWnd, string text)
+        {
+            if (HasWin32Windows)
+                return SetWindowTextWNative(hWnd, text);
+            Control control = Control.FromHandle(hWnd);
+            if (control == null)
+                return 0;
+            control.Text = text;
+            return 1;
+        }
 
         [DllImport("uxtheme.dll", CharSet = CharSet.Unicode)]
         public static extern int SetWindowTheme(IntPtr hWnd, string subAppName, string subIdList);
@@ -393,7 +411,7 @@ namespace BriviNex.BaseLib.Forms.Common
 
         public static int SignedHIWORD(IntPtr value) => unchecked((short)HIWORD(value));
 
-        public static IntPtr MAKELONG(int low, int high) => (IntPtr)((high << 16) | (low & 0xFFFF));
+        public static int MAKELONG(int low, int high) => (high << 16) | (low & 0xFFFF);
 
         #endregion
 

@@ -707,7 +707,7 @@ internal class NumericUpDownWithUnit : ControlWithUnit
     private void ObjectInvariant()
     {
         // ReSharper disable AssignNullToNotNullAttribute
-        Debug.Assert(_numericUpDown.IsNotNull());
+        Debug.Assert(_numericUpDown != null);
         // ReSharper restore AssignNullToNotNullAttribute
     }
 

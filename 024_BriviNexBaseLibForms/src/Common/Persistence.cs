@@ -112,7 +112,7 @@ public class Persistence : IXmlSerializable
     [NotNull]
     public string ToXml()
     {
-        return XmlSerializeUtilities.SerializeToString(this, omitXmlDeclarationAndSchemas: true);
+        return XmlSerializeUtilities.SerializeToString(this, false, true);
     }
 
     public XmlSchema GetSchema()

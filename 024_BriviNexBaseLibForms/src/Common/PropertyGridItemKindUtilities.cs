@@ -439,7 +439,7 @@ internal class PropertyGridItemKindUtilities
     /// <param name="exception">Exception to show.</param>
     /// <param name="caption">Caption.</param>
     public static void ShowErrorMessage([CanBeNull] IWin32Window owner, [LocalizationRequired][CanBeNull] string messageTextFormat,
-        [NotNull] Exception exception, [LocalizationRequired][CanBeNull] string caption)
+        [NotNull] Exception exception, [LocalizationRequired][CanBeNull] string caption = null)
     {
         // The format receives {0} = the exception message and {1} = a newline. With no format, the
         // exception message itself becomes the format.

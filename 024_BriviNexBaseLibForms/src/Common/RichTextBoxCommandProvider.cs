@@ -728,7 +728,7 @@ namespace BriviNex.BaseLib.Forms.Common
         /// <param name="parameter">A parameter (maybe non-printable).</param>
         public static void AppendCommand([NotNull] RichTextBox richTextBox, RichTextBoxCommand command, [CanBeNull] [LocalizationRequired(true)] string toolTipText, [CanBeNull] object parameter)
         {
-            richTextBox.AppendText(CreateCommandText(command, toolTipText, parameter == null ? null : SerializeObjectUtilities.SerializeToString(parameter, addFormattingTag: false, useXmlSerializerTypeAttribute: true)));
+            richTextBox.AppendText(CreateCommandText(command, toolTipText, parameter == null ? null : SerializeObjectUtilities.SerializeToString(parameter, false, true)));
         }
 
         /// <summary>
@@ -759,7 +759,7 @@ namespace BriviNex.BaseLib.Forms.Common
         {
             // A non-null parameter is serialized to a string. For a ToolTip command it must be a
             // Pen for UpdateText to read it back.
-            return CreateCommandText(command, toolTipText, parameter == null ? null : SerializeObjectUtilities.SerializeToString(parameter, addFormattingTag: false, useXmlSerializerTypeAttribute: true));
+            return CreateCommandText(command, toolTipText, parameter == null ? null : SerializeObjectUtilities.SerializeToString(parameter, false, true));
         }
 
 

@@ -54,8 +54,8 @@ internal class TextSearchFilter : SearchFilter
     public override IEnumerable<SearchFilterItem> GetItemsToRender()
     {
         var displayNameByGuid = (Image == null)
-            ? new SearchFilterItem(_id, _displayName, Enabled, isMain: true, ImageKey)
-            : new SearchFilterItem(_id, _displayName, Enabled, isMain: true, Image);
+            ? new SearchFilterItem(_id, _displayName, null, Enabled, ImageKey)
+            : new SearchFilterItem(_id, _displayName, null, Enabled, Image);
 
         // The match-case item is offered only when the filter supports it.
         return (!_matchCase) ? new[] {displayNameByGuid}

@@ -29,7 +29,7 @@ namespace BriviNex.BaseLib.Forms.Common
             _timer.Stop();
             // Checked when the delay ends, not when Show is called, so an item that stopped being
             // current while waiting never gets a tooltip.
-            if ((_test)(_item))
+            if (_test(_item))
             {
                 // Zero or less means no limit: the tooltip stays until hidden.
                 if (MaxToolTipDisplayTime > 0)

@@ -6,6 +6,7 @@ using System.Runtime.InteropServices;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.ComponentModel.Extensions;
+using BriviNex.BaseLib.Forms.Design.Extensions;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.LiveBinding;
 using BriviNex.BaseLib.Testing;

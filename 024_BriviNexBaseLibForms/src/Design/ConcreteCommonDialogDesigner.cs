@@ -8,6 +8,7 @@ namespace BriviNex.BaseLib.Forms.Design
     using JetBrains.Annotations;
     using BriviNex.BaseLib.ComponentModel.Design;
     using BriviNex.BaseLib.ComponentModel.Extensions;
+    using BriviNex.BaseLib.Forms.Design.Extensions;
     using BriviNex.BaseLib.Testing;
     using System.Runtime.InteropServices;
 

@@ -66,8 +66,8 @@ namespace BriviNex.BaseLib.Forms.Interaction
 
             // The icon is null when iconType is null, carries no ToolboxBitmapAttribute, or yields
             // no image; the form then keeps its default icon.
-            Icon? icon = iconType?.SelectSingleCustomAttribute<ToolboxBitmapAttribute>()?
-                .GetImage(iconType, false)?.ToIcon();
+            Icon? icon = (iconType?.SelectSingleCustomAttribute<ToolboxBitmapAttribute>()?
+                .GetImage(iconType, false) as Bitmap)?.ToIcon();
             // OK is always an accepted result, while Cancel is accepted only when allowCancel is
             // set. Any result other than OK makes the method return false.
             var resultValues = new List<DialogResult>() { DialogResult.OK };

@@ -16,6 +16,7 @@ using BriviNex.BaseLib.Collections.Generic.Internal;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Forms.Common;
+using BriviNex.BaseLib.Forms.Common.ComponentModel;
 using BriviNex.BaseLib.Forms.Common.Extensions;
 using BriviNex.BaseLib.Forms.Extensions;
 using BriviNex.BaseLib.Persistence.Stores;

@@ -150,6 +150,18 @@ namespace BriviNex.BaseLib.Identification
         }
 
         /// <summary>
+        /// Finds the object associated with a handle.
+        /// </summary>
+        /// <param name="handle">Handle.</param>
+        /// <param name="anObject">The object associated with the handle, or the default value if there is none.</param>
+        /// <returns>True if the handle is associated with an object, false otherwise.</returns>
+        public bool FindObject(int handle, out T anObject)
+        {
+            lock (_serialize)
+                return _objectDictionary.TryGetValue(handle, out anObject);
+        }
+
+        /// <summary>
         /// Gets a read-only dictionary of objects that are currently present in the handle manager.
         /// </summary>
         /// <returns>The object dictionary.</returns>

@@ -35,6 +35,23 @@ public class PropertyGridForm : Form
     [CanBeNull]
     public object GridObject { get; set; }
 
+    /// <summary>
+    /// Gets or sets whether the Esc key closes the form (with <see cref="DialogResult.Cancel"/>).
+    /// </summary>
+    [DefaultValue(false)]
+    public bool CloseWithEscKey { get; set; }
+
+    protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+    {
+        if (CloseWithEscKey && keyData == Keys.Escape)
+        {
+            DialogResult = DialogResult.Cancel;
+            Close();
+            return true;
+        }
+        return base.ProcessCmdKey(ref msg, keyData);
+    }
+
     protected void ResetText()
     {
         Text = _initialText;
@@ -54,6 +71,9 @@ public class PropertyGridForm : Form
     {
         ContractUtils.RequiresNotNull(sender, "sender");
         ContractUtils.RequiresNotNull(e, "e");
+
+        // The object to show is given before the form is shown.
+        propertyGrid1.SelectedObject = GridObject;
     }
 
     protected override void Dispose(bool disposing)

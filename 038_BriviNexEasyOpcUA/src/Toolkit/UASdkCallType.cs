@@ -1,14 +1,16 @@
 namespace BriviNex.EasyOpc.UA.Toolkit
 {
     /// <summary>
-    /// Values are implicit (Object = 0 to Environment = 3), so reordering members changes them.
+    /// Values are implicit (Object = 0 to External = 5), so reordering members changes them.
     /// </summary>
-    internal enum UASdkCallType
+    public enum UASdkCallType
     {
         Object,
         Method,
         Target,
         // ReSharper disable once UnusedMember.Global
         Environment,
+        Client,
+        External,
     }
 }

@@ -75,9 +75,9 @@ namespace BriviNex.EasyOpc.UA.Implementation
 
             switch (key as string)
             {
-                case nameof(readArguments.EncodingName):
+                case nameof(UAReadParameters.EncodingName):
                     return readArguments.ReadParameters.EncodingName;
-                case nameof(readArguments.MaximumAge):
+                case nameof(UAReadParameters.MaximumAge):
                     return readArguments.ReadParameters.MaximumAge;
                 default:
                     return null;
@@ -433,7 +433,7 @@ namespace BriviNex.EasyOpc.UA.Implementation
             // attributes ask for exception transformation; this instance acts as both transformer
             // and owner of the proxy.
             var transformedInterface = AttributeBasedTransformedInterfaceFactory.Instance.Create(
-                serviceType, serviceType.Yield<Type>(), typeof (IExceptionTransformer), innerService,
+                serviceType, serviceType.One<Type>(), typeof (IExceptionTransformer), innerService,
                 this, this);
 
             if (transformedInterface != null) return transformedInterface;

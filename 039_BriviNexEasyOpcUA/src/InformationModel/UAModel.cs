@@ -27,11 +27,11 @@ public sealed partial class UAModel
         ReadOnlyModelProvider = readOnlyModelProvider;
 
         // Default configuration of the model
-        DefineNodeType(typeof(global::BriviNex.EasyOpc.UA.UABaseDataVariable<,>));
+        DefineNodeType(typeof(global::BriviNex.EasyOpc.UA.InformationModel.UABaseDataVariable<,>));
         // Registration order only matters for duplicates: the second class that claims an
         // already-registered type definition ID causes the failure.
-        DefineNodeType(typeof(global::BriviNex.EasyOpc.UA.UABaseVariable<,>));
-        DefineNodeType(typeof(global::BriviNex.EasyOpc.UA.UAPropertyNode<,>));
+        DefineNodeType(typeof(global::BriviNex.EasyOpc.UA.InformationModel.UABaseVariable<,>));
+        DefineNodeType(typeof(global::BriviNex.EasyOpc.UA.InformationModel.UAPropertyNode<,>));
         DefineNodeType(typeof(global::BriviNex.EasyOpc.UA.DataAccess.UAAnalogItemNode<,>));
         DefineNodeType(typeof(global::BriviNex.EasyOpc.UA.DataAccess.UADataItemNode<,>));
         DefineNodeType(typeof(global::BriviNex.EasyOpc.UA.DataAccess.UADiscreteItemNode<,>));

@@ -35,7 +35,7 @@ public partial class SimulatedEasyUAClient
 				// DiscoverLocalApplications replaces with the host named in the query.
 				discoveryElements.Add(new BriviNex.EasyOpc.UA.Discovery.UADiscoveryElement(
 					discoveryUriString: new System.UriBuilder("opc.tcp", "{discoveryHost}", i).ToString() ?? "",
-					friendlyName: string.Format(System.Globalization.CultureInfo.InvariantCulture, "Simulated Application {0}", i),
+					applicationName: string.Format(System.Globalization.CultureInfo.InvariantCulture, "Simulated Application {0}", i),
 					productUriString: string.Format(System.Globalization.CultureInfo.InvariantCulture, "http://simulated.example/SimulatedProduct{0}", i),
 					applicationUriString: string.Format(System.Globalization.CultureInfo.InvariantCulture, "http://simulated.example/SimulatedApplication{0}", i)
 				));
@@ -49,35 +49,35 @@ public partial class SimulatedEasyUAClient
 				nodeClass: BriviNex.EasyOpc.UA.AddressSpace.UANodeClass.Variable,
 				browseName: (BriviNex.EasyOpc.UA.AddressSpace.UAQualifiedName)"nsu=http://simulated.example/SimulatedNamespace1;s=SimulatedVariable1",
 				displayName: "Simulated Variable 1",
-				typeDefinitionNodeId: (BriviNex.EasyOpc.UA.AddressSpace.UANodeId)"nsu=http://simulated.example/SimulatedNamespace1;s=SimulatedTypeDefinition1"
+				typeDefinition: (BriviNex.EasyOpc.UA.AddressSpace.UANodeId)"nsu=http://simulated.example/SimulatedNamespace1;s=SimulatedTypeDefinition1"
 			));
 			nodeElements.Add(new BriviNex.EasyOpc.UA.AddressSpace.UANodeElement(
 				nodeId: (BriviNex.EasyOpc.UA.AddressSpace.UANodeId)"nsu=http://simulated.example/SimulatedNamespace1;i=2",
 				nodeClass: BriviNex.EasyOpc.UA.AddressSpace.UANodeClass.Variable,
 				browseName: (BriviNex.EasyOpc.UA.AddressSpace.UAQualifiedName)"nsu=http://simulated.example/SimulatedNamespace1;s=SimulatedVariable2",
 				displayName: "Simulated Variable 2",
-				typeDefinitionNodeId: (BriviNex.EasyOpc.UA.AddressSpace.UANodeId)"nsu=http://simulated.example/SimulatedNamespace1;s=SimulatedTypeDefinition1"
+				typeDefinition: (BriviNex.EasyOpc.UA.AddressSpace.UANodeId)"nsu=http://simulated.example/SimulatedNamespace1;s=SimulatedTypeDefinition1"
 			));
 			nodeElements.Add(new BriviNex.EasyOpc.UA.AddressSpace.UANodeElement(
 				nodeId: (BriviNex.EasyOpc.UA.AddressSpace.UANodeId)"nsu=http://simulated.example/SimulatedNamespace1;i=3",
 				nodeClass: BriviNex.EasyOpc.UA.AddressSpace.UANodeClass.Variable,
 				browseName: (BriviNex.EasyOpc.UA.AddressSpace.UAQualifiedName)"nsu=http://simulated.example/SimulatedNamespace1;s=SimulatedVariable3",
 				displayName: "Simulated Variable 3",
-				typeDefinitionNodeId: (BriviNex.EasyOpc.UA.AddressSpace.UANodeId)"nsu=http://simulated.example/SimulatedNamespace1;s=SimulatedTypeDefinition1"
+				typeDefinition: (BriviNex.EasyOpc.UA.AddressSpace.UANodeId)"nsu=http://simulated.example/SimulatedNamespace1;s=SimulatedTypeDefinition1"
 			));
 			nodeElements.Add(new BriviNex.EasyOpc.UA.AddressSpace.UANodeElement(
 				nodeId: (BriviNex.EasyOpc.UA.AddressSpace.UANodeId)"nsu=http://simulated.example/SimulatedNamespace1;i=4",
 				nodeClass: BriviNex.EasyOpc.UA.AddressSpace.UANodeClass.Variable,
 				browseName: (BriviNex.EasyOpc.UA.AddressSpace.UAQualifiedName)"nsu=http://simulated.example/SimulatedNamespace1;s=SimulatedVariable4",
 				displayName: "Simulated Variable 4",
-				typeDefinitionNodeId: (BriviNex.EasyOpc.UA.AddressSpace.UANodeId)"nsu=http://simulated.example/SimulatedNamespace1;s=SimulatedTypeDefinition1"
+				typeDefinition: (BriviNex.EasyOpc.UA.AddressSpace.UANodeId)"nsu=http://simulated.example/SimulatedNamespace1;s=SimulatedTypeDefinition1"
 			));
 			nodeElements.Add(new BriviNex.EasyOpc.UA.AddressSpace.UANodeElement(
 				nodeId: (BriviNex.EasyOpc.UA.AddressSpace.UANodeId)"nsu=http://simulated.example/SimulatedNamespace1;i=5",
 				nodeClass: BriviNex.EasyOpc.UA.AddressSpace.UANodeClass.Variable,
 				browseName: (BriviNex.EasyOpc.UA.AddressSpace.UAQualifiedName)"nsu=http://simulated.example/SimulatedNamespace1;s=SimulatedVariable5",
 				displayName: "Simulated Variable 5",
-				typeDefinitionNodeId: (BriviNex.EasyOpc.UA.AddressSpace.UANodeId)"nsu=http://simulated.example/SimulatedNamespace1;s=SimulatedTypeDefinition1"
+				typeDefinition: (BriviNex.EasyOpc.UA.AddressSpace.UANodeId)"nsu=http://simulated.example/SimulatedNamespace1;s=SimulatedTypeDefinition1"
 			));
 
 			// The namespace URI string matches the namespace of the sample nodes, so

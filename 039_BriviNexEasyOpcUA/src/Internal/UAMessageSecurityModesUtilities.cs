@@ -19,13 +19,13 @@ public static class UAMessageSecurityModesUtilities
     public static UAMessageSecurityModes FromSdkMessageSecurityMode(MessageSecurityMode sdkMessageSecurityMode)
     {
         // Any mode outside these three, including an unset zero-like value the SDK may define,
-        // maps to Unknown rather than throwing.
+        // maps to None (no mode) rather than throwing.
         return sdkMessageSecurityMode switch
         {
-            MessageSecurityMode.Sign => UAMessageSecurityModes.Sign,
-            MessageSecurityMode.SignAndEncrypt => UAMessageSecurityModes.SignAndEncrypt,
-            MessageSecurityMode.None => UAMessageSecurityModes.None,
-            _ => UAMessageSecurityModes.Unknown
+            MessageSecurityMode.Sign => UAMessageSecurityModes.SecuritySign,
+            MessageSecurityMode.SignAndEncrypt => UAMessageSecurityModes.SecuritySignAndEncrypt,
+            MessageSecurityMode.None => UAMessageSecurityModes.SecurityNone,
+            _ => UAMessageSecurityModes.None
         };
     }
 }

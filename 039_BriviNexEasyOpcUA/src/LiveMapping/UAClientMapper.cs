@@ -258,7 +258,7 @@ namespace BriviNex.EasyOpc.UA.LiveMapping
             {
                 switch (dataMapping.Kind)
                 {
-                    case UADataMappingKind.Attribute:
+                    case UADataMappingKind.AttributeData:
                         if (attributeDataMapping != null)
                         {
                             throw new ExecutionException(Resource1.UAMapper_Write_MoreThanOneAttributeDataMapping)

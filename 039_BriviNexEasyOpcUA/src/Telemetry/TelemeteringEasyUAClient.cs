@@ -30,7 +30,7 @@ namespace BriviNex.EasyOpc.UA.Telemetry
         private const string ProfilingActivitySourceName = "BriviNex.EasyOpc.UA.IEasyUAClient.Profiling";
 
         [ActivitySource(ProfilingActivitySourceName, ServiceNamespace = "BriviNex.EasyOpc.UA",
-            ServiceName=nameof(EasyUAClient), TelemetryArea="Profiling")]
+            ServiceName="EasyUAClient", TelemetryArea="Profiling")]
         [NotNull]
         private static ActivitySource ProfilingActivitySource { get; } =
             ActivitySourceManager.Instance.ProtectedGetActivitySource(ProfilingActivitySourceName);

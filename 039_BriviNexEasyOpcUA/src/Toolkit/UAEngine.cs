@@ -213,7 +213,7 @@ public abstract class UAEngine : UAEngineBase
         sdkExtensionObject.RequiresNotNull(nameof(sdkExtensionObject));
 
         // The output is UTF-8 and indented.
-        var sdkXmlTextWriter = new XmlTextWriter(stream, Encoding.UTF8) {Formatting = Formatting.Indented};
+        var sdkXmlTextWriter = new XmlTextWriter(stream, Encoding.UTF8) {Formatting = System.Xml.Formatting.Indented};
         var sdkMessageContext = ServiceMessageContext;
         // The encoder is typed from the runtime type of the body, so a null body fails here,
         // before the encode action runs. The using disposes the encoder when the method returns.

@@ -33,4 +33,18 @@ internal static class UAEngineExceptionExtension
 				result.Add(threadEvent.Item2);
 		return result;
 	}
+
+	/// <summary>
+	/// Finds the activity events that <see cref="UAEngineBase"/> gathered for the failed SDK action, each with its
+	/// (thread Id, sequence number) key, in the order they occurred.
+	/// </summary>
+	/// <param name="engineException">The engine exception.</param>
+	/// <returns>The events; null when the exception carries no gathered events.</returns>
+	[CanBeNull]
+	public static List<((int, int), object)> FindActivityEventList([NotNull] this UAEngineException engineException)
+	{
+		Always.RequiresNotNull(engineException, nameof(engineException));
+
+		return engineException.Data[UAEngineException.ActivityEventListExceptionDataKey] as List<((int, int), object)>;
+	}
 }

@@ -52,7 +52,7 @@ public class UAMemoryConverter : UAConverter
     /// </summary>
     /// <seealso cref="UAConverter.DefaultNamespaceUriSamples"/>
     public UAMemoryConverter()
-        : this(new NamespaceTable())
+        : this(new NamespaceTable().ToArray())
     {
     }
 

@@ -43,6 +43,16 @@ public static partial class UAVariableIds
 
 	[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 	[NotNull]
+	private static readonly Lazy<UANodeId> LazyServer_ServiceLevel = new(() => UANodeId.CreateStandard(2267));
+
+	/// <summary>
+	/// Gets variable 'Server_ServiceLevel' id.
+	/// </summary>
+	[NotNull]
+	public static UANodeId Server_ServiceLevel => LazyServer_ServiceLevel.Value;
+
+	[DebuggerBrowsable(DebuggerBrowsableState.Never)]
+	[NotNull]
 	private static readonly Lazy<UANodeId> LazyServer_ServerStatus_BuildInfo_ProductUri = new(() => UANodeId.CreateStandard(2262));
 
 	/// <summary>

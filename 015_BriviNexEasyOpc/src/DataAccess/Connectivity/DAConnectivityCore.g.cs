@@ -68,7 +68,6 @@ namespace BriviNex.EasyOpc.DataAccess.Connectivity
         /// </summary>
         protected DAConnectivityCore()
         {
-            InitializeCore();
         }
 
         /// <summary>
@@ -78,7 +77,6 @@ namespace BriviNex.EasyOpc.DataAccess.Connectivity
         protected DAConnectivityCore([NotNull] IContainer container)
             : base(Always.PassThroughNonNull(container, nameof(container)))
         {
-            InitializeCore();
         }
 
         /// <summary>
@@ -87,7 +85,6 @@ namespace BriviNex.EasyOpc.DataAccess.Connectivity
         protected DAConnectivityCore([NotNull] SerializationInfo info, StreamingContext context)
             : base(Always.PassThroughNonNull(info, nameof(info)), context)
         {
-            InitializeCore();
             ItemReadParametersTemplate = (DAItemPointReadParameters)info.GetValue(nameof(ItemReadParametersTemplate), typeof(DAItemPointReadParameters));
             ItemSubscribeParametersTemplate = (DAItemPointSubscribeParameters)info.GetValue(nameof(ItemSubscribeParametersTemplate), typeof(DAItemPointSubscribeParameters));
             ItemWriteParametersTemplate = (DAItemPointWriteParameters)info.GetValue(nameof(ItemWriteParametersTemplate), typeof(DAItemPointWriteParameters));
@@ -96,21 +93,19 @@ namespace BriviNex.EasyOpc.DataAccess.Connectivity
         }
 
         /// <summary>
-        /// The state every constructor starts from (the former body of the default constructor).
+        /// The type aliases of the points (the former body of the default constructor set the fields that are now
+        /// initialized where they are declared: the base constructor calls the virtual <see cref="Construct"/>, which
+        /// uses them, before any constructor body of this class runs).
         /// </summary>
-        private void InitializeCore()
+        [NotNull]
+        private static TypeAliasingDictionary CreateTypeAliasing()
         {
-            NetworkManagementClient = BriviNex.BaseLib.Network.Management.NetworkManagementClient.SharedInstance;
-            _aliasProvider = AliasingManagement.Instance.AliasRepository;
-            _configuration = DefaultConfiguration;
-            _serialize = new object();
             var typeAliasing = new TypeAliasingDictionary(StringComparer.InvariantCultureIgnoreCase);
             typeAliasing.Add("di", typeof(DAItemPoint));
             typeAliasing.Add("opcdaitem", typeof(DAItemPoint));
             typeAliasing.Add("dp", typeof(DAPropertyPoint));
             typeAliasing.Add("opcdaproperty", typeof(DAPropertyPoint));
-            _typeAliasing = typeAliasing;
-            _xmlSerializationHints = new XmlSerializationHints();
+            return typeAliasing;
         }
 
         /// <summary>
@@ -572,7 +567,7 @@ namespace BriviNex.EasyOpc.DataAccess.Connectivity
         /// Gets the network management client.
         /// </summary>
         [NotNull, DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal INetworkManagementClient NetworkManagementClient { get; private set; }
+        internal INetworkManagementClient NetworkManagementClient { get; } = BriviNex.BaseLib.Network.Management.NetworkManagementClient.SharedInstance;
 
 
 
@@ -890,7 +885,7 @@ namespace BriviNex.EasyOpc.DataAccess.Connectivity
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [NotNull]
-        private IAliasProvider _aliasProvider;
+        private IAliasProvider _aliasProvider = AliasingManagement.Instance.AliasRepository;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [NotNull]
@@ -906,7 +901,7 @@ namespace BriviNex.EasyOpc.DataAccess.Connectivity
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [NotNull]
-        private DAConnectivityConfiguration _configuration;
+        private DAConnectivityConfiguration _configuration = DefaultConfiguration;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [NotNull]
@@ -929,7 +924,7 @@ namespace BriviNex.EasyOpc.DataAccess.Connectivity
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [NotNull]
-        private object _serialize;
+        private readonly object _serialize = new object();
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [NotNull]
@@ -938,7 +933,7 @@ namespace BriviNex.EasyOpc.DataAccess.Connectivity
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [ElementsNotNull]
         [NotNull]
-        private TypeAliasingDictionary _typeAliasing;
+        private readonly TypeAliasingDictionary _typeAliasing = CreateTypeAliasing();
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [NotNull]
@@ -946,7 +941,7 @@ namespace BriviNex.EasyOpc.DataAccess.Connectivity
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [NotNull]
-        private XmlSerializationHints _xmlSerializationHints;
+        private readonly XmlSerializationHints _xmlSerializationHints = new XmlSerializationHints();
 
 
 

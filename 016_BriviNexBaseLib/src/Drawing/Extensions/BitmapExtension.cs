@@ -131,5 +131,21 @@ namespace BriviNex.BaseLib.Drawing.Extensions
 
             return bitmap.ToIcon();
         }
+
+        /// <summary>
+        /// Creates a copy of the bitmap that looks disabled (dimmed and without color).
+        /// </summary>
+        /// <param name="bitmap">The bitmap.</param>
+        /// <returns>The new bitmap, of the same size.</returns>
+        [NotNull]
+        public static Bitmap MakeDisabled([NotNull] this Bitmap bitmap)
+        {
+            Always.RequiresNotNull(bitmap, nameof(bitmap));
+
+            var result = new Bitmap(bitmap.Width, bitmap.Height);
+            using (Graphics graphics = Graphics.FromImage(result))
+                System.Windows.Forms.ControlPaint.DrawImageDisabled(graphics, bitmap, 0, 0, Color.Transparent);
+            return result;
+        }
     }
 }

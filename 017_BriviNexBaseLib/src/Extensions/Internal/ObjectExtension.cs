@@ -992,6 +992,18 @@ public static class ObjectExtension
     /// Looked up once for the whole class; the non-public instance flags are needed because
     /// MemberwiseClone is protected.
     /// </summary>
+    /// <summary>
+    /// Evaluates the function on the input, or gives null when the input is null.
+    /// </summary>
+    [CanBeNull]
+    public static TResult With<TInput, TResult>([CanBeNull] this TInput input, [NotNull] Func<TInput, TResult> evaluator)
+        where TInput : class
+        where TResult : class
+    {
+        Always.RequiresNotNull(evaluator, nameof(evaluator));
+        return (input == null) ? null : evaluator(input);
+    }
+
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     [NotNull]
     private static readonly MethodInfo MemberwiseCloneMethodInfo =

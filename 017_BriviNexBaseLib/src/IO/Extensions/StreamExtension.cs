@@ -300,6 +300,40 @@ public static class StreamExtension
 	}
 
 	/// <summary>
+	/// Computes a hash code of the content of the stream: of all its bytes when it can seek (its position is kept),
+	/// and of the bytes from its current position to its end otherwise. Streams with equal content have equal hash codes.
+	/// </summary>
+	/// <param name="stream">The stream.</param>
+	/// <returns>The hash code.</returns>
+	public static int HashCodeOfBytes([NotNull] this Stream stream)
+	{
+		Always.RequiresNotNull(stream, nameof(stream));
+
+		long position = stream.CanSeek ? stream.Position : 0;
+		if (stream.CanSeek)
+			stream.Position = 0;
+		try
+		{
+			unchecked
+			{
+				// FNV-1a over the bytes.
+				int hash = (int)2166136261;
+				var buffer = new byte[DefaultBufferSize];
+				int count;
+				while ((count = stream.Read(buffer, 0, buffer.Length)) > 0)
+					for (int i = 0; i < count; i++)
+						hash = (hash ^ buffer[i]) * 16777619;
+				return hash;
+			}
+		}
+		finally
+		{
+			if (stream.CanSeek)
+				stream.Position = position;
+		}
+	}
+
+	/// <summary>
 	/// Wraps the stream so that it ends at the given length (counted from the start of the wrapped stream).
 	/// </summary>
 	[NotNull]

@@ -234,7 +234,7 @@ public static class MemberInfoExtension
     [Throws(typeof(InvalidOperationException))]
     [Throws(typeof(NotImplementedException))]
     public static object GetValue([NotNull] this MemberInfo memberInfo, [CanBeNull] object obj,
-        [CanBeNull, ItemCanBeNull] object[] index)
+        [CanBeNull, ItemCanBeNull] object[] index = null)
     {
         Always.RequiresNotNull(memberInfo, nameof(memberInfo));
 
@@ -618,7 +618,7 @@ public static class MemberInfoExtension
     [Throws(typeof(InvalidOperationException))]
     [Throws(typeof(NotImplementedException))]
     public static void SetValue([NotNull] this MemberInfo memberInfo, [CanBeNull] object obj,
-        [CanBeNull] object value, [CanBeNull, ItemCanBeNull] object[] index)
+        [CanBeNull] object value, [CanBeNull, ItemCanBeNull] object[] index = null)
     {
         Always.RequiresNotNull(memberInfo, nameof(memberInfo));
 

@@ -15,7 +15,7 @@ namespace BriviNex.BaseLib.Forms.Common.ComponentModel
         {
             // Only static properties and fields of the type are added, so a property grid shows
             // type-level values without an instance.
-            AddProperties(PropertyDescriptorUtilities.GetStaticPropertiesAndFields(type).Cast<PropertyDescriptor>());
+            AddProperties(PropertyDescriptorUtilities.GetStaticPropertiesAndFields(type, null, false, false).Cast<PropertyDescriptor>());
         }
     }
 }

@@ -247,7 +247,7 @@ namespace BriviNex.BaseLib.Forms.Common.Extensions
         }
 
         [NotNull]
-        public static string KeyValueToString([NotNull] object key, [CanBeNull] object value)
+        public static string KeyValueToString([NotNull] this object key, [CanBeNull] object value)
         {
             var result = ValueToString(key) + ":";
             if (value != null)

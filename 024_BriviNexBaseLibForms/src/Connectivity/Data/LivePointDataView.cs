@@ -1216,7 +1216,7 @@ namespace BriviNex.BaseLib.Forms.Connectivity.Data
 			// Check directions and make linking target
 			try
 			{
-				ArgumentLinkingUtilities.MakeArgumentLinkingTarget(argumentDirections, arguments, elementPath, false, ref effectiveDirections, ref argumentLinkingTarget);
+				ArgumentLinkingUtilities.MakeArgumentLinkingTarget(argumentDirections, arguments, elementPath, false, out effectiveDirections, out argumentLinkingTarget);
 			}
 			catch (MemberLinkingException)
 			{

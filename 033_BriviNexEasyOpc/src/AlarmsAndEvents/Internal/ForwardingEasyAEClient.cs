@@ -22,7 +22,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Internal;
 [ComVisible(false)]
 [Designable(false)]
 [DisplayName("Forwarding Easy OPC-A&E Client")]
-public class ForwardingEasyAEClient : Object2, IEasyAEClient
+public class ForwardingEasyAEClient : Object2, IEasyAEClient, IDisposable
 {
     #region IDisposable Members // Dispose pattern
 

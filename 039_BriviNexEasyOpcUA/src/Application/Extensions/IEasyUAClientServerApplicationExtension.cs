@@ -316,7 +316,7 @@ namespace BriviNex.EasyOpc.UA.Application.Extensions
             {
                 // An open failure is returned rather than thrown, and is rethrown wrapped as a
                 // UAException.
-                var exception = FileUtilities.TryOpen(filePath, FileMode.Create, FileAccess.Write, ref fileStream);
+                var exception = FileUtilities.TryOpen(filePath, FileMode.Create, FileAccess.Write, out fileStream);
                 if (exception != null)
                     throw UAException.Create(exception);
                 application.ExportApplicationConfiguration(fileStream);
@@ -368,7 +368,7 @@ namespace BriviNex.EasyOpc.UA.Application.Extensions
             FileStream? fileStream = null;
             try
             {
-                var exception = FileUtilities.TryOpen(filePath, FileMode.Create, FileAccess.Write, ref fileStream);
+                var exception = FileUtilities.TryOpen(filePath, FileMode.Create, FileAccess.Write, out fileStream);
                 if (exception != null)
                     throw UAException.Create(exception);
                 application.ExportApplicationManifest(fileStream);
@@ -454,7 +454,7 @@ namespace BriviNex.EasyOpc.UA.Application.Extensions
             FileStream? fileStream = null;
             try
             {
-                var exception = FileUtilities.TryOpen(filePath, FileMode.Create, FileAccess.Write, ref fileStream);
+                var exception = FileUtilities.TryOpen(filePath, FileMode.Create, FileAccess.Write, out fileStream);
                 if (exception != null)
                     throw UAException.Create(exception);
                 application.ExportRegisteredApplication(fileStream);
@@ -488,7 +488,7 @@ namespace BriviNex.EasyOpc.UA.Application.Extensions
             FileStream? fileStream = null;
             try
             {
-                var exception = FileUtilities.TryOpen(filePath, FileMode.Create, FileAccess.Write, ref fileStream);
+                var exception = FileUtilities.TryOpen(filePath, FileMode.Create, FileAccess.Write, out fileStream);
                 if (exception != null)
                     throw UAException.Create(exception);
                 application.ExportSecuredApplication(fileStream);

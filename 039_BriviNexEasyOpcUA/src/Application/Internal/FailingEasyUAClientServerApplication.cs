@@ -385,7 +385,7 @@ public class FailingEasyUAClientServerApplication : DisposableObject, IEasyUACli
     [Throws(typeof(ArgumentNullException))]
     [Throws(typeof(ObjectDisposedException))]
     [Throws(typeof(UAException))]
-    public PkiCertificates.IPkiCertificate FindOwnCertificate(
+    public IPkiCertificate FindOwnCertificate(
         string certificateSubId, UANodeId certificateTypeId)
     {
         Always.RequiresNotNull(certificateSubId, nameof(certificateSubId));

@@ -140,7 +140,7 @@ namespace BriviNex.EasyOpc.UA.InformationModel.Internal
                 // An AddressSpaceUpdateBegins notice mutes the endpoint, and any other kind from
                 // the inner provider unmutes it. The set holds each descriptor once, so repeated
                 // begins need only one later notice to clear it.
-                if (eventArgs.Kind == UAModelUpdateKind.AddressSpaceUpdateBegins)
+                if (eventArgs.Kind == UAModelUpdateKind.Unfeasible)
                     _unfeasibleEndpointDescriptorSet.Add(eventArgs.EndpointDescriptor);
                 else
                     _unfeasibleEndpointDescriptorSet.Remove(eventArgs.EndpointDescriptor);

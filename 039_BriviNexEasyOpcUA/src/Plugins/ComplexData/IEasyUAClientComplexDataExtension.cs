@@ -65,11 +65,11 @@ public static class IEasyUAClientComplexDataExtension
                 (long)dataTypeIdList.Count);
         }
 
-        // Resolution is all-or-nothing: if any encoding ID lookup fails, each result is turned
-        // into a failure rather than resolving the successful ones.
+        // Items whose encoding ID lookup failed stay failures; the others are resolved further, and
+        // the results keep the order of the input.
         return clientComplexData.DataTypeModelProvider.ResolveEncodingIdsFromDataTypeIds(dataTypeIdList, encodingName).ToList()
             .IfThenElse(
-                list => list.Any(result => !result.Succeeded),
+                result => !result.Succeeded,
                 list => list.Select(ValueResult.FromFailed<DataType>).ToList(),
                 list => clientComplexData.ResolveDataTypes(list.Select(result => result.Value).ToList(), dataTypeSystem));
     }
@@ -83,11 +83,11 @@ public static class IEasyUAClientComplexDataExtension
         [ItemNotNull, NotNull] IReadOnlyList<UAModelNodeDescriptor> encodingIdList,
         [NotNull] IUADataTypeSystem dataTypeSystem)
     {
-        // As in the first stage, one failed descriptor lookup makes the whole batch fail, with
-        // each item carrying its own failure.
+        // As in the first stage, an item whose descriptor lookup failed carries its own failure, and
+        // the others get their data types.
         return clientComplexData.DataTypeDictionaryProvider.ResolveDataTypeDescriptorsFromDataTypeEncodingIds(encodingIdList)
             .IfThenElse(
-                list => list.Any(result => !result.Succeeded),
+                result => !result.Succeeded,
                 list => list.Select(ValueResult.FromFailed<DataType>),
                 list => list.Select(result => dataTypeSystem.GetDataTypeInDataTypeDictionaryModel(result.Value)));
     }

@@ -32,10 +32,6 @@ namespace BriviNex.EasyOpc.UA.PubSub.InformationModel
     /// <summary>
     /// The core part of the EasyUAPublishSubscribeClient object.
     /// </summary>
-    [Serializable]
-    [ComVisible(false)]
-    [Description("The core part of the EasyUAPublishSubscribeClient object.")]
-    [DisplayName("AlleRo Publish-Subscribe Client Core")]
     [Tester("BriviNex.UnitTestLib.Testers.DefaultCtorTester, BriviNex.UnitTestLib, " +
             "Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
     public partial class EasyUAPublishSubscribeClientCore : EasyUASpecializedClient, IEasyUAPublishSubscribeClient

@@ -21,7 +21,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.Utilities
         /// The message names the field and both the expected and the actual type.
         /// </summary>
         [NotNull]
-        public static ValueResult<TBody> GetBodyNotNull<TBody>([CanBeNull] ExtensionObject extensionObject, [NotNull] string name)
+        public static ValueResult<TBody> GetBodyNotNull<TBody>([CanBeNull] this ExtensionObject extensionObject, [NotNull] string name)
         {
             Always.RequiresNotNull(name, nameof(name));
 

@@ -545,7 +545,7 @@ partial class UAClientSubscriptionBase : UASubscription, IDisposable
             // rather than per item.
             var callEntries = new []
             {
-                new UACallEntry(UAObjectTypeIds.ConditionType, UAMethodIds.ConditionType_ConditionRefresh, sdkSubscription.Id),
+                new UACallEntry(UAObjectTypeIds.ConditionType, UAMethodIds.ConditionType_ConditionRefresh, new object[] { sdkSubscription.Id }),
             };
             ClientSession.InternalCallMethods(callEntries, out var generalExceptionArray,
                 out var methodOutputArgumentsArray, out var warningsArray);

@@ -388,7 +388,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.ClientServer
         [SuppressMessage("ReSharper", "AccessToDisposedClosure")]
         public Exception? BinaryDecodeSdkObject(Stream stream, Opc.Ua.IEncodeable sdkEncodeable)
         {
-            var messageContext = Sdk.Utilities.ServiceMessageContextUtilities.CreateDefaultBetter();
+            var messageContext = BriviNex.EasyOpc.UA.Sdk.Utilities.ServiceMessageContextUtilities.CreateDefaultBetter();
 
             var sdkBinaryDecoder = new Opc.Ua.BinaryDecoder(stream, messageContext, false);
             try
@@ -485,7 +485,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.ClientServer
             var domainNameList = domainNames.ToList();
             byte[]? tempCertificateSigningRequest = null;
             exception = _performActionFunction("CertificateFactoryUtilities.CreateSigningRequestBetter", () =>
-                    tempCertificateSigningRequest = Sdk.Utilities.CertificateFactoryUtilities.CreateSigningRequestBetter((X509Certificate2) csrPkiCertificate, domainNameList));
+                    tempCertificateSigningRequest = BriviNex.EasyOpc.UA.Sdk.Utilities.CertificateFactoryUtilities.CreateSigningRequestBetter((X509Certificate2) csrPkiCertificate, domainNameList));
             if (exception is not null)
                 return exception;
             certificateSigningRequest = tempCertificateSigningRequest;
@@ -2233,7 +2233,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.ClientServer
 
                     // Merge signed certificate with private key
                     exception = _performActionFunction("CertificateFactoryUtilities.CreateCertificateWithPrivateKey",
-                        () => newCertificate = Sdk.Utilities.CertificateFactoryUtilities.CreateCertificateWithPrivateKey((X509Certificate2) certificate, exportableKey));
+                        () => newCertificate = BriviNex.EasyOpc.UA.Sdk.Utilities.CertificateFactoryUtilities.CreateCertificateWithPrivateKey((X509Certificate2) certificate, exportableKey));
                     if (exception is not null)
                         return exception;
 

@@ -185,7 +185,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.ClientServer
         {
             // Splits only at the first colon, so a sub ID that itself contains colons survives
             // intact.
-            var keyValues = keyName.Split(':', 2);
+            var keyValues = keyName.Split(new[] { ':' }, 2);
             return (
                 EnumUtilities.SafeParse<PkiApplicationStoreKind>(keyValues[0]),
                 keyValues.Length < 2 ? null : keyValues[1]);

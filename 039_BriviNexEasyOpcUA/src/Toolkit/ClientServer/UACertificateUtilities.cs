@@ -785,11 +785,11 @@ public static class UACertificateUtilities
         {
             // The result of the removal is ignored, so a subject with no CN element comes back as
             // the out value.
-            baseSubjectName.RemoveElement("CN", out subjectName).Ignore();
+            X500DistinguishedNameUtilities.RemoveElement(baseSubjectName, "CN", out subjectName).Ignore();
         }
         else
         {
-            subjectName = baseSubjectName.SetElementValue("CN", commonName);
+            subjectName = X500DistinguishedNameUtilities.SetElementValue(baseSubjectName, "CN", commonName);
         }
 
         return subjectName;

@@ -12,6 +12,7 @@ using BriviNex.EasyOpc.UA.Application;
 using BriviNex.EasyOpc.UA.Gds.Internal;
 using Opc.Ua;
 using System.IO;
+using StringCollection = BriviNex.BaseLib.Collections.Specialized.StringCollection;
 
 namespace BriviNex.EasyOpc.UA.Toolkit.ClientServer;
 

@@ -26,6 +26,7 @@ using BriviNex.EasyOpc.UA.Sdk.Extensions;
 using BriviNex.EasyOpc.UA.Toolkit.Sdk;
 using BriviNex.BaseLib.Algorithms;
 using BriviNex.BaseLib.Extensions.Hosting;
+using ApplicationInstance = Opc.Ua.Configuration.ApplicationInstance;
 
 namespace BriviNex.EasyOpc.UA.Toolkit.ClientServer;
 
@@ -199,11 +200,11 @@ public partial class UAClientServerEngineBase
     {
         var configurationSources = EngineParameters.ConfigurationSources;
         List<ISdkConfigurationProvider> configurationProviders = new();
-        if ((configurationSources & UAConfigurationSources.AppConfigFile) != 0)
+        if ((configurationSources & UAConfigurationSources.AppConfig) != 0)
         {
             configurationProviders.Add(new AppConfigSdkConfigurationProvider(AppConfigSectionName, EventSource));
         }
-        if ((configurationSources & UAConfigurationSources.EngineResourceFile) != 0)
+        if ((configurationSources & UAConfigurationSources.Internal) != 0)
         {
             configurationProviders.Add(new InternalSdkConfigurationProvider(InternalConfigurationAssembly, InternalConfigurationResourceName));
         }

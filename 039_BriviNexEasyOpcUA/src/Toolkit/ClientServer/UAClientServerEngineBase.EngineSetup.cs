@@ -195,7 +195,7 @@ public partial class UAClientServerEngineBase
                 {
                     string fqdnHostName = null;
                     string domainSuffix = null;
-                    DomainNameUtilities.SplitFqdnToHostNameAndDomainSuffix(host, ref fqdnHostName, ref domainSuffix);
+                    DomainNameUtilities.SplitFqdnToHostNameAndDomainSuffix(host, out fqdnHostName, out domainSuffix);
                     // A bare host with no domain suffix cannot be matched to an adapter's DNS
                     // suffix, so it takes the generic expansion.
                     if (string.IsNullOrEmpty(domainSuffix))

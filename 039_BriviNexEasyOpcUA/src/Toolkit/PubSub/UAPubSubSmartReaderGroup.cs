@@ -571,7 +571,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub
 
                 result = new BrokerDataSetReaderTransportDataType
                 {
-                    RequestedDeliveryGuarantee = brokerParameters.RequestedDeliveryGuarantee,
+                    RequestedDeliveryGuarantee = (BrokerTransportQualityOfService)brokerParameters.RequestedDeliveryGuarantee,
                     MetaDataQueueName = metaDataQueueName,
                     AuthenticationProfileUri = brokerParameters.AuthenticationProfileUriString,
                     QueueName = queueName,

@@ -238,14 +238,14 @@ public class UAPubSubSmartResolver
         // it is being built.
         switch (resolverDescriptor.ResolverKind)
         {
-            case UAPubSubResolverKind.Default:
+            case UAPubSubResolverKind.None:
                 // The failure message includes the descriptor that could not be resolved, and each
                 // failing branch carries its own error id.
                 return new FailingRepetitiveResolver<UADataSetSubscriptionDescriptor>(
                     descriptor => new CustomException(
                         $"Cannot resolve OPC-UA dataset subscription descriptor ({descriptor}), there is no resolver specified.")
                             .SetErrorId("BriviNex.{1DABD2D8}"));
-            case UAPubSubResolverKind.Discovery:
+            case UAPubSubResolverKind.PubSubDiscovery:
                 // Discovery is accepted as a kind but always produces a NotImplementedException on
                 // resolution.
                 return new FailingRepetitiveResolver<UADataSetSubscriptionDescriptor>(
@@ -261,7 +261,7 @@ public class UAPubSubSmartResolver
                 {
                     ClientSelector = SmartResolverKey.ResolverParameters.ClientSelector
                 };
-            case UAPubSubResolverKind.PublisherFileResource:
+            case UAPubSubResolverKind.PublisherFile:
                 return new PublisherFileResourceResolver(SmartResolverKey.ResolverParameters.PublisherFileResourceResolverParameters,
                     Timing, CreateConfigurationResolutionProvider(SmartResolverKey.ResolverParameters, SmartResolverKey.ResolvePublishedDataSet),
                     resolverDescriptor.PublisherFileResourceDescriptor);

@@ -15,7 +15,7 @@ using BriviNex.BaseLib.Threading.Extensions;
 using BriviNex.BaseLib.Utilities;
 using BriviNex.EasyOpc.UA.Engine;
 using BriviNex.EasyOpc.UA.Engine.Internal;
-using BriviNex.EasyOpc.UA.Implementation.Instrumentation.Toolkit;
+using static BriviNex.EasyOpc.UA.Implementation.Instrumentation.Toolkit;
 using BriviNex.EasyOpc.UA.Implementation.NetSdk.Client;
 using BriviNex.EasyOpc.UA.Sdk.Extensions;
 using BriviNex.EasyOpc.UA.Sdk.Utilities;

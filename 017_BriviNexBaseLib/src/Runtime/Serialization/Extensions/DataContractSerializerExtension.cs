@@ -67,4 +67,34 @@ public static class DataContractSerializerExtension
         // Done
         return null;
     }
+
+    /// <summary>
+    /// Writes an object into a stream as an (indented) XML document; returns the exception if that fails, or
+    /// <c>null</c> on success.
+    /// </summary>
+    [CanBeNull]
+    public static Exception? TryWriteXmlDocument(
+        [NotNull] this XmlObjectSerializer xmlObjectSerializer,
+        [NotNull] System.IO.Stream stream,
+        [CanBeNull] object? graph)
+    {
+        Always.RequiresNotNull(xmlObjectSerializer);
+        Always.RequiresNotNull(stream);
+
+        try
+        {
+            using XmlWriter xmlWriter = XmlWriter.Create(stream, new XmlWriterSettings { Indent = true, CloseOutput = false });
+            xmlObjectSerializer.WriteObject(xmlWriter, graph);
+        }
+        catch (SystemException exception)
+        {
+            return exception;
+        }
+        catch (InvalidDataContractException exception)
+        {
+            return exception;
+        }
+
+        return null;
+    }
 }

@@ -61,6 +61,28 @@ public static partial class XmlSerializerExtension
 	}
 
 	/// <summary>
+	/// Serializes an object into a stream; returns the exception if that fails (as in writing a file), or <c>null</c>
+	/// on success.
+	/// </summary>
+	[CanBeNull]
+	public static Exception? TrySerialize([NotNull] this XmlSerializer xmlSerializer, [NotNull] Stream stream,
+		[CanBeNull] object? o)
+	{
+		Always.RequiresNotNull(xmlSerializer, nameof(xmlSerializer));
+		Always.RequiresNotNull(stream, nameof(stream));
+
+		try
+		{
+			xmlSerializer.Serialize(stream, o);
+			return null;
+		}
+		catch (Exception exception) when (IsFileSerializationException(exception))
+		{
+			return exception;
+		}
+	}
+
+	/// <summary>
 	/// Determines whether the exception comes from accessing the file or from the (de)serialization itself (which the
 	/// <see cref="XmlSerializer"/> reports as <see cref="InvalidOperationException"/>).
 	/// </summary>

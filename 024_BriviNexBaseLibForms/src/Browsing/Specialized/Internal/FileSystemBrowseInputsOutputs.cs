@@ -62,7 +62,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Specialized.Internal
 
             // The field is written directly, so creating the copy raises no change event. The copy
             // gets CloneBinary of the source's CurrentInfo instead of the same reference.
-            _currentInfo = browseInputsOutputs.CurrentInfo.CloneBinary();
+            _currentInfo = BriviNex.BaseLib.Runtime.Serialization.SerializationUtilities.CloneBinary(browseInputsOutputs.CurrentInfo);
         }
 
         private FileSystemBrowseInputsOutputs([NotNull] SerializationInfo info, StreamingContext context)

@@ -263,6 +263,15 @@ namespace BriviNex.BaseLib.Forms.Browsing.Specialized.Internal {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Ping Host Test.
+        /// </summary>
+        public static string PingHostTestMenuItemText {
+            get {
+                return ResourceManager.GetString("PingHostTestMenuItemText", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Vyh\u013Ead\u00E1 miestneokalizovan\u00FD re\u0165azec All servers (Any).
         /// </summary>
         public static string HostNodePresentation_AnyHost {

@@ -127,7 +127,7 @@ namespace BriviNex.EasyOpc.Implementations.Native.AlarmsAndEvents
         /// of the class.
         /// </summary>
         [NotNull]
-        private static readonly Type RawType = Assemblies.GetRawType(RawTypeName);
+        private static Type RawType => Assemblies.GetRawType(RawTypeName); // resolved when a client is made (Assemblies caches the raw assembly), so the static parameters work without it
 
         #endregion
 

@@ -623,7 +623,7 @@ internal sealed class NetSdkEasyUAClient : FinalizableDisposableObject,
             queryApplicationsFilter.ApplicationName, queryApplicationsFilter.ApplicationUriString,
             queryApplicationsFilter.ApplicationTypes, queryApplicationsFilter.ProductUriString, serverCapabilities,
             out _, out _, out var aadArray);
-        return UADiscoverySession.MakeFlatApplicationDescriptionList(aadArray, mustBeServerOrClient: true);             // they should be either servers or clients, LDS is not expected here
+        return UADiscoverySession.MakeFlatApplicationDescriptionList(aadArray, true);             // they should be either servers or clients, LDS is not expected here
     }
 
     [NotNull]

@@ -296,7 +296,7 @@ public sealed class EasyUAPubSubDataSetReader : UAPubSubSmartDataSetReader
                 {
                     // This is a shallow copy stored with isKeyFrame false. Later deltas are merged
                     // into it until it becomes full.
-                    assembledFrame = (false, new UADataSetData(dataSetData, deepCopy: false));
+                    assembledFrame = (false, new UADataSetData(dataSetData, false));
                     _assembledFrameKeyedCollection.Add(assembledFrame);
                 }
                 else
@@ -322,7 +322,7 @@ public sealed class EasyUAPubSubDataSetReader : UAPubSubSmartDataSetReader
                 // Remove-then-add replaces the stored frame even when its metadata changed but the
                 // logical header is the same.
                 _assembledFrameKeyedCollection.Remove(dataSetData); // A key frame may have modified metadata, thus must remove any existing key frame, which would have the same Id
-                _assembledFrameKeyedCollection.Add((true, new UADataSetData(dataSetData, deepCopy: false)));
+                _assembledFrameKeyedCollection.Add((true, new UADataSetData(dataSetData, false)));
             }
         }
 
@@ -349,7 +349,7 @@ public sealed class EasyUAPubSubDataSetReader : UAPubSubSmartDataSetReader
             {
                 // Each subscriber gets a shallow copy, so setting IsData and IsEvent for one
                 // subscriber does not affect the others.
-                var dataSetDataCopy = new UADataSetData(dataSetData, deepCopy: false) { IsData = isData, IsEvent = isEvent };
+                var dataSetDataCopy = new UADataSetData(dataSetData, false) { IsData = isData, IsEvent = isEvent };
                 
                 var eventArgs = dataSetSubscriptionEntry.CreateMessageEventArgs(OperationResult.Success, dataSetDataCopy);
                 dataSetSubscriptionEntry.EasySubscriber.RaiseDataSetMessage(eventArgs);

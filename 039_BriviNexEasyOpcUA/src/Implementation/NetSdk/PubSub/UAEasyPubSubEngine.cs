@@ -398,7 +398,7 @@ protected sealed override void OnReaderDataSet(UAPubSubSmartConnection smartConn
 
 internal void ApplyResolvedDataSetSubscriptionDescriptor([NotNull] EasyUADataSetEntry easyDataSetEntry, [NotNull] UADataSetSubscriptionDescriptor resolvedDataSetSubscriptionDescriptor)
 {
-    resolvedDataSetSubscriptionDescriptor.Physicalize(makePublic: false);
+    resolvedDataSetSubscriptionDescriptor.Physicalize(false);
     UADataSetSubscriptionEntry dataSetSubscriptionEntry = easyDataSetEntry.DataSetSubscriptionEntry;
     dataSetSubscriptionEntry.ResolvedDataSetSubscriptionDescriptor = resolvedDataSetSubscriptionDescriptor;
 
@@ -500,7 +500,7 @@ private ValueResult<UADataSetData> ConvertSdkDataSetNotification([NotNull] DataS
     DataSetFieldsData dataSetFieldsData = sdkDataSetNotification.DataSetFieldsData;
     DataSetMetaDataType sdkDataSetMetaData = dataSetFieldsData.DataSetMetaData;
     NamespaceTable sdkNamespaceTable = dataSetFieldsData.NamespaceTable;
-    UAMemoryConverter memoryConverter = (sdkNamespaceTable == null) ? new UAMemoryConverter(sdkDataSetMetaData) : new UAMemoryConverter(sdkNamespaceTable);
+    UAMemoryConverter memoryConverter = (sdkNamespaceTable == null) ? new UAMemoryConverter(sdkDataSetMetaData) : new UAMemoryConverter(sdkNamespaceTable.ToArray());
     sdkFields = sdkDataSetMetaData?.Fields;
     sdkFieldCount = sdkFields?.Count ?? 0;
 

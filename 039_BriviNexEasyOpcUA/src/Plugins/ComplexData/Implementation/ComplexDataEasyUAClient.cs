@@ -88,7 +88,7 @@ namespace BriviNex.EasyOpc.UA.Plugins.ComplexData.Implementation
         {
             // Only arrays holding complex data need element conversion, which is decided for the
             // given direction.
-            return array.PassThroughNonNull(nameof(array)).ArrayContainsComplexData(convertingBack);
+            return UAInternalUtilities.ArrayContainsComplexData(array.PassThroughNonNull(nameof(array)), convertingBack);
         }
 
         protected override ValueResult[] ConvertBackValueElements(
@@ -146,7 +146,7 @@ namespace BriviNex.EasyOpc.UA.Plugins.ComplexData.Implementation
 
         protected override Type NewArrayElementType(Array oldArray, bool convertingBack)
         {
-            return oldArray.PassThroughNonNull(nameof(oldArray)).NewArrayElementTypeWithComplexData(convertingBack);
+            return UAInternalUtilities.NewArrayElementTypeWithComplexData(oldArray.PassThroughNonNull(nameof(oldArray)), convertingBack);
         }
 
         [NotNull]

@@ -1,3 +1,4 @@
+using BriviNex.BaseLib.Interaction.Extensions;
 using BriviNex.BaseLib.Console.Interaction.Internal;
 using BriviNex.BaseLib.Security.Cryptography.PkiCertificates;
 using BriviNex.EasyOpc.UA.Interaction;

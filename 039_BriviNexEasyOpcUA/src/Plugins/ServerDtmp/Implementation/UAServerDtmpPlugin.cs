@@ -1,3 +1,4 @@
+using Microsoft.Extensions.DependencyInjection;
 using System.ComponentModel.Design;
 using BriviNex.BaseLib.Algorithms.Internal;
 using BriviNex.BaseLib.Aliasing;

@@ -167,7 +167,7 @@ internal static class UAPubSubConfigurationNodeTreeTraversal
     /// </summary>
     private static KeyedCollection<string, UAPubSubConnectionElement> BrowseConnections(IUAReadOnlyPubSubConfiguration readOnlyPubSubConfiguration)
     {
-        var connections = new SelectorDefinedKeyedCollection<string, UAPubSubConnectionElement>(element => element.Name);
+        var connections = new BaseLib.Collections.ObjectModel.Internal.SelectorDefinedKeyedCollection<string, UAPubSubConnectionElement>(element => element.Name);
         foreach (string name in readOnlyPubSubConfiguration.ListConnectionNames())
         {
             if (!connections.Contains(name))

@@ -1,3 +1,4 @@
+using BriviNex.EasyOpc.UA.PubSub.Json;
 using System;
 using System.IO;
 using System.Xml;

@@ -1,3 +1,4 @@
+using BriviNex.EasyOpc.UA.Sdk.Extensions;
 using System;
 using System.Globalization;
 using System.IO;

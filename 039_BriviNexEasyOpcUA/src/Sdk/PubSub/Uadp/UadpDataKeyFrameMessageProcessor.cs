@@ -76,7 +76,7 @@ internal class UadpDataKeyFrameMessageProcessor : UadpDataSetMessageProcessor
                     uadpDataSetMessage.MetaDataVersionMajorVersion,
                     uadpDataSetMessage.MetaDataVersionMinorVersion,
                     false,
-                    uadpDataSetMessage.EncodingFlags != UadpDataSetFlags.FlagValue.KeyFrameIsSchemaChange,
+                    true,
                     RelaxedConfigurationVersion),
                 false),
             timestamp: uadpDataSetMessage.Timestamp,

@@ -1,3 +1,4 @@
+using BriviNex.EasyOpc.UA.PubSub.Configuration;
 using JetBrains.Annotations;
 
 namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Utilities

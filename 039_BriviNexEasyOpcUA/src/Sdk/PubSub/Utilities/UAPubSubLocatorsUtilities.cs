@@ -63,7 +63,7 @@ internal static class UAPubSubLocatorsUtilities
     /// </summary>
     /// <param name="sdkPubSubLocators">SDK PubSub locators.</param>
     [NotNull]
-    public static UAPubSubLocators CreateFrom([NotNull] PubSubLocators sdkPubSubLocators)
+    public static UAPubSubLocators CreateFrom([NotNull] this PubSubLocators sdkPubSubLocators)
     {
         // A fresh instance is filled through AssignFrom, so both paths share one mapping.
         var result = new UAPubSubLocators();

@@ -265,7 +265,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub.Sdk
         /// Transforms a receive message.
         /// </summary>
         [ThrowsNothing]
-        protected override (object TopicHandle, byte[] Payload, bool IsMetaData) TransformReceiveMessage(
+        protected override (object objectTopologyHandle, byte[] payload, bool isLastMessage) TransformReceiveMessage(
             (PhysicalAddress SourceAddress, byte[] Body) receiveMessage)
         {
             // The sender's MAC address becomes the topic handle, and Ethernet frames are never

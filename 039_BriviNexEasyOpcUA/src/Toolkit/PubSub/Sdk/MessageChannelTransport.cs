@@ -466,7 +466,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub.Sdk
         /// </remarks>
         [ThrowsNothing]
         protected override IDisposable SubscribeToReceive(
-            IObserver<(long sequenceNumber, DateTimeOffset timestamp, TReceiveMessage message, bool isUnreliable)>
+            IObserver<(long tick, DateTimeOffset dateTimeOffset, TReceiveMessage maybeReceiveMessage, bool isLastMessage)>
                 observer)
         {
             // MessageChannel is dereferenced directly here, so this must be called only while a

@@ -187,7 +187,7 @@ internal abstract class MessageTransport<TReceiveTopicDescriptor, TSendTopicDesc
     /// </remarks>
     [ThrowsNothing]
     protected override void DisjoinDataSetReader(ReaderGroupDataType readerGroupData,
-        DataSetReaderDataType dataSetReaderData, TransportTopicHandles receiveTopicHandles)
+        DataSetReaderDataType dataSetReaderData, TransportTopicHandles? receiveTopicHandles)
     {
         if (IsOpen)
         {
@@ -349,7 +349,7 @@ internal abstract class MessageTransport<TReceiveTopicDescriptor, TSendTopicDesc
     [Throws(typeof(ArgumentNullException))]
     [Throws(typeof(InvalidOperationException))]
     protected override void JoinDataSetReader(ReaderGroupDataType readerGroupData, DataSetReaderDataType dataSetReaderData,
-        TransportTopicStates<ReceiveTopicState> receiveTopicStates)
+        TransportTopicStates<ReceiveTopicState>? receiveTopicStates)
     {
         base.JoinDataSetReader(readerGroupData, dataSetReaderData, receiveTopicStates);
 
@@ -365,12 +365,12 @@ internal abstract class MessageTransport<TReceiveTopicDescriptor, TSendTopicDesc
             new ToolkitDataSetReaderDataCustomProperties(DataTypeSchemaHeader, dataSetReaderData);
         var observerDataPlane = CreateDataPlaneObserver(readerGroupData, dataSetReaderData,
             toolkitDataSetReaderDataCustomProperties,
-            receiveTopicStates);
+            receiveTopicStates.GetValueOrDefault());
         if (observerDataPlane != null)
         {
             observerList.Add(observerDataPlane);
         }
-        var observerDiscovery = CreateDiscoveryObserver(readerGroupData, dataSetReaderData, receiveTopicStates);
+        var observerDiscovery = CreateDiscoveryObserver(readerGroupData, dataSetReaderData, receiveTopicStates.GetValueOrDefault());
         if (observerDiscovery != null)
         {
             observerList.Add(observerDiscovery);

@@ -105,7 +105,7 @@ internal class MqttTransport : MessageChannelTransport<
         // string id taken from a topic can still match the configured id.
         if (publisherId is not null && !NetworkMessageProcessor.PublisherIdsEqual(
                 pubSubLocators.PublisherId, publisherId,
-                compareOnlyValueIfBothHaveDefaultType: true))
+                wasCoercedToString: true))
         {
             return false;
         }
@@ -573,7 +573,7 @@ internal class MqttTransport : MessageChannelTransport<
         {
             // ToDictionary is expected to throw on duplicate user property keys, which MQTT
             // allows; this method is marked as throwing nothing.
-            var userPropertyDictionary = userProperties.ToDictionary();
+            var userPropertyDictionary = userProperties.ToDictionary(pair => pair.Key, pair => pair.Value);
             if (!AcceptPromotedFields(promotedFieldsFilter, userPropertyDictionary))
             {
                 return false;
@@ -612,10 +612,10 @@ internal class MqttTransport : MessageChannelTransport<
 
     /// <inheritdoc/>
     [ThrowsNothing]
-    protected override IObservable<(byte[]? payload, IEnumerable<DataSetMessage> messages)>? GetDataSendObservable(
+    protected override IObservable<(byte[] payload, IEnumerable<DataSetMessage> dataSetMessages)>? GetDataSendObservable(
         WriterGroupDataType writerGroupData)
     {
-        IObservable<(byte[] payload, IEnumerable<DataSetMessage> messages)>? observable = base.GetDataSendObservable(writerGroupData);
+        IObservable<(byte[] payload, IEnumerable<DataSetMessage> dataSetMessages)>? observable = base.GetDataSendObservable(writerGroupData);
         if (observable is null)
         {
             return null;
@@ -887,7 +887,7 @@ internal class MqttTransport : MessageChannelTransport<
 
     /// <inheritdoc/>
     [ThrowsNothing]
-    protected override (object? handle, byte[] payload, bool retained) TransformReceiveMessage(
+    protected override (object objectTopologyHandle, byte[] payload, bool isLastMessage) TransformReceiveMessage(
         (object? handle, string topic, MqttMessage message) receiveMessage)
     {
         // The topic string becomes the handle of the received message.

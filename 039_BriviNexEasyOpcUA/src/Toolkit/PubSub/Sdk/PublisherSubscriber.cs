@@ -443,7 +443,7 @@ public class PublisherSubscriber : PublisherSubscriberBase, IReaderError
         // "SecurityKeyServices[2].", so custom properties can target an individual key service.
         return new Collection<ResourceDescriptor>(endpointDescriptionCollection
             .Select((description, i) => description.ToUAEndpointDescriptor(namespaces, customProperties,
-                FormattableString.Invariant($"SecurityKeyServices[{i}]."))).ToList());
+                FormattableString.Invariant($"SecurityKeyServices[{i}]."))).ToList<ResourceDescriptor>());
     }
 
     private ValueResult<(IReceiveMessageMapping? ReceiveMessageMapping, ISendMessageMapping? SendMessageMapping)>

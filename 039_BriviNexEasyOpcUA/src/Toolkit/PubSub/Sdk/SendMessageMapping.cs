@@ -32,7 +32,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub.Sdk
         /// <summary>
         /// Creates an observable for sending data messages.
         /// </summary>
-        public abstract ValueResult<IObservable<(byte[] Payload, IEnumerable<DataSetMessage> DataSetMessages)>>
+        public abstract ValueResult<IObservable<(byte[] networkMessageBuffer, IEnumerable<DataSetMessage> dataSetMessages)>>
             CreateDataSendObservable(WriterGroupDataType writerGroupData);
 
         /// <summary>

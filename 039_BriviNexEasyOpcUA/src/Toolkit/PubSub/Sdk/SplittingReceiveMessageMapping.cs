@@ -165,7 +165,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub.Sdk
                             var message = value.Item3;
                             // A message with neither a topic handle nor a payload goes to every
                             // processor instead of being routed to one mapping.
-                            if (message.TopicHandle == null && message.Payload == null)
+                            if (message.Origin == null && message.Buffer == null)
                             {
                                 // Special case: multicasting
                                 return networkMessageProcessorSet;

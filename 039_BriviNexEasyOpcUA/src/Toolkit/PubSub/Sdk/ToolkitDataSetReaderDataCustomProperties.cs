@@ -483,7 +483,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub.Sdk
                    JsonSequenceRestartThreshold == other.JsonSequenceRestartThreshold &&
                    MessageOriginFilter == other.MessageOriginFilter &&
                    OriginPattern == other.OriginPattern &&
-                   PromotedFieldsFilter.EmptyIfNull().SequenceEqual(other.PromotedFieldsFilter.EmptyIfNull()) &&
+                   (PromotedFieldsFilter ?? new Opc.Ua.KeyValuePairCollection()).SequenceEqual(other.PromotedFieldsFilter ?? new Opc.Ua.KeyValuePairCollection()) &&
                    StatusQueueName == other.StatusQueueName &&
                    TopicPrefixes.SequenceEqual(other.TopicPrefixes) &&
                    UadpReorderingAreaSize == other.UadpReorderingAreaSize &&

@@ -90,11 +90,12 @@ internal abstract class TopicalizedTransport<TReceiveTopicDescriptor, TSendTopic
         TransportTopicHandles? receiveTopicHandles = default;
         // Removed from the map before closing, so a throw from CloseReceiveTopic does not leave
         // stale handles behind for a second disjoin.
-        if (ChannelTopics is not null && _receiveTopicHandlesDictionary.TryGetValue(dataSetReaderData, out receiveTopicHandles))
+        if (ChannelTopics is not null && _receiveTopicHandlesDictionary.TryGetValue(dataSetReaderData, out var foundReceiveTopicHandles))
         {
+            receiveTopicHandles = foundReceiveTopicHandles;
             _receiveTopicHandlesDictionary.RemoveExisting(dataSetReaderData);
 
-            receiveTopicHandles.ForAll(handle =>
+            foundReceiveTopicHandles.ForAll(handle =>
             {
                 ChannelTopics.CloseReceiveTopic(handle);
             });
@@ -272,7 +273,7 @@ internal abstract class TopicalizedTransport<TReceiveTopicDescriptor, TSendTopic
             // receiveTopicDescriptors is set whenever channelTopics is not null, since every
             // failure path above returns.
             TransportTopicHandles receiveTopicHandles =
-                receiveTopicDescriptors!.OpenReceive<ReceiveTopicState, TSendTopicDescriptor>(channelTopics, receiveTopicStates);
+                receiveTopicDescriptors!.Value.OpenReceive<ReceiveTopicState, TSendTopicDescriptor>(channelTopics, receiveTopicStates!.Value);
 
             // AddNew expects no entry yet; joining the same reader instance twice without a
             // disjoin is not allowed.

@@ -673,7 +673,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub.Sdk
         [SuppressMessage("ReSharper", "ThrowsAttribute.WrongThrows")]
         [Throws(typeof(ArgumentNullException))]
         protected internal virtual void SinkFailure([NotNull] OperationResult operationResult,
-            [CanBeNull] ReaderGroupDataType readerGroupData, [CanBeNull] DataSetReaderDataType dataSetReaderData)
+            [CanBeNull] ReaderGroupDataType readerGroupData = null, [CanBeNull] DataSetReaderDataType dataSetReaderData = null)
         {
             // Null checks of arguments
             Always.RequiresNotNull(operationResult, nameof(operationResult));
@@ -699,7 +699,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub.Sdk
         [SuppressMessage("ReSharper", "ThrowsAttribute.WrongThrows")]
         [Throws(typeof(ArgumentNullException))]
         protected internal virtual void SourceFailure([NotNull] OperationResult operationResult,
-            [CanBeNull] WriterGroupDataType writerGroupData, [CanBeNull] DataSetWriterDataType dataSetWriterData)
+            [CanBeNull] WriterGroupDataType writerGroupData = null, [CanBeNull] DataSetWriterDataType dataSetWriterData = null)
         {
             // Null checks of arguments
             Always.RequiresNotNull(operationResult, nameof(operationResult));

@@ -148,7 +148,7 @@ internal class UdpTransport : MessageChannelTransport<
     }
 
     [ThrowsNothing]
-    protected override (object ReceiveFromEndpoint, byte[] Payload, bool ReceiveFromAddressMatches) TransformReceiveMessage((IPEndPoint receiveFromEndpoint, byte[] rawData) receiveMessage)
+    protected override (object objectTopologyHandle, byte[] payload, bool isLastMessage) TransformReceiveMessage((IPEndPoint receiveFromEndpoint, byte[] rawData) receiveMessage)
     {
         // The sender endpoint and the payload are passed on as received. The address-match flag is
         // always false for UDP.

@@ -345,6 +345,20 @@ namespace BriviNex.BaseLib.Collections.Generic.Internal.Extensions
         }
 
         /// <summary>
+        /// Returns null when there are no exceptions, the exception itself when there is one, or an aggregate exception.
+        /// </summary>
+        [CanBeNull]
+        public static Exception NoneOrSingleOrAggregate([NotNull] this IEnumerable<Exception> exceptions) =>
+            BriviNex.BaseLib.Utilities.Internal.ExceptionUtilities.NoneOrSingleOrAggregate(exceptions);
+
+        /// <summary>
+        /// Returns the exception when there is one, or an aggregate exception.
+        /// </summary>
+        [NotNull]
+        public static Exception SingleOrAggregate([NotNull] this IEnumerable<Exception> exceptions) =>
+            BriviNex.BaseLib.Utilities.Internal.ExceptionUtilities.SingleOrAggregate(exceptions);
+
+        /// <summary>
         /// Splits the sequence into arrays of at most the specified size (as Enumerable.Chunk, which net48 lacks).
         /// </summary>
         /// <param name="source">The source sequence.</param>

@@ -358,7 +358,7 @@ public static class IPkiCertificateExtension
     /// </returns>
     [CanBeNull]
     public static string? SafeGetNameInfo([NotNull] this IPkiCertificate pkiCertificate,
-        X509NameType nameType, bool forIssuer)
+        X509NameType nameType, bool forIssuer = false)
     {
         Always.RequiresNotNull(pkiCertificate);
 

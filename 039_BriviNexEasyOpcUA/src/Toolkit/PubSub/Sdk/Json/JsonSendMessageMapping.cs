@@ -123,7 +123,7 @@ internal class JsonSendMessageMapping : SendMessageMapping<JsonWriterGroupMessag
     /// Creates a send observable for the data sets of the specified writer group - an observable that provides network message
     /// binary representation and corresponding <see cref="DataSetMessage"/>(s).
     /// </summary>
-    public override ValueResult<IObservable<(byte[] NetworkMessage, IEnumerable<DataSetMessage> DataSetMessages)>> CreateDataSendObservable(WriterGroupDataType writerGroupData)
+    public override ValueResult<IObservable<(byte[] networkMessageBuffer, IEnumerable<DataSetMessage> dataSetMessages)>> CreateDataSendObservable(WriterGroupDataType writerGroupData)
     {
         lock (_serialize)
         {
@@ -132,12 +132,12 @@ internal class JsonSendMessageMapping : SendMessageMapping<JsonWriterGroupMessag
             {
                 // This fails when AddWriterGroup has not run for this exact instance or the group
                 // has been removed.
-                return ValueResult.Failure<IObservable<(byte[] NetworkMessage, IEnumerable<DataSetMessage> DataSetMessages)>>(
+                return ValueResult.Failure<IObservable<(byte[] networkMessageBuffer, IEnumerable<DataSetMessage> dataSetMessages)>>(
                     new CustomException($"JSON NetworkMessage generator for writer group \"{writerGroupData.Name}\" is not available.")
                         .SetErrorId("BriviNex.{D274E2D6}"));
             }
 
-            return ValueResult.Success((IObservable<(byte[] NetworkMessage, IEnumerable<DataSetMessage> DataSetMessages)>)networkMessageGenerator);
+            return ValueResult.Success((IObservable<(byte[] networkMessageBuffer, IEnumerable<DataSetMessage> dataSetMessages)>)networkMessageGenerator);
         }
     }
 

@@ -61,7 +61,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub.Sdk.Uadp
             // This processor only routes to the discovery sink, so the data, metadata and capture
             // sinks are all null.
             var messageProcessorCallbacks = new ToolkitUadpProcessorCallbacks(Transport, Transport.DataTypeSchemaHeader, Transport.PubSubConnectionData, readerGroupData, dataSetReaderData, uadpDataSetReaderMessageData, null, null, null,
-                Transport.DiscoverySink);
+                Transport.DiscoverySink, false);
             // Data-set payloads, probes and metadata use dummy callbacks, so this processor
             // handles only announcements and discovery network messages.
             var messageProcessor = new UadpNetworkMessageProcessor(new ToolkitDiscoveryNetworkMessageProcessorCallbacks(Transport.PubSubConnectionData, Transport.DiscoverySink), messageProcessorCallbacks, ToolkitDiscoveryUadpNetworkMessageProcessorCallbacks.Instance,

@@ -44,8 +44,7 @@ internal class UadpSendMessageMapping :
     }
 
     /// <inheritdoc/>
-    public override ValueResult<IObservable<(byte[] DatagramMessage,
-        IEnumerable<DataSetMessage> DataSetMessages)>> CreateDataSendObservable(WriterGroupDataType writerGroupData)
+    public override ValueResult<IObservable<(byte[] networkMessageBuffer, IEnumerable<DataSetMessage> dataSetMessages)>> CreateDataSendObservable(WriterGroupDataType writerGroupData)
     {
         // All generator dictionaries are plain Dictionary instances, so every read and write of
         // them happens under this one lock.
@@ -56,13 +55,12 @@ internal class UadpSendMessageMapping :
             {
                 // Only writer groups that went through AddWriterGroup have generators, so a group
                 // that was never added or was already removed fails here instead of throwing.
-                return ValueResult.Failure<IObservable<(byte[] DatagramMessage,
-                    IEnumerable<DataSetMessage> DataSetMessages)>>(new UAEngineException(22101,
+                return ValueResult.Failure<IObservable<(byte[] networkMessageBuffer, IEnumerable<DataSetMessage> dataSetMessages)>>(new UAEngineException(22101,
                     $"UADP message generators for writer group \"{writerGroupData.Name}\" are not available."));
             }
 
             return ValueResult.Success(
-                (IObservable<(byte[] DatagramMessage, IEnumerable<DataSetMessage> DataSetMessages)>)
+                (IObservable<(byte[] networkMessageBuffer, IEnumerable<DataSetMessage> dataSetMessages)>)
                 writerGroupParameters.networkMessageGenerator);
         }
     }
