@@ -94,6 +94,15 @@ namespace BriviNex.EasyOpc.UA
 
         // Used by binary deserialization; the base class restores all state from info, so this
         // type adds nothing of its own to the stream.
+        /// <summary>
+        /// Initializes a new instance with the specified instance parameters, isolation, differentiator and isolated parameters.
+        /// </summary>
+        public EasyUAClientSelector([NotNull] EasyUAClientInstanceParameters instanceParameters, bool isolated,
+            [NotNull] string differentiator, [NotNull] EasyUAClientAdaptableParameters isolatedParameters)
+            : base(instanceParameters, isolated, differentiator, isolatedParameters)
+        {
+        }
+
         [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
         private EasyUAClientSelector([NotNull] SerializationInfo info, StreamingContext context)
             : base(info, context)

@@ -51,6 +51,7 @@ namespace BriviNex.EasyOpcClassic.Tests
 		public void DAConnectivityPointReadEndsInTheLicensingRefusal()
 		{
 			var connectivity = new DAConnectivity();
+			connectivity.ClientInstanceParameters.EnableNativeClient = false;
 			var readService = (IReadPointService)connectivity.GetService(typeof(IReadPointService));
 			IPointReader reader = readService.CreateReader();
 			var arguments = new DAItemPointReadArguments();
@@ -64,14 +65,30 @@ namespace BriviNex.EasyOpcClassic.Tests
 		[Fact]
 		public void NotificationObservableSubscribeEndsInTheLicensingRefusal()
 		{
-			// The observable obtains its client from the shared EasyAEClientCore provider and then checks the
-			// "Reactive" licence option, which no licence grants here.
-			AENotificationObservable observable = AENotificationObservable.Create(
-				new AEEventsSubscriptionArguments(Servers.Ae("StandIn.AE.Reactive"), new AESubscriptionParameters(true, 100), true, null));
+			// The observable obtains its client from the shared EasyAEClientCore provider (whose pipeline has the
+			// licensing wrapper) and checks the "Reactive" licence option (which the built-in trial grants).
+			// (The native engine is absent here, so the client selector switches the native client off.)
+			var selector = new EasyAEClientSelector();
+			selector.InstanceParameters.EnableNativeClient = false;
+			var observable = new AENotificationObservable(selector, AEClientReactive.DefaultAliasProvider, new[]
+				{ new AEEventsSubscriptionArguments(Servers.Ae("StandIn.AE.Reactive"), new AESubscriptionParameters(true, 100), true, null) });
 			var observer = new Observer<EasyAENotificationEventArgs>();
 
-			var exception = Record.Exception(() => observable.Subscribe(observer));
+			// The licensing wrapper in the client's pipeline does not throw on a subscription; the refusal comes with
+			// the notifications it delivers.
+			using (observable.Subscribe(observer))
+			{
+				Assert.True(Servers.WaitFor(() =>
+				{
+					lock (observer.Values)
+						return observer.Error != null || observer.Values.Exists(v => v.Exception != null);
+				}), "no notification arrived");
+			}
 
+			Exception exception = observer.Error;
+			if (exception == null)
+				lock (observer.Values)
+					exception = observer.Values.Find(v => v.Exception != null).Exception;
 			LicensingTests.AssertLicensingRefusal(exception);
 		}
 	}

@@ -50,6 +50,14 @@ namespace BriviNex.BaseLib.Forms.Common
         public const int LVM_FIRST = 0x1000;
         public const int LVM_GETITEMCOUNT = LVM_FIRST + 4;
         public const int LVM_GETEDITCONTROL = LVM_FIRST + 24;
+        public const int LVM_SETCOLUMNWIDTH = LVM_FIRST + 30;
+        public const int LVM_GETHEADER = LVM_FIRST + 31;
+        public const int LVM_ISITEMVISIBLE = LVM_FIRST + 182;
+        public const int LVSCW_AUTOSIZE = -1;
+        public const int LVSCW_AUTOSIZE_USEHEADER = -2;
+        public const int HDM_FIRST = 0x1200;
+        public const int HDM_GETITEM = HDM_FIRST + 11;
+        public const int HDM_SETITEM = HDM_FIRST + 12;
         public const int LVN_FIRST = -100;
         public const int LVN_ITEMCHANGING = LVN_FIRST - 0;
         public const int LVN_ITEMCHANGED = LVN_FIRST - 1;
@@ -192,6 +200,13 @@ namespace BriviNex.BaseLib.Forms.Common
                 HDI_FORMAT = 0x0004,
             }
 
+            /// <summary>The format flags (<see cref="fmt"/>) of the sort arrows.</summary>
+            public static class Formats
+            {
+                public const int SortDown = 0x0200;
+                public const int SortUp = 0x0400;
+            }
+
             public Masks mask;
             public int cxy;
             public IntPtr pszText;
@@ -314,6 +329,12 @@ namespace BriviNex.BaseLib.Forms.Common
 
         [DllImport("user32.dll")]
         public static extern IntPtr SendMessage(IntPtr hWnd, uint msg, IntPtr wParam, IntPtr lParam);
+
+        [DllImport("user32.dll", CharSet = CharSet.Unicode)]
+        public static extern IntPtr SendMessage(IntPtr hWnd, uint msg, IntPtr wParam, string lParam);
+
+        [DllImport("user32.dll", CharSet = CharSet.Unicode)]
+        public static extern IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wParam, ref HDITEM lParam);
 
         [DllImport("user32.dll", CharSet = CharSet.Auto)]
         public static extern IntPtr SendMessage(HandleRef hWnd, int msg, IntPtr wParam, IntPtr lParam);

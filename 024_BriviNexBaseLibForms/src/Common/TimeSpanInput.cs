@@ -202,14 +202,14 @@ namespace BriviNex.BaseLib.Forms.Common
                 timeUnit:TimeUnits.Days,
                 label:daysUpDownLabel,
                 errorProvider:errorProvider1,
-                defaultMaximum:decimal.MaxValue,
-                defaultIntegerPlaces:3,
-                defaultDecimalPlaces:3,
-                lowestUnitExponent:2,
-                defaultLowestUnitsNumber:TimeSpanUtility.MillisecondsPerDay,
-                defaultSubunitsNumber:1,
-                dynamicLayout:false,
-                isThreeSignsCounter:false) {IsHighestUnit = true, Active = true};
+                maximum:decimal.MaxValue,
+                digitPlacesIfNoHighestUnit: 3,
+                digitPlacesIfHighestUnit: 3,
+                decimalPlacesIfLowestUnit:3,
+                lowestUnitsNumber:TimeSpanUtility.MillisecondsPerDay,
+                unitsNumberInHigher:1,
+                isLabelHighlighted: false,
+                isValueHighlighted: false) {IsHighestUnit = true, Active = true};
             UpDown1.EndInit();
             //
             UpDown2 = new NumericUpDownWithUnit(
@@ -217,14 +217,14 @@ namespace BriviNex.BaseLib.Forms.Common
                 timeUnit: TimeUnits.Hours,
                 label: hoursUpDownLabel,
                 errorProvider: errorProvider1,
-                defaultMaximum: 23,
-                defaultIntegerPlaces: 2,
-                defaultDecimalPlaces: 4,
-                lowestUnitExponent: 2,
-                defaultLowestUnitsNumber: TimeSpanUtility.MillisecondsPerHour,
-                defaultSubunitsNumber: 24,
-                dynamicLayout: false,
-                isThreeSignsCounter: false) {Active = true};
+                maximum: 23,
+                digitPlacesIfNoHighestUnit: 2,
+                digitPlacesIfHighestUnit: 2,
+                decimalPlacesIfLowestUnit: 4,
+                lowestUnitsNumber: TimeSpanUtility.MillisecondsPerHour,
+                unitsNumberInHigher: 24,
+                isLabelHighlighted: false,
+                isValueHighlighted: false) {Active = true};
             UpDown2.EndInit();
             //
             UpDown3 = new NumericUpDownWithUnit(
@@ -232,14 +232,14 @@ namespace BriviNex.BaseLib.Forms.Common
                 timeUnit: TimeUnits.Minutes,
                 label: minutesUpDownLabel,
                 errorProvider: errorProvider1,
-                defaultMaximum: 59,
-                defaultIntegerPlaces: 2,
-                defaultDecimalPlaces: 6,
-                lowestUnitExponent: 2,
-                defaultLowestUnitsNumber: TimeSpanUtility.MillisecondsPerMinute,
-                defaultSubunitsNumber: 60,
-                dynamicLayout: false,
-                isThreeSignsCounter: false) { Active = true };
+                maximum: 59,
+                digitPlacesIfNoHighestUnit: 2,
+                digitPlacesIfHighestUnit: 2,
+                decimalPlacesIfLowestUnit: 6,
+                lowestUnitsNumber: TimeSpanUtility.MillisecondsPerMinute,
+                unitsNumberInHigher: 60,
+                isLabelHighlighted: false,
+                isValueHighlighted: false) { Active = true };
             UpDown3.EndInit();
             //
             UpDown4 = new NumericUpDownWithUnit(
@@ -247,14 +247,14 @@ namespace BriviNex.BaseLib.Forms.Common
                 timeUnit: TimeUnits.Seconds,
                 label: secondsUpDownLabel,
                 errorProvider: errorProvider1,
-                defaultMaximum: 59,
-                defaultIntegerPlaces: 2,
-                defaultDecimalPlaces: 8,
-                lowestUnitExponent: 2,
-                defaultLowestUnitsNumber: TimeSpanUtility.MillisecondsPerSecond,
-                defaultSubunitsNumber: 60,
-                dynamicLayout: false,
-                isThreeSignsCounter: false) { Active = true };
+                maximum: 59,
+                digitPlacesIfNoHighestUnit: 2,
+                digitPlacesIfHighestUnit: 2,
+                decimalPlacesIfLowestUnit: 8,
+                lowestUnitsNumber: TimeSpanUtility.MillisecondsPerSecond,
+                unitsNumberInHigher: 60,
+                isLabelHighlighted: false,
+                isValueHighlighted: false) { Active = true };
             UpDown4.EndInit();
             //
             UpDown5 = new NumericUpDownWithUnit(
@@ -262,14 +262,14 @@ namespace BriviNex.BaseLib.Forms.Common
                 timeUnit: TimeUnits.Milliseconds,
                 label: millisecondsUpDownLabel,
                 errorProvider: errorProvider1,
-                defaultMaximum: 999,
-                defaultIntegerPlaces: 3,
-                defaultDecimalPlaces: 11,
-                lowestUnitExponent: 3,
-                defaultLowestUnitsNumber: 1,
-                defaultSubunitsNumber: TimeSpanUtility.MillisecondsPerSecond,
-                dynamicLayout: false,
-                isThreeSignsCounter: false) {IsLowestUnit = true, Active = true};
+                maximum: 999,
+                digitPlacesIfNoHighestUnit: 3,
+                digitPlacesIfHighestUnit: 3,
+                decimalPlacesIfLowestUnit: 11,
+                lowestUnitsNumber: 1,
+                unitsNumberInHigher: TimeSpanUtility.MillisecondsPerSecond,
+                isLabelHighlighted: false,
+                isValueHighlighted: false) {IsLowestUnit = true, Active = true};
             UpDown5.EndInit();
             //
             _numericUpDownCollection = new[] {UpDown5, UpDown4, UpDown3, UpDown2, UpDown1};
@@ -278,65 +278,65 @@ namespace BriviNex.BaseLib.Forms.Common
                 textBox: daysTextBox,
                 timeUnit: TimeUnits.Days,
                 label: daysLabel,
-                prefixLabel: daysPrefixLabel,
-                panel: daysPanel,
+                label2: daysPrefixLabel,
+                parent: daysPanel,
                 errorProvider: errorProvider1,
                 lowestUnitsNumber: TimeSpanUtility.MillisecondsPerDay,
-                defaultDecimalPlaces: 11,
-                hasConstantDigitsBeforeDecimalPoint: false,
-                isThreeSignsCounter: false);
+                decimalPlaces: 11,
+                isLabelHighlighted: false,
+                isValueHighlighted: false);
             TextBox1.EndInit();
             //
             TextBox2 = new TextBoxWithUnit(
                 textBox: hoursTextBox,
                 timeUnit: TimeUnits.Hours,
                 label: hoursLabel,
-                prefixLabel: hoursPrefixLabel,
-                panel: hoursPanel,
+                label2: hoursPrefixLabel,
+                parent: hoursPanel,
                 errorProvider: errorProvider1,
                 lowestUnitsNumber: TimeSpanUtility.MillisecondsPerHour,
-                defaultDecimalPlaces: 10,
-                hasConstantDigitsBeforeDecimalPoint: false,
-                isThreeSignsCounter: false);
+                decimalPlaces: 10,
+                isLabelHighlighted: false,
+                isValueHighlighted: false);
             TextBox2.EndInit();
             //
             TextBox3 = new TextBoxWithUnit(
                 textBox: minutesTextBox,
                 timeUnit: TimeUnits.Minutes,
                 label: minutesLabel,
-                prefixLabel: minutesPrefixLabel,
-                panel: minutesPanel,
+                label2: minutesPrefixLabel,
+                parent: minutesPanel,
                 errorProvider: errorProvider1,
                 lowestUnitsNumber: TimeSpanUtility.MillisecondsPerMinute,
-                defaultDecimalPlaces: 8,
-                hasConstantDigitsBeforeDecimalPoint: false,
-                isThreeSignsCounter: false);
+                decimalPlaces: 8,
+                isLabelHighlighted: false,
+                isValueHighlighted: false);
             TextBox3.EndInit();
             //
             TextBox4 = new TextBoxWithUnit(
                 textBox: secondsTextBox,
                 timeUnit: TimeUnits.Seconds,
                 label: secondsLabel,
-                prefixLabel: secondsPrefixLabel,
-                panel: secondsPanel,
+                label2: secondsPrefixLabel,
+                parent: secondsPanel,
                 errorProvider: errorProvider1,
                 lowestUnitsNumber: TimeSpanUtility.MillisecondsPerSecond,
-                defaultDecimalPlaces: 6,
-                hasConstantDigitsBeforeDecimalPoint: false,
-                isThreeSignsCounter: false);
+                decimalPlaces: 6,
+                isLabelHighlighted: false,
+                isValueHighlighted: false);
             TextBox4.EndInit();
             //
             TextBox5 = new TextBoxWithUnit(
                 textBox: millisecondsTextBox,
                 timeUnit: TimeUnits.Milliseconds,
                 label: millisecondsLabel,
-                prefixLabel: millisecondsPrefixLabel,
-                panel: millisecondsPanel,
+                label2: millisecondsPrefixLabel,
+                parent: millisecondsPanel,
                 errorProvider: errorProvider1,
                 lowestUnitsNumber: 1,
-                defaultDecimalPlaces: 3,
-                hasConstantDigitsBeforeDecimalPoint: true,
-                isThreeSignsCounter: true);
+                decimalPlaces: 3,
+                isLabelHighlighted: false,
+                isValueHighlighted: false);
             TextBox5.EndInit();
             //
             _textBoxCollection = new[] {TextBox5, TextBox4, TextBox3, TextBox2, TextBox1};
@@ -946,7 +946,7 @@ namespace BriviNex.BaseLib.Forms.Common
             // lowest unit and the last active one is the highest. Inactive ones have both flags
             // cleared.
             foreach (var numericUpDown in _numericUpDownCollection) {
-                if ((mask & numericUpDown.TimeUnit) != 0) {
+                if (((TimeUnits)mask & numericUpDown.TimeUnit) != 0) {
                     if (firstNumericUpDown == null) {
                         numericUpDown.IsLowestUnit = true;
                         firstNumericUpDown = numericUpDown;

@@ -421,9 +421,10 @@ namespace BriviNex.BaseLib.Forms.Design
                     collectionForm.Load += (_, _) =>
                     {
                         propertyGrid.EnablePropertyGridExtensions(
-                            showHelpPropertyName: true,
-                            showExtendedBrowsable: true,
-                            applyHelpPropertyNameToChildGrids: true);
+                            contextMenuStrip: false,
+                            propertyNameInDescription: true,
+                            memberHelp: false,
+                            keepSplitterDuringChangeSize: false);
                     };
                 }
                 propertyGrid.CommandsVisibleIfAvailable = true;

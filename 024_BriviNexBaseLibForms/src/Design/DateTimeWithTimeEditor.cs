@@ -179,19 +179,19 @@ namespace BriviNex.BaseLib.Forms.Design
                 // Only this local copy is mapped. _style itself stays Default, so the checks for
                 // TimeAndClock in RecalculateSize do not match it.
                 var style = _style;
-                if (style == DateTimeWithTimeEditorStyle.Default)
+                if (style == DateTimeWithTimeEditorStyle.None)
                 {
                     style = DateTimeWithTimeEditorStyle.TimeAndClock;
                 }
 
+                // The format of the date and time field.
                 switch (style)
                 {
-                    case DateTimeWithTimeEditorStyle.DateAndTimeLong:
-                    case DateTimeWithTimeEditorStyle.DateAndTimeLongAndClock:
-                    case DateTimeWithTimeEditorStyle.Clock:
-                    case DateTimeWithTimeEditorStyle.Date:
-                        // These styles show the culture's short date followed by its long time.
-                        // Long is used only when no DateTimeFormatInfo is available.
+                    case DateTimeWithTimeEditorStyle.MonthCalendarWithDateTimeOnTop:
+                    case DateTimeWithTimeEditorStyle.MonthCalendarWithDateTimeAndClock:
+                    case DateTimeWithTimeEditorStyle.DateTimeAndClock:
+                        // These styles show the culture's short date followed by its long time. Long is used
+                        // only when no DateTimeFormatInfo is available.
                         var dfi = (DateTimeFormatInfo) CultureInfo.CurrentCulture.GetFormat(typeof (DateTimeFormatInfo));
                         if (dfi != null)
                         {
@@ -204,53 +204,55 @@ namespace BriviNex.BaseLib.Forms.Design
                         }
 
                         break;
-                    case DateTimeWithTimeEditorStyle.DateAndTimeShort:
+                    case DateTimeWithTimeEditorStyle.DateTime:
                         _dateTimePicker.Format = DateTimePickerFormat.Short;
                         break;
+                    case DateTimeWithTimeEditorStyle.Date:
+                        _dateTimePicker.Format = DateTimePickerFormat.Short;
+                        _dateTimePicker.ShowUpDown = false;
+                        break;
+                    case DateTimeWithTimeEditorStyle.MonthCalendarWithTimeOnTop:
+                    case DateTimeWithTimeEditorStyle.MonthCalendarWithTimeAndClock:
+                    case DateTimeWithTimeEditorStyle.MonthCalendarWithTime:
                     case DateTimeWithTimeEditorStyle.Time:
                     case DateTimeWithTimeEditorStyle.TimeAndClock:
-                    case DateTimeWithTimeEditorStyle.LongTimeAndClock:
-                    case DateTimeWithTimeEditorStyle.LongTime:
-                    case DateTimeWithTimeEditorStyle.ClockOnly:
                         _dateTimePicker.Format = DateTimePickerFormat.Time;
                         break;
-                    case DateTimeWithTimeEditorStyle.Default:
-                    case DateTimeWithTimeEditorStyle.Calendar:
+                    case DateTimeWithTimeEditorStyle.MonthCalendar:
                         break;
                 }
 
                 // manage the change flag about the output style.
                 switch (style)
                 {
-                    // These flags decide which children RecalculateSize shows and where it places
-                    // them.
+                    // These flags decide which children RecalculateSize shows and where it places them.
+                    case DateTimeWithTimeEditorStyle.DateTime:
                     case DateTimeWithTimeEditorStyle.Date:
-                    case DateTimeWithTimeEditorStyle.DateAndTimeShort:
-                    case DateTimeWithTimeEditorStyle.LongTime:
-                        _showMonthCalendar = false;
-                        _showDateTimeOnTop = true;
-                        _showClock = false;
-                        break;
-                    case DateTimeWithTimeEditorStyle.DateAndTimeLongAndClock:
-                    case DateTimeWithTimeEditorStyle.TimeAndClock:
-                    case DateTimeWithTimeEditorStyle.LongTimeAndClock:
-                        _showMonthCalendar = true;
-                        _showDateTimeOnTop = false;
-                        _showClock = true;
-                        break;
-                    case DateTimeWithTimeEditorStyle.DateAndTimeLong:
                     case DateTimeWithTimeEditorStyle.Time:
+                        _showMonthCalendar = false;
+                        _showDateTimeOnTop = true;
+                        _showClock = false;
+                        break;
+                    case DateTimeWithTimeEditorStyle.MonthCalendarWithDateTimeAndClock:
+                    case DateTimeWithTimeEditorStyle.MonthCalendarWithTimeAndClock:
+                    case DateTimeWithTimeEditorStyle.TimeAndClock:
+                        _showMonthCalendar = true;
+                        _showDateTimeOnTop = false;
+                        _showClock = true;
+                        break;
+                    case DateTimeWithTimeEditorStyle.MonthCalendarWithDateTimeOnTop:
+                    case DateTimeWithTimeEditorStyle.MonthCalendarWithTimeOnTop:
+                    case DateTimeWithTimeEditorStyle.MonthCalendarWithTime:
                         _showMonthCalendar = true;
                         _showDateTimeOnTop = true;
                         _showClock = false;
                         break;
-                    case DateTimeWithTimeEditorStyle.Clock:
-                    case DateTimeWithTimeEditorStyle.ClockOnly:
+                    case DateTimeWithTimeEditorStyle.DateTimeAndClock:
                         _showMonthCalendar = false;
-                        _showDateTimeOnTop = false;
+                        _showDateTimeOnTop = true;
                         _showClock = true;
                         break;
-                    case DateTimeWithTimeEditorStyle.Calendar:
+                    case DateTimeWithTimeEditorStyle.MonthCalendar:
                         _showMonthCalendar = true;
                         _showDateTimeOnTop = false;
                         _showClock = false;

@@ -164,7 +164,7 @@ namespace BriviNex.BaseLib.Forms.Design
             }
 
             var urlString = resourceDescriptor.UrlString;
-            FileUtilities.UrlStringExistenceTest(interactionProvider, serviceProvider, urlString);
+            FileUtilities.UrlStringExistenceTest(interactionProvider, serviceProvider, urlString, true);
         }
 
         /// <summary>

@@ -71,7 +71,7 @@ namespace BriviNex.BaseLib.Forms.Design
         private void OnPingHostTestClick([NotNull] ResourceDescriptor resourceDescriptor)
         {
             var serviceProvider = Component?.Site;
-            var interactionProvider = serviceProvider?.GetService<Interaction.IInteractionProvider>();
+            var interactionProvider = serviceProvider?.GetService<BaseLib.Interaction.IInteractionProvider>();
             if (interactionProvider is null)
             {
                 // Without an interaction provider there is nowhere to show the ping result, so the
@@ -80,7 +80,7 @@ namespace BriviNex.BaseLib.Forms.Design
             }
 
             var host = resourceDescriptor.Host;
-            PingUtilities.PingTest(interactionProvider, serviceProvider, host);
+            PingUtilities.PingTest(interactionProvider, serviceProvider, host, true);
         }
     }
 }

@@ -19,7 +19,7 @@ namespace BriviNex.BaseLib.Forms.Design
         {
             // Reuses the double-based milliseconds editor unchanged; only the type code differs,
             // so values are read and written as Int64.
-            TypeCode = TypeCode.Int64;
+            TypeCode = System.TypeCode.Int64;
         }
     }
 }

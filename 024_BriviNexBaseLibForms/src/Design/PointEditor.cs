@@ -70,7 +70,7 @@ namespace BriviNex.BaseLib.Forms.Design
             pointEditorControl.PointIsAttached = isAttached;
 
             using (var form = pointEditorControl.CreateDialogForm("Point Editor",
-                DialogResult.OK, DialogResult.Cancel, DialogResult.OK))
+                new[] { DialogResult.OK, DialogResult.Cancel }, DialogResult.OK))
             {
                 // The editor service hosts the dialog when there is one; otherwise the form runs
                 // its own modal loop. Any result other than OK gives null.

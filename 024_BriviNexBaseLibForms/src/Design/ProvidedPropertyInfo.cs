@@ -50,7 +50,7 @@ namespace BriviNex.BaseLib.Forms.Design
         {
             // For example, a string-typed "ToolTip" reads as the type name, a space, then
             // "ToolTip".
-            return TypeUtilitiesR.TypeToString(PropertyType) + " " + _name;
+            return TypeUtilitiesR.TypeToString(PropertyType, "", false, null) + " " + _name;
         }
 
         [JetBrains.Annotations.MustUseReturnValue]

@@ -98,7 +98,7 @@ namespace BriviNex.BaseLib.Forms.Design
                     // The replacement descriptor keeps the original's position in the list, so
                     // property order stays the same.
                     resultList[i] = new ReadOnlyPropertyDescriptor(resultList[i], value, context?.PropertyDescriptor,
-                        readOnly: true, changeOnRequest: false);
+                        isReadOnly: true, int32AsHex: false);
                     someChange = true;
                 }
             }

@@ -76,7 +76,7 @@ namespace BriviNex.BaseLib.Forms.Design
         private void OnResourceExistenceTestClick([NotNull] ResourceDescriptor resourceDescriptor)
         {
             var serviceProvider = Component?.Site;
-            var interactionProvider = serviceProvider?.GetService<Interaction.IInteractionProvider>();
+            var interactionProvider = serviceProvider?.GetService<BaseLib.Interaction.IInteractionProvider>();
             if (interactionProvider is null)
             {
                 // Without an interaction provider there is nowhere to show the result, so the
@@ -92,7 +92,7 @@ namespace BriviNex.BaseLib.Forms.Design
                 return;
             }
             InformationResourceHandlerUtilities.ResourceExistenceTest(
-                interactionProvider, serviceProvider, CommonStreamResourceHandler.Instance, url);
+                interactionProvider, serviceProvider, CommonStreamResourceHandler.Instance, url, true);
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Runtime.InteropServices;
 using JetBrains.Annotations;
+using BriviNex.BaseLib.Collections.Portable;
 using BriviNex.BaseLib.Collections.Specialized;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Testing;

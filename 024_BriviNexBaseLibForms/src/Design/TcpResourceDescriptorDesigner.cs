@@ -71,7 +71,7 @@ namespace BriviNex.BaseLib.Forms.Design
         private void OnTcpConnectTestClick([NotNull] ResourceDescriptor resourceDescriptor)
         {
             var serviceProvider = Component?.Site;
-            var interactionProvider = serviceProvider?.GetService<Interaction.IInteractionProvider>();
+            var interactionProvider = serviceProvider?.GetService<BaseLib.Interaction.IInteractionProvider>();
             if (interactionProvider is null)
             {
                 // Without an interaction provider there is nowhere to show the connect result, so
@@ -82,7 +82,7 @@ namespace BriviNex.BaseLib.Forms.Design
             var host = resourceDescriptor.Host;
             // The port is passed as read, without repeating the range check that governs Enabled.
             var port = resourceDescriptor.Port;
-            TcpClientUtilities.TcpConnectTest(interactionProvider, serviceProvider, host, port);
+            TcpClientUtilities.TcpConnectTest(interactionProvider, serviceProvider, host, port, true);
         }
     }
 }

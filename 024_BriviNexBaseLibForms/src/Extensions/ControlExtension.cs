@@ -94,7 +94,7 @@ namespace BriviNex.BaseLib.Forms.Extensions
             // would turn it into a small real limit.
             controlForm.MaximumSize = control.MaximumSize.IsEmpty
                 ? Size.Empty
-                : control.MaximumSize.ClampedAdd(ncSize);
+                : SizeUtilities.ClampedAdd(control.MaximumSize, ncSize);
 
             // Docking comes after sizing the form to the control, so filling keeps the initial
             // size and later follows form resizes.

@@ -51,7 +51,7 @@ namespace BriviNex.BaseLib.Forms.Extensions
 			Always.RequiresAllNotNull(itemCollection, nameof(itemCollection));
 			Always.RequiresAllNotNull(items, nameof(items));
 
-			itemCollection.RemoveRange(items.AsEnumerable());
+			itemCollection.RemoveRange(items.Cast<ListViewItem>());
 		}
 
 		/// <summary>
@@ -65,7 +65,7 @@ namespace BriviNex.BaseLib.Forms.Extensions
 			Always.RequiresAllNotNull(itemCollection, nameof(itemCollection));
 			Always.RequiresAllNotNull(items, nameof(items));
 
-			itemCollection.RemoveRange(items.AsEnumerable());
+			itemCollection.RemoveRange(items.Cast<ListViewItem>());
 		}
 
 		/// <summary>

@@ -108,7 +108,7 @@ namespace BriviNex.BaseLib.Forms.Interaction
                         }
                     },
                     RetrieveResultsAction, defaultButton,
-                    millisecondsTimeout, caption, MessageBoxIcon.Exclamation) == DialogResult.Yes);
+                    millisecondsTimeout, caption, MessageBoxIcon.Exclamation, null) == DialogResult.Yes);
 
             return result;
 

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Linq;
+using System.Diagnostics.Contracts;
 using System.Runtime.InteropServices;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Collections.Generic.Internal;

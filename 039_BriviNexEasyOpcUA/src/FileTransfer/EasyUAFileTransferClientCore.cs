@@ -306,7 +306,7 @@ namespace BriviNex.EasyOpc.UA.FileTransfer
         [Throws(typeof(ArgumentNullException))]
         [Throws(typeof(ObjectDisposedException))]
         [Throws(typeof(UAException))]
-        public (UANodeId, UAFileHandle) CreateFile(UAEndpointDescriptor endpointDescriptor,
+        public (UANodeId fileNodeId, UAFileHandle? fileHandle) CreateFile(UAEndpointDescriptor endpointDescriptor,
             UANodeDescriptor directoryNodeDescriptor, string fileName, bool openFile)
         {
             Always.RequiresNotNull(endpointDescriptor, nameof(endpointDescriptor));

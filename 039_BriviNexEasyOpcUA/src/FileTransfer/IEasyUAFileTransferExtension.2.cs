@@ -22,7 +22,7 @@ public static partial class IEasyUAFileTransferExtension
 
     [Throws(typeof(ArgumentNullException))]
     [Throws(typeof(UAException))]
-    public static ValueTuple<UANodeDescriptor, Dictionary<string, UANodeDescriptor>> BrowseFiles(
+    public static (UANodeDescriptor DirectoryNodeDescriptor, Dictionary<string, UANodeDescriptor> DictionaryByName) BrowseFiles(
         [NotNull] this IEasyUAFileTransfer fileTransfer,
         [NotNull] UAEndpointDescriptor endpointDescriptor,
         [NotNull] UANodeDescriptor directoryNodeDescriptor,
@@ -43,7 +43,7 @@ public static partial class IEasyUAFileTransferExtension
         // ToDictionary forces every lookup now, so all server calls and errors happen within this
         // method. It throws if two entries share a name.
         return new ValueTuple<UANodeDescriptor, Dictionary<string, UANodeDescriptor>>(
-            resultNodeDescriptor, enumerable.ToDictionary());
+            resultNodeDescriptor, enumerable.ToDictionary(pair => pair.Key, pair => pair.Value));
     }
 
 

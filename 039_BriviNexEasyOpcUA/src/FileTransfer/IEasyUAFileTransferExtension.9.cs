@@ -41,7 +41,7 @@ public static partial class IEasyUAFileTransferExtension
         var existingDirectoryNodeId = GetDirectory(fileTransfer, endpointDescriptor, directoryNodeDescriptor, existingDirectoryName);
         // Forwards to the node-based overload, so the directory type check happens there and not
         // here.
-        return fileTransfer.MoveOrCopyDirectory(endpointDescriptor, directoryNodeDescriptor, existingDirectoryNodeId, newDirectoryNodeId, copyObject);
+        return fileTransfer.MoveOrCopyDirectory(endpointDescriptor, directoryNodeDescriptor, existingDirectoryNodeId.NodeId, newDirectoryNodeId, copyObject);
     }
 
     /// <summary>
@@ -125,7 +125,7 @@ public static partial class IEasyUAFileTransferExtension
         var existingFileNodeId = GetFile(fileTransfer, endpointDescriptor, directoryNodeDescriptor, existingFileName);
         // Calls the node-based overload, which checks that the node is a file before transferring
         // it.
-        return fileTransfer.MoveOrCopyFile(endpointDescriptor, directoryNodeDescriptor, existingFileNodeId, newDirectoryNodeId,
+        return fileTransfer.MoveOrCopyFile(endpointDescriptor, directoryNodeDescriptor, existingFileNodeId.NodeId, newDirectoryNodeId,
             copyObject);
     }
 
@@ -267,7 +267,7 @@ public static partial class IEasyUAFileTransferExtension
         var directoryNodeDescriptor = GetDirectory(fileTransfer, endpointDescriptor, directoryNamedNodePath);
         var existingFileOrDirectoryNodeId = GetFileOrDirectory(fileTransfer, endpointDescriptor,
             directoryNodeDescriptor, existingFileOrDirectoryName);
-        return fileTransfer.Rename(endpointDescriptor, directoryNodeDescriptor, existingFileOrDirectoryNodeId, newName);
+        return fileTransfer.Rename(endpointDescriptor, directoryNodeDescriptor, existingFileOrDirectoryNodeId.NodeId, newName);
     }
 
     /// <summary>

@@ -528,7 +528,7 @@ public static partial class IEasyUAFileTransferExtension
         // The enumerated pairs are turned into a dictionary keyed by name. Two entries with the
         // same name would make ToDictionary throw, so names returned for one directory must be
         // distinct.
-        return (nodeDescriptor, list.ToDictionary());
+        return (nodeDescriptor, list.ToDictionary(pair => pair.Key, pair => pair.Value));
     }
 
     /// <summary>

@@ -198,7 +198,7 @@ public class UAFileProperties : Info
         {
             // Per the attributes, only UTC values or boundary values such as the minimum or
             // maximum are accepted; local or unspecified-kind times throw ArgumentException.
-            UAUtilities.ValidateTime(value);
+            UAUtilities.ValidateTime(value, nameof(value));
             _timestamp = value;
         }
     }
@@ -229,7 +229,7 @@ public class UAFileProperties : Info
         {
             // The value is validated as local before conversion, so a UTC input throws here rather
             // than being converted twice.
-            UAUtilities.ValidateTimeLocal(value);
+            UAUtilities.ValidateTimeLocal(value, nameof(value));
             // Only the UTC field is stored; TimestampLocal is always derived from it, which is why
             // it is excluded from XML and data-contract serialization.
             Timestamp = value.ToUniversalTimePreservingLimits();

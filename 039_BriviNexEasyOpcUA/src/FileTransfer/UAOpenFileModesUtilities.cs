@@ -1,3 +1,4 @@
+using System.IO;
 using System.Runtime.InteropServices;
 
 namespace BriviNex.EasyOpc.UA.FileTransfer;

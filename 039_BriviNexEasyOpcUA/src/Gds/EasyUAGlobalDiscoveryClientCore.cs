@@ -119,7 +119,7 @@ namespace BriviNex.EasyOpc.UA.Gds
             try
             {
                 methodResult = LicensedClient.CallMethod(gdsEndpointDescriptor, UAGdsObjectIds.Directory,
-                    methodId, applicationUriString);
+                    methodId, new object[] { applicationUriString });
             }
             catch (UAException exception)
             {
@@ -160,7 +160,7 @@ namespace BriviNex.EasyOpc.UA.Gds
             try
             {
                 methodResult = LicensedClient.CallMethod(gdsEndpointDescriptor, UAGdsObjectIds.Directory,
-                    methodId, applicationId);
+                    methodId, new object[] { applicationId });
             }
             catch (UAException exception)
             {
@@ -225,7 +225,7 @@ namespace BriviNex.EasyOpc.UA.Gds
                 // application type argument. The call is repeated once without it, and the result
                 // is filtered here instead. This second call sits outside the try block, so a
                 // failure from it reaches the caller without the query error ID.
-                if (serviceException is { ServiceResult: UACodeBits.BadArgumentsMissing })
+                if (serviceException is not null && (UACodeBits)serviceException.ServiceResult == UACodeBits.BadArgumentsMissing)
                 {
                     // Remove the application type argument.
                     arguments = arguments.ToList().Where((_, i) => i != 4).ToArray();
@@ -332,7 +332,7 @@ namespace BriviNex.EasyOpc.UA.Gds
                 // The adjusted record is sanitized only at the point of the call. The error
                 // message below shows the adjusted record.
                 methodResult = LicensedClient.CallMethod(gdsEndpointDescriptor, UAGdsObjectIds.Directory,
-                    methodId, applicationRecord.Sanitize());
+                    methodId, new object[] { applicationRecord.Sanitize() });
             }
             catch (UAException exception)
             {
@@ -361,7 +361,7 @@ namespace BriviNex.EasyOpc.UA.Gds
             {
                 // The method has no outputs, so nothing is read from the result.
                 LicensedClient.CallMethod(gdsEndpointDescriptor, UAGdsObjectIds.Directory,
-                    UAGdsMethodIds.Directory_UnregisterApplication, applicationId);
+                    UAGdsMethodIds.Directory_UnregisterApplication, new object[] { applicationId });
             }
             catch (UAException exception)
             {
@@ -389,7 +389,7 @@ namespace BriviNex.EasyOpc.UA.Gds
                 applicationRecord = AdjustApplicationRecordToGds(applicationRecord, gdsEndpointDescriptor);
 
                 LicensedClient.CallMethod(gdsEndpointDescriptor, UAGdsObjectIds.Directory,
-                    UAGdsMethodIds.Directory_UpdateApplication, applicationRecord.Sanitize());
+                    UAGdsMethodIds.Directory_UpdateApplication, new object[] { applicationRecord.Sanitize() });
             }
             catch (UAException exception)
             {

@@ -16,7 +16,7 @@ namespace BriviNex.EasyOpc.UA.Gds;
 [PublicAPI]
 [ComVisible(false)]
 [ExceptionContractAnnotation(true)]
-public interface IEasyUACertificateManagementClient : IEasyUASpecializedClient
+public interface IEasyUACertificateManagementClient : IEasyUACertificateManagement, IEasyUASpecializedClient
 {
 	/// <summary>Browses the certificate groups of the GDS.</summary>
 	[NotNull, ItemNotNull]

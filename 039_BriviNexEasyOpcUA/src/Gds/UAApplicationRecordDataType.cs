@@ -362,9 +362,10 @@ public class UAApplicationRecordDataType : UAApplicationElement, ApiReflectionDa
     /// Gives COM clients a setter for ApplicationName through the interface, forwarding to the base
     /// property.
     /// </summary>
-    void ApiReflectionDataType.set_ApplicationName(string value)
+    string ApiReflectionDataType.ApplicationName
     {
-        base.ApplicationName = value;
+        get => base.ApplicationName;
+        set => base.ApplicationName = value;
     }
     #endregion
     #endregion

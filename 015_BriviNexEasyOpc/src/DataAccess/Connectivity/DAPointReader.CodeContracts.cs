@@ -36,9 +36,9 @@ internal class DAPointReader : CumulativePointActor, IPointReader
     {
         Contract.Requires<ArgumentNullException>(valueResult != null, nameof(valueResult));
 
-        DAItemPointReadArguments itemPointReadArguments = valueResult.State as DAItemPointReadArguments;
-        if (itemPointReadArguments != null)
-            itemPointReadArguments.Assign(valueResult);
+        // Item reads carry their act record (5.84 DAItemPointReadArguments.Assign takes the item point too).
+        if (valueResult.State is ActRecord actRecord && actRecord.Arguments is DAItemPointReadArguments itemPointReadArguments)
+            itemPointReadArguments.Assign(valueResult, (DAItemPoint)actRecord.Point);
         else
         {
             DAPropertyPointReadArguments propertyPointReadArguments = valueResult.State as DAPropertyPointReadArguments;
@@ -57,9 +57,9 @@ internal class DAPointReader : CumulativePointActor, IPointReader
     {
         Contract.Requires<ArgumentNullException>(vtqResult != null, nameof(vtqResult));
 
-        DAItemPointReadArguments itemPointReadArguments = (DAItemPointReadArguments)vtqResult.State;
-        Contract.Assume(itemPointReadArguments != null, "Null result arguments in OPC-DA point reader.");
-        itemPointReadArguments.Assign(vtqResult);
+        var actRecord = (ActRecord)vtqResult.State;
+        Contract.Assume(actRecord != null, "Null result arguments in OPC-DA point reader.");
+        ((DAItemPointReadArguments)actRecord.Arguments).Assign(vtqResult, (DAItemPoint)actRecord.Point);
     }
 
     /// <summary>
@@ -122,7 +122,7 @@ internal class DAPointReader : CumulativePointActor, IPointReader
                 var itemPointReadParameters = (DAItemPointReadParameters)actRecord.Parameters;
                 var itemPointReadArguments = (DAItemPointReadArguments)actRecord.Arguments;
                 var readItemArguments = new DAReadItemArguments(itemPoint.ServerDescriptor, itemPoint.ItemDescriptor,
-                    (DAReadParameters)itemPointReadParameters, itemPointReadArguments);
+                    (DAReadParameters)itemPointReadParameters, actRecord);
                 // Value-only reads go through the cheaper value call and produce value results
                 // instead of value-timestamp-quality results, which is why there are two separate
                 // item batches.

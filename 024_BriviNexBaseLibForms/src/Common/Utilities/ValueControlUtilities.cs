@@ -53,7 +53,7 @@ internal static class ValueControlUtilities
             MemoizedComputation = new(tuple =>
                 InternalSatisfyingGroundValueControl(
                     tuple.PrologEngine, tuple.EditType, tuple.BaseType, tuple.PageId, tuple.Nullable, tuple.Polymorphic,
-                    tuple.ReadWrite, tuple.Rest.ExportedOnly, tuple.Rest.GetTypeService, tuple.Rest.GetTypesService));
+                    tuple.ReadWrite, tuple.Item8.ExportedOnly, tuple.Item8.GetTypeService, tuple.Item8.GetTypesService));
 
     [ElementsNotNull]
     [NotNull]
@@ -160,7 +160,7 @@ internal static class ValueControlUtilities
             };
             // Only the first solution is used. The unnamed second variable is an output the code
             // never reads; the first receives the CLR object.
-            var solution = prologEngine.Call(termExpression, GetServiceProvider(prologEngine, getTypeService, getTypesService)).FirstOrDefault();
+            var solution = prologEngine.Call((Term)termExpression, GetServiceProvider(prologEngine, getTypeService, getTypesService)).FirstOrDefault();
             if (solution is null)
                 return ValueResult.Failure(new CustomException(
                     $"Failure de-representing the satisfying value control for edit type \"{editType}\".").
@@ -248,7 +248,7 @@ internal static class ValueControlUtilities
                 ClrInteropUtilities.BooleanToAtom(exportedOnly),
                 variable
             };
-            var solution = prologEngine.Call(termExpression, GetServiceProvider(prologEngine, getTypeService, getTypesService)).FirstOrDefault();
+            var solution = prologEngine.Call((Term)termExpression, GetServiceProvider(prologEngine, getTypeService, getTypesService)).FirstOrDefault();
             // No solution becomes a failure that lists every requirement passed to the query.
             if (solution is null)
                 return ValueResult.Failure<Term>(new CustomException(

@@ -6,6 +6,7 @@ using System.Diagnostics.Contracts;
 using System.Runtime.InteropServices;
 using System.Security;
 using System.Windows.Forms;
+using Microsoft.Extensions.DependencyInjection;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Connectivity;

@@ -50,8 +50,8 @@ namespace BriviNex.BaseLib.Forms.CommandRouting.Extensions
             // Both handlers go onto the router, not onto the target, so they stay attached for as
             // long as the router lives. The returned tuple is the only handle for removing them
             // again through UndefineCommand.
-            commandTarget.Router.ExecuteCommand += onExecuteCommand;
-            commandTarget.Router.CheckCommandEnabled += onCheckCommandEnabled;
+            commandTarget.ExecuteCommand += onExecuteCommand;
+            commandTarget.CheckCommandEnabled += onCheckCommandEnabled;
 
             // The same delegate instances that were subscribed are returned, because removing an
             // event handler needs the identical delegate; a newly built lambda would not match and
@@ -77,8 +77,20 @@ namespace BriviNex.BaseLib.Forms.CommandRouting.Extensions
             // The lambda captures both the target and the tool strip, so the router keeps the tool
             // strip alive for as long as the subscription lasts. Nothing returned here allows it
             // to be removed later.
-            commandTarget.Router.UpdateToolStripItemsNeeded +=
-                (sender, args) => UICommandRouterExtension.UpdateToolStripItems(commandTarget.Router, toolStrip.Items);
+            // An item stands for the command named by its string Tag: clicking it executes the command, and its
+            // Enabled state follows the command whenever the target updates its user interface.
+            foreach (ToolStripItem item in toolStrip.Items)
+            {
+                if (!(item.Tag is string commandName))
+                    continue;
+                item.Click += (sender, args) => commandTarget.Router?.ExecuteCommand(new UICommand(commandName));
+            }
+            commandTarget.UpdateUI += (sender, args) =>
+            {
+                foreach (ToolStripItem item in toolStrip.Items)
+                    if (item.Tag is string commandName)
+                        item.Enabled = commandTarget.Router?.IsCommandEnabled(new UICommand(commandName)) == true;
+            };
         }
 
 
@@ -162,8 +174,8 @@ namespace BriviNex.BaseLib.Forms.CommandRouting.Extensions
 
             // Execute is subscribed before the enabled check. The pair is returned in that same
             // order, and UndefineCommand relies on Item1 and Item2 matching that order.
-            commandTarget.Router.ExecuteCommand += onExecuteCommand;
-            commandTarget.Router.CheckCommandEnabled += onCheckCommandEnabled;
+            commandTarget.ExecuteCommand += onExecuteCommand;
+            commandTarget.CheckCommandEnabled += onCheckCommandEnabled;
 
             return Tuple.Create(onExecuteCommand, onCheckCommandEnabled);
         }
@@ -250,7 +262,8 @@ namespace BriviNex.BaseLib.Forms.CommandRouting.Extensions
                     args.IsEnabled = result.Item1;
                     // Whatever the check returns is stored, including a default or null value, so
                     // a later execute reads exactly what the last check left behind.
-                    args.CommandEventArgs.SetTypedData(result.Item2);
+                    if (args.CommandEventArgs.Data is Wrapper<object> wrapper)
+                        wrapper.Wrapped = result.Item2;
                     args.CommandResult = UICommandResult.WasProcessed;
                 }
             });
@@ -330,8 +343,8 @@ namespace BriviNex.BaseLib.Forms.CommandRouting.Extensions
                 }
             };
 
-            commandTarget.Router.ExecuteCommand += onExecuteCommand;
-            commandTarget.Router.CheckCommandEnabled += onCheckCommandEnabled;
+            commandTarget.ExecuteCommand += onExecuteCommand;
+            commandTarget.CheckCommandEnabled += onCheckCommandEnabled;
 
             return Tuple.Create(onExecuteCommand, onCheckCommandEnabled);
         }
@@ -356,8 +369,8 @@ namespace BriviNex.BaseLib.Forms.CommandRouting.Extensions
             // Removal works only when the delegates are the very instances returned by a Define or
             // Add call. Removing a delegate that was never subscribed changes nothing, and
             // removing the same tuple twice has no further effect.
-            commandTarget.Router.ExecuteCommand -= commandTuple.Item1;
-            commandTarget.Router.CheckCommandEnabled -= commandTuple.Item2;
+            commandTarget.ExecuteCommand -= commandTuple.Item1;
+            commandTarget.CheckCommandEnabled -= commandTuple.Item2;
         }
 
 

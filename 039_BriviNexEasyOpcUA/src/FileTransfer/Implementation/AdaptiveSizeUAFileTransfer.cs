@@ -115,7 +115,7 @@ namespace BriviNex.EasyOpc.UA.FileTransfer.Implementation
         [Throws(typeof(ArgumentNullException))]
         [Throws(typeof(ObjectDisposedException))]
         [Throws(typeof(UAException))]
-        public (UANodeId FileNodeId, UAFileHandle? FileHandle) CreateFile(UAEndpointDescriptor endpointDescriptor, UANodeDescriptor directoryNodeDescriptor, [NotNull] string fileName, bool openFile)
+        public (UANodeId fileNodeId, UAFileHandle? fileHandle) CreateFile(UAEndpointDescriptor endpointDescriptor, UANodeDescriptor directoryNodeDescriptor, [NotNull] string fileName, bool openFile)
         {
             // Contract
             Always.RequiresNotNull(endpointDescriptor, "endpointDescriptor");

@@ -153,7 +153,7 @@ internal class ChunkingEasyUAFileTransfer : DisposableObject, IEasyUAFileTransfe
     [Throws(typeof(ArgumentNullException))]
     [Throws(typeof(ObjectDisposedException))]
     [Throws(typeof(UAException))]
-    public (UANodeId fileNodeId, UAFileHandle fileHandle) CreateFile(
+    public (UANodeId fileNodeId, UAFileHandle? fileHandle) CreateFile(
         UAEndpointDescriptor endpointDescriptor, UANodeDescriptor directoryNodeDescriptor,
         string fileName, bool openFile)
     {

@@ -144,7 +144,7 @@ namespace BriviNex.EasyOpc.UA.FileTransfer.Implementation
             // The method is called on the directory node, and the first output argument is the
             // node ID of the new directory.
             object[] outputArguments = _client.CallMethod(endpointDescriptor, directoryNodeDescriptor, uaMethodId,
-                directoryName);
+                new object[] { directoryName });
 
             // Return the newly created directory node ID
             return UAUtilities.RetrieveMethodOutputNonNull<UANodeId>(uaMethodId, outputArguments, 0);
@@ -155,7 +155,7 @@ namespace BriviNex.EasyOpc.UA.FileTransfer.Implementation
         [Throws(typeof(ArgumentNullException))]
         [Throws(typeof(ObjectDisposedException))]
         [Throws(typeof(UAException))]
-        public (UANodeId NewFileNodeId, UAFileHandle FileHandle) CreateFile(UAEndpointDescriptor endpointDescriptor,
+        public (UANodeId fileNodeId, UAFileHandle? fileHandle) CreateFile(UAEndpointDescriptor endpointDescriptor,
             UANodeDescriptor directoryNodeDescriptor, string fileName, bool openFile)
         {
             // Check arguments
@@ -185,7 +185,7 @@ namespace BriviNex.EasyOpc.UA.FileTransfer.Implementation
                 // openFile is passed to the server as the second input argument. The second output
                 // is the handle, which is only wrapped in a UAFileHandle when the file was opened.
                 object[] outputArguments = _client.CallMethod(endpointDescriptor, directoryNodeDescriptor, uaMethodId,
-                    fileName, openFile);
+                    new object[] { fileName, openFile });
 
                 // Retrieve the output arguments
                 newFileNodeId = UAUtilities.RetrieveMethodOutputNonNull<UANodeId>(uaMethodId, outputArguments, 0);
@@ -242,7 +242,7 @@ namespace BriviNex.EasyOpc.UA.FileTransfer.Implementation
             // The delete is requested from the parent directory, which receives the target's node
             // ID.
             _client.CallMethod(endpointDescriptor, directoryNodeDescriptor, uaMethodId,
-                existingFileOrDirectoryNodeId);
+                new object[] { existingFileOrDirectoryNodeId });
         }
 
         /// <inheritdoc />
@@ -587,7 +587,7 @@ namespace BriviNex.EasyOpc.UA.FileTransfer.Implementation
             UANodeId uaMethodId = UAMethodIds.FileDirectoryType_MoveOrCopy;
             // For both move and copy, the result is the node ID of the object at its destination.
             object[] outputArguments = _client.CallMethod(endpointDescriptor, directoryNodeDescriptor, uaMethodId,
-                existingFileOrDirectoryNodeId, newDirectoryNodeId, copyObject, newName);
+                new object[] { existingFileOrDirectoryNodeId, newDirectoryNodeId, copyObject, newName });
 
             // Return the output argument
             return UAUtilities.RetrieveMethodOutputNonNull<UANodeId>(uaMethodId, outputArguments, 0);
@@ -624,7 +624,7 @@ namespace BriviNex.EasyOpc.UA.FileTransfer.Implementation
                 // The mode flags are sent as a single byte, as the FileType Open method takes
                 // them.
                 object[] outputArguments = _client.CallMethod(endpointDescriptor, fileNodeDescriptor, uaMethodId,
-                    (byte) openFileModes);
+                    new object[] { (byte) openFileModes });
 
                 // Retrieve the output argument
                 long fileHandleLong = UAUtilities.RetrieveMethodOutputNonNull<UInt32>(uaMethodId, outputArguments, 0);
@@ -674,7 +674,7 @@ namespace BriviNex.EasyOpc.UA.FileTransfer.Implementation
             // The handle is sent as uint and the length as int, as the FileType Read method
             // expects.
             object[] outputArguments = _client.CallMethod(endpointDescriptor, fileNodeDescriptor, uaMethodId,
-                (uint) fileHandle.InternalValue, length);
+                new object[] { (uint) fileHandle.InternalValue, length });
 
             // Retrieve the output argument
             byte[] result = UAUtilities.RetrieveMethodOutputNonNull<byte[]>(uaMethodId, outputArguments, 0);
@@ -841,16 +841,16 @@ namespace BriviNex.EasyOpc.UA.FileTransfer.Implementation
                     readResults[4].ToGoodValueResult<string>(ExceptionTransformingFunction), null)
                     ?? "",
                 OpenCount = UAUtilities.RetrieveResultValueNonNull<UInt16>(
-                    readResults[3].ToGoodValueResult<UInt16>(ExceptionTransformingFunction), nameof(DataAccess.IDAClient.Read),
+                    readResults[3].ToGoodValueResult<UInt16>(ExceptionTransformingFunction), "Read",
                     () => readArgumentsArray[3]),
                 Size = UAUtilities.RetrieveResultValueNonNull<Int64>(
-                    readResults[0].ToGoodValueResult<Int64>(ExceptionTransformingFunction), nameof(DataAccess.IDAClient.Read),
+                    readResults[0].ToGoodValueResult<Int64>(ExceptionTransformingFunction), "Read",
                     () => readArgumentsArray[0]),
                 Timestamp = resultDateTime,
                 UserWritable = UAUtilities.RetrieveResultValue<bool?>(
                     readResults[2].ToGoodValueResult<bool?>(ExceptionTransformingFunction)) ?? false,
                 Writable = UAUtilities.RetrieveResultValueNonNull<bool>(
-                    readResults[1].ToGoodValueResult<bool>(ExceptionTransformingFunction), nameof(DataAccess.IDAClient.Read),
+                    readResults[1].ToGoodValueResult<bool>(ExceptionTransformingFunction), "Read",
                     () => readArgumentsArray[1]),
             };
         }
@@ -877,7 +877,7 @@ namespace BriviNex.EasyOpc.UA.FileTransfer.Implementation
             int lockHandle = _clientConnectionControl.LockConnection(endpointDescriptor);
 
             // And return an unlocking action object.
-            return new ActionDefinedDisposable(delegate { _clientConnectionControl.UnlockConnection(lockHandle);});
+            return new ActionDefinedDisposable((Action)delegate { _clientConnectionControl.UnlockConnection(lockHandle);});
         }
 
         #endregion

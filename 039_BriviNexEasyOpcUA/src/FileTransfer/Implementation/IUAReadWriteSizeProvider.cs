@@ -35,6 +35,6 @@ internal interface IUAReadWriteSizeProvider
 	/// <summary>
 	/// An event that is fired when the file size information was invalidated.
 	/// </summary>
-	event EventHandler<BaseLib.OperationModel.Generic.Internal.ValueEventArgs<ValueTuple<UAEndpointDescriptor, UANodeDescriptor>>> Invalidated;
+	event EventHandler<BaseLib.OperationModel.Generic.Internal.ValueEventArgs<(UAEndpointDescriptor EndpointDescriptor, UANodeDescriptor? NodeDescriptor)>> Invalidated;
 }
 }

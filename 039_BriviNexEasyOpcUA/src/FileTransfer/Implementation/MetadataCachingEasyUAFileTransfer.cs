@@ -161,7 +161,7 @@ internal class MetadataCachingEasyUAFileTransfer : DisposableObject, IEasyUAFile
     [Throws(typeof(ArgumentNullException))]
     [Throws(typeof(ObjectDisposedException))]
     [Throws(typeof(UAException))]
-    public (UANodeId FileNodeId, UAFileHandle FileHandle) CreateFile(UAEndpointDescriptor endpointDescriptor, UANodeDescriptor directoryNodeDescriptor, string fileName, bool openFile)
+    public (UANodeId fileNodeId, UAFileHandle? fileHandle) CreateFile(UAEndpointDescriptor endpointDescriptor, UANodeDescriptor directoryNodeDescriptor, string fileName, bool openFile)
     {
         Always.RequiresNotNull(endpointDescriptor);
         Always.RequiresNotNull(directoryNodeDescriptor);
@@ -216,7 +216,7 @@ internal class MetadataCachingEasyUAFileTransfer : DisposableObject, IEasyUAFile
         IsDirectoryTypedMemoryCache.Remove((endpointDescriptor, existingFileOrDirectoryNodeId));
         if (!directoryNodeDescriptor.IsNull)
         {
-            FindParentDirectoryTypedMemoryCache.Remove((endpointDescriptor, directoryNodeDescriptor));
+            FindParentDirectoryTypedMemoryCache.Remove((endpointDescriptor, directoryNodeDescriptor.NodeId));
         }
     }
 
@@ -244,7 +244,7 @@ internal class MetadataCachingEasyUAFileTransfer : DisposableObject, IEasyUAFile
         // parent caches, so later IsDirectory and FindParentDirectory calls for it need no round
         // trip. A miss is stored only with the one-tick expiry.
         var cachedNodeDescriptor = FindDirectoryTypedMemoryCache.GetOrCreate(
-            (endpointDescriptor, directoryNodeDescriptor, directoryName),
+            (endpointDescriptor, directoryNodeDescriptor.NodeId, directoryName),
             entry =>
             {
                 var nodeDescriptor = _innerFileTransfer.FindDirectory(endpointDescriptor, directoryNodeDescriptor, directoryName);
@@ -252,10 +252,10 @@ internal class MetadataCachingEasyUAFileTransfer : DisposableObject, IEasyUAFile
                 if (nodeDescriptor is not null)
                 {
                     SetupIsDirectoryCacheEntry(
-                        IsDirectoryTypedMemoryCache.CreateEntry((endpointDescriptor, nodeDescriptor)),
+                        IsDirectoryTypedMemoryCache.CreateEntry((endpointDescriptor, nodeDescriptor.NodeId)),
                         true).Value = true;
                     SetupFindParentDirectoryCacheEntry(
-                        FindParentDirectoryTypedMemoryCache.CreateEntry((endpointDescriptor, nodeDescriptor)),
+                        FindParentDirectoryTypedMemoryCache.CreateEntry((endpointDescriptor, nodeDescriptor.NodeId)),
                         true).Value = directoryNodeDescriptor;
                 }
                 return nodeDescriptor;
@@ -303,7 +303,7 @@ internal class MetadataCachingEasyUAFileTransfer : DisposableObject, IEasyUAFile
         // Same pattern as FindDirectory: a found file seeds the file-kind and parent caches, and a
         // miss is kept only for one tick.
         var cachedNodeDescriptor = FindFileTypedMemoryCache.GetOrCreate(
-            (endpointDescriptor, directoryNodeDescriptor, fileName),
+            (endpointDescriptor, directoryNodeDescriptor.NodeId, fileName),
             entry =>
             {
                 var nodeDescriptor = _innerFileTransfer.FindFile(endpointDescriptor, directoryNodeDescriptor, fileName);
@@ -311,10 +311,10 @@ internal class MetadataCachingEasyUAFileTransfer : DisposableObject, IEasyUAFile
                 if (nodeDescriptor is not null)
                 {
                     SetupIsFileCacheEntry(
-                        IsFileTypedMemoryCache.CreateEntry((endpointDescriptor, nodeDescriptor)),
+                        IsFileTypedMemoryCache.CreateEntry((endpointDescriptor, nodeDescriptor.NodeId)),
                         true).Value = true;
                     SetupFindParentDirectoryCacheEntry(
-                        FindParentDirectoryTypedMemoryCache.CreateEntry((endpointDescriptor, nodeDescriptor)),
+                        FindParentDirectoryTypedMemoryCache.CreateEntry((endpointDescriptor, nodeDescriptor.NodeId)),
                         true).Value = directoryNodeDescriptor;
                 }
                 return nodeDescriptor;
@@ -365,7 +365,7 @@ internal class MetadataCachingEasyUAFileTransfer : DisposableObject, IEasyUAFile
         // A found file system is also recorded as a directory, so later finds under it can check
         // it without a server call.
         var cachedNodeDescriptor = FindFileSystemTypedMemoryCache.GetOrCreate(
-            (endpointDescriptor, objectNodeDescriptor),
+            (endpointDescriptor, objectNodeDescriptor.NodeId),
             entry =>
             {
                 var nodeDescriptor = _innerFileTransfer.FindFileSystem(endpointDescriptor, objectNodeDescriptor);
@@ -403,7 +403,7 @@ internal class MetadataCachingEasyUAFileTransfer : DisposableObject, IEasyUAFile
         // A found parent is recorded as a directory. A null result is not reused, because its
         // entry expires after one tick.
         var cachedParentDirectoryNodeDescriptor = FindParentDirectoryTypedMemoryCache.GetOrCreate(
-            (endpointDescriptor, fileOrDirectoryNodeDescriptor),
+            (endpointDescriptor, fileOrDirectoryNodeDescriptor.NodeId),
             entry =>
             {
                 var nodeDescriptor = _innerFileTransfer.FindParentDirectory(endpointDescriptor, fileOrDirectoryNodeDescriptor);
@@ -500,7 +500,7 @@ internal class MetadataCachingEasyUAFileTransfer : DisposableObject, IEasyUAFile
         // Both true and false results are stored, but a false entry expires after one tick. Only
         // true is effectively remembered.
         return IsDirectoryTypedMemoryCache.GetOrCreate(
-            (endpointDescriptor, nodeDescriptor),
+            (endpointDescriptor, nodeDescriptor.NodeId),
             entry =>
             {
                 bool isDirectory = _innerFileTransfer.IsDirectory(endpointDescriptor, nodeDescriptor);
@@ -531,7 +531,7 @@ internal class MetadataCachingEasyUAFileTransfer : DisposableObject, IEasyUAFile
         Always.RequiresState<ObjectDisposedException>(!IsDisposed);
         // Same rule as IsDirectory: only true is effectively remembered.
         return IsFileTypedMemoryCache.GetOrCreate(
-            (endpointDescriptor, nodeDescriptor),
+            (endpointDescriptor, nodeDescriptor.NodeId),
             entry =>
             {
                 bool isFile = _innerFileTransfer.IsFile(endpointDescriptor, nodeDescriptor);

@@ -90,7 +90,7 @@ internal class ModelChangeNotifyingEasyUAFileTransfer : DisposableObject,
     [Throws(typeof(ArgumentNullException))]
     [Throws(typeof(ObjectDisposedException))]
     [Throws(typeof(UAException))]
-    public (UANodeId FileNodeId, UAFileHandle FileHandle) CreateFile(UAEndpointDescriptor endpointDescriptor, UANodeDescriptor directoryNodeDescriptor, string fileName, bool openFile)
+    public (UANodeId fileNodeId, UAFileHandle? fileHandle) CreateFile(UAEndpointDescriptor endpointDescriptor, UANodeDescriptor directoryNodeDescriptor, string fileName, bool openFile)
     {
         Always.RequiresNotNull(endpointDescriptor, nameof(endpointDescriptor));
         Always.RequiresNotNull(directoryNodeDescriptor, nameof(directoryNodeDescriptor));

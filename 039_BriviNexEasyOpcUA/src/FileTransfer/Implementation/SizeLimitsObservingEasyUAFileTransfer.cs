@@ -86,7 +86,7 @@ namespace BriviNex.EasyOpc.UA.FileTransfer.Implementation
         [Throws(typeof(ArgumentNullException))]
         [Throws(typeof(ObjectDisposedException))]
         [Throws(typeof(UAException))]
-        public (UANodeId NodeId, UAFileHandle Handle) CreateFile(UAEndpointDescriptor endpointDescriptor, UANodeDescriptor directoryNodeDescriptor, string fileName, bool openFile)
+        public (UANodeId fileNodeId, UAFileHandle? fileHandle) CreateFile(UAEndpointDescriptor endpointDescriptor, UANodeDescriptor directoryNodeDescriptor, string fileName, bool openFile)
         {
             // Anticipate
             Always.RequiresNotNull(endpointDescriptor, nameof(endpointDescriptor));

@@ -195,7 +195,7 @@ internal class TracingEasyUAFileTransfer : IEasyUAFileTransfer,
     [Throws(typeof(ArgumentNullException))]
     [Throws(typeof(ObjectDisposedException))]
     [Throws(typeof(UAException))]
-    public (AddressSpace.UANodeId NewNodeId, UAFileHandle FileHandle) CreateFile(
+    public (AddressSpace.UANodeId fileNodeId, UAFileHandle? fileHandle) CreateFile(
         UAEndpointDescriptor endpointDescriptor, UANodeDescriptor directoryNodeDescriptor, string fileName,
         bool openFile)
     {

@@ -172,8 +172,7 @@ internal class UAClientReadWriteSizeProvider : IUAReadWriteSizeProvider
             {
                 var index = i;
                 var currentMaximum = maximum;
-                var stringResult = valueResultArray[index]
-                        .RetrieveResultNonNull<long>("Read",
+                var stringResult = UAUtilities.RetrieveResultNonNull<long>(valueResultArray[index], "Read",
                             () => readArgumentsArray[index]);
                 if (stringResult.Succeeded)
                     maximum = MathUtilities.Min(stringResult.Value, currentMaximum);
@@ -186,8 +185,7 @@ internal class UAClientReadWriteSizeProvider : IUAReadWriteSizeProvider
         }
 
         // Then the server property
-        var uInt32Result = valueResultArray[0]
-            .RetrieveResultNonNull<long>("Read",
+        var uInt32Result = UAUtilities.RetrieveResultNonNull<long>(valueResultArray[0], "Read",
                 () => readArgumentsArray[0]);
         if (uInt32Result is { Succeeded: true, Value: > 0 })
             return Math.Min(uInt32Result.Value, UInt32.MaxValue);

@@ -146,7 +146,7 @@ internal class ClientEasyUACertificateManagement : DisposableObject, IEasyUACert
         byte[] tmpCertificate = UAUtilities.RetrieveMethodOutputNonNull<byte[]>(finishRequest, outputArguments, 0);
         // The private key may be null, since it is allowed to be absent; the certificate and the
         // issuer array may not.
-        byte[] tmpFormattedPrivateKey = UAUtilities.RetrieveMethodOutput<byte[]>(finishRequest, outputArguments, 1, allowNull: true);
+        byte[] tmpFormattedPrivateKey = UAUtilities.RetrieveMethodOutput<byte[]>(finishRequest, outputArguments, 1, canBeNull: true);
         byte[][] tmpIssuerCertificateArray = UAUtilities.RetrieveMethodOutputNonNull<byte[][]>(finishRequest, outputArguments, 2);
         // Each issuer entry is checked separately because the non-null check covers only the array
         // itself, not its elements. An empty array passes.

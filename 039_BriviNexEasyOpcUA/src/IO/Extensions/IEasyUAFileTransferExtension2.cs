@@ -219,7 +219,7 @@ public static class IEasyUAFileTransferExtension2
         UANodeDescriptor fileNodeDescriptor = IOGetFile(fileTransfer, endpointDescriptor, fileNamedNodeDescriptor);
 
         // Open the file
-        var stream = new UAFileStream(fileTransfer, endpointDescriptor, fileNodeDescriptor, openFileModes);
+        var stream = new UAFileStream(fileTransfer, endpointDescriptor, fileNodeDescriptor.NodeId, openFileModes);
         // guaranteedEmpty is true only when EraseExisting is among the open modes. For example,
         // Write | EraseExisting gives true, while Write | Append or plain Read gives false.
         return WrapStream(stream, openFileModes.HasFlag(UAOpenFileModes.EraseExisting), bufferSize);

@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.InteropServices;
 using JetBrains.Annotations;
 
 namespace BriviNex.BaseLib.Internal
@@ -9,20 +10,21 @@ namespace BriviNex.BaseLib.Internal
     /// </summary>
     /// <typeparam name="TArgument">The type of the argument.</typeparam>
     /// <typeparam name="TResult">The type of the result.</typeparam>
+    [ComVisible(false)]
     public class FunctionEventArgs<TArgument, TResult> : EventArgs
     {
         /// <summary>
         /// Initializes the event arguments with the argument.
         /// </summary>
-        public FunctionEventArgs(TArgument argument)
+        public FunctionEventArgs(TArgument argument1)
         {
-            Argument = argument;
+            Argument1 = argument1;
         }
 
         /// <summary>
-        /// Gets the argument passed to the handlers.
+        /// Gets the (first) argument passed to the handlers.
         /// </summary>
-        public TArgument Argument { get; }
+        public TArgument Argument1 { get; }
 
         /// <summary>
         /// Gets or sets the result; the last handler that sets it wins.
@@ -34,6 +36,7 @@ namespace BriviNex.BaseLib.Internal
     /// <summary>
     /// Raises function-like events.
     /// </summary>
+    [ComVisible(false)]
     public static class FunctionEventArgs
     {
         /// <summary>
