@@ -111,7 +111,7 @@ internal static class RichTextBoxPrinter
 
         // A wParam of 1 renders the text, not just measures it. The result is the index of the
         // first character that did not fit, so callers can pass it as charFrom for the next page.
-        int result = NativeMethods.SendMessage(controlHandle, EM_FORMATRANGE, 1, formatRangeBuffer);
+        int result = (int)Common.NativeMethods.SendMessage(controlHandle, EM_FORMATRANGE, 1, formatRangeBuffer);
 
         Marshal.FreeCoTaskMem(formatRangeBuffer);
 
@@ -119,7 +119,7 @@ internal static class RichTextBoxPrinter
 
         // Sending EM_FORMATRANGE with a null pointer releases the formatting information the
         // control cached.
-        NativeMethods.SendMessage(controlHandle, EM_FORMATRANGE, 0, IntPtr.Zero);
+        Common.NativeMethods.SendMessage(controlHandle, EM_FORMATRANGE, 0, IntPtr.Zero);
 
         return result;
     }

@@ -11,6 +11,7 @@ using JetBrains.Annotations;
 
 using BriviNex.BaseLib;
 using BriviNex.BaseLib.Diagnostics;
+using BriviNex.BaseLib.Forms.Common.Controls.Maps;
 
 #endregion
 

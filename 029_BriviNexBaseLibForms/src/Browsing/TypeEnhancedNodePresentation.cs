@@ -54,18 +54,19 @@ namespace BriviNex.BaseLib.Forms.Browsing
         /// </value>
         [InvalidValue(null, typeof(System.ArgumentNullException))]
         [NotNull]
-        public PresentationScheme PresentationScheme { get; set; }
+        public PresentationScheme PresentationScheme { get; set; } = new PresentationScheme();
 
         #region INodePresentation details
 
-        public bool CreateNode(object parentNode, Type type, out object nodeCreated)
+        public bool CreateNode(object parentNode, Type type, object creationInfo, IBrowsePresentationHost browsePresentationHost,
+            out object nodeCreated, out bool shouldAutoExpand)
         {
-            return BaseNodePresentation.CreateNode(parentNode, type, out nodeCreated);
+            return BaseNodePresentation.CreateNode(parentNode, type, creationInfo, browsePresentationHost, out nodeCreated, out shouldAutoExpand);
         }
 
-        public bool EditNode(object oldNode, out object newNode)
+        public bool EditNode(IEnumerable<object> oldNodePath, IBrowsePresentationHost browsePresentationHost, out object newNode)
         {
-            return BaseNodePresentation.EditNode(oldNode, out newNode);
+            return BaseNodePresentation.EditNode(oldNodePath, browsePresentationHost, out newNode);
         }
 
         public IEnumerable<BrowseStateIcon> GetBrowseStateIcons(Guid iconGuid)
@@ -89,9 +90,30 @@ namespace BriviNex.BaseLib.Forms.Browsing
         }
 
         public IEnumerable<System.Windows.Forms.ToolStripItem> GetContextMenuItems(
-            IEnumerable<object> nodePath, IBrowsePresentationHost browsePresentationHost)
+            IEnumerable<object> nodePath, bool isManual, BrowseNodesFormViews view, IBrowsePresentationHost browsePresentationHost)
         {
-            return BaseNodePresentation.GetContextMenuItems(nodePath, browsePresentationHost);
+            return BaseNodePresentation.GetContextMenuItems(nodePath, isManual, view, browsePresentationHost);
+        }
+
+        public bool GetDataObject(IEnumerable<IEnumerable<object>> nodePaths, BrowseNodesFormViews view, out System.Windows.Forms.IDataObject dataObject)
+        {
+            return BaseNodePresentation.GetDataObject(nodePaths, view, out dataObject);
+        }
+
+        public bool GetIconGuidLegend(Guid iconGuid, out string category, out string displayName, out string description)
+        {
+            return BaseNodePresentation.GetIconGuidLegend(iconGuid, out category, out displayName, out description);
+        }
+
+        public bool GetTextForEditing(IEnumerable<object> parentNodePath, object node, Type type, BrowseNodesFormViews view,
+            ref string text, ref int selectionStart, ref int selectionLength, ref System.Drawing.Font font)
+        {
+            return BaseNodePresentation.GetTextForEditing(parentNodePath, node, type, view, ref text, ref selectionStart, ref selectionLength, ref font);
+        }
+
+        public bool ShouldAutoExpand(IEnumerable<object> nodePath)
+        {
+            return BaseNodePresentation.ShouldAutoExpand(nodePath);
         }
 
         public string GetCreateNodeNameHint(object parentNode, Type type)
@@ -109,9 +131,9 @@ namespace BriviNex.BaseLib.Forms.Browsing
             return BaseNodePresentation.GetDefaultLeafFilter(parentNode);
         }
 
-        public string GetDisplayName(object node, BrowseNodesFormViews view)
+        public string GetDisplayName(IEnumerable<object> nodePath, BrowseNodesFormViews view)
         {
-            return BaseNodePresentation.GetDisplayName(node, view);
+            return BaseNodePresentation.GetDisplayName(nodePath, view);
         }
 
         public string GetTypeName(Type type)
@@ -144,9 +166,9 @@ namespace BriviNex.BaseLib.Forms.Browsing
             }
         }
 
-        public IEnumerable<Guid?> GetNodeIconGuids(object node)
+        public IEnumerable<Guid?> GetNodeIconGuids(object node, bool isManual)
         {
-            return BaseNodePresentation.GetNodeIconGuids(node);
+            return BaseNodePresentation.GetNodeIconGuids(node, isManual);
         }
 
         public IEnumerable<Guid> GetTypeColumns(Type type)
@@ -169,9 +191,9 @@ namespace BriviNex.BaseLib.Forms.Browsing
             BaseNodePresentation.NodeCreated(node);
         }
 
-        public void NodeEdited(object node)
+        public void NodeEdited(object node, IEnumerable<object> oldNodePath, IBrowsePresentationHost browsePresentationHost)
         {
-            BaseNodePresentation.NodeEdited(node);
+            BaseNodePresentation.NodeEdited(node, oldNodePath, browsePresentationHost);
         }
 
         #endregion INodePresentation details

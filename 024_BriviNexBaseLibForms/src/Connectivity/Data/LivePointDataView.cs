@@ -10,6 +10,7 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
 using System.Windows.Forms;
+using BriviNex.BaseLib.Internal;
 using System.Xml;
 using Microsoft.Extensions.DependencyInjection;
 using JetBrains.Annotations;
