@@ -59,7 +59,7 @@ namespace BriviNex.BaseLib.Forms.Common
 
             switch (passwordAction)
             {
-                case PasswordAction.View:
+                case PasswordAction.Enter:
                 {
                     // Each action uses its own control type; the four branches differ only in that
                     // type and in the icon.
@@ -86,7 +86,7 @@ namespace BriviNex.BaseLib.Forms.Common
                     return true;
                 }
 
-                case PasswordAction.Create:
+                case PasswordAction.New:
                 {
                     var newPasswordControl = new NewPasswordControl();
                     if (longTitle)
@@ -106,7 +106,7 @@ namespace BriviNex.BaseLib.Forms.Common
                     return true;
                 }
 
-                case PasswordAction.CreateOptionally:
+                case PasswordAction.OptionalNew:
                 {
                     // OptionalNewPasswordControl is used here, while Create uses
                     // NewPasswordControl.
@@ -128,7 +128,7 @@ namespace BriviNex.BaseLib.Forms.Common
                     return true;
                 }
 
-                case PasswordAction.Modify:
+                case PasswordAction.Set:
                 {
                     var setPasswordControl = new SetPasswordControl();
                     if (longTitle)
@@ -188,13 +188,13 @@ namespace BriviNex.BaseLib.Forms.Common
             // here even though the explicit-title overload handles it.
             switch (passwordAction)
             {
-                case PasswordAction.View:
+                case PasswordAction.Enter:
                     title = "Password";
                     break;
-                case PasswordAction.Create:
+                case PasswordAction.New:
                     title = "New Password";
                     break;
-                case PasswordAction.Modify:
+                case PasswordAction.Set:
                     title = "Modify Password";
                     break;
                 default:

@@ -22,17 +22,3 @@ namespace System.Diagnostics.Contracts
 	{
 	}
 }
-
-namespace System.Diagnostics.CodeAnalysis
-{
-	/// <summary>Specifies that the output will be non-null if the named parameter is non-null (not in net48).</summary>
-	[AttributeUsage(AttributeTargets.Parameter | AttributeTargets.Property | AttributeTargets.ReturnValue, AllowMultiple = true, Inherited = false)]
-	internal sealed class NotNullIfNotNullAttribute : Attribute
-	{
-		/// <summary>Initializes the attribute with the associated parameter name.</summary>
-		public NotNullIfNotNullAttribute(string parameterName) => ParameterName = parameterName;
-
-		/// <summary>Gets the associated parameter name.</summary>
-		public string ParameterName { get; }
-	}
-}
