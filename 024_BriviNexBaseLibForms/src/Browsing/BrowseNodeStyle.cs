@@ -131,6 +131,14 @@ namespace BriviNex.BaseLib.Forms.Browsing
             BorderColor = _oldBorderColor;
         }
 
+        /// <summary>
+        /// Captures the current look of a tree node, with what it inherits from its tree view (if any).
+        /// </summary>
+        internal BrowseNodeStyle([NotNull] TreeNode treeNode)
+            : this(treeNode, treeNode.TreeView?.Font, treeNode.TreeView?.BackColor ?? Color.Empty)
+        {
+        }
+
         internal BrowseNodeStyle([NotNull] TreeView treeView)
         {
             // Remember the original style

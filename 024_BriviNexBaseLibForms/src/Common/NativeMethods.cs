@@ -50,6 +50,7 @@ namespace BriviNex.BaseLib.Forms.Common
         public const int LVM_FIRST = 0x1000;
         public const int LVM_GETITEMCOUNT = LVM_FIRST + 4;
         public const int LVM_GETEDITCONTROL = LVM_FIRST + 24;
+        public const int TVM_GETEDITCONTROL = 0x110F;
         public const int LVM_SETCOLUMNWIDTH = LVM_FIRST + 30;
         public const int LVM_GETHEADER = LVM_FIRST + 31;
         public const int LVM_ISITEMVISIBLE = LVM_FIRST + 182;
@@ -454,6 +455,26 @@ namespace BriviNex.BaseLib.Forms.Common
             if (font != null)
                 SendMessage(editHandle, WM_SETFONT, font.ToHfont(), (IntPtr)1);
             // A negative start selects all (EM_SETSEL with 0, -1).
+            int start = selectionStart < 0 ? 0 : selectionStart;
+            int end = selectionStart < 0 ? -1 : selectionStart + Math.Max(selectionLength, 0);
+            SendMessage(editHandle, EM_SETSEL, (IntPtr)start, (IntPtr)end);
+        }
+
+        /// <summary>
+        /// Puts a text into the label edit box of a tree view that is editing a node label, selects a part of it and
+        /// sets its font. A negative selection start selects the whole text.
+        /// </summary>
+        public static void SetEditedText([CanBeNull] TreeView treeView, [CanBeNull] string text, int selectionStart,
+            int selectionLength, [CanBeNull] Font font)
+        {
+            if (treeView == null || !treeView.IsHandleCreated || !HasWin32Windows)
+                return;
+            IntPtr editHandle = SendMessage(treeView.Handle, TVM_GETEDITCONTROL, IntPtr.Zero, IntPtr.Zero);
+            if (editHandle == IntPtr.Zero)
+                return;
+            SetWindowTextW(editHandle, text ?? "");
+            if (font != null)
+                SendMessage(editHandle, WM_SETFONT, font.ToHfont(), (IntPtr)1);
             int start = selectionStart < 0 ? 0 : selectionStart;
             int end = selectionStart < 0 ? -1 : selectionStart + Math.Max(selectionLength, 0);
             SendMessage(editHandle, EM_SETSEL, (IntPtr)start, (IntPtr)end);

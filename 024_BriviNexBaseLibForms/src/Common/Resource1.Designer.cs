@@ -40,28 +40,28 @@ namespace BriviNex.BaseLib.Forms.Common
         internal static System.Drawing.Bitmap alphabetical {
             get {
                 object obj = ResourceManager.GetObject("alphabetical", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("alphabetical", obj);
             }
         }
         
         internal static System.Drawing.Bitmap arrow_right_green {
             get {
                 object obj = ResourceManager.GetObject("arrow_right_green", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("arrow_right_green", obj);
             }
         }
         
         internal static System.Drawing.Bitmap categorized {
             get {
                 object obj = ResourceManager.GetObject("categorized", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("categorized", obj);
             }
         }
         
         internal static System.Drawing.Bitmap constructorMemberType {
             get {
                 object obj = ResourceManager.GetObject("constructorMemberType", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("constructorMemberType", obj);
             }
         }
         
@@ -80,14 +80,14 @@ namespace BriviNex.BaseLib.Forms.Common
         internal static System.Drawing.Bitmap Copy16 {
             get {
                 object obj = ResourceManager.GetObject("Copy16", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("Copy16", obj);
             }
         }
 
         internal static System.Drawing.Bitmap defaultMember {
             get {
                 object obj = ResourceManager.GetObject("defaultMember", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("defaultMember", obj);
             }
         }
         
@@ -112,7 +112,7 @@ namespace BriviNex.BaseLib.Forms.Common
         internal static System.Drawing.Bitmap Error {
             get {
                 object obj = ResourceManager.GetObject("Error", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("Error", obj);
             }
         }
 
@@ -125,7 +125,7 @@ namespace BriviNex.BaseLib.Forms.Common
         internal static System.Drawing.Bitmap eventMemberType {
             get {
                 object obj = ResourceManager.GetObject("eventMemberType", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("eventMemberType", obj);
             }
         }
         
@@ -187,70 +187,70 @@ namespace BriviNex.BaseLib.Forms.Common
         internal static System.Drawing.Bitmap exclamation_shield {
             get {
                 object obj = ResourceManager.GetObject("exclamation_shield", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("exclamation_shield", obj);
             }
         }
         
         internal static System.Drawing.Bitmap expandableClass {
             get {
                 object obj = ResourceManager.GetObject("expandableClass", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("expandableClass", obj);
             }
         }
         
         internal static System.Drawing.Bitmap expandableStruct {
             get {
                 object obj = ResourceManager.GetObject("expandableStruct", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("expandableStruct", obj);
             }
         }
         
         internal static System.Drawing.Bitmap extensionMemberType {
             get {
                 object obj = ResourceManager.GetObject("extensionMemberType", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("extensionMemberType", obj);
             }
         }
 
         internal static System.Drawing.Bitmap fieldMemberType {
             get {
                 object obj = ResourceManager.GetObject("fieldMemberType", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("fieldMemberType", obj);
             }
         }
         
         internal static System.Drawing.Bitmap Help16 {
             get {
                 object obj = ResourceManager.GetObject("Help16", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("Help16", obj);
             }
         }
 
         internal static System.Drawing.Icon information {
             get {
                 object obj = ResourceManager.GetObject("information", resourceCulture);
-                return ((System.Drawing.Icon)(obj));
+                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Icon("information", obj);
             }
         }
 
         internal static System.Drawing.Icon key {
             get {
                 object obj = ResourceManager.GetObject("key", resourceCulture);
-                return ((System.Drawing.Icon)(obj));
+                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Icon("key", obj);
             }
         }
 
         internal static System.Drawing.Icon key__exclamation {
             get {
                 object obj = ResourceManager.GetObject("key__exclamation", resourceCulture);
-                return ((System.Drawing.Icon)(obj));
+                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Icon("key__exclamation", obj);
             }
         }
         
         internal static System.Drawing.Icon key__pencil {
             get {
                 object obj = ResourceManager.GetObject("key__pencil", resourceCulture);
-                return ((System.Drawing.Icon)(obj));
+                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Icon("key__pencil", obj);
             }
         }
         
@@ -329,7 +329,7 @@ namespace BriviNex.BaseLib.Forms.Common
         internal static System.Drawing.Bitmap methodMemberType {
             get {
                 object obj = ResourceManager.GetObject("methodMemberType", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("methodMemberType", obj);
             }
         }
         
@@ -348,7 +348,7 @@ namespace BriviNex.BaseLib.Forms.Common
         internal static System.Drawing.Bitmap noneMemberType {
             get {
                 object obj = ResourceManager.GetObject("noneMemberType", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("noneMemberType", obj);
             }
         }
         
@@ -397,14 +397,14 @@ namespace BriviNex.BaseLib.Forms.Common
         internal static System.Drawing.Bitmap othersMemberType {
             get {
                 object obj = ResourceManager.GetObject("othersMemberType", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("othersMemberType", obj);
             }
         }
         
         internal static System.Drawing.Bitmap PropertyCustomOrderTab {
             get {
                 object obj = ResourceManager.GetObject("PropertyCustomOrderTab", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("PropertyCustomOrderTab", obj);
             }
         }
         
@@ -430,21 +430,21 @@ namespace BriviNex.BaseLib.Forms.Common
         internal static System.Drawing.Bitmap propertyMemberType {
             get {
                 object obj = ResourceManager.GetObject("propertyMemberType", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("propertyMemberType", obj);
             }
         }
         
         internal static System.Drawing.Bitmap ResizeLeftDown {
             get {
                 object obj = ResourceManager.GetObject("ResizeLeftDown", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("ResizeLeftDown", obj);
             }
         }
         
         internal static System.Drawing.Bitmap ResizeLeftUp {
             get {
                 object obj = ResourceManager.GetObject("ResizeLeftUp", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("ResizeLeftUp", obj);
             }
         }
         
@@ -469,7 +469,7 @@ namespace BriviNex.BaseLib.Forms.Common
         internal static System.Drawing.Bitmap staticMemberType {
             get {
                 object obj = ResourceManager.GetObject("staticMemberType", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("staticMemberType", obj);
             }
         }
 
@@ -587,7 +587,7 @@ namespace BriviNex.BaseLib.Forms.Common
         internal static System.Drawing.Bitmap Trash {
             get {
                 object obj = ResourceManager.GetObject("Trash", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("Trash", obj);
             }
         }
         
@@ -600,21 +600,21 @@ namespace BriviNex.BaseLib.Forms.Common
         internal static System.Drawing.Bitmap VSObject_Class {
             get {
                 object obj = ResourceManager.GetObject("VSObject_Class", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("VSObject_Class", obj);
             }
         }
         
         internal static System.Drawing.Bitmap VSObject_Namespace {
             get {
                 object obj = ResourceManager.GetObject("VSObject_Namespace", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("VSObject_Namespace", obj);
             }
         }
         
         internal static System.Drawing.Bitmap VSObject_Type {
             get {
                 object obj = ResourceManager.GetObject("VSObject_Type", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("VSObject_Type", obj);
             }
         }
     }

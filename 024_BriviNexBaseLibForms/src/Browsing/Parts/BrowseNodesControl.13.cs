@@ -243,7 +243,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
         /// Runs the list selection updates in order: focus, dependent controls, then the selected
         /// node.
         /// </summary>
-        private void NodesListViewSelectedIndexChanged([CanBeNull] object sender, bool setFocusedByFirst, bool nodesListViewItemsUpdated = false)
+        private void NodesListViewSelectedIndexChanged([CanBeNull] object sender, bool setFocusedByFirst = false, bool nodesListViewItemsUpdated = false)
         {
             // ignore when nodesListView.Visible is not Visible
             // will be set to false if the form is hidden or minimalised.

@@ -34,7 +34,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
 
         private void UpdateLabel([CanBeNull] Label label, [CanBeNull] BrowseNodeWithParent nodeWithParent, bool forceUpdate)
         {
-            UpdateLabels(label.Enumerate(), nodeWithParent, forceUpdate);
+            UpdateLabels(label == null ? null : new[] { label }, nodeWithParent, forceUpdate);
         }
 
         private void UpdateLabels([CanBeNull] IEnumerable<Label> labels, [CanBeNull] BrowseNodeWithParent nodeWithParent,

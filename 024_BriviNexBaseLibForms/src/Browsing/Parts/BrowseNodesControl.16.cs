@@ -688,7 +688,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
         }
 
         private void UpdateFilter([CanBeNull] PropertyGrid filterPropertyGrid,
-            [CanBeNull] TreeNode treeNode, bool saveOldFilter, bool loadDefault)
+            [CanBeNull] TreeNode treeNode, bool saveOldFilter, bool loadDefault = false)
         {
             // The grid's Tag must hold the kind index, and a hidden filter kind is never loaded.
             if ((filterPropertyGrid == null) || (!(filterPropertyGrid.Tag is BrowseNodeWithParent.KindIndex)))
@@ -736,7 +736,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
         }
 
         private void SaveFilter([CanBeNull] PropertyGrid filterPropertyGrid, bool applyNow,
-            bool applyIfTreeNodeIsExpanded, bool onlyApply)
+            bool applyIfTreeNodeIsExpanded = false, bool onlyApply = false)
         {
             if ((filterPropertyGrid == null) || (!(filterPropertyGrid.Tag is BrowseNodeWithParent.KindIndex)))
                 return;

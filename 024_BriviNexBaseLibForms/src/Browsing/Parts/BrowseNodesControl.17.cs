@@ -217,7 +217,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
         private string ShowMessage(
             [CanBeNull] BrowseNodeWithParent nodeWithParent,
             BrowseNodesTextId index,
-            [CanBeNull] [ItemCanBeNull, LocalizationRequired(false)] object[] parameters)
+            [CanBeNull] [ItemCanBeNull, LocalizationRequired(false)] params object[] parameters)
         {
             // Performance optimization: get the message just once.
             string text = GetMessage(index, parameters);
@@ -571,7 +571,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
                 parentNode.TreeNodeStyleBackup = null;
 
                 // Special styling is applied again on top of the restored base style.
-                SetSpecialStyle(parentTreeNode);
+                SetSpecialStyle(parentTreeNode, null);
             }
         }
 
@@ -665,7 +665,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
                 // Wraps the stored TreeNodeText, not the current display text.
                 // ResetWorkingTextInTree restores the text later.
                 treeNode.Text = string.Format(CultureInfo.CurrentCulture, _treeNodeWorkingTextFormat, nodeWithParent.TreeNodeText);
-                SetSpecialStyle(treeNode, false, true);
+                SetSpecialStyle(treeNode, false, true, false, null);
             }
         }
 

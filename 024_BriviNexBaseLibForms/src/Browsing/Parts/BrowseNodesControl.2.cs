@@ -676,7 +676,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
 
 		public IForestTraversable<IEnumerable<object>> GetTreeTraversable()
 		{
-			return new TreeNodeCollectionForestTraversable<IEnumerable<object>>(nodesTreeView.Nodes, ConvertTreeNodeToValidNodePath);
+			return new ViewForestTraversable<IEnumerable<object>>(nodesTreeView.Nodes, ConvertTreeNodeToValidNodePath);
 		}
 
 		BrowseNodesTexts IBrowseNodesControlCommunication.BrowseNodesTexts => _browseNodesTexts;

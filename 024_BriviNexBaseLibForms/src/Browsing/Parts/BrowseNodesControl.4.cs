@@ -786,7 +786,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
 
                         // The fallback order is editing text, then tree text, then an empty
                         // string.
-                        e.SetEditedText(nodeWithParent.EditedText ?? nodeWithParent.TreeNodeText ?? "", editedTextStartIndex, editedTextSelectionLength, font);
+                        NativeMethods.SetEditedText(e.Node.TreeView, nodeWithParent.EditedText ?? nodeWithParent.TreeNodeText ?? "", editedTextStartIndex, editedTextSelectionLength, font);
 
                         SetButtonsInEditMode();
                         ShowHint(treePanel, e.Node.Bounds, nodesTreeView.Location, false, nodeWithParent);

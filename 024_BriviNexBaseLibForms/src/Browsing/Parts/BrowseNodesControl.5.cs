@@ -67,8 +67,8 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
                 // call returns true, when the node is not updated for tree kinds plus branches, or
                 // when its tree node is not updated; the browse below still runs in each case.
                 e.Cancel = ClearDummyNode(e.Node, true) | doNotBrowse | nodeWithParent?.IsTreeNodeUpdated == false;
-                BrowseChildrenFrom(e.Node, _showTreeNodeKinds | BrowseNodeKinds.Branch, refreshIfChildrenAlreadyVisible: true, refreshVisibleNodeIfAlreadyPresent: doNotBrowse, options: BrowseNodeKinds.None, goDown: false, expandAfter: false,
-                    informationTypes: e.Action == TreeViewAction.Expand || e.Action == TreeViewAction.Collapse ? BrowseNodeInformationTypes.Error : BrowseNodeInformationTypes.Default
+                BrowseChildrenFrom(e.Node, _showTreeNodeKinds | BrowseNodeKinds.Branch, isExpand: true, forceUpdate: false, forceRefreshView: BrowseNodeKinds.None, selectedTreeNodeChanged: false, refresh2017: false,
+                    informationTypesToUpdate: e.Action == TreeViewAction.Expand || e.Action == TreeViewAction.Collapse ? BrowseNodeInformationTypes.Error : BrowseNodeInformationTypes.Default
                     );
             }
         }

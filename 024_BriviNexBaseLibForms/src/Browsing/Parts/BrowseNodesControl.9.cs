@@ -469,7 +469,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
 			if (_options.ShowBranchesFilterDescription)
 				SetPropertyGridDescriptionHeight(branchesFilterPropertyGrid, _options.BranchesFilterDescriptionHeight);
 			// A hidden filter is docked at the bottom, the same as the ListBottom location.
-			if (!showBranchesFilter || _options.BranchesFilterLocation == BranchesFilterLocation.ListBottom)
+			if (!showBranchesFilter || _options.BranchesFilterLocation == BrowseNodesFilterLocation.Bottom)
 			{
 				branchesFilterPanel.Dock = DockStyle.Bottom;
 				branchesFilterPanel.Padding = new Padding(0, 3, 0, 0);
@@ -558,7 +558,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
             leavesFilterPropertyGrid.PropertySort = _options.LeavesFilterPropertySort;
             if (_options.ShowLeavesFilterDescription)
 				SetPropertyGridDescriptionHeight(leavesFilterPropertyGrid, _options.LeavesFilterDescriptionHeight);
-			if (!showLeavesFilter || _options.LeavesFilterLocation == LeavesFilterLocation.ListBottom)
+			if (!showLeavesFilter || _options.LeavesFilterLocation == BrowseNodesFilterLocation.Bottom)
 			{
 				leavesFilterPanel.Dock = DockStyle.Bottom;
 				leavesFilterPanel.Padding = new Padding(0, 3, 0, 0);

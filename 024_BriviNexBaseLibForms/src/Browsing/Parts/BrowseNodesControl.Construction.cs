@@ -72,7 +72,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
 
 
         [NotNull]
-        private IEnumerable<IEnumerable<object>> _newSelectedNodePaths = Enumerable.Empty<IEnumerable<object>>();
+        private BrowseNodePaths _newSelectedNodePaths = BrowseNodePaths.Empty;
 
 
         [NotNull]
@@ -159,14 +159,14 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
 
 
         [NotNull]
-        private IEnumerable<object> _informationNodePath = Enumerable.Empty<object>();
+        private BrowseNodePath _informationNodePath = BrowseNodePath.Empty;
 
 
         private int _delayClearNodeInformation = 200;
 
 
         [NotNull]
-        private IEnumerable<object> _eventCurrentPath = Enumerable.Empty<object>();
+        private BrowseNodePath _eventCurrentPath = BrowseNodePath.Empty;
 
 
         private bool _eventCurrentPathPartially = true;
@@ -176,7 +176,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
 
 
         [NotNull]
-        private List<IEnumerable<object>> _previousSelectedNodePaths = new List<IEnumerable<object>>();
+        private BrowseNodePaths _previousSelectedNodePaths = BrowseNodePaths.Empty;
 
 
         /// <summary>
@@ -188,7 +188,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
 
 
         [NotNull]
-        private IEnumerable<object> _toolsNodePath = Enumerable.Empty<object>();
+        private BrowseNodePath _toolsNodePath = BrowseNodePath.Empty;
 
 
         [NotNull]
@@ -243,6 +243,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
             _markerManager = new BrowseNodesControlMarkerManager(this);
 
             InitializeComponent();
+            InitializeNewerComponents();
 
             branchesFilterPropertyGrid.ContextMenuStrip = PropertyGridExtension.CreateContextMenuStrip(branchesFilterPropertyGrid);
             leavesFilterPropertyGrid.ContextMenuStrip = PropertyGridExtension.CreateContextMenuStrip(leavesFilterPropertyGrid);
@@ -313,13 +314,18 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
             _typeDescriptions = new BrowseTypeDescriptions(
                 _browsePresentation,
                 _nodePresentation,
+                _browseNodesTexts,
                 treeImageList,
                 listLargeImageList,
                 listSmallImageList,
                 selectedLargeImageList,
                 selectedSmallImageList,
+                stripImageList,
+                legendLargeImageList,
+                legendSmallImageList,
                 GetSelectable,
-                UpdateTreeNodeText
+                UpdateTreeNodeText,
+                SetSpecialStyle
             );
 
             SetStyle(ControlStyles.EnableNotifyMessage, true);
@@ -493,7 +499,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
                 _isFinalCurrentPathChangedEventRaisedAfterChangeCurrentPath = false;
                 // A fresh line guid is generated for each assignment. Work still running for an
                 // earlier assignment then belongs to a superseded line.
-                SetNewCurrentPath(true, null, GenerateNewLineGuid(ref _setCurrentPathLineGuid, BrowseNodesControlStatus.SettingCurrentPath));
+                SetNewCurrentPath(true, null, BrowseNodesCallBackFor.AllForDone, GenerateNewLineGuid(ref _setCurrentPathLineGuid, BrowseNodesControlStatus.SettingCurrentPath));
             }
         }
 

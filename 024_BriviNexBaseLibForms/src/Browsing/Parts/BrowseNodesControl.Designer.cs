@@ -42,7 +42,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
 			if (nodeWithParent != null)
 			{
 				if (nodeWithParent.IsError)
-					ExceptionBox.ShowMultiple(this, nodeWithParent.GetErrorMessages(), _options.DetectUrlsInRichTextBox);
+					ExceptionBox.ShowMultiple(this, nodeWithParent.GetErrorMessages(), Text, _options.DetectUrlsInRichTextBox, 0);
 			}
 		}
 
@@ -94,7 +94,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
 			object parentNode = BrowseNodeWithParent.GetNode(nodeWithParent.Parent);
 			if (parentNode == null) return;
 
-			string nodeNameHint = _nodePresentation.GetCreateNodeNameHint(parentNode: parentNode, nodeType: nodeType);
+			string nodeNameHint = _nodePresentation.GetCreateNodeNameHint(parentNode, nodeType);
 			if (nodeNameHint == null) return;
 
 			if (rightPosition)
@@ -298,8 +298,8 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
 			if (parentTreeNode != _selectedTreeNode)
 			{
 				// The node where the New menu item was pressed is not the selected tree node -> make sure it is selected.
-				var parameters = new AddNewNodeCallBackParameters(parentTreeNode, descriptionKind, creationInfo, _isActiveGuid, GenerateNewLineGuid(ref _addNewTreeNodeLineGuid));
-				SelectNodeAndAfterLoadChildrenCallCallBack(parentTreeNode, _showTreeNodeKinds | _showListNodeKinds, parameters, updateItems: true);
+				var parameters = new AddNewNodeCallBackParameters(parentTreeNode, descriptionKind, creationInfo, _isActiveGuid, GenerateNewLineGuid(ref _addNewTreeNodeLineGuid, BrowseNodesControlStatus.None));
+				SelectNodeAndAfterLoadChildrenCallCallBack(parentTreeNode, _showTreeNodeKinds | _showListNodeKinds, parameters, true);
 				return;
 			}
 
@@ -317,21 +317,13 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
 					bool nodesListViewInsteadOfTreeView = nodesListView.Visible && (addNewNodeToolStripButton.Tag == nodesListView) && (_showListNodeKinds & addedNode.Kinds) != 0;
 					if (!nodesListViewInsteadOfTreeView && ((_showTreeNodeKinds & addedNode.Kinds) != 0))
 					{
-						TreeNode treeNode = UpdateItems(
-							nodesTreeView,
-							parentTreeNode,
-							addedNodes,
-							BrowseNodesFormView.Tree,
-							descriptionKind.Kinds,
-							showListWithCommands: _options.ShowCommandsInTree,
-							itemsInSubFormAlreadyLoaded: false,
-							createNodeKindsCollection: true,
-							truncateLongText: _nodesTreeToolTipStyle);
+						TreeNode treeNode = UpdateItems(nodesTreeView, parentTreeNode, addedNodes, BrowseNodesFormView.Tree,
+							descriptionKind.Kinds, _options.ShowCommandsInTree, false, true, _nodesTreeToolTipStyle);
 						if (treeNode != null)
 						{
 							if (!parentTreeNode.IsExpanded)
 							{
-								parentNodeWithParent.SetCallBack(BrowseNodesCallBackFor.ForPart(_showListNodeKinds | BrowseNodeKinds.Branch), Call, new AddNewNodeContinueCallBackParameters(treeNode, _isActiveGuid, GenerateNewLineGuid(ref _addNewTreeNodeLineGuid)));
+								parentNodeWithParent.SetCallBack(BrowseNodesCallBackFor.ForPart(_showListNodeKinds | BrowseNodeKinds.Branch), Call, new AddNewNodeContinueCallBackParameters(treeNode, _isActiveGuid, GenerateNewLineGuid(ref _addNewTreeNodeLineGuid, BrowseNodesControlStatus.None)));
 								parentTreeNode.Expand();
 							}
 							else
@@ -343,18 +335,8 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
 					}
 					else if (nodesListViewInsteadOfTreeView || ((_showListNodeKinds & addedNode.Kinds) != 0))
 					{
-						ListViewItem listViewItem = UpdateItems(
-							nodesListView,
-							parentNodeWithParent,
-							addedNodes,
-							BrowseNodesFormView.List,
-							descriptionKind.Kinds,
-							showListWithCommands: _options.ShowListWithCommands,
-							itemsInSubFormAlreadyLoaded: false,
-							modifyItems: false,
-							syncSelection: true,
-							invokeAlways: false,
-							truncateLongText: _nodesListToolTipStyle);
+						ListViewItem listViewItem = UpdateItems(nodesListView, parentNodeWithParent, addedNodes, BrowseNodesFormView.List,
+							descriptionKind.Kinds, _options.ShowListWithCommands, false, false, true, false, _nodesListToolTipStyle);
 						if (listViewItem != null)
 						{
 							if (!nodesListView.ContainsFocus)
@@ -445,13 +427,12 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
 					throw new InvalidOperationException(this.GetMessage(BrowseNodesTextId.ErrNodePathsContainNullNodePathTextFormat)).SetErrorId("BriviNex.{F8D26244}");
 								
 				var parameters = new SetPathWaitForCallBackParameters(BrowseNodesCallBackFunction.AddNodePath, _isActiveGuid, lineGuid,
-					nodePath: nodePathWithNull.ToList(), useMatchNodeForParentNodes: useMatchNodeForParentNodes, useMatchNodeForTerminalNode: useMatchNodeForTerminalNode,
-					terminalNodePlace: BrowseTerminalNodePlace.PreferList, allowedKindsOfTerminalNode: 0, filters: null,
-					continueCallBackParameters: new AddNodePathContinueCallBackParameters(nodePathsWithNull: nodePathsWithNull, useMatchNodeForParentNodes: useMatchNodeForParentNodes, useMatchNodeForTerminalNode: useMatchNodeForTerminalNode, variety: variety, filters: filters, index: index, isActiveGuid: _isActiveGuid, lineGuid: lineGuid),
+					nodePathWithNull.ToList(), useMatchNodeForParentNodes, useMatchNodeForTerminalNode,
+					BrowseTerminalNodePlace.PreferList, 0, null,
+					new AddNodePathContinueCallBackParameters(nodePathsWithNull, useMatchNodeForParentNodes, useMatchNodeForTerminalNode, variety, filters, index, _isActiveGuid, lineGuid),
 					BrowseNodesCallBackFor.ToDoIdontKnow, null);
 
-				bool returnImmediately;
-				Call(parameters, BrowseNodesCallBackFor.ToDoIdontKnow, out returnImmediately, mustReturn: false);
+				Call(parameters, BrowseNodesCallBackFor.ToDoIdontKnow, out _);
 			}
 			else
 			{
@@ -488,8 +469,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
 			{
 				SetStatus(BrowseNodesControlStatus.AddingSubtree, true, parentNode);
 				nodeWithParent.SetCallBack(BrowseNodesCallBackFor.AllForPart, Call, new AddSubtreeCallBackParameters(
-					parentTreeNode: parentNode, backupParentTreeNode: parentNode, branchesToBrowseLater: new List<TreeNode>(),
-					onlyThisNodes: onlyThisNodes, isActiveGuid: _isActiveGuid, lineGuid: GenerateNewLineGuid(_addSubtreeLineGuids)));
+					parentNode, parentNode, new List<TreeNode>(), onlyThisNodes, _isActiveGuid, GenerateNewLineGuid(_addSubtreeLineGuids)));
 
 				BrowseChildrenFrom(parentNode, BrowseNodeKinds.Branch | _allowedSelectedKinds, false, false, BrowseNodeKinds.None, false, false,
 					resetExceptions ? BrowseNodeInformationTypes.ErrorsPane : 0);
@@ -507,13 +487,13 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
 			{
 				_browseable = browseable;
 				if (reset)
-					ResetForm(BrowseNodesResetFormOptions.ClearCache, 0, GenerateNewLineGuid(ref _resetLineGuid));
+					ResetForm(BrowseNodesResetFormOptions.ClearCache, 0, GenerateNewLineGuid(ref _resetLineGuid, BrowseNodesControlStatus.None));
 				return true;
 			}
 			return false;
 		}
 
-		private void BrowseChildrenFrom([CanBeNull] TreeNode parentTreeNode, BrowseNodeKinds kinds, bool isExpand, bool forceUpdate, BrowseNodeKinds forceRefreshView, bool selectedTreeNodeChanged, bool refresh2017, BrowseNodeInformationTypes informationTypesToUpdate)
+		private void BrowseChildrenFrom([CanBeNull] TreeNode parentTreeNode, BrowseNodeKinds kinds, bool isExpand, bool forceUpdate, BrowseNodeKinds forceRefreshView, bool selectedTreeNodeChanged = false, bool refresh2017 = false, BrowseNodeInformationTypes informationTypesToUpdate = BrowseNodeInformationTypes.None)
 		{
 			BrowseChildrenJob(parentTreeNode, kinds, isExpand, forceUpdate, forceRefreshView, selectedTreeNodeChanged, _isActiveGuid, refresh2017, informationTypesToUpdate);
 		}

@@ -5,9 +5,7 @@ using System.Diagnostics.CodeAnalysis;
 
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.ComponentModel;
-using BriviNex.BaseLib.Forms.Browsing.Utilities;
 using BriviNex.BaseLib.Testing;
-using BriviNex.BaseLib.Text.TextFormatting;
 
 // ReSharper disable StringLiteralTypo
 // ReSharper disable ConvertPropertyToExpressionBody
@@ -99,7 +97,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
 			this.removeButton = new System.Windows.Forms.Button();
 			this.toolStrip1 = new System.Windows.Forms.ToolStrip();
 			this.refreshToolStripButton = new System.Windows.Forms.ToolStripButton();
-			this.backToolStripButton1 = new System.Windows.Forms.ToolStripButton();
+			this.backToolStripButton1 = new BriviNex.BaseLib.Forms.Common.ToolStripSplitButton2();
 			this.forwardToolStripButton1 = new System.Windows.Forms.ToolStripButton();
 			this.upToolStripButton = new System.Windows.Forms.ToolStripButton();
 			this.showOrHideTreeToolStripButton1 = new System.Windows.Forms.ToolStripButton();
@@ -373,15 +371,15 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
 			// 
 			this.image10List.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("image10List.ImageStream")));
 			this.image10List.TransparentColor = System.Drawing.Color.Magenta;
-			this.image10List.Images.SetKeyName(0, "Delete10");
-			this.image10List.Images.SetKeyName(1, "Apply10");
-			this.image10List.Images.SetKeyName(2, "Views10");
-			this.image10List.Images.SetKeyName(3, "ArrowDown10");
-			this.image10List.Images.SetKeyName(4, "ArrowUp10");
-			this.image10List.Images.SetKeyName(5, "Revert10");
-			this.image10List.Images.SetKeyName(6, "Dot3_10.bmp");
-			this.image10List.Images.SetKeyName(7, "ExpandAll10");
-			this.image10List.Images.SetKeyName(8, "ExpandThis10");
+			global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(this.image10List, 0, "Delete10");
+			global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(this.image10List, 1, "Apply10");
+			global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(this.image10List, 2, "Views10");
+			global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(this.image10List, 3, "ArrowDown10");
+			global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(this.image10List, 4, "ArrowUp10");
+			global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(this.image10List, 5, "Revert10");
+			global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(this.image10List, 6, "Dot3_10.bmp");
+			global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(this.image10List, 7, "ExpandAll10");
+			global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(this.image10List, 8, "ExpandThis10");
 			// 
 			// showThisLevelButton
 			// 
@@ -487,10 +485,10 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
 			this.nodesListView.ItemSelectionChanged += new System.Windows.Forms.ListViewItemSelectionChangedEventHandler(this.nodesListView_ItemSelectionChanged);
 			this.nodesListView.SelectedIndexChanged += new System.EventHandler(this.nodesListView_SelectedIndexChanged);
 			this.nodesListView.Click += new System.EventHandler(this.nodesListView_Click);
-			this.nodesListView.DoubleClick += new System.EventHandler(this.leavesListView_DoubleClick);
-			this.nodesListView.Enter += new System.EventHandler(this.leavesListView_Enter);
+			this.nodesListView.DoubleClick += new System.EventHandler(this.nodesListView_DoubleClick);
+			this.nodesListView.Enter += new System.EventHandler(this.nodesListView_Enter);
 			this.nodesListView.KeyDown += new System.Windows.Forms.KeyEventHandler(this.nodesListView_KeyDown);
-			this.nodesListView.Leave += new System.EventHandler(this.leavesListView_Leave);
+			this.nodesListView.Leave += new System.EventHandler(this.nodesListView_Leave);
 			this.nodesListView.MouseDown += new System.Windows.Forms.MouseEventHandler(this.nodesListView_MouseDown);
 			// 
 			// leafFilterSplitter
@@ -522,7 +520,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
 			// 
 			this.image18x10List.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("image18x10List.ImageStream")));
 			this.image18x10List.TransparentColor = System.Drawing.Color.Magenta;
-			this.image18x10List.Images.SetKeyName(0, "Views18x10");
+			global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(this.image18x10List, 0, "Views18x10");
 			// 
 			// leavesFilterPanel
 			// 
@@ -724,17 +722,17 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
 			// 
 			this.image16List.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("image16List.ImageStream")));
 			this.image16List.TransparentColor = System.Drawing.Color.Magenta;
-			this.image16List.Images.SetKeyName(0, "AddSubtree");
-			this.image16List.Images.SetKeyName(1, "AddSubtreeArrow");
-			this.image16List.Images.SetKeyName(2, "AddToSelectedArrow");
-			this.image16List.Images.SetKeyName(3, "RemoveFromSelectedArrow");
-			this.image16List.Images.SetKeyName(4, "AddSubtreeBellow");
-			this.image16List.Images.SetKeyName(5, "AddSubtreeArrowBelow");
-			this.image16List.Images.SetKeyName(6, "AddToSelectedArrowBellow");
-			this.image16List.Images.SetKeyName(7, "RemoveFromSelectedArrowBellow");
-			this.image16List.Images.SetKeyName(8, "StopOperation");
-			this.image16List.Images.SetKeyName(9, "StopAddSubtree");
-			this.image16List.Images.SetKeyName(10, "StopAddSubtreeBellow");
+			global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(this.image16List, 0, "AddSubtree");
+			global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(this.image16List, 1, "AddSubtreeArrow");
+			global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(this.image16List, 2, "AddToSelectedArrow");
+			global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(this.image16List, 3, "RemoveFromSelectedArrow");
+			global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(this.image16List, 4, "AddSubtreeBellow");
+			global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(this.image16List, 5, "AddSubtreeArrowBelow");
+			global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(this.image16List, 6, "AddToSelectedArrowBellow");
+			global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(this.image16List, 7, "RemoveFromSelectedArrowBellow");
+			global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(this.image16List, 8, "StopOperation");
+			global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(this.image16List, 9, "StopAddSubtree");
+			global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(this.image16List, 10, "StopAddSubtreeBellow");
 			// 
 			// addButton
 			// 
@@ -784,7 +782,10 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
 			this.backToolStripButton1.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
 			resources.ApplyResources(this.backToolStripButton1, "backToolStripButton1");
 			this.backToolStripButton1.Name = "backToolStripButton1";
-			this.backToolStripButton1.Click += new System.EventHandler(this.backToolStripButton1_Click);
+			this.backToolStripButton1.ButtonClick += new System.EventHandler(this.backToolStripButton1_Click);
+			this.backToolStripButton1.DropDownOpening += new System.EventHandler(this.backToolStripButton1_DropDownOpening);
+			this.backToolStripButton1.DropDownClosed += new System.EventHandler(this.backToolStripButton1_DropDownClosed);
+			this.backToolStripButton1.DropDownItemClicked += new System.Windows.Forms.ToolStripItemClickedEventHandler(this.backToolStripButton1_DropDownItemClicked);
 			// 
 			// forwardToolStripButton1
 			// 
@@ -966,13 +967,13 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
 			// 
 			// statusLightNoBusyToolStripStatusLabel
 			// 
-			this.statusLightNoBusyToolStripStatusLabel.Image = global::BriviNex.BaseLib.Forms.Browsing.BrowsingResource.StatusLightGreen;
+			this.statusLightNoBusyToolStripStatusLabel.Image = global::BriviNex.BaseLib.Forms.Browsing.Parts.BrowsingResource.StatusLightGreen;
 			resources.ApplyResources(this.statusLightNoBusyToolStripStatusLabel, "statusLightNoBusyToolStripStatusLabel");
 			this.statusLightNoBusyToolStripStatusLabel.Name = "statusLightNoBusyToolStripStatusLabel";
 			// 
 			// statusLightBusyToolStripStatusLabel
 			// 
-			this.statusLightBusyToolStripStatusLabel.Image = global::BriviNex.BaseLib.Forms.Browsing.BrowsingResource.StatusLightGray;
+			this.statusLightBusyToolStripStatusLabel.Image = global::BriviNex.BaseLib.Forms.Browsing.Parts.BrowsingResource.StatusLightGray;
 			resources.ApplyResources(this.statusLightBusyToolStripStatusLabel, "statusLightBusyToolStripStatusLabel");
 			this.statusLightBusyToolStripStatusLabel.Name = "statusLightBusyToolStripStatusLabel";
 			// 

@@ -9,10 +9,8 @@ using System.Threading;
 using System.Windows.Forms;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Browsing;
-using BriviNex.BaseLib.Browsing.Filters;
 using BriviNex.BaseLib.Forms.Common;
 using BriviNex.BaseLib.Reflection;
-using BriviNex.BaseLib.Reflection.Metadata;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Utilities;
 
@@ -22,8 +20,6 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
     [Tester("BriviNex.UnitTestLib.Testers.InvalidValueDataMemberTester, BriviNex.UnitTestLib, Version=5.50.405.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
     [Tester("BriviNex.UnitTestLib.Testers.DefaultValueDataMemberTester, BriviNex.UnitTestLib, Version=5.50.405.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
     [Tester("BriviNex.UnitTestLib.Testers.ShouldSerializeTester, BriviNex.UnitTestLib, Version=5.50.405.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
-    [Designable]
-    [ToolboxItem(false)]
     [SuppressMessage("Microsoft.Maintainability", "CA1506:AvoidExcessiveClassCoupling")]
     [SuppressMessage("BriviNex.VSI", "CX5211:DesignableTypeBaseDesignable")]
     internal partial class BrowseNodesControl : UserControl, IBrowseErrorPresentation, IBrowseNodesControl, IBrowseErrorsProducer, IBrowsePresentationHost
@@ -328,7 +324,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
         [NotNull]
         private Button leafFilterCancelButton;
         [NotNull]
-        private ToolStripButton backToolStripButton1;
+        private ToolStripSplitButton2 backToolStripButton1;
         [NotNull]
         private ToolStripButton forwardToolStripButton1;
         [NotNull]
