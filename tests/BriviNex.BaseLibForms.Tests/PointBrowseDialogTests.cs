@@ -15,6 +15,8 @@ namespace BriviNex.BaseLibForms.Tests
             {
                 using var dialog = new PointBrowseDialog { BrowsePointService = new TestPointService() };
                 string step = "open";
+                int ticks = 0;
+                string diagnostics = null;
                 UiThread.WhenFormOpens(form => UiThread.Find<TreeView>(form, t => t.Name == "nodesTreeView") != null, form =>
                 {
                     var treeView = UiThread.Find<TreeView>(form, t => t.Name == "nodesTreeView");
@@ -26,7 +28,17 @@ namespace BriviNex.BaseLibForms.Tests
                             var folderNode = treeView.Nodes.Cast<TreeNode>().SelectMany(Descendants)
                                 .FirstOrDefault(n => n.Text == "Turbine");
                             if (folderNode == null)
+                            {
+                                if (++ticks == 50)
+                                {
+                                    Diagnostics.Screenshot(form, "PointBrowseDialog-open");
+                                    diagnostics = Diagnostics.DescribeTree(treeView) + " | " + Diagnostics.DescribeFields(
+                                        UiThread.Find<Control>(form, c => c.Name == "browseNodesControl1"),
+                                        "_isActive", "_isActiveForCurrentPath", "_status", "_browseable", "_options", "_cacheRoot")
+                                        + " | errors: " + UiThread.Find<RichTextBox>(form, r => r.Name == "errorRichTextBox")?.Text;
+                                }
                                 return false;
+                            }
                             treeView.SelectedNode = folderNode;
                             step = "folder";
                             return false;
@@ -48,7 +60,7 @@ namespace BriviNex.BaseLibForms.Tests
                     }
                 });
                 var result = dialog.ShowDialog();
-                Assert.Equal("point", step);
+                Assert.True(step == "point", "Step " + step + "; tree: " + diagnostics);
                 Assert.Equal(DialogResult.OK, result);
                 Assert.Equal("Turbine/Pressure", dialog.CurrentPoint);
             });

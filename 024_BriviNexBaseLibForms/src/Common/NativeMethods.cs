@@ -325,80 +325,146 @@ namespace BriviNex.BaseLib.Forms.Common
 
         #region Functions
 
-        [DllImport("user32.dll", CharSet = CharSet.Auto)]
-        public static extern IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam);
+        [DllImport("user32.dll", CharSet = CharSet.Auto, EntryPoint = "SendMessage")]
+        private static extern IntPtr SendMessageNative1(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam);
 
-        [DllImport("user32.dll")]
-        public static extern IntPtr SendMessage(IntPtr hWnd, uint msg, IntPtr wParam, IntPtr lParam);
+        public static IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam) =>
+            HasWin32Windows ? SendMessageNative1(hWnd, msg, wParam, lParam) : IntPtr.Zero;
 
-        [DllImport("user32.dll", CharSet = CharSet.Unicode)]
-        public static extern IntPtr SendMessage(IntPtr hWnd, uint msg, IntPtr wParam, string lParam);
+        [DllImport("user32.dll", EntryPoint = "SendMessage")]
+        private static extern IntPtr SendMessageNative2(IntPtr hWnd, uint msg, IntPtr wParam, IntPtr lParam);
 
-        [DllImport("user32.dll", CharSet = CharSet.Unicode)]
-        public static extern IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wParam, ref HDITEM lParam);
+        public static IntPtr SendMessage(IntPtr hWnd, uint msg, IntPtr wParam, IntPtr lParam) =>
+            HasWin32Windows ? SendMessageNative2(hWnd, msg, wParam, lParam) : IntPtr.Zero;
 
-        [DllImport("user32.dll", CharSet = CharSet.Auto)]
-        public static extern IntPtr SendMessage(HandleRef hWnd, int msg, IntPtr wParam, IntPtr lParam);
+        [DllImport("user32.dll", CharSet = CharSet.Unicode, EntryPoint = "SendMessage")]
+        private static extern IntPtr SendMessageNative3(IntPtr hWnd, uint msg, IntPtr wParam, string lParam);
 
-        [DllImport("user32.dll", CharSet = CharSet.Auto)]
-        public static extern IntPtr SendMessage(IntPtr hWnd, int msg, int wParam, IntPtr lParam);
+        public static IntPtr SendMessage(IntPtr hWnd, uint msg, IntPtr wParam, string lParam) =>
+            HasWin32Windows ? SendMessageNative3(hWnd, msg, wParam, lParam) : IntPtr.Zero;
 
-        [DllImport("user32.dll", CharSet = CharSet.Unicode)]
-        public static extern IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wParam, string lParam);
+        [DllImport("user32.dll", CharSet = CharSet.Unicode, EntryPoint = "SendMessage")]
+        private static extern IntPtr SendMessageNative4(IntPtr hWnd, int msg, IntPtr wParam, ref HDITEM lParam);
+
+        public static IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wParam, ref HDITEM lParam) =>
+            HasWin32Windows ? SendMessageNative4(hWnd, msg, wParam, ref lParam) : IntPtr.Zero;
+
+        [DllImport("user32.dll", CharSet = CharSet.Auto, EntryPoint = "SendMessage")]
+        private static extern IntPtr SendMessageNative5(HandleRef hWnd, int msg, IntPtr wParam, IntPtr lParam);
+
+        public static IntPtr SendMessage(HandleRef hWnd, int msg, IntPtr wParam, IntPtr lParam) =>
+            HasWin32Windows ? SendMessageNative5(hWnd, msg, wParam, lParam) : IntPtr.Zero;
+
+        [DllImport("user32.dll", CharSet = CharSet.Auto, EntryPoint = "SendMessage")]
+        private static extern IntPtr SendMessageNative6(IntPtr hWnd, int msg, int wParam, IntPtr lParam);
+
+        public static IntPtr SendMessage(IntPtr hWnd, int msg, int wParam, IntPtr lParam) =>
+            HasWin32Windows ? SendMessageNative6(hWnd, msg, wParam, lParam) : IntPtr.Zero;
+
+        [DllImport("user32.dll", CharSet = CharSet.Unicode, EntryPoint = "SendMessage")]
+        private static extern IntPtr SendMessageNative7(IntPtr hWnd, int msg, IntPtr wParam, string lParam);
+
+        public static IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wParam, string lParam) =>
+            HasWin32Windows ? SendMessageNative7(hWnd, msg, wParam, lParam) : IntPtr.Zero;
 
         [DllImport("user32.dll", EntryPoint = "SendMessage", CharSet = CharSet.Auto)]
-        public static extern IntPtr SendMessageHDHITTESTINFO(IntPtr hWnd, int msg, IntPtr wParam, ref HDHITTESTINFO lParam);
+        private static extern IntPtr SendMessageHDHITTESTINFONative1(IntPtr hWnd, int msg, IntPtr wParam, ref HDHITTESTINFO lParam);
 
-        [DllImport("user32.dll", CharSet = CharSet.Auto)]
+        public static IntPtr SendMessageHDHITTESTINFO(IntPtr hWnd, int msg, IntPtr wParam, ref HDHITTESTINFO lParam) =>
+            HasWin32Windows ? SendMessageHDHITTESTINFONative1(hWnd, msg, wParam, ref lParam) : IntPtr.Zero;
+
+        [DllImport("user32.dll", CharSet = CharSet.Auto, EntryPoint = "PostMessage")]
         [return: MarshalAs(UnmanagedType.Bool)]
-        public static extern bool PostMessage(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam);
+        private static extern bool PostMessageNative1(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam);
 
-        [DllImport("user32.dll")]
+        public static bool PostMessage(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam) =>
+            HasWin32Windows ? PostMessageNative1(hWnd, msg, wParam, lParam) : false;
+
+        [DllImport("user32.dll", EntryPoint = "GetWindowRect")]
         [return: MarshalAs(UnmanagedType.Bool)]
-        public static extern bool GetWindowRect(IntPtr hWnd, ref RECT rect);
+        private static extern bool GetWindowRectNative1(IntPtr hWnd, ref RECT rect);
 
-        [DllImport("user32.dll")]
+        public static bool GetWindowRect(IntPtr hWnd, ref RECT rect) =>
+            HasWin32Windows ? GetWindowRectNative1(hWnd, ref rect) : ManagedWindowRect(hWnd, ref rect, false);
+
+        [DllImport("user32.dll", EntryPoint = "GetClientRect")]
         [return: MarshalAs(UnmanagedType.Bool)]
-        public static extern bool GetClientRect(IntPtr hWnd, ref RECT rect);
+        private static extern bool GetClientRectNative1(IntPtr hWnd, ref RECT rect);
 
-        [DllImport("user32.dll")]
+        public static bool GetClientRect(IntPtr hWnd, ref RECT rect) =>
+            HasWin32Windows ? GetClientRectNative1(hWnd, ref rect) : ManagedWindowRect(hWnd, ref rect, true);
+
+        [DllImport("user32.dll", EntryPoint = "ClientToScreen")]
         [return: MarshalAs(UnmanagedType.Bool)]
-        public static extern bool ClientToScreen(IntPtr hWnd, ref RECT rect);
+        private static extern bool ClientToScreenNative1(IntPtr hWnd, ref RECT rect);
 
-        [DllImport("user32.dll")]
+        public static bool ClientToScreen(IntPtr hWnd, ref RECT rect) =>
+            HasWin32Windows ? ClientToScreenNative1(hWnd, ref rect) : ManagedClientToScreen(hWnd, ref rect);
+
+        [DllImport("user32.dll", EntryPoint = "SetWindowPos")]
         [return: MarshalAs(UnmanagedType.Bool)]
-        public static extern bool SetWindowPos(IntPtr hWnd, IntPtr hWndInsertAfter, int x, int y, int cx, int cy, int flags);
+        private static extern bool SetWindowPosNative1(IntPtr hWnd, IntPtr hWndInsertAfter, int x, int y, int cx, int cy, int flags);
 
-        [DllImport("user32.dll")]
+        public static bool SetWindowPos(IntPtr hWnd, IntPtr hWndInsertAfter, int x, int y, int cx, int cy, int flags) =>
+            HasWin32Windows ? SetWindowPosNative1(hWnd, hWndInsertAfter, x, y, cx, cy, flags) : ManagedSetWindowPos(hWnd, hWndInsertAfter, x, y, cx, cy, flags);
+
+        [DllImport("user32.dll", EntryPoint = "ShowWindow")]
         [return: MarshalAs(UnmanagedType.Bool)]
-        public static extern bool ShowWindow(IntPtr hWnd, int nCmdShow);
+        private static extern bool ShowWindowNative1(IntPtr hWnd, int nCmdShow);
 
-        [DllImport("user32.dll")]
-        public static extern IntPtr SetParent(IntPtr hWndChild, IntPtr hWndNewParent);
+        public static bool ShowWindow(IntPtr hWnd, int nCmdShow) =>
+            HasWin32Windows ? ShowWindowNative1(hWnd, nCmdShow) : ManagedShowWindow(hWnd, nCmdShow);
+
+        [DllImport("user32.dll", EntryPoint = "SetParent")]
+        private static extern IntPtr SetParentNative1(IntPtr hWndChild, IntPtr hWndNewParent);
+
+        public static IntPtr SetParent(IntPtr hWndChild, IntPtr hWndNewParent) =>
+            HasWin32Windows ? SetParentNative1(hWndChild, hWndNewParent) : IntPtr.Zero;
 
         [DllImport("user32.dll", EntryPoint = "GetWindowLong")]
-        public static extern uint GetWindowLong(IntPtr hWnd, int index);
+        private static extern uint GetWindowLongNative1(IntPtr hWnd, int index);
+
+        public static uint GetWindowLong(IntPtr hWnd, int index) =>
+            HasWin32Windows ? GetWindowLongNative1(hWnd, index) : 0u;
 
         [DllImport("user32.dll", EntryPoint = "SetWindowLong")]
-        public static extern uint SetWindowLong(IntPtr hWnd, int index, uint newLong);
+        private static extern uint SetWindowLongNative1(IntPtr hWnd, int index, uint newLong);
 
-        [DllImport("user32.dll")]
+        public static uint SetWindowLong(IntPtr hWnd, int index, uint newLong) =>
+            HasWin32Windows ? SetWindowLongNative1(hWnd, index, newLong) : 0u;
+
+        [DllImport("user32.dll", EntryPoint = "GetScrollInfo")]
         [return: MarshalAs(UnmanagedType.Bool)]
-        public static extern bool GetScrollInfo(IntPtr hWnd, int bar, [In, Out] SCROLLINFO scrollInfo);
+        private static extern bool GetScrollInfoNative1(IntPtr hWnd, int bar, [In, Out] SCROLLINFO scrollInfo);
 
-        [DllImport("user32.dll")]
+        public static bool GetScrollInfo(IntPtr hWnd, int bar, [In, Out] SCROLLINFO scrollInfo) =>
+            HasWin32Windows ? GetScrollInfoNative1(hWnd, bar, scrollInfo) : false;
+
+        [DllImport("user32.dll", EntryPoint = "GetComboBoxInfo")]
         [return: MarshalAs(UnmanagedType.Bool)]
-        public static extern bool GetComboBoxInfo(IntPtr hWnd, ref COMBOBOXINFO info);
+        private static extern bool GetComboBoxInfoNative1(IntPtr hWnd, ref COMBOBOXINFO info);
 
-        [DllImport("user32.dll", CharSet = CharSet.Unicode)]
-        public static extern uint RealGetWindowClass(IntPtr hWnd, [Out] char[] className, uint classNameMax);
+        public static bool GetComboBoxInfo(IntPtr hWnd, ref COMBOBOXINFO info) =>
+            HasWin32Windows ? GetComboBoxInfoNative1(hWnd, ref info) : false;
 
-        [DllImport("user32.dll")]
+        [DllImport("user32.dll", CharSet = CharSet.Unicode, EntryPoint = "RealGetWindowClass")]
+        private static extern uint RealGetWindowClassNative1(IntPtr hWnd, [Out] char[] className, uint classNameMax);
+
+        public static uint RealGetWindowClass(IntPtr hWnd, [Out] char[] className, uint classNameMax) =>
+            HasWin32Windows ? RealGetWindowClassNative1(hWnd, className, classNameMax) : 0u;
+
+        [DllImport("user32.dll", EntryPoint = "ReleaseCapture")]
         [return: MarshalAs(UnmanagedType.Bool)]
-        public static extern bool ReleaseCapture();
+        private static extern bool ReleaseCaptureNative1();
 
-        [DllImport("user32.dll")]
-        public static extern IntPtr WindowFromPoint(POINT point);
+        public static bool ReleaseCapture() =>
+            HasWin32Windows ? ReleaseCaptureNative1() : true;
+
+        [DllImport("user32.dll", EntryPoint = "WindowFromPoint")]
+        private static extern IntPtr WindowFromPointNative1(POINT point);
+
+        public static IntPtr WindowFromPoint(POINT point) =>
+            HasWin32Windows ? WindowFromPointNative1(point) : IntPtr.Zero;
 
         [DllImport("user32.dll", CharSet = CharSet.Unicode, EntryPoint = "SetWindowTextW")]
         private static extern int SetWindowTextWNative(IntPtr hWnd, string text);
@@ -418,8 +484,78 @@ namespace BriviNex.BaseLib.Forms.Common
             return 1;
         }
 
-        [DllImport("uxtheme.dll", CharSet = CharSet.Unicode)]
-        public static extern int SetWindowTheme(IntPtr hWnd, string subAppName, string subIdList);
+        [DllImport("uxtheme.dll", CharSet = CharSet.Unicode, EntryPoint = "SetWindowTheme")]
+        private static extern int SetWindowThemeNative(IntPtr hWnd, string subAppName, string subIdList);
+
+        public static int SetWindowTheme(IntPtr hWnd, string subAppName, string subIdList) =>
+            HasWin32Windows ? SetWindowThemeNative(hWnd, subAppName, subIdList) : 0;
+
+        #region Managed equivalents (Windows Forms without Win32 windows)
+
+        private static bool ManagedWindowRect(IntPtr hWnd, ref RECT rect, bool client)
+        {
+            Control control = Control.FromHandle(hWnd);
+            if (control == null)
+                return false;
+            Rectangle bounds = client
+                ? control.ClientRectangle
+                : control.Parent == null ? control.Bounds : control.Parent.RectangleToScreen(control.Bounds);
+            rect.left = bounds.Left;
+            rect.top = bounds.Top;
+            rect.right = bounds.Right;
+            rect.bottom = bounds.Bottom;
+            return true;
+        }
+
+        private static bool ManagedClientToScreen(IntPtr hWnd, ref RECT rect)
+        {
+            Control control = Control.FromHandle(hWnd);
+            if (control == null)
+                return false;
+            Point origin = control.PointToScreen(Point.Empty);
+            rect.left += origin.X;
+            rect.right += origin.X;
+            rect.top += origin.Y;
+            rect.bottom += origin.Y;
+            return true;
+        }
+
+        private static bool ManagedSetWindowPos(IntPtr hWnd, IntPtr hWndInsertAfter, int x, int y, int cx, int cy, int flags)
+        {
+            Control control = Control.FromHandle(hWnd);
+            if (control == null)
+                return false;
+            if ((flags & SWP_NOMOVE) == 0)
+                control.Location = new Point(x, y);
+            if ((flags & SWP_NOSIZE) == 0)
+                control.Size = new Size(cx, cy);
+            if ((flags & SWP_NOZORDER) == 0 && control is Form form)
+            {
+                if (hWndInsertAfter == HWND_TOPMOST.Handle)
+                    form.TopMost = true;
+                else if (hWndInsertAfter == HWND_NOTOPMOST.Handle)
+                    form.TopMost = false;
+            }
+            const int SWP_SHOWWINDOW = 0x0040, SWP_HIDEWINDOW = 0x0080;
+            if ((flags & SWP_SHOWWINDOW) != 0)
+                control.Visible = true;
+            if ((flags & SWP_HIDEWINDOW) != 0)
+                control.Visible = false;
+            return true;
+        }
+
+        private static bool ManagedShowWindow(IntPtr hWnd, int nCmdShow)
+        {
+            Control control = Control.FromHandle(hWnd);
+            if (control == null)
+                return false;
+            bool wasVisible = control.Visible;
+            // SW_HIDE is 0; the other commands show the window.
+            control.Visible = nCmdShow != 0;
+            return wasVisible;
+        }
+
+        #endregion
 
         #endregion
 

@@ -137,6 +137,23 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
         public BrowseErrorsControl()
         {
             InitializeComponent();
+            // The layout that the designer resources would set (the resource table holds only texts).
+            errorRtfPanel.Dock = DockStyle.Fill;
+            errorRtfPanel.BorderStyle = BorderStyle.FixedSingle;
+            errorRichTextBox.Dock = DockStyle.Fill;
+            errorRichTextBox.BorderStyle = BorderStyle.None;
+            errorRichTextBox.ReadOnly = true;
+            richTextBox1.Visible = false;
+            exceptionLabel.Dock = DockStyle.Top;
+            exceptionLabel.AutoSize = true;
+            errorButtonPanel.Dock = DockStyle.Right;
+            errorButtonPanel.Width = 80;
+            var errorButtons = new[] { previousErrorButton, nextErrorButton, showExceptionButton, clearAllMessagesButton };
+            for (int index = 0; index < errorButtons.Length; index++)
+            {
+                errorButtons[index].Size = new System.Drawing.Size(74, 23);
+                errorButtons[index].Location = new System.Drawing.Point(3, 3 + index * 26);
+            }
 
             // These defaults are read after InitializeComponent has applied the resources, so they
             // hold the designed values that ShouldSerialize and Reset compare against.

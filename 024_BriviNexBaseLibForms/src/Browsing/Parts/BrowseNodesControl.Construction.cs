@@ -243,6 +243,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
             _markerManager = new BrowseNodesControlMarkerManager(this);
 
             InitializeComponent();
+            ApplyDesignerLayout();
             InitializeNewerComponents();
 
             branchesFilterPropertyGrid.ContextMenuStrip = PropertyGridExtension.CreateContextMenuStrip(branchesFilterPropertyGrid);

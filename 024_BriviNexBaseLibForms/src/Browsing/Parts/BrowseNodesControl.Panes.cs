@@ -320,6 +320,172 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
             PerformLayout();
         }
 
+        /// <summary>
+        /// Sets the layout that the designer resources of the older designer part would set (the resource table holds only
+        /// texts): docking and sizes of the panes, panels and buttons. The option handling (OptionsChanged) then shows,
+        /// hides and re-docks the panes as the options require.
+        /// </summary>
+        private void ApplyDesignerLayout()
+        {
+            SuspendLayout();
+            Size = new Size(600, 450);
+            MinimumSize = new Size(200, 150);
+
+            toolStrip1.Dock = DockStyle.Top;
+            statusStrip1.Dock = DockStyle.Bottom;
+            statusStrip1.SizingGrip = false;
+
+            // The rows of the control, from the top: form information, middle (tree, list, selected), selected nodes
+            // below, node information, errors and buttons.
+            topPanel.Dock = DockStyle.Top;
+            topPanel.Height = 60;
+            topSplitter.Dock = DockStyle.Top;
+            middlePanel.Dock = DockStyle.Fill;
+            selectedBottomSplitter.Dock = DockStyle.Bottom;
+            selectedBottomPanel.Dock = DockStyle.Bottom;
+            selectedBottomPanel.Height = 120;
+            nodeSplitter.Dock = DockStyle.Bottom;
+            nodePanel.Dock = DockStyle.Bottom;
+            nodePanel.Height = 96;
+            bottomSplitter.Dock = DockStyle.Bottom;
+            bottomPanel.Dock = DockStyle.Bottom;
+            bottomPanel.Height = 33;
+
+            // Form information
+            formInformationPanel.Dock = DockStyle.Fill;
+            formInformationLabel.Dock = DockStyle.Top;
+            formInformationLabel.AutoSize = true;
+            formInformationRtfPanel.Dock = DockStyle.Fill;
+            formInformationRtfPanel.BorderStyle = BorderStyle.FixedSingle;
+            formInformationRichTextBox.Dock = DockStyle.Fill;
+            formInformationRichTextBox.BorderStyle = BorderStyle.None;
+            formInformationRichTextBox.ReadOnly = true;
+
+            // Middle: tree (left), list (fill), selected nodes (right)
+            treePanel.Dock = DockStyle.Left;
+            treePanel.Width = 200;
+            treePanelSplitter.Dock = DockStyle.Left;
+            listPanel.Dock = DockStyle.Fill;
+            listSplitter.Dock = DockStyle.Right;
+            selectedRightPanel.Dock = DockStyle.Right;
+            selectedRightPanel.Width = 250;
+
+            nodesTreeView.Dock = DockStyle.Fill;
+            nodesTreeView.HideSelection = false;
+            treeTopPanel.Dock = DockStyle.Top;
+            treeTopPanel.Height = 23;
+            treeLabel.Dock = DockStyle.Fill;
+            treeLabel.TextAlign = ContentAlignment.MiddleLeft;
+            expandAllSublevelsButton.Dock = DockStyle.Right;
+            expandAllSublevelsButton.Width = 23;
+            showThisLevelButton.Dock = DockStyle.Right;
+            showThisLevelButton.Width = 23;
+            branchesFilterPanel.Dock = DockStyle.Bottom;
+            branchesFilterPanel.Height = 150;
+            brancheFilterSplitter.Dock = DockStyle.Bottom;
+            LayoutFilterPanel(branchesFilterPropertyGrid, branchFilterTopPanel, branchesFilterLabel,
+                branchFilterApplyButton, branchFilterCancelButton, branchFilterDefaultButton);
+
+            nodesListView.Dock = DockStyle.Fill;
+            nodesListView.HideSelection = false;
+            listTopPanel.Dock = DockStyle.Top;
+            listTopPanel.Height = 23;
+            listLabel.Dock = DockStyle.Fill;
+            listLabel.TextAlign = ContentAlignment.MiddleLeft;
+            listViewsCheckBox.Dock = DockStyle.Right;
+            listViewsCheckBox.Appearance = Appearance.Button;
+            listViewsCheckBox.AutoSize = true;
+            leavesFilterPanel.Dock = DockStyle.Bottom;
+            leavesFilterPanel.Height = 150;
+            leafFilterSplitter.Dock = DockStyle.Bottom;
+            LayoutFilterPanel(leavesFilterPropertyGrid, leafFilterTopPanel, leavesFilterLabel,
+                leafFilterApplyButton, leafFilterCancelButton, leafFilterDefaultButton);
+
+            selectedNodesPanel.Dock = DockStyle.Fill;
+            selectedNodesListView.Dock = DockStyle.Fill;
+            selectedNodesListView.HideSelection = false;
+            selectedTopPanel.Dock = DockStyle.Top;
+            selectedTopPanel.Height = 23;
+            selectedNodesLabel.Dock = DockStyle.Fill;
+            selectedNodesLabel.TextAlign = ContentAlignment.MiddleLeft;
+            selectedListViewsCheckBox.Dock = DockStyle.Right;
+            selectedListViewsCheckBox.Appearance = Appearance.Button;
+            selectedListViewsCheckBox.AutoSize = true;
+            selectedButtonsPanel.Dock = DockStyle.Left;
+            selectedButtonsPanel.Width = 100;
+            panel1.Dock = DockStyle.Fill;
+            LayoutButtonColumn(panel1, addButton, addSubtreeButton, removeButton);
+            selectedButtonsTopPanel.Dock = DockStyle.Top;
+            selectedButtonsTopPanel.Height = 29;
+            selectedBottons2Panel.Dock = DockStyle.Fill;
+            LayoutButtonRow(selectedBottons2Panel, add2Button, addSubtree2Button, remove2Button);
+
+            // Node information and identification
+            nodeInformationPanel.Dock = DockStyle.Fill;
+            nodeInformationLabel.Dock = DockStyle.Top;
+            nodeInformationLabel.AutoSize = true;
+            nodeInformationRtfPanel.Dock = DockStyle.Fill;
+            nodeInformationRtfPanel.BorderStyle = BorderStyle.FixedSingle;
+            nodeInformationRichTextBox.Dock = DockStyle.Fill;
+            nodeInformationRichTextBox.BorderStyle = BorderStyle.None;
+            nodeInformationRichTextBox.ReadOnly = true;
+            nodeIdentificationPanel.Dock = DockStyle.Bottom;
+            nodeIdentificationPanel.Height = 23;
+            nodeIdentificationLabel.Dock = DockStyle.Left;
+            nodeIdentificationLabel.AutoSize = true;
+            nodeIdentificationTextBox.Dock = DockStyle.Fill;
+            nodeIdentificationTextBox.ReadOnly = true;
+
+            // Errors and buttons
+            exceptionPanel.Dock = DockStyle.Fill;
+            browseErrorsControl1.Dock = DockStyle.Fill;
+            buttonsPanel.Dock = DockStyle.Right;
+            buttonsPanel.Width = 170;
+            buttonsBottomPanel.Dock = DockStyle.Bottom;
+            buttonsBottomPanel.Height = 33;
+            okButton.Size = cancelButton.Size = new Size(75, 23);
+            okButton.Anchor = cancelButton.Anchor = AnchorStyles.Right | AnchorStyles.Bottom;
+            cancelButton.Location = new Point(buttonsBottomPanel.Width - 80, buttonsBottomPanel.Height - 28);
+            okButton.Location = new Point(buttonsBottomPanel.Width - 160, buttonsBottomPanel.Height - 28);
+
+            ResumeLayout(false);
+        }
+
+        private static void LayoutFilterPanel([NotNull] PropertyGrid propertyGrid, [NotNull] Panel topPanel, [NotNull] Label label,
+            [NotNull] Button applyButton, [NotNull] Button cancelButton, [NotNull] Button defaultButton)
+        {
+            propertyGrid.Dock = DockStyle.Fill;
+            propertyGrid.ToolbarVisible = false;
+            topPanel.Dock = DockStyle.Top;
+            topPanel.Height = 25;
+            label.Dock = DockStyle.Fill;
+            label.TextAlign = ContentAlignment.MiddleLeft;
+            foreach (var button in new[] { defaultButton, cancelButton, applyButton })
+            {
+                button.Dock = DockStyle.Right;
+                button.Width = 60;
+            }
+        }
+
+        private static void LayoutButtonColumn([NotNull] Panel panel, [NotNull] params Button[] buttons)
+        {
+            for (int index = 0; index < buttons.Length; index++)
+            {
+                buttons[index].Size = new Size(panel.Width - 10, 23);
+                buttons[index].Location = new Point(5, 5 + index * 29);
+                buttons[index].Anchor = AnchorStyles.Left | AnchorStyles.Top | AnchorStyles.Right;
+            }
+        }
+
+        private static void LayoutButtonRow([NotNull] Panel panel, [NotNull] params Button[] buttons)
+        {
+            for (int index = 0; index < buttons.Length; index++)
+            {
+                buttons[index].Size = new Size(90, 23);
+                buttons[index].Location = new Point(5 + index * 96, 3);
+            }
+        }
+
         /// <summary>Shows or hides the tree pane (with its splitter).</summary>
         private void TurnTreePaneOnOff(bool on)
         {

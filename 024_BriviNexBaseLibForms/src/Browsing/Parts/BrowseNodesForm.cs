@@ -83,6 +83,30 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
 
             // Required for Windows Form Designer support.
             InitializeComponent();
+            ApplyDesignerLayout();
+        }
+
+        /// <summary>
+        /// Sets the layout that the designer resources would set (the resource table holds only texts): the browse nodes
+        /// control fills the form, and the inspector pane (with its splitter) is on the right.
+        /// </summary>
+        private void ApplyDesignerLayout()
+        {
+            SuspendLayout();
+            ClientSize = new Size(760, 520);
+            StartPosition = FormStartPosition.CenterParent;
+            MinimizeBox = false;
+            ShowInTaskbar = false;
+            browseNodesControl1.Dock = DockStyle.Fill;
+            inspectorSplitter.Dock = DockStyle.Right;
+            inspectorPanel.Dock = DockStyle.Right;
+            inspectorPanel.Width = 250;
+            inspectorTabControl.Dock = DockStyle.Fill;
+            inspectorNoTabPanel.Dock = DockStyle.Fill;
+            inspectorNoInformationBorderPanel.Dock = DockStyle.Fill;
+            inspectorNoInformationBorderPanel.Padding = new Padding(1);
+            inspectorNoInformationPanel.Dock = DockStyle.Fill;
+            ResumeLayout(false);
         }
 
         /// <summary>
