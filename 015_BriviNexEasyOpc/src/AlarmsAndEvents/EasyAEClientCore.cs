@@ -169,11 +169,8 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
         [ThrowsNothing]
         private static IEasyAEClient OptionalCreatePSBoxingClient([NotNull] IEasyAEClient client)
         {
-            // Off Windows, the client is returned unwrapped.
-            if (!RuntimeInformationUtilities.OSPlatformIsWindows)
-                return client;
-            IEasyAEClient boxingClient = new PSBoxingEasyAEClient(client);
-            return boxingClient;
+            // The proxy/stub boxing (Windows BoxedApp) is left out of this build: the client is returned unwrapped.
+            return client;
         }
 
         /// <summary>

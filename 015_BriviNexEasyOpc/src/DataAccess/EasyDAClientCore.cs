@@ -811,17 +811,8 @@ namespace BriviNex.EasyOpc.DataAccess
         [NotNull, ThrowsNothing]
         private static IEasyDAClient OptionalCreatePSBoxingClient([NotNull] IEasyDAClient client)
         {
-            #region Supported runtime framework version
-
-            if (!RuntimeInformationUtilities.OSPlatformIsWindows)
-            {
-                return client;
-            }
-
-            #endregion
-
-            IEasyDAClient result = new PSBoxingEasyDAClient(client);
-            return result;
+            // The proxy/stub boxing (Windows BoxedApp) is left out of this build: the client is returned unwrapped.
+            return client;
         }
 
         [ThrowsNothing]

@@ -7,6 +7,7 @@ using System.Collections.ObjectModel;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Collections.ObjectModel;
 using BriviNex.BaseLib.Collections.ObjectModel.Extensions;
+using BriviNex.BaseLib.Collections.ObjectModel.Internal;
 using BriviNex.BaseLib.Collections.Generic;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensions.Internal;
@@ -27,7 +28,7 @@ namespace BriviNex.EasyOpc.Internal
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [NotNull]
         private readonly KeyedCollection<Guid, ServerElement> _serverElementByClsidKeyedCollection =
-            new SelectorKeyedCollection<Guid, ServerElement>(element => element.Clsid);
+            new SelectorDefinedKeyedCollection<Guid, ServerElement>(element => element.Clsid);
 
         /// <summary>
         /// ProgID lookups ignore case, so "A.B" and "a.b" are the same key.
@@ -35,7 +36,7 @@ namespace BriviNex.EasyOpc.Internal
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [NotNull]
         private readonly KeyedCollection<string, ServerElement> _serverElementByProgIdKeyedCollection =
-            new SelectorKeyedCollection<string, ServerElement>(element => element.ProgId,
+            new SelectorDefinedKeyedCollection<string, ServerElement>(element => element.ProgId,
                 CaseInsensitiveOrdinalEqualityComparer.Default);
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]

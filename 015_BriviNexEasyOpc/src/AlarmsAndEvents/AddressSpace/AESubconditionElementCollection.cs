@@ -170,7 +170,7 @@ public sealed class AESubconditionElementCollection : KeyedCollection2<string, A
     /// A <see cref="System.String"/> that represents this instance.
     /// </returns>
     public override string ToString() =>
-        "OPC A&E subcondition elements: " + this.ToStringWithCount();
+        "OPC A&E subcondition elements: " + this.ToStringWithCount(CultureInfo.CurrentCulture, BriviNex.BaseLib.Internal.ArrayFormattingParameters.FirstElement);
 
     #region Private
 

@@ -7,7 +7,6 @@ using BriviNex.BaseLib.Configuration;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Reflection.Extensions;
 using BriviNex.BaseLib.Testing;
-using BriviNex.EasyOpc.Boxing.Redistributables;
 // ReSharper disable RedundantStaticMemberQualifier
 
 namespace BriviNex.EasyOpc.Implementation.Native
@@ -51,9 +50,6 @@ internal static class Assemblies
     public static Assembly EasyOpcClassicRaw_x86 => Assembly.Load("App_Web_BriviNex.EasyOpcClassicRaw.x86, Version=5.84.374.1, Culture=neutral, PublicKeyToken=6faddca41dacb409");
 
     [CanBeNull]
-    private static VC142RedistBoxer _vc142RedistBoxer;
-
-    [CanBeNull]
     public static Exception VCRedistBoxingException { get; private set; }
 
     [NotNull]
@@ -72,17 +68,7 @@ internal static class Assemblies
     [NotNull]
     private static Assembly LoadRawAssembly([NotNull] string name)
     {
-        // The setting defaults to true. Box() returns its failure instead of throwing, so loading
-        // still goes ahead.
-        if (
-            ConfigurationManagerUtilities.SafeGetBooleanSetting(typeof(Assemblies).FullName + ".EnableVC142RedistBoxer",
-                true)
-            && _vc142RedistBoxer == null)
-        {
-            _vc142RedistBoxer = new VC142RedistBoxer();
-            VCRedistBoxingException = _vc142RedistBoxer.Box();
-        }
-
+        // The Visual C++ redistributable boxing (Windows BoxedApp) is left out of this build.
         try
         {
             return Assembly.Load(name);

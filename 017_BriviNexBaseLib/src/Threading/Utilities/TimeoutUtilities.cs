@@ -60,7 +60,7 @@ public static class TimeoutUtilities
     /// <returns></returns>
     [MustUseReturnValue]
     [Pure]
-    public static bool IsValidTimeout(int millisecondsTimeout)
+    public static bool IsValidTimeout(this int millisecondsTimeout)
     {
         // -1 is the only negative value accepted. Zero is valid and means no waiting.
         return millisecondsTimeout >= 0 || millisecondsTimeout == -1;

@@ -35,6 +35,23 @@ public static partial class XmlSerializerExtension
 	}
 
 	/// <summary>
+	/// Deserializes an object of a known type from a file, returning the exception instead of throwing it.
+	/// </summary>
+	/// <typeparam name="T">The type of the deserialized object (the type the serializer was made for).</typeparam>
+	/// <param name="xmlSerializer">The XML serializer.</param>
+	/// <param name="fileInfo">The file to read.</param>
+	/// <param name="result">The deserialized object, or the default value on failure.</param>
+	/// <returns>The exception, or <see langword="null"/> if no exception occurred.</returns>
+	[CanBeNull]
+	public static Exception? TryDeserialize<T>([NotNull] this XmlSerializer xmlSerializer, [NotNull] IFileInfo fileInfo,
+		[CanBeNull] out T result)
+	{
+		Exception? exception = xmlSerializer.TryDeserialize(fileInfo, out object? o);
+		result = o is T typed ? typed : default;
+		return exception;
+	}
+
+	/// <summary>
 	/// Serializes an object into a file (replacing its content), returning the exception instead of throwing it.
 	/// </summary>
 	/// <param name="xmlSerializer">The XML serializer.</param>
