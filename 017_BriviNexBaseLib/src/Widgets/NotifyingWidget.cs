@@ -30,7 +30,16 @@ namespace BriviNex.BaseLib.Widgets
         /// <summary>
         /// Capacity of the bounded queue of notifications.
         /// </summary>
-        public const int NotificationQueueCapacity = 100000;
+        [DefaultValue(100000)]
+        [Description("Capacity of the notification queue.")]
+        public int NotificationQueueCapacity { get; set; } = 100000;
+
+        /// <summary>
+        /// The idle time before the internal thread executing the queued notifications is stopped (in milliseconds).
+        /// </summary>
+        [DefaultValue(60000)]
+        [Description("The idle time before the internal thread executing the queued notifications is stopped (in milliseconds).")]
+        public int NotificationQueueIdleTimeToSleep { get; set; } = 60000;
 
         /// <summary>
         /// Calls the action, catching (and tracing) any exception it throws.
@@ -260,11 +269,14 @@ namespace BriviNex.BaseLib.Widgets
             var callbackState = new CallbackState<TEventArgs>(handler, this, eventArgs);
             if (enqueue)
             {
-                Enqueuer<Action> enqueuer = AssureDelivery();
-                if (enqueuer != null)
+                lock (_serializeDelivery)
                 {
-                    enqueuer.Push(() => Invoke<TEventArgs>(callbackState));
-                    return;
+                    Enqueuer<Action> enqueuer = AssureDelivery();
+                    if (enqueuer != null)
+                    {
+                        enqueuer.Push(() => Invoke<TEventArgs>(callbackState));
+                        return;
+                    }
                 }
             }
             Invoke<TEventArgs>(callbackState);
@@ -311,9 +323,33 @@ namespace BriviNex.BaseLib.Widgets
 
         private void DeliveryLoop([NotNull] Enqueuer<Action> enqueuer)
         {
+            int idleTime = 0;
             while (!_deliveryStopped)
             {
-                foreach (Action action in enqueuer.PullMultiple(DeliveryBatchSize, DeliveryPollTimeout))
+                Action[] actions = enqueuer.PullMultiple(DeliveryBatchSize, DeliveryPollTimeout);
+                if (actions.Length == 0)
+                {
+                    idleTime += DeliveryPollTimeout;
+                    if (idleTime < NotificationQueueIdleTimeToSleep)
+                        continue;
+                    // Idle long enough: the thread stops, and the next queued notification starts a new one.
+                    lock (_serializeDelivery)
+                    {
+                        actions = enqueuer.PullMultiple(DeliveryBatchSize, 0);
+                        if (actions.Length == 0)
+                        {
+                            if (_notificationEnqueuer == enqueuer)
+                            {
+                                _notificationEnqueuer = null;
+                                _deliveryThread = null;
+                            }
+                            enqueuer.Dispose();
+                            return;
+                        }
+                    }
+                }
+                idleTime = 0;
+                foreach (Action action in actions)
                     action();
             }
         }

@@ -23,6 +23,115 @@ namespace BriviNex.EasyOpc.UA.Gds.ComTypes
     [MembersFrom(typeof(_EasyUASpecializedClient))]
     public interface _EasyUACertificateManagementClient
     {
+        /// <summary>
+        /// Returns a string that represents the current object.
+        /// </summary>
+        [NotNull]
+        [Description("Returns a string that represents the current object.")]
+        new string ToString();
+
+        /// <summary>
+        /// Determines whether the specified object is equal to the current object.
+        /// </summary>
+        [Description("Determines whether the specified object is equal to the current object.")]
+        new bool Equals([CanBeNull] object obj);
+
+        /// <summary>
+        /// Returns a hash code for the current object.
+        /// </summary>
+        [Description("Returns a hash code for the current object.")]
+        new int GetHashCode();
+
+
+        /// <summary>
+        /// Gets the <see cref="System.Type"/> of the current instance.
+        /// </summary>
+        [CanBeNull]
+        [Description("Gets the Type of the current instance.")]
+        [ThrowsNothing]
+        new Type GetType();
+
+        /// <summary>
+        /// The display string for the current object.
+        /// </summary>
+        [CanBeNull]
+        [DispId(0)]
+        [ImplementedThrough(typeof(object), nameof(ToString))]
+        string DisplayString { [Description("The display string for the current object.")] get; }
+
+        /// <summary>
+        /// Can be used to distinguish otherwise equal widgets.
+        /// </summary>
+        [NotNull]
+        string CustomReference { [Description("Can be used to distinguish otherwise equal widgets.")] get; [param: CanBeNull] set; }
+
+        /// <summary>
+        /// Creates a new object that is a copy of the current instance.
+        /// </summary>
+        [Description("Creates a new object that is a copy of the current instance.")]
+        [NotNull]
+        object Clone();
+
+        /// <summary>
+        /// Gets the service object of the specified type.
+        /// </summary>
+        /// <param name="serviceType">The type of the service object to get.</param>
+        [CanBeNull]
+        [Description("Gets the service object of the specified type.")]
+        [Throws(typeof(ArgumentNullException))]
+        object GetService([NotNull] Type serviceType);
+
+        /// <summary>
+        /// Gets the service object of the specified type, given by type name.
+        /// </summary>
+        /// <param name="serviceTypeName">The name of the type of the service object to get.</param>
+        [CanBeNull]
+        [Description("Gets the service object of the specified type, given by type name.")]
+        object GetServiceByName([CanBeNull] string serviceTypeName);
+
+        /// <summary>
+        /// Determines whether this instance has the same value as a given other instance.
+        /// </summary>
+        /// <param name="other">The other instance.</param>
+        [Description("Determines whether this instance has the same value as a given other instance.")]
+        bool ValueEquals([CanBeNull] object other);
+
+        /// <summary>
+        /// The selector of the client object that is used for the specialized client operations.
+        /// </summary>
+        [CanBeNull]
+        EasyUAClientSelector ClientSelector
+        {
+            // The getter is declared to throw nothing, and the CanBeNull on the property covers
+            // what it returns, so a caller reading the selector must be ready for null instead of
+            // catching an exception. The description is attached to the getter here, as on the
+            // other properties in these interfaces, rather than to the property as a whole.
+            [Description("The selector of the client object that is used for the specialized client operations.")]
+            [ThrowsNothing]
+            get;
+            // Unlike the getter, the setter is declared to raise ArgumentNullException, so null is
+            // not an accepted value on assignment even though a read may yield null. A null read
+            // from the getter therefore cannot simply be written back. Only a non-null selector
+            // can replace the one used for the specialized client operations. The two accessors
+            // carry different contracts, so keep their annotations separate when editing either
+            // one.
+            [Throws(typeof(ArgumentNullException))]
+            set;
+        }
+
+        /// <summary>
+        /// Determines whether this specialized client has been derived from an OPC UA client object.
+        /// </summary>
+        bool IsDerived { [Description("Determines whether this specialized client has been derived from an OPC UA client object.")] get; }
+
+        /// <summary>
+        /// Returns the client object upon which this specialized client is built.
+        /// </summary>
+        [Description("Returns the client object upon which this specialized client is built.")]
+        [NotNull]
+        [Throws(typeof(NotSupportedException))]
+        _EasyUAClient AsClient();
+
         /// -------------------------------------------------------------------------------------------------
         /// <summary>
         /// For a description of this member, see

@@ -13,7 +13,7 @@ namespace BriviNex.BaseLib.Runtime.InteropServices.Internal;
 /// </summary>
 [ComVisible(false)]
 [PublicAPI]
-public static class Globals
+public static partial class Globals
 {
 	/// <summary>
 	/// Creates a new instance of a COM class, using an in-process server, and returns an interface pointer to it.

@@ -23,10 +23,8 @@ using BriviNex.BaseLib.Licensing.Extensions;
 using BriviNex.BaseLib.Runtime.InteropServices.Internal;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Threading.Utilities;
-using BriviNex.BaseLib.UIUtilities.PropertyGridUtilities;
 using BriviNex.EasyOpc.UA.PubSub.Engine;
 using BriviNex.EasyOpc.UA.PubSub.OperationModel;
-using BriviNex.EasyOpc.UA.PubSub.OperationModel.Internal;
 
 namespace BriviNex.EasyOpc.UA.PubSub
 {
