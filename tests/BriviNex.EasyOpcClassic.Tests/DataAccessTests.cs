@@ -5,6 +5,7 @@ using BriviNex.EasyOpc;
 using BriviNex.EasyOpc.DataAccess;
 using BriviNex.EasyOpc.DataAccess.AddressSpace;
 using BriviNex.EasyOpc.DataAccess.OperationModel;
+using BriviNex.EasyOpc.Implementation.NetApi;
 using BriviNex.EasyOpc.Implementation.NetApi.DataAccess;
 using BriviNex.EasyOpc.OperationModel;
 using Opc.StandIn;
@@ -111,6 +112,22 @@ namespace BriviNex.EasyOpcClassic.Tests
 			Assert.Contains(properties, element => element.PropertyId == DAPropertyIds.DataType);
 			Assert.Contains(properties, element => element.PropertyId == DAPropertyIds.EUUnits);
 			Assert.Equal("%", units);
+		}
+
+		[Fact]
+		public void BrowseComServersListsTheRegisteredServers()
+		{
+			// The server enumeration behind BrowseServers (which off Windows returns before enumerating, see the next
+			// test): the stand-in's OPC server list holds the stand-in servers made so far.
+			StandInServers.Da("opcda://localhost/StandIn.DA.Listed");
+
+			ServerElementCollection servers = NetApiEasyToOpcNetApi<NetApiOpcDaServer>.BrowseComServers("",
+				new[] { Opc.Specification.COM_DA_30, Opc.Specification.COM_DA_20 }, _client.EasyClientConnectDataParameters,
+				out Exception exception);
+
+			Assert.Null(exception);
+			ServerElement listed = Assert.Single(servers, element => element.ProgId == "StandIn.DA.Listed");
+			Assert.True(listed.ServerCategories.OpcDataAccess20 && listed.ServerCategories.OpcDataAccess30);
 		}
 
 		[Fact]
