@@ -1,14 +1,17 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
 using BriviNex.BaseLib.Connectivity.Point.Internal;
 using BriviNex.EasyOpc;
 using BriviNex.EasyOpc.AlarmsAndEvents;
 using BriviNex.EasyOpc.AlarmsAndEvents.OperationModel;
+using BriviNex.EasyOpc.AlarmsAndEvents.Extensions;
 using BriviNex.EasyOpc.AlarmsAndEvents.Reactive;
 using BriviNex.EasyOpc.DataAccess;
 using BriviNex.EasyOpc.DataAccess.Connectivity;
+using BriviNex.EasyOpc.Implementation.NetApi.AlarmsAndEvents;
 using BriviNex.EasyOpc.Implementation.NetApi.DataAccess;
 using Opc.StandIn;
 using Xunit;
@@ -22,9 +25,10 @@ namespace BriviNex.EasyOpcClassic.Tests
 		{
 			public readonly List<T> Values = new List<T>();
 			public Exception Error;
+			public bool Completed;
 			public void OnNext(T value) { lock (Values) Values.Add(value); }
 			public void OnError(Exception error) => Error = error;
-			public void OnCompleted() { }
+			public void OnCompleted() => Completed = true;
 		}
 
 		[Fact]
@@ -60,6 +64,50 @@ namespace BriviNex.EasyOpcClassic.Tests
 				DAItemPointReadParameters.Default, arguments);
 
 			LicensingTests.AssertLicensingRefusal(arguments.Exception);
+		}
+
+		// The observable's Subscribe made on the .NET API client instead of the licensed one ObtainClient provides: the
+		// observable's own subscription arguments (which forward the notifications to the observer) and its disposable
+		// subscription (which unsubscribes and completes the observer).
+		private sealed class InnerClientNotificationObservable : AENotificationObservable
+		{
+			public InnerClientNotificationObservable(AEEventsSubscriptionArguments arguments)
+				: base(DefaultClientSelector, DefaultAliasProvider, new[] { arguments })
+			{
+			}
+
+			public IDisposable Subscribe(IEasyAEClient client, IObserver<EasyAENotificationEventArgs> observer)
+			{
+				int[] handles = client.SubscribeMultipleEvents(Arguments.Select(arguments => CreateEventsSubscriptionArguments(observer, arguments)).ToArray());
+				return new AEEventsSubscription(this, client, observer, handles);
+			}
+		}
+
+		[Fact]
+		public void NotificationObservableDeliversEventsToTheObserver()
+		{
+			AeServer server = Servers.AeServer("StandIn.AE.Observable");
+			server.SimulationPeriod = 0;
+			var observable = new InnerClientNotificationObservable(new AEEventsSubscriptionArguments(
+				Servers.Ae("StandIn.AE.Observable"), new AESubscriptionParameters(true, 100), true, null));
+			var observer = new Observer<EasyAENotificationEventArgs>();
+
+			using (var client = new NetApiEasyAEClient())
+			{
+				var subscription = (AEEventsSubscription)observable.Subscribe(client, observer);
+				Assert.True(Servers.WaitFor(() => { lock (observer.Values) return observer.Values.Count > 0; }), "the subscription was not made");
+				server.SetCondition("Plant.Area2.Tank2", "LevelAlarm", "HI");
+				Assert.True(Servers.WaitFor(() =>
+				{
+					lock (observer.Values)
+						return observer.Values.Exists(n => n.EventData != null && n.EventData.QualifiedSourceName == "Plant.Area2.Tank2");
+				}), "the event did not reach the observer");
+
+				subscription.Dispose();
+
+				Assert.True(observer.Completed);
+				Assert.False(client.IsKnownEventsSubscriptionHandle(subscription.Handles.Single()));
+			}
 		}
 
 		[Fact]
