@@ -35,6 +35,8 @@ namespace BriviNex.BaseLib.Collections.ThreadSafe
             // Requires a capacity of at least one item. With zero, TryEnqueue would always fail,
             // and the invariant forbids it.
             Contract.Requires<ArgumentOutOfRangeException>(boundedCapacity > 0, "The boundedCapacity is not a positive value.");
+            BoundedCapacity = boundedCapacity;
+            _list = new List<T>();
         }
 
         /// <summary>
@@ -48,6 +50,8 @@ namespace BriviNex.BaseLib.Collections.ThreadSafe
             // initialCapacity is only a preallocation hint and may be zero. It is independent of
             // boundedCapacity.
             Contract.Requires<ArgumentOutOfRangeException>(initialCapacity >= 0, "initialCapacity is less than 0.");
+            BoundedCapacity = boundedCapacity;
+            _list = new List<T>(initialCapacity);
         }
 
         /// <summary>
@@ -96,7 +100,15 @@ namespace BriviNex.BaseLib.Collections.ThreadSafe
         {
             // Null items are rejected here, unlike TryEnqueue, which accepts null.
             ContractUtils.RequiresNotNull(item, nameof(item));
-            return false; // Just the default value to compile
+            lock (_list)
+            {
+                // A full queue drops its oldest item to make room.
+                bool overwritten = _list.Count >= BoundedCapacity;
+                if (overwritten)
+                    _list.RemoveAt(0);
+                _list.Add(item);
+                return overwritten;
+            }
         }
 
         /// <summary>

@@ -70,6 +70,7 @@ namespace BriviNex.BaseLib.Collections.ThreadSafe
             // The private constructor is the one all public constructors funnel into, each passing
             // a freshly built set.
             ContractUtils.RequiresNotNull(hashSet, nameof(hashSet));
+            _hashSet = hashSet;
         }
 
         /// <summary>

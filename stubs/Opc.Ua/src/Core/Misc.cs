@@ -386,6 +386,7 @@ public static partial class Utils
         int end = input.IndexOf('%', 1);
         if (end < 0) return input;
         string name = input.Substring(1, end - 1);
+        if (string.Equals(name, "LocalFolder", StringComparison.OrdinalIgnoreCase)) name = nameof(Environment.SpecialFolder.LocalApplicationData);
         string folder = Enum.TryParse(name, true, out Environment.SpecialFolder sf) ? Environment.GetFolderPath(sf) : Environment.GetEnvironmentVariable(name);
         return folder == null ? input : folder + input.Substring(end + 1);
     }

@@ -1,0 +1,152 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using Opc.Ua;
+using Opc.Ua.Server;
+
+namespace BriviNex.AlleRoComponents.Tests
+{
+	/// <summary>
+	/// An OPC UA server on the Opc.Ua stand-in, listening in this process under its endpoint URL (no socket), with a
+	/// folder of variables, a method and an event source for the client jobs to work on.
+	/// </summary>
+	internal sealed class TestServer : StandardServer
+	{
+		public const string NamespaceUri = "http://brivinex.com/AlleRoComponents/Tests/";
+
+		private TestServer() { }
+
+		public string EndpointUrl { get; private set; }
+
+		public TestNodeManager NodeManager { get; private set; }
+
+		/// <summary>The node id string (expanded, with the namespace URI) of a node in the test namespace.</summary>
+		public static string NodeIdString(string identifier) => "nsu=" + NamespaceUri + ";s=" + identifier;
+
+		public static TestServer Start(int port)
+		{
+			var configuration = new ApplicationConfiguration
+			{
+				ApplicationName = "BriviNex AlleRoComponents Test Server",
+				ApplicationUri = "urn:localhost:BriviNex:AlleRoComponents:TestServer",
+				ApplicationType = ApplicationType.Server,
+				ServerConfiguration = new ServerConfiguration
+				{
+					BaseAddresses = new StringCollection { $"opc.tcp://localhost:{port}/BriviNex/Tests" },
+				},
+			};
+			var server = new TestServer { EndpointUrl = $"opc.tcp://localhost:{port}/BriviNex/Tests" };
+			server.AddNodeManager(new Factory(server));
+			server.Start(configuration);
+			return server;
+		}
+
+		private sealed class Factory : INodeManagerFactory
+		{
+			private readonly TestServer _server;
+
+			public Factory(TestServer server) => _server = server;
+
+			public StringCollection NamespacesUris => new StringCollection { NamespaceUri };
+
+			public INodeManager Create(IServerInternal server, ApplicationConfiguration configuration)
+				=> _server.NodeManager = new TestNodeManager(server, configuration);
+		}
+	}
+
+	/// <summary>The address space of the test server.</summary>
+	internal sealed class TestNodeManager : CustomNodeManager2
+	{
+		public TestNodeManager(IServerInternal server, ApplicationConfiguration configuration)
+			: base(server, configuration, TestServer.NamespaceUri)
+		{
+		}
+
+		public FolderState Folder { get; private set; }
+
+		public BaseDataVariableState Value { get; private set; }
+
+		public BaseDataVariableState Text { get; private set; }
+
+		public override void CreateAddressSpace(IDictionary<NodeId, IList<IReference>> externalReferences)
+		{
+			lock (Lock)
+			{
+				Folder = new FolderState(null)
+				{
+					NodeId = new NodeId("Data", NamespaceIndex), BrowseName = new QualifiedName("Data", NamespaceIndex),
+					DisplayName = new LocalizedText("Data"), EventNotifier = EventNotifiers.SubscribeToEvents,
+				};
+				Folder.AddReference(ReferenceTypeIds.Organizes, true, ObjectIds.ObjectsFolder);
+				AddExternalReference(externalReferences, ObjectIds.ObjectsFolder, ReferenceTypeIds.Organizes, Folder.NodeId);
+
+				Value = Variable("Value", DataTypeIds.Int32, 42);
+				Text = Variable("Text", DataTypeIds.String, "Hello");
+
+				var add = new MethodState(Folder)
+				{
+					NodeId = new NodeId("Add", NamespaceIndex), BrowseName = new QualifiedName("Add", NamespaceIndex),
+					DisplayName = new LocalizedText("Add"), ReferenceTypeId = ReferenceTypeIds.HasComponent,
+				};
+				add.OnCallMethod = (context, method, inputs, outputs) =>
+				{
+					outputs[0] = (int)inputs[0] + (int)inputs[1];
+					return ServiceResult.Good;
+				};
+				add.InputArguments = Arguments(add, BrowseNames.InputArguments, new Argument { Name = "a", DataType = DataTypeIds.Int32, ValueRank = ValueRanks.Scalar },
+					new Argument { Name = "b", DataType = DataTypeIds.Int32, ValueRank = ValueRanks.Scalar });
+				add.OutputArguments = Arguments(add, BrowseNames.OutputArguments, new Argument { Name = "sum", DataType = DataTypeIds.Int32, ValueRank = ValueRanks.Scalar });
+				Folder.AddChild(add);
+
+				AddPredefinedNode(SystemContext, Folder);
+			}
+		}
+
+		/// <summary>Sets the value of a variable, as a device would change it.</summary>
+		public void SetValue(BaseDataVariableState variable, object value)
+		{
+			lock (Lock)
+			{
+				variable.Value = value;
+				variable.Timestamp = DateTime.UtcNow;
+				variable.ClearChangeMasks(SystemContext, false);
+			}
+		}
+
+		/// <summary>Reports an event whose source is the data folder; it reaches the event subscriptions of the Server object.</summary>
+		public void ReportEvent(string message, ushort severity)
+		{
+			var e = new BaseEventState(null);
+			e.Initialize(SystemContext, Folder, (EventSeverity)severity, new LocalizedText(message));
+			Server.ReportEvent(SystemContext, e);
+		}
+
+		private BaseDataVariableState Variable(string name, NodeId dataType, object value)
+		{
+			var variable = new BaseDataVariableState(Folder)
+			{
+				NodeId = new NodeId(name, NamespaceIndex), BrowseName = new QualifiedName(name, NamespaceIndex),
+				DisplayName = new LocalizedText(name), DataType = dataType, ValueRank = ValueRanks.Scalar,
+				AccessLevel = AccessLevels.CurrentReadOrWrite, UserAccessLevel = AccessLevels.CurrentReadOrWrite,
+				ReferenceTypeId = ReferenceTypeIds.Organizes, Value = value, StatusCode = StatusCodes.Good, Timestamp = DateTime.UtcNow,
+			};
+			Folder.AddChild(variable);
+			return variable;
+		}
+
+		private static PropertyState<Argument[]> Arguments(MethodState method, string browseName, params Argument[] arguments)
+			=> new PropertyState<Argument[]>(method)
+			{
+				NodeId = new NodeId(method.BrowseName.Name + "." + browseName, method.NodeId.NamespaceIndex),
+				BrowseName = new QualifiedName(browseName), DisplayName = new LocalizedText(browseName),
+				DataType = new NodeId(296u) /* Argument */, ValueRank = ValueRanks.OneDimension, Value = arguments,
+			};
+
+		private static void AddExternalReference(IDictionary<NodeId, IList<IReference>> externalReferences, NodeId sourceId, NodeId referenceTypeId, NodeId targetId)
+		{
+			if (!externalReferences.TryGetValue(sourceId, out IList<IReference> references))
+				externalReferences[sourceId] = references = new List<IReference>();
+			references.Add(new NodeStateReference(referenceTypeId, false, targetId));
+		}
+	}
+}
