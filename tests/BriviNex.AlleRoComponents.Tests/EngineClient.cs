@@ -1,5 +1,5 @@
-using System;
 using BriviNex.EasyOpc.UA;
+using BriviNex.EasyOpc.UA.Implementation.NetSdk.Client;
 
 namespace BriviNex.AlleRoComponents.Tests
 {
@@ -9,10 +9,6 @@ namespace BriviNex.AlleRoComponents.Tests
 	/// </summary>
 	internal static class EngineClient
 	{
-		public static IEasyUAClient Create()
-		{
-			Type type = typeof(EasyUAClientCore).Assembly.GetType("BriviNex.EasyOpc.UA.Implementation.NetSdk.Client.NetSdkEasyUAClient", true);
-			return (IEasyUAClient)Activator.CreateInstance(type);
-		}
+		public static IEasyUAClient Create() => new NetSdkEasyUAClient();
 	}
 }

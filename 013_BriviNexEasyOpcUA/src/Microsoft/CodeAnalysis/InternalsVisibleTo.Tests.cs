@@ -1,0 +1,6 @@
+// The client-job tests drive the engine-level client and the inner implementations of the specialized clients,
+// beneath the licensing wrappers of the public components.
+
+using System.Runtime.CompilerServices;
+
+[assembly: InternalsVisibleTo("BriviNex.AlleRoComponents.Tests")]

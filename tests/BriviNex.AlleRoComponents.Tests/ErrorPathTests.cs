@@ -1,0 +1,67 @@
+using System;
+using BriviNex.BaseLib.Licensing;
+using BriviNex.BaseLib.OperationModel;
+using BriviNex.EasyOpc.UA;
+using BriviNex.EasyOpc.UA.Engine;
+using BriviNex.EasyOpc.UA.OperationModel;
+using Xunit;
+
+namespace BriviNex.AlleRoComponents.Tests
+{
+	/// <summary>The error paths the client jobs rest on, and the licensing refusal of the public client.</summary>
+	[Collection(ServerCollection.Name)]
+	public class ErrorPathTests
+	{
+		private readonly ServerFixture _fixture;
+
+		public ErrorPathTests(ServerFixture fixture) => _fixture = fixture;
+
+		[Fact]
+		public void ReadingAnUnknownNodeGivesABadStatus()
+		{
+			UAAttributeData attributeData = _fixture.Client.Read(_fixture.Endpoint, ServerFixture.Node("NoSuchNode"));
+
+			Assert.True(attributeData.StatusCode.IsBad);
+			Assert.Equal(UACodeBits.BadNodeIdUnknown, attributeData.StatusCode.CodeBits);
+		}
+
+		[Fact]
+		public void ReadValueOfAnUnknownNodeThrowsUAException()
+		{
+			Assert.Throws<UAException>(() => _fixture.Client.ReadValue(_fixture.Endpoint, ServerFixture.Node("NoSuchNode")));
+		}
+
+		[Fact]
+		public void WritingAnUnknownNodeFails()
+		{
+			UAWriteResult[] results = _fixture.Client.WriteMultipleValues(new[] { new UAWriteValueArguments(_fixture.Endpoint, ServerFixture.Node("NoSuchNode"), 1) });
+
+			Assert.False(results[0].Succeeded);
+		}
+
+		[Fact]
+		public void ReadingFromAUrlWithNoServerFails()
+		{
+			var endpoint = new UAEndpointDescriptor("opc.tcp://localhost:48199/NoServerHere");
+
+			ValueResult[] results = _fixture.Client.ReadMultipleValues(new[] { new UAReadArguments(endpoint, ServerFixture.Node("Value")) });
+
+			Assert.False(results[0].Succeeded);
+			var serviceException = Assert.IsType<UAServiceException>(Assert.IsType<UAEngineException>(results[0].Exception).InnerException);
+			Assert.Equal(UACodeBits.BadNotConnected, serviceException.ServiceResult.StatusCode.CodeBits);
+		}
+
+		[Fact]
+		public void ThePublicEasyUAClientEndsInTheLicensingRefusal()
+		{
+			var client = new EasyUAClient();
+
+			var exception = Assert.Throws<UAException>(() => client.ReadValue(_fixture.Endpoint, ServerFixture.Node("Value")));
+
+			Exception inner = exception.InnerException;
+			while (inner is not null and not LicensingException)
+				inner = inner.InnerException;
+			Assert.IsAssignableFrom<LicensingException>(inner);
+		}
+	}
+}
