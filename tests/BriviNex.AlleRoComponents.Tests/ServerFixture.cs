@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using BriviNex.BaseLib.Instrumentation;
 using BriviNex.EasyOpc.UA;
+using BriviNex.EasyOpc.UA.Application;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -16,6 +18,9 @@ namespace BriviNex.AlleRoComponents.Tests
 	{
 		public ServerFixture()
 		{
+			// As program 027 does, before the first connection: the engine's own certificate store, and the log.
+			OwnStorePath = Path.Combine(Path.GetTempPath(), "BriviNex.AlleRoComponents.Tests", Guid.NewGuid().ToString("N"));
+			EasyUAApplication.Instance.ApplicationParameters.ApplicationManifest.InstanceOwnStorePath = OwnStorePath;
 			EasyUAClientCore.LogEntry += OnLogEntry;
 			Server = TestServer.Start(48101);
 			Endpoint = new UAEndpointDescriptor(Server.EndpointUrl);
@@ -23,6 +28,8 @@ namespace BriviNex.AlleRoComponents.Tests
 		}
 
 		internal TestServer Server { get; }
+
+		public string OwnStorePath { get; }
 
 		public UAEndpointDescriptor Endpoint { get; }
 
@@ -37,6 +44,7 @@ namespace BriviNex.AlleRoComponents.Tests
 			((IDisposable)Client).Dispose();
 			Server.Dispose();
 			EasyUAClientCore.LogEntry -= OnLogEntry;
+			try { Directory.Delete(OwnStorePath, true); } catch (IOException) { }
 		}
 
 		private void OnLogEntry(object sender, LogEntryEventArgs e)
