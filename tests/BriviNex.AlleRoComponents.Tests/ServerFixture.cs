@@ -18,7 +18,9 @@ namespace BriviNex.AlleRoComponents.Tests
 	{
 		public ServerFixture()
 		{
-			// As program 027 does, before the first connection: the engine's own certificate store, and the log.
+			// As program 027 does, before the first connection: an EasyUAClient (its static activation hands the shared
+			// engine parameters to the engine), the engine's own certificate store, and the log.
+			GC.KeepAlive(new EasyUAClient());
 			OwnStorePath = Path.Combine(Path.GetTempPath(), "BriviNex.AlleRoComponents.Tests", Guid.NewGuid().ToString("N"));
 			EasyUAApplication.Instance.ApplicationParameters.ApplicationManifest.InstanceOwnStorePath = OwnStorePath;
 			EasyUAClientCore.LogEntry += OnLogEntry;

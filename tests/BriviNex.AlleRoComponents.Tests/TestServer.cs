@@ -23,7 +23,8 @@ namespace BriviNex.AlleRoComponents.Tests
 		/// <summary>The node id string (expanded, with the namespace URI) of a node in the test namespace.</summary>
 		public static string NodeIdString(string identifier) => "nsu=" + NamespaceUri + ";s=" + identifier;
 
-		public static TestServer Start(int port)
+		/// <summary>Starts a server; a secure one offers only a signed and encrypted endpoint, with its own self-signed certificate.</summary>
+		public static TestServer Start(int port, bool secure = false)
 		{
 			var configuration = new ApplicationConfiguration
 			{
@@ -35,6 +36,15 @@ namespace BriviNex.AlleRoComponents.Tests
 					BaseAddresses = new StringCollection { $"opc.tcp://localhost:{port}/BriviNex/Tests" },
 				},
 			};
+			if (secure)
+			{
+				configuration.SecurityConfiguration.ApplicationCertificate = new CertificateIdentifier(CertificateFactory.CreateCertificate(
+					configuration.ApplicationUri, configuration.ApplicationName, "CN=" + configuration.ApplicationName, new[] { "localhost" }).CreateForRSA());
+				configuration.ServerConfiguration.SecurityPolicies = new ServerSecurityPolicyCollection
+				{
+					new ServerSecurityPolicy { SecurityMode = MessageSecurityMode.SignAndEncrypt, SecurityPolicyUri = SecurityPolicies.Basic256Sha256 },
+				};
+			}
 			var server = new TestServer { EndpointUrl = $"opc.tcp://localhost:{port}/BriviNex/Tests" };
 			server.AddNodeManager(new Factory(server));
 			server.Start(configuration);

@@ -243,6 +243,12 @@ public static class SessionChannel
             ? new HttpsTransportChannel(description, endpointConfiguration, messageContext, clientCertificate)
             : new InProcessTransportChannel(description, endpointConfiguration, messageContext, clientCertificate);
         channel.Open();
+        // A secure channel checks the server's certificate with the client's validator as it opens.
+        if (description.SecurityMode != MessageSecurityMode.None && description.ServerCertificate?.Length > 0 && configuration?.CertificateValidator != null)
+        {
+            try { configuration.CertificateValidator.Validate(Utils.ParseCertificateChainBlob(new ReadOnlyMemory<byte>(description.ServerCertificate))); }
+            catch { channel.Close(); throw; }
+        }
         return channel;
     }
 }
