@@ -6,7 +6,10 @@ using System.Diagnostics.CodeAnalysis;
 using System.Diagnostics.Contracts;
 using System.Linq;
 using System.Linq.Expressions;
+using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
+using System.Threading;
+using System.Threading.Tasks;
 using JetBrains.Annotations;
 
 using BriviNex.BaseLib.Annotations;
@@ -57,6 +60,30 @@ namespace BriviNex.BaseLib.Algorithms
 			ContractUtils.RequiresNotNull(clients, nameof(clients));
 			ContractUtils.RequiresNotNull(clientPullMultipleFunction, nameof(clientPullMultipleFunction));
 
+			// The collection is kept as given, so clients added to it later are pulled as well.
+			_clients = clients;
+			_clientPullMultipleFunction = clientPullMultipleFunction;
+		}
+
+		/// <summary>
+		/// Constructor.
+		/// </summary>
+		/// <param name="clients">
+		/// A collection of clients to be used.
+		/// </param>
+		/// <param name="clientPullMultipleFunction">
+		/// A function that does a pull-mode reading from a client, given the maximum number of entries and the timeout.
+		/// </param>
+
+		public PullMerger([NotNull] IEnumerable<TClient> clients,
+			[NotNull] Func<TClient, int, int, TEntry[]> clientPullMultipleFunction)
+			: this(clients, (client, millisecondsTimeout) =>
+				// The merger buffers what a client returns, so each client is asked for all it has;
+				// the caller's maximum count applies when the buffer is consumed.
+				clientPullMultipleFunction(client, int.MaxValue, millisecondsTimeout))
+		{
+			ContractUtils.RequiresNotNull(clients, nameof(clients));
+			ContractUtils.RequiresNotNull(clientPullMultipleFunction, nameof(clientPullMultipleFunction));
 		}
 
 		/// <summary>
@@ -116,7 +143,7 @@ namespace BriviNex.BaseLib.Algorithms
 			{
 				// The contract promises a non-null result to callers and to static analysis.
 				ContractUtils.EnsuresNotNullResult<Func<TClient, int, TEntry[]>>();
-				return null;
+				return _clientPullMultipleFunction;
 			}
 		}
 
@@ -131,7 +158,7 @@ namespace BriviNex.BaseLib.Algorithms
 			{
 				// The contract promises callers a non-null collection.
 				ContractUtils.EnsuresNotNullResult<IEnumerable<TClient>>();
-				return null;
+				return _clients;
 			}
 		}
 
@@ -155,7 +182,45 @@ namespace BriviNex.BaseLib.Algorithms
 			// The timeout must satisfy TimeoutUtilities.IsValidTimeout; the contract throws
 			// ArgumentException otherwise.
 			Contract.Requires<ArgumentException>(TimeoutUtilities.IsValidTimeout(millisecondsTimeout));
-			return null;
+			return ConsumeBuffer(millisecondsTimeout, 1)?[0];
+		}
+
+		/// <summary>
+		/// Reads all available entries from the item queue.
+		/// </summary>
+		/// <param name="millisecondsTimeout">
+		/// If no entry is available in the item queue, this parameter specifies how long to wait until any entry arrives.
+		/// </param>
+		/// <returns>
+		/// An array of entries; empty if none arrived within the timeout.
+		/// </returns>
+
+		[NotNull]
+		public TEntry[] PullMultiple(int millisecondsTimeout)
+		{
+			Contract.Requires<ArgumentException>(TimeoutUtilities.IsValidTimeout(millisecondsTimeout));
+			return PullMultiple(int.MaxValue, millisecondsTimeout);
+		}
+
+		/// <summary>
+		/// Reads available entries from the item queue, up to a maximum count.
+		/// </summary>
+		/// <param name="maximumCount">
+		/// The maximum number of entries to return.
+		/// </param>
+		/// <param name="millisecondsTimeout">
+		/// If no entry is available in the item queue, this parameter specifies how long to wait until any entry arrives.
+		/// </param>
+		/// <returns>
+		/// An array of entries; empty if none arrived within the timeout.
+		/// </returns>
+
+		[NotNull]
+		public TEntry[] PullMultiple(int maximumCount, int millisecondsTimeout)
+		{
+			Contract.Requires<ArgumentOutOfRangeException>(maximumCount >= 1);
+			Contract.Requires<ArgumentOutOfRangeException>(TimeoutUtilities.IsValidTimeout(millisecondsTimeout));
+			return ConsumeBuffer(millisecondsTimeout, maximumCount) ?? new TEntry[0];
 		}
 
 		/// <summary>
@@ -169,6 +234,10 @@ namespace BriviNex.BaseLib.Algorithms
 		{
 			// A null client is refused with the usual argument check.
 			ContractUtils.RequiresNotNull(client, nameof(client));
+
+			// A pull still running for the client is forgotten; what it brings is still delivered.
+			lock (_asyncResultDictionary)
+				_asyncResultDictionary.Remove(client);
 		}
 
 		//
@@ -199,6 +268,17 @@ namespace BriviNex.BaseLib.Algorithms
 		{
 			// When it returns, _disposed must be set; the flag lets repeated calls be recognised.
 			Contract.Ensures(_disposed);
+
+			lock (_asyncResultDictionary)
+			{
+				if (_disposed)
+					return;
+				_disposed = true;
+				_asyncResultDictionary.Clear();
+			}
+			// Client pulls that end later find the merger disposed and drop their entries.
+			if (disposing)
+				_buffer.Dispose();
 		}
 
 		//
@@ -223,6 +303,61 @@ namespace BriviNex.BaseLib.Algorithms
 			// An invalid timeout throws ArgumentOutOfRangeException here, whereas the public Pull
 			// throws ArgumentException.
 			Contract.Requires<ArgumentOutOfRangeException>(condition: TimeoutUtilities.IsValidTimeout(millisecondsTimeout));
+
+			// A failing client delivers its exception in place of entries.
+			IEnumerable<ValueResult<TEntry>> results;
+			try
+			{
+				TEntry[] entries = _clientPullMultipleFunction(client, millisecondsTimeout);
+				results = (entries ?? new TEntry[0]).Where(entry => entry != null)
+					.Select(entry => new ValueResult<TEntry>(null, entry)).ToList();
+			}
+			catch (Exception exception)
+			{
+				results = new[] { new ValueResult<TEntry>(null, exception) };
+			}
+
+			lock (_asyncResultDictionary)
+			{
+				// The client is free for the next pull.
+				_asyncResultDictionary.Remove(client);
+				if (_disposed)
+					return;
+				foreach (ValueResult<TEntry> result in results)
+					_buffer.Add(result);
+			}
+		}
+
+		/// <summary>
+		/// Starts a pull-mode reading on each client that has none running.
+		/// </summary>
+		/// <param name="millisecondsTimeout">
+		/// The timeout passed to the clients.
+		/// </param>
+		/// <returns>
+		/// The readings started.
+		/// </returns>
+
+		[NotNull]
+		private List<Task> StartClientPulls(int millisecondsTimeout)
+		{
+			var tasks = new List<Task>();
+			lock (_asyncResultDictionary)
+			{
+				if (_disposed)
+					throw new ObjectDisposedException(GetType().FullName);
+				foreach (TClient client in _clients.ToList())
+				{
+					if (client == null || _asyncResultDictionary.ContainsKey(client))
+						continue;
+					var task = new Task(() => ClientPull(client, millisecondsTimeout));
+					_asyncResultDictionary.Add(client, task);
+					tasks.Add(task);
+				}
+			}
+			foreach (Task task in tasks)
+				task.Start();
+			return tasks;
 		}
 
 		/// <summary>
@@ -245,7 +380,24 @@ namespace BriviNex.BaseLib.Algorithms
 			Contract.Requires<ArgumentException>(TimeoutUtilities.IsValidTimeout(millisecondsTimeout));
 			// At least one entry must be requested; zero or a negative count is rejected.
 			Contract.Requires<ArgumentOutOfRangeException>(maxEntries >= 1);
-			return null;
+
+			ValueResult<TEntry> first = TakeIf(result => true, millisecondsTimeout);
+			if (first == null)
+				return null;
+			if (!first.Succeeded)
+				ExceptionDispatchInfo.Capture(first.Exception).Throw();
+
+			// Entries that are already there join the first one; a failure among them stops the
+			// batch and is delivered by the next call, after the entries that came before it.
+			var entries = new List<TEntry> { first.Value };
+			while (entries.Count < maxEntries)
+			{
+				ValueResult<TEntry> next = TakeIf(result => result.Succeeded, 0);
+				if (next == null)
+					break;
+				entries.Add(next.Value);
+			}
+			return entries.ToArray();
 		}
 
 		//
@@ -285,8 +437,45 @@ namespace BriviNex.BaseLib.Algorithms
 			ContractUtils.RequiresNotNull(predicate, nameof(predicate));
 			// The predicate is applied to ValueResult wrappers rather than to raw entries.
 			Contract.Requires<ArgumentException>(TimeoutUtilities.IsValidTimeout(millisecondsTimeout));
+
+			ValueResult<TEntry> result = Interlocked.Exchange(ref _prefetchedResult, null);
+			if (result == null && !_buffer.TryTake(out result))
+			{
+				// While waiting, the clients are kept pulled in short slices, so that no reading
+				// outlives the wait by much and clients added meanwhile are pulled too.
+				Stopwatch stopwatch = Stopwatch.StartNew();
+				for (;;)
+				{
+					int remaining = (millisecondsTimeout == Timeout.Infinite)
+						? PullSliceMilliseconds
+						: Math.Max(0, millisecondsTimeout - (int)stopwatch.ElapsedMilliseconds);
+					int slice = Math.Min(remaining, PullSliceMilliseconds);
+					List<Task> started = StartClientPulls(slice);
+					if (_buffer.TryTake(out result, slice))
+						break;
+					if (remaining <= slice && millisecondsTimeout != Timeout.Infinite)
+					{
+						// Last chance: the readings just started give what the clients hold now.
+						Task.WaitAll(started.ToArray());
+						if (_buffer.TryTake(out result))
+							break;
+						return null;
+					}
+				}
+			}
+
+			if (predicate(result))
+				return result;
+			// Not taken: it stays first in line for the next take.
+			_prefetchedResult = result;
 			return null;
 		}
+
+		/// <summary>
+		/// The longest time a single pull-mode reading from a client waits.
+		/// </summary>
+
+		private const int PullSliceMilliseconds = 100;
 
 		/// <summary>
 		/// A dictionary to dynamically associate clients with <see cref="IAsyncResult"/> objects.

@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using System.Diagnostics.Contracts;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Security;
 using JetBrains.Annotations;
@@ -99,6 +100,11 @@ namespace BriviNex.BaseLib.LiveMapping
         {
             // Contract
             ContractUtils.RequiresNotNull(abstractMapper, "abstractMapper");
+
+            // The clone shares the provider and gets its own copy of the template; it starts with no mappings.
+            _mappingProvider = abstractMapper._mappingProvider;
+            _mappingContextTemplate = _mappingProvider.CreateMappingContext(abstractMapper._mappingContextTemplate);
+            QueuedExecution = abstractMapper.QueuedExecution;
         }
 
         /// <summary>
@@ -113,6 +119,10 @@ namespace BriviNex.BaseLib.LiveMapping
         {
             // Contract
             ContractUtils.RequiresNotNull(mappingProvider, "mappingProvider");
+
+            // Without a template, the provider's default context serves as one.
+            _mappingProvider = mappingProvider;
+            _mappingContextTemplate = mappingProvider.CreateMappingContext(mappingContextTemplate);
         }
 
         /// <summary>
@@ -133,6 +143,8 @@ namespace BriviNex.BaseLib.LiveMapping
             // Container is checked after the chained constructor has already run with the provider
             // and template.
             ContractUtils.RequiresNotNull(container, "container");
+
+            container.Add(this);
         }
 
         #endregion
@@ -161,11 +173,12 @@ namespace BriviNex.BaseLib.LiveMapping
             // The getter promises a non-null result to callers and static checkers.
             get {
                 ContractUtils.EnsuresNotNullResult<AbstractMappingContext>();
-                return default;
+                return _mappingContextTemplate;
             }
             set {
                 // Contract
                 ContractUtils.RequiresNotNull(value, "value");
+                _mappingContextTemplate = value;
             }
         }
 
@@ -181,7 +194,7 @@ namespace BriviNex.BaseLib.LiveMapping
             // The getter promises a non-null result to callers and static checkers.
             get {
                 ContractUtils.EnsuresNotNullResult<AbstractMappingProvider>();
-                return default;
+                return _mappingProvider;
             }
         }
 
@@ -209,7 +222,7 @@ namespace BriviNex.BaseLib.LiveMapping
             // The getter promises a non-null result to callers and static checkers.
             get {
                 ContractUtils.EnsuresNotNullResult<FifoExecution>();
-                return default;
+                return _lazyFifoExecution.Value;
             }
         }
 
@@ -229,7 +242,7 @@ namespace BriviNex.BaseLib.LiveMapping
             // The getter promises a non-null result to callers and static checkers.
             get {
                 ContractUtils.EnsuresNotNullResult<Dictionary<AbstractMappingSource, AbstractMappingSource>>();
-                return default;
+                return _mappingSources;
             }
         }
 
@@ -293,6 +306,11 @@ namespace BriviNex.BaseLib.LiveMapping
         {
             // A null operation is rejected before anything could be queued.
             ContractUtils.RequiresNotNull(operation, "operation");
+
+            if (QueuedExecution)
+                FifoExecution.Queue(_ => operation());
+            else
+                operation();
         }
 
         /// <summary>
@@ -306,7 +324,11 @@ namespace BriviNex.BaseLib.LiveMapping
             ContractUtils.RequiresNotNull(other, "other");
 
             // Member-wise comparison of two mappers already known to share the same runtime type.
-            return default;
+            // The mappings are run-time state and take no part in it.
+            return base.ValueEquals(other) &&
+                ReferenceEquals(MappingProvider, other.MappingProvider) &&
+                Equals(MappingContextTemplate, other.MappingContextTemplate) &&
+                QueuedExecution == other.QueuedExecution;
         }
 
         #endregion
@@ -320,6 +342,9 @@ namespace BriviNex.BaseLib.LiveMapping
         private void AddMapping([NotNull] AbstractMapping mapping) {
             // Contract
             ContractUtils.RequiresNotNull(mapping, "mapping");
+
+            lock (_mappingSet)
+                _mappingSet.Add(mapping);
         }
 
 
@@ -330,6 +355,9 @@ namespace BriviNex.BaseLib.LiveMapping
         {
             // Contract
             ContractUtils.RequiresNotNull(mapping, "mapping");
+
+            lock (_mappingSet)
+                _mappingSet.Remove(mapping);
         }
 
 
@@ -342,6 +370,9 @@ namespace BriviNex.BaseLib.LiveMapping
             // Contract
             ContractUtils.RequiresNotNull(mappingSource, "mappingSource");
             Contract.Requires<ArgumentException>(! mappingSource.HasMappings, null);
+
+            lock (_mappingSources)
+                _mappingSources.Remove(mappingSource);
         }
 
         #endregion
@@ -364,6 +395,8 @@ namespace BriviNex.BaseLib.LiveMapping
             // All three arguments are required; a mapping always joins one source to one target.
             ContractUtils.RequiresNotNull(mapping, "mapping");
             ContractUtils.RequiresNotNull(linkingTarget, "linkingTarget");
+
+            DefineMapping(mappingSource, mapping, linkingTarget, new string[0]);
         }
 
         /// <summary>
@@ -379,6 +412,25 @@ namespace BriviNex.BaseLib.LiveMapping
             ContractUtils.RequiresNotNull(mapping, "mapping");
             ContractUtils.RequiresNotNull(linkingTarget, "linkingTarget");
             ContractUtils.RequiresNotNull(mappingTags, "mappingTags");
+
+            // A source this mapper already holds is used as stored; otherwise the given one is
+            // registered.
+            AbstractMappingSource registeredSource;
+            lock (_mappingSources)
+            {
+                if (!_mappingSources.TryGetValue(mappingSource, out registeredSource))
+                {
+                    registeredSource = mappingSource;
+                    _mappingSources.Add(mappingSource, mappingSource);
+                }
+            }
+
+            mapping.LinkingTarget = linkingTarget;
+            // The tags are copied, so a list shared by a member mapping definition is not changed
+            // later through the mapping.
+            mapping.MappingTags.AddRange(mappingTags);
+            registeredSource.AddMapping(mapping);
+            AddMapping(mapping);
         }
 
 
@@ -389,6 +441,9 @@ namespace BriviNex.BaseLib.LiveMapping
         public void Map([NotNull] object targetObject) {
             // Contract
             ContractUtils.RequiresNotNull(targetObject, "targetObject");
+
+            // Each call works on its own copy of the template, so mapping never changes it.
+            Map(targetObject, MappingProvider.CreateMappingContext(MappingContextTemplate));
         }
 
 
@@ -403,6 +458,8 @@ namespace BriviNex.BaseLib.LiveMapping
             ContractUtils.RequiresNotNull(targetObject, "targetObject");
             // Both the target object and the context are required.
             ContractUtils.RequiresNotNull(mappingContext, "mappingContext");
+
+            MappingProvider.MapType(targetObject.GetType(), targetObject, mappingContext, this);
         }
 
 
@@ -419,6 +476,8 @@ namespace BriviNex.BaseLib.LiveMapping
             // Both the failure cause and the source it came from are required so handlers can tell
             // which source failed.
             ContractUtils.RequiresNotNull(mappingSource, "mappingSource");
+
+            UpdateFailure?.Invoke(this, new MappingUpdateFailureEventArgs(exception, mappingSource));
         }
 
         /// <summary>
@@ -430,6 +489,16 @@ namespace BriviNex.BaseLib.LiveMapping
         {
             // Contract
             ContractUtils.RequiresNotNull(mapping, "mapping");
+
+            AbstractMappingSource mappingSource = mapping.MappingSource;
+            RemoveMapping(mapping);
+            if (mappingSource == null)
+                return;
+
+            mappingSource.RemoveMapping(mapping);
+            // A source goes away with its last mapping.
+            if (!mappingSource.HasMappings)
+                RemoveMappingSource(mappingSource);
         }
 
         /// <summary>
@@ -451,6 +520,10 @@ namespace BriviNex.BaseLib.LiveMapping
         {
             // Contract
             ContractUtils.RequiresNotNull(mappings, "mappings");
+
+            // A snapshot, since the mappings may be this mapper's own set, which shrinks below.
+            foreach (AbstractMapping mapping in mappings.ToList())
+                UndefineMapping(mapping);
         }
 
         #endregion

@@ -4,13 +4,17 @@ namespace BriviNex.BaseLib.LiveMapping
     using System.Collections.Generic;
     using System.Diagnostics.CodeAnalysis;
     using System.Diagnostics.Contracts;
+    using System.Globalization;
+    using System.Linq;
     using System.Reflection;
     using System.Runtime.InteropServices;
 
     using JetBrains.Annotations;
 
+    using BriviNex.BaseLib.ComponentModel.Linking;
     using BriviNex.BaseLib.Diagnostics.Contracts;
     using BriviNex.BaseLib.LiveMapping.Extensions;
+    using BriviNex.BaseLib.Reflection.Extensions;
 
     /// <summary>
     /// Provides mapping definitions (in the form of <see cref="AbstractTypeMappingDefinition"/> objects) for types,
@@ -115,6 +119,10 @@ namespace BriviNex.BaseLib.LiveMapping
         {
             // The type is required, but a null definition is accepted as an argument.
             ContractUtils.RequiresNotNull(type, nameof(type));
+
+            // A null definition records that the type has none, so it is not loaded again.
+            lock (_typeMappingDefinitionDictionary)
+                _typeMappingDefinitionDictionary[type] = typeMappingDefinition;
         }
 
         /// <summary>
@@ -129,7 +137,17 @@ namespace BriviNex.BaseLib.LiveMapping
             // that has no definition.
             ContractUtils.RequiresNotNull(type, nameof(type));
 
-            return null;
+            // Definitions are loaded once per type and kept; the lock is re-entered when loading a
+            // type asks for the definitions of its members' types.
+            lock (_typeMappingDefinitionDictionary)
+            {
+                if (_typeMappingDefinitionDictionary.TryGetValue(type, out AbstractTypeMappingDefinition typeMappingDefinition))
+                    return typeMappingDefinition;
+
+                typeMappingDefinition = MappingDefinitionStore.LoadTypeMappingDefinition(type, this);
+                AddTypeMappingDefinition(type, typeMappingDefinition);
+                return typeMappingDefinition;
+            }
         }
 
         /// <summary>
@@ -156,6 +174,12 @@ namespace BriviNex.BaseLib.LiveMapping
             ContractUtils.RequiresNotNull(memberInfo, nameof(memberInfo));
             ContractUtils.RequiresNotNull(mappingContext, nameof(mappingContext));
             ContractUtils.RequiresNotNull(mapper, nameof(mapper));
+
+            // Each member works on its own copy of the context, so what its definition sets (e.g. a
+            // node under the parent's one) does not reach its siblings.
+            AbstractMappingContext memberMappingContext = CreateMappingContext(mappingContext);
+            memberMappingContext.ApplyMemberMappingDefinition(memberMappingDefinition);
+            CollectMemberMappings(memberMappingDefinition, targetType, targetObject, memberInfo, memberMappingContext, mapper);
         }
 
         /// <summary>
@@ -174,6 +198,12 @@ namespace BriviNex.BaseLib.LiveMapping
             ContractUtils.RequiresNotNull(targetObject, nameof(targetObject));
             ContractUtils.RequiresNotNull(mappingContext, nameof(mappingContext));
             ContractUtils.RequiresNotNull(mapper, nameof(mapper));
+
+            AbstractTypeMappingDefinition typeMappingDefinition = GetTypeMappingDefinition(targetType);
+            if (typeMappingDefinition == null)
+                throw new MappingException(Resource1.AbstractMappingProvider_CannotObtainTypeMappingDefinition);
+
+            MapType(typeMappingDefinition, targetType, targetObject, mappingContext, mapper);
         }
 
         /// <summary>
@@ -197,6 +227,10 @@ namespace BriviNex.BaseLib.LiveMapping
             ContractUtils.RequiresNotNull(targetObject, nameof(targetObject));
             ContractUtils.RequiresNotNull(mappingContext, nameof(mappingContext));
             ContractUtils.RequiresNotNull(mapper, nameof(mapper));
+
+            // Type-level settings come first; the members refine them.
+            mappingContext.ApplyTypeMappingDefinition(typeMappingDefinition);
+            CollectTypeMappings(typeMappingDefinition, targetType, targetObject, mappingContext, mapper);
         }
 
         /// <summary>
@@ -221,6 +255,11 @@ namespace BriviNex.BaseLib.LiveMapping
             ContractUtils.RequiresNotNull(memberInfo, nameof(memberInfo));
             ContractUtils.RequiresNotNull(mappingContext, nameof(mappingContext));
             ContractUtils.RequiresNotNull(mapper, nameof(mapper));
+
+            // A meta-member receives a value the mapping knows (e.g. its mappings or its parent).
+            MetaMemberAttribute metaMemberAttribute = memberMappingDefinition.MetaMemberAttribute;
+            if (metaMemberAttribute != null)
+                memberInfo.SetValue(targetObject, GetMetaValue(metaMemberAttribute.Name, targetObject, mappingContext, mapper));
         }
 
         /// <summary>
@@ -245,6 +284,20 @@ namespace BriviNex.BaseLib.LiveMapping
             ContractUtils.RequiresNotNull(targetObject, nameof(targetObject));
             ContractUtils.RequiresNotNull(mappingContext, nameof(mappingContext));
             ContractUtils.RequiresNotNull(mapper, nameof(mapper));
+
+            foreach (AbstractMemberMappingDefinition memberMappingDefinition in typeMappingDefinition.MemberMappingDefinitionList)
+            {
+                // The definition holds the member by name; it is looked up again on the type being mapped.
+                MemberInfo[] memberInfos = targetType.GetMember(memberMappingDefinition.Name, MemberTypes, MemberBindingFlags);
+                if (memberInfos.Length == 0)
+                    throw new MappingException(string.Format(CultureInfo.CurrentCulture,
+                        Resource1.AbstractMappingProvider_MemberNotFound, memberMappingDefinition.Name, targetType));
+                if (memberInfos.Length > 1)
+                    throw new MappingException(string.Format(CultureInfo.CurrentCulture,
+                        Resource1.AbstractMappingProvider_CollectTypeMappings_MemberAmbiguous, memberMappingDefinition.Name));
+
+                MapMember(memberMappingDefinition, targetType, targetObject, memberInfos[0], mappingContext, mapper);
+            }
         }
 
         /// <summary>
@@ -269,9 +322,21 @@ namespace BriviNex.BaseLib.LiveMapping
             ContractUtils.RequiresNotNull(mappingContext, nameof(mappingContext));
             ContractUtils.RequiresNotNull(mapper, nameof(mapper));
 
-            // The CanBeNull contract allows a null result, so callers must not assume a meta-value
-            // exists.
-            return null;
+            switch (metaName)
+            {
+                case "Mappings":
+                    // Evaluated when enumerated, so it also holds the mappings of the members
+                    // mapped after the meta-member.
+                    return mapper.Mappings.Where(mapping =>
+                        (mapping.LinkingTarget as ObjectMemberLinkingTarget)?.TargetObject == targetObject);
+                case "Parent":
+                    // The parent mapping links the member through which this object was reached;
+                    // its target object is the parent. A root object has none.
+                    return (mappingContext.ParentMapping?.LinkingTarget as ObjectMemberLinkingTarget)?.TargetObject;
+            }
+
+            throw new MappingException(string.Format(CultureInfo.CurrentCulture,
+                Resource1.AbstractMappingProvider_GetMetaValue_UnrecognizedMetaName, metaName, targetObject.GetType()));
         }
 
         /// <summary>
@@ -298,6 +363,25 @@ namespace BriviNex.BaseLib.LiveMapping
             ContractUtils.RequiresNotNull(memberInfo, nameof(memberInfo));
             ContractUtils.RequiresNotNull(mappingContext, nameof(mappingContext));
             ContractUtils.RequiresNotNull(mapper, nameof(mapper));
+
+            Type memberDataType = memberInfo.GetDataType();
+            if (memberDataType == null)
+                throw new MappingException(Resource1.AbstractMappingProvider_CannotDetermineMemberDataType);
+
+            // The member's object is mapped in place; an empty member gets a new object first.
+            object memberObject = memberInfo.GetValue(targetObject);
+            if (memberObject == null)
+            {
+                memberObject = Activator.CreateInstance(memberDataType);
+                memberInfo.SetValue(targetObject, memberObject);
+            }
+
+            // The inner mappings hang under a link to this member, so they can be traced back to
+            // the outer object.
+            var mappingLink = new MappingLink(mappingContext.ParentMapping, targetType, targetObject, memberInfo);
+            AbstractMappingContext innerMappingContext = CreateMappingContext(mappingContext);
+            innerMappingContext.ParentMapping = mappingLink;
+            MapType(memberObject.GetType(), memberObject, innerMappingContext, mapper);
         }
 
         /// <summary>

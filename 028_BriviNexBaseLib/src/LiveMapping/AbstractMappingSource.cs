@@ -72,7 +72,7 @@ namespace BriviNex.BaseLib.LiveMapping
                 // Postcondition: the getter never returns null, so derived classes may enumerate
                 // the result without a null check.
                 ContractUtils.EnsuresNotNullResult<IEnumerable<AbstractMapping>>();
-                return default(IEnumerable<AbstractMapping>);
+                return _mappings;
             }
         }
 
@@ -87,6 +87,11 @@ namespace BriviNex.BaseLib.LiveMapping
             // ContractVerification(false) switches off only static contract checking for this
             // method; the precondition below stays in force.
             ContractUtils.RequiresNotNull(mapping, nameof(mapping));
+            if (mapping.MappingSource != null)
+                throw new InvalidOperationException(Resource1.AbstractMappingSource_AddMapping_AlreadyAssociated);
+
+            mapping.MappingSource = this;
+            _mappings.Add(mapping);
         }
 
         /// <summary>
@@ -99,6 +104,11 @@ namespace BriviNex.BaseLib.LiveMapping
             // Internal, so only this assembly adds or removes mappings. A null mapping is
             // rejected.
             ContractUtils.RequiresNotNull(mapping, nameof(mapping));
+            if (!ReferenceEquals(mapping.MappingSource, this))
+                throw new InvalidOperationException(Resource1.AbstractMappingSource_RemoveMapping_NotAssociated);
+
+            _mappings.Remove(mapping);
+            mapping.MappingSource = null;
         }
 
         [ContractInvariantMethod]

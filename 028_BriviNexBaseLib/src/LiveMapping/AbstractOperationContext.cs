@@ -1,6 +1,7 @@
 namespace BriviNex.BaseLib.LiveMapping
 {
     using System;
+    using System.Collections.Generic;
     using System.Diagnostics.CodeAnalysis;
     using System.Diagnostics.Contracts;
     using System.Runtime.InteropServices;
@@ -46,6 +47,19 @@ namespace BriviNex.BaseLib.LiveMapping
             // AbstractMapping at compile time. Both arguments must be non-null.
             ContractUtils.RequiresNotNull(mapping, nameof(mapping));
             ContractUtils.RequiresNotNull(operationDictionary, nameof(operationDictionary));
+
+            // Mappings are grouped by source; the dictionary compares sources as they define
+            // equality, so mappings of equal sources share one entry (and one operation).
+            var mappingSource = (TSource)mapping.MappingSource;
+            if (mappingSource == null)
+                throw new ExecutionException(Resource1.AbstractMapper_RegisterOperation_NoMappingSource);
+
+            if (!operationDictionary.TryGetValue(mappingSource, out List<TMapping> mappings))
+            {
+                mappings = new List<TMapping>();
+                operationDictionary.Add(mappingSource, mappings);
+            }
+            mappings.Add(mapping);
         }
     }
 }

@@ -19,7 +19,14 @@ namespace BriviNex.BaseLib.LiveMapping
             ContractUtils.RequiresNotNull(type, nameof(type));
             ContractUtils.RequiresNotNull(mappingProvider, nameof(mappingProvider));
 
-            return null;
+            // The provider's definition decides whether the type is one it maps (e.g. by a type
+            // attribute); a type it does not take has no definition.
+            AbstractTypeMappingDefinition typeMappingDefinition = mappingProvider.NewTypeMappingDefinition();
+            if (!typeMappingDefinition.ShouldLoadFromType(type))
+                return null;
+
+            typeMappingDefinition.LoadFromType(type, mappingProvider);
+            return typeMappingDefinition;
         }
     }
 }

@@ -50,6 +50,14 @@ public class MultipleItemsForOneKeyDictionary<TKey, TValue> : Dictionary<TKey, L
     public void Add([NotNull] TKey key, [CanBeNull] TValue value) {
         // Code contracts
         ContractUtils.RequiresNotNull(key, "key");
+
+        // The list of a key is created with its first value.
+        if (!TryGetValue(key, out List<TValue> values))
+        {
+            values = new List<TValue>();
+            base.Add(key, values);
+        }
+        values.Add(value);
     }
 
     /// <summary>
@@ -59,6 +67,13 @@ public class MultipleItemsForOneKeyDictionary<TKey, TValue> : Dictionary<TKey, L
         // Code contracts
         ContractUtils.RequiresNotNull(key, "key");
         ContractUtils.RequiresNotNull(value, "value");
+
+        if (!TryGetValue(key, out List<TValue> values))
+            return;
+        values.Remove(value);
+        // The key goes with its last value.
+        if (values.Count == 0)
+            base.Remove(key);
     }
 
     #endregion
