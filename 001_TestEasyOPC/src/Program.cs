@@ -1,4 +1,5 @@
 using System;
+using BriviNex.EasyOpc.UA;
 
 namespace TestEasyOPC
 {
@@ -14,13 +15,13 @@ namespace TestEasyOPC
                 Console.WriteLine(
                     BriviNex.EasyOpc.UA.EasyUAClient.SharedInstance.ReadValue(
                         "opc.tcp://opcua.demo-this.com:51210/UA/SampleServer",
-                        "nsu=Server.ServerStatus.CurrentTime").ToString()
+                        "nsu=http://opcfoundation.org/UA/;i=2258").ToString()
                 );
-                // Only reached after a successful read; after an OpcException the failure is
+                // Only reached after a successful read; after a UAException the failure is
                 // printed and the program exits without waiting.
                 Console.ReadLine();
             }
-            catch (BriviNex.EasyOpc.OperationModel.OpcException exc)
+            catch (BriviNex.EasyOpc.UA.OperationModel.UAException exc)
             {
                 // GetBaseException reports the innermost cause instead of the wrapping exception's
                 // message.

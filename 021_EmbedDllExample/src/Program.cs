@@ -2,11 +2,9 @@ using BriviNex.BaseLib.ComponentModel;
 using BriviNex.EasyOpc;
 using BriviNex.EasyOpc.UA;
 using BriviNex.EasyOpc.UA.DataAccess;
-using BriviNex.EasyOpc.UA.Operation;
 using BriviNex.EasyOpc.UA.OperationModel;
-using BriviNex.EasyOpc.UA.Service;
+using BriviNex.EasyOpc.UA.Services;
 using BriviNex.BaseLib.Diagnostics;
-using BriviNex.EasyOpc.TextLogging;
 namespace EmbedDllExample
 {
     class Program
@@ -19,7 +17,7 @@ namespace EmbedDllExample
             // Create the OPC UA client
             var client = new EasyUAClient();
             // Do a single write
-            client.WriteValue("opc.tcp://172.18.12.245:4980/UA_Server", "ns=3;s=000_Local_Items.Test1.s_1", "TestStr");
+            client.WriteValue(System.Configuration.ConfigurationManager.AppSettings["ServerEndpoint"], "ns=3;s=000_Local_Items.Test1.s_1", "TestStr");
             
         }
 

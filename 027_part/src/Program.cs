@@ -33,8 +33,8 @@ class Program
                 EasyUAClientCore.SharedParameters.EngineParameters.CertificateAcceptancePolicy.AcceptAnyCertificate = false;
                 EasyUAApplication.Instance.ApplicationParameters.ApplicationManifest.InstanceOwnStorePath = @"C:/TestingMyOwnCertStore";
 
-                endpointDescriptor.UserIdentity.UserNameTokenInfo.UserName = "DemoClient";
-                endpointDescriptor.UserIdentity.UserNameTokenInfo.Password = "<password>";
+                endpointDescriptor.UserIdentityInfo.UserNameTokenInfo.UserName = "DemoClient";
+                endpointDescriptor.UserIdentityInfo.UserNameTokenInfo.Password = "<password>";
 
                 // The certificate file is used as the client's X.509 identity in addition to the
                 // user name token set above; the empty string is passed as its password.

@@ -616,7 +616,8 @@ internal class UASmartClientEngine : UAClientEngine
         {
             // The worker is stopped before it is disposed, so that no sweep is still running while
             // the engine stops.
-            _garbageCollectionWorker.Stop();
+            if (_garbageCollectionWorker.IsStarted)
+                _garbageCollectionWorker.Stop();
             _garbageCollectionWorker.Dispose();
         }
         // Call base
