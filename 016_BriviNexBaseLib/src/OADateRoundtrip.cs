@@ -51,7 +51,7 @@ namespace BriviNex.BaseLib
         /// A dictionary storing already known DateTime-double conversions.
         /// </summary>
         [NotNull]
-        private readonly Dictionary<double, DateTime> _dateTimeDictionary;
+        private readonly Dictionary<double, DateTime> _dateTimeDictionary = new Dictionary<double, DateTime>();
 
 
         [NotNull]
