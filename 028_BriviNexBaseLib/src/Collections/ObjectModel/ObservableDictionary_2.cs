@@ -595,6 +595,7 @@ public partial class ObservableDictionary<TKey, TValue> : IDictionary, ICollecti
             // Code contracts
             // ReSharper disable once PossiblyMistakenUseOfParamsMethod
             ContractUtils.RequiresNotNull(genericEnumerator, "genericEnumerator");
+            _genericEnumerator = genericEnumerator;
         }
 
         /// <summary>
@@ -615,7 +616,8 @@ public partial class ObservableDictionary<TKey, TValue> : IDictionary, ICollecti
                 // Code contracts
                 ContractUtils.EnsuresNotNullResult<object>();
 
-                object result = null;
+                // A dictionary enumerator yields its entries.
+                object result = Entry;
                 return result;
             }
         }
@@ -626,7 +628,7 @@ public partial class ObservableDictionary<TKey, TValue> : IDictionary, ICollecti
                 // Code contracts
                 ContractUtils.EnsuresNotNullResult<object>();
 
-                object result = null;
+                object result = _genericEnumerator.Current.Key;
                 return result;
             }
         }
