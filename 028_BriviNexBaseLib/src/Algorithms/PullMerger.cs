@@ -113,24 +113,6 @@ namespace BriviNex.BaseLib.Algorithms
 			ContractUtils.RequiresNotNull(clientPullFunction, nameof(clientPullFunction));
 		}
 
-		/// <summary>
-		/// Constructor, with a client function that pulls at most a given number of entries (the form the OPC
-		/// Classic client compositors pass).
-		/// </summary>
-		/// <param name="clients">
-		/// A collection of clients to be used.
-		/// </param>
-		/// <param name="clientPullMultipleFunction">
-		/// A function that does a pull-mode reading from a client: (client, maximumCount, millisecondsTimeout).
-		/// </param>
-
-		public PullMerger([NotNull] IEnumerable<TClient> clients,
-			[NotNull] Func<TClient, int, int, TEntry[]> clientPullMultipleFunction)
-			: this(clients, (client, millisecondsTimeout) => clientPullMultipleFunction(client, int.MaxValue, millisecondsTimeout))
-		{
-			ContractUtils.RequiresNotNull(clientPullMultipleFunction, nameof(clientPullMultipleFunction));
-		}
-
 		//
 		// Destructor
 		//
@@ -239,41 +221,6 @@ namespace BriviNex.BaseLib.Algorithms
 			Contract.Requires<ArgumentOutOfRangeException>(maximumCount >= 1);
 			Contract.Requires<ArgumentOutOfRangeException>(TimeoutUtilities.IsValidTimeout(millisecondsTimeout));
 			return ConsumeBuffer(millisecondsTimeout, maximumCount) ?? new TEntry[0];
-		}
-
-		/// <summary>
-		/// Reads available entries from the item queue.
-		/// </summary>
-		/// <param name="maximumCount">
-		/// The maximum number of entries to return.
-		/// </param>
-		/// <param name="millisecondsTimeout">
-		/// If no entry is available in the item queue, this parameter specifies how long to wait until any entry arrives.
-		/// </param>
-		/// <returns>
-		/// The entries (none if the timeout elapsed).
-		/// </returns>
-
-		[NotNull]
-		public TEntry[] PullMultiple(int maximumCount, int millisecondsTimeout)
-		{
-			return ConsumeBuffer(millisecondsTimeout, maximumCount) ?? new TEntry[0];
-		}
-
-		/// <summary>
-		/// Reads all available entries from the item queue.
-		/// </summary>
-		/// <param name="millisecondsTimeout">
-		/// If no entry is available in the item queue, this parameter specifies how long to wait until any entry arrives.
-		/// </param>
-		/// <returns>
-		/// The entries (none if the timeout elapsed).
-		/// </returns>
-
-		[NotNull]
-		public TEntry[] PullMultiple(int millisecondsTimeout)
-		{
-			return PullMultiple(int.MaxValue, millisecondsTimeout);
 		}
 
 		/// <summary>
