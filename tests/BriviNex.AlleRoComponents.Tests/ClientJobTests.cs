@@ -102,6 +102,8 @@ namespace BriviNex.AlleRoComponents.Tests
 				Client.UnsubscribeMonitoredItem(handle);
 			}
 
+			// Notifications already on their way may still come; after that, none.
+			Thread.Sleep(500);
 			notifications.Clear();
 			_fixture.Server.NodeManager.SetValue(_fixture.Server.NodeManager.Value, 556);
 			Assert.False(notifications.TryTake(TimeSpan.FromMilliseconds(500), out _));

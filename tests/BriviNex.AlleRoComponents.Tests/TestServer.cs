@@ -78,6 +78,8 @@ namespace BriviNex.AlleRoComponents.Tests
 
 		public BaseDataVariableState Text { get; private set; }
 
+		public TestFile File { get; private set; }
+
 		public override void CreateAddressSpace(IDictionary<NodeId, IList<IReference>> externalReferences)
 		{
 			lock (Lock)
@@ -107,6 +109,9 @@ namespace BriviNex.AlleRoComponents.Tests
 					new Argument { Name = "b", DataType = DataTypeIds.Int32, ValueRank = ValueRanks.Scalar });
 				add.OutputArguments = Arguments(add, BrowseNames.OutputArguments, new Argument { Name = "sum", DataType = DataTypeIds.Int32, ValueRank = ValueRanks.Scalar });
 				Folder.AddChild(add);
+
+				File = new TestFile(Folder, NamespaceIndex, "Notes");
+				Folder.AddChild(File);
 
 				AddPredefinedNode(SystemContext, Folder);
 			}
@@ -157,6 +162,116 @@ namespace BriviNex.AlleRoComponents.Tests
 			if (!externalReferences.TryGetValue(sourceId, out IList<IReference> references))
 				externalReferences[sourceId] = references = new List<IReference>();
 			references.Add(new NodeStateReference(referenceTypeId, false, targetId));
+		}
+	}
+
+	/// <summary>
+	/// An object of the standard FileType: its contents in memory, and the Open, Read, Write, GetPosition,
+	/// SetPosition and Close methods, each naming the FileType method it is (its method declaration).
+	/// </summary>
+	internal sealed class TestFile : BaseObjectState
+	{
+		private readonly Dictionary<uint, int> _positions = new Dictionary<uint, int>();
+		private uint _lastHandle;
+
+		public TestFile(NodeState parent, ushort namespaceIndex, string name) : base(parent)
+		{
+			NodeId = new NodeId(name, namespaceIndex);
+			BrowseName = new QualifiedName(name, namespaceIndex);
+			DisplayName = new LocalizedText(name);
+			TypeDefinitionId = new NodeId(11575u); // FileType
+			ReferenceTypeId = ReferenceTypeIds.HasComponent;
+			Size = Property<ulong>("Size", 0ul);
+			Property("Writable", true);
+			Property("UserWritable", true);
+			OpenCount = Property<ushort>("OpenCount", 0);
+			Method("Open", 11580u, Arguments(("Mode", DataTypeIds.Byte)), Arguments(("FileHandle", DataTypeIds.UInt32)), (inputs, outputs) =>
+			{
+				_positions[++_lastHandle] = 0;
+				OpenCount.Value = (ushort)_positions.Count;
+				outputs[0] = _lastHandle;
+			});
+			Method("Close", 11583u, Arguments(("FileHandle", DataTypeIds.UInt32)), Arguments(), (inputs, outputs) =>
+			{
+				_positions.Remove((uint)inputs[0]);
+				OpenCount.Value = (ushort)_positions.Count;
+			});
+			Method("Read", 11585u, Arguments(("FileHandle", DataTypeIds.UInt32), ("Length", DataTypeIds.Int32)), Arguments(("Data", DataTypeIds.ByteString)), (inputs, outputs) =>
+			{
+				uint handle = (uint)inputs[0];
+				int position = _positions[handle], length = Math.Min((int)inputs[1], Contents.Length - position);
+				byte[] data = new byte[length];
+				Array.Copy(Contents, position, data, 0, length);
+				_positions[handle] = position + length;
+				outputs[0] = data;
+			});
+			Method("Write", 11588u, Arguments(("FileHandle", DataTypeIds.UInt32), ("Data", DataTypeIds.ByteString)), Arguments(), (inputs, outputs) =>
+			{
+				uint handle = (uint)inputs[0];
+				byte[] data = (byte[])inputs[1];
+				int position = _positions[handle];
+				byte[] contents = new byte[Math.Max(Contents.Length, position + data.Length)];
+				Array.Copy(Contents, contents, Contents.Length);
+				Array.Copy(data, 0, contents, position, data.Length);
+				Contents = contents;
+				_positions[handle] = position + data.Length;
+			});
+			Method("GetPosition", 11590u, Arguments(("FileHandle", DataTypeIds.UInt32)), Arguments(("Position", DataTypeIds.UInt64)), (inputs, outputs) => outputs[0] = (ulong)_positions[(uint)inputs[0]]);
+			Method("SetPosition", 11593u, Arguments(("FileHandle", DataTypeIds.UInt32), ("Position", DataTypeIds.UInt64)), Arguments(), (inputs, outputs) => _positions[(uint)inputs[0]] = (int)(ulong)inputs[1]);
+		}
+
+		public byte[] Contents
+		{
+			get => _contents;
+			set
+			{
+				_contents = value;
+				Size.Value = (ulong)value.Length;
+			}
+		}
+
+		private byte[] _contents = new byte[0];
+
+		public PropertyState<ulong> Size { get; }
+
+		public PropertyState<ushort> OpenCount { get; }
+
+		private PropertyState<T> Property<T>(string name, T value)
+		{
+			var property = new PropertyState<T>(this)
+			{
+				NodeId = new NodeId(BrowseName.Name + "." + name, NodeId.NamespaceIndex), BrowseName = new QualifiedName(name),
+				DisplayName = new LocalizedText(name), Value = value,
+			};
+			AddChild(property);
+			return property;
+		}
+
+		private static Argument[] Arguments(params (string Name, NodeId DataType)[] arguments)
+		{
+			var result = new Argument[arguments.Length];
+			for (int i = 0; i < arguments.Length; i++)
+				result[i] = new Argument { Name = arguments[i].Name, DataType = arguments[i].DataType, ValueRank = ValueRanks.Scalar };
+			return result;
+		}
+
+		private void Method(string name, uint declarationId, Argument[] inputArguments, Argument[] outputArguments, Action<IList<object>, IList<object>> body)
+		{
+			var method = new MethodState(this)
+			{
+				NodeId = new NodeId(BrowseName.Name + "." + name, NodeId.NamespaceIndex), BrowseName = new QualifiedName(name),
+				DisplayName = new LocalizedText(name), MethodDeclarationId = new NodeId(declarationId), ReferenceTypeId = ReferenceTypeIds.HasComponent,
+			};
+			method.InputArguments = new PropertyState<Argument[]>(method) { NodeId = new NodeId(method.NodeId.Identifier + ".InputArguments", NodeId.NamespaceIndex),
+				BrowseName = new QualifiedName(BrowseNames.InputArguments), DisplayName = new LocalizedText(BrowseNames.InputArguments), Value = inputArguments };
+			method.OutputArguments = new PropertyState<Argument[]>(method) { NodeId = new NodeId(method.NodeId.Identifier + ".OutputArguments", NodeId.NamespaceIndex),
+				BrowseName = new QualifiedName(BrowseNames.OutputArguments), DisplayName = new LocalizedText(BrowseNames.OutputArguments), Value = outputArguments };
+			method.OnCallMethod = (context, m, inputs, outputs) =>
+			{
+				body(inputs, outputs);
+				return ServiceResult.Good;
+			};
+			AddChild(method);
 		}
 	}
 }

@@ -102,6 +102,7 @@ public class TypeTree : ITypeTable
         Add(2782, 2041, "ConditionType"); Add(2830, 2782, "DialogConditionType"); Add(2881, 2782, "AcknowledgeableConditionType");
         Add(2915, 2881, "AlarmConditionType"); Add(11616, 58, "NamespaceMetadataType"); Add(11645, 61, "NamespacesType");
         Add(2013, 58, "ServerCapabilitiesType"); Add(11564, 58, "OperationLimitsType");
+        Add(11575, 58, "FileType"); Add(13353, 61, "FileDirectoryType");
         // variable types
         Add(62, 0, "BaseVariableType"); Add(63, 62, "BaseDataVariableType"); Add(68, 62, "PropertyType"); Add(2138, 63, "ServerStatusType");
         Add(3051, 63, "BuildInfoType");

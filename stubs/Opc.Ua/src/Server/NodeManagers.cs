@@ -318,7 +318,8 @@ public class CustomNodeManager2 : INodeManager, IDisposable
         {
             var request = methodsToCall[i];
             if (request.Processed) continue;
-            if (!(GetManagerHandle(request.MethodId) is NodeHandle handle)) continue;
+            var handle = GetManagerHandle(request.MethodId) as NodeHandle ?? DeclaredMethodHandle(request.ObjectId, request.MethodId);
+            if (handle == null) continue;
             request.Processed = true;
             var result = new CallMethodResult();
             results[i] = result;
@@ -344,6 +345,16 @@ public class CustomNodeManager2 : INodeManager, IDisposable
             result.OutputArguments = new VariantCollection(outputs.Select(v => new Variant(StandardServer.ToWireValue(v.Value))));
             errors[i] = error;
         }
+    }
+
+    /// <summary>A call may name the method by its declaration (the method of the object's type): the object's own method of that declaration is called.</summary>
+    private NodeHandle DeclaredMethodHandle(NodeId objectId, NodeId methodDeclarationId)
+    {
+        if (!(GetManagerHandle(objectId) is NodeHandle objectHandle) || objectHandle.Node == null) return null;
+        var children = new List<BaseInstanceState>();
+        objectHandle.Node.GetChildren(SystemContext, children);
+        var method = children.OfType<MethodState>().FirstOrDefault(m => m.MethodDeclarationId != null && m.MethodDeclarationId == methodDeclarationId);
+        return method == null ? null : new NodeHandle(method.NodeId, method);
     }
 
     private bool IsMethodOf(NodeState objectNode, MethodState method)
