@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using Opc.Ua;
+using Opc.Ua.Gds;
 using Opc.Ua.Server;
 
 namespace BriviNex.AlleRoComponents.Tests
@@ -13,6 +15,9 @@ namespace BriviNex.AlleRoComponents.Tests
 	internal sealed class TestServer : StandardServer
 	{
 		public const string NamespaceUri = "http://brivinex.com/AlleRoComponents/Tests/";
+
+		/// <summary>The namespace of the Global Discovery Server information model.</summary>
+		public const string GdsNamespaceUri = "http://opcfoundation.org/UA/GDS/";
 
 		private TestServer() { }
 
@@ -57,7 +62,7 @@ namespace BriviNex.AlleRoComponents.Tests
 
 			public Factory(TestServer server) => _server = server;
 
-			public StringCollection NamespacesUris => new StringCollection { NamespaceUri };
+			public StringCollection NamespacesUris => new StringCollection { NamespaceUri, GdsNamespaceUri };
 
 			public INodeManager Create(IServerInternal server, ApplicationConfiguration configuration)
 				=> _server.NodeManager = new TestNodeManager(server, configuration);
@@ -68,7 +73,7 @@ namespace BriviNex.AlleRoComponents.Tests
 	internal sealed class TestNodeManager : CustomNodeManager2
 	{
 		public TestNodeManager(IServerInternal server, ApplicationConfiguration configuration)
-			: base(server, configuration, TestServer.NamespaceUri)
+			: base(server, configuration, TestServer.NamespaceUri, TestServer.GdsNamespaceUri)
 		{
 		}
 
@@ -79,6 +84,10 @@ namespace BriviNex.AlleRoComponents.Tests
 		public BaseDataVariableState Text { get; private set; }
 
 		public TestFile File { get; private set; }
+
+		public TestDirectory Directory { get; private set; }
+
+		public override bool IsNodeIdInNamespace(NodeId nodeId) => nodeId != null && NamespaceIndexes.Contains(nodeId.NamespaceIndex);
 
 		public override void CreateAddressSpace(IDictionary<NodeId, IList<IReference>> externalReferences)
 		{
@@ -95,25 +104,19 @@ namespace BriviNex.AlleRoComponents.Tests
 				Value = Variable("Value", DataTypeIds.Int32, 42);
 				Text = Variable("Text", DataTypeIds.String, "Hello");
 
-				var add = new MethodState(Folder)
-				{
-					NodeId = new NodeId("Add", NamespaceIndex), BrowseName = new QualifiedName("Add", NamespaceIndex),
-					DisplayName = new LocalizedText("Add"), ReferenceTypeId = ReferenceTypeIds.HasComponent,
-				};
-				add.OnCallMethod = (context, method, inputs, outputs) =>
-				{
-					outputs[0] = (int)inputs[0] + (int)inputs[1];
-					return ServiceResult.Good;
-				};
-				add.InputArguments = Arguments(add, BrowseNames.InputArguments, new Argument { Name = "a", DataType = DataTypeIds.Int32, ValueRank = ValueRanks.Scalar },
-					new Argument { Name = "b", DataType = DataTypeIds.Int32, ValueRank = ValueRanks.Scalar });
-				add.OutputArguments = Arguments(add, BrowseNames.OutputArguments, new Argument { Name = "sum", DataType = DataTypeIds.Int32, ValueRank = ValueRanks.Scalar });
-				Folder.AddChild(add);
+				TestMethods.Add(Folder, new NodeId("Add", NamespaceIndex), null, "Add",
+					TestMethods.Arguments(("a", DataTypeIds.Int32), ("b", DataTypeIds.Int32)), TestMethods.Arguments(("sum", DataTypeIds.Int32)),
+					(inputs, outputs) => outputs[0] = (int)inputs[0] + (int)inputs[1]);
 
 				File = new TestFile(Folder, NamespaceIndex, "Notes");
 				Folder.AddChild(File);
 
 				AddPredefinedNode(SystemContext, Folder);
+
+				Directory = new TestDirectory(NamespaceIndexes[1]);
+				Directory.AddReference(ReferenceTypeIds.Organizes, true, ObjectIds.ObjectsFolder);
+				AddExternalReference(externalReferences, ObjectIds.ObjectsFolder, ReferenceTypeIds.Organizes, Directory.NodeId);
+				AddPredefinedNode(SystemContext, Directory);
 			}
 		}
 
@@ -149,14 +152,6 @@ namespace BriviNex.AlleRoComponents.Tests
 			return variable;
 		}
 
-		private static PropertyState<Argument[]> Arguments(MethodState method, string browseName, params Argument[] arguments)
-			=> new PropertyState<Argument[]>(method)
-			{
-				NodeId = new NodeId(method.BrowseName.Name + "." + browseName, method.NodeId.NamespaceIndex),
-				BrowseName = new QualifiedName(browseName), DisplayName = new LocalizedText(browseName),
-				DataType = new NodeId(296u) /* Argument */, ValueRank = ValueRanks.OneDimension, Value = arguments,
-			};
-
 		private static void AddExternalReference(IDictionary<NodeId, IList<IReference>> externalReferences, NodeId sourceId, NodeId referenceTypeId, NodeId targetId)
 		{
 			if (!externalReferences.TryGetValue(sourceId, out IList<IReference> references))
@@ -185,18 +180,18 @@ namespace BriviNex.AlleRoComponents.Tests
 			Property("Writable", true);
 			Property("UserWritable", true);
 			OpenCount = Property<ushort>("OpenCount", 0);
-			Method("Open", 11580u, Arguments(("Mode", DataTypeIds.Byte)), Arguments(("FileHandle", DataTypeIds.UInt32)), (inputs, outputs) =>
+			TestMethods.Add(this, "Open", 11580u, TestMethods.Arguments(("Mode", DataTypeIds.Byte)), TestMethods.Arguments(("FileHandle", DataTypeIds.UInt32)), (inputs, outputs) =>
 			{
 				_positions[++_lastHandle] = 0;
 				OpenCount.Value = (ushort)_positions.Count;
 				outputs[0] = _lastHandle;
 			});
-			Method("Close", 11583u, Arguments(("FileHandle", DataTypeIds.UInt32)), Arguments(), (inputs, outputs) =>
+			TestMethods.Add(this, "Close", 11583u, TestMethods.Arguments(("FileHandle", DataTypeIds.UInt32)), TestMethods.Arguments(), (inputs, outputs) =>
 			{
 				_positions.Remove((uint)inputs[0]);
 				OpenCount.Value = (ushort)_positions.Count;
 			});
-			Method("Read", 11585u, Arguments(("FileHandle", DataTypeIds.UInt32), ("Length", DataTypeIds.Int32)), Arguments(("Data", DataTypeIds.ByteString)), (inputs, outputs) =>
+			TestMethods.Add(this, "Read", 11585u, TestMethods.Arguments(("FileHandle", DataTypeIds.UInt32), ("Length", DataTypeIds.Int32)), TestMethods.Arguments(("Data", DataTypeIds.ByteString)), (inputs, outputs) =>
 			{
 				uint handle = (uint)inputs[0];
 				int position = _positions[handle], length = Math.Min((int)inputs[1], Contents.Length - position);
@@ -205,7 +200,7 @@ namespace BriviNex.AlleRoComponents.Tests
 				_positions[handle] = position + length;
 				outputs[0] = data;
 			});
-			Method("Write", 11588u, Arguments(("FileHandle", DataTypeIds.UInt32), ("Data", DataTypeIds.ByteString)), Arguments(), (inputs, outputs) =>
+			TestMethods.Add(this, "Write", 11588u, TestMethods.Arguments(("FileHandle", DataTypeIds.UInt32), ("Data", DataTypeIds.ByteString)), TestMethods.Arguments(), (inputs, outputs) =>
 			{
 				uint handle = (uint)inputs[0];
 				byte[] data = (byte[])inputs[1];
@@ -216,8 +211,8 @@ namespace BriviNex.AlleRoComponents.Tests
 				Contents = contents;
 				_positions[handle] = position + data.Length;
 			});
-			Method("GetPosition", 11590u, Arguments(("FileHandle", DataTypeIds.UInt32)), Arguments(("Position", DataTypeIds.UInt64)), (inputs, outputs) => outputs[0] = (ulong)_positions[(uint)inputs[0]]);
-			Method("SetPosition", 11593u, Arguments(("FileHandle", DataTypeIds.UInt32), ("Position", DataTypeIds.UInt64)), Arguments(), (inputs, outputs) => _positions[(uint)inputs[0]] = (int)(ulong)inputs[1]);
+			TestMethods.Add(this, "GetPosition", 11590u, TestMethods.Arguments(("FileHandle", DataTypeIds.UInt32)), TestMethods.Arguments(("Position", DataTypeIds.UInt64)), (inputs, outputs) => outputs[0] = (ulong)_positions[(uint)inputs[0]]);
+			TestMethods.Add(this, "SetPosition", 11593u, TestMethods.Arguments(("FileHandle", DataTypeIds.UInt32), ("Position", DataTypeIds.UInt64)), TestMethods.Arguments(), (inputs, outputs) => _positions[(uint)inputs[0]] = (int)(ulong)inputs[1]);
 		}
 
 		public byte[] Contents
@@ -246,32 +241,71 @@ namespace BriviNex.AlleRoComponents.Tests
 			AddChild(property);
 			return property;
 		}
+	}
 
-		private static Argument[] Arguments(params (string Name, NodeId DataType)[] arguments)
+	/// <summary>
+	/// The Directory object of a Global Discovery Server (its NodeIds are those of the GDS information model): the
+	/// applications registered with it, and the certificate status it reports for them.
+	/// </summary>
+	internal sealed class TestDirectory : FolderState
+	{
+		private readonly ushort _namespaceIndex;
+
+		public TestDirectory(ushort namespaceIndex) : base(null)
 		{
-			var result = new Argument[arguments.Length];
-			for (int i = 0; i < arguments.Length; i++)
-				result[i] = new Argument { Name = arguments[i].Name, DataType = arguments[i].DataType, ValueRank = ValueRanks.Scalar };
-			return result;
+			_namespaceIndex = namespaceIndex;
+			NodeId = new NodeId(141u, namespaceIndex);
+			BrowseName = new QualifiedName("Directory", namespaceIndex);
+			DisplayName = new LocalizedText("Directory");
+			// FindApplications: the instance method, called by its declaration on DirectoryType.
+			TestMethods.Add(this, new NodeId(143u, namespaceIndex), new NodeId(15u, namespaceIndex), "FindApplications",
+				TestMethods.Arguments(("ApplicationUri", DataTypeIds.String)), TestMethods.Arguments(("Applications", new NodeId(1u, namespaceIndex))), (inputs, outputs) =>
+				outputs[0] = Applications.Where(a => a.ApplicationUri == (string)inputs[0]).Select(a => new ExtensionObject(a)).ToArray());
+			TestMethods.Add(this, new NodeId(225u, namespaceIndex), null, "GetCertificateStatus",
+				TestMethods.Arguments(("ApplicationId", DataTypeIds.NodeId), ("CertificateGroupId", DataTypeIds.NodeId), ("CertificateTypeId", DataTypeIds.NodeId)),
+				TestMethods.Arguments(("UpdateRequired", DataTypeIds.Boolean)), (inputs, outputs) => outputs[0] = CertificateUpdateRequired.Contains((NodeId)inputs[0]));
 		}
 
-		private void Method(string name, uint declarationId, Argument[] inputArguments, Argument[] outputArguments, Action<IList<object>, IList<object>> body)
+		public List<ApplicationRecordDataType> Applications { get; } = new List<ApplicationRecordDataType>();
+
+		public HashSet<NodeId> CertificateUpdateRequired { get; } = new HashSet<NodeId>();
+	}
+
+	/// <summary>Methods of the test server's objects.</summary>
+	internal static class TestMethods
+	{
+		public static Argument[] Arguments(params (string Name, NodeId DataType)[] arguments)
+			=> arguments.Select(a => new Argument { Name = a.Name, DataType = a.DataType, ValueRank = ValueRanks.Scalar }).ToArray();
+
+		/// <summary>Adds a method to an object; the method's NodeId is made from the object's unless given.</summary>
+		public static void Add(BaseObjectState parent, string name, uint declarationId, Argument[] inputArguments, Argument[] outputArguments,
+			Action<IList<object>, IList<object>> body)
+			=> Add(parent, new NodeId(parent.BrowseName.Name + "." + name, parent.NodeId.NamespaceIndex), new NodeId(declarationId), name,
+				inputArguments, outputArguments, body);
+
+		public static void Add(BaseObjectState parent, NodeId nodeId, NodeId declarationId, string name, Argument[] inputArguments,
+			Argument[] outputArguments, Action<IList<object>, IList<object>> body)
 		{
-			var method = new MethodState(this)
+			var method = new MethodState(parent)
 			{
-				NodeId = new NodeId(BrowseName.Name + "." + name, NodeId.NamespaceIndex), BrowseName = new QualifiedName(name),
-				DisplayName = new LocalizedText(name), MethodDeclarationId = new NodeId(declarationId), ReferenceTypeId = ReferenceTypeIds.HasComponent,
+				NodeId = nodeId, BrowseName = new QualifiedName(name, nodeId.NamespaceIndex), DisplayName = new LocalizedText(name),
+				MethodDeclarationId = declarationId, ReferenceTypeId = ReferenceTypeIds.HasComponent,
 			};
-			method.InputArguments = new PropertyState<Argument[]>(method) { NodeId = new NodeId(method.NodeId.Identifier + ".InputArguments", NodeId.NamespaceIndex),
-				BrowseName = new QualifiedName(BrowseNames.InputArguments), DisplayName = new LocalizedText(BrowseNames.InputArguments), Value = inputArguments };
-			method.OutputArguments = new PropertyState<Argument[]>(method) { NodeId = new NodeId(method.NodeId.Identifier + ".OutputArguments", NodeId.NamespaceIndex),
-				BrowseName = new QualifiedName(BrowseNames.OutputArguments), DisplayName = new LocalizedText(BrowseNames.OutputArguments), Value = outputArguments };
+			method.InputArguments = Property(method, BrowseNames.InputArguments, inputArguments);
+			method.OutputArguments = Property(method, BrowseNames.OutputArguments, outputArguments);
 			method.OnCallMethod = (context, m, inputs, outputs) =>
 			{
 				body(inputs, outputs);
 				return ServiceResult.Good;
 			};
-			AddChild(method);
+			parent.AddChild(method);
 		}
+
+		private static PropertyState<Argument[]> Property(MethodState method, string browseName, Argument[] arguments)
+			=> new PropertyState<Argument[]>(method)
+			{
+				NodeId = new NodeId(method.NodeId.Identifier + "." + browseName, method.NodeId.NamespaceIndex), BrowseName = new QualifiedName(browseName),
+				DisplayName = new LocalizedText(browseName), DataType = new NodeId(296u) /* Argument */, ValueRank = ValueRanks.OneDimension, Value = arguments,
+			};
 	}
 }
