@@ -68,7 +68,7 @@ namespace BriviNex.EasyOpc.UA
             // matches, so a parent wins over its children and earlier siblings win over later
             // ones. It returns null when nothing matches.
             return server.Objects
-                .ToEnumerable(BaseLib.Graphs.TreeTraversalType.PreOrder)
+                .ToEnumerable<UAServerNode>(BaseLib.Graphs.TreeTraversalType.PreOrder)
                 .FirstOrDefault(node => node.EffectiveNodeDescriptor.Match(nodeDescriptor));
         }
     }

@@ -75,7 +75,7 @@ public sealed class EasyUAServerEngineParameters : UAServerEngineParameters
 
 	/// <summary>Default value for <see cref="AllowedMessageSecurityModes"/>.</summary>
 	public const UAMessageSecurityModes DefaultAllowedMessageSecurityModes =
-		UAMessageSecurityModes.None | UAMessageSecurityModes.Sign | UAMessageSecurityModes.SignAndEncrypt;
+		UAMessageSecurityModes.SecurityNone | UAMessageSecurityModes.SecuritySign | UAMessageSecurityModes.SecuritySignAndEncrypt;
 
 	/// <summary>Default value for <see cref="AllowedUserIdentityTokenTypes"/>.</summary>
 	public const UserIdentityTokenTypes DefaultAllowedUserIdentityTokenTypes =
@@ -108,7 +108,7 @@ public sealed class EasyUAServerEngineParameters : UAServerEngineParameters
 		[ThrowsNothing]
 		get => new()
 		{
-			AllowedMessageSecurityModes = UAMessageSecurityModes.Sign | UAMessageSecurityModes.SignAndEncrypt,
+			AllowedMessageSecurityModes = UAMessageSecurityModes.SecuritySign | UAMessageSecurityModes.SecuritySignAndEncrypt,
 			CertificateAcceptancePolicy = UACertificateAcceptancePolicy.OpcCompliance,
 		};
 	}

@@ -137,7 +137,7 @@ internal abstract class UAServerNodeBackEnd : NodeBackEnd
         }
         UABrowsePath path = new UABrowsePath(ParentNodeBackEnd.MakeBrowsePath());
         UABrowsePathElement element = new UABrowsePathElement
-            (UABrowsePathElementType.Default, MakeBrowseName());
+            (UABrowsePathElementType.AnyHierarchical, MakeBrowseName());
         path.AppendElement(element);
         return path;
     }

@@ -20,7 +20,6 @@ namespace BriviNex.EasyOpc.UA.NodeSpace;
 /// </remarks>
 /// <seealso cref="BaseLib.ISink{TItem}"/>
 /// <seealso cref="IUAGenericServerEvents.DataSubscriptionChanged"/>
-[JetBrains.Annotations.MeansImplicitUse]
 [BaseLib.Annotations.ExceptionContractAnnotation(true)]
 public interface IUADataSubscription : ICloneable, BaseLib.ISink<UAAttributeData>
 {

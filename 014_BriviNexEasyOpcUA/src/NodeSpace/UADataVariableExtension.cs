@@ -360,7 +360,7 @@ namespace BriviNex.EasyOpc.UA.NodeSpace
                     UAStatusCode statusCode = writeFunction(attributeData);
                     // A null status from the callback is reported as Good, so write callbacks may
                     // return null to mean success.
-                    args.HandleAndReturn(statusCode ?? UASeverity.Good);
+                    args.HandleAndReturn(statusCode ?? UASeverity.GoodOrSuccess);
                 }
             };
 
@@ -1893,7 +1893,7 @@ namespace BriviNex.EasyOpc.UA.NodeSpace
                         }
 
                         // Null means success here. ProcessWrite replaces a null status with
-                        // UASeverity.Good before returning it to the client.
+                        // UASeverity.GoodOrSuccess before returning it to the client.
                         return null;
                     }
                 )

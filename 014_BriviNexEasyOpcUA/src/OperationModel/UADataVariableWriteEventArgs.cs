@@ -164,6 +164,6 @@ namespace BriviNex.EasyOpc.UA.OperationModel
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [NotNull]
-        private UAStatusCode _result = UASeverity.Good;
+        private UAStatusCode _result = UASeverity.GoodOrSuccess;
     }
 }

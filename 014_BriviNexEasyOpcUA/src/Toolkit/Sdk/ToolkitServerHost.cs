@@ -99,10 +99,10 @@ public static CommunicationSecurityRanking GetCommunicationSecurityRanking(
     // The connection profile is always passed as empty. Missing transport or policy URIs become
     // empty strings, so the ranking never sees null.
     return UASecurityUtilities.CalculateOrganicSecurityRanking(
-        connectionProfileUri: "",
-        transport: sdkEndpointDescription.TransportProfileUri ?? "",
+        protocolName: "",
+        transportProfileUriString: sdkEndpointDescription.TransportProfileUri ?? "",
         messageSecurityModes: UAMessageSecurityModesUtilities.FromSdkMessageSecurityMode(sdkEndpointDescription.SecurityMode),
-        securityPolicyUri: sdkEndpointDescription.SecurityPolicyUri ?? "");
+        securityPolicyUriString: sdkEndpointDescription.SecurityPolicyUri ?? "");
 }
 
 /// <summary>
@@ -381,7 +381,7 @@ public UAServerOperationContext GetServerOperationContext([NotNull] Opc.Ua.ISyst
 /// </summary>
 public void NamespaceUrisChange([NotNull] Opc.Ua.NamespaceTable namespaceTable)
 {
-    MemoryConverter = new UAMemoryConverter(namespaceTable);
+    MemoryConverter = new UAMemoryConverter(namespaceTable.ToArray());
 }
 
 /// <summary>
@@ -451,8 +451,8 @@ protected internal virtual void OnSdkSessionActivated(
     // Null endpoint data and session IDs are logged as empty strings, so the event source never
     // receives null. The handlers below follow the same rule.
     EngineEventSource?.ServerSessionActivateSuccess(
-        sessionEndpointUrl: sdkSession.EndpointDescription?.EndpointUrl ?? "",
-        sdkSessionId: sdkSession.Id?.ToString() ?? "",
+        endpoint: sdkSession.EndpointDescription?.EndpointUrl ?? "",
+        sessionId: sdkSession.Id?.ToString() ?? "",
         contextChanged: contextChanged);
 }
 
@@ -461,7 +461,7 @@ protected internal virtual void OnSdkSessionActivateFailure(
     [NotNull] Exception exception)
 {
     EngineEventSource?.ServerSessionActivateFailure(
-        exceptionMessage: exception.Message ?? "");
+        error: exception.Message ?? "");
 }
 
 protected internal virtual void OnSdkSessionActivating(
@@ -470,30 +470,30 @@ protected internal virtual void OnSdkSessionActivating(
     // Logs only the type name of the decoded token body, never the token itself. The name is empty
     // if no token was sent.
     EngineEventSource?.ServerSessionActivating(
-        sdkUserIdentityTokenTypeString: sdkActivateSessionRequest.UserIdentityToken?.Body?.GetType().FullName ?? "");
+        tokenType: sdkActivateSessionRequest.UserIdentityToken?.Body?.GetType().FullName ?? "");
 }
 
 protected internal virtual void OnSdkSessionClosed(
     [CanBeNull] Opc.Ua.NodeId sdkSessionId)
 {
     EngineEventSource?.ServerSessionClosed(
-        sdkSessionId: sdkSessionId?.ToString() ?? "");
+        sessionId: sdkSessionId?.ToString() ?? "");
 }
 
 protected internal virtual void OnSdkSessionClosing(
     [NotNull] Opc.Ua.Server.ISession sdkSession)
 {
     EngineEventSource?.ServerSessionClosing(
-        sessionEndpointUrl: sdkSession.EndpointDescription?.EndpointUrl ?? "",
-        sdkSessionId: sdkSession.Id?.ToString() ?? "");
+        endpoint: sdkSession.EndpointDescription?.EndpointUrl ?? "",
+        sessionId: sdkSession.Id?.ToString() ?? "");
 }
 
 protected internal virtual void OnSdkSessionCreated(
     [NotNull] Opc.Ua.Server.ISession sdkSession)
 {
     EngineEventSource?.ServerSessionCreateSuccess(
-        sessionEndpointUrl: sdkSession.EndpointDescription?.EndpointUrl ?? "",
-        sdkSessionId: sdkSession.Id?.ToString() ?? "");
+        endpoint: sdkSession.EndpointDescription?.EndpointUrl ?? "",
+        sessionId: sdkSession.Id?.ToString() ?? "");
 }
 
 protected internal virtual void OnSdkSessionCreateFailure(
@@ -501,17 +501,17 @@ protected internal virtual void OnSdkSessionCreateFailure(
     [NotNull] Exception exception)
 {
     EngineEventSource?.ServerSessionCreateFailure(
-        callEndpointUrl: sdkCreateSessionRequest.EndpointUrl ?? "",
-        callApplicationUri: sdkCreateSessionRequest.ClientDescription?.ApplicationUri ?? "",
-        exceptionMessage: exception.Message ?? "");
+        endpoint: sdkCreateSessionRequest.EndpointUrl ?? "",
+        applicationUri: sdkCreateSessionRequest.ClientDescription?.ApplicationUri ?? "",
+        error: exception.Message ?? "");
 }
 
 protected internal virtual void OnSdkSessionCreating(
     [NotNull] Opc.Ua.CreateSessionRequest sdkCreateSessionRequest)
 {
     EngineEventSource?.ServerSessionCreating(
-        callEndpointUrl: sdkCreateSessionRequest.EndpointUrl ?? "",
-        callApplicationUri: sdkCreateSessionRequest.ClientDescription?.ApplicationUri ?? "");
+        endpoint: sdkCreateSessionRequest.EndpointUrl ?? "",
+        applicationUri: sdkCreateSessionRequest.ClientDescription?.ApplicationUri ?? "");
 }
 
 protected internal virtual void OnSdkSubscriptionChanged(
@@ -557,8 +557,8 @@ protected internal virtual void ServerSecureChannelCertificateFailure(
     [NotNull] Exception exception)
 {
     EngineEventSource?.ServerSecureChannelCertificateFailure(
-        clientSubject: clientCertificate?.Subject ?? "",
-        exceptionMessage: exception.Message ?? "");
+        subject: clientCertificate?.Subject ?? "",
+        error: exception.Message ?? "");
 }
 
 protected internal virtual void ServerSecureChannelCloseFailure(
@@ -566,14 +566,14 @@ protected internal virtual void ServerSecureChannelCloseFailure(
     [NotNull] Exception exception)
 {
     EngineEventSource?.ServerSecureChannelCloseFailure(
-        globalChannelId: globalChannelId ?? "",
-        exceptionMessage: exception.Message ?? "");
+        id: globalChannelId ?? "",
+        error: exception.Message ?? "");
 }
 
 protected internal virtual void ServerSecureChannelCloseSuccess([CanBeNull] string globalChannelId)
 {
     EngineEventSource?.ServerSecureChannelCloseSuccess(
-        globalChannelId: globalChannelId ?? "");
+        id: globalChannelId ?? "");
 }
 
 protected internal virtual void ServerSecureChannelOpenFailure(
@@ -584,9 +584,9 @@ protected internal virtual void ServerSecureChannelOpenFailure(
     [NotNull] Exception exception)
 {
     EngineEventSource?.ServerSecureChannelOpenFailure(
-        globalChannelId: globalChannelId ?? "",
-        hostEndpointUrl: endpointDescription?.EndpointUrl ?? "",
-        exceptionMessage: exception.Message ?? "");
+        id: globalChannelId ?? "",
+        endpoint: endpointDescription?.EndpointUrl ?? "",
+        error: exception.Message ?? "");
 }
 
 protected internal virtual void ServerSecureChannelOpenSuccess(
@@ -596,8 +596,8 @@ protected internal virtual void ServerSecureChannelOpenSuccess(
     [CanBeNull] X509Certificate2 clientCertificate)
 {
     EngineEventSource?.ServerSecureChannelOpenSuccess(
-        globalChannelId: globalChannelId ?? "",
-        hostEndpointUrl: endpointDescription?.EndpointUrl ?? "");
+        id: globalChannelId ?? "",
+        endpoint: endpointDescription?.EndpointUrl ?? "");
 }
 
 /// <summary>

@@ -15,16 +15,10 @@ namespace BriviNex.EasyOpc.UA.Toolkit.Server
     using Opc.Ua.Server;
 
     using BriviNex.EasyOpc.UA.AddressSpace;
-    using BriviNex.EasyOpc.UA.Client;
-    using BriviNex.EasyOpc.UA.Debugging;
-    using BriviNex.EasyOpc.UA.Extensions.Internal;
     using BriviNex.EasyOpc.UA.Implementation.NetSdk.Server;
     using BriviNex.EasyOpc.UA.OperationModel;
     using BriviNex.EasyOpc.UA.Sdk.Extensions;
-    using BriviNex.EasyOpc.UA.Server;
-    using BriviNex.EasyOpc.UA.Server.Extensions.Implementation;
     using BriviNex.EasyOpc.UA.Toolkit.Sdk;
-    using BriviNex.EasyOpc.UA.Toolkit.Server.Security.Client;
 
     using BriviNex.BaseLib.Annotations;
     using BriviNex.BaseLib.Collections.Generic;

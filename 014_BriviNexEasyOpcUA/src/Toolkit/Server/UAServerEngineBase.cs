@@ -15,7 +15,6 @@ using BriviNex.BaseLib.Internal;
 using BriviNex.BaseLib.Portable;
 using BriviNex.BaseLib.Reflection;
 using BriviNex.BaseLib.Reflection.Extensions;
-using BriviNex.BaseLib.Reflection.Internal;
 using BriviNex.BaseLib.Security.Cryptography.PkiCertificates;
 using BriviNex.BaseLib.Security.User;
 using BriviNex.BaseLib.Testing;
@@ -29,8 +28,6 @@ using BriviNex.EasyOpc.UA.Toolkit.ClientServer;
 using Opc.Ua;
 using Opc.Ua.Bindings;
 using Opc.Ua.Configuration;
-using BriviNex.BaseLib.SdkPromotions.System;
-using BriviNex.BaseLib.SdkPromotions.System.Internal;
 using BriviNex.EasyOpc.UA.Toolkit.Server.Diagnostics;
 using System;
 using System.Collections.Generic;
@@ -38,11 +35,10 @@ using System.Linq;
 using System.Reflection;
 using BriviNex.BaseLib;
 using BriviNex.BaseLib.Threading;
+using BriviNex.BaseLib.Timing;
 using BriviNex.BaseLib.Utilities.Internal;
 using BriviNex.EasyOpc.UA.AddressSpace;
 using BriviNex.EasyOpc.UA.Security;
-using BriviNex.EasyOpc.UA.Toolkit.Server.Diagnostics.Internal;
-using BriviNex.EasyOpc.UA.UserInteractions;
 
 using StringCollection = BriviNex.BaseLib.Collections.Specialized.StringCollection;
 
@@ -159,7 +155,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.Server
                 }
                 if (count == 0)
                 {
-                    BeginExternalConnect();
+                    BeginExternalConnect(null);
                 }
             }
         }
@@ -201,7 +197,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.Server
                 // The external disconnect begins only when the last host has left the set.
                 if (ServerHostSet.Count == 0)
                 {
-                    BeginExternalDisconnect();
+                    BeginExternalDisconnect(null);
                 }
             }
         }

@@ -1,5 +1,4 @@
 using BriviNex.BaseLib.Diagnostics;
-using BriviNex.BaseLib.Diagnostics.Internal;
 using BriviNex.BaseLib.Instrumentation;
 using BriviNex.BaseLib.Internal;
 using BriviNex.EasyOpc.UA.Engine;

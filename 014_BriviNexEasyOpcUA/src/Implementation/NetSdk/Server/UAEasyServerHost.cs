@@ -11,7 +11,6 @@ using Opc.Ua.Configuration;
 using Opc.Ua.Server;
 
 using BriviNex.BaseLib;
-using BriviNex.BaseLib.Arithmetic;
 using BriviNex.BaseLib.Collections.Generic;
 using BriviNex.BaseLib.Collections.Generic.Internal;
 using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
@@ -33,7 +32,6 @@ using BriviNex.EasyOpc.UA.OperationModel;
 using BriviNex.EasyOpc.UA.Security;
 using BriviNex.EasyOpc.UA.Security.OperationModel;
 using BriviNex.EasyOpc.UA.Security.Subject;
-using BriviNex.EasyOpc.UA.Server;
 using BriviNex.EasyOpc.UA.Services;
 using BriviNex.EasyOpc.UA.Services.Internal;
 using BriviNex.EasyOpc.UA.Toolkit.Sdk;
@@ -41,6 +39,8 @@ using BriviNex.EasyOpc.UA.Toolkit.Server;
 using BriviNex.EasyOpc.UA.Toolkit.Utilities;
 using BriviNex.EasyOpc.UA.Sdk;
 using BriviNex.EasyOpc.UA.Sdk.Extensions;
+
+using IUserIdentity = BriviNex.BaseLib.Security.Subject.IUserIdentity;
 
 
 
@@ -236,9 +236,9 @@ namespace BriviNex.EasyOpc.UA.Implementation.NetSdk.Server
                 };
             RaiseEndpointStateChanged(
                 new EasyUAServerEndpointStateChangedEventArgs(
-                    content: connectedCondition,
+                    connectedCondition: connectedCondition,
                     statistics: new ConnectedConditionStatistics(),
-                    endpointUrl: endpointUrlString,
+                    endpointUrlString: endpointUrlString,
                     messageSecurityModes: MessageSecurityModes
                     ));
         }
@@ -249,9 +249,9 @@ namespace BriviNex.EasyOpc.UA.Implementation.NetSdk.Server
 
             RaiseEndpointStateChanged(
                 new EasyUAServerEndpointStateChangedEventArgs(
-                    content: new ConnectedCondition { ConnectionState = CommunicationConnectionState.Closing },
+                    connectedCondition: new ConnectedCondition { ConnectionState = CommunicationConnectionState.Closing },
                     statistics: new ConnectedConditionStatistics(),
-                    endpointUrl: endpointUrlString,
+                    endpointUrlString: endpointUrlString,
                     messageSecurityModes: MessageSecurityModes));
         }
 
@@ -261,9 +261,9 @@ namespace BriviNex.EasyOpc.UA.Implementation.NetSdk.Server
 
             RaiseEndpointStateChanged(
                 new EasyUAServerEndpointStateChangedEventArgs(
-                    content: new ConnectedCondition { ConnectionState = CommunicationConnectionState.Connected },
+                    connectedCondition: new ConnectedCondition { ConnectionState = CommunicationConnectionState.Connected },
                     statistics: new ConnectedConditionStatistics(),
-                    endpointUrl: endpointUrlString,
+                    endpointUrlString: endpointUrlString,
                     messageSecurityModes: MessageSecurityModes));
         }
 
@@ -273,9 +273,9 @@ namespace BriviNex.EasyOpc.UA.Implementation.NetSdk.Server
 
             RaiseEndpointStateChanged(
                 new EasyUAServerEndpointStateChangedEventArgs(
-                    content: new ConnectedCondition { ConnectionState = CommunicationConnectionState.Connecting },
+                    connectedCondition: new ConnectedCondition { ConnectionState = CommunicationConnectionState.Connecting },
                     statistics: new ConnectedConditionStatistics(),
-                    endpointUrl: endpointUrlString,
+                    endpointUrlString: endpointUrlString,
                     messageSecurityModes: MessageSecurityModes));
         }
 
@@ -719,8 +719,8 @@ namespace BriviNex.EasyOpc.UA.Implementation.NetSdk.Server
                 ? UANodeId.Null
                 : sessionIdentifierHelper;
             return new EasyUAClientSubscriptionLifecycleEventArgs(
-                localHandle: sdkSubscription.Id,
-                clientHandle: sessionIdentifier,
+                subscriptionId: sdkSubscription.Id,
+                sessionId: sessionIdentifier,
                 publishingInterval: sdkSubscription.PublishingInterval,
                 publishingEnabled: sdkSubscription.PublishingEnabled
             );
@@ -754,7 +754,7 @@ namespace BriviNex.EasyOpc.UA.Implementation.NetSdk.Server
             // This calls the base address-space setup again for each node visited, not just once.
             base.DefineAddressSpace(toolkitNodeManager, externalReferenceListDictionary);
 
-            foreach (var serverNodeBackEnd in parentServerNodeBackEnd.NodeBackEndList)
+            foreach (UAServerNodeBackEnd serverNodeBackEnd in parentServerNodeBackEnd.NodeBackEndList)
             {
                 var nodeState = CreateBranchBaseInstanceState(toolkitNodeManager, externalReferenceListDictionary, parentNodeState, serverNodeBackEnd);
                 if (nodeState is not null)
