@@ -1,0 +1,14 @@
+using BriviNex.EasyOpc.UA;
+using BriviNex.EasyOpc.UA.Implementation.NetSdk.Client;
+
+namespace BriviNex.AlleRoComponents.Tests
+{
+	/// <summary>
+	/// The engine-level client of BriviNex.AlleRo (the OPC Foundation SDK based client, with its UAEasyClientEngine,
+	/// sessions and subscriptions), as EasyUAClientCore creates it beneath its licensing segments.
+	/// </summary>
+	internal static class EngineClient
+	{
+		public static IEasyUAClient Create() => new NetSdkEasyUAClient();
+	}
+}
