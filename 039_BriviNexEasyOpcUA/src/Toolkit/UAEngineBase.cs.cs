@@ -216,7 +216,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit
 		private static System.Diagnostics.BooleanSwitch GetCallAreaSwitch(UASdkCallType callType)
 		{
 			// Indexed by the enum's integer value, so the order Object, Method, Target,
-			// Environment must match the UASdkCallType values.
+			// Environment, Client, External must match the UASdkCallType values.
 			return CallAreaSwitchArray[(int) callType];
 		}
 
@@ -1468,7 +1468,8 @@ namespace BriviNex.EasyOpc.UA.Toolkit
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 		private static readonly BooleanSwitch[] CallAreaSwitchArray = new[]
 		{
-			AreaSwitches.SdkObject, AreaSwitches.SdkMethod, AreaSwitches.SdkTarget, AreaSwitches.SdkEnvironment
+			AreaSwitches.SdkObject, AreaSwitches.SdkMethod, AreaSwitches.SdkTarget, AreaSwitches.SdkEnvironment,
+			AreaSwitches.SdkTarget, AreaSwitches.SdkEnvironment
 		};
 
 		#endregion

@@ -95,6 +95,13 @@ namespace BriviNex.EasyOpc.UA.Implementation.NetSdk.Server
             [CanBeNull] out UAAttributeData coercedAttributeData)
         {
             coercedAttributeData = null;
+            // A bad status (such as a refusal) carries no value to coerce; it is passed on as it is.
+            if (attributeData.StatusCode.IsBad)
+            {
+                coercedAttributeData = attributeData;
+                return null;
+            }
+
             // Get the data type .NET type.
             if (!UAType.TryGetDataType(dataTypeId, out var dataType))
             {
