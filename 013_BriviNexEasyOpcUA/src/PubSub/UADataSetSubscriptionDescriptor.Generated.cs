@@ -503,10 +503,9 @@ namespace BriviNex.EasyOpc.UA.PubSub
         {
             get
             {
-                // SecurityNone in the parameters means "not set" here, so it falls back to the
-                // inferred mode. An explicit SecurityNone therefore cannot override an inferred
-                // SecuritySign.
-                return (CommunicationParameters.SecurityMode != UAMessageSecurityModes.SecurityNone)
+                // None in the parameters means "not set" here, so it falls back to the
+                // inferred mode.
+                return (CommunicationParameters.SecurityMode != UAMessageSecurityModes.None)
                     ? CommunicationParameters.SecurityMode
                     : this.InferredSecurityMode;
             }

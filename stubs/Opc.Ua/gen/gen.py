@@ -99,6 +99,9 @@ for ns, ts in byns.items():
         L.append('    private void Initialize()\n    {')
         for ft, fn in t['fields']:
             d = default(ft)
+            # A new PubSub object (configuration, connection, group, reader, writer) starts enabled: the
+            # callers build configuration and connection data without setting Enabled and then start what it flags.
+            if ft == 'bool' and fn == 'Enabled': d = 'true'
             if d: L.append('        %s = %s;' % (fn, d))
         L.append('    }')
         for i, (ft, fn) in enumerate(t['fields']):

@@ -48,4 +48,25 @@ public class StringObjectDictionary : Dictionary<string, object>, _StringObjectD
 	public static StringObjectDictionary Empty => new StringObjectDictionary();
 
 	IEnumerator _StringObjectDictionary.GetEnumerator() => GetEnumerator();
+
+	/// <summary>
+	/// Two dictionaries are equal when they hold the same keys with equal values (keys compared by this dictionary's
+	/// comparer), as the keys and parameter objects that contain one compare it.
+	/// </summary>
+	public override bool Equals(object? obj)
+	{
+		if (ReferenceEquals(this, obj))
+			return true;
+		if (obj is not StringObjectDictionary other || other.Count != Count)
+			return false;
+		foreach (var pair in this)
+		{
+			if (!other.TryGetValue(pair.Key, out var value) || !Equals(pair.Value, value))
+				return false;
+		}
+		return true;
+	}
+
+	/// <inheritdoc />
+	public override int GetHashCode() => Count;
 }

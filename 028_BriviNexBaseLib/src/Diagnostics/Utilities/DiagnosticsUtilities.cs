@@ -27,9 +27,8 @@ namespace BriviNex.BaseLib.Diagnostics.Utilities
             ContractUtils.EnsuresNotNullResult<StringObjectDictionary>();
             var result = new StringObjectDictionary();
             result.Add("ProcessUser", CurrentUserNameAndSid());
-            // GetEntryAssembly returns null when called from unmanaged hosts, and this line would
-            // then throw.
-            result.Add("ProcessFile", System.Reflection.Assembly.GetEntryAssembly().Location);
+            // GetEntryAssembly returns null when called from unmanaged hosts.
+            result.Add("ProcessFile", System.Reflection.Assembly.GetEntryAssembly()?.Location ?? "");
             // Pointer size is 8 bytes only in a 64-bit process.
             result.Add("64BitProcess", (IntPtr.Size == 8).ToString());
             result.Add("CLRVersion", MscorlibFileVersion());

@@ -5479,6 +5479,7 @@ public partial class DataSetWriterDataType : IEncodeable, ICloneable
     [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
+        Enabled = true;
         DataSetWriterProperties = new KeyValuePairCollection();
         TransportSettings = new global::Opc.Ua.ExtensionObject();
         MessageSettings = new global::Opc.Ua.ExtensionObject();
@@ -5562,6 +5563,7 @@ public partial class PubSubGroupDataType : IEncodeable, ICloneable
     [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
+        Enabled = true;
         SecurityKeyServices = new EndpointDescriptionCollection();
         GroupProperties = new KeyValuePairCollection();
     }
@@ -5720,6 +5722,7 @@ public partial class DataSetReaderDataType : IEncodeable, ICloneable
     [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
+        Enabled = true;
         DataSetMetaData = new DataSetMetaDataType();
         SecurityKeyServices = new EndpointDescriptionCollection();
         DataSetReaderProperties = new KeyValuePairCollection();
@@ -5905,6 +5908,7 @@ public partial class PubSubConnectionDataType : IEncodeable, ICloneable
     [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
+        Enabled = true;
         Address = new global::Opc.Ua.ExtensionObject();
         ConnectionProperties = new KeyValuePairCollection();
         TransportSettings = new global::Opc.Ua.ExtensionObject();
@@ -5995,6 +5999,7 @@ public partial class PubSubConfigurationDataType : IEncodeable, ICloneable
     {
         PublishedDataSets = new PublishedDataSetDataTypeCollection();
         Connections = new PubSubConnectionDataTypeCollection();
+        Enabled = true;
     }
     [DataMember(Name = "PublishedDataSets", IsRequired = false, Order = 1)]
     public PublishedDataSetDataTypeCollection PublishedDataSets { get; set; }

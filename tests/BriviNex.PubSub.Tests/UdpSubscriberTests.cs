@@ -1,0 +1,72 @@
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using BriviNex.BaseLib.Aliasing;
+using BriviNex.EasyOpc.UA.Implementation.NetSdk.PubSub;
+using BriviNex.EasyOpc.UA.PubSub;
+using Opc.Ua;
+using Xunit;
+
+namespace BriviNex.PubSub.Tests
+{
+	// The engine-level subscriber (the NetSdk subscriber beneath EasyUASubscriber's licensing layers) on an OPC UA UDP
+	// connection to a loopback port; the UADP messages are built by the test.
+	public class UdpSubscriberTests
+	{
+		[Fact]
+		public void SubscribedDataSetDeliversTheFieldValuesUntilUnsubscribed()
+		{
+			int port = FreeUdpPort();
+			var delivery = new Delivery();
+			using var subscriber = new NetSdkEasyUASubscriber(AliasingManagement.Instance.AliasRepository);
+			int handle = subscriber.SubscribeDataSet(Udp(port), delivery.Callback);
+
+			var e = delivery.Next(() => Send(port, Uadp.KeyFrame(42, "hello")));
+			Assert.Null(e.Exception);
+			Assert.Equal(42, e.DataSetData.FieldDataDictionary["#0"].Value);
+			Assert.Equal("hello", e.DataSetData.FieldDataDictionary["#1"].Value);
+
+			subscriber.UnsubscribeDataSet(handle);
+			Thread.Sleep(500);
+			delivery.Clear();
+			Send(port, Uadp.KeyFrame(43, "again"));
+			Assert.Null(delivery.Any(1500));
+		}
+
+		[Fact]
+		public void TruncatedMessageIsReportedAsDecodingFailureAndDeliveryGoesOn()
+		{
+			int port = FreeUdpPort();
+			var delivery = new Delivery();
+			using var subscriber = new NetSdkEasyUASubscriber(AliasingManagement.Instance.AliasRepository);
+			subscriber.SubscribeDataSet(Udp(port), delivery.Callback);
+			byte[] message = Uadp.KeyFrame(7, "seven");
+			byte[] truncated = new byte[message.Length - 3];
+			System.Array.Copy(message, truncated, truncated.Length);
+
+			var failure = delivery.Next(() => Send(port, truncated));
+			var serviceResultException = Assert.IsType<ServiceResultException>(failure.Exception);
+			Assert.Equal(StatusCodes.BadDecodingError, serviceResultException.StatusCode);
+			Assert.Null(failure.DataSetData);
+
+			var e = delivery.Next(() => Send(port, message));
+			Assert.Null(e.Exception);
+			Assert.Equal(7, e.DataSetData.FieldDataDictionary["#0"].Value);
+		}
+
+		private static UAPubSubConnectionDescriptor Udp(int port)
+			=> UAPubSubConnectionDescriptor.FromString("opc.udp://127.0.0.1:" + port);
+
+		private static void Send(int port, byte[] message)
+		{
+			using var client = new UdpClient();
+			client.Send(message, message.Length, new IPEndPoint(IPAddress.Loopback, port));
+		}
+
+		private static int FreeUdpPort()
+		{
+			using var client = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
+			return ((IPEndPoint)client.Client.LocalEndPoint).Port;
+		}
+	}
+}
