@@ -26,7 +26,14 @@ namespace BriviNex.ServerOpcUA.Tests
 				.ReadValueFunction(() => SetpointStore)
 				.WriteValueAction<double>(value => SetpointStore = value);
 			Constant = UADataVariable.CreateIn(data, "Constant").ConstantValue("fixed");
+			Forwarded = UADataVariable.CreateIn(data, "Forwarded").ValueType<int>();
 			Data = data;
+			// A read that no handler of the variable answers goes up to the server.
+			Server.Read += (sender, e) =>
+			{
+				if (ReferenceEquals(e.DataVariable, Forwarded))
+					e.HandleAndReturn(77);
+			};
 
 			EngineServer.RemoveLicensingStep(Server);
 			StartAndWaitForEndpoint(Server);
@@ -43,6 +50,8 @@ namespace BriviNex.ServerOpcUA.Tests
 		public UADataVariable Setpoint { get; }
 
 		public UADataVariable Constant { get; }
+
+		public UADataVariable Forwarded { get; }
 
 		/// <summary>Where the write handler of Setpoint stores the value, and its read function reads it.</summary>
 		public double SetpointStore { get; set; } = 1.5;

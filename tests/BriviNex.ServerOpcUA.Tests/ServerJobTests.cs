@@ -39,7 +39,7 @@ namespace BriviNex.ServerOpcUA.Tests
 		{
 			UANodeElementCollection nodeElements = _fixture.Client.BrowseVariables(_fixture.Endpoint, _fixture.Data);
 
-			Assert.Equal(new[] { "Constant", "Setpoint", "Value" }, nodeElements.Select(element => element.BrowseName.Name).OrderBy(name => name));
+			Assert.Equal(new[] { "Constant", "Forwarded", "Setpoint", "Value" }, nodeElements.Select(element => element.BrowseName.Name).OrderBy(name => name));
 		}
 	}
 }
