@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Concurrent;
 using System.Linq;
 using BriviNex.EasyOpc.UA;
 using BriviNex.EasyOpc.UA.AddressSpace;
@@ -32,6 +34,29 @@ namespace BriviNex.ServerOpcUA.Tests
 
 			Assert.Equal(42.25, _fixture.SetpointStore);
 			Assert.Equal(42.25, _fixture.Client.ReadValue(_fixture.Endpoint, _fixture.Setpoint));
+		}
+
+		[Fact]
+		public void ASubscribedClientReceivesTheChangedValue()
+		{
+			var values = new BlockingCollection<object>();
+			_fixture.SetpointStore = 10.5;
+			int handle = _fixture.Client.SubscribeDataChange(_fixture.Endpoint, _fixture.Setpoint, 50,
+				(sender, e) => values.Add(e.AttributeData?.Value));
+			try
+			{
+				Assert.True(values.TryTake(out object first, TimeSpan.FromSeconds(10)));
+				Assert.Equal(10.5, first);
+
+				_fixture.SetpointStore = 11.75;
+
+				Assert.True(values.TryTake(out object changed, TimeSpan.FromSeconds(10)));
+				Assert.Equal(11.75, changed);
+			}
+			finally
+			{
+				_fixture.Client.UnsubscribeMonitoredItem(handle);
+			}
 		}
 
 		[Fact]
