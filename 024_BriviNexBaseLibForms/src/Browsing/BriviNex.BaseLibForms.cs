@@ -347,8 +347,7 @@ public enum BrowseNodesControlStatus
 	AddingManuallyAdded = 1,
 	AddingSubtree = 2,
 	SettingCurrentPath = 4,
-	AddingSelectedNodes = 8,
-	Idle = 0x10,
+	AddingSelectedNodes = 8
 }
 [System.Runtime.InteropServices.ComVisible(false)]
 [BriviNex.BaseLib.Annotations.DesignableAttribute]

@@ -61,6 +61,9 @@ namespace BriviNex.BaseLib.Forms.Extensions
             // header control whose handle is requested here.
             IntPtr columnHeader = NativeMethods.SendMessage(listView.Handle, NativeMethods.LVM_GETHEADER, IntPtr.Zero,
                 IntPtr.Zero);
+            // No native header control (Windows Forms under Mono): no arrows to set.
+            if (columnHeader == IntPtr.Zero)
+                return;
 
             // Every column is visited, not only columnIndex, so an arrow left on another column is
             // removed and at most one header shows an arrow. An out-of-range columnIndex therefore

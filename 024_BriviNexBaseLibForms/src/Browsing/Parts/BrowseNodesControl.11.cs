@@ -51,7 +51,6 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts {
                 return;
             }
 
-            System.IO.File.AppendAllText("/tmp/forms2/dbg.log", "DBG-BNC Job0 fromPath=" + prms.VarFromNewCurrentPath + " browseBranches=" + prms.VarBrowseBranches + " level=" + prms.VarNodeLevel + " path=" + string.Join("/", _newCurrentPath) + "\n");
             // Initialize locals
             // ReSharper disable once SuspiciousTypeConversion.Global
             BrowseNodeWithParent? nodeWithParent = prms.NodeWithParent;
@@ -207,7 +206,6 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts {
                     }
                 }
                 catch (Exception exc) {
-                    System.IO.File.AppendAllText("/tmp/forms2/dbg.log", "DBG-BNC Job0 exc " + exc + "\n");
                     if (_isActive && prms.IsActiveGuid.Equals(_isActiveGuid)) {
                         // A fresh collection is used here, so this exception is not mixed with
                         // messages already gathered in errorBranchesMessage or errorLeavesMessage.
@@ -216,7 +214,6 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts {
                     throw; // Rethrow the original exception (caught in BrowseChildrenJob and turned into a BrowseError)
                 }
 
-                System.IO.File.AppendAllText("/tmp/forms2/dbg.log", "DBG-BNC Job0 send active=" + _isActive + " guid=" + prms.IsActiveGuid.Equals(_isActiveGuid) + " b=" + (branchesToUpdate?.Count) + " l=" + (leavesToUpdate?.Count) + "\n");
                 // Send the information to the control
                 if (_isActive && prms.IsActiveGuid.Equals(_isActiveGuid)) {
                     // UpdateChildren touches controls and so is marshalled to the UI thread. Both

@@ -564,8 +564,6 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
             [NotNull] Guid[] updateGuid, [NotNull] BrowseNodeUpdatePhases[] updatePhases,
             bool isExpand, bool treeNodeChanged, BrowseNodeKinds forceRefreshView, [NotNull, ItemNotNull] BrowseErrorCollection errorBranchesMessage, [NotNull, ItemNotNull] BrowseErrorCollection errorLeavesMessage, BrowseNodeKinds kindsToRemove, Guid isActiveGuid, bool refresh2017, bool? updateTreeNodeInTreeView, BrowseNodeInformationTypes informationTypesToUpdate)
         {
-            System.IO.File.AppendAllText("/tmp/forms2/dbg.log", "DBG-BNC UpdateChildren " + (parentTreeNode?.Text ?? "root") + "\n");
-
             if (!_isActive || !isActiveGuid.Equals(_isActiveGuid))
             {
                 return;

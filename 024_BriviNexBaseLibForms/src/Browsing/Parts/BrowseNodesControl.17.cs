@@ -479,9 +479,12 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
             stopOperationToolStripDropDownButton.ShowDropDownArrow = buttonsCount > 1;
             // The button is hidden when no stoppable operation is displayed.
             stopOperationToolStripDropDownButton.Visible = buttonsCount > 0;
-            // Set the dropdown menu, if the arrow shows
-            stopOperationToolStripDropDownButton.DropDown = (buttonsCount > 1) ? stopOperationContextMenuStrip : null;
+            // Set the dropdown menu, if the arrow shows (an empty one otherwise: Mono's DropDown setter takes no null)
+            stopOperationToolStripDropDownButton.DropDown = (buttonsCount > 1) ? stopOperationContextMenuStrip : _noStopOperationDropDown;
         }
+
+        [NotNull]
+        private readonly ToolStripDropDown _noStopOperationDropDown = new ToolStripDropDownMenu();
 
         private void UpdateStatusLights()
         {

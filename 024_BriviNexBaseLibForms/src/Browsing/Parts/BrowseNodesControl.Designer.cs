@@ -511,7 +511,6 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
 			if (nodeWithParent == null) return;
 			
 			Guid[] startUpdateGuids = nodeWithParent.StartUpdate(kinds, forceUpdate);
-			System.IO.File.AppendAllText("/tmp/forms2/dbg.log", "DBG-BNC Job " + (treeNode?.Text ?? "root") + " kinds=" + kinds + " guids=" + startUpdateGuids[0] + "," + startUpdateGuids[1] + " level=" + nodeWithParent.Level + "\n");
 
 			if (!startUpdateGuids[0].Equals(Guid.Empty) && (treeNode != null) && (treeNode.TreeView != null) && !treeNode.IsEditing && !nodeWithParent.IsTemporary)
 			{

@@ -715,7 +715,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
         {
             if (DialogResult == DialogResult.OK)
             {
-                if (browseNodesControl1.Status != BrowseNodesControlStatus.Idle)
+                if (browseNodesControl1.Status != BrowseNodesControlStatus.None)
                 {
                     // No is the default button, and No cancels the close. The return means the
                     // empty-selection warning is not also shown.

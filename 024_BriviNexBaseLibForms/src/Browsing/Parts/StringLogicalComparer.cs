@@ -50,8 +50,9 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
                 return 1;
             }
 
-            // Digit runs compare by numeric value, so "2" sorts before "10".
-            return SafeNativeMethods.StrCmpLogicalW(strX, strY);
+            // Digit runs compare by numeric value, so "2" sorts before "10". (The shared copy, which compares in managed
+            // code where shlwapi is missing, as under Mono.)
+            return Browsing.Parts.SafeNativeMethods.StrCmpLogicalW(strX, strY);
         }
 
         internal static class SafeNativeMethods
