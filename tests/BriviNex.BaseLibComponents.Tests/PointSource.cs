@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
 using BriviNex.BaseLib.Connectivity;
 using BriviNex.BaseLib.Connectivity.Point.Internal;
 
@@ -8,6 +9,7 @@ namespace BriviNex.BaseLibComponents.Tests
     /// <summary>Arguments of an operation on a <see cref="PointSource"/> point: the value read or notified.</summary>
     public sealed class ValueArguments
     {
+        [Display(ShortName = "Value", AutoGenerateField = true)]
         public object Value { get; set; }
     }
 

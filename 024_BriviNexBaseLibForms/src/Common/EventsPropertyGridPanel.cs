@@ -519,12 +519,12 @@ public class EventsPropertyGridPanel : UserControl
     {
         get
         {
-            return eventsPropertyGrid.DisabledItemForeColor == eventsPropertyGrid.ViewForeColor;
+            return eventsPropertyGrid.GetDisabledItemForeColor() == eventsPropertyGrid.ViewForeColor;
         }
         set
         {
             // When false, disabled items use the normal text color.
-            eventsPropertyGrid.DisabledItemForeColor = value ? SystemColors.GrayText : eventsPropertyGrid.ViewForeColor;
+            eventsPropertyGrid.SetDisabledItemForeColor(value ? SystemColors.GrayText : eventsPropertyGrid.ViewForeColor);
         }
     }
 

@@ -54,7 +54,7 @@ namespace BriviNex.BaseLib.Forms.Common
         public PropertyGridControl()
         {
             this.InitializeComponent();
-            _originalDisabledItemForeColor = this.propertyGrid1.DisabledItemForeColor;
+            _originalDisabledItemForeColor = this.propertyGrid1.GetDisabledItemForeColor();
         }
 
         /// <summary>
@@ -249,7 +249,7 @@ namespace BriviNex.BaseLib.Forms.Common
             }
             // With static read-only behavior on a non-writable control, disabled items use normal
             // window text instead of the grid's gray.
-            this.propertyGrid1.DisabledItemForeColor = IsReadWrite || (!StaticReadOnlyBehavior) ? _originalDisabledItemForeColor : SystemColors.WindowText;
+            this.propertyGrid1.SetDisabledItemForeColor(IsReadWrite || (!StaticReadOnlyBehavior) ? _originalDisabledItemForeColor : SystemColors.WindowText);
         }
 
         private void propertyCustomOrderTab_UseBoldFont([NotNull] object sender, [NotNull] UseBoldFontEventArgs e)
