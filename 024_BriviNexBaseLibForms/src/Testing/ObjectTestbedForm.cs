@@ -1224,7 +1224,7 @@ namespace BriviNex.BaseLib.Forms.Testing
             if (instance != null)
             {
                 _thisPropertyDescriptor = dynamicProperties.AddProperty(new BriviNex.BaseLib.Forms.Common.DynamicPropertyDescriptor(
-                   string.Format(CultureInfo.CurrentCulture, TestingResource.ObjectTestbedForm_ThisTypeInstanceDisplayName_TextFormat, type.Name),
+                   string.Format(CultureInfo.CurrentCulture, TestingResource.ObjectTestbedForm_ThisTypeInstanceDisplayName_TextFormat, type.Name, instance),
                    type,
                    false,
                    new Attribute[]
