@@ -9,7 +9,7 @@ namespace BriviNex.EasyOpc.Properties {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal class Resources {
+    internal partial class Resources {
         
         private static global::System.Resources.ResourceManager resourceMan;
         
@@ -53,7 +53,7 @@ namespace BriviNex.EasyOpc.Properties {
         internal static System.Drawing.Icon attributes_display {
             get {
                 object obj = ResourceManager.GetObject("attributes_display", resourceCulture);
-                return ((System.Drawing.Icon)(obj));
+                return global::BriviNex.EasyOpc.Forms.Internal.ResourcePlaceholders.Icon("attributes_display", obj);
             }
         }
         
@@ -63,7 +63,7 @@ namespace BriviNex.EasyOpc.Properties {
         internal static System.Drawing.Icon Chat_orange {
             get {
                 object obj = ResourceManager.GetObject("Chat_orange", resourceCulture);
-                return ((System.Drawing.Icon)(obj));
+                return global::BriviNex.EasyOpc.Forms.Internal.ResourcePlaceholders.Icon("Chat_orange", obj);
             }
         }
         
@@ -73,7 +73,7 @@ namespace BriviNex.EasyOpc.Properties {
         internal static System.Drawing.Icon File_Types_Default_Document {
             get {
                 object obj = ResourceManager.GetObject("File_Types_Default_Document", resourceCulture);
-                return ((System.Drawing.Icon)(obj));
+                return global::BriviNex.EasyOpc.Forms.Internal.ResourcePlaceholders.Icon("File_Types_Default_Document", obj);
             }
         }
         
@@ -83,7 +83,7 @@ namespace BriviNex.EasyOpc.Properties {
         internal static System.Drawing.Icon flag_orange {
             get {
                 object obj = ResourceManager.GetObject("flag_orange", resourceCulture);
-                return ((System.Drawing.Icon)(obj));
+                return global::BriviNex.EasyOpc.Forms.Internal.ResourcePlaceholders.Icon("flag_orange", obj);
             }
         }
         
@@ -93,7 +93,7 @@ namespace BriviNex.EasyOpc.Properties {
         internal static System.Drawing.Bitmap flag_orange_icon {
             get {
                 object obj = ResourceManager.GetObject("flag_orange_icon", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return global::BriviNex.EasyOpc.Forms.Internal.ResourcePlaceholders.Bitmap("flag_orange_icon", obj);
             }
         }
 
@@ -112,7 +112,7 @@ namespace BriviNex.EasyOpc.Properties {
         internal static System.Drawing.Icon Host {
             get {
                 object obj = ResourceManager.GetObject("Host", resourceCulture);
-                return ((System.Drawing.Icon)(obj));
+                return global::BriviNex.EasyOpc.Forms.Internal.ResourcePlaceholders.Icon("Host", obj);
             }
         }
         
@@ -122,7 +122,7 @@ namespace BriviNex.EasyOpc.Properties {
         internal static System.Drawing.Icon network_transmit_receive {
             get {
                 object obj = ResourceManager.GetObject("network_transmit_receive", resourceCulture);
-                return ((System.Drawing.Icon)(obj));
+                return global::BriviNex.EasyOpc.Forms.Internal.ResourcePlaceholders.Icon("network_transmit_receive", obj);
             }
         }
         
@@ -132,7 +132,7 @@ namespace BriviNex.EasyOpc.Properties {
         internal static System.Drawing.Icon Places_folder_blue {
             get {
                 object obj = ResourceManager.GetObject("Places_folder_blue", resourceCulture);
-                return ((System.Drawing.Icon)(obj));
+                return global::BriviNex.EasyOpc.Forms.Internal.ResourcePlaceholders.Icon("Places_folder_blue", obj);
             }
         }
         
@@ -142,7 +142,7 @@ namespace BriviNex.EasyOpc.Properties {
         internal static System.Drawing.Icon Places_folder_green {
             get {
                 object obj = ResourceManager.GetObject("Places_folder_green", resourceCulture);
-                return ((System.Drawing.Icon)(obj));
+                return global::BriviNex.EasyOpc.Forms.Internal.ResourcePlaceholders.Icon("Places_folder_green", obj);
             }
         }
         
@@ -152,7 +152,7 @@ namespace BriviNex.EasyOpc.Properties {
         internal static System.Drawing.Icon Places_folder_green_square_little_filled_black {
             get {
                 object obj = ResourceManager.GetObject("Places_folder_green_square_little_filled_black", resourceCulture);
-                return ((System.Drawing.Icon)(obj));
+                return global::BriviNex.EasyOpc.Forms.Internal.ResourcePlaceholders.Icon("Places_folder_green_square_little_filled_black", obj);
             }
         }
         
@@ -162,7 +162,7 @@ namespace BriviNex.EasyOpc.Properties {
         internal static System.Drawing.Icon Places_folder_orange {
             get {
                 object obj = ResourceManager.GetObject("Places_folder_orange", resourceCulture);
-                return ((System.Drawing.Icon)(obj));
+                return global::BriviNex.EasyOpc.Forms.Internal.ResourcePlaceholders.Icon("Places_folder_orange", obj);
             }
         }
         
@@ -172,7 +172,7 @@ namespace BriviNex.EasyOpc.Properties {
         internal static System.Drawing.Icon Places_folder_orange_square_little_filled_black {
             get {
                 object obj = ResourceManager.GetObject("Places_folder_orange_square_little_filled_black", resourceCulture);
-                return ((System.Drawing.Icon)(obj));
+                return global::BriviNex.EasyOpc.Forms.Internal.ResourcePlaceholders.Icon("Places_folder_orange_square_little_filled_black", obj);
             }
         }
         
@@ -182,7 +182,7 @@ namespace BriviNex.EasyOpc.Properties {
         internal static System.Drawing.Icon Properties {
             get {
                 object obj = ResourceManager.GetObject("Properties", resourceCulture);
-                return ((System.Drawing.Icon)(obj));
+                return global::BriviNex.EasyOpc.Forms.Internal.ResourcePlaceholders.Icon("Properties", obj);
             }
         }
         
@@ -192,7 +192,7 @@ namespace BriviNex.EasyOpc.Properties {
         internal static System.Drawing.Bitmap route {
             get {
                 object obj = ResourceManager.GetObject("route", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return global::BriviNex.EasyOpc.Forms.Internal.ResourcePlaceholders.Bitmap("route", obj);
             }
         }
 
@@ -202,7 +202,7 @@ namespace BriviNex.EasyOpc.Properties {
         internal static System.Drawing.Icon tag_blue {
             get {
                 object obj = ResourceManager.GetObject("tag_blue", resourceCulture);
-                return ((System.Drawing.Icon)(obj));
+                return global::BriviNex.EasyOpc.Forms.Internal.ResourcePlaceholders.Icon("tag_blue", obj);
             }
         }
         
@@ -212,7 +212,7 @@ namespace BriviNex.EasyOpc.Properties {
         internal static System.Drawing.Icon tag_green {
             get {
                 object obj = ResourceManager.GetObject("tag_green", resourceCulture);
-                return ((System.Drawing.Icon)(obj));
+                return global::BriviNex.EasyOpc.Forms.Internal.ResourcePlaceholders.Icon("tag_green", obj);
             }
         }
         
@@ -222,7 +222,7 @@ namespace BriviNex.EasyOpc.Properties {
         internal static System.Drawing.Icon Wheel {
             get {
                 object obj = ResourceManager.GetObject("Wheel", resourceCulture);
-                return ((System.Drawing.Icon)(obj));
+                return global::BriviNex.EasyOpc.Forms.Internal.ResourcePlaceholders.Icon("Wheel", obj);
             }
         }
     }

@@ -5,6 +5,7 @@ using JetBrains.Annotations;
 using BriviNex.BaseLib.Navigation.Internal;
 using BriviNex.EasyOpc.UA.AddressSpace.Standard;
 using BriviNex.EasyOpc.UA.Navigation.Internal;
+using BriviNex.EasyOpc.UA.Browsing.Internal;
 
 namespace BriviNex.EasyOpc.UA.Browsing
 {

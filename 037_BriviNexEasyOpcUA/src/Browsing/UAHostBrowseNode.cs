@@ -8,6 +8,8 @@ using BriviNex.BaseLib.Network;
 using BriviNex.BaseLib.Testing;
 using BriviNex.EasyOpc.UA.Discovery;
 
+using BriviNex.EasyOpc.UA.Browsing.Internal;
+
 namespace BriviNex.EasyOpc.UA.Browsing
 {
     /// <summary>

@@ -16,6 +16,7 @@ using BriviNex.EasyOpc.UA.Discovery;
 using BriviNex.EasyOpc.UA.OperationModel;
 using BriviNex.EasyOpc.UA.AddressSpace;
 using BriviNex.EasyOpc.UA.AddressSpace.Standard;
+using BriviNex.EasyOpc.UA.Browsing.Internal;
 
 #endregion
 

@@ -1,6 +1,8 @@
 using BriviNex.BaseLib.Browsing;
 using BriviNex.BaseLib.Data;
 
+using BriviNex.EasyOpc.UA.Browsing.Internal;
+
 namespace BriviNex.EasyOpc.UA.Browsing
 {
     /// <summary>
@@ -16,6 +18,18 @@ namespace BriviNex.EasyOpc.UA.Browsing
         #endregion
 
         #region Public Methods
+
+        public bool DoesTransformBackObjectTo(object obj)
+        {
+            // Only host nodes are changed by TransformBackObject.
+            return obj is HostBrowseNode;
+        }
+
+        public bool DoesTransformObjectTo(object obj)
+        {
+            // TransformObject hands every object on unchanged.
+            return false;
+        }
 
         public object TransformBackObject(object obj)
         {

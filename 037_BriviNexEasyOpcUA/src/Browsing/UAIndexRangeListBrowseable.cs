@@ -129,7 +129,7 @@ namespace BriviNex.EasyOpc.UA.Browsing
         /// The parent node to which possible creation of branch is to be assessed.
         /// </param>
         public
-            IEnumerable<Type> GetAddableBranchTypes(object parentNode)
+            IEnumerable<Type> GetAddableBranchTypes(object parentNode, bool onlyUserAddable)
         {
             Always.RequiresNotNull(parentNode, nameof(parentNode));
 
@@ -144,7 +144,7 @@ namespace BriviNex.EasyOpc.UA.Browsing
         /// The parent node to which possible creation of leaf is to be assessed.
         /// </param>
         public
-            IEnumerable<Type> GetAddableLeafTypes(object parentNode)
+            IEnumerable<Type> GetAddableLeafTypes(object parentNode, bool onlyUserAddable)
         {
             Always.RequiresNotNull(parentNode, nameof(parentNode));
 
@@ -244,6 +244,24 @@ namespace BriviNex.EasyOpc.UA.Browsing
 
             // Every non-null node is selectable, whatever its type.
             return true;
+        }
+
+        /// <summary>
+        /// Determines whether the node comes from this browseable (it is its branch or leaf).
+        /// </summary>
+        public bool IsMyNode(object parentNode, object node)
+        {
+            BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(node, nameof(node));
+            return IsLeaf(parentNode, node) || IsBranch(parentNode, node);
+        }
+
+        /// <summary>
+        /// Notifies this browseable that a child node has been added; its nodes are not of dynamic character.
+        /// </summary>
+        public void NodeAdded(object parentNode, object node)
+        {
+            BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(parentNode, nameof(parentNode));
+            BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(node, nameof(node));
         }
 
         /// <summary>

@@ -9,6 +9,8 @@ using BriviNex.BaseLib.Navigation.Internal;
 using BriviNex.BaseLib.Network;
 using BriviNex.BaseLib.Testing;
 
+using BriviNex.EasyOpc.UA.Browsing.Internal;
+
 namespace BriviNex.EasyOpc.UA.Browsing
 {
     /// <summary>
@@ -21,7 +23,7 @@ namespace BriviNex.EasyOpc.UA.Browsing
     [Designable(false)]
     [Tester("BriviNex.UnitTestLib.Testers.DefaultValueDataMemberTester, BriviNex.UnitTestLib, Version=5.53.405.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
     [Tester("BriviNex.UnitTestLib.Testers.ICloneableTester, BriviNex.UnitTestLib, Version=5.53.405.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
-    public abstract class UALdsBrowseNode: HostBrowseNode
+    public abstract class UALdsBrowseNode: HostBrowseNode, IUADiscoveryServerBrowseNode
     {
         /// <summary>
         /// Default OPC-UA browse mode for discovery endpoints.

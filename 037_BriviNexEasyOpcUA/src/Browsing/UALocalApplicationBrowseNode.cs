@@ -10,7 +10,8 @@ using BriviNex.BaseLib.Media;
 using BriviNex.BaseLib.Navigation.Internal;
 using BriviNex.BaseLib.Testing;
 using BriviNex.EasyOpc.UA.Discovery;
-using BriviNex.EasyOpc.UA.Navigation.Internal;
+
+using BriviNex.EasyOpc.UA.Browsing.Internal;
 
 namespace BriviNex.EasyOpc.UA.Browsing
 {
@@ -90,8 +91,8 @@ namespace BriviNex.EasyOpc.UA.Browsing
             _applicationUriString = applicationUriString;
             // These are the defaults for a new node. The copying constructor overwrites all three
             // afterwards.
-            DiscoveryEndpointDisplay = UAEndpointDisplay.UriAndPolicySpecifier;
-            SessionEndpointDisplay = UAEndpointDisplay.SchemeAndPolicySpecifier;
+            DiscoveryEndpointDisplay = UAEndpointDisplay.UriAndProfileSpecifier;
+            SessionEndpointDisplay = UAEndpointDisplay.SchemeAndProfileSpecifier;
             EndpointBrowseType = UAEndpointBrowseType.DiscoveryEndpoints;
         }
 

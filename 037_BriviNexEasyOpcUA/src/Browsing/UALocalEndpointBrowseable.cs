@@ -9,7 +9,10 @@ using BriviNex.BaseLib.Collections.Generic.Utilities;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Utilities;
+using BriviNex.BaseLib.Utilities.Internal;
 using BriviNex.EasyOpc.UA.Discovery;
+
+using BriviNex.EasyOpc.UA.Browsing.Internal;
 
 namespace BriviNex.EasyOpc.UA.Browsing
 {
@@ -167,7 +170,7 @@ namespace BriviNex.EasyOpc.UA.Browsing
                 // or the "any" host, any non-empty string is accepted.
                 if (hostBrowseNode != null && !hostBrowseNode.IsAny)
                 {
-                    Uri endpointUri = uaEndpointDescriptor.Uri;
+                    Uri endpointUri = uaEndpointDescriptor.Url;
                     if (endpointUri == null || !endpointUri.IsAbsoluteUri)
                     {
                         node = null;
@@ -214,7 +217,7 @@ namespace BriviNex.EasyOpc.UA.Browsing
                     "Node of type '{0}' cannot be created by this UA local endpoint browseable.", type), "type");
         }
 
-        public IEnumerable<System.Type> GetAddableBranchTypes(object parentNode)
+        public IEnumerable<System.Type> GetAddableBranchTypes(object parentNode, bool onlyUserAddable)
         {
             Always.RequiresNotNull(parentNode, "parentNode");
 
@@ -227,7 +230,7 @@ namespace BriviNex.EasyOpc.UA.Browsing
             return Enumerable.Empty<System.Type>();
         }
 
-        public IEnumerable<System.Type> GetAddableLeafTypes(object parentNode)
+        public IEnumerable<System.Type> GetAddableLeafTypes(object parentNode, bool onlyUserAddable)
         {
             Always.RequiresNotNull(parentNode, "parentNode");
 
@@ -361,6 +364,24 @@ namespace BriviNex.EasyOpc.UA.Browsing
                 return false;
 
             return true;
+        }
+
+        /// <summary>
+        /// Determines whether the node comes from this browseable (it is its branch or leaf).
+        /// </summary>
+        public bool IsMyNode(object parentNode, object node)
+        {
+            BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(node, nameof(node));
+            return IsLeaf(parentNode, node) || IsBranch(parentNode, node);
+        }
+
+        /// <summary>
+        /// Notifies this browseable that a child node has been added; its nodes are not of dynamic character.
+        /// </summary>
+        public void NodeAdded(object parentNode, object node)
+        {
+            BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(parentNode, nameof(parentNode));
+            BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(node, nameof(node));
         }
 
         public bool MatchNode(object parentNode, object nodeA, object nodeB)

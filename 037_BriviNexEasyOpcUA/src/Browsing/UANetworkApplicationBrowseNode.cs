@@ -10,7 +10,8 @@ using BriviNex.BaseLib.Media;
 using BriviNex.BaseLib.Navigation.Internal;
 using BriviNex.BaseLib.Testing;
 using BriviNex.EasyOpc.UA.Discovery;
-using BriviNex.EasyOpc.UA.Navigation.Internal;
+
+using BriviNex.EasyOpc.UA.Browsing.Internal;
 
 namespace BriviNex.EasyOpc.UA.Browsing
 {
@@ -86,7 +87,7 @@ namespace BriviNex.EasyOpc.UA.Browsing
             Always.RequiresNotNull(applicationOrServerName, nameof(applicationOrServerName));
 
             _applicationOrServerName = applicationOrServerName;
-            DiscoveryEndpointDisplay = UAEndpointDisplay.UriAndPolicySpecifier;
+            DiscoveryEndpointDisplay = UAEndpointDisplay.UriAndProfileSpecifier;
         }
 
         /// <summary>

@@ -2,6 +2,8 @@ using Opc.Ua;
 using BriviNex.BaseLib.Browsing;
 using BriviNex.BaseLib.Extensions.Internal;
 
+using BriviNex.EasyOpc.UA.Browsing.Internal;
+
 namespace BriviNex.EasyOpc.UA.Browsing
 {
     /// <summary>
@@ -104,7 +106,7 @@ namespace BriviNex.EasyOpc.UA.Browsing
         /// <exception cref="ArgumentException"><paramref name="parentNode"/> is not of correct type.</exception>
         /// <exception cref="ArgumentNullException"><paramref name="parentNode"/> is null.</exception>
         [System.Diagnostics.Contracts.Pure]
-        public System.Collections.Generic.IEnumerable<System.Type> GetAddableBranchTypes(object parentNode)
+        public System.Collections.Generic.IEnumerable<System.Type> GetAddableBranchTypes(object parentNode, bool onlyUserAddable)
         {
             BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(parentNode, nameof(parentNode));
 
@@ -126,7 +128,7 @@ namespace BriviNex.EasyOpc.UA.Browsing
         /// <exception cref="ArgumentException"><paramref name="parentNode"/> is not of correct type.</exception>
         /// <exception cref="ArgumentNullException"><paramref name="parentNode"/> is null.</exception>
         [System.Diagnostics.Contracts.Pure]
-        public System.Collections.Generic.IEnumerable<System.Type> GetAddableLeafTypes(object parentNode)
+        public System.Collections.Generic.IEnumerable<System.Type> GetAddableLeafTypes(object parentNode, bool onlyUserAddable)
         {
             BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(parentNode, nameof(parentNode));
 
@@ -234,6 +236,24 @@ namespace BriviNex.EasyOpc.UA.Browsing
         /// <param name="nodeB">Second node.</param>
         /// <exception cref="ArgumentNullException"><paramref name="parentNode"/>, <paramref name="nodeA"/>, or <paramref name="nodeB"/> is null.</exception>
         [System.Diagnostics.Contracts.Pure]
+        /// <summary>
+        /// Determines whether the node comes from this browseable (it is its branch or leaf).
+        /// </summary>
+        public bool IsMyNode(object parentNode, object node)
+        {
+            BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(node, nameof(node));
+            return IsLeaf(parentNode, node) || IsBranch(parentNode, node);
+        }
+
+        /// <summary>
+        /// Notifies this browseable that a child node has been added; its nodes are not of dynamic character.
+        /// </summary>
+        public void NodeAdded(object parentNode, object node)
+        {
+            BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(parentNode, nameof(parentNode));
+            BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(node, nameof(node));
+        }
+
         public bool MatchNode(object parentNode, object nodeA, object nodeB)
         {
             BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(nodeA, nameof(nodeA));
@@ -247,7 +267,7 @@ namespace BriviNex.EasyOpc.UA.Browsing
             return
                 networkBrowseNodeA != null &&
                     networkBrowseNodeB != null &&
-                    networkBrowseNodeA.Matches(networkBrowseNodeB);
+                    networkBrowseNodeA.HostNameMatch(networkBrowseNodeB.HostName);
         }
     }
 }

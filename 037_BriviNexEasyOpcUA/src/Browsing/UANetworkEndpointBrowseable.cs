@@ -1,6 +1,8 @@
 using Opc.Ua.Client;
 using BriviNex.BaseLib.Browsing;
 
+using BriviNex.EasyOpc.UA.Browsing.Internal;
+
 namespace BriviNex.EasyOpc.UA.Browsing
 {
     /// <summary>
@@ -154,7 +156,7 @@ namespace BriviNex.EasyOpc.UA.Browsing
         /// <exception cref="ArgumentException"><paramref name="parentNode"/> is not of correct type.</exception>
         /// <exception cref="ArgumentNullException"><paramref name="parentNode"/> is null.</exception>
         [System.Diagnostics.Contracts.Pure]
-        public System.Collections.Generic.IEnumerable<System.Type> GetAddableBranchTypes(object parentNode)
+        public System.Collections.Generic.IEnumerable<System.Type> GetAddableBranchTypes(object parentNode, bool onlyUserAddable)
         {
             BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(parentNode, nameof(parentNode));
 
@@ -185,7 +187,7 @@ namespace BriviNex.EasyOpc.UA.Browsing
         /// <exception cref="ArgumentException"><paramref name="parentNode"/> is not of correct type.</exception>
         /// <exception cref="ArgumentNullException"><paramref name="parentNode"/> is null.</exception>
         [System.Diagnostics.Contracts.Pure]
-        public System.Collections.Generic.IEnumerable<System.Type> GetAddableLeafTypes(object parentNode)
+        public System.Collections.Generic.IEnumerable<System.Type> GetAddableLeafTypes(object parentNode, bool onlyUserAddable)
         {
             BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(parentNode, nameof(parentNode));
 
@@ -235,7 +237,7 @@ namespace BriviNex.EasyOpc.UA.Browsing
                     {
                         // Endpoints-type endpoint nodes may still have leaves. Every other
                         // endpoint type has no children at all.
-                        case UAEndpointBrowseType.Endpoints:
+                        case UAEndpointBrowseType.SessionEndpoints:
                             parentHasBranches = false;
                             break;
                         default:
@@ -374,6 +376,24 @@ namespace BriviNex.EasyOpc.UA.Browsing
         /// <param name="nodeB">Second node.</param>
         /// <exception cref="ArgumentNullException"><paramref name="parentNode"/>, <paramref name="nodeA"/>, or <paramref name="nodeB"/> is null.</exception>
         [System.Diagnostics.Contracts.Pure]
+        /// <summary>
+        /// Determines whether the node comes from this browseable (it is its branch or leaf).
+        /// </summary>
+        public bool IsMyNode(object parentNode, object node)
+        {
+            BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(node, nameof(node));
+            return IsLeaf(parentNode, node) || IsBranch(parentNode, node);
+        }
+
+        /// <summary>
+        /// Notifies this browseable that a child node has been added; its nodes are not of dynamic character.
+        /// </summary>
+        public void NodeAdded(object parentNode, object node)
+        {
+            BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(parentNode, nameof(parentNode));
+            BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(node, nameof(node));
+        }
+
         public bool MatchNode(object parentNode, object nodeA, object nodeB)
         {
             BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(nodeA, nameof(nodeA));
@@ -388,7 +408,7 @@ namespace BriviNex.EasyOpc.UA.Browsing
                 // The single & evaluates both sides every time. The descriptors must be equal and
                 // the Uniquifiers must match.
                 return endpointBrowseNodeA.EndpointDescriptor == endpointBrowseNodeB.EndpointDescriptor
-                       & BriviNex.BaseLib.Utilities.GuidUtilities.Match(endpointBrowseNodeA.Uniquifier, endpointBrowseNodeB.Uniquifier);
+                       & BriviNex.BaseLib.Utilities.Internal.GuidUtilities.Match(endpointBrowseNodeA.Uniquifier, endpointBrowseNodeB.Uniquifier);
             }
 
             var networkApplicationBrowseNodeA = nodeA as UANetworkApplicationBrowseNode;

@@ -18,6 +18,7 @@ using BriviNex.EasyOpc.UA.OperationModel;
 using BriviNex.EasyOpc.UA.AddressSpace;
 using BriviNex.EasyOpc.UA.AddressSpace.Standard;
 using BriviNex.EasyOpc.UA.AddressSpace.Extensions;
+using BriviNex.EasyOpc.UA.Browsing.Internal;
 #endregion
 	/// <summary>
 	/// Browsing source for UA node elements.
@@ -40,6 +41,22 @@ using BriviNex.EasyOpc.UA.AddressSpace.Extensions;
 			this.EndpointNodeDescriptor = UAObjectIds.ObjectsFolder;
 			this.BranchPredicate = branchPredicate;
 			this.LeafPredicate = leafPredicate;
+		}
+
+		/// <summary>
+		/// Constructor with the node at which an endpoint's address space is entered, and whether branches are browsed
+		/// following the wide set of hierarchical references (for servers that organize their address space with other
+		/// reference types than the standard ones).
+		/// </summary>
+		public UANodeBrowseable([NotNull] Func<IEasyUAClient> getClientFunction, [NotNull] UANodeDescriptor endpointNodeDescriptor,
+			[NotNull] Predicate<UANodeElement> branchPredicate, [NotNull] Predicate<UANodeElement> leafPredicate,
+			bool looseReferenceTypes)
+			: this(getClientFunction, branchPredicate, leafPredicate)
+		{
+			Diagnostics.Always.RequiresNotNull(endpointNodeDescriptor, "endpointNodeDescriptor");
+
+			this.EndpointNodeDescriptor = endpointNodeDescriptor;
+			this.LooseReferenceTypes = looseReferenceTypes;
 		}
 		#endregion
 
@@ -75,9 +92,9 @@ using BriviNex.EasyOpc.UA.AddressSpace.Extensions;
 					return uaNodeNode.EndpointDescriptor;
 
 				case IUAEndpointBrowseNode uaEndpointNode:
-					// An endpoint with browse type None yields no descriptor, which makes
+					// An endpoint browsed as its session endpoints yields no descriptor, which makes
 					// BrowseNodes return an empty list without calling the server.
-					if (uaEndpointNode.EndpointBrowseType == UAEndpointBrowseType.None)
+					if (uaEndpointNode.EndpointBrowseType == UAEndpointBrowseType.SessionEndpoints)
 					{
 						return null;
 					}
@@ -151,6 +168,12 @@ using BriviNex.EasyOpc.UA.AddressSpace.Extensions;
 		[InvalidValue(null, typeof(ArgumentNullException))]
 		[NotNull]
 		public Predicate<UANodeElement> LeafPredicate { get; private set; }
+
+		/// <summary>
+		/// Whether branches are browsed following all hierarchical references (and their subtypes), not only those
+		/// that the standard organizes objects and data variables with.
+		/// </summary>
+		public bool LooseReferenceTypes { get; set; }
 		#endregion
 
 		#region IBrowseable Members
@@ -166,6 +189,10 @@ using BriviNex.EasyOpc.UA.AddressSpace.Extensions;
 			// Branches take objects and data variables together, because a data variable can
 			// itself have children in the UA address space.
 			browseParameters.CombineWith(UABrowseParameters.DataVariables);
+			if (this.LooseReferenceTypes)
+			{
+				browseParameters.ReferenceTypeIds.AddNew(UAReferenceTypeIds.HierarchicalReferences);
+			}
 			BrowseNodes(parentNode, GetBrowseParameters(nodeFilter, browseParameters), this.BranchPredicate, out branches, out exceptions);
 		}
 
@@ -200,7 +227,7 @@ using BriviNex.EasyOpc.UA.AddressSpace.Extensions;
 		/// <summary>
 		/// Returns a collection of types of elements that can be added as branches under a node corresponding to the specified item.
 		/// </summary>
-		public IEnumerable<Type> GetAddableBranchTypes(object parentNode)
+		public IEnumerable<Type> GetAddableBranchTypes(object parentNode, bool onlyUserAddable)
 		{
 			Diagnostics.Always.RequiresNotNull(parentNode, "parentNode");
 			return Enumerable.Empty<Type>();
@@ -209,7 +236,7 @@ using BriviNex.EasyOpc.UA.AddressSpace.Extensions;
 		/// <summary>
 		/// Returns a collection of types of elements that can be added as leaves under a node corresponding to the specified item.
 		/// </summary>
-		public IEnumerable<Type> GetAddableLeafTypes(object parentNode)
+		public IEnumerable<Type> GetAddableLeafTypes(object parentNode, bool onlyUserAddable)
 		{
 			Diagnostics.Always.RequiresNotNull(parentNode, "parentNode");
 			return Enumerable.Empty<Type>();
@@ -294,6 +321,24 @@ using BriviNex.EasyOpc.UA.AddressSpace.Extensions;
 			Diagnostics.Always.RequiresNotNull(node, "node");
 
 			return true;
+		}
+
+		/// <summary>
+		/// Determines whether the node comes from this browseable (it is its branch or leaf).
+		/// </summary>
+		public bool IsMyNode(object parentNode, object node)
+		{
+			BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(node, nameof(node));
+			return IsLeaf(parentNode, node) || IsBranch(parentNode, node);
+		}
+
+		/// <summary>
+		/// Notifies this browseable that a child node has been added; its nodes are not of dynamic character.
+		/// </summary>
+		public void NodeAdded(object parentNode, object node)
+		{
+			BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(parentNode, nameof(parentNode));
+			BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(node, nameof(node));
 		}
 
 		/// <summary>

@@ -12,10 +12,13 @@ using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.ComponentModel.Utilities;
 using BriviNex.BaseLib.Diagnostics.Contracts;
 using BriviNex.BaseLib.Extensions;
+using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Forms.Browsing.Generalized;
 using BriviNex.BaseLib.Licensing;
 using BriviNex.BaseLib.Testing;
-
+using BriviNex.EasyOpc.AlarmsAndEvents;
+using BriviNex.EasyOpc.DataAccess;
+using BriviNex.EasyOpc.Internal;
 namespace BriviNex.EasyOpc.Forms.Browsing
 {
     /// <summary>
@@ -69,7 +72,7 @@ namespace BriviNex.EasyOpc.Forms.Browsing
             {
                 // Declares the postcondition that the getter never returns null.
                 ContractUtils.EnsuresNotNullResult<OpcBrowseInputs>();
-                OpcBrowseInputs i = default(OpcBrowseInputs); return i;
+                return _inputs;
             }
             [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
             set
@@ -77,6 +80,7 @@ namespace BriviNex.EasyOpc.Forms.Browsing
                 // Null is rejected with ArgumentNullException, matching the InvalidValue attribute
                 // on the property.
                 ContractUtils.RequiresNotNull(value, "value");
+                _inputs = value;
             }
         }
 
@@ -95,12 +99,13 @@ namespace BriviNex.EasyOpc.Forms.Browsing
             get
             {
                 ContractUtils.EnsuresNotNullResult<OpcBrowseInputsOutputs>();
-                OpcBrowseInputsOutputs i = default(OpcBrowseInputsOutputs); return i;
+                return _inputsOutputs;
             }
             [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
             set
             {
                 ContractUtils.RequiresNotNull(value, "value");
+                _inputsOutputs = value;
             }
         }
 
@@ -122,12 +127,13 @@ namespace BriviNex.EasyOpc.Forms.Browsing
                 // Declares the postcondition that Mode is never null; ShouldSerializeMode and
                 // ObjectInvariant both rely on this.
                 ContractUtils.EnsuresNotNullResult<OpcBrowseMode>();
-                OpcBrowseMode i = default(OpcBrowseMode); return i;
+                return _mode;
             }
             [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
             private set
             {
                 ContractUtils.RequiresNotNull(value, "value");
+                _mode = value;
             }
         }
 
@@ -217,12 +223,13 @@ namespace BriviNex.EasyOpc.Forms.Browsing
             get
             {
                 ContractUtils.EnsuresNotNullResult<OpcBrowseSupport>();
-                OpcBrowseSupport i = default(OpcBrowseSupport); return i;
+                return (OpcBrowseSupport)base.BrowseSupport;
             }
             set
             {
                 // Precondition(s)
                 ContractUtils.RequiresNotNull(value, "value");
+                base.BrowseSupport = value;
             }
         }
 
@@ -259,15 +266,17 @@ namespace BriviNex.EasyOpc.Forms.Browsing
                 // The browse support is held in a local until every step succeeds, so a licence
                 // failure leaves BrowseSupport unassigned and the half-built object is disposed in
                 // the catch block.
-                localBrowseSupport = new OpcBrowseSupport(Mode, Inputs, InputsOutputs);
+                localBrowseSupport = new OpcBrowseSupport(LicensingContext.Empty, EasyAEClientSelector.Default,
+                    EasyDAClientSelector.Default, Mode, Inputs, InputsOutputs);
                 // Design time always forces simulation, so the designer shows simulated data even
                 // when Simulated is false.
-                localBrowseSupport.Simulated = LicenseManagerUtilities.IsDesigntimeMode() || Simulated;
+                localBrowseSupport.Simulated = LicenseManagerUtilities.InDesigntimeMode() || Simulated;
                 // The licence is checked after the browse support exists; if it fails, the catch
                 // block disposes that support before rethrowing.
-                EasyOpcCapabilities.Current.ValidateLicenseOption(this.GetStaticType(), this,
+                Easy.Internal.EasyOpcCapabilities.Current.ValidateLicenseOption(this.GetStaticType(), this,
                     "BrowsingControls",
-                    "Browsing Controls license (for OPC Classic) is not granted. Obtain and install proper license to resolve this error.");
+                    "Browsing Controls license (for OPC Classic) is not granted. Obtain and install proper license to resolve this error.",
+                    "BriviNex.{8B5E2F40}");
             }
             catch (Exception)
             {
@@ -343,12 +352,20 @@ namespace BriviNex.EasyOpc.Forms.Browsing
             bool original = BrowseSupport.Simulated;
             // The same rule as in Construct: design time always forces simulation, whatever the
             // Simulated property says.
-            bool derived = LicenseManagerUtilities.IsDesigntimeMode() || Simulated;
+            bool derived = LicenseManagerUtilities.InDesigntimeMode() || Simulated;
             BrowseSupport.Simulated = derived;
             // The browse support is compared with its previous state rather than with oldValue,
             // because at design time toggling Simulated changes nothing and no refresh is needed.
             if (BrowseSupport.Simulated != original)
                 RefreshBrowseable();
+        }
+
+        /// <summary>Resets all arguments of the browsing to default.</summary>
+        private void ResetArguments()
+        {
+            Inputs = OpcBrowseInputs.Default;
+            InputsOutputs = OpcBrowseInputsOutputs.Default;
+            Outputs = OpcBrowseOutputs.Default;
         }
 
         private void ResetMode()

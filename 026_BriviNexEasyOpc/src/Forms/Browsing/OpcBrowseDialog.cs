@@ -13,14 +13,19 @@ using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Diagnostics.Contracts;
 using BriviNex.BaseLib.Drawing.Extensions;
 using BriviNex.BaseLib.Extensions;
+using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Forms;
 using BriviNex.BaseLib.Forms.Browsing.Generalized;
+using BriviNex.BaseLib.Forms.Browsing.Generalized.Internal;
 using BriviNex.BaseLib.Forms.Browsing.Parts;
 using BriviNex.BaseLib.Forms.Common;
 using BriviNex.BaseLib.Licensing;
 using BriviNex.BaseLib.Licensing.Extensions;
 using BriviNex.BaseLib.Testing;
-using BriviNex.EasyOpc.Forms.Internal;
+using BriviNex.EasyOpc.AlarmsAndEvents;
+using BriviNex.EasyOpc.DataAccess;
+using BriviNex.EasyOpc.Forms.Implementation;
+using BriviNex.EasyOpc.Internal;
 
 namespace BriviNex.EasyOpc.Forms.Browsing
 {
@@ -58,7 +63,7 @@ namespace BriviNex.EasyOpc.Forms.Browsing
 		{
 			// Under COM activation the licensing context records the COM interface type, and
 			// RunDialog checks for that type to require the extra COM license option.
-			if (BriviNex.BaseLib.Runtime.InteropServices.Globals.ActivatedByCom(1))
+			if (BriviNex.BaseLib.Runtime.InteropServices.Internal.Globals.ActivatedByCom(1))
 				((ILicensingContextHolder)this).Context = LicensingContext.Empty.AddContextType(typeof(ComTypes._OpcBrowseDialog));
 
 			// Runs only in this constructor, after the licensing context is set, so the properties
@@ -73,11 +78,51 @@ namespace BriviNex.EasyOpc.Forms.Browsing
 		{
 			// A null container is rejected, as the NotNull annotation declares.
 			ContractUtils.RequiresNotNull(container, nameof(container));
+			// Construct runs before container.Add, so the container only sees a fully initialized component.
+			Construct();
+			container.Add(this);
 		}
 
 		#endregion
 
 		#region Public Properties
+
+		/// <summary>
+		/// The selector of the OPC-A&amp;E client object that is used for the dialog operations.
+		/// </summary>
+		[Category("Browsing")]
+		[Description("The selector of the OPC-A&E client object that is used for the dialog operations.")]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		[NotNull]
+		public EasyAEClientSelector AEClientSelector
+		{
+			get { return _aeClientSelector; }
+			set
+			{
+				ContractUtils.RequiresNotNull(value, nameof(value));
+				_aeClientSelector = value;
+				// Forwarded to the browse support, which obtains the client from it on each browse.
+				BrowseSupport.AEClientSelector = value;
+			}
+		}
+
+		/// <summary>
+		/// The selector of the OPC-DA client object that is used for the dialog operations.
+		/// </summary>
+		[Category("Browsing")]
+		[Description("The selector of the OPC-DA client object that is used for the dialog operations.")]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		[NotNull]
+		public EasyDAClientSelector DAClientSelector
+		{
+			get { return _daClientSelector; }
+			set
+			{
+				ContractUtils.RequiresNotNull(value, nameof(value));
+				_daClientSelector = value;
+				BrowseSupport.DAClientSelector = value;
+			}
+		}
 
 		/// <summary>
 		/// Gets browsing mode settings.
@@ -188,12 +233,12 @@ namespace BriviNex.EasyOpc.Forms.Browsing
 		{
 			// When activated through COM, validate the license for the COM interface
 			if (((ILicensingContextHolder)this).Context.ContextTypes.Contains(typeof(ComTypes._OpcBrowseDialog)))
-				if (!Utilities.PerformLicensedAction(() => EasyOpcCapabilities.Current.ValidateLicenseOption(
-						this.GetStaticType(), this, "ComInterface", "License for COM interface is not granted. Obtain and install proper license to resolve this error.")))
+				if (!CommonUtilities.PerformLicensedAction(Win32Window.FromIntPtr(hwndOwner), () => Easy.Internal.EasyOpcCapabilities.Current.ValidateLicenseOption(
+						this.GetStaticType(), this, "ComInterface", "License for COM interface is not granted. Obtain and install proper license to resolve this error.", "BriviNex.{4F0C9D21}")))
 					return false;
 			// This check applies to every caller, COM or not, and uses the same licensing context,
 			// so a COM caller must pass both checks.
-			if (!Utilities.PerformLicensedAction(() => Globals.LicensingForBrowsingDialogs.ValidateLicense(this,
+			if (!CommonUtilities.PerformLicensedAction(Win32Window.FromIntPtr(hwndOwner), () => Globals.LicensingForBrowsingDialogs.ValidateLicense(this,
 					((ILicensingContextHolder)this).Context)))
 				return false;
 
@@ -220,20 +265,24 @@ namespace BriviNex.EasyOpc.Forms.Browsing
 		#region Private Properties
 
 		[NotNull]
-		private OpcBrowseSupport BrowseSupport
+		private new OpcBrowseSupport BrowseSupport
 		{
-			get
-			{
-				// The contract promises callers a non-null browse support.
-				ContractUtils.EnsuresNotNullResult<OpcBrowseSupport>();
-				return default!;
-			}
+			// Construct is the only place that assigns the browse support, and it always assigns an
+			// OpcBrowseSupport, so this cast holds.
+			get { return (OpcBrowseSupport)base.BrowseSupport; }
 			set
 			{
 				// Assigning null is rejected by the contract.
 				ContractUtils.RequiresNotNull(value, nameof(value));
+				base.BrowseSupport = value;
 			}
 		}
+
+		[NotNull]
+		private EasyAEClientSelector _aeClientSelector = EasyAEClientSelector.Default;
+
+		[NotNull]
+		private EasyDAClientSelector _daClientSelector = EasyDAClientSelector.Default;
 
 		private ServerFamilies ServerFamilies
 		{
@@ -255,7 +304,10 @@ namespace BriviNex.EasyOpc.Forms.Browsing
 			// Inputs and InputsOutputs must also exist before BrowseSupport is built, since both
 			// are passed to it.
 			ResetArguments();
-			BrowseSupport = new OpcBrowseSupport(Mode, Inputs, InputsOutputs);
+			// The client selectors are read from their fields, because the property setters forward to the
+			// browse support, which does not exist yet.
+			BrowseSupport = new OpcBrowseSupport(this.GetLicensingContext(), _aeClientSelector, _daClientSelector, Mode, Inputs,
+				InputsOutputs);
 		}
 #pragma warning restore CC0091 // Use static method
 

@@ -21,6 +21,9 @@ using BriviNex.BaseLib.Collections.Generic;
 using BriviNex.BaseLib.Collections.Generic.Extensions;
 using BriviNex.BaseLib.Utilities;
 using BriviNex.BaseLib.Xml;
+using BriviNex.BaseLib.Contracts;
+using BriviNex.BaseLib.Xml.Extensions;
+using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
 
 namespace BriviNex.EasyOpc.Forms.Browsing
 {

@@ -16,6 +16,8 @@ using BriviNex.BaseLib.Forms.Browsing.Generalized;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Xml;
 using BriviNex.EasyOpc.Forms.Browsing.ComTypes;
+using BriviNex.BaseLib.Contracts;
+using BriviNex.BaseLib.Xml.Extensions;
 
 #endregion
 

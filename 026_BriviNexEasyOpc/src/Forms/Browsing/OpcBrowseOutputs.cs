@@ -18,6 +18,8 @@ using BriviNex.BaseLib.Collections.Generic.Extensions;
 using BriviNex.BaseLib.Diagnostics.Contracts;
 using BriviNex.BaseLib.Testing;
 using BriviNex.EasyOpc.Forms.Browsing.ComTypes;
+using BriviNex.BaseLib.Contracts;
+using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
 
 #endregion
 
@@ -187,7 +189,7 @@ namespace BriviNex.EasyOpc.Forms.Browsing
                 ContractUtils.EnsuresNotNullResult<OpcBrowseNodeElement>();
                 // A fresh instance is built on every call, so no caller can alter a shared
                 // default; comparisons with it therefore have to go by value, not by reference.
-                var result = new OpcBrowseNodeElement(OpcElementType.None, "", "");
+                var result = new OpcBrowseNodeElement();
                 return result;
             }
         }

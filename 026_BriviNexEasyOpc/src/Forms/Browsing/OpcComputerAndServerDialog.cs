@@ -1,26 +1,45 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Diagnostics.Contracts;
 using System.Drawing;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Browsing;
+using BriviNex.BaseLib.Browsing.Extensions;
+using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
+using BriviNex.BaseLib.Drawing.Extensions;
 using BriviNex.BaseLib.Diagnostics.Contracts;
 using BriviNex.BaseLib.Extensions;
+using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Forms;
+using BriviNex.BaseLib.Forms.Browsing;
 using BriviNex.BaseLib.Forms.Browsing.Parts;
+using BriviNex.BaseLib.Forms.Browsing.Specialized.Internal;
+using BriviNex.BaseLib.Forms.Common;
+using BriviNex.BaseLib.Forms.Extensions;
 using BriviNex.BaseLib.Licensing;
 using BriviNex.BaseLib.Licensing.Extensions;
 using BriviNex.BaseLib.Network;
+using BriviNex.BaseLib.Network.Management;
 using BriviNex.BaseLib.Runtime.InteropServices;
 using BriviNex.BaseLib.Testing;
 using BriviNex.EasyOpc.AlarmsAndEvents;
+using BriviNex.EasyOpc.AlarmsAndEvents.Forms;
+using BriviNex.EasyOpc.AlarmsAndEvents.Internal;
 using BriviNex.EasyOpc.Browsing;
 using BriviNex.EasyOpc.DataAccess;
+using BriviNex.EasyOpc.DataAccess.Forms;
+using BriviNex.EasyOpc.DataAccess.Internal;
+using BriviNex.EasyOpc.Forms.Browsing.Internal;
+using BriviNex.EasyOpc.Forms.Implementation;
+using BriviNex.EasyOpc.Properties;
 using BriviNex.EasyOpc.Forms.Browsing.ComTypes;
+using BriviNex.EasyOpc.Internal;
 
 namespace BriviNex.EasyOpc.Forms.Browsing
 {
@@ -56,7 +75,7 @@ namespace BriviNex.EasyOpc.Forms.Browsing
         /// <summary>
         /// The default value of the <see cref="ServerFamilies"/> property.
         /// </summary>
-        public const ServerFamilies DefaultServerFamilies = (ServerFamilies.DataAccess | ServerFamilies.AlarmsAndEvents);
+        public const ServerFamilies DefaultServerFamilies = (ServerFamilies.OpcDataAccess | ServerFamilies.OpcAlarmsAndEvents);
 
         #endregion
 
@@ -71,7 +90,7 @@ namespace BriviNex.EasyOpc.Forms.Browsing
             // When the dialog is created from COM, the licensing context is tagged with the COM
             // interface type before Construct runs, so later licence checks can tell a COM client
             // from a .NET one.
-            if (Globals.ActivatedByCom(NetMode.CallableFromCom))
+            if (BriviNex.BaseLib.Runtime.InteropServices.Internal.Globals.ActivatedByCom(1))
             {
                 ((ILicensingContextHolder)this).Context = LicensingContext.Empty.AddContextType(typeof (_OpcComputerAndServerDialog));
             }
@@ -91,11 +110,51 @@ namespace BriviNex.EasyOpc.Forms.Browsing
         {
             // Precondition(s)
             ContractUtils.RequiresNotNull(container, "container");
+
+            // Construct runs before container.Add, so the container only sees a fully initialized component.
+            Construct();
+            container.Add(this);
         }
 
         #endregion
 
         #region Public properties
+
+        /// <summary>
+        /// The selector of the OPC-A&amp;E client object that is used for the dialog operations.
+        /// </summary>
+        [Category("Mode")]
+        [Description("The selector of the OPC-A&E client object that is used for the dialog operations.")]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+        [InvalidValue(null, typeof(ArgumentNullException))]
+        [NotNull]
+        public EasyAEClientSelector AEClientSelector
+        {
+            get { return aeClientSelector; }
+            set
+            {
+                ContractUtils.RequiresNotNull(value, nameof(value));
+                aeClientSelector = value;
+            }
+        }
+
+        /// <summary>
+        /// The selector of the OPC-DA client object that is used for the dialog operations.
+        /// </summary>
+        [Category("Mode")]
+        [Description("The selector of the OPC-DA client object that is used for the dialog operations.")]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+        [InvalidValue(null, typeof(ArgumentNullException))]
+        [NotNull]
+        public EasyDAClientSelector DAClientSelector
+        {
+            get { return daClientSelector; }
+            set
+            {
+                ContractUtils.RequiresNotNull(value, nameof(value));
+                daClientSelector = value;
+            }
+        }
 
         /// <summary>
         /// Determines whether the user will be allowed to add computers
@@ -228,14 +287,85 @@ namespace BriviNex.EasyOpc.Forms.Browsing
             InitializeComponent();
             // ManualNodes
             ManualNodes = true;
+            ServerFamilies = DefaultServerFamilies;
             ResetArguments();
+        }
+
+        /// <summary>
+        /// Validates the licenses and displays the dialog, with the OPC clients obtained from the client selectors.
+        /// </summary>
+        /// <param name="hwndOwner">The window handle (HWND) that owns the dialog.</param>
+        /// <returns>Whether the user has chosen a server.</returns>
+        protected override bool RunDialog(IntPtr hwndOwner)
+        {
+            IWin32Window owner = Win32Window.FromIntPtr(hwndOwner);
+
+            // The COM interface option is required only from instances activated by COM.
+            if (((ILicensingContextHolder)this).Context.ContextTypes.Contains(typeof(_OpcComputerAndServerDialog)))
+            {
+                if (!CommonUtilities.PerformLicensedAction(owner, ValidateComInterfaceLicense))
+                    return false;
+            }
+
+            if (!CommonUtilities.PerformLicensedAction(owner, ValidateBrowsingDialogsLicense))
+                return false;
+
+            LicensingContext licensingContext = this.GetLicensingContext();
+            IEasyDAClient easyDAClient = EasyDAClientCoreProvider.Instance.ProvideObject(
+                (DAClientSelector, licensingContext, DAForms.AliasProvider));
+            IEasyAEClient easyAEClient = EasyAEClientCoreProvider.Instance.ProvideObject(
+                (AEClientSelector, licensingContext, AEForms.AliasProvider));
+            return RunDialog(hwndOwner, easyDAClient, easyAEClient);
+        }
+
+        /// <summary>
+        /// Displays the dialog that browses with the given OPC clients, and takes over the chosen computer and server.
+        /// </summary>
+        internal bool RunDialog(IntPtr hwndOwner, [NotNull] IEasyDAClient easyDAClient, [NotNull] IEasyAEClient easyAEClient)
+        {
+            SetupForm(easyDAClient, easyAEClient);
+
+            if (_browseNodesForm.ShowDialog(hwndOwner) != DialogResult.OK)
+                return false;
+
+            // The selectable filter admits server nodes only, and the dialog is single-select, so the one selected
+            // path ends with the chosen server under its computer.
+            var currentPath = _browseNodesForm.SelectedNodePaths.NonNullSingle().ToList();
+            var serverBrowseNode = currentPath.OfType<IServerBrowseNode>().LastOrDefault();
+            if (serverBrowseNode is null)
+                return false;
+            var computerBrowseNode = currentPath.OfType<ComputerBrowseNode>().LastOrDefault();
+
+            ServerElement = serverBrowseNode.ServerElement;
+            ServerDescriptor = new ServerDescriptor(serverBrowseNode.ServerDescriptor);
+            ComputerElement = (computerBrowseNode is null) ? null : new ComputerElement(computerBrowseNode.MachineName);
+            return true;
         }
 
         [NotNull]
         private BrowseNodesControlOptions CreateControlOptions()
         {
             ContractUtils.EnsuresNotNullResult<BrowseNodesControlOptions>();
-            BrowseNodesControlOptions i = default(BrowseNodesControlOptions); return i;
+            return new BrowseNodesControlOptions
+            {
+                ShowTreeWithBranches = true,
+                ShowListWithLeaves = true,
+                ShowListWithBranches = false,
+                ShowSelectedNodesList = false,
+                ShowImagesInNodesList = true,
+                ShowImagesInNodesTree = true,
+                ShowNodeInformationBox = true,
+                ShowAddNewLeaves = ManualNodes,
+                ShowAddNewBranches = ManualNodes,
+                ShowDeleteButton = ManualNodes,
+                ShowStatusInformation = true,
+                ShowNodePathInToolTip = true,
+                ToolBarLocation = BrowseNodesToolBarLocation.LeftOnTree,
+                ExpandFirstLevelAfterShowForm = true,
+                UpdateNodeInformationFromNodesTree = true,
+                UpdateNodeInformationFromNodesList = true,
+                BranchLeafNodeAsLeafInNodesList = true
+            };
         }
 
         [NotNull]
@@ -246,7 +376,62 @@ namespace BriviNex.EasyOpc.Forms.Browsing
             ContractUtils.RequiresNotNull(easyAEClient, "easyAEClient");
             // Postcondition(s)
             ContractUtils.EnsuresNotNullResult<IBrowseable>();
-            IBrowseable i = default(IBrowseable); return i;
+
+            // Computers are listed under the root and under network domain nodes, and are entered for their servers.
+            IBrowseable computerBrowseable = new OpcComputerBrowseable(NetworkManagementClient.SharedInstance);
+            if (ShowAnyComputer)
+                computerBrowseable = new AddAnyComputerBrowseable(computerBrowseable);
+            computerBrowseable = computerBrowseable.LeavesToBranches(new List<Type> { typeof(ComputerBrowseNode) }, false, true);
+
+            IBrowseable serverBrowseable = new ServerBrowseable(ServerFamilies, () => easyDAClient, () => easyAEClient);
+
+            var compositeBrowseable = new CompositeBrowseable();
+            compositeBrowseable.AddAssociation(typeof(RootBrowseNode), computerBrowseable);
+            compositeBrowseable.AddAssociation(typeof(NetworkDomainBrowseNode), computerBrowseable);
+            compositeBrowseable.AddAssociation(typeof(ComputerBrowseNode), serverBrowseable);
+            return compositeBrowseable.TypeMatch(new HashSet<Type> { typeof(RootBrowseNode) });
+        }
+
+        [NotNull]
+        private static INodePresentation CreateNodePresentation()
+        {
+            var compositeNodePresentation = new CompositeNodePresentation();
+            compositeNodePresentation.Add(new RootNodePresentation(Resources.network_transmit_receive, Resource1.ComputersNodeName));
+            compositeNodePresentation.Add(new ComputerNodePresentation());
+            compositeNodePresentation.Add(new NetworkDomainNodePresentation());
+            compositeNodePresentation.Add(new ServerNodePresentation());
+            return new TypeEnhancedNodePresentation(compositeNodePresentation);
+        }
+
+        /// <summary>
+        /// The path to the server given by <see cref="ServerDescriptor"/> (its computer, and the server when one is
+        /// named), so the tree opens on it.
+        /// </summary>
+        [NotNull]
+        private List<object> MakeCurrentPath()
+        {
+            var currentPath = new List<object> { new RootBrowseNode() };
+            if (ServerDescriptor.IsNull)
+                return currentPath;
+            currentPath.Add(new OpcComputerBrowseNode(ServerDescriptor));
+            currentPath.Add(new ServerBrowseNode(ServerDescriptor));
+            return currentPath;
+        }
+
+        /// <summary>
+        /// Only servers can be chosen.
+        /// </summary>
+        private static bool SelectableFilter([NotNull] object node)
+        {
+            return node is IServerBrowseNode;
+        }
+
+        /// <summary>Resets all arguments of the dialog to default.</summary>
+        private void ResetArguments()
+        {
+            ServerDescriptor = new ServerDescriptor();
+            ComputerElement = null;
+            ServerElement = null;
         }
 
         [ContractInvariantMethod]
@@ -256,11 +441,27 @@ namespace BriviNex.EasyOpc.Forms.Browsing
             Contract.Invariant(_browseNodesForm != null);
         }
 
-        private void SetupForm([NotNull] EasyDAClient easyDAClient, [NotNull] EasyAEClient easyAEClient)
+        private void SetupForm([NotNull] IEasyDAClient easyDAClient, [NotNull] IEasyAEClient easyAEClient)
         {
             // Precondition(s)
             ContractUtils.RequiresNotNull(easyDAClient, "easyDAClient");
             ContractUtils.RequiresNotNull(easyAEClient, "easyAEClient");
+
+            // A fresh appearance lets Windows place the form; otherwise the position from an earlier run is kept.
+            _browseNodesForm.StartPosition = AppearanceNeedsRefresh ? FormStartPosition.WindowsDefaultLocation : FormStartPosition.Manual;
+            if (AppearanceNeedsRefresh)
+                _browseNodesForm.Size = new Size(640, 480).Multiply(SizeFactor);
+            _browseNodesForm.MinimumSize = new Size(400, 375);
+
+            _browseNodesForm.Browseable = CreateBrowseable(easyDAClient, easyAEClient);
+            _browseNodesForm.MultiSelect = false;
+            _browseNodesForm.MinimumLevel = 1;
+            _browseNodesForm.CurrentPath = MakeCurrentPath();
+            _browseNodesForm.SelectedNodePaths = Enumerable.Empty<IEnumerable<object>>();
+            _browseNodesForm.NodePresentation = CreateNodePresentation();
+            _browseNodesForm.BrowsePresentation = new ComputerAndServerBrowsePresentation(ServerFamilies);
+            _browseNodesForm.SelectableFilter = SelectableFilter;
+            _browseNodesForm.Options = CreateControlOptions();
         }
 
         /// <summary>
@@ -344,20 +545,24 @@ namespace BriviNex.EasyOpc.Forms.Browsing
         {
             // The error text is shown to users when the "ComInterface" licence option is not
             // granted.
-            EasyOpcCapabilities.Current.ValidateLicenseOption(this.GetStaticType(), this, "ComInterface", "License for COM interface is not granted. Obtain and install proper license to resolve this error.");
+            Easy.Internal.EasyOpcCapabilities.Current.ValidateLicenseOption(this.GetStaticType(), this, "ComInterface", "License for COM interface is not granted. Obtain and install proper license to resolve this error.", "BriviNex.{6E1D3B7A}");
         }
 
         private void ValidateBrowsingDialogsLicense()
         {
             // Validation uses the licensing context, which the constructor tags with the COM
             // interface type when the dialog is activated from COM.
-            BriviNex.EasyOpc.Forms.Internal.Globals.LicensingForBrowsingDialogs.ValidateLicense(this, ((ILicensingContextHolder)this).Context);
+            BriviNex.EasyOpc.Forms.Implementation.Globals.LicensingForBrowsingDialogs.ValidateLicense(this, ((ILicensingContextHolder)this).Context);
         }
 
         #endregion
 
         #region Private variables
 
+        [NotNull]
+        private EasyAEClientSelector aeClientSelector = EasyAEClientSelector.Default;
+        [NotNull]
+        private EasyDAClientSelector daClientSelector = EasyDAClientSelector.Default;
         private bool manualNodes;
 
         private ServerFamilies serverFamilies;

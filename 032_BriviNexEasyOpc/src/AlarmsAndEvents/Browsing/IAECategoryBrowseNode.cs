@@ -8,7 +8,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Browsing
     /// Interface to a category-type AE address space node
     /// </summary>
     [ContractClass(typeof(IAECategoryBrowseNodeContract))]
-    internal interface IAECategoryBrowseNode
+    public interface IAECategoryBrowseNode
     {
         /// <summary>
         /// Gets the information about an OPC-A&amp;E category.

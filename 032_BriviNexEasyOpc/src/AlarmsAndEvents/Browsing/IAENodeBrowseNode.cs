@@ -8,7 +8,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Browsing
     /// Interface to a node-type AE address space node
     /// </summary>
     [ContractClass(typeof(IAENodeBrowseNodeContract))]
-    internal interface IAENodeBrowseNode
+    public interface IAENodeBrowseNode
     {
         /// <summary>
         /// Gets the OPC-A&amp;E node descriptor.

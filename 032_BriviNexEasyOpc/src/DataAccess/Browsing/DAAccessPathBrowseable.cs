@@ -225,7 +225,7 @@ namespace BriviNex.EasyOpc.DataAccess.Browsing
         /// <param name="parentNode">
         ///   The node for which to query the list of node types that can be added.
         /// </param>
-        public IEnumerable<Type> GetAddableBranchTypes(object parentNode)
+        public IEnumerable<Type> GetAddableBranchTypes(object parentNode, bool onlyUserAddable)
         {
             // No branch types can be added under any parent.
             return Enumerable.Empty<Type>();
@@ -237,7 +237,7 @@ namespace BriviNex.EasyOpc.DataAccess.Browsing
         /// <param name="parentNode">
         ///   The node for which to query the list of node types that can be added.
         /// </param>
-        public IEnumerable<Type> GetAddableLeafTypes(object parentNode)
+        public IEnumerable<Type> GetAddableLeafTypes(object parentNode, bool onlyUserAddable)
         {
             // No leaf types can be added under any parent.
             return Enumerable.Empty<Type>();
@@ -324,6 +324,24 @@ namespace BriviNex.EasyOpc.DataAccess.Browsing
         {
             // Every access path leaf can be selected.
             return node is IDAAccessPathBrowseNode;
+        }
+
+        /// <summary>
+        /// Determines whether the node comes from this browseable (it is its branch or leaf).
+        /// </summary>
+        public bool IsMyNode(object parentNode, object node)
+        {
+            BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(node, nameof(node));
+            return IsLeaf(parentNode, node) || IsBranch(parentNode, node);
+        }
+
+        /// <summary>
+        /// Notifies this browseable that a child node has been added; its nodes are not of dynamic character.
+        /// </summary>
+        public void NodeAdded(object parentNode, object node)
+        {
+            BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(parentNode, nameof(parentNode));
+            BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(node, nameof(node));
         }
 
         /// <summary>

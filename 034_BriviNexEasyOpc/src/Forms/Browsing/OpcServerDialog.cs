@@ -9,10 +9,13 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using JetBrains.Annotations;
+using BriviNex.BaseLib;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Browsing;
 using BriviNex.BaseLib.Browsing.Extensions;
 using BriviNex.BaseLib.Collections.Generic.Extensions;
+using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
+using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Diagnostics.Contracts;
 using BriviNex.BaseLib.Drawing.Extensions;
 using BriviNex.BaseLib.Forms;
@@ -22,6 +25,18 @@ using BriviNex.BaseLib.Testing;
 using BriviNex.EasyOpc.AlarmsAndEvents;
 using BriviNex.EasyOpc.Browsing;
 using BriviNex.EasyOpc.DataAccess;
+using BriviNex.BaseLib.Forms.Browsing.Parts;
+using BriviNex.BaseLib.Forms.Common;
+using BriviNex.BaseLib.Licensing;
+using BriviNex.BaseLib.Licensing.Extensions;
+using BriviNex.EasyOpc.AlarmsAndEvents.Forms;
+using BriviNex.EasyOpc.AlarmsAndEvents.Internal;
+using BriviNex.EasyOpc.DataAccess.Forms;
+using BriviNex.EasyOpc.DataAccess.Internal;
+using BriviNex.EasyOpc.Forms.Browsing.ComTypes;
+using BriviNex.EasyOpc.Forms.Browsing.Internal;
+using BriviNex.EasyOpc.Forms.Implementation;
+using BriviNex.EasyOpc.Internal;
 
 // ReSharper disable CheckNamespace
 namespace BriviNex.EasyOpc.Forms.Browsing
@@ -70,10 +85,10 @@ namespace BriviNex.EasyOpc.Forms.Browsing
         public const string DefaultServerClass = "";
 
         /// <include file='Include/OpcServerDialog.xml' path='OpcServerDialog/Documentation/Fields/Field[@name="DefaultServerFamilies"]/*' />
-        public const ServerFamilies DefaultServerFamilies = ServerFamilies.LegacyOpcXmlDaComplex;
+        public const ServerFamilies DefaultServerFamilies = ServerFamilies.OpcDataAccess | ServerFamilies.OpcAlarmsAndEvents;
 
         /// <include file='Include/OpcServerDialog.xml' path='OpcServerDialog/Documentation/Fields/Field[@name="DefaultTechnologies"]/*' />
-        public const OpcTechnologies DefaultTechnologies = OpcTechnologies.Da | OpcTechnologies.Ae | OpcTechnologies.Hda;
+        public const OpcTechnologies DefaultTechnologies = OpcTechnologies.Da | OpcTechnologies.OpcAlarmsAndEvents;
 
         /// <include file='Include/OpcServerDialog.xml' path='OpcServerDialog/Documentation/Fields/Field[@name="DefaultUrlString"]/*' />
         public const string DefaultUrlString = "opcda:";
@@ -88,10 +103,9 @@ namespace BriviNex.EasyOpc.Forms.Browsing
         /// owns them.
         /// </summary>
         [NotNull]
-        private EasyDAClient easyDAClient1;
-
+        private EasyAEClientSelector _aeClientSelector = EasyAEClientSelector.Default;
         [NotNull]
-        private EasyAEClient easyAEClient1;
+        private EasyDAClientSelector _daClientSelector = EasyDAClientSelector.Default;
 
         #region Constructors and Destructor
 
@@ -115,6 +129,10 @@ namespace BriviNex.EasyOpc.Forms.Browsing
         public OpcServerDialog([NotNull] IContainer container)
         {
             ContractUtils.RequiresNotNull(container, nameof(container));
+
+            // Construct runs before container.Add, so the container only sees a fully initialized component.
+            Construct();
+            container.Add(this);
         }
 
         #endregion
@@ -122,8 +140,44 @@ namespace BriviNex.EasyOpc.Forms.Browsing
         /// <include file='Include/OpcServerDialog.xml' path='OpcServerDialog/Documentation/Properties/Property[@name="ServerFamilies"]/*' />
         [Category("Inputs")]
         [Description("The server family or families.")]
-        [DefaultValue(ServerFamilies.LegacyOpcXmlDaComplex)]
+        [DefaultValue(DefaultServerFamilies)]
         public ServerFamilies ServerFamilies { get; set; }
+
+        /// <summary>
+        /// The selector of the OPC-A&amp;E client object that is used for the dialog operations.
+        /// </summary>
+        [Category("Mode")]
+        [Description("The selector of the OPC-A&E client object that is used for the dialog operations.")]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+        [InvalidValue(null, typeof(ArgumentNullException))]
+        [NotNull]
+        public EasyAEClientSelector AEClientSelector
+        {
+            get { return _aeClientSelector; }
+            set
+            {
+                ContractUtils.RequiresNotNull(value, nameof(value));
+                _aeClientSelector = value;
+            }
+        }
+
+        /// <summary>
+        /// The selector of the OPC-DA client object that is used for the dialog operations.
+        /// </summary>
+        [Category("Mode")]
+        [Description("The selector of the OPC-DA client object that is used for the dialog operations.")]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+        [InvalidValue(null, typeof(ArgumentNullException))]
+        [NotNull]
+        public EasyDAClientSelector DAClientSelector
+        {
+            get { return _daClientSelector; }
+            set
+            {
+                ContractUtils.RequiresNotNull(value, nameof(value));
+                _daClientSelector = value;
+            }
+        }
 
         [NotNull]
         private static ServerDescriptor DefaultServerDescriptor
@@ -131,7 +185,7 @@ namespace BriviNex.EasyOpc.Forms.Browsing
             get
             {
                 ContractUtils.EnsuresNotNullResult<ServerDescriptor>();
-                return default(ServerDescriptor);
+                return new ServerDescriptor(DefaultLocation, DefaultServerClass) { UrlString = DefaultUrlString };
             }
         }
 
@@ -148,11 +202,12 @@ namespace BriviNex.EasyOpc.Forms.Browsing
             get
             {
                 ContractUtils.EnsuresNotNullResult<string>();
-                return default(string);
+                return ((ObjectDescriptor)ServerDescriptor).Location;
             }
             set
             {
                 ContractUtils.RequiresNotNull(value, nameof(value));
+                ((ObjectDescriptor)ServerDescriptor).Location = value;
             }
         }
 
@@ -178,11 +233,35 @@ namespace BriviNex.EasyOpc.Forms.Browsing
             get
             {
                 ContractUtils.EnsuresNotNullResult<string>();
-                return default(string);
+                return ServerDescriptor.ServerClass;
             }
             set
             {
                 ContractUtils.RequiresNotNull(value, nameof(value));
+                ServerDescriptor.ServerClass = value;
+            }
+        }
+
+        /// <summary>
+        /// Contains the ProgID or {CLSID} of the OPC server (the server program of its descriptor).
+        /// </summary>
+        [Category("Inputs/Outputs")]
+        [Description("Contains ProgID or {CLSID} of the OPC server.")]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        [DefaultValue(DefaultServerClass)]
+        [InvalidValue(null, typeof(ArgumentNullException))]
+        [NotNull]
+        public string ServerProgram
+        {
+            get
+            {
+                ContractUtils.EnsuresNotNullResult<string>();
+                return ServerDescriptor.ServerProgram;
+            }
+            set
+            {
+                ContractUtils.RequiresNotNull(value, nameof(value));
+                ServerDescriptor.ServerProgram = value;
             }
         }
 
@@ -198,11 +277,12 @@ namespace BriviNex.EasyOpc.Forms.Browsing
             get
             {
                 ContractUtils.EnsuresNotNullResult<string>();
-                return default(string);
+                return ServerDescriptor.UrlString;
             }
             set
             {
                 ContractUtils.RequiresNotNull(value, nameof(value));
+                ServerDescriptor.UrlString = value;
             }
         }
 
@@ -258,13 +338,28 @@ namespace BriviNex.EasyOpc.Forms.Browsing
         {
             // If the licence check fails, the form is never shown and RunDialog reports false,
             // like a cancel.
-            var dialogOpened = Utilities.PerformLicensedAction(
-                            () => EasyOpcCapabilities.Current.ValidateLicenseOption(this, "BrowsingDialogs")
+            var dialogOpened = CommonUtilities.PerformLicensedAction(Win32Window.FromIntPtr(hwndOwner),
+                            () => Globals.LicensingForBrowsingDialogs.ValidateLicense(this, ((ILicensingContextHolder)this).Context)
                             );
             if (!dialogOpened)
             {
                 return false;
             }
+
+            LicensingContext licensingContext = this.GetLicensingContext();
+            IEasyDAClient easyDAClient = EasyDAClientCoreProvider.Instance.ProvideObject(
+                (DAClientSelector, licensingContext, DAForms.AliasProvider));
+            IEasyAEClient easyAEClient = EasyAEClientCoreProvider.Instance.ProvideObject(
+                (AEClientSelector, licensingContext, AEForms.AliasProvider));
+            return RunDialog(hwndOwner, easyDAClient, easyAEClient);
+        }
+
+        /// <summary>
+        /// Displays the dialog that browses the servers of <see cref="Location"/> with the given OPC clients, and takes
+        /// over the chosen server.
+        /// </summary>
+        internal bool RunDialog(IntPtr hwndOwner, [NotNull] IEasyDAClient easyDAClient, [NotNull] IEasyAEClient easyAEClient)
+        {
 
             // Input args
             // Current path with computer
@@ -287,7 +382,7 @@ namespace BriviNex.EasyOpc.Forms.Browsing
             _browseNodesForm.MinimumSize = new Size(305, 375); // Cannot go much lower because Browse Dialog does not display in a reasonable way if smaller than this.
             // The browseable is limited by type to ComputerBrowseNode, so the computer level is
             // handled through the ServerBrowseable built for the chosen families.
-            _browseNodesForm.Browseable = new ServerBrowseable(ServerFamilies, easyDAClient1, easyAEClient1).TypeMatch(new HashSet<Type> { typeof(ComputerBrowseNode) });
+            _browseNodesForm.Browseable = new ServerBrowseable(ServerFamilies, () => easyDAClient, () => easyAEClient).TypeMatch(new HashSet<Type> { typeof(ComputerBrowseNode) });
             // Single select is required, because the result below is read with NonNullSingle.
             _browseNodesForm.MultiSelect = false;
             _browseNodesForm.CurrentPath = currentPath;
@@ -318,6 +413,13 @@ namespace BriviNex.EasyOpc.Forms.Browsing
             return true;
         }
 
+        /// <summary>Resets all arguments of the dialog to default.</summary>
+        private void ResetArguments()
+        {
+            ServerDescriptor = DefaultServerDescriptor;
+            ServerElement = null;
+        }
+
         [NotNull]
         private ServerDescriptor ServerDescriptor { get; set; }
 
@@ -326,6 +428,8 @@ namespace BriviNex.EasyOpc.Forms.Browsing
         private void Construct()
         {
             InitializeComponent();
+            ServerFamilies = DefaultServerFamilies;
+            Technologies = DefaultTechnologies;
             // ResetArguments also runs from Reset, so construction and Reset start from the same
             // values.
             ResetArguments();
@@ -336,7 +440,20 @@ namespace BriviNex.EasyOpc.Forms.Browsing
         private BrowseNodesControlOptions CreateControlOptions()
         {
             ContractUtils.EnsuresNotNullResult<BrowseNodesControlOptions>();
-            return default(BrowseNodesControlOptions);
+            return new BrowseNodesControlOptions
+            {
+                ShowTreeWithBranches = false,
+                ShowListWithLeaves = true,
+                ShowListWithBranches = false,
+                ShowSelectedNodesList = false,
+                ShowImagesInNodesList = true,
+                ShowNodeInformationBox = true,
+                ShowStatusInformation = true,
+                ShowNodePathInToolTip = true,
+                ToolBarLocation = BrowseNodesToolBarLocation.TopOnForm,
+                UpdateNodeInformationFromNodesList = true,
+                BranchLeafNodeAsLeafInNodesList = true
+            };
         }
 
         [ContractInvariantMethod]
@@ -344,8 +461,6 @@ namespace BriviNex.EasyOpc.Forms.Browsing
         private void ObjectInvariant()
         {
             Contract.Invariant(this._browseNodesForm != null);
-            Contract.Invariant(this.easyAEClient1 != null);
-            Contract.Invariant(this.easyDAClient1 != null);
             // The dialog relies on ServerDescriptor being non-null, because RunDialog reads IsNull
             // and UrlString from it without checking.
             Contract.Invariant(this.ServerDescriptor != null);
@@ -376,8 +491,6 @@ namespace BriviNex.EasyOpc.Forms.Browsing
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.easyDAClient1 = new EasyDAClient(components);
-            this.easyAEClient1 = new EasyAEClient(components);
         }
 
         #endregion

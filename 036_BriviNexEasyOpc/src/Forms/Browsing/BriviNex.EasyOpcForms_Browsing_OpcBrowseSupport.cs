@@ -34,7 +34,7 @@ using BriviNex.EasyOpc.DataAccess;
 using BriviNex.EasyOpc.DataAccess.AddressSpace;
 using BriviNex.EasyOpc.DataAccess.Browsing;
 using BriviNex.EasyOpc.DataAccess.Forms;
-using BriviNex.EasyOpc.DataAccess.Forms.Browsing.Internal;
+using BriviNex.EasyOpc.DataAccess.Forms.Browsing;
 using BriviNex.EasyOpc.DataAccess.Internal;
 using BriviNex.EasyOpc.Forms.Browsing.Internal;
 using BriviNex.EasyOpc.Properties;
@@ -226,7 +226,7 @@ internal class OpcBrowseSupport : IBrowseSupport, IDisposable
             case OpcElementType.DAAccessPath:
             case OpcElementType.DAProperty:
                 // Omit AE servers
-                result &= ServerFamilies.Da;
+                result &= ServerFamilies.DA;
                 break;
 
             case OpcElementType.AEAttribute:
@@ -539,7 +539,7 @@ internal class OpcBrowseSupport : IBrowseSupport, IDisposable
     /// </summary>
     public BrowseTerminalNodePlace TerminalNodePlace
     {
-        get { return BrowseTerminalNodePlace.CompareDerivedTypes; }
+        get { return BrowseTerminalNodePlace.PreferList; }
     }
 
     /// <summary>
@@ -598,9 +598,9 @@ internal class OpcBrowseSupport : IBrowseSupport, IDisposable
             ShowNodePathInToolTip = true,
             ShowListLabel = false,
             ShowTreeLabel = false,
-            ToolBarLocation = BrowseNodesToolBarLocation.Tree,
-            BranchesFilterLocation = BrowseNodesFilterLocation.Grids,
-            LeavesFilterLocation = BrowseNodesFilterLocation.Grids,
+            ToolBarLocation = BrowseNodesToolBarLocation.LeftOnTree,
+            BranchesFilterLocation = BrowseNodesFilterLocation.Bottom,
+            LeavesFilterLocation = BrowseNodesFilterLocation.Bottom,
             ListAllowAllViews = true,
             SelectedListAllowAllViews = true,
             SelectedHeaderStyle = ColumnHeaderStyle.None,
@@ -842,7 +842,7 @@ internal class OpcBrowseSupport : IBrowseSupport, IDisposable
             // Condition nodes are passed through LeavesToBranches only when the matching
             // subcondition level is browsed.
             if (NeedBrowseElementType(rootDepth, OpcElementType.AECategorySubcondition))
-                aeCategoryConditionBrowseable = aeCategoryConditionBrowseable.LeavesToBranches(new List<Type> { typeof(AEConditionBrowseNode) }, false, false, false);
+                aeCategoryConditionBrowseable = aeCategoryConditionBrowseable.LeavesToBranches(new List<Type> { typeof(AEConditionBrowseNode) }, false, false);
             compositeBrowseable.AddAssociation(typeof(AECategoryBrowseNode), aeCategoryConditionBrowseable);
             browseTypes = new HashSet<Type> { typeof(AECategoryBrowseNode) };
         }
@@ -852,7 +852,7 @@ internal class OpcBrowseSupport : IBrowseSupport, IDisposable
             IBrowseable aeConditionBrowseable = new AESourceConditionBrowseable(aeClient);
             // Same rule for source conditions.
             if (NeedBrowseElementType(rootDepth, OpcElementType.AESourceSubcondition))
-                aeConditionBrowseable = aeConditionBrowseable.LeavesToBranches(new List<Type> { typeof(AEConditionBrowseNode) }, false, false, false);
+                aeConditionBrowseable = aeConditionBrowseable.LeavesToBranches(new List<Type> { typeof(AEConditionBrowseNode) }, false, false);
             compositeBrowseable.AddAssociation(typeof(AENodeBrowseNode), aeConditionBrowseable);
             browseTypes = new HashSet<Type> { typeof(AENodeBrowseNode) };
         }
@@ -867,7 +867,7 @@ internal class OpcBrowseSupport : IBrowseSupport, IDisposable
                                  NeedBrowseElementType(rootDepth, OpcElementType.DAAccessPath);
             // Wrapped only when properties or access paths are browsed below DA nodes.
             if (needProperties)
-                daItemBrowseable = daItemBrowseable.LeavesToBranches(new List<Type> { typeof(DANodeBrowseNode) }, false, false, true);
+                daItemBrowseable = daItemBrowseable.LeavesToBranches(new List<Type> { typeof(DANodeBrowseNode) }, false, true);
 
             compositeBrowseable.AddAssociation(typeof(ServerBrowseNode), daItemBrowseable);
             compositeBrowseable.AddAssociation(typeof(DANodeBrowseNode), daItemBrowseable);
@@ -879,7 +879,7 @@ internal class OpcBrowseSupport : IBrowseSupport, IDisposable
             IBrowseable aeSourceBrowseable = new AENodeBrowseable(aeClient);
 
             if (NeedBrowseElementType(rootDepth, OpcElementType.AESourceCondition))
-                aeSourceBrowseable = aeSourceBrowseable.LeavesToBranches(new List<Type> { typeof(AENodeBrowseNode) }, false, false, true);
+                aeSourceBrowseable = aeSourceBrowseable.LeavesToBranches(new List<Type> { typeof(AENodeBrowseNode) }, false, true);
 
             compositeBrowseable.AddAssociation(typeof(ServerBrowseNode), aeSourceBrowseable);
             compositeBrowseable.AddAssociation(typeof(AENodeBrowseNode), aeSourceBrowseable);
@@ -893,7 +893,7 @@ internal class OpcBrowseSupport : IBrowseSupport, IDisposable
             var needConditionsOrAttributes = NeedBrowseElementType(rootDepth, OpcElementType.AECategoryCondition) ||
                                              NeedBrowseElementType(rootDepth, OpcElementType.AEAttribute);
             if (needConditionsOrAttributes)
-                aeCategoryBrowseable = new LeavesToBranchesBrowseable(aeCategoryBrowseable, new List<Type> { typeof(AECategoryBrowseNode) }, false, false, true);
+                aeCategoryBrowseable = aeCategoryBrowseable.LeavesToBranches(new List<Type> { typeof(AECategoryBrowseNode) }, false, true);
 
             compositeBrowseable.AddAssociation(typeof(ServerBrowseNode), aeCategoryBrowseable);
             browseTypes = new HashSet<Type> { typeof(ServerBrowseNode) };
@@ -908,7 +908,7 @@ internal class OpcBrowseSupport : IBrowseSupport, IDisposable
                                  NeedBrowseElementType(rootDepth, OpcElementType.AECategory) ||
                                  NeedBrowseElementType(rootDepth, OpcElementType.AENode);
             if (needEnterables)
-                serverBrowseable = serverBrowseable.LeavesToBranches(new List<Type> { typeof(ServerBrowseNode) }, false, false, true);
+                serverBrowseable = serverBrowseable.LeavesToBranches(new List<Type> { typeof(ServerBrowseNode) }, false, true);
 
             compositeBrowseable.AddAssociation(typeof(ComputerBrowseNode), serverBrowseable);
             browseTypes = new HashSet<Type> { typeof(ComputerBrowseNode) };
@@ -922,7 +922,7 @@ internal class OpcBrowseSupport : IBrowseSupport, IDisposable
                 computerBrowseable = new AddAnyComputerBrowseable(computerBrowseable);
 
             if (NeedBrowseElementType(rootDepth, OpcElementType.Server))
-                computerBrowseable = new LeavesToBranchesBrowseable(computerBrowseable, new List<Type> { typeof(ComputerBrowseNode) }, false, false, true);
+                computerBrowseable = computerBrowseable.LeavesToBranches(new List<Type> { typeof(ComputerBrowseNode) }, false, true);
 
             // Computers are listed both under the root and under network domain nodes.
             compositeBrowseable.AddAssociation(typeof(RootBrowseNode), computerBrowseable);

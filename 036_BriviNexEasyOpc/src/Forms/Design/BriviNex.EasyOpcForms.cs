@@ -193,15 +193,15 @@ namespace BriviNex.EasyOpc.Forms.Design
 				_opcServerDialog = new global::BriviNex.EasyOpc.Forms.Browsing.OpcServerDialog();
 				InitializeDialog(_opcServerDialog);
 			}
-			var serverFamilies = BriviNex.EasyOpc.Forms.Browsing.ServerFamilies.OpcDA | BriviNex.EasyOpc.Forms.Browsing.ServerFamilies.OpcAE;
+			var serverFamilies = BriviNex.EasyOpc.ServerFamilies.DA | BriviNex.EasyOpc.ServerFamilies.Ae;
 			// The dialog's families are changed only when the edited component exposes a
 			// ServerFamilies property. Otherwise they stay as the last edit set them, which on
 			// first use is the dialog's own setting.
-			if (global::BriviNex.BaseLib.Forms.Design.DesignUtilities.FindPropertyValueInContext<BriviNex.EasyOpc.Forms.Browsing.ServerFamilies>(provider, "ServerFamilies", ref serverFamilies))
+			if (global::BriviNex.BaseLib.Forms.Design.DesignUtilities.FindPropertyValueInContext<BriviNex.EasyOpc.ServerFamilies>(provider, "ServerFamilies", ref serverFamilies))
 				_opcServerDialog.ServerFamilies = serverFamilies;
 			// The starting value is the recently used location. MachineName is looked up first and
 			// Location after it, so a Location value wins when both are found.
-			var location = BriviNex.EasyOpc.Forms.Browsing.OpcRecentValues.Location;
+			var location = BriviNex.EasyOpc.Forms.Design.RecentValues.Location;
 			global::BriviNex.BaseLib.Forms.Design.DesignUtilities.FindPropertyValueInContext<string>(provider, "MachineName", ref location);
 			global::BriviNex.BaseLib.Forms.Design.DesignUtilities.FindPropertyValueInContext<string>(provider, "Location", ref location);
 			// A null location leaves the dialog's current location unchanged.
@@ -218,7 +218,7 @@ namespace BriviNex.EasyOpc.Forms.Design
 				return value;
 			serverClass = _opcServerDialog.ServerClass;
 			// The chosen class is stored as the recent value before it is returned.
-			BriviNex.EasyOpc.Forms.Browsing.OpcRecentValues.ServerProgram = serverClass;
+			BriviNex.EasyOpc.Forms.Design.RecentValues.ServerProgram = serverClass;
 			return serverClass;
 		}
 
@@ -274,8 +274,8 @@ namespace BriviNex.EasyOpc.Forms.Design
 				_opcComputerAndServerDialog = new global::BriviNex.EasyOpc.Forms.Browsing.OpcComputerAndServerDialog();
 				InitializeDialog(_opcComputerAndServerDialog);
 			}
-			var serverFamilies = BriviNex.EasyOpc.Forms.Browsing.ServerFamilies.OpcDA | BriviNex.EasyOpc.Forms.Browsing.ServerFamilies.OpcAE;
-			if (global::BriviNex.BaseLib.Forms.Design.DesignUtilities.FindPropertyValueInContext<BriviNex.EasyOpc.Forms.Browsing.ServerFamilies>(provider, "ServerFamilies", ref serverFamilies))
+			var serverFamilies = BriviNex.EasyOpc.ServerFamilies.DA | BriviNex.EasyOpc.ServerFamilies.Ae;
+			if (global::BriviNex.BaseLib.Forms.Design.DesignUtilities.FindPropertyValueInContext<BriviNex.EasyOpc.ServerFamilies>(provider, "ServerFamilies", ref serverFamilies))
 				_opcComputerAndServerDialog.ServerFamilies = serverFamilies;
 			BriviNex.EasyOpc.ServerDescriptor serverDescriptor = value as global::BriviNex.EasyOpc.ServerDescriptor;
 			// A null or IsNull descriptor leaves the dialog showing its previous selection, rather
@@ -288,7 +288,7 @@ namespace BriviNex.EasyOpc.Forms.Design
 				return value;
 			serverDescriptor = _opcComputerAndServerDialog.ServerDescriptor;
 			// The chosen descriptor is remembered as the recent value before it is returned.
-			BriviNex.EasyOpc.Forms.Browsing.OpcRecentValues.ServerDescriptor = serverDescriptor;
+			BriviNex.EasyOpc.Forms.Design.RecentValues.ServerDescriptor = serverDescriptor;
 			return serverDescriptor;
 		}
 
@@ -308,6 +308,11 @@ namespace BriviNex.EasyOpc.Forms.Browsing
 		/// same Guid.
 		/// </summary>
 		public static readonly global::System.Guid DataType = new global::System.Guid("6C0BAD97-15F7-4FB6-8189-1BDF0E1C6995");
+
+		/// <summary>
+		/// Keys the description column (of OPC-DA property rows).
+		/// </summary>
+		public static readonly global::System.Guid Description = new global::System.Guid("0D7E6B5A-2A53-4C55-9C1E-6E0F2B7C4A11");
 	}
 } // namespace BriviNex.EasyOpc.Forms.Browsing
 namespace BriviNex.EasyOpc.Forms.Browsing
@@ -330,7 +335,7 @@ namespace BriviNex.EasyOpc.Forms.Browsing
 	[global::BriviNex.BaseLib.Testing.InstancesAttribute("BriviNex.EasyOpcFactory.Forms.Browsing.OpcBrowseInputsInstances, BriviNex.EasyOpcFactory, Version=5.84." +
         "374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
 	[global::BriviNex.BaseLib.Testing.InstancesAttribute(typeof(BriviNex.EasyOpc.Forms.Browsing.OpcBrowseInputs))]
-	[global::System.Runtime.Serialization.KnownType(typeof(BriviNex.EasyOpc.Forms.Browsing.ServerFamilies))]
+	[global::System.Runtime.Serialization.KnownType(typeof(BriviNex.EasyOpc.ServerFamilies))]
 	[global::BriviNex.BaseLib.Testing.TesterAttribute("BriviNex.UnitTestLib.Testers.BinarySerializationTester, BriviNex.UnitTestLib, Version=5.84.3" +
         "74.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
 	[global::BriviNex.BaseLib.Testing.TesterAttribute("BriviNex.UnitTestLib.Testers.CopyCtorTester, BriviNex.UnitTestLib, Version=5.84.374.1, Cu" +
@@ -359,10 +364,10 @@ namespace BriviNex.EasyOpc.Forms.Browsing
 	public sealed class OpcBrowseInputs : global::BriviNex.BaseLib.Info, BriviNex.EasyOpc.Forms.Browsing.ComTypes._OpcBrowseInputs, global::System.ComponentModel.INotifyPropertyChanged
 	{
 		/// <summary>Default value of the <c>EnabledServerFamilies</c> property.</summary>
-		public const BriviNex.EasyOpc.Forms.Browsing.ServerFamilies DefaultEnabledServerFamilies = BriviNex.EasyOpc.Forms.Browsing.ServerFamilies.OpcDA | BriviNex.EasyOpc.Forms.Browsing.ServerFamilies.OpcAE;
+		public const BriviNex.EasyOpc.ServerFamilies DefaultEnabledServerFamilies = BriviNex.EasyOpc.ServerFamilies.DA | BriviNex.EasyOpc.ServerFamilies.Ae;
 
 		[global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-		private BriviNex.EasyOpc.Forms.Browsing.ServerFamilies _enabledServerFamilies = BriviNex.EasyOpc.Forms.Browsing.OpcBrowseInputs.DefaultEnabledServerFamilies;
+		private BriviNex.EasyOpc.ServerFamilies _enabledServerFamilies = BriviNex.EasyOpc.Forms.Browsing.OpcBrowseInputs.DefaultEnabledServerFamilies;
 
 		/// <summary>Default instance of the <see cref="T:BriviNex.EasyOpc.Forms.Browsing.OpcBrowseInputs" /> class.</summary>
 		[global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
@@ -390,7 +395,7 @@ namespace BriviNex.EasyOpc.Forms.Browsing
 		{
 			// The key must match the name written in GetObjectData. A rename on one side only
 			// breaks binary round trips.
-			this.EnabledServerFamilies = global::BriviNex.BaseLib.Runtime.Serialization.Extensions.SerializationInfoExtension.GetObject<BriviNex.EasyOpc.Forms.Browsing.ServerFamilies>(info, "EnabledServerFamilies");
+			this.EnabledServerFamilies = global::BriviNex.BaseLib.Runtime.Serialization.Extensions.SerializationInfoExtension.GetObject<BriviNex.EasyOpc.ServerFamilies>(info, "EnabledServerFamilies");
 		}
 
 		public static bool operator ==([global::JetBrains.Annotations.CanBeNull] BriviNex.EasyOpc.Forms.Browsing.OpcBrowseInputs left, [global::JetBrains.Annotations.CanBeNull] BriviNex.EasyOpc.Forms.Browsing.OpcBrowseInputs right)
@@ -411,11 +416,11 @@ namespace BriviNex.EasyOpc.Forms.Browsing
 		[global::System.ComponentModel.Description("The server family or families that can appear in the dialog.")]
 		[global::System.ComponentModel.DisplayName("Enabled Server Families")]
 		[global::BriviNex.BaseLib.Testing.PropertyBehaviorAttribute(true)]
-		[global::BriviNex.BaseLib.Testing.ValidValueAttribute(BriviNex.EasyOpc.Forms.Browsing.ServerFamilies.OpcDA | BriviNex.EasyOpc.Forms.Browsing.ServerFamilies.OpcAE)]
-		[global::BriviNex.BaseLib.Testing.ValidValueAttribute(BriviNex.EasyOpc.Forms.Browsing.ServerFamilies.None)]
-		[global::BriviNex.BaseLib.Testing.ValidValueAttribute(BriviNex.EasyOpc.Forms.Browsing.ServerFamilies.OpcAE)]
-		[global::BriviNex.BaseLib.Testing.ValidValueAttribute(BriviNex.EasyOpc.Forms.Browsing.ServerFamilies.OpcDA)]
-		public BriviNex.EasyOpc.Forms.Browsing.ServerFamilies EnabledServerFamilies
+		[global::BriviNex.BaseLib.Testing.ValidValueAttribute(BriviNex.EasyOpc.ServerFamilies.DA | BriviNex.EasyOpc.ServerFamilies.Ae)]
+		[global::BriviNex.BaseLib.Testing.ValidValueAttribute(BriviNex.EasyOpc.ServerFamilies.None)]
+		[global::BriviNex.BaseLib.Testing.ValidValueAttribute(BriviNex.EasyOpc.ServerFamilies.Ae)]
+		[global::BriviNex.BaseLib.Testing.ValidValueAttribute(BriviNex.EasyOpc.ServerFamilies.DA)]
+		public BriviNex.EasyOpc.ServerFamilies EnabledServerFamilies
 		{
 			get => _enabledServerFamilies;
 			set
@@ -481,7 +486,7 @@ namespace BriviNex.EasyOpc.Forms.Browsing
 			// is sequential, so this order must mirror WriteXmlElement.
 			base.ReadXmlElement(reader);
 			// The element name and namespace must match those used by WriteXmlElement.
-			EnabledServerFamilies = global::BriviNex.BaseLib.Xml.Extensions.XmlReaderExtension.ReadElementContentAsEnum<BriviNex.EasyOpc.Forms.Browsing.ServerFamilies>(reader, "EnabledServerFamilies", XmlNs);
+			EnabledServerFamilies = global::BriviNex.BaseLib.Xml.Extensions.XmlReaderExtension.ReadElementContentAsEnum<BriviNex.EasyOpc.ServerFamilies>(reader, "EnabledServerFamilies", XmlNs);
 		}
 
 		protected override void WriteXmlElement(global::System.Xml.XmlWriter writer)

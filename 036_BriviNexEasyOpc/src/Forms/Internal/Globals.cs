@@ -1,4 +1,4 @@
-namespace BriviNex.EasyOpc.Forms.Internal
+namespace BriviNex.EasyOpc.Forms.Implementation
 {
     using JetBrains.Annotations;
 
@@ -22,7 +22,9 @@ namespace BriviNex.EasyOpc.Forms.Internal
         {
             // This runs once per application domain, before Globals is first used. If any step
             // throws, every later use of Globals fails with a TypeInitializationException.
-            LicensingForBrowsingDialogs = Easy.GetLicensing(new[] { "Multipurpose" }, "BrowsingDialogs");
+            LicensingForBrowsingDialogs = (CommonLicensing)BriviNex.Easy.Internal.EasyOpc.Consumer.CommonLicensingProvider.GetCommonLicensing(
+                BriviNex.Easy.Internal.EasyOpc.Consumer.ResolvedLicensingComponentName, new[] { "Multipurpose" }, "BrowsingDialogs",
+                BriviNex.BaseLib.Internal.NullServiceProvider.Instance);
             // Licensing is started before the licenses are activated, and this order is kept here.
             LicensingForBrowsingDialogs.Start();
             LicensingForBrowsingDialogs.ActivateLicenses();

@@ -1,4 +1,4 @@
-namespace BriviNex.EasyOpc.Forms.Internal
+namespace BriviNex.EasyOpc.Forms.Implementation
 {
     /// <summary>
     /// A strongly-typed resource class, for looking up localized strings, etc.

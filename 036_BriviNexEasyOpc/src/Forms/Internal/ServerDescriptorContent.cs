@@ -1,4 +1,4 @@
-namespace BriviNex.EasyOpc.Forms.Internal
+namespace BriviNex.EasyOpc.Forms.Implementation
 {
     using System.Collections.Generic;
 
@@ -14,7 +14,7 @@ namespace BriviNex.EasyOpc.Forms.Internal
     /// A content journalist representation for an OPC server descriptor.
     /// </summary>
     [GeneratedTestCategory("OpcClassic")]
-    internal class ServerDescriptorContent : ContentObject<ServerDescriptor>
+    internal class ServerDescriptorContent : BriviNex.BaseLib.ContentObject<ServerDescriptor>
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="ServerDescriptorContent"/> class.
@@ -50,7 +50,7 @@ namespace BriviNex.EasyOpc.Forms.Internal
                 richTextBuilder
                     .SetStyle(presentationScheme.LabelStyle).AppendText(Resource1.ServerDescriptorContent_GetRichText_ServerClassLabel)
                     .SetStyle(presentationScheme.CodeStyle)
-                        .AppendCopyableTextLine(serverDescriptor.Technology == OpcTechnologies.Da20 ? serverDescriptor.ServerClass : "");
+                        .AppendCopyableTextLine(serverDescriptor.Technology == OpcTechnologies.Da ? serverDescriptor.ServerClass : "");
                 // The URL is the last entry, so it is appended without a line break at the end.
                 richTextBuilder
                     .SetStyle(presentationScheme.LabelStyle).AppendText(Resource1.ServerDescriptorContent_GetRichText_UrlLabel)

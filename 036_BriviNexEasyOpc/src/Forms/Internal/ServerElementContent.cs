@@ -1,4 +1,4 @@
-namespace BriviNex.EasyOpc.Forms.Internal
+namespace BriviNex.EasyOpc.Forms.Implementation
 {
     using System.Collections.Generic;
 
@@ -14,7 +14,7 @@ namespace BriviNex.EasyOpc.Forms.Internal
     /// A content journalist representation for an OPC server element.
     /// </summary>
     [GeneratedTestCategory("OpcClassic")]
-    internal class ServerElementContent : ContentObject<ServerElement>
+    internal class ServerElementContent : BriviNex.BaseLib.ContentObject<ServerElement>
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="ServerElementContent"/> class.

@@ -24,5 +24,10 @@ public enum UAEndpointBrowseType
     /// <summary>
     /// Browse hosts listed in the catalog.
     /// </summary>
-    Hosts
+    Hosts,
+
+    /// <summary>
+    /// Browse the address space of the server via Session Services.
+    /// </summary>
+    AddressSpace
 }

@@ -12,6 +12,7 @@ using BriviNex.BaseLib.Diagnostics.Contracts;
 using BriviNex.BaseLib.Forms.Browsing.Generalized;
 using BriviNex.BaseLib.Testing;
 using BriviNex.EasyOpc.UA.Forms.Browsing.ComTypes;
+using BriviNex.EasyOpc.Internal;
 
 namespace BriviNex.EasyOpc.UA.Forms.Browsing
 {
@@ -307,7 +308,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
             // whatever this property says. For example, Simulated = false in the designer still
             // gives true.
             bool oldEffectiveValue = BrowseSupport.Simulated;
-            bool newEffectiveValue = LicenseManagerUtilities.IsDesigntimeMode() || Simulated;
+            bool newEffectiveValue = LicenseManagerUtilities.InDesigntimeMode() || Simulated;
             BrowseSupport.Simulated = newEffectiveValue;
 
             // The browseable data is refreshed only if the effective value changed. Toggling

@@ -12,7 +12,6 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
     using BriviNex.BaseLib.Testing;
     using BriviNex.BaseLib.Utilities;
     using BriviNex.BaseLib.Xml;
-    using BriviNex.BaseLibForms;
     using BriviNex.EasyOpc.UA.Browsing;
     using BriviNex.EasyOpc.UA.Forms.Browsing.ComTypes;
 
@@ -81,7 +80,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
                 // Promises callers a non-null result under Code Contracts, which matches the
                 // [NotNull] annotation on the property.
                 ContractUtils.EnsuresNotNullResult<UABrowseInputs>();
-                return default;
+                return new UABrowseInputs();
             }
         }
 
@@ -180,13 +179,22 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
             // Only the public Equals(object) calls this, after its null and type checks, so the
             // requirement holds on every shown path.
             ContractUtils.RequiresNotNull(other, nameof(other));
-            return default;
+            // The class declares no fields, so any two instances are equal.
+            return true;
         }
         // ReSharper restore UnusedParameter.Local
 
         /// <summary>
         /// Returns the type of this instance.
         /// </summary>
+        /// <summary>
+        /// Creates a copy of this instance.
+        /// </summary>
+        public object Clone()
+        {
+            return new UABrowseInputs(this);
+        }
+
         Type _UABrowseInputs.GetType()
         {
             // Explicit interface member so COM clients can get the .NET type through the

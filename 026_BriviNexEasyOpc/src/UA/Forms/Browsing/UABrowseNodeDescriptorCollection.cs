@@ -14,6 +14,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
     using BriviNex.BaseLib.Annotations;
     using BriviNex.BaseLib.Diagnostics.Contracts;
 
+#if OLDER_COMTYPES // the 5.84 copy of this interface stands in 036 UA/Forms/Browsing/ComTypes
     #region Interface
 
     /// <exclude/>
@@ -55,6 +56,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
     }
 
     #endregion
+#endif
 
     #region Main Class
 

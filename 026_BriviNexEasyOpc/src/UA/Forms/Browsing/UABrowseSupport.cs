@@ -10,13 +10,19 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
 
     using BriviNex.BaseLib.Annotations;
     using BriviNex.BaseLib.Browsing;
+    using BriviNex.BaseLib.Browsing.Extensions;
     using BriviNex.BaseLib.Diagnostics.Contracts;
     using BriviNex.BaseLib.Forms.Browsing;
     using BriviNex.BaseLib.Forms.Browsing.Generalized;
+    using BriviNex.BaseLib.Forms.Browsing.Generalized.Internal;
+    using BriviNex.BaseLib.Forms.Browsing.Specialized.Internal;
+    using BriviNex.BaseLib.Licensing;
     using BriviNex.BaseLib.Forms.Browsing.Parts;
     using BriviNex.BaseLib.Network.Management;
     using BriviNex.EasyOpc.UA.AddressSpace;
+    using BriviNex.EasyOpc.UA.AddressSpace.Extensions;
     using BriviNex.EasyOpc.UA.Browsing;
+    using BriviNex.EasyOpc.UA.Browsing.Internal;
     using BriviNex.EasyOpc.UA.Forms.Browsing.Internal;
     using BriviNex.EasyOpc.UA.Internal;
 
@@ -32,24 +38,60 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
 
         // Fields connected to the Client-side UA API alternatives
         [NotNull]
-        private readonly EasyUAClient _easyUAClient = new EasyUAClient();
+        private readonly Lazy<IEasyUAClient> _lazyClient;
         [NotNull]
         private readonly INetworkManagementClient _networkManagementClient = NetworkManagementClient.SharedInstance;
         [NotNull]
-        private readonly SimulatedEasyUAClient _simulatedEasyUAClient = SimulatedEasyUAClient.Sample;
+        private readonly Lazy<SimulatedEasyUAClient> _simulatedEasyUAClient = new Lazy<SimulatedEasyUAClient>(() => new SimulatedEasyUAClient());
         [NotNull]
         private readonly SimulatedNetworkManagementClient _simulatedNetworkManagementClient = SimulatedNetworkManagementClient.Sample;
 
         [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
-        public UABrowseSupport([NotNull] UABrowseMode mode, [NotNull] UABrowseInputs inputs,
+        public UABrowseSupport([NotNull] LicensingContext licensingContext, [NotNull] EasyUAClientSelector clientSelector,
+            [NotNull] UABrowseMode mode, [NotNull] UABrowseInputs inputs,
             [NotNull] UABrowseInputsOutputs inputsOutputs)
         {
-            // Only validates the arguments. Mode, Inputs and InputsOutputs are not assigned here,
-            // and the object invariant requires all three to be non-null.
+            ContractUtils.RequiresNotNull(licensingContext, nameof(licensingContext));
+            ContractUtils.RequiresNotNull(clientSelector, nameof(clientSelector));
             ContractUtils.RequiresNotNull(mode, nameof(mode));
             ContractUtils.RequiresNotNull(inputs, nameof(inputs));
             ContractUtils.RequiresNotNull(inputsOutputs, nameof(inputsOutputs));
+
+            ClientSelector = clientSelector;
+            Mode = mode;
+            Inputs = inputs;
+            InputsOutputs = inputsOutputs;
+
+            // The client is obtained when first used, from the client selector of that moment.
+            _lazyClient = new Lazy<IEasyUAClient>(
+                () => EasyUAClientCoreProvider.Instance.ProvideObject((ClientSelector, licensingContext, UAForms.AliasProvider)));
         }
+
+        /// <summary>
+        /// Constructor with a function that gives the client to browse with (the client is then not obtained from a
+        /// client selector).
+        /// </summary>
+        internal UABrowseSupport([NotNull] Func<IEasyUAClient> getClientFunction,
+            [NotNull] UABrowseMode mode, [NotNull] UABrowseInputs inputs,
+            [NotNull] UABrowseInputsOutputs inputsOutputs)
+        {
+            ContractUtils.RequiresNotNull(getClientFunction, nameof(getClientFunction));
+            ContractUtils.RequiresNotNull(mode, nameof(mode));
+            ContractUtils.RequiresNotNull(inputs, nameof(inputs));
+            ContractUtils.RequiresNotNull(inputsOutputs, nameof(inputsOutputs));
+
+            ClientSelector = EasyUAClientSelector.Default;
+            Mode = mode;
+            Inputs = inputs;
+            InputsOutputs = inputsOutputs;
+            _lazyClient = new Lazy<IEasyUAClient>(getClientFunction);
+        }
+
+        /// <summary>
+        /// The selector of the client object that is used for browsing.
+        /// </summary>
+        [NotNull]
+        public EasyUAClientSelector ClientSelector { get; set; }
 
         /// <summary>
         /// The finalizer still runs Dispose(false) if Dispose() was never called. Dispose()
@@ -65,16 +107,16 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
         public static bool DefaultBranchPredicate([NotNull] IUANodeElement nodeElement)
         {
             ContractUtils.RequiresNotNull(nodeElement, nameof(nodeElement));
-
-            return false;
+            // Any node that is not a property can be expanded.
+            return !((UANodeElement)nodeElement).IsProperty();
         }
 
         [SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "0")]
         public static bool DefaultLeafPredicate([NotNull] IUANodeElement nodeElement)
         {
             ContractUtils.RequiresNotNull(nodeElement, nameof(nodeElement));
-
-            return false;
+            // Variables (data and properties) are the leaves.
+            return nodeElement.NodeClass == UANodeClass.Variable;
         }
 
         #endregion
@@ -86,8 +128,9 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
         public static string GetTitle(UAElementType elementType, bool multiSelect)
         {
             ContractUtils.EnsuresNotNullResult<string>();
-
-            return null;
+            return string.Format(System.Globalization.CultureInfo.CurrentCulture,
+                multiSelect ? Resource1.UABrowseDialog_TitleFormat_MultiSelect : Resource1.UABrowseDialog_TitleFormat,
+                GetDisplayName(elementType));
         }
 
         [NotNull]
@@ -95,8 +138,13 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
         private static string GetDisplayName(UAElementType elementType)
         {
             ContractUtils.EnsuresNotNullResult<string>();
-
-            return null;
+            // The display name declared on the enumeration member, or a fallback made of the member name.
+            var memberInfo = typeof(UAElementType).GetField(elementType.ToString());
+            var displayName = (memberInfo is null) ? null
+                : ((BriviNex.BaseLib.ComponentModel.Internal.DisplayName2Attribute)Attribute.GetCustomAttribute(memberInfo,
+                    typeof(BriviNex.BaseLib.ComponentModel.Internal.DisplayName2Attribute)))?.DisplayName;
+            return displayName ?? string.Format(System.Globalization.CultureInfo.CurrentCulture,
+                Resource1.UABrowseDialog_ElementTypeFallbackDisplayNameFormat, elementType);
         }
 
         #endregion
@@ -143,6 +191,50 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
             ContractUtils.RequiresNotNull(selectedNodePaths, nameof(selectedNodePaths));
             ContractUtils.RequiresNotNull(browseNodeDescriptors, nameof(browseNodeDescriptors));
             ContractUtils.RequiresNotNull(browseNodeElements, nameof(browseNodeElements));
+
+            // Both collections are cleared first; the descriptor and the element at the same index come from the
+            // same path.
+            browseNodeDescriptors.Clear();
+            browseNodeElements.Clear();
+            foreach (var selectedNodePath in selectedNodePaths)
+            {
+                RetrieveNode(selectedNodePath, out var browseNodeDescriptor, out var browseNodeElement);
+                browseNodeDescriptors.Add(browseNodeDescriptor);
+                browseNodeElements.Add(browseNodeElement);
+            }
+        }
+
+        /// <summary>
+        /// Retrieves the browse node descriptor and element of the node at the end of the given path.
+        /// </summary>
+        public void RetrieveNode([NotNull] IEnumerable<object> nodePath,
+            [NotNull] out UABrowseNodeDescriptor browseNodeDescriptor,
+            [NotNull] out UABrowseNodeElement browseNodeElement)
+        {
+            ContractUtils.RequiresNotNull(nodePath, nameof(nodePath));
+
+            // New objects are created for every call, so parts missing from the path keep their default values.
+            browseNodeDescriptor = new UABrowseNodeDescriptor();
+            browseNodeElement = new UABrowseNodeElement();
+            foreach (var node in nodePath)
+            {
+                switch (node)
+                {
+                    case HostBrowseNode hostBrowseNode:
+                        browseNodeDescriptor.EndpointDescriptor = new UAEndpointDescriptor { Host = hostBrowseNode.HostName };
+                        browseNodeElement.HostElement = hostBrowseNode.HostElement;
+                        break;
+                    case IUAEndpointBrowseNode endpointBrowseNode:
+                        browseNodeDescriptor.EndpointDescriptor = new UAEndpointDescriptor(endpointBrowseNode.EndpointDescriptor);
+                        browseNodeElement.DiscoveryElement = endpointBrowseNode.DiscoveryElement;
+                        break;
+                    case IUANodeBrowseNode nodeBrowseNode:
+                        browseNodeDescriptor.EndpointDescriptor = new UAEndpointDescriptor(nodeBrowseNode.EndpointDescriptor);
+                        browseNodeDescriptor.NodeDescriptor = new UANodeDescriptor(nodeBrowseNode.NodeDescriptor);
+                        browseNodeElement.NodeElement = nodeBrowseNode.NodeElement;
+                        break;
+                }
+            }
         }
 
         public IEnumerable<object> CurrentPath => MakeNodePath(InputsOutputs.CurrentNodeDescriptor);
@@ -167,7 +259,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
         /// <summary>
         /// The terminal node place is fixed, whatever the mode.
         /// </summary>
-        public BrowseTerminalNodePlace TerminalNodePlace => BrowseTerminalNodePlace.DoNotIncludeRoot;
+        public BrowseTerminalNodePlace TerminalNodePlace => BrowseTerminalNodePlace.PreferList;
 
         public IBrowseable CreateBrowseable()
         {
@@ -204,9 +296,9 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
                 ShowDeleteButton = Mode.ManualNodes,
                 ShowStatusInformation = true,
                 ShowNodePathInToolTip = true,
-                ToolBarLocation = BrowseNodesToolBarLocation.OnRight,
-                BranchesFilterLocation = BrowseNodesFilterLocation.OnLeft,
-                LeavesFilterLocation = BrowseNodesFilterLocation.OnLeft,
+                ToolBarLocation = BrowseNodesToolBarLocation.RightOnForm,
+                BranchesFilterLocation = BrowseNodesFilterLocation.Bottom,
+                LeavesFilterLocation = BrowseNodesFilterLocation.Bottom,
                 ListAllowAllViews = true,
                 SelectedListAllowAllViews = true,
                 SelectedHeaderStyle = System.Windows.Forms.ColumnHeaderStyle.None,
@@ -288,7 +380,8 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
         {
             if (!_disposed)
             {
-                _easyUAClient.Dispose();
+                if (disposing && _simulatedEasyUAClient.IsValueCreated)
+                    _simulatedEasyUAClient.Value.Dispose();
                 _disposed = true;
             }
         }
@@ -300,9 +393,56 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
         private bool AllowSelect([NotNull] object node)
         {
             ContractUtils.RequiresNotNull(node, nameof(node));
-
-            return false;
+            switch (node)
+            {
+                case HostBrowseNode _: return Mode.IsSelectable(UAElementType.Host);
+                case IUAEndpointBrowseNode _: return Mode.IsSelectable(UAElementType.Endpoint);
+                case IUANodeBrowseNode nodeBrowseNode:
+                    // A node is selectable when its class is among the selectable ones (an unknown element counts as a
+                    // match).
+                    var nodeElement = nodeBrowseNode.NodeElement;
+                    return Mode.IsSelectable(UAElementType.Node) &&
+                           ((nodeElement is null) || ((Mode.SelectableNodeClasses & nodeElement.NodeClass) != 0));
+                default: return false;
+            }
         }
+
+        /// <summary>
+        /// Returns the depth associated with an element type.
+        /// </summary>
+        private static int GetDepth(UAElementType elementType)
+        {
+            // None (the root) is 1, and each element type is one deeper than its parent.
+            switch (elementType)
+            {
+                case UAElementType.None: return 1;
+                case UAElementType.Host: return 2;
+                case UAElementType.Endpoint: return 3;
+                case UAElementType.Node: return 4;
+                case UAElementType.Attribute: return 5;
+                default: return int.MaxValue;
+            }
+        }
+
+        /// <summary>
+        /// Returns the element type that the given element type is browsed under.
+        /// </summary>
+        private static UAElementType GetParentElementType(UAElementType elementType)
+        {
+            switch (elementType)
+            {
+                case UAElementType.Attribute: return UAElementType.Node;
+                case UAElementType.Node: return UAElementType.Endpoint;
+                case UAElementType.Endpoint: return UAElementType.Host;
+                default: return UAElementType.None;
+            }
+        }
+
+        [NotNull]
+        private IEasyUAClient Client => Simulated ? _simulatedEasyUAClient.Value : _lazyClient.Value;
+
+        [NotNull]
+        private INetworkManagementClient NetworkClient => Simulated ? _simulatedNetworkManagementClient : _networkManagementClient;
 
         /// <summary>
         /// Creates a Browseable.
@@ -312,7 +452,41 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
         {
             ContractUtils.EnsuresNotNullResult<IBrowseable>();
 
-            return null;
+            var compositeBrowseable = new CompositeBrowseable();
+            var browseTypes = new HashSet<Type>();
+
+            // Each level that is browsed is associated with the node types of its parent level, from the deepest up;
+            // browsing starts at the types of the topmost browsed level.
+            if (NeedBrowseElementType(rootDepth, UAElementType.Node))
+            {
+                IBrowseable nodeBrowseable = new UANodeBrowseable(() => Client,
+                    nodeElement => DefaultBranchPredicate(nodeElement), nodeElement => DefaultLeafPredicate(nodeElement));
+                compositeBrowseable.AddAssociation(typeof(IUAEndpointBrowseNode), nodeBrowseable);
+                compositeBrowseable.AddAssociation(typeof(IUANodeBrowseNode), nodeBrowseable);
+                browseTypes = new HashSet<Type> { typeof(IUAEndpointBrowseNode), typeof(IUANodeBrowseNode) };
+            }
+
+            if (NeedBrowseElementType(rootDepth, UAElementType.Endpoint))
+            {
+                IBrowseable endpointBrowseable = new UALocalEndpointBrowseable(() => Client);
+                // Endpoints are entered for their address space when nodes are to be chosen.
+                if (NeedBrowseElementType(rootDepth, UAElementType.Node))
+                    endpointBrowseable = endpointBrowseable.LeavesToBranches(new List<Type> { typeof(IUAEndpointBrowseNode) }, false, true);
+                compositeBrowseable.AddAssociation(typeof(HostBrowseNode), endpointBrowseable);
+                browseTypes = new HashSet<Type> { typeof(HostBrowseNode) };
+            }
+
+            if (NeedBrowseElementType(rootDepth, UAElementType.Host))
+            {
+                IBrowseable hostBrowseable = new UAHostBrowseable(NetworkClient, ShowAnyHost, UAEndpointBrowseType.SessionEndpoints);
+                if (NeedBrowseElementType(rootDepth, UAElementType.Endpoint))
+                    hostBrowseable = hostBrowseable.LeavesToBranches(new List<Type> { typeof(UAHostBrowseNode) }, false, true);
+                compositeBrowseable.AddAssociation(typeof(RootBrowseNode), hostBrowseable);
+                compositeBrowseable.AddAssociation(typeof(NetworkDomainBrowseNode), hostBrowseable);
+                browseTypes = new HashSet<Type> { typeof(RootBrowseNode) };
+            }
+
+            return compositeBrowseable.TypeMatch(browseTypes);
         }
 
         [NotNull]
@@ -321,7 +495,23 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
         {
             ContractUtils.EnsuresNotNullResult<INodePresentation>();
 
-            return null;
+            var compositeNodePresentation = new CompositeNodePresentation();
+            // The root presentation is added for every root depth; the others depend on NeedPresentElementType.
+            compositeNodePresentation.Add(new RootNodePresentation(BriviNex.EasyOpc.Properties.Resources.network_transmit_receive,
+                Resource1.HostsNodeName));
+            if (NeedPresentElementType(rootDepth, UAElementType.Host))
+            {
+                compositeNodePresentation.Add(new UAHostNodePresentation());
+                compositeNodePresentation.Add(new NetworkDomainNodePresentation());
+            }
+            if (NeedPresentElementType(rootDepth, UAElementType.Endpoint))
+            {
+                compositeNodePresentation.Add(new UAEndpointNodePresentation(() => Client));
+                compositeNodePresentation.Add(new UALocalApplicationNodePresentation());
+            }
+            if (NeedPresentElementType(rootDepth, UAElementType.Node))
+                compositeNodePresentation.Add(new UANodeNodePresentation());
+            return new TypeEnhancedNodePresentation(compositeNodePresentation);
         }
 
         [NotNull]
@@ -329,8 +519,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
         {
             ContractUtils.RequiresNotNull(browseNodeDescriptor, nameof(browseNodeDescriptor));
             ContractUtils.EnsuresNotNullResult<IEnumerable<object>>();
-
-            return null;
+            return MakeNodePath(browseNodeDescriptor, RootDepth);
         }
 
         [NotNull]
@@ -340,7 +529,22 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
             Contract.Requires(rootDepth >= 1);
             ContractUtils.EnsuresNotNullResult<IEnumerable<object>>();
 
-            return null;
+            // Segments are collected from the selected element type up to the root; an omitted level throws away the
+            // deeper segments, so the path ends at the nearest level above it that has data.
+            var resultList = new List<object>();
+            var elementType = Mode.SelectElementType;
+            while (GetDepth(elementType) > rootDepth)
+            {
+                var segment = MakeNodePathSegment(browseNodeDescriptor, elementType);
+                if (segment is null)
+                    resultList.Clear();
+                else
+                    resultList.AddRange(segment.Reverse());
+                elementType = GetParentElementType(elementType);
+            }
+            resultList.AddRange((MakeNodePathSegment(browseNodeDescriptor, elementType) ?? Enumerable.Empty<object>()).Reverse());
+            resultList.Reverse();
+            return resultList;
         }
 
         [NotNull]
@@ -348,8 +552,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
         {
             ContractUtils.RequiresNotNull(browseNodeDescriptors, nameof(browseNodeDescriptors));
             ContractUtils.EnsuresNotNullResult<IEnumerable<IEnumerable<object>>>();
-
-            return null;
+            return browseNodeDescriptors.Select(MakeNodePathFromDescriptor).ToList();
         }
 
         [CanBeNull]
@@ -357,8 +560,21 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
             UAElementType elementType)
         {
             ContractUtils.RequiresNotNull(browseNodeDescriptor, nameof(browseNodeDescriptor));
-
-            return null;
+            if (OmitNodePathSegment(browseNodeDescriptor, elementType))
+                return null;
+            switch (elementType)
+            {
+                case UAElementType.None:
+                    return new object[] { _rootBrowseNode };
+                case UAElementType.Host:
+                    return new object[] { new UAHostBrowseNode(browseNodeDescriptor.EndpointDescriptor.Host) };
+                case UAElementType.Endpoint:
+                    return new object[] { new UAEndpointBrowseNode(browseNodeDescriptor.EndpointDescriptor) };
+                case UAElementType.Node:
+                    return new object[] { new UANodeBrowseNode(browseNodeDescriptor.EndpointDescriptor, browseNodeDescriptor.NodeDescriptor) };
+                default:
+                    return null;
+            }
         }
 
         private bool NeedBrowseElementType(int rootDepth, UAElementType elementType)
@@ -382,7 +598,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
         {
             // These invariants name every field and property that members dereference without a
             // null check.
-            Contract.Invariant(_easyUAClient != null);
+            Contract.Invariant(_lazyClient != null);
             Contract.Invariant(_networkManagementClient != null);
             Contract.Invariant(_simulatedEasyUAClient != null);
             Contract.Invariant(_simulatedNetworkManagementClient != null);
@@ -396,11 +612,26 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
             UAElementType elementType)
         {
             ContractUtils.RequiresNotNull(browseNodeDescriptor, nameof(browseNodeDescriptor));
-
-            return false;
+            // Levels at or above the anchor are never omitted.
+            if (!(GetDepth(elementType) > GetDepth(Mode.AnchorElementType)))
+                return false;
+            switch (elementType)
+            {
+                case UAElementType.Host:
+                    return string.IsNullOrEmpty(browseNodeDescriptor.EndpointDescriptor.Host);
+                case UAElementType.Endpoint:
+                    return browseNodeDescriptor.EndpointDescriptor.IsNull;
+                case UAElementType.Node:
+                    return browseNodeDescriptor.NodeDescriptor.IsNull;
+                default:
+                    return true;
+            }
         }
 
         #endregion
+
+        [NotNull]
+        private readonly RootBrowseNode _rootBrowseNode = new RootBrowseNode();
 
         #region Private LINQ Query Methods
 

@@ -1,8 +1,8 @@
-namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing
+namespace BriviNex.EasyOpc.AlarmsAndEvents
 {
 	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
 	[global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-	internal class Resource1 {
+	internal partial class Resource1 {
 		private static global::System.Resources.ResourceManager resourceMan;
 		private static global::System.Globalization.CultureInfo resourceCulture;
 		[global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
@@ -275,6 +275,11 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing
 		internal static string OpcAECategoryConditionDialog_ServerClassLabel {
 			get {
 				return ResourceManager.GetString("OpcAECategoryConditionDialog_ServerClassLabel", resourceCulture);
+			}
+		}
+		internal static string OpcAECategoryConditionDialog_Subconditions {
+			get {
+				return ResourceManager.GetString("OpcAECategoryConditionDialog_Subconditions", resourceCulture);
 			}
 		}
 		internal static string OpcAECategoryConditionDialog_Title {

@@ -6,8 +6,11 @@ using System.Windows.Forms;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Diagnostics.Contracts;
 using BriviNex.BaseLib.Extensions;
+using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Forms.Browsing;
 using BriviNex.EasyOpc.DataAccess.Browsing;
+using BriviNex.BaseLib.Forms.Browsing.Parts;
+using BriviNex.BaseLib.Forms.Common;
 
 namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
 {
@@ -28,14 +31,16 @@ namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
             return new Guid[] { AccessPathColumnGuid };
         }
 
-        public bool CreateNode(object parentNode, Type type, out object nodeCreated)
+        public bool CreateNode(object parentNode, Type type, object creationInfo, IBrowsePresentationHost browsePresentationHost, out object nodeCreated, out bool shouldAutoExpand)
         {
+            shouldAutoExpand = false;
             nodeCreated = null;
             return false;
         }
 
-        public bool EditNode(object oldNode, out object newNode)
+        public bool EditNode(IEnumerable<object> oldNodePath, IBrowsePresentationHost browsePresentationHost, out object newNode)
         {
+            var oldNode = oldNodePath.LastOrDefault();
             newNode = null;
             return false;
         }
@@ -98,8 +103,9 @@ namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
             return null;
         }
 
-        public IEnumerable<ToolStripItem> GetContextMenuItems(object node)
+        public IEnumerable<System.Windows.Forms.ToolStripItem> GetContextMenuItems(IEnumerable<object> nodePath, bool isManual, BrowseNodesFormViews view, IBrowsePresentationHost browsePresentationHost)
         {
+            var node = nodePath.LastOrDefault();
             return Enumerable.Empty<ToolStripItem>();
         }
 
@@ -118,8 +124,9 @@ namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
             return null;
         }
 
-        public string GetDisplayName(object node, BrowseNodesFormViews view)
+        public string GetDisplayName(IEnumerable<object> nodePath, BrowseNodesFormViews view)
         {
+            var node = nodePath.LastOrDefault();
             var node2 = node as IDAAccessPathBrowseNode;
             if (node2 != null)
             {
@@ -143,7 +150,7 @@ namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
             return null;
         }
 
-        public IEnumerable<Guid?> GetNodeIconGuids(object node)
+        public IEnumerable<Guid?> GetNodeIconGuids(object node, bool isManual)
         {
             return Enumerable.Empty<Guid?>();
         }
@@ -178,11 +185,58 @@ namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
             return false;
         }
 
+
+        /// <summary>
+        /// No data object is produced for these nodes.
+        /// </summary>
+        public bool GetDataObject(IEnumerable<IEnumerable<object>> nodePaths, BrowseNodesFormViews view, out System.Windows.Forms.IDataObject dataObject)
+        {
+            dataObject = null;
+            return false;
+        }
+
+        /// <summary>
+        /// Gives the legend of the icons this presentation hands out; other GUIDs have none.
+        /// </summary>
+        public bool GetIconGuidLegend(Guid iconGuid, out string category, out string displayName, out string description)
+        {
+            string displayNameArg = null;
+            if (iconGuid == AccessPathIconGuid)
+                displayNameArg = "Access Path";
+            if (displayNameArg != null)
+            {
+                category = "OPC Data Access";
+                displayName = displayNameArg;
+                description = "";
+                return true;
+            }
+            category = null;
+            displayName = null;
+            description = null;
+            return false;
+        }
+
+        /// <summary>
+        /// These nodes are not edited as text.
+        /// </summary>
+        public bool GetTextForEditing(IEnumerable<object> parentNodePath, object node, Type type, BrowseNodesFormViews view, ref string text, ref int selectionStart, ref int selectionLength, ref Font font)
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// These nodes are not expanded automatically.
+        /// </summary>
+        public bool ShouldAutoExpand(IEnumerable<object> nodePath)
+        {
+            return false;
+        }
+
         public void NodeCreated(object node)
         {
         }
 
-        public void NodeEdited(object node)
+        public void NodeEdited(object node, IEnumerable<object> oldNodePath, IBrowsePresentationHost browsePresentationHost)
         {
         }
     }

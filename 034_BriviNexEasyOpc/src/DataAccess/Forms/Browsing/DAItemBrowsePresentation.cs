@@ -9,6 +9,8 @@ using BriviNex.BaseLib.Diagnostics.Contracts;
 using BriviNex.BaseLib.Forms;
 using BriviNex.BaseLib.Forms.Browsing;
 using BriviNex.BaseLib.Testing;
+using BriviNex.BaseLib.Forms.Browsing.Parts;
+using BriviNex.BaseLib.Forms.Common;
 
 namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
 {
@@ -50,16 +52,16 @@ namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
                 case BrowseNodesTextId.Title:
                     return Resource1.OpcDAItemDialog_Title;
 
-                case BrowseNodesTextId.BranchTreeLabel:
+                case BrowseNodesTextId.NodesTreeLabelFormat:
                     return Resource1.OpcDAItemDialog_BranchTreeLabel;
 
-                case BrowseNodesTextId.LeafListLabel:
+                case BrowseNodesTextId.NodesListViewLabelFormat:
                     return Resource1.OpcDAItemDialog_LeafListLabel;
 
-                case BrowseNodesTextId.ItemIdBoxLabel:
+                case BrowseNodesTextId.NodeIdentificationLabelFormat:
                     return Resource1.OpcDAItemDialog_ItemIDBoxLabel;
 
-                case BrowseNodesTextId.LeafListInfo:
+                case BrowseNodesTextId.FormInformationText:
                     using (var richTextBuilder = new RichTextBuilder())
                     {
                         // Builds a rich text "Server" label, then the server text, with the label
@@ -78,7 +80,16 @@ namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
             }
         }
 
-        public IEnumerable<Rectangle> GetIconLayout(BrowseNodesFormViews view, BrowseImageSize imageSize)
+
+        /// <summary>
+        /// No tool menu items for this dialog.
+        /// </summary>
+        public IEnumerable<System.Windows.Forms.ToolStripItem> GetToolMenuItems(IBrowsePresentationHost browsePresentationHost, BrowseNodesFormViews view)
+        {
+            return Array.Empty<System.Windows.Forms.ToolStripItem>();
+        }
+
+        public IEnumerable<Rectangle> GetIconLayout(BrowseNodesFormView view, BrowseImageSize imageSize)
         {
             // Use the default.
             return DefaultBrowsePresentation.Instance.GetIconLayout(view, imageSize);
@@ -106,7 +117,7 @@ namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
         {
             switch (iconId)
             {
-                case BrowseNodesFormIcon.MainFormIcon:
+                case BrowseNodesFormIcon.FormIcon:
                     return new BrowseIcon(Properties.Resources.tag_green, Color.White);
 
                 default:

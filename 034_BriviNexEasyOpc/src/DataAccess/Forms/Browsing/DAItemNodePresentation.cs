@@ -11,6 +11,8 @@ using BriviNex.BaseLib.Forms;
 using BriviNex.BaseLib.Forms.Browsing;
 using BriviNex.BaseLib.Testing;
 using BriviNex.EasyOpc.DataAccess.Browsing;
+using BriviNex.BaseLib.Forms.Browsing.Parts;
+using BriviNex.BaseLib.Forms.Common;
 
 namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
 {
@@ -98,14 +100,16 @@ namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
         [InvalidValue(null, typeof(ArgumentNullException))]
         public PresentationScheme PresentationScheme { get; set; }
 
-        public bool CreateNode(object parentNode, Type type, out object nodeCreated)
+        public bool CreateNode(object parentNode, Type type, object creationInfo, IBrowsePresentationHost browsePresentationHost, out object nodeCreated, out bool shouldAutoExpand)
         {
+            shouldAutoExpand = false;
             nodeCreated = null;
             return false;
         }
 
-        public bool EditNode(object oldNode, out object newNode)
+        public bool EditNode(IEnumerable<object> oldNodePath, IBrowsePresentationHost browsePresentationHost, out object newNode)
         {
+            var oldNode = oldNodePath.LastOrDefault();
             newNode = null;
             return false;
         }
@@ -154,8 +158,9 @@ namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
             return null;
         }
 
-        public IEnumerable<ToolStripItem> GetContextMenuItems(object node)
+        public IEnumerable<System.Windows.Forms.ToolStripItem> GetContextMenuItems(IEnumerable<object> nodePath, bool isManual, BrowseNodesFormViews view, IBrowsePresentationHost browsePresentationHost)
         {
+            var node = nodePath.LastOrDefault();
             return Enumerable.Empty<ToolStripItem>();
         }
 
@@ -183,14 +188,15 @@ namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
             return null;
         }
 
-        public string GetDisplayName(object node, BrowseNodesFormViews view)
+        public string GetDisplayName(IEnumerable<object> nodePath, BrowseNodesFormViews view)
         {
+            var node = nodePath.LastOrDefault();
             var node2 = node as IDANodeBrowseNode;
             if (node2 != null)
             {
                 // In the browse path view the descriptor is always used. In other views the
                 // element name is preferred when it is present.
-                if (view != BrowseNodesFormViews.BrowsePath)
+                if (view != BrowseNodesFormViews.NodeGeneric)
                 {
                     var nodeElement = node2.NodeElement;
                     if (nodeElement != null)
@@ -250,7 +256,7 @@ namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
             return null;
         }
 
-        public IEnumerable<Guid?> GetNodeIconGuids(object node)
+        public IEnumerable<Guid?> GetNodeIconGuids(object node, bool isManual)
         {
             bool isRoot;
             bool isHint;
@@ -340,11 +346,62 @@ namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
             return false;
         }
 
+
+        /// <summary>
+        /// No data object is produced for these nodes.
+        /// </summary>
+        public bool GetDataObject(IEnumerable<IEnumerable<object>> nodePaths, BrowseNodesFormViews view, out System.Windows.Forms.IDataObject dataObject)
+        {
+            dataObject = null;
+            return false;
+        }
+
+        /// <summary>
+        /// Gives the legend of the icons this presentation hands out; other GUIDs have none.
+        /// </summary>
+        public bool GetIconGuidLegend(Guid iconGuid, out string category, out string displayName, out string description)
+        {
+            string displayNameArg = null;
+            if (iconGuid == BranchIconGuid)
+                displayNameArg = "Branch";
+            if (iconGuid == LeafIconGuid)
+                displayNameArg = "Leaf";
+            if (iconGuid == RootIconGuid)
+                displayNameArg = "Root";
+            if (displayNameArg != null)
+            {
+                category = "OPC Data Access";
+                displayName = displayNameArg;
+                description = "";
+                return true;
+            }
+            category = null;
+            displayName = null;
+            description = null;
+            return false;
+        }
+
+        /// <summary>
+        /// These nodes are not edited as text.
+        /// </summary>
+        public bool GetTextForEditing(IEnumerable<object> parentNodePath, object node, Type type, BrowseNodesFormViews view, ref string text, ref int selectionStart, ref int selectionLength, ref Font font)
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// These nodes are not expanded automatically.
+        /// </summary>
+        public bool ShouldAutoExpand(IEnumerable<object> nodePath)
+        {
+            return false;
+        }
+
         public void NodeCreated(object node)
         {
         }
 
-        public void NodeEdited(object node)
+        public void NodeEdited(object node, IEnumerable<object> oldNodePath, IBrowsePresentationHost browsePresentationHost)
         {
         }
 

@@ -9,6 +9,8 @@ using BriviNex.BaseLib.Diagnostics.Contracts;
 using BriviNex.BaseLib.Forms;
 using BriviNex.BaseLib.Forms.Browsing;
 using BriviNex.BaseLib.Testing;
+using BriviNex.BaseLib.Forms.Browsing.Parts;
+using BriviNex.BaseLib.Forms.Common;
 
 namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
 {
@@ -54,10 +56,10 @@ namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
                 case BrowseNodesTextId.Title:
                     return Resource1.OpcDAPropertyDialog_Title;
 
-                case BrowseNodesTextId.LeafListLabel:
+                case BrowseNodesTextId.NodesListViewLabelFormat:
                     return Resource1.OpcDAPropertyDialog_PropertyListLabel;
 
-                case BrowseNodesTextId.LeafListInfo:
+                case BrowseNodesTextId.FormInformationText:
                     using (var richTextBuilder = new RichTextBuilder())
                     {
                         // The first two lines end with AppendTextLine and the last with
@@ -84,7 +86,16 @@ namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
             }
         }
 
-        public IEnumerable<Rectangle> GetIconLayout(BrowseNodesFormViews view, BrowseImageSize imageSize)
+
+        /// <summary>
+        /// No tool menu items for this dialog.
+        /// </summary>
+        public IEnumerable<System.Windows.Forms.ToolStripItem> GetToolMenuItems(IBrowsePresentationHost browsePresentationHost, BrowseNodesFormViews view)
+        {
+            return Array.Empty<System.Windows.Forms.ToolStripItem>();
+        }
+
+        public IEnumerable<Rectangle> GetIconLayout(BrowseNodesFormView view, BrowseImageSize imageSize)
         {
             // Use the default.
             return DefaultBrowsePresentation.Instance.GetIconLayout(view, imageSize);
@@ -113,7 +124,7 @@ namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
         {
             switch (iconId)
             {
-                case BrowseNodesFormIcon.MainFormIcon:
+                case BrowseNodesFormIcon.FormIcon:
                     return new BrowseIcon(Properties.Resources.Properties, Color.White);
 
                 default:

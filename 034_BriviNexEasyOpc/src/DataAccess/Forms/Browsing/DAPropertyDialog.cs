@@ -12,6 +12,7 @@ using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Browsing;
 using BriviNex.BaseLib.Browsing.Extensions;
 using BriviNex.BaseLib.Collections.Generic.Extensions;
+using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
 using BriviNex.BaseLib.Diagnostics.Contracts;
 using BriviNex.BaseLib.Drawing.Extensions;
 using BriviNex.BaseLib.Forms;
@@ -20,6 +21,13 @@ using BriviNex.BaseLib.Forms.Extensions;
 using BriviNex.BaseLib.Testing;
 using BriviNex.EasyOpc.DataAccess.AddressSpace;
 using BriviNex.EasyOpc.DataAccess.Browsing;
+using BriviNex.BaseLib.Forms.Browsing.Parts;
+using BriviNex.BaseLib.Forms.Common;
+using BriviNex.BaseLib.Licensing;
+using BriviNex.BaseLib.Licensing.Extensions;
+using BriviNex.EasyOpc.DataAccess.Forms.Browsing.ComTypes;
+using BriviNex.EasyOpc.Forms.Implementation;
+using BriviNex.EasyOpc.Internal;
 
 namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
 {
@@ -39,7 +47,7 @@ namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
 	[Designable]
 	[Guid("AF3A7D04-C2CB-4BCF-97DA-11AAFC09B004")]
 	[ClassInterface(ClassInterfaceType.None)]
-	[ComDefaultInterface(typeof(_DAPropertyDialog))]
+	[ComDefaultInterface(typeof(ComTypes._DAPropertyDialog))]
 	[ComVisible(true)]
 	[ToolboxBitmap(typeof(DAPropertyDialog))]
 	[ToolboxItem("BriviNex.EasyOpc.Toolbox.FormsToolboxItem, BriviNex.EasyOpcClassicToolbox, Version=5.40.251.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
@@ -48,7 +56,7 @@ namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
 	[LicenseProvider(typeof(EasyOpcLicenseProvider))]
 	[SuppressMessage("Microsoft.Interoperability", "CA1405:ComVisibleTypeBaseTypesShouldBeComVisible")]
 	#endregion
-	public partial class DAPropertyDialog : SizableCommonDialog, _DAPropertyDialog
+	public partial class DAPropertyDialog : DADialog, _DAPropertyDialog
 	{
 		#region Construction and Destruction
 
@@ -89,13 +97,6 @@ namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
 		private IContainer components;
 
 		/// <summary>
-		/// Created in InitializeComponent and owned by components, so disposing components also
-		/// releases this client.
-		/// </summary>
-		[NotNull]
-		private EasyDAClient easyDAClient1;
-
-		/// <summary>
 		/// One browse form is reused for every invocation; RunDialog reassigns its inputs each time
 		/// so no earlier state leaks into the next run.
 		/// </summary>
@@ -122,7 +123,7 @@ namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
 				// The result is declared non-null; the returned value only satisfies the contract
 				// shape.
 				ContractUtils.EnsuresNotNullResult<DANodeDescriptor>();
-				return default(DANodeDescriptor);
+				return new DANodeDescriptor();
 			}
 		}
 
@@ -138,7 +139,7 @@ namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
 			get
 			{
 				ContractUtils.EnsuresNotNullResult<DAPropertyDescriptor>();
-				return default(DAPropertyDescriptor);
+				return DAPropertyDescriptor.Null;
 			}
 		}
 
@@ -217,7 +218,7 @@ namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
 		protected override bool RunDialog(IntPtr hwndOwner)
 		{
 			// The dialog must be licensed
-			if (!Utilities.PerformLicensedAction(() => EasyOpcCapabilities.Current.ValidateLicenseOption<DAPropertyDialog>(this, "BrowsingDialogs")))
+			if (!CommonUtilities.PerformLicensedAction(Win32Window.FromIntPtr(hwndOwner), () => Globals.LicensingForBrowsingDialogs.ValidateLicense(this, ((ILicensingContextHolder)this).Context)))
 				return false;
 
 			// The path always starts at the node being browsed; the property is appended only when
@@ -244,7 +245,7 @@ namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
 
 			// Prepare browseable
 			_browseNodesForm.Browseable =
-				new DAPropertyBrowseable(easyDAClient1).TypeMatch(new HashSet<Type> { typeof (DANodeBrowseNode) });
+				new DAPropertyBrowseable(ObtainClient).TypeMatch(new HashSet<Type> { typeof (DANodeBrowseNode) });
 
 			// Setup form
 			_browseNodesForm.MultiSelect = false;
@@ -352,7 +353,7 @@ namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
 		[SuppressMessage("Microsoft.Performance", "CA1822:MarkMembersAsStatic")]
 		private ServerFamilies ServerFamilies
 		{
-			get { return ServerFamilies.DataAccess; }
+			get { return ServerFamilies.OpcDataAccess; }
 		}
 		#endregion
 
@@ -362,8 +363,7 @@ namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
 
 		private void Construct()
 		{
-			// Components must exist before ResetArguments runs, because the invariant requires
-			// easyDAClient1 to be non-null.
+			// Components must exist before ResetArguments runs.
 			InitializeComponent();
 			ResetArguments();
 		}
@@ -378,7 +378,35 @@ namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
 		{
 			// Declares a non-null result; callers assign it directly to the form options.
 			ContractUtils.EnsuresNotNullResult<BrowseNodesControlOptions>();
-			return default(BrowseNodesControlOptions);
+			// Single selection from a flat list of properties: no tree, no selected-nodes list, no filters.
+			return new BrowseNodesControlOptions
+			{
+				ShowFormInformationBox = true,
+				ShowListWithLeaves = true,
+				ShowTreeWithBranches = false,
+				ShowSelectedNodesList = false,
+				ShowImagesInNodesList = true,
+				ShowBranchesFilter = false,
+				ShowLeavesFilter = false,
+				ShowNodeInformationLabel = true,
+				ShowNodeInformationBox = true,
+				ShowStatusInformation = true,
+				ListAllowAllViews = true,
+				ToolBarLocation = BrowseNodesToolBarLocation.TopOnForm,
+				FormInformationBoxHeight = 2 * BrowseNodesControlOptions.DefaultLineHeight + 3,
+				NodeInformationBoxHeight = 5 * BrowseNodesControlOptions.DefaultLineHeight + 3,
+			};
+		}
+
+		/// <summary>
+		/// Resets the inputs and the outputs.
+		/// </summary>
+		private void ResetArguments()
+		{
+			ServerDescriptor = ServerDescriptor.Null;
+			ResetNodeDescriptor();
+			ResetPropertyDescriptor();
+			PropertyElement = null;
 		}
 
 		#endregion
@@ -391,10 +419,9 @@ namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
 		[UsedImplicitly]
 		private void ObjectInvariant()
 		{
-			// Both fields are set during construction and never cleared, so the checks hold for
-			// the object's lifetime.
+			// The field is set during construction and never cleared, so the check holds for the
+			// object's lifetime.
 			Contract.Invariant(_browseNodesForm != null);
-			Contract.Invariant(easyDAClient1 != null);
 		}
 
 		#region Interface implementations
@@ -492,7 +519,6 @@ namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
 		private void InitializeComponent()
 		{
 			this.components = new System.ComponentModel.Container();
-			this.easyDAClient1 = new BriviNex.EasyOpc.DataAccess.EasyDAClient(this.components);
 		}
 
 		#endregion // Component Designer generated code

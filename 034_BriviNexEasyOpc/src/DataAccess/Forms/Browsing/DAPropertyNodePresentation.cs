@@ -8,6 +8,7 @@ using JetBrains.Annotations;
 
 using BriviNex.BaseLib.Diagnostics.Contracts;
 using BriviNex.BaseLib.Extensions;
+using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Forms;
 using BriviNex.BaseLib.Forms.Browsing;
 using BriviNex.BaseLib.Testing;
@@ -15,8 +16,12 @@ using BriviNex.BaseLib.Testing;
 using BriviNex.EasyOpc.DataAccess.AddressSpace;
 using BriviNex.EasyOpc.DataAccess.Browsing;
 using BriviNex.EasyOpc.Forms.Browsing;
+using System.Drawing;
+using BriviNex.BaseLib.Forms.Browsing.Parts;
+using BriviNex.BaseLib.Forms.Common;
+using ColumnGuids = BriviNex.EasyOpc.Forms.Browsing.ColumnGuids;
 
-using Resource = BriviNex.EasyOpc.DataAccess.Forms.Resource1;
+using Resource = BriviNex.EasyOpc.DataAccess.Forms.Browsing.Resource1;
 
 
 namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
@@ -67,8 +72,9 @@ internal class DAPropertyNodePresentation : INodePresentation
     // NodeCreate
     //
 
-    public bool CreateNode(object parentNode, Type type, out object nodeCreated)
+    public bool CreateNode(object parentNode, Type type, object creationInfo, IBrowsePresentationHost browsePresentationHost, out object nodeCreated, out bool shouldAutoExpand)
     {
+        shouldAutoExpand = false;
         // Creating nodes is not supported. The out value is always null and the result always
         // false.
         nodeCreated = null;
@@ -78,8 +84,9 @@ internal class DAPropertyNodePresentation : INodePresentation
     // EditNode
     //
 
-    public bool EditNode(object oldNode, out object newNode)
+    public bool EditNode(IEnumerable<object> oldNodePath, IBrowsePresentationHost browsePresentationHost, out object newNode)
     {
+        var oldNode = oldNodePath.LastOrDefault();
         // Editing is not supported either, so the out value is always null.
         newNode = null;
         return false;
@@ -185,8 +192,9 @@ internal class DAPropertyNodePresentation : INodePresentation
     // GetContextMenuItems
     //
 
-    public IEnumerable<System.Windows.Forms.ToolStripItem> GetContextMenuItems(object node)
+    public IEnumerable<System.Windows.Forms.ToolStripItem> GetContextMenuItems(IEnumerable<object> nodePath, bool isManual, BrowseNodesFormViews view, IBrowsePresentationHost browsePresentationHost)
     {
+        var node = nodePath.LastOrDefault();
         return Enumerable.Empty<System.Windows.Forms.ToolStripItem>();
     }
 
@@ -217,8 +225,9 @@ internal class DAPropertyNodePresentation : INodePresentation
     // GetDisplayName
     //
 
-    public string GetDisplayName(object node, BrowseNodesFormViews view)
+    public string GetDisplayName(IEnumerable<object> nodePath, BrowseNodesFormViews view)
     {
+        var node = nodePath.LastOrDefault();
         // The display name is the element's Description when an element exists, otherwise the
         // descriptor's string form. Any other node gives null.
         var browseNode = node as IDAPropertyBrowseNode;
@@ -260,7 +269,7 @@ internal class DAPropertyNodePresentation : INodePresentation
     // GetNodeIconGuids
     //
 
-    public IEnumerable<Guid?> GetNodeIconGuids(object node)
+    public IEnumerable<Guid?> GetNodeIconGuids(object node, bool isManual)
     {
         return Enumerable.Empty<Guid?>();
     }
@@ -301,6 +310,53 @@ internal class DAPropertyNodePresentation : INodePresentation
     // NodeCreated
     //
 
+
+    /// <summary>
+    /// No data object is produced for these nodes.
+    /// </summary>
+    public bool GetDataObject(IEnumerable<IEnumerable<object>> nodePaths, BrowseNodesFormViews view, out System.Windows.Forms.IDataObject dataObject)
+    {
+        dataObject = null;
+        return false;
+    }
+
+    /// <summary>
+    /// Gives the legend of the icons this presentation hands out; other GUIDs have none.
+    /// </summary>
+    public bool GetIconGuidLegend(Guid iconGuid, out string category, out string displayName, out string description)
+    {
+        string displayNameArg = null;
+        if (iconGuid == PropertyIconGuid)
+            displayNameArg = "Property";
+        if (displayNameArg != null)
+        {
+            category = "OPC Data Access";
+            displayName = displayNameArg;
+            description = "";
+            return true;
+        }
+        category = null;
+        displayName = null;
+        description = null;
+        return false;
+    }
+
+    /// <summary>
+    /// These nodes are not edited as text.
+    /// </summary>
+    public bool GetTextForEditing(IEnumerable<object> parentNodePath, object node, Type type, BrowseNodesFormViews view, ref string text, ref int selectionStart, ref int selectionLength, ref Font font)
+    {
+        return false;
+    }
+
+    /// <summary>
+    /// These nodes are not expanded automatically.
+    /// </summary>
+    public bool ShouldAutoExpand(IEnumerable<object> nodePath)
+    {
+        return false;
+    }
+
     public void NodeCreated(object node)
     {
     }
@@ -308,7 +364,7 @@ internal class DAPropertyNodePresentation : INodePresentation
     // NodeEdited
     //
 
-    public void NodeEdited(object node)
+    public void NodeEdited(object node, IEnumerable<object> oldNodePath, IBrowsePresentationHost browsePresentationHost)
     {
     }
 

@@ -8,7 +8,7 @@ using BriviNex.BaseLib.ComInterop;
 using BriviNex.BaseLib.Diagnostics.Contracts;
 using BriviNex.BaseLib.Forms;
 using BriviNex.BaseLib.Forms.Browsing;
-using BriviNex.BaseLib.Forms.Presentation;
+using BriviNex.BaseLib.Forms.Common;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Testing;
 

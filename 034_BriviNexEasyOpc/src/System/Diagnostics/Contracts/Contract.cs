@@ -33,7 +33,7 @@ namespace System.Diagnostics.Contracts
         ///   for compatibility with Code Contracts.
         /// </param>
         // ReSharper disable UnusedParameter.Global
-        public static void Invariant(bool condition, string userSuppliedString, string sourceText)
+        public static void Invariant(bool condition, string userSuppliedString = null, string sourceText = null)
         {
             // Nop.
         }
@@ -52,7 +52,7 @@ namespace System.Diagnostics.Contracts
         ///   String that represents the source code for the condition. Actually not used; provided
         ///   for compatibility with Code Contracts.
         /// </param>
-        public static void Requires<TException>(bool condition, string userSuppliedString, string sourceText)
+        public static void Requires<TException>(bool condition, string userSuppliedString = null, string sourceText = null)
             where TException : Exception
         {
             // Nop.
@@ -72,7 +72,7 @@ namespace System.Diagnostics.Contracts
         ///   String that represents the source code for the condition. Actually not used; provided
         ///   for compatibility with Code Contracts.
         /// </param>
-        public static void Requires(bool condition, string userSuppliedString, string sourceText)
+        public static void Requires(bool condition, string userSuppliedString = null, string sourceText = null)
         {
             // Nop.
         }
@@ -91,9 +91,28 @@ namespace System.Diagnostics.Contracts
         ///   String that represents the source code for the condition. Actually not used; provided
         ///   for compatibility with Code Contracts.
         /// </param>
-        public static void Ensures(bool condition, string userSuppliedString, string sourceText)
+        public static void Ensures(bool condition, string userSuppliedString = null, string sourceText = null)
         {
             // Nop.
+        }
+        public static void Assert(bool condition, string userSuppliedString = null, string sourceText = null)
+        {
+            // Nop.
+        }
+
+        public static void Assume(bool condition, string userSuppliedString = null, string sourceText = null)
+        {
+            // Nop.
+        }
+
+        public static T Result<T>()
+        {
+            return default(T);
+        }
+
+        public static bool ForAll<T>(System.Collections.Generic.IEnumerable<T> collection, Predicate<T> predicate)
+        {
+            return true;
         }
         // ReSharper restore UnusedParameter.Global
     }

@@ -462,7 +462,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing
             [Pure]
             get
             {
-                return ServerFamilies.UseLocalListIfPresent;
+                return ServerFamilies.OpcAlarmsAndEvents;
             }
         }
 
@@ -558,9 +558,9 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing
                 UpdateNodeInformationFromSelectedList = true,
                 ShowNodePathInToolTip = true,
                 SelectedListBoxOnRight = false,
-                ToolBarLocation = BrowseNodesToolBarLocation.Left,
-                BranchesFilterLocation = BrowseNodesFilterLocation.Center,
-                LeavesFilterLocation = BrowseNodesFilterLocation.Center,
+                ToolBarLocation = BrowseNodesToolBarLocation.LeftOnForm,
+                BranchesFilterLocation = BrowseNodesFilterLocation.Bottom,
+                LeavesFilterLocation = BrowseNodesFilterLocation.Bottom,
                 TreeBoxWidth = -60,
                 ListBoxWidth = -40,
                 TreeBoxMinimumWidth = 70,

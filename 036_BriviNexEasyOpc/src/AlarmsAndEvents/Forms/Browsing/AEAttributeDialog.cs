@@ -433,7 +433,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing
 
         // ReSharper disable once UnusedAutoPropertyAccessor.Local
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private ServerFamilies ServerFamilies { [PureAttribute] get { return ServerFamilies.AlarmsAndEvents; } }
+        private ServerFamilies ServerFamilies { [PureAttribute] get { return ServerFamilies.OpcAlarmsAndEvents; } }
 
         // ReSharper disable once ArrangeTypeMemberModifiers
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -469,7 +469,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing
                 ShowImagesInSelectedNodesList = false,
                 ShowNodeInformationLabel = true,
                 ShowNodeInformationBox = true,
-                ToolBarLocation = BrowseNodesToolBarLocation.Left,
+                ToolBarLocation = BrowseNodesToolBarLocation.LeftOnForm,
                 ShowStatusInformation = true,
                 ShowListViewButton = true,
                 ShowListViewViewMenuItemsInToolBar = false,

@@ -272,7 +272,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing
         private ServerFamilies ServerFamilies
         {
             [Pure]
-            get { return ServerFamilies.OpcAEServers; }
+            get { return ServerFamilies.OpcAlarmsAndEvents; }
         }
 
         /// <summary>
@@ -361,7 +361,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing
                 ShowImagesInSelectedNodesList = false,
                 ShowNodeInformationLabel = true,
                 ShowNodeInformationBox = true,
-                ToolBarLocation = BrowseNodesToolBarLocation.FormBottom,
+                ToolBarLocation = BrowseNodesToolBarLocation.BottomOnForm,
                 ShowStatusInformation = true,
                 ShowListViewButton = true,
                 ShowListViewViewMenuItemsInToolBar = false,

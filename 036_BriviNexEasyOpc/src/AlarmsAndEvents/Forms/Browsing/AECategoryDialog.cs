@@ -15,7 +15,6 @@ using BriviNex.BaseLib.Browsing.Extensions;
 using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
 using BriviNex.BaseLib.Collections.Specialized;
 using BriviNex.BaseLib.ComponentModel.Design;
-using BriviNex.BaseLib.ComponentModel.Design.Licensing;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Drawing.Extensions;
 using BriviNex.BaseLib.Extensions.Internal;
@@ -88,10 +87,10 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing
         public AECategoryDialog()
         {
             // Instance initialization
-            if (ComGlobals.ActivatedByCom())
+            if (ComGlobals.ActivatedByCom(1))
             {
                 // Register a context type that says it was activated not by the developer, but by a chain of COM activation
-                Context = LicensingContext.Empty.AddContextType(typeof(_AECategoryDialog));
+                ((ILicensingContextHolder)this).Context = LicensingContext.Empty.AddContextType(typeof(_AECategoryDialog));
             }
 
             // Construct must run in both constructors because it assigns every NotNull argument
@@ -442,7 +441,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing
         {
             // The COM licence option is checked only for instances whose context type was
             // registered by the COM-activated constructor.
-            if (Context.ContextTypes.Contains(typeof(_AECategoryDialog)))
+            if (((ILicensingContextHolder)this).Context.ContextTypes.Contains(typeof(_AECategoryDialog)))
             {
                 // Verify COM interface license
                 if (!CommonUtilities.PerformLicensedAction(Win32Window.FromIntPtr(hwndOwner),
@@ -458,7 +457,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing
             // This browsing-dialog licence check applies to every caller, whether or not the
             // instance was activated through COM.
             if (!CommonUtilities.PerformLicensedAction(Win32Window.FromIntPtr(hwndOwner),
-                () => FormsGlobals.LicensingForBrowsingDialogs.ValidateLicense(this, Context)))
+                () => FormsGlobals.LicensingForBrowsingDialogs.ValidateLicense(this, ((ILicensingContextHolder)this).Context)))
             {
                 return false;
             }
@@ -508,7 +507,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing
         {
             // This dialog always browses OPC Alarms and Events servers.
             [Pure]
-            get { return ServerFamilies.OpcAlarmAndEvent; }
+            get { return ServerFamilies.OpcAlarmsAndEvents; }
         }
         #endregion
 
@@ -545,7 +544,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing
                 ShowImagesInSelectedNodesList = false,
                 ShowNodeInformationLabel = true,
                 ShowNodeInformationBox = true,
-                ToolBarLocation = BrowseNodesToolBarLocation.Bottom,
+                ToolBarLocation = BrowseNodesToolBarLocation.BottomOnForm,
                 ShowStatusInformation = true,
                 ShowListViewButton = true,
                 ShowListViewViewMenuItemsInToolBar = false,

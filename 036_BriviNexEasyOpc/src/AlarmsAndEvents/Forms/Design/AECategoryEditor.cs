@@ -88,7 +88,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Design
 
             // Try to find the server descriptor in the context
             // If found, use them on the dialog
-            ServerDescriptor serverDescriptor = EasyOpc.Forms.Design.OpcRecentValues.ServerDescriptor;
+            ServerDescriptor serverDescriptor = EasyOpc.Forms.Design.RecentValues.ServerDescriptor;
             // A descriptor found in the context replaces the recent default. When the result is
             // null, the dialog keeps its current server.
             provider.FindPropertyValueInContext("ServerDescriptor", ref serverDescriptor);

@@ -90,7 +90,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Design
 
             // Try to find the server descriptor in the context
             // If found, use them on the dialog
-            ServerDescriptor serverDescriptor = EasyOpc.Forms.Design.OpcRecentValues.ServerDescriptor;
+            ServerDescriptor serverDescriptor = EasyOpc.Forms.Design.RecentValues.ServerDescriptor;
             // A descriptor found in the context replaces the recent default. When the result is
             // null, the dialog keeps the descriptor from an earlier edit.
             provider.FindPropertyValueInContext("ServerDescriptor", ref serverDescriptor);
@@ -101,7 +101,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Design
 
             // Try to find alternate location, program, and/or object id in the context, or in a preset context
             // (it may be there, too)
-            string serverLocation = EasyOpc.Forms.Design.OpcRecentValues.Location;
+            string serverLocation = EasyOpc.Forms.Design.RecentValues.Location;
             // MachineName is looked up before Location, so a Location found in the context wins
             // when both are present.
             provider.FindPropertyValueInContext("MachineName", ref serverLocation);
@@ -115,14 +115,14 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Design
 
             // Each part is set only when non-null, so a missing part keeps the descriptor's
             // current member.
-            string serverProgId = EasyOpc.Forms.Design.OpcRecentValues.ServerProgram;
+            string serverProgId = EasyOpc.Forms.Design.RecentValues.ServerProgram;
             provider.FindPropertyValueInContext("ServerProgram", ref serverProgId);
             if (serverProgId != null)
             {
                 _aeAreaOrSourceDialog.ServerDescriptor.ServerProgram = serverProgId;
             }
 
-            string serverClsId = EasyOpc.Forms.Design.OpcRecentValues.ObjectId;
+            string serverClsId = EasyOpc.Forms.Design.RecentValues.ObjectId;
             provider.FindPropertyValueInContext("ObjectId", ref serverClsId);
             if (serverClsId != null)
             {

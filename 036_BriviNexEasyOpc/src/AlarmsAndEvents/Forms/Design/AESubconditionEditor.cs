@@ -50,7 +50,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Design
 
             // Try to find the server descriptor in the context
             // If found, use them on the dialog
-            ServerDescriptor serverDescriptor = EasyOpc.Forms.Design.OpcRecentValues.ServerDescriptor;
+            ServerDescriptor serverDescriptor = EasyOpc.Forms.Design.RecentValues.ServerDescriptor;
             provider.FindPropertyValueInContext("ServerDescriptor", ref serverDescriptor);
             if (serverDescriptor == null)
             {

@@ -19,7 +19,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Implementation
     [BriviNex.BaseLib.Annotations.GeneratedTestCategory("OpcAlarmsAndEvents")]
     [BriviNex.BaseLib.Annotations.GeneratedTestCategory("OpcClassic")]
     #endregion
-    internal class AEConditionElementContent : BriviNex.BaseLib.Media.ContentObject<AddressSpace.AEConditionElement>
+    internal class AEConditionElementContent : BriviNex.BaseLib.ContentObject<AddressSpace.AEConditionElement>
     {
         /// <summary>
         /// Initializes a new instance with the given properties.

@@ -8,7 +8,6 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using BriviNex.BaseLib.Annotations;
-using BriviNex.BaseLib.Authorship;
 using BriviNex.BaseLib.Browsing;
 using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
 using BriviNex.BaseLib.Configuration;
@@ -27,9 +26,7 @@ using BriviNex.Easy.Internal;
 using BriviNex.EasyOpc.DataAccess.AddressSpace;
 using BriviNex.EasyOpc.DataAccess.Browsing;
 using BriviNex.EasyOpc.DataAccess.Forms.Browsing.ComTypes;
-using BriviNex.EasyOpc.DataAccess.Forms.Browsing.Internal;
 using BriviNex.EasyOpc.Forms.Implementation;
-using BriviNex.EasyOpc.PropertyForms;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Forms.Extensions;
 using InteropGlobals = BriviNex.BaseLib.Runtime.InteropServices.Internal.Globals;
@@ -404,7 +401,7 @@ namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
             // Multi-select has none and uses Collecting mode, where choices accumulate in the
             // selected-nodes list.
             _browseNodesForm.NodeIdentification = singleSelect ? new NodeIdentification() : null;
-            _browseNodesForm.Mode = singleSelect ? BrowseNodesFormMode.Both : BrowseNodesFormMode.Collecting;
+            _browseNodesForm.Mode = singleSelect ? BrowseNodesFormMode.NodeIdentification : BrowseNodesFormMode.Selectable;
             _browseNodesForm.NodePresentation = new DAItemNodePresentation();
             // Only leaf items can be chosen, as decided by SelectableFilter.
             _browseNodesForm.SelectableFilter = SelectableFilter;
@@ -544,7 +541,7 @@ namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
                 ListHeaderStyle = ColumnHeaderStyle.None,
                 ListAllowAllViews = true,
                 SelectedListBoxOnRight = false,
-                ToolBarLocation = BrowseNodesToolBarLocation.Top,
+                ToolBarLocation = BrowseNodesToolBarLocation.TopOnForm,
                 BranchesFilterLocation = BrowseNodesFilterLocation.Bottom,
                 LeavesFilterLocation = BrowseNodesFilterLocation.Bottom,
                 TreeBoxWidth = -60,

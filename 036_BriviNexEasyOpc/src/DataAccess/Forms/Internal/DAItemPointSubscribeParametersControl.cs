@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Forms.Common;
-using BriviNex.EasyOpc.DataAccess.UserInterface;
 
 #endregion
 

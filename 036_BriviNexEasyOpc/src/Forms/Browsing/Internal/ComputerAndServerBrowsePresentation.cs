@@ -90,14 +90,14 @@ internal class ComputerAndServerBrowsePresentation : IBrowsePresentation
         // shared default presentation.
         switch (id)
         {
-            case BrowseNodesTextId.FormTitle:
+            case BrowseNodesTextId.Title:
                 return Resource1.OpcComputerAndServerDialog_Title;
-            case BrowseNodesTextId.NodeInformation:
+            case BrowseNodesTextId.CurrentNodeInformationLabelFormat:
                 return Resource1.OpcComputerAndServerDialog_NodeInformationLabel;
-            case BrowseNodesTextId.LayoutOptions:
+            case BrowseNodesTextId.NodesListViewLabelFormat:
                 return Resource1.OpcComputerAndServerDialog_ServerListLabel;
 
-            case BrowseNodesTextId.NodeInformationContent:
+            case BrowseNodesTextId.FormInformationText:
             {
                 using (var builder = new RichTextBuilder())
                 {
@@ -184,7 +184,7 @@ internal class ComputerAndServerBrowsePresentation : IBrowsePresentation
         // All other icons come from the default presentation.
         switch (iconId)
         {
-            case BrowseNodesFormIcon.Information:
+            case BrowseNodesFormIcon.FormIcon:
                 return new BrowseIcon(Properties.Resources.Wheel, System.Drawing.Color.White);
             default:
                 return DefaultBrowsePresentation.Instance.GetIcon(iconId);

@@ -89,14 +89,14 @@ internal class OpcBrowsePresentation : IBrowsePresentation
         // default presentation.
         switch (id)
         {
-            case BrowseNodesTextId.FormTitle:
+            case BrowseNodesTextId.Title:
                 return Title;
-            case BrowseNodesTextId.FormSubtitle:
+            case BrowseNodesTextId.FormInformationLabel:
                 return "";
-            case BrowseNodesTextId.LayoutOptions:
+            case BrowseNodesTextId.NodesListViewLabelFormat:
                 return "";
 
-            case BrowseNodesTextId.NodeInformationContent:
+            case BrowseNodesTextId.FormInformationText:
             {
                 // Returns what an empty builder produces, so the node information pane shows no
                 // details.
@@ -156,9 +156,9 @@ internal class OpcBrowsePresentation : IBrowsePresentation
         // Icons together with Details.
         switch (view)
         {
-            case BrowseNodesFormViews.Icons:
+            case BrowseNodesFormViews.List:
                 return new BrowseColumnParameters(Resource1.OpcBrowsePresentation_NameCaption, 170);
-            case BrowseNodesFormViews.Details:
+            case BrowseNodesFormViews.Selected:
                 return new BrowseColumnParameters(Resource1.OpcBrowsePresentation_NameCaption, 773);
             default:
                 return null;

@@ -22,7 +22,7 @@ using BriviNex.EasyOpc.Browsing;
 /// </summary>
 [GeneratedTestCategory("OpcClassic")]
 [ComVisible(false)]
-public class OpcComputerBrowseNodeContent : ContentObject<OpcComputerBrowseNode>
+public class OpcComputerBrowseNodeContent : BriviNex.BaseLib.ContentObject<OpcComputerBrowseNode>
 {
     #region Constructor and Factory Methods
 
@@ -61,7 +61,7 @@ public class OpcComputerBrowseNodeContent : ContentObject<OpcComputerBrowseNode>
             presentationScheme)))
         {
             builder
-                .AppendLabel(presentationScheme.LabelStyle, Resource1.OpcComputerBrowseNodeContent_GetRichText_TechnologiesLabel)
+                .AppendLabel(presentationScheme.LabelStyle, EasyOpc.Forms.Resource1.OpcComputerBrowseNodeContent_GetRichText_TechnologiesLabel)
                 .SetStyle(presentationScheme.DataStyle)
                 .AppendTextLine(
                     opcComputerBrowseNode.Technologies.GetDisplayText());

@@ -347,7 +347,7 @@ internal class OpcRootNodePresentation : INodePresentation
     {
         // Asks the host to add a ServerBrowseNode as a folder under the clicked path, with no
         // creation info.
-        browsePresentationHost.UserAddNode(nodePath, typeof(ServerBrowseNode), null, BrowseNodeKinds.Folder);
+        browsePresentationHost.UserAddNode(nodePath, typeof(ServerBrowseNode), null, BrowseNodeKinds.Branch);
     }
 
     /// <summary>
@@ -360,7 +360,7 @@ internal class OpcRootNodePresentation : INodePresentation
     {
         // Asks the host to add a ComputerBrowseNode from the base library as a folder under the
         // clicked path, with no creation info.
-        browsePresentationHost.UserAddNode(nodePath, typeof(BaseLib.Browsing.ComputerBrowseNode), null, BrowseNodeKinds.Folder);
+        browsePresentationHost.UserAddNode(nodePath, typeof(BaseLib.Browsing.ComputerBrowseNode), null, BrowseNodeKinds.Branch);
     }
     #endregion
 }

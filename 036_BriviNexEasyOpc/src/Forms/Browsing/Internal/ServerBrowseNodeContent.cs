@@ -23,7 +23,7 @@ using BriviNex.EasyOpc.Forms.Implementation;
 /// </summary>
 [GeneratedTestCategory("OpcClassic")]
 [ComVisible(false)]
-public class ServerBrowseNodeContent : ContentObject<ServerBrowseNode>
+public class ServerBrowseNodeContent : BriviNex.BaseLib.ContentObject<ServerBrowseNode>
 {
     #region Constructor and Factory Methods
 

@@ -96,14 +96,14 @@ internal class ServerBrowsePresentation : IBrowsePresentation
         // Only four text ids are specialized here. The rest come from the default presentation.
         switch (id)
         {
-            case BrowseNodesTextId.FormTitle:
+            case BrowseNodesTextId.Title:
                 return Resource1.OpcServerDialog_Title;
-            case BrowseNodesTextId.NodeInformation:
+            case BrowseNodesTextId.CurrentNodeInformationLabelFormat:
                 return Resource1.OpcServerDialog_NodeInformationLabel;
-            case BrowseNodesTextId.LayoutOptions:
+            case BrowseNodesTextId.NodesListViewLabelFormat:
                 return Resource1.OpcServerDialog_ServerListLabel;
 
-            case BrowseNodesTextId.NodeInformationContent:
+            case BrowseNodesTextId.FormInformationText:
             {
                 using (var builder = new RichTextBuilder())
                 {
@@ -202,7 +202,7 @@ internal class ServerBrowsePresentation : IBrowsePresentation
         // from the default presentation.
         switch (iconId)
         {
-            case BrowseNodesFormIcon.Information:
+            case BrowseNodesFormIcon.FormIcon:
                 return new BrowseIcon(Properties.Resources.Wheel, System.Drawing.Color.White);
             default:
                 return DefaultBrowsePresentation.Instance.GetIcon(iconId);

@@ -50,7 +50,7 @@ namespace BriviNex.EasyOpc.Forms.Browsing.Internal
 			// The duplicate becomes a sibling of the original. The path keeps every element but
 			// the last, and the new node replaces that last element.
 			var newNodePath = nodePath.TakeAllButLast().AppendOne(newServerBrowseNode);
-			browsePresentationHost.AddManualNode(newNodePath);
+			browsePresentationHost.AddManualNode(newNodePath, true);
 		}
 
 		[InvalidValue(null, typeof(ArgumentNullException))]
@@ -127,7 +127,7 @@ namespace BriviNex.EasyOpc.Forms.Browsing.Internal
 			if (interactionProvider == null)
 				return;
 			var machineName = serverBrowseNode.ServerDescriptor.MachineName;
-			PingUtilities.PingTest(interactionProvider, browsePresentationHost.ServiceProvider, machineName);
+			PingUtilities.PingTest(interactionProvider, browsePresentationHost.ServiceProvider, machineName, true);
 		}
 
 		private static void OnTcpConnectTestClick([NotNull] IServerBrowseNode serverBrowseNode, [NotNull] IBrowsePresentationHost browsePresentationHost)
@@ -137,7 +137,7 @@ namespace BriviNex.EasyOpc.Forms.Browsing.Internal
 				return;
 			var hostName = serverBrowseNode.ServerDescriptor.Host;
 			var port = serverBrowseNode.ServerDescriptor.Port;
-			TcpClientUtilities.TcpConnectTest(interactionProvider, browsePresentationHost.ServiceProvider, hostName, port);
+			TcpClientUtilities.TcpConnectTest(interactionProvider, browsePresentationHost.ServiceProvider, hostName, port, true);
 		}
 
 		public IEnumerable<ToolStripItem> GetContextMenuItems(IEnumerable<object> nodePath, bool isManual, BrowseNodesFormViews view, IBrowsePresentationHost browsePresentationHost)
@@ -147,7 +147,7 @@ namespace BriviNex.EasyOpc.Forms.Browsing.Internal
 			var items = new List<ToolStripItem>();
 			// The manual server selection view never gets troubleshooting or duplicate items. An
 			// empty list is returned.
-			if (view.HasFlag(BrowseNodesFormViews.ManualServerSelection))
+			if (view.HasFlag(BrowseNodesFormViews.NodeGeneric))
 				return items;
 
 			var lastNode = nodePathList.LastOrDefault();
@@ -222,7 +222,7 @@ namespace BriviNex.EasyOpc.Forms.Browsing.Internal
 			if (view == 0)
 			{
 				// Tree view mode: Keep it minimalistic
-				if (serverDescriptor.Technology == OpcTechnologies.OpcClassic)
+				if (serverDescriptor.Technology == OpcTechnologies.Classic)
 					return serverDescriptor.ServerProgram;
 				return serverDescriptor.UrlString;
 			}
@@ -239,7 +239,7 @@ namespace BriviNex.EasyOpc.Forms.Browsing.Internal
 			var machineBrowseNode = (ComputerBrowseNode)nodePathList.LastOrDefault(o => o is ComputerBrowseNode);
 
 			// Prefer the ServerProgram for COM-based servers reachable by DCOM
-			if ((serverDescriptor.Technology == OpcTechnologies.OpcClassic) && (machineBrowseNode != null))
+			if ((serverDescriptor.Technology == OpcTechnologies.Classic) && (machineBrowseNode != null))
 			{
 				return serverDescriptor.ServerProgram;
 			}

@@ -15,7 +15,6 @@ using BriviNex.BaseLib.Runtime.CompilerServices;
 using BriviNex.BaseLib.Testing;
 using BriviNex.EasyOpc.UA.Application;
 using BriviNex.EasyOpc.UA.Forms.Browsing.ComTypes;
-using BriviNex.EasyOpc.UA.UI;
 
 namespace BriviNex.EasyOpc.UA.Forms.Application
 {

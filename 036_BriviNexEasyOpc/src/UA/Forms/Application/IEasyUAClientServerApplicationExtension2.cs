@@ -94,7 +94,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Application
 		internal static bool UIExportOwnCertificateOrCertificatePack([NotNull] this IEasyUAClientServerApplication application,
 			[CanBeNull] IWin32Window owner, [CanBeNull] AddressSpace.UANodeId certificateTypeId, bool withPrivateKey)
 		{
-			var defaultPkiFileFormat = PkiFileFormat.Pkcs12Pfx;
+			var defaultPkiFileFormat = PkiFileFormat.Pfx;
 
 			var newPrivateKeyPassword = "";
 			// A password is asked only when the private key is exported. Otherwise the new
@@ -108,7 +108,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Application
 					return false;
 
 				// The "private key" version of PKCS #12 is basically the only one that can contain the private key.
-				defaultPkiFileFormat = PkiFileFormat.Pkcs12PfxWithPrivateKeys;
+				defaultPkiFileFormat = PkiFileFormat.Pkcs12;
 			}
 
 			string subjectName;
@@ -229,7 +229,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Application
 							: "Certificate Private Key Password";
 						// The prompt starts from the last password tried, because it is passed by
 						// reference. Cancelling ends the import with false.
-						if (!PasswordBox.Show(owner, PasswordAction.Old, caption, ref oldPrivateKeyPassword))
+						if (!PasswordBox.Show(owner, PasswordAction.Enter, caption, ref oldPrivateKeyPassword))
 							return false;
 
 						importCertificateArguments.OldPrivateKeyPassword = oldPrivateKeyPassword;
@@ -341,13 +341,13 @@ namespace BriviNex.EasyOpc.UA.Forms.Application
 
 				// SameElementOrDefault gives null both when values differ and when there are none.
 				// The count is therefore checked first, to tell "(none)" apart from "(varies)".
-				var issuer = certificates.Select(certificate => certificate.SafeGetNameInfo(System.Security.Cryptography.X509Certificates.X509NameType.SimpleName, issuer: true))
+				var issuer = certificates.Select(certificate => certificate.SafeGetNameInfo(System.Security.Cryptography.X509Certificates.X509NameType.SimpleName, forIssuer: true))
 					.SameElementOrDefault();
 
 				var issuerText = (certificateCount == 0)
 					? "(none)"
 					: (issuer == null ? "(varies)" : $"\"{issuer}\"");
-				var subject = certificates.Select(certificate => certificate.SafeGetNameInfo(System.Security.Cryptography.X509Certificates.X509NameType.SimpleName, issuer: false))
+				var subject = certificates.Select(certificate => certificate.SafeGetNameInfo(System.Security.Cryptography.X509Certificates.X509NameType.SimpleName, forIssuer: false))
 					.SameElementOrDefault();
 				var subjectText = (certificateCount == 0)
 					? "(none)"

@@ -27,7 +27,6 @@ using BriviNex.BaseLib.Licensing.Extensions;
 using BriviNex.BaseLib.Runtime.InteropServices;
 using BriviNex.BaseLib.Testing;
 using BriviNex.Easy.Internal;
-using BriviNex.EasyOpc.Forms.Implementation.Browsing;
 using BriviNex.EasyOpc.UA.Forms.Browsing.ComTypes;
 
 namespace BriviNex.EasyOpc.UA.Forms.Browsing

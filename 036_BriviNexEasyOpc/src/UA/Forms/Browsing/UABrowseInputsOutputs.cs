@@ -14,6 +14,7 @@ using BriviNex.BaseLib;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
 using BriviNex.BaseLib.Diagnostics;
+using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Runtime.Serialization.Extensions;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Utilities.Internal;

@@ -476,7 +476,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
             _browseNodesForm.Browseable = CreateBrowseable(client);
             _browseNodesForm.MultiSelect = MultiSelect;
             _browseNodesForm.MinimumLevel = 1;
-            _browseNodesForm.Mode = BrowseNodesFormMode.LocateNode;
+            _browseNodesForm.Mode = BrowseNodesFormMode.Selectable;
             _browseNodesForm.NodePresentation = CreateNodePresentation(
                 () => client);
             _browseNodesForm.SelectableFilter = SelectableFilter;
@@ -558,11 +558,11 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
                 // Host nodes come out of host browsing as leaves; turning them into branches lets
                 // the tree expand a host further.
                 var uaHostBrowseable = new UAHostBrowseable(networkManagementClient, ManualNodes,
-                    UAEndpointBrowseType.OpcUAPlusOpcUADiscovery).LeavesToBranches(
+                    UAEndpointBrowseType.DiscoveryEndpoints).LeavesToBranches(
                         new HashSet<Type>
                         {
                             typeof(UAHostBrowseNode),
-                        }, false, false, true);
+                        }, false, true);
 
                 // Endpoint nodes are likewise turned into branches so the tree can expand them
                 // into the address space.
@@ -570,7 +570,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
                         new List<Type>
                         {
                             typeof(UAEndpointBrowseNode),
-                        }, false, false, true);
+                        }, false, true);
 
                 IBrowseable browseable =
                     new CompositeBrowseable()
@@ -632,9 +632,9 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
                 ListAllowAllViews = true,
                 SelectedListBoxOnRight = false,
                 // Placement of toolbar and filters.
-                ToolBarLocation = BrowseNodesToolBarLocation.Top,
-                BranchesFilterLocation = BrowseNodesFilterLocation.Below,
-                LeavesFilterLocation = BrowseNodesFilterLocation.Below,
+                ToolBarLocation = BrowseNodesToolBarLocation.TopOnForm,
+                BranchesFilterLocation = BrowseNodesFilterLocation.Bottom,
+                LeavesFilterLocation = BrowseNodesFilterLocation.Bottom,
                 // Display of (+) and (-) buttons.
                 ShowAddNewLeaves = ManualNodes && UserPickEndpoint,
                 ShowAddNewBranches = ManualNodes && UserPickEndpoint,
@@ -859,7 +859,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
                 // interface type. If it is refused, the browsing-dialog license is not checked at
                 // all.
                 if (!CommonUtilities.PerformLicensedAction(owner, () =>
-                    EasyOpcCapabilities.Current.ValidateLicenseOption(this.GetStaticType<UADataDialog>(), this, "ComInterface", "License for COM interface is not granted. Obtain and install proper license to resolve this error.", "BriviNex.{526ADDBB}")
+                    Easy.Internal.EasyOpcCapabilities.Current.ValidateLicenseOption(this.GetStaticType<UADataDialog>(), this, "ComInterface", "License for COM interface is not granted. Obtain and install proper license to resolve this error.", "BriviNex.{526ADDBB}")
                 )) {
                     return false;
                 }
@@ -966,7 +966,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
             // describe the same node, and a following run preselects what was picked now.
             EndpointDescriptors = endpointDescriptors.ToArray();
             NodeElements = nodeElements.ToArray();
-            NodeDescriptors = nodeElements.Select(nodeElement => new UANodeDescriptor(nodeElement)).ToArray();
+            NodeDescriptors = nodeElements.Select(nodeElement => new UANodeDescriptor((IUANodeElement)nodeElement)).ToArray();
             return true;
         }
 

@@ -344,7 +344,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
                 ShowImagesInSelectedNodesList = false,
                 ShowNodeInformationLabel = true,
                 ShowNodeInformationBox = true,
-                ToolBarLocation = BrowseNodesToolBarLocation.Top,
+                ToolBarLocation = BrowseNodesToolBarLocation.TopOnForm,
                 ShowStatusInformation = true,
                 ShowListViewButton = true,
                 ShowListViewViewMenuItemsInToolBar = false,

@@ -266,11 +266,11 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
         [NotNull]
         private IBrowseable CreateBrowseable([NotNull] IEasyUAClient easyUAClient)
         {
-            var optionsBrowseType = UAEndpointBrowseType.Discovery;
+            var optionsBrowseType = UAEndpointBrowseType.DiscoveryEndpoints;
 
             var uaHostBrowseable = new UAHostBrowseable(NetworkManagementClient.SharedInstance, ManualNodes, optionsBrowseType);
 
-            var leavesHostBrowseable = new LeavesToBranchesBrowseable(uaHostBrowseable, new HashSet<Type>() { typeof(UAHostBrowseNode) }, false, false, true);
+            var leavesHostBrowseable = uaHostBrowseable.LeavesToBranches(new HashSet<Type>() { typeof(UAHostBrowseNode) }, false, true);
             // The lambda returns the same client that RunDialog passes to
             // UAEndpointNodePresentation, so browsing and presentation share one client instance.
             var uaLocalEndpointBrowseable = new UALocalEndpointBrowseable(() => easyUAClient);

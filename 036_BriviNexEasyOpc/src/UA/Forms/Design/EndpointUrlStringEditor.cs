@@ -143,7 +143,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Design
 
             // The host starts from the recent host and is passed by ref, so a DiscoveryHost or
             // Host property found in the context can replace it. It is applied only when non-null.
-            string host = UARecentValues.Host;
+            string host = RecentValues.Host;
             // ReSharper disable once ExceptionNotDocumented
             DesignUtilities.FindPropertyValueInContext(provider, new[] { "DiscoveryHost", "Host" }, ref host);
             if (host != null)
@@ -166,7 +166,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Design
             UAEndpointDescriptor endpointDescriptor = _endpointDialog.EndpointDescriptor;
             // This is reached only on OK; cancelling returns the incoming value unchanged. The
             // chosen endpoint is remembered for later edits.
-            UARecentValues.EndpointDescriptor = endpointDescriptor;
+            RecentValues.EndpointDescriptor = endpointDescriptor;
 
             // Return the edited value
             return endpointDescriptor.UrlString;

@@ -14,12 +14,10 @@ using BriviNex.BaseLib.Forms.Design;
 using BriviNex.BaseLib.Forms.Design.Utilities;
 using BriviNex.BaseLib.Forms.Browsing.Specialized;
 using BriviNex.BaseLib.Forms.Browsing.Specialized.Internal;
-using BriviNex.BaseLib.Forms.Diagnostics;
 using BriviNex.BaseLib.IdentityModel.Subject;
 using BriviNex.BaseLib.Interaction;
 
 using BriviNex.EasyOpc.UA.Forms.Browsing; 
-using BriviNex.EasyOpc.UA.Forms.Resources;
 using BriviNex.EasyOpc.UA.Utilities.Internal;
 
 #pragma warning disable 1591

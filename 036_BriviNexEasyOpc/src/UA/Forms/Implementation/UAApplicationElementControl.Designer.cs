@@ -276,7 +276,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Implementation
             // memberAttributeBasedToolTip1
             // 
             this.memberAttributeBasedToolTip1.MemberPathExtender = this.memberPathExtender1;
-            this.memberAttributeBasedToolTip1.ToolTipOption = BriviNex.BaseLib.Forms.Common.ToolTipOption.Descriptive;
+            this.memberAttributeBasedToolTip1.ToolTipOption = BriviNex.BaseLib.Forms.Common.ToolTipOption.EnhancedToolTip;
             // 
             // memberPathExtender1
             // 

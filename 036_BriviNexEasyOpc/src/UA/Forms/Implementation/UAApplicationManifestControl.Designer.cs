@@ -603,7 +603,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Implementation
             // memberAttributeBasedToolTip1
             // 
             this.memberAttributeBasedToolTip1.MemberPathExtender = this.memberPathExtender1;
-            this.memberAttributeBasedToolTip1.ToolTipOption = BriviNex.BaseLib.Forms.Common.ToolTipOption.ValueAnalysisItems;
+            this.memberAttributeBasedToolTip1.ToolTipOption = BriviNex.BaseLib.Forms.Common.ToolTipOption.EnhancedToolTipWithEnhancedToolTip;
             // 
             // messagesPanel1
             // 

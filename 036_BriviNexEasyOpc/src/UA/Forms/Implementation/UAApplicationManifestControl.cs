@@ -27,7 +27,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Implementation
             InitializeComponent();
         }
 
-        [DefaultValue(BaseLib.Examination.ExaminationSeverity.None)]
+        [DefaultValue(BaseLib.Examination.ExaminationSeverity.Unknown)]
         [DisplayName("Examination Severity")] // Display name
         public BaseLib.Examination.ExaminationSeverity ExaminationSeverity
         {
@@ -76,7 +76,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Implementation
             // only the severity is reset.
             if (_manifest == null)
             {
-                ExaminationSeverity = BaseLib.Examination.ExaminationSeverity.None;
+                ExaminationSeverity = BaseLib.Examination.ExaminationSeverity.Unknown;
                 return;
             }
 

@@ -13,7 +13,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Implementation
 /// Represents the discovery element as a content.
 /// </summary>
 [GeneratedTestCategory("OpcUA")]
-internal class UADiscoveryElementContent : ContentObject<UADiscoveryElement>
+internal class UADiscoveryElementContent : BriviNex.BaseLib.ContentObject<UADiscoveryElement>
 {
     /// <summary>
     /// Initializes a new instance of the class.

@@ -12,12 +12,12 @@ namespace BriviNex.EasyOpc.UA.Forms.Implementation
 /// Represents an application browse node on the network as a content.
 /// </summary>
 [Designable(false)]
-internal class UANetworkApplicationBrowseNodeContent : UAApplicationBrowseNodeContent<UANetworkOrGlobalApplicationBrowseNode>
+internal class UANetworkApplicationBrowseNodeContent : UAApplicationBrowseNodeContent<UANetworkApplicationBrowseNode>
 {
     /// <summary>
     /// Initializes a new instance of the class.
     /// </summary>
-    public UANetworkApplicationBrowseNodeContent([NotNull] UANetworkOrGlobalApplicationBrowseNode networkOrGlobalApplicationBrowseNode, [CanBeNull] object context)
+    public UANetworkApplicationBrowseNodeContent([NotNull] UANetworkApplicationBrowseNode networkOrGlobalApplicationBrowseNode, [CanBeNull] object context)
         : base(Check.PassThroughNonNull(networkOrGlobalApplicationBrowseNode, nameof(networkOrGlobalApplicationBrowseNode)))
     {
     }

@@ -1,12 +1,12 @@
-namespace BriviNex.EasyOpc.UA.Forms.Internal
+namespace BriviNex.EasyOpc.UA.Forms.Implementation
 {
 
 /// <summary>
-/// A media content for <see cref="BriviNex.EasyOpc.UA.Browsing.Internal.IUANodeBrowseNode"/>.
+/// A media content for <see cref="BriviNex.EasyOpc.UA.Browsing.IUANodeBrowseNode"/>.
 /// </summary>
 
 [BriviNex.BaseLib.Annotations.GeneratedTestCategory("OpcUA")]
-internal class IUANodeBrowseNodeContent : BriviNex.BaseLib.Media.ContentObject<BriviNex.EasyOpc.UA.Browsing.Internal.IUANodeBrowseNode>
+internal class IUANodeBrowseNodeContent : BriviNex.BaseLib.ContentObject<BriviNex.EasyOpc.UA.Browsing.IUANodeBrowseNode>
 {
     //
     // Constructors and destructors
@@ -21,7 +21,7 @@ internal class IUANodeBrowseNodeContent : BriviNex.BaseLib.Media.ContentObject<B
     /// </param>
 
     public IUANodeBrowseNodeContent(
-        [JetBrains.Annotations.NotNull] BriviNex.EasyOpc.UA.Browsing.Internal.IUANodeBrowseNode nodeBrowseNode)
+        [JetBrains.Annotations.NotNull] BriviNex.EasyOpc.UA.Browsing.IUANodeBrowseNode nodeBrowseNode)
         : base(BriviNex.BaseLib.Diagnostics.Check.PassThroughNonNull(nodeBrowseNode, nameof(nodeBrowseNode)))
     {
     }
@@ -32,7 +32,7 @@ internal class IUANodeBrowseNodeContent : BriviNex.BaseLib.Media.ContentObject<B
     // Public static methods
     //
 
-    #region public static string GetRichText([JetBrains.Annotations.NotNull] BriviNex.EasyOpc.UA.Browsing.Internal.IUANodeBrowseNode nodeBrowseNode, [JetBrains.Annotations.NotNull] BriviNex.BaseLib.Forms.Common.PresentationScheme presentationScheme) ...
+    #region public static string GetRichText([JetBrains.Annotations.NotNull] BriviNex.EasyOpc.UA.Browsing.IUANodeBrowseNode nodeBrowseNode, [JetBrains.Annotations.NotNull] BriviNex.BaseLib.Forms.Common.PresentationScheme presentationScheme) ...
     /// <summary>
     /// Gets RTF suitable for use for display of a node.
     /// </summary>
@@ -46,7 +46,7 @@ internal class IUANodeBrowseNodeContent : BriviNex.BaseLib.Media.ContentObject<B
     [JetBrains.Annotations.NotNull]
 
     public static string GetRichText(
-        [JetBrains.Annotations.NotNull] BriviNex.EasyOpc.UA.Browsing.Internal.IUANodeBrowseNode nodeBrowseNode,
+        [JetBrains.Annotations.NotNull] BriviNex.EasyOpc.UA.Browsing.IUANodeBrowseNode nodeBrowseNode,
         [JetBrains.Annotations.NotNull] BriviNex.BaseLib.Forms.Common.PresentationScheme presentationScheme)
     {
         // Unlike the instance path through GetMedia, this static method does not check its
@@ -112,6 +112,18 @@ internal class IUANodeBrowseNodeContent : BriviNex.BaseLib.Media.ContentObject<B
         }
     }
     #endregion
+
+    /// <summary>
+    /// Appends the node ID as copyable text in the current style, and ends the line.
+    /// </summary>
+    /// <param name="rtfBuilder">The rich text builder.</param>
+    /// <param name="nodeId">The node ID to append.</param>
+    public static void AppendNodeIdLine(
+        [JetBrains.Annotations.NotNull] BriviNex.BaseLib.Forms.Common.RichTextBuilder rtfBuilder,
+        [JetBrains.Annotations.NotNull] BriviNex.EasyOpc.UA.AddressSpace.UANodeId nodeId)
+    {
+        rtfBuilder.AppendCopyableTextLine(nodeId.ToString());
+    }
 
 
     //

@@ -1,4 +1,4 @@
-namespace BriviNex.EasyOpc.UA.Forms.Internal
+namespace BriviNex.EasyOpc.UA.Forms.Implementation
 {
 
 /// <summary>
@@ -7,8 +7,8 @@ namespace BriviNex.EasyOpc.UA.Forms.Internal
 /// </summary>
 [System.Runtime.InteropServices.ComVisible(false)]
 public class UAApplicationBrowseNodeContent<TUAApplicationBrowseNode>:
-    BriviNex.BaseLib.Media.ContentObject<TUAApplicationBrowseNode>
-    where TUAApplicationBrowseNode: BriviNex.EasyOpc.UA.Browsing.Internal.UAApplicationBrowseNode
+    BriviNex.BaseLib.ContentObject<TUAApplicationBrowseNode>
+    where TUAApplicationBrowseNode: BriviNex.EasyOpc.UA.Browsing.UAApplicationBrowseNode
 {
 
     //

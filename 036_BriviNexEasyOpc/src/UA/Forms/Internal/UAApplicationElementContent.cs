@@ -19,7 +19,7 @@ using BriviNex.EasyOpc.UA.Discovery;
 	/// Content of a <see cref="UAApplicationElement"/>.
 	/// </summary>
 	[GeneratedTestCategory("OpcUA")]
-	internal class UAApplicationElementContent : ContentObject<UAApplicationElement>
+	internal class UAApplicationElementContent : BriviNex.BaseLib.ContentObject<UAApplicationElement>
 	{
 		#region Construction
 

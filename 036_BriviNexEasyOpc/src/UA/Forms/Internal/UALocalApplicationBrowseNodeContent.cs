@@ -8,7 +8,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Internal
 [System.CLSCompliant(true)]
 [System.Runtime.InteropServices.ComVisible(false)]
 [BriviNex.BaseLib.Annotations.Designable(false)]
-public class UALocalApplicationBrowseNodeContent: UAApplicationBrowseNodeContent<BriviNex.EasyOpc.UA.Browsing.Internal.UALocalApplicationBrowseNode>
+public class UALocalApplicationBrowseNodeContent: UAApplicationBrowseNodeContent<BriviNex.EasyOpc.UA.Browsing.UALocalApplicationBrowseNode>
 {
     //
     // Constructors and destructors
@@ -22,7 +22,7 @@ public class UALocalApplicationBrowseNodeContent: UAApplicationBrowseNodeContent
     /// </param>
 
     public UALocalApplicationBrowseNodeContent(
-        [JetBrains.Annotations.NotNull] BriviNex.EasyOpc.UA.Browsing.Internal.UALocalApplicationBrowseNode localApplicationBrowseNode
+        [JetBrains.Annotations.NotNull] BriviNex.EasyOpc.UA.Browsing.UALocalApplicationBrowseNode localApplicationBrowseNode
         )
         : base(BriviNex.BaseLib.Diagnostics.Always.PassThroughNonNull(localApplicationBrowseNode, nameof(localApplicationBrowseNode)))
     {

@@ -32,7 +32,7 @@ namespace BriviNex.EasyOpc.UA.Forms.LiveControls
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.listViewNoFlicker = new BriviNex.BaseLib.Forms.Common.ListViewNoFlicker();
+            this.listViewNoFlicker = new BriviNex.BaseLib.Forms.Common.ListView2();
             this.easyUAClient = new BriviNex.EasyOpc.UA.EasyUAClient(this.components);
             this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
             this.tooltipHidingTimer = new System.Windows.Forms.Timer(this.components);
@@ -80,7 +80,7 @@ namespace BriviNex.EasyOpc.UA.Forms.LiveControls
         #endregion
 
         [NotNull]
-        private BriviNex.BaseLib.Forms.Common.ListViewNoFlicker listViewNoFlicker;
+        private BriviNex.BaseLib.Forms.Common.ListView2 listViewNoFlicker;
 
         [NotNull]
         private BriviNex.EasyOpc.UA.EasyUAClient easyUAClient;

@@ -15,7 +15,10 @@ using System.Windows.Forms;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Collections.Generic;
 using BriviNex.BaseLib.Collections.Generic.Extensions;
+using BriviNex.BaseLib.Collections.Generic.Internal;
+using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
 using BriviNex.BaseLib.Extensions;
+using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Forms.Extensions;
 using BriviNex.BaseLib.Utilities;
 using BriviNex.EasyOpc.UA.AddressSpace;
@@ -173,7 +176,7 @@ namespace BriviNex.EasyOpc.UA.Forms.LiveControls
                 if (value == _monitoredItemArgumentsCollection)
                     return;
 
-                if (ObjectUtilities.IsNotNull(_monitoredItemArgumentsCollection))
+                if (_monitoredItemArgumentsCollection != null)
                 {
                     _monitoredItemArgumentsCollection.CollectionChanged -= MonitoredItemArgumentsCollectionOnCollectionChanged;
                 }
@@ -279,7 +282,7 @@ namespace BriviNex.EasyOpc.UA.Forms.LiveControls
         #region Private properties
         [NotNull]
         private readonly Dictionary<UAMonitoredItemArguments, int> _handleDictionary
-            = new Dictionary<UAMonitoredItemArguments, int>(ReferenceEqualityComparer<UAMonitoredItemArguments>.Instance);
+            = new Dictionary<UAMonitoredItemArguments, int>(ReferenceEqualityComparer<UAMonitoredItemArguments>.Default);
 
         private bool _isTooltipShown;
 
@@ -294,7 +297,7 @@ namespace BriviNex.EasyOpc.UA.Forms.LiveControls
 
         [NotNull]
         private readonly Dictionary<UAMonitoredItemArguments, int> _itemIndexDictionary
-            = new Dictionary<UAMonitoredItemArguments, int>(ReferenceEqualityComparer<UAMonitoredItemArguments>.Instance);
+            = new Dictionary<UAMonitoredItemArguments, int>(ReferenceEqualityComparer<UAMonitoredItemArguments>.Default);
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [NotNull]
@@ -389,9 +392,9 @@ namespace BriviNex.EasyOpc.UA.Forms.LiveControls
             {
                 var listViewSubItem = listViewItem.SubItems[index];
                 Contract.Assume(listViewSubItem != null, "listViewSubItem != null");
-                listViewSubItem.ModifyText(string.Format(CultureInfo.CurrentCulture, Resource1.UALiveDataView_SubItemFormat_ErrorCode, attributeDataResult.ErrorCode));
+                listViewSubItem.ModifyText(string.Format(CultureInfo.CurrentCulture, Resource1.UALiveDataView_SubItemFormat_ErrorCode, (attributeDataResult.Exception?.HResult ?? 0)));
                 var builder = new StringBuilder();
-                builder.AppendLine(string.Format(CultureInfo.CurrentCulture, "Numeric: 0x{0:X8} ({0})", attributeDataResult.ErrorCode));
+                builder.AppendLine(string.Format(CultureInfo.CurrentCulture, "Numeric: 0x{0:X8} ({0})", (attributeDataResult.Exception?.HResult ?? 0)));
                 listViewSubItem.Tag = builder.ToString();
                 index++;
             }
@@ -776,6 +779,16 @@ namespace BriviNex.EasyOpc.UA.Forms.LiveControls
         {
             var archiveItemArguments = _itemIndexDictionary.Keys.ToArray();
             SubscribeItems(archiveItemArguments);
+        }
+
+        /// <summary>
+        /// Leaves out the items that are subscribed already, so that each item is subscribed (and gets its handle) once.
+        /// </summary>
+        private void Sanitize([NotNull] ref UAMonitoredItemArguments[] monitoredItemArgumentsArray)
+        {
+            monitoredItemArgumentsArray = monitoredItemArgumentsArray
+                .Where(monitoredItemArguments => !_handleDictionary.ContainsKey(monitoredItemArguments))
+                .ToArray();
         }
 
         private void SubscribeItems([NotNull] UAMonitoredItemArguments[] monitoredItemArgumentsArray)

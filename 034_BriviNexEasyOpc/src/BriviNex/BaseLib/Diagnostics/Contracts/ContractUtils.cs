@@ -28,6 +28,20 @@ namespace BriviNex.BaseLib.Diagnostics.Contracts
 
         #endregion
 
+        #region EnsuresNotNullResult() method
+
+        /// <summary>
+        ///   Declares the postcondition that the method's result is not null.
+        /// </summary>
+        [ContractAbbreviator]
+        public static void EnsuresNotNullResult<T>()
+            where T : class
+        {
+            Contract.Ensures(Contract.Result<T>() != null);
+        }
+
+        #endregion
+
         #region RequiresNotNull() method
 
         /// <summary>

@@ -90,7 +90,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing.Implementation
 			if (parentNode is IServerBrowseNode serverBrowseNode)
 			{
 				var serverElement = serverBrowseNode.ServerElement;
-				return serverElement != null && serverElement.ServerCategories.Families.HasFlag(OpcServerCategoryFamilies.AlarmsAndEvents);
+				return serverElement != null && serverElement.ServerCategories.Families.HasFlag(ServerFamilies.OpcAlarmsAndEvents);
 			}
 			return false;
 		}
@@ -210,7 +210,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing.Implementation
 				// In the ManualTable view, NodeElement is ignored and the name comes from the
 				// descriptor. The fallback order is root text, then qualified name, then browse
 				// path, then null.
-				if (view != BrowseNodesFormViews.ManualTable)
+				if (view != BrowseNodesFormViews.NodeGeneric)
 				{
 					var nodeElement = nodeBrowseNode.NodeElement;
 					if (nodeElement != null)

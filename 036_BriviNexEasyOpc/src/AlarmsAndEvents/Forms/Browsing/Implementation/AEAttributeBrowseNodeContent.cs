@@ -16,7 +16,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing.Implementation
     /// </summary>
     [BriviNex.BaseLib.Annotations.GeneratedTestCategory("OpcAlarmsAndEvents")]
     [BriviNex.BaseLib.Annotations.GeneratedTestCategory("OpcClassic")]
-    internal class AEAttributeBrowseNodeContent : ContentObject<AEAttributeBrowseNode>
+    internal class AEAttributeBrowseNodeContent : BriviNex.BaseLib.ContentObject<AEAttributeBrowseNode>
     {
         /// <summary>
         /// Constructor.
@@ -48,10 +48,10 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing.Implementation
                         Resource1.OpcAEAttributesDialog_AttributeIdLabel)
                     .SetStyle(presentationScheme.DataStyle)
                     .AppendCopyableText(String.Format(CultureInfo.CurrentCulture, "{0}",
-                        attributeBrowseNode.AttributeId), hyperlinkStyle: false)
+                        attributeBrowseNode.AttributeId), commandAfterTheText: false)
                     .AppendText(" (")
                     .AppendCopyableText(String.Format(CultureInfo.CurrentCulture, "0x{0:X8}",
-                        attributeBrowseNode.AttributeId), hyperlinkStyle: false)
+                        attributeBrowseNode.AttributeId), commandAfterTheText: false)
                     .AppendText(")");
                 return builder.ToString();
             }

@@ -13,6 +13,7 @@ using BriviNex.BaseLib.Testing;
 using BriviNex.EasyOpc.AlarmsAndEvents.Browsing;
 using BriviNex.EasyOpc.Forms.Browsing;
 using BriviNex.EasyOpc.Properties;
+using ColumnGuids = BriviNex.EasyOpc.Forms.Browsing.ColumnGuids;
 
 namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing.Implementation
 {

@@ -112,13 +112,13 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing.Implementation
             // DefaultBrowsePresentation.
             switch (id)
             {
-                case BrowseNodesTextId.FormTitle:
+                case BrowseNodesTextId.Title:
                     return ResourceText.OpcAECategoryConditionDialog_Title;
-                case BrowseNodesTextId.NodeListLabel:
+                case BrowseNodesTextId.NodesListViewLabelFormat:
                     return ResourceText.OpcAECategoryConditionDialog_ConditionListLabel;
-                case BrowseNodesTextId.NodeInformationLabel:
+                case BrowseNodesTextId.CurrentNodeInformationLabelFormat:
                     return ResourceText.OpcAECategoryConditionDialog_NodeInformationLabel;
-                case BrowseNodesTextId.GroupInformationText:
+                case BrowseNodesTextId.FormInformationText:
                 {
                     // ToString is taken inside the using block, before the builder is disposed.
                     using (var richTextBuilder = new RichTextBuilder())
@@ -249,7 +249,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing.Implementation
         {
             switch (iconId)
             {
-                case BrowseNodesFormIcon.Category:
+                case BrowseNodesFormIcon.FormIcon:
                     // Only the Category icon differs from the default set. All other icon ids use
                     // the shared icons.
                     return new BrowseIcon(ResourceIcon.flag_orange, Color.White);

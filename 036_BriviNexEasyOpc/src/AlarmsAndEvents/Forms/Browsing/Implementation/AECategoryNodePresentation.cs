@@ -484,7 +484,7 @@ internal class AECategoryNodePresentation : INodePresentation
     [UsedImplicitly]
     private void ObjectInvariant()
     {
-        Invariant.Require(
+        Check.Invariant(
             _presentationScheme != null);
     }
 

@@ -15,7 +15,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing.Implementation
     /// </summary>
     [BriviNex.BaseLib.Annotations.GeneratedTestCategory("OpcAlarmsAndEvents")]
     [BriviNex.BaseLib.Annotations.GeneratedTestCategory("OpcClassic")]
-    internal class AEConditionBrowseNodeContent : ContentObject<AEConditionBrowseNode>
+    internal class AEConditionBrowseNodeContent : BriviNex.BaseLib.ContentObject<AEConditionBrowseNode>
     {
         /// <summary>
         /// Constructor.

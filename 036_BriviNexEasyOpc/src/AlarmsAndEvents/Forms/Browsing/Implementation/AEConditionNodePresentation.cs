@@ -470,7 +470,7 @@ internal class AEConditionNodePresentation : INodePresentation
     [UsedImplicitly]
     private void ObjectInvariant()
     {
-        Invariant.Require(
+        Check.Invariant(
             _presentationScheme != null);
     }
 

@@ -14,7 +14,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing.Implementation
 	/// Content for an <see cref="IAECategoryBrowseNode"/>.
 	/// </summary>
 	[TestCategory(TestCategoryNames.OpcAlarmsAndEvents, TestCategoryNames.OpcClassic)]
-	internal class IAECategoryBrowseNodeContent : ContentObject<IAECategoryBrowseNode>
+	internal class IAECategoryBrowseNodeContent : BriviNex.BaseLib.ContentObject<IAECategoryBrowseNode>
 	{
 		#region Constructor
 

@@ -13,7 +13,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing.Implementation
 	/// using multiple Content standards (and including context, if any).
 	/// </summary>
 	[TestCategory(TestCategoryNames.OpcAlarmsAndEvents, TestCategoryNames.OpcClassic)]
-	internal class IAENodeBrowseNodeContent : ContentObject<IAENodeBrowseNode>
+	internal class IAENodeBrowseNodeContent : BriviNex.BaseLib.ContentObject<IAENodeBrowseNode>
 	{
 		#region Constructor
 

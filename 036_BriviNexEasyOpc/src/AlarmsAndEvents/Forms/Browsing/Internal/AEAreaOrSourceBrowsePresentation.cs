@@ -15,10 +15,9 @@ using BriviNex.BaseLib.Forms.Browsing.Parts;
 using BriviNex.BaseLib.Forms.Common;
 using BriviNex.BaseLib.Testing;
 using BriviNex.EasyOpc.AlarmsAndEvents.AddressSpace;
-using BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing.Parts;
 using BriviNex.EasyOpc.Properties;
 
-namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing.Internal
+namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing.Implementation
 {
     /// <summary>
     /// Value presentation for browsing AE Areas and Sources.
@@ -71,22 +70,22 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing.Internal
             // falls through to the shared default presentation.
             switch (id)
             {
-                case BrowseNodesTextId.DialogTitle:
+                case BrowseNodesTextId.Title:
                     return Resource1.OpcAEAreasAndSourcesDialog_Title;
 
-                case BrowseNodesTextId.AreaTreeLabel:
+                case BrowseNodesTextId.NodesTreeLabelFormat:
                     return Resource1.OpcAEAreasAndSourcesDialog_AreaTreeLabel;
 
-                case BrowseNodesTextId.NodeListLabel:
+                case BrowseNodesTextId.NodesListViewLabelFormat:
                     return Resource1.OpcAEAreasAndSourcesDialog_NodeListLabel;
 
-                case BrowseNodesTextId.BranchFilterLabel:
+                case BrowseNodesTextId.BranchFilterLabelFormat:
                     return Resource1.AEAreaOrSourceBrowsePresentation_BranchFilterLabel;
 
-                case BrowseNodesTextId.LeafFilterLabel:
+                case BrowseNodesTextId.LeafFilterLabelFormat:
                     return Resource1.AEAreaOrSourceBrowsePresentation_LeafFilterLabel;
 
-                case BrowseNodesTextId.NodeInformation:
+                case BrowseNodesTextId.FormInformationText:
                 {
                     // The builder is disposed by the using block, so its text must be taken with
                     // ToString before leaving the block.
@@ -122,7 +121,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing.Internal
             return Enumerable.Empty<ToolStripItem>();
         }
 
-        public IEnumerable<Rectangle> GetIconLayout(BrowseNodesFormViews view, BrowseImageSize imageSize)
+        public IEnumerable<Rectangle> GetIconLayout(BrowseNodesFormView view, BrowseImageSize imageSize)
         {
             return DefaultBrowsePresentation.Instance.GetIconLayout(view, imageSize);
         }
@@ -139,10 +138,10 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing.Internal
             // takes the full row.
             switch (view)
             {
-                case BrowseNodesFormViews.Details:
+                case BrowseNodesFormViews.List:
                     return new BrowseColumnParameters(Resource1.NameColumnTitle, 170);
 
-                case BrowseNodesFormViews.Tile:
+                case BrowseNodesFormViews.Selected:
                     return new BrowseColumnParameters(Resource1.NameColumnTitle, 688);
 
                 // Views other than Details and Tile get null, so callers must handle a missing
@@ -165,7 +164,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing.Internal
             // presentation.
             switch (iconId)
             {
-                case BrowseNodesFormIcon.Node:
+                case BrowseNodesFormIcon.FormIcon:
                     return new BrowseIcon(BriviNex.EasyOpc.Properties.Resources.Chat_orange, Color.White);
 
                 default:

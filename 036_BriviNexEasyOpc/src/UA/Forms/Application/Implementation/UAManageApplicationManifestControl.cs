@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Data;
-using BriviNex.BaseLib.Examination.Extensions;
 using BriviNex.BaseLib.Forms;
 using BriviNex.BaseLib.OperationModel;
 using BriviNex.EasyOpc.UA.Administration;

@@ -12,7 +12,6 @@ using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
 using BriviNex.BaseLib.Data;
 using BriviNex.BaseLib.Forms;
 using BriviNex.BaseLib.Forms.Common;
-using BriviNex.BaseLib.Forms.DragDrop;
 using BriviNex.BaseLib.Testing;
 using BriviNex.EasyOpc.UA.AddressSpace;
 using BriviNex.EasyOpc.UA.Application;

@@ -13,7 +13,6 @@ using BriviNex.BaseLib.ComponentModel.Internal;
 using BriviNex.BaseLib.Data;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Examination;
-using BriviNex.BaseLib.Examination.Extensions;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.OperationModel;
 using BriviNex.BaseLib.OperationModel.Generic;
@@ -31,7 +30,6 @@ using BriviNex.EasyOpc.UA.Application;
 using BriviNex.EasyOpc.UA.Application.Extensions;
 using BriviNex.EasyOpc.UA.Discovery;
 using BriviNex.EasyOpc.UA.Examination;
-using BriviNex.EasyOpc.UA.Forms.Presentation.Internal;
 using BriviNex.EasyOpc.UA.Gds.AddressSpace;
 using BriviNex.EasyOpc.UA.OperationModel;
 

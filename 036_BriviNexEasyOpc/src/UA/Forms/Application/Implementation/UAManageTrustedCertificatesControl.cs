@@ -4,7 +4,6 @@ using System.Linq;
 using BriviNex.BaseLib.ComponentModel.Extensions;
 using BriviNex.BaseLib.Drawing.Extensions;
 using BriviNex.BaseLib.Forms.Extensions;
-using BriviNex.BaseLib.Forms.Security.Cryptography.PkiCertificates.Extensions;
 using BriviNex.BaseLib.Interaction.Extensions;
 
 namespace BriviNex.EasyOpc.UA.Forms.Application.Implementation;

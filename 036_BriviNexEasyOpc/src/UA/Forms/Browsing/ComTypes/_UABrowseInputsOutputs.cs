@@ -11,18 +11,12 @@ using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.ComponentModel;
 using BriviNex.BaseLib.ComponentModel.Design;
 using BriviNex.BaseLib.ComTypes;
-using BriviNex.BaseLib.Conversion;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Forms;
 using BriviNex.BaseLib.IO;
-using BriviNex.BaseLib.IO.PackingProviders.Implementation.Factory;
-using BriviNex.BaseLib.IO.PackingProviders.ManagedShims;
 using BriviNex.BaseLib.Security;
 using BriviNex.BaseLib.Security.Cryptography.PkiCertificates;
 using BriviNex.BaseLib.Testing;
-using BriviNex.EasyOpc.UA.Forms.Browsing.ComTypes.Implementation;
-using BriviNex.EasyOpc.UA.Forms.Browsing.Implementation;
-using BriviNex.EasyOpcForms;
 
 // ReSharper disable RedundantNameQualifier
 namespace BriviNex.EasyOpc.UA.Forms.Browsing.ComTypes

@@ -13,6 +13,7 @@ using BriviNex.BaseLib.Forms.Browsing.Extensions;
 using BriviNex.BaseLib.Forms.Browsing.Parts;
 using BriviNex.BaseLib.Forms.Common;
 using BriviNex.EasyOpc.UA.Browsing.Internal;
+using BriviNex.EasyOpc.UA.Discovery.Extensions;
 using BriviNex.BaseLib.Testing;
 
 namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
@@ -513,6 +514,62 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
         }
 
         /// <summary>
+        /// Gets the display name of the last node of the path, when it is an application node of this presentation.
+        /// </summary>
+        /// <param name="nodePath">The node path.</param>
+        /// <param name="view">The view.</param>
+        /// <returns>The display name, or null for a node of another type.</returns>
+        public virtual string GetDisplayName(IEnumerable<object> nodePath, BrowseNodesFormViews view)
+        {
+            Always.RequiresNotNull(nodePath, nameof(nodePath));
+
+            return nodePath.LastOrDefault() is TUAApplicationBrowseNode applicationBrowseNode
+                ? GetDisplayName(applicationBrowseNode)
+                : null;
+        }
+
+        /// <summary>
+        /// Gets the information text of the node, when it is an application node of this presentation.
+        /// </summary>
+        /// <param name="node">The node.</param>
+        /// <returns>The information text, or null for a node of another type.</returns>
+        public virtual string GetInfoText(object node)
+        {
+            Always.RequiresNotNull(node, nameof(node));
+
+            return node is TUAApplicationBrowseNode applicationBrowseNode
+                ? GetInfoText(applicationBrowseNode)
+                : null;
+        }
+
+        /// <summary>
+        /// Gets the icon of the node: a server or a discovery server icon when its discovery element says it is one;
+        /// otherwise (no element, or another application type) the type's application icon.
+        /// </summary>
+        /// <param name="node">The node.</param>
+        /// <param name="isManual">Whether the node was added by the user.</param>
+        /// <returns>The icon GUIDs of the node.</returns>
+        public virtual IEnumerable<Guid?> GetNodeIconGuids(object node, bool isManual)
+        {
+            Always.RequiresNotNull(node, nameof(node));
+
+            var applicationType = (node as TUAApplicationBrowseNode)?.DiscoveryElement?.ApplicationType;
+            if (applicationType is null)
+            {
+                return Array.Empty<Guid?>();
+            }
+            if (applicationType.Value.IsDiscoveryServer())
+            {
+                return new Guid?[] { UADiscoveryServerIconGuid };
+            }
+            if (applicationType.Value.IsServer())
+            {
+                return new Guid?[] { UAServerIconGuid };
+            }
+            return Array.Empty<Guid?>();
+        }
+
+        /// <summary>
         /// Returns true if the specified node should be auto-expanded when obtained from service.
         /// </summary>
         /// <param name="nodePath">The node path (list of ancestor nodes, including the node) going from
@@ -554,7 +611,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
                 // display can change the displayed text as well as the style. nodePath must lead
                 // from the top node to applicationBrowseNode.
                 browsePresentationHost.RefreshNode(nodePath,
-                    BrowseNodeInformationTypes.Content | BrowseNodeInformationTypes.NodeStyle);
+                    BrowseNodeInformationTypes.NodeInformation | BrowseNodeInformationTypes.DisplayName);
             }
         }
 

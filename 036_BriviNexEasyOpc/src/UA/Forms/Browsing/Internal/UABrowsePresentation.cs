@@ -67,17 +67,17 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
         {
             switch (id)
             {
-                case BrowseNodesTextId.DefaultStatusText:
+                case BrowseNodesTextId.Title:
                     return Title;
 
                 // The tree and list get empty labels.
-                case BrowseNodesTextId.NodesTreeLabel:
+                case BrowseNodesTextId.NodesTreeLabelFormat:
                     return "";
 
-                case BrowseNodesTextId.ListViewLabel:
+                case BrowseNodesTextId.NodesListViewLabelFormat:
                     return "";
 
-                case BrowseNodesTextId.ViewInformationText:
+                case BrowseNodesTextId.FormInformationText:
                 {
                     using (var richTextBuilder = new RichTextBuilder())
                     {
@@ -115,7 +115,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
                     // List view and details view use the same caption at different widths.
                     return new BrowseColumnParameters(Resource1.UABrowsePresentation_NameCaption, 360);
 
-                case BrowseNodesFormViews.Details:
+                case BrowseNodesFormViews.Selected:
                     // Details view is wider: 573 + 200 = 773.
                     return new BrowseColumnParameters(Resource1.UABrowsePresentation_NameCaption, 573+200);
 
@@ -150,8 +150,8 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
         [UsedImplicitly]
         private void ObjectInvariant()
         {
-            Debug.Assert(Check.IsInRange(PresentationScheme != null, nameof(PresentationScheme)));
-            Debug.Assert(Check.IsInRange(Title != null, nameof(Title)));
+            Debug.Assert(PresentationScheme != null, nameof(PresentationScheme));
+            Debug.Assert(Title != null, nameof(Title));
         }
     }
 }

@@ -93,16 +93,16 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
         {
             switch (id)
             {
-                case BrowseNodesTextId.DefaultStatusText:
+                case BrowseNodesTextId.Title:
                     return Resource1.UADataBrowsePresentation_GetText_Title;
 
-                case BrowseNodesTextId.NodesTreeLabel:
+                case BrowseNodesTextId.NodesTreeLabelFormat:
                     return Resource1.UADataBrowsePresentation_GetText_NodesTreeLabel;
 
-                case BrowseNodesTextId.ListViewLabel:
+                case BrowseNodesTextId.NodesListViewLabelFormat:
                     return Resource1.UADataBrowsePresentation_GetText_ListViewLabel;
 
-                case BrowseNodesTextId.ViewInformationText:
+                case BrowseNodesTextId.FormInformationText:
                 {
                     using (var richTextBuilder = new RichTextBuilder())
                     {
@@ -168,7 +168,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
         {
             // Leaf nodes get the green tag image on white. Every other icon comes from the default
             // presentation.
-            if (iconId == BrowseNodesFormIcon.LeafNode)
+            if (iconId == BrowseNodesFormIcon.FormIcon)
                 return new BrowseIcon(Resources.tag_green, Color.White);
 
             return DefaultBrowsePresentation.Instance.GetIcon(iconId);
@@ -189,8 +189,8 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
         private void ObjectInvariant()
         {
             Debug.Assert(EndpointDescriptor == null ^ UserPickEndpoint);
-            Debug.Assert(Check.IsInRange(NodeDescriptor != null, nameof(NodeDescriptor)));
-            Debug.Assert(Check.IsInRange(PresentationScheme != null, nameof(PresentationScheme)));
+            Debug.Assert(NodeDescriptor != null, nameof(NodeDescriptor));
+            Debug.Assert(PresentationScheme != null, nameof(PresentationScheme));
         }
     }
 }

@@ -48,10 +48,10 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
         {
             switch (id)
             {
-                case BrowseNodesTextId.DefaultStatusText:
+                case BrowseNodesTextId.Title:
                     return Resource1.UAEndpointDialog_Title;
 
-                case BrowseNodesTextId.ViewInformationText:
+                case BrowseNodesTextId.FormInformationText:
                 {
                     using (var richTextBuilder = new RichTextBuilder())
                     {
@@ -77,7 +77,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
         [UsedImplicitly]
         private void ObjectInvariant()
         {
-            Debug.Assert(Check.IsInRange(DiscoveryHost != null, nameof(DiscoveryHost)));
+            Debug.Assert(DiscoveryHost != null, nameof(DiscoveryHost));
         }
     }
 }

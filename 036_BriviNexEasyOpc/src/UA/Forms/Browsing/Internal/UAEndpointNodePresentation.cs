@@ -11,6 +11,7 @@ using BriviNex.BaseLib;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Browsing;
 using BriviNex.BaseLib.Collections.Generic.Internal;
+using BriviNex.BaseLib.Collections.Generic.Extensions;
 using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
 using BriviNex.BaseLib.ComponentModel.Extensions;
 using BriviNex.BaseLib.Diagnostics;
@@ -32,9 +33,7 @@ using BriviNex.EasyOpc.UA.Browsing.Internal;
 using BriviNex.EasyOpc.UA.Engine;
 using BriviNex.EasyOpc.UA.Forms.Implementation;
 using BriviNex.EasyOpc.UA.Services;
-using BriviNex.EasyOpc.UA.PubSub.Connectivity.Internal;
 using BriviNex.EasyOpc.Properties;
-using BriviNex.EasyOpc.UA.Details;
 
 namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
 {
@@ -128,9 +127,9 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
 
             var displayChoices = new[]
             {
-                new KeyValuePair<string, UAEndpointDisplay>("&URL, Profile Specifier", UAEndpointDisplay.UrlProfileSpecifier),
-                new KeyValuePair<string, UAEndpointDisplay>("&Scheme, Profile Specifier", UAEndpointDisplay.SchemeProfileSpecifier),
-                new KeyValuePair<string, UAEndpointDisplay>("&Policy, Mode, Profile", UAEndpointDisplay.PolicyModeProfile),
+                new KeyValuePair<string, UAEndpointDisplay>("&URL, Profile Specifier", UAEndpointDisplay.UriAndProfileSpecifier),
+                new KeyValuePair<string, UAEndpointDisplay>("&Scheme, Profile Specifier", UAEndpointDisplay.SchemeAndProfileSpecifier),
+                new KeyValuePair<string, UAEndpointDisplay>("&Policy, Mode, Profile", UAEndpointDisplay.PolicyAndModeAndProfile),
             };
             foreach (KeyValuePair<string, UAEndpointDisplay> displayChoice in displayChoices)
             {
@@ -248,7 +247,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
             // Default
             var result = base.GetContextMenuItems(nodePathList, isManual, view, browsePresentationHost).ToList();
             // The properties view shows only the base items.
-            if (view.HasFlag(BrowseNodesFormViews.Properties))
+            if (view.HasFlag(BrowseNodesFormViews.NodeGeneric))
                 return result;
 
             // An empty path yields null, so only the base items are returned.
@@ -427,7 +426,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
             var endpointBrowseNode = node as UAEndpointBrowseNode;
             if (endpointBrowseNode != null)
             {
-                if (view == BrowseNodesFormViews.TreeViewOnly)
+                if (view == BrowseNodesFormViews.NodeGeneric)
                 {
                     return defaultDisplayName;
                 }
@@ -654,7 +653,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
             object lastNode = nodePathList.Last();
 
             bool isDiscoveryEndpoint = (((lastNode as UALocalApplicationBrowseNode)?.EndpointBrowseType == UAEndpointBrowseType.AddressSpace)
-                                        | (lastNode is UANetworkOrGlobalApplicationBrowseNode));
+                                        | (lastNode is UANetworkApplicationBrowseNode));
             if (isDiscoveryEndpoint)
             {
                 return true;
@@ -686,6 +685,12 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
         }
 
         /// <summary>
+        /// The "treat as" choice that the OPC UA PubSub connectivity (037 UAPubSubBrowsePointService, not built) adds to
+        /// endpoint nodes; its value as declared there.
+        /// </summary>
+        private static readonly System.Guid TreatAsPublishSubscribeChoice = new("{CD223A22-9B35-456F-9A44-D79EED11EB25}");
+
+        /// <summary>
         /// GDS and PubSub treat-as choices get their own main icons; other choices use the base
         /// icon.
         /// </summary>
@@ -695,7 +700,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
             {
                 return GdsEndpointIconGuid;
             }
-            else if (endpointBrowseNode.TreatAsChoice == UAPubSubBrowsePointService.TreatAsPublishSubscribeChoice)
+            else if (endpointBrowseNode.TreatAsChoice == TreatAsPublishSubscribeChoice)
             {
                 return PublishSubscribeEndpointIconGuid;
             }
@@ -754,10 +759,10 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
             UAEndpointDescriptor endpointDescriptor = endpointBrowseNode.EndpointDescriptor;
             switch (endpointBrowseNode.Display)
             {
-                case UAEndpointDisplay.UrlProfileSpecifier:
+                case UAEndpointDisplay.UriAndProfileSpecifier:
                     return baseDisplayName;
 
-                case UAEndpointDisplay.UrlProfileSpecifierApplicationName:
+                case UAEndpointDisplay.UriAndApplicationName:
                     return string.IsNullOrEmpty(endpointBrowseNode.ApplicationName)
                         ? baseDisplayName
                         : string.Format(CultureInfo.CurrentCulture, "{0} ({1})", baseDisplayName,
@@ -766,12 +771,12 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
                 case UAEndpointDisplay.Scheme:
                     return UriUtilities.SafeExtractScheme(endpointDescriptor.UrlString) + ":";
 
-                case UAEndpointDisplay.SchemeProfileSpecifier:
+                case UAEndpointDisplay.SchemeAndProfileSpecifier:
                     return UAEndpointDescriptor.MakeDescriptorString(
                         UriUtilities.SafeExtractScheme(endpointDescriptor.UrlString) + ":",
                         endpointDescriptor.EndpointSelectionPolicy, true);
 
-                case UAEndpointDisplay.PolicyModeProfile:
+                case UAEndpointDisplay.PolicyAndModeAndProfile:
                     UAEndpointSelectionPolicy endpointSelectionPolicy = endpointDescriptor.EndpointSelectionPolicy;
                     if (endpointSelectionPolicy == null)
                     {
@@ -871,7 +876,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
             }
 
             endpointBrowseNode.EndpointBrowseType = endpointBrowseType;
-            browsePresentationHost.RefreshNode(nodePath, BrowseNodeInformationTypes.Subtree);
+            browsePresentationHost.RefreshNode(nodePath, BrowseNodeInformationTypes.LevelsBelow);
         }
 
         /// <summary>
@@ -905,7 +910,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
             LockOrUnlockConnection(endpointBrowseNode, browsePresentationHost, nodePathList, connectionControl, Sign.Zero);
 
             // Refresh the node display
-            browsePresentationHost.RefreshNode(nodePathList, BrowseNodeInformationTypes.Icons);
+            browsePresentationHost.RefreshNode(nodePathList, BrowseNodeInformationTypes.Icon);
         }
 
         /// <summary>
@@ -924,7 +929,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
             }
 
             setSessionEndpointsDisplayAction(sessionEndpointDisplay);
-            browsePresentationHost.RefreshNode(nodePath, BrowseNodeInformationTypes.Subtree);
+            browsePresentationHost.RefreshNode(nodePath, BrowseNodeInformationTypes.LevelsBelow);
         }
 
         /// <summary>
@@ -954,7 +959,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
 
             // Find all nodes that may have the GDS information displayed
             browsePresentationHost.GetTreeTraversable()
-                .ToEnumerable(TreeTraversalType.LevelOrder).ForEach(np =>
+                .ToEnumerable(TreeTraversalType.BreadthFirst).ForEach(np =>
                 {
                     // For every default GDS node, the parent's subtree is refreshed, which also
                     // rebuilds that node's name and children.
@@ -963,7 +968,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
                     {
                         if (eNode.IsDefaultGdsEndpoint)
                         {
-                            browsePresentationHost.RefreshNode(np.TakeAllButLast(), BrowseNodeInformationTypes.Subtree);
+                            browsePresentationHost.RefreshNode(np.TakeAllButLast(), BrowseNodeInformationTypes.LevelsBelow);
                         }
                     }
                 });
@@ -988,7 +993,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
                 ? UAEndpointBrowseType.Applications
                 : UAEndpointBrowseType.AddressSpace;
             browsePresentationHost.RefreshNode(nodePath,
-                BrowseNodeInformationTypes.Text | BrowseNodeInformationTypes.Icons | BrowseNodeInformationTypes.Subtree);
+                BrowseNodeInformationTypes.DisplayName | BrowseNodeInformationTypes.Icon | BrowseNodeInformationTypes.LevelsBelow);
         }
 
         /// <summary>

@@ -8,7 +8,6 @@ using BriviNex.BaseLib.Forms.Browsing.Extensions;
 using BriviNex.BaseLib.Forms.Browsing.Parts;
 using BriviNex.BaseLib.Forms.Browsing.Specialized.Internal;
 using BriviNex.BaseLib.Forms.Extensions;
-using BriviNex.BaseLib.Forms.Extensions.Internal;
 using BriviNex.EasyOpc.UA.Browsing.Internal;
 
 namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
@@ -29,7 +28,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
             var result = base.GetContextMenuItems(nodePathList, isManual, view, browsePresentationHost).ToList();
 
             // Data-transfer views get only the base items, with none of the host options below.
-            if (view.IsDataTransfer())
+            if (view.HasFlag(BrowseNodesFormViews.NodeGeneric))
                 return result;
 
             var node = nodePathList.LastOrDefault();
@@ -57,28 +56,28 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
                     // their check marks come only from the node state when the menu is built.
                     var browseAsApplicationsMenuItem = new System.Windows.Forms.ToolStripMenuItem("&Applications")
                     {
-                        Checked = hostBrowseNode.EndpointBrowseType == UAEndpointBrowseType.Application,
+                        Checked = hostBrowseNode.EndpointBrowseType == UAEndpointBrowseType.Applications,
                         Image = Resource1.application_blue.ToBitmap(),
                     };
                     browseAsApplicationsMenuItem.Click +=
                         (_, _) => OnBrowseAsClick(hostBrowseNode, browsePresentationHost, nodePathList,
-                            UAEndpointBrowseType.Application);
+                            UAEndpointBrowseType.Applications);
                     result.Add(browseAsApplicationsMenuItem);
 
                     var browseAsDiscoveryEndpointsMenuItem = new System.Windows.Forms.ToolStripMenuItem(
                         "&Discovery Endpoints")
                     {
-                        Checked = hostBrowseNode.EndpointBrowseType == UAEndpointBrowseType.Discovery,
+                        Checked = hostBrowseNode.EndpointBrowseType == UAEndpointBrowseType.DiscoveryEndpoints,
                         Image = Resource1.Wheel_turquoise.ToBitmap(),
                     };
                     browseAsDiscoveryEndpointsMenuItem.Click +=
                         (_, _) => OnBrowseAsClick(hostBrowseNode, browsePresentationHost, nodePathList,
-                            UAEndpointBrowseType.Discovery);
+                            UAEndpointBrowseType.DiscoveryEndpoints);
                     result.Add(browseAsDiscoveryEndpointsMenuItem);
 
                     // The display choices apply only to discovery endpoints, so they appear only
                     // while the host is browsed as Discovery.
-                    if (hostBrowseNode.EndpointBrowseType == UAEndpointBrowseType.Discovery)
+                    if (hostBrowseNode.EndpointBrowseType == UAEndpointBrowseType.DiscoveryEndpoints)
                     {
                         result.AddSeparator();
 
@@ -91,19 +90,19 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
                         {
                             var discoveryEndpointsUrlApplicationNameMenuItem =
                                 new System.Windows.Forms.ToolStripMenuItem("&URL, Application Name")
-                                    {Checked = hostBrowseNode.DiscoveryEndpointDisplay == UAEndpointDisplay.UrlApplicationName};
+                                    {Checked = hostBrowseNode.DiscoveryEndpointDisplay == UAEndpointDisplay.UriAndApplicationName};
                             discoveryEndpointsUrlApplicationNameMenuItem.Click +=
                                 (_, _) => OnDiscoveryEndpointsDisplayClick(hostBrowseNode, browsePresentationHost,
-                                    nodePathList, UAEndpointDisplay.UrlApplicationName);
+                                    nodePathList, UAEndpointDisplay.UriAndApplicationName);
                             result.Add(discoveryEndpointsUrlApplicationNameMenuItem);
 
                             var discoveryEndpointsUrlMenuItem = new System.Windows.Forms.ToolStripMenuItem("&URL")
                                 {
-                                    Checked = hostBrowseNode.DiscoveryEndpointDisplay == UAEndpointDisplay.Url
+                                    Checked = hostBrowseNode.DiscoveryEndpointDisplay == UAEndpointDisplay.UriAndProfileSpecifier
                                 };
                             discoveryEndpointsUrlMenuItem.Click +=
                                 (_, _) => OnDiscoveryEndpointsDisplayClick(hostBrowseNode, browsePresentationHost,
-                                    nodePathList, UAEndpointDisplay.Url);
+                                    nodePathList, UAEndpointDisplay.UriAndProfileSpecifier);
                             result.Add(discoveryEndpointsUrlMenuItem);
                         }
                     }
@@ -134,7 +133,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
                 return;
 
             hostBrowseNode.EndpointBrowseType = endpointBrowseType;
-            browsePresentationHost.RefreshNode(nodePath, BrowseNodeInformationTypes.ContentAndChildNodes);
+            browsePresentationHost.RefreshNode(nodePath, BrowseNodeInformationTypes.NodeInformation | BrowseNodeInformationTypes.Children);
         }
 
         /// <summary>
@@ -149,7 +148,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
                 return;
 
             hostBrowseNode.DiscoveryEndpointDisplay = discoveryEndpointDisplay;
-            browsePresentationHost.RefreshNode(nodePath, BrowseNodeInformationTypes.ContentAndChildNodes);
+            browsePresentationHost.RefreshNode(nodePath, BrowseNodeInformationTypes.NodeInformation | BrowseNodeInformationTypes.Children);
         }
 
         /// <summary>
@@ -163,7 +162,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
                 return;
 
             hostBrowseNode.EnableLocalDiscovery = enableLocalDiscovery;
-            browsePresentationHost.RefreshNode(nodePath, BrowseNodeInformationTypes.ContentAndChildNodes);
+            browsePresentationHost.RefreshNode(nodePath, BrowseNodeInformationTypes.NodeInformation | BrowseNodeInformationTypes.Children);
         }
 
         protected override string GetTooltipText(UAHostBrowseNode hostBrowseNode)

@@ -9,7 +9,6 @@ using BriviNex.BaseLib.Forms.Browsing;
 using BriviNex.BaseLib.Forms.Browsing.Extensions;
 using BriviNex.BaseLib.Forms.Browsing.Parts;
 using BriviNex.BaseLib.Forms.Extensions;
-using BriviNex.BaseLib.Forms.Extensions.Internal;
 using BriviNex.BaseLib.Testing;
 using BriviNex.EasyOpc.UA.Browsing.Internal;
 using BriviNex.EasyOpc.UA.Forms.Implementation;
@@ -37,7 +36,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
             Always.RequiresNotNull(browsePresentationHost, "browsePresentationHost");
             var result = base.GetContextMenuItems(nodePathList, isManual, view, browsePresentationHost).ToList();
             // Data-transfer views get only the base items.
-            if (view.IsDataTransfer())
+            if (view.HasFlag(BrowseNodesFormViews.NodeGeneric))
                 return result;
 
             var node = nodePathList.LastOrDefault();
@@ -50,20 +49,20 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
 
                 var browseAsDiscoveryEndpointsMenuItem = new System.Windows.Forms.ToolStripMenuItem("&Discovery Endpoints")
                 {
-                    Checked = applicationBrowseNode.EndpointBrowseType == UAEndpointBrowseType.Discovery,
+                    Checked = applicationBrowseNode.EndpointBrowseType == UAEndpointBrowseType.DiscoveryEndpoints,
                     Image = Resource1.Wheel_turquoise.ToBitmap(),
                 };
                 browseAsDiscoveryEndpointsMenuItem.Click +=
-                    (_, _) => OnBrowseAsClick(applicationBrowseNode, browsePresentationHost, nodePathList, UAEndpointBrowseType.Discovery);
+                    (_, _) => OnBrowseAsClick(applicationBrowseNode, browsePresentationHost, nodePathList, UAEndpointBrowseType.DiscoveryEndpoints);
                 result.Add(browseAsDiscoveryEndpointsMenuItem);
 
                 var browseAsSessionEndpointsMenuItem = new System.Windows.Forms.ToolStripMenuItem("&Session Endpoints")
                 {
-                    Checked = applicationBrowseNode.EndpointBrowseType == UAEndpointBrowseType.Session,
+                    Checked = applicationBrowseNode.EndpointBrowseType == UAEndpointBrowseType.SessionEndpoints,
                     Image = Resource1.padlock_6_multi_size.ToBitmap(),
                 };
                 browseAsSessionEndpointsMenuItem.Click +=
-                    (_, _) => OnBrowseAsClick(applicationBrowseNode, browsePresentationHost, nodePathList, UAEndpointBrowseType.Session);
+                    (_, _) => OnBrowseAsClick(applicationBrowseNode, browsePresentationHost, nodePathList, UAEndpointBrowseType.SessionEndpoints);
                 result.Add(browseAsSessionEndpointsMenuItem);
 
                 // The separator is always added, between the browse type choices and the display
@@ -73,7 +72,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
                 // The session display items come from the shared helper. The getter and setter let
                 // it read and write this node's SessionEndpointDisplay. Every other browse type
                 // falls to the discovery display choices.
-                if (applicationBrowseNode.EndpointBrowseType == UAEndpointBrowseType.Session)
+                if (applicationBrowseNode.EndpointBrowseType == UAEndpointBrowseType.SessionEndpoints)
                 {
                     UAEndpointNodePresentation.AddSessionEndpointsDisplayContextMenuItems(browsePresentationHost, result,
                         () => applicationBrowseNode.SessionEndpointDisplay,
@@ -89,10 +88,10 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
                     // application name pair offered on host nodes.
                     var discoveryEndpointsUrlMenuItem = new System.Windows.Forms.ToolStripMenuItem("&URL")
                     {
-                        Checked = applicationBrowseNode.DiscoveryEndpointDisplay == UAEndpointDisplay.Url
+                        Checked = applicationBrowseNode.DiscoveryEndpointDisplay == UAEndpointDisplay.UriAndProfileSpecifier
                     };
                     discoveryEndpointsUrlMenuItem.Click +=
-                        (_, _) => OnDiscoveryEndpointsDisplayClick(applicationBrowseNode, browsePresentationHost, nodePathList, UAEndpointDisplay.Url);
+                        (_, _) => OnDiscoveryEndpointsDisplayClick(applicationBrowseNode, browsePresentationHost, nodePathList, UAEndpointDisplay.UriAndProfileSpecifier);
                     result.Add(discoveryEndpointsUrlMenuItem);
                     var discoveryEndpointsSchemeMenuItem = new System.Windows.Forms.ToolStripMenuItem("&Scheme")
                     {
@@ -128,7 +127,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
                 return;
 
             localApplicationBrowseNode.EndpointBrowseType = endpointBrowseType;
-            browsePresentationHost.RefreshNode(nodePath, BrowseNodeInformationTypes.ContentAndChildNodes);
+            browsePresentationHost.RefreshNode(nodePath, BrowseNodeInformationTypes.NodeInformation | BrowseNodeInformationTypes.Children);
         }
 
         protected override string GetDisplayName(UALocalApplicationBrowseNode localApplicationBrowseNode)

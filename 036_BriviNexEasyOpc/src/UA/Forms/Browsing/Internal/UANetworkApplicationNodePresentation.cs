@@ -6,7 +6,6 @@ using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Forms.Browsing;
 using BriviNex.BaseLib.Forms.Browsing.Parts;
-using BriviNex.BaseLib.Forms.Extensions.Internal;
 using BriviNex.BaseLib.Testing;
 using BriviNex.EasyOpc.UA.Browsing.Internal;
 using BriviNex.EasyOpc.UA.Forms.Implementation;
@@ -20,20 +19,20 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
     [ComVisible(false)]
     [Tester("BriviNex.UnitTestLib.Testers.DefaultCtorTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
     [Tester("BriviNex.UnitTestLib.Testers.InvalidValueDataMemberTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
-    public class UANetworkApplicationNodePresentation : UAApplicationNodePresentation<UANetworkOrGlobalApplicationBrowseNode>
+    public class UANetworkApplicationNodePresentation : UAApplicationNodePresentation<UANetworkApplicationBrowseNode>
     {
         public override string GetTypeName(Type type)
         {
             Always.RequiresNotNull(type, "type");
             // Subclasses of the node type also get this name. Every other type is left to the
             // base.
-            if (type.IsSameOrSubclassOf(typeof(UANetworkOrGlobalApplicationBrowseNode)))
+            if (type.IsSameOrSubclassOf(typeof(UANetworkApplicationBrowseNode)))
                 return "OPC UA Application (from network or global discovery)";
 
             return base.GetTypeName(type);
         }
 
-        protected override string GetInfoText(UANetworkOrGlobalApplicationBrowseNode networkOrGlobalApplicationBrowseNode)
+        protected override string GetInfoText(UANetworkApplicationBrowseNode networkOrGlobalApplicationBrowseNode)
         {
             // The node must not be null. Its content is rendered with this presentation's current
             // PresentationScheme.

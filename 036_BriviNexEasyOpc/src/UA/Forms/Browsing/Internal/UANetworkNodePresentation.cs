@@ -40,7 +40,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
 
             // Refresh the subtree, along with Discovered endpoints display
             browsePresentationHost.RefreshNode(nodePath,
-                BrowseNodeInformationTypes.Descendants | BrowseNodeInformationTypes.Logicals);
+                BrowseNodeInformationTypes.LevelsBelow | BrowseNodeInformationTypes.Children);
         }
 
         #endregion
@@ -70,7 +70,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
             var result = base.GetContextMenuItems(nodePathList, isManual, view, browsePresentationHost).ToList();
 
             // Logicals
-            if ((view & BrowseNodesFormViews.Logical) != 0)
+            if ((view & BrowseNodesFormViews.NodeGeneric) != 0)
                 return result;
 
             // An empty path gives null here. That fails the type test below, so only the base
@@ -98,7 +98,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
 
                 // Endpoint display items only make sense for discovered endpoints. For any other
                 // browse type they are omitted, together with their separator.
-                if (networkBrowseNode.EndpointBrowseType == UAEndpointBrowseType.Discovered)
+                if (networkBrowseNode.EndpointBrowseType == UAEndpointBrowseType.DiscoveryEndpoints)
                 {
                     result.AddSeparator();
                     UANodePresentationUtilities.AddDiscoveryEndpointsDisplayAsContextMenuItems(nodePathList,

@@ -213,7 +213,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
             // The browse-path column is 400 wide and shown only in the logical view. Unknown
             // column GUIDs give null.
             if (columnGuid == BrowsePathColumnGuid)
-                return new BrowseColumnParameters(Resource1.UANodeNodePresentation_BrowsePathColumnHeader, 400) { View = BrowseNodesFormView.Logical };
+                return new BrowseColumnParameters(Resource1.UANodeNodePresentation_BrowsePathColumnHeader, 400) { View = BrowseNodesFormView.Tree };
             else
                 return null;
         }

@@ -115,16 +115,16 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
             var urlApplicationNameMenuItem = new System.Windows.Forms.ToolStripMenuItem("&URL, Application Name");
             // The check mark is a snapshot of DiscoveryEndpointDisplay taken when the item is
             // built.
-            urlApplicationNameMenuItem.Checked = (discoveryServerBrowseNode.DiscoveryEndpointDisplay == UAEndpointDisplay.UrlApplicationName);
+            urlApplicationNameMenuItem.Checked = (discoveryServerBrowseNode.DiscoveryEndpointDisplay == UAEndpointDisplay.UriAndApplicationName);
             urlApplicationNameMenuItem.Click += (_, __) => OnDiscoveryEndpointsDisplayClick(discoveryServerBrowseNode,
-                browsePresentationHost, nodePath, UAEndpointDisplay.UrlApplicationName);
+                browsePresentationHost, nodePath, UAEndpointDisplay.UriAndApplicationName);
             contextMenuItemList.Add(urlApplicationNameMenuItem);
 
             // Discovery Endpoints Display As > URL command
             var urlMenuItem = new System.Windows.Forms.ToolStripMenuItem("&URL");
-            urlMenuItem.Checked = (discoveryServerBrowseNode.DiscoveryEndpointDisplay == UAEndpointDisplay.Url);
+            urlMenuItem.Checked = (discoveryServerBrowseNode.DiscoveryEndpointDisplay == UAEndpointDisplay.UriAndProfileSpecifier);
             urlMenuItem.Click += (_, __) => OnDiscoveryEndpointsDisplayClick(discoveryServerBrowseNode, browsePresentationHost,
-                nodePath, UAEndpointDisplay.Url);
+                nodePath, UAEndpointDisplay.UriAndProfileSpecifier);
             contextMenuItemList.Add(urlMenuItem);
         }
 

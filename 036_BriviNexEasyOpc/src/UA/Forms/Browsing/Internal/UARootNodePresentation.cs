@@ -24,7 +24,6 @@ using BriviNex.EasyOpc.UA.Application.Extensions;
 using BriviNex.EasyOpc.UA.Browsing.Internal;
 using BriviNex.EasyOpc.UA.Engine;
 using BriviNex.EasyOpc.UA.Forms.Application;
-using BriviNex.EasyOpc.UA.Forms.NodeAdministration;
 using BriviNex.EasyOpc.UA.OperationModel;
 // ReSharper disable LocalizableElement
 
@@ -107,7 +106,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
 
 			// If the view includes the tree view flag, only the "add" items can appear. The
 			// settings and application items are offered only in views without that flag.
-			if ((view & BrowseNodesFormViews.TreeView) != 0)
+			if ((view & BrowseNodesFormViews.Tree) != 0)
 			{
 				// An empty path gives null from LastOrDefault, and "?? false" turns that into no
 				// items, so no exception is thrown.
@@ -453,7 +452,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
 		}
 
 		/// <summary>
-		/// BrowseNodeKinds.Editing opens the label editor on the new node right after it is added
+		/// BrowseNodeKinds.Branch opens the label editor on the new node right after it is added
 		/// under the path.
 		/// </summary>
 		private static void OnAddNetworkClick([NotNull] IBrowsePresentationHost browsePresentationHost,
@@ -461,7 +460,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
 		{
 			// Add UANetwork to the parent, show label editor
 			browsePresentationHost.UserAddNode(nodePath, typeof (UANetworkBrowseNode), null,
-				BrowseNodeKinds.Editing);
+				BrowseNodeKinds.Branch);
 		}
 
 		private static void OnAddHostClick([NotNull] IBrowsePresentationHost browsePresentationHost,
@@ -469,7 +468,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
 		{
 			// Add UAHost to the parent, show label editor
 			browsePresentationHost.UserAddNode(nodePath, typeof (UAHostBrowseNode), null,
-				BrowseNodeKinds.Editing);
+				BrowseNodeKinds.Branch);
 		}
 
 		private static void OnAddEndpointClick([NotNull] IBrowsePresentationHost browsePresentationHost,
@@ -477,7 +476,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
 		{
 			// Add UAEndpoint to the parent, show label editor
 			browsePresentationHost.UserAddNode(nodePath, typeof (UAEndpointBrowseNode), null,
-				BrowseNodeKinds.Editing);
+				BrowseNodeKinds.Branch);
 		}
 
 		private static void OnEndpointSelectionPolicyClick([NotNull] IUARootBrowseNode rootBrowseNode,

@@ -465,7 +465,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.PubSub
 		private void ObjectInvariant()
 		{
 			// _contentFacetProvider
-			Debug.Invariant(_contentFacetProvider != null, "The content facet provider cannot be null.");
+			Check.Invariant(_contentFacetProvider != null, "The content facet provider cannot be null.");
 		}
 
 		/// <summary>

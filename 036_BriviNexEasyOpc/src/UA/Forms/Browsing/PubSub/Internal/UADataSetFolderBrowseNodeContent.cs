@@ -18,7 +18,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.PubSub.Internal
     /// <seealso cref="UADataSetFolderBrowseNodeContentDocumentation#Overview">class UADataSetFolderBrowseNodeContent (overview)</seealso>
 
     [ComVisible(false)]
-    public class UADataSetFolderBrowseNodeContent : ContentObject<UADataSetFolderBrowseNode>
+    public class UADataSetFolderBrowseNodeContent : BriviNex.BaseLib.ContentObject<UADataSetFolderBrowseNode>
     {
         #region Constructors and Destructors
 
@@ -39,7 +39,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.PubSub.Internal
 
         #endregion
 
-        #region Overrides of ContentObject<UADataSetFolderBrowseNode>
+        #region Overrides of BriviNex.BaseLib.ContentObject<UADataSetFolderBrowseNode>
 
         /// <summary>
         /// A new set is returned on each access, so a caller can modify it without affecting this

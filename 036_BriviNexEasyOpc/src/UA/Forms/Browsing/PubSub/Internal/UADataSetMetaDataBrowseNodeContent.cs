@@ -20,7 +20,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.PubSub.Internal
     /// <seealso cref="UADataSetMetaDataBrowseNodeContentDocumentation#Overview">class UADataSetMetaDataBrowseNodeContent (overview)</seealso>
 
     [ComVisible(false)]
-    public class UADataSetMetaDataBrowseNodeContent : ContentObject<UADataSetMetaDataBrowseNode>
+    public class UADataSetMetaDataBrowseNodeContent : BriviNex.BaseLib.ContentObject<UADataSetMetaDataBrowseNode>
     {
         #region Constructors and Destructors
 
@@ -41,7 +41,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.PubSub.Internal
 
         #endregion
 
-        #region Overrides of ContentObject<UADataSetMetaDataBrowseNode>
+        #region Overrides of BriviNex.BaseLib.ContentObject<UADataSetMetaDataBrowseNode>
 
         /// <summary>
         /// A new set is returned on each access, and it lists only RTF, matching the single case in

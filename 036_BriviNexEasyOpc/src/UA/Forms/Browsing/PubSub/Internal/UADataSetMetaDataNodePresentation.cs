@@ -394,7 +394,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.PubSub.Internal
 			{
 				// The facet is looked up by this identifier string, and the writer presentation
 				// passes the same string. A node with no such facet gives null.
-				IContent content = this.ContentFacetProvider.GetObjectFacet<IContent>(metaDataNode, "{A1DB0591-3E22-43A2-A072-2B76C04BE0C0}");
+				IContent content = this.ContentFacetProvider.GetObjectFacet<IContent>(metaDataNode, "{A1DB0591-3E22-43A2-A072-2B76C04BE0C0}", null);
 				// RTF media is requested with the configured scheme. When no content facet exists,
 				// the null-conditional yields null and the cast passes it through. A media object
 				// that is not a string would make the cast throw InvalidCastException.

@@ -20,7 +20,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.PubSub.Internal
     /// <seealso cref="UADataSetWriterBrowseNodeContentDocumentation#Overview">class UADataSetWriterBrowseNodeContent (overview)</seealso>
 
     [ComVisible(false)]
-    public class UADataSetWriterBrowseNodeContent : ContentObject<UADataSetWriterBrowseNode>
+    public class UADataSetWriterBrowseNodeContent : BriviNex.BaseLib.ContentObject<UADataSetWriterBrowseNode>
     {
         #region Constructors and Destructors
 
@@ -41,7 +41,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.PubSub.Internal
 
         #endregion
 
-        #region Overrides of ContentObject<UADataSetWriterBrowseNode>
+        #region Overrides of BriviNex.BaseLib.ContentObject<UADataSetWriterBrowseNode>
 
         /// <summary>
         /// A new set is returned on each access, and it lists only RTF, matching the single case in

@@ -417,7 +417,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.PubSub.Internal
 			{
 				// Same facet identifier string as in the metadata presentation. A writer node with
 				// no such facet gives null.
-				IContent content = this.ContentFacetProvider.GetObjectFacet<IContent>(writerNode, "{A1DB0591-3E22-43A2-A072-2B76C04BE0C0}");
+				IContent content = this.ContentFacetProvider.GetObjectFacet<IContent>(writerNode, "{A1DB0591-3E22-43A2-A072-2B76C04BE0C0}", null);
 				// The null-conditional turns a missing facet into a null result. A media object
 				// that is not a string would make the cast throw InvalidCastException.
 				return (string) content?.GetMedia("application/rtf", this.PresentationScheme);

@@ -10,7 +10,6 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.PubSub.Internal
 	using BriviNex.BaseLib.Media;
 
 	using BriviNex.EasyOpc.UA.Browsing.Internal.PubSub;
-	using BriviNex.EasyOpc.UA.Extensions.Internal;
 	using BriviNex.EasyOpc.UA.Forms.Implementation;
 	using BriviNex.EasyOpc.UA.PubSub.Configuration;
 
@@ -19,7 +18,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.PubSub.Internal
 	/// An <see cref="IContent"/> facet of a UA field metadata browse node.
 	/// </summary>
 	[ComVisible(false)]
-	public class UAFieldMetaDataBrowseNodeContent : ContentObject<UAFieldMetaDataBrowseNode>
+	public class UAFieldMetaDataBrowseNodeContent : BriviNex.BaseLib.ContentObject<UAFieldMetaDataBrowseNode>
 	{
 		/// <summary>
 		/// Constructor.

@@ -254,7 +254,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.PubSub.Internal
         {
             if (node is UAFieldMetaDataBrowseNode)
             {
-                var content = ContentFacetProvider.GetObjectFacet<IContent>(node);
+                var content = ContentFacetProvider.GetObjectFacet<IContent>(node, "{A1DB0591-3E22-43A2-A072-2B76C04BE0C0}", null);
                 if (content != null)
                 {
                     // The tooltip is the RTF media of the node's content facet, rendered under the
@@ -349,8 +349,8 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.PubSub.Internal
         {
             // Both backing fields start non-null and must stay that way, because GetInfoText uses
             // them without checking.
-            CodeContract.Invariant(_contentFacetProvider != null);
-            CodeContract.Invariant(_presentationScheme != null);
+            Check.Invariant(_contentFacetProvider != null);
+            Check.Invariant(_presentationScheme != null);
         }
 
         #endregion

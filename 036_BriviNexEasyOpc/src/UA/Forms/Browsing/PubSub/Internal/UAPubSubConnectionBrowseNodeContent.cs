@@ -17,7 +17,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.PubSub.Internal
 	/// An <see cref="IContent"/> facet of a UA PubSub connection browse node.
 	/// </summary>
 	[ComVisible(false)]
-	public class UAPubSubConnectionBrowseNodeContent : ContentObject<UAPubSubConnectionBrowseNode>
+	public class UAPubSubConnectionBrowseNodeContent : BriviNex.BaseLib.ContentObject<UAPubSubConnectionBrowseNode>
 	{
 		/// <summary>
 		/// Constructor.

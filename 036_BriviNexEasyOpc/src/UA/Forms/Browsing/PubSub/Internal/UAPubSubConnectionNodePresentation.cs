@@ -181,7 +181,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.PubSub.Internal
             IList<object?> nodePathList = nodePath as IList<object?> ?? nodePath.ToList();
 
             // Search results never get designer verbs.
-            if (view.HasFlag(BrowseNodesFormViews.Search))
+            if (view.HasFlag(BrowseNodesFormViews.NodeGeneric))
                 return Array.Empty<ToolStripItem>();
 
             // Only the last element of the path decides. An empty path yields null and so no menu
@@ -269,7 +269,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.PubSub.Internal
             if (node is UAPubSubConnectionBrowseNode connectionBrowseNode)
             {
                 // With no content facet for the node, there is no info text.
-                var content = ContentFacetProvider.GetObjectFacet(connectionBrowseNode);
+                var content = ContentFacetProvider.GetObjectFacet(connectionBrowseNode, new System.Guid("{A1DB0591-3E22-43A2-A072-2B76C04BE0C0}"), null);
                 if (content != null)
                     return (string)content.GetMedia("application/rtf", PresentationScheme)!;
             }

@@ -17,7 +17,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.PubSub.Internal
 	/// An <see cref="IContent"/> facet of a UA published dataset browse node.
 	/// </summary>
 	[ComVisible(false)]
-	public class UAPublishedDataSetBrowseNodeContent : ContentObject<UAPublishedDataSetBrowseNode>
+	public class UAPublishedDataSetBrowseNodeContent : BriviNex.BaseLib.ContentObject<UAPublishedDataSetBrowseNode>
 	{
 		/// <summary>
 		/// Constructor.

@@ -17,7 +17,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.PubSub.Internal
 	/// An <see cref="IContent"/> facet of a UA writer group browse node.
 	/// </summary>
 	[ComVisible(false)]
-	public class UAWriterGroupBrowseNodeContent : ContentObject<UAWriterGroupBrowseNode>
+	public class UAWriterGroupBrowseNodeContent : BriviNex.BaseLib.ContentObject<UAWriterGroupBrowseNode>
 	{
 		/// <summary>
 		/// Constructor.
