@@ -115,28 +115,28 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
 			// Calculate the number of children
 			int[] nChildren = nodeWithParent.GetNumberOfChildrenThatAreViewed();
 			// A negative count means the number is not known.
-			int nLeaves = nChildren[0];
-			int nBranches = nChildren[1];
+			// GetNumberOfChildrenThatAreViewed gives the branch count first, then the leaf count.
+			int nBranches = nChildren[0];
+			int nLeaves = nChildren[1];
 
-			string formatText;
-
-			// Decide what text is to be put after a tree node - leaves or branches
-			if((treeNodeHasPlusSign == false && nLeaves == 0) || nLeaves < 0)
+			// Decide what text is to be put after a tree node - leaves or branches. GetMessage formats the text with
+			// the counts it is given (the texts hold the counts only, the leaves or the branches first).
+			string countsText;
+			if((treeNodeHasPlusSign == false && nBranches == 0) || nBranches < 0)
 			{
-				formatText = nBranches < 0 ?
-					GetMessage(browsePresentation, BrowseNodesTextId.TreeNodeNumberOfChildrenIsUnknownTextFormat):
-					GetMessage(browsePresentation, BrowseNodesTextId.TreeNodeNumberOfLeavesTextFormat);
+				countsText = nLeaves < 0 ?
+					GetMessage(browsePresentation, BrowseNodesTextId.TreeNodeNumberOfChildrenIsUnknownTextFormat, nLeaves):
+					GetMessage(browsePresentation, BrowseNodesTextId.TreeNodeNumberOfLeavesTextFormat, nLeaves);
 			}
 			else
 			{
-				formatText = nBranches < 0 ?
-					GetMessage(browsePresentation, BrowseNodesTextId.TreeNodeNumberOfBranchesTextFormat):
-					GetMessage(browsePresentation, BrowseNodesTextId.TreeNodeNumberOfBranchesAndLeavesTextFormat);
+				countsText = nLeaves < 0 ?
+					GetMessage(browsePresentation, BrowseNodesTextId.TreeNodeNumberOfBranchesTextFormat, nBranches):
+					GetMessage(browsePresentation, BrowseNodesTextId.TreeNodeNumberOfBranchesAndLeavesTextFormat, nBranches, nLeaves);
 			}
 
-			// Produce the text
-			return String.Format(System.Globalization.CultureInfo.CurrentCulture, formatText,
-				nodeWithParent.TreeNodeText ?? "", nLeaves, nBranches);
+			// Produce the text: the caption, followed by the counts
+			return (nodeWithParent.TreeNodeText ?? "") + " " + countsText;
 		}
 
 		private void turnLegendPaneOnOffToolStripMenuItem_Click([NotNull] object sender, [NotNull] EventArgs e)

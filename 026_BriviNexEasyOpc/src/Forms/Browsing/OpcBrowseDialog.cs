@@ -247,6 +247,17 @@ namespace BriviNex.EasyOpc.Forms.Browsing
 			return base.RunDialog(hwndOwner);
 		}
 
+		/// <summary>
+		/// Displays the dialog that browses with the given OPC clients (instead of those obtained from the client
+		/// selectors).
+		/// </summary>
+		internal bool RunDialog(IntPtr hwndOwner, [NotNull] IEasyAEClient aeClient, [NotNull] IEasyDAClient daClient)
+		{
+			bool simulated = BrowseSupport.Simulated;
+			BrowseSupport = new OpcBrowseSupport(() => aeClient, () => daClient, Mode, Inputs, InputsOutputs) { Simulated = simulated };
+			return base.RunDialog(hwndOwner);
+		}
+
 		[SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
 		protected override void SetupForm(BrowseNodesForm browseNodesForm, bool refreshAppearance)
 		{

@@ -29,6 +29,9 @@ public class DAAccessPathBrowseNode : IDAAccessPathBrowseNode
         ContractUtils.RequiresNotNull(serverDescriptor, nameof(serverDescriptor));
         ContractUtils.RequiresNotNull(nodeDescriptor, nameof(nodeDescriptor));
         ContractUtils.RequiresNotNull(accessPath, nameof(accessPath));
+        ServerDescriptor = serverDescriptor;
+        NodeDescriptor = nodeDescriptor;
+        AccessPath = accessPath;
     }
 
     #endregion

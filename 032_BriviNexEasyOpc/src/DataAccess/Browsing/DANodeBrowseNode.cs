@@ -45,6 +45,9 @@ public class DANodeBrowseNode : IDANodeBrowseNode
     {
         ContractUtils.RequiresNotNull(serverDescriptor, nameof(serverDescriptor));
         ContractUtils.RequiresNotNull(nodeDescriptor, nameof(nodeDescriptor));
+        ServerDescriptor = serverDescriptor;
+        NodeDescriptor = nodeDescriptor;
+        NodeElement = nodeElement;
     }
 
     #endregion
@@ -159,7 +162,9 @@ public class DANodeBrowseNode : IDANodeBrowseNode
     protected bool Equals([JetBrains.Annotations.NotNull] DANodeBrowseNode other)
     {
         ContractUtils.RequiresNotNull(other, nameof(other));
-        return false;
+        // The same three properties as in GetHashCode.
+        return Equals(NodeDescriptor, other.NodeDescriptor) && Equals(NodeElement, other.NodeElement) &&
+               Equals(ServerDescriptor, other.ServerDescriptor);
     }
 
     #endregion

@@ -219,9 +219,7 @@ namespace BriviNex.EasyOpc.DataAccess.Browsing
             DANodeBrowseNode[] daNodeBrowseNodeArray = childNodes.Where(nodeElement => nodeElement.IsBranch).Select(
                 nodeElement => new DANodeBrowseNode(serverDescriptor, (DANodeDescriptor)nodeElement, nodeElement)).ToArray();
             branches = daNodeBrowseNodeArray;
-            // On success the exception list is null, while the early returns above give an empty
-            // list. Callers must accept both.
-            exceptions = default;
+            exceptions = Enumerable.Empty<Exception>();
         }
 
         /// <summary>
@@ -290,8 +288,7 @@ namespace BriviNex.EasyOpc.DataAccess.Browsing
             DANodeBrowseNode[] daNodeBrowseNodeArray = childNodes.Where(nodeElement => nodeElement.IsLeaf).Select(
                 nodeElement => new DANodeBrowseNode(serverDescriptor, (DANodeDescriptor)nodeElement, nodeElement)).ToArray();
             leaves = daNodeBrowseNodeArray;
-            // Null on success, as in BrowseBranches.
-            exceptions = default;
+            exceptions = Enumerable.Empty<Exception>();
         }
 
         /// <summary>

@@ -63,6 +63,10 @@ public class DAPropertyBrowseNode : IDAPropertyBrowseNode
         ContractUtils.RequiresNotNull(serverDescriptor, nameof(serverDescriptor));
         ContractUtils.RequiresNotNull(nodeDescriptor, nameof(nodeDescriptor));
         ContractUtils.RequiresNotNull(propertyDescriptor, nameof(propertyDescriptor));
+        ServerDescriptor = serverDescriptor;
+        NodeDescriptor = nodeDescriptor;
+        PropertyDescriptor = propertyDescriptor;
+        PropertyElement = propertyElement;
     }
 
     #endregion
@@ -188,7 +192,9 @@ public class DAPropertyBrowseNode : IDAPropertyBrowseNode
     {
         ContractUtils.RequiresNotNull(other, nameof(other));
 
-        return false;
+        // The same four properties as in GetHashCode.
+        return Equals(PropertyElement, other.PropertyElement) && Equals(PropertyDescriptor, other.PropertyDescriptor) &&
+               Equals(ServerDescriptor, other.ServerDescriptor) && Equals(NodeDescriptor, other.NodeDescriptor);
     }
 
     #endregion

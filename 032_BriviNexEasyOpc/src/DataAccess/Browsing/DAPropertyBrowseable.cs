@@ -179,8 +179,7 @@ namespace BriviNex.EasyOpc.DataAccess.Browsing
             leaves = propertyElements.Select(
                 propertyElement => new DAPropertyBrowseNode(serverDescriptor, nodeDescriptor, propertyElement))
                 .ToList();
-            // On success the exception list is null, while the early returns give an empty list.
-            exceptions = default;
+            exceptions = Enumerable.Empty<Exception>();
         }
 
         /// <summary>

@@ -86,6 +86,23 @@ internal class OpcBrowseSupport : IBrowseSupport, IDisposable
     }
 
     /// <summary>
+    /// Constructor with the functions that give the clients to browse with (the clients are then not obtained from
+    /// client selectors).
+    /// </summary>
+    internal OpcBrowseSupport([NotNull] Func<IEasyAEClient> getAEClientFunction, [NotNull] Func<IEasyDAClient> getDAClientFunction,
+        [NotNull] OpcBrowseMode mode,
+        [NotNull] OpcBrowseInputs inputs, [NotNull] OpcBrowseInputsOutputs inputsOutputs)
+    {
+        _aeClientSelector = EasyAEClientSelector.Default;
+        _daClientSelector = EasyDAClientSelector.Default;
+        Mode = mode;
+        Inputs = inputs;
+        InputsOutputs = inputsOutputs;
+        _lazyAEClient = new Lazy<IEasyAEClient>(getAEClientFunction);
+        _lazyDAClient = new Lazy<IEasyDAClient>(getDAClientFunction);
+    }
+
+    /// <summary>
     /// The destructor of the object.
     /// </summary>
     ~OpcBrowseSupport()

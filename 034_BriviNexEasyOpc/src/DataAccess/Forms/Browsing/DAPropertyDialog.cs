@@ -221,6 +221,16 @@ namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
 			if (!CommonUtilities.PerformLicensedAction(Win32Window.FromIntPtr(hwndOwner), () => Globals.LicensingForBrowsingDialogs.ValidateLicense(this, ((ILicensingContextHolder)this).Context)))
 				return false;
 
+			// The client is obtained from the client selector, behind the licence checks above.
+			return RunDialog(hwndOwner, ObtainClient());
+		}
+
+		/// <summary>
+		/// Shows the dialog that browses with the given OPC-DA client, and takes over the choice.
+		/// </summary>
+		internal bool RunDialog(IntPtr hwndOwner, [NotNull] IEasyDAClient client)
+		{
+
 			// The path always starts at the node being browsed; the property is appended only when
 			// one is already set, so the browser opens on the current selection.
 			var initialNodePath = new List<object>{new DANodeBrowseNode(ServerDescriptor, NodeDescriptor)};
@@ -245,7 +255,7 @@ namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
 
 			// Prepare browseable
 			_browseNodesForm.Browseable =
-				new DAPropertyBrowseable(ObtainClient).TypeMatch(new HashSet<Type> { typeof (DANodeBrowseNode) });
+				new DAPropertyBrowseable(() => client).TypeMatch(new HashSet<Type> { typeof (DANodeBrowseNode) });
 
 			// Setup form
 			_browseNodesForm.MultiSelect = false;

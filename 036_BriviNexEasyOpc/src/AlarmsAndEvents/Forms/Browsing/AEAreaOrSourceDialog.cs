@@ -357,6 +357,16 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing
                 return false;
             }
 
+            // The client is obtained from the client selector, behind the licence checks above.
+            return RunDialog(hwndOwner, ObtainClient());
+        }
+
+        /// <summary>
+        /// Shows the dialog that browses with the given OPC-A&amp;E client, and takes over the choice.
+        /// </summary>
+        internal bool RunDialog(IntPtr hwndOwner, [NotNull] IEasyAEClient client)
+        {
+
             // When the appearance needs no refresh, Manual keeps the location the reused form
             // already has instead of re-centering it.
             _browseNodesForm.StartPosition = AppearanceNeedsRefresh ? FormStartPosition.CenterParent : FormStartPosition.Manual;
@@ -371,7 +381,6 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing
 
             // Each run obtains a client and wraps it in a new browseable, so a changed
             // ServerDescriptor or client takes effect on the next run.
-            IEasyAEClient client = ObtainClient();
             _browseNodesForm.Browseable = new AENodeBrowseable(client);
             _browseNodesForm.MultiSelect = MultiSelect;
             // Browsing always starts at the root of the server given by ServerDescriptor.

@@ -404,8 +404,18 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing
             {
                 return false;
             }
+
+            // The client is obtained from the client selector, behind the licence checks above.
+            return RunDialog(hwndOwner, ObtainClient());
+        }
+
+        /// <summary>
+        /// Shows the dialog that browses with the given OPC-A&amp;E client, and takes over the choice.
+        /// </summary>
+        internal bool RunDialog(IntPtr hwndOwner, [NotNull] IEasyAEClient client)
+        {
             // The client is obtained only after both license checks have passed.
-            var easyAEClient = ObtainClient();
+            var easyAEClient = client;
             SetupForm(easyAEClient);
             // The current AttributeIds are preselected in the browser, each as a
             // category-then-attribute path.

@@ -449,6 +449,16 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing
             if (!CheckLicense(Win32Window.FromIntPtr(hwndOwner)))
                 return false;
 
+            // The client is obtained from the client selector, behind the licence checks above.
+            return RunDialog(hwndOwner, ObtainClient());
+        }
+
+        /// <summary>
+        /// Shows the dialog that browses with the given OPC-A&amp;E client, and takes over the choice.
+        /// </summary>
+        internal bool RunDialog(IntPtr hwndOwner, [NotNull] IEasyAEClient client)
+        {
+
             // Form Appearance
             _browseNodesForm.StartPosition = AppearanceNeedsRefresh
                 ? FormStartPosition.WindowsDefaultLocation
@@ -461,7 +471,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing
             _browseNodesForm.MinimumSize = new Size(335, 315);
 
             // Browsing
-            var easyClient = ObtainClient();
+            var easyClient = client;
             _browseNodesForm.Browseable = new AECategoryConditionBrowseable(easyClient)
                 .TypeMatch(new HashSet<Type> { typeof(AECategoryBrowseNode) });
             // A single selection is required by the output step, which takes the one selected path

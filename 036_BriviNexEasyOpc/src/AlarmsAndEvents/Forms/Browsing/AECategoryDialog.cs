@@ -462,8 +462,18 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing
                 return false;
             }
 
+            // The client is obtained from the client selector, behind the licence checks above.
+            return RunDialog(hwndOwner, ObtainClient());
+        }
+
+        /// <summary>
+        /// Shows the dialog that browses with the given OPC-A&amp;E client, and takes over the choice.
+        /// </summary>
+        internal bool RunDialog(IntPtr hwndOwner, [NotNull] IEasyAEClient client)
+        {
+
             // Obtain the client
-            IEasyAEClient easyUAClient = ObtainClient();
+            IEasyAEClient easyUAClient = client;
 
             // Setup the form
             SetupForm(easyUAClient);

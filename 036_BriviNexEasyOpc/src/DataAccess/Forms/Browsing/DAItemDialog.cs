@@ -342,6 +342,16 @@ namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
             if (!CheckLicense(Win32Window.FromIntPtr(hwndOwner)))
                 return false;
 
+            // The client is obtained from the client selector, behind the licence checks above.
+            return RunDialog(hwndOwner, ObtainClient());
+        }
+
+        /// <summary>
+        /// Shows the dialog that browses with the given OPC-DA client, and takes over the choice.
+        /// </summary>
+        internal bool RunDialog(IntPtr hwndOwner, [NotNull] IEasyDAClient client)
+        {
+
             bool singleSelect = !MultiSelect;
 
             // Prepare the current path
@@ -392,7 +402,6 @@ namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
             _browseNodesForm.MinimumSize = new Size(360, 463);
             // The client is obtained once per run. The lambda captures it, so every browse during
             // this run goes through the same client.
-            var client = ObtainClient();
             _browseNodesForm.Browseable = new DANodeBrowseable(() => client);
             _browseNodesForm.MultiSelect = MultiSelect;
             _browseNodesForm.CurrentPath = currentPath;

@@ -281,6 +281,17 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
 		}
 
 		/// <summary>
+		/// Displays the dialog that browses with the given OPC UA client (instead of the one obtained from the client
+		/// selector).
+		/// </summary>
+		internal bool RunDialog(IntPtr hwndOwner, [NotNull] IEasyUAClient client)
+		{
+			bool simulated = BrowseSupport.Simulated;
+			BrowseSupport = new UABrowseSupport(() => client, Mode, Inputs, InputsOutputs) { Simulated = simulated };
+			return base.RunDialog(hwndOwner);
+		}
+
+		/// <summary>
 		/// Prepares the Windows form that implements the actual browsing dialog.
 		/// </summary>
 		/// <param name="browseNodesForm">The Windows form that implements the browsing dialog.</param>

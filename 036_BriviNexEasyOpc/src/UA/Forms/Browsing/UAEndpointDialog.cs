@@ -245,6 +245,16 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
             // ShowDialog report Cancel.
             if (!CheckLicense(Win32Window.FromIntPtr(hwndOwner)))
                 return false;
+
+            // The client is obtained from the client selector, behind the licence checks above.
+            return RunDialog(hwndOwner, ObtainClient());
+        }
+
+        /// <summary>
+        /// Shows the dialog that browses with the given OPC UA client, and takes over the choice.
+        /// </summary>
+        internal bool RunDialog(IntPtr hwndOwner, [NotNull] IEasyUAClient client)
+        {
             // The form opens at the discovery host, and also at the previously chosen endpoint
             // when the descriptor is not null, so a reopened dialog shows the last selection.
             var path = new List<object> { new UAHostBrowseNode(DiscoveryHost) };
@@ -265,8 +275,6 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
 
             // One client per run. The lambdas capture it, so browsing and endpoint presentation
             // share the same client.
-            IEasyUAClient client = ObtainClient();
-
             var browseable = new UALocalEndpointBrowseable(() => client)
                 .TypeMatch(new HashSet<Type> { typeof(UAHostBrowseNode) });
 

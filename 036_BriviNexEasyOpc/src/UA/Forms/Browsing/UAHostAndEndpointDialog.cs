@@ -323,6 +323,15 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
                     return false;
             }
 
+            // The client is obtained from the client selector, behind the licence checks above.
+            return RunDialog(hwndOwner, ObtainClient());
+        }
+
+        /// <summary>
+        /// Shows the dialog that browses with the given OPC UA client, and takes over the choice.
+        /// </summary>
+        internal bool RunDialog(IntPtr hwndOwner, [NotNull] IEasyUAClient client)
+        {
             // Set up the form
             {
                 // The initial path is the root, then the host, then optionally the endpoint, so
@@ -348,8 +357,6 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
                     _form.Size = new Size(640, 528).Multiply(SizeFactor);
                 // The minimum size is not scaled by SizeFactor.
                 _form.MinimumSize = new Size(445, 375);
-
-                IEasyUAClient client = ObtainClient();
 
                 _form.Browseable = CreateBrowseable(client);
 

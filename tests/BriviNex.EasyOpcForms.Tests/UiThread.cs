@@ -1,0 +1,118 @@
+using System;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace BriviNex.EasyOpcForms.Tests
+{
+    /// <summary>
+    /// Runs a test body on a UI (STA) thread, and lets it act on forms that a modal dialog opens.
+    /// </summary>
+    internal static class UiThread
+    {
+        /// <summary>Runs the body on a new STA thread and rethrows what it (or an unhandled UI exception) threw.</summary>
+        public static void Run(Action body, int timeoutMilliseconds = 120000)
+        {
+            Exception failure = null;
+            var thread = new Thread(() =>
+            {
+                Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);
+                ThreadExceptionEventHandler handler = (sender, e) => failure ??= e.Exception;
+                Application.ThreadException += handler;
+                try
+                {
+                    body();
+                }
+                catch (Exception exception)
+                {
+                    failure ??= exception;
+                }
+                finally
+                {
+                    Application.ThreadException -= handler;
+                }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.IsBackground = true;
+            thread.Start();
+            if (!thread.Join(timeoutMilliseconds))
+                throw new TimeoutException("The UI test did not finish in time.");
+            if (failure != null)
+                throw new Exception("The UI test failed: " + failure.Message, failure);
+        }
+
+        /// <summary>
+        /// Polls (with a Windows Forms timer, so on the UI thread) for an open form that satisfies the predicate; once it
+        /// is shown, runs the action on it. The action may return false to be called again on the next tick.
+        /// </summary>
+        public static void WhenFormOpens(Func<Form, bool> predicate, Func<Form, bool> action, int timeoutMilliseconds = 60000)
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            var started = DateTime.UtcNow;
+            timer.Tick += (sender, e) =>
+            {
+                var form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && predicate(f));
+                if (form == null)
+                {
+                    if ((DateTime.UtcNow - started).TotalMilliseconds > timeoutMilliseconds)
+                    {
+                        timer.Stop();
+                        timer.Dispose();
+                        foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+                            f.Close();
+                    }
+                    return;
+                }
+                bool done;
+                try
+                {
+                    done = action(form);
+                }
+                catch
+                {
+                    timer.Stop();
+                    timer.Dispose();
+                    form.Close();
+                    throw;
+                }
+                if (done)
+                {
+                    timer.Stop();
+                    timer.Dispose();
+                }
+                else if ((DateTime.UtcNow - started).TotalMilliseconds > timeoutMilliseconds)
+                {
+                    timer.Stop();
+                    timer.Dispose();
+                    form.Close();
+                }
+            };
+            timer.Start();
+        }
+
+        /// <summary>Finds the first descendant control of the given type that satisfies the predicate.</summary>
+        public static T Find<T>(Control root, Func<T, bool> predicate = null) where T : Control
+        {
+            foreach (Control child in root.Controls)
+            {
+                if (child is T t && (predicate == null || predicate(t)))
+                    return t;
+                var found = Find(child, predicate);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        /// <summary>Processes window messages for the given time.</summary>
+        public static void Pump(int milliseconds)
+        {
+            var end = DateTime.UtcNow.AddMilliseconds(milliseconds);
+            while (DateTime.UtcNow < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+    }
+}
