@@ -96,7 +96,8 @@ namespace BriviNex.EasyOpcForms.Tests
 			UiThread.WhenFormOpens(form => Tree(form) != null || List(form) != null, form =>
 			{
 				// The fullest view of the form is kept for the failure message.
-				string description = Describe(form);
+				string description = Describe(form) + " | open forms: " + string.Join(", ",
+					Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + " \"" + f.Text + "\""));
 				if (description.Length >= Description.Length || Description.StartsWith("(", StringComparison.Ordinal))
 					Description = "step " + _step + ": " + description;
 				while (_step < _steps.Count)

@@ -36,7 +36,10 @@ namespace BriviNex.EasyOpcForms.Tests
             thread.IsBackground = true;
             thread.Start();
             if (!thread.Join(timeoutMilliseconds))
-                throw new TimeoutException("The UI test did not finish in time.");
+                throw new TimeoutException("The UI test did not finish in time; open forms: " + string.Join(", ",
+                    Application.OpenForms.Cast<Form>().Select(f => f.GetType().FullName + " \"" + f.Text + "\"" +
+                        TextsOf(f))) +
+                    "; " + failure?.Message);
             if (failure != null)
                 throw new Exception("The UI test failed: " + failure.Message, failure);
         }
@@ -88,6 +91,13 @@ namespace BriviNex.EasyOpcForms.Tests
                 }
             };
             timer.Start();
+        }
+
+        private static string TextsOf(Control control)
+        {
+            // A message box under Mono draws its text; it is kept in a private field.
+            var field = control.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            return field == null ? "" : " [" + field.GetValue(control) + "]";
         }
 
         /// <summary>Finds the first descendant control of the given type that satisfies the predicate.</summary>

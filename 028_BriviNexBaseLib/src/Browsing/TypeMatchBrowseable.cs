@@ -11,7 +11,8 @@ namespace BriviNex.BaseLib.Browsing
 #pragma warning disable 1591 // Missing XML comment for publicly visible type or member
 
 /// <summary>
-/// Carries a set of types held as MatchTypes; all browsing calls are delegated unchanged.
+/// Delegates browsing to the base browseable, and takes the nodes of the MatchTypes (the nodes that browsing starts
+/// from, which the base browseable browses below but does not itself return) as its branches, matching them by equality.
 /// </summary>
 [ComVisible(false)]
 [SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly")]
@@ -35,6 +36,33 @@ public TypeMatchBrowseable([NotNull] IBrowseable baseBrowseable, [NotNull] ISet<
 /// </summary>
 [NotNull]
 public ISet<Type> MatchTypes { get; private set; }
+
+public override bool IsBranch(object parentNode, object node)
+{
+    return IsOfMatchType(node) || base.IsBranch(parentNode, node);
+}
+
+public override bool IsMyNode(object parentNode, object node)
+{
+    return IsOfMatchType(node) || base.IsMyNode(parentNode, node);
+}
+
+public override bool MatchNode(object parentNode, object nodeA, object nodeB)
+{
+    if (IsOfMatchType(nodeA) && IsOfMatchType(nodeB) && Equals(nodeA, nodeB))
+        return true;
+    return base.MatchNode(parentNode, nodeA, nodeB);
+}
+
+private bool IsOfMatchType([CanBeNull] object node)
+{
+    if (node is null)
+        return false;
+    foreach (Type matchType in MatchTypes)
+        if (matchType.IsInstanceOfType(node))
+            return true;
+    return false;
+}
 
 #region Invariant and Object Invariant
 
