@@ -42,7 +42,8 @@ namespace BriviNex.EasyOpcForms.Tests
 		}
 
 		/// <summary>
-		/// Selects the list item with the given text, and waits until it has stayed selected for a few ticks (the list may
+		/// Selects the list item with the given text (or, failing that, the first whose text starts with it and a space,
+		/// for items that show more after their name), and waits until it has stayed selected for a few ticks (the list may
 		/// still be refreshed by the browsing).
 		/// </summary>
 		public BrowseForm SelectInList(string text)
@@ -51,7 +52,8 @@ namespace BriviNex.EasyOpcForms.Tests
 			_steps.Add(form =>
 			{
 				var listView = List(form);
-				var item = listView?.Items.Cast<ListViewItem>().FirstOrDefault(i => i.Text == text);
+				var item = listView?.Items.Cast<ListViewItem>().FirstOrDefault(i => i.Text == text) ??
+					listView?.Items.Cast<ListViewItem>().FirstOrDefault(i => i.Text.StartsWith(text + " ", StringComparison.Ordinal));
 				if (item == null)
 				{
 					stableTicks = 0;
@@ -76,6 +78,32 @@ namespace BriviNex.EasyOpcForms.Tests
 			return this;
 		}
 
+		/// <summary>
+		/// Adds a node the way a user adds one by hand (the browse control's AddManualNode, which its commands call), at
+		/// the node path made from the control's current path, and selects it.
+		/// </summary>
+		public BrowseForm AddManualNode(Func<object[], IEnumerable<object>> nodePathFromCurrentPath)
+		{
+			bool added = false;
+			_steps.Add(form =>
+			{
+				var control = UiThread.Find<Control>(form, c => c.GetType().Name == "BrowseNodesControl");
+				if (control == null)
+					return false;
+				var type = control.GetType();
+				var currentPath = ((IEnumerable<object>)type.GetProperty("CurrentPath").GetValue(control)).ToArray();
+				if (currentPath.Length == 0)
+					return false;
+				if (!added)
+				{
+					type.GetMethod("AddManualNode").Invoke(control, new object[] { nodePathFromCurrentPath(currentPath).ToList(), true });
+					added = true;
+				}
+				return true;
+			});
+			return this;
+		}
+
 		/// <summary>Clicks OK once it is enabled.</summary>
 		public BrowseForm Accept()
 		{
@@ -95,11 +123,10 @@ namespace BriviNex.EasyOpcForms.Tests
 		{
 			UiThread.WhenFormOpens(form => Tree(form) != null || List(form) != null, form =>
 			{
-				// The fullest view of the form is kept for the failure message.
+				// The latest view of the form is kept for the failure message.
 				string description = Describe(form) + " | open forms: " + string.Join(", ",
 					Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + " \"" + f.Text + "\""));
-				if (description.Length >= Description.Length || Description.StartsWith("(", StringComparison.Ordinal))
-					Description = "step " + _step + ": " + description;
+				Description = "step " + _step + ": " + description;
 				while (_step < _steps.Count)
 				{
 					if (!_steps[_step](form))

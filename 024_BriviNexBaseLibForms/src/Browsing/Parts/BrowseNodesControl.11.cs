@@ -444,7 +444,16 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts {
                 _browsePresentation = _newBrowsePresentation ?? DefaultBrowsePresentation.Instance;
             }
             if (!ReferenceEquals(_nodePresentation, _newNodePresentation)) {
-                _nodePresentation = _newNodePresentation ?? DefaultNodePresentation.Instance;
+                INodePresentation nodePresentation = _newNodePresentation ?? DefaultNodePresentation.Instance;
+                // Commands shown as nodes (tool strip items, see UpdateCommands) are presented by the command node
+                // presentation, and all other nodes by the presentation given. The wrapping is made once for each
+                // presentation given, so that setting the same one again keeps it.
+                if (!ReferenceEquals(nodePresentation, _wrappedNodePresentation) ||
+                    !(_nodePresentation is ConditionalNodePresentation)) {
+                    _wrappedNodePresentation = nodePresentation;
+                    _nodePresentation = new ConditionalNodePresentation(BrowseNodeCommandNodePresentation.TypeCondition,
+                        new BrowseNodeCommandNodePresentation(), nodePresentation);
+                }
             }
 
             // The icon is set only when the control already sits on a form. Otherwise it stays

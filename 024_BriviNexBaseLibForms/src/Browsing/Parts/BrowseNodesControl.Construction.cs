@@ -35,6 +35,11 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private INodePresentation _nodePresentation = DefaultNodePresentation.Instance;
 
+        // The node presentation given (through NodePresentation), which _nodePresentation wraps together with the
+        // presentation of command nodes; null until one is applied.
+        [CanBeNull]
+        private INodePresentation _wrappedNodePresentation;
+
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private BrowseNodesFormMode _mode = BrowseNodesFormMode.Selectable;
@@ -465,7 +470,8 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
         {
             get
             {
-                return _nodePresentation;
+                // The presentation given, not its wrapping with the presentation of command nodes.
+                return _wrappedNodePresentation ?? _nodePresentation;
             }
             set
             {

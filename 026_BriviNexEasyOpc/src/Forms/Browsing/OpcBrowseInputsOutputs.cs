@@ -15,6 +15,7 @@ using ContractInvariantMethod = System.Diagnostics.Contracts.ContractInvariantMe
 using JetBrains.Annotations;
 using BriviNex.BaseLib;
 using BriviNex.BaseLib.Annotations;
+using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Diagnostics.Contracts;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Collections.Generic;
@@ -109,6 +110,11 @@ namespace BriviNex.EasyOpc.Forms.Browsing
 			// selected.
 			ContractUtils.RequiresNotNull(currentNodeDescriptor, "currentNodeDescriptor");
 			ContractUtils.RequiresNotNull(selectionDescriptors, "selectionDescriptors");
+
+			// Both go through the property setters, which hook up the change notifications. The
+			// selection is copied into a collection owned by this instance.
+			this.CurrentNodeDescriptor = currentNodeDescriptor;
+			this.SelectionDescriptors = new OpcBrowseNodeDescriptorCollection(selectionDescriptors);
 		}
 
 		/// <summary>SerializationInfo based constructor.</summary>
@@ -120,6 +126,13 @@ namespace BriviNex.EasyOpc.Forms.Browsing
 			// The serialization info is required; the base constructor restores the stored state
 			// from it.
 			ContractUtils.RequiresNotNull(info, "info");
+
+			// Reads back the entries GetObjectData stores, through the setters so that the change
+			// notifications are hooked up again.
+			this.CurrentNodeDescriptor = (OpcBrowseNodeDescriptor) info.GetValue(
+				"CurrentNodeDescriptor", typeof (OpcBrowseNodeDescriptor));
+			this.SelectionDescriptors = (OpcBrowseNodeDescriptorCollection) info.GetValue(
+				"SelectionDescriptors", typeof (OpcBrowseNodeDescriptorCollection));
 		}
 
 		/// <summary>Default instance (with all properties having their default values).</summary>
@@ -129,7 +142,7 @@ namespace BriviNex.EasyOpc.Forms.Browsing
 			get
 			{
 				ContractUtils.EnsuresNotNullResult<OpcBrowseInputsOutputs>();
-				return default (OpcBrowseInputsOutputs);
+				return new OpcBrowseInputsOutputs();
 			}
 		}
 
@@ -140,7 +153,7 @@ namespace BriviNex.EasyOpc.Forms.Browsing
 			get
 			{
 				ContractUtils.EnsuresNotNullResult<OpcBrowseNodeDescriptor>();
-				return default (OpcBrowseNodeDescriptor);
+				return new OpcBrowseNodeDescriptor();
 			}
 		}
 
@@ -213,6 +226,16 @@ namespace BriviNex.EasyOpc.Forms.Browsing
 			private set
 			{
 				ContractUtils.RequiresNotNull(value, "value");
+
+				if (ReferenceEquals(value, this._selectionDescriptors))
+					return;
+				// Moves the collection-changed handler from the old collection to the new one, so
+				// edits inside the collection are reported like a replacement of it.
+				if (this._selectionDescriptors != null)
+					this._selectionDescriptors.CollectionChanged -= SelectionDescriptorsOnCollectionChanged;
+				this._selectionDescriptors = value;
+				this._selectionDescriptors.CollectionChanged += SelectionDescriptorsOnCollectionChanged;
+				OnSelectionDescriptorsChanged();
 			}
 		}
 
@@ -326,7 +349,7 @@ namespace BriviNex.EasyOpc.Forms.Browsing
 			get
 			{
 				ContractUtils.EnsuresNotNullResult<string>();
-				return default (string);
+				return this.DataContractStaticNamespace();
 			}
 		}
 
@@ -347,6 +370,9 @@ namespace BriviNex.EasyOpc.Forms.Browsing
 		{
 			ContractUtils.RequiresNotNull(sender, "sender");
 			ContractUtils.RequiresNotNull(propertyChangedEventArgs, "propertyChangedEventArgs");
+
+			// An edit inside the current descriptor counts as a change of the current node.
+			OnCurrentNodeDescriptorChanged();
 		}
 
 		[SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
@@ -416,6 +442,10 @@ namespace BriviNex.EasyOpc.Forms.Browsing
 		{
 			ContractUtils.RequiresNotNull(sender, "sender");
 			ContractUtils.RequiresNotNull(notifyCollectionChangedEventArgs, "notifyCollectionChangedEventArgs");
+
+			// Adding, removing or replacing a selected descriptor counts as a change of the
+			// selection.
+			OnSelectionDescriptorsChanged();
 		}
 
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]

@@ -10,6 +10,7 @@ using System.Security;
 using System.Xml;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
+using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Diagnostics.Contracts;
 using BriviNex.BaseLib.Forms.Browsing.Generalized;
@@ -102,6 +103,8 @@ namespace BriviNex.EasyOpc.Forms.Browsing
         {
             ContractUtils.RequiresNotNull(browseMode, nameof(browseMode));
 
+            _anchorElementType = browseMode.AnchorElementType;
+            _selectElementType = browseMode.SelectElementType;
         }
 
         /// <summary>
@@ -125,6 +128,9 @@ namespace BriviNex.EasyOpc.Forms.Browsing
         : base(info, context)
         {
             ContractUtils.RequiresNotNull(info, nameof(info));
+
+            _anchorElementType = (OpcElementType) info.GetValue(nameof(AnchorElementType), typeof(OpcElementType));
+            _selectElementType = (OpcElementType) info.GetValue(nameof(SelectElementType), typeof(OpcElementType));
         }
 
         #endregion
@@ -141,7 +147,7 @@ namespace BriviNex.EasyOpc.Forms.Browsing
             get
             {
                 ContractUtils.EnsuresNotNullResult<OpcBrowseMode>();
-                return default;
+                return new OpcBrowseMode();
             }
         }
 
@@ -485,7 +491,7 @@ namespace BriviNex.EasyOpc.Forms.Browsing
             get
             {
                 ContractUtils.EnsuresNotNullResult<string>();
-                return default;
+                return this.DataContractStaticNamespace();
             }
         }
 

@@ -112,6 +112,10 @@ namespace BriviNex.EasyOpc.Forms.Browsing
         {
             ContractUtils.RequiresNotNull(currentNodeElement, nameof(currentNodeElement));
             ContractUtils.RequiresNotNull(selectionElements, nameof(selectionElements));
+
+            CurrentNodeElement = currentNodeElement;
+            // The elements are copied into a collection owned by this instance.
+            SelectionElements = new OpcBrowseNodeElementCollection(selectionElements);
         }
 
         /// <summary>
@@ -157,6 +161,11 @@ namespace BriviNex.EasyOpc.Forms.Browsing
         : base(info, context)
         {
             ContractUtils.RequiresNotNull(info, nameof(info));
+
+            CurrentNodeElement = (OpcBrowseNodeElement) info.GetValue(
+                "CurrentNodeElement", typeof(OpcBrowseNodeElement));
+            SelectionElements = (OpcBrowseNodeElementCollection) info.GetValue(
+                "SelectionElements", typeof(OpcBrowseNodeElementCollection));
         }
 
         #endregion
@@ -173,7 +182,7 @@ namespace BriviNex.EasyOpc.Forms.Browsing
             get
             {
                 ContractUtils.EnsuresNotNullResult<OpcBrowseOutputs>();
-                return default;
+                return new OpcBrowseOutputs();
             }
         }
 
@@ -280,6 +289,7 @@ namespace BriviNex.EasyOpc.Forms.Browsing
             private set
             {
                 ContractUtils.RequiresNotNull(value, nameof(value));
+                _selectionElements = value;
             }
         }
 

@@ -10,6 +10,7 @@ namespace BriviNex.EasyOpc.DataAccess.Browsing
     using JetBrains.Annotations;
     using BriviNex.BaseLib.Browsing;
     using BriviNex.BaseLib.Diagnostics.Contracts;
+    using BriviNex.EasyOpc.Browsing;
     using BriviNex.EasyOpc.DataAccess.AddressSpace;
     using BriviNex.EasyOpc.OperationModel;
 
@@ -86,7 +87,8 @@ namespace BriviNex.EasyOpc.DataAccess.Browsing
             ContractUtils.RequiresNotNull(parentNode, "parentNode");
             // A bare node descriptor is taken as is. A node browse node gives its own descriptor.
             // Anything else gives null.
-            return parentNode switch { DANodeDescriptor nodeDescriptor => nodeDescriptor, IDANodeBrowseNode daNodeBrowseNode => daNodeBrowseNode.NodeDescriptor, _ => default };
+            // A server node stands for the root of its address space.
+            return parentNode switch { DANodeDescriptor nodeDescriptor => nodeDescriptor, IDANodeBrowseNode daNodeBrowseNode => daNodeBrowseNode.NodeDescriptor, IServerBrowseNode => (DANodeDescriptor)DANodeElement.Root, _ => default };
         }
 
         /// <summary>
@@ -123,7 +125,7 @@ namespace BriviNex.EasyOpc.DataAccess.Browsing
         {
             ContractUtils.RequiresNotNull(parentNode, "parentNode");
             // A null parent fails this contract check before any type test.
-            return parentNode switch { ServerDescriptor serverDescriptor => serverDescriptor, IDANodeBrowseNode daNodeBrowseNode => daNodeBrowseNode.ServerDescriptor, _ => default };
+            return parentNode switch { ServerDescriptor serverDescriptor => serverDescriptor, IDANodeBrowseNode daNodeBrowseNode => daNodeBrowseNode.ServerDescriptor, IServerBrowseNode serverBrowseNode => serverBrowseNode.ServerDescriptor, _ => default };
         }
 
         /// <summary>
@@ -165,9 +167,10 @@ namespace BriviNex.EasyOpc.DataAccess.Browsing
         public void BrowseBranches(object parentNode, object nodeFilter, out IEnumerable<object> branches,
             out IEnumerable<Exception> exceptions)
         {
-            // Only node browse nodes can be parents here. A bare server or node descriptor gives
-            // an empty result, even though the lookup helpers accept them.
-            if (parentNode is not IDANodeBrowseNode)
+            // Only node browse nodes, and server nodes (standing for the root of their address
+            // space), can be parents here. A bare server or node descriptor gives an empty result,
+            // even though the lookup helpers accept them.
+            if (parentNode is not (IDANodeBrowseNode or IServerBrowseNode))
             {
                 branches = Enumerable.Empty<object>();
                 exceptions = Enumerable.Empty<Exception>();
@@ -240,8 +243,9 @@ namespace BriviNex.EasyOpc.DataAccess.Browsing
         public void BrowseLeaves(object parentNode, object nodeFilter, out IEnumerable<object> leaves,
             out IEnumerable<Exception> exceptions)
         {
-            // Same parent rules as BrowseBranches: only node browse nodes are browsed.
-            if (parentNode is not IDANodeBrowseNode)
+            // Same parent rules as BrowseBranches: only node browse nodes and server nodes are
+            // browsed.
+            if (parentNode is not (IDANodeBrowseNode or IServerBrowseNode))
             {
                 leaves = Enumerable.Empty<object>();
                 exceptions = Enumerable.Empty<Exception>();
