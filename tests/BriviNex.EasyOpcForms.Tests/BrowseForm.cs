@@ -85,21 +85,31 @@ namespace BriviNex.EasyOpcForms.Tests
 		public BrowseForm AddManualNode(Func<object[], IEnumerable<object>> nodePathFromCurrentPath)
 		{
 			bool added = false;
+			int idleTicks = 0;
 			_steps.Add(form =>
 			{
 				var control = UiThread.Find<Control>(form, c => c.GetType().Name == "BrowseNodesControl");
 				if (control == null)
 					return false;
 				var type = control.GetType();
+				// The node is added (and then taken as done) only once the control has been idle (its status none) for a
+				// few ticks, so that its first browsing, which resets the tree, does not drop the node again.
+				if (Convert.ToInt64(type.GetProperty("Status").GetValue(control)) != 0)
+				{
+					idleTicks = 0;
+					return false;
+				}
+				if (++idleTicks < 3)
+					return false;
+				if (added)
+					return true;
 				var currentPath = ((IEnumerable<object>)type.GetProperty("CurrentPath").GetValue(control)).ToArray();
 				if (currentPath.Length == 0)
 					return false;
-				if (!added)
-				{
-					type.GetMethod("AddManualNode").Invoke(control, new object[] { nodePathFromCurrentPath(currentPath).ToList(), true });
-					added = true;
-				}
-				return true;
+				type.GetMethod("AddManualNode").Invoke(control, new object[] { nodePathFromCurrentPath(currentPath).ToList(), true });
+				added = true;
+				idleTicks = 0;
+				return false;
 			});
 			return this;
 		}

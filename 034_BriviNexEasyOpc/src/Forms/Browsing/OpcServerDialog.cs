@@ -365,7 +365,8 @@ namespace BriviNex.EasyOpc.Forms.Browsing
             // Current path with computer
             var currentPath = new List<object> { new OpcComputerBrowseNode(Location, Technologies) };
             // If we have a topmost node, add it too - the tree view will jump to that node
-            if (!(ServerDescriptor.IsNull))
+            // The dialog's own default URL ("opcda:", a scheme with no server) names no server either.
+            if (!ServerDescriptor.IsNull && (ServerDescriptor.UrlString != DefaultUrlString))
             {
                 // A server node is added only when a descriptor is set, so the tree opens on that
                 // server.
