@@ -4,7 +4,7 @@ namespace BriviNex.EasyOpc
     ///   A strongly-typed resource class, for looking up localized strings of the <c>BriviNex.EasyOpc</c> namespace.
     /// </summary>
     /// <remarks>
-    /// Written from the callers (<c>OpcUtilities</c>, <c>Internal.ServerDescriptorConverter</c>); no designer file for
+    /// Written from the callers (<c>OpcUtilities</c>, <c>Internal.ServerDescriptorConverter</c>, <c>LiveMapping.CommonMappingContext</c>); no designer file for
     /// this namespace was in the tree. The strings are in Resource1.resx next to this file.
     /// </remarks>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
@@ -55,5 +55,14 @@ namespace BriviNex.EasyOpc
         ///   Looks up a localized string similar to The conversion resulted in a null reference, but a non-null value was required..
         /// </summary>
         internal static string Utilities_ConvertToNonNull_NullResult => ResourceManager.GetString("Utilities_ConvertToNonNull_NullResult", resourceCulture);
+        /// <summary>
+        ///   Looks up a localized string similar to A server attribute with a URL string cannot also give a machine name or a server class..
+        /// </summary>
+        internal static string CommonMappingContext_ApplyMemberMappingDefinition_CannotCombineMachineNameOrServerClassWithUrlStringInServerAttribute => ResourceManager.GetString("CommonMappingContext_ApplyMemberMappingDefinition_CannotCombineMachineNameOrServerClassWithUrlStringInServerAttribute", resourceCulture);
+
+        /// <summary>
+        ///   Looks up a localized string similar to A server attribute without a URL string must give the server class..
+        /// </summary>
+        internal static string MappingContext_ApplyMemberMappingDefinition_ServerAttributeMissingServerClass => ResourceManager.GetString("MappingContext_ApplyMemberMappingDefinition_ServerAttributeMissingServerClass", resourceCulture);
     }
 }

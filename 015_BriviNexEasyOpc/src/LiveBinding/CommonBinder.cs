@@ -38,6 +38,16 @@ namespace BriviNex.EasyOpc.LiveBinding
         [NotNull]
         private static readonly ServerDescriptor DefaultServerDescriptorTemplate = ServerDescriptor.Null;
 
+        // The constructors that the derived binders call (as in the 5.40 copy in 032).
+        protected CommonBinder()
+        {
+        }
+
+        protected CommonBinder([NotNull] IContainer container)
+            : base(container)
+        {
+        }
+
         /// <inheritdoc/>
         protected override void Construct()
         {

@@ -36,6 +36,27 @@ namespace BriviNex.EasyOpc.LiveBinding
         [NotNull]
         private static readonly ServerDescriptor DefaultServerDescriptor = ServerDescriptor.Null;
 
+        // The constructors that the derived bindings call (as in the 5.40 copy in 032).
+        protected CommonBinding()
+        {
+        }
+
+        protected CommonBinding([NotNull] CommonBinding binding)
+            : base(binding)
+        {
+        }
+
+        protected CommonBinding([NotNull] IContainer container)
+            : base(container)
+        {
+        }
+
+        protected CommonBinding([NotNull] ServerDescriptor serverDescriptor)
+        {
+            Always.RequiresNotNull(serverDescriptor, nameof(serverDescriptor));
+            ServerDescriptor = serverDescriptor;
+        }
+
         /// <summary>
         /// Compares equality of two CommonBinding instances.
         /// </summary>

@@ -1,7 +1,6 @@
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.LiveMapping;
-using BriviNex.EasyOpc.Resources;
 
 namespace BriviNex.EasyOpc.LiveMapping
 {
@@ -17,7 +16,7 @@ namespace BriviNex.EasyOpc.LiveMapping
 		/// Constructor.
 		/// </summary>
 		protected CommonMappingContext()
-			: this(null)
+			: this((ServerDescriptor)null)
 		{
 		}
 

@@ -4,7 +4,6 @@ using BriviNex.BaseLib;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.LiveMapping;
-using BriviNex.EasyOpc.Resources;
 
 namespace BriviNex.EasyOpc.LiveMapping
 {

@@ -86,12 +86,12 @@ namespace BriviNex.EasyOpc.DataAccess.LiveBinding
         private readonly Collection<DABindingGroup> _bindingGroups;
 
         /// <summary>
-        /// The EasyDAClient component to use with this binder. A default client component will be used if
+        /// The IEasyDAClient component to use with this binder. A default client component will be used if
         /// none specified.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [CanBeNull]
-        private EasyDAClient _client;
+        private IEasyDAClient _client;
 
         /// <summary>
         /// Data Access client mapper.
@@ -206,8 +206,8 @@ namespace BriviNex.EasyOpc.DataAccess.LiveBinding
         [CanBeNull]
         [TypeConverter(typeof(ReferenceConverter))]
         [SuppressMessage("BriviNex.VSI", "CX5202:DescriptionTextMeetsStandard", MessageId = "CheckSpelling_EasyDAClient")]
-        [Description("The EasyDAClient component to use with this binder. A default client component will be used if none specified.")]
-        public EasyDAClient Client
+        [Description("The IEasyDAClient component to use with this binder. A default client component will be used if none specified.")]
+        public IEasyDAClient Client
         {
             get { return _client; }
             set

@@ -35,6 +35,26 @@ namespace BriviNex.EasyOpc.DataAccess.LiveBinding
 
         #endregion
 
+        // The constructors that the item and property bindings call.
+        protected DABinding()
+        {
+        }
+
+        protected DABinding([NotNull] DABinding binding)
+            : base(binding)
+        {
+        }
+
+        protected DABinding([NotNull] IContainer container)
+            : base(container)
+        {
+        }
+
+        protected DABinding([NotNull] ServerDescriptor serverDescriptor)
+            : base(serverDescriptor)
+        {
+        }
+
         #region Operator overloading
 
         /// <summary>
@@ -161,9 +181,9 @@ namespace BriviNex.EasyOpc.DataAccess.LiveBinding
         /// For CodeContracts - defines contract invariants for this class.
         /// </summary>
         [ContractInvariantMethod]
-        protected override void ObjectInvariant()
+        protected override void ContractInvariantMethod()
         {
-            base.ObjectInvariant();
+            base.ContractInvariantMethod();
         }
 
         #endregion

@@ -242,7 +242,7 @@ namespace BriviNex.EasyOpc.DataAccess.LiveBinding
 		/// The exact type check makes the comparison symmetric. Null and other types are never
 		/// equal to this group.
 		/// </summary>
-		protected override bool Equals2(object obj)
+		protected bool Equals2(object obj)
 		{
 			if (obj == null)
 				return false;
@@ -257,12 +257,12 @@ namespace BriviNex.EasyOpc.DataAccess.LiveBinding
 		/// Only the base value and the four flags are hashed. The event sources are left out, and
 		/// since Equals compares a superset of these, equal groups still produce equal hashes.
 		/// </summary>
-		protected override int GetHashCode2()
+		protected int GetHashCode2()
 		{
 			// We are fully aware of Microsoft.Usage/CA2218.
 
 			return
-				base.GetHashCode2()
+				base.GetHashCode()
 				^ AutoGet.GetHashCode()
 				^ AutoRead.GetHashCode()
 				^ AutoSubscribe.GetHashCode()
@@ -276,7 +276,7 @@ namespace BriviNex.EasyOpc.DataAccess.LiveBinding
 		/// </summary>
 		protected override void MakeLinks(bool make)
 		{
-			Contract.Requires<InvalidOperationException>(OnlineBinder != null, BriviNex.BaseLib.LiveBinding.Resource1.AbstractBindingGroup_MakeLinks_OnlineBinder_Null);
+			Contract.Requires<InvalidOperationException>(OnlineBinder != null);
 
 			// Base links are made or broken before any OPC-DA action runs on this group.
 			base.MakeLinks(make);
@@ -423,7 +423,7 @@ namespace BriviNex.EasyOpc.DataAccess.LiveBinding
 		private EventSource _writeEventSource;
 
 		[ContractInvariantMethod]
-		protected override void _ObjectInvariant()
+		private void _ObjectInvariant()
 		{
 			Contract.Invariant(_getEventSource != null);
 			Contract.Invariant(_readEventSource != null);

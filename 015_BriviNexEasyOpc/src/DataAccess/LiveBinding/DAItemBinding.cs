@@ -789,7 +789,7 @@ using BriviNex.EasyOpc.DataAccess.LiveMapping;
         /// <returns>
         /// The description of the mapping.
         /// </returns>
-        public override string GetMappingDescription()
+        public override string GetMappingDescription(string format, IFormatProvider formatProvider)
         {
             Contract.Ensures(Contract.Result<string>() != null);
             // With the defaults this gives "Value (ReadAndSubscribe)", since enum values format as
@@ -803,13 +803,13 @@ using BriviNex.EasyOpc.DataAccess.LiveMapping;
 
         [ContractVerification(false)]
         [NotNull]
-        public override string GetSourceDescription()
+        public override string GetSourceDescription(string format, IFormatProvider formatProvider)
         {
             Contract.Ensures(Contract.Result<string>() != null);
             DAItemDescriptor itemDescriptor = this.ItemDescriptor;
             // The null branch can only be reached if the invariant is broken; the property never
             // returns null otherwise. It keeps the non-null result promised by the postcondition.
-            string result = (itemDescriptor != null ? itemDescriptor.MakeArgumentString(true) : "");
+            string result = (itemDescriptor != null ? itemDescriptor.ToString() : "");
             return result;
         }
 

@@ -1,4 +1,5 @@
 using BriviNex.BaseLib.Extensions;
+using BriviNex.BaseLib.Extensions.Internal;
 
 namespace BriviNex.EasyOpc.DataAccess.LiveBinding
 {
@@ -84,7 +85,7 @@ namespace BriviNex.EasyOpc.DataAccess.LiveBinding
                     new BaseLib.LiveBinding.PointBinding(specificValue.Container);
                 // Descriptors are cloned so the point binding shares no mutable state with the
                 // design-time binding.
-                pointBinding.Point = new Connectivity.DAItemPoint(specificValue.ServerDescriptor.Clone(), specificValue.ItemDescriptor.Clone());
+                pointBinding.Point = new Connectivity.DAItemPoint(new ServerDescriptor(specificValue.ServerDescriptor), specificValue.ItemDescriptor.TypedClone());
                 // Each mapping kind becomes the member name read from the operation arguments; an
                 // unlisted kind yields an empty path.
                 pointBinding.ArgumentsPath = (specificValue.MappingKind == DataAccess.LiveMapping.DAItemMappingKind.Result ? "Result" :
@@ -113,7 +114,7 @@ namespace BriviNex.EasyOpc.DataAccess.LiveBinding
                 }
                 pointBinding.Converter = specificValue.Converter;
                 // The converter parameter is copied through WeakClone, not shared by reference.
-                pointBinding.ConverterParameter = BaseLib.Utilities.ObjectUtilities.WeakClone(specificValue.ConverterParameter);
+                pointBinding.ConverterParameter = BaseLib.Utilities.Internal.ObjectUtilities.WeakClone(specificValue.ConverterParameter);
                 pointBinding.Culture = specificValue.Culture;
                 // Item mapping flags are translated one by one into point binding flags, so the
                 // two enums need not share bit values. For example, Read plus Write maps to Read |
@@ -126,13 +127,13 @@ namespace BriviNex.EasyOpc.DataAccess.LiveBinding
                 if ((specificValue.MappingOperations & DataAccess.LiveMapping.DAItemMappingOperations.Write) != 0)
                     bindingOperations |= BaseLib.LiveBinding.PointBindingOperations.Write;
                 pointBinding.BindingOperations = bindingOperations;
-                pointBinding.ReadEventSource = specificValue.ReadEventSource.Clone();
+                pointBinding.ReadEventSource = specificValue.ReadEventSource.TypedClone();
                 pointBinding.ReadParameters = new Connectivity.DAItemPointReadParameters(specificValue.ReadParameters);
                 pointBinding.StringFormat = specificValue.StringFormat;
                 // Subscribe parameters are built from the group parameters of the item binding.
                 pointBinding.SubscribeParameters = new Connectivity.DAItemPointSubscribeParameters(specificValue.GroupParameters);
-                pointBinding.ValueTarget = specificValue.ValueTarget.Clone();
-                pointBinding.WriteEventSource = specificValue.WriteEventSource.Clone();
+                pointBinding.ValueTarget = specificValue.ValueTarget.TypedClone();
+                pointBinding.WriteEventSource = specificValue.WriteEventSource.TypedClone();
                 // Write parameters always start from defaults; nothing is carried over from the
                 // item binding.
                 pointBinding.WriteParameters = new Connectivity.DAItemPointWriteParameters();

@@ -403,7 +403,7 @@ namespace BriviNex.EasyOpc.DataAccess.LiveBinding
         /// <returns>
         /// A <see cref="T:System.String" /> that represents the current mapping.
         /// </returns>
-        public override string GetMappingDescription()
+        public override string GetMappingDescription(string format, IFormatProvider formatProvider)
         {
             Contract.Ensures(Contract.Result<string>() != null);
             // For the default kind this yields "Value (Get)".
@@ -416,7 +416,7 @@ namespace BriviNex.EasyOpc.DataAccess.LiveBinding
         /// <returns>
         /// A <see cref="T:System.String" /> that represents the current source.
         /// </returns>
-        public override string GetSourceDescription()
+        public override string GetSourceDescription(string format, IFormatProvider formatProvider)
         {
             Contract.Ensures(Contract.Result<string>() != null);
 
@@ -425,12 +425,12 @@ namespace BriviNex.EasyOpc.DataAccess.LiveBinding
             // Node descriptor
             var nodeDescriptor = NodeDescriptor;
             if (ObjectUtilities.IsNotNull(nodeDescriptor))
-                stringList.Add(nodeDescriptor.MakeArgumentString(true));
+                stringList.Add(nodeDescriptor.ToString());
 
             // Property descriptor
             var propertyDescriptor = PropertyDescriptor;
             if (ObjectUtilities.IsNotNull(propertyDescriptor))
-                stringList.Add(propertyDescriptor.MakeArgumentString(true));
+                stringList.Add(propertyDescriptor.ToString());
 
             // Descriptors are joined with commas and no spaces; with both present this yields two
             // argument strings separated by one comma.
@@ -669,9 +669,9 @@ namespace BriviNex.EasyOpc.DataAccess.LiveBinding
         /// For CodeContracts - defines contract invariants for this class.
         /// </summary>
         [ContractInvariantMethod]
-        protected override void ObjectInvariant()
+        protected override void ContractInvariantMethod()
         {
-            base.ObjectInvariant();
+            base.ContractInvariantMethod();
             Contract.Invariant(DefaultNodeDescriptor != null);
             Contract.Invariant(DefaultPropertyDescriptor != null);
             Contract.Invariant(_getEventSource != null);

@@ -1,4 +1,5 @@
 using BriviNex.BaseLib.Extensions;
+using BriviNex.BaseLib.Extensions.Internal;
 
 namespace BriviNex.EasyOpc.DataAccess.LiveBinding
 {
@@ -79,7 +80,7 @@ namespace BriviNex.EasyOpc.DataAccess.LiveBinding
                     new BaseLib.LiveBinding.PointBinding(specificValue.Container);
                 // Server, node and property descriptors are cloned so the point owns independent
                 // copies.
-                pointBinding.Point = new Connectivity.DAPropertyPoint(specificValue.ServerDescriptor.Clone(), specificValue.NodeDescriptor.Clone(), specificValue.PropertyDescriptor.Clone());
+                pointBinding.Point = new Connectivity.DAPropertyPoint(new ServerDescriptor(specificValue.ServerDescriptor), specificValue.NodeDescriptor.TypedClone(), specificValue.PropertyDescriptor.TypedClone());
                 // Only the mapping kinds listed here get an argument path; any other kind gives an
                 // empty path.
                 pointBinding.ArgumentsPath = (specificValue.MappingKind == DataAccess.LiveMapping.DAPropertyMappingKind.Result ? "Result" :
@@ -102,14 +103,14 @@ namespace BriviNex.EasyOpc.DataAccess.LiveBinding
                     };
                 }
                 pointBinding.Converter = specificValue.Converter;
-                pointBinding.ConverterParameter = BaseLib.Utilities.ObjectUtilities.WeakClone(specificValue.ConverterParameter);
+                pointBinding.ConverterParameter = BaseLib.Utilities.Internal.ObjectUtilities.WeakClone(specificValue.ConverterParameter);
                 pointBinding.Culture = specificValue.Culture;
                 // A property binding always supports Read alone, whatever the source settings.
                 pointBinding.BindingOperations = BaseLib.LiveBinding.PointBindingOperations.Read;
                 // The Get event source of the property binding becomes the read event source.
-                pointBinding.ReadEventSource = specificValue.GetEventSource.Clone();
+                pointBinding.ReadEventSource = specificValue.GetEventSource.TypedClone();
                 pointBinding.StringFormat = specificValue.StringFormat;
-                pointBinding.ValueTarget = specificValue.ValueTarget.Clone();
+                pointBinding.ValueTarget = specificValue.ValueTarget.TypedClone();
                 return pointBinding;
             }
 

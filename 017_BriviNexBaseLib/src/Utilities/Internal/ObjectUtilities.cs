@@ -1556,5 +1556,14 @@ public static class ObjectUtilities
 
     private const string CorrectArrayValueStringSyntaxHint = $@"The correct syntax is {{[<value>[,value]...]}}, e.g. {{20,50,100}}";
 
+
+    /// <summary>
+    /// Indicates whether a non-<b>null</b> value has been passed as an argument.
+    /// </summary>
+    /// <param name="value">Any value.</param>
+    /// <returns><b>true</b> if a non-<b>null</b> value is passed; otherwise, <b>false</b>.</returns>
+    [ContractAnnotation("value:null => false; value:notnull => true")]
+    public static bool IsNotNull([CanBeNull] object value) => value != null;
+
 }
 }

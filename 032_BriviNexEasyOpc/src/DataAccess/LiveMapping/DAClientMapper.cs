@@ -5,6 +5,7 @@ using System.ComponentModel.Design;
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using System.Diagnostics.Contracts;
+using System.Globalization;
 using System.Linq;
 using System.Runtime.InteropServices;
 
@@ -12,10 +13,13 @@ using JetBrains.Annotations;
 
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Diagnostics.Contracts;
+using BriviNex.BaseLib.Extensions.Internal;
+using BriviNex.BaseLib.OperationModel;
 using BriviNex.BaseLib.Licensing;
 using BriviNex.BaseLib.LiveMapping;
 using BriviNex.BaseLib.Testing;
 using BriviNex.EasyOpc.DataAccess.OperationModel;
+using BriviNex.EasyOpc.Internal;
 
 namespace BriviNex.EasyOpc.DataAccess.LiveMapping
 {
@@ -79,7 +83,7 @@ namespace BriviNex.EasyOpc.DataAccess.LiveMapping
         /// The chained constructor has already run by the time this check executes. A null client
         /// is still rejected here with the contract failure.
         /// </summary>
-        public DAClientMapper([NotNull] EasyDAClient client) :
+        public DAClientMapper([NotNull] IEasyDAClient client) :
             this(client, DefaultMappingProvider, DefaultMappingContextTemplate)
         {
             ContractUtils.RequiresNotNull(client, nameof(client));
@@ -89,7 +93,7 @@ namespace BriviNex.EasyOpc.DataAccess.LiveMapping
         /// The client is required, while the template may be null. The mapping provider is always
         /// the default one.
         /// </summary>
-        public DAClientMapper([NotNull] EasyDAClient client, [CanBeNull] DAMappingContext mappingContextTemplate) :
+        public DAClientMapper([NotNull] IEasyDAClient client, [CanBeNull] DAMappingContext mappingContextTemplate) :
             this(client, DefaultMappingProvider, mappingContextTemplate)
         {
             ContractUtils.RequiresNotNull(client, nameof(client));
@@ -100,7 +104,7 @@ namespace BriviNex.EasyOpc.DataAccess.LiveMapping
         /// base constructor before either null check below has run.
         /// </summary>
         [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
-        public DAClientMapper([NotNull] EasyDAClient client, [NotNull] DAMappingProvider mappingProvider,
+        public DAClientMapper([NotNull] IEasyDAClient client, [NotNull] DAMappingProvider mappingProvider,
             [CanBeNull] DAMappingContext mappingContextTemplate) :
             base(mappingProvider, mappingContextTemplate)
         {
@@ -108,6 +112,8 @@ namespace BriviNex.EasyOpc.DataAccess.LiveMapping
             // mappingContextTemplate) has completed.
             ContractUtils.RequiresNotNull(client, nameof(client));
             ContractUtils.RequiresNotNull(mappingProvider, nameof(mappingProvider));
+            _client = client;
+            OptionName = "LiveMapping";
         }
 
         #endregion
@@ -115,12 +121,12 @@ namespace BriviNex.EasyOpc.DataAccess.LiveMapping
         #region ILicensableComponent support methods and properties
 
         /// <summary>
-        /// This field is initialised from EasyDAClient.SharedInstance when the type is first used.
+        /// This field is initialised with a new client core when the type is first used.
         /// ClassInvariant requires that it is never null afterwards.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [NotNull]
-        private static EasyDAClient _defaultClient = EasyDAClient.SharedInstance;
+        private static IEasyDAClient _defaultClient = new EasyDAClientCore();
 
         /// <summary>
         /// Gets or sets the default client.
@@ -129,13 +135,13 @@ namespace BriviNex.EasyOpc.DataAccess.LiveMapping
         [PropertyBehavior(true)]
         [NotNull]
         [InvalidValue(null, typeof(ArgumentNullException))]
-        public static EasyDAClient DefaultClient
+        public static IEasyDAClient DefaultClient
         {
             get
             {
                 // Callers may rely on a non-null result. This matches the class invariant on
                 // _defaultClient.
-                ContractUtils.EnsuresNotNullResult<EasyDAClient>();
+                ContractUtils.EnsuresNotNullResult<IEasyDAClient>();
                 return _defaultClient;
             }
             set
@@ -143,6 +149,7 @@ namespace BriviNex.EasyOpc.DataAccess.LiveMapping
                 // Null is rejected here with ArgumentNullException, as the InvalidValue attribute
                 // on this property declares.
                 ContractUtils.RequiresNotNull(value, nameof(value));
+                _defaultClient = value;
             }
         }
 
@@ -284,7 +291,7 @@ namespace BriviNex.EasyOpc.DataAccess.LiveMapping
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [NotNull]
-        private EasyDAClient _client;
+        private IEasyDAClient _client;
 
         /// <summary>
         /// Gets the client object that this mapper uses to make OPC operations.
@@ -296,14 +303,14 @@ namespace BriviNex.EasyOpc.DataAccess.LiveMapping
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         [NotNull]
         [InvalidValue(null, typeof(ArgumentNullException))]
-        public EasyDAClient Client
+        public IEasyDAClient Client
         {
             [ContractRuntimeIgnored]
             [System.Diagnostics.Contracts.Pure]
             [JetBrains.Annotations.Pure]
             get
             {
-                ContractUtils.EnsuresNotNullResult<EasyDAClient>();
+                ContractUtils.EnsuresNotNullResult<IEasyDAClient>();
                 return _client;
             }
             set
@@ -315,6 +322,7 @@ namespace BriviNex.EasyOpc.DataAccess.LiveMapping
                 Contract.Requires<InvalidOperationException>((value == Client) || (SubscribedItemCount == 0),
                     "Cannot change the client object in the OPC-DA client mapper while there are items" +
                     " subscribed to by the mapper.");
+                _client = value;
             }
         }
 
@@ -366,11 +374,11 @@ namespace BriviNex.EasyOpc.DataAccess.LiveMapping
         /// Collects the write-related mappings from the specified item mappings.
         /// </summary>
         /// <param name="clientItemMappings">The client item mappings to collect the mappings from.</param>
-        /// <param name="vtqMapping">The item mapping linked to the <see cref="Vtq"/> member.</param>
-        /// <param name="valueMapping">The item mapping linked to the <see cref="Value"/> member.</param>
-        /// <param name="timestampMapping">The item mapping linked to the <see cref="Timestamp"/> member.</param>
-        /// <param name="timestampLocalMapping">The item mapping linked to the <see cref="TimestampLocal"/> member.</param>
-        /// <param name="qualityMapping">The item mapping linked to the <see cref="Quality"/> member.</param>
+        /// <param name="vtqMapping">The item mapping of the VTQ.</param>
+        /// <param name="valueMapping">The item mapping of the value.</param>
+        /// <param name="timestampMapping">The item mapping of the timestamp.</param>
+        /// <param name="timestampLocalMapping">The item mapping of the local timestamp.</param>
+        /// <param name="qualityMapping">The item mapping of the quality.</param>
         private static void CollectWriteMappings([NotNull] IEnumerable<DAClientItemMapping> clientItemMappings,
             [CanBeNull] out DAClientItemMapping vtqMapping, [CanBeNull] out DAClientItemMapping valueMapping,
             [CanBeNull] out DAClientItemMapping timestampMapping, [CanBeNull] out DAClientItemMapping timestampLocalMapping,
@@ -379,14 +387,11 @@ namespace BriviNex.EasyOpc.DataAccess.LiveMapping
             ContractUtils.RequiresNotNull(clientItemMappings, nameof(clientItemMappings));
 
             // Find out which mappings to use
-            vtqMapping = clientItemMappings.FirstOrDefault(mapping => mapping.LinkingTargetName is Vtq.MemberName);
-            valueMapping = clientItemMappings.FirstOrDefault(mapping => mapping.LinkingTargetName is Value.MemberName);
-            timestampMapping = clientItemMappings.FirstOrDefault(mapping =>
-                mapping.LinkingTargetName is Timestamp.MemberName);
-            timestampLocalMapping = clientItemMappings.FirstOrDefault(mapping =>
-                mapping.LinkingTargetName is TimestampLocal.MemberName);
-            qualityMapping = clientItemMappings.FirstOrDefault(mapping =>
-                mapping.LinkingTargetName is Quality.MemberName);
+            vtqMapping = clientItemMappings.FirstOrDefault(mapping => mapping.Kind == DAItemMappingKind.Vtq);
+            valueMapping = clientItemMappings.FirstOrDefault(mapping => mapping.Kind == DAItemMappingKind.Value);
+            timestampMapping = clientItemMappings.FirstOrDefault(mapping => mapping.Kind == DAItemMappingKind.Timestamp);
+            timestampLocalMapping = clientItemMappings.FirstOrDefault(mapping => mapping.Kind == DAItemMappingKind.TimestampLocal);
+            qualityMapping = clientItemMappings.FirstOrDefault(mapping => mapping.Kind == DAItemMappingKind.Quality);
         }
 
         /// <summary>
@@ -402,15 +407,14 @@ namespace BriviNex.EasyOpc.DataAccess.LiveMapping
         {
             ContractUtils.RequiresNotNull(itemSource, nameof(itemSource));
             ContractUtils.RequiresNotNull(valueMapping, nameof(valueMapping));
-            // A missing linking target is reported as ArgumentException, because its ValueType is
-            // read below.
+            // A missing linking target is reported as ArgumentException, because the value is
+            // read from it below.
             Contract.Requires<ArgumentException>(valueMapping.LinkingTarget != null,
                 "Linking target of the OPC-DA item mapping must not be null when obtaining item value arguments.");
             ContractUtils.EnsuresNotNullResult<DAItemValueArguments>();
-            // The requested value type comes from the linked member. For example, a member typed
-            // as double asks for a double value.
+            // The value to write is read from the linked member, as the item type of the mapping.
             return new DAItemValueArguments(itemSource.ServerDescriptor, itemSource.ItemDescriptor,
-                valueMapping.LinkingTarget.ValueType, state);
+                valueMapping.GetTargetValue(valueMapping.ItemType), state);
         }
 
         /// <summary>
@@ -428,9 +432,8 @@ namespace BriviNex.EasyOpc.DataAccess.LiveMapping
             ContractUtils.RequiresNotNull(vtqMapping, nameof(vtqMapping));
             Contract.Requires(vtqMapping.LinkingTarget != null);
             ContractUtils.EnsuresNotNullResult<DAItemVtqArguments>();
-            // Unlike the overload below, this form carries no type information, only the server,
-            // the item and the state.
-            return new DAItemVtqArguments(itemSource.ServerDescriptor, itemSource.ItemDescriptor, state);
+            // The whole VTQ is read from the linked member.
+            return new DAItemVtqArguments(itemSource.ServerDescriptor, itemSource.ItemDescriptor, ObtainItemVtq(vtqMapping), state);
         }
 
         /// <summary>
@@ -464,11 +467,9 @@ namespace BriviNex.EasyOpc.DataAccess.LiveMapping
             Contract.Requires((timestampLocalMapping == null) || (timestampLocalMapping.LinkingTarget != null));
             Contract.Requires(qualityMapping.LinkingTarget != null);
             ContractUtils.EnsuresNotNullResult<DAItemVtqArguments>();
-            // The value type and quality type come from the linked members. The timestamp type is
-            // fixed and does not depend on which timestamp member was mapped.
+            // The VTQ is composed from the value, timestamp and quality members.
             return new DAItemVtqArguments(itemSource.ServerDescriptor, itemSource.ItemDescriptor,
-                valueMapping.LinkingTarget.ValueType, FileTimeUtility.ValueType,
-                qualityMapping.LinkingTarget.ValueType, state);
+                ObtainItemVtq(valueMapping, timestampMapping, timestampLocalMapping, qualityMapping), state);
         }
         #endregion
 
@@ -489,10 +490,22 @@ namespace BriviNex.EasyOpc.DataAccess.LiveMapping
                 "Group parameters of the OPC-DA item source must not be null when creating item subscription arguments.");
             ContractUtils.EnsuresNotNullResult<EasyDAItemSubscriptionArguments>();
 
-            // The last argument, which carries application state, is always null for subscriptions
-            // created here.
+            // The mapper limits (fastest update rate, lowest percent deadband) take priority over those of the item;
+            // the group parameters shared with the item source are not changed.
+            DAGroupParameters groupParameters = clientItemSource.GroupParameters;
+            if ((FastestUpdateRate > 0 && groupParameters.RequestedUpdateRate < FastestUpdateRate) ||
+                (LowestPercentDeadband > 0 && groupParameters.PercentDeadband < LowestPercentDeadband))
+            {
+                groupParameters = new DAGroupParameters(groupParameters);
+                groupParameters.RequestedUpdateRate = Math.Max(groupParameters.RequestedUpdateRate, FastestUpdateRate);
+                groupParameters.PercentDeadband = Math.Max(groupParameters.PercentDeadband, LowestPercentDeadband);
+            }
+
+            // The changes go to the item source, which hands them to its subscribed mappings; the state carries
+            // this mapper, to which the source reports update failures.
             var subscriptionArguments = new EasyDAItemSubscriptionArguments(
-                clientItemSource.ServerDescriptor, clientItemSource.ItemDescriptor, clientItemSource.GroupParameters, null);
+                clientItemSource.ServerDescriptor, clientItemSource.ItemDescriptor, groupParameters,
+                clientItemSource.ItemChanged, this);
 
             return subscriptionArguments;
         }
@@ -585,13 +598,19 @@ namespace BriviNex.EasyOpc.DataAccess.LiveMapping
         [SuppressMessage("Microsoft.Design", "CA1024:UsePropertiesWhereAppropriate")]
         [Throws(typeof(LicensingException))]
         [NotNull]
-        private EasyDAClient GetLicensedClient()
+        private IEasyDAClient GetLicensedClient()
         {
-            ContractUtils.EnsuresNotNullResult<EasyDAClient>();
+            ContractUtils.EnsuresNotNullResult<IEasyDAClient>();
 
             // The client returned here is the one held by this mapper, so any later change to
             // Client affects the next operation.
-            return Client;
+            IEasyDAClient client = Client;
+            // The license option is that of the component using this mapper (live mapping, or live binding).
+            BriviNex.Easy.Internal.EasyOpcCapabilities.Current.ValidateLicenseOption(this.GetStaticType(), this, OptionName,
+                string.Format(CultureInfo.CurrentCulture, "An OPC-DA Client Mapper license is not granted for option \"{0}\". " +
+                    "Obtain and install proper license to resolve this error.", OptionName),
+                "BriviNex.{3C9E52A7}");
+            return client;
         }
 
         /// <summary>
@@ -621,6 +640,42 @@ namespace BriviNex.EasyOpc.DataAccess.LiveMapping
             // At most one of the Timestamp and TimestampLocal mappings may be supplied for a
             // single item.
             Contract.Requires((timestampMapping == null) || (timestampLocalMapping == null));
+
+            bool hasTimestampMapping = (timestampMapping != null) || (timestampLocalMapping != null);
+            try
+            {
+                // The whole VTQ.
+                if ((vtqMapping != null) && (valueMapping == null) && !hasTimestampMapping && (qualityMapping == null))
+                {
+                    itemVtqArgumentsList.Add(ObtainItemVtqArguments(itemSource, vtqMapping, clientItemMappings));
+                    return;
+                }
+
+                // The value, timestamp and quality, composed into a VTQ.
+                if ((vtqMapping == null) && (valueMapping != null) && hasTimestampMapping && (qualityMapping != null))
+                {
+                    itemVtqArgumentsList.Add(ObtainItemVtqArguments(itemSource, valueMapping, timestampMapping,
+                        timestampLocalMapping, qualityMapping, clientItemMappings));
+                    return;
+                }
+
+                // The value only.
+                if ((vtqMapping == null) && (valueMapping != null) && !hasTimestampMapping && (qualityMapping == null))
+                {
+                    itemValueArgumentsList.Add(ObtainItemValueArguments(itemSource, valueMapping, clientItemMappings));
+                    return;
+                }
+            }
+            catch (Exception exception)
+            {
+                RaiseUpdateFailure(exception, itemSource);
+                return;
+            }
+
+            // Mappings of the error parts only take no part in a write; any other combination cannot be written.
+            if ((vtqMapping != null) || (valueMapping != null) || hasTimestampMapping || (qualityMapping != null))
+                throw new ExecutionException("The combination of the OPC-DA item mappings cannot be written: map either " +
+                    "the VTQ, or the value alone, or the value together with a timestamp and the quality.");
         }
 
         /// <summary>
@@ -634,6 +689,28 @@ namespace BriviNex.EasyOpc.DataAccess.LiveMapping
             // The operation context must be non-null. The same rule applies to every Process
             // method below.
             ContractUtils.RequiresNotNull(operationContext, nameof(operationContext));
+
+            DAPropertyArguments[] propertyArgumentsArray = operationContext.GetPropertyDictionary
+                .Select(sourceToMappings => new DAPropertyArguments(sourceToMappings.Key.ServerDescriptor,
+                    sourceToMappings.Key.NodeDescriptor, sourceToMappings.Key.PropertyDescriptor, sourceToMappings.Value))
+                .ToArray();
+            if (propertyArgumentsArray.Length == 0)
+                return;
+
+            ValueResult[] valueResults = GetLicensedClient().GetMultiplePropertyValues(propertyArgumentsArray);
+
+            // Each mapping of a source gets the result of its source; a mapping that fails to take it does not stop
+            // the others.
+            for (int index = 0; index < propertyArgumentsArray.Length; index++)
+                foreach (DAClientPropertyMapping propertyMapping in (List<DAClientPropertyMapping>)propertyArgumentsArray[index].State)
+                    try
+                    {
+                        propertyMapping.SetResult(valueResults[index]);
+                    }
+                    catch (Exception exception)
+                    {
+                        RaiseUpdateFailure(exception, propertyMapping.MappingSource);
+                    }
         }
 
         /// <summary>
@@ -645,6 +722,27 @@ namespace BriviNex.EasyOpc.DataAccess.LiveMapping
         private void ProcessReads([NotNull] DAClientOperationContext operationContext)
         {
             ContractUtils.RequiresNotNull(operationContext, nameof(operationContext));
+
+            DAReadItemArguments[] readItemArgumentsArray = operationContext.ReadItemDictionary
+                .Select(sourceToMappings => new DAReadItemArguments(sourceToMappings.Key.ServerDescriptor,
+                    sourceToMappings.Key.ItemDescriptor, sourceToMappings.Key.ReadParameters ?? DAReadParameters.Default,
+                    sourceToMappings.Value))
+                .ToArray();
+            if (readItemArgumentsArray.Length == 0)
+                return;
+
+            DAVtqResult[] vtqResults = GetLicensedClient().ReadMultipleItems(readItemArgumentsArray);
+
+            for (int index = 0; index < readItemArgumentsArray.Length; index++)
+                foreach (DAClientItemMapping itemMapping in (List<DAClientItemMapping>)readItemArgumentsArray[index].State)
+                    try
+                    {
+                        itemMapping.SetResult(vtqResults[index]);
+                    }
+                    catch (Exception exception)
+                    {
+                        RaiseUpdateFailure(exception, itemMapping.MappingSource);
+                    }
         }
 
         /// <summary>
@@ -655,6 +753,28 @@ namespace BriviNex.EasyOpc.DataAccess.LiveMapping
         private void ProcessSubscribes([NotNull] DAClientOperationContext operationContext)
         {
             ContractUtils.RequiresNotNull(operationContext, nameof(operationContext));
+
+            // Serialized, so that two operations do not subscribe one source twice.
+            lock (Serialize)
+            {
+                // Only the sources none of whose mappings is subscribed yet are subscribed to; the arguments are made
+                // before the mappings are marked, which raises the subscription counts of their sources.
+                DAClientItemSource[] itemSources = operationContext.SubscribeItemDictionary.Keys
+                    .Where(itemSource => itemSource.SubscriptionCount == 0).ToArray();
+                EasyDAItemSubscriptionArguments[] subscriptionArgumentsArray =
+                    itemSources.Select(CreateItemSubscriptionArguments).ToArray();
+
+                foreach (DAClientItemMapping itemMapping in operationContext.SubscribeItemDictionary.Values.SelectMany(mappings => mappings))
+                    itemMapping.Subscribed = true;
+
+                if (itemSources.Length != 0)
+                {
+                    int[] handles = GetLicensedClient().SubscribeMultipleItems(subscriptionArgumentsArray);
+                    for (int index = 0; index < itemSources.Length; index++)
+                        itemSources[index].SubscriptionHandle = handles[index];
+                }
+                SubscribedItemCount += itemSources.Length;
+            }
         }
 
         /// <summary>
@@ -665,6 +785,20 @@ namespace BriviNex.EasyOpc.DataAccess.LiveMapping
         private void ProcessUnsubscribes([NotNull] DAClientOperationContext operationContext)
         {
             ContractUtils.RequiresNotNull(operationContext, nameof(operationContext));
+
+            lock (Serialize)
+            {
+                foreach (DAClientItemMapping itemMapping in operationContext.UnsubscribeItemDictionary.Values.SelectMany(mappings => mappings))
+                    itemMapping.Subscribed = false;
+
+                // Only the sources left with no subscribed mapping are unsubscribed from.
+                int[] handles = operationContext.UnsubscribeItemDictionary.Keys
+                    .Where(itemSource => itemSource.SubscriptionCount == 0)
+                    .Select(itemSource => itemSource.SubscriptionHandle).ToArray();
+                if (handles.Length != 0)
+                    GetLicensedClient().UnsubscribeMultipleItems(handles);
+                SubscribedItemCount -= handles.Length;
+            }
         }
 
         /// <summary>
@@ -676,6 +810,43 @@ namespace BriviNex.EasyOpc.DataAccess.LiveMapping
         private void ProcessWrites([NotNull] DAClientOperationContext operationContext)
         {
             ContractUtils.RequiresNotNull(operationContext, nameof(operationContext));
+
+            // All sources are checked and their arguments made before anything is written.
+            var itemValueArgumentsList = new List<DAItemValueArguments>();
+            var itemVtqArgumentsList = new List<DAItemVtqArguments>();
+            foreach (KeyValuePair<DAClientItemSource, List<DAClientItemMapping>> sourceToMappings in operationContext.WriteItemDictionary)
+            {
+                CollectWriteMappings(sourceToMappings.Value, out DAClientItemMapping vtqMapping, out DAClientItemMapping valueMapping,
+                    out DAClientItemMapping timestampMapping, out DAClientItemMapping timestampLocalMapping,
+                    out DAClientItemMapping qualityMapping);
+                ProcessWriteMappings(sourceToMappings.Key, vtqMapping, valueMapping, timestampMapping, timestampLocalMapping,
+                    qualityMapping, sourceToMappings.Value, itemValueArgumentsList, itemVtqArgumentsList);
+            }
+
+            if (itemValueArgumentsList.Count != 0)
+                DistributeWriteResults(itemValueArgumentsList.ToArray(),
+                    GetLicensedClient().WriteMultipleItemValues(itemValueArgumentsList.ToArray()));
+            if (itemVtqArgumentsList.Count != 0)
+                DistributeWriteResults(itemVtqArgumentsList.ToArray(),
+                    GetLicensedClient().WriteMultipleItems(itemVtqArgumentsList.ToArray()));
+        }
+
+        /// <summary>
+        /// Hands the write results to the mappings of the written sources (those mapping the result or its error parts
+        /// take it).
+        /// </summary>
+        private void DistributeWriteResults([NotNull] OperationArguments[] argumentsArray, [NotNull] OperationResult[] results)
+        {
+            for (int index = 0; index < argumentsArray.Length; index++)
+                foreach (DAClientItemMapping itemMapping in (List<DAClientItemMapping>)argumentsArray[index].State)
+                    try
+                    {
+                        itemMapping.SetResult(results[index]);
+                    }
+                    catch (Exception exception)
+                    {
+                        RaiseUpdateFailure(exception, itemMapping.MappingSource);
+                    }
         }
         #endregion
     }

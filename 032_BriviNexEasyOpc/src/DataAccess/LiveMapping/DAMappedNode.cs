@@ -6,14 +6,12 @@ using System.Linq;
 using System.Runtime.InteropServices;
 
 using BriviNex.BaseLib.Testing;
-using BriviNex.EasyOpc.DataAccess.ObjectSpace.Internal;
 
 using JetBrains.Annotations;
 
 #region Using Directives
 
 using BriviNex.EasyOpc.LiveMapping;
-using BriviNex.EasyOpc.LiveMapping.Internal;
 using BriviNex.BaseLib.LiveMapping;
 
 #endregion

@@ -10,7 +10,6 @@ using BriviNex.BaseLib.Diagnostics.Contracts;
 using BriviNex.BaseLib.LiveMapping;
 using BriviNex.EasyOpc.LiveMapping;
 
-using BriviNex.EasyOpc.LiveMapping.Internal;
 
 #endregion
 

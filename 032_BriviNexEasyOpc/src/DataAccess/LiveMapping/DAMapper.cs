@@ -10,14 +10,12 @@ using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Diagnostics.Contracts;
 using BriviNex.BaseLib.LiveMapping;
 using BriviNex.BaseLib.Testing;
-using BriviNex.EasyOpc.DataAccess.ObjectSpace.Internal;
 
 using JetBrains.Annotations;
 
 #region Using Directives
 
 using BriviNex.EasyOpc.LiveMapping;
-using BriviNex.EasyOpc.LiveMapping.Internal;
 
 #endregion
 
@@ -238,12 +236,13 @@ namespace BriviNex.EasyOpc.DataAccess.LiveMapping
 		[SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
 		protected static DAVtq ObtainItemVtq([NotNull] DAItemMapping vtqMapping)
 		{
-			// A contract-only body: it states that a mapping with a linking target always yields a
-			// non-null VTQ, and the null return is never meant as a real result.
 			ContractUtils.RequiresNotNull(vtqMapping, nameof(vtqMapping));
 			Contract.Requires(vtqMapping.LinkingTarget != null);
 			ContractUtils.EnsuresNotNullResult<DAVtq>();
-			return null;
+			var vtq = (DAVtq)vtqMapping.GetTargetValue(typeof(DAVtq));
+			if (vtq == null)
+				throw new ExecutionException(Resource1.DAMapper_ObtainVtq_VtqIsNull);
+			return vtq;
 		}
 
 		/// <summary>
@@ -281,7 +280,18 @@ namespace BriviNex.EasyOpc.DataAccess.LiveMapping
 			Contract.Requires((timestampLocalMapping == null) || (timestampLocalMapping.LinkingTarget != null));
 			Contract.Requires(qualityMapping.LinkingTarget != null);
 			ContractUtils.EnsuresNotNullResult<DAVtq>();
-			return null;
+			object value = valueMapping.GetTargetValue(valueMapping.ItemType);
+			var timestamp = (DateTime?)timestampMapping?.GetTargetValue(typeof(DateTime));
+			if ((timestampMapping != null) && (timestamp == null))
+				throw new ExecutionException(Resource1.DAMapper_ObtainItemVtq_TimestampIsNull);
+			var timestampLocal = (DateTime?)timestampLocalMapping?.GetTargetValue(typeof(DateTime));
+			if ((timestampLocalMapping != null) && (timestampLocal == null))
+				throw new ExecutionException(Resource1.DAMapper_ObtainItemVtq_TimestampLocalIsNull);
+			var quality = (DAQuality)qualityMapping.GetTargetValue(typeof(DAQuality));
+			if (quality == null)
+				throw new ExecutionException(Resource1.DAMapper_ObtainItemVtq_QualityIsNull);
+			// The UTC timestamp wins when both are mapped.
+			return new DAVtq(value, timestamp ?? timestampLocal.Value.ToUniversalTime(), quality);
 		}
 
 		#endregion
@@ -319,14 +329,13 @@ namespace BriviNex.EasyOpc.DataAccess.LiveMapping
 			get
 			{
 				ContractUtils.EnsuresNotNullResult<DAMappingProvider>();
-				// Contract-only getter; callers rely on the ensured non-null result, not on this
-				// return value.
-				return default;
+				return _defaultMappingProvider;
 			}
 			set
 			{
 				// Null is rejected so the class invariant on the default provider keeps holding.
 				ContractUtils.RequiresNotNull(value, nameof(value));
+				_defaultMappingProvider = value;
 			}
 		}
 
@@ -395,15 +404,14 @@ namespace BriviNex.EasyOpc.DataAccess.LiveMapping
 		{
 			get
 			{
-				// Contract-only getter: the template is promised non-null even though the default
-				// template may be null.
 				ContractUtils.EnsuresNotNullResult<DAMappingContext>();
-				return default;
+				return (DAMappingContext)base.MappingContextTemplate;
 			}
 			set
 			{
 				// Null is refused, so a mapper's template, once set, can never be cleared.
 				ContractUtils.RequiresNotNull(value, nameof(value));
+				base.MappingContextTemplate = value;
 			}
 		}
 
@@ -422,7 +430,7 @@ namespace BriviNex.EasyOpc.DataAccess.LiveMapping
 			{
 				// Read-only here; the provider is fixed by the constructors and promised non-null.
 				ContractUtils.EnsuresNotNullResult<DAMappingProvider>();
-				return default;
+				return (DAMappingProvider)base.MappingProvider;
 			}
 		}
 
@@ -455,10 +463,10 @@ namespace BriviNex.EasyOpc.DataAccess.LiveMapping
 		internal object DeferredMapNode([NotNull] DAMappingContext mappingContext)
 		{
 			ContractUtils.RequiresNotNull(mappingContext, nameof(mappingContext));
-			// The result is promised non-null whatever the deferred function returns; the null
-			// below is only the contract body.
 			ContractUtils.EnsuresNotNullResult<object>();
-			return null;
+			if (DeferredMapNodeFunction == null)
+				throw new MappingException(Resource1.DAMapper_DeferredMapNode_NotConfigured);
+			return DeferredMapNodeFunction(mappingContext);
 		}
 
 		#endregion
@@ -502,7 +510,10 @@ namespace BriviNex.EasyOpc.DataAccess.LiveMapping
 		protected bool ValueEquals([NotNull] DAMapper other)
 		{
 			ContractUtils.RequiresNotNull(other, nameof(other));
-			return default;
+			return base.ValueEquals(other) &&
+				Equals(DeferredMapNodeFunction, other.DeferredMapNodeFunction) &&
+				FastestUpdateRate == other.FastestUpdateRate &&
+				LowestPercentDeadband.Equals(other.LowestPercentDeadband);
 		}
 		#endregion
 	}

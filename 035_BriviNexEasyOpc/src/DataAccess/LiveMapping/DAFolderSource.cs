@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.InteropServices;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Diagnostics.Contracts;
@@ -34,8 +35,7 @@ namespace BriviNex.EasyOpc.DataAccess.LiveMapping
 			get
 			{
 				ContractUtils.EnsuresNotNullResult<IEnumerable<DAFolderMapping>>();
-				// Returns null despite the NotNull contract.
-				return null;
+				return base.Mappings.Cast<DAFolderMapping>();
 			}
 		}
 	}

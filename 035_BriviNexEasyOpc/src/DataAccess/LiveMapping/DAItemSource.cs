@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.InteropServices;
 using JetBrains.Annotations;
@@ -36,8 +37,7 @@ namespace BriviNex.EasyOpc.DataAccess.LiveMapping
 			get
 			{
 				ContractUtils.EnsuresNotNullResult<IEnumerable<DAItemMapping>>();
-				// Returns null despite the NotNull contract.
-				return null;
+				return base.Mappings.Cast<DAItemMapping>();
 			}
 		}
 	}

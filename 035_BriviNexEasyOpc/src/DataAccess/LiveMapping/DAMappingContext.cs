@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using System.Runtime.InteropServices;
@@ -8,7 +9,10 @@ using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.LiveMapping;
 using BriviNex.BaseLib.Reflection;
 using BriviNex.BaseLib.Testing;
+using BriviNex.BaseLib.Navigation;
+using BriviNex.BaseLib.Persistence.Stores.Extensions;
 using BriviNex.BaseLib.Text;
+using BriviNex.BaseLib.Text.Extensions;
 using BriviNex.EasyOpc.LiveMapping;
 
 namespace BriviNex.EasyOpc.DataAccess.LiveMapping
@@ -166,24 +170,18 @@ namespace BriviNex.EasyOpc.DataAccess.LiveMapping
             ContractUtils.EnsuresNotNullResult<string>();
 
             // A missing parent node path becomes "/" so that templates that refer to it still get
-            // a root path. A missing parent item ID or browse name is passed on as null.
-            var templateParameters = new Dictionary<string, string>
-            {
-                {DABrowseTemplateParameters.ParentNodePath, parentNodePath ?? "/"},
-                {DABrowseTemplateParameters.ParentItemId, parentItemId},
-                {DABrowseTemplateParameters.BrowseName, browseName},
-            };
+            // a root path. A missing parent item ID or browse name stays unset, and a template
+            // that names it fails.
+            var variableStore = new VariableParameterResolver<object>();
+            variableStore.SetVariable("ParentNodePath", parentNodePath ?? "/");
+            if (parentItemId != null)
+                variableStore.SetVariable("ParentItemId", parentItemId);
+            if (browseName != null)
+                variableStore.SetVariable("BrowseName", browseName);
 
-            var messages = new MessageList();
-            // The formatter wraps every substituted value in double quotes, formatted with the
-            // invariant culture, so the result does not depend on the current thread culture. For
-            // example, a browse name Temp is inserted as "Temp" with the quotes included.
-            string resultString = StringUtils.ExpandNamedFormat(nodeTemplate, templateParameters,
-                v => string.Format(CultureInfo.InvariantCulture, "\"{0}\"", v), messages);
-            // Any message at all from the expansion counts as failure, even one that would
-            // otherwise be only a warning. The collected messages are not included in the
-            // exception.
-            if (messages.Count != 0)
+            string resultString = new MacroExpander(variableStore).ExpandString(nodeTemplate, out IEnumerable<string> unresolvedMacros);
+            // Any unresolved variable counts as failure.
+            if (unresolvedMacros.Any())
                 throw new MappingException(Resource1.DAMappingContext_ExpandNodeTemplate_Errors);
 
             return resultString;
@@ -230,7 +228,6 @@ namespace BriviNex.EasyOpc.DataAccess.LiveMapping
 
             string nodePath = nodeAttribute.NodePath;
             string itemId = nodeAttribute.ItemId;
-            string name = nodeAttribute.Name;
 
             // Values set explicitly on the attribute always win. The context templates and the
             // member name fill only the parts left null.
@@ -251,17 +248,11 @@ namespace BriviNex.EasyOpc.DataAccess.LiveMapping
                     : ExpandNodeTemplate(itemIdTemplateString, nodeDescriptor?.NodePath, nodeDescriptor?.ItemId, memberName);
             }
 
-            if (name == null)
-            {
-                // The display name draws only on the node path template. Without it, the name is
-                // the member name.
-                name = (nodePathTemplateString == null) ? memberName
-                    : ExpandNodeTemplate(nodePathTemplateString, nodeDescriptor?.NodePath, nodeDescriptor?.ItemId, memberName);
-            }
+            // The browse path is the one the attribute gives, relative to that of the parent node.
+            BrowsePath browsePath = (nodeAttribute.BrowsePath == null) ? null
+                : BrowsePath.Parse(nodeDescriptor?.BrowsePath, nodeAttribute.BrowsePath);
 
-            // The source descriptor contributes any remaining fields, and the three resolved
-            // values override them.
-            return new DANodeDescriptor(source: nodeDescriptor, nodePath: nodePath, itemId: itemId, name: name);
+            return new DANodeDescriptor(nodePath, itemId, browsePath);
         }
 
         /// <summary>
@@ -285,9 +276,15 @@ namespace BriviNex.EasyOpc.DataAccess.LiveMapping
             ContractUtils.RequiresNotNull(subscriptionAttribute, "subscriptionAttribute");
             ContractUtils.EnsuresNotNullResult<DAGroupParameters>();
 
-            // The attribute is not read here, so the result is always a plain copy of the current
-            // parameters, or a new instance built from null.
-            return new DAGroupParameters(source: groupParameters);
+            // The attribute values that are given override those of the current parameters.
+            var result = (groupParameters == null) ? new DAGroupParameters() : new DAGroupParameters(groupParameters);
+            if (subscriptionAttribute.RequestedUpdateRate != DASubscriptionAttribute.DefaultRequestedUpdateRate)
+                result.RequestedUpdateRate = subscriptionAttribute.RequestedUpdateRate;
+            if (subscriptionAttribute.PercentDeadband != DASubscriptionAttribute.DefaultPercentDeadband)
+                result.PercentDeadband = subscriptionAttribute.PercentDeadband;
+            if (subscriptionAttribute.Locale != DASubscriptionAttribute.DefaultLocale)
+                result.Locale = subscriptionAttribute.Locale;
+            return result;
         }
 
         /// <summary>
@@ -313,9 +310,8 @@ namespace BriviNex.EasyOpc.DataAccess.LiveMapping
             ContractUtils.RequiresNotNull(readAttribute, "readParameters");
             ContractUtils.EnsuresNotNullResult<DAReadParameters>();
 
-            // As with the group parameters, the attribute does not affect the result; only the
-            // existing read parameters are copied.
-            return new DAReadParameters(source: readParameters);
+            // The read attribute gives the data source and the value age.
+            return new DAReadParameters(readAttribute.DataSource, readAttribute.ValueAge);
         }
 
         /// <summary>
@@ -412,6 +408,14 @@ namespace BriviNex.EasyOpc.DataAccess.LiveMapping
             if (definition.SubscriptionAttribute != null)
                 GroupParameters = ResolveGroupParameters(GroupParameters, definition.SubscriptionAttribute);
 
+        }
+
+        /// <summary>
+        /// Creates a copy of this mapping context.
+        /// </summary>
+        public override object Clone()
+        {
+            return new DAMappingContext(this);
         }
 
         #region Object methods

@@ -3,9 +3,11 @@ using System.Diagnostics.CodeAnalysis;
 using System.Diagnostics.Contracts;
 using System.Runtime.InteropServices;
 using JetBrains.Annotations;
+using BriviNex.BaseLib.ComponentModel.Linking;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Diagnostics.Contracts;
 using BriviNex.BaseLib.LiveMapping;
+using BriviNex.BaseLib.Reflection.Extensions;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Timing;
 using BriviNex.EasyOpc.LiveMapping;
@@ -31,11 +33,8 @@ namespace BriviNex.EasyOpc.DataAccess.LiveMapping
             get
             {
                 ContractUtils.EnsuresNotNullResult<DAMappingProvider>();
-                // The single shared instance is created lazily through component registration and
-                // stored in the static field. Exceptions raised during that registration are
-                // routed to the first-chance exception handler.
-                return BriviNexEasyOpcClassicInternalContracts.RegisterComponent(
-                    ref _sharedInstance, true, null, ExceptionManager.OnFirstChanceException);
+                // The single shared instance is created lazily and stored in the static field.
+                return _sharedInstance ?? (_sharedInstance = new DAMappingProvider());
             }
         }
 
@@ -77,7 +76,7 @@ namespace BriviNex.EasyOpc.DataAccess.LiveMapping
         {
             ContractUtils.RequiresNotNull(type, "type");
 
-            AbstractTypeMappingDefinition result = GetTypeMappingDefinitionInternal(type);
+            AbstractTypeMappingDefinition result = base.GetTypeMappingDefinition(type);
             // The cast assumes the internal lookup always produces a DATypeMappingDefinition,
             // which NewTypeMappingDefinition guarantees for definitions this provider creates. A
             // null result passes through the cast unchanged.
@@ -248,6 +247,13 @@ namespace BriviNex.EasyOpc.DataAccess.LiveMapping
             ContractUtils.RequiresNotNull(mapper, "mapper");
             Contract.Requires(memberMappingDefinition.FolderAttribute != null);
 
+            // A mapper that makes no folder sources (such as the client mapper) maps no folders.
+            DAFolderSource folderSource = mapper.CreateFolderSource(mappingContext, memberMappingDefinition);
+            if (folderSource == null)
+                return;
+            DAFolderMapping folderMapping = mapper.CreateFolderMapping(mappingContext.ParentMapping, memberMappingDefinition.FolderAttribute);
+            mapper.DefineMapping(folderSource, folderMapping, new ObjectMemberLinkingTarget(targetType, targetObject, memberInfo),
+                memberMappingDefinition.MappingTags);
         }
 
         /// <summary>
@@ -285,6 +291,15 @@ namespace BriviNex.EasyOpc.DataAccess.LiveMapping
             ContractUtils.RequiresNotNull(mapper, "mapper");
             Contract.Requires(memberMappingDefinition.ItemAttribute != null);
 
+            // The item is the node of the mapping context (given by the node attributes on the way to this member).
+            if (mappingContext.NodeDescriptor == null)
+                throw new MappingException(Resource1.DAMapper_DeferredMapNode_NotConfigured);
+            DAItemSource itemSource = mapper.CreateItemSource(mappingContext, memberMappingDefinition);
+            if (itemSource == null)
+                return;
+            DAItemMapping itemMapping = mapper.CreateItemMapping(mappingContext.ParentMapping, memberMappingDefinition.ItemAttribute);
+            mapper.DefineMapping(itemSource, itemMapping, new ObjectMemberLinkingTarget(targetType, targetObject, memberInfo),
+                memberMappingDefinition.MappingTags);
         }
 
         private void MapAsNode([NotNull] DAMemberMappingDefinition memberMappingDefinition,
@@ -299,12 +314,17 @@ namespace BriviNex.EasyOpc.DataAccess.LiveMapping
             ContractUtils.RequiresNotNull(mapper, "mapper");
             Contract.Requires(memberMappingDefinition.NodeAttribute != null);
 
-            // The node is resolved lazily, when the delegate is invoked. The delegate captures
-            // this context, so any changes made to the context before invocation are seen. Unlike
-            // the other Map methods, a server descriptor is not required here.
-            Func<object> result = () => mapper.DeferredMapNode(mappingContext);
-
-            MapNode(memberMappingDefinition, targetType, targetObject, memberInfo, mappingContext, mapper, result);
+            // A deferred node is resolved lazily, when the delegate the member receives is invoked.
+            // The delegate captures this context, so any changes made to the context before
+            // invocation are seen. Unlike the other Map methods, a server descriptor is not
+            // required here. A node that is not deferred is mapped through the member's own type.
+            if (memberMappingDefinition.NodeAttribute.Deferred)
+            {
+                Func<object> result = () => mapper.DeferredMapNode(mappingContext);
+                memberInfo.SetValue(targetObject, result);
+            }
+            else
+                MapThroughMember(memberMappingDefinition, targetType, targetObject, memberInfo, mappingContext, mapper);
         }
 
         /// <summary>
@@ -342,6 +362,15 @@ namespace BriviNex.EasyOpc.DataAccess.LiveMapping
             ContractUtils.RequiresNotNull(mapper, "mapper");
             Contract.Requires(memberMappingDefinition.PropertyAttribute != null);
 
+            // The property is one of the node of the mapping context.
+            if (mappingContext.NodeDescriptor == null)
+                throw new MappingException(Resource1.DAMapper_DeferredMapNode_NotConfigured);
+            DAPropertySource propertySource = mapper.CreatePropertySource(mappingContext, memberMappingDefinition);
+            if (propertySource == null)
+                return;
+            DAPropertyMapping propertyMapping = mapper.CreatePropertyMapping(mappingContext.ParentMapping, memberMappingDefinition.PropertyAttribute);
+            mapper.DefineMapping(propertySource, propertyMapping, new ObjectMemberLinkingTarget(targetType, targetObject, memberInfo),
+                memberMappingDefinition.MappingTags);
         }
 
         #endregion
