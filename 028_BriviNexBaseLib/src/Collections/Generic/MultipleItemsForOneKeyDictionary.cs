@@ -51,13 +51,15 @@ public class MultipleItemsForOneKeyDictionary<TKey, TValue> : Dictionary<TKey, L
         // Code contracts
         ContractUtils.RequiresNotNull(key, "key");
 
-        // The list of a key is created with its first value.
+        // The list of a key is created with its first value; a null value only registers the key (with an
+        // empty list), as the subscription stores of the OPC Classic clients use it.
         if (!TryGetValue(key, out List<TValue> values))
         {
             values = new List<TValue>();
             base.Add(key, values);
         }
-        values.Add(value);
+        if (value != null)
+            values.Add(value);
     }
 
     /// <summary>
