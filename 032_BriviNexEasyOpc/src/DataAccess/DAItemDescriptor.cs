@@ -363,7 +363,7 @@ namespace BriviNex.EasyOpc.DataAccess
         /// Gets the null instance of the class.
         /// </summary>
         [NotNull]
-        public static DAItemDescriptor Null => default;
+        public static DAItemDescriptor Null => new DAItemDescriptor();
 
         #endregion
 

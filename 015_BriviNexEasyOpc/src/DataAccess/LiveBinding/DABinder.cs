@@ -83,7 +83,7 @@ namespace BriviNex.EasyOpc.DataAccess.LiveBinding
         /// </summary>
         [NotNull]
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private readonly Collection<DABindingGroup> _bindingGroups;
+        private readonly Collection<DABindingGroup> _bindingGroups = new Collection<DABindingGroup>();
 
         /// <summary>
         /// The IEasyDAClient component to use with this binder. A default client component will be used if
@@ -99,7 +99,7 @@ namespace BriviNex.EasyOpc.DataAccess.LiveBinding
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [NonSerialized]
         [NotNull]
-        private readonly DAClientMapper _mapper;
+        private readonly DAClientMapper _mapper = new DAClientMapper { OptionName = "LiveBinding" };
 
         /// <summary>
         /// Saved fastest update rate, while in the design mode.
@@ -149,8 +149,6 @@ namespace BriviNex.EasyOpc.DataAccess.LiveBinding
             // The templates are not assigned in this constructor, so these asserts hold only if
             // they were already set before this point, as Construct does through the Reset
             // methods.
-            _bindingGroups = new Collection<DABindingGroup>();
-            _mapper = new DAClientMapper { OptionName = "LiveBinding" };
             // These four asserts must stay in line with the object invariant, which requires every
             // template to be non-null for the life of the binder.
             Assert(GroupParametersTemplate != null);
@@ -171,11 +169,9 @@ namespace BriviNex.EasyOpc.DataAccess.LiveBinding
         public DABinder([NotNull] IContainer container) : base(container)
         {
             // The same setup as the parameterless constructor, after the container is checked.
-            // Both constructors must create the same fields, because the invariant and the members
-            // below assume them.
+            // The fields are made by their initializers, before the base constructor runs
+            // Construct, which uses the mapper.
             Contract.Requires<ArgumentNullException>(container != null);
-            _bindingGroups = new Collection<DABindingGroup>();
-            _mapper = new DAClientMapper { OptionName = "LiveBinding" };
             Assert(GroupParametersTemplate != null);
             Assert(NodeDescriptorTemplate != null);
             Assert(PropertyDescriptorTemplate != null);
