@@ -59,11 +59,14 @@ internal class UAClientSessionConverter : UAConverter
 
             #endregion
 
-            // Enter lock (guarded by try-finally)
-            System.Threading.Monitor.TryEnter(this._clientSession.Serialize, ConversionWaitTimeout, ref lockTaken);
+            // Enter lock (guarded by try-finally), unless the session is serialized already: also on the worker threads
+            // of an operation that holds it and guarantees the serialization level.
+            var serialized = this._clientSession.IsSerialized();
+            if (!serialized)
+                System.Threading.Monitor.TryEnter(this._clientSession.Serialize, ConversionWaitTimeout, ref lockTaken);
             // The lock wait is limited by ConversionWaitTimeout; a timeout is reported as an
             // exception, not by blocking.
-            if (!lockTaken)
+            if (!serialized && !lockTaken)
             {
                 exception = UAEngineException.Create(4518, null, ConversionWaitTimeout);
                 return null;
