@@ -21,7 +21,7 @@ using BriviNex.BaseLib.Xml.Extensions;
 namespace BriviNex.BaseLib.Internal
 {
 
-#region Range class
+#region GenericRange class
 
 /// <summary>
 /// A generic representation of range.
@@ -33,7 +33,7 @@ namespace BriviNex.BaseLib.Internal
 [Tester("BriviNex.UnitTestLib.Testers.XmlSerializationTester, BriviNex.UnitTestLib, Version=5.83.1181.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
 [Instances("BriviNex.BaseLibFactory.RangeInstances, BriviNex.BaseLibFactory, Version=5.83.1181.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
 [Designable(false)]
-public class Range<T>: Object2, ICloneable, IComparable<Range<T>>, IComparable<T>, IComparable, ISerializable, IXmlSerializable
+public class GenericRange<T>: Object2, ICloneable, IComparable<GenericRange<T>>, IComparable<T>, IComparable, ISerializable, IXmlSerializable
 	where T: IComparable<T>
 {
 #region Construction
@@ -41,7 +41,7 @@ public class Range<T>: Object2, ICloneable, IComparable<Range<T>>, IComparable<T
 /// <summary>
 /// Constructor.
 /// </summary>
-public Range([NotNull] Range<T> range)
+public GenericRange([NotNull] GenericRange<T> range)
 	: this(Always.PassThroughNonNull(range, nameof(range)).LowerBound,
 		Always.PassThroughNonNull(range, nameof(range)).UpperBound)
 {
@@ -50,7 +50,7 @@ public Range([NotNull] Range<T> range)
 /// <summary>
 /// Constructor, internal.
 /// </summary>
-internal Range([NotNull] T lowerBound, [NotNull] T upperBound)
+internal GenericRange([NotNull] T lowerBound, [NotNull] T upperBound)
 {
 	_lowerBound = lowerBound;
 	_upperBound = upperBound;
@@ -63,7 +63,7 @@ internal Range([NotNull] T lowerBound, [NotNull] T upperBound)
 /// <summary>
 /// Constructor, used when deserializing.
 /// </summary>
-protected Range([NotNull] SerializationInfo info, StreamingContext context)
+protected GenericRange([NotNull] SerializationInfo info, StreamingContext context)
 {
 	Always.RequiresNotNull(info, nameof(info));
 	T? localLowerBound = info.GetObject<T>("LowerBound");
@@ -156,7 +156,7 @@ public override string ToString()
 /// </returns>
 public override bool Equals([CanBeNull] object? obj)
 {
-	if (obj is Range<T> other)
+	if (obj is GenericRange<T> other)
 	{
 		// Equality is decided by LowerBound through CompareTo, plus an UpperBound check, so two
 		// ranges with the same bounds are equal even if they are different instances or subclasses
@@ -215,7 +215,7 @@ protected virtual void WriteXmlElement([NotNull] XmlWriter writer)
 /// <summary>
 /// Equality operator.
 /// </summary>
-public static bool operator ==([CanBeNull] Range<T>? left, [CanBeNull] Range<T>? right)
+public static bool operator ==([CanBeNull] GenericRange<T>? left, [CanBeNull] GenericRange<T>? right)
 {
 	if (ReferenceEquals(left, right))
 		return true;
@@ -229,7 +229,7 @@ public static bool operator ==([CanBeNull] Range<T>? left, [CanBeNull] Range<T>?
 /// <summary>
 /// Inequality operator.
 /// </summary>
-public static bool operator !=([CanBeNull] Range<T>? left, [CanBeNull] Range<T>? right)
+public static bool operator !=([CanBeNull] GenericRange<T>? left, [CanBeNull] GenericRange<T>? right)
 {
 	return !(left == right);
 }
@@ -237,7 +237,7 @@ public static bool operator !=([CanBeNull] Range<T>? left, [CanBeNull] Range<T>?
 /// <summary>
 /// Greater than operator.
 /// </summary>
-public static bool operator >([NotNull] Range<T> left, [NotNull] Range<T> right)
+public static bool operator >([NotNull] GenericRange<T> left, [NotNull] GenericRange<T> right)
 {
 	Always.RequiresNotNull(left, nameof(left));
 	Always.RequiresNotNull(right, nameof(right));
@@ -247,7 +247,7 @@ public static bool operator >([NotNull] Range<T> left, [NotNull] Range<T> right)
 /// <summary>
 /// Smaller than operator.
 /// </summary>
-public static bool operator <([NotNull] Range<T> left, [NotNull] Range<T> right)
+public static bool operator <([NotNull] GenericRange<T> left, [NotNull] GenericRange<T> right)
 {
 	Always.RequiresNotNull(left, nameof(left));
 	Always.RequiresNotNull(right, nameof(right));
@@ -257,7 +257,7 @@ public static bool operator <([NotNull] Range<T> left, [NotNull] Range<T> right)
 /// <summary>
 /// Greater than operator.
 /// </summary>
-public static bool operator >([NotNull] Range<T> left, [NotNull] T right)
+public static bool operator >([NotNull] GenericRange<T> left, [NotNull] T right)
 {
 	Always.RequiresNotNull(left, nameof(left));
 	Always.RequiresNotNull(right, nameof(right));
@@ -267,7 +267,7 @@ public static bool operator >([NotNull] Range<T> left, [NotNull] T right)
 /// <summary>
 /// Smaller than operator.
 /// </summary>
-public static bool operator <([NotNull] Range<T> left, [NotNull] T right)
+public static bool operator <([NotNull] GenericRange<T> left, [NotNull] T right)
 {
 	Always.RequiresNotNull(left, nameof(left));
 	Always.RequiresNotNull(right, nameof(right));
@@ -277,7 +277,7 @@ public static bool operator <([NotNull] Range<T> left, [NotNull] T right)
 /// <summary>
 /// Greater or equal to operator.
 /// </summary>
-public static bool operator >=([NotNull] Range<T> left, [NotNull] Range<T> right)
+public static bool operator >=([NotNull] GenericRange<T> left, [NotNull] GenericRange<T> right)
 {
 	Always.RequiresNotNull(left, nameof(left));
 	Always.RequiresNotNull(right, nameof(right));
@@ -287,7 +287,7 @@ public static bool operator >=([NotNull] Range<T> left, [NotNull] Range<T> right
 /// <summary>
 /// Smaller or equal to operator.
 /// </summary>
-public static bool operator <=([NotNull] Range<T> left, [NotNull] Range<T> right)
+public static bool operator <=([NotNull] GenericRange<T> left, [NotNull] GenericRange<T> right)
 {
 	Always.RequiresNotNull(left, nameof(left));
 	Always.RequiresNotNull(right, nameof(right));
@@ -297,7 +297,7 @@ public static bool operator <=([NotNull] Range<T> left, [NotNull] Range<T> right
 /// <summary>
 /// Greater or equal to operator.
 /// </summary>
-public static bool operator >=([NotNull] Range<T> left, [NotNull] T right)
+public static bool operator >=([NotNull] GenericRange<T> left, [NotNull] T right)
 {
 	Always.RequiresNotNull(left, nameof(left));
 	Always.RequiresNotNull(right, nameof(right));
@@ -307,7 +307,7 @@ public static bool operator >=([NotNull] Range<T> left, [NotNull] T right)
 /// <summary>
 /// Smaller or equal to operator.
 /// </summary>
-public static bool operator <=([NotNull] Range<T> left, [NotNull] T right)
+public static bool operator <=([NotNull] GenericRange<T> left, [NotNull] T right)
 {
 	Always.RequiresNotNull(left, nameof(left));
 	Always.RequiresNotNull(right, nameof(right));
@@ -321,7 +321,7 @@ public static bool operator <=([NotNull] Range<T> left, [NotNull] T right)
 /// <paramref name="left" /> or <paramref name="right" /> has the value <c>null</c>.
 /// </exception>
 [NotNull]
-public static Range<T> operator ^([NotNull] Range<T> left, [NotNull] Range<T> right)
+public static GenericRange<T> operator ^([NotNull] GenericRange<T> left, [NotNull] GenericRange<T> right)
 {
 	Always.RequiresNotNull(left, nameof(left));
 	Always.RequiresNotNull(right, nameof(right));
@@ -335,7 +335,7 @@ public static Range<T> operator ^([NotNull] Range<T> left, [NotNull] Range<T> ri
 /// <paramref name="left" /> or <paramref name="right" /> has the value <c>null</c>.
 /// </exception>
 [NotNull]
-public static Range<T> operator |([NotNull] Range<T> left, [NotNull] Range<T> right)
+public static GenericRange<T> operator |([NotNull] GenericRange<T> left, [NotNull] GenericRange<T> right)
 {
 	Always.RequiresNotNull(left, nameof(left));
 	Always.RequiresNotNull(right, nameof(right));
@@ -349,7 +349,7 @@ public static Range<T> operator |([NotNull] Range<T> left, [NotNull] Range<T> ri
 /// <paramref name="left" /> or <paramref name="right" /> has the value <c>null</c>.
 /// </exception>
 [NotNull]
-public static Range<T> operator &([NotNull] Range<T> left, [NotNull] Range<T> right)
+public static GenericRange<T> operator &([NotNull] GenericRange<T> left, [NotNull] GenericRange<T> right)
 {
 	Always.RequiresNotNull(left, nameof(left));
 	Always.RequiresNotNull(right, nameof(right));
@@ -367,7 +367,7 @@ public static Range<T> operator &([NotNull] Range<T> left, [NotNull] Range<T> ri
 /// </summary>
 /// <exception cref="ArgumentNullException"><paramref name="other"/> is
 /// <c>null</c>.</exception>
-public int CompareTo([NotNull] Range<T> other)
+public int CompareTo([NotNull] GenericRange<T> other)
 {
 	Always.RequiresNotNull(other, nameof(other));
 	// Ordering looks at LowerBound alone; ranges sharing a lower bound compare as 0 whatever their
@@ -397,7 +397,7 @@ public int CompareTo([NotNull] T other)
 /// </summary>
 public int CompareTo([CanBeNull] object? obj)
 {
-	if (obj is Range<T> range)
+	if (obj is GenericRange<T> range)
 	{
 		return CompareTo(range);
 	}
@@ -407,7 +407,7 @@ public int CompareTo([CanBeNull] object? obj)
 		return CompareTo(comparableValue);
 	}
 
-	// Any object that is neither a Range<T> nor a T, null included, throws instead of sorting to
+	// Any object that is neither a GenericRange<T> nor a T, null included, throws instead of sorting to
 	// one end.
 	throw (new InvalidOperationException(string.Format(CultureInfo.CurrentCulture, "Cannot compare to {0}", obj)))
 		.SetErrorId("BriviNex.{844E8CEE}");
@@ -425,9 +425,9 @@ private string XmlNs
 }
 
 [NotNull]
-private Range<T> DeepClone()
+private GenericRange<T> DeepClone()
 {
-	return new Range<T>(this);
+	return new GenericRange<T>(this);
 }
 
 #endregion
@@ -491,14 +491,14 @@ public bool Contains([NotNull] T value)
 /// <summary>
 /// Tells whether this range contains the other specified range.
 /// </summary>
-/// <param name="value">Range to test for containment by this range.</param>
+/// <param name="value">GenericRange to test for containment by this range.</param>
 /// <returns><c>true</c> if successful, <c>false</c> otherwise.</returns>
 /// <exception cref="ArgumentNullException">
 /// <paramref name="value" /> has the value <c>null</c>.
 /// </exception>
 [Pure]
 [MustUseReturnValue]
-public bool Contains([NotNull] Range<T> value)
+public bool Contains([NotNull] GenericRange<T> value)
 {
 	Always.RequiresNotNull(value, nameof(value));
 	int lbCompare = LowerBound.CompareTo(value.LowerBound);
@@ -511,13 +511,13 @@ public bool Contains([NotNull] Range<T> value)
 /// <summary>
 /// Tells whether this range is contained by the other specified range.
 /// </summary>
-/// <param name="value">Range to test for containment against this range.</param>
+/// <param name="value">GenericRange to test for containment against this range.</param>
 /// <returns><c>true</c> if successful, <c>false</c> otherwise.</returns>
 /// <exception cref="ArgumentNullException"><paramref name="value" /> has the value
 /// <c>null</c>.</exception>
 [Pure]
 [MustUseReturnValue]
-public bool IsContainedBy([NotNull] Range<T> value)
+public bool IsContainedBy([NotNull] GenericRange<T> value)
 {
 	Always.RequiresNotNull(value, nameof(value));
 	// Flip the logic
@@ -527,14 +527,14 @@ public bool IsContainedBy([NotNull] Range<T> value)
 /// <summary>
 /// Tells whether this range overlaps the other specified range.
 /// </summary>
-/// <param name="value">Range to test for overlap by this range.</param>
+/// <param name="value">GenericRange to test for overlap by this range.</param>
 /// <returns><c>true</c> if successful, <c>false</c> otherwise.</returns>
 /// <exception cref="ArgumentNullException">
 /// <paramref name="value" /> has the value <c>null</c>.
 /// </exception>
 [Pure]
 [MustUseReturnValue]
-public bool Overlaps([NotNull] Range<T> value)
+public bool Overlaps([NotNull] GenericRange<T> value)
 {
 	Always.RequiresNotNull(value, nameof(value));
 	// All four endpoint tests are needed: when one range lies strictly inside the other, only the
@@ -547,14 +547,14 @@ public bool Overlaps([NotNull] Range<T> value)
 /// <summary>
 /// Returns the intersection of this range with the other range.
 /// </summary>
-/// <param name="value">Range to find the intersection with.</param>
+/// <param name="value">GenericRange to find the intersection with.</param>
 /// <exception cref="ArgumentNullException">
 /// <paramref name="value" /> has the value <c>null</c>.
 /// </exception>
 [Pure]
 [MustUseReturnValue]
 [NotNull]
-public Range<T> Intersect([NotNull] Range<T> value)
+public GenericRange<T> Intersect([NotNull] GenericRange<T> value)
 {
 	Always.RequiresNotNull(value, nameof(value));
 	// The bounds below are only meaningful for overlapping ranges; disjoint input would yield a
@@ -566,21 +566,21 @@ public Range<T> Intersect([NotNull] Range<T> value)
 		((LowerBound.CompareTo(value.LowerBound) > 0) ? LowerBound : value.LowerBound);
 	T localUpperBound =
 		((UpperBound.CompareTo(value.UpperBound) >= 0) ? value.UpperBound : UpperBound);
-	Range<T> result = new Range<T>(localLowerBound, localUpperBound);
+	GenericRange<T> result = new GenericRange<T>(localLowerBound, localUpperBound);
 	return result;
 }
 
 /// <summary>
 /// Returns the union of this range with the other range.
 /// </summary>
-/// <param name="value">Range to find the union with.</param>
+/// <param name="value">GenericRange to find the union with.</param>
 /// <exception cref="ArgumentNullException">
 /// <paramref name="value" /> has the value <c>null</c>.
 /// </exception>
 [Pure]
 [MustUseReturnValue]
 [NotNull]
-public Range<T> Union([NotNull] Range<T> value)
+public GenericRange<T> Union([NotNull] GenericRange<T> value)
 {
 	Always.RequiresNotNull(value, nameof(value));
 	// Adjacent or overlapping ranges are required, so the result never spans a gap; {1->3} |
@@ -597,14 +597,14 @@ public Range<T> Union([NotNull] Range<T> value)
 		((LowerBound.CompareTo(value.LowerBound) < 0) ? LowerBound : value.LowerBound);
 	T localUpperBound =
 		((UpperBound.CompareTo(value.UpperBound) > 0) ? UpperBound : value.UpperBound);
-	Range<T> result = new Range<T>(localLowerBound, localUpperBound);
+	GenericRange<T> result = new GenericRange<T>(localLowerBound, localUpperBound);
 	return result;
 }
 
 /// <summary>
 /// Returns the complement of this range with respect to the other range.
 /// </summary>
-/// <param name="value">Range to subtract from this range.</param>
+/// <param name="value">GenericRange to subtract from this range.</param>
 /// <returns>
 /// The resulting range.
 /// </returns>
@@ -614,10 +614,10 @@ public Range<T> Union([NotNull] Range<T> value)
 [Pure]
 [MustUseReturnValue]
 [NotNull]
-public Range<T> Complement([NotNull] Range<T> value)
+public GenericRange<T> Complement([NotNull] GenericRange<T> value)
 {
 	Always.RequiresNotNull(value, nameof(value));
-	// A range fully inside this one would leave two pieces, which a single Range cannot hold, so
+	// A range fully inside this one would leave two pieces, which a single GenericRange cannot hold, so
 	// that case is rejected up front.
 	Always.Requires(!Contains(value), nameof(value));
 	// Disjoint ranges remove nothing, and this same instance is returned.
@@ -633,7 +633,7 @@ public Range<T> Complement([NotNull] Range<T> value)
 		// gives {1->4}.
 		return
 			(((UpperBound.CompareTo(localGateA) > 0) && (UpperBound.CompareTo(value.UpperBound) < 0))
-			? new Range<T>(localLowerBound, localGateA) : new Range<T>(localLowerBound, UpperBound));
+			? new GenericRange<T>(localLowerBound, localGateA) : new GenericRange<T>(localLowerBound, UpperBound));
 	}
 	return this;
 }
@@ -650,7 +650,7 @@ public Range<T> Complement([NotNull] Range<T> value)
 [Pure]
 [MustUseReturnValue]
 [NotNull]
-public IEnumerable<Range<T>> Split([NotNull] T position)
+public IEnumerable<GenericRange<T>> Split([NotNull] T position)
 {
 	Always.RequiresNotNull(position, nameof(position));
 	Always.Requires(Contains(position), nameof(position));
@@ -663,8 +663,8 @@ public IEnumerable<Range<T>> Split([NotNull] T position)
 	else
 	{
 		// The split position belongs to both halves: {1->9} split at 4 gives {1->4} and {4->9}.
-		yield return Range.Create(LowerBound, position);
-		yield return Range.Create(position, UpperBound);
+		yield return GenericRange.Create(LowerBound, position);
+		yield return GenericRange.Create(position, UpperBound);
 	}
 }
 
@@ -730,13 +730,13 @@ public IEnumerable<T> ReverseIterate([NotNull] Func<T, T> decrementor)
 /// which means whether a value is contained in this range and the other
 /// range iff it is contained in the Union of the two ranges.
 /// </summary>
-/// <param name="range">Range to test for contiguity with this range.</param>
+/// <param name="range">GenericRange to test for contiguity with this range.</param>
 /// <returns><c>true</c> if successful, <c>false</c> otherwise.</returns>
 /// <exception cref="ArgumentNullException"><paramref name="range" /> has the value
 /// <c>null</c>.</exception>
 [Pure]
 [MustUseReturnValue]
-public bool IsContiguousWith([NotNull] Range<T> range)
+public bool IsContiguousWith([NotNull] GenericRange<T> range)
 {
 	Always.RequiresNotNull(range, nameof(range));
 	// Overlap; if there is an overlap, they are contiguous
@@ -762,12 +762,12 @@ private void ObjectInvariant()
 
 #endregion
 
-#region Range<TKey, TValue> class
+#region GenericRange<TKey, TValue> class
 
 [Serializable]
 [ComVisible(false)]
 [Tester("BriviNex.UnitTestLib.Testers.ICloneableTester, BriviNex.UnitTestLib, Version=5.83.1181.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
-public sealed class Range<TKey, TValue>: Range<TKey>
+public sealed class GenericRange<TKey, TValue>: GenericRange<TKey>
 	where TKey: IComparable<TKey>
 {
 #region Construction
@@ -777,7 +777,7 @@ public sealed class Range<TKey, TValue>: Range<TKey>
 /// </summary>
 /// <param name="info">The SerializationInfo instance.</param>
 /// <param name="context">The StreamingContext instance.</param>
-private Range([NotNull] SerializationInfo info, StreamingContext context)
+private GenericRange([NotNull] SerializationInfo info, StreamingContext context)
 	: base(Check.PassThroughNonNull(info, nameof(info)), context)
 {
 	// We use TValue instead of typeof(TValue).IsPrimitive because, e.g., DateTime needs special treatment
@@ -826,10 +826,10 @@ public override void GetObjectData(SerializationInfo info, StreamingContext cont
 /// </summary>
 /// <exception cref="ArgumentNullException"><paramref name="other"/> is
 /// <c>null</c>.</exception>
-public bool Equals([NotNull] Range<TKey, TValue> other)
+public bool Equals([NotNull] GenericRange<TKey, TValue> other)
 {
 	Always.RequiresNotNull(other, nameof(other));
-	// Range bounds must match via the base Equals, and Value must match via the default comparer
+	// GenericRange bounds must match via the base Equals, and Value must match via the default comparer
 	// for TValue.
 	return base.Equals(other) && EqualityComparer<TValue>.Default.Equals(_value, other._value);
 }
@@ -847,7 +847,7 @@ public override bool Equals(object? obj)
 		return false;
 	if (ReferenceEquals(this, obj))
 		return true;
-	return obj is Range<TKey, TValue> other && Equals(other);
+	return obj is GenericRange<TKey, TValue> other && Equals(other);
 }
 
 #endregion
@@ -862,7 +862,7 @@ public override int GetHashCode()
 {
 	unchecked
 	{
-		// Hash code for a Range can be hash code for the Key, times 397, XOR-ed with the hash code for the Value.
+		// Hash code for a GenericRange can be hash code for the Key, times 397, XOR-ed with the hash code for the Value.
 		return (base.GetHashCode() * 397) ^ EqualityComparer<TValue>.Default.GetHashCode(_value);
 	}
 }
@@ -874,7 +874,7 @@ public override int GetHashCode()
 /// <summary>
 /// Equality operator.
 /// </summary>
-public static bool operator ==([CanBeNull] Range<TKey, TValue>? left, [CanBeNull] Range<TKey, TValue>? right)
+public static bool operator ==([CanBeNull] GenericRange<TKey, TValue>? left, [CanBeNull] GenericRange<TKey, TValue>? right)
 {
 	// Object.Equals handles nulls and then calls the overridden Equals, so both bounds and Value
 	// are compared, unlike the base == operator.
@@ -884,7 +884,7 @@ public static bool operator ==([CanBeNull] Range<TKey, TValue>? left, [CanBeNull
 /// <summary>
 /// Inequality operator.
 /// </summary>
-public static bool operator !=([CanBeNull] Range<TKey, TValue>? left, [CanBeNull] Range<TKey, TValue>? right)
+public static bool operator !=([CanBeNull] GenericRange<TKey, TValue>? left, [CanBeNull] GenericRange<TKey, TValue>? right)
 {
 	return !Equals(left, right);
 }
@@ -898,7 +898,7 @@ public static bool operator !=([CanBeNull] Range<TKey, TValue>? left, [CanBeNull
 /// </summary>
 /// <exception cref="ArgumentNullException"><paramref name="range" /> is
 /// <c>null</c>.</exception>
-public Range([NotNull] Range<TKey, TValue> range) :
+public GenericRange([NotNull] GenericRange<TKey, TValue> range) :
 	this(
 		Always.PassThroughNonNull(range, nameof(range)).LowerBound,
 		Always.PassThroughNonNull(range, nameof(range)).UpperBound,
@@ -915,7 +915,7 @@ public Range([NotNull] Range<TKey, TValue> range) :
 /// <c>null</c>.</exception>
 /// <exception cref="ArgumentNullException"><paramref name="value" /> is
 /// <c>null</c>.</exception>
-internal Range([NotNull] TKey lowerBound, [NotNull] TKey upperBound, [NotNull] TValue value)
+internal GenericRange([NotNull] TKey lowerBound, [NotNull] TKey upperBound, [NotNull] TValue value)
 	: base(Check.PassThroughNonNull(lowerBound, nameof(lowerBound)),
 		Check.PassThroughNonNull(upperBound, nameof(upperBound)))
 {
@@ -949,9 +949,9 @@ private readonly TValue _value;
 #region Methods
 
 [NotNull]
-public Range<TKey, TValue> DeepClone()
+public GenericRange<TKey, TValue> DeepClone()
 {
-	return new Range<TKey, TValue>(this);
+	return new GenericRange<TKey, TValue>(this);
 }
 
 [UsedImplicitly]
@@ -964,15 +964,15 @@ private void ObjectInvariant()
 
 #endregion
 
-#region RangeArray<T> class
+#region GenericRangeArray<T> class
 
 [Serializable]
 [ComVisible(false)]
-public sealed class RangeArray<T>: Range<int>
+public sealed class GenericRangeArray<T>: GenericRange<int>
 {
 #region Construction
 
-private RangeArray([NotNull] SerializationInfo info, StreamingContext context)
+private GenericRangeArray([NotNull] SerializationInfo info, StreamingContext context)
 : base(Check.PassThroughNonNull(info, nameof(info)), context)
 {
 	_values = info.GetObjectNotNull<T[]>("Values");
@@ -987,7 +987,7 @@ private RangeArray([NotNull] SerializationInfo info, StreamingContext context)
 /// </summary>
 /// <exception cref="ArgumentNullException"><paramref name="other"/> is
 /// <c>null</c>.</exception>
-public bool Equals([NotNull] RangeArray<T> other)
+public bool Equals([NotNull] GenericRangeArray<T> other)
 {
 	Always.RequiresNotNull(other, nameof(other));
 	// Array Equals is reference equality, so two RangeArrays with equal contents in separate
@@ -1008,7 +1008,7 @@ public override bool Equals(object? obj)
 		return false;
 	if (ReferenceEquals(this, obj))
 		return true;
-	return obj is RangeArray<T> other && Equals(other);
+	return obj is GenericRangeArray<T> other && Equals(other);
 }
 
 #endregion
@@ -1025,7 +1025,7 @@ public override int GetHashCode()
 {
 	unchecked
 	{
-		// Hash code for a RangeArray can be hash code for the Key, times 397, XOR-ed with the hash code for the Values.
+		// Hash code for a GenericRangeArray can be hash code for the Key, times 397, XOR-ed with the hash code for the Values.
 		return (base.GetHashCode() * 397) ^ _values.GetHashCode();
 	}
 }
@@ -1038,7 +1038,7 @@ public override int GetHashCode()
 /// Equality operator.
 /// </summary>
 public static bool operator ==(
-	[CanBeNull] RangeArray<T>? left, [CanBeNull] RangeArray<T>? right)
+	[CanBeNull] GenericRangeArray<T>? left, [CanBeNull] GenericRangeArray<T>? right)
 {
 	return Equals(left, right);
 }
@@ -1047,7 +1047,7 @@ public static bool operator ==(
 /// Inequality operator.
 /// </summary>
 public static bool operator !=(
-	[CanBeNull] RangeArray<T>? left, [CanBeNull] RangeArray<T>? right)
+	[CanBeNull] GenericRangeArray<T>? left, [CanBeNull] GenericRangeArray<T>? right)
 {
 	return !Equals(left, right);
 }
@@ -1061,7 +1061,7 @@ public static bool operator !=(
 /// </summary>
 /// <param name="startIndex">First index that is occupied in the array.</param>
 /// <param name="values">The array.</param>
-internal RangeArray(int startIndex, [NotNull] [ItemNotNull] T[] values): base(
+internal GenericRangeArray(int startIndex, [NotNull] [ItemNotNull] T[] values): base(
 	startIndex, startIndex + Check.PassThroughAllNonNull(values, nameof(values)).Length - 1)
 {
 	_values = values;
@@ -1070,7 +1070,7 @@ internal RangeArray(int startIndex, [NotNull] [ItemNotNull] T[] values): base(
 /// <summary>
 /// Constructor.
 /// </summary>
-public RangeArray([NotNull] RangeArray<T> rangeArray) : this(
+public GenericRangeArray([NotNull] GenericRangeArray<T> rangeArray) : this(
 	Always.PassThroughNonNull(rangeArray, nameof(rangeArray)).LowerBound,
 	Always.PassThroughNonNull(rangeArray, nameof(rangeArray)).Values)
 {
@@ -1123,9 +1123,9 @@ public override void GetObjectData(SerializationInfo info, StreamingContext cont
 }
 
 [NotNull]
-private RangeArray<T> DeepClone()
+private GenericRangeArray<T> DeepClone()
 {
-	return new RangeArray<T>(this);
+	return new GenericRangeArray<T>(this);
 }
 
 [UsedImplicitly]
