@@ -58,7 +58,7 @@ namespace BriviNex.BaseLib.Forms {
         internal static global::System.Drawing.Bitmap alphabetical {
             get {
                 object obj = ResourceManager.GetObject("alphabetical", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("alphabetical", obj);
+                return ((global::System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -68,7 +68,7 @@ namespace BriviNex.BaseLib.Forms {
         internal static global::System.Drawing.Bitmap categorized {
             get {
                 object obj = ResourceManager.GetObject("categorized", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("categorized", obj);
+                return ((global::System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -96,7 +96,7 @@ namespace BriviNex.BaseLib.Forms {
         internal static global::System.Drawing.Bitmap defaultMember {
             get {
                 object obj = ResourceManager.GetObject("defaultMember", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("defaultMember", obj);
+                return ((global::System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -106,7 +106,7 @@ namespace BriviNex.BaseLib.Forms {
         internal static global::System.Drawing.Bitmap eventMemberType {
             get {
                 object obj = ResourceManager.GetObject("eventMemberType", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("eventMemberType", obj);
+                return ((global::System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -116,7 +116,7 @@ namespace BriviNex.BaseLib.Forms {
         internal static global::System.Drawing.Bitmap fieldMemberType {
             get {
                 object obj = ResourceManager.GetObject("fieldMemberType", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("fieldMemberType", obj);
+                return ((global::System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -126,7 +126,7 @@ namespace BriviNex.BaseLib.Forms {
         internal static global::System.Drawing.Icon folder {
             get {
                 object obj = ResourceManager.GetObject("folder", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Icon("folder", obj);
+                return ((global::System.Drawing.Icon)(obj));
             }
         }
         
@@ -208,7 +208,7 @@ namespace BriviNex.BaseLib.Forms {
         internal static global::System.Drawing.Bitmap methodMemberType {
             get {
                 object obj = ResourceManager.GetObject("methodMemberType", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("methodMemberType", obj);
+                return ((global::System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -218,7 +218,7 @@ namespace BriviNex.BaseLib.Forms {
         internal static global::System.Drawing.Bitmap othersMemberType {
             get {
                 object obj = ResourceManager.GetObject("othersMemberType", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("othersMemberType", obj);
+                return ((global::System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -282,7 +282,7 @@ namespace BriviNex.BaseLib.Forms {
         internal static global::System.Drawing.Bitmap propertyMemberType {
             get {
                 object obj = ResourceManager.GetObject("propertyMemberType", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("propertyMemberType", obj);
+                return ((global::System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -319,7 +319,7 @@ namespace BriviNex.BaseLib.Forms {
         internal static global::System.Drawing.Icon Users {
             get {
                 object obj = ResourceManager.GetObject("Users", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Icon("Users", obj);
+                return ((global::System.Drawing.Icon)(obj));
             }
         }
     }

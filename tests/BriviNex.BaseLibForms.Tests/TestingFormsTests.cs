@@ -27,6 +27,7 @@ namespace BriviNex.BaseLibForms.Tests
                 var list = UiThread.Find<ListBox>(form);
                 Assert.Equal(new[] { "Start", "Stop" }, new[] { list.GetItemText(list.Items[0]), list.GetItemText(list.Items[1]) });
                 var performButton = UiThread.Find<Button>(form, b => b.Name == "performButton");
+                Assert.False(performButton.Enabled);
                 list.SelectedIndex = 1;
                 Assert.True(performButton.Enabled);
                 performButton.PerformClick();

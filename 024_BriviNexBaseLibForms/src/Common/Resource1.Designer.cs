@@ -40,28 +40,28 @@ namespace BriviNex.BaseLib.Forms.Common
         internal static System.Drawing.Bitmap alphabetical {
             get {
                 object obj = ResourceManager.GetObject("alphabetical", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("alphabetical", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
         internal static System.Drawing.Bitmap arrow_right_green {
             get {
                 object obj = ResourceManager.GetObject("arrow_right_green", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("arrow_right_green", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
         internal static System.Drawing.Bitmap categorized {
             get {
                 object obj = ResourceManager.GetObject("categorized", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("categorized", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
         internal static System.Drawing.Bitmap constructorMemberType {
             get {
                 object obj = ResourceManager.GetObject("constructorMemberType", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("constructorMemberType", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -80,14 +80,14 @@ namespace BriviNex.BaseLib.Forms.Common
         internal static System.Drawing.Bitmap Copy16 {
             get {
                 object obj = ResourceManager.GetObject("Copy16", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("Copy16", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap defaultMember {
             get {
                 object obj = ResourceManager.GetObject("defaultMember", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("defaultMember", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -112,7 +112,7 @@ namespace BriviNex.BaseLib.Forms.Common
         internal static System.Drawing.Bitmap Error {
             get {
                 object obj = ResourceManager.GetObject("Error", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("Error", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
 
@@ -125,7 +125,7 @@ namespace BriviNex.BaseLib.Forms.Common
         internal static System.Drawing.Bitmap eventMemberType {
             get {
                 object obj = ResourceManager.GetObject("eventMemberType", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("eventMemberType", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -187,70 +187,70 @@ namespace BriviNex.BaseLib.Forms.Common
         internal static System.Drawing.Bitmap exclamation_shield {
             get {
                 object obj = ResourceManager.GetObject("exclamation_shield", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("exclamation_shield", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
         internal static System.Drawing.Bitmap expandableClass {
             get {
                 object obj = ResourceManager.GetObject("expandableClass", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("expandableClass", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
         internal static System.Drawing.Bitmap expandableStruct {
             get {
                 object obj = ResourceManager.GetObject("expandableStruct", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("expandableStruct", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
         internal static System.Drawing.Bitmap extensionMemberType {
             get {
                 object obj = ResourceManager.GetObject("extensionMemberType", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("extensionMemberType", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap fieldMemberType {
             get {
                 object obj = ResourceManager.GetObject("fieldMemberType", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("fieldMemberType", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
         internal static System.Drawing.Bitmap Help16 {
             get {
                 object obj = ResourceManager.GetObject("Help16", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("Help16", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Icon information {
             get {
                 object obj = ResourceManager.GetObject("information", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Icon("information", obj);
+                return ((System.Drawing.Icon)(obj));
             }
         }
 
         internal static System.Drawing.Icon key {
             get {
                 object obj = ResourceManager.GetObject("key", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Icon("key", obj);
+                return ((System.Drawing.Icon)(obj));
             }
         }
 
         internal static System.Drawing.Icon key__exclamation {
             get {
                 object obj = ResourceManager.GetObject("key__exclamation", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Icon("key__exclamation", obj);
+                return ((System.Drawing.Icon)(obj));
             }
         }
         
         internal static System.Drawing.Icon key__pencil {
             get {
                 object obj = ResourceManager.GetObject("key__pencil", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Icon("key__pencil", obj);
+                return ((System.Drawing.Icon)(obj));
             }
         }
         
@@ -329,7 +329,7 @@ namespace BriviNex.BaseLib.Forms.Common
         internal static System.Drawing.Bitmap methodMemberType {
             get {
                 object obj = ResourceManager.GetObject("methodMemberType", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("methodMemberType", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -348,7 +348,7 @@ namespace BriviNex.BaseLib.Forms.Common
         internal static System.Drawing.Bitmap noneMemberType {
             get {
                 object obj = ResourceManager.GetObject("noneMemberType", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("noneMemberType", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -397,14 +397,14 @@ namespace BriviNex.BaseLib.Forms.Common
         internal static System.Drawing.Bitmap othersMemberType {
             get {
                 object obj = ResourceManager.GetObject("othersMemberType", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("othersMemberType", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
         internal static System.Drawing.Bitmap PropertyCustomOrderTab {
             get {
                 object obj = ResourceManager.GetObject("PropertyCustomOrderTab", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("PropertyCustomOrderTab", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -430,21 +430,21 @@ namespace BriviNex.BaseLib.Forms.Common
         internal static System.Drawing.Bitmap propertyMemberType {
             get {
                 object obj = ResourceManager.GetObject("propertyMemberType", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("propertyMemberType", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
         internal static System.Drawing.Bitmap ResizeLeftDown {
             get {
                 object obj = ResourceManager.GetObject("ResizeLeftDown", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("ResizeLeftDown", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
         internal static System.Drawing.Bitmap ResizeLeftUp {
             get {
                 object obj = ResourceManager.GetObject("ResizeLeftUp", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("ResizeLeftUp", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -469,7 +469,7 @@ namespace BriviNex.BaseLib.Forms.Common
         internal static System.Drawing.Bitmap staticMemberType {
             get {
                 object obj = ResourceManager.GetObject("staticMemberType", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("staticMemberType", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
 
@@ -587,7 +587,7 @@ namespace BriviNex.BaseLib.Forms.Common
         internal static System.Drawing.Bitmap Trash {
             get {
                 object obj = ResourceManager.GetObject("Trash", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("Trash", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -600,21 +600,21 @@ namespace BriviNex.BaseLib.Forms.Common
         internal static System.Drawing.Bitmap VSObject_Class {
             get {
                 object obj = ResourceManager.GetObject("VSObject_Class", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("VSObject_Class", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
         internal static System.Drawing.Bitmap VSObject_Namespace {
             get {
                 object obj = ResourceManager.GetObject("VSObject_Namespace", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("VSObject_Namespace", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
         internal static System.Drawing.Bitmap VSObject_Type {
             get {
                 object obj = ResourceManager.GetObject("VSObject_Type", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("VSObject_Type", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
     }

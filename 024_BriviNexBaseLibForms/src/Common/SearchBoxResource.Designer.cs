@@ -53,7 +53,7 @@ namespace BriviNex.BaseLib.Forms.Common {
         internal static System.Drawing.Bitmap ClearSearch14 {
             get {
                 object obj = ResourceManager.GetObject("ClearSearch14", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("ClearSearch14", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -81,7 +81,7 @@ namespace BriviNex.BaseLib.Forms.Common {
         internal static System.Drawing.Bitmap FindAll14 {
             get {
                 object obj = ResourceManager.GetObject("FindAll14", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("FindAll14", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
 
@@ -91,7 +91,7 @@ namespace BriviNex.BaseLib.Forms.Common {
         internal static System.Drawing.Bitmap FindNext14 {
             get {
                 object obj = ResourceManager.GetObject("FindNext14", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("FindNext14", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -110,7 +110,7 @@ namespace BriviNex.BaseLib.Forms.Common {
         internal static System.Drawing.Bitmap FindPrevious14 {
             get {
                 object obj = ResourceManager.GetObject("FindPrevious14", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("FindPrevious14", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -156,7 +156,7 @@ namespace BriviNex.BaseLib.Forms.Common {
         internal static System.Drawing.Bitmap SearchFilterContains {
             get {
                 object obj = ResourceManager.GetObject("SearchFilterContains", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("SearchFilterContains", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -175,7 +175,7 @@ namespace BriviNex.BaseLib.Forms.Common {
         internal static System.Drawing.Bitmap SearchFilterDoesNotContain {
             get {
                 object obj = ResourceManager.GetObject("SearchFilterDoesNotContain", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("SearchFilterDoesNotContain", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -194,7 +194,7 @@ namespace BriviNex.BaseLib.Forms.Common {
         internal static System.Drawing.Bitmap SearchFilterEndsWith {
             get {
                 object obj = ResourceManager.GetObject("SearchFilterEndsWith", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("SearchFilterEndsWith", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -213,7 +213,7 @@ namespace BriviNex.BaseLib.Forms.Common {
         internal static System.Drawing.Bitmap SearchFilterMatchCase {
             get {
                 object obj = ResourceManager.GetObject("SearchFilterMatchCase", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("SearchFilterMatchCase", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -232,7 +232,7 @@ namespace BriviNex.BaseLib.Forms.Common {
         internal static System.Drawing.Bitmap SearchFilterPreciseText {
             get {
                 object obj = ResourceManager.GetObject("SearchFilterPreciseText", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("SearchFilterPreciseText", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -251,7 +251,7 @@ namespace BriviNex.BaseLib.Forms.Common {
         internal static System.Drawing.Bitmap SearchFilterRegularExpression {
             get {
                 object obj = ResourceManager.GetObject("SearchFilterRegularExpression", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("SearchFilterRegularExpression", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -270,7 +270,7 @@ namespace BriviNex.BaseLib.Forms.Common {
         internal static System.Drawing.Bitmap SearchFilterStartsWith {
             get {
                 object obj = ResourceManager.GetObject("SearchFilterStartsWith", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("SearchFilterStartsWith", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -307,7 +307,7 @@ namespace BriviNex.BaseLib.Forms.Common {
         internal static System.Drawing.Bitmap StopSearch14 {
             get {
                 object obj = ResourceManager.GetObject("StopSearch14", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("StopSearch14", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         

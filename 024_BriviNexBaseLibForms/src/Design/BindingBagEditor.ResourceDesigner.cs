@@ -41,7 +41,7 @@ internal class Resource1
     internal static Bitmap close {
         get {
             var obj = ResourceManager.GetObject("close", resourceCulture);
-            return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("close", obj);
+            return (global::System.Drawing.Bitmap)(obj);
         }
     }
     
@@ -54,14 +54,14 @@ internal class Resource1
         get
         {
             object obj = ResourceManager.GetObject("if_ping_pong_310315", resourceCulture);
-            return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Icon("if_ping_pong_310315", obj);
+            return ((global::System.Drawing.Icon)(obj));
         }
     }
     
     internal static global::System.Drawing.Icon Oxygen_Icons_org_Oxygen_Actions_network_connect {
         get {
             var obj = ResourceManager.GetObject("Oxygen_Icons_org_Oxygen_Actions_network_connect", resourceCulture);
-            return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Icon("Oxygen_Icons_org_Oxygen_Actions_network_connect", obj);
+            return (global::System.Drawing.Icon)(obj);
         }
     }
     

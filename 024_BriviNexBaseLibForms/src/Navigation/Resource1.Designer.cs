@@ -35,56 +35,56 @@ namespace BriviNex.BaseLib.Forms.Navigation
         internal static System.Drawing.Bitmap arrow_203_10___16 {
             get {
                 object obj = ResourceManager.GetObject("arrow_203_10___16", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("arrow_203_10___16", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
         internal static System.Drawing.Bitmap arrow_203_12___16 {
             get {
                 object obj = ResourceManager.GetObject("arrow_203_12___16", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("arrow_203_12___16", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
         internal static System.Drawing.Bitmap arrow_252_16___10 {
             get {
                 object obj = ResourceManager.GetObject("arrow_252_16___10", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("arrow_252_16___10", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
         internal static System.Drawing.Bitmap arrow_252_16___12 {
             get {
                 object obj = ResourceManager.GetObject("arrow_252_16___12", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("arrow_252_16___12", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
         internal static System.Drawing.Bitmap arrow_326_16___10 {
             get {
                 object obj = ResourceManager.GetObject("arrow_326_16___10", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("arrow_326_16___10", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
         internal static System.Drawing.Bitmap arrow_326_16___12 {
             get {
                 object obj = ResourceManager.GetObject("arrow_326_16___12", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("arrow_326_16___12", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
         internal static System.Drawing.Bitmap arrows_combined {
             get {
                 object obj = ResourceManager.GetObject("arrows_combined", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("arrows_combined", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
         internal static System.Drawing.Bitmap circle_12___16 {
             get {
                 object obj = ResourceManager.GetObject("circle_12___16", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("circle_12___16", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
     }

@@ -63,7 +63,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Generalized
         internal static global::System.Drawing.Bitmap Edit {
             get {
                 object obj = ResourceManager.GetObject("Edit", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("Edit", obj);
+                return ((global::System.Drawing.Bitmap)(obj));
             }
         }
     }

@@ -57,7 +57,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
         internal static System.Drawing.Bitmap Add16 {
             get {
                 object obj = ResourceManager.GetObject("Add16", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("Add16", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -67,7 +67,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
         internal static System.Drawing.Bitmap AddedNode16Image {
             get {
                 object obj = ResourceManager.GetObject("AddedNode16Image", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("AddedNode16Image", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -77,7 +77,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
         internal static System.Drawing.Bitmap AddedNode32Image {
             get {
                 object obj = ResourceManager.GetObject("AddedNode32Image", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("AddedNode32Image", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -403,7 +403,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
         internal static System.Drawing.Bitmap ErrorNode16Image {
             get {
                 object obj = ResourceManager.GetObject("ErrorNode16Image", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("ErrorNode16Image", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -413,7 +413,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
         internal static System.Drawing.Bitmap ErrorNode32Image {
             get {
                 object obj = ResourceManager.GetObject("ErrorNode32Image", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("ErrorNode32Image", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -423,7 +423,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
         internal static System.Drawing.Bitmap ErrorNoNode16Image {
             get {
                 object obj = ResourceManager.GetObject("ErrorNoNode16Image", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("ErrorNoNode16Image", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -433,7 +433,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
         internal static System.Drawing.Bitmap ErrorNoNode32Image {
             get {
                 object obj = ResourceManager.GetObject("ErrorNoNode32Image", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("ErrorNoNode32Image", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -722,7 +722,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
         internal static System.Drawing.Bitmap NoneImage16Image {
             get {
                 object obj = ResourceManager.GetObject("NoneImage16Image", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("NoneImage16Image", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -732,7 +732,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
         internal static System.Drawing.Bitmap NoneImage32Image {
             get {
                 object obj = ResourceManager.GetObject("NoneImage32Image", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("NoneImage32Image", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -778,7 +778,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
         internal static System.Drawing.Bitmap StatusLightGray {
             get {
                 object obj = ResourceManager.GetObject("StatusLightGray", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("StatusLightGray", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -788,7 +788,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
         internal static System.Drawing.Bitmap StatusLightGreen {
             get {
                 object obj = ResourceManager.GetObject("StatusLightGreen", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("StatusLightGreen", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -798,7 +798,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
         internal static System.Drawing.Bitmap StatusLightRed {
             get {
                 object obj = ResourceManager.GetObject("StatusLightRed", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("StatusLightRed", obj);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         

@@ -53,7 +53,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Specialized.Internal {
         public static global::System.Drawing.Icon Computer {
             get {
                 object obj = ResourceManager.GetObject("Computer", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Icon("Computer", obj);
+                return ((global::System.Drawing.Icon)(obj));
             }
         }
         
@@ -144,7 +144,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Specialized.Internal {
         public static global::System.Drawing.Bitmap ConnectionLock {
             get {
                 object obj = ResourceManager.GetObject("ConnectionLock", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("ConnectionLock", obj);
+                return ((global::System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -163,7 +163,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Specialized.Internal {
         public static global::System.Drawing.Bitmap Dirty {
             get {
                 object obj = ResourceManager.GetObject("Dirty", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Bitmap("Dirty", obj);
+                return ((global::System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -221,7 +221,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Specialized.Internal {
         public static global::System.Drawing.Icon group {
             get {
                 object obj = ResourceManager.GetObject("group", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Icon("group", obj);
+                return ((global::System.Drawing.Icon)(obj));
             }
         }
         
@@ -231,7 +231,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Specialized.Internal {
         public static global::System.Drawing.Icon Host {
             get {
                 object obj = ResourceManager.GetObject("Host", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Icon("Host", obj);
+                return ((global::System.Drawing.Icon)(obj));
             }
         }
         
@@ -367,7 +367,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Specialized.Internal {
         public static global::System.Drawing.Icon if_ping_pong_310315 {
             get {
                 object obj = ResourceManager.GetObject("if_ping_pong_310315", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Icon("if_ping_pong_310315", obj);
+                return ((global::System.Drawing.Icon)(obj));
             }
         }
         
@@ -377,7 +377,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Specialized.Internal {
         public static global::System.Drawing.Icon Network {
             get {
                 object obj = ResourceManager.GetObject("Network", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Icon("Network", obj);
+                return ((global::System.Drawing.Icon)(obj));
             }
         }
         
@@ -423,7 +423,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Specialized.Internal {
         public static global::System.Drawing.Icon Wheel_turquoise {
             get {
                 object obj = ResourceManager.GetObject("Wheel_turquoise", resourceCulture);
-                return global::BriviNex.BaseLib.Forms.Internal.ResourcePlaceholders.Icon("Wheel_turquoise", obj);
+                return ((global::System.Drawing.Icon)(obj));
             }
         }
     }
