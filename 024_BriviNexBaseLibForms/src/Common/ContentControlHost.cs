@@ -371,9 +371,9 @@ namespace BriviNex.BaseLib.Forms.Common
             // 
             this.imageList1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList1.ImageStream")));
             this.imageList1.TransparentColor = System.Drawing.Color.Magenta;
-            global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(this.imageList1, 0, "Close");
-            global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(this.imageList1, 1, "PinRight");
-            global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(this.imageList1, 2, "PinBottom");
+            this.imageList1.Images.SetKeyName(0, "Close");
+            this.imageList1.Images.SetKeyName(1, "PinRight");
+            this.imageList1.Images.SetKeyName(2, "PinBottom");
             // 
             // buttonPanel
             // 

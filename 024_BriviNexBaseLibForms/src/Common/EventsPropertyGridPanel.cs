@@ -1446,7 +1446,7 @@ public class EventsPropertyGridPanel : UserControl
         // 
         image18x10List.ImageStream = (ImageListStreamer)resources.GetObject("image18x10List.ImageStream");
         image18x10List.TransparentColor = Color.Magenta;
-        global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(image18x10List, 0, "ManageEvents18x10");
+        image18x10List.Images.SetKeyName(0, "ManageEvents18x10");
         // 
         // smallImageList
         // 

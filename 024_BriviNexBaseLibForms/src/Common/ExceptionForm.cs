@@ -858,8 +858,8 @@ namespace BriviNex.BaseLib.Forms.Common
 			// 
 			imageList16.ImageStream = ((ImageListStreamer)(resources.GetObject("imageList16.ImageStream")));
 			imageList16.TransparentColor = System.Drawing.Color.Magenta;
-			global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(imageList16, 0, "ArrowUpW7_16");
-			global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(imageList16, 1, "ArrowDownW7_16");
+			imageList16.Images.SetKeyName(0, "ArrowUpW7_16");
+			imageList16.Images.SetKeyName(1, "ArrowDownW7_16");
 			// 
 			// nextExceptionButton
 			// 

@@ -282,8 +282,8 @@ namespace BriviNex.BaseLib.Forms.Common
           // 
           this.image10List.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("image10List.ImageStream")));
           this.image10List.TransparentColor = System.Drawing.Color.Magenta;
-          global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(this.image10List, 0, "Apply10.bmp");
-          global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(this.image10List, 1, "Close10.bmp");
+          this.image10List.Images.SetKeyName(0, "Apply10.bmp");
+          this.image10List.Images.SetKeyName(1, "Close10.bmp");
           // 
           // acceptButton
           // 

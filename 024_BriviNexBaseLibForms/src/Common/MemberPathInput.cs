@@ -2033,8 +2033,8 @@ namespace BriviNex.BaseLib.Forms.Common
             //
             image10List.ImageStream = (ImageListStreamer)resources.GetObject("image10List.ImageStream");
             image10List.TransparentColor = Color.Magenta;
-            global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(image10List, 0, "Apply10.bmp");
-            global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(image10List, 1, "Close10.bmp");
+            image10List.Images.SetKeyName(0, "Apply10.bmp");
+            image10List.Images.SetKeyName(1, "Close10.bmp");
             //
             // memberTreeView
             //

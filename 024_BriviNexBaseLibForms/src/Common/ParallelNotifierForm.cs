@@ -1075,7 +1075,7 @@ namespace BriviNex.BaseLib.Forms.Common
             //
             this.imageList10.ImageStream = (ImageListStreamer) resources.GetObject("imageList10.ImageStream");
             this.imageList10.TransparentColor = Color.Magenta;
-            global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(this.imageList10, 0, "Apply10a.bmp");
+            this.imageList10.Images.SetKeyName(0, "Apply10a.bmp");
             //
             // notificationsPanel
             //

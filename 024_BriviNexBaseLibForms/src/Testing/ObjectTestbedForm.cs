@@ -2399,7 +2399,7 @@ namespace BriviNex.BaseLib.Forms.Testing
             // 
             this.image18x10List.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("image18x10List.ImageStream")));
             this.image18x10List.TransparentColor = System.Drawing.Color.Magenta;
-            global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(this.image18x10List, 0, "ManageEvents18x10");
+            this.image18x10List.Images.SetKeyName(0, "ManageEvents18x10");
             // 
             // smallImageList
             // 

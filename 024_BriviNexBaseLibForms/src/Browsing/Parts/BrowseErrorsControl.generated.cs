@@ -670,14 +670,14 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
             // 
             image10List.ImageStream = (ImageListStreamer)resources.GetObject("image10List.ImageStream");
             image10List.TransparentColor = Color.Magenta;
-            global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(image10List, 0, "Delete10");
-            global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(image10List, 1, "Apply10");
-            global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(image10List, 2, "Views10");
-            global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(image10List, 3, "ArrowDown10");
-            global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(image10List, 4, "ArrowUp10");
-            global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(image10List, 5, "Revert10");
-            global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(image10List, 6, "Dot3_10.bmp");
-            global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(image10List, 7, "Clear10");
+            image10List.Images.SetKeyName(0, "Delete10");
+            image10List.Images.SetKeyName(1, "Apply10");
+            image10List.Images.SetKeyName(2, "Views10");
+            image10List.Images.SetKeyName(3, "ArrowDown10");
+            image10List.Images.SetKeyName(4, "ArrowUp10");
+            image10List.Images.SetKeyName(5, "Revert10");
+            image10List.Images.SetKeyName(6, "Dot3_10.bmp");
+            image10List.Images.SetKeyName(7, "Clear10");
             // 
             // showExceptionButton
             // 

@@ -371,15 +371,15 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
 			// 
 			this.image10List.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("image10List.ImageStream")));
 			this.image10List.TransparentColor = System.Drawing.Color.Magenta;
-			global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(this.image10List, 0, "Delete10");
-			global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(this.image10List, 1, "Apply10");
-			global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(this.image10List, 2, "Views10");
-			global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(this.image10List, 3, "ArrowDown10");
-			global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(this.image10List, 4, "ArrowUp10");
-			global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(this.image10List, 5, "Revert10");
-			global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(this.image10List, 6, "Dot3_10.bmp");
-			global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(this.image10List, 7, "ExpandAll10");
-			global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(this.image10List, 8, "ExpandThis10");
+			this.image10List.Images.SetKeyName(0, "Delete10");
+			this.image10List.Images.SetKeyName(1, "Apply10");
+			this.image10List.Images.SetKeyName(2, "Views10");
+			this.image10List.Images.SetKeyName(3, "ArrowDown10");
+			this.image10List.Images.SetKeyName(4, "ArrowUp10");
+			this.image10List.Images.SetKeyName(5, "Revert10");
+			this.image10List.Images.SetKeyName(6, "Dot3_10.bmp");
+			this.image10List.Images.SetKeyName(7, "ExpandAll10");
+			this.image10List.Images.SetKeyName(8, "ExpandThis10");
 			// 
 			// showThisLevelButton
 			// 
@@ -520,7 +520,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
 			// 
 			this.image18x10List.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("image18x10List.ImageStream")));
 			this.image18x10List.TransparentColor = System.Drawing.Color.Magenta;
-			global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(this.image18x10List, 0, "Views18x10");
+			this.image18x10List.Images.SetKeyName(0, "Views18x10");
 			// 
 			// leavesFilterPanel
 			// 
@@ -722,17 +722,17 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
 			// 
 			this.image16List.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("image16List.ImageStream")));
 			this.image16List.TransparentColor = System.Drawing.Color.Magenta;
-			global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(this.image16List, 0, "AddSubtree");
-			global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(this.image16List, 1, "AddSubtreeArrow");
-			global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(this.image16List, 2, "AddToSelectedArrow");
-			global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(this.image16List, 3, "RemoveFromSelectedArrow");
-			global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(this.image16List, 4, "AddSubtreeBellow");
-			global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(this.image16List, 5, "AddSubtreeArrowBelow");
-			global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(this.image16List, 6, "AddToSelectedArrowBellow");
-			global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(this.image16List, 7, "RemoveFromSelectedArrowBellow");
-			global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(this.image16List, 8, "StopOperation");
-			global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(this.image16List, 9, "StopAddSubtree");
-			global::BriviNex.BaseLib.Forms.Internal.ImageListPlaceholders.SetKeyName(this.image16List, 10, "StopAddSubtreeBellow");
+			this.image16List.Images.SetKeyName(0, "AddSubtree");
+			this.image16List.Images.SetKeyName(1, "AddSubtreeArrow");
+			this.image16List.Images.SetKeyName(2, "AddToSelectedArrow");
+			this.image16List.Images.SetKeyName(3, "RemoveFromSelectedArrow");
+			this.image16List.Images.SetKeyName(4, "AddSubtreeBellow");
+			this.image16List.Images.SetKeyName(5, "AddSubtreeArrowBelow");
+			this.image16List.Images.SetKeyName(6, "AddToSelectedArrowBellow");
+			this.image16List.Images.SetKeyName(7, "RemoveFromSelectedArrowBellow");
+			this.image16List.Images.SetKeyName(8, "StopOperation");
+			this.image16List.Images.SetKeyName(9, "StopAddSubtree");
+			this.image16List.Images.SetKeyName(10, "StopAddSubtreeBellow");
 			// 
 			// addButton
 			// 
