@@ -7,7 +7,6 @@ using System.Runtime.InteropServices;
 using JetBrains.Annotations;
 
 using BriviNex.BaseLib.Browsing;
-using BriviNex.BaseLib.Forms.Browsing.Generalized.Internal;
 using BriviNex.BaseLib.Forms.Browsing.Parts;
 
 
@@ -18,6 +17,80 @@ namespace BriviNex.BaseLib.Forms.Browsing.Generalized
 ///////////////////////////////////////////////////////////////////////////////
 // BrowseSupport
 
+#region Interface
+///////////////////////////////////////////////////////////////////////////////
+// interface BrowseSupport
+
+/// <summary>
+/// Provides methods supporting the browsing.
+/// </summary>
+[ComVisible(false)]
+public interface IBrowseSupport : IDisposable
+{
+    /// <summary>
+    /// Returns the described tree top-down path.
+    /// </summary>
+    [NotNull]
+    IEnumerable<object> CurrentPath { get; }
+
+    /// <summary>
+    /// Indicates the minimum number of nodes that must be selected for a #SelectableFilter operation to return
+    /// True (usually set to 1).
+    /// </summary>
+    int MinimumLevel { get; }
+
+    /// <summary>
+    /// Indicates if the browse user can select multiple nodes in the dialog.
+    /// The value will be passed into the multiple-select property of the browse dialog.
+    /// </summary>
+    bool MultiSelect { get; }
+
+    /// <summary>
+    /// Top-down node paths of the nodes already selected, if any.
+    /// </summary>
+    [NotNull]
+    IEnumerable<IEnumerable<object>> SelectedNodePaths { get; }
+
+    /// <summary>
+    /// Tells where terminal nodes should initially be shown - in list, or in tree.
+    /// </summary>
+    BrowseTerminalNodePlace TerminalNodePlace { get; }
+
+    /// <summary>
+    /// Creates an IBrowseable object.
+    /// </summary>
+    [NotNull]
+    IBrowseable CreateBrowseable();
+
+    /// <summary>
+    /// Creates an IBrowsePresentation object.
+    /// </summary>
+    [NotNull]
+    IBrowsePresentation CreateBrowsePresentation();
+
+    /// <summary>
+    /// Creates a BrowseNodesControlOptions object.
+    /// </summary>
+    [NotNull]
+    BrowseNodesControlOptions CreateControlOptions();
+
+    /// <summary>
+    /// Creates an INodePresentation object.
+    /// </summary>
+    [NotNull]
+    INodePresentation CreateNodePresentation();
+
+    /// <summary>
+    /// A filter that tells, whether a node (given by the node path, while
+    /// the #BriviNex.BaseLib.Browsing.PathObject property is set) is selectable.
+    /// This corresponds to the SelectableFilterFunction of the BrowseNodesOptions.
+    /// </summary>
+    /// <param name="node">A node to be checked.</param>
+    /// <returns>True if the node is selectable, otherwise false.</returns>
+    bool SelectableFilter([NotNull] object node);
+}
+
+#endregion // Interface
 
 ///////////////////////////////////////////////////////////////////////////////
 // BrowseSupport

@@ -20,6 +20,7 @@ global using BriviNex.BaseLib.Connectivity.Point.Internal.Composition;
 global using BriviNex.BaseLib.Reflection.Extensions;
 global using BriviNex.BaseLib.Utilities.Internal;
 global using BriviNex.BaseLib.ComponentModel;
+global using BriviNex.BaseLib.Forms.Browsing.Generalized.Internal;
 
 namespace Microsoft.CodeAnalysis
 {
