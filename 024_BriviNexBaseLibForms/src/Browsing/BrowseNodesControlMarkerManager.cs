@@ -4,7 +4,7 @@ using System.Diagnostics.Contracts;
 using System.Linq;
 using JetBrains.Annotations;
 
-namespace BriviNex.BaseLib.Forms.Browsing
+namespace BriviNex.BaseLib.Forms.Browsing.Parts
 {
     /// <summary>
     /// Implements management of markers.

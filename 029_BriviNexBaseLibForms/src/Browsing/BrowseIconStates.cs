@@ -12,7 +12,7 @@ namespace BriviNex.BaseLib.Forms.Browsing
     /// Represents the icon state.
     /// </summary>
     [ComVisible(false)]
-    [Editor("BriviNex.BaseLib.Design.FlagsEnumEditor, " + AssemblyNames.BaseLibVSDesign, typeof(UITypeEditor))]
+    [Editor(typeof(BriviNex.BaseLib.Forms.Design.FlagsEnumEditor), typeof(UITypeEditor))]
     [Designable]
     [Flags]
     public enum BrowseIconStates
@@ -73,6 +73,11 @@ namespace BriviNex.BaseLib.Forms.Browsing
         /// Means that the node cannot be browsed because of error.
         /// </summary>
         WithError = 0x200,
+
+        /// <summary>
+        /// The node is in error and has no object.
+        /// </summary>
+        ErrorNoNode = 0x400,
 
         /// <summary>
         /// The mask for the tree state.

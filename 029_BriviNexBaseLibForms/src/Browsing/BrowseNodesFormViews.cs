@@ -38,8 +38,48 @@ namespace BriviNex.BaseLib.Forms.Browsing
         Info = 0x8,
 
         /// <summary>
+        /// Represents the context menu of a node.
+        /// </summary>
+        ContextMenu = 0x10,
+
+        /// <summary>
+        /// Represents the tools menu of the toolbar.
+        /// </summary>
+        ToolsMenu = 0x20,
+
+        /// <summary>
+        /// Represents the toolbar.
+        /// </summary>
+        ToolStrip = 0x40,
+
+        /// <summary>
+        /// Represents the status bar.
+        /// </summary>
+        StatusStrip = 0x80,
+
+        /// <summary>
+        /// Represents the actions pane.
+        /// </summary>
+        ActionsPane = 0x100,
+
+        /// <summary>
+        /// Represents the legend pane.
+        /// </summary>
+        LegendPane = 0x200,
+
+        /// <summary>
+        /// Represents commands of a node (in menus and panes).
+        /// </summary>
+        NodeCommand = 0x400,
+
+        /// <summary>
+        /// Represents commands that do not belong to a particular node.
+        /// </summary>
+        NodeGeneric = 0x800,
+
+        /// <summary>
         /// Represents all views.
         /// </summary>
-        AllViews = 0xff
+        AllViews = 0xfff
     }
 }

@@ -4,6 +4,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
 using System.Diagnostics.Contracts;
 using System.Runtime.InteropServices;
+using System.Windows.Forms;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Forms.Browsing.Parts;
@@ -16,7 +17,6 @@ namespace BriviNex.BaseLib.Forms.Browsing
     /// <remarks>
     /// Individual methods of this interface must be called on the thread that created the control.
     /// </remarks>
-    [ContractClass(typeof(IBrowsePresentationContract))]
     [ComVisible(false)]
     public interface IBrowsePresentation
     {
@@ -105,6 +105,15 @@ namespace BriviNex.BaseLib.Forms.Browsing
         /// Object that can iterate over the available rectangles in the specified view and size representation.
         /// </returns>
         [NotNull]
-        IEnumerable<Rectangle> GetIconLayout(BrowseNodesFormViews view, BrowseImageSize imageSize);
+        IEnumerable<Rectangle> GetIconLayout(BrowseNodesFormView view, BrowseImageSize imageSize);
+
+        /// <summary>
+        /// Gets the items the presentation adds to a tools menu of the browse control.
+        /// </summary>
+        /// <param name="browsePresentationHost">The host of the browsing session.</param>
+        /// <param name="view">The view the menu belongs to.</param>
+        /// <returns>The tool menu items; an empty sequence when there are none.</returns>
+        [NotNull, ItemNotNull]
+        IEnumerable<ToolStripItem> GetToolMenuItems([NotNull] IBrowsePresentationHost browsePresentationHost, BrowseNodesFormViews view);
     }
 }

@@ -64,7 +64,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
         private IEnumerable<IEnumerable<object>> _newManuallyAddedNodePaths = Enumerable.Empty<IEnumerable<object>>();
 
         [NotNull]
-        private IEnumerable<IEnumerable<object>> _newSelectedNodePaths = Enumerable.Empty<IEnumerable<object>>();
+        private BrowseNodePaths _newSelectedNodePaths = BrowseNodePaths.Empty;
 
         [NotNull]
         private Dictionary<object, object> _newBranchFilters = new Dictionary<object, object>();
@@ -134,19 +134,19 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
         private int _lastTopIndex = -1;
 
         [NotNull]
-        private IEnumerable<object> _informationNodePath = Enumerable.Empty<object>();
+        private BrowseNodePath _informationNodePath = BrowseNodePath.Empty;
 
         private int _delayClearNodeInformation = 200;
 
         [NotNull]
-        private IEnumerable<object> _eventCurrentPath = Enumerable.Empty<object>();
+        private BrowseNodePath _eventCurrentPath = BrowseNodePath.Empty;
 
         private bool _eventCurrentPathPartially = true;
 
         private bool _eventCurrentPathAfterSelectInTree = true;
 
         [NotNull]
-        private List<IEnumerable<object>> _previousSelectedNodePaths = new List<IEnumerable<object>>();
+        private BrowseNodePaths _previousSelectedNodePaths = BrowseNodePaths.Empty;
 
         /// <summary>
         /// Child updates that arrive while a node label is being edited wait here, and they are run
@@ -156,7 +156,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
         private readonly List<Delegate> _updateChildrenDelegatesWaitingToEndEditing = new List<Delegate>();
 
         [NotNull]
-        private IEnumerable<object> _toolsNodePath = Enumerable.Empty<object>();
+        private BrowseNodePath _toolsNodePath = BrowseNodePath.Empty;
 
         [NotNull]
         private readonly bool[] _filterPropertyChanged = new bool[2];
@@ -203,6 +203,8 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
             _markerManager = new BrowseNodesControlMarkerManager(this);
 
             InitializeComponent();
+            ApplyDesignerLayout();
+            InitializeNewerComponents();
 
             branchesFilterPropertyGrid.ContextMenuStrip = PropertyGridExtension.CreateContextMenuStrip(branchesFilterPropertyGrid);
             leavesFilterPropertyGrid.ContextMenuStrip = PropertyGridExtension.CreateContextMenuStrip(leavesFilterPropertyGrid);
@@ -273,13 +275,18 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
             _typeDescriptions = new BrowseTypeDescriptions(
                 _browsePresentation,
                 _nodePresentation,
+                _browseNodesTexts,
                 treeImageList,
                 listLargeImageList,
                 listSmallImageList,
                 selectedLargeImageList,
                 selectedSmallImageList,
+                stripImageList,
+                legendLargeImageList,
+                legendSmallImageList,
                 GetSelectable,
-                UpdateTreeNodeText
+                UpdateTreeNodeText,
+                SetSpecialStyle
             );
 
             SetStyle(ControlStyles.EnableNotifyMessage, true);
@@ -449,7 +456,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
                 _isFinalCurrentPathChangedEventRaisedAfterChangeCurrentPath = false;
                 // A fresh line guid is generated for each assignment. Work still running for an
                 // earlier assignment then belongs to a superseded line.
-                SetNewCurrentPath(true, null, GenerateNewLineGuid(ref _setCurrentPathLineGuid, BrowseNodesControlStatus.SettingCurrentPath));
+                SetNewCurrentPath(true, null, BrowseNodesCallBackFor.AllForDone, GenerateNewLineGuid(ref _setCurrentPathLineGuid, BrowseNodesControlStatus.SettingCurrentPath));
             }
         }
 
@@ -693,6 +700,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
             }
         }
 
+#if false // The properties from InteriorPadding on stand in their 5.84 form in 024 Parts/BrowseNodesControl.cs.
         /// <summary>
         /// Distance beyond the edge of the control.
         /// </summary>
@@ -983,6 +991,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
         [DefaultValue(true)]
         [Description("Indicates whether control start browsing when is show and stop when form is closing.")]
         public bool StartAfterShowAndStopAfterClosing { get; set; }
+#endif
         #endregion
     }
 }
