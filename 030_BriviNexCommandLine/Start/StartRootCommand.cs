@@ -51,7 +51,6 @@ internal class StartRootCommand : CommonRootCommand
 
         // Each command creates its own target when it first uses it, and disposes it after it has run.
         ApplicationCommand.AddToParent(this);
-        LicenseInfoProviderCommand.AddToParent(this);
         PkiApplicationStoreGroupCommand.AddToParent(this, _ => new PkiApplicationStoreGroup(
             CreateCommunicationStoreGroup(Path.Combine(_pkiDirectory, "Instance")),
             CreateCommunicationStoreGroup(Path.Combine(_pkiDirectory, "User")),

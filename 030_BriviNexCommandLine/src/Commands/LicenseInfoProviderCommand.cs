@@ -22,7 +22,7 @@ namespace BriviNex.CommandLine.Commands
             // The target function assumes that the parent's own parent is a TargetObjectCommand,
             // and the cast throws otherwise.
             parentCommand.AddCommand("licenseInfoProvider|lip", (application) => new LicenseInfoProviderCommand(application,
-                (command) => ((TargetObjectCommand)command.ParentCommand).GetTargetService<ILicenseInfoProvider>(),
+                (command) => ((TargetObjectCommand)parentCommand.ParentCommand).GetTargetService<ILicenseInfoProvider>(),
                 parentCommand));
         }
 
