@@ -417,11 +417,11 @@ namespace BriviNex.BaseLib.Forms.Common
                 MouseDownButtonBackColor = _options.MouseDownButtonBackColor;
                 MouseOverButtonBackColor = _options.MouseOverButtonBackColor;
             }
-            // New buttons take their initial visibility from only the WithText or WithoutText
-            // state; Editing and Searching are applied later by UpdateButtons.
+            // New buttons take their initial visibility from only the SomeText or NoText
+            // state; EditText and Searching are applied later by UpdateButtons.
             bool hasText = !string.IsNullOrEmpty(ComboBox.Text);
-            SearchBoxOptions.ShowStates currentTextState = hasText ? SearchBoxOptions.ShowStates.WithText
-                : SearchBoxOptions.ShowStates.WithoutText;
+            SearchBoxOptions.ShowStates currentTextState = hasText ? SearchBoxOptions.ShowStates.SomeText
+                : SearchBoxOptions.ShowStates.NoText;
             // Control SearchAll (magnifying glass) button
             _showSearchButton = _options?.ShowSearchButton ?? SearchBoxOptions.ShowStates.None;
             // A ShowStates value of None removes and disposes the control and detaches its
@@ -720,8 +720,8 @@ namespace BriviNex.BaseLib.Forms.Common
         {
             bool hasText = !string.IsNullOrEmpty(ComboBox.Text);
             SearchBoxOptions.ShowStates currentTextState = hasText
-                ? (isEditing ? SearchBoxOptions.ShowStates.Editing : SearchBoxOptions.ShowStates.WithText)
-                : SearchBoxOptions.ShowStates.WithoutText;
+                ? (isEditing ? SearchBoxOptions.ShowStates.EditText : SearchBoxOptions.ShowStates.SomeText)
+                : SearchBoxOptions.ShowStates.NoText;
             if (_clearSearchButton is not null)
             {
                 _clearSearchButton.Visible = CalculateVisible(_showClearSearchButton, currentTextState);

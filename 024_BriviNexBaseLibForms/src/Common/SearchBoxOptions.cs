@@ -38,10 +38,7 @@ public class SearchBoxOptions
 
 		/// <summary>Component is always shown.</summary>
 		Always = 0x0000F,
-	Editing = 0x10,
-	WithText = 0x20,
-	WithoutText = 0x40,
-}
+	}
 
 	/// <summary>Default value for the <see cref="CounterFormat"/> property.</summary>
 	public const string DefaultCounterFormat = "{0:#;-;-}/{1:#;-;-}";
