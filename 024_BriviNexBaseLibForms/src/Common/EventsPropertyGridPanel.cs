@@ -248,7 +248,7 @@ public class EventsPropertyGridPanel : UserControl
     private bool ShouldSerializeTypeNameFormatInfo()
     {
         // The format info is serialized only when it differs from the defaults, that is, when a
-        // namespace is imported or the format is not OnlyNameExceptSystem.
+        // namespace is imported or the format is not QualifiedAsNeeded.
         return _typeNameFormatInfo.ImportedNamespaces.Any() ||
             (_typeNameFormatInfo.TypeNameFormat != TypeNameFormat.QualifiedAsNeeded);
     }
@@ -532,7 +532,7 @@ public class EventsPropertyGridPanel : UserControl
 
     private void _typeNameFormatInfo_PropertyChanged([NotNull] object sender, [NotNull] PropertyChangedEventArgs e)
     {
-        // Imported namespaces only affect names in the OnlyNameExceptSystem format. Under any
+        // Imported namespaces only affect names in the QualifiedAsNeeded format. Under any
         // other format, a change to them skips the refresh.
         if ((String.Equals(e.PropertyName, nameof(TypeNameFormatInfo.ImportedNamespaces))) &&
             (_typeNameFormatInfo.TypeNameFormat != TypeNameFormat.QualifiedAsNeeded))

@@ -68,7 +68,7 @@ namespace BriviNex.BaseLib.Forms.Common
                     {
                         passwordControl.Width = passwordControl.MaximumSize.Width;
                     }
-                    // The initial password is loaded before the dialog opens, so View shows it and
+                    // The initial password is loaded before the dialog opens, so Enter shows it and
                     // the other actions start from it.
                     passwordControl.Value = password;
                     DialogResult dialogResult = passwordControl.ShowInDialog(owner, title,
@@ -108,7 +108,7 @@ namespace BriviNex.BaseLib.Forms.Common
 
                 case PasswordAction.OptionalNew:
                 {
-                    // OptionalNewPasswordControl is used here, while Create uses
+                    // OptionalNewPasswordControl is used here, while New uses
                     // NewPasswordControl.
                     var newPasswordControl = new OptionalNewPasswordControl();
                     if (longTitle)
@@ -184,7 +184,7 @@ namespace BriviNex.BaseLib.Forms.Common
             // The automatic title is chosen here and then passed to the overload that takes an
             // explicit title.
             string title;
-            // Only View, Create and Modify get a default title, so CreateOptionally is rejected
+            // Only Enter, New and Set get a default title, so OptionalNew is rejected
             // here even though the explicit-title overload handles it.
             switch (passwordAction)
             {
