@@ -27,8 +27,7 @@ public abstract class ComputerNameValueAnalyzer : ValueAnalyzer<string>
     private static readonly GenericDiagnosticDescriptor ThisComputerNameTypoRule = new(
         "BASE0005",
         "The computer name used looks like a typo of the local computer name",
-        "The computer name used, \"{0}\", looks like a typo of the local computer name, \"{1}\".",
-        "", GenericDiagnosticSeverity.Warning, true);
+        "The computer name used, \"{0}\", looks like a typo of the local computer name, \"{1}\".");
 
     /// <summary>
     /// Analysis rule - the computer name looks like an URI.
@@ -37,8 +36,7 @@ public abstract class ComputerNameValueAnalyzer : ValueAnalyzer<string>
     private static readonly GenericDiagnosticDescriptor UriLikeRule = new(
         "BASE0007",
         "The computer name looks like a URI",
-        "The computer name '{0}' looks like a URI with scheme '{1}'; this is most likely incorrect.",
-        "", GenericDiagnosticSeverity.Warning, true);
+        "The computer name '{0}' looks like a URI with scheme '{1}'; this is most likely incorrect.");
 
     #endregion
 

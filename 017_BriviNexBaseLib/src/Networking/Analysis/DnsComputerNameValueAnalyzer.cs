@@ -62,8 +62,7 @@ public class DnsComputerNameValueAnalyzer : ComputerNameValueAnalyzer
     private static readonly GenericDiagnosticDescriptor EmptyRule = new(
         "BASE0002",
         "The host name used is empty",
-        "The host name used is empty.",
-        "", GenericDiagnosticSeverity.Warning, true);
+        "The host name used is empty.");
 
     /// <summary>
     /// Analysis rule - the host name used looks like a typo of a common name.
@@ -72,8 +71,7 @@ public class DnsComputerNameValueAnalyzer : ComputerNameValueAnalyzer
     private static readonly GenericDiagnosticDescriptor CommonNameTypoRule = new(
         "BASE0009",
         "The host name used looks like a typo of a common name",
-        "The host name used, \"{0}\", looks like a typo of the common name \"{1}\".",
-        "", GenericDiagnosticSeverity.Warning, true);
+        "The host name used, \"{0}\", looks like a typo of the common name \"{1}\".");
 
     /// <summary>
     /// Analysis rule - the host name used looks like a typo of a common address.
@@ -82,8 +80,7 @@ public class DnsComputerNameValueAnalyzer : ComputerNameValueAnalyzer
     private static readonly GenericDiagnosticDescriptor CommonAddressTypoRule = new(
         "BASE0010",
         "The host name used looks like a typo of a common address",
-        "The host name used, \"{0}\", looks like a typo of a common address \"{1}\".",
-        "", GenericDiagnosticSeverity.Warning, true);
+        "The host name used, \"{0}\", looks like a typo of a common address \"{1}\".");
 
     /// <summary>
     /// Analysis rule - the host name used looks like typo of a reserved name.
@@ -92,8 +89,7 @@ public class DnsComputerNameValueAnalyzer : ComputerNameValueAnalyzer
     private static readonly GenericDiagnosticDescriptor ReservedNameTypoRule = new(
         "BASE0003",
         "The host name used looks like a typo of a reserved name",
-        "The host name used, \"{0}\", looks like a typo of the reserved name \"{1}\".",
-        "", GenericDiagnosticSeverity.Warning, true);
+        "The host name used, \"{0}\", looks like a typo of the reserved name \"{1}\".");
 
     /// <summary>
     /// Analysis rule - the host name used looks like typo of a reserved address.
@@ -102,8 +98,7 @@ public class DnsComputerNameValueAnalyzer : ComputerNameValueAnalyzer
     private static readonly GenericDiagnosticDescriptor ReservedAddressTypoRule = new(
         "BASE0008",
         "The host name used looks like a typo of a reserved address",
-        "The host name used, \"{0}\", looks like a typo of a reserved address \"{1}\".",
-        "", GenericDiagnosticSeverity.Warning, true);
+        "The host name used, \"{0}\", looks like a typo of a reserved address \"{1}\".");
 
     /// <summary>
     /// Analysis rule - the DNS host name contains disallowed characters.
@@ -112,8 +107,7 @@ public class DnsComputerNameValueAnalyzer : ComputerNameValueAnalyzer
     private static readonly GenericDiagnosticDescriptor DisallowedCharactersRule = new(
         "BASE0013",
         "The DNS host name contains disallowed character(s)",
-        "The DNS host name '{0}' contains disallowed character(s).",
-        "", GenericDiagnosticSeverity.Warning, true);
+        "The DNS host name '{0}' contains disallowed character(s).");
 
     #endregion
 
