@@ -4,4 +4,3 @@ using System.Runtime.CompilerServices;
 
 [assembly: InternalsVisibleTo("BriviNex.EasyOpcClassic")]
 [assembly: InternalsVisibleTo("BriviNex.EasyOpcClassic.Tests")]
-[assembly: InternalsVisibleTo("OpcNetApi.Tests")]
