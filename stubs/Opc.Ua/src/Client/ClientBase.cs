@@ -119,13 +119,13 @@ public class ClientBase : IDisposable
     {
         if (response is DiagnosticInfoCollection) throw new ArgumentException("Must call ValidateDiagnosticInfos() for DiagnosticInfoCollections.", nameof(response));
         if (response == null || response.Count != (request?.Count ?? 0))
-            throw new ServiceResultException(StatusCodes.BadUnexpectedError, "The server returned a list without the expected number of elements.");
+            throw new ServiceResultException(StatusCodes.BadUnexpectedError, "The number of results differs from the number of requests.");
     }
 
     public static void ValidateDiagnosticInfos(DiagnosticInfoCollection response, IList request)
     {
         if (response != null && response.Count > 0 && response.Count != (request?.Count ?? 0))
-            throw new ServiceResultException(StatusCodes.BadUnexpectedError, "The server forgot to fill in the DiagnosticInfos array correctly when returning an operation level error.");
+            throw new ServiceResultException(StatusCodes.BadUnexpectedError, "The number of diagnostic infos differs from the number of requests.");
     }
 
     public static ServiceResult GetResult(StatusCode statusCode, int index, DiagnosticInfoCollection diagnosticInfos, ResponseHeader responseHeader)
@@ -134,8 +134,6 @@ public class ClientBase : IDisposable
             return new ServiceResult(statusCode.Code, diagnosticInfos[index], responseHeader?.StringTable);
         return new ServiceResult(statusCode.Code);
     }
-
-    public static bool ValidateDataTypeDefinition(object value) => true;
 }
 
 /// <summary>The session services (generated in the stack, hand-written here over the in-process channel).</summary>
