@@ -323,7 +323,7 @@ public class Session : SessionClient, ISession
 
     private void IndicateSessionConfigurationChanged()
     {
-        try { SessionConfigurationChanged?.Invoke(this, EventArgs.Empty); } catch (Exception e) { m_logger.LogError(e, "Unexpected error raising SessionConfigurationChanged."); }
+        try { SessionConfigurationChanged?.Invoke(this, EventArgs.Empty); } catch (Exception e) { m_logger.LogError(e, "A SessionConfigurationChanged handler failed."); }
     }
 
     private void BuildCertificateData(out byte[] clientCertificateData, out byte[] clientCertificateChainData)
@@ -354,7 +354,7 @@ public class Session : SessionClient, ISession
         if (string.IsNullOrEmpty(applicationUri)) return;
         var uris = X509Utils.GetApplicationUrisFromCertificate(serverCertificate);
         if (uris.Count > 0 && !uris.Contains(applicationUri))
-            throw ServiceResultException.Create(StatusCodes.BadCertificateUriInvalid, "Server did not return a certificate matching the application URI {0}.", applicationUri);
+            throw ServiceResultException.Create(StatusCodes.BadCertificateUriInvalid, "The server certificate does not name the application URI {0}.", applicationUri);
     }
 
     private void ValidateServerCertificateData(byte[] serverCertificateData)
@@ -370,7 +370,7 @@ public class Session : SessionClient, ISession
                 if (Utils.IsEqual(leaf, returned)) return;
             }
             catch { }
-            throw ServiceResultException.Create(StatusCodes.BadCertificateInvalid, "Server did not return the certificate used to create the secure channel.");
+            throw ServiceResultException.Create(StatusCodes.BadCertificateInvalid, "The server certificate differs from the one of the endpoint.");
         }
     }
 
@@ -379,7 +379,7 @@ public class Session : SessionClient, ISession
         if (serverEndpoints == null || serverEndpoints.Count == 0) return;
         var d = m_endpoint.Description;
         if (!serverEndpoints.Any(e => e.SecurityMode == d.SecurityMode && e.SecurityPolicyUri == d.SecurityPolicyUri))
-            throw ServiceResultException.Create(StatusCodes.BadSecurityChecksFailed, "Server did not return an endpoint matching the one used to create the secure channel.");
+            throw ServiceResultException.Create(StatusCodes.BadSecurityChecksFailed, "None of the endpoints the server returned has the security mode and policy of the session's endpoint.");
     }
 
     private void ValidateServerNonce(IUserIdentity identity, byte[] serverNonce, string securityPolicyUri, byte[] previousServerNonce,
@@ -390,10 +390,10 @@ public class Session : SessionClient, ISession
         if (serverNonce == null || serverNonce.Length < m_configuration.SecurityConfiguration.NonceLength)
         {
             if (!m_configuration.SecurityConfiguration.SuppressNonceValidationErrors)
-                throw ServiceResultException.Create(StatusCodes.BadNonceInvalid, "Server nonce is not the correct length or not random enough.");
+                throw ServiceResultException.Create(StatusCodes.BadNonceInvalid, "The server nonce is missing or too short.");
         }
         else if (previousServerNonce != null && Utils.IsEqual(serverNonce, previousServerNonce) && !m_configuration.SecurityConfiguration.SuppressNonceValidationErrors)
-            throw ServiceResultException.Create(StatusCodes.BadNonceInvalid, "Server nonce is equal with previously returned nonce.");
+            throw ServiceResultException.Create(StatusCodes.BadNonceInvalid, "The server nonce repeats the previous one.");
     }
 
     private void ValidateServerSignature(X509Certificate2 serverCertificate, SignatureData serverSignature, byte[] clientCertificateData,
@@ -406,7 +406,7 @@ public class Session : SessionClient, ISession
         {
             if (clientCertificateChainData != null && SecurityPolicies.Verify(serverCertificate, m_endpoint.Description.SecurityPolicyUri,
                     Utils.Append(clientCertificateChainData, clientNonce), serverSignature)) return;
-            throw ServiceResultException.Create(StatusCodes.BadApplicationSignatureInvalid, "Server did not provide a correct signature for the nonce data provided by the client.");
+            throw ServiceResultException.Create(StatusCodes.BadApplicationSignatureInvalid, "The server signature does not verify against the client certificate and nonce.");
         }
     }
 
@@ -446,7 +446,7 @@ public class Session : SessionClient, ISession
             OperationLimits.MaxNodesPerBrowse = V(3); OperationLimits.MaxNodesPerRegisterNodes = V(4); OperationLimits.MaxNodesPerTranslateBrowsePathsToNodeIds = V(5);
             OperationLimits.MaxMonitoredItemsPerCall = V(6);
         }
-        catch (ServiceResultException e) { m_logger.LogWarning(e, "Failed to read operation limits from server."); }
+        catch (ServiceResultException e) { m_logger.LogWarning(e, "The operation limits of the server could not be read."); }
     }
 
     // ---- keep-alive ----
@@ -475,7 +475,7 @@ public class Session : SessionClient, ISession
         var args = new KeepAliveEventArgs(status, state, currentTime);
         KeepAliveEventHandler handler;
         lock (m_lock) handler = m_KeepAlive;
-        try { handler?.Invoke(this, args); } catch (Exception e) { m_logger.LogError(e, "Session: Unexpected error invoking KeepAliveCallback."); }
+        try { handler?.Invoke(this, args); } catch (Exception e) { m_logger.LogError(e, "A KeepAlive handler failed."); }
         if (args.CancelKeepAlive) StopKeepAliveTimer();
     }
 
@@ -598,7 +598,7 @@ public class Session : SessionClient, ISession
     {
         PublishErrorEventHandler handler;
         lock (m_lock) handler = m_PublishError;
-        try { handler?.Invoke(this, args); } catch (Exception e) { m_logger.LogError(e, "Session: Unexpected error invoking PublishErrorCallback."); }
+        try { handler?.Invoke(this, args); } catch (Exception e) { m_logger.LogError(e, "A PublishError handler failed."); }
     }
 
     private void ProcessPublishResponse(uint subscriptionId, UInt32Collection availableSequenceNumbers, bool moreNotifications, NotificationMessage message)
@@ -609,7 +609,7 @@ public class Session : SessionClient, ISession
             lock (m_acknowledgementsToSend) m_acknowledgementsToSend.Add(new SubscriptionAcknowledgement { SubscriptionId = subscriptionId, SequenceNumber = message.SequenceNumber });
         if (subscription == null || message == null) return;
         subscription.SaveMessageInCache(availableSequenceNumbers, message);
-        try { Notification?.Invoke(this, new NotificationEventArgs(subscription, message, null)); } catch (Exception e) { m_logger.LogError(e, "Session: Unexpected error invoking NotificationCallback."); }
+        try { Notification?.Invoke(this, new NotificationEventArgs(subscription, message, null)); } catch (Exception e) { m_logger.LogError(e, "A Notification handler failed."); }
     }
 
     // ---- closing ----

@@ -457,7 +457,7 @@ public class ApplicationInstance
         var configuration = ApplicationConfiguration ?? throw ServiceResultException.Create(StatusCodes.BadConfigurationError, "The application has no configuration.");
         var identifiers = configuration.SecurityConfiguration?.ApplicationCertificates;
         if (identifiers == null || identifiers.Count == 0)
-            throw ServiceResultException.Create(StatusCodes.BadConfigurationError, "Configuration file does not specify a certificate.");
+            throw ServiceResultException.Create(StatusCodes.BadConfigurationError, "The security configuration names no application certificate.");
         foreach (var id in identifiers)
         {
             var certificate = await id.Find(true, CertificatePasswordProvider).ConfigureAwait(false);

@@ -223,7 +223,7 @@ public class ExpandedNodeId : IComparable, IFormattable, IEquatable<ExpandedNode
     public static explicit operator NodeId(ExpandedNodeId value)
     {
         if (value is null) return null;
-        if (value.IsAbsolute) throw new InvalidCastException("Cannot cast an absolute ExpandedNodeId to a NodeId.");
+        if (value.IsAbsolute) throw new InvalidCastException("An ExpandedNodeId with a namespace URI or server index has no NodeId form.");
         return value.InnerNodeId;
     }
 
