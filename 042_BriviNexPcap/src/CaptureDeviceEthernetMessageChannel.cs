@@ -172,7 +172,7 @@ public class CaptureDeviceEthernetMessageChannel
     [Conditional(Debug.ConditionString)]
     private void ObjectInvariant()
     {
-        Debug.Invariant(ReplyTimeout >= 0);
+        Debug.Invariant(CaptureDeviceWaitTimeout >= 0);
     }
 
     #endregion

@@ -142,7 +142,7 @@ internal class CaptureDeviceFactory
             }
             else
             {
-                return ValueResult.Success(captureDeviceList[0]);
+                return ValueResult.Success<ICaptureDevice>(captureDeviceList[0]);
             }
         }
 

@@ -11,6 +11,7 @@ using BriviNex.BaseLib.Portable;
 using BriviNex.BaseLib.Threading;
 using BriviNex.BaseLib.Timing;
 using BriviNex.Pcap.SharpPcap;
+using SharpPcap;
 
 namespace BriviNex.Pcap
 {
@@ -433,7 +434,7 @@ internal abstract class CaptureDeviceTalkerListener<TChannelDescriptor, TMessage
 
         try
         {
-            captureDevice.SendPacket(packet);
+            ((global::SharpPcap.IInjectionDevice)captureDevice).SendPacket(packet);
         }
         catch (global::SharpPcap.PcapException exception2)
         {
@@ -494,10 +495,10 @@ internal abstract class CaptureDeviceTalkerListener<TChannelDescriptor, TMessage
     /// <summary>
     /// Handles a packet that has arrived at the capture device.
     /// </summary>
-    private void captureDevice_OnPacketArrival(object sender, global::SharpPcap.CaptureEventArgs captureEventArgs)
+    private void captureDevice_OnPacketArrival(object sender, global::SharpPcap.PacketCapture packetCapture)
     {
         // Runs on the capture thread for each packet.
-        var rawCapture = captureEventArgs.Packet;
+        var rawCapture = packetCapture.GetPacket();
 
         // The first time, remember the remote time anchor.
         var firstTime = (_firstPosixTimeval == null);
@@ -558,7 +559,7 @@ internal abstract class CaptureDeviceTalkerListener<TChannelDescriptor, TMessage
             return;
 
         // Submit to the message channel
-        _messageChannel.MessageReceived(receivedTickCount, dateTimeOffset, messageReceived);
+        _messageChannel.MessageReceived(receivedTickCount, dateTimeOffset, messageReceived, false);
     }
 
     /// <summary>

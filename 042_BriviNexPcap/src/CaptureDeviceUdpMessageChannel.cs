@@ -168,7 +168,7 @@ public class CaptureDeviceUdpMessageChannel
     [Conditional(Debug.ConditionString)]
     private void ObjectInvariant()
     {
-        Debug.Invariant(ReplyTimeout >= 0);
+        Debug.Invariant(CaptureDeviceWaitTimeout >= 0);
     }
 
     #endregion

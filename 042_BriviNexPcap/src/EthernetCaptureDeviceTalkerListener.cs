@@ -83,8 +83,8 @@ internal class EthernetCaptureDeviceTalkerListener :
         else if (vid == 0xFFF)
         {
             // Reserved "wildcard" or invalid packet dissector VID
-            return CustomException.Create($@"{nameof(BriviNex)}.{{FC1DDCC9-BD61-407E-997F-57F885F3DA90}}",
-                $@"Cannot transmit VID 0x{vid:X3}; reserved for implementation use.");
+            return new CustomException($@"Cannot transmit VID 0x{vid:X3}; reserved for implementation use.")
+                .SetErrorId($@"{nameof(BriviNex)}.{{FC1DDCC9-BD61-407E-997F-57F885F3DA90}}");
         }
         else
         {

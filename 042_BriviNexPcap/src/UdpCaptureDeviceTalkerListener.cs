@@ -51,6 +51,40 @@ internal class UdpCaptureDeviceTalkerListener :
     protected override int CaptureDeviceWaitTimeout => _captureDeviceUdpMessageChannel.CaptureDeviceWaitTimeout;
 
     /// <summary>
+    /// Builds a packet to be sent: the payload in a UDP datagram to the channel's endpoint, over IP in an Ethernet frame
+    /// from the device. Multicast IPv4 goes to its mapped group MAC address, everything else to the broadcast address.
+    /// </summary>
+    protected override Exception? BuildPacket(byte[] messageSend, ICaptureDevice captureDevice, out Packet? packet)
+    {
+        var endPoint = _udpMessageChannelDescriptor.EndPoint;
+        var sourcePort = _udpMessageChannelDescriptor.LocalPort == -1 ? endPoint.Port : _udpMessageChannelDescriptor.LocalPort;
+        var udpPacket = new UdpPacket((ushort)sourcePort, (ushort)endPoint.Port) { PayloadData = messageSend };
+
+        var sourceAddress = (captureDevice as global::SharpPcap.LibPcap.PcapDevice)?.Interface?.Addresses
+            .Select(address => address.Addr?.ipAddress)
+            .FirstOrDefault(address => address != null && address.AddressFamily == endPoint.AddressFamily);
+        IPPacket ipPacket = endPoint.AddressFamily == System.Net.Sockets.AddressFamily.InterNetworkV6
+            ? new IPv6Packet(sourceAddress ?? IPAddress.IPv6Any, endPoint.Address)
+            : new IPv4Packet(sourceAddress ?? IPAddress.Any, endPoint.Address);
+        ipPacket.PayloadPacket = udpPacket;
+        udpPacket.UpdateUdpChecksum();
+        if (ipPacket is IPv4Packet ipv4Packet)
+            ipv4Packet.UpdateIPChecksum();
+
+        var destinationAddressBytes = endPoint.Address.GetAddressBytes();
+        var destinationMacAddress = (endPoint.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork) && (destinationAddressBytes[0] & 0xF0) == 0xE0
+            ? new System.Net.NetworkInformation.PhysicalAddress(new byte[] { 0x01, 0x00, 0x5E, (byte)(destinationAddressBytes[1] & 0x7F), destinationAddressBytes[2], destinationAddressBytes[3] })
+            : new System.Net.NetworkInformation.PhysicalAddress(new byte[] { 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF });
+        var ethernetPacket = new EthernetPacket(captureDevice.MacAddress ?? System.Net.NetworkInformation.PhysicalAddress.None,
+            destinationMacAddress, ipPacket is IPv6Packet ? EthernetType.IPv6 : EthernetType.IPv4)
+        {
+            PayloadPacket = ipPacket
+        };
+        packet = ethernetPacket;
+        return null;
+    }
+
+    /// <summary>
     /// Extracts a message from a packet.
     /// </summary>
     protected override bool ExtractMessage(PacketDotNet.Packet packet,

@@ -1,0 +1,51 @@
+using System.Net;
+using System.Net.Sockets;
+using BriviNex.BaseLib;
+using BriviNex.BaseLib.Aliasing;
+using BriviNex.BaseLib.Networking;
+using BriviNex.EasyOpc.UA;
+using BriviNex.EasyOpc.UA.Implementation.NetSdk.PubSub;
+using BriviNex.EasyOpc.UA.PubSub;
+using BriviNex.EasyOpc.UA.PubSub.Configuration;
+using Xunit;
+
+namespace BriviNex.PubSub.Tests
+{
+	// A UDP connection whose message channel is BriviNex.Pcap's capture-device channel, named in the connection's
+	// "MessageChannel!" property as AlleRo loads it (by name); live capture on the loopback device "lo" needs libpcap
+	// and the right to capture (root).
+	public class PcapSubscriberTests
+	{
+		[Fact]
+		public void DataSetIsReceivedThroughTheLoopbackCaptureDevice()
+		{
+			int port = FreeUdpPort();
+			var delivery = new Delivery();
+			var connectionDescriptor = new UAPubSubConnectionDescriptor(
+				new ResourceAddress("lo", new ResourceDescriptor("opc.udp://127.0.0.1:" + port)));
+			connectionDescriptor.CustomPropertyValueDictionary[UAPubSubConnectionDataCustomPropertyNames.MessageChannelBang] =
+				"BriviNex.Pcap.CaptureDeviceUdpMessageChannel, BriviNex.Pcap";
+			using var subscriber = new NetSdkEasyUASubscriber(AliasingManagement.Instance.AliasRepository);
+			int handle = subscriber.SubscribeDataSet(connectionDescriptor, delivery.Callback);
+
+			var e = delivery.Next(() => Send(port, Uadp.KeyFrame(5, "captured")));
+			Assert.Null(e.Exception);
+			Assert.Equal(5, e.DataSetData.FieldDataDictionary["#0"].Value);
+			Assert.Equal("captured", e.DataSetData.FieldDataDictionary["#1"].Value);
+			// Unsubscribing closes the capture device (disposing the subscriber leaves its subscriptions in the engine).
+			subscriber.UnsubscribeDataSet(handle);
+		}
+
+		private static void Send(int port, byte[] message)
+		{
+			using var client = new UdpClient();
+			client.Send(message, message.Length, new IPEndPoint(IPAddress.Loopback, port));
+		}
+
+		private static int FreeUdpPort()
+		{
+			using var client = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
+			return ((IPEndPoint)client.Client.LocalEndPoint).Port;
+		}
+	}
+}
