@@ -102,6 +102,8 @@ for ns, ts in byns.items():
             # A new PubSub object (configuration, connection, group, reader, writer) starts enabled: the
             # callers build configuration and connection data without setting Enabled and then start what it flags.
             if ft == 'bool' and fn == 'Enabled': d = 'true'
+            # A new DataSetMetaDataType is "empty" (no metadata) to its callers only with a null Description.
+            if n == 'DataSetMetaDataType' and fn == 'Description': d = None
             if d: L.append('        %s = %s;' % (fn, d))
         L.append('    }')
         for i, (ft, fn) in enumerate(t['fields']):

@@ -4129,7 +4129,6 @@ public partial class DataSetMetaDataType : DataTypeSchemaHeader
     [OnDeserializing] private void OnDeserializing(StreamingContext context) { Initialize(); }
     private void Initialize()
     {
-        Description = global::Opc.Ua.LocalizedText.Null;
         Fields = new FieldMetaDataCollection();
         DataSetClassId = global::Opc.Ua.Uuid.Empty;
         ConfigurationVersion = new ConfigurationVersionDataType();
