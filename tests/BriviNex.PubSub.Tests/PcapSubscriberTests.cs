@@ -28,12 +28,19 @@ namespace BriviNex.PubSub.Tests
 			using var subscriber = new NetSdkEasyUASubscriber(AliasingManagement.Instance.AliasRepository);
 			int handle = subscriber.SubscribeDataSet(connectionDescriptor, delivery.Callback);
 
-			var e = delivery.Next(() => Send(port, Uadp.KeyFrame(5, "captured")));
-			Assert.Null(e.Exception);
-			Assert.Equal(5, e.DataSetData.FieldDataDictionary["#0"].Value);
-			Assert.Equal("captured", e.DataSetData.FieldDataDictionary["#1"].Value);
-			// Unsubscribing closes the capture device (disposing the subscriber leaves its subscriptions in the engine).
-			subscriber.UnsubscribeDataSet(handle);
+			try
+			{
+				var e = delivery.Next(() => Send(port, Uadp.KeyFrame(5, "captured")));
+				Assert.Null(e.Exception);
+				Assert.Equal(5, e.DataSetData.FieldDataDictionary["#0"].Value);
+				Assert.Equal("captured", e.DataSetData.FieldDataDictionary["#1"].Value);
+			}
+			finally
+			{
+				// Unsubscribing closes the capture device, whose capture thread would keep the test process alive
+				// (disposing the subscriber leaves its subscriptions in the engine).
+				subscriber.UnsubscribeDataSet(handle);
+			}
 		}
 
 		private static void Send(int port, byte[] message)
