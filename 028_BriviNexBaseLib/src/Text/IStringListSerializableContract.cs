@@ -14,14 +14,14 @@ namespace BriviNex.BaseLib.Text
         {
             // With ContractClassFor, these preconditions bind every implementer of
             // IStringListSerializable without each repeating the check.
-            Diagnostics.Contracts.ContractUtils.RequiresNotNull(stringList, "stringList");
+            ContractUtils.RequiresNotNull(stringList, "stringList");
         }
 
         /// <remarks/>
         public void WriteStringList(IList<string> stringList, bool isLast)
         {
             // Only stringList is constrained; isLast may take either value.
-            Diagnostics.Contracts.ContractUtils.RequiresNotNull(stringList, "stringList");
+            ContractUtils.RequiresNotNull(stringList, "stringList");
         }
     }
 }
