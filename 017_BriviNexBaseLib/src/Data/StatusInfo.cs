@@ -104,6 +104,18 @@ public enum StatusInfo
     /// </summary>
     [Description("Failure.")]
     Failure = Error,
+
+    /// <summary>
+    /// An operation that has completed (the same as <see cref="Normal"/>).
+    /// </summary>
+    [Description("Done.")]
+    Done = Normal,
+
+    /// <summary>
+    /// An operation that has not completed (the same as <see cref="Unknown"/>).
+    /// </summary>
+    [Description("Undone.")]
+    Undone = Unknown,
 }
 
 }

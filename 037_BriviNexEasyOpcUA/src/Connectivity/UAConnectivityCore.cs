@@ -23,7 +23,6 @@ using BriviNex.BaseLib.Connectivity.Point.Internal;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Diagnostics.Health;
 using BriviNex.BaseLib.Extensions.Internal;
-using BriviNex.BaseLib.Fundamentals;
 using BriviNex.BaseLib.Identification;
 using BriviNex.BaseLib.Instrumentation;
 using BriviNex.BaseLib.Licensing;
@@ -43,10 +42,11 @@ using BriviNex.EasyOpc.UA.Connectivity.Internal;
 using BriviNex.EasyOpc.UA.Discovery;
 using BriviNex.EasyOpc.UA.Engine;
 using BriviNex.EasyOpc.UA.Internal;
-using Diagnostics = System.Diagnostics;
 using Testing = BriviNex.BaseLib.Testing;
 
 namespace BriviNex.EasyOpc.UA.Connectivity;
+
+using Diagnostics = System.Diagnostics;
 
 /// <summary>
 /// Connectivity to OPC UA servers.
@@ -71,20 +71,23 @@ public partial class UAConnectivityCore : ConnectivityBase, IConfigurationServic
     /// </summary>
     protected UAConnectivityCore()
     {
-        _aliasProvider = AliasingManagement.Instance.AliasRepository;
-        // Each instance starts with its own fresh default configuration, since the default
-        // property creates a new object on every read.
-        _configuration = DefaultConfiguration;
-        _networkManagementClient = NetworkManagementClient.SharedInstance;
-        _serialize = new object();
+    }
+
+    /// <summary>
+    /// The type aliases of the points (the former body of the default constructor set the fields that are now
+    /// initialized where they are declared: the base constructor calls the virtual <see cref="Construct"/>, which
+    /// uses them, before any constructor body of this class runs).
+    /// </summary>
+    [NotNull]
+    private static TypeAliasingDictionary CreateTypeAliasing()
+    {
         // Aliases are matched case-insensitively, so "UA" and "ua" both resolve to the attribute
         // point type.
-        _typeAliasing = new TypeAliasingDictionary(StringComparer.InvariantCultureIgnoreCase)
+        return new TypeAliasingDictionary(StringComparer.InvariantCultureIgnoreCase)
         {
             { "opcuaattribute", typeof(UAAttributePoint) },
             { "ua", typeof(UAAttributePoint) }
         };
-        _xmlSerializationHints = new XmlSerializationHints();
     }
 
     /// <summary>
@@ -896,22 +899,22 @@ public partial class UAConnectivityCore : ConnectivityBase, IConfigurationServic
     // ReSharper disable NotNullMemberIsNotInitialized
 
     [Diagnostics.DebuggerBrowsable(Diagnostics.DebuggerBrowsableState.Never)] [NotNull] private UAAddressSpaceService _addressSpaceService;
-    [Diagnostics.DebuggerBrowsable(Diagnostics.DebuggerBrowsableState.Never)] [NotNull] private IAliasProvider _aliasProvider;
+    [Diagnostics.DebuggerBrowsable(Diagnostics.DebuggerBrowsableState.Never)] [NotNull] private IAliasProvider _aliasProvider = AliasingManagement.Instance.AliasRepository;
     [Diagnostics.DebuggerBrowsable(Diagnostics.DebuggerBrowsableState.Never)] [NotNull] private UABrowsePointService _browsePointService;
     [Diagnostics.DebuggerBrowsable(Diagnostics.DebuggerBrowsableState.Never)] [CanBeNull] private IEasyUAClient _client;
     [Diagnostics.DebuggerBrowsable(Diagnostics.DebuggerBrowsableState.Never)] [NotNull] private IComponentHealth _componentHealth;
-    [Diagnostics.DebuggerBrowsable(Diagnostics.DebuggerBrowsableState.Never)] [NotNull] private UAConnectivityConfiguration _configuration;
+    [Diagnostics.DebuggerBrowsable(Diagnostics.DebuggerBrowsableState.Never)] [NotNull] private UAConnectivityConfiguration _configuration = DefaultConfiguration;
     [Diagnostics.DebuggerBrowsable(Diagnostics.DebuggerBrowsableState.Never)] [NotNull] private UACreateParametersService _createParametersService;
     [Diagnostics.DebuggerBrowsable(Diagnostics.DebuggerBrowsableState.Never)] [NotNull] private UACreatePointService _createPointService;
     [Diagnostics.DebuggerBrowsable(Diagnostics.DebuggerBrowsableState.Never)] private bool _disposed;
     [Diagnostics.DebuggerBrowsable(Diagnostics.DebuggerBrowsableState.Never)] [NotNull] private UAInspectPointService _inspectPointService;
-    [Diagnostics.DebuggerBrowsable(Diagnostics.DebuggerBrowsableState.Never)] [NotNull] private readonly INetworkManagementClient _networkManagementClient;
+    [Diagnostics.DebuggerBrowsable(Diagnostics.DebuggerBrowsableState.Never)] [NotNull] private readonly INetworkManagementClient _networkManagementClient = NetworkManagementClient.SharedInstance;
     [Diagnostics.DebuggerBrowsable(Diagnostics.DebuggerBrowsableState.Never)] [NotNull] private UAReadPointService _readPointService;
-    [Diagnostics.DebuggerBrowsable(Diagnostics.DebuggerBrowsableState.Never)] [NotNull] private readonly object _serialize;
+    [Diagnostics.DebuggerBrowsable(Diagnostics.DebuggerBrowsableState.Never)] [NotNull] private readonly object _serialize = new object();
     [Diagnostics.DebuggerBrowsable(Diagnostics.DebuggerBrowsableState.Never)] [NotNull] private UASubscribePointService _subscribePointService;
-    [Diagnostics.DebuggerBrowsable(Diagnostics.DebuggerBrowsableState.Never)] [ElementsNotNull] [NotNull] private readonly TypeAliasingDictionary _typeAliasing;
+    [Diagnostics.DebuggerBrowsable(Diagnostics.DebuggerBrowsableState.Never)] [ElementsNotNull] [NotNull] private readonly TypeAliasingDictionary _typeAliasing = CreateTypeAliasing();
     [Diagnostics.DebuggerBrowsable(Diagnostics.DebuggerBrowsableState.Never)] [NotNull] private UAWritePointService _writePointService;
-    [Diagnostics.DebuggerBrowsable(Diagnostics.DebuggerBrowsableState.Never)] [NotNull] private readonly XmlSerializationHints _xmlSerializationHints;
+    [Diagnostics.DebuggerBrowsable(Diagnostics.DebuggerBrowsableState.Never)] [NotNull] private readonly XmlSerializationHints _xmlSerializationHints = new XmlSerializationHints();
     // ReSharper restore NotNullMemberIsNotInitialized
 
     static UAConnectivityCore()

@@ -16,7 +16,6 @@ using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Licensing;
 using BriviNex.BaseLib.Licensing.Extensions;
 using BriviNex.BaseLib.Runtime.Serialization.Extensions;
-using BriviNex.BaseLib.SecurityResources;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Utilities.Internal;
 using BriviNex.BaseLib.Widgets.Licensing;

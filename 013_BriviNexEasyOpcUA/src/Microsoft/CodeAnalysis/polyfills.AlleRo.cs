@@ -13,6 +13,10 @@ global using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
 global using BriviNex.BaseLib.Extensions.Internal;
 global using BriviNex.BaseLib.Xml.Extensions;
 global using BriviNex.BaseLib.Diagnostics;
+global using BriviNex.BaseLib.Connectivity.Point;
+// the browsing types moved between BriviNex.EasyOpc.UA.Browsing and its Internal namespace (5.53 → 5.84)
+global using BriviNex.EasyOpc.UA.Browsing;
+global using BriviNex.EasyOpc.UA.Browsing.Internal;
 
 namespace System.Diagnostics.Contracts
 {

@@ -34,6 +34,6 @@ public interface IUAEndpointBrowseNode
     /// <summary>
     /// Returns another endpoint node for the caller to use, and never null.
     /// </summary>
-    [return: System.Diagnostics.CodeAnalysis.NotNull]
+    [JetBrains.Annotations.NotNull]
     BriviNex.EasyOpc.UA.Browsing.Internal.IUAEndpointBrowseNode Duplicate();
 }

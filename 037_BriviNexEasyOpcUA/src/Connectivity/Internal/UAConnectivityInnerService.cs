@@ -1,10 +1,7 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.InteropServices;
 using JetBrains.Annotations;
-using BriviNex.BaseLib.ExceptionHandling;
-using BriviNex.BaseLib.InteropServices;
 using BriviNex.BaseLib.Text;
-using BriviNex.EasyOpc.UA.InteropServices;
 using BriviNex.EasyOpc.UA.Utilities;
 using BriviNex.BaseLib.Diagnostics;
 

@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Connectivity.Point;
+using BriviNex.BaseLib.Connectivity.Point.Internal;
 using BriviNex.BaseLib.Diagnostics;
 
 namespace BriviNex.EasyOpc.UA.Connectivity.Internal
@@ -12,12 +13,12 @@ using BaseLib.Connectivity;
 /// <summary>
 /// OPC-UA connectivity Subscribe point service.
 /// </summary>
-internal class UASubscribePointService : InnerService, ISubscribePointService
+internal class UASubscribePointService : UAConnectivityInnerService, ISubscribePointService
 {
     /// <summary>
     /// Constructor.
     /// </summary>
-    public UASubscribePointService([NotNull] UAConnectivity connectivity)
+    public UASubscribePointService([NotNull] UAConnectivityCore connectivity)
         : base(Check.PassThroughNonNull(connectivity, nameof(connectivity)))
     {
     }

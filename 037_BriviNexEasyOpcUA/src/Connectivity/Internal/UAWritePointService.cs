@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Connectivity.Point;
+using BriviNex.BaseLib.Connectivity.Point.Internal;
 using BriviNex.BaseLib.Diagnostics;
 
 namespace BriviNex.EasyOpc.UA.Connectivity.Internal
@@ -12,12 +13,12 @@ using BaseLib.Connectivity;
 /// <summary>
 /// OPC-UA connectivity Write point service.
 /// </summary>
-internal class UAWritePointService : InnerService, IWritePointService
+internal class UAWritePointService : UAConnectivityInnerService, IWritePointService
 {
     /// <summary>
     /// Constructor.
     /// </summary>
-    public UAWritePointService([NotNull] UAConnectivity connectivity)
+    public UAWritePointService([NotNull] UAConnectivityCore connectivity)
         : base(Check.PassThroughNonNull(connectivity, nameof(connectivity)))
     {
     }

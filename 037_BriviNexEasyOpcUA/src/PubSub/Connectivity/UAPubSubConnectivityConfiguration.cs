@@ -112,11 +112,11 @@ public sealed class UAPubSubConnectivityConfiguration :
     /// Determines whether it is allowed to load the PubSub configuration from the file node in the information model,
     /// if available.
     /// </summary>
-    [DefaultValue(UAPubSubConfigurationAccessMethod.AcceptAlways)]
+    [DefaultValue(UAPubSubConfigurationAccessMethod.PreferLoadFromFileNode)]
     [Description("Determines whether it is allowed to load the PubSub configuration from the file node in the information model, if available.")]
     [DisplayName("PubSub Configuration Access Method")]
     [PropertyBehavior(true)]
-    public UAPubSubConfigurationAccessMethod PubSubConfigurationAccessMethod { get; set; } = UAPubSubConfigurationAccessMethod.AcceptAlways;
+    public UAPubSubConfigurationAccessMethod PubSubConfigurationAccessMethod { get; set; } = UAPubSubConfigurationAccessMethod.PreferLoadFromFileNode;
 
     #endregion
 
@@ -341,13 +341,13 @@ public sealed class UAPubSubConnectivityConfiguration :
         // it.
         base.ReadXmlElement(reader);
 
-        // A missing element yields AcceptAlways, the same value the property initializer and the
+        // A missing element yields PreferLoadFromFileNode, the same value the property initializer and the
         // DefaultValue attribute use, so XML written with the default omitted reads back
         // unchanged.
         PubSubConfigurationAccessMethod = reader.ReadElementContentAsEnumWithDefault<UAPubSubConfigurationAccessMethod>(
             nameof(PubSubConfigurationAccessMethod),
             XmlNs,
-            UAPubSubConfigurationAccessMethod.AcceptAlways);
+            UAPubSubConfigurationAccessMethod.PreferLoadFromFileNode);
     }
 
     /// <summary>
@@ -363,6 +363,6 @@ public sealed class UAPubSubConnectivityConfiguration :
         // DefaultValue attribute, or a round trip through XML would change the value.
         writer.WriteElementStringAsEnumWithDefault(nameof(PubSubConfigurationAccessMethod), XmlNs,
             PubSubConfigurationAccessMethod,
-            UAPubSubConfigurationAccessMethod.AcceptAlways);
+            UAPubSubConfigurationAccessMethod.PreferLoadFromFileNode);
     }
 }

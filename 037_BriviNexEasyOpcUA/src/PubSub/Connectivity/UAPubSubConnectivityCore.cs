@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
 using System.Xml;
-using CoreInterfaces = BriviNex.BaseLib.InterfacePrimitives.CoreInterfaces;
 
 using JetBrains.Annotations;
 using Microsoft.Extensions.DependencyInjection;

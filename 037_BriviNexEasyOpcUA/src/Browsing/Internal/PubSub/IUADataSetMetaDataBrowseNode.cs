@@ -9,7 +9,7 @@ public interface IUADataSetMetaDataBrowseNode
     /// <summary>
     /// Gets the data set metadata according to all information that is has. Note that not always all metadata is available.
     /// </summary>
-    [return: System.Diagnostics.CodeAnalysis.NotNull]
+    [JetBrains.Annotations.NotNull]
     BriviNex.BaseLib.OperationModel.Generic.ValueResult<BriviNex.EasyOpc.UA.PubSub.Configuration.UADataSetMetaData> GetDataSetMetaData();
     
     /// <summary>

@@ -142,7 +142,7 @@ public class UAWriterGroupBrowseNode : UAPubSubObjectBrowseNode<BriviNex.EasyOpc
             Equals(this.PubSubConnectionBrowseNode, other.PubSubConnectionBrowseNode);
     }
 
-    [return: System.Diagnostics.CodeAnalysis.NotNull]
+    [JetBrains.Annotations.NotNull]
     private UAWriterGroupBrowseNode DeepClone()
     {
         return new UAWriterGroupBrowseNode(this);

@@ -22,7 +22,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.Connectivity.Implementation
     /// <summary>
     /// OPC-UA PubSub point subscriber (cumulative).
     /// </summary>
-    [InheritTesters(reverse: false)]
+    [InheritTesters(false)]
     // ReSharper disable once InconsistentNaming
     internal class UAPubSubPointSubscriber : CumulativePointSubscriber, IPointSubscriber
     {
