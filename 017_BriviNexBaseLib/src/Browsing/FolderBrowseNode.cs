@@ -8,7 +8,7 @@ namespace BriviNex.BaseLib.Browsing;
 /// its inner browseable.
 /// </remarks>
 [ComVisible(false)]
-public class FolderBrowseNode
+public class FolderBrowseNode : IServiceProvider
 {
 	/// <summary>
 	/// Initializes a new instance with the base node and the folder name.
@@ -35,6 +35,19 @@ public class FolderBrowseNode
 	/// </summary>
 	[NotNull]
 	public string Name { get; }
+
+	/// <summary>
+	/// Adds a service that the folder offers (such as the root browse node of the parameters its content is browsed with).
+	/// </summary>
+	public void AddService([NotNull] Type serviceType, [NotNull] object serviceInstance) => _services.AddService(serviceType, serviceInstance);
+
+	/// <summary>
+	/// Returns a service the folder offers, or <see langword="null"/>.
+	/// </summary>
+	[CanBeNull]
+	public object GetService([NotNull] Type serviceType) => _services.GetService(serviceType);
+
+	[NotNull] private readonly System.ComponentModel.Design.ServiceContainer _services = new();
 
 	/// <summary>
 	/// Determines whether the object is a folder node with the same name under an equal base node.

@@ -19,4 +19,17 @@ public partial class LeavesToBranchesBrowseable
 		_types = new HashSet<Type>(types);
 		KeepOriginalLeaves = keepOriginalLeaves;
 	}
+
+	/// <summary>
+	/// Initializes a new instance that presents the leaves of the base browseable of the given types as branches; with
+	/// <paramref name="transformDerivedTypes"/> false, only leaves of exactly those types.
+	/// </summary>
+	public LeavesToBranchesBrowseable([NotNull] IBrowseable baseBrowseable, [NotNull, ItemNotNull] IEnumerable<Type> types,
+		bool keepOriginalLeaves, bool transformDerivedTypes)
+		: this(baseBrowseable, types, keepOriginalLeaves)
+	{
+		_exactTypesOnly = !transformDerivedTypes;
+	}
+
+	private readonly bool _exactTypesOnly;
 }

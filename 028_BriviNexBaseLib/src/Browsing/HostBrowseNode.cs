@@ -62,7 +62,7 @@ namespace BriviNex.BaseLib.Browsing
 
         /// <summary />
         [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
-        private HostBrowseNode([NotNull] string hostName, [CanBeNull] HostElement hostElement)
+        protected HostBrowseNode([NotNull] string hostName, [CanBeNull] HostElement hostElement)
         {
             // Both public constructors funnel through here, so this check is what upholds the
             // HostName invariant for every instance.

@@ -208,6 +208,8 @@ namespace BriviNex.BaseLib.Browsing
         {
             // Callers pass GetType results or addable types, which are never null.
             ContractUtils.RequiresNotNull(typeToTest, "typeToTest");
+            if (this._exactTypesOnly)
+                return this._types.Contains(typeToTest);
             // ReSharper disable ExplicitCallerInfoArgument
             return this._types.Any(c => TypeUtilities.IsSubclassOf(typeToTest, c))
                 || this._types.Any(type => type.IsAssignableFrom(typeToTest));

@@ -15,7 +15,7 @@ namespace BriviNex.EasyOpc.UA.Browsing
     [CLSCompliant(true)]
     [ComVisible(false)]
     [Designable(false)]
-    public abstract class UAApplicationBrowseNode
+    public abstract partial class UAApplicationBrowseNode
     {
         #region Construction
 
@@ -36,7 +36,7 @@ namespace BriviNex.EasyOpc.UA.Browsing
         protected UAApplicationBrowseNode([CanBeNull] UADiscoveryElement discoveryElement)
         {
             DiscoveryElement = discoveryElement;
-            DiscoveryEndpointDisplay = UAEndpointDisplay.UriAndPolicySpecifier;
+            DiscoveryEndpointDisplay = UAEndpointDisplay.UriAndProfileSpecifier;
         }
 
         #endregion

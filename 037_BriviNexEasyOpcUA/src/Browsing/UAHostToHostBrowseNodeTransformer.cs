@@ -17,6 +17,11 @@ namespace BriviNex.EasyOpc.UA.Browsing
 
         #region Public Methods
 
+        // IObjectTransformer (5.84): which objects the transformations apply to.
+        public bool DoesTransformBackObjectTo(object obj) => obj is HostBrowseNode;
+
+        public bool DoesTransformObjectTo(object obj) => obj is UAHostBrowseNode;
+
         public object TransformBackObject(object obj)
         {
             var hostBrowseNode = obj as HostBrowseNode;

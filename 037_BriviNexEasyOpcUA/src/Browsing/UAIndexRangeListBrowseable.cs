@@ -129,7 +129,7 @@ namespace BriviNex.EasyOpc.UA.Browsing
         /// The parent node to which possible creation of branch is to be assessed.
         /// </param>
         public
-            IEnumerable<Type> GetAddableBranchTypes(object parentNode)
+            IEnumerable<Type> GetAddableBranchTypes(object parentNode, bool onlyUserAddable)
         {
             Always.RequiresNotNull(parentNode, nameof(parentNode));
 
@@ -144,7 +144,7 @@ namespace BriviNex.EasyOpc.UA.Browsing
         /// The parent node to which possible creation of leaf is to be assessed.
         /// </param>
         public
-            IEnumerable<Type> GetAddableLeafTypes(object parentNode)
+            IEnumerable<Type> GetAddableLeafTypes(object parentNode, bool onlyUserAddable)
         {
             Always.RequiresNotNull(parentNode, nameof(parentNode));
 
@@ -192,6 +192,13 @@ namespace BriviNex.EasyOpc.UA.Browsing
             // checked.
             Always.RequiresNotNull(parentNode, nameof(parentNode));
         }
+        // IBrowseable (5.84): a node of this browseable is a branch or a leaf of it; it takes no action on added nodes.
+        public bool IsMyNode(object parentNode, object node) => IsBranch(parentNode, node) || IsLeaf(parentNode, node);
+
+        public void NodeAdded(object parentNode, object node)
+        {
+        }
+
 
         /// <summary>
         /// Checks whether the specified node is a branch.

@@ -90,8 +90,8 @@ namespace BriviNex.EasyOpc.UA.Browsing
             _applicationUriString = applicationUriString;
             // These are the defaults for a new node. The copying constructor overwrites all three
             // afterwards.
-            DiscoveryEndpointDisplay = UAEndpointDisplay.UriAndPolicySpecifier;
-            SessionEndpointDisplay = UAEndpointDisplay.SchemeAndPolicySpecifier;
+            DiscoveryEndpointDisplay = UAEndpointDisplay.UriAndProfileSpecifier;
+            SessionEndpointDisplay = UAEndpointDisplay.SchemeAndProfileSpecifier;
             EndpointBrowseType = UAEndpointBrowseType.DiscoveryEndpoints;
         }
 

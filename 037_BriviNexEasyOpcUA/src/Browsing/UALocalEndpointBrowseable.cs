@@ -167,7 +167,7 @@ namespace BriviNex.EasyOpc.UA.Browsing
                 // or the "any" host, any non-empty string is accepted.
                 if (hostBrowseNode != null && !hostBrowseNode.IsAny)
                 {
-                    Uri endpointUri = uaEndpointDescriptor.Uri;
+                    Uri endpointUri = uaEndpointDescriptor.Url;
                     if (endpointUri == null || !endpointUri.IsAbsoluteUri)
                     {
                         node = null;
@@ -214,7 +214,7 @@ namespace BriviNex.EasyOpc.UA.Browsing
                     "Node of type '{0}' cannot be created by this UA local endpoint browseable.", type), "type");
         }
 
-        public IEnumerable<System.Type> GetAddableBranchTypes(object parentNode)
+        public IEnumerable<System.Type> GetAddableBranchTypes(object parentNode, bool onlyUserAddable)
         {
             Always.RequiresNotNull(parentNode, "parentNode");
 
@@ -227,7 +227,7 @@ namespace BriviNex.EasyOpc.UA.Browsing
             return Enumerable.Empty<System.Type>();
         }
 
-        public IEnumerable<System.Type> GetAddableLeafTypes(object parentNode)
+        public IEnumerable<System.Type> GetAddableLeafTypes(object parentNode, bool onlyUserAddable)
         {
             Always.RequiresNotNull(parentNode, "parentNode");
 
@@ -296,6 +296,13 @@ namespace BriviNex.EasyOpc.UA.Browsing
         {
             Always.RequiresNotNull(parentNode, "parentNode");
         }
+        // IBrowseable (5.84): a node of this browseable is a branch or a leaf of it; it takes no action on added nodes.
+        public bool IsMyNode(object parentNode, object node) => IsBranch(parentNode, node) || IsLeaf(parentNode, node);
+
+        public void NodeAdded(object parentNode, object node)
+        {
+        }
+
 
         public bool IsBranch(object parentNode, object node)
         {

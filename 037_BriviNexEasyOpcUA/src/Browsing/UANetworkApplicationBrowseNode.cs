@@ -86,7 +86,7 @@ namespace BriviNex.EasyOpc.UA.Browsing
             Always.RequiresNotNull(applicationOrServerName, nameof(applicationOrServerName));
 
             _applicationOrServerName = applicationOrServerName;
-            DiscoveryEndpointDisplay = UAEndpointDisplay.UriAndPolicySpecifier;
+            DiscoveryEndpointDisplay = UAEndpointDisplay.UriAndProfileSpecifier;
         }
 
         /// <summary>

@@ -154,7 +154,7 @@ namespace BriviNex.EasyOpc.UA.Browsing
         /// <exception cref="ArgumentException"><paramref name="parentNode"/> is not of correct type.</exception>
         /// <exception cref="ArgumentNullException"><paramref name="parentNode"/> is null.</exception>
         [System.Diagnostics.Contracts.Pure]
-        public System.Collections.Generic.IEnumerable<System.Type> GetAddableBranchTypes(object parentNode)
+        public System.Collections.Generic.IEnumerable<System.Type> GetAddableBranchTypes(object parentNode, bool onlyUserAddable)
         {
             BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(parentNode, nameof(parentNode));
 
@@ -185,7 +185,7 @@ namespace BriviNex.EasyOpc.UA.Browsing
         /// <exception cref="ArgumentException"><paramref name="parentNode"/> is not of correct type.</exception>
         /// <exception cref="ArgumentNullException"><paramref name="parentNode"/> is null.</exception>
         [System.Diagnostics.Contracts.Pure]
-        public System.Collections.Generic.IEnumerable<System.Type> GetAddableLeafTypes(object parentNode)
+        public System.Collections.Generic.IEnumerable<System.Type> GetAddableLeafTypes(object parentNode, bool onlyUserAddable)
         {
             BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(parentNode, nameof(parentNode));
 
@@ -235,7 +235,7 @@ namespace BriviNex.EasyOpc.UA.Browsing
                     {
                         // Endpoints-type endpoint nodes may still have leaves. Every other
                         // endpoint type has no children at all.
-                        case UAEndpointBrowseType.Endpoints:
+                        case UAEndpointBrowseType.SessionEndpoints:
                             parentHasBranches = false;
                             break;
                         default:
@@ -267,6 +267,13 @@ namespace BriviNex.EasyOpc.UA.Browsing
         /// <exception cref="ArgumentException"><paramref name="node"/> is not of correct type.</exception>
         /// <exception cref="ArgumentNullException"><paramref name="parentNode"/> or <paramref name="node"/> is null.</exception>
         [System.Diagnostics.Contracts.Pure]
+        // IBrowseable (5.84): a node of this browseable is a branch or a leaf of it; it takes no action on added nodes.
+        public bool IsMyNode(object parentNode, object node) => IsBranch(parentNode, node) || IsLeaf(parentNode, node);
+
+        public void NodeAdded(object parentNode, object node)
+        {
+        }
+
         public bool IsBranch(object parentNode, object node)
         {
             BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(node, nameof(node));

@@ -200,7 +200,7 @@ using BriviNex.EasyOpc.UA.AddressSpace.Extensions;
 		/// <summary>
 		/// Returns a collection of types of elements that can be added as branches under a node corresponding to the specified item.
 		/// </summary>
-		public IEnumerable<Type> GetAddableBranchTypes(object parentNode)
+		public IEnumerable<Type> GetAddableBranchTypes(object parentNode, bool onlyUserAddable)
 		{
 			Diagnostics.Always.RequiresNotNull(parentNode, "parentNode");
 			return Enumerable.Empty<Type>();
@@ -209,7 +209,7 @@ using BriviNex.EasyOpc.UA.AddressSpace.Extensions;
 		/// <summary>
 		/// Returns a collection of types of elements that can be added as leaves under a node corresponding to the specified item.
 		/// </summary>
-		public IEnumerable<Type> GetAddableLeafTypes(object parentNode)
+		public IEnumerable<Type> GetAddableLeafTypes(object parentNode, bool onlyUserAddable)
 		{
 			Diagnostics.Always.RequiresNotNull(parentNode, "parentNode");
 			return Enumerable.Empty<Type>();
@@ -237,6 +237,13 @@ using BriviNex.EasyOpc.UA.AddressSpace.Extensions;
 		{
 			Diagnostics.Always.RequiresNotNull(parentNode, "parentNode");
 		}
+		// IBrowseable (5.84): a node of this browseable is a branch or a leaf of it; it takes no action on added nodes.
+		public bool IsMyNode(object parentNode, object node) => IsBranch(parentNode, node) || IsLeaf(parentNode, node);
+
+		public void NodeAdded(object parentNode, object node)
+		{
+		}
+
 
 		/// <summary>
 		/// Indicates whether the specified (child) node can contain branches.

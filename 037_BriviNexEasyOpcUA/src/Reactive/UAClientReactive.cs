@@ -282,10 +282,10 @@ public class UAClientReactive: Info
         // The client is resolved from the selector, a licensing context carrying this type, and
         // the alias provider.
         var client = EasyUAClientCoreProvider.Instance.ProvideObject((ClientSelector,
-            LicensingContext.Empty.AddContextType(GetStaticType()), AliasProvider));
+            LicensingContext.Empty.AddContextType(this.GetStaticType()), AliasProvider));
         // This throws LicensingException when the Reactive option is not granted, so a client is
         // returned only after the check passes.
-        EasyOpcCapabilities.Current.ValidateLicenseOption(GetStaticType(), this, "Reactive",
+        EasyOpcCapabilities.Current.ValidateLicenseOption(this.GetStaticType(), this, "Reactive",
             "OPC Reactive Extensions (Rx/OPC) for OPC Unified Architecture (OPC-UA) license is not granted. Obtain and install proper license to resolve this error.", "BriviNex.{8EEE8836}");
         return client;
     } // ObtainClient

@@ -23,7 +23,7 @@ namespace BriviNex.EasyOpc.UA.Browsing
     [Designable]
     [Tester("BriviNex.UnitTestLib.Testers.DefaultValueDataMemberTester, BriviNex.UnitTestLib, Version=5.50.405.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
     [Tester("BriviNex.UnitTestLib.Testers.ICloneableTester, BriviNex.UnitTestLib, Version=5.50.405.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
-    public class UAEndpointBrowseNode : EndpointBrowseNode, ICloneable, IUAEndpointBrowseNode
+    public partial class UAEndpointBrowseNode : EndpointBrowseNode, ICloneable, IUAEndpointBrowseNode
     {
         /// <summary>
         /// The application element backing field. See the associated <see cref="ApplicationElement" />
@@ -97,7 +97,7 @@ namespace BriviNex.EasyOpc.UA.Browsing
         /// <exception cref="ArgumentNullException"><paramref name="endpointDescriptor" /> is <c>null</c>.</exception>
         public UAEndpointBrowseNode([NotNull] UAEndpointDescriptor endpointDescriptor,
             [CanBeNull] UAApplicationElement applicationElement, Guid uniquifier)
-            : base(endpointDescriptor, applicationElement == null ? null : applicationElement.ApplicationOrServerName)
+            : base(endpointDescriptor, applicationElement == null ? null : applicationElement.ApplicationName)
         {
             // The base constructor has already received the application name. The
             // ApplicationElement setter below writes the same value again, keeping the element and
@@ -181,7 +181,7 @@ namespace BriviNex.EasyOpc.UA.Browsing
                 _applicationElement = value;
                 // Clearing the element also clears the application name, so the name never
                 // outlives its element.
-                base.ApplicationName = _applicationElement == null ? null : _applicationElement.ApplicationOrServerName;
+                base.ApplicationName = _applicationElement == null ? null : _applicationElement.ApplicationName;
             }
         }
 

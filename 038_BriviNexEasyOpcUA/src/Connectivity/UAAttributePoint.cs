@@ -192,6 +192,20 @@ namespace BriviNex.EasyOpc.UA.Connectivity
         }
 
         /// <summary>
+        /// Converts the attribute point to the arguments of an operation on the attribute (its endpoint and node
+        /// descriptors, attribute and index ranges).
+        /// </summary>
+        /// <param name="attributePoint">The attribute point.</param>
+        [JetBrains.Annotations.NotNull]
+        public static explicit operator BriviNex.EasyOpc.UA.OperationModel.UAAttributeArguments([JetBrains.Annotations.NotNull] UAAttributePoint attributePoint)
+        {
+            if (attributePoint is null)
+                throw new ArgumentNullException(nameof(attributePoint));
+            return new BriviNex.EasyOpc.UA.OperationModel.UAAttributeArguments(attributePoint.EndpointDescriptor,
+                attributePoint.NodeDescriptor, attributePoint.AttributeId, attributePoint.IndexRangeList);
+        }
+
+        /// <summary>
         /// Determines whether two object instances are not equal.  
         /// </summary>
         /// <param name="first">The first object to compare.</param>
@@ -475,7 +489,7 @@ namespace BriviNex.EasyOpc.UA.Connectivity
             get
             {
                 ContractUtils.EnsuresNotNullResult<string>();
-                return UAConstants.XmlNs;
+                return BriviNex.BaseLib.Utilities.Internal.ObjectUtilities.DataContractStaticNamespace(this);
             }
         }
 

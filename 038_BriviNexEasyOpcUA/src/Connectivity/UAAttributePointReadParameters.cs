@@ -78,6 +78,7 @@ namespace BriviNex.EasyOpc.UA.Connectivity
             : base(readParameters)
         {
             ContractUtils.RequiresNotNull(readParameters, "readParameters");
+            ValueOnly = valueOnly;
         }
         #endregion
 
@@ -108,8 +109,7 @@ namespace BriviNex.EasyOpc.UA.Connectivity
             get
             {
                 ContractUtils.EnsuresNotNullResult<UAAttributePointReadParameters>();
-                UAAttributePointReadParameters result = default(UAAttributePointReadParameters);
-                return result;
+                return new UAAttributePointReadParameters(UAReadParameters.Default);
             }
         }
 
@@ -120,8 +120,7 @@ namespace BriviNex.EasyOpc.UA.Connectivity
             get
             {
                 ContractUtils.EnsuresNotNullResult<UAAttributePointReadParameters>();
-                UAAttributePointReadParameters result = default(UAAttributePointReadParameters);
-                return result;
+                return new UAAttributePointReadParameters(UAReadParameters.FromCache);
             }
         }
 
@@ -132,8 +131,7 @@ namespace BriviNex.EasyOpc.UA.Connectivity
             get
             {
                 ContractUtils.EnsuresNotNullResult<UAAttributePointReadParameters>();
-                UAAttributePointReadParameters result = default(UAAttributePointReadParameters);
-                return result;
+                return new UAAttributePointReadParameters(UAReadParameters.FromDevice);
             }
         }
         #endregion
@@ -326,8 +324,7 @@ namespace BriviNex.EasyOpc.UA.Connectivity
             get
             {
                 ContractUtils.EnsuresNotNullResult<string>();
-                string result = default(string);
-                return result;
+                return BriviNex.BaseLib.Utilities.Internal.ObjectUtilities.DataContractStaticNamespace(this);
             }
         }
 
@@ -340,8 +337,7 @@ namespace BriviNex.EasyOpc.UA.Connectivity
         private UAAttributePointReadParameters DeepClone()
         {
             ContractUtils.EnsuresNotNullResult<UAAttributePointReadParameters>();
-            UAAttributePointReadParameters result = default(UAAttributePointReadParameters);
-            return result;
+            return new UAAttributePointReadParameters(this);
         }
         #endregion
 

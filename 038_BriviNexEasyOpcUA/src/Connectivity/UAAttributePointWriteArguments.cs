@@ -49,6 +49,9 @@ namespace BriviNex.EasyOpc.UA.Connectivity
             : base(attributePointWriteArguments)
         {
             ContractUtils.RequiresNotNull(attributePointWriteArguments, "attributePointWriteArguments");
+            Clamped = attributePointWriteArguments.Clamped;
+            CompletesAsynchronously = attributePointWriteArguments.CompletesAsynchronously;
+            StatusInfo = attributePointWriteArguments.StatusInfo;
         }
 
         #endregion
@@ -66,6 +69,9 @@ namespace BriviNex.EasyOpc.UA.Connectivity
             : base(info, context)
         {
             ContractUtils.RequiresNotNull(info, "info");
+            Clamped = info.GetBoolean("Clamped");
+            CompletesAsynchronously = info.GetBoolean("CompletesAsynchronously");
+            StatusInfo = (StatusInfo)info.GetValue("StatusInfo", typeof(StatusInfo));
         }
 
         #endregion
@@ -110,12 +116,12 @@ namespace BriviNex.EasyOpc.UA.Connectivity
             get
             {
                 ContractUtils.EnsuresNotNullResult<UAAttributeData>();
-                UAAttributeData result = default(UAAttributeData);
-                return result;
+                return base.AttributeData;
             }
             set
             {
                 ContractUtils.RequiresNotNull(value, "value");
+                base.AttributeData = value;
             }
         }
 
@@ -166,11 +172,13 @@ namespace BriviNex.EasyOpc.UA.Connectivity
         [InvalidValues("BriviNex.BaseLibFactory.DateTimeLocalInstances, BriviNex.BaseLibFactory, Version=5.50.405.1, Culture=neutral, PublicKeyToken=6faddca41dacb409", typeof(ArgumentException))]
         public DateTime ServerTimestamp
         {
+            get { return base.ServerTimestamp; }
             set
             {
                 // The attributes above declare local-kind values as invalid for this UTC setter,
                 // rejected with ArgumentException. The local twin below declares the reverse.
                 UAUtilities.ValidateTimeWeak(value, "value");
+                base.ServerTimestamp = value;
             }
         }
 
@@ -192,11 +200,13 @@ namespace BriviNex.EasyOpc.UA.Connectivity
         [XmlIgnore]
         public DateTime ServerTimestampLocal
         {
+            get { return base.ServerTimestampLocal; }
             set
             {
                 // Same split as the UTC setter: UTC-kind values are declared invalid here with
                 // ArgumentException.
                 UAUtilities.ValidateTimeWeakLocal(value, "value");
+                base.ServerTimestampLocal = value;
             }
         }
 
@@ -216,9 +226,11 @@ namespace BriviNex.EasyOpc.UA.Connectivity
         [InvalidValues("BriviNex.BaseLibFactory.DateTimeLocalInstances, BriviNex.BaseLibFactory, Version=5.50.405.1, Culture=neutral, PublicKeyToken=6faddca41dacb409", typeof(ArgumentException))]
         public DateTime SourceTimestamp
         {
+            get { return base.SourceTimestamp; }
             set
             {
                 UAUtilities.ValidateTimeWeak(value, "value");
+                base.SourceTimestamp = value;
             }
         }
 
@@ -240,9 +252,11 @@ namespace BriviNex.EasyOpc.UA.Connectivity
         [XmlIgnore]
         public DateTime SourceTimestampLocal
         {
+            get { return base.SourceTimestampLocal; }
             set
             {
                 UAUtilities.ValidateTimeWeakLocal(value, "value");
+                base.SourceTimestampLocal = value;
             }
         }
 
@@ -263,12 +277,12 @@ namespace BriviNex.EasyOpc.UA.Connectivity
             get
             {
                 ContractUtils.EnsuresNotNullResult<UAStatusCode>();
-                UAStatusCode result = default(UAStatusCode);
-                return result;
+                return base.StatusCode;
             }
             set
             {
                 ContractUtils.RequiresNotNull(value, "value");
+                base.StatusCode = value;
             }
         }
         #endregion
@@ -356,6 +370,32 @@ namespace BriviNex.EasyOpc.UA.Connectivity
         public void Assign([NotNull] UAWriteResult writeResult)
         {
             ContractUtils.RequiresNotNull(writeResult, "writeResult");
+            Assign((BriviNex.BaseLib.OperationModel.OperationResult)writeResult);
+            Clamped = writeResult.Clamped;
+            CompletesAsynchronously = writeResult.CompletesAsynchronously;
+            StatusInfo = writeResult.Succeeded ? StatusInfo.Done : StatusInfo.Undone;
+        }
+
+        /// <summary>
+        /// Puts the value to write (converted by the attribute point from <see cref="Value"/>, e.g. into one element of
+        /// the current value <paramref name="input"/>) into the write arguments; with full (not value-only) write
+        /// arguments, together with the status code and timestamps of this object.
+        /// </summary>
+        /// <returns>The exception of the conversion, or <see langword="null"/>.</returns>
+        [CanBeNull]
+        internal Exception Retrieve([NotNull] UAWriteArgumentsBase writeArguments, [NotNull] UAAttributePoint attributePoint,
+            [CanBeNull] object input)
+        {
+            ContractUtils.RequiresNotNull(writeArguments, "writeArguments");
+            ContractUtils.RequiresNotNull(attributePoint, "attributePoint");
+            var exception = attributePoint.SetValue(ref input, Value);
+            if (exception != null)
+                return exception;
+            if (writeArguments is UAWriteArguments fullWriteArguments)
+                fullWriteArguments.AttributeData = new UAAttributeData(AttributeData) { Value = input };
+            else
+                ((UAWriteValueArguments)writeArguments).Value = input;
+            return null;
         }
 
         #region IEquatable<UAAttributePointWriteArguments>
@@ -420,8 +460,7 @@ namespace BriviNex.EasyOpc.UA.Connectivity
         private UAAttributePointWriteArguments DeepClone()
         {
             ContractUtils.EnsuresNotNullResult<UAAttributePointWriteArguments>();
-            UAAttributePointWriteArguments result = default(UAAttributePointWriteArguments);
-            return result;
+            return new UAAttributePointWriteArguments(this);
         }
 
         /// <summary>Resets the AttributeData property to its default value.</summary>

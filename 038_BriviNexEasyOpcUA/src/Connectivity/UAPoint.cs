@@ -35,7 +35,7 @@ namespace BriviNex.EasyOpc.UA.Connectivity
     [System.Diagnostics.CodeAnalysis.SuppressMessage("BriviNex.Interoperability", "CX1417:ComVisibilityFromInterface")]
     [Tester("BriviNex.UnitTestLib.Testers.ShouldSerializeTester, BriviNex.UnitTestLib, Version=5.50.405.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
     [TypeConverter(typeof(ExpandableObjectConverter))]
-    public abstract class UAPoint : Info, INotifyPropertyChanged, BriviNex.BaseLib.Text.IStringListSerializable
+    public abstract class UAPoint : BriviNex.BaseLib.Connectivity.Point.CommonPoint, INotifyPropertyChanged, BriviNex.BaseLib.Text.IStringListSerializable
     {
         #region Object invariant
 
@@ -300,7 +300,7 @@ namespace BriviNex.EasyOpc.UA.Connectivity
             get
             {
                 ContractUtils.EnsuresNotNullResult<string>();
-                return UAConstants.XmlNs;
+                return BriviNex.BaseLib.Utilities.Internal.ObjectUtilities.DataContractStaticNamespace(this);
             }
         }
 

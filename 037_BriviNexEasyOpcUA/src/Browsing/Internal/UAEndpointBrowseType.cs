@@ -24,5 +24,10 @@ public enum UAEndpointBrowseType
     /// <summary>
     /// Browse hosts listed in the catalog.
     /// </summary>
-    Hosts
+    Hosts,
+
+    /// <summary>
+    /// Browse nothing under the endpoint (UANodeBrowseable does not browse its address space).
+    /// </summary>
+    None
 }

@@ -12,8 +12,6 @@ using BriviNex.BaseLib.Facets;
 using BriviNex.BaseLib.Media;
 using BriviNex.BaseLib.Networking.ValueDomains;
 using BriviNex.BaseLib.Network;
-using BriviNex.BaseLib.Scoping;
-using BriviNex.BaseLib.Serialization;
 using BriviNex.BaseLib.Testing;
 
 namespace BriviNex.EasyOpc.UA.Browsing.Internal

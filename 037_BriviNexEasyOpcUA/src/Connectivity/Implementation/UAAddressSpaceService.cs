@@ -3,6 +3,7 @@ using BriviNex.BaseLib.Connectivity.AddressSpace;
 using BriviNex.BaseLib.Navigation.Internal;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.EasyOpc.UA.Connectivity.Internal;
+using BriviNex.EasyOpc.UA.Navigation.Internal;
 
 namespace BriviNex.EasyOpc.UA.Connectivity.Implementation
 {

@@ -9,6 +9,9 @@ namespace BriviNex.EasyOpc.UA.Connectivity.Internal
 {
 
 using BaseLib.Connectivity;
+using BriviNex.EasyOpc.UA.Connectivity.Implementation;
+using Licensing = BriviNex.BaseLib.Licensing;
+using Transfer = BriviNex.BaseLib.Transfer;
 
 /// <summary>
 /// OPC-UA connectivity Write point service.

@@ -54,7 +54,7 @@ namespace BriviNex.EasyOpc.UA.Browsing.Internal.PubSub
 				case UAPubSubResourceConfigurationBrowseNode pubSubResourceConfigurationNode:
 				{
 					var publishSubscribeClient = this.GetPublishSubscribeClientFunction();
-					var result = publishSubscribeClient.UABinaryReadOnlyConfigurationLoader.FromResource(
+					var result = publishSubscribeClient.UAEncodedReadOnlyConfigurationLoader.FromResource(
 						pubSubResourceConfigurationNode.ResourceDescriptor);
 					if (!result.Succeeded)
 						return ValueResult.FromFailed<BriviNex.EasyOpc.UA.PubSub.Configuration.IUAReadOnlyPubSubConfiguration>(result);
@@ -71,7 +71,7 @@ namespace BriviNex.EasyOpc.UA.Browsing.Internal.PubSub
 					var publishSubscribeClient = this.GetPublishSubscribeClientFunction();
 					// The existing configuration is accessed or loaded for the endpoint and always
 					// wrapped as a success; no failure check happens on this path.
-					var returnValue = publishSubscribeClient.AccessOrLoadReadOnlyConfiguration(endpointNode.EndpointDescriptor, false);
+					var returnValue = publishSubscribeClient.AccessOrLoadReadOnlyConfiguration(endpointNode.EndpointDescriptor);
 					return ValueResult.Success<BriviNex.EasyOpc.UA.PubSub.Configuration.IUAReadOnlyPubSubConfiguration>(returnValue);
 				}
 			}
