@@ -15,7 +15,6 @@ using BriviNex.BaseLib.Declarations;
 using BriviNex.BaseLib.Diagnostics.Contracts;
 using BriviNex.BaseLib.Extensions;
 using BriviNex.BaseLib.Testing;
-using BriviNex.BaseLib.TypeConversion;
 using BriviNex.EasyOpc.UA.Extensions;
 using BriviNex.EasyOpc.UA.Generic;
 using BriviNex.EasyOpc.UA.OperationModel;
@@ -76,8 +75,8 @@ namespace BriviNex.EasyOpc.UA.Reactive
             ContractUtils.EnsuresNotNullResult<UADataChangeNotificationObservable<TValue>>();
 
             return Create
-                <TValue>(new UAMonitoredItemArguments(endpointDescriptor, nodeDescriptor, monitoringParameters,
-                    subscriptionParameters, state));
+                <TValue>(new UAMonitoredItemArguments(state, endpointDescriptor, nodeDescriptor, monitoringParameters,
+                    subscriptionParameters));
         }
 
         /// <summary>
@@ -107,7 +106,7 @@ namespace BriviNex.EasyOpc.UA.Reactive
             // The state records which factory built the item, so notifications can be traced back
             // to this Create overload.
             return Create
-                <TValue>(endpointDescriptor, nodeDescriptor, UAMonitoringParameters.FromSamplingInterval(samplingInterval),
+                <TValue>(endpointDescriptor, nodeDescriptor, new UAMonitoringParameters(samplingInterval),
                     UASubscriptionParameters.Default,
                     new ActionSetInfo(nameof(UADataChangeNotificationObservable<TValue>), nameof(Create)));
         }
@@ -135,11 +134,10 @@ namespace BriviNex.EasyOpc.UA.Reactive
             Contract.Requires<ArgumentOutOfRangeException>(UAUtilities.IsValidSamplingInterval(samplingInterval));
             ContractUtils.EnsuresNotNullResult<UADataChangeNotificationObservable<TValue>>();
 
-            // The deadband value is passed to ValuePercentDeadband, so it is applied as that
-            // helper defines it, whatever the parameter name says.
+            // The deadband value is applied as a percent deadband, whatever the parameter name says.
             return Create
                 <TValue>(endpointDescriptor, nodeDescriptor,
-                    UAMonitoringParameters.ValuePercentDeadband(samplingInterval, absoluteDeadbandValue),
+                    new UAMonitoringParameters(samplingInterval, new UADataChangeFilter(UADeadbandType.Percent, absoluteDeadbandValue)),
                     UASubscriptionParameters.Default,
                     new ActionSetInfo(nameof(UADataChangeNotificationObservable<TValue>), nameof(Create)));
         }
@@ -156,7 +154,7 @@ namespace BriviNex.EasyOpc.UA.Reactive
     [SuppressMessage("BriviNex.Interoperability", "CX1417:ComVisibilityFromInterface")]
     [SuppressMessage("BriviNex.Design", "CX1006:SingleCtorCallingBase")]
     [Serializable]
-    public sealed partial class UADataChangeNotificationObservable<TValue>: UAReactive,
+    public sealed partial class UADataChangeNotificationObservable<TValue>: UAClientReactive,
         IObservable<EasyUADataChangeNotificationEventArgs<TValue>>
     {
         [Description(
@@ -174,6 +172,7 @@ namespace BriviNex.EasyOpc.UA.Reactive
             : base(dataChangeNotificationObservable)
         {
             ContractUtils.RequiresNotNull(dataChangeNotificationObservable, nameof(dataChangeNotificationObservable));
+            Arguments = dataChangeNotificationObservable.Arguments.Select(arguments => arguments.TypedClone()).ToCollection();
         }
 
         /// <summary>
@@ -186,6 +185,7 @@ namespace BriviNex.EasyOpc.UA.Reactive
             : base(info, context)
         {
             ContractUtils.RequiresNotNull(info, nameof(info));
+            Arguments = (Collection<UAMonitoredItemArguments>)info.GetValue(nameof(Arguments), typeof(Collection<UAMonitoredItemArguments>));
         }
 
         /// <summary>
@@ -268,7 +268,7 @@ namespace BriviNex.EasyOpc.UA.Reactive
 
             // Note: Should not dispose of the client here!
 
-            EasyUAClient client = null;
+            IEasyUAClient client = null;
             try
             {
                 // A client obtained here must go back through ReturnClient on every path; on
@@ -282,15 +282,6 @@ namespace BriviNex.EasyOpc.UA.Reactive
             }
             catch (Exception)
             {
-                // Client is still null if ObtainClient itself threw, so there is nothing to return
-                // or dispose.
-                if (client != null)
-                {
-                    // Hand the client back before disposing it, so the pool is not left holding a
-                    // reference it still counts as out.
-                    ReturnClient(client);
-                    client.Dispose();
-                }
                 // A bare rethrow keeps the original stack trace; "throw ex" would reset it.
                 throw; // throw; is necessary to preserve proper call stack
             }
@@ -322,12 +313,10 @@ namespace BriviNex.EasyOpc.UA.Reactive
 
             // Adapts the client's (sender, args) callback to the Rx observer; the sender is
             // dropped and only the event arguments reach OnNext.
-            IEasyUANotificationObserver easyUANotificationObserver =
-                new EasyUADataChangeNotificationObserver<TValue>((obj, e) => observer.OnNext(e));
-
-            // Reporting mode is always used, since an observable that never reports would deliver
-            // nothing.
-            return new EasyUAMonitoredItemArguments(monitoredItemArguments, easyUANotificationObserver, MonitoringMode.Reporting);
+            // The monitored item arguments (in reporting mode by default) carry the callback, which
+            // hands each notification, typed, to the observer.
+            return new EasyUAMonitoredItemArguments(
+                (obj, e) => observer.OnNext(new EasyUADataChangeNotificationEventArgs<TValue>(e)), monitoredItemArguments);
         }
 
         [NotNull]
@@ -338,7 +327,7 @@ namespace BriviNex.EasyOpc.UA.Reactive
             // Each argument is cloned so the copy shares no mutable argument objects with this
             // instance.
             var easyArguments = Arguments.Select(arguments => arguments.TypedClone());
-            return new UADataChangeNotificationObservable<TValue>(Arguments: easyArguments.ToCollection());
+            return new UADataChangeNotificationObservable<TValue>(arguments: easyArguments.ToCollection());
         }
 
         bool ShouldSerializeArguments()

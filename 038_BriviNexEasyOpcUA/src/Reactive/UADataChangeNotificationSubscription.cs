@@ -16,7 +16,7 @@ namespace BriviNex.EasyOpc.UA.Reactive
     {
         bool _disposed;
 
-        public UADataChangeNotificationSubscription([NotNull] UAReactive reactive, [NotNull] EasyUAClient client,
+        public UADataChangeNotificationSubscription([NotNull] UAClientReactive reactive, [NotNull] IEasyUAClient client,
             [NotNull] IObserver<EasyUADataChangeNotificationEventArgs<TValue>> observer,
             [NotNull] IEnumerable<int> handles)
         {
@@ -32,7 +32,7 @@ namespace BriviNex.EasyOpc.UA.Reactive
         }
 
         [NotNull]
-        public EasyUAClient Client { get; private set; }
+        public IEasyUAClient Client { get; private set; }
 
         [NotNull]
         public IEnumerable<int> Handles { get; private set; }
@@ -41,11 +41,11 @@ namespace BriviNex.EasyOpc.UA.Reactive
         public IObserver<EasyUADataChangeNotificationEventArgs<TValue>> Observer { get; private set; }
 
         [NotNull]
-        public UAReactive Reactive { get; private set; }
+        public UAClientReactive Reactive { get; private set; }
 
         /// <summary>
-        /// The finalizer runs the same teardown, so an undisposed subscription still unsubscribes,
-        /// returns its client and completes its observer.
+        /// The finalizer runs the same teardown, so an undisposed subscription still unsubscribes
+        /// and completes its observer.
         /// </summary>
         ~UADataChangeNotificationSubscription()
         {
@@ -64,10 +64,7 @@ namespace BriviNex.EasyOpc.UA.Reactive
             // items are unsubscribed and OnCompleted raised at most once.
             if (!_disposed)
             {
-                // Unsubscribe comes before the client is returned, so a pooled client is never
-                // handed out again still carrying these items.
                 Client.UnsubscribeMultipleMonitoredItems(Handles);
-                Reactive.ReturnClient(Client);
                 // Completion is signalled only after the server subscriptions are gone, so no
                 // OnNext should follow OnCompleted.
                 Observer.OnCompleted();

@@ -27,7 +27,7 @@ public static class UAWriteValueObserver
         ContractUtils.RequiresNotNull(attributeArguments, "attributeArguments");
         // Both overloads require non-null arguments and return a non-null observer.
         ContractUtils.EnsuresNotNullResult<UAWriteValueObserver<TValue>>();
-        return default(UAWriteValueObserver<TValue>);
+        return new UAWriteValueObserver<TValue>(UAClientReactive.DefaultClientSelector, attributeArguments);
     }
 
     [NotNull]
@@ -38,7 +38,7 @@ public static class UAWriteValueObserver
         // The endpoint and node are both required; a null for either throws.
         ContractUtils.RequiresNotNull(nodeDescriptor, "nodeDescriptor");
         ContractUtils.EnsuresNotNullResult<UAWriteValueObserver<TValue>>();
-        return default(UAWriteValueObserver<TValue>);
+        return Create<TValue>(new UAAttributeArguments(endpointDescriptor, nodeDescriptor));
     }
 }
 
@@ -52,7 +52,7 @@ public static class UAWriteValueObserver
 [TypeConverter(typeof(ExpandableObjectConverter))]
 [System.Diagnostics.CodeAnalysis.SuppressMessage("BriviNex.Interoperability", "CX1417:ComVisibilityFromInterface")]
 [System.Diagnostics.CodeAnalysis.SuppressMessage("ReSharper", "AutoPropertyCanBeMadeGetOnly.Local")]
-public sealed class UAWriteValueObserver<TValue> : UAReactive, IObserver<TValue>
+public sealed class UAWriteValueObserver<TValue> : UAClientReactive, IObserver<TValue>
 {
     #region Construction
 
@@ -60,11 +60,12 @@ public sealed class UAWriteValueObserver<TValue> : UAReactive, IObserver<TValue>
     /// Uses the given selector for clients and the given arguments for every write.
     /// </summary>
     public UAWriteValueObserver([NotNull] EasyUAClientSelector clientSelector, [NotNull] UAAttributeArguments attributeArguments)
-        : base(clientSelector)
+        : base(clientSelector, DefaultAliasProvider)
     {
         // Validate arguments
         ContractUtils.RequiresNotNull(clientSelector, "clientSelector");
         ContractUtils.RequiresNotNull(attributeArguments, "attributeArguments");
+        AttributeArguments = attributeArguments;
     }
 
     /// <summary>
@@ -76,6 +77,7 @@ public sealed class UAWriteValueObserver<TValue> : UAReactive, IObserver<TValue>
     {
         // Validate arguments
         ContractUtils.RequiresNotNull(writeValueObserver, "writeValueObserver");
+        AttributeArguments = new UAAttributeArguments(writeValueObserver.AttributeArguments);
     }
 
     [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
@@ -84,18 +86,7 @@ public sealed class UAWriteValueObserver<TValue> : UAReactive, IObserver<TValue>
     {
         // Validate arguments
         ContractUtils.RequiresNotNull(info, "info");
-    }
-
-    #endregion
-
-    #region Destruction
-
-    // Destructor
-    ~UAWriteValueObserver()
-    {
-        // Returns a client that is still held when the observer is collected without OnCompleted.
-        if (_client != null)
-            ReturnClient(_client);
+        AttributeArguments = (UAAttributeArguments)info.GetValue("AttributeArguments", typeof(UAAttributeArguments));
     }
 
     #endregion
@@ -141,7 +132,7 @@ public sealed class UAWriteValueObserver<TValue> : UAReactive, IObserver<TValue>
     /// Null until the first OnNext, and set back to null after OnCompleted.
     /// </summary>
     [CanBeNull]
-    private EasyUAClient _client;
+    private IEasyUAClient _client;
 
     #endregion
 
@@ -246,11 +237,7 @@ public sealed class UAWriteValueObserver<TValue> : UAReactive, IObserver<TValue>
         // Releases the client at most once. A later OnNext obtains a new one.
         lock (_serialize)
         {
-            if (_client != null)
-            {
-                ReturnClient(_client);
-                _client = null;
-            }
+            _client = null;
         }
     }
 
@@ -274,7 +261,7 @@ public sealed class UAWriteValueObserver<TValue> : UAReactive, IObserver<TValue>
     private UAWriteValueObserver<TValue> DeepClone()
     {
         ContractUtils.EnsuresNotNullResult<UAWriteValueObserver<TValue>>();
-        return default(UAWriteValueObserver<TValue>);
+        return new UAWriteValueObserver<TValue>(this);
     }
 
     #endregion Private
