@@ -383,7 +383,7 @@ namespace BriviNex.EasyOpc.UA.Browsing
                 // Both the descriptor and the uniquifier must match. Two separately created nodes
                 // for one URL match only if GuidUtilities.Match accepts their Guids.
                 return endpointBrowseNodeA.EndpointDescriptor == endpointBrowseNodeB.EndpointDescriptor &
-                    GuidUtilities.Match(endpointBrowseNodeA.Uniquifier, endpointBrowseNodeB.Uniquifier);
+                    BriviNex.BaseLib.Utilities.Internal.GuidUtilities.Match(endpointBrowseNodeA.Uniquifier, endpointBrowseNodeB.Uniquifier);
             }
 
             // Is the node local application browse node?

@@ -395,7 +395,7 @@ namespace BriviNex.EasyOpc.UA.Browsing
                 // The single & evaluates both sides every time. The descriptors must be equal and
                 // the Uniquifiers must match.
                 return endpointBrowseNodeA.EndpointDescriptor == endpointBrowseNodeB.EndpointDescriptor
-                       & BriviNex.BaseLib.Utilities.GuidUtilities.Match(endpointBrowseNodeA.Uniquifier, endpointBrowseNodeB.Uniquifier);
+                       & BriviNex.BaseLib.Utilities.Internal.GuidUtilities.Match(endpointBrowseNodeA.Uniquifier, endpointBrowseNodeB.Uniquifier);
             }
 
             var networkApplicationBrowseNodeA = nodeA as UANetworkApplicationBrowseNode;

@@ -291,7 +291,7 @@ namespace BriviNex.EasyOpc.UA.Browsing
             result &= EndpointDescriptor == other.EndpointDescriptor;
             result &= ApplicationElement == null ?
                 other.ApplicationElement == null : other.ApplicationElement != null;
-            result &= BaseLib.Utilities.GuidUtilities.Match(Uniquifier, other.Uniquifier);
+            result &= BaseLib.Utilities.Internal.GuidUtilities.Match(Uniquifier, other.Uniquifier);
             return result;
         }
 
