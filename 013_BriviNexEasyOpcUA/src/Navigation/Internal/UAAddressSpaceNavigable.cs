@@ -1,5 +1,6 @@
 // Navigation in the address space of OPC UA servers (what the connectivity's address space service creates), written from
-// its callers after DAAddressSpaceNavigable of OPC Classic: the forward references of a node are the nodes browsed under it.
+// its callers after DAAddressSpaceNavigable of OPC Classic: the forward references of a node (037's UAAddressSpaceReference)
+// are the nodes browsed under it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -67,31 +68,10 @@ public class UAAddressSpaceNavigable : INavigable
 		Always.RequiresNotNull(reference, nameof(reference));
 		if (!(reference is UAAddressSpaceReference uaReference))
 			return null;
-		var nodeElement = uaReference.NodeElement;
-		return new UAAddressSpaceNode(uaReference.EndpointDescriptor, nodeElement.ToUANodeDescriptor())
+		return new UAAddressSpaceNode(uaReference.EndpointDescriptor, uaReference.NodeDescriptor)
 		{
-			DisplayName = nodeElement.DisplayName,
-			NodeClass = nodeElement.NodeClass
+			DisplayName = uaReference.NodeDisplayName,
+			NodeClass = uaReference.NodeClass
 		};
 	}
-}
-
-/// <summary>
-/// A forward reference from an OPC UA node to a node browsed under it.
-/// </summary>
-internal class UAAddressSpaceReference : INavigableReference
-{
-	public UAAddressSpaceReference([NotNull] UAEndpointDescriptor endpointDescriptor, [NotNull] UANodeElement nodeElement)
-	{
-		EndpointDescriptor = endpointDescriptor;
-		NodeElement = nodeElement;
-	}
-
-	[NotNull]
-	public UAEndpointDescriptor EndpointDescriptor { get; }
-
-	[NotNull]
-	public UANodeElement NodeElement { get; }
-
-	public override string ToString() => NodeElement.ReferenceTypeId?.ToString() ?? "";
 }
