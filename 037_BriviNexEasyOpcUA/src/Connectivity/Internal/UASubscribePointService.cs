@@ -2,22 +2,26 @@ using System;
 using System.Globalization;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Connectivity.Point;
+using BriviNex.BaseLib.Connectivity.Point.Internal;
 using BriviNex.BaseLib.Diagnostics;
 
 namespace BriviNex.EasyOpc.UA.Connectivity.Internal
 {
 
 using BaseLib.Connectivity;
+using BriviNex.EasyOpc.UA.Connectivity.Implementation;
+using Licensing = BriviNex.BaseLib.Licensing;
+using Transfer = BriviNex.BaseLib.Transfer;
 
 /// <summary>
 /// OPC-UA connectivity Subscribe point service.
 /// </summary>
-internal class UASubscribePointService : InnerService, ISubscribePointService
+internal class UASubscribePointService : UAConnectivityInnerService, ISubscribePointService
 {
     /// <summary>
     /// Constructor.
     /// </summary>
-    public UASubscribePointService([NotNull] UAConnectivity connectivity)
+    public UASubscribePointService([NotNull] UAConnectivityCore connectivity)
         : base(Check.PassThroughNonNull(connectivity, nameof(connectivity)))
     {
     }

@@ -2,22 +2,26 @@ using System;
 using System.Globalization;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Connectivity.Point;
+using BriviNex.BaseLib.Connectivity.Point.Internal;
 using BriviNex.BaseLib.Diagnostics;
 
 namespace BriviNex.EasyOpc.UA.Connectivity.Internal
 {
 
 using BaseLib.Connectivity;
+using BriviNex.EasyOpc.UA.Connectivity.Implementation;
+using Licensing = BriviNex.BaseLib.Licensing;
+using Transfer = BriviNex.BaseLib.Transfer;
 
 /// <summary>
 /// OPC-UA connectivity Write point service.
 /// </summary>
-internal class UAWritePointService : InnerService, IWritePointService
+internal class UAWritePointService : UAConnectivityInnerService, IWritePointService
 {
     /// <summary>
     /// Constructor.
     /// </summary>
-    public UAWritePointService([NotNull] UAConnectivity connectivity)
+    public UAWritePointService([NotNull] UAConnectivityCore connectivity)
         : base(Check.PassThroughNonNull(connectivity, nameof(connectivity)))
     {
     }
