@@ -220,12 +220,27 @@ namespace BriviNex.EasyOpc.DataAccess.Browsing
         }
 
         /// <summary>
+        /// Determines whether the node belongs to this browseable (it is one of its branches or leaves).
+        /// </summary>
+        public bool IsMyNode(object parentNode, object node)
+        {
+            return IsLeaf(parentNode, node) || IsBranch(parentNode, node);
+        }
+
+        /// <summary>
+        /// Nodes are not added to this browseable, so there is nothing to do.
+        /// </summary>
+        public void NodeAdded(object parentNode, object node)
+        {
+        }
+
+        /// <summary>
         ///   Gets branch node types allowed for a specified parent node.
         /// </summary>
         /// <param name="parentNode">
         ///   The node for which to query the list of node types that can be added.
         /// </param>
-        public IEnumerable<Type> GetAddableBranchTypes(object parentNode)
+        public IEnumerable<Type> GetAddableBranchTypes(object parentNode, bool onlyUserAddable)
         {
             // No branch types can be added under any parent.
             return Enumerable.Empty<Type>();
@@ -237,7 +252,7 @@ namespace BriviNex.EasyOpc.DataAccess.Browsing
         /// <param name="parentNode">
         ///   The node for which to query the list of node types that can be added.
         /// </param>
-        public IEnumerable<Type> GetAddableLeafTypes(object parentNode)
+        public IEnumerable<Type> GetAddableLeafTypes(object parentNode, bool onlyUserAddable)
         {
             // No leaf types can be added under any parent.
             return Enumerable.Empty<Type>();
