@@ -15,7 +15,6 @@ namespace BriviNex.EasyOpc.DataAccess.ComplexEventProcessing
     using BriviNex.BaseLib.Annotations;
     using BriviNex.BaseLib.Diagnostics;
     using BriviNex.BaseLib.Testing;
-    using BriviNex.EasyOpc.DataAccess.ComplexEventProcessing.Patterns.Generic;
     using BriviNex.EasyOpc.DataAccess.Generic;
 
     #endregion

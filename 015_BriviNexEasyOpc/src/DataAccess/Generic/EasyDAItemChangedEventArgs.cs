@@ -215,9 +215,10 @@ public sealed class EasyDAItemChangedEventArgs<TValue> : EasyDAItemChangedEventA
         // The base checks run first, so their rules (for example, on null) apply before the type
         // test here.
         base.ValidateVtq(vtq);
-        // Values of a matching type that are not DAVtq<TValue> instances are rejected as well;
-        // callers must convert them first, as FromUntyped and the copying constructor do.
-        if (!(vtq is DAVtq<TValue>))
+        // Null passes (a failed notification carries no VTQ). Values of a matching type that are
+        // not DAVtq<TValue> instances are rejected; callers must convert them first, as FromUntyped
+        // and the copying constructor do.
+        if (vtq != null && !(vtq is DAVtq<TValue>))
             throw new ArgumentException(Resource1.EasyDAItemChangedEventArgs_CheckVtq_IncompatibleType, "vtq");
     }
 
