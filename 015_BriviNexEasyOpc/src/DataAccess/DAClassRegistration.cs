@@ -12,6 +12,7 @@ using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Collections.Specialized;
 using BriviNex.BaseLib.ComInterop;
+using BriviNex.BaseLib.ComInterop.Database;
 using BriviNex.BaseLib.Testing;
 
 
