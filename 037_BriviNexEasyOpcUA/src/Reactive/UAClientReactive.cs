@@ -16,7 +16,6 @@ using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Licensing;
 using BriviNex.BaseLib.Licensing.Extensions;
 using BriviNex.BaseLib.Runtime.Serialization.Extensions;
-using BriviNex.BaseLib.SecurityResources;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Utilities.Internal;
 using BriviNex.BaseLib.Widgets.Licensing;
@@ -283,10 +282,10 @@ public class UAClientReactive: Info
         // The client is resolved from the selector, a licensing context carrying this type, and
         // the alias provider.
         var client = EasyUAClientCoreProvider.Instance.ProvideObject((ClientSelector,
-            LicensingContext.Empty.AddContextType(GetStaticType()), AliasProvider));
+            LicensingContext.Empty.AddContextType(this.GetStaticType()), AliasProvider));
         // This throws LicensingException when the Reactive option is not granted, so a client is
         // returned only after the check passes.
-        EasyOpcCapabilities.Current.ValidateLicenseOption(GetStaticType(), this, "Reactive",
+        EasyOpcCapabilities.Current.ValidateLicenseOption(this.GetStaticType(), this, "Reactive",
             "OPC Reactive Extensions (Rx/OPC) for OPC Unified Architecture (OPC-UA) license is not granted. Obtain and install proper license to resolve this error.", "BriviNex.{8EEE8836}");
         return client;
     } // ObtainClient
