@@ -1,18 +1,22 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using BriviNex.EasyOpc.AlarmsAndEvents;
+using BriviNex.EasyOpc.AlarmsAndEvents.ComplexEventProcessing;
+using BriviNex.EasyOpc.AlarmsAndEvents.OperationModel;
 using BriviNex.EasyOpc.DataAccess;
 using BriviNex.EasyOpc.DataAccess.ComplexEventProcessing;
 using BriviNex.EasyOpc.DataAccess.Generic;
 using BriviNex.EasyOpc.DataAccess.OperationModel;
+using BriviNex.EasyOpc.Implementation.NetApi.AlarmsAndEvents;
 using BriviNex.EasyOpc.Implementation.NetApi.DataAccess;
 using Opc.StandIn;
 using Xunit;
 
 namespace BriviNex.EasyOpcClassic.Tests
 {
-	// The complex-event-processing payloads made of item change notifications the .NET API client (behind
-	// EasyDAClient's licensing wrappers) delivers from the stand-in XML-DA server.
+	// The complex-event-processing payloads made of the notifications the .NET API clients (behind EasyDAClient's and
+	// EasyAEClient's licensing wrappers) deliver from the stand-in XML-DA and A&E servers.
 	public class PayloadTests : IDisposable
 	{
 		private readonly NetApiEasyDAClient _client = new NetApiEasyDAClient();
@@ -62,6 +66,41 @@ namespace BriviNex.EasyOpcClassic.Tests
 
 			Assert.NotEqual("", payload.ErrorId);
 			Assert.Same(defaultVtq, payload.VtqPayload);
+		}
+		[Fact]
+		public void NotificationPayloadCarriesTheServerAndTheEventData()
+		{
+			AeServer standIn = Servers.AeServer("StandIn.AE.Payload");
+			standIn.SimulationPeriod = 0;
+			var notifications = new List<EasyAENotificationEventArgs>();
+			using (var client = new NetApiEasyAEClient())
+			{
+				int handle = client.SubscribeEvents(Servers.Ae("StandIn.AE.Payload"), new AESubscriptionParameters(true, 100), true,
+					(sender, e) => { lock (notifications) notifications.Add(e); }, null);
+				try
+				{
+					Assert.True(Servers.WaitFor(() => { lock (notifications) return notifications.Any(n => n.Exception == null && n.EventData == null); }),
+						"the subscription was not made");
+					standIn.SetCondition("Plant.Area1.Tank1", "LevelAlarm", "HI");
+					Assert.True(Servers.WaitFor(() => { lock (notifications) return notifications.Any(n => n.EventData != null); }),
+						"the condition event did not arrive");
+				}
+				finally
+				{
+					client.UnsubscribeEvents(handle);
+				}
+			}
+			EasyAENotificationEventArgs notification;
+			lock (notifications)
+				notification = notifications.First(n => n.EventData != null);
+
+			AENotificationPayload payload = notification;
+
+			Assert.Equal(Servers.Ae("StandIn.AE.Payload").ToString(), payload.Server);
+			Assert.False(payload.Refresh);
+			Assert.Equal("Plant.Area1.Tank1", payload.EventDataPayload.QualifiedSourceName);
+			Assert.Equal("LevelAlarm", payload.EventDataPayload.ConditionName);
+			Assert.Equal("HI", payload.EventDataPayload.SubconditionName);
 		}
 	}
 }
