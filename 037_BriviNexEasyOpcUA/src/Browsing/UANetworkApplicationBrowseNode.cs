@@ -10,7 +10,8 @@ using BriviNex.BaseLib.Media;
 using BriviNex.BaseLib.Navigation.Internal;
 using BriviNex.BaseLib.Testing;
 using BriviNex.EasyOpc.UA.Discovery;
-using BriviNex.EasyOpc.UA.Navigation.Internal;
+
+using BriviNex.EasyOpc.UA.Browsing.Internal;
 
 namespace BriviNex.EasyOpc.UA.Browsing
 {

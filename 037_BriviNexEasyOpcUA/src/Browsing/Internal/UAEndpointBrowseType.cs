@@ -27,7 +27,7 @@ public enum UAEndpointBrowseType
     Hosts,
 
     /// <summary>
-    /// Browse nothing under the endpoint (UANodeBrowseable does not browse its address space).
+    /// Browse the address space of the server via Session Services.
     /// </summary>
-    None
+    AddressSpace
 }

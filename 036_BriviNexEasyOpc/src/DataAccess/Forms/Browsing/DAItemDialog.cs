@@ -8,7 +8,6 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using BriviNex.BaseLib.Annotations;
-using BriviNex.BaseLib.Authorship;
 using BriviNex.BaseLib.Browsing;
 using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
 using BriviNex.BaseLib.Configuration;
@@ -27,9 +26,7 @@ using BriviNex.Easy.Internal;
 using BriviNex.EasyOpc.DataAccess.AddressSpace;
 using BriviNex.EasyOpc.DataAccess.Browsing;
 using BriviNex.EasyOpc.DataAccess.Forms.Browsing.ComTypes;
-using BriviNex.EasyOpc.DataAccess.Forms.Browsing.Internal;
 using BriviNex.EasyOpc.Forms.Implementation;
-using BriviNex.EasyOpc.PropertyForms;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Forms.Extensions;
 using InteropGlobals = BriviNex.BaseLib.Runtime.InteropServices.Internal.Globals;
@@ -345,6 +342,16 @@ namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
             if (!CheckLicense(Win32Window.FromIntPtr(hwndOwner)))
                 return false;
 
+            // The client is obtained from the client selector, behind the licence checks above.
+            return RunDialog(hwndOwner, ObtainClient());
+        }
+
+        /// <summary>
+        /// Shows the dialog that browses with the given OPC-DA client, and takes over the choice.
+        /// </summary>
+        internal bool RunDialog(IntPtr hwndOwner, [NotNull] IEasyDAClient client)
+        {
+
             bool singleSelect = !MultiSelect;
 
             // Prepare the current path
@@ -395,7 +402,6 @@ namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
             _browseNodesForm.MinimumSize = new Size(360, 463);
             // The client is obtained once per run. The lambda captures it, so every browse during
             // this run goes through the same client.
-            var client = ObtainClient();
             _browseNodesForm.Browseable = new DANodeBrowseable(() => client);
             _browseNodesForm.MultiSelect = MultiSelect;
             _browseNodesForm.CurrentPath = currentPath;
@@ -404,7 +410,7 @@ namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
             // Multi-select has none and uses Collecting mode, where choices accumulate in the
             // selected-nodes list.
             _browseNodesForm.NodeIdentification = singleSelect ? new NodeIdentification() : null;
-            _browseNodesForm.Mode = singleSelect ? BrowseNodesFormMode.Both : BrowseNodesFormMode.Collecting;
+            _browseNodesForm.Mode = singleSelect ? BrowseNodesFormMode.NodeIdentification : BrowseNodesFormMode.Selectable;
             _browseNodesForm.NodePresentation = new DAItemNodePresentation();
             // Only leaf items can be chosen, as decided by SelectableFilter.
             _browseNodesForm.SelectableFilter = SelectableFilter;
@@ -544,7 +550,7 @@ namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
                 ListHeaderStyle = ColumnHeaderStyle.None,
                 ListAllowAllViews = true,
                 SelectedListBoxOnRight = false,
-                ToolBarLocation = BrowseNodesToolBarLocation.Top,
+                ToolBarLocation = BrowseNodesToolBarLocation.TopOnForm,
                 BranchesFilterLocation = BrowseNodesFilterLocation.Bottom,
                 LeavesFilterLocation = BrowseNodesFilterLocation.Bottom,
                 TreeBoxWidth = -60,

@@ -27,7 +27,6 @@ using BriviNex.BaseLib.Licensing.Extensions;
 using BriviNex.BaseLib.Runtime.InteropServices;
 using BriviNex.BaseLib.Testing;
 using BriviNex.Easy.Internal;
-using BriviNex.EasyOpc.Forms.Implementation.Browsing;
 using BriviNex.EasyOpc.UA.Forms.Browsing.ComTypes;
 
 namespace BriviNex.EasyOpc.UA.Forms.Browsing
@@ -278,6 +277,17 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
 				return false;
 			}
 
+			return base.RunDialog(hwndOwner);
+		}
+
+		/// <summary>
+		/// Displays the dialog that browses with the given OPC UA client (instead of the one obtained from the client
+		/// selector).
+		/// </summary>
+		internal bool RunDialog(IntPtr hwndOwner, [NotNull] IEasyUAClient client)
+		{
+			bool simulated = BrowseSupport.Simulated;
+			BrowseSupport = new UABrowseSupport(() => client, Mode, Inputs, InputsOutputs) { Simulated = simulated };
 			return base.RunDialog(hwndOwner);
 		}
 
