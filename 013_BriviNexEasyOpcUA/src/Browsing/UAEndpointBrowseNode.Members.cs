@@ -10,7 +10,7 @@ using BriviNex.BaseLib.ComponentModel;
 using BriviNex.EasyOpc.UA.Discovery;
 using BriviNex.EasyOpc.UA.PubSub.Connectivity.Internal;
 
-namespace BriviNex.EasyOpc.UA.Browsing;
+namespace BriviNex.EasyOpc.UA.Browsing.Internal;
 
 public partial class UAEndpointBrowseNode : IServiceContainer
 {

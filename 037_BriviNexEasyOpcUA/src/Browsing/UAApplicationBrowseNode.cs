@@ -6,8 +6,6 @@ using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.EasyOpc.UA.Discovery;
 
-using BriviNex.EasyOpc.UA.Browsing.Internal;
-
 namespace BriviNex.EasyOpc.UA.Browsing
 {
     /// <summary>
@@ -33,8 +31,6 @@ namespace BriviNex.EasyOpc.UA.Browsing
             // The chained constructor sets UriAndPolicySpecifier, so this overwrite is what
             // carries the source's display into the copy.
             DiscoveryEndpointDisplay = applicationBrowseNode.DiscoveryEndpointDisplay;
-            ShowAsUnavailable = applicationBrowseNode.ShowAsUnavailable;
-            UnavailabilityReason = applicationBrowseNode.UnavailabilityReason;
         }
 
         protected UAApplicationBrowseNode([CanBeNull] UADiscoveryElement discoveryElement)
@@ -70,17 +66,6 @@ namespace BriviNex.EasyOpc.UA.Browsing
         public UADiscoveryElement DiscoveryElement { get; }
 
         public UAEndpointDisplay DiscoveryEndpointDisplay { get; set; }
-
-        /// <summary>
-        /// Whether the application is shown as unavailable (as the 5.84 application presentation reads it).
-        /// </summary>
-        public bool ShowAsUnavailable { get; set; }
-
-        /// <summary>
-        /// The reason why the application is unavailable, or null.
-        /// </summary>
-        [CanBeNull]
-        public string UnavailabilityReason { get; set; }
 
         #endregion
 

@@ -9,10 +9,7 @@ using BriviNex.BaseLib.Collections.Generic.Utilities;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Utilities;
-using BriviNex.BaseLib.Utilities.Internal;
 using BriviNex.EasyOpc.UA.Discovery;
-
-using BriviNex.EasyOpc.UA.Browsing.Internal;
 
 namespace BriviNex.EasyOpc.UA.Browsing
 {
@@ -371,24 +368,6 @@ namespace BriviNex.EasyOpc.UA.Browsing
                 return false;
 
             return true;
-        }
-
-        /// <summary>
-        /// Determines whether the node comes from this browseable (it is its branch or leaf).
-        /// </summary>
-        public bool IsMyNode(object parentNode, object node)
-        {
-            BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(node, nameof(node));
-            return IsLeaf(parentNode, node) || IsBranch(parentNode, node);
-        }
-
-        /// <summary>
-        /// Notifies this browseable that a child node has been added; its nodes are not of dynamic character.
-        /// </summary>
-        public void NodeAdded(object parentNode, object node)
-        {
-            BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(parentNode, nameof(parentNode));
-            BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(node, nameof(node));
         }
 
         public bool MatchNode(object parentNode, object nodeA, object nodeB)

@@ -2,8 +2,6 @@ using Opc.Ua;
 using BriviNex.BaseLib.Browsing;
 using BriviNex.BaseLib.Extensions.Internal;
 
-using BriviNex.EasyOpc.UA.Browsing.Internal;
-
 namespace BriviNex.EasyOpc.UA.Browsing
 {
     /// <summary>
@@ -243,24 +241,6 @@ namespace BriviNex.EasyOpc.UA.Browsing
         /// <param name="nodeB">Second node.</param>
         /// <exception cref="ArgumentNullException"><paramref name="parentNode"/>, <paramref name="nodeA"/>, or <paramref name="nodeB"/> is null.</exception>
         [System.Diagnostics.Contracts.Pure]
-        /// <summary>
-        /// Determines whether the node comes from this browseable (it is its branch or leaf).
-        /// </summary>
-        public bool IsMyNode(object parentNode, object node)
-        {
-            BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(node, nameof(node));
-            return IsLeaf(parentNode, node) || IsBranch(parentNode, node);
-        }
-
-        /// <summary>
-        /// Notifies this browseable that a child node has been added; its nodes are not of dynamic character.
-        /// </summary>
-        public void NodeAdded(object parentNode, object node)
-        {
-            BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(parentNode, nameof(parentNode));
-            BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(node, nameof(node));
-        }
-
         public bool MatchNode(object parentNode, object nodeA, object nodeB)
         {
             BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(nodeA, nameof(nodeA));

@@ -18,7 +18,6 @@ using BriviNex.EasyOpc.UA.OperationModel;
 using BriviNex.EasyOpc.UA.AddressSpace;
 using BriviNex.EasyOpc.UA.AddressSpace.Standard;
 using BriviNex.EasyOpc.UA.AddressSpace.Extensions;
-using BriviNex.EasyOpc.UA.Browsing.Internal;
 #endregion
 	/// <summary>
 	/// Browsing source for UA node elements.
@@ -41,22 +40,6 @@ using BriviNex.EasyOpc.UA.Browsing.Internal;
 			this.EndpointNodeDescriptor = UAObjectIds.ObjectsFolder;
 			this.BranchPredicate = branchPredicate;
 			this.LeafPredicate = leafPredicate;
-		}
-
-		/// <summary>
-		/// Constructor with the node at which an endpoint's address space is entered, and whether branches are browsed
-		/// following the wide set of hierarchical references (for servers that organize their address space with other
-		/// reference types than the standard ones).
-		/// </summary>
-		public UANodeBrowseable([NotNull] Func<IEasyUAClient> getClientFunction, [NotNull] UANodeDescriptor endpointNodeDescriptor,
-			[NotNull] Predicate<UANodeElement> branchPredicate, [NotNull] Predicate<UANodeElement> leafPredicate,
-			bool looseReferenceTypes)
-			: this(getClientFunction, branchPredicate, leafPredicate)
-		{
-			Diagnostics.Always.RequiresNotNull(endpointNodeDescriptor, "endpointNodeDescriptor");
-
-			this.EndpointNodeDescriptor = endpointNodeDescriptor;
-			this.LooseReferenceTypes = looseReferenceTypes;
 		}
 		#endregion
 
@@ -92,9 +75,9 @@ using BriviNex.EasyOpc.UA.Browsing.Internal;
 					return uaNodeNode.EndpointDescriptor;
 
 				case IUAEndpointBrowseNode uaEndpointNode:
-					// An endpoint browsed as its session endpoints yields no descriptor, which makes
+					// An endpoint with browse type None yields no descriptor, which makes
 					// BrowseNodes return an empty list without calling the server.
-					if (uaEndpointNode.EndpointBrowseType == UAEndpointBrowseType.SessionEndpoints)
+					if (uaEndpointNode.EndpointBrowseType == UAEndpointBrowseType.None)
 					{
 						return null;
 					}
@@ -168,12 +151,6 @@ using BriviNex.EasyOpc.UA.Browsing.Internal;
 		[InvalidValue(null, typeof(ArgumentNullException))]
 		[NotNull]
 		public Predicate<UANodeElement> LeafPredicate { get; private set; }
-
-		/// <summary>
-		/// Whether branches are browsed following all hierarchical references (and their subtypes), not only those
-		/// that the standard organizes objects and data variables with.
-		/// </summary>
-		public bool LooseReferenceTypes { get; set; }
 		#endregion
 
 		#region IBrowseable Members
@@ -189,10 +166,6 @@ using BriviNex.EasyOpc.UA.Browsing.Internal;
 			// Branches take objects and data variables together, because a data variable can
 			// itself have children in the UA address space.
 			browseParameters.CombineWith(UABrowseParameters.DataVariables);
-			if (this.LooseReferenceTypes)
-			{
-				browseParameters.ReferenceTypeIds.AddNew(UAReferenceTypeIds.HierarchicalReferences);
-			}
 			BrowseNodes(parentNode, GetBrowseParameters(nodeFilter, browseParameters), this.BranchPredicate, out branches, out exceptions);
 		}
 
@@ -328,24 +301,6 @@ using BriviNex.EasyOpc.UA.Browsing.Internal;
 			Diagnostics.Always.RequiresNotNull(node, "node");
 
 			return true;
-		}
-
-		/// <summary>
-		/// Determines whether the node comes from this browseable (it is its branch or leaf).
-		/// </summary>
-		public bool IsMyNode(object parentNode, object node)
-		{
-			BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(node, nameof(node));
-			return IsLeaf(parentNode, node) || IsBranch(parentNode, node);
-		}
-
-		/// <summary>
-		/// Notifies this browseable that a child node has been added; its nodes are not of dynamic character.
-		/// </summary>
-		public void NodeAdded(object parentNode, object node)
-		{
-			BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(parentNode, nameof(parentNode));
-			BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(node, nameof(node));
 		}
 
 		/// <summary>

@@ -12,7 +12,7 @@ using BriviNex.BaseLib.Media;
 using BriviNex.BaseLib.Testing;
 using BriviNex.EasyOpc.UA.Discovery;
 
-namespace BriviNex.EasyOpc.UA.Browsing
+namespace BriviNex.EasyOpc.UA.Browsing.Internal
 {
     /// <summary>
     /// An OPC-UA endpoint browse node.

@@ -29,5 +29,10 @@ public enum UAEndpointBrowseType
     /// <summary>
     /// Browse the address space of the server via Session Services.
     /// </summary>
-    AddressSpace
+    AddressSpace,
+
+    /// <summary>
+    /// Browse nothing under the endpoint (UANodeBrowseable does not browse its address space).
+    /// </summary>
+    None
 }
