@@ -7,13 +7,27 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.ComponentModel;
+using BriviNex.BaseLib.Metatypes;
 using BriviNex.EasyOpc.UA.Discovery;
 using BriviNex.EasyOpc.UA.PubSub.Connectivity.Internal;
 
 namespace BriviNex.EasyOpc.UA.Browsing.Internal;
 
-public partial class UAEndpointBrowseNode : IServiceContainer
+public partial class UAEndpointBrowseNode : IServiceContainer, IUADiscoveryServerBrowseNode
 {
+	/// <summary>How the discovery endpoint is displayed.</summary>
+	public UAEndpointDisplay DiscoveryEndpointDisplay { get; set; } = UAEndpointDisplay.UriAndApplicationName;
+
+	/// <summary>Determines whether the node stands for the client's default Global Discovery Server.</summary>
+	public bool IsDefaultGdsEndpoint { get; set; }
+
+	/// <summary>Determines whether the endpoint is shown as deprecated.</summary>
+	public bool ShowAsDeprecated { get; set; }
+
+	/// <summary>Why the endpoint is deprecated.</summary>
+	[CanBeNull]
+	public string DeprecationReason { get; set; }
+
 	/// <summary>The choice of treating the endpoint as a normal (client-server) one.</summary>
 	public static readonly Guid TreatAsNormalChoice = new("{5B0F9F2E-7C43-4E54-9A6C-3D1C8E0B4A71}");
 
@@ -62,7 +76,7 @@ public partial class UAEndpointBrowseNode : IServiceContainer
 
 	/// <summary>The choices of how the endpoint can be treated.</summary>
 	[NotNull]
-	public ChoiceType TreatAsChoiceType { get; } = CreateTreatAsChoiceType();
+	public DynamicChoiceType TreatAsChoiceType { get; } = CreateTreatAsChoiceType();
 
 	/// <summary>How the endpoint is treated, by its <see cref="TreatAsChoice"/>.</summary>
 	public UAEndpointTreatmentKind TreatAs =>
@@ -102,9 +116,9 @@ public partial class UAEndpointBrowseNode : IServiceContainer
 	#endregion
 
 	[NotNull]
-	private static ChoiceType CreateTreatAsChoiceType()
+	private static DynamicChoiceType CreateTreatAsChoiceType()
 	{
-		var choiceType = new ChoiceType();
+		var choiceType = new DynamicChoiceType();
 		choiceType.WeakAdd(TreatAsNormalChoice, new DescriptionAttribute("Treat as a normal (client-server) endpoint."), new DisplayNameAttribute("Normal"));
 		choiceType.WeakAdd(TreatAsGdsChoice, new DescriptionAttribute("Treat as a global discovery server."), new DisplayNameAttribute("GDS"));
 		return choiceType;

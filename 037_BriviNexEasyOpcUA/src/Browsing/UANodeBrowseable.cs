@@ -18,6 +18,7 @@ using BriviNex.EasyOpc.UA.OperationModel;
 using BriviNex.EasyOpc.UA.AddressSpace;
 using BriviNex.EasyOpc.UA.AddressSpace.Standard;
 using BriviNex.EasyOpc.UA.AddressSpace.Extensions;
+using BriviNex.EasyOpc.UA.Browsing.Internal;
 #endregion
 	/// <summary>
 	/// Browsing source for UA node elements.
@@ -40,6 +41,22 @@ using BriviNex.EasyOpc.UA.AddressSpace.Extensions;
 			this.EndpointNodeDescriptor = UAObjectIds.ObjectsFolder;
 			this.BranchPredicate = branchPredicate;
 			this.LeafPredicate = leafPredicate;
+		}
+
+		/// <summary>
+		/// Constructor with the node at which an endpoint's address space is entered, and whether branches are browsed
+		/// following the wide set of hierarchical references (for servers that organize their address space with other
+		/// reference types than the standard ones).
+		/// </summary>
+		public UANodeBrowseable([NotNull] Func<IEasyUAClient> getClientFunction, [NotNull] UANodeDescriptor endpointNodeDescriptor,
+			[NotNull] Predicate<UANodeElement> branchPredicate, [NotNull] Predicate<UANodeElement> leafPredicate,
+			bool looseReferenceTypes)
+			: this(getClientFunction, branchPredicate, leafPredicate)
+		{
+			Diagnostics.Always.RequiresNotNull(endpointNodeDescriptor, "endpointNodeDescriptor");
+
+			this.EndpointNodeDescriptor = endpointNodeDescriptor;
+			this.LooseReferenceTypes = looseReferenceTypes;
 		}
 		#endregion
 
@@ -151,6 +168,12 @@ using BriviNex.EasyOpc.UA.AddressSpace.Extensions;
 		[InvalidValue(null, typeof(ArgumentNullException))]
 		[NotNull]
 		public Predicate<UANodeElement> LeafPredicate { get; private set; }
+
+		/// <summary>
+		/// Whether branches are browsed following all hierarchical references (and their subtypes), not only those
+		/// that the standard organizes objects and data variables with.
+		/// </summary>
+		public bool LooseReferenceTypes { get; set; }
 		#endregion
 
 		#region IBrowseable Members
@@ -166,6 +189,10 @@ using BriviNex.EasyOpc.UA.AddressSpace.Extensions;
 			// Branches take objects and data variables together, because a data variable can
 			// itself have children in the UA address space.
 			browseParameters.CombineWith(UABrowseParameters.DataVariables);
+			if (this.LooseReferenceTypes)
+			{
+				browseParameters.ReferenceTypeIds.AddNew(UAReferenceTypeIds.HierarchicalReferences);
+			}
 			BrowseNodes(parentNode, GetBrowseParameters(nodeFilter, browseParameters), this.BranchPredicate, out branches, out exceptions);
 		}
 
@@ -237,13 +264,6 @@ using BriviNex.EasyOpc.UA.AddressSpace.Extensions;
 		{
 			Diagnostics.Always.RequiresNotNull(parentNode, "parentNode");
 		}
-		// IBrowseable (5.84): a node of this browseable is a branch or a leaf of it; it takes no action on added nodes.
-		public bool IsMyNode(object parentNode, object node) => IsBranch(parentNode, node) || IsLeaf(parentNode, node);
-
-		public void NodeAdded(object parentNode, object node)
-		{
-		}
-
 
 		/// <summary>
 		/// Indicates whether the specified (child) node can contain branches.
@@ -301,6 +321,24 @@ using BriviNex.EasyOpc.UA.AddressSpace.Extensions;
 			Diagnostics.Always.RequiresNotNull(node, "node");
 
 			return true;
+		}
+
+		/// <summary>
+		/// Determines whether the node comes from this browseable (it is its branch or leaf).
+		/// </summary>
+		public bool IsMyNode(object parentNode, object node)
+		{
+			BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(node, nameof(node));
+			return IsLeaf(parentNode, node) || IsBranch(parentNode, node);
+		}
+
+		/// <summary>
+		/// Notifies this browseable that a child node has been added; its nodes are not of dynamic character.
+		/// </summary>
+		public void NodeAdded(object parentNode, object node)
+		{
+			BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(parentNode, nameof(parentNode));
+			BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(node, nameof(node));
 		}
 
 		/// <summary>
