@@ -11,7 +11,6 @@ using BriviNex.EasyOpc.UA.FileTransfer;
 using BriviNex.EasyOpc.UA.Gds;
 using BriviNex.EasyOpc.UA.Internal;
 using BriviNex.EasyOpc.UA.PubSub.InformationModel;
-using BriviNex.EasyOpc.UA.InformationModel.FileTransfer;
 
 namespace BriviNex.EasyOpc.UA;
 

@@ -12,7 +12,6 @@ using BriviNex.EasyOpc.UA.Discovery;
 using BriviNex.EasyOpc.UA.FileTransfer;
 using BriviNex.EasyOpc.UA.Gds;
 using BriviNex.EasyOpc.UA.OperationModel;
-using BriviNex.EasyOpc.UA.InformationModel.FileTransfer;
 
 namespace BriviNex.EasyOpc.UA;
 

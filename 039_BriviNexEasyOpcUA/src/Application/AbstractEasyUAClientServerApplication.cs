@@ -44,7 +44,6 @@ using BriviNex.BaseLib.Security.Cryptography.PkiCertificates.Utilities;
 using BriviNex.BaseLib.Security.Cryptography.Utilities;
 using BriviNex.BaseLib.Security.Cryptography.X509Certificates;
 using BriviNex.BaseLib.Security.Cryptography.X509Certificates.Utilities;
-using BriviNex.EasyOpc.UA.InformationModel.FileTransfer;
 using BriviNex.BaseLib.Threading.Utilities;
 using BriviNex.BaseLib.Timing;
 using BriviNex.BaseLib.Utilities.Internal;

@@ -19,7 +19,6 @@ using BriviNex.EasyOpc.UA.AddressSpace;
 using BriviNex.EasyOpc.UA.FileTransfer.Implementation;
 using BriviNex.EasyOpc.UA.InformationModel.Internal;
 using BriviNex.EasyOpc.UA.OperationModel;
-using BriviNex.EasyOpc.UA.InformationModel.FileTransfer;
 
 namespace BriviNex.EasyOpc.UA.FileTransfer
 {

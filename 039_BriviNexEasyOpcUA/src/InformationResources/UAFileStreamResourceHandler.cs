@@ -14,7 +14,6 @@ using BriviNex.EasyOpc.UA.FileTransfer;
 using BriviNex.EasyOpc.UA.IO.Extensions;
 using BriviNex.EasyOpc.UA.Navigation;
 using BriviNex.EasyOpc.UA.OperationModel;
-using BriviNex.EasyOpc.UA.InformationModel.FileTransfer;
 
 namespace BriviNex.EasyOpc.UA.InformationResources;
 

@@ -13,6 +13,7 @@ using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Networking;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Utilities;
+using BriviNex.EasyOpc.UA.Core.Utilities;
 using BriviNex.EasyOpc.UA.PubSub.Configuration.ComTypes;
 using BriviNex.EasyOpc.UA.Sdk.Utilities;
 using BriviNex.EasyOpc.UA.Toolkit;
@@ -96,6 +97,50 @@ namespace BriviNex.EasyOpc.UA.PubSub.Configuration
 		{
 		}
 
+		/// <summary>
+		/// Internal constructor.
+		/// </summary>
+		/// <param name="sdkPubSubConnectionData">
+		/// Corresponding SDK type.
+		/// </param>
+		/// <param name="converter">
+		/// UA data types <see cref="UAConverter">converter</see>.
+		/// </param>
+		/// <param name="sdkNamespaceTable">
+		/// SDK namespace table of which this instance will become a part.
+		/// </param>
+		internal UAPubSubConnectionElement(
+			[NotNull] PubSubConnectionDataType sdkPubSubConnectionData,
+			[NotNull] UAConverter converter,
+			[NotNull] StringTable sdkNamespaceTable
+			)
+			: base(Check.PassThroughNonNull(sdkPubSubConnectionData, "sdkPubSubConnectionData").Name, Check.PassThroughNonNull(sdkPubSubConnectionData, "sdkPubSubConnectionData").ConnectionProperties, Check.PassThroughNonNull(converter, "converter"), Check.PassThroughNonNull(sdkNamespaceTable, "sdkNamespaceTable"), Check.PassThroughNonNull(sdkPubSubConnectionData, "sdkPubSubConnectionData").Enabled)
+		{
+			// The address is converted with a variant that never yields null, keeping the non-null
+			// rule on the network address field.
+			_networkAddress = sdkPubSubConnectionData.Address.ToNetworkAddressNotNull();
+			// The publisher id arrives as a raw variant value whose type is checked before use.
+			var publisherIdValue = sdkPubSubConnectionData.PublisherId.Value;
+			// A value that is not a valid publisher id becomes the Null publisher id instead of
+			// failing construction.
+			_publisherId = UAPublisherId.IsValidInternalValue(publisherIdValue, true) ? UAPublisherId.FromInternalValue(publisherIdValue, true) : UAPublisherId.Null;
+			// Only broker and datagram transport settings are recognized; a missing body or any
+			// other settings type leaves the transport parameters null.
+			switch (sdkPubSubConnectionData.TransportSettings?.Body)
+			{
+				case BrokerConnectionTransportDataType sdkBrokerConnectionTransportDataType:
+					TransportParameters = new UABrokerConnectionTransportParameters(sdkBrokerConnectionTransportDataType, sdkNamespaceTable);
+					break;
+
+				case DatagramConnectionTransportDataType sdkDatagramConnectionTransportDataType:
+					TransportParameters = new UADatagramConnectionTransportParameters(sdkDatagramConnectionTransportDataType, sdkNamespaceTable);
+					break;
+			}
+
+			// The stack may give a null profile URI, while the field must never be null, so null
+			// becomes an empty string.
+			_transportProfileUriString = sdkPubSubConnectionData.TransportProfileUri ?? string.Empty;
+		}
 		#endregion
 		
 		
