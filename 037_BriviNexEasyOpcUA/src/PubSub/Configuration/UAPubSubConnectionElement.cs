@@ -13,7 +13,9 @@ using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Networking;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Utilities;
+#if false // the namespace of the older constructor's ToNetworkAddressNotNull; see below
 using BriviNex.EasyOpc.UA.Core.Utilities;
+#endif
 using BriviNex.EasyOpc.UA.PubSub.Configuration.ComTypes;
 using BriviNex.EasyOpc.UA.Sdk.Utilities;
 using BriviNex.EasyOpc.UA.Toolkit;
@@ -97,6 +99,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.Configuration
 		{
 		}
 
+#if false // The older form of this constructor; 5.84 builds it as UAPubSubConnectionElementUtilities.CreateFrom (039 Sdk/PubSub/Utilities), on a base without the matching constructor.
 		/// <summary>
 		/// Internal constructor.
 		/// </summary>
@@ -141,6 +144,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.Configuration
 			// becomes an empty string.
 			_transportProfileUriString = sdkPubSubConnectionData.TransportProfileUri ?? string.Empty;
 		}
+#endif
 		#endregion
 		
 		
