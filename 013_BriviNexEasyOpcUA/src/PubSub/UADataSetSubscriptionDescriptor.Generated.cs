@@ -347,7 +347,8 @@ namespace BriviNex.EasyOpc.UA.PubSub
 
             // Custom properties
             connectionDescriptor.CustomPropertyValueDictionary.UpdateRange(
-                pubSubConnectionElement.CustomPropertyValueDictionary.RestrictScope(1));
+                pubSubConnectionElement.CustomPropertyValueDictionary.RestrictScope(
+                    UAKeyValueDictionaryExtension.Scope.PublishedData));
 
             // Network address
             string interfaceName = connectionDescriptor.NetworkAddress.InterfaceName;
@@ -504,7 +505,8 @@ namespace BriviNex.EasyOpc.UA.PubSub
             get
             {
                 // None in the parameters means "not set" here, so it falls back to the
-                // inferred mode.
+                // inferred mode. An explicit SecurityNone therefore overrides an inferred
+                // SecuritySign.
                 return (CommunicationParameters.SecurityMode != UAMessageSecurityModes.None)
                     ? CommunicationParameters.SecurityMode
                     : this.InferredSecurityMode;

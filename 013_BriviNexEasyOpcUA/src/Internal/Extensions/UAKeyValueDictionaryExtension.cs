@@ -15,6 +15,17 @@ namespace BriviNex.EasyOpc.UA.Internal.Extensions
     public static class UAKeyValueDictionaryExtension
     {
         /// <summary>
+        /// Minimum scopes that <see cref="RestrictScope"/> keeps.
+        /// </summary>
+        public static class Scope
+        {
+            /// <summary>
+            /// Properties that go with the published data to the subscriber (the scope of properties that declare none).
+            /// </summary>
+            public const int PublishedData = 1;
+        }
+
+        /// <summary>
         /// Removes any extension values of a level lower than <paramref name="minimumScope"/>.
         /// </summary>
         /// <param name="keyValueDictionary">The key-value dictionary.</param>
