@@ -1028,7 +1028,7 @@ internal class MqttTransport : MessageChannelTransport<
     [ThrowsNothing]
     private ValueResult<IEnvelopeMapping> GetEnvelopeMappingResult()
     {
-        // We always generate in the "full" variant, mainly to support metadata messages, possibly also to satisfy the subscriber.
+        // We always generate in the last released version (the fullest variant), mainly to support metadata messages, possibly also to satisfy the subscriber.
         JsonEnvelopeMapping jsonEnvelopeMapping = new JsonEnvelopeMapping
         {
             JsonMessageSpecificationLevel = JsonMessageSpecificationLevel.LastReleasedVersion

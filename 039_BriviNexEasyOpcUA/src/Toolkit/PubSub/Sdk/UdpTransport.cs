@@ -150,7 +150,7 @@ internal class UdpTransport : MessageChannelTransport<
     [ThrowsNothing]
     protected override (object objectTopologyHandle, byte[] payload, bool isLastMessage) TransformReceiveMessage((IPEndPoint receiveFromEndpoint, byte[] rawData) receiveMessage)
     {
-        // The sender endpoint and the payload are passed on as received. The address-match flag is
+        // The sender endpoint and the payload are passed on as received. The last-message flag is
         // always false for UDP.
         return (receiveMessage.receiveFromEndpoint, receiveMessage.rawData, false);
     }
