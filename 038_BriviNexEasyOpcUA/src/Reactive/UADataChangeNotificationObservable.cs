@@ -271,8 +271,8 @@ namespace BriviNex.EasyOpc.UA.Reactive
             IEasyUAClient client = null;
             try
             {
-                // A client obtained here must go back through ReturnClient on every path; on
-                // success the returned subscription takes over that duty when it is disposed.
+                // A client obtained here is disposed if subscribing fails; on success the returned
+                // subscription holds it.
                 client = ObtainClient();
                 // All arguments are subscribed in one call; the handles come back in argument
                 // order and are kept so disposal can unsubscribe exactly these items.
@@ -282,6 +282,14 @@ namespace BriviNex.EasyOpc.UA.Reactive
             }
             catch (Exception)
             {
+                // Client is still null if ObtainClient itself threw, so there is nothing to
+                // dispose.
+                if (client != null)
+                {
+                    // The provider makes a new client for each call, and this one goes to no
+                    // subscription, so it is disposed here.
+                    client.Dispose();
+                }
                 // A bare rethrow keeps the original stack trace; "throw ex" would reset it.
                 throw; // throw; is necessary to preserve proper call stack
             }

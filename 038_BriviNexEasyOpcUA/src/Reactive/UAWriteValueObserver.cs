@@ -91,6 +91,20 @@ public sealed class UAWriteValueObserver<TValue> : UAClientReactive, IObserver<T
 
     #endregion
 
+#if false // The older base's pooled client return; the 5.84 base, UAClientReactive, has no ReturnClient (its clients come from EasyUAClientCoreProvider).
+    #region Destruction
+
+    // Destructor
+    ~UAWriteValueObserver()
+    {
+        // Returns a client that is still held when the observer is collected without OnCompleted.
+        if (_client != null)
+            ReturnClient(_client);
+    }
+
+    #endregion
+#endif
+
     #region Operators
 
     public static bool operator ==([CanBeNull] UAWriteValueObserver<TValue> left, [CanBeNull] UAWriteValueObserver<TValue> right)
