@@ -71,6 +71,16 @@ public class Resource1
         get { return ResourceManager.GetString("GenericError_DefaultMessage_Format", resourceCulture)!; }
     }
 
+    public static string HashSetExtension_ExistingItem
+    {
+        get { return ResourceManager.GetString("HashSetExtension_ExistingItem", resourceCulture)!; }
+    }
+
+    public static string HashSetExtension_NonExistingItem
+    {
+        get { return ResourceManager.GetString("HashSetExtension_NonExistingItem", resourceCulture)!; }
+    }
+
     public static string MemberNotFoundException_DefaultMessage
     {
         // Used by MemberNotFoundException as a format string, with the member name as argument

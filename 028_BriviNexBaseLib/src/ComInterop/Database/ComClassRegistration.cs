@@ -446,9 +446,9 @@ namespace BriviNex.BaseLib.ComInterop.Database
 
             // The CLSID key must already exist and be writable; it is opened rather than created
             // so a missing CLSID root is reported instead of silently created.
-            RegistryKey clsidRegistryKey = classesRootRegistryKey.OpenSubKey("CLSID", true);
+            RegistryKey clsidRegistryKey = classesRootRegistryKey.OpenSubKey(Constants.ClsidRegistryKeyName, true);
             if (clsidRegistryKey == null)
-                throw new InvalidOperationException(string.Format(CultureInfo.CurrentCulture, "The \"{0}\" registry key was not found.", "CLSID"));
+                throw new InvalidOperationException(Strings.ExceptionComClassRegistration_RegistryKeyWasNotFound("CLSID"));
             try
             {
                 // CreateSubKey opens the class key if it already exists, so re-registering
@@ -528,9 +528,9 @@ namespace BriviNex.BaseLib.ComInterop.Database
         {
             ContractUtils.RequiresNotNull(classesRootRegistryKey, "classesRootRegistryKey");
 
-            RegistryKey clsidRegistryKey = classesRootRegistryKey.OpenSubKey("CLSID", true);
+            RegistryKey clsidRegistryKey = classesRootRegistryKey.OpenSubKey(Constants.ClsidRegistryKeyName, true);
             if (clsidRegistryKey == null)
-                throw new InvalidOperationException(string.Format(CultureInfo.CurrentCulture, "The \"{0}\" registry key was not found.", "CLSID"));
+                throw new InvalidOperationException(Strings.ExceptionComClassRegistration_RegistryKeyWasNotFound("CLSID"));
             try
             {
                 // Categories are removed before the class tree; once the class key is gone there

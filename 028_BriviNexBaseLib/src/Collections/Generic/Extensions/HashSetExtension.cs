@@ -30,7 +30,7 @@ public static class HashSetExtension
 
         // HashSet.Add would silently return false on a duplicate. This precondition turns that
         // case into an ArgumentException.
-        Contract.Requires<System.ArgumentException>(!hashSet.Contains(item), "The item already exists in the set.");
+        Contract.Requires<System.ArgumentException>(!hashSet.Contains(item), Resource1.HashSetExtension_ExistingItem);
 
         Contract.Ensures(hashSet.Contains(item));
 
@@ -75,7 +75,7 @@ public static class HashSetExtension
 
         // Uses the set's own comparer, so "exists" means equal under that comparer, not reference
         // identity.
-        Contract.Requires<System.ArgumentException>(hashSet.Contains(item), "The item does not exist in the set.");
+        Contract.Requires<System.ArgumentException>(hashSet.Contains(item), Resource1.HashSetExtension_NonExistingItem);
 
         Contract.Ensures(!hashSet.Contains(item));
 
