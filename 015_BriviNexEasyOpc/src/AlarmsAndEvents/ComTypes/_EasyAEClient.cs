@@ -103,6 +103,33 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.ComTypes
 
         #endregion
 
+#if false // Members of the older client; the 5.84 EasyAEClient (006) has PullNotificationQueueCapacity and no notification queue.
+        #region Notification queue parameters
+
+        /// <summary>
+        /// Capacity of the notification queue.
+        /// </summary>
+        [Description("Capacity of the notification queue.")]
+        int NotificationQueueCapacity { get; set; }
+
+        /// <summary>
+        /// The idle time before the internal thread executing the queued notifications is stopped (in milliseconds).
+        /// </summary>
+        [Description("The idle time before the internal thread executing the queued notifications is stopped (in milliseconds).")]
+        int NotificationQueueIdleTimeToSleep { get; set; }
+
+        #endregion
+
+        #region Notification queuing
+
+        /// <summary>
+        /// Determines whether the component will deliver all notifications in a queued manner.
+        /// </summary>
+        [Description("Determines whether the component will deliver all notifications in a queued manner.")]
+        bool QueueNotifications { get; set; }
+
+        #endregion
+#endif
 
         #region Alias provider
 

@@ -24,6 +24,27 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Implementation
     [InheritTesters(false)]
     internal class LicensingEasyAEClient : DelegatingEasyAEClient, ILicenseInfoProvider
     {
+#if false // The older licensing set-up (one static licensing object with logged events); the 5.84 glue is the _commonLicensing field below, as in Internal/LicensingEasyDAClient.
+        static LicensingEasyAEClient()
+        {
+            // Licensing is set up once per process, at the first use of the type, and shared by
+            // every instance.
+            Licensing = Easy.GetLicensing(new[] { "Multipurpose" }, "EasyAEClient");
+            ((BriviNex.BaseLib.Licensing.Licensing) Licensing).Start();
+            ((BriviNex.BaseLib.Licensing.Licensing) Licensing).ActivateLicenses();
+            Licensing.Invalid += LicensingOnInvalid;
+            Licensing.Valid += LicensingOnValid;
+
+            StringObjectDictionary licenseInfo = Licensing.GetLicenseInfo(LicensingContext.Empty);
+            // Missing license fields are logged as 0 or an empty string instead of failing type
+            // initialization.
+            EasyAEClientEventSource.Log.LicensingStarted(
+                (uint) (licenseInfo.GetValueOrDefault2(CommonLicensing.MakeLicenseInfoKey("Multipurpose", "SerialNumber")) ?? 0U),
+                (string) licenseInfo.GetValueOrDefault2(CommonLicensing.MakeLicenseInfoKey("Multipurpose", "IssuerName")) ?? "",
+                (string) licenseInfo.GetValueOrDefault2(CommonLicensing.MakeLicenseInfoKey("Multipurpose", "SubjectName")) ?? "");
+        }
+
+#endif
         public LicensingEasyAEClient([NotNull] IEasyAEClient innerClient, [NotNull] IEasyAEClient instance)
             : base(Check.PassThroughNonNull(innerClient, nameof(innerClient)))
         {
@@ -68,6 +89,19 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Implementation
             return eventArgs;
         }
 
+#if false // handlers of the older static licensing object
+        private static void LicensingOnInvalid([NotNull] object sender, [NotNull] FailureEventArgs failureEventArgs)
+        {
+            Exception exception = failureEventArgs.Exception!;
+            EasyAEClientEventSource.Log.LicensingCheckInvalid(exception.Message ?? "");
+        }
+
+        private static void LicensingOnValid([NotNull] object sender, [NotNull] EventArgs eventArgs)
+        {
+            EasyAEClientEventSource.Log.LicensingCheckValid();
+        }
+
+#endif
         public override AEConditionState GetConditionState(ServerDescriptor serverDescriptor, AENodeDescriptor sourceDescriptor,
             string conditionName, long[] attributes)
         {
@@ -190,6 +224,10 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Implementation
                 throw OpcException.Create(exception);
         }
 
+#if false // the older static licensing object
+        [NotNull]
+        private static readonly CommonLicensing Licensing;
+#endif
         /// <summary>
         /// The 5.84 licensing glue (<see cref="BriviNex.Easy.Internal.EasyOpc"/>), as the DA client's licensing
         /// wrapper obtains it.
