@@ -1,17 +1,17 @@
+// The scopes of the custom properties of PubSub configuration elements (the minimum scopes that
+// UAKeyValueDictionaryExtension.RestrictScope keeps), named as its callers name them.
 using System.Runtime.InteropServices;
 
-namespace BriviNex.EasyOpc.UA.PubSub
+namespace BriviNex.EasyOpc.UA.PubSub;
+
+/// <summary>
+/// Scopes of the custom properties of PubSub configuration elements.
+/// </summary>
+[ComVisible(false)]
+public static class UAPropertyScope
 {
 	/// <summary>
-	/// Scope levels of PubSub custom property values (the minimum scopes passed to
-	/// <see cref="Internal.Extensions.UAKeyValueDictionaryExtension.RestrictScope"/>).
+	/// Properties meant for the subscriber (the scope of properties that declare none).
 	/// </summary>
-	[ComVisible(false)]
-	public static class UAPropertyScope
-	{
-		/// <summary>
-		/// Values meant for subscribers (and levels above them).
-		/// </summary>
-		public const int SubscriberLevel = 1;
-	}
+	public const int SubscriberLevel = 1;
 }

@@ -3,16 +3,12 @@ using System.Linq;
 namespace BriviNex.BaseLib.Browsing;
 
 /// <summary>
-/// A browseable that adds the "any host" node (<see cref="HostBrowseNode.Any"/>) in front of the host leaves of the
-/// browseable it wraps.
+/// Adds the "any host" node (<see cref="HostBrowseNode.Any"/>) to the hosts of a base browseable (after
+/// <see cref="AddAnyComputerBrowseable"/>).
 /// </summary>
 [ComVisible(false)]
 public class AddAnyHostBrowseable : DelegatingBrowseable
 {
-	/// <summary>
-	/// Constructor.
-	/// </summary>
-	/// <param name="baseBrowseable">The browseable of the hosts.</param>
 	public AddAnyHostBrowseable([NotNull] IBrowseable baseBrowseable)
 		: base(Always.PassThroughNonNull(baseBrowseable, nameof(baseBrowseable)))
 	{

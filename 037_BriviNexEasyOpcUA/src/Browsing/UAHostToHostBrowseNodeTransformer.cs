@@ -1,8 +1,6 @@
 using BriviNex.BaseLib.Browsing;
 using BriviNex.BaseLib.Data;
 
-using BriviNex.EasyOpc.UA.Browsing.Internal;
-
 namespace BriviNex.EasyOpc.UA.Browsing
 {
     /// <summary>
@@ -19,17 +17,10 @@ namespace BriviNex.EasyOpc.UA.Browsing
 
         #region Public Methods
 
-        public bool DoesTransformBackObjectTo(object obj)
-        {
-            // Only host nodes are changed by TransformBackObject.
-            return obj is HostBrowseNode;
-        }
+        // IObjectTransformer (5.84): which objects the transformations apply to.
+        public bool DoesTransformBackObjectTo(object obj) => obj is HostBrowseNode;
 
-        public bool DoesTransformObjectTo(object obj)
-        {
-            // TransformObject hands every object on unchanged.
-            return false;
-        }
+        public bool DoesTransformObjectTo(object obj) => obj is UAHostBrowseNode;
 
         public object TransformBackObject(object obj)
         {

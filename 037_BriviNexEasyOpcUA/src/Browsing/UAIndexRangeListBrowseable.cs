@@ -192,6 +192,13 @@ namespace BriviNex.EasyOpc.UA.Browsing
             // checked.
             Always.RequiresNotNull(parentNode, nameof(parentNode));
         }
+        // IBrowseable (5.84): a node of this browseable is a branch or a leaf of it; it takes no action on added nodes.
+        public bool IsMyNode(object parentNode, object node) => IsBranch(parentNode, node) || IsLeaf(parentNode, node);
+
+        public void NodeAdded(object parentNode, object node)
+        {
+        }
+
 
         /// <summary>
         /// Checks whether the specified node is a branch.
@@ -244,24 +251,6 @@ namespace BriviNex.EasyOpc.UA.Browsing
 
             // Every non-null node is selectable, whatever its type.
             return true;
-        }
-
-        /// <summary>
-        /// Determines whether the node comes from this browseable (it is its branch or leaf).
-        /// </summary>
-        public bool IsMyNode(object parentNode, object node)
-        {
-            BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(node, nameof(node));
-            return IsLeaf(parentNode, node) || IsBranch(parentNode, node);
-        }
-
-        /// <summary>
-        /// Notifies this browseable that a child node has been added; its nodes are not of dynamic character.
-        /// </summary>
-        public void NodeAdded(object parentNode, object node)
-        {
-            BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(parentNode, nameof(parentNode));
-            BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(node, nameof(node));
         }
 
         /// <summary>

@@ -9,10 +9,7 @@ using BriviNex.BaseLib.Collections.Generic.Utilities;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Utilities;
-using BriviNex.BaseLib.Utilities.Internal;
 using BriviNex.EasyOpc.UA.Discovery;
-
-using BriviNex.EasyOpc.UA.Browsing.Internal;
 
 namespace BriviNex.EasyOpc.UA.Browsing
 {
@@ -299,6 +296,13 @@ namespace BriviNex.EasyOpc.UA.Browsing
         {
             Always.RequiresNotNull(parentNode, "parentNode");
         }
+        // IBrowseable (5.84): a node of this browseable is a branch or a leaf of it; it takes no action on added nodes.
+        public bool IsMyNode(object parentNode, object node) => IsBranch(parentNode, node) || IsLeaf(parentNode, node);
+
+        public void NodeAdded(object parentNode, object node)
+        {
+        }
+
 
         public bool IsBranch(object parentNode, object node)
         {
@@ -366,24 +370,6 @@ namespace BriviNex.EasyOpc.UA.Browsing
             return true;
         }
 
-        /// <summary>
-        /// Determines whether the node comes from this browseable (it is its branch or leaf).
-        /// </summary>
-        public bool IsMyNode(object parentNode, object node)
-        {
-            BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(node, nameof(node));
-            return IsLeaf(parentNode, node) || IsBranch(parentNode, node);
-        }
-
-        /// <summary>
-        /// Notifies this browseable that a child node has been added; its nodes are not of dynamic character.
-        /// </summary>
-        public void NodeAdded(object parentNode, object node)
-        {
-            BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(parentNode, nameof(parentNode));
-            BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(node, nameof(node));
-        }
-
         public bool MatchNode(object parentNode, object nodeA, object nodeB)
         {
             Always.RequiresNotNull(nodeA, "nodeA");
@@ -397,7 +383,7 @@ namespace BriviNex.EasyOpc.UA.Browsing
                 // Both the descriptor and the uniquifier must match. Two separately created nodes
                 // for one URL match only if GuidUtilities.Match accepts their Guids.
                 return endpointBrowseNodeA.EndpointDescriptor == endpointBrowseNodeB.EndpointDescriptor &
-                    GuidUtilities.Match(endpointBrowseNodeA.Uniquifier, endpointBrowseNodeB.Uniquifier);
+                    BriviNex.BaseLib.Utilities.Internal.GuidUtilities.Match(endpointBrowseNodeA.Uniquifier, endpointBrowseNodeB.Uniquifier);
             }
 
             // Is the node local application browse node?

@@ -92,9 +92,9 @@ using BriviNex.EasyOpc.UA.Browsing.Internal;
 					return uaNodeNode.EndpointDescriptor;
 
 				case IUAEndpointBrowseNode uaEndpointNode:
-					// An endpoint browsed as its session endpoints yields no descriptor, which makes
+					// An endpoint with browse type None yields no descriptor, which makes
 					// BrowseNodes return an empty list without calling the server.
-					if (uaEndpointNode.EndpointBrowseType == UAEndpointBrowseType.SessionEndpoints)
+					if (uaEndpointNode.EndpointBrowseType == UAEndpointBrowseType.None)
 					{
 						return null;
 					}

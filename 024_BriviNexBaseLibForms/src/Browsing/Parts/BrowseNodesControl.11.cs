@@ -431,6 +431,11 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts {
             AddError_TS(nodeWithParent, errorMessages, false, isActiveGuid);
         }
 
+        // The node presentation given (through NodePresentation), which _nodePresentation wraps together with the
+        // presentation of command nodes; null until one is applied.
+        [CanBeNull]
+        private INodePresentation _wrappedNodePresentation;
+
         /// <summary>
         /// Order matters here. Both presentations are replaced first, because the icon, labels,
         /// menu items, Options and tree indent below all read _browsePresentation and

@@ -220,6 +220,21 @@ namespace BriviNex.EasyOpc.DataAccess.Browsing
         }
 
         /// <summary>
+        /// Determines whether the node belongs to this browseable (it is one of its branches or leaves).
+        /// </summary>
+        public bool IsMyNode(object parentNode, object node)
+        {
+            return IsLeaf(parentNode, node) || IsBranch(parentNode, node);
+        }
+
+        /// <summary>
+        /// Nodes are not added to this browseable, so there is nothing to do.
+        /// </summary>
+        public void NodeAdded(object parentNode, object node)
+        {
+        }
+
+        /// <summary>
         ///   Gets branch node types allowed for a specified parent node.
         /// </summary>
         /// <param name="parentNode">
@@ -324,24 +339,6 @@ namespace BriviNex.EasyOpc.DataAccess.Browsing
         {
             // Every access path leaf can be selected.
             return node is IDAAccessPathBrowseNode;
-        }
-
-        /// <summary>
-        /// Determines whether the node comes from this browseable (it is its branch or leaf).
-        /// </summary>
-        public bool IsMyNode(object parentNode, object node)
-        {
-            BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(node, nameof(node));
-            return IsLeaf(parentNode, node) || IsBranch(parentNode, node);
-        }
-
-        /// <summary>
-        /// Notifies this browseable that a child node has been added; its nodes are not of dynamic character.
-        /// </summary>
-        public void NodeAdded(object parentNode, object node)
-        {
-            BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(parentNode, nameof(parentNode));
-            BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(node, nameof(node));
         }
 
         /// <summary>

@@ -1,14 +1,17 @@
+// Written from the callers (the A&E browseables in 015 AlarmsAndEvents/Browsing read these entries); no folder holds this class.
 namespace BriviNex.EasyOpc.AlarmsAndEvents.Browsing
 {
+    using System.CodeDom.Compiler;
     using System.ComponentModel;
     using System.Diagnostics;
+    using System.Diagnostics.CodeAnalysis;
     using System.Globalization;
     using System.Resources;
 
     /// <summary>
-    ///   A strongly-typed resource class, for looking up localized strings: the messages of the A&amp;E browseables
-    ///   (written for them; no folder holds their table).
+    ///   A strongly-typed resource class, for looking up localized strings.
     /// </summary>
+    [GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
     [DebuggerNonUserCode]
     internal class Resource1
     {
@@ -16,6 +19,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Browsing
 
         private static CultureInfo resourceCulture;
 
+        [SuppressMessage("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
         internal Resource1()
         {
         }
@@ -30,7 +34,8 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Browsing
             {
                 if (resourceMan == null)
                 {
-                    resourceMan = new ResourceManager("BriviNex.EasyOpc.AlarmsAndEvents.Browsing.Resource1", typeof(Resource1).Assembly);
+                    ResourceManager temp = new ResourceManager(typeof(Resource1));
+                    resourceMan = temp;
                 }
                 return resourceMan;
             }
@@ -53,6 +58,9 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Browsing
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized string similar to Problem browsing OPC-A&amp;E areas.
+        /// </summary>
         internal static string ProblemBrowsingOpcAEAreas
         {
             get
@@ -61,6 +69,9 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Browsing
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized string similar to Problem browsing OPC-A&amp;E category conditions.
+        /// </summary>
         internal static string ProblemBrowsingOpcAECategoryConditions
         {
             get
@@ -69,6 +80,9 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Browsing
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized string similar to Problem browsing OPC-A&amp;E source conditions.
+        /// </summary>
         internal static string ProblemBrowsingOpcAESourceConditions
         {
             get
@@ -77,6 +91,9 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Browsing
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized string similar to Problem browsing OPC-A&amp;E sources.
+        /// </summary>
         internal static string ProblemBrowsingOpcAESources
         {
             get
@@ -85,6 +102,9 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Browsing
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized string similar to Problem querying OPC-A&amp;E attributes.
+        /// </summary>
         internal static string ProblemQueryingOpcAEAttributes
         {
             get
@@ -93,6 +113,9 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Browsing
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized string similar to Problem querying OPC-A&amp;E categories.
+        /// </summary>
         internal static string ProblemQueryingOpcAECategories
         {
             get
