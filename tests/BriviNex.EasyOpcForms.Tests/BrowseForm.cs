@@ -26,12 +26,16 @@ namespace BriviNex.EasyOpcForms.Tests
 		/// Selects the tree node (at any depth) with the given caption, which expands it. (A tree node may show the
 		/// number of its children after its caption.)
 		/// </summary>
-		public BrowseForm SelectInTree(string text)
+		public BrowseForm SelectInTree(string text) =>
+			SelectInTree(nodeText => nodeText == text || nodeText.StartsWith(text + " ", StringComparison.Ordinal));
+
+		/// <summary>Selects (and expands) the first tree node, at any depth, whose caption satisfies the predicate.</summary>
+		public BrowseForm SelectInTree(Func<string, bool> textPredicate)
 		{
 			_steps.Add(form =>
 			{
 				var treeView = Tree(form);
-				var node = treeView?.Nodes.Cast<TreeNode>().SelectMany(Descendants).FirstOrDefault(n => n.Text == text || n.Text.StartsWith(text + " ", StringComparison.Ordinal));
+				var node = treeView?.Nodes.Cast<TreeNode>().SelectMany(Descendants).FirstOrDefault(n => textPredicate(n.Text));
 				if (node == null)
 					return false;
 				treeView.SelectedNode = node;
@@ -46,14 +50,21 @@ namespace BriviNex.EasyOpcForms.Tests
 		/// for items that show more after their name), and waits until it has stayed selected for a few ticks (the list may
 		/// still be refreshed by the browsing).
 		/// </summary>
-		public BrowseForm SelectInList(string text)
+		public BrowseForm SelectInList(string text) =>
+			SelectInList(itemText => itemText == text, itemText => itemText.StartsWith(text + " ", StringComparison.Ordinal));
+
+		/// <summary>
+		/// Selects the first list item whose text satisfies the first predicate that any item satisfies, and waits until
+		/// it has stayed selected for a few ticks.
+		/// </summary>
+		public BrowseForm SelectInList(params Func<string, bool>[] textPredicates)
 		{
 			int stableTicks = 0;
 			_steps.Add(form =>
 			{
 				var listView = List(form);
-				var item = listView?.Items.Cast<ListViewItem>().FirstOrDefault(i => i.Text == text) ??
-					listView?.Items.Cast<ListViewItem>().FirstOrDefault(i => i.Text.StartsWith(text + " ", StringComparison.Ordinal));
+				var item = textPredicates.Select(predicate => listView?.Items.Cast<ListViewItem>().FirstOrDefault(i => predicate(i.Text)))
+					.FirstOrDefault(found => found != null);
 				if (item == null)
 				{
 					stableTicks = 0;

@@ -199,8 +199,10 @@ public class EasyUADataChangeNotificationEventArgs: EasyUAMonitoredItemChangedEv
         System.Exception exception = eventArgs.Exception;
         if (exception != null)
             return new UAAttributeDataResult(eventArgs.Arguments.State, exception);
-        // Without an exception the result carries the attribute data, which may be null.
-        return new UAAttributeDataResult(eventArgs.Arguments.State, eventArgs.AttributeData);
+        // Without an exception the result carries the attribute data, which may be null (as in the
+        // arguments a live view holds for an item before its first notification); the constructor
+        // that also takes the (null) exception accepts null data.
+        return new UAAttributeDataResult(eventArgs.Arguments.State, null, eventArgs.AttributeData);
     }
 
     // Conversion to string

@@ -117,6 +117,12 @@ namespace BriviNex.BaseLib.Forms.Globalization
             Always.RequiresNotNull(text, nameof(text));
             Always.RequiresNotNull(caption, nameof(caption));
 
+            // An owner wrapping no window (a zero handle, as a dialog run without an owner passes
+            // on) means no owner; Windows takes it so, while Mono's message box looks up the
+            // owner's control and fails.
+            if ((owner != null) && (owner.Handle == IntPtr.Zero))
+                owner = null;
+
             // Right-to-left alignment is worked out for each call, so a change to the owner's
             // RightToLeft or to the UI culture shows up on the next message box.
             if (IsRightToLeft(owner))

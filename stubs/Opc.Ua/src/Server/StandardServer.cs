@@ -232,7 +232,14 @@ public class ServerBase : IDisposable, IInProcessServer
             ProductUri = Configuration?.ProductUri, DiscoveryUrls = new StringCollection(BaseAddresses.Select(b => b.Url.ToString()))
         };
         var result = new ApplicationDescriptionCollection();
-        if (serverUris == null || serverUris.Count == 0 || serverUris.Contains(description.ApplicationUri)) result.Add((ApplicationDescription)description.Clone());
+        if (serverUris == null || serverUris.Count == 0 || serverUris.Contains(description.ApplicationUri))
+        {
+            // As the stack's FindServers does, the server is described with its base addresses as the discovery URLs.
+            var found = (ApplicationDescription)description.Clone();
+            if (found.DiscoveryUrls == null || found.DiscoveryUrls.Count == 0)
+                found.DiscoveryUrls = new StringCollection(BaseAddresses.Select(b => b.Url.ToString()));
+            result.Add(found);
+        }
         return result;
     }
 

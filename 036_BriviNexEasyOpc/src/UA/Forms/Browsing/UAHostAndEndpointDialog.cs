@@ -344,9 +344,10 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
                     new UAHostBrowseNode((EndpointDescriptor.Host == null) ? "localhost" : EndpointDescriptor.Host)
                 };
 
-                // An empty URL, or one whose scheme is "void", adds no endpoint node, so the path
-                // then stops at the host.
-                if (!EndpointDescriptor.UrlString.IsEmpty() && !UriUtilities.SchemesEqual(EndpointDescriptor.Scheme, "void"))
+                // An empty URL, one whose scheme is "void", or the null descriptor (the bare default
+                // scheme, "opc.tcp:") adds no endpoint node, so the path then stops at the host.
+                if (!EndpointDescriptor.UrlString.IsEmpty() && !UriUtilities.SchemesEqual(EndpointDescriptor.Scheme, "void") &&
+                    !EndpointDescriptor.IsNull)
                     controlPath.Add(new UAEndpointBrowseNode(EndpointDescriptor));
 
                 // On a refresh, Windows picks the position and the size is 640x528 scaled by

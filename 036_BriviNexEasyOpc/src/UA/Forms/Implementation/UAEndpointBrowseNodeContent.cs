@@ -44,10 +44,11 @@ internal class UAEndpointBrowseNodeContent : EndpointBrowseNodeContent
         // built so far, so the sections only append.
         string richText = base.GetRichText(presentationScheme);
 
-        // Session endpoint -- communication profile
-        if (Data.IsSessionEndpoint)
+        // Session endpoint -- communication profile (an endpoint descriptor without a selection
+        // policy, such as a URL found by discovery, has none to show)
+        UAEndpointSelectionPolicy endpointSelectionPolicy = Data.EndpointDescriptor.EndpointSelectionPolicy;
+        if (Data.IsSessionEndpoint && (endpointSelectionPolicy != null))
         {
-            UAEndpointSelectionPolicy endpointSelectionPolicy = Data.EndpointDescriptor.EndpointSelectionPolicy;
             // Seeding the builder with the existing rich text puts the profile lines after the
             // base text.
             using (RichTextBuilder richTextBuilder = new RichTextBuilder(richText))

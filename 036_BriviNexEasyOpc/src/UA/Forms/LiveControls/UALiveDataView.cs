@@ -816,7 +816,7 @@ namespace BriviNex.EasyOpc.UA.Forms.LiveControls
             Contract.Assert(Contract.ForAll(monitoredItemArgumentsArray, arguments => arguments != null));
 
             // Pass
-            var handleArray = easyUAClient.SubscribeMultipleMonitoredItems(easyItemArray);
+            var handleArray = Client.SubscribeMultipleMonitoredItems(easyItemArray);
 
             Contract.Assert(Contract.ForAll(monitoredItemArgumentsArray, arguments => arguments != null));
 
@@ -851,7 +851,7 @@ namespace BriviNex.EasyOpc.UA.Forms.LiveControls
 
         private void UnsubscribeAllItems()
         {
-            easyUAClient.UnsubscribeAllMonitoredItems();
+            Client.UnsubscribeAllMonitoredItems();
             _handleDictionary.Clear();
         }
 
@@ -874,7 +874,7 @@ namespace BriviNex.EasyOpc.UA.Forms.LiveControls
             }
 
             // Pass
-            easyUAClient.UnsubscribeMultipleMonitoredItems(handleList.ToArray());
+            Client.UnsubscribeMultipleMonitoredItems(handleList.ToArray());
         }
 
         [SuppressMessage("Microsoft.Reliability", "CA2000:Dispose objects before losing scope")]
@@ -984,6 +984,21 @@ namespace BriviNex.EasyOpc.UA.Forms.LiveControls
         {
             return MonitoredItemArgumentsCollection.Count != 0;
         }
+        /// <summary>
+        /// The OPC UA client the view subscribes with: its own <see cref="BriviNex.EasyOpc.UA.EasyUAClient"/> component,
+        /// unless another client has been given (as tests give an engine-level one). Give it before any item is
+        /// subscribed.
+        /// </summary>
+        [NotNull]
+        internal BriviNex.EasyOpc.UA.IEasyUAClient Client
+        {
+            get => _client ?? easyUAClient;
+            set => _client = value;
+        }
+
+        [CanBeNull]
+        private BriviNex.EasyOpc.UA.IEasyUAClient _client;
+
         #region Contract invariant method
 #if CONTRACTS_FULL
         [System.Diagnostics.Contracts.ContractInvariantMethod]

@@ -809,11 +809,13 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
 
         /// <summary>
         /// Secure means the policy's integrity ranking is positive; zero or negative counts as
-        /// insecure. The policy must not be null.
+        /// insecure. No policy (an endpoint descriptor without one, such as a URL found by
+        /// discovery) counts as insecure too.
         /// </summary>
-        private static bool IsSecure([NotNull] UAEndpointSelectionPolicy endpointSelectionPolicy)
+        private static bool IsSecure([CanBeNull] UAEndpointSelectionPolicy endpointSelectionPolicy)
         {
-            return endpointSelectionPolicy.CommunicationSecurityRanking.Integrity == Sign.Positive;
+            return (endpointSelectionPolicy != null) &&
+                   (endpointSelectionPolicy.CommunicationSecurityRanking.Integrity == Sign.Positive);
         }
 
         /// <summary>

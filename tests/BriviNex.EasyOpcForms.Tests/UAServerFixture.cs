@@ -1,0 +1,82 @@
+using System;
+using System.Reflection;
+using System.Threading;
+using BriviNex.EasyOpc.UA;
+using BriviNex.EasyOpc.UA.NodeSpace;
+using Xunit;
+
+namespace BriviNex.EasyOpcForms.Tests
+{
+	/// <summary>
+	/// One EasyUAServer, started beneath its licensing step on an endpoint of the OPC UA stand-in's in-process path, with
+	/// a folder "Data" of data variables (one of them changing on each read). It listens on port 4840, where a client
+	/// looks for the local discovery server of a host; the stand-in's server answers FindServers there with itself.
+	/// </summary>
+	public sealed class UAServerFixture : IDisposable
+	{
+		public const string EndpointUrl = "opc.tcp://localhost:4840/BriviNex/FormsTests";
+
+		private int _counter;
+
+		public UAServerFixture()
+		{
+			Server = new EasyUAServer(EndpointUrl) { RegisterWithLds = false };
+			UAFolder data = UAFolder.CreateIn(Server.Objects, "Data");
+			UADataVariable.CreateIn(data, "Value").ReadWriteValue(5);
+			UADataVariable.CreateIn(data, "Counter").ReadValueFunction(() => Interlocked.Increment(ref _counter));
+			RemoveLicensingStep(Server);
+			StartAndWaitForEndpoint(Server);
+			Endpoint = new UAEndpointDescriptor(EndpointUrl);
+		}
+
+		public EasyUAServer Server { get; }
+
+		public UAEndpointDescriptor Endpoint { get; }
+
+		public void Dispose() => Server.Dispose();
+
+		/// <summary>Starts the server, and waits (10 s at most) until its endpoint has opened.</summary>
+		private static void StartAndWaitForEndpoint(EasyUAServerCore server)
+		{
+			using (var opened = new ManualResetEventSlim())
+			{
+				EasyUAServerEndpointStateChangedEventHandler handler = (sender, e) =>
+				{
+					if (e.IsConnected)
+						opened.Set();
+				};
+				server.EndpointStateChanged += handler;
+				server.Start();
+				bool isOpen = opened.Wait(TimeSpan.FromSeconds(10));
+				server.EndpointStateChanged -= handler;
+				Assert.True(isOpen, "The server endpoint did not open within 10 seconds.");
+			}
+		}
+
+		/// <summary>
+		/// The server beneath its licensing step: the provider chain EasyUAServerCore builds for its host (tracing over
+		/// the instance-licensing provider over the server itself), without the instance-licensing provider.
+		/// </summary>
+		private static void RemoveLicensingStep(EasyUAServerCore server)
+		{
+			Assembly assembly = typeof(EasyUAServerCore).Assembly;
+			Type providerType = assembly.GetType("BriviNex.EasyOpc.UA.Implementation.IUAGenericServerProvider", true);
+			Type tracingType = assembly.GetType("BriviNex.EasyOpc.UA.Implementation.TracingUAGenericServerProvider", true);
+			object provider = Activator.CreateInstance(tracingType, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic,
+				null, new object[] { server }, null);
+			Type lazyType = typeof(Lazy<>).MakeGenericType(providerType);
+			Delegate factory = Delegate.CreateDelegate(typeof(Func<>).MakeGenericType(providerType), provider,
+				typeof(UAServerFixture).GetMethod(nameof(Identity), BindingFlags.Static | BindingFlags.NonPublic).MakeGenericMethod(providerType));
+			object lazy = Activator.CreateInstance(lazyType, factory);
+			typeof(EasyUAServerCore).GetField("_lazyGenericServerProvider", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(server, lazy);
+		}
+
+		private static T Identity<T>(object value) => (T)value;
+	}
+
+	[CollectionDefinition(Name)]
+	public sealed class UAServerCollection : ICollectionFixture<UAServerFixture>
+	{
+		public const string Name = "UA server";
+	}
+}
