@@ -10,8 +10,8 @@ using BriviNex.BaseLib.Security.Cryptography.PkiCertificates.Internal;
 namespace BriviNex.CommandLine.Start;
 
 /// <summary>
-/// A PKI store kept in a directory: each certificate is a file named by its thumbprint, "*.der" for a certificate
-/// alone, and "*.pfx" for a certificate with its private key.
+/// A PKI store kept in a directory: each certificate is a file named by its thumbprint, "*.der" for the certificate,
+/// and beside it "*.pfx" for the certificate with its private key, so that the store lists it without the key's password.
 /// </summary>
 internal class DirectoryPkiStore : PkiStore
 {
@@ -59,16 +59,19 @@ internal class DirectoryPkiStore : PkiStore
         }
 
         System.IO.Directory.CreateDirectory(Directory);
+        File.WriteAllBytes(PathOf(certificate.Thumbprint, CertificateExtension), certificate.RawData);
         if (certificate.HasPrivateKey)
             File.WriteAllBytes(PathOf(certificate.Thumbprint, PrivateKeyExtension), certificate.Export(X509ContentType.Pfx, password ?? ""));
-        else
-            File.WriteAllBytes(PathOf(certificate.Thumbprint, CertificateExtension), certificate.RawData);
     }
 
     /// <inheritdoc />
     public override PkiCertificateCollection FindCertificates(string thumbprint, bool withPrivateKeys, string? password)
     {
         Always.RequiresNotNull(thumbprint, nameof(thumbprint));
+
+        var certificatePath = PathOf(thumbprint, CertificateExtension);
+        if (!withPrivateKeys && File.Exists(certificatePath))
+            return new PkiCertificateCollection(new PkiCertificate(File.ReadAllBytes(certificatePath)));
 
         var privateKeyPath = PathOf(thumbprint, PrivateKeyExtension);
         if (File.Exists(privateKeyPath))
@@ -77,10 +80,6 @@ internal class DirectoryPkiStore : PkiStore
             // Without private keys, only the certificate itself is handed out.
             return new PkiCertificateCollection(withPrivateKeys ? certificate : new PkiCertificate(certificate.RawData));
         }
-
-        var certificatePath = PathOf(thumbprint, CertificateExtension);
-        if (!withPrivateKeys && File.Exists(certificatePath))
-            return new PkiCertificateCollection(new PkiCertificate(File.ReadAllBytes(certificatePath)));
         return new PkiCertificateCollection();
     }
 

@@ -35,6 +35,23 @@ namespace BriviNex.BaseLibForms.Tests
         }
 
         [Fact]
+        public void ShowDialog_ReturnsATypedComputerName()
+        {
+            UiThread.Run(() =>
+            {
+                using var dialog = new ComputerBrowserDialog();
+                UiThread.WhenFormOpens(form => UiThread.Find<TreeView>(form) != null, form =>
+                {
+                    UiThread.Find<TextBox>(form).Text = "plc-07";
+                    UiThread.Find<Button>(form, b => b.DialogResult == DialogResult.OK).PerformClick();
+                    return true;
+                });
+                Assert.Equal(DialogResult.OK, dialog.ShowDialog());
+                Assert.Equal("plc-07", dialog.SelectedName);
+            });
+        }
+
+        [Fact]
         public void ShowDialog_Cancelled_ReturnsCancel()
         {
             UiThread.Run(() =>

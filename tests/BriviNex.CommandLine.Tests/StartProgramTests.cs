@@ -169,6 +169,19 @@ public class StartProgramTests
     }
 
     [Fact]
+    public void ACertificateImportedWithAPasswordProtectedPrivateKeyIsListedWithoutThePassword()
+    {
+        using var program = new StartProgram();
+        var pfxPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "TestCertificate.pfx");
+
+        program.Run("", "asg", "store", "User.Own", "importCertificate", pfxPath, "--password", "secret");
+        var (exitCode, output) = program.Run("", "asg", "store", "User.Own", "certificates?");
+
+        Assert.Equal(0, exitCode);
+        Assert.Contains("B9334293B7E885382CAF", output);
+    }
+
+    [Fact]
     public void FileProviderCreatesRenamesCopiesAndDeletesFilesAndDirectories()
     {
         using var program = new StartProgram();

@@ -193,7 +193,7 @@ public class ShellBrowseForFolderDialog
 		public BrowseForm([NotNull] ShellBrowseForFolderDialog dialog)
 		{
 			_dialog = dialog;
-			bool editBox = (dialog.DetailsFlags & BrowseInfoFlags.BIF_EDITBOX) != 0;
+			_editBox = (dialog.DetailsFlags & BrowseInfoFlags.BIF_EDITBOX) != 0;
 			_computersOnly = (dialog.DetailsFlags & BrowseInfoFlags.BIF_BROWSEFORCOMPUTER) != 0;
 
 			Text = "Browse";
@@ -215,7 +215,7 @@ public class ShellBrowseForFolderDialog
 			rootNode.Expand();
 			TreeView.AfterSelect += (sender, e) => UpdateChoice(e.Node?.Tag as string);
 
-			NameTextBox = new TextBox { Dock = DockStyle.Bottom, Visible = editBox };
+			NameTextBox = new TextBox { Dock = DockStyle.Bottom, Visible = _editBox };
 			NameTextBox.TextChanged += (sender, e) => UpdateOkButton();
 
 			OkButton = new Button { Text = "OK", DialogResult = DialogResult.OK, Enabled = false, Size = new Size(75, 23) };
@@ -254,7 +254,7 @@ public class ShellBrowseForFolderDialog
 		/// Gets the name of the chosen item.
 		/// </summary>
 		[NotNull]
-		public string ChosenName => NameTextBox.Visible ? NameTextBox.Text.Trim() : _selectedName ?? "";
+		public string ChosenName => _editBox ? NameTextBox.Text.Trim() : _selectedName ?? "";
 
 		protected override void OnLoad(EventArgs e)
 		{
@@ -280,6 +280,8 @@ public class ShellBrowseForFolderDialog
 		private readonly ShellBrowseForFolderDialog _dialog;
 
 		private readonly bool _computersOnly;
+
+		private readonly bool _editBox;
 
 		[CanBeNull]
 		private string? _selectedName;
