@@ -159,11 +159,11 @@ namespace BriviNex.EasyOpcForms.Tests
 			return this;
 		}
 
-		private static TreeView Tree(Form form) => UiThread.Find<TreeView>(form, t => t.Name == "nodesTreeView");
+		internal static TreeView Tree(Form form) => UiThread.Find<TreeView>(form, t => t.Name == "nodesTreeView");
 
-		private static ListView List(Form form) => UiThread.Find<ListView>(form, l => l.Name == "nodesListView");
+		internal static ListView List(Form form) => UiThread.Find<ListView>(form, l => l.Name == "nodesListView");
 
-		private static IEnumerable<TreeNode> Descendants(TreeNode node) =>
+		internal static IEnumerable<TreeNode> Descendants(TreeNode node) =>
 			new[] { node }.Concat(node.Nodes.Cast<TreeNode>().SelectMany(Descendants));
 
 		private static string Describe(Form form)

@@ -44,6 +44,33 @@ namespace BriviNex.EasyOpcForms.Tests
 		}
 
 		[Fact]
+		public void UABrowseDialogListsEachNodeOnce()
+		{
+			UiThread.Run(() =>
+			{
+				var client = EngineClients.CreateUAClient();
+				using var dialog = new UABrowseDialog();
+				dialog.Mode.AnchorElementType = UAElementType.Endpoint;
+				dialog.InputsOutputs.CurrentNodeDescriptor.EndpointDescriptor = _fixture.Endpoint;
+				string[] listed = null, inTree = null;
+				var form = new BrowseForm().SelectInTree("Data").SelectInList("Counter").Do(f =>
+				{
+					// Read once the list shows both variables of the folder.
+					listed = BrowseForm.List(f).Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+					// (A node not browsed yet holds a placeholder child, "({0} and others)".)
+					inTree = BrowseForm.Tree(f).Nodes.Cast<TreeNode>().SelectMany(BrowseForm.Descendants).Select(n => n.Text)
+						.Where(text => !text.StartsWith("(", StringComparison.Ordinal)).ToArray();
+					return listed.Any(text => text.StartsWith("Value", StringComparison.Ordinal));
+				}).Accept().Run();
+				dialog.RunDialog(IntPtr.Zero, client);
+				((IDisposable)client).Dispose();
+				Assert.True(form.Done, form.Description);
+				Assert.Equal(listed.Distinct(), listed);
+				Assert.Equal(inTree.Distinct(), inTree);
+			});
+		}
+
+		[Fact]
 		public void UAEndpointDialogReturnsTheEndpointChosenOnTheHost()
 		{
 			UiThread.Run(() =>

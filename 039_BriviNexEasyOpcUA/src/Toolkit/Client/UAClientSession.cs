@@ -406,10 +406,9 @@ namespace BriviNex.EasyOpc.UA.Toolkit.Client
             string target_DisplayName = sdkDisplayName?.Text ?? string.Empty;
 
             UABrowsePath targetBrowsePath = new UABrowsePath(nodeBrowsePath);
-            // The reference type stored in the path is the one that was requested in the browse,
-            // not the one the server reported. This keeps paths produced by one browse consistent
-            // with each other.
-            targetBrowsePath.AppendElement(CreateBrowsePathElement(requestedReferenceTypeId, !sdkTarget.IsForward, sdkBrowseDescription.IncludeSubtypes, targetName));
+            // The reference type stored in the path is the one the server reported, where it did, so that
+            // browses with different requested reference types give the same path to the same node.
+            targetBrowsePath.AppendElement(CreateBrowsePathElement(referenceTypeId.IsNull ? requestedReferenceTypeId : referenceTypeId, !sdkTarget.IsForward, sdkBrowseDescription.IncludeSubtypes, targetName));
 
             nodeElement = new UANodeElement(nodeId)
             {
