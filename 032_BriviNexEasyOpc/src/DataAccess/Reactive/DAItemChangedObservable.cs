@@ -221,13 +221,13 @@ namespace BriviNex.EasyOpc.DataAccess.Reactive
     [SuppressMessage("ReSharper", "AutoPropertyCanBeMadeGetOnly.Local")]
     [Tester("BriviNex.UnitTestLib.Testers.ShouldSerializeTester, BriviNex.UnitTestLib, Version=5.50.405.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
     [TypeConverter(typeof(ExpandableObjectConverter))]
-    public sealed partial class DAItemChangedObservable<TValue> : DAReactive, IObservable<EasyDAItemChangedEventArgs<TValue>>
+    public sealed partial class DAItemChangedObservable<TValue> : DAClientReactive, IObservable<EasyDAItemChangedEventArgs<TValue>>
     {
         #region Construction and Destruction
 
         public DAItemChangedObservable()
             : this(
-                DefaultClientSelector, Enumerable.Empty<DAItemGroupArguments>())
+                DefaultClientSelector, DefaultAliasProvider, Enumerable.Empty<DAItemGroupArguments>())
         {
             // This contructor is required for XmlSerializer.
         }
@@ -271,7 +271,9 @@ namespace BriviNex.EasyOpc.DataAccess.Reactive
 
             #endregion
 
-            // Does nothing. Because we specified this constructor, we need OnDeserializedMethod() now.
+            // Reads back the arguments GetObjectData writes. Because we specified this constructor, we need
+            // OnDeserializedMethod() now.
+            Arguments = (Collection<DAItemGroupArguments>) info.GetValue("Arguments", typeof(Collection<DAItemGroupArguments>));
         }
 
         #endregion
@@ -415,7 +417,7 @@ namespace BriviNex.EasyOpc.DataAccess.Reactive
                     args => CreateItemSubscriptionArguments(observer, args));
             // Each Subscribe call obtains its own client. The subscription returned below owns it
             // until that subscription is disposed.
-            EasyDAClient client = ObtainClient();
+            IEasyDAClient client = ObtainClient();
             try
             {
                 // One handle is returned per item, and all of them are released together when the
@@ -425,10 +427,9 @@ namespace BriviNex.EasyOpc.DataAccess.Reactive
             }
             catch (Exception)
             {
-                // If subscribing fails, the client is handed back and disposed before the original
-                // exception is rethrown with "throw;", which keeps its stack trace.
-                ReturnClient(client);
-                client.Dispose();
+                // If subscribing fails, the client (which the provider made for this call) is disposed
+                // before the original exception is rethrown with "throw;", which keeps its stack trace.
+                (client as IDisposable)?.Dispose();
                 throw;
             }
         }
@@ -555,11 +556,10 @@ namespace BriviNex.EasyOpc.DataAccess.Reactive
 
             #endregion
 
-            var result = new EasyDAItemSubscriptionArguments(itemGroupArguments);
-            // The handler ignores the sender and forwards each change to the observer on whatever
-            // thread raises the event. It also keeps the observer referenced for as long as the
+            // The typed callback ignores the sender and forwards each change to the observer on
+            // whatever thread raises it. It also keeps the observer referenced for as long as the
             // subscription arguments live.
-            result.ItemChanged += (c, e) => observer.OnNext(e);
+            var result = new EasyDAItemSubscriptionArguments<TValue>(itemGroupArguments, (c, e) => observer.OnNext(e));
 
             #region Contract
 
@@ -591,6 +591,7 @@ namespace BriviNex.EasyOpc.DataAccess.Reactive
         #endregion
     }
 
+#if false // An older copy of DAItemSubscription<TValue> on the older base; 015's newer copy is built.
     /// <summary>
     /// Represents the subscription to an OPC item.
     /// </summary>
@@ -701,4 +702,5 @@ namespace BriviNex.EasyOpc.DataAccess.Reactive
 
         #endregion
     }
+#endif
 }

@@ -8,6 +8,7 @@ using System.Runtime.Serialization;
 using System.Security;
 using System.Security.Permissions;
 using BriviNex.BaseLib;
+using BriviNex.BaseLib.Aliasing;
 using BriviNex.BaseLib.Diagnostics.Contracts;
 using BriviNex.EasyOpc.DataAccess.OperationModel;
 using JetBrains.Annotations;
@@ -31,7 +32,7 @@ namespace BriviNex.EasyOpc.DataAccess.Reactive
 [Serializable]
 [SuppressMessage("ReSharper", "AutoPropertyCanBeMadeGetOnly.Local")]
 [SuppressMessage("BriviNex.Design", "CX1006:SingleCtorCallingBase")]
-public sealed class DAWriteItemValueObserver<TValue> : DAReactive, IObserver<TValue>
+public sealed class DAWriteItemValueObserver<TValue> : DAClientReactive, IObserver<TValue>
 {
 #region Construction
 
@@ -40,15 +41,16 @@ public sealed class DAWriteItemValueObserver<TValue> : DAReactive, IObserver<TVa
     /// until set otherwise.
     /// </summary>
     public DAWriteItemValueObserver()
-        : this(DefaultClientSelector, new DAItemArguments())
+        : this(DefaultClientSelector, DefaultAliasProvider, new DAItemArguments())
     {
     }
 
-    public DAWriteItemValueObserver([NotNull] EasyDAClientSelector clientSelector,
+    public DAWriteItemValueObserver([NotNull] EasyDAClientSelector clientSelector, [NotNull] IAliasProvider aliasProvider,
         [NotNull] DAItemArguments itemArguments)
-        : base(clientSelector)
+        : base(clientSelector, aliasProvider)
     {
         ContractUtils.RequiresNotNull(clientSelector, "clientSelector");
+        ContractUtils.RequiresNotNull(aliasProvider, "aliasProvider");
         ContractUtils.RequiresNotNull(itemArguments, "itemArguments");
 
         // Stored without cloning, unlike the selector, so the caller's object is shared with this
@@ -70,11 +72,11 @@ public sealed class DAWriteItemValueObserver<TValue> : DAReactive, IObserver<TVa
     private DAWriteItemValueObserver([NotNull] SerializationInfo info, StreamingContext context) : base(info, context)
     {
         ContractUtils.RequiresNotNull(info, "info");
-        // The key "ItemArguments" is read here but is not added by this type's GetObjectData, so
-        // this read depends on the data containing it.
+        // The key "ItemArguments" is the one this type's GetObjectData adds.
         _itemArguments = (DAItemArguments) info.GetValue("ItemArguments", typeof(DAItemArguments));
     }
 
+#if false // The older base's pooled client return; the 5.84 base, DAClientReactive, has no ReturnClient (its clients come from EasyDAClientCoreProvider).
     /// <summary>
     /// The finalizer returns a client left unreturned when OnCompleted was never called; by then
     /// other finalizable objects may already be finalized.
@@ -84,6 +86,7 @@ public sealed class DAWriteItemValueObserver<TValue> : DAReactive, IObserver<TVa
         if (_client != null)
             ReturnClient(_client);
     }
+#endif
 
     #region Class Invariant
 
@@ -159,7 +162,7 @@ public sealed class DAWriteItemValueObserver<TValue> : DAReactive, IObserver<TVa
     }
 
     [CanBeNull]
-    private EasyDAClient _client;
+    private IEasyDAClient _client;
 
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     [NotNull]
@@ -242,15 +245,8 @@ public sealed class DAWriteItemValueObserver<TValue> : DAReactive, IObserver<TVa
     {
         lock (_serialize)
         {
-            // Return the client
-            if (_client != null)
-            {
-                // Clearing the field after returning the client keeps the finalizer and later
-                // OnCompleted calls from returning it twice.
-                ReturnClient(_client);
-                // Now, do not use it anymore
-                _client = null;
-            }
+            // Now, do not use the client anymore; a later OnNext obtains a new one.
+            _client = null;
         }
     }
 
@@ -269,8 +265,8 @@ public sealed class DAWriteItemValueObserver<TValue> : DAReactive, IObserver<TVa
     {
         NoContract.RequiresNotNull(info, "info");
 
-        // Only the base state is written, so the item arguments are absent from the binary data.
         base.GetObjectData(info, context);
+        info.AddValue("ItemArguments", ItemArguments);
     }
 
     [NotNull]
@@ -285,6 +281,7 @@ public sealed class DAWriteItemValueObserver<TValue> : DAReactive, IObserver<TVa
 
 #endregion
 
+#if false // An older copy of the DAWriteItemValueObserver factory on the older base; 015's newer copy is built.
 #region class DAWriteItemValueObserver
 
 /// <summary>
@@ -364,5 +361,7 @@ public static class DAWriteItemValueObserver
 }
 
 #endregion
+
+#endif
 
 }

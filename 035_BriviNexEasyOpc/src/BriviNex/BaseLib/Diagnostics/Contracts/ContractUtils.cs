@@ -113,5 +113,31 @@ namespace BriviNex.BaseLib.Diagnostics.Contracts
         public static void EnsuresNotNullResult<T>() where T : class
         {
         }
+
+        /// <summary>
+        /// Code Contracts abbreviator for a non-null method result of the caller's return type (no run-time effect),
+        /// as <see cref="EnsuresNotNullResult{T}"/> (its callers: 032 DataAccess/Reactive/DAItemChangedObservable.cs).
+        /// </summary>
+        [ContractAbbreviator]
+        [SuppressMessage("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+        public static void EnsuresNotNullResult()
+        {
+        }
+
+        /// <summary>
+        /// Asserts that a result about to be returned is not null.
+        /// </summary>
+        public static void ValidateResult([CanBeNull] object result)
+        {
+            Contract.Assert(result != null);
+        }
+
+        /// <summary>
+        /// Asserts that the named property of an instance of the given type is not null.
+        /// </summary>
+        public static void ValidateMember([NotNull] Type type, [CanBeNull] object instance, [NotNull] string memberName)
+        {
+            Contract.Assert(type.GetProperty(memberName)?.GetValue(instance) != null, memberName);
+        }
     }
 }
