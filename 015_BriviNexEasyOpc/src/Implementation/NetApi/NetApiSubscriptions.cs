@@ -356,8 +356,8 @@ namespace BriviNex.EasyOpc.Implementation.NetApi
                 // Add new task
                 _tasks.Add(new TickCountWithPeriod(tick, delay), task, ifSameKeyInsertBefore);
 
-                // Start timer
-                if (_tasks.Count == 1)
+                // Start timer, or restart it when the new task is due before the one it was set for
+                if (ReferenceEquals(_tasks.ElementAt(0).Value, task))
                     lock (_timerLock)
                         _timer.Change(delay, Timeout.Infinite);
             }
