@@ -4,6 +4,7 @@ using System.IO;
 using BriviNex.BaseLib.Instrumentation;
 using BriviNex.EasyOpc.UA;
 using BriviNex.EasyOpc.UA.Application;
+using Opc.Ua.Gds.Server;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -26,12 +27,22 @@ namespace BriviNex.AlleRoComponents.Tests
 			EasyUAClientCore.LogEntry += OnLogEntry;
 			Server = TestServer.Start(48101);
 			Endpoint = new UAEndpointDescriptor(Server.EndpointUrl);
+			FileSystemPath = OwnStorePath + ".files";
+			GdsServer = GlobalDiscoveryServer.Start("opc.tcp://localhost:48110/BriviNex/GDS", FileSystemPath);
+			GdsEndpoint = new UAEndpointDescriptor("opc.tcp://localhost:48110/BriviNex/GDS");
 			Client = EngineClient.Create();
 		}
 
 		internal TestServer Server { get; }
 
 		public string OwnStorePath { get; }
+
+		/// <summary>The stand-in GDS, which also serves the files of <see cref="FileSystemPath"/>.</summary>
+		public GlobalDiscoveryServer GdsServer { get; }
+
+		public UAEndpointDescriptor GdsEndpoint { get; }
+
+		public string FileSystemPath { get; }
 
 		public UAEndpointDescriptor Endpoint { get; }
 
@@ -45,8 +56,10 @@ namespace BriviNex.AlleRoComponents.Tests
 		{
 			((IDisposable)Client).Dispose();
 			Server.Dispose();
+			GdsServer.Dispose();
 			EasyUAClientCore.LogEntry -= OnLogEntry;
 			try { Directory.Delete(OwnStorePath, true); } catch (IOException) { }
+			try { Directory.Delete(FileSystemPath, true); } catch (IOException) { }
 		}
 
 		private void OnLogEntry(object sender, LogEntryEventArgs e)

@@ -1,19 +1,24 @@
 using System;
+using System.IO;
+using System.Linq;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using BriviNex.EasyOpc.UA;
 using BriviNex.EasyOpc.UA.AddressSpace;
+using BriviNex.EasyOpc.UA.Discovery;
 using BriviNex.EasyOpc.UA.FileTransfer;
 using BriviNex.EasyOpc.UA.Gds;
-using Opc.Ua;
-using Opc.Ua.Gds;
+using BriviNex.EasyOpc.UA.Gds.AddressSpace;
 using BriviNex.EasyOpc.UA.OperationModel;
+using Opc.Ua;
 using Xunit;
 
 namespace BriviNex.AlleRoComponents.Tests
 {
 	/// <summary>
 	/// The specialized clients' jobs, each specialized client built on the engine-level client (its constructor for
-	/// an existing inner client).
+	/// an existing inner client), against the stand-in Global Discovery Server and its file system.
 	/// </summary>
 	[Collection(ServerCollection.Name)]
 	public class SpecializedClientTests
@@ -23,58 +28,107 @@ namespace BriviNex.AlleRoComponents.Tests
 		public SpecializedClientTests(ServerFixture fixture) => _fixture = fixture;
 
 		[Fact]
-		public void TransfersAFileThroughTheFileTypeMethods()
+		public void RegistersAnApplicationFindsItGetsASignedCertificateAndReadsTheTrustList()
 		{
-			_fixture.Server.NodeManager.File.Contents = Encoding.ASCII.GetBytes("first line");
-			var fileTransfer = new EasyUAFileTransferClient(_fixture.Client);
-			UANodeDescriptor file = ServerFixture.Node("Notes");
-
-			UAFileHandle handle = fileTransfer.OpenFile(_fixture.Endpoint, file, UAOpenFileModes.Read | UAOpenFileModes.Write);
-			byte[] read = fileTransfer.ReadFile(_fixture.Endpoint, file, handle, 100);
-			fileTransfer.WriteFile(_fixture.Endpoint, file, handle, Encoding.ASCII.GetBytes(", second"));
-			long position = fileTransfer.GetFilePosition(_fixture.Endpoint, file, handle);
-			fileTransfer.CloseFile(_fixture.Endpoint, file, handle);
-
-			Assert.Equal("first line", Encoding.ASCII.GetString(read));
-			Assert.Equal(18, position);
-			Assert.Equal("first line, second", Encoding.ASCII.GetString(_fixture.Server.NodeManager.File.Contents));
-		}
-
-		[Fact]
-		public void FindsAnApplicationRegisteredWithTheGlobalDiscoveryServer()
-		{
-			TestDirectory directory = _fixture.Server.NodeManager.Directory;
-			directory.Applications.Clear();
-			directory.Applications.Add(new ApplicationRecordDataType
-			{
-				ApplicationId = new NodeId(Guid.NewGuid(), directory.NodeId.NamespaceIndex), ApplicationUri = "urn:example:Boiler",
-				ApplicationType = ApplicationType.Server, ApplicationNames = new LocalizedTextCollection { new LocalizedText("Boiler") },
-				ProductUri = "urn:example:Product", DiscoveryUrls = new StringCollection { "opc.tcp://localhost:48199/Boiler" },
-			});
 			var globalDiscoveryClient = new EasyUAGlobalDiscoveryClient(_fixture.Client);
+			var certificateManagementClient = new EasyUACertificateManagementClient(_fixture.Client);
+			UANodeId group = UAGdsObjectIds.Directory_CertificateGroups_DefaultApplicationGroup;
 
-			UAApplicationRecordDataType[] records = globalDiscoveryClient.FindApplications(_fixture.Endpoint, "urn:example:Boiler");
+			UANodeId applicationId = Register(globalDiscoveryClient, "urn:example:Boiler", "Boiler");
+			UAApplicationRecordDataType record = Assert.Single(globalDiscoveryClient.FindApplications(_fixture.GdsEndpoint, "urn:example:Boiler"));
+			using var key = new RSACryptoServiceProvider(2048);
+			UANodeId requestId = certificateManagementClient.StartSigningRequest(_fixture.GdsEndpoint, applicationId, group,
+				UACertificateTypeIds.RsaSha256ApplicationCertificateType, CertificateSigningRequest.Create(key, "CN=Boiler"));
+			certificateManagementClient.FinishRequest(_fixture.GdsEndpoint, applicationId, requestId, out byte[] certificate, out byte[] privateKey,
+				out byte[][] issuerCertificates);
+			UANodeId trustListId = certificateManagementClient.GetTrustList(_fixture.GdsEndpoint, applicationId, group);
+			var fileTransfer = new EasyUAFileTransferClient(_fixture.Client);
+			var trustListNode = new UANodeDescriptor(trustListId);
+			UAFileHandle handle = fileTransfer.OpenFile(_fixture.GdsEndpoint, trustListNode, UAOpenFileModes.Read);
+			byte[] trustListData = fileTransfer.ReadFile(_fixture.GdsEndpoint, trustListNode, handle, 100000);
+			fileTransfer.CloseFile(_fixture.GdsEndpoint, trustListNode, handle);
 
-			UAApplicationRecordDataType record = Assert.Single(records);
-			Assert.Equal("urn:example:Boiler", record.ApplicationUriString);
+			Assert.Equal(applicationId, record.ApplicationId);
+			var signed = new X509Certificate2(certificate);
+			Assert.Equal("CN=Boiler", signed.Subject);
+			Assert.Equal(key.ExportParameters(false).Modulus, ((RSA)signed.PublicKey.Key).ExportParameters(false).Modulus);
+			Assert.Null(privateKey);
+			var issuer = new X509Certificate2(Assert.Single(issuerCertificates));
+			Assert.Equal(issuer.Subject, signed.Issuer);
+			var trustList = new TrustListDataType();
+			trustList.Decode(new BinaryDecoder(trustListData, ServiceMessageContext.GlobalContext));
+			Assert.Equal(issuer.RawData, Assert.Single(trustList.TrustedCertificates));
 		}
 
 		[Fact]
-		public void AsksTheGlobalDiscoveryServerWhetherACertificateNeedsUpdating()
+		public void ListsTheCertificateGroupsAndChecksTheCertificateStatusOfARegisteredApplication()
 		{
-			TestDirectory directory = _fixture.Server.NodeManager.Directory;
-			var applicationId = new NodeId("Boiler", directory.NodeId.NamespaceIndex);
-			directory.CertificateUpdateRequired.Add(applicationId);
 			var certificateManagementClient = new EasyUACertificateManagementClient(_fixture.Client);
-			var gdsNamespace = TestServer.GdsNamespaceUri;
+			UANodeId applicationId = Register(new EasyUAGlobalDiscoveryClient(_fixture.Client), "urn:example:Pump", "Pump");
+			UANodeId group = UAGdsObjectIds.Directory_CertificateGroups_DefaultApplicationGroup;
+			UANodeId type = UACertificateTypeIds.RsaSha256ApplicationCertificateType;
 
-			bool updateRequired = certificateManagementClient.GetCertificateStatus(_fixture.Endpoint, new UANodeId(gdsNamespace, "Boiler"),
-				new UANodeId(gdsNamespace, "DefaultApplicationGroup"), new UANodeId(gdsNamespace, "RsaSha256ApplicationCertificateType"));
-			bool otherUpdateRequired = certificateManagementClient.GetCertificateStatus(_fixture.Endpoint, new UANodeId(gdsNamespace, "Pump"),
-				new UANodeId(gdsNamespace, "DefaultApplicationGroup"), new UANodeId(gdsNamespace, "RsaSha256ApplicationCertificateType"));
+			UACertificateGroupElementCollection groups = certificateManagementClient.BrowseCertificateGroups(_fixture.GdsEndpoint);
+			bool updateRequiredAtFirst = certificateManagementClient.GetCertificateStatus(_fixture.GdsEndpoint, applicationId, group, type);
+			UANodeId requestId = certificateManagementClient.StartNewKeyPairRequest(_fixture.GdsEndpoint, applicationId, group, type,
+				"CN=Pump", new[] { "localhost" }, "PFX", "secret");
+			certificateManagementClient.FinishRequest(_fixture.GdsEndpoint, applicationId, requestId, out byte[] certificate, out byte[] privateKey, out _);
+			bool updateRequiredWithTheCertificate = certificateManagementClient.GetCertificateStatus(_fixture.GdsEndpoint, applicationId, group, type);
+			certificateManagementClient.RevokeCertificate(_fixture.GdsEndpoint, applicationId, certificate);
+			certificateManagementClient.CheckRevocationStatus(_fixture.GdsEndpoint, certificate, out UAStatusCode revocationStatus, out _);
 
-			Assert.True(updateRequired);
-			Assert.False(otherUpdateRequired);
+			UACertificateGroupElement applicationGroup = Assert.Single(groups, g => g.Name == "DefaultApplicationGroup");
+			Assert.True(applicationGroup.IsBuiltIn);
+			Assert.Equal(type, Assert.Single(applicationGroup.CertificateTypeIds));
+			Assert.Contains(groups, g => g.Name == "DefaultHttpsGroup");
+			Assert.True(updateRequiredAtFirst);
+			Assert.True(new X509Certificate2(privateKey, "secret").HasPrivateKey);
+			Assert.False(updateRequiredWithTheCertificate);
+			Assert.True(certificateManagementClient.GetCertificateStatus(_fixture.GdsEndpoint, applicationId, group, type));
+			Assert.Equal(UACodeBits.BadCertificateRevoked, revocationStatus.CodeBits);
 		}
+
+		[Fact]
+		public void CreatesWritesReadsMovesAndDeletesAFileInTheFileSystem()
+		{
+			var fileTransfer = new EasyUAFileTransferClient(_fixture.Client);
+			UAEndpointDescriptor endpoint = _fixture.GdsEndpoint;
+			UANodeDescriptor fileSystem = fileTransfer.GetFileSystem(endpoint);
+
+			var reports = new UANodeDescriptor(fileTransfer.CreateDirectory(endpoint, fileSystem, "Reports"));
+			UANodeId archiveId = fileTransfer.CreateDirectory(endpoint, fileSystem, "Archive");
+			(UANodeId fileId, UAFileHandle handle) = fileTransfer.CreateFile(endpoint, reports, "notes.txt", true);
+			var file = new UANodeDescriptor(fileId);
+			fileTransfer.WriteFile(endpoint, file, handle, Encoding.UTF8.GetBytes("first line"));
+			fileTransfer.CloseFile(endpoint, file, handle);
+			handle = fileTransfer.OpenFile(endpoint, file, UAOpenFileModes.Read);
+			byte[] read = fileTransfer.ReadFile(endpoint, file, handle, 100);
+			fileTransfer.CloseFile(endpoint, file, handle);
+			UANodeId movedId = fileTransfer.MoveOrCopy(endpoint, reports, fileId, archiveId, false, "notes-1.txt");
+			bool movedOnDisk = File.Exists(Path.Combine(_fixture.FileSystemPath, "Archive", "notes-1.txt"))
+				&& !File.Exists(Path.Combine(_fixture.FileSystemPath, "Reports", "notes.txt"));
+			fileTransfer.Delete(endpoint, new UANodeDescriptor(archiveId), movedId);
+
+			Assert.Equal("first line", Encoding.UTF8.GetString(read));
+			Assert.True(movedOnDisk);
+			Assert.False(File.Exists(Path.Combine(_fixture.FileSystemPath, "Archive", "notes-1.txt")));
+		}
+
+		[Fact]
+		public void CreatingAFileWhoseNameIsAlreadyThereGivesBadBrowseNameDuplicated()
+		{
+			var fileTransfer = new EasyUAFileTransferClient(_fixture.Client);
+			UANodeDescriptor fileSystem = fileTransfer.GetFileSystem(_fixture.GdsEndpoint);
+			fileTransfer.CreateFile(_fixture.GdsEndpoint, fileSystem, "twice.txt", false);
+
+			var exception = Assert.Throws<UAException>(() => fileTransfer.CreateFile(_fixture.GdsEndpoint, fileSystem, "twice.txt", false));
+
+			var serviceException = Assert.IsAssignableFrom<UAServiceException>(exception.InnerException);
+			Assert.Equal(UACodeBits.BadBrowseNameDuplicated, serviceException.ServiceResult.StatusCode.CodeBits);
+		}
+
+		private UANodeId Register(EasyUAGlobalDiscoveryClient globalDiscoveryClient, string applicationUri, string name)
+			=> globalDiscoveryClient.RegisterApplication(_fixture.GdsEndpoint, new UAApplicationRecordDataType(UANodeId.Null, UAApplicationTypes.Server,
+				new[] { "opc.tcp://localhost:48199/" + name }, name, "urn:example:Product", applicationUri));
 	}
 }

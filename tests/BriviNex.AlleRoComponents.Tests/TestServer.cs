@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Opc.Ua;
-using Opc.Ua.Gds;
 using Opc.Ua.Server;
 
 namespace BriviNex.AlleRoComponents.Tests
@@ -15,9 +14,6 @@ namespace BriviNex.AlleRoComponents.Tests
 	internal sealed class TestServer : StandardServer
 	{
 		public const string NamespaceUri = "http://brivinex.com/AlleRoComponents/Tests/";
-
-		/// <summary>The namespace of the Global Discovery Server information model.</summary>
-		public const string GdsNamespaceUri = "http://opcfoundation.org/UA/GDS/";
 
 		private TestServer() { }
 
@@ -62,7 +58,7 @@ namespace BriviNex.AlleRoComponents.Tests
 
 			public Factory(TestServer server) => _server = server;
 
-			public StringCollection NamespacesUris => new StringCollection { NamespaceUri, GdsNamespaceUri };
+			public StringCollection NamespacesUris => new StringCollection { NamespaceUri };
 
 			public INodeManager Create(IServerInternal server, ApplicationConfiguration configuration)
 				=> _server.NodeManager = new TestNodeManager(server, configuration);
@@ -73,7 +69,7 @@ namespace BriviNex.AlleRoComponents.Tests
 	internal sealed class TestNodeManager : CustomNodeManager2
 	{
 		public TestNodeManager(IServerInternal server, ApplicationConfiguration configuration)
-			: base(server, configuration, TestServer.NamespaceUri, TestServer.GdsNamespaceUri)
+			: base(server, configuration, TestServer.NamespaceUri)
 		{
 		}
 
@@ -82,12 +78,6 @@ namespace BriviNex.AlleRoComponents.Tests
 		public BaseDataVariableState Value { get; private set; }
 
 		public BaseDataVariableState Text { get; private set; }
-
-		public TestFile File { get; private set; }
-
-		public TestDirectory Directory { get; private set; }
-
-		public override bool IsNodeIdInNamespace(NodeId nodeId) => nodeId != null && NamespaceIndexes.Contains(nodeId.NamespaceIndex);
 
 		public override void CreateAddressSpace(IDictionary<NodeId, IList<IReference>> externalReferences)
 		{
@@ -104,19 +94,14 @@ namespace BriviNex.AlleRoComponents.Tests
 				Value = Variable("Value", DataTypeIds.Int32, 42);
 				Text = Variable("Text", DataTypeIds.String, "Hello");
 
-				TestMethods.Add(Folder, new NodeId("Add", NamespaceIndex), null, "Add",
-					TestMethods.Arguments(("a", DataTypeIds.Int32), ("b", DataTypeIds.Int32)), TestMethods.Arguments(("sum", DataTypeIds.Int32)),
-					(inputs, outputs) => outputs[0] = (int)inputs[0] + (int)inputs[1]);
-
-				File = new TestFile(Folder, NamespaceIndex, "Notes");
-				Folder.AddChild(File);
+				MethodStates.Add(Folder, "Add", null, new[] { MethodStates.Argument("a", DataTypeIds.Int32), MethodStates.Argument("b", DataTypeIds.Int32) },
+					new[] { MethodStates.Argument("sum", DataTypeIds.Int32) }, (inputs, outputs) =>
+					{
+						outputs[0] = (int)inputs[0] + (int)inputs[1];
+						return ServiceResult.Good;
+					}, new NodeId("Add", NamespaceIndex));
 
 				AddPredefinedNode(SystemContext, Folder);
-
-				Directory = new TestDirectory(NamespaceIndexes[1]);
-				Directory.AddReference(ReferenceTypeIds.Organizes, true, ObjectIds.ObjectsFolder);
-				AddExternalReference(externalReferences, ObjectIds.ObjectsFolder, ReferenceTypeIds.Organizes, Directory.NodeId);
-				AddPredefinedNode(SystemContext, Directory);
 			}
 		}
 
@@ -158,154 +143,5 @@ namespace BriviNex.AlleRoComponents.Tests
 				externalReferences[sourceId] = references = new List<IReference>();
 			references.Add(new NodeStateReference(referenceTypeId, false, targetId));
 		}
-	}
-
-	/// <summary>
-	/// An object of the standard FileType: its contents in memory, and the Open, Read, Write, GetPosition,
-	/// SetPosition and Close methods, each naming the FileType method it is (its method declaration).
-	/// </summary>
-	internal sealed class TestFile : BaseObjectState
-	{
-		private readonly Dictionary<uint, int> _positions = new Dictionary<uint, int>();
-		private uint _lastHandle;
-
-		public TestFile(NodeState parent, ushort namespaceIndex, string name) : base(parent)
-		{
-			NodeId = new NodeId(name, namespaceIndex);
-			BrowseName = new QualifiedName(name, namespaceIndex);
-			DisplayName = new LocalizedText(name);
-			TypeDefinitionId = new NodeId(11575u); // FileType
-			ReferenceTypeId = ReferenceTypeIds.HasComponent;
-			Size = Property<ulong>("Size", 0ul);
-			Property("Writable", true);
-			Property("UserWritable", true);
-			OpenCount = Property<ushort>("OpenCount", 0);
-			TestMethods.Add(this, "Open", 11580u, TestMethods.Arguments(("Mode", DataTypeIds.Byte)), TestMethods.Arguments(("FileHandle", DataTypeIds.UInt32)), (inputs, outputs) =>
-			{
-				_positions[++_lastHandle] = 0;
-				OpenCount.Value = (ushort)_positions.Count;
-				outputs[0] = _lastHandle;
-			});
-			TestMethods.Add(this, "Close", 11583u, TestMethods.Arguments(("FileHandle", DataTypeIds.UInt32)), TestMethods.Arguments(), (inputs, outputs) =>
-			{
-				_positions.Remove((uint)inputs[0]);
-				OpenCount.Value = (ushort)_positions.Count;
-			});
-			TestMethods.Add(this, "Read", 11585u, TestMethods.Arguments(("FileHandle", DataTypeIds.UInt32), ("Length", DataTypeIds.Int32)), TestMethods.Arguments(("Data", DataTypeIds.ByteString)), (inputs, outputs) =>
-			{
-				uint handle = (uint)inputs[0];
-				int position = _positions[handle], length = Math.Min((int)inputs[1], Contents.Length - position);
-				byte[] data = new byte[length];
-				Array.Copy(Contents, position, data, 0, length);
-				_positions[handle] = position + length;
-				outputs[0] = data;
-			});
-			TestMethods.Add(this, "Write", 11588u, TestMethods.Arguments(("FileHandle", DataTypeIds.UInt32), ("Data", DataTypeIds.ByteString)), TestMethods.Arguments(), (inputs, outputs) =>
-			{
-				uint handle = (uint)inputs[0];
-				byte[] data = (byte[])inputs[1];
-				int position = _positions[handle];
-				byte[] contents = new byte[Math.Max(Contents.Length, position + data.Length)];
-				Array.Copy(Contents, contents, Contents.Length);
-				Array.Copy(data, 0, contents, position, data.Length);
-				Contents = contents;
-				_positions[handle] = position + data.Length;
-			});
-			TestMethods.Add(this, "GetPosition", 11590u, TestMethods.Arguments(("FileHandle", DataTypeIds.UInt32)), TestMethods.Arguments(("Position", DataTypeIds.UInt64)), (inputs, outputs) => outputs[0] = (ulong)_positions[(uint)inputs[0]]);
-			TestMethods.Add(this, "SetPosition", 11593u, TestMethods.Arguments(("FileHandle", DataTypeIds.UInt32), ("Position", DataTypeIds.UInt64)), TestMethods.Arguments(), (inputs, outputs) => _positions[(uint)inputs[0]] = (int)(ulong)inputs[1]);
-		}
-
-		public byte[] Contents
-		{
-			get => _contents;
-			set
-			{
-				_contents = value;
-				Size.Value = (ulong)value.Length;
-			}
-		}
-
-		private byte[] _contents = new byte[0];
-
-		public PropertyState<ulong> Size { get; }
-
-		public PropertyState<ushort> OpenCount { get; }
-
-		private PropertyState<T> Property<T>(string name, T value)
-		{
-			var property = new PropertyState<T>(this)
-			{
-				NodeId = new NodeId(BrowseName.Name + "." + name, NodeId.NamespaceIndex), BrowseName = new QualifiedName(name),
-				DisplayName = new LocalizedText(name), Value = value,
-			};
-			AddChild(property);
-			return property;
-		}
-	}
-
-	/// <summary>
-	/// The Directory object of a Global Discovery Server (its NodeIds are those of the GDS information model): the
-	/// applications registered with it, and the certificate status it reports for them.
-	/// </summary>
-	internal sealed class TestDirectory : FolderState
-	{
-		private readonly ushort _namespaceIndex;
-
-		public TestDirectory(ushort namespaceIndex) : base(null)
-		{
-			_namespaceIndex = namespaceIndex;
-			NodeId = new NodeId(141u, namespaceIndex);
-			BrowseName = new QualifiedName("Directory", namespaceIndex);
-			DisplayName = new LocalizedText("Directory");
-			// FindApplications: the instance method, called by its declaration on DirectoryType.
-			TestMethods.Add(this, new NodeId(143u, namespaceIndex), new NodeId(15u, namespaceIndex), "FindApplications",
-				TestMethods.Arguments(("ApplicationUri", DataTypeIds.String)), TestMethods.Arguments(("Applications", new NodeId(1u, namespaceIndex))), (inputs, outputs) =>
-				outputs[0] = Applications.Where(a => a.ApplicationUri == (string)inputs[0]).Select(a => new ExtensionObject(a)).ToArray());
-			TestMethods.Add(this, new NodeId(225u, namespaceIndex), null, "GetCertificateStatus",
-				TestMethods.Arguments(("ApplicationId", DataTypeIds.NodeId), ("CertificateGroupId", DataTypeIds.NodeId), ("CertificateTypeId", DataTypeIds.NodeId)),
-				TestMethods.Arguments(("UpdateRequired", DataTypeIds.Boolean)), (inputs, outputs) => outputs[0] = CertificateUpdateRequired.Contains((NodeId)inputs[0]));
-		}
-
-		public List<ApplicationRecordDataType> Applications { get; } = new List<ApplicationRecordDataType>();
-
-		public HashSet<NodeId> CertificateUpdateRequired { get; } = new HashSet<NodeId>();
-	}
-
-	/// <summary>Methods of the test server's objects.</summary>
-	internal static class TestMethods
-	{
-		public static Argument[] Arguments(params (string Name, NodeId DataType)[] arguments)
-			=> arguments.Select(a => new Argument { Name = a.Name, DataType = a.DataType, ValueRank = ValueRanks.Scalar }).ToArray();
-
-		/// <summary>Adds a method to an object; the method's NodeId is made from the object's unless given.</summary>
-		public static void Add(BaseObjectState parent, string name, uint declarationId, Argument[] inputArguments, Argument[] outputArguments,
-			Action<IList<object>, IList<object>> body)
-			=> Add(parent, new NodeId(parent.BrowseName.Name + "." + name, parent.NodeId.NamespaceIndex), new NodeId(declarationId), name,
-				inputArguments, outputArguments, body);
-
-		public static void Add(BaseObjectState parent, NodeId nodeId, NodeId declarationId, string name, Argument[] inputArguments,
-			Argument[] outputArguments, Action<IList<object>, IList<object>> body)
-		{
-			var method = new MethodState(parent)
-			{
-				NodeId = nodeId, BrowseName = new QualifiedName(name, nodeId.NamespaceIndex), DisplayName = new LocalizedText(name),
-				MethodDeclarationId = declarationId, ReferenceTypeId = ReferenceTypeIds.HasComponent,
-			};
-			method.InputArguments = Property(method, BrowseNames.InputArguments, inputArguments);
-			method.OutputArguments = Property(method, BrowseNames.OutputArguments, outputArguments);
-			method.OnCallMethod = (context, m, inputs, outputs) =>
-			{
-				body(inputs, outputs);
-				return ServiceResult.Good;
-			};
-			parent.AddChild(method);
-		}
-
-		private static PropertyState<Argument[]> Property(MethodState method, string browseName, Argument[] arguments)
-			=> new PropertyState<Argument[]>(method)
-			{
-				NodeId = new NodeId(method.NodeId.Identifier + "." + browseName, method.NodeId.NamespaceIndex), BrowseName = new QualifiedName(browseName),
-				DisplayName = new LocalizedText(browseName), DataType = new NodeId(296u) /* Argument */, ValueRank = ValueRanks.OneDimension, Value = arguments,
-			};
 	}
 }

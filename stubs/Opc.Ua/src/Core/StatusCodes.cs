@@ -125,6 +125,7 @@ public static partial class StatusCodes
     public const uint BadSecurityPolicyRejected = 0x80550000;
     public const uint BadTooManySessions = 0x80560000;
     public const uint BadBrowseNameInvalid = 0x80600000;
+    public const uint BadBrowseNameDuplicated = 0x80610000;
     public const uint UncertainReferenceOutOfServer = 0x406C0000;
     public const uint BadNoMatch = 0x806F0000;
     public const uint BadMaxAgeInvalid = 0x80700000;

@@ -203,7 +203,7 @@ public static class CertificateFactory
     }
 
     /// <summary>Minimal DER writer for certificate structures.</summary>
-    private static class Der
+    internal static class Der
     {
         public static byte[] Tagged(byte tag, byte[] content)
         {
