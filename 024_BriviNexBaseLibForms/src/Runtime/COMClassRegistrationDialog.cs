@@ -213,14 +213,14 @@ namespace BriviNex.BaseLib.Forms.Runtime
             ResetComClassRegistration();
         }
 
-        private void ResetComClassRegistration()
+        protected void ResetComClassRegistration()
         {
             // This goes through the property setter, so an override that returns null fails here
             // with ArgumentNullException.
             ComClassRegistration = CreateComClassRegistration();
         }
 
-        private bool ShouldSerializeComClassRegistration()
+        protected bool ShouldSerializeComClassRegistration()
         {
             // Each call builds a fresh default instance to compare with; the result depends on how
             // ComClassRegistration defines inequality.

@@ -78,9 +78,9 @@ namespace BriviNex.EasyOpc.Forms
             get
             {
                 ContractUtils.EnsuresNotNullResult<string>();
-                return default(string);
+                return machineNameTextBox.Text;
             }
-            set { ContractUtils.RequiresNotNull(value, "value"); }
+            set { ContractUtils.RequiresNotNull(value, "value"); machineNameTextBox.Text = value; }
         }
 
         [Category("Window Style")]
@@ -144,9 +144,9 @@ namespace BriviNex.EasyOpc.Forms
             get
             {
                 ContractUtils.EnsuresNotNullResult<string>();
-                return default(string);
+                return serverClassTextBox.Text;
             }
-            set { ContractUtils.RequiresNotNull(value, "value"); }
+            set { ContractUtils.RequiresNotNull(value, "value"); serverClassTextBox.Text = value; }
         }
 
         [Category("Window Style")]

@@ -304,6 +304,15 @@ namespace BriviNex.EasyOpc.Forms {
         }
 
         /// <summary>
+        ///   Looks up a localized string similar to {0} (read-only).
+        /// </summary>
+        internal static string ServerDescriptorForm_ReadOnlyTitleFormat {
+            get {
+                return ResourceManager.GetString("ServerDescriptorForm_ReadOnlyTitleFormat", resourceCulture);
+            }
+        }
+
+        /// <summary>
         ///   Looks up a localized string similar to &amp;Duplicate Server Node.
         /// </summary>
         internal static string ServerNodePresentation_GetContextMenuItems_DuplicateServerNode {

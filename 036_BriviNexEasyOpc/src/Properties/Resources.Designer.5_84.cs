@@ -212,6 +212,26 @@ namespace BriviNex.EasyOpc.Properties {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Icon.
         /// </summary>
+        internal static System.Drawing.Icon UAPubSubResourceConfiguration {
+            get {
+                object obj = ResourceManager.GetObject("UAPubSubResourceConfiguration", resourceCulture);
+                return global::BriviNex.EasyOpc.Forms.Internal.ResourcePlaceholders.Icon("UAPubSubResourceConfiguration", obj);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Icon.
+        /// </summary>
+        internal static System.Drawing.Icon UAPubSubResourceConfiguration_File {
+            get {
+                object obj = ResourceManager.GetObject("UAPubSubResourceConfiguration_File", resourceCulture);
+                return global::BriviNex.EasyOpc.Forms.Internal.ResourcePlaceholders.Icon("UAPubSubResourceConfiguration_File", obj);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Icon.
+        /// </summary>
         internal static System.Drawing.Icon Users {
             get {
                 object obj = ResourceManager.GetObject("Users", resourceCulture);

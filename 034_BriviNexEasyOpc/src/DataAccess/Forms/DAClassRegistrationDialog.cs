@@ -6,6 +6,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using BriviNex.BaseLib.ComInterop;
+using BriviNex.BaseLib.ComInterop.Database;
 using BriviNex.BaseLib.Diagnostics.Contracts;
 using BriviNex.BaseLib.Forms.Runtime;
 using JetBrains.Annotations;
@@ -26,19 +27,19 @@ public class DAClassRegistrationDialog : ComClassRegistrationDialog
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     [InvalidValue(null, typeof(ArgumentNullException))]
     [NotNull]
-    public ComClassRegistration ComClassRegistration
+    public new ComClassRegistration ComClassRegistration
     {
-        [return: NotNull]
         get
         {
             // Promises a non-null result, so callers may use it without a null check.
             ContractUtils.EnsuresNotNullResult<ComClassRegistration>();
-            return default!;
+            return base.ComClassRegistration;
         }
 
         set {
             // Null is refused with ArgumentNullException, as the InvalidValue attribute states.
             ContractUtils.RequiresNotNull(value, nameof(value));
+            base.ComClassRegistration = value;
         }
     }
 
@@ -51,25 +52,25 @@ public class DAClassRegistrationDialog : ComClassRegistrationDialog
     [NotNull]
     public DAClassRegistration DAClassRegistration
     {
-        [return: NotNull]
         get
         {
             ContractUtils.EnsuresNotNullResult<DAClassRegistration>();
-            return default!;
+            return (DAClassRegistration)ComClassRegistration;
         }
 
         set {
             ContractUtils.RequiresNotNull(value, nameof(value));
+            ComClassRegistration = value;
         }
     }
 
     [NotNull]
-    protected DAClassRegistrationForm DAClassRegistrationForm
+    private protected DAClassRegistrationForm DAClassRegistrationForm
     {
         get
         {
             ContractUtils.EnsuresNotNullResult<DAClassRegistrationForm>();
-            return default!;
+            return (DAClassRegistrationForm)ComClassRegistrationForm;
         }
     }
 

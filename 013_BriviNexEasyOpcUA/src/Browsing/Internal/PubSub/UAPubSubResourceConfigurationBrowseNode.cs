@@ -5,6 +5,8 @@ using System.Runtime.InteropServices;
 using JetBrains.Annotations;
 using BriviNex.BaseLib;
 using BriviNex.BaseLib.Diagnostics;
+using BriviNex.BaseLib.Facets;
+using BriviNex.BaseLib.Media;
 using BriviNex.BaseLib.OperationModel.Generic;
 using BriviNex.EasyOpc.UA.PubSub;
 using BriviNex.EasyOpc.UA.PubSub.Configuration;
@@ -16,6 +18,9 @@ namespace BriviNex.EasyOpc.UA.Browsing.Internal.PubSub;
 /// A PubSub configuration in "UABinary" format, loaded from a resource.
 /// </summary>
 [ComVisible(false)]
+[Facet(
+	"BriviNex.EasyOpc.UA.Forms.Browsing.PubSub.Internal.UAPubSubResourceConfigurationBrowseNodeContent, BriviNex.EasyOpcForms, Version=5.84.374.1, Culture=neutral, PublicKeyToken=6faddca41dacb409",
+	typeof(IContent), "{A1DB0591-3E22-43A2-A072-2B76C04BE0C0}")]
 public class UAPubSubResourceConfigurationBrowseNode : IUAPubSubConfigurationBrowseNode
 {
 	public UAPubSubResourceConfigurationBrowseNode([NotNull] string urlString)

@@ -16,7 +16,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.PubSub.Internal
 	/// An <see cref="IContent"/> facet of a UA PubSub resource configuration browse node.
 	/// </summary>
 	[ComVisible(false)]
-	public class UAPubSubResourceConfigurationBrowseNodeContent : ContentObject<UAPubSubResourceConfigurationBrowseNode>
+	public class UAPubSubResourceConfigurationBrowseNodeContent : BriviNex.BaseLib.ContentObject<UAPubSubResourceConfigurationBrowseNode>
 	{
 		/// <summary>
 		/// Constructor.

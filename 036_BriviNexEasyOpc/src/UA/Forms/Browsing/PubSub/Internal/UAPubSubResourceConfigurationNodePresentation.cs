@@ -188,7 +188,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.PubSub.Internal
         {
             IList<object?> nodePathList = nodePath as IList<object?> ?? nodePath.ToList();
 
-            if (view.HasFlag(BrowseNodesFormViews.Search))
+            if (view.HasFlag(BrowseNodesFormViews.NodeGeneric))
                 return Array.Empty<ToolStripItem>();
 
             if (nodePathList.LastOrDefault() is UAPubSubResourceConfigurationBrowseNode connectionBrowseNode)
@@ -212,7 +212,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.PubSub.Internal
                 // inverse of the host's manual flag.
                 return DesignUtilities.GetToolStripMenuItemListForDesignerVerbs(
                         serviceProvider, connectionBrowseNode.ResourceDescriptor,
-                        isAutomatic: !browsePresentationHost.IsNodeManual(nodePathList));
+                        readOnly: !browsePresentationHost.IsNodeManual(nodePathList));
             }
             else
             {
@@ -297,7 +297,8 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.PubSub.Internal
         {
             if (node is UAPubSubResourceConfigurationBrowseNode pubSubResourceConfigurationBrowseNode)
             {
-                var content = ContentFacetProvider.GetObjectFacet(pubSubResourceConfigurationBrowseNode);
+                var content = ContentFacetProvider.GetObjectFacet(pubSubResourceConfigurationBrowseNode,
+                        new Guid("{A1DB0591-3E22-43A2-A072-2B76C04BE0C0}"), null);
                 if (content != null)
                     return (string)content.GetMedia("application/rtf", PresentationScheme)!;
             }
