@@ -5,7 +5,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using JetBrains.Annotations;
 using Microsoft.Win32;
-using BriviNex.BaseLib.ComInterop;
+using BriviNex.BaseLib.ComInterop.Database;
 
 namespace BriviNex.EasyOpc
 {

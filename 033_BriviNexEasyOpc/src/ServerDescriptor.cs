@@ -49,7 +49,7 @@ namespace BriviNex.EasyOpc;
 [BaseLib.Annotations.MembersFrom(typeof(_ObjectDescriptor))]
 [BriviNex.BaseLib.Testing.Tester("BriviNex.UnitTestLib.Testers.DefaultValueDataMemberTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
 [BriviNex.BaseLib.Testing.Tester("BriviNex.UnitTestLib.Testers.ShouldSerializeTester, BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
-public class ServerDescriptor : ObjectDescriptor, _ServerDescriptor
+public partial class ServerDescriptor : ObjectDescriptor, _ServerDescriptor
 {
     /// <summary>
     /// Gets or sets the Uri instance for this resource descriptor.

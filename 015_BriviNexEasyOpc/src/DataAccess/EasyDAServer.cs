@@ -10,7 +10,9 @@ using System.Security;
 using JetBrains.Annotations;
 using BriviNex.BaseLib;
 using BriviNex.BaseLib.ComInterop;
-using BriviNex.BaseLib.ObjectSpace;
+using BriviNex.BaseLib.ComInterop.Database;
+using BriviNex.BaseLib.NodeSpace;
+using BriviNex.EasyOpc.DataAccess.NodeSpace;
 using BriviNex.BaseLib.Testing;
 
 namespace BriviNex.EasyOpc.DataAccess
@@ -18,7 +20,7 @@ namespace BriviNex.EasyOpc.DataAccess
 #pragma warning disable 612 // BaseLib 4.0 legacy enabled
 
 /// <summary>
-/// Designer component that exposes an editable OPC-DA address space through its DAComponent and
+/// Designer component that exposes an editable OPC-DA address space through its DAServerComponent and
 /// manages local COM registration around going online and offline.
 /// </summary>
 [SuppressMessage("BriviNex.Design", "CX1006:SingleCtorCallingBase")]
@@ -108,7 +110,7 @@ public class EasyDAServer : Component
 
     /// <summary>
     ///  Returns a default instance of the <see cref="EasyDAServer"/> object.
-    ///  Highly performant when multiple <see cref="DAComponent"/> objects are using the same server.
+    ///  Highly performant when multiple <see cref="DAServerComponent"/> objects are using the same server.
     ///  Functionally same as a new (non-shared) instance.
     /// </summary>
     [NotNull]
@@ -189,7 +191,7 @@ public class EasyDAServer : Component
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     [NotNull]
     [SuppressMessage("BriviNex.VSI", "CX5201:DefaultValueSupport")]
-    public DAComponent Component { get; private set; }
+    public DAServerComponent Component { get; private set; }
 
     /// <remarks/>
     [NotNull]
@@ -451,9 +453,9 @@ public class EasyDAServer : Component
     [SuppressMessage("Microsoft.Reliability", "CA2000:Dispose objects before losing scope")]
     [SuppressMessage("Microsoft.Performance", "CA1822:MarkMembersAsStatic")]
     [NotNull]
-    private DAComponent CreateComponent()
+    private DAServerComponent CreateComponent()
     {
-        return new DAComponent();
+        return new DAServerComponent();
     }
 
     /// <remarks/>
@@ -475,7 +477,7 @@ public class EasyDAServer : Component
                 // class even if MachineName or ClassRegistration changed meanwhile.
                 Register(MachineName, ClassRegistration);
                 _registeredMachine = MachineName;
-                _registeredClass = ClassRegistration.Clone();
+                _registeredClass = (DAClassRegistration)ClassRegistration.Clone();
             }
             // Registration comes first so the class exists when the back end is created from the
             // descriptor.
@@ -522,8 +524,8 @@ public class EasyDAServer : Component
 
         // Server registration
         OpcWizardSettings settings = OpcWizardSettings.ReadFromRegistry();
-        // Implicit conversion from the settings to the COM server registration data.
-        ComServerRegistration serverRegistration = settings;
+        // Explicit conversion from the settings to the COM server registration data.
+        ComServerRegistration serverRegistration = (ComServerRegistration)settings;
 
         // Register class
         ComRegistrar.RegisterObject(classRegistration, serverRegistration);

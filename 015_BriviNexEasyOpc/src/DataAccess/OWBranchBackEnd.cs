@@ -3,7 +3,8 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using JetBrains.Annotations;
-using BriviNex.BaseLib.ObjectSpace;
+using BriviNex.BaseLib.NodeSpace;
+using BriviNex.EasyOpc.DataAccess.NodeSpace;
 using OpcWizardServerLib;
 
 namespace BriviNex.EasyOpc.DataAccess
@@ -12,7 +13,7 @@ namespace BriviNex.EasyOpc.DataAccess
 /// <summary>
 /// An internal class that serves as a back-end to <see cref="DABranchInfo"/> objects.
 /// </summary>
-internal sealed class OWBranchBackEnd : IDABranchBackEnd
+internal sealed partial class OWBranchBackEnd : IDABranchBackEnd
 {
     /// <summary>
     /// Assigning through the property calls OnOWBranchChange, which currently does nothing.
@@ -60,6 +61,7 @@ internal sealed class OWBranchBackEnd : IDABranchBackEnd
     public void RemoveAllNodes()
     {
         OWBranch.RemoveAllNodes();
+        _nodeBackEnds.Clear();
     }
 
     [SuppressMessage("BriviNex.Contracts", "CX5100:ArgumentNotNullRequires", MessageId = "0#")]

@@ -7,6 +7,7 @@ using System.Security;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Extensions;
 using BriviNex.EasyOpc.DataAccess.Generic;
+using BriviNex.EasyOpc.DataAccess.NodeSpace;
 using OpcWizardServerLib;
 
 namespace BriviNex.EasyOpc.DataAccess

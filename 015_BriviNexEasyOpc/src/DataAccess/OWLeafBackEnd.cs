@@ -4,7 +4,7 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.ComInterop;
-using BriviNex.BaseLib.ObjectSpace;
+using BriviNex.EasyOpc.DataAccess.NodeSpace;
 using BriviNex.BaseLib.Testing;
 using OpcWizardServerLib;
 

@@ -362,9 +362,10 @@ namespace BriviNex.BaseLib.ComInterop.Database
             {
                 ContractUtils.EnsuresNotNullResult<string>();
 
-                // Always returns the empty default whatever the CLSID or ProgID, so ToString
-                // prints "Clsid:" with nothing after it.
-                return DefaultObjectId;
+                // ProgID/{CLSID} when both are known, else whichever of them is.
+                if (IsNull)
+                    return ProgId;
+                return (ProgId.Length == 0) ? ClsidString : ProgId + "/" + ClsidString;
             }
         }
 

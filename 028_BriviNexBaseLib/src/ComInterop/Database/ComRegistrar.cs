@@ -56,6 +56,8 @@ namespace BriviNex.BaseLib.ComInterop.Database
             try
             {
                 RegistryKey clsidRootKey = classesRoot.CreateSubKey("CLSID");
+                // The class's own keys: its ProgIDs, type library and categories
+                comClassRegistration.Register(classesRoot);
                 RegistryKey classKey = clsidRootKey.CreateSubKey(comClassRegistration.Clsid.ToString("B"));
                 classKey.SetValue(null, comClassRegistration.HumanReadableName);
                 // Remove AppID -- only one can exist:
@@ -92,6 +94,7 @@ namespace BriviNex.BaseLib.ComInterop.Database
             try
             {
                 RegistryKey clsidRootKey = classesRoot.CreateSubKey("CLSID");
+                comClassRegistration.Unregister(classesRoot);
                 // Only the class tree is removed; the AppID entry written by RegisterObject
                 // remains.
                 clsidRootKey.TryDeleteSubKeyTree(comClassRegistration.Clsid.ToString("B"));

@@ -1,0 +1,19 @@
+// Written from its callers (OWLeafBackEnd): the event source of a leaf of the OPC Wizard server, through which the
+// server asks for the value of an OPC read and hands on the value of an OPC write (OpcWizardServerLib).
+using System.Runtime.InteropServices;
+
+namespace OpcWizardServerLib
+{
+
+/// <summary>
+/// The events of a leaf: Read is raised for each OPC read of its item, Write for each OPC write.
+/// </summary>
+[ComVisible(false)]
+[TypeIdentifier("3451fc98-a7f5-4bb2-8da5-bfd4ae0466c0", "OpcWizardServerLib.DOWLeafEvents_Event")]
+public interface DOWLeafEvents_Event
+{
+	event DOWLeafEvents_ReadEventHandler Read;
+
+	event DOWLeafEvents_WriteEventHandler Write;
+}
+}
