@@ -34,7 +34,7 @@ namespace BriviNex.EasyOpc.DataAccess
 [Description("Creates an OPC Data Access (OPC-DA) server with specified parameters and behavior.")]
 [ToolboxBitmap(typeof(EasyDAServer))]
 [BriviNex.BaseLib.Annotations.Designable]
-public class EasyDAServer : Component
+public partial class EasyDAServer : Component
 {
     /// <summary>
     /// An empty machine name means the local computer; Register and Unregister throw
@@ -470,6 +470,8 @@ public class EasyDAServer : Component
             {
                 throw new InvalidOperationException("The OPC-DA server must be specified when going online.");
             }
+
+            CheckLicense();
 
             if (AutoRegister)
             {

@@ -7,7 +7,6 @@ namespace OpcWizardServerLib
 /// Provides the root of the address space of the server.
 /// </summary>
 [ComImport]
-[TypeIdentifierAttribute]
 [Guid("EB565E1D-DF67-4F53-B8D2-DEF9117533D6")]
 public interface IOWComponent : IOWAddressSpace
 {

@@ -8,7 +8,6 @@ namespace OpcWizardServerLib
 /// </summary>
 [ComImport]
 [Guid("6DAEE845-8CC5-4DF8-8FFB-E112304A82B6")]
-[TypeIdentifierAttribute]
 public interface IOWLeaf : IOWNode
 {
 	string Name { [DispId(11)] [return: MarshalAs(UnmanagedType.BStr)] get; }

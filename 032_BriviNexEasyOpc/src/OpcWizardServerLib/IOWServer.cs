@@ -7,7 +7,6 @@ namespace OpcWizardServerLib
 /// </summary>
 [ComImport]
 [Guid("93AD3C17-5BF3-4053-8061-1280C6B6E8C7")]
-[TypeIdentifierAttribute]
 public interface IOWServer
 {
 	/// <summary>

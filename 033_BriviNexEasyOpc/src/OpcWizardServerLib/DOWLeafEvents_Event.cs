@@ -9,7 +9,6 @@ namespace OpcWizardServerLib
 /// The events of a leaf: Read is raised for each OPC read of its item, Write for each OPC write.
 /// </summary>
 [ComVisible(false)]
-[TypeIdentifier("3451fc98-a7f5-4bb2-8da5-bfd4ae0466c0", "OpcWizardServerLib.DOWLeafEvents_Event")]
 public interface DOWLeafEvents_Event
 {
 	event DOWLeafEvents_ReadEventHandler Read;

@@ -9,7 +9,6 @@ namespace OpcWizardServerLib
 /// </summary>
 [ComImport]
 [Guid("DD28F1CB-9FF8-484D-AD65-06F51E27814E")]
-[TypeIdentifier]
 public interface IOWAddressSpace
 {
 }

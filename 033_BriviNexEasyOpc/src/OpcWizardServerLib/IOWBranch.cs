@@ -10,7 +10,6 @@ namespace OpcWizardServerLib
 /// </summary>
 [ComImport]
 [Guid("54FE3B34-EB46-4E84-AEE7-4D5E13044AE2")]
-[TypeIdentifier]
 public interface IOWBranch : IOWNode
 {
 	string Name { [DispId(11)] [return: MarshalAs(UnmanagedType.BStr)] get; }
@@ -53,7 +52,6 @@ public interface IOWBranch : IOWNode
 /// </summary>
 [ComImport]
 [Guid("54FE3B34-EB46-4E84-AEE7-4D5E13044AE2")]
-[TypeIdentifier]
 public interface OWBranch : IOWBranch
 {
 }

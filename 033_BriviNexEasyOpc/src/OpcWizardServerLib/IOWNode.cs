@@ -1,4 +1,4 @@
-// Written from its callers: the OPC Wizard server's type library (OpcWizardServerLib) as embedded interop types;
+// Written from its callers: an interop type of the OPC Wizard server's type library (OpcWizardServerLib);
 // IOWLeaf and IOWBranch derive from it. It adds no members of its own that the code calls.
 using System.Runtime.InteropServices;
 
@@ -10,7 +10,6 @@ namespace OpcWizardServerLib
 /// </summary>
 [ComImport]
 [Guid("7FC6DEB2-E5AA-4BC0-AAA0-1753D2F54192")]
-[TypeIdentifier]
 public interface IOWNode
 {
 }

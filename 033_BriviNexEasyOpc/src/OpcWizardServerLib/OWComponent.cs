@@ -10,7 +10,6 @@ namespace OpcWizardServerLib
 /// </summary>
 [ComImport]
 [Guid("EB565E1D-DF67-4F53-B8D2-DEF9117533D6")]
-[TypeIdentifier]
 public interface OWComponent : IOWComponent
 {
 }

@@ -1,6 +1,7 @@
 // Stand-in for the OPC Classic .NET API (not the real library): the COM helpers. Result codes are translated between
 // HRESULTs and result IDs; "creating" the OPC server list (OpcEnum) gives an in-process list of the stand-in servers
-// created so far, since there is no COM here.
+// created so far, since there is no COM here; other classes are created by the local servers (such as the OPC Wizard
+// stand-in, stubs/OpcWizardServer) that run in this process, found through the class's LocalServer32 registration.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -53,13 +54,41 @@ internal static class Interop
         return input.Succeeded() ? ResultID.S_FALSE.Code : ResultID.E_FAIL.Code;
     }
 
-    /// <summary>Only the OPC server list can be "instantiated"; it lists the stand-in servers of the given host.</summary>
+    /// <summary>The class factories of the local servers started in this process, by their LocalServer32 command.</summary>
+    private static readonly Dictionary<string, Func<Guid, object>> LocalServers = new Dictionary<string, Func<Guid, object>>(StringComparer.OrdinalIgnoreCase);
+
+    /// <summary>
+    /// The OPC server list lists the stand-in servers of the given host. Any other class is created as COM would: by the
+    /// local server that HKEY_CLASSES_ROOT\CLSID\{clsid}\LocalServer32 names, if that server runs in this process.
+    /// </summary>
     public static object CreateInstance(Guid clsid, string host, NetworkCredential credential, object comInstantiationParameters,
         object comSecurityParameters)
     {
         if (clsid == ServerListClsid)
             return new ServerList(host);
-        throw new COMException("Class not registered (no COM in the stand-in): {" + clsid + "}", unchecked((int)0x80040154));
+        string localServer;
+        using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(@"CLSID\" + clsid.ToString("B") + @"\LocalServer32"))
+            localServer = key?.GetValue(null) as string;
+        if (localServer == null)
+            throw new COMException("Class not registered: {" + clsid + "}", unchecked((int)0x80040154));
+        Func<Guid, object> classFactory;
+        lock (LocalServers)
+            LocalServers.TryGetValue(localServer, out classFactory);
+        if (classFactory == null)
+            throw new COMException("Server execution failed (" + localServer + " does not run here): {" + clsid + "}", unchecked((int)0x80080005));
+        return classFactory(clsid);
+    }
+
+    /// <summary>Makes a local server (by its LocalServer32 command) create the classes registered to it; null stops it.</summary>
+    internal static void RegisterLocalServer(string localServer32, Func<Guid, object> classFactory)
+    {
+        lock (LocalServers)
+        {
+            if (classFactory == null)
+                LocalServers.Remove(localServer32);
+            else
+                LocalServers[localServer32] = classFactory;
+        }
     }
 
     public static void ReleaseServer(object server)

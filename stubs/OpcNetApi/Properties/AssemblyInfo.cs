@@ -4,3 +4,4 @@ using System.Runtime.CompilerServices;
 
 [assembly: InternalsVisibleTo("BriviNex.EasyOpcClassic")]
 [assembly: InternalsVisibleTo("BriviNex.EasyOpcClassic.Tests")]
+[assembly: InternalsVisibleTo("OpcWizardServer")]

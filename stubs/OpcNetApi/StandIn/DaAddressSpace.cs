@@ -62,6 +62,12 @@ internal class DaNode
     /// <summary>For a simulated item: computes the value from the time (UTC). Writes are still possible if writable.</summary>
     public Func<DateTime, object> Simulation { get; set; }
 
+    /// <summary>For an item served by its owner (as the OPC Wizard stand-in's leaves): gives the value of each read.</summary>
+    public Func<DaSample> Reader { get; set; }
+
+    /// <summary>For an item served by its owner: takes each written value (with its quality and timestamp if given).</summary>
+    public Action<object, Quality?, DateTime?> Writer { get; set; }
+
     internal object Value;
     internal Quality Quality = Quality.Good;
     internal DateTime Timestamp;
@@ -173,6 +179,8 @@ internal class DaAddressSpace
     /// <summary>Reads the item's current value (simulated items are sampled now).</summary>
     public DaSample Sample(DaNode node)
     {
+        if (node.Reader != null)
+            return node.Reader();
         lock (_lock)
         {
             if (node.Simulation != null)
@@ -193,6 +201,11 @@ internal class DaAddressSpace
     public void Write(DaNode node, object value, Quality? quality = null, DateTime? timestamp = null)
     {
         object converted = ValueConverter.Convert(value, node.DataType);
+        if (node.Writer != null)
+        {
+            node.Writer(converted, quality, timestamp?.ToUniversalTime());
+            return;
+        }
         lock (_lock)
         {
             node.Value = CopyOf(converted);

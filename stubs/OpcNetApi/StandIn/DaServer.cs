@@ -160,9 +160,10 @@ internal class DaServerSession : ServerSession, Da.IServer
             return Finish(result, ResultID.Da.E_UNKNOWN_ITEM_NAME);
         if ((node.AccessRights & accessRights.readable) == 0)
             return Finish(result, ResultID.Da.E_WRITEONLY);
-        DaSample sample = Space.Sample(node);
+        DaSample sample;
         try
         {
+            sample = Space.Sample(node);
             result.Value = ValueConverter.Convert(sample.Value, reqType);
         }
         catch (ResultIDException e)

@@ -56,8 +56,6 @@ namespace BriviNex.BaseLib.ComInterop.Database
             try
             {
                 RegistryKey clsidRootKey = classesRoot.CreateSubKey("CLSID");
-                // The class's own keys: its ProgIDs, type library and categories
-                comClassRegistration.Register(classesRoot);
                 RegistryKey classKey = clsidRootKey.CreateSubKey(comClassRegistration.Clsid.ToString("B"));
                 classKey.SetValue(null, comClassRegistration.HumanReadableName);
                 // Remove AppID -- only one can exist:
@@ -77,6 +75,10 @@ namespace BriviNex.BaseLib.ComInterop.Database
                 // The AppID goes on the server key as a named value, in braced form, matching the
                 // key created under the AppID root.
                 serverKey.SetValue("AppID", comServerRegistration.AppId.ToString("B"));
+
+                // The class's own keys (its ProgIDs, type library and categories), last: it opens and closes the CLSID
+                // key itself
+                comClassRegistration.Register(classesRoot);
             }
             finally
             {
@@ -94,7 +96,6 @@ namespace BriviNex.BaseLib.ComInterop.Database
             try
             {
                 RegistryKey clsidRootKey = classesRoot.CreateSubKey("CLSID");
-                comClassRegistration.Unregister(classesRoot);
                 // Only the class tree is removed; the AppID entry written by RegisterObject
                 // remains.
                 clsidRootKey.TryDeleteSubKeyTree(comClassRegistration.Clsid.ToString("B"));
