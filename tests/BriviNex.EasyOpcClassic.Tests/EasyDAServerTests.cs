@@ -4,6 +4,7 @@ using BriviNex.BaseLib.ComInterop;
 using BriviNex.EasyOpc;
 using BriviNex.EasyOpc.DataAccess;
 using BriviNex.EasyOpc.DataAccess.NodeSpace;
+using BriviNex.EasyOpc.DataAccess.TypeSafe;
 using BriviNex.EasyOpc.Implementation.NetApi.DataAccess;
 using BriviNex.EasyOpc.OperationModel;
 using Microsoft.Win32;
@@ -39,14 +40,14 @@ namespace BriviNex.EasyOpcClassic.Tests
 		}
 
 		[Fact]
-		public void ADAClientReadsAComputedLeafAndWritesAWritableOne()
+		public void ADAClientReadsAComputedLeafAndWritesATypedWritableOne()
 		{
 			int reads = 0;
 			object written = null;
 			var level = new DAServerLeaf("Level", VarTypes.I4, (DAAccessRight)DAAccessRights.Readable);
 			level.Read += (sender, e) => e.Vtq = new DAVtq(++reads * 10, DateTime.UtcNow, (DAQuality)DAQualities.GoodNonspecific);
-			var setpoint = new DAServerLeaf("Setpoint", VarTypes.R8, (DAAccessRight)DAAccessRights.Writable);
-			setpoint.Write += (sender, e) => written = e.Vtq.Value;
+			var setpoint = new DADoubleServerLeaf("Setpoint", (DAAccessRight)DAAccessRights.Writable);
+			setpoint.Write += (sender, e) => written = e.TypedVtq.Value;
 			var tank = new DAServerBranch("Tank");
 			tank.Nodes.Add(level);
 			tank.Nodes.Add(setpoint);

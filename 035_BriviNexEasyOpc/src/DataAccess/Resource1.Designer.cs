@@ -90,5 +90,11 @@ namespace BriviNex.EasyOpc.DataAccess
                 return ResourceManager.GetString("ResilientEasyDAClient_CreateOpcException_ProcedureCallException", resourceCulture);
             }
         }
+        
+        internal static string DAServerLeaf_CheckCanonicalDataType_Incompatible {
+            get {
+                return ResourceManager.GetString("DAServerLeaf_CheckCanonicalDataType_Incompatible", resourceCulture);
+            }
+        }
     }
 }

@@ -44,23 +44,23 @@ public class DALeafReadEventArgs<T> : DALeafReadEventArgs
     [InvalidValue((string)null, typeof(ArgumentNullException))]
     public new DAVtq<T> TypedVtq
     {
-        // CheckVtq keeps Vtq a DAVtq<T> whenever it has been set through the checks, so this cast
+        // ValidateVtq keeps Vtq a DAVtq<T> whenever it has been set through the checks, so this cast
         // holds.
         get { return (DAVtq<T>)Vtq; }
         set
         {
             Contract.Requires<ArgumentNullException>(value != null);
-            // The base Vtq setter is expected to call CheckVtq, which rejects values that are not
+            // The base Vtq setter is expected to call ValidateVtq, which rejects values that are not
             // DAVtq<T>.
             Vtq = value;
         }
     }
 
     /// <remarks/>
-    protected override void CheckVtq(DAVtq vtq)
+    protected override void ValidateVtq(DAVtq vtq)
     {
         Contract.Requires<ArgumentNullException>(vtq != null);
-        base.CheckVtq(vtq);
+        base.ValidateVtq(vtq);
         // Exact generic type required; a DAVtq of another T fails even if its value would convert.
         if (!(vtq is DAVtq<T>))
         {

@@ -55,10 +55,10 @@ public class DALeafWriteEventArgs<T> : DALeafWriteEventArgs
 
 
     /// <remarks/>
-    protected override void CheckVtq(DAVtq vtq)
+    protected override void ValidateVtq(DAVtq vtq)
     {
         Contract.Requires<ArgumentNullException>(vtq != null);
-        base.CheckVtq(vtq);
+        base.ValidateVtq(vtq);
         // Guarantees the cast in TypedVtq; a vtq carrying another value type is rejected with
         // ArgumentException.
         if (!(vtq is DAVtq<T>))

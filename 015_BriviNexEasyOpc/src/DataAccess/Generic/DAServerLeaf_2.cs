@@ -97,7 +97,7 @@ public partial class DAServerLeaf<T, TLeafReadEventArgs, TLeafWriteEventArgs> : 
     public override bool IsClsCompliant
     {
         // Compliance depends on T alone, not on the leaf's name or data type.
-        get { return BriviNex.BaseLib.Cls.IsClsType(ValueType); }
+        get { return BriviNex.BaseLib.Runtime.Cls.IsClsType(ValueType); }
     }
 
     // ReadValue
@@ -168,12 +168,12 @@ public partial class DAServerLeaf<T, TLeafReadEventArgs, TLeafWriteEventArgs> : 
     // Instance methods
     // ------------------------------------------------------------------------
 
-    protected override void CheckCanonicalDataType(VarType canonicalDataType)
+    protected override void ValidateCanonicalDataType(VarType canonicalDataType)
     {
         Contract.Requires<ArgumentNullException>(canonicalDataType != null, "canonicalDataType");
 
         // The base checks run first, and the compatibility test only sees types they accept.
-        base.CheckCanonicalDataType(canonicalDataType);
+        base.ValidateCanonicalDataType(canonicalDataType);
 
         // Check compatibility.
         if (!IsCompatibleDataType(canonicalDataType))
@@ -185,9 +185,9 @@ public partial class DAServerLeaf<T, TLeafReadEventArgs, TLeafWriteEventArgs> : 
         }
     }
 
-    protected override void CheckValue(object value)
+    protected override void ValidateValue(object value)
     {
-        base.CheckValue(value);
+        base.ValidateValue(value);
 
         // Null passes this check. Otherwise the value must already be a T; a boxed int is rejected
         // when T is long, because no widening happens here.

@@ -62,5 +62,29 @@ namespace BriviNex.EasyOpc.DataAccess.Generic {
                 return ResourceManager.GetString("EasyDAItemChangedEventArgs_CheckVtq_IncompatibleType", resourceCulture);
             }
         }
+        
+        internal static string DALeafReadEventArgs_CheckVtq_IncompatibleType {
+            get {
+                return ResourceManager.GetString("DALeafReadEventArgs_CheckVtq_IncompatibleType", resourceCulture);
+            }
+        }
+        
+        internal static string DALeafWriteEventArgs_CheckVtq_IncompatibleType {
+            get {
+                return ResourceManager.GetString("DALeafWriteEventArgs_CheckVtq_IncompatibleType", resourceCulture);
+            }
+        }
+        
+        internal static string DAServerLeaf_CheckValue_IncompatibleType {
+            get {
+                return ResourceManager.GetString("DAServerLeaf_CheckValue_IncompatibleType", resourceCulture);
+            }
+        }
+        
+        internal static string DAServerLeafConverter_ConvertTo_NotADAServerLeaf {
+            get {
+                return ResourceManager.GetString("DAServerLeafConverter_ConvertTo_NotADAServerLeaf", resourceCulture);
+            }
+        }
     }
 }

@@ -15,6 +15,7 @@ global using BriviNex.BaseLib.ValueDomains;
 global using BriviNex.EasyOpc.DataAccess.AddressSpace;
 global using BriviNex.EasyOpc.DataAccess.Internal;
 global using BriviNex.EasyOpc.DataAccess.OperationModel;
+global using BriviNex.EasyOpc.DataAccess.NodeSpace;
 global using BriviNex.EasyOpc.Implementation.NetApi.Internal;
 global using System.Diagnostics.CodeAnalysis;
 global using System.Globalization;
