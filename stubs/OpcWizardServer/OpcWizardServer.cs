@@ -86,7 +86,7 @@ public static class OpcWizardServerStandIn
 
         public OWBranch AddBranch(string name) => new Branch(_space, _space.AddBranch(ItemIdOf(name)));
 
-        public IOWLeaf AddLeaf(string name) => new Leaf(_space, _space.AddItem(ItemIdOf(name), typeof(object), null));
+        public IOWLeaf AddLeaf(string name) => new Leaf(_space.AddItem(ItemIdOf(name), typeof(object), null));
 
         public void RemoveAllNodes()
         {
@@ -107,7 +107,7 @@ public static class OpcWizardServerStandIn
         private readonly DaNode _node;
         private ushort _canonicalDataType;
 
-        public Leaf(DaAddressSpace space, DaNode node)
+        public Leaf(DaNode node)
         {
             _node = node;
             node.Reader = OnRead;
