@@ -75,6 +75,10 @@ namespace BriviNex.BaseLib.ComInterop.Database
                 // The AppID goes on the server key as a named value, in braced form, matching the
                 // key created under the AppID root.
                 serverKey.SetValue("AppID", comServerRegistration.AppId.ToString("B"));
+
+                // The class's own keys (its ProgIDs, type library and categories), last: it opens and closes the CLSID
+                // key itself
+                comClassRegistration.Register(classesRoot);
             }
             finally
             {
