@@ -25,6 +25,8 @@ namespace BriviNex.EasyOpc.UA.Connectivity;
 [Description("Parameters for subscribing to OPC UA attribute points.")]
 [DisplayName("OPC-UA Attribute Point Subscribe Parameters")]
 [TypeConverter(typeof(UAAttributePointSubscribeParametersTypeConverter))]
+[BriviNex.BaseLib.Annotations.ValueControl("BriviNex.EasyOpc.UA.Forms.Implementation.UAAttributePointSubscribeParametersBasicControl, BriviNex.EasyOpcForms, Version=5.84.374.1, Culture=neutral, PublicKeyToken=6faddca41dacb409", PageId = 100)]
+[BriviNex.BaseLib.Annotations.ValueControl("BriviNex.EasyOpc.UA.Forms.Implementation.UAAttributePointSubscribeParametersAdvancedControl, BriviNex.EasyOpcForms, Version=5.84.374.1, Culture=neutral, PublicKeyToken=6faddca41dacb409", PageId = 900)]
 public sealed class UAAttributePointSubscribeParameters : Parameters
 {
 	#region Construction

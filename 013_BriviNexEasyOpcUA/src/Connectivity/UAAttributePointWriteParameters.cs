@@ -24,6 +24,7 @@ namespace BriviNex.EasyOpc.UA.Connectivity;
 [Description("Parameters for writing to OPC UA attribute points.")]
 [DisplayName("OPC-UA Attribute Point Write Parameters")]
 [TypeConverter(typeof(UAAttributePointWriteParametersTypeConverter))]
+[BriviNex.BaseLib.Annotations.ValueControl("BriviNex.EasyOpc.UA.Forms.Implementation.UAAttributePointWriteParametersControl, BriviNex.EasyOpcForms, Version=5.84.374.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
 public sealed class UAAttributePointWriteParameters : Parameters
 {
 	/// <summary>Default value of the <see cref="ValueOnly"/> property.</summary>

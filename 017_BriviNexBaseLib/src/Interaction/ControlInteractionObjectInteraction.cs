@@ -104,7 +104,7 @@ public class ControlInteractionObjectInteraction<TControl> : IObjectInteraction
             return null;
         try
         {
-            var result = provideControl.FindSatisfyingValueControl(typeof(TControl), editType, 0, isNullable,
+            var result = provideControl.FindSatisfyingValueControl(typeof(TControl), editType, ControlPageIds.Multi, isNullable,
                 isPolymorphic, isReadWrite, false);
             return result.Succeeded ? result.Value as TControl : null;
         }

@@ -51,6 +51,11 @@ public enum TimeUnits
     Milliseconds = 16,
 
     /// <summary>
+    /// Seconds and milliseconds.
+    /// </summary>
+    SecondsAndLess = Seconds + Milliseconds,
+
+    /// <summary>
     /// All units.
     /// </summary>
     All = Days + Hours + Minutes + Seconds + Milliseconds,

@@ -402,8 +402,9 @@ namespace BriviNex.BaseLib.Forms.Common
                     tabPage.Controls.Add(control);
                     tabPage.Enter += this.TabPage_Enter;
                     tabPage.Leave += this.TabPage_Leave;
-                    this.tabControl1.TabPages.Add(tabPage);
+                    // Entered before it is added: Mono selects and enters the first page added to an empty tab control.
                     _controlDictionary.AddNew(tabPage, control);
+                    this.tabControl1.TabPages.Add(tabPage);
                 }
             }
             finally

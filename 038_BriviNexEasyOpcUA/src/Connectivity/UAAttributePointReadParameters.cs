@@ -22,6 +22,7 @@ namespace BriviNex.EasyOpc.UA.Connectivity
     /// </summary>
     [CLSCompliant(true)]
     [TypeConverter(typeof(UAAttributePointReadParametersTypeConverter))]
+    [BriviNex.BaseLib.Annotations.ValueControl("BriviNex.EasyOpc.UA.Forms.Implementation.UAAttributePointReadParametersControl, BriviNex.EasyOpcForms, Version=5.84.374.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
     [SuppressMessage("BriviNex.Interoperability", "CX1417:ComVisibilityFromInterface",
         Justification = "Moved only in reference to a contract attribute applied on the base class.")]
     [SuppressMessage("BriviNex.Design", "CX1006:SingleCtorCallingBase",

@@ -3,17 +3,19 @@
 using System.Windows.Forms;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
+using BriviNex.BaseLib.Forms;
 using BriviNex.BaseLib.Forms.Common;
+using BriviNex.EasyOpc.DataAccess.Connectivity;
 
 #endregion
 
-namespace BriviNex.EasyOpc.DataAccess.Forms.Internal
+namespace BriviNex.EasyOpc.DataAccess.Forms.Implementation
 {
     /// <summary>
     /// Control for <see cref="DAItemSubscriptionParameters"/> structure.
     /// </summary>
     [Designable]
-    internal class DAItemPointSubscribeParametersControl : UserControl
+    internal class DAItemPointSubscribeParametersControl : UserValueControl
     {
         // ------------------------------------------------------------------------
         // Construction
@@ -25,6 +27,45 @@ namespace BriviNex.EasyOpc.DataAccess.Forms.Internal
             // resource set can change the layout.
             InitializeComponent();
         }
+
+        /// <summary>
+        /// The parameters being edited. Reading the value copies the inputs into the instance last set (as the editor
+        /// page did); with no instance set, null is returned.
+        /// </summary>
+        [CanBeNull]
+        public DAItemPointSubscribeParameters Value
+        {
+            get
+            {
+                if (_value != null)
+                {
+                    _value.RequestedUpdateRate = requestedUpdateRateInput.Int32Value;
+                    ((DAGroupParameters) _value).PercentDeadband = percentDeadbandInput.Value;
+                }
+                return _value;
+            }
+            set
+            {
+                _value = value;
+                if (_value != null)
+                {
+                    requestedUpdateRateInput.Int32Value = _value.RequestedUpdateRate;
+                    percentDeadbandInput.Value = ((DAGroupParameters) _value).PercentDeadband;
+                }
+            }
+        }
+
+        [CanBeNull] private DAItemPointSubscribeParameters _value;
+
+        public override bool IsNullable => false;
+
+        public override bool IsPolymorphic => false;
+
+        public override bool IsReadWrite => true;
+
+        public override object GetControlValue() => Value;
+
+        public override void SetControlValue(object value) => Value = (DAItemPointSubscribeParameters) value;
 
         #region Private Methods
 
@@ -84,7 +125,7 @@ namespace BriviNex.EasyOpc.DataAccess.Forms.Internal
             this.requestedUpdateRateInput.DoubleValue = 1D;
             this.requestedUpdateRateInput.LastUnitDecimalPlaces = 0;
             this.requestedUpdateRateInput.Name = "requestedUpdateRateInput";
-            this.requestedUpdateRateInput.TextBoxesToDisplay = BriviNex.BaseLib.Forms.Common.TimeUnits.Seconds;
+            this.requestedUpdateRateInput.TextBoxesToDisplay = BriviNex.BaseLib.Time.TimeUnits.Seconds;
             this.toolTip1.SetToolTip(this.requestedUpdateRateInput, resources.GetString("requestedUpdateRateInput.ToolTip"));
             //
             // percentDeadbandLabel

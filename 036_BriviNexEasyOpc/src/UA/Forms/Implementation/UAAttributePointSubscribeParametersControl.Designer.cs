@@ -67,7 +67,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Implementation
             this.samplingIntervalInput.DoubleValue = 1D;
             this.samplingIntervalInput.LastUnitDecimalPlaces = 0;
             this.samplingIntervalInput.Name = "samplingIntervalInput";
-            this.samplingIntervalInput.TextBoxesToDisplay = global::BriviNex.BaseLib.Forms.Common.TimeUnits.SecondsAndLess;
+            this.samplingIntervalInput.TextBoxesToDisplay = global::BriviNex.BaseLib.Time.TimeUnits.SecondsAndLess;
             this.toolTip1.SetToolTip(this.samplingIntervalInput, resources.GetString("samplingIntervalInput.ToolTip"));
             // 
             // percentDeadbandInput

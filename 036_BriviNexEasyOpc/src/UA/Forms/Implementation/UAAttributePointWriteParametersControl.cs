@@ -2,6 +2,7 @@ using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Forms;
 using BriviNex.BaseLib.Forms.Common;
+using BriviNex.BaseLib.Utilities.Internal;
 using BriviNex.EasyOpc.UA.Connectivity;
 using System;
 using System.ComponentModel;
@@ -46,7 +47,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Implementation
                     // An empty combo box is stored as TypeCode.Empty. The unboxing cast relies on
                     // the combo box holding only System.TypeCode values, as set by its
                     // EnumTypeName.
-                    _value.ValueTypeCode = (TypeCode) (valueTypeCodeEnumComboBox.Value ?? TypeCode.Empty);
+                    _value.ValueType = TypeCodeUtilities.GetType((TypeCode) (valueTypeCodeEnumComboBox.Value ?? TypeCode.Empty));
                     // (Booleans have to provide value to the control, so we are always setting this field.)
                     _value.ValueOnly = valueOnlyCheckBox.Checked;
                 }
@@ -59,7 +60,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Implementation
                 // Unlike the read parameters control, the check box is not reset.
                 if (_value != null)
                 {
-                    valueTypeCodeEnumComboBox.Value = _value.ValueTypeCode;
+                    valueTypeCodeEnumComboBox.Value = TypeCodeUtilities.FromType(_value.ValueType);
                     valueOnlyCheckBox.Checked = _value.ValueOnly;
                 }
             }

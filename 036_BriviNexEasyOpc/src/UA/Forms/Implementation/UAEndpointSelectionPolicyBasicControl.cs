@@ -188,15 +188,15 @@ namespace BriviNex.EasyOpc.UA.Forms.Implementation
             // mode
             if (messageSecurityModeComboBox.Text == NoneMessageSecurityText)
             {
-                _policy.CommunicationProfile.MessageSecurityModes = UAMessageSecurityModes.None;
+                _policy.CommunicationProfile.MessageSecurityModes = UAMessageSecurityModes.SecurityNone;
             }
             else if (messageSecurityModeComboBox.Text == SignMessageSecurityText)
             {
-                _policy.CommunicationProfile.MessageSecurityModes = UAMessageSecurityModes.Sign;
+                _policy.CommunicationProfile.MessageSecurityModes = UAMessageSecurityModes.SecuritySign;
             }
             else if (messageSecurityModeComboBox.Text == SignAndEncryptMessageSecurityText)
             {
-                _policy.CommunicationProfile.MessageSecurityModes = UAMessageSecurityModes.SignAndEncrypt;
+                _policy.CommunicationProfile.MessageSecurityModes = UAMessageSecurityModes.SecuritySignAndEncrypt;
             }
             else if (messageSecurityModeComboBox.Text == AnyMessageSecurityText)
             {
@@ -514,7 +514,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Implementation
         private void SetEndpointSelectionPolicyInternal([CanBeNull] UAEndpointSelectionPolicy policy)
         {
             // Mode
-            var messageSecurityMode = policy?.CommunicationProfile.MessageSecurityModes ?? UAMessageSecurityModes.Invalid;
+            var messageSecurityMode = policy?.CommunicationProfile.MessageSecurityModes ?? UAMessageSecurityModes.None;
 
             messageSecurityModeComboBox.Items.Clear();
             messageSecurityModeComboBox.Items.Add(AnyMessageSecurityText);
@@ -528,16 +528,16 @@ namespace BriviNex.EasyOpc.UA.Forms.Implementation
             string messageSecurityModeText;
             switch (messageSecurityMode)
             {
-                case UAMessageSecurityModes.Invalid:
+                case UAMessageSecurityModes.None:
                     messageSecurityModeText = InvalidMessageSecurityText;
                     break;
-                case UAMessageSecurityModes.None:
+                case UAMessageSecurityModes.SecurityNone:
                     messageSecurityModeText = NoneMessageSecurityText;
                     break;
-                case UAMessageSecurityModes.Sign:
+                case UAMessageSecurityModes.SecuritySign:
                     messageSecurityModeText = SignMessageSecurityText;
                     break;
-                case UAMessageSecurityModes.SignAndEncrypt:
+                case UAMessageSecurityModes.SecuritySignAndEncrypt:
                     messageSecurityModeText = SignAndEncryptMessageSecurityText;
                     break;
                 case UAMessageSecurityModes.All:
