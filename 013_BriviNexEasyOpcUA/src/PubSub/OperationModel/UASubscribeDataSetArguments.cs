@@ -347,6 +347,18 @@ public class UASubscribeDataSetArguments : OperationArguments, ComTypes._UASubsc
         set { _dataSetSubscriptionDescriptor = Always.PassThroughNonNull(value); }
     }
 
+    /// <summary>
+    /// Gets or sets the resolver descriptor of the <see cref="DataSetSubscriptionDescriptor"/>.
+    /// </summary>
+    [Browsable(false)]
+    [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+    [System.Xml.Serialization.XmlIgnore]
+    public UAPubSubResolverDescriptor ResolverDescriptor
+    {
+        get { return _dataSetSubscriptionDescriptor.ResolverDescriptor; }
+        set { _dataSetSubscriptionDescriptor.ResolverDescriptor = value; }
+    }
+
     #endregion
 
     #region Overridden Methods

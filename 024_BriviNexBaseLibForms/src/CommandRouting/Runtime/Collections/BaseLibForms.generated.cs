@@ -592,7 +592,12 @@ namespace BriviNex.BaseLib.Forms.Common
         ToolTip = 1, 
         EnhancedToolTip = 2, 
         EnhancedToolTipWithEnhancedToolTip = 4, 
-        IconToolTip = 8
+        IconToolTip = 8, 
+        // The options that the OPC UA PubSub editors set on their member attribute based tooltips; each shows the
+        // members' descriptions as tooltips.
+        Readonly = 16, 
+        MemberAttributeBased = 32, 
+        TreatAsMultilineExplanation = 64
     }
 }
 

@@ -210,9 +210,9 @@ public partial class UADataSetDataControl : UADataSetHeaderControl
         if (_showValueColumn)
             fieldDataColumns |= UADataValueColumns.Value;
         if (_showSourceTimestampColumn)
-            fieldDataColumns |= LocalTimestamps ? UADataValueColumns.SourceTimestampLocal : UADataValueColumns.SourceTimestampUtc;
+            fieldDataColumns |= LocalTimestamps ? UADataValueColumns.SourceTimestampLocal : UADataValueColumns.SourceTimestamp;
         if (_showServerTimestampColumn)
-            fieldDataColumns |= LocalTimestamps ? UADataValueColumns.ServerTimestampLocal : UADataValueColumns.ServerTimestampUtc;
+            fieldDataColumns |= LocalTimestamps ? UADataValueColumns.ServerTimestampLocal : UADataValueColumns.ServerTimestamp;
         if (_showStatusCodeColumn)
             fieldDataColumns |= UADataValueColumns.StatusCode;
         fieldDataDictionaryControl1.FieldDataColumns = fieldDataColumns;

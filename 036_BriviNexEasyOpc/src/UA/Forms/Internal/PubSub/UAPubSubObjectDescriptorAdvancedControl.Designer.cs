@@ -71,7 +71,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Internal.PubSub
         [CanBeNull]
         private global::System.ComponentModel.IContainer components;
         [NotNull]
-        private global::BriviNex.EasyOpc.UA.Forms.Internal.PubSub.UAKeyValueDictionaryView customPropertyValuesView;
+        private global::BriviNex.EasyOpc.UA.Forms.Internal.UAKeyValueDictionaryView customPropertyValuesView;
         [NotNull]
         private global::System.Windows.Forms.Label label1;
         [NotNull]
@@ -86,7 +86,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Internal.PubSub
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.customPropertyValuesView = new global::BriviNex.EasyOpc.UA.Forms.Internal.PubSub.UAKeyValueDictionaryView();
+            this.customPropertyValuesView = new global::BriviNex.EasyOpc.UA.Forms.Internal.UAKeyValueDictionaryView();
             this.label1 = new global::System.Windows.Forms.Label();
             this.memberPathBasedContextMenuStrip1 = new global::BriviNex.BaseLib.Forms.Common.MemberPathBasedContextMenuStrip(this.components);
             this.memberPathExtender1 = new global::BriviNex.BaseLib.Forms.Common.MemberPathExtender(this.components);

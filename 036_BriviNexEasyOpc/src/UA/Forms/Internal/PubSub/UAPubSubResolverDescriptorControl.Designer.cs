@@ -82,15 +82,15 @@ namespace BriviNex.EasyOpc.UA.Forms.Internal.PubSub
             };
 
             overridingServiceProvider.AddServiceOverride(
-                typeof(global::BriviNex.BaseLib.Internal.IObjectProvider<global::BriviNex.BaseLib.UX.FileDialogParameters>),
-                new global::BriviNex.BaseLib.FunctionDefinedObjectProvider<global::BriviNex.BaseLib.UX.FileDialogParameters>(() => fileDialogParameters));
+                typeof(global::BriviNex.BaseLib.IObjectProvider<global::BriviNex.BaseLib.UX.FileDialogParameters>),
+                new global::BriviNex.BaseLib.FunctionObjectProvider<global::BriviNex.BaseLib.UX.FileDialogParameters>(() => fileDialogParameters));
         }
 
         private void RefreshControls()
         {
             var resolverKind = (global::BriviNex.EasyOpc.UA.PubSub.UAPubSubResolverKind?)this.resolverKindComboBox.Value ?? default;
 
-            this.discoveryPanel.Visible = (resolverKind == global::BriviNex.EasyOpc.UA.PubSub.UAPubSubResolverKind.Discovery);
+            this.discoveryPanel.Visible = (resolverKind == global::BriviNex.EasyOpc.UA.PubSub.UAPubSubResolverKind.PubSubDiscovery);
             this.publisherEndpointPanel.Visible = (resolverKind == global::BriviNex.EasyOpc.UA.PubSub.UAPubSubResolverKind.PublisherEndpoint);
             this.publisherFilePanel.Visible = (resolverKind == global::BriviNex.EasyOpc.UA.PubSub.UAPubSubResolverKind.PublisherFile);
         }
@@ -120,7 +120,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Internal.PubSub
         [NotNull]
         private global::System.Windows.Forms.Label label1;
         [NotNull]
-        private global::BriviNex.EasyOpc.UA.Forms.Internal.PubSub.UAEndpointDescriptorControl publisherEndpointDescriptorControl;
+        private global::BriviNex.EasyOpc.UA.Forms.Internal.UAEndpointDescriptorControl publisherEndpointDescriptorControl;
         [NotNull]
         private global::System.Windows.Forms.Panel publisherEndpointPanel;
         [NotNull]
@@ -147,7 +147,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Internal.PubSub
             this.publisherFileDescriptorControl = new global::BriviNex.BaseLib.Forms.Common.ResourceDescriptorControl();
             this.discoveryPanel = new global::System.Windows.Forms.Panel();
             this.discoveryLabel = new global::System.Windows.Forms.Label();
-            this.publisherEndpointDescriptorControl = new global::BriviNex.EasyOpc.UA.Forms.Internal.PubSub.UAEndpointDescriptorControl();
+            this.publisherEndpointDescriptorControl = new global::BriviNex.EasyOpc.UA.Forms.Internal.UAEndpointDescriptorControl();
             this.publisherEndpointPanel.SuspendLayout();
             this.publisherFilePanel.SuspendLayout();
             this.discoveryPanel.SuspendLayout();

@@ -10,6 +10,7 @@ using BriviNex.BaseLib;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Forms;
+using BriviNex.BaseLib.Internal;
 using BriviNex.BaseLib.Testing;
 using BriviNex.EasyOpc.UA.PubSub;
 using BriviNex.EasyOpc.UA.PubSub.OperationModel;
@@ -131,7 +132,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Internal.PubSub
             base.OverrideServices(overridingServiceProvider);
             // The provider reads the resolver control on each request, so services obtained here
             // see the resolver as currently edited, even before Value is read back.
-            overridingServiceProvider.AddService(typeof(IObjectProvider<UAPubSubResolverDescriptor>),
+            overridingServiceProvider.AddServiceOverride(typeof(IObjectProvider<UAPubSubResolverDescriptor>),
                 new FunctionObjectProvider<UAPubSubResolverDescriptor>(delegate() { return pubSubResolverDescriptorControl.Value; }));
         }
 

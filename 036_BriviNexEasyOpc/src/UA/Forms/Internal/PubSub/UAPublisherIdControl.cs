@@ -1,0 +1,102 @@
+using System;
+using System.ComponentModel;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using JetBrains.Annotations;
+using BriviNex.BaseLib.Annotations;
+using BriviNex.BaseLib.Forms;
+using BriviNex.EasyOpc.UA.PubSub;
+
+namespace BriviNex.EasyOpc.UA.Forms.Internal.PubSub
+{
+    /// <summary>
+    /// A control for editing a <see cref="UAPublisherId"/>: its type and its identifier.
+    /// </summary>
+    [ComVisible(false)]
+    [Designable(false)]
+    [ToolboxItem(false)]
+    public class UAPublisherIdControl : UserValueControl
+    {
+        public UAPublisherIdControl()
+        {
+            InitializeComponent();
+            publisherIdTypeComboBox.Items.AddRange(new object[]
+            {
+                UAPublisherIdType.None, UAPublisherIdType.Byte, UAPublisherIdType.UInt16, UAPublisherIdType.UInt32,
+                UAPublisherIdType.UInt64, UAPublisherIdType.String
+            });
+        }
+
+        /// <summary>
+        /// Gets or sets the publisher Id. A publisher Id is immutable here: reading the value gives a new one built from
+        /// the inputs; when the identifier does not fit the type, the last one set is returned.
+        /// </summary>
+        [CanBeNull]
+        public UAPublisherId Value
+        {
+            get
+            {
+                if (_value == null)
+                    return null;
+                // The type names of UAPublisherIdType are the CLR type names that UAPublisherId.Parse takes as tags.
+                var type = (UAPublisherIdType?)publisherIdTypeComboBox.SelectedItem ?? UAPublisherIdType.None;
+                try
+                {
+                    return UAPublisherId.Parse(type == UAPublisherIdType.None ? "[]" : $"[{type}]{identifierTextBox.Text}", false);
+                }
+                catch (Exception exception) when (exception is FormatException || exception is OverflowException || exception is ArgumentException)
+                {
+                    return _value;
+                }
+            }
+            set
+            {
+                _value = value;
+                publisherIdTypeComboBox.SelectedItem = value?.PublisherIdType ?? UAPublisherIdType.None;
+                identifierTextBox.Text = (value == null || value.IsNull) ? ""
+                    : value.PublisherIdType == UAPublisherIdType.String ? value.StringIdentifier : value.NumericIdentifierString;
+                publisherIdTypeComboBox.Enabled = value != null;
+                identifierTextBox.Enabled = value != null;
+            }
+        }
+
+        public override bool IsNullable => false;
+        public override bool IsPolymorphic => false;
+        public override bool IsReadWrite => true;
+
+        public override object GetControlValue() => Value;
+
+        public override void SetControlValue(object value) => Value = (UAPublisherId)value;
+
+        private void InitializeComponent()
+        {
+            publisherIdTypeComboBox = new ComboBox
+            {
+                DropDownStyle = ComboBoxStyle.DropDownList, Location = new System.Drawing.Point(0, 0),
+                Name = "publisherIdTypeComboBox", Size = new System.Drawing.Size(80, 21), TabIndex = 0
+            };
+            identifierTextBox = new TextBox
+            {
+                Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right, Location = new System.Drawing.Point(86, 0),
+                Name = "identifierTextBox", Size = new System.Drawing.Size(160, 20), TabIndex = 1
+            };
+            SuspendLayout();
+            Controls.Add(publisherIdTypeComboBox);
+            Controls.Add(identifierTextBox);
+            MinimumSize = new System.Drawing.Size(200, 22);
+            Name = "UAPublisherIdControl";
+            Size = new System.Drawing.Size(246, 22);
+            ResumeLayout(false);
+            PerformLayout();
+        }
+
+        [CanBeNull]
+        private UAPublisherId _value;
+
+        [NotNull]
+        private ComboBox publisherIdTypeComboBox;
+
+        [NotNull]
+        private TextBox identifierTextBox;
+    }
+}

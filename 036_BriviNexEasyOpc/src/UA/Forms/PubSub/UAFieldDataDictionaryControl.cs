@@ -1,0 +1,142 @@
+using System.ComponentModel;
+using System.Globalization;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using JetBrains.Annotations;
+using BriviNex.BaseLib.Annotations;
+using BriviNex.BaseLib.Forms;
+using BriviNex.EasyOpc.UA.PubSub;
+
+namespace BriviNex.EasyOpc.UA.Forms.PubSub
+{
+    /// <summary>
+    /// Displays the fields of a dataset: for each field its name and the data value columns chosen.
+    /// </summary>
+    [ComVisible(false)]
+    [Designable(false)]
+    [ToolboxItem(false)]
+    public class UAFieldDataDictionaryControl : UserValueControl
+    {
+        public UAFieldDataDictionaryControl()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// The data value columns shown beside the field name.
+        /// </summary>
+        [DefaultValue(UADataValueColumns.Value)]
+        public UADataValueColumns FieldDataColumns
+        {
+            get => _fieldDataColumns;
+            set
+            {
+                _fieldDataColumns = value;
+                RefreshControl();
+            }
+        }
+
+        /// <summary>
+        /// Determines whether the timestamps are shown with fractions of a second.
+        /// </summary>
+        [DefaultValue(false)]
+        public bool PreciseTimeFormat
+        {
+            get => _preciseTimeFormat;
+            set
+            {
+                _preciseTimeFormat = value;
+                RefreshControl();
+            }
+        }
+
+        /// <summary>
+        /// The fields shown, by name.
+        /// </summary>
+        [CanBeNull]
+        [DefaultValue(null)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public UAStringDataSetFieldDataDictionary Value
+        {
+            get => _value;
+            set
+            {
+                _value = value;
+                RefreshControl();
+            }
+        }
+
+        public override bool IsNullable => false;
+        public override bool IsPolymorphic => false;
+        public override bool IsReadWrite => false;
+
+        public override object GetControlValue() => Value;
+
+        public override void SetControlValue(object value) => Value = (UAStringDataSetFieldDataDictionary)value;
+
+        private void RefreshControl()
+        {
+            listView1.BeginUpdate();
+            listView1.Items.Clear();
+            listView1.Columns.Clear();
+            listView1.Columns.Add("Name", 120);
+            var columns = Columns.Where(column => (_fieldDataColumns & column.Column) != 0).ToArray();
+            foreach (var column in columns)
+                listView1.Columns.Add(column.Title, 140);
+            if (_value != null)
+                foreach (var pair in _value.OrderBy(pair => pair.Key))
+                {
+                    var item = new ListViewItem(pair.Key);
+                    foreach (var column in columns)
+                        item.SubItems.Add(pair.Value == null ? "" : column.Text(pair.Value, _preciseTimeFormat));
+                    listView1.Items.Add(item);
+                }
+            listView1.EndUpdate();
+        }
+
+        [NotNull]
+        private static string Format(System.DateTime dateTime, int picoseconds, bool precise) =>
+            precise ? UAPubSubUtilities.FormatTimestampAndPicoseconds(dateTime, picoseconds) : dateTime.ToString(CultureInfo.CurrentCulture);
+
+        // The columns in their order, with their titles and texts.
+        [NotNull]
+        private static readonly (UADataValueColumns Column, string Title, System.Func<UADataSetFieldData, bool, string> Text)[] Columns =
+        {
+            (UADataValueColumns.Value, "Value", (data, precise) => System.Convert.ToString(data.Value, CultureInfo.CurrentCulture)),
+            (UADataValueColumns.SourceTimestamp, "Source timestamp (UTC)",
+                (data, precise) => data.HasSourceTimestamp ? Format(data.SourceTimestamp, data.SourcePicoseconds, precise) : ""),
+            (UADataValueColumns.SourceTimestampLocal, "Source timestamp",
+                (data, precise) => data.HasSourceTimestamp ? Format(data.SourceTimestampLocal, data.SourcePicoseconds, precise) : ""),
+            (UADataValueColumns.ServerTimestamp, "Server timestamp (UTC)",
+                (data, precise) => data.HasServerTimestamp ? Format(data.ServerTimestamp, data.ServerPicoseconds, precise) : ""),
+            (UADataValueColumns.ServerTimestampLocal, "Server timestamp",
+                (data, precise) => data.HasServerTimestamp ? Format(data.ServerTimestampLocal, data.ServerPicoseconds, precise) : ""),
+            (UADataValueColumns.StatusCode, "Status code", (data, precise) => data.StatusCode.ToString()),
+        };
+
+        private void InitializeComponent()
+        {
+            listView1 = new ListView
+            {
+                Dock = DockStyle.Fill, FullRowSelect = true, HeaderStyle = ColumnHeaderStyle.Nonclickable,
+                Name = "listView1", TabIndex = 0, View = View.Details
+            };
+            SuspendLayout();
+            Controls.Add(listView1);
+            Name = "UAFieldDataDictionaryControl";
+            Size = new System.Drawing.Size(670, 161);
+            ResumeLayout(false);
+        }
+
+        private UADataValueColumns _fieldDataColumns = UADataValueColumns.Value;
+
+        private bool _preciseTimeFormat;
+
+        [CanBeNull]
+        private UAStringDataSetFieldDataDictionary _value;
+
+        [NotNull]
+        private ListView listView1;
+    }
+}
