@@ -402,8 +402,9 @@ namespace BriviNex.BaseLib.Forms.Common
                     tabPage.Controls.Add(control);
                     tabPage.Enter += this.TabPage_Enter;
                     tabPage.Leave += this.TabPage_Leave;
-                    this.tabControl1.TabPages.Add(tabPage);
+                    // Registered before the page is added: adding the first page selects it, and Mono enters it then.
                     _controlDictionary.AddNew(tabPage, control);
+                    this.tabControl1.TabPages.Add(tabPage);
                 }
             }
             finally

@@ -1,0 +1,120 @@
+using System;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Windows.Forms;
+using BriviNex.BaseLib.Aliasing;
+using BriviNex.BaseLib.ComponentModel.Design;
+using BriviNex.EasyOpc.UA.Forms.Design;
+using BriviNex.EasyOpc.UA.Forms.PubSub;
+using BriviNex.EasyOpc.UA.Implementation.NetSdk.PubSub;
+using BriviNex.EasyOpc.UA.PubSub;
+using BriviNex.EasyOpc.UA.PubSub.Extensions;
+using BriviNex.EasyOpc.UA.PubSub.OperationModel;
+using BriviNex.PubSub.Tests;
+using Xunit;
+
+namespace BriviNex.EasyOpcForms.Tests
+{
+	// The "Test DataSet Subscription" verb of the subscribe-dataset arguments designer, on an OPC UA UDP connection to a
+	// loopback port; the UADP messages are built by the test.
+	public class UAPubSubSubscriptionTests
+	{
+		// The verb subscribes through the public EasyUASubscriber, whose licensing refuses (no licence exists), and
+		// tells the refusal in an error box.
+		[Fact]
+		public void TestDataSetSubscriptionVerbTellsTheLicensingRefusal()
+		{
+			var arguments = new UASubscribeDataSetArguments(Udp(FreeUdpPort()));
+			string shown = null;
+			UiThread.Run(() =>
+			{
+				using var designer = new UASubscribeDataSetArgumentsDesigner();
+				designer.Initialize(new ValueComponent(arguments));
+				var verb = designer.Verbs.Cast<System.ComponentModel.Design.DesignerVerb>()
+					.Single(v => v.CommandID == UASubscribeDataSetArgumentsDesigner.TestDataSetSubscriptionCommandID);
+				using var owner = new Form { Text = "Owner" };
+				UiThread.WhenFormOpens(f => f == owner, f =>
+				{
+					verb.Invoke();
+					return true;
+				});
+				UiThread.WhenFormOpens(f => f != owner, f =>
+				{
+					shown = string.Join("\n", new[] { f.Text }.Concat(AllControls(f).OfType<Label>().Select(label => label.Text)));
+					f.Close();
+					owner.Close();
+					return true;
+				}, 30000);
+				owner.ShowDialog();
+			});
+			Assert.NotNull(shown);
+			Assert.Contains("OPC UA dataset subscription test failure", shown);
+			Assert.Contains("licen", shown, StringComparison.OrdinalIgnoreCase);
+		}
+
+		// Beneath the licensing wrappers, the verb's subscription test (TestSubscriptionAsync) on the engine-level
+		// subscriber receives a dataset, which UADataSetDataControl shows: its fields, and its header.
+		[Fact]
+		public void DataSetDataControlShowsTheFieldsAndTheHeaderOfTheReceivedDataSet()
+		{
+			int port = FreeUdpPort();
+			var arguments = new UASubscribeDataSetArguments(Udp(port));
+			UADataSetData dataSetData;
+			using (var subscriber = new NetSdkEasyUASubscriber(AliasingManagement.Instance.AliasRepository))
+			{
+				var task = subscriber.TestSubscriptionAsync(arguments, 15000);
+				// A datagram can come before the channel listens: it is sent until the test ends.
+				while (!task.Wait(300))
+					Send(port, Uadp.KeyFrame(42, "hello", publisherId: 7, writerGroupId: 3, dataSetWriterId: 5));
+				dataSetData = task.Result;
+			}
+			Assert.NotNull(dataSetData);
+
+			string[][] rows = null;
+			string publisherId = null, writerGroupId = null, dataSetWriterId = null;
+			UiThread.Run(() =>
+			{
+				using var form = new Form { Text = "Dataset data", Width = 700, Height = 320 };
+				var control = new UADataSetDataControl { Dock = DockStyle.Fill, ShowServerTimestampColumn = false, ShowSourceTimestampColumn = false };
+				form.Controls.Add(control);
+				control.Value = dataSetData;
+				UiThread.WhenFormOpens(f => f == form, f =>
+				{
+					rows = UiThread.Find<ListView>(control).Items.Cast<ListViewItem>()
+						.Select(item => item.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(subItem => subItem.Text).ToArray()).ToArray();
+					publisherId = control.Controls.Find("publisherIdTextBox", true).Single().Text;
+					writerGroupId = control.Controls.Find("writerGroupIdTextBox", true).Single().Text;
+					dataSetWriterId = control.Controls.Find("dataSetWriterIdTextBox", true).Single().Text;
+					f.Close();
+					return true;
+				});
+				form.ShowDialog();
+			});
+			Assert.Equal(2, rows.Length);
+			Assert.Equal(new[] { "#0", "42" }, rows[0].Take(2));
+			Assert.Equal(new[] { "#1", "hello" }, rows[1].Take(2));
+			Assert.Equal("[Byte]7", publisherId);
+			Assert.Equal("3", writerGroupId);
+			Assert.Equal("5", dataSetWriterId);
+		}
+
+		private static System.Collections.Generic.IEnumerable<Control> AllControls(Control control) =>
+			control.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(AllControls(child)));
+
+		private static UAPubSubConnectionDescriptor Udp(int port)
+			=> UAPubSubConnectionDescriptor.FromString("opc.udp://127.0.0.1:" + port);
+
+		private static void Send(int port, byte[] message)
+		{
+			using var client = new UdpClient();
+			client.Send(message, message.Length, new IPEndPoint(IPAddress.Loopback, port));
+		}
+
+		private static int FreeUdpPort()
+		{
+			using var client = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
+			return ((IPEndPoint)client.Client.LocalEndPoint).Port;
+		}
+	}
+}
