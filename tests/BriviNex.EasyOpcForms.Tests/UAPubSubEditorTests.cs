@@ -40,6 +40,9 @@ namespace BriviNex.EasyOpcForms.Tests
 				{
 					var tabControl = UiThread.Find<TabControl>(editor);
 					pageTitles = tabControl.TabPages.Cast<TabPage>().Select(page => page.Text).ToArray();
+					// Each page gets the arguments when entered and gives them back when left.
+					foreach (TabPage page in tabControl.TabPages)
+						tabControl.SelectedTab = page;
 					tabControl.SelectedTab = tabControl.TabPages.Cast<TabPage>()
 						.First(page => UiThread.Find<UADataSetSubscriptionDescriptorPhysicalControl>(page) != null);
 					var physical = UiThread.Find<UADataSetSubscriptionDescriptorPhysicalControl>(editor);
