@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Threading;
 using System.Windows.Forms;
 using BriviNex.BaseLib.Aliasing;
 using BriviNex.BaseLib.ComponentModel.Design;
@@ -36,6 +37,8 @@ namespace BriviNex.EasyOpcForms.Tests
 				using var owner = new Form { Text = "Owner" };
 				UiThread.WhenFormOpens(f => f == owner, f =>
 				{
+					// The subscriber and the verb's await deliver through the synchronization context of this thread.
+					SynchronizationContext.SetSynchronizationContext(new ControlSynchronizationContext(owner));
 					verb.Invoke();
 					return true;
 				});
@@ -97,6 +100,22 @@ namespace BriviNex.EasyOpcForms.Tests
 			Assert.Equal("[Byte]7", publisherId);
 			Assert.Equal("3", writerGroupId);
 			Assert.Equal("5", dataSetWriterId);
+		}
+
+		// Mono keeps one WindowsFormsSynchronizationContext for the process, bound to the first thread that ran a message
+		// loop, and the tests run each on a new UI thread: this context marshals to a control of the current UI thread,
+		// as the WinForms context does on .NET.
+		private sealed class ControlSynchronizationContext : SynchronizationContext
+		{
+			private readonly Control _control;
+
+			public ControlSynchronizationContext(Control control) => _control = control;
+
+			public override void Post(SendOrPostCallback d, object state) => _control.BeginInvoke(d, state);
+
+			public override void Send(SendOrPostCallback d, object state) => _control.Invoke(d, state);
+
+			public override SynchronizationContext CreateCopy() => this;
 		}
 
 		private static System.Collections.Generic.IEnumerable<Control> AllControls(Control control) =>
