@@ -64,9 +64,9 @@ namespace BriviNex.EasyOpc.UA.Forms.Internal.PubSub
 
         private void InitializeComponent()
         {
-            publishingIntervalMillisecondsInput = new MillisecondsInput { Location = new System.Drawing.Point(130, 0), Name = "publishingIntervalMillisecondsInput", Size = new System.Drawing.Size(100, 20), TabIndex = 1 };
-            receiveOffsetMillisecondsInput = new MillisecondsInput { Location = new System.Drawing.Point(130, 26), Name = "receiveOffsetMillisecondsInput", Size = new System.Drawing.Size(100, 20), TabIndex = 3 };
-            processingOffsetMillisecondsInput = new MillisecondsInput { Location = new System.Drawing.Point(130, 52), Name = "processingOffsetMillisecondsInput", Size = new System.Drawing.Size(100, 20), TabIndex = 5 };
+            publishingIntervalMillisecondsInput = new MillisecondsInput { Minimum = 0, Location = new System.Drawing.Point(130, 0), Name = "publishingIntervalMillisecondsInput", Size = new System.Drawing.Size(100, 20), TabIndex = 1 };
+            receiveOffsetMillisecondsInput = new MillisecondsInput { Minimum = 0, Location = new System.Drawing.Point(130, 26), Name = "receiveOffsetMillisecondsInput", Size = new System.Drawing.Size(100, 20), TabIndex = 3 };
+            processingOffsetMillisecondsInput = new MillisecondsInput { Minimum = 0, Location = new System.Drawing.Point(130, 52), Name = "processingOffsetMillisecondsInput", Size = new System.Drawing.Size(100, 20), TabIndex = 5 };
             networkMessageContentMaskListView = new FlagsEnumListView
             {
                 EnumType = typeof(UAUadpNetworkMessageContentMask), Location = new System.Drawing.Point(0, 96),
