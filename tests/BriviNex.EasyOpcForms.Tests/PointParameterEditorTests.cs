@@ -17,13 +17,13 @@ namespace BriviNex.EasyOpcForms.Tests
 	// attributes: it finds the controls, shows them in a dialog, and returns the value as the user changed it.
 	public class PointParameterEditorTests
 	{
-		private class Holder<T>
+		internal class Holder<T>
 		{
 			public T Value { get; set; }
 		}
 
 		// Edits the holder's value in the object editor; the action changes the dialog's controls, then OK is clicked.
-		private static object Edit<T>(T value, System.Action<Form> action)
+		internal static object Edit<T>(T value, System.Action<Form> action)
 		{
 			object result = null;
 			UiThread.Run(() =>
