@@ -2062,7 +2062,7 @@ namespace BriviNex.EasyOpc.UA
                         // The forms assembly is optional. A missing type gives a descriptive
                         // failure result instead of an exception.
                         Exception exception = TypeUtilities.EnrichedTryGetType(
-                            "BriviNex.EasyOpc.UA.Forms.Plugins.WindowsFormsInteraction.UAWindowsFormsInteractionPlugin, BriviNex.EasyOpcForms, Version=5.84.374.1, Culture=neutral, PublicKeyToken=6faddca41dacb409",
+                            "BriviNex.EasyOpc.UA.Forms.Plugins.WindowsFormsInteraction.UAWindowsFormsInteractionPlugin, BriviNex.EasyOpcForms",
                             false, out Type pluginType);
                         if (exception != null)
                             return ValueResult.Failure<IPlugin>(exception);

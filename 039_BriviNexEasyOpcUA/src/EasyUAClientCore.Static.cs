@@ -95,7 +95,7 @@ namespace BriviNex.EasyOpc.UA
                         // optional. A load error and a missing type are both reported as failure
                         // results instead of exceptions.
                         Exception exception = TypeUtilities.EnrichedTryGetType(
-                            "BriviNex.EasyOpc.UA.Forms.Plugins.WindowsFormsInteraction.UAWindowsFormsInteractionPlugin, BriviNex.EasyOpcForms, Version=5.84.374.1, Culture=neutral, PublicKeyToken=6faddca41dacb409", false, out Type pluginType);
+                            "BriviNex.EasyOpc.UA.Forms.Plugins.WindowsFormsInteraction.UAWindowsFormsInteractionPlugin, BriviNex.EasyOpcForms", false, out Type pluginType);
                         if (exception != null)
                             return ValueResult.Failure<IPlugin>(exception);
                         if (pluginType == null)

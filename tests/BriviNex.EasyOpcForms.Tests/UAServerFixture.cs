@@ -1,7 +1,9 @@
 using System;
+using System.IO;
 using System.Reflection;
 using System.Threading;
 using BriviNex.EasyOpc.UA;
+using BriviNex.EasyOpc.UA.Application;
 using BriviNex.EasyOpc.UA.NodeSpace;
 using Xunit;
 
@@ -16,16 +18,28 @@ namespace BriviNex.EasyOpcForms.Tests
 	{
 		public const string EndpointUrl = "opc.tcp://localhost:4840/BriviNex/FormsTests";
 
+		private readonly string _storesPath;
+
 		private int _counter;
 
 		public UAServerFixture()
 		{
+			// The application's own and trusted certificate stores (the server and the clients share the application's
+			// certificate): a secure connection needs the client's certificate, made there on first use.
+			_storesPath = Path.Combine(Path.GetTempPath(), "BriviNex.EasyOpcForms.Tests", Guid.NewGuid().ToString("N"));
+			EasyUAApplication.Instance.ApplicationParameters.ApplicationManifest.InstanceOwnStorePath = Path.Combine(_storesPath, "own");
+			EasyUAApplication.Instance.ApplicationParameters.ApplicationManifest.InstanceTrustedStorePath = TrustedStorePath;
 			Server = new EasyUAServer(EndpointUrl) { RegisterWithLds = false };
 			UAFolder data = UAFolder.CreateIn(Server.Objects, "Data");
 			UADataVariable.CreateIn(data, "Value").ReadWriteValue(5);
 			UADataVariable.CreateIn(data, "Counter").ReadValueFunction(() => Interlocked.Increment(ref _counter));
 			RemoveLicensingStep(Server);
 			StartAndWaitForEndpoint(Server);
+			// Before the first connection, the client's static activation (its plug-ins give the client engine its
+			// interaction). The console interaction plug-in, set up before the Windows Forms one, would answer the
+			// certificate prompts in its place: it is turned off, as in a program without a console.
+			EasyUAClientCore.SharedParameters.PluginSetups["http://brivinex.com/Plugins/EasyOpc/UA/UAConsoleInteraction"].Enabled = false;
+			EasyUAClientCore.ClearValidatedCertificates();
 			Endpoint = new UAEndpointDescriptor(EndpointUrl);
 		}
 
@@ -33,10 +47,17 @@ namespace BriviNex.EasyOpcForms.Tests
 
 		public UAEndpointDescriptor Endpoint { get; }
 
-		public void Dispose() => Server.Dispose();
+		/// <summary>The store of the peer certificates the application trusts.</summary>
+		public string TrustedStorePath => Path.Combine(_storesPath, "trusted");
+
+		public void Dispose()
+		{
+			Server.Dispose();
+			try { Directory.Delete(_storesPath, true); } catch (IOException) { }
+		}
 
 		/// <summary>Starts the server, and waits (10 s at most) until its endpoint has opened.</summary>
-		private static void StartAndWaitForEndpoint(EasyUAServerCore server)
+		internal static void StartAndWaitForEndpoint(EasyUAServerCore server)
 		{
 			using (var opened = new ManualResetEventSlim())
 			{
@@ -57,7 +78,7 @@ namespace BriviNex.EasyOpcForms.Tests
 		/// The server beneath its licensing step: the provider chain EasyUAServerCore builds for its host (tracing over
 		/// the instance-licensing provider over the server itself), without the instance-licensing provider.
 		/// </summary>
-		private static void RemoveLicensingStep(EasyUAServerCore server)
+		internal static void RemoveLicensingStep(EasyUAServerCore server)
 		{
 			Assembly assembly = typeof(EasyUAServerCore).Assembly;
 			Type providerType = assembly.GetType("BriviNex.EasyOpc.UA.Implementation.IUAGenericServerProvider", true);

@@ -1376,7 +1376,7 @@ namespace BriviNex.EasyOpc.UA.PubSub
                         // time. A load failure comes back as a failure result instead of an
                         // exception.
                         Exception? exception = TypeUtilities.EnrichedTryGetType(
-                            "BriviNex.EasyOpc.UA.Forms.Plugins.WindowsFormsInteraction.UAWindowsFormsInteractionPlugin, BriviNex.EasyOpcForms, Version=5.84.374.1, Culture=neutral, PublicKeyToken=6faddca41dacb409",
+                            "BriviNex.EasyOpc.UA.Forms.Plugins.WindowsFormsInteraction.UAWindowsFormsInteractionPlugin, BriviNex.EasyOpcForms",
                             true, out Type type);
                         if (exception != null)
                         {

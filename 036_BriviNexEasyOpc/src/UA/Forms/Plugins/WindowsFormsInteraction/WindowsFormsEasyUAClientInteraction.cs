@@ -18,9 +18,9 @@ using BriviNex.EasyOpc.UA.Interaction;
 namespace BriviNex.EasyOpc.UA.Forms.Plugins.WindowsFormsInteraction
 {
 	/// <summary>
-	/// A Windows Forms implementation of <see cref="IEasyUAClientInteraction"/>.
+	/// A Windows Forms implementation of <see cref="IEasyUAClientServerInteraction"/>.
 	/// </summary>
-	class WindowsFormsEasyUAClientInteraction : BaseLib.Forms.Interaction.WindowsFormsInteraction, IEasyUAClientInteraction
+	class WindowsFormsEasyUAClientInteraction : BaseLib.Forms.Interaction.WindowsFormsInteraction, IEasyUAClientServerInteraction
 	{
 		/// <summary>
 		/// Constructor.
