@@ -88,7 +88,7 @@ namespace BriviNex.EasyOpc.UA.LiveBinding
         /// </summary>
         [NotNull]
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private readonly Collection<UABindingGroup> _bindingGroups;
+        private readonly Collection<UABindingGroup> _bindingGroups = new Collection<UABindingGroup>();
 
         private bool _disposed;
 
@@ -146,7 +146,7 @@ namespace BriviNex.EasyOpc.UA.LiveBinding
         [NonSerialized]
         [NotNull]
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private readonly UAClientMapper _mapper;
+        private readonly UAClientMapper _mapper = new UAClientMapper {OptionName = "LiveBinding"};
 
         /// <summary>
         /// Initializes a new instance of the <see cref="UABinder"/> class.
@@ -160,8 +160,6 @@ namespace BriviNex.EasyOpc.UA.LiveBinding
             // in Construct would fail here.
             using (BeginInternalChange())
             {
-                _bindingGroups = new Collection<UABindingGroup>();
-                _mapper = new UAClientMapper {OptionName = "LiveBinding"};
                 Assert(EndpointDescriptorTemplate != null);
                 Assert(MonitoringParametersTemplate != null);
                 Assert(NodeDescriptorTemplate != null);
@@ -184,8 +182,6 @@ namespace BriviNex.EasyOpc.UA.LiveBinding
 
             using (BeginInternalChange())
             {
-                _bindingGroups = new Collection<UABindingGroup>();
-                _mapper = new UAClientMapper {OptionName = "LiveBinding"};
                 Assert(EndpointDescriptorTemplate != null);
                 Assert(MonitoringParametersTemplate != null);
                 Assert(NodeDescriptorTemplate != null);
@@ -242,7 +238,7 @@ namespace BriviNex.EasyOpc.UA.LiveBinding
 
                     // A null Client still gives the mapper a client, because it falls back to the
                     // shared default client. The mapper itself never receives null.
-                    EasyUAClient mapperClient = _client ?? UAClientMapper.DefaultClient;
+                    IEasyUAClient mapperClient = _client ?? UAClientMapper.DefaultClient;
                     Assert(mapperClient != null);
                     // This repeats the precondition above. A change of client never happens while
                     // subscriptions are live.
@@ -801,6 +797,8 @@ namespace BriviNex.EasyOpc.UA.LiveBinding
             UADataBinding result = new UADataBinding(
                 new UAEndpointDescriptor(EndpointDescriptorTemplate),
                 new UANodeDescriptor(NodeDescriptorTemplate),
+                UADataBinding.DefaultAttributeId,
+                UAIndexRangeList.Empty,
                 new UAMonitoringParameters(MonitoringParametersTemplate),
                 new UASubscriptionParameters(SubscriptionParametersTemplate),
                 new UAReadParameters(ReadParametersTemplate));
@@ -885,10 +883,31 @@ namespace BriviNex.EasyOpc.UA.LiveBinding
         }
 
         /// <summary>
+        /// Begins an internal change of the binder; the object invariant is checked when the outermost change ends.
+        /// </summary>
+        [NotNull]
+        private IDisposable BeginInternalChange()
+        {
+            _internalChangeDepth++;
+            return System.Reactive.Disposables.Disposable.Create(() =>
+            {
+                if (--_internalChangeDepth == 0)
+                    ObjectInvariant();
+            });
+        }
+
+        /// <summary>
+        /// The number of internal changes begun and not yet ended.
+        /// </summary>
+        [NonSerialized]
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        private int _internalChangeDepth;
+
+        /// <summary>
         /// Object invariant.
         /// </summary>
         [ContractInvariantMethod]
-        protected override void ObjectInvariant()
+        private void ObjectInvariant()
         {
             // The static defaults are only copied from, never handed out, so these must stay
             // non-null for the Reset methods.

@@ -2,11 +2,13 @@ using System;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
+using System.Diagnostics.Contracts;
 using System.Runtime.InteropServices;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.LiveBinding;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Utilities;
+using BriviNex.BaseLib.Utilities.Internal;
 using BriviNex.EasyOpc.UA.LiveBinding.Internal;
 using BriviNex.EasyOpc.UA.LiveMapping;
 using C = System.Diagnostics.Contracts.Contract;
@@ -48,6 +50,51 @@ namespace BriviNex.EasyOpc.UA.LiveBinding
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private UAEndpointDescriptor _endpointDescriptor;
         #pragma warning restore 169
+
+        /// <summary>
+        /// Set while the invariant is being evaluated, or while a property change suspends it.
+        /// </summary>
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        private bool __nf9335a0b16a19b113d4371f5;
+
+        #endregion
+
+        #region Protected Constructors
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="UABinding"/> class with default property values.
+        /// </summary>
+        protected UABinding()
+        {
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="UABinding"/> class as a copy of another binding.
+        /// </summary>
+        protected UABinding([NotNull] UABinding binding)
+            : base(binding)
+        {
+            C.Requires<ArgumentNullException>(binding != null, "binding");
+            EndpointDescriptor = new UAEndpointDescriptor(binding.EndpointDescriptor);
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="UABinding"/> class with the specified container.
+        /// </summary>
+        protected UABinding([NotNull] IContainer container)
+            : base(container)
+        {
+            C.Requires<ArgumentNullException>(container != null, "container");
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="UABinding"/> class with the specified endpoint.
+        /// </summary>
+        protected UABinding([NotNull] UAEndpointDescriptor endpointDescriptor)
+        {
+            C.Requires<ArgumentNullException>(endpointDescriptor != null, "endpointDescriptor");
+            EndpointDescriptor = endpointDescriptor;
+        }
 
         #endregion
 
@@ -107,7 +154,7 @@ namespace BriviNex.EasyOpc.UA.LiveBinding
                 __nf9335a0b16a19b113d4371f5 = true;
                 base.BindingGroup = value;
                 __nf9335a0b16a19b113d4371f5 = wasEvaluatingInvariant;
-                __n0b645b34a53a190514324bd4();
+                ContractInvariantMethod();
             }
         }
 
@@ -177,7 +224,7 @@ namespace BriviNex.EasyOpc.UA.LiveBinding
                 if (EndpointDescriptor != oldEndpointDescriptor)
                     OnPropertyChanged("EndpointDescriptor");
                 __nf9335a0b16a19b113d4371f5 = wasEvaluatingInvariant;
-                __n0b645b34a53a190514324bd4();
+                ContractInvariantMethod();
             }
         }
 
@@ -192,9 +239,9 @@ namespace BriviNex.EasyOpc.UA.LiveBinding
         /// </summary>
         /// <returns>Text that represents the object. This text can be passed to <see cref="UADataBindingFactory.MakeFormattedDataBinding(object,object,string,string)"/>
         /// method of <see cref="UADataBinding"/> class.</returns>
-        public override string ToLongString()
+        public string ToLongString()
         {
-            return String.Concat(base.ToLongString(), ";EndpointDescriptor=", QuotationHelper.AddQuotationsIfNeeded(EndpointDescriptor.ToParseableString()));
+            return String.Concat(ToString(), ";EndpointDescriptor=", EndpointDescriptor);
         }
 
         #endregion
@@ -286,9 +333,9 @@ namespace BriviNex.EasyOpc.UA.LiveBinding
         #endregion
 
         [ContractInvariantMethod]
-        protected override void __n0b645b34a53a190514324bd4()
+        protected override void ContractInvariantMethod()
         {
-            base.__n0b645b34a53a190514324bd4();
+            base.ContractInvariantMethod();
             if (!__nf9335a0b16a19b113d4371f5)
             {
                 __nf9335a0b16a19b113d4371f5 = true;
@@ -302,6 +349,6 @@ namespace BriviNex.EasyOpc.UA.LiveBinding
                     __nf9335a0b16a19b113d4371f5 = false;
                 } // finally
             }
-        } // __n0b645b34a53a190514324bd4
+        } // ContractInvariantMethod
     } // class UABinding
 }

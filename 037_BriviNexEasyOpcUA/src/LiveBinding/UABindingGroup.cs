@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
+using System.Diagnostics.Contracts;
 using System.Runtime.InteropServices;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
@@ -382,7 +383,7 @@ namespace BriviNex.EasyOpc.UA.LiveBinding
         /// <see langword="true"/> if the specified object is equal to the current object;
         /// otherwise, <see langword="false"/>.
         /// </returns>
-        protected override bool Equals2(object obj)
+        protected bool Equals2(object obj)
         {
             if (ReferenceEquals(obj, null))
                 return false;
@@ -399,11 +400,11 @@ namespace BriviNex.EasyOpc.UA.LiveBinding
         /// <returns>
         /// A hash code for this instance, suitable for use in hashing algorithms and data structures like a hash table.
         /// </returns>
-        protected override int GetHashCode2()
+        protected int GetHashCode2()
         {
             unchecked
             {
-                var result = base.GetHashCode2();
+                var result = base.GetHashCode();
                 result = (result * 397) ^ AutoRead.GetHashCode();
                 result = (result * 397) ^ AutoSubscribe.GetHashCode();
                 result = (result * 397) ^ AutoWrite.GetHashCode();
@@ -415,7 +416,7 @@ namespace BriviNex.EasyOpc.UA.LiveBinding
 
         protected override void MakeLinks(bool make)
         {
-            C.Requires<InvalidOperationException>(OnlineBinder != null, BriviNex.BaseLib.LiveBinding.Resource1.AbstractBindingGroup_MakeLinks_OnlineBinder_Null);
+            C.Requires<InvalidOperationException>(OnlineBinder != null);
             base.MakeLinks(make);
             if (make)
             {
@@ -486,7 +487,7 @@ namespace BriviNex.EasyOpc.UA.LiveBinding
         #endregion
 
         [ContractInvariantMethod]
-        protected override void __n0b645b34a53a190514324bd4()
+        private void __n0b645b34a53a190514324bd4()
         {
             if (!_evaluatingInvariant)
             {

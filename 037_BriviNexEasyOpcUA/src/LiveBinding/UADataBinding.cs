@@ -11,6 +11,7 @@ using BriviNex.BaseLib.LiveBinding;
 using BriviNex.BaseLib.LiveMapping;
 using BriviNex.BaseLib.Testing;
 using BriviNex.BaseLib.Utilities;
+using BriviNex.BaseLib.Utilities.Internal;
 using BriviNex.EasyOpc.UA.Extensions;
 using BriviNex.EasyOpc.UA.LiveMapping;
 
@@ -674,7 +675,7 @@ public sealed class UADataBinding : UABinding, ICloneable
 			// back to typeof(object), the default.
 			Contract.Requires(value != TypeCode.Empty, "The type code must not be empty.");
 
-			ValueType = TypeCodeUtilities.GetTypeNonNull(value);
+			ValueType = TypeCodeUtilities.GetTypeNotNull(value);
 		}
 	}
 
@@ -779,7 +780,7 @@ public sealed class UADataBinding : UABinding, ICloneable
 	/// When overridden in the derived class, returns a plug-in specific textual description of the OPC node/item this binding uses.
 	/// </summary>
 	/// <returns>A string containing the description.</returns>
-	public override string GetMappingDescription()
+	public override string GetMappingDescription(string format, IFormatProvider formatProvider)
 	{
 		Contract.Ensures(Contract.Result<string>() != null);
 
@@ -793,7 +794,7 @@ public sealed class UADataBinding : UABinding, ICloneable
 	/// When overridden in the derived class, returns a plug-in specific textual description of the OPC node/item this binding uses.
 	/// </summary>
 	/// <returns>A string containing the description.</returns>
-	public override string GetSourceDescription()
+	public override string GetSourceDescription(string format, IFormatProvider formatProvider)
 	{
 		Contract.Ensures(Contract.Result<string>() != null);
 
@@ -801,7 +802,7 @@ public sealed class UADataBinding : UABinding, ICloneable
 		UANodeDescriptor nodeDescriptor = NodeDescriptor;
 		// If there is no node descriptor, an empty string is returned, so the result is never
 		// null.
-		result = !ObjectUtilities.IsNull(nodeDescriptor) ? nodeDescriptor.ToString() : "";
+		result = ObjectUtilities.IsNotNull(nodeDescriptor) ? nodeDescriptor.ToString() : "";
 		return result;
 	}
 

@@ -4,3 +4,5 @@
 using System.Runtime.CompilerServices;
 
 [assembly: InternalsVisibleTo("BriviNex.AlleRoComponents.Tests")]
+// UABinder (in BriviNex.AlleRoComponents) sets the licence option its UAClientMapper checks (OptionName).
+[assembly: InternalsVisibleTo("BriviNex.AlleRoComponents")]

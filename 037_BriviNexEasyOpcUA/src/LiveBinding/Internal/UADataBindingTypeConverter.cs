@@ -4,9 +4,11 @@ using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using System.Security;
 using JetBrains.Annotations;
+using BriviNex.BaseLib.ComponentModel.Referencing;
 using BriviNex.BaseLib.Extensions;
 using BriviNex.BaseLib.LiveBinding;
 using BriviNex.BaseLib.Utilities;
+using BriviNex.BaseLib.Utilities.Internal;
 using BriviNex.EasyOpc.UA.Connectivity;
 using BriviNex.EasyOpc.UA.LiveMapping;
 
@@ -75,7 +77,7 @@ namespace BriviNex.EasyOpc.UA.LiveBinding.Internal
                 // Descriptors and the index range list are cloned, so later edits to the old
                 // binding do not reach the new point.
                 pointBinding.Point = new UAAttributePoint(
-                    dataBinding.EndpointDescriptor.Clone(), dataBinding.NodeDescriptor.Clone(), dataBinding.AttributeId, dataBinding.IndexRangeList.Clone());
+                    (UAEndpointDescriptor)dataBinding.EndpointDescriptor.Clone(), (UANodeDescriptor)dataBinding.NodeDescriptor.Clone(), dataBinding.AttributeId, (UAIndexRangeList)dataBinding.IndexRangeList.Clone());
                 string argumentsPath;
                 // Each mapping kind becomes an arguments path of the same name; an unlisted kind
                 // gives an empty path.
@@ -84,8 +86,8 @@ namespace BriviNex.EasyOpc.UA.LiveBinding.Internal
                     case UADataMappingKind.Result:
                         argumentsPath = "Result";
                         break;
-                    case UADataMappingKind.ErrorCode:
-                        argumentsPath = "ErrorCode";
+                    case UADataMappingKind.ErrorId:
+                        argumentsPath = "ErrorId";
                         break;
                     case UADataMappingKind.Exception:
                         argumentsPath = "Exception";
@@ -150,12 +152,12 @@ namespace BriviNex.EasyOpc.UA.LiveBinding.Internal
                 if ((dataBinding.MappingOperations & UADataMappingOperations.Subscribe) != 0)
                     operations |= PointBindingOperations.Subscribe;
                 pointBinding.BindingOperations = operations;
-                pointBinding.ReadEventSource = dataBinding.ReadEventSource.Clone();
+                pointBinding.ReadEventSource = (EventSource)dataBinding.ReadEventSource.Clone();
                 pointBinding.ReadParameters = new UAAttributePointReadParameters(dataBinding.ReadParameters);
                 pointBinding.StringFormat = dataBinding.StringFormat;
                 pointBinding.SubscribeParameters = new UAAttributePointSubscribeParameters(dataBinding.MonitoringParameters);
-                pointBinding.ValueTarget = dataBinding.ValueTarget.Clone();
-                pointBinding.WriteEventSource = dataBinding.WriteEventSource.Clone();
+                pointBinding.ValueTarget = (ValueTarget)dataBinding.ValueTarget.Clone();
+                pointBinding.WriteEventSource = (EventSource)dataBinding.WriteEventSource.Clone();
                 pointBinding.WriteParameters = new UAAttributePointWriteParameters()
                 {
                     ValueType = dataBinding.ValueType,
