@@ -5,21 +5,17 @@ using BriviNex.BaseLib.Licensing;
 using BriviNex.EasyOpc.UA;
 using BriviNex.EasyOpc.UA.LiveBinding;
 using BriviNex.EasyOpc.UA.LiveMapping;
-using BriviNex.EasyOpc.UA.NodeSpace;
-using BriviNex.EasyOpcForms.Tests;
 using Xunit;
 
 namespace BriviNex.AlleRoComponents.Tests
 {
 	/// <summary>
-	/// UA live binding (UABinder), as DABinder is tested: a binding of a component's property to a data variable of a
-	/// started EasyUAServer reads the variable's value into the property.
+	/// UA live binding (UABinder), as DABinder is tested: a binding of a component's property to a data variable of the
+	/// test server reads the variable's value into the property.
 	/// </summary>
 	[Collection(ServerCollection.Name)]
 	public class UABinderTests
 	{
-		private const string EndpointUrl = "opc.tcp://localhost:48111/BriviNex/Binding";
-
 		private readonly ServerFixture _fixture;
 
 		public UABinderTests(ServerFixture fixture) => _fixture = fixture;
@@ -35,6 +31,7 @@ namespace BriviNex.AlleRoComponents.Tests
 		[Fact]
 		public void BinderReadsAVariableIntoTheBoundProperty()
 		{
+			_fixture.Server.NodeManager.SetValue(_fixture.Server.NodeManager.Value, 42);
 			Display display = BindAndRead(binder => binder.Mapper.Client = _fixture.Client);
 
 			Assert.Null(display.Error);
@@ -46,6 +43,7 @@ namespace BriviNex.AlleRoComponents.Tests
 		{
 			using (var client = new EasyUAClient())
 			{
+				_fixture.Server.NodeManager.SetValue(_fixture.Server.NodeManager.Value, 42);
 				Display display = BindAndRead(binder => binder.Client = client);
 
 				Assert.Null(display.Level);
@@ -60,34 +58,26 @@ namespace BriviNex.AlleRoComponents.Tests
 		/// Binds the Level and Error properties of a display to the value and the read exception of the server's variable,
 		/// with the binder's client set up as given, goes online and reads.
 		/// </summary>
-		private static Display BindAndRead(Action<UABinder> setClient)
+		private Display BindAndRead(Action<UABinder> setClient)
 		{
-			using (var server = new EasyUAServer(EndpointUrl) { RegisterWithLds = false })
-			{
-				UADataVariable.CreateIn(server.Objects, "Level").ReadWriteValue(42);
-				UAServerFixture.RemoveLicensingStep(server);
-				UAServerFixture.StartAndWaitForEndpoint(server);
 #pragma warning disable 618 // UABinder and its bindings are kept for migrating older code
-				var display = new Display();
-				using (var binder = new UABinder())
-				{
-					setClient(binder);
-					binder.Bind(CreateBinding(display, "Level", UADataMappingKind.Value));
-					binder.Bind(CreateBinding(display, "Error", UADataMappingKind.Exception));
-					binder.Online = true;
-					binder.Read();
-					binder.Online = false;
-				}
-				display.Dispose();
-				return display;
+			var display = new Display();
+			using (var binder = new UABinder())
+			{
+				setClient(binder);
+				binder.Bind(CreateBinding(display, "Level", UADataMappingKind.Value));
+				binder.Bind(CreateBinding(display, "Error", UADataMappingKind.Exception));
+				binder.Online = true;
+				binder.Read();
+				binder.Online = false;
 			}
+			display.Dispose();
+			return display;
 		}
 
-		private static UADataBinding CreateBinding(Display display, string propertyName, UADataMappingKind mappingKind) =>
-			new UADataBinding(new UAEndpointDescriptor(EndpointUrl),
-				new UANodeDescriptor("nsu=" + EasyUAServerCore.DefaultObjectsNamespaceUriString + ";s=Level"),
-				UADataBinding.DefaultAttributeId, UAIndexRangeList.Empty, UAMonitoringParameters.Default,
-				UASubscriptionParameters.Default, UAReadParameters.Default)
+		private UADataBinding CreateBinding(Display display, string propertyName, UADataMappingKind mappingKind) =>
+			new UADataBinding(new UAEndpointDescriptor(_fixture.Endpoint), ServerFixture.Node("Value"), UADataBinding.DefaultAttributeId,
+				UAIndexRangeList.Empty, UAMonitoringParameters.Default, UASubscriptionParameters.Default, UAReadParameters.Default)
 			{
 				MappingKind = mappingKind,
 				MappingOperations = UADataMappingOperations.Read,
