@@ -92,6 +92,17 @@ namespace BriviNex.EasyOpc.UA
             ContractUtils.RequiresNotNull(differentiator, "differentiator");
         }
 
+        /// <summary>
+        /// Initializes an instance that selects a client with the settings of the given client (its instance parameters,
+        /// isolation and isolated parameters, copied).
+        /// </summary>
+        /// <param name="clientSettings">The settings of the client.</param>
+        public EasyUAClientSelector([NotNull] IEasyUAClientSettings clientSettings)
+            : this(new EasyUAClientInstanceParameters(clientSettings.InstanceParameters), clientSettings.Isolated, "",
+                new EasyUAClientAdaptableParameters(clientSettings.IsolatedParameters))
+        {
+        }
+
         // Used by binary deserialization; the base class restores all state from info, so this
         // type adds nothing of its own to the stream.
         /// <summary>

@@ -34,10 +34,12 @@ namespace BriviNex.BaseLib.ComponentModel
             // action is reported as a contract failure by name rather than surfacing later as a
             // null reference inside a delegate call.
             ContractUtils.RequiresNotNull(synchronizeInvoke, "synchronizeInvoke");
-            // The body ends after the checks, so the action is never run here, neither on the
-            // calling thread nor on the creating thread.
             ContractUtils.RequiresNotNull(action, "action");
 
+            if (synchronizeInvoke.InvokeRequired)
+                synchronizeInvoke.BeginInvoke(action, null);
+            else
+                action();
         }
     }
 

@@ -8,6 +8,7 @@ using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
+using BriviNex.BaseLib.ComponentModel;
 using BriviNex.BaseLib.ComponentModel.Extensions;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Forms.Common;

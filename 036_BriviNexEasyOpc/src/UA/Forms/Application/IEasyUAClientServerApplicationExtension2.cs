@@ -30,6 +30,20 @@ namespace BriviNex.EasyOpc.UA.Forms.Application
 	public static class IEasyUAClientServerApplicationExtension2
 	{
 		/// <summary>
+		/// Opens the administration of the application (own certificates, trusted certificates, application manifest)
+		/// as a modal dialog. The flags decide whether the certificate pull (GDS) commands and the private key password
+		/// commands are offered.
+		/// </summary>
+		internal static void UIAdministerApplication([NotNull] this IEasyUAClientServerApplication application,
+			[CanBeNull] IWin32Window owner, [NotNull] EasyUAClientSelector clientSelector, bool allowPullCertificateManagement,
+			bool allowChangePrivateKeyPassword)
+		{
+			using var form = new Implementation.UAAdministerApplicationForm(application, allowPullCertificateManagement,
+				allowChangePrivateKeyPassword);
+			form.ShowDialog(owner);
+		}
+
+		/// <summary>
 		/// A null CertificateTypeId selects the whole certificate pack, otherwise a single
 		/// certificate; this rule applies to every method here and chooses the wording of the
 		/// captions. Only UAException is caught, and its inner exception is shown. Returns true on

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using JetBrains.Annotations;
 
 using BriviNex.BaseLib;
+using BriviNex.BaseLib.Collections.Generic.Extensions;
 using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
 using BriviNex.BaseLib.Data;
 using BriviNex.BaseLib.Forms;
@@ -262,7 +263,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Application.Implementation
 			var tabPage = new TabPage2
 			{
 				Controls = {manageOwnCertificateControl},
-				Text = isAllCertificates ? "ALL: Certificate Pack" : UACertificateTypeIds.GetTitle(certificateTypeId),
+				Text = isAllCertificates ? "ALL: Certificate Pack" : UACertificateTypeIds.GetTitle(certificateTypeId, null),
 			};
 			// Special settings for the "all" tab page
 			if (isAllCertificates)

@@ -409,8 +409,8 @@ namespace BriviNex.EasyOpc.UA.Forms.Application.Implementation
         {
             // Confirmation is skipped when there is no certificate or the password is already
             // invalid, because those states have no usable key to lose.
-            if (!_viewOwnCertificatePresenter.ExaminationElementSet.Contains(UACertificateExaminationElement.NoCertificate) &&
-                !_viewOwnCertificatePresenter.ExaminationElementSet.Contains(UACertificateExaminationElement.InvalidPrivateKeyPassword) &&
+            if (!_viewOwnCertificatePresenter.ExaminationElementSet.Contains(UACertificateExaminationElement.NoCurrentCertificate) &&
+                !_viewOwnCertificatePresenter.ExaminationElementSet.Contains(UACertificateExaminationElement.UseEmptyPassword) &&
                 !_view.ShowWarningYesNo(
                     "Do you want to reset the password used to access the private key of the certificates (to an empty string)?\n\n" +
                     "If you do not know the current password, this action cannot be reversed.",
@@ -453,10 +453,10 @@ namespace BriviNex.EasyOpc.UA.Forms.Application.Implementation
 
         public bool SetPrivateKeyPassword()
         {
-            var noCertificate = _viewOwnCertificatePresenter.ExaminationElementSet.Contains(UACertificateExaminationElement.NoCertificate);
+            var noCertificate = _viewOwnCertificatePresenter.ExaminationElementSet.Contains(UACertificateExaminationElement.NoCurrentCertificate);
             // Without a certificate, the prompt uses NewPassword mode and caption. Otherwise it
             // uses SetPassword mode.
-            var passwordAction = noCertificate ? PasswordAction.NewPassword : PasswordAction.SetPassword;
+            var passwordAction = noCertificate ? PasswordAction.New : PasswordAction.Set;
             var caption = noCertificate ? "New Private Key Password" : "Set Private Key Password";
             var newPrivateKeyPassword = "";
             if (!_view.PromptForPassword(passwordAction, caption, ref newPrivateKeyPassword))
@@ -491,8 +491,8 @@ namespace BriviNex.EasyOpc.UA.Forms.Application.Implementation
         {
             var examinationElementSet = _viewOwnCertificatePresenter.ExaminationElementSet;
 
-            var isSelfSigned = examinationElementSet.Contains(UACertificateExaminationElement.SelfSignedCertificateIndication);
-            var isCASigned = examinationElementSet.Contains(UACertificateExaminationElement.CASignedCertificateIndication);
+            var isSelfSigned = examinationElementSet.Contains(UACertificateExaminationElement.SelfSigned);
+            var isCASigned = examinationElementSet.Contains(UACertificateExaminationElement.CASigned);
 
             var password = false;
             var regenerate = false;
@@ -503,34 +503,34 @@ namespace BriviNex.EasyOpc.UA.Forms.Application.Implementation
             var preventEarlyExpiration = false;
             var repairKeySize = false;
 
-            if (examinationElementSet.Contains(UACertificateExaminationElement.InvalidPrivateKeyPassword) && AllowChangePrivateKeyPassword)
+            if (examinationElementSet.Contains(UACertificateExaminationElement.UseEmptyPassword) && AllowChangePrivateKeyPassword)
                 password = true;
 
-            if (examinationElementSet.Contains(UACertificateExaminationElement.ReasonInSelfSignedCertificateInvalidPrivateKeyPasswordStatusCode) && AllowChangePrivateKeyPassword)
+            if (examinationElementSet.Contains(UACertificateExaminationElement.IncorrectPassword) && AllowChangePrivateKeyPassword)
                 changePassword = true;
 
-            if (examinationElementSet.Contains(UACertificateExaminationElement.NoPrivateKeyPassword) && AllowChangePrivateKeyPassword)
+            if (examinationElementSet.Contains(UACertificateExaminationElement.NoPassword) && AllowChangePrivateKeyPassword)
                 protect = true;
 
-            if (examinationElementSet.Contains(UACertificateExaminationElement.NoCertificate) ||
-                examinationElementSet.Contains(UACertificateExaminationElement.ReasonInSelfSignedCertificateNoAccess))
+            if (examinationElementSet.Contains(UACertificateExaminationElement.NoCurrentCertificate) ||
+                examinationElementSet.Contains(UACertificateExaminationElement.PrivateKeyMissing))
                 assure = true;
 
             // Only CA-signed certificates whose margin issue can be handled through the GDS get
             // the refresh action. That action asks for a GDS endpoint if none is set, then
             // refreshes the trust lists.
-            if (examinationElementSet.Contains(UACertificateExaminationElement.CASignedCertificateOutOfDateMarginIssue))
+            if (examinationElementSet.Contains(UACertificateExaminationElement.ExpiresSoon))
             {
                 if (isCASigned && AllowPullCertificateManagement && IsLicensedForGds)
                     refresh = true;
             }
 
-            if (examinationElementSet.Contains(UACertificateExaminationElement.CertificateOutOfDateIndication) ||
-                examinationElementSet.Contains(UACertificateExaminationElement.SelfSignedCertificateOutOfDateMarginIssue) ||
-                examinationElementSet.Contains(UACertificateExaminationElement.ReasonInSelfSignedCertificateDefective) ||
-                examinationElementSet.Contains(UACertificateExaminationElement.ReasonInSelfSignedCertificateWrongCertificateUri) ||
-                examinationElementSet.Contains(UACertificateExaminationElement.ReasonInSelfSignedCertificateWrongApplicationUri) ||
-                examinationElementSet.Contains(UACertificateExaminationElement.ReasonInSelfSignedCertificateNotYetValid))
+            if (examinationElementSet.Contains(UACertificateExaminationElement.AlreadyExpired) ||
+                examinationElementSet.Contains(UACertificateExaminationElement.ExpiresSoon) ||
+                examinationElementSet.Contains(UACertificateExaminationElement.ValidationFailed) ||
+                examinationElementSet.Contains(UACertificateExaminationElement.SubjectMismatch) ||
+                examinationElementSet.Contains(UACertificateExaminationElement.UriMismatch) ||
+                examinationElementSet.Contains(UACertificateExaminationElement.NotYetValid))
             {
                 // Any of these conditions cancels the assure action set earlier, even when
                 // regeneration is not offered below, for example for a CA-signed certificate
@@ -539,13 +539,13 @@ namespace BriviNex.EasyOpc.UA.Forms.Application.Implementation
                 if (isSelfSigned || (isCASigned && AllowPullCertificateManagement && IsLicensedForGds))
                 {
                     regenerate = true;
-                    if (examinationElementSet.Contains(UACertificateExaminationElement.SelfSignedCertificateOutOfDateMarginIssue))
+                    if (examinationElementSet.Contains(UACertificateExaminationElement.ExpiresSoon))
                         preventEarlyExpiration = true;
                 }
             }
 
-            if (examinationElementSet.Contains(UACertificateExaminationElement.ReasonInSelfSignedCertificateKeySizeTooSmall) ||
-                examinationElementSet.Contains(UACertificateExaminationElement.CASignedCertificateKeySizeTooSmall))
+            if (examinationElementSet.Contains(UACertificateExaminationElement.InsufficientKeySize) ||
+                examinationElementSet.Contains(UACertificateExaminationElement.InsufficientKeySize))
             {
                 // Self-signed certificates can always be regenerated locally. CA-signed ones need
                 // pull management allowed and a GDS license. Both branches set the same flags.
@@ -826,7 +826,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Application.Implementation
         private bool PromptForNewPrivateKeyPassword([NotNull] out string newPrivateKeyPassword)
         {
             newPrivateKeyPassword = "";
-            return _view.PromptForPassword(PasswordAction.NewPassword, "New Private Key Password", ref newPrivateKeyPassword);
+            return _view.PromptForPassword(PasswordAction.New, "New Private Key Password", ref newPrivateKeyPassword);
         }
 
         private void RefreshCertificateControls()
@@ -936,8 +936,8 @@ namespace BriviNex.EasyOpc.UA.Forms.Application.Implementation
             // Create and Obtain stay enabled whenever password changes are allowed. Otherwise,
             // they are disabled while the private key password is known to be wrong.
             var enable = AllowChangePrivateKeyPassword ||
-                         (!examinationElementSet.Contains(UACertificateExaminationElement.ReasonInSelfSignedCertificateInvalidPrivateKeyPasswordStatusCode) &&
-                          !examinationElementSet.Contains(UACertificateExaminationElement.InvalidPrivateKeyPassword));
+                         (!examinationElementSet.Contains(UACertificateExaminationElement.IncorrectPassword) &&
+                          !examinationElementSet.Contains(UACertificateExaminationElement.UseEmptyPassword));
             _view.CreateOwnCertificatesEnabled = enable;
             _view.ObtainNewCertificateEnabled = enable;
         }
@@ -948,12 +948,12 @@ namespace BriviNex.EasyOpc.UA.Forms.Application.Implementation
             // Protection commands need a readable certificate with a working password. Unprotect
             // is additionally offered only when the key is protected or reported as having no
             // password.
-            var enable = !examinationElementSet.Contains(UACertificateExaminationElement.CertificateRetrievalError) && !examinationElementSet.Contains(UACertificateExaminationElement.NoCertificate) &&
-                         !examinationElementSet.Contains(UACertificateExaminationElement.InvalidPrivateKeyPassword) &&
-                         !examinationElementSet.Contains(UACertificateExaminationElement.ReasonInSelfSignedCertificateInvalidPrivateKeyPasswordStatusCode);
+            var enable = !examinationElementSet.Contains(UACertificateExaminationElement.FailureGettingCertificate) && !examinationElementSet.Contains(UACertificateExaminationElement.NoCurrentCertificate) &&
+                         !examinationElementSet.Contains(UACertificateExaminationElement.UseEmptyPassword) &&
+                         !examinationElementSet.Contains(UACertificateExaminationElement.IncorrectPassword);
             _view.PasswordProtectionOperationsEnabled = enable;
-            var unprotect = enable && (examinationElementSet.Contains(UACertificateExaminationElement.CertificateProtected) ||
-                                       examinationElementSet.Contains(UACertificateExaminationElement.NoPrivateKeyPassword));
+            var unprotect = enable && (examinationElementSet.Contains(UACertificateExaminationElement.PasswordProtected) ||
+                                       examinationElementSet.Contains(UACertificateExaminationElement.NoPassword));
             _view.UnprotectCertificatesEnabled = unprotect;
         }
 
@@ -1010,8 +1010,8 @@ namespace BriviNex.EasyOpc.UA.Forms.Application.Implementation
         private bool RemoveOwnCertificatesIfWeDoNotHavePassword(bool askForConfirmation)
         {
             var examinationElementSet = _viewOwnCertificatePresenter.ExaminationElementSet;
-            if (!examinationElementSet.Contains(UACertificateExaminationElement.ReasonInSelfSignedCertificateInvalidPrivateKeyPasswordStatusCode) &&
-                !examinationElementSet.Contains(UACertificateExaminationElement.InvalidPrivateKeyPassword))
+            if (!examinationElementSet.Contains(UACertificateExaminationElement.IncorrectPassword) &&
+                !examinationElementSet.Contains(UACertificateExaminationElement.UseEmptyPassword))
                 return true;
             if (askForConfirmation &&
                 !_view.ShowErrorOKCancel(

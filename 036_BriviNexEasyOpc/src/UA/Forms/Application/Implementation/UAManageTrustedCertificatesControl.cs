@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using BriviNex.BaseLib.ComponentModel;
 using BriviNex.BaseLib.ComponentModel.Extensions;
 using BriviNex.BaseLib.Drawing.Extensions;
 using BriviNex.BaseLib.Forms.Extensions;
@@ -404,7 +405,7 @@ internal class UAManageTrustedCertificatesControl : System.Windows.Forms.UserCon
         // selection. The presenter's result is discarded.
         var refreshTrustListsItem = new System.Windows.Forms.ToolStripMenuItem(
             "Refresh &Trust Lists",
-            Resource1._1_108.ToBitmap(),
+            Browsing.Internal.Resource1._1_108.ToBitmap(),
             (_, _) => BriviNex.BaseLib.Utilities.Internal.ObjectUtilities.Ignore(this.Presenter.RefreshTrustLists()))
         {
             ToolTipText = "Retrieves the current trust lists for the application from the certificate manager, and refreshes own certificate stores accordingly.",
