@@ -84,5 +84,12 @@ public class SortableBindingList<T> : BindingList<T>
 		}
 	}
 
+	/// <summary>
+	/// Removes the sort. The items keep their present order, as the list keeps no unsorted order.
+	/// </summary>
+	protected override void RemoveSortCore()
+	{
+	}
+
 	#endregion
 }
