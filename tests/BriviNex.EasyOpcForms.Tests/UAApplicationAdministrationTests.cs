@@ -61,26 +61,26 @@ namespace BriviNex.EasyOpcForms.Tests
 					var administerItem = systemMenu.Items.Single(item => item.Text.Contains("Administer"));
 
 					var stage = 0;
-					string ownCertificateShown = null, peerAfterImport = null, errorShown = null;
+					string ownCertificateShown = null, ownCertificateListed = null, peerAfterImport = null, errorShown = null;
 					bool peerGoneAfterDelete = false, manifestShown = false, closed = false;
-					UiThread.WhenFormOpens(f => f is UAAdministerApplicationForm, f =>
-					{
-						return Step(f);
-					});
+					UiThread.WhenFormOpens(f => f is UAAdministerApplicationForm, Step);
 					bool Step(Form f)
 					{
 						var administration = (UAAdministerApplicationForm)f;
 						var trusted = administration.TrustedCertificatesControl;
 						var menuItems = UiThread.Find<ToolStripMenuPanel>(trusted).Items.Cast<ToolStripItem>().ToList();
 						var grid = UiThread.Find<DataGridView>(trusted);
-						bool PeerListed() => grid.Rows.Cast<DataGridViewRow>()
-							.Any(row => ((TrustedCertificateInfo)row.DataBoundItem).Thumbprint == peerCertificate.Thumbprint);
+						TrustedCertificateInfo Listed(string thumbprint) => grid.Rows.Cast<DataGridViewRow>()
+							.Select(row => (TrustedCertificateInfo)row.DataBoundItem).FirstOrDefault(info => info.Thumbprint == thumbprint);
+						bool PeerListed() => Listed(peerCertificate.Thumbprint) != null;
 						switch (stage)
 						{
 							case 0:
 								// The own certificate, as the application created it; then import the peer into the trusted store.
 								ownCertificateShown = string.Join(";", UiThread.Find<ListView>(administration.OwnCertificatePackControl)
 									.Items.Cast<ListViewItem>().Select(item => item.SubItems[4].Text));
+								// The trusted certificates list it too: the application keeps it in its own and trusted stores.
+								ownCertificateListed = Listed(ownCertificateThumbprint)?.TrustStatus.ToString();
 								ChooseFile(peerFile);
 								f.BeginInvoke((Action)(() => menuItems.Single(item => (item.Tag as string) == "ImportTrusted").PerformClick()));
 								stage = 1;
@@ -134,6 +134,7 @@ namespace BriviNex.EasyOpcForms.Tests
 					form.Close();
 
 					Assert.Contains(ownCertificateThumbprint, ownCertificateShown);
+					Assert.Equal("Own, Trusted", ownCertificateListed);
 					Assert.Equal("Trusted, stored", peerAfterImport);
 					Assert.True(peerGoneAfterDelete);
 					Assert.Contains("Error Importing PKI Certificate", errorShown);
