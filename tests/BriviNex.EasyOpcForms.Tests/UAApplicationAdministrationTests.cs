@@ -17,20 +17,23 @@ using Xunit;
 
 namespace BriviNex.EasyOpcForms.Tests
 {
-	// The OPC UA application administration that EasyUAFormsApplication puts into a form's system menu, on an
-	// application whose certificate stores are in a temporary directory.
+	// The OPC UA application administration that EasyUAFormsApplication puts into a form's system menu, on the
+	// application whose certificate stores the fixture has put in a temporary directory.
+	[Collection(UAServerCollection.Name)]
 	public class UAApplicationAdministrationTests
 	{
+		private readonly UAServerFixture _fixture;
+
+		public UAApplicationAdministrationTests(UAServerFixture fixture)
+		{
+			_fixture = fixture;
+		}
+
 		[Fact]
 		public void TheSystemMenuOpensTheAdministrationOfTheOwnAndTrustedCertificatesAndTheManifest()
 		{
-			var directory = Path.Combine(Path.GetTempPath(), "BriviNex.UAApplicationAdministration." + Guid.NewGuid().ToString("N"));
 			var manifest = EasyUAApplication.Instance.ApplicationParameters.ApplicationManifest;
-			var oldPaths = new[] { manifest.InstanceOwnStorePath, manifest.InstanceTrustedStorePath, manifest.InstanceIssuerStorePath, manifest.RejectedStorePath };
-			manifest.InstanceOwnStorePath = Path.Combine(directory, "own");
-			manifest.InstanceTrustedStorePath = Path.Combine(directory, "trusted");
-			manifest.InstanceIssuerStorePath = Path.Combine(directory, "issuer");
-			manifest.RejectedStorePath = Path.Combine(directory, "rejected");
+			var directory = Path.Combine(_fixture.CertificateStoreDirectory, "files");
 			Directory.CreateDirectory(directory);
 			try
 			{
@@ -145,10 +148,6 @@ namespace BriviNex.EasyOpcForms.Tests
 			}
 			finally
 			{
-				manifest.InstanceOwnStorePath = oldPaths[0];
-				manifest.InstanceTrustedStorePath = oldPaths[1];
-				manifest.InstanceIssuerStorePath = oldPaths[2];
-				manifest.RejectedStorePath = oldPaths[3];
 				try { Directory.Delete(directory, true); } catch (IOException) { }
 			}
 		}

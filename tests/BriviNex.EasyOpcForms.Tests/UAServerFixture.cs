@@ -1,7 +1,9 @@
 using System;
+using System.IO;
 using System.Reflection;
 using System.Threading;
 using BriviNex.EasyOpc.UA;
+using BriviNex.EasyOpc.UA.Application;
 using BriviNex.EasyOpc.UA.NodeSpace;
 using Xunit;
 
@@ -20,6 +22,13 @@ namespace BriviNex.EasyOpcForms.Tests
 
 		public UAServerFixture()
 		{
+			// The certificate stores of the process's OPC UA application, in a temporary directory: set before the first
+			// client or server of the process reads them.
+			var manifest = EasyUAApplication.Instance.ApplicationParameters.ApplicationManifest;
+			manifest.InstanceOwnStorePath = Path.Combine(CertificateStoreDirectory, "own");
+			manifest.InstanceTrustedStorePath = Path.Combine(CertificateStoreDirectory, "trusted");
+			manifest.InstanceIssuerStorePath = Path.Combine(CertificateStoreDirectory, "issuer");
+			manifest.RejectedStorePath = Path.Combine(CertificateStoreDirectory, "rejected");
 			Server = new EasyUAServer(EndpointUrl) { RegisterWithLds = false };
 			UAFolder data = UAFolder.CreateIn(Server.Objects, "Data");
 			UADataVariable.CreateIn(data, "Value").ReadWriteValue(5);
@@ -33,7 +42,14 @@ namespace BriviNex.EasyOpcForms.Tests
 
 		public UAEndpointDescriptor Endpoint { get; }
 
-		public void Dispose() => Server.Dispose();
+		public string CertificateStoreDirectory { get; } =
+			Path.Combine(Path.GetTempPath(), "BriviNex.EasyOpcForms.Tests.Stores." + Guid.NewGuid().ToString("N"));
+
+		public void Dispose()
+		{
+			Server.Dispose();
+			try { Directory.Delete(CertificateStoreDirectory, true); } catch (IOException) { }
+		}
 
 		/// <summary>Starts the server, and waits (10 s at most) until its endpoint has opened.</summary>
 		private static void StartAndWaitForEndpoint(EasyUAServerCore server)
