@@ -454,8 +454,8 @@ namespace BriviNex.EasyOpc.UA.Forms.Application.Implementation
         public bool SetPrivateKeyPassword()
         {
             var noCertificate = _viewOwnCertificatePresenter.ExaminationElementSet.Contains(UACertificateExaminationElement.NoCurrentCertificate);
-            // Without a certificate, the prompt uses NewPassword mode and caption. Otherwise it
-            // uses SetPassword mode.
+            // Without a certificate, the prompt uses New mode and caption. Otherwise it
+            // uses Set mode.
             var passwordAction = noCertificate ? PasswordAction.New : PasswordAction.Set;
             var caption = noCertificate ? "New Private Key Password" : "Set Private Key Password";
             var newPrivateKeyPassword = "";
@@ -545,7 +545,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Application.Implementation
             }
 
             if (examinationElementSet.Contains(UACertificateExaminationElement.InsufficientKeySize) ||
-                examinationElementSet.Contains(UACertificateExaminationElement.InsufficientKeySize))
+                examinationElementSet.Contains(UACertificateExaminationElement.SmallKeySize))
             {
                 // Self-signed certificates can always be regenerated locally. CA-signed ones need
                 // pull management allowed and a GDS license. Both branches set the same flags.
