@@ -18,17 +18,17 @@ namespace BriviNex.EasyOpcForms.Tests
 	{
 		public const string EndpointUrl = "opc.tcp://localhost:4840/BriviNex/FormsTests";
 
-		private readonly string _storesPath;
-
 		private int _counter;
 
 		public UAServerFixture()
 		{
-			// The application's own and trusted certificate stores (the server and the clients share the application's
-			// certificate): a secure connection needs the client's certificate, made there on first use.
-			_storesPath = Path.Combine(Path.GetTempPath(), "BriviNex.EasyOpcForms.Tests", Guid.NewGuid().ToString("N"));
-			EasyUAApplication.Instance.ApplicationParameters.ApplicationManifest.InstanceOwnStorePath = Path.Combine(_storesPath, "own");
-			EasyUAApplication.Instance.ApplicationParameters.ApplicationManifest.InstanceTrustedStorePath = TrustedStorePath;
+			// The certificate stores of the process's OPC UA application, in a temporary directory: set before the first
+			// client or server of the process reads them.
+			var manifest = EasyUAApplication.Instance.ApplicationParameters.ApplicationManifest;
+			manifest.InstanceOwnStorePath = Path.Combine(CertificateStoreDirectory, "own");
+			manifest.InstanceTrustedStorePath = TrustedStorePath;
+			manifest.InstanceIssuerStorePath = Path.Combine(CertificateStoreDirectory, "issuer");
+			manifest.RejectedStorePath = Path.Combine(CertificateStoreDirectory, "rejected");
 			Server = new EasyUAServer(EndpointUrl) { RegisterWithLds = false };
 			UAFolder data = UAFolder.CreateIn(Server.Objects, "Data");
 			UADataVariable.CreateIn(data, "Value").ReadWriteValue(5);
@@ -47,13 +47,16 @@ namespace BriviNex.EasyOpcForms.Tests
 
 		public UAEndpointDescriptor Endpoint { get; }
 
+		public string CertificateStoreDirectory { get; } =
+			Path.Combine(Path.GetTempPath(), "BriviNex.EasyOpcForms.Tests.Stores." + Guid.NewGuid().ToString("N"));
+
 		/// <summary>The store of the peer certificates the application trusts.</summary>
-		public string TrustedStorePath => Path.Combine(_storesPath, "trusted");
+		public string TrustedStorePath => Path.Combine(CertificateStoreDirectory, "trusted");
 
 		public void Dispose()
 		{
 			Server.Dispose();
-			try { Directory.Delete(_storesPath, true); } catch (IOException) { }
+			try { Directory.Delete(CertificateStoreDirectory, true); } catch (IOException) { }
 		}
 
 		/// <summary>Starts the server, and waits (10 s at most) until its endpoint has opened.</summary>
