@@ -42,9 +42,11 @@ namespace BriviNex.EasyOpcForms.Tests
 					verb.Invoke();
 					return true;
 				});
-				UiThread.WhenFormOpens(f => f != owner, f =>
+				// (Other tests, running beside this one, may show forms of their own: the verb's is told by its text.)
+				string Shown(Form f) => string.Join("\n", new[] { f.Text }.Concat(AllControls(f).OfType<Label>().Select(label => label.Text)));
+				UiThread.WhenFormOpens(f => f != owner && Shown(f).Contains("OPC UA dataset subscription test failure"), f =>
 				{
-					shown = string.Join("\n", new[] { f.Text }.Concat(AllControls(f).OfType<Label>().Select(label => label.Text)));
+					shown = Shown(f);
 					f.Close();
 					owner.Close();
 					return true;

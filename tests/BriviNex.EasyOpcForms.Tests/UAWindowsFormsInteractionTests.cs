@@ -50,12 +50,24 @@ namespace BriviNex.EasyOpcForms.Tests
 					File.Delete(file);
 				EasyUAClientCore.ClearValidatedCertificates();
 
-				ValueResult rejected = ReadAnswering(RejectedEndpointUrl, DialogResult.No);
-				Assert.False(rejected.Succeeded);
+				try
+				{
+					ValueResult rejected = ReadAnswering(RejectedEndpointUrl, DialogResult.No);
+					Assert.False(rejected.Succeeded);
 
-				ValueResult accepted = ReadAnswering(AcceptedEndpointUrl, DialogResult.Yes);
-				Assert.True(accepted.Succeeded, accepted.ErrorMessageBrief);
-				Assert.Equal(7, accepted.Value);
+					ValueResult accepted = ReadAnswering(AcceptedEndpointUrl, DialogResult.Yes);
+					Assert.True(accepted.Succeeded, accepted.ErrorMessageBrief);
+					Assert.Equal(7, accepted.Value);
+				}
+				finally
+				{
+					// What the test started goes: the notifications form, and the rejection it left in the rejected store.
+					foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+						form.Invoke((Action)form.Close);
+					string rejectedStorePath = Path.Combine(_fixture.CertificateStoreDirectory, "rejected");
+					if (Directory.Exists(rejectedStorePath))
+						Directory.Delete(rejectedStorePath, true);
+				}
 			}
 		}
 
