@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 using BriviNex.EasyOpc.DataAccess.Forms.Browsing;
 using Xunit;
@@ -16,7 +17,9 @@ namespace BriviNex.EasyOpcForms.Tests
 			DialogResult dialogResult = DialogResult.None;
 			UiThread.Run(() =>
 			{
-				UiThread.WhenFormOpens(form => true, form =>
+				// (A notification balloon of the Windows Forms interaction, which tests beside this one may show, is no form of the
+				// dialog's.)
+				UiThread.WhenFormOpens(form => !(form.GetType().FullName ?? "").EndsWith("BalloonWindow", StringComparison.Ordinal), form =>
 				{
 					var field = form.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
 					if (field == null)

@@ -7,18 +7,18 @@ using BriviNex.EasyOpc.UA.LiveBinding;
 using BriviNex.EasyOpc.UA.LiveMapping;
 using Xunit;
 
-namespace BriviNex.AlleRoComponents.Tests
+namespace BriviNex.EasyOpcForms.Tests
 {
 	/// <summary>
 	/// UA live binding (UABinder), as DABinder is tested: a binding of a component's property to a data variable of the
-	/// test server reads the variable's value into the property.
+	/// started EasyUAServer reads the variable's value into the property.
 	/// </summary>
-	[Collection(ServerCollection.Name)]
+	[Collection(UAServerCollection.Name)]
 	public class UABinderTests
 	{
-		private readonly ServerFixture _fixture;
+		private readonly UAServerFixture _fixture;
 
-		public UABinderTests(ServerFixture fixture) => _fixture = fixture;
+		public UABinderTests(UAServerFixture fixture) => _fixture = fixture;
 
 		// A component with properties to bind a variable's value and the read's exception to.
 		private sealed class Display : Component
@@ -31,11 +31,12 @@ namespace BriviNex.AlleRoComponents.Tests
 		[Fact]
 		public void BinderReadsAVariableIntoTheBoundProperty()
 		{
-			_fixture.Server.NodeManager.SetValue(_fixture.Server.NodeManager.Value, 42);
-			Display display = BindAndRead(binder => binder.Mapper.Client = _fixture.Client);
+			var client = EngineClients.CreateUAClient();
+			Display display = BindAndRead(binder => binder.Mapper.Client = client);
+			((IDisposable)client).Dispose();
 
 			Assert.Null(display.Error);
-			Assert.Equal(42, Convert.ToInt32(display.Level));
+			Assert.Equal(5, Convert.ToInt32(display.Level));
 		}
 
 		[Fact]
@@ -43,7 +44,6 @@ namespace BriviNex.AlleRoComponents.Tests
 		{
 			using (var client = new EasyUAClient())
 			{
-				_fixture.Server.NodeManager.SetValue(_fixture.Server.NodeManager.Value, 42);
 				Display display = BindAndRead(binder => binder.Client = client);
 
 				Assert.Null(display.Level);
@@ -55,8 +55,8 @@ namespace BriviNex.AlleRoComponents.Tests
 		}
 
 		/// <summary>
-		/// Binds the Level and Error properties of a display to the value and the read exception of the server's variable,
-		/// with the binder's client set up as given, goes online and reads.
+		/// Binds the Level and Error properties of a display to the value and the read exception of the server's variable
+		/// Data.Value, with the binder's client set up as given, goes online and reads.
 		/// </summary>
 		private Display BindAndRead(Action<UABinder> setClient)
 		{
@@ -76,8 +76,10 @@ namespace BriviNex.AlleRoComponents.Tests
 		}
 
 		private UADataBinding CreateBinding(Display display, string propertyName, UADataMappingKind mappingKind) =>
-			new UADataBinding(new UAEndpointDescriptor(_fixture.Endpoint), ServerFixture.Node("Value"), UADataBinding.DefaultAttributeId,
-				UAIndexRangeList.Empty, UAMonitoringParameters.Default, UASubscriptionParameters.Default, UAReadParameters.Default)
+			new UADataBinding(new UAEndpointDescriptor(_fixture.Endpoint),
+				new UANodeDescriptor("nsu=" + EasyUAServerCore.DefaultObjectsNamespaceUriString + ";s=Data.Value"),
+				UADataBinding.DefaultAttributeId, UAIndexRangeList.Empty, UAMonitoringParameters.Default, UASubscriptionParameters.Default,
+				UAReadParameters.Default)
 			{
 				MappingKind = mappingKind,
 				MappingOperations = UADataMappingOperations.Read,
