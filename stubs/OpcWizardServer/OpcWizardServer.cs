@@ -6,6 +6,7 @@
 // the classes whose LocalServer32 names it, and it publishes each one under its ProgID among the in-process DA servers.
 using System;
 using System.Runtime.InteropServices;
+using BriviNex.BaseLib.ComInterop;
 using Microsoft.Win32;
 using Opc;
 using Opc.Da;
@@ -122,7 +123,7 @@ public static class OpcWizardServerStandIn
             set
             {
                 _canonicalDataType = value;
-                _node.DataType = TypeOf(value);
+                _node.DataType = VarTypeUtilities.TypeFromVarType(new VarType(value));
             }
         }
 
@@ -159,32 +160,6 @@ public static class OpcWizardServerStandIn
         {
             if (error != 0)
                 throw new ResultIDException(OpcCom.Interop.GetResultID(unchecked((int)error)));
-        }
-
-        /// <summary>The .NET type of a VARTYPE (an array type with VT_ARRAY).</summary>
-        private static Type TypeOf(ushort varType)
-        {
-            Type type;
-            switch ((VarEnum)(varType & 0xFFF))
-            {
-                case VarEnum.VT_I1: type = typeof(sbyte); break;
-                case VarEnum.VT_UI1: type = typeof(byte); break;
-                case VarEnum.VT_I2: type = typeof(short); break;
-                case VarEnum.VT_UI2: type = typeof(ushort); break;
-                case VarEnum.VT_I4: type = typeof(int); break;
-                case VarEnum.VT_UI4: type = typeof(uint); break;
-                case VarEnum.VT_I8: type = typeof(long); break;
-                case VarEnum.VT_UI8: type = typeof(ulong); break;
-                case VarEnum.VT_R4: type = typeof(float); break;
-                case VarEnum.VT_R8: type = typeof(double); break;
-                case VarEnum.VT_CY:
-                case VarEnum.VT_DECIMAL: type = typeof(decimal); break;
-                case VarEnum.VT_DATE: type = typeof(DateTime); break;
-                case VarEnum.VT_BSTR: type = typeof(string); break;
-                case VarEnum.VT_BOOL: type = typeof(bool); break;
-                default: type = typeof(object); break;
-            }
-            return (varType & (ushort)VarEnum.VT_ARRAY) != 0 ? type.MakeArrayType() : type;
         }
     }
 }

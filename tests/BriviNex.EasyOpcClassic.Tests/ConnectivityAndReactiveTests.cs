@@ -21,16 +21,6 @@ namespace BriviNex.EasyOpcClassic.Tests
 	// DAConnectivity's point read, and the Rx (IObservable) front end of the A&E client.
 	public class ConnectivityAndReactiveTests
 	{
-		private sealed class Observer<T> : IObserver<T>
-		{
-			public readonly List<T> Values = new List<T>();
-			public Exception Error;
-			public bool Completed;
-			public void OnNext(T value) { lock (Values) Values.Add(value); }
-			public void OnError(Exception error) => Error = error;
-			public void OnCompleted() => Completed = true;
-		}
-
 		[Fact]
 		public void PointReadBehindTheLicensingCheck()
 		{

@@ -17,16 +17,6 @@ namespace BriviNex.EasyOpcClassic.Tests
 	// The Rx (IObservable/IObserver) front end of the DA client: item change observables and the write observer.
 	public class DAReactiveTests
 	{
-		private sealed class Observer<T> : IObserver<T>
-		{
-			public readonly List<T> Values = new List<T>();
-			public bool Completed;
-			public void OnNext(T value) { lock (Values) Values.Add(value); }
-			public void OnError(Exception error) { }
-			public void OnCompleted() => Completed = true;
-			public bool Has(Func<T, bool> predicate, int timeout = 10000) => Servers.WaitFor(() => { lock (Values) return Values.Any(predicate); }, timeout);
-		}
-
 		// The observable's Subscribe made on the .NET API client instead of the licensed one ObtainClient provides: the
 		// observable's own subscription arguments (which hand the typed changes to the observer) and its disposable
 		// subscription (which unsubscribes and completes the observer).

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using BriviNex.EasyOpc;
 using Opc.StandIn;
@@ -32,5 +34,17 @@ namespace BriviNex.EasyOpcClassic.Tests
 			}
 			return true;
 		}
+	}
+
+	// An observer that keeps what it is given (for the Rx front ends).
+	internal sealed class Observer<T> : IObserver<T>
+	{
+		public readonly List<T> Values = new List<T>();
+		public Exception Error;
+		public bool Completed;
+		public void OnNext(T value) { lock (Values) Values.Add(value); }
+		public void OnError(Exception error) => Error = error;
+		public void OnCompleted() => Completed = true;
+		public bool Has(Func<T, bool> predicate, int timeout = 10000) => Servers.WaitFor(() => { lock (Values) return Values.Any(predicate); }, timeout);
 	}
 }
