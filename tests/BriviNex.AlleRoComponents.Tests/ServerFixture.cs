@@ -17,6 +17,10 @@ namespace BriviNex.AlleRoComponents.Tests
 	/// </summary>
 	public sealed class ServerFixture : IDisposable
 	{
+		private const string GdsEndpointUrl = "opc.tcp://localhost:48110/BriviNex/GDS";
+		private readonly Lazy<GlobalDiscoveryServer> _gdsServer;
+		private readonly UAEndpointDescriptor _gdsEndpoint;
+
 		public ServerFixture()
 		{
 			// As program 027 does, before the first connection: an EasyUAClient (its static activation hands the shared
@@ -28,8 +32,9 @@ namespace BriviNex.AlleRoComponents.Tests
 			Server = TestServer.Start(48101);
 			Endpoint = new UAEndpointDescriptor(Server.EndpointUrl);
 			FileSystemPath = OwnStorePath + ".files";
-			GdsServer = GlobalDiscoveryServer.Start("opc.tcp://localhost:48110/BriviNex/GDS", FileSystemPath);
-			GdsEndpoint = new UAEndpointDescriptor("opc.tcp://localhost:48110/BriviNex/GDS");
+			// The GDS (with its CA's 2048-bit key, slow to make under Mono) starts when a test first asks for it.
+			_gdsServer = new Lazy<GlobalDiscoveryServer>(() => GlobalDiscoveryServer.Start(GdsEndpointUrl, FileSystemPath));
+			_gdsEndpoint = new UAEndpointDescriptor(GdsEndpointUrl);
 			Client = EngineClient.Create();
 		}
 
@@ -37,10 +42,18 @@ namespace BriviNex.AlleRoComponents.Tests
 
 		public string OwnStorePath { get; }
 
-		/// <summary>The stand-in GDS, which also serves the files of <see cref="FileSystemPath"/>.</summary>
-		public GlobalDiscoveryServer GdsServer { get; }
+		/// <summary>The stand-in GDS, which also serves the files of <see cref="FileSystemPath"/>; started on first use.</summary>
+		public GlobalDiscoveryServer GdsServer => _gdsServer.Value;
 
-		public UAEndpointDescriptor GdsEndpoint { get; }
+		/// <summary>The endpoint of the GDS; asking for it starts the GDS.</summary>
+		public UAEndpointDescriptor GdsEndpoint
+		{
+			get
+			{
+				GC.KeepAlive(_gdsServer.Value);
+				return _gdsEndpoint;
+			}
+		}
 
 		public string FileSystemPath { get; }
 
@@ -56,7 +69,7 @@ namespace BriviNex.AlleRoComponents.Tests
 		{
 			((IDisposable)Client).Dispose();
 			Server.Dispose();
-			GdsServer.Dispose();
+			if (_gdsServer.IsValueCreated) _gdsServer.Value.Dispose();
 			EasyUAClientCore.LogEntry -= OnLogEntry;
 			try { Directory.Delete(OwnStorePath, true); } catch (IOException) { }
 			try { Directory.Delete(FileSystemPath, true); } catch (IOException) { }

@@ -89,7 +89,7 @@ namespace BriviNex.AlleRoComponents.Tests
 					DisplayName = new LocalizedText("Data"), EventNotifier = EventNotifiers.SubscribeToEvents,
 				};
 				Folder.AddReference(ReferenceTypeIds.Organizes, true, ObjectIds.ObjectsFolder);
-				AddExternalReference(externalReferences, ObjectIds.ObjectsFolder, ReferenceTypeIds.Organizes, Folder.NodeId);
+				AddExternalReference(ObjectIds.ObjectsFolder, ReferenceTypeIds.Organizes, false, Folder.NodeId, externalReferences);
 
 				Value = Variable("Value", DataTypeIds.Int32, 42);
 				Text = Variable("Text", DataTypeIds.String, "Hello");
@@ -135,13 +135,6 @@ namespace BriviNex.AlleRoComponents.Tests
 			};
 			Folder.AddChild(variable);
 			return variable;
-		}
-
-		private static void AddExternalReference(IDictionary<NodeId, IList<IReference>> externalReferences, NodeId sourceId, NodeId referenceTypeId, NodeId targetId)
-		{
-			if (!externalReferences.TryGetValue(sourceId, out IList<IReference> references))
-				externalReferences[sourceId] = references = new List<IReference>();
-			references.Add(new NodeStateReference(referenceTypeId, false, targetId));
 		}
 	}
 }

@@ -1,20 +1,18 @@
 // Stand-in for a Global Discovery Server (not the real library): the certificate authority of the stand-in GDS. It
 // makes its own self-signed CA certificate and RSA key when it starts, signs certificates for PKCS#10 signing
 // requests and for key pairs it makes itself, keeps the serial numbers it revoked and gives its revocation list.
-// Certificates are written in DER and signed with RSA here (CertificateRequest does not run under Mono).
+// Certificates are written and signed by the stand-in CertificateFactory (in DER, with RSA: CertificateRequest does not run under Mono).
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
-using System.Text;
 using Der = Opc.Ua.CertificateFactory.Der;
 
 namespace Opc.Ua.Gds.Server
 {
 internal sealed class CertificateAuthority : IDisposable
 {
-    private static readonly byte[] s_sha256WithRsa = Der.Seq(Der.Oid("1.2.840.113549.1.1.11"), Der.Null());
     private readonly RSACryptoServiceProvider m_key = new RSACryptoServiceProvider(2048);
     private readonly byte[] m_name;
     private readonly byte[] m_keyId;
@@ -23,9 +21,10 @@ internal sealed class CertificateAuthority : IDisposable
     public CertificateAuthority(string subjectName)
     {
         m_name = Der.Name(subjectName);
-        var spki = SubjectPublicKeyInfo(m_key.ExportParameters(false));
-        m_keyId = KeyId(spki);
-        Certificate = new X509Certificate2(Sign(DateTime.UtcNow.AddYears(5), m_name, spki,
+        var publicKey = m_key.ExportParameters(false);
+        m_keyId = CertificateFactory.KeyId(publicKey);
+        Certificate = new X509Certificate2(CertificateFactory.SignCertificate(m_name, m_key, m_name, publicKey, DateTime.UtcNow.AddDays(-1),
+            DateTime.UtcNow.AddYears(5), HashAlgorithmName.SHA256, Serial(),
             Der.Extension("2.5.29.19", true, Der.Seq(Der.Boolean(true))),
             Der.Extension("2.5.29.15", true, Der.BitString(new byte[] { 0x06 }, 1)),
             Der.Extension("2.5.29.14", false, Der.OctetString(m_keyId))));
@@ -39,16 +38,16 @@ internal sealed class CertificateAuthority : IDisposable
     /// <summary>Signs a certificate for the subject and public key of a PKCS#10 request whose own signature holds.</summary>
     public X509Certificate2 SignRequest(byte[] certificateRequest, string applicationUri, IList<string> domainNames)
     {
-        var request = Elements(certificateRequest);
-        var info = Elements(request[0]);
-        var spki = info[2];
+        var request = Der.Elements(certificateRequest);
+        var info = Der.Elements(request[0]);
+        var publicKey = PublicKey(info[2]);
         using (var rsa = new RSACryptoServiceProvider())
         {
-            rsa.ImportParameters(PublicKey(spki));
-            if (!rsa.VerifyData(request[0], Content(request[2]).Skip(1).ToArray(), HashOf(request[1]), RSASignaturePadding.Pkcs1))
+            rsa.ImportParameters(publicKey);
+            if (!rsa.VerifyData(request[0], Der.Content(request[2]).Skip(1).ToArray(), HashOf(request[1]), RSASignaturePadding.Pkcs1))
                 throw new ServiceResultException(StatusCodes.BadInvalidArgument, "The signature of the certificate signing request does not hold.");
         }
-        return Issue(info[1], spki, applicationUri, domainNames);
+        return Issue(info[1], publicKey, applicationUri, domainNames);
     }
 
     /// <summary>Makes a new RSA key pair and signs a certificate for it.</summary>
@@ -59,7 +58,7 @@ internal sealed class CertificateAuthority : IDisposable
             subjectName = string.Join(", ", subjectName.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries).AsEnumerable().Reverse());
         var rsa = new RSACryptoServiceProvider(2048);
         privateKey = rsa;
-        return Issue(Der.Name(subjectName), SubjectPublicKeyInfo(rsa.ExportParameters(false)), applicationUri, domainNames);
+        return Issue(Der.Name(subjectName), rsa.ExportParameters(false), applicationUri, domainNames);
     }
 
     /// <summary>Whether the certificate carries this CA's signature.</summary>
@@ -67,8 +66,8 @@ internal sealed class CertificateAuthority : IDisposable
     {
         try
         {
-            var parts = Elements(certificate);
-            return m_key.VerifyData(parts[0], Content(parts[2]).Skip(1).ToArray(), HashOf(parts[1]), RSASignaturePadding.Pkcs1);
+            var parts = Der.Elements(certificate);
+            return m_key.VerifyData(parts[0], Der.Content(parts[2]).Skip(1).ToArray(), HashOf(parts[1]), RSASignaturePadding.Pkcs1);
         }
         catch (Exception e) when (e is IndexOutOfRangeException || e is ArgumentException || e is CryptographicException)
         {
@@ -92,102 +91,41 @@ internal sealed class CertificateAuthority : IDisposable
     {
         List<byte[]> entries;
         lock (m_revoked) entries = m_revoked.Select(r => Der.Seq(FromHex(r.Key), Der.Time(r.Value))).ToList();
-        var tbs = new List<byte[]> { Der.Int(new byte[] { 1 }), s_sha256WithRsa, m_name, Der.Time(DateTime.UtcNow), Der.Time(DateTime.UtcNow.AddDays(30)) };
+        var signatureAlgorithm = Der.SignatureAlgorithm(HashAlgorithmName.SHA256);
+        var tbs = new List<byte[]> { Der.Int(new byte[] { 1 }), signatureAlgorithm, m_name, Der.Time(DateTime.UtcNow), Der.Time(DateTime.UtcNow.AddDays(30)) };
         if (entries.Count > 0) tbs.Add(Der.Seq(entries.ToArray()));
         var tbsCertList = Der.Seq(tbs.ToArray());
-        return Der.Seq(tbsCertList, s_sha256WithRsa, Der.BitString(m_key.SignData(tbsCertList, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1), 0));
+        return Der.Seq(tbsCertList, signatureAlgorithm, Der.BitString(m_key.SignData(tbsCertList, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1), 0));
     }
 
-    private X509Certificate2 Issue(byte[] subject, byte[] spki, string applicationUri, IList<string> domainNames)
-    {
-        var altNames = new List<byte[]>();
-        if (!string.IsNullOrEmpty(applicationUri)) altNames.Add(Der.Tagged(0x86, Encoding.ASCII.GetBytes(applicationUri)));
-        foreach (var name in domainNames.Where(d => !string.IsNullOrEmpty(d)).Distinct(StringComparer.OrdinalIgnoreCase))
-            altNames.Add(System.Net.IPAddress.TryParse(name, out var ip) ? Der.Tagged(0x87, ip.GetAddressBytes()) : Der.Tagged(0x82, Encoding.ASCII.GetBytes(name)));
-        var extensions = new List<byte[]>
-        {
-            Der.Extension("2.5.29.19", true, Der.Seq()),
-            Der.Extension("2.5.29.15", true, Der.BitString(new byte[] { 0xF0 }, 4)),
-            Der.Extension("2.5.29.37", false, Der.Seq(Der.Oid("1.3.6.1.5.5.7.3.1"), Der.Oid("1.3.6.1.5.5.7.3.2"))),
-            Der.Extension("2.5.29.14", false, Der.OctetString(KeyId(spki))),
-            Der.Extension("2.5.29.35", false, Der.Seq(Der.Tagged(0x80, m_keyId))),
-        };
-        if (altNames.Count > 0) extensions.Add(Der.Extension("2.5.29.17", false, Der.Seq(altNames.ToArray())));
-        return new X509Certificate2(Sign(DateTime.UtcNow.AddYears(1), subject, spki, extensions.ToArray()));
-    }
+    /// <summary>An application certificate signed by this CA (naming it as the authority), valid from yesterday for a year.</summary>
+    private X509Certificate2 Issue(byte[] subject, RSAParameters publicKey, string applicationUri, IList<string> domainNames)
+        => new X509Certificate2(CertificateFactory.IssueApplicationCertificate(m_name, m_key, subject, publicKey, applicationUri,
+            domainNames.Distinct(StringComparer.OrdinalIgnoreCase), DateTime.UtcNow.AddDays(-1), DateTime.UtcNow.AddYears(1), HashAlgorithmName.SHA256, Serial(),
+            Der.Extension("2.5.29.35", false, Der.Seq(Der.Tagged(0x80, m_keyId)))));
 
-    /// <summary>A certificate issued by this CA, valid from yesterday until the given time.</summary>
-    private byte[] Sign(DateTime notAfter, byte[] subject, byte[] spki, params byte[][] extensions)
+    /// <summary>A random positive serial number of 16 bytes.</summary>
+    private static byte[] Serial()
     {
         var serial = Nonce.CreateRandomNonceData(16);
         serial[0] = (byte)((serial[0] & 0x7F) | 0x40);
-        var tbs = Der.Seq(Der.Tagged(0xA0, Der.Int(new byte[] { 2 })), Der.Int(serial), s_sha256WithRsa, m_name,
-            Der.Seq(Der.Time(DateTime.UtcNow.AddDays(-1)), Der.Time(notAfter)), subject, spki, Der.Tagged(0xA3, Der.Seq(extensions)));
-        return Der.Seq(tbs, s_sha256WithRsa, Der.BitString(m_key.SignData(tbs, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1), 0));
+        return serial;
     }
 
-    private static byte[] SubjectPublicKeyInfo(RSAParameters p)
-        => Der.Seq(Der.Seq(Der.Oid("1.2.840.113549.1.1.1"), Der.Null()), Der.BitString(Der.Seq(Der.UInt(p.Modulus), Der.UInt(p.Exponent)), 0));
-
+    /// <summary>The RSA public key of a SubjectPublicKeyInfo.</summary>
     private static RSAParameters PublicKey(byte[] spki)
     {
-        var key = Elements(Content(Elements(spki)[1]).Skip(1).ToArray());
-        return new RSAParameters { Modulus = Unsigned(Content(key[0])), Exponent = Unsigned(Content(key[1])) };
-    }
-
-    private static byte[] KeyId(byte[] spki)
-    {
-        using (var sha1 = SHA1.Create()) return sha1.ComputeHash(Content(Elements(spki)[1]).Skip(1).ToArray());
+        var key = Der.Elements(Der.Content(Der.Elements(spki)[1]).Skip(1).ToArray());
+        return new RSAParameters { Modulus = Der.ReadUInt(key[0]), Exponent = Der.ReadUInt(key[1]) };
     }
 
     private static HashAlgorithmName HashOf(byte[] algorithmIdentifier)
-    {
-        var oid = Elements(algorithmIdentifier)[0];
-        if (oid.SequenceEqual(Der.Oid("1.2.840.113549.1.1.5"))) return HashAlgorithmName.SHA1;
-        if (oid.SequenceEqual(Der.Oid("1.2.840.113549.1.1.12"))) return HashAlgorithmName.SHA384;
-        if (oid.SequenceEqual(Der.Oid("1.2.840.113549.1.1.13"))) return HashAlgorithmName.SHA512;
-        if (oid.SequenceEqual(Der.Oid("1.2.840.113549.1.1.11"))) return HashAlgorithmName.SHA256;
-        throw new ServiceResultException(StatusCodes.BadInvalidArgument, "Only RSA signatures with SHA-1 or SHA-2 are supported.");
-    }
+        => Der.HashOf(algorithmIdentifier)
+            ?? throw new ServiceResultException(StatusCodes.BadInvalidArgument, "Only RSA signatures with SHA-1 or SHA-2 are supported.");
 
     /// <summary>The serial number (its DER INTEGER, in hex) of a certificate.</summary>
-    private static string SerialNumber(byte[] certificate) => BitConverter.ToString(Elements(Elements(certificate)[0])[1]);
+    private static string SerialNumber(byte[] certificate) => BitConverter.ToString(Der.Elements(Der.Elements(certificate)[0])[1]);
 
     private static byte[] FromHex(string hex) => hex.Split('-').Select(b => Convert.ToByte(b, 16)).ToArray();
-
-    private static byte[] Unsigned(byte[] integer) => integer.Length > 1 && integer[0] == 0 ? integer.Skip(1).ToArray() : integer;
-
-    /// <summary>The elements (each with its tag and length) inside the constructed DER element that <paramref name="der"/> starts with.</summary>
-    private static List<byte[]> Elements(byte[] der)
-    {
-        int pos = 1;
-        int end = ReadLength(der, ref pos) + pos;
-        var elements = new List<byte[]>();
-        while (pos < end)
-        {
-            int start = pos++;
-            int length = ReadLength(der, ref pos);
-            pos += length;
-            elements.Add(der.Skip(start).Take(pos - start).ToArray());
-        }
-        return elements;
-    }
-
-    private static byte[] Content(byte[] element)
-    {
-        int pos = 1;
-        int length = ReadLength(element, ref pos);
-        return element.Skip(pos).Take(length).ToArray();
-    }
-
-    private static int ReadLength(byte[] der, ref int pos)
-    {
-        int length = der[pos++];
-        if (length < 0x80) return length;
-        int count = length & 0x7F;
-        length = 0;
-        for (int i = 0; i < count; i++) length = (length << 8) | der[pos++];
-        return length;
-    }
 }
 }

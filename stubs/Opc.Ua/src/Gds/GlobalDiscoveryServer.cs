@@ -84,7 +84,8 @@ public class DirectoryNodeManager : CustomNodeManager2
             {
                 NodeId = Id(141), BrowseName = new QualifiedName("Directory", NamespaceIndex), DisplayName = new LocalizedText("Directory"),
             };
-            FileSystemNodeManager.OrganizeInObjectsFolder(directory, externalReferences);
+            directory.AddReference(ReferenceTypeIds.Organizes, true, ObjectIds.ObjectsFolder);
+            AddExternalReference(ObjectIds.ObjectsFolder, ReferenceTypeIds.Organizes, false, directory.NodeId, externalReferences);
             var groups = new FolderState(directory)
             {
                 NodeId = Id(614), BrowseName = new QualifiedName("CertificateGroups", NamespaceIndex), DisplayName = new LocalizedText("CertificateGroups"),
@@ -263,14 +264,14 @@ public class DirectoryNodeManager : CustomNodeManager2
         MethodStates.Add(directory, "GetTrustList", null, new[] { applicationId, groupId }, new[] { MethodStates.Argument("TrustListId", DataTypeIds.NodeId) },
             (inputs, outputs) =>
         {
-            var result = CheckRequest(inputs[0], inputs[1], null, out var group, out _);
+            var result = CheckRequest(inputs[0], inputs[1], null, out _, out var group, out _);
             outputs[0] = ServiceResult.IsGood(result) ? m_groups[group].TrustListId : null;
             return result;
         }, Id(204));
         MethodStates.Add(directory, "GetCertificateStatus", null, new[] { applicationId, groupId, typeId },
             new[] { MethodStates.Argument("UpdateRequired", DataTypeIds.Boolean) }, (inputs, outputs) =>
         {
-            var result = CheckRequest(inputs[0], inputs[1], inputs[2], out var group, out var type);
+            var result = CheckRequest(inputs[0], inputs[1], inputs[2], out _, out var group, out var type);
             outputs[0] = !m_issued.Any(i => i.ApplicationId == (NodeId)inputs[0] && i.GroupId == group && (NodeId.IsNull((NodeId)inputs[2]) || i.TypeId == type)
                 && !m_certificateAuthority.IsRevoked(i.Certificate.RawData) && i.Certificate.NotAfter.ToUniversalTime() > DateTime.UtcNow.AddDays(30));
             return result;
@@ -278,9 +279,8 @@ public class DirectoryNodeManager : CustomNodeManager2
         MethodStates.Add(directory, "StartSigningRequest", null, new[] { applicationId, groupId, typeId, MethodStates.Argument("CertificateRequest", DataTypeIds.ByteString) },
             new[] { requestId }, (inputs, outputs) =>
         {
-            var result = CheckRequest(inputs[0], inputs[1], inputs[2], out var group, out var type);
+            var result = CheckRequest(inputs[0], inputs[1], inputs[2], out var record, out var group, out var type);
             if (ServiceResult.IsBad(result)) return result;
-            var record = Application((NodeId)inputs[0]);
             X509Certificate2 signed;
             try { signed = m_certificateAuthority.SignRequest((byte[])inputs[3], record.ApplicationUri, HostNames(record)); }
             catch (Exception e) when (e is ArgumentException || e is IndexOutOfRangeException || e is CryptographicException || e is NullReferenceException)
@@ -294,11 +294,10 @@ public class DirectoryNodeManager : CustomNodeManager2
             MethodStates.Argument("DomainNames", DataTypeIds.String, ValueRanks.OneDimension), MethodStates.Argument("PrivateKeyFormat", DataTypeIds.String),
             MethodStates.Argument("PrivateKeyPassword", DataTypeIds.String) }, new[] { requestId }, (inputs, outputs) =>
         {
-            var result = CheckRequest(inputs[0], inputs[1], inputs[2], out var group, out var type);
+            var result = CheckRequest(inputs[0], inputs[1], inputs[2], out var record, out var group, out var type);
             if (ServiceResult.IsBad(result)) return result;
             // The private key is handed out as PKCS#12 (PFX), the one format this GDS supports.
             if ((string)inputs[5] != "PFX") return new ServiceResult(StatusCodes.BadInvalidArgument, "The private key format must be PFX.");
-            var record = Application((NodeId)inputs[0]);
             var subjectName = string.IsNullOrEmpty((string)inputs[3]) ? "CN=" + record.ApplicationNames[0].Text : (string)inputs[3];
             var issued = m_certificateAuthority.IssueWithNewKeyPair(subjectName, record.ApplicationUri, (string[])inputs[4] ?? new string[0], out var privateKey);
             byte[] pfx;
@@ -339,12 +338,14 @@ public class DirectoryNodeManager : CustomNodeManager2
         });
     }
 
-    /// <summary>Checks the application and the certificate group and type of a request (null ones: the default group, any of its types).</summary>
-    private ServiceResult CheckRequest(object applicationId, object groupId, object typeId, out NodeId group, out NodeId type)
+    /// <summary>Checks the application (handing back its record) and the certificate group and type of a request (null ones: the
+    /// default group, any of its types).</summary>
+    private ServiceResult CheckRequest(object applicationId, object groupId, object typeId, out ApplicationRecordDataType record, out NodeId group, out NodeId type)
     {
         group = NodeId.IsNull((NodeId)groupId) ? Id(615) : (NodeId)groupId;
         type = (NodeId)typeId;
-        if (Application((NodeId)applicationId) == null) return StatusCodes.BadNotFound;
+        record = Application((NodeId)applicationId);
+        if (record == null) return StatusCodes.BadNotFound;
         if (!m_groups.TryGetValue(group, out var known)) return new ServiceResult(StatusCodes.BadInvalidArgument, "Unknown certificate group.");
         if (NodeId.IsNull(type)) type = known.CertificateTypes[0];
         return known.CertificateTypes.Contains(type) ? ServiceResult.Good : new ServiceResult(StatusCodes.BadInvalidArgument, "The group has no such certificate type.");

@@ -1,6 +1,7 @@
 // Stand-in for the OPC UA .NET stack (not the real library): creation of self-signed application instance
-// certificates. The X.509 structure is written in DER here and signed with RSA (so it also works where
-// CertificateRequest is not available, as under Mono); the private key is attached through a PKCS#12 blob built here.
+// certificates (and of those the stand-in GDS's CA signs). The X.509 structure is written in DER here (with a small
+// DER reader beside the writer) and signed with RSA (so it also works where CertificateRequest is not available, as
+// under Mono); the private key is attached through a PKCS#12 blob built here.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -160,46 +161,65 @@ public static class CertificateFactory
         {
             using (var rsa = new RSACryptoServiceProvider(m_keySize))
             {
-                var p = rsa.ExportParameters(false);
                 var serial = Nonce.CreateRandomNonceData((uint)m_serialLength);
                 serial[0] &= 0x7F;
                 var name = Der.Name(m_subjectName);
-                var sigAlg = Der.Seq(Der.Oid(m_hash == HashAlgorithmName.SHA1 ? "1.2.840.113549.1.1.5" : m_hash == HashAlgorithmName.SHA512 ? "1.2.840.113549.1.1.13"
-                    : m_hash == HashAlgorithmName.SHA384 ? "1.2.840.113549.1.1.12" : "1.2.840.113549.1.1.11"), Der.Null());
-                var publicKey = Der.Seq(Der.UInt(p.Modulus), Der.UInt(p.Exponent));
-                var spki = Der.Seq(Der.Seq(Der.Oid("1.2.840.113549.1.1.1"), Der.Null()), Der.BitString(publicKey, 0));
-                byte[] keyId;
-                using (var sha1 = SHA1.Create()) keyId = sha1.ComputeHash(publicKey);
-                var altNames = new List<byte[]>();
-                if (!string.IsNullOrEmpty(m_applicationUri)) altNames.Add(Der.Tagged(0x86, Encoding.ASCII.GetBytes(m_applicationUri)));
-                foreach (var d in m_domainNames.Where(d => !string.IsNullOrEmpty(d)))
-                {
-                    if (System.Net.IPAddress.TryParse(d, out var ip)) altNames.Add(Der.Tagged(0x87, ip.GetAddressBytes()));
-                    else altNames.Add(Der.Tagged(0x82, Encoding.ASCII.GetBytes(d)));
-                }
-                var extensions = new List<byte[]>
-                {
-                    Der.Extension("2.5.29.19", true, Der.Seq()),
-                    Der.Extension("2.5.29.15", true, Der.BitString(new byte[] { 0xF4 }, 2)),
-                    Der.Extension("2.5.29.37", false, Der.Seq(Der.Oid("1.3.6.1.5.5.7.3.1"), Der.Oid("1.3.6.1.5.5.7.3.2"))),
-                    Der.Extension("2.5.29.14", false, Der.OctetString(keyId)),
-                };
-                if (altNames.Count > 0) extensions.Add(Der.Extension("2.5.29.17", false, Der.Seq(altNames.ToArray())));
-                var notAfter = m_notAfter ?? m_notBefore.AddMonths(m_lifeTime);
-                var tbs = Der.Seq(
-                    Der.Tagged(0xA0, Der.Int(new byte[] { 2 })),
-                    Der.Int(serial),
-                    sigAlg,
-                    name,
-                    Der.Seq(Der.Time(m_notBefore), Der.Time(notAfter)),
-                    name,
-                    spki,
-                    Der.Tagged(0xA3, Der.Seq(extensions.ToArray())));
-                var signature = rsa.SignData(tbs, m_hash, RSASignaturePadding.Pkcs1);
-                var certificate = new X509Certificate2(Der.Seq(tbs, sigAlg, Der.BitString(signature, 0)));
+                var certificate = new X509Certificate2(IssueApplicationCertificate(name, rsa, name, rsa.ExportParameters(false), m_applicationUri, m_domainNames,
+                    m_notBefore, m_notAfter ?? m_notBefore.AddMonths(m_lifeTime), m_hash, serial));
                 return AttachPrivateKey(certificate, rsa);
             }
         }
+    }
+
+    /// <summary>
+    /// An application instance certificate (DER) for the subject and public key, signed with the issuer's key (self-signed when
+    /// that is the subject's own key): basic constraints (no CA), key usage (with certificate signing only when self-signed),
+    /// server and client authentication, the subject key id, the extra extensions, and the application URI and the domain
+    /// names as alternative names.
+    /// </summary>
+    internal static byte[] IssueApplicationCertificate(byte[] issuerName, RSA issuerKey, byte[] subjectName, RSAParameters publicKey,
+        string applicationUri, IEnumerable<string> domainNames, DateTime notBefore, DateTime notAfter, HashAlgorithmName hash, byte[] serial,
+        params byte[][] extraExtensions)
+    {
+        bool selfSigned = issuerKey.ExportParameters(false).Modulus.SequenceEqual(publicKey.Modulus);
+        var altNames = new List<byte[]>();
+        if (!string.IsNullOrEmpty(applicationUri)) altNames.Add(Der.Tagged(0x86, Encoding.ASCII.GetBytes(applicationUri)));
+        foreach (var d in domainNames.Where(d => !string.IsNullOrEmpty(d)))
+            altNames.Add(System.Net.IPAddress.TryParse(d, out var ip) ? Der.Tagged(0x87, ip.GetAddressBytes()) : Der.Tagged(0x82, Encoding.ASCII.GetBytes(d)));
+        var extensions = new List<byte[]>
+        {
+            Der.Extension("2.5.29.19", true, Der.Seq()),
+            Der.Extension("2.5.29.15", true, selfSigned ? Der.BitString(new byte[] { 0xF4 }, 2) : Der.BitString(new byte[] { 0xF0 }, 4)),
+            Der.Extension("2.5.29.37", false, Der.Seq(Der.Oid("1.3.6.1.5.5.7.3.1"), Der.Oid("1.3.6.1.5.5.7.3.2"))),
+            Der.Extension("2.5.29.14", false, Der.OctetString(KeyId(publicKey))),
+        };
+        extensions.AddRange(extraExtensions);
+        if (altNames.Count > 0) extensions.Add(Der.Extension("2.5.29.17", false, Der.Seq(altNames.ToArray())));
+        return SignCertificate(issuerName, issuerKey, subjectName, publicKey, notBefore, notAfter, hash, serial, extensions.ToArray());
+    }
+
+    /// <summary>An X.509 v3 certificate (DER) for the subject and public key with the given extensions, signed with the issuer's key.</summary>
+    internal static byte[] SignCertificate(byte[] issuerName, RSA issuerKey, byte[] subjectName, RSAParameters publicKey,
+        DateTime notBefore, DateTime notAfter, HashAlgorithmName hash, byte[] serial, params byte[][] extensions)
+    {
+        var signatureAlgorithm = Der.SignatureAlgorithm(hash);
+        var spki = Der.Seq(Der.Seq(Der.Oid("1.2.840.113549.1.1.1"), Der.Null()), Der.BitString(Der.Seq(Der.UInt(publicKey.Modulus), Der.UInt(publicKey.Exponent)), 0));
+        var tbs = Der.Seq(
+            Der.Tagged(0xA0, Der.Int(new byte[] { 2 })),
+            Der.Int(serial),
+            signatureAlgorithm,
+            issuerName,
+            Der.Seq(Der.Time(notBefore), Der.Time(notAfter)),
+            subjectName,
+            spki,
+            Der.Tagged(0xA3, Der.Seq(extensions)));
+        return Der.Seq(tbs, signatureAlgorithm, Der.BitString(issuerKey.SignData(tbs, hash, RSASignaturePadding.Pkcs1), 0));
+    }
+
+    /// <summary>The key identifier of an RSA public key: the SHA-1 hash of its DER form (RSAPublicKey).</summary>
+    internal static byte[] KeyId(RSAParameters publicKey)
+    {
+        using (var sha1 = SHA1.Create()) return sha1.ComputeHash(Der.Seq(Der.UInt(publicKey.Modulus), Der.UInt(publicKey.Exponent)));
     }
 
     /// <summary>Minimal DER writer for certificate structures.</summary>
@@ -260,6 +280,26 @@ public static class CertificateFactory
         public static byte[] Extension(string oid, bool critical, byte[] value)
             => critical ? Seq(Oid(oid), Boolean(true), OctetString(value)) : Seq(Oid(oid), OctetString(value));
 
+        /// <summary>The RSA (PKCS#1 v1.5) signature algorithms by their hash.</summary>
+        private static readonly (HashAlgorithmName Hash, string Oid)[] s_rsaSignatures =
+        {
+            (HashAlgorithmName.SHA1, "1.2.840.113549.1.1.5"), (HashAlgorithmName.SHA256, "1.2.840.113549.1.1.11"),
+            (HashAlgorithmName.SHA384, "1.2.840.113549.1.1.12"), (HashAlgorithmName.SHA512, "1.2.840.113549.1.1.13"),
+        };
+
+        /// <summary>The AlgorithmIdentifier of RSA signatures with the hash (that of SHA-256 for a hash not in the table).</summary>
+        public static byte[] SignatureAlgorithm(HashAlgorithmName hash)
+            => Seq(Oid(s_rsaSignatures.FirstOrDefault(s => s.Hash == hash).Oid ?? "1.2.840.113549.1.1.11"), Null());
+
+        /// <summary>The hash of an RSA signature AlgorithmIdentifier; null for one not in the table.</summary>
+        public static HashAlgorithmName? HashOf(byte[] algorithmIdentifier)
+        {
+            var oid = Elements(algorithmIdentifier)[0];
+            foreach (var s in s_rsaSignatures)
+                if (oid.SequenceEqual(Oid(s.Oid))) return s.Hash;
+            return null;
+        }
+
         /// <summary>A distinguished name "CN=a, O=b, DC=c" as an X.501 Name (in the order written).</summary>
         public static byte[] Name(string subject)
         {
@@ -287,6 +327,58 @@ public static class CertificateFactory
             rdns.Reverse();
             return Seq(rdns.ToArray());
         }
+
+        // ---- reading ----
+
+        /// <summary>The elements (each with its tag and length) inside the constructed DER element that <paramref name="der"/> starts
+        /// with; with a tag given, that element must carry it.</summary>
+        public static List<byte[]> Elements(byte[] der, int tag = -1)
+        {
+            CheckTag(der, tag);
+            int pos = 1;
+            int end = ReadLength(der, ref pos) + pos;
+            var elements = new List<byte[]>();
+            while (pos < end)
+            {
+                int start = pos++;
+                int length = ReadLength(der, ref pos);
+                pos += length;
+                elements.Add(der.Skip(start).Take(pos - start).ToArray());
+            }
+            return elements;
+        }
+
+        /// <summary>The content of a DER element; with a tag given, the element must carry it.</summary>
+        public static byte[] Content(byte[] element, int tag = -1)
+        {
+            CheckTag(element, tag);
+            int pos = 1;
+            int length = ReadLength(element, ref pos);
+            return element.Skip(pos).Take(length).ToArray();
+        }
+
+        /// <summary>The value of a DER INTEGER as an unsigned big-endian number (without the leading zero of the encoding).</summary>
+        public static byte[] ReadUInt(byte[] element)
+        {
+            var v = Content(element, 0x02);
+            return v.Length > 1 && v[0] == 0 ? v.Skip(1).ToArray() : v;
+        }
+
+        private static void CheckTag(byte[] element, int tag)
+        {
+            if (tag >= 0 && element[0] != tag) throw new CryptographicException("Unexpected DER tag.");
+        }
+
+        /// <summary>Reads the length octets at <paramref name="pos"/> (moving past them).</summary>
+        private static int ReadLength(byte[] der, ref int pos)
+        {
+            int length = der[pos++];
+            if (length < 0x80) return length;
+            int count = length & 0x7F;
+            length = 0;
+            for (int i = 0; i < count; i++) length = (length << 8) | der[pos++];
+            return length;
+        }
     }
 
     /// <summary>Reads an RSA private key from PEM (PKCS#1 "RSA PRIVATE KEY" or PKCS#8 "PRIVATE KEY").</summary>
@@ -301,18 +393,10 @@ public static class CertificateFactory
             int start = pem.IndexOf("-----BEGIN " + label + "-----", StringComparison.Ordinal) + ("-----BEGIN " + label + "-----").Length;
             int end = pem.IndexOf("-----END " + label + "-----", start, StringComparison.Ordinal);
             var der = Convert.FromBase64String(pem.Substring(start, end - start).Replace("\r", "").Replace("\n", "").Trim());
-            int pos = 0;
-            if (pkcs8)
-            {
-                ReadHeader(der, ref pos, 0x30);
-                Skip(der, ref pos);                 // version
-                Skip(der, ref pos);                 // algorithm
-                ReadHeader(der, ref pos, 0x04);     // octet string with the PKCS#1 key
-            }
-            ReadHeader(der, ref pos, 0x30);
-            Skip(der, ref pos);                     // version
-            var modulus = ReadInt(der, ref pos); var exponent = ReadInt(der, ref pos); var d = ReadInt(der, ref pos);
-            var p = ReadInt(der, ref pos); var q = ReadInt(der, ref pos); var dp = ReadInt(der, ref pos); var dq = ReadInt(der, ref pos); var iq = ReadInt(der, ref pos);
+            if (pkcs8) der = Der.Content(Der.Elements(der, 0x30)[2], 0x04);   // version, algorithm, octet string with the PKCS#1 key
+            var fields = Der.Elements(der, 0x30).Skip(1).Take(8).Select(Der.ReadUInt).ToArray();   // after the version
+            var modulus = fields[0]; var exponent = fields[1]; var d = fields[2];
+            var p = fields[3]; var q = fields[4]; var dp = fields[5]; var dq = fields[6]; var iq = fields[7];
             // RSA providers want D as long as the modulus and the CRT parts half as long (leading zeros kept).
             int half = (modulus.Length + 1) / 2;
             return new RSAParameters
@@ -327,22 +411,6 @@ public static class CertificateFactory
             var r = new byte[length];
             Array.Copy(v, 0, r, length - v.Length, v.Length);
             return r;
-        }
-        private static int ReadHeader(byte[] d, ref int pos, byte tag)
-        {
-            if (d[pos++] != tag) throw new CryptographicException("Unexpected DER tag.");
-            int len = d[pos++];
-            if (len >= 0x80) { int n = len & 0x7F; len = 0; for (int i = 0; i < n; i++) len = (len << 8) | d[pos++]; }
-            return len;
-        }
-        private static void Skip(byte[] d, ref int pos) { pos++; int len = d[pos++]; if (len >= 0x80) { int n = len & 0x7F; len = 0; for (int i = 0; i < n; i++) len = (len << 8) | d[pos++]; } pos += len; }
-        private static byte[] ReadInt(byte[] d, ref int pos)
-        {
-            int len = ReadHeader(d, ref pos, 0x02);
-            var v = new byte[len];
-            Array.Copy(d, pos, v, 0, len);
-            pos += len;
-            return v[0] == 0 && v.Length > 1 ? v.Skip(1).ToArray() : v;
         }
     }
 }

@@ -9,37 +9,6 @@ using System.Linq;
 
 namespace Opc.Ua.Server
 {
-/// <summary>Methods with declared arguments, added to the objects of the stand-in servers.</summary>
-public static class MethodStates
-{
-    public static Argument Argument(string name, NodeId dataType, int valueRank = ValueRanks.Scalar)
-        => new Argument { Name = name, DataType = dataType, ValueRank = valueRank };
-
-    /// <summary>Adds a method to an object; its NodeId is the object's followed by the name, unless given. The body's result is the call's.</summary>
-    public static MethodState Add(BaseObjectState parent, string name, NodeId declarationId, Argument[] inputArguments, Argument[] outputArguments,
-        Func<IList<object>, IList<object>, ServiceResult> body, NodeId nodeId = null)
-    {
-        nodeId = nodeId ?? new NodeId(parent.NodeId.Identifier + "#" + name, parent.NodeId.NamespaceIndex);
-        var method = new MethodState(parent)
-        {
-            NodeId = nodeId, BrowseName = new QualifiedName(name, declarationId?.NamespaceIndex ?? nodeId.NamespaceIndex), DisplayName = new LocalizedText(name),
-            MethodDeclarationId = declarationId, ReferenceTypeId = ReferenceTypeIds.HasComponent,
-        };
-        method.InputArguments = ArgumentsProperty(method, BrowseNames.InputArguments, inputArguments);
-        method.OutputArguments = ArgumentsProperty(method, BrowseNames.OutputArguments, outputArguments);
-        method.OnCallMethod = (context, m, inputs, outputs) => body(inputs, outputs);
-        parent.AddChild(method);
-        return method;
-    }
-
-    private static PropertyState<Argument[]> ArgumentsProperty(MethodState method, string browseName, Argument[] arguments)
-        => new PropertyState<Argument[]>(method)
-        {
-            NodeId = new NodeId(method.NodeId.Identifier + "#" + browseName, method.NodeId.NamespaceIndex), BrowseName = new QualifiedName(browseName),
-            DisplayName = new LocalizedText(browseName), DataType = new NodeId(296u) /* Argument */, ValueRank = ValueRanks.OneDimension, Value = arguments,
-        };
-}
-
 /// <summary>An object of FileType over the streams that a delegate opens (for reading, or for reading and writing).</summary>
 public class FileState : BaseObjectState
 {
@@ -172,7 +141,8 @@ public class FileSystemNodeManager : CustomNodeManager2
         {
             Directory.CreateDirectory(m_rootPath);
             var root = Node(null, m_rootPath);
-            OrganizeInObjectsFolder(root, externalReferences);
+            root.AddReference(ReferenceTypeIds.Organizes, true, ObjectIds.ObjectsFolder);
+            AddExternalReference(ObjectIds.ObjectsFolder, ReferenceTypeIds.Organizes, false, root.NodeId, externalReferences);
             AddPredefinedNode(SystemContext, root);
         }
     }
@@ -182,15 +152,6 @@ public class FileSystemNodeManager : CustomNodeManager2
         lock (Lock)
             foreach (var file in PredefinedNodes.Values.OfType<FileState>()) file.CloseAll();
         base.DeleteAddressSpace();
-    }
-
-    /// <summary>Places a node in the Objects folder (organized by it).</summary>
-    internal static void OrganizeInObjectsFolder(NodeState node, IDictionary<NodeId, IList<IReference>> externalReferences)
-    {
-        node.AddReference(ReferenceTypeIds.Organizes, true, ObjectIds.ObjectsFolder);
-        if (!externalReferences.TryGetValue(ObjectIds.ObjectsFolder, out var references))
-            externalReferences[ObjectIds.ObjectsFolder] = references = new List<IReference>();
-        references.Add(new NodeStateReference(ReferenceTypeIds.Organizes, false, node.NodeId));
     }
 
     /// <summary>The node of a directory (with its contents) or a file; the root directory is "FileSystem".</summary>

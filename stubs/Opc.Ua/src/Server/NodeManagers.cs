@@ -120,6 +120,15 @@ public class CustomNodeManager2 : INodeManager, IDisposable
         lock (Lock) m_predefinedNodes.Clear();
     }
 
+    /// <summary>Adds a reference from a node of another manager (as the Objects folder) to the external references.</summary>
+    protected void AddExternalReference(NodeId sourceId, NodeId referenceTypeId, bool isInverse, NodeId targetId,
+        IDictionary<NodeId, IList<IReference>> externalReferences)
+    {
+        if (!externalReferences.TryGetValue(sourceId, out var references))
+            externalReferences[sourceId] = references = new List<IReference>();
+        references.Add(new NodeStateReference(referenceTypeId, isInverse, targetId));
+    }
+
     /// <summary>Adds a node (and its children) to the nodes this manager serves.</summary>
     protected virtual void AddPredefinedNode(ISystemContext context, NodeState node)
     {

@@ -131,13 +131,12 @@ public class DiagnosticsNodeManager : CustomNodeManager2
         var conditionType = FindPredefinedNode(ObjectTypeIds.ConditionType);
         if (conditionType != null)
         {
-            AddMethod(context, conditionType, MethodIds.ConditionType_ConditionRefresh, "ConditionRefresh",
-                new[] { new Argument { Name = "SubscriptionId", DataType = DataTypeIds.UInt32, ValueRank = ValueRanks.Scalar } },
-                (ctx, method, objectId, inputs, outputs) => ConditionRefresh(ctx, (uint)inputs[0], 0));
-            AddMethod(context, conditionType, MethodIds.ConditionType_ConditionRefresh2, "ConditionRefresh2",
-                new[] { new Argument { Name = "SubscriptionId", DataType = DataTypeIds.UInt32, ValueRank = ValueRanks.Scalar },
-                        new Argument { Name = "MonitoredItemId", DataType = DataTypeIds.UInt32, ValueRank = ValueRanks.Scalar } },
-                (ctx, method, objectId, inputs, outputs) => ConditionRefresh(ctx, (uint)inputs[0], (uint)inputs[1]));
+            var subscriptionId = MethodStates.Argument("SubscriptionId", DataTypeIds.UInt32);
+            AddPredefinedNode(context, MethodStates.Add(conditionType, "ConditionRefresh", null, new[] { subscriptionId }, null,
+                (ctx, inputs, outputs) => ConditionRefresh(ctx, (uint)inputs[0], 0), MethodIds.ConditionType_ConditionRefresh));
+            var monitoredItemId = MethodStates.Argument("MonitoredItemId", DataTypeIds.UInt32);
+            AddPredefinedNode(context, MethodStates.Add(conditionType, "ConditionRefresh2", null, new[] { subscriptionId, monitoredItemId }, null,
+                (ctx, inputs, outputs) => ConditionRefresh(ctx, (uint)inputs[0], (uint)inputs[1]), MethodIds.ConditionType_ConditionRefresh2));
         }
     }
 
@@ -162,16 +161,6 @@ public class DiagnosticsNodeManager : CustomNodeManager2
         var manager = Server.SubscriptionManager as SubscriptionManager;
         if (manager == null || operationContext == null) return StatusCodes.BadInvalidState;
         return manager.ConditionRefresh(operationContext, subscriptionId, monitoredItemId);
-    }
-
-    private void AddMethod(ISystemContext context, NodeState parent, NodeId id, string name, Argument[] inputs, GenericMethodCalledEventHandler2 handler)
-    {
-        var method = new MethodState(parent) { NodeId = id, BrowseName = new QualifiedName(name), DisplayName = new LocalizedText(name),
-            ReferenceTypeId = ReferenceTypeIds.HasComponent, OnCallMethod2 = handler };
-        method.InputArguments = new PropertyState<Argument[]>(method) { NodeId = new NodeId(id.NumericIdentifier + 1000000u),
-            BrowseName = new QualifiedName(BrowseNames.InputArguments), DisplayName = new LocalizedText(BrowseNames.InputArguments), Value = inputs };
-        parent.AddChild(method);
-        AddPredefinedNode(context, method);
     }
 
     private BaseVariableState Variable(NodeState parent, NodeId id, string name, NodeId dataType, int valueRank, object value, bool property = false)
