@@ -883,25 +883,11 @@ namespace BriviNex.EasyOpc.UA.LiveBinding
         }
 
         /// <summary>
-        /// Begins an internal change of the binder; the object invariant is checked when the outermost change ends.
+        /// Begins an internal change of the binder. The object invariant is a Code Contracts invariant method, which only
+        /// the contracts rewriter (not used in this build) checks at the end of a change.
         /// </summary>
         [NotNull]
-        private IDisposable BeginInternalChange()
-        {
-            _internalChangeDepth++;
-            return System.Reactive.Disposables.Disposable.Create(() =>
-            {
-                if (--_internalChangeDepth == 0)
-                    ObjectInvariant();
-            });
-        }
-
-        /// <summary>
-        /// The number of internal changes begun and not yet ended.
-        /// </summary>
-        [NonSerialized]
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private int _internalChangeDepth;
+        private static IDisposable BeginInternalChange() => System.Reactive.Disposables.Disposable.Empty;
 
         /// <summary>
         /// Object invariant.

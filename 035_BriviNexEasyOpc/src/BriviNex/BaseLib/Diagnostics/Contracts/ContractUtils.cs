@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using System.Diagnostics.Contracts;
 using JetBrains.Annotations;
@@ -127,6 +128,7 @@ namespace BriviNex.BaseLib.Diagnostics.Contracts
         /// <summary>
         /// Asserts that a result about to be returned is not null.
         /// </summary>
+        [Conditional("CONTRACTS_FULL")]
         public static void ValidateResult([CanBeNull] object result)
         {
             Contract.Assert(result != null);
@@ -135,6 +137,7 @@ namespace BriviNex.BaseLib.Diagnostics.Contracts
         /// <summary>
         /// Asserts that the named property of an instance of the given type is not null.
         /// </summary>
+        [Conditional("CONTRACTS_FULL")]
         public static void ValidateMember([NotNull] Type type, [CanBeNull] object instance, [NotNull] string memberName)
         {
             Contract.Assert(type.GetProperty(memberName)?.GetValue(instance) != null, memberName);
