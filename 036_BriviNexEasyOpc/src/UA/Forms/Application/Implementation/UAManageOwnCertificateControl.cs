@@ -10,6 +10,7 @@ using BriviNex.BaseLib.ComponentModel;
 using BriviNex.BaseLib.Data;
 using BriviNex.BaseLib.Examination;
 using BriviNex.BaseLib.Forms.Common;
+using BriviNex.BaseLib.Forms.Extensions;
 using BriviNex.BaseLib.Forms.Globalization;
 using BriviNex.BaseLib.Forms.Interaction;
 using BriviNex.BaseLib.Forms.Krypton.Toolkit;
@@ -329,28 +330,24 @@ namespace BriviNex.EasyOpc.UA.Forms.Application.Implementation
             newPrivateKeyPassword = null;
             var choicesControl = new UAIncorrectPasswordRemedyChoicesControl
             {
-                Dock = DockStyle.Fill, GenerateAction = generateAction, IsCASigned = isCASigned, IsSelfSigned = isSelfSigned,
+                GenerateAction = generateAction, IsCASigned = isCASigned, IsSelfSigned = isSelfSigned,
             };
-            using var form = new Form
+            Form dialogForm = null;
+            try
             {
-                FormBorderStyle = FormBorderStyle.FixedDialog, MaximizeBox = false, MinimizeBox = false,
-                ShowInTaskbar = false, StartPosition = FormStartPosition.CenterParent, Text = title,
-                ClientSize = new Size(Math.Max(choicesControl.Width, 400), choicesControl.Height + 40),
-            };
-            var buttons = new FlowLayoutPanel {Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 36};
-            var cancelButton = new Button {DialogResult = DialogResult.Cancel, Text = "Cancel"};
-            var okButton = new Button {DialogResult = DialogResult.OK, Text = "OK"};
-            buttons.Controls.AddRange(new Control[] {cancelButton, okButton});
-            form.Controls.Add(choicesControl);
-            form.Controls.Add(buttons);
-            form.AcceptButton = okButton;
-            form.CancelButton = cancelButton;
-            if (form.ShowDialog(this) != DialogResult.OK)
-                return false;
-            generateAction = choicesControl.GenerateAction;
-            privateKeyPassword = choicesControl.PrivateKeyPassword;
-            newPrivateKeyPassword = choicesControl.NewPrivateKeyPassword;
-            return true;
+                if (choicesControl.ShowInDialog(this, title, new[] {DialogResult.OK, DialogResult.Cancel}, DialogResult.OK,
+                        form => dialogForm = form) != DialogResult.OK)
+                    return false;
+                generateAction = choicesControl.GenerateAction;
+                privateKeyPassword = choicesControl.PrivateKeyPassword;
+                newPrivateKeyPassword = choicesControl.NewPrivateKeyPassword;
+                return true;
+            }
+            finally
+            {
+                // Disposing the dialog form disposes the choices control in it as well.
+                dialogForm?.Dispose();
+            }
         }
 
         void IUAManageOwnCertificateView.Synchronize(Action action) => ((ISynchronizeInvoke) this).InvokeIfRequired(action);
@@ -381,21 +378,15 @@ namespace BriviNex.EasyOpc.UA.Forms.Application.Implementation
 
         PkiCertificateInfo IUAViewOwnCertificateView.PkiCertificateInfo
         {
-            set
-            {
-                if (value != null)
-                    ShowCertificateInfos(new[] {value});
-                else if (_certificateListView.Tag == null)
-                    ShowCertificateInfos(Array.Empty<PkiCertificateInfo>());
-            }
+            // The presenter sets the property it does not use to null before it sets the one it uses, so a null info
+            // may clear the list: a list of certificates, if one is to be shown, is set right after.
+            set => ShowCertificateInfos(value == null ? Array.Empty<PkiCertificateInfo>() : new[] {value});
         }
 
         IReadOnlyList<PkiCertificateInfo> IUAViewOwnCertificateView.PkiCertificateInfoList
         {
             set
             {
-                // The tag tells the single-certificate setter that a list is shown.
-                _certificateListView.Tag = value;
                 if (value != null)
                     ShowCertificateInfos(value);
             }

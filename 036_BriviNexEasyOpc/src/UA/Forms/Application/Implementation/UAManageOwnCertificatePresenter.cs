@@ -608,11 +608,8 @@ namespace BriviNex.EasyOpc.UA.Forms.Application.Implementation
             // target. For example, with a target of 2048 and types guaranteeing 1024, 2048 and
             // 4096, the 2048 type is returned. When several types tie, the first one is taken, and
             // null is returned when none qualify.
-            var satisfyingElements = _certificateTypeElementCollection.Where(element => element.MinimumRsaKeySize >= desiredKeySize).ToList();
-            if (satisfyingElements.Count == 0)
-                return null;
-            var bestMatch = satisfyingElements.MinBy(element => element.MinimumRsaKeySize).FirstOrDefault();
-            return bestMatch;
+            return _certificateTypeElementCollection.Where(element => element.MinimumRsaKeySize >= desiredKeySize)
+                .OrderBy(element => element.MinimumRsaKeySize).FirstOrDefault();
         }
 
         [NotNull]
@@ -688,7 +685,6 @@ namespace BriviNex.EasyOpc.UA.Forms.Application.Implementation
                 oldValue.CertificatesChanged -= ClientServerApplicationOnCertificatesChanged;
             if (_clientServerApplication != null)
                 _clientServerApplication.CertificatesChanged += ClientServerApplicationOnCertificatesChanged;
-            _viewOwnCertificatePresenter.ClientServerApplication = _clientServerApplication;
             OnClientServerApplicationOrContentsChanged();
         }
 
@@ -877,10 +873,26 @@ namespace BriviNex.EasyOpc.UA.Forms.Application.Implementation
             RefreshCertificateTypes();
         }
 
+        /// <summary>
+        /// Refreshes the view presenter once, handing it the certificates that <see cref="RefreshCertificateControls"/>
+        /// has just read, so that it does not read them again.
+        /// </summary>
         private void RefreshCertificatePresenter()
         {
             _viewOwnCertificatePresenter.CertificateSubId = CertificateSubId;
             _viewOwnCertificatePresenter.ClientServerApplication = ClientServerApplication;
+            // The view presenter's type is the one given to CertificateTypeId, or null (the pack) while none was given.
+            // The pack is read in any case, and the certificate of a given type is read along with it.
+            var certificatesResult = _viewOwnCertificatePresenter.CertificateTypeId == null
+                ? PkiCertificateDictionaryResult.SelectValue(pack => NonNullCertificates(pack?.Values))
+                : PkiCertificateResult.SelectValue(certificate => NonNullCertificates(new[] {certificate}));
+            _viewOwnCertificatePresenter.Refresh(certificatesResult);
+        }
+
+        [NotNull, ItemNotNull]
+        private static IReadOnlyList<IPkiCertificate> NonNullCertificates([CanBeNull] IEnumerable<IPkiCertificate> certificates)
+        {
+            return (certificates ?? Enumerable.Empty<IPkiCertificate>()).Where(certificate => certificate != null).ToList();
         }
 
         private void RefreshCertificateTypes()

@@ -14,14 +14,12 @@ namespace BriviNex.EasyOpc.UA.Forms.Application.Implementation
 		/// <summary>
 		/// Lists the certificates in the own, trusted, issuer and rejected stores of the group, each once, with the
 		/// stores it is in as its trust status (and Revoked when a CRL in the trusted or issuer store lists its serial
-		/// number). With <paramref name="only"/> given, yields just the current info of that certificate (with no
-		/// trust status when no store holds it any longer). Reading the application's own certificate pack may throw
+		/// number). Reading the application's own certificate pack may throw
 		/// <see cref="OperationModel.UAException"/>.
 		/// </summary>
 		[NotNull, ItemNotNull]
 		private static IEnumerable<TrustedCertificateInfo> GetTrustedCertificateInfos(
-			[NotNull] IEasyUAClientServerApplication application, [NotNull] IPkiCommunicationStoreGroup storeGroup,
-			[CanBeNull] TrustedCertificateInfo only)
+			[NotNull] IEasyUAClientServerApplication application, [NotNull] IPkiCommunicationStoreGroup storeGroup)
 		{
 			var defaultThumbprints = new HashSet<string>(application.GetOwnCertificatePack("", true).Values
 				.Where(certificate => certificate != null).Select(certificate => certificate.SafeGetThumbprint()),
@@ -32,42 +30,27 @@ namespace BriviNex.EasyOpc.UA.Forms.Application.Implementation
 				.SelectMany(crl => crl.SafeGetRevokedCertificates()?.Cast<IPkiCrlEntry>() ?? Enumerable.Empty<IPkiCrlEntry>())
 				.Select(entry => entry.SerialNumber), StringComparer.OrdinalIgnoreCase);
 
-			// Thumbprint -> certificate and status, in the order first seen.
-			var entries = new Dictionary<string, KeyValuePair<IPkiCertificate, CertificateTrustStatus>>(StringComparer.OrdinalIgnoreCase);
-			var order = new List<string>();
-			void AddStore([CanBeNull] IPkiStore store, CertificateTrustStatus status)
-			{
-				if (store == null)
-					return;
-				foreach (var certificate in store.Certificates.Cast<IPkiCertificate>())
+			// Each certificate once (the first one seen, by thumbprint), in the order first seen, with the statuses of
+			// all stores it is in.
+			return new[]
 				{
-					var thumbprint = certificate.SafeGetThumbprint();
-					if (only != null && !string.Equals(thumbprint, only.Thumbprint, StringComparison.OrdinalIgnoreCase))
-						continue;
-					if (entries.TryGetValue(thumbprint, out var entry))
-						entries[thumbprint] = new KeyValuePair<IPkiCertificate, CertificateTrustStatus>(entry.Key, entry.Value | status);
-					else
-					{
-						entries.Add(thumbprint, new KeyValuePair<IPkiCertificate, CertificateTrustStatus>(certificate, status));
-						order.Add(thumbprint);
-					}
+					(Store: storeGroup.OwnStore, Status: CertificateTrustStatus.Own),
+					(Store: storeGroup.TrustedStore, Status: CertificateTrustStatus.Trusted),
+					(Store: storeGroup.IssuerStore, Status: CertificateTrustStatus.Issuer),
+					(Store: storeGroup.RejectedStore, Status: CertificateTrustStatus.Rejected),
 				}
-			}
-			AddStore(storeGroup.OwnStore, CertificateTrustStatus.Own);
-			AddStore(storeGroup.TrustedStore, CertificateTrustStatus.Trusted);
-			AddStore(storeGroup.IssuerStore, CertificateTrustStatus.Issuer);
-			AddStore(storeGroup.RejectedStore, CertificateTrustStatus.Rejected);
-
-			if (only != null && order.Count == 0)
-				return new[] {new TrustedCertificateInfo(only.Certificate, CertificateTrustStatus.None, false)};
-			return order.Select(thumbprint =>
-			{
-				var entry = entries[thumbprint];
-				var status = entry.Value;
-				if (revokedSerialNumbers.Contains(entry.Key.SafeGetSerialNumber()))
-					status |= CertificateTrustStatus.Revoked;
-				return new TrustedCertificateInfo(entry.Key, status, defaultThumbprints.Contains(thumbprint));
-			}).ToList();
+				.Where(entry => entry.Store != null)
+				.SelectMany(entry => entry.Store.Certificates.Cast<IPkiCertificate>()
+					.Select(certificate => (Certificate: certificate, entry.Status)))
+				.GroupBy(entry => entry.Certificate.SafeGetThumbprint(), StringComparer.OrdinalIgnoreCase)
+				.Select(group =>
+				{
+					var certificate = group.First().Certificate;
+					var status = group.Aggregate(CertificateTrustStatus.None, (result, entry) => result | entry.Status);
+					if (revokedSerialNumbers.Contains(certificate.SafeGetSerialNumber()))
+						status |= CertificateTrustStatus.Revoked;
+					return new TrustedCertificateInfo(certificate, status, defaultThumbprints.Contains(group.Key));
+				}).ToList();
 		}
 	}
 }

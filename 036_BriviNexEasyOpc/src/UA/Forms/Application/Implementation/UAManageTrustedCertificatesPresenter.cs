@@ -356,10 +356,12 @@ namespace BriviNex.EasyOpc.UA.Forms.Application.Implementation
 			TrustedCertificateInfo newTrustedCertificateInfo;
 			try
 			{
+				// The current info of the certificate, with no trust status when no store holds it any longer.
 				newTrustedCertificateInfo =
-					GetTrustedCertificateInfos(ClientServerApplication, _pkiCommunicationStoreGroup,
-							trustedCertificateInfo)
-						.First();
+					GetTrustedCertificateInfos(ClientServerApplication, _pkiCommunicationStoreGroup)
+						.FirstOrDefault(info => string.Equals(info.Thumbprint, trustedCertificateInfo.Thumbprint,
+							StringComparison.OrdinalIgnoreCase)) ??
+					new TrustedCertificateInfo(trustedCertificateInfo.Certificate, CertificateTrustStatus.None, false);
 			}
 			catch (UAException)
 			{
@@ -529,7 +531,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Application.Implementation
 			try
 			{
 				IEnumerable<TrustedCertificateInfo> collection =
-					GetTrustedCertificateInfos(ClientServerApplication, _pkiCommunicationStoreGroup, null);
+					GetTrustedCertificateInfos(ClientServerApplication, _pkiCommunicationStoreGroup);
 				_trustedCertificateInfoCollection.AddRange(collection);
 			}
 			catch (UAException)

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Examination;
-using BriviNex.BaseLib.OperationModel;
+using BriviNex.BaseLib.OperationModel.Generic;
 using BriviNex.BaseLib.Security.Cryptography.PkiCertificates;
 using BriviNex.EasyOpc.UA.AddressSpace;
 using BriviNex.EasyOpc.UA.Application;
@@ -25,48 +25,23 @@ namespace BriviNex.EasyOpc.UA.Forms.Application.Implementation
 
         #region Public Properties
 
+        /// <summary>
+        /// Setting it only stores it; <see cref="Refresh"/> shows it.
+        /// </summary>
         [NotNull]
-        public string CertificateSubId
-        {
-            get { return _certificateSubId; }
-            set
-            {
-                if (value == _certificateSubId)
-                    return;
-                _certificateSubId = value;
-                Refresh();
-            }
-        } [NotNull] private string _certificateSubId = "";
+        public string CertificateSubId { get; set; } = "";
 
         /// <summary>
-        /// Null selects the whole certificate pack.
+        /// Null selects the whole certificate pack. Setting it only stores it; <see cref="Refresh"/> shows it.
         /// </summary>
         [CanBeNull]
-        public UANodeId CertificateTypeId
-        {
-            get { return _certificateTypeId; }
-            set
-            {
-                if (value == _certificateTypeId)
-                    return;
-                _certificateTypeId = value;
-                Refresh();
-            }
-        } [CanBeNull] private UANodeId _certificateTypeId;
+        public UANodeId CertificateTypeId { get; set; }
 
         /// <summary>
-        /// Setting the application (even the same one again) refreshes the view.
+        /// Setting it only stores it; <see cref="Refresh"/> shows it.
         /// </summary>
         [CanBeNull]
-        public IEasyUAClientServerApplication ClientServerApplication
-        {
-            get { return _clientServerApplication; }
-            set
-            {
-                _clientServerApplication = value;
-                Refresh();
-            }
-        } [CanBeNull] private IEasyUAClientServerApplication _clientServerApplication;
+        public IEasyUAClientServerApplication ClientServerApplication { get; set; }
 
         /// <summary>
         /// The elements of the last examination.
@@ -108,9 +83,12 @@ namespace BriviNex.EasyOpc.UA.Forms.Application.Implementation
         }
 
         /// <summary>
-        /// Examines the own certificate (or pack) again and shows it.
+        /// Examines the own certificate (or pack) again and shows it, together with the certificates in
+        /// <paramref name="certificatesResult"/>: the outcome of reading the (non-null) certificates of
+        /// <see cref="ClientServerApplication"/> for <see cref="CertificateSubId"/> and <see cref="CertificateTypeId"/>,
+        /// which the caller has just done. It is not consulted without an application.
         /// </summary>
-        public void Refresh()
+        public void Refresh([NotNull] ValueResult<IReadOnlyList<IPkiCertificate>> certificatesResult)
         {
             var application = ClientServerApplication;
             _view.ViewVisible = true;
@@ -129,15 +107,12 @@ namespace BriviNex.EasyOpc.UA.Forms.Application.Implementation
             {
                 summary = new UAOwnCertificateExaminer(application, CertificateSubId, CertificateTypeId)
                     {PrivateKeyPasswordChangeFeasible = true}.ExamineAndSummarize();
-                var result = ValueResult.PerformOperation(() => CertificateTypeId == null
-                    ? application.GetOwnCertificatePack(CertificateSubId, true).Values.Where(certificate => certificate != null).ToList()
-                    : new[] {application.FindOwnCertificate(CertificateSubId, CertificateTypeId)}.Where(certificate => certificate != null).ToList());
-                certificates = result.Value ?? (IReadOnlyList<IPkiCertificate>)Array.Empty<IPkiCertificate>();
-                _view.StatusMessage = result.Succeeded
+                certificates = certificatesResult.Value ?? (IReadOnlyList<IPkiCertificate>)Array.Empty<IPkiCertificate>();
+                _view.StatusMessage = certificatesResult.Succeeded
                     ? (certificates.Count == 0 ? "There is no own certificate." : "")
-                    : result.ErrorMessageBrief;
-                _view.StatusMessageIsError = !result.Succeeded;
-                _view.StatusMessageVisible = !result.Succeeded || certificates.Count == 0;
+                    : certificatesResult.ErrorMessageBrief;
+                _view.StatusMessageIsError = !certificatesResult.Succeeded;
+                _view.StatusMessageVisible = !certificatesResult.Succeeded || certificates.Count == 0;
             }
             _certificate = certificates.FirstOrDefault();
             _examinationException = summary.InspectableException;
