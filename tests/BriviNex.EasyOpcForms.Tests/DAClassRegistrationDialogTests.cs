@@ -21,7 +21,7 @@ namespace BriviNex.EasyOpcForms.Tests
 				string[] shown = null;
 				UiThread.WhenFormOpens(form => form is DAClassRegistrationForm, form =>
 				{
-					shown = Descendants(form).OfType<TextBox>().Select(textBox => textBox.Text).ToArray();
+					shown = UiThread.Descendants(form).OfType<TextBox>().Select(textBox => textBox.Text).ToArray();
 					((Button)form.CancelButton).PerformClick();
 					return true;
 				});
@@ -36,8 +36,5 @@ namespace BriviNex.EasyOpcForms.Tests
 				Assert.Contains("BriviNex Tests", shown);
 			});
 		}
-
-		private static System.Collections.Generic.IEnumerable<Control> Descendants(Control control) =>
-			control.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(Descendants(child)));
 	}
 }

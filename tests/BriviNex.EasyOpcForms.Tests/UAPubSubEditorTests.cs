@@ -32,7 +32,7 @@ namespace BriviNex.EasyOpcForms.Tests
 				var connection = UiThread.Find<UAPubSubConnectionDescriptorPhysicalControl>(physical);
 				UiThread.Find<TextBox>(UiThread.Find<UriStringInput>(connection)).Text = "opc.udp://239.0.0.2:4841";
 				var publisherId = UiThread.Find<UAPublisherIdControl>(physical);
-				UiThread.Find<ComboBox>(publisherId).SelectedItem = UAPublisherIdType.UInt16;
+				UiThread.Find<EnumComboBox>(publisherId).Value = UAPublisherIdType.UInt16;
 				UiThread.Find<TextBox>(publisherId).Text = "300";
 			});
 			Assert.Equal(5, pageTitles.Length);

@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
 using BriviNex.BaseLib.Aliasing;
@@ -26,7 +24,7 @@ namespace BriviNex.EasyOpcForms.Tests
 		[Fact]
 		public void TestDataSetSubscriptionVerbTellsTheLicensingRefusal()
 		{
-			var arguments = new UASubscribeDataSetArguments(Udp(FreeUdpPort()));
+			var arguments = new UASubscribeDataSetArguments(Loopback.Udp(Loopback.FreeUdpPort()));
 			string shown = null;
 			UiThread.Run(() =>
 			{
@@ -43,7 +41,7 @@ namespace BriviNex.EasyOpcForms.Tests
 					return true;
 				});
 				// (Other tests, running beside this one, may show forms of their own: the verb's is told by its text.)
-				string Shown(Form f) => string.Join("\n", new[] { f.Text }.Concat(AllControls(f).OfType<Label>().Select(label => label.Text)));
+				string Shown(Form f) => string.Join("\n", new[] { f.Text }.Concat(UiThread.Descendants(f).OfType<Label>().Select(label => label.Text)));
 				UiThread.WhenFormOpens(f => f != owner && Shown(f).Contains("OPC UA dataset subscription test failure"), f =>
 				{
 					shown = Shown(f);
@@ -63,15 +61,15 @@ namespace BriviNex.EasyOpcForms.Tests
 		[Fact]
 		public void DataSetDataControlShowsTheFieldsAndTheHeaderOfTheReceivedDataSet()
 		{
-			int port = FreeUdpPort();
-			var arguments = new UASubscribeDataSetArguments(Udp(port));
+			int port = Loopback.FreeUdpPort();
+			var arguments = new UASubscribeDataSetArguments(Loopback.Udp(port));
 			UADataSetData dataSetData;
 			using (var subscriber = new NetSdkEasyUASubscriber(AliasingManagement.Instance.AliasRepository))
 			{
 				var task = subscriber.TestSubscriptionAsync(arguments, 15000);
 				// A datagram can come before the channel listens: it is sent until the test ends.
 				while (!task.Wait(300))
-					Send(port, Uadp.KeyFrame(42, "hello", publisherId: 7, writerGroupId: 3, dataSetWriterId: 5));
+					Loopback.Send(port, Uadp.KeyFrame(42, "hello", publisherId: 7, writerGroupId: 3, dataSetWriterId: 5));
 				dataSetData = task.Result;
 			}
 			Assert.NotNull(dataSetData);
@@ -118,24 +116,6 @@ namespace BriviNex.EasyOpcForms.Tests
 			public override void Send(SendOrPostCallback d, object state) => _control.Invoke(d, state);
 
 			public override SynchronizationContext CreateCopy() => this;
-		}
-
-		private static System.Collections.Generic.IEnumerable<Control> AllControls(Control control) =>
-			control.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(AllControls(child)));
-
-		private static UAPubSubConnectionDescriptor Udp(int port)
-			=> UAPubSubConnectionDescriptor.FromString("opc.udp://127.0.0.1:" + port);
-
-		private static void Send(int port, byte[] message)
-		{
-			using var client = new UdpClient();
-			client.Send(message, message.Length, new IPEndPoint(IPAddress.Loopback, port));
-		}
-
-		private static int FreeUdpPort()
-		{
-			using var client = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
-			return ((IPEndPoint)client.Client.LocalEndPoint).Port;
 		}
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -100,19 +101,13 @@ namespace BriviNex.EasyOpcForms.Tests
             return field == null ? "" : " [" + field.GetValue(control) + "]";
         }
 
+        /// <summary>The descendant controls, depth first: each child, then its own descendants.</summary>
+        public static IEnumerable<Control> Descendants(Control root) =>
+            root.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(Descendants(child)));
+
         /// <summary>Finds the first descendant control of the given type that satisfies the predicate.</summary>
-        public static T Find<T>(Control root, Func<T, bool> predicate = null) where T : Control
-        {
-            foreach (Control child in root.Controls)
-            {
-                if (child is T t && (predicate == null || predicate(t)))
-                    return t;
-                var found = Find(child, predicate);
-                if (found != null)
-                    return found;
-            }
-            return null;
-        }
+        public static T Find<T>(Control root, Func<T, bool> predicate = null) where T : Control =>
+            Descendants(root).OfType<T>().FirstOrDefault(t => predicate == null || predicate(t));
 
         /// <summary>Processes window messages for the given time.</summary>
         public static void Pump(int milliseconds)

@@ -1,5 +1,3 @@
-using System.Net;
-using System.Net.Sockets;
 using BriviNex.BaseLib;
 using BriviNex.BaseLib.Aliasing;
 using BriviNex.BaseLib.Networking;
@@ -19,7 +17,7 @@ namespace BriviNex.PubSub.Tests
 		[Fact]
 		public void DataSetIsReceivedThroughTheLoopbackCaptureDevice()
 		{
-			int port = FreeUdpPort();
+			int port = Loopback.FreeUdpPort();
 			var delivery = new Delivery();
 			var connectionDescriptor = new UAPubSubConnectionDescriptor(
 				new ResourceAddress("lo", new ResourceDescriptor("opc.udp://127.0.0.1:" + port)));
@@ -30,7 +28,7 @@ namespace BriviNex.PubSub.Tests
 
 			try
 			{
-				var e = delivery.Next(() => Send(port, Uadp.KeyFrame(5, "captured")));
+				var e = delivery.Next(() => Loopback.Send(port, Uadp.KeyFrame(5, "captured")));
 				Assert.Null(e.Exception);
 				Assert.Equal(5, e.DataSetData.FieldDataDictionary["#0"].Value);
 				Assert.Equal("captured", e.DataSetData.FieldDataDictionary["#1"].Value);
@@ -41,18 +39,6 @@ namespace BriviNex.PubSub.Tests
 				// (disposing the subscriber leaves its subscriptions in the engine).
 				subscriber.UnsubscribeDataSet(handle);
 			}
-		}
-
-		private static void Send(int port, byte[] message)
-		{
-			using var client = new UdpClient();
-			client.Send(message, message.Length, new IPEndPoint(IPAddress.Loopback, port));
-		}
-
-		private static int FreeUdpPort()
-		{
-			using var client = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
-			return ((IPEndPoint)client.Client.LocalEndPoint).Port;
 		}
 	}
 }

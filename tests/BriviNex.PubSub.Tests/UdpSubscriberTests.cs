@@ -1,5 +1,3 @@
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using BriviNex.BaseLib.Aliasing;
 using BriviNex.EasyOpc.UA.Implementation.NetSdk.PubSub;
@@ -16,12 +14,12 @@ namespace BriviNex.PubSub.Tests
 		[Fact]
 		public void SubscribedDataSetDeliversTheFieldValuesUntilUnsubscribed()
 		{
-			int port = FreeUdpPort();
+			int port = Loopback.FreeUdpPort();
 			var delivery = new Delivery();
 			using var subscriber = new NetSdkEasyUASubscriber(AliasingManagement.Instance.AliasRepository);
-			int handle = subscriber.SubscribeDataSet(Udp(port), delivery.Callback);
+			int handle = subscriber.SubscribeDataSet(Loopback.Udp(port), delivery.Callback);
 
-			var e = delivery.Next(() => Send(port, Uadp.KeyFrame(42, "hello")));
+			var e = delivery.Next(() => Loopback.Send(port, Uadp.KeyFrame(42, "hello")));
 			Assert.Null(e.Exception);
 			Assert.Equal(42, e.DataSetData.FieldDataDictionary["#0"].Value);
 			Assert.Equal("hello", e.DataSetData.FieldDataDictionary["#1"].Value);
@@ -29,44 +27,29 @@ namespace BriviNex.PubSub.Tests
 			subscriber.UnsubscribeDataSet(handle);
 			Thread.Sleep(500);
 			delivery.Clear();
-			Send(port, Uadp.KeyFrame(43, "again"));
+			Loopback.Send(port, Uadp.KeyFrame(43, "again"));
 			Assert.Null(delivery.Any(1500));
 		}
 
 		[Fact]
 		public void TruncatedMessageIsReportedAsDecodingFailureAndDeliveryGoesOn()
 		{
-			int port = FreeUdpPort();
+			int port = Loopback.FreeUdpPort();
 			var delivery = new Delivery();
 			using var subscriber = new NetSdkEasyUASubscriber(AliasingManagement.Instance.AliasRepository);
-			subscriber.SubscribeDataSet(Udp(port), delivery.Callback);
+			subscriber.SubscribeDataSet(Loopback.Udp(port), delivery.Callback);
 			byte[] message = Uadp.KeyFrame(7, "seven");
 			byte[] truncated = new byte[message.Length - 3];
 			System.Array.Copy(message, truncated, truncated.Length);
 
-			var failure = delivery.Next(() => Send(port, truncated));
+			var failure = delivery.Next(() => Loopback.Send(port, truncated));
 			var serviceResultException = Assert.IsType<ServiceResultException>(failure.Exception);
 			Assert.Equal(StatusCodes.BadDecodingError, serviceResultException.StatusCode);
 			Assert.Null(failure.DataSetData);
 
-			var e = delivery.Next(() => Send(port, message));
+			var e = delivery.Next(() => Loopback.Send(port, message));
 			Assert.Null(e.Exception);
 			Assert.Equal(7, e.DataSetData.FieldDataDictionary["#0"].Value);
-		}
-
-		private static UAPubSubConnectionDescriptor Udp(int port)
-			=> UAPubSubConnectionDescriptor.FromString("opc.udp://127.0.0.1:" + port);
-
-		private static void Send(int port, byte[] message)
-		{
-			using var client = new UdpClient();
-			client.Send(message, message.Length, new IPEndPoint(IPAddress.Loopback, port));
-		}
-
-		private static int FreeUdpPort()
-		{
-			using var client = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
-			return ((IPEndPoint)client.Client.LocalEndPoint).Port;
 		}
 	}
 }

@@ -174,14 +174,17 @@ public partial class UADataSetDataControl : UADataSetHeaderControl
         timestampLocalLabel.Visible = LocalTimestamps;
         // A dataset with HasTimestamp false, or no dataset at all, leaves the box and its tooltip
         // empty.
+        // The text box and its tooltip always show opposite formats: with PreciseTimeFormat false,
+        // the box gets the culture's general string (which drops the picoseconds) and the tooltip
+        // the precise one with picoseconds; with it true, the two swap.
         timestampTextBox.Text = (Value?.HasTimestamp ?? false)
-            ? Format(LocalTimestamps ? Value.TimestampLocal : Value.Timestamp, Value.Picoseconds, false)
+            ? UAFieldDataDictionaryControl.FormatTimestamp(LocalTimestamps ? Value.TimestampLocal : Value.Timestamp, Value.Picoseconds, PreciseTimeFormat)
             : "";
         // The tooltip gives both UTC and local, whichever zone the box shows.
         toolTip1.SetToolTip(timestampTextBox,
             (Value?.HasTimestamp ?? false)
-                ? "UTC: " + Format(Value.Timestamp, Value.Picoseconds, true) + "\r\n" +
-                  "Local: " + Format(Value.TimestampLocal, Value.Picoseconds, true)
+                ? "UTC: " + UAFieldDataDictionaryControl.FormatTimestamp(Value.Timestamp, Value.Picoseconds, !PreciseTimeFormat) + "\r\n" +
+                  "Local: " + UAFieldDataDictionaryControl.FormatTimestamp(Value.TimestampLocal, Value.Picoseconds, !PreciseTimeFormat)
                 : "");
 
         statusCodeTextBox.Text = (Value is not null) ? Value.StatusCode.ToString() : "";
@@ -258,21 +261,6 @@ public partial class UADataSetDataControl : UADataSetHeaderControl
         sourceTimestampToolStripMenuItem.Checked = _showSourceTimestampColumn;
         serverTimestampToolStripMenuItem.Checked = _showServerTimestampColumn;
         statusCodeToolStripMenuItem.Checked = _showStatusCodeColumn;
-    }
-
-    [Pure]
-    [NotNull]
-    [MustUseReturnValue]
-    private string Format(DateTime dateTime, int picoseconds, bool forTooltip)
-    {
-        // The text box and its tooltip always show opposite formats, because the precise formatter
-        // runs only when forTooltip differs from PreciseTimeFormat. With PreciseTimeFormat false,
-        // the box gets the culture's general string and the tooltip gets the precise one with
-        // picoseconds. With it true, the two swap. The general form drops the picoseconds.
-        if (forTooltip != PreciseTimeFormat)
-            return UAPubSubUtilities.FormatTimestampAndPicoseconds(dateTime, picoseconds);
-
-        return dateTime.ToString(CultureInfo.CurrentCulture);
     }
 
     private void serverTimestampToolStripMenuItem_Click([NotNull] object sender, [NotNull] EventArgs e)

@@ -21,6 +21,7 @@ namespace BriviNex.EasyOpc.UA.Forms.PubSub
         public UAFieldDataDictionaryControl()
         {
             InitializeComponent();
+            RefreshColumns();
         }
 
         /// <summary>
@@ -32,8 +33,11 @@ namespace BriviNex.EasyOpc.UA.Forms.PubSub
             get => _fieldDataColumns;
             set
             {
+                if (value == _fieldDataColumns)
+                    return;
                 _fieldDataColumns = value;
-                RefreshControl();
+                RefreshColumns();
+                RefreshRows();
             }
         }
 
@@ -46,13 +50,15 @@ namespace BriviNex.EasyOpc.UA.Forms.PubSub
             get => _preciseTimeFormat;
             set
             {
+                if (value == _preciseTimeFormat)
+                    return;
                 _preciseTimeFormat = value;
-                RefreshControl();
+                RefreshRows();
             }
         }
 
         /// <summary>
-        /// The fields shown, by name.
+        /// The fields shown, by name. Assigning the same instance again rebuilds the rows, as its fields may have changed.
         /// </summary>
         [CanBeNull]
         [DefaultValue(null)]
@@ -63,7 +69,7 @@ namespace BriviNex.EasyOpc.UA.Forms.PubSub
             set
             {
                 _value = value;
-                RefreshControl();
+                RefreshRows();
             }
         }
 
@@ -75,16 +81,28 @@ namespace BriviNex.EasyOpc.UA.Forms.PubSub
 
         public override void SetControlValue(object value) => Value = (UAStringDataSetFieldDataDictionary)value;
 
-        private void RefreshControl()
+        // The columns chosen, in their order.
+        [NotNull]
+        private (UADataValueColumns Column, string Title, System.Func<UADataSetFieldData, bool, string> Text)[] ChosenColumns =>
+            Columns.Where(column => (_fieldDataColumns & column.Column) != 0).ToArray();
+
+        private void RefreshColumns()
+        {
+            listView1.BeginUpdate();
+            listView1.Columns.Clear();
+            listView1.Columns.Add("Name", 120);
+            foreach (var column in ChosenColumns)
+                listView1.Columns.Add(column.Title, 140);
+            listView1.EndUpdate();
+        }
+
+        private void RefreshRows()
         {
             listView1.BeginUpdate();
             listView1.Items.Clear();
-            listView1.Columns.Clear();
-            listView1.Columns.Add("Name", 120);
-            var columns = Columns.Where(column => (_fieldDataColumns & column.Column) != 0).ToArray();
-            foreach (var column in columns)
-                listView1.Columns.Add(column.Title, 140);
             if (_value != null)
+            {
+                var columns = ChosenColumns;
                 foreach (var pair in _value.OrderBy(pair => pair.Key))
                 {
                     var item = new ListViewItem(pair.Key);
@@ -92,11 +110,16 @@ namespace BriviNex.EasyOpc.UA.Forms.PubSub
                         item.SubItems.Add(pair.Value == null ? "" : column.Text(pair.Value, _preciseTimeFormat));
                     listView1.Items.Add(item);
                 }
+            }
             listView1.EndUpdate();
         }
 
+        /// <summary>
+        /// Formats a timestamp: precisely (with fractions of a second, and the picoseconds), or in the current culture's
+        /// general format.
+        /// </summary>
         [NotNull]
-        private static string Format(System.DateTime dateTime, int picoseconds, bool precise) =>
+        internal static string FormatTimestamp(System.DateTime dateTime, int picoseconds, bool precise) =>
             precise ? UAPubSubUtilities.FormatTimestampAndPicoseconds(dateTime, picoseconds) : dateTime.ToString(CultureInfo.CurrentCulture);
 
         // The columns in their order, with their titles and texts.
@@ -105,13 +128,13 @@ namespace BriviNex.EasyOpc.UA.Forms.PubSub
         {
             (UADataValueColumns.Value, "Value", (data, precise) => System.Convert.ToString(data.Value, CultureInfo.CurrentCulture)),
             (UADataValueColumns.SourceTimestamp, "Source timestamp (UTC)",
-                (data, precise) => data.HasSourceTimestamp ? Format(data.SourceTimestamp, data.SourcePicoseconds, precise) : ""),
+                (data, precise) => data.HasSourceTimestamp ? FormatTimestamp(data.SourceTimestamp, data.SourcePicoseconds, precise) : ""),
             (UADataValueColumns.SourceTimestampLocal, "Source timestamp",
-                (data, precise) => data.HasSourceTimestamp ? Format(data.SourceTimestampLocal, data.SourcePicoseconds, precise) : ""),
+                (data, precise) => data.HasSourceTimestamp ? FormatTimestamp(data.SourceTimestampLocal, data.SourcePicoseconds, precise) : ""),
             (UADataValueColumns.ServerTimestamp, "Server timestamp (UTC)",
-                (data, precise) => data.HasServerTimestamp ? Format(data.ServerTimestamp, data.ServerPicoseconds, precise) : ""),
+                (data, precise) => data.HasServerTimestamp ? FormatTimestamp(data.ServerTimestamp, data.ServerPicoseconds, precise) : ""),
             (UADataValueColumns.ServerTimestampLocal, "Server timestamp",
-                (data, precise) => data.HasServerTimestamp ? Format(data.ServerTimestampLocal, data.ServerPicoseconds, precise) : ""),
+                (data, precise) => data.HasServerTimestamp ? FormatTimestamp(data.ServerTimestampLocal, data.ServerPicoseconds, precise) : ""),
             (UADataValueColumns.StatusCode, "Status code", (data, precise) => data.StatusCode.ToString()),
         };
 

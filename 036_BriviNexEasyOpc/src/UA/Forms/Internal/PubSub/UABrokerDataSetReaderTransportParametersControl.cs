@@ -1,11 +1,10 @@
-using System;
-using System.Linq;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Forms;
+using BriviNex.BaseLib.Forms.Common;
 using BriviNex.EasyOpc.UA.PubSub.Configuration;
 
 namespace BriviNex.EasyOpc.UA.Forms.Internal.PubSub
@@ -22,18 +21,6 @@ namespace BriviNex.EasyOpc.UA.Forms.Internal.PubSub
         public UABrokerDataSetReaderTransportParametersControl()
         {
             InitializeComponent();
-            requestedDeliveryGuaranteeComboBox.Items.AddRange(
-                Enum.GetValues(typeof(UABrokerTransportQualityOfService)).Cast<object>().ToArray());
-        }
-
-        /// <summary>
-        /// Determines whether the control causes validation on the controls that require it when it receives focus.
-        /// </summary>
-        [DefaultValue(false)]
-        public new bool CausesValidation
-        {
-            get => base.CausesValidation;
-            set => base.CausesValidation = value;
         }
 
         /// <summary>
@@ -48,7 +35,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Internal.PubSub
                 {
                     _value.QueueName = queueNameTextBox.Text;
                     _value.MetaDataQueueName = metaDataQueueNameTextBox.Text;
-                    if (requestedDeliveryGuaranteeComboBox.SelectedItem is UABrokerTransportQualityOfService deliveryGuarantee)
+                    if (requestedDeliveryGuaranteeComboBox.Value is UABrokerTransportQualityOfService deliveryGuarantee)
                         _value.RequestedDeliveryGuarantee = deliveryGuarantee;
                 }
                 return _value;
@@ -58,7 +45,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Internal.PubSub
                 _value = value;
                 queueNameTextBox.Text = value?.QueueName ?? "";
                 metaDataQueueNameTextBox.Text = value?.MetaDataQueueName ?? "";
-                requestedDeliveryGuaranteeComboBox.SelectedItem = value?.RequestedDeliveryGuarantee;
+                requestedDeliveryGuaranteeComboBox.Value = value?.RequestedDeliveryGuarantee;
             }
         }
 
@@ -81,7 +68,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Internal.PubSub
         {
             queueNameTextBox = new TextBox { Location = new System.Drawing.Point(150, 0), Name = "queueNameTextBox", Size = new System.Drawing.Size(236, 20), TabIndex = 1 };
             metaDataQueueNameTextBox = new TextBox { Location = new System.Drawing.Point(150, 26), Name = "metaDataQueueNameTextBox", Size = new System.Drawing.Size(236, 20), TabIndex = 3 };
-            requestedDeliveryGuaranteeComboBox = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Location = new System.Drawing.Point(150, 52), Name = "requestedDeliveryGuaranteeComboBox", Size = new System.Drawing.Size(150, 21), TabIndex = 5 };
+            requestedDeliveryGuaranteeComboBox = new EnumComboBox { EnumType = typeof(UABrokerTransportQualityOfService), Location = new System.Drawing.Point(150, 52), Name = "requestedDeliveryGuaranteeComboBox", Size = new System.Drawing.Size(150, 21), TabIndex = 5 };
             SuspendLayout();
             Controls.Add(new Label { AutoSize = true, Location = new System.Drawing.Point(3, 3), Text = "&Queue name:", TabIndex = 0 });
             Controls.Add(queueNameTextBox);
@@ -107,6 +94,6 @@ namespace BriviNex.EasyOpc.UA.Forms.Internal.PubSub
         private TextBox metaDataQueueNameTextBox;
 
         [NotNull]
-        private ComboBox requestedDeliveryGuaranteeComboBox;
+        private EnumComboBox requestedDeliveryGuaranteeComboBox;
     }
 }

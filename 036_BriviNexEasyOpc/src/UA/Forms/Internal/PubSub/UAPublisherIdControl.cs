@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Forms;
+using BriviNex.BaseLib.Forms.Common;
 using BriviNex.EasyOpc.UA.PubSub;
 
 namespace BriviNex.EasyOpc.UA.Forms.Internal.PubSub
@@ -20,11 +21,6 @@ namespace BriviNex.EasyOpc.UA.Forms.Internal.PubSub
         public UAPublisherIdControl()
         {
             InitializeComponent();
-            publisherIdTypeComboBox.Items.AddRange(new object[]
-            {
-                UAPublisherIdType.None, UAPublisherIdType.Byte, UAPublisherIdType.UInt16, UAPublisherIdType.UInt32,
-                UAPublisherIdType.UInt64, UAPublisherIdType.String
-            });
         }
 
         /// <summary>
@@ -38,11 +34,14 @@ namespace BriviNex.EasyOpc.UA.Forms.Internal.PubSub
             {
                 if (_value == null)
                     return null;
-                // The type names of UAPublisherIdType are the CLR type names that UAPublisherId.Parse takes as tags.
-                var type = (UAPublisherIdType?)publisherIdTypeComboBox.SelectedItem ?? UAPublisherIdType.None;
+                var type = (UAPublisherIdType?)publisherIdTypeComboBox.Value ?? UAPublisherIdType.None;
+                // The constructor would take an empty string as a (null) identifier; it does not fit the String type.
+                if (type == UAPublisherIdType.String && identifierTextBox.Text.Length == 0)
+                    return _value;
                 try
                 {
-                    return UAPublisherId.Parse(type == UAPublisherIdType.None ? "[]" : $"[{type}]{identifierTextBox.Text}", false);
+                    // The constructor converts the text to the type (ignoring the text for None), and rejects zero.
+                    return new UAPublisherId(type, identifierTextBox.Text);
                 }
                 catch (Exception exception) when (exception is FormatException || exception is OverflowException || exception is ArgumentException)
                 {
@@ -52,7 +51,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Internal.PubSub
             set
             {
                 _value = value;
-                publisherIdTypeComboBox.SelectedItem = value?.PublisherIdType ?? UAPublisherIdType.None;
+                publisherIdTypeComboBox.Value = value?.PublisherIdType ?? UAPublisherIdType.None;
                 identifierTextBox.Text = (value == null || value.IsNull) ? ""
                     : value.PublisherIdType == UAPublisherIdType.String ? value.StringIdentifier : value.NumericIdentifierString;
                 publisherIdTypeComboBox.Enabled = value != null;
@@ -70,9 +69,9 @@ namespace BriviNex.EasyOpc.UA.Forms.Internal.PubSub
 
         private void InitializeComponent()
         {
-            publisherIdTypeComboBox = new ComboBox
+            publisherIdTypeComboBox = new EnumComboBox
             {
-                DropDownStyle = ComboBoxStyle.DropDownList, Location = new System.Drawing.Point(0, 0),
+                EnumType = typeof(UAPublisherIdType), Location = new System.Drawing.Point(0, 0),
                 Name = "publisherIdTypeComboBox", Size = new System.Drawing.Size(80, 21), TabIndex = 0
             };
             identifierTextBox = new TextBox
@@ -94,7 +93,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Internal.PubSub
         private UAPublisherId _value;
 
         [NotNull]
-        private ComboBox publisherIdTypeComboBox;
+        private EnumComboBox publisherIdTypeComboBox;
 
         [NotNull]
         private TextBox identifierTextBox;
