@@ -33,16 +33,17 @@ namespace BriviNex.EasyOpcForms.Tests
 		public void TheSystemMenuOpensTheAdministrationOfTheOwnAndTrustedCertificatesAndTheManifest()
 		{
 			var manifest = EasyUAApplication.Instance.ApplicationParameters.ApplicationManifest;
-			var directory = Path.Combine(_fixture.CertificateStoreDirectory, "files");
-			Directory.CreateDirectory(directory);
+			// The files lie in the temporary directory itself, which stays: Mono's file dialog opens next in the folder it
+			// was last used in, and falls back to a Desktop folder, which the machine may not have.
+			var prefix = Path.Combine(Path.GetTempPath(), "BriviNexAdministration-" + Guid.NewGuid().ToString("N") + "-");
 			try
 			{
 				// A peer certificate to trust, and a file that is no certificate.
 				var peerCertificate = CertificateFactory.CreateCertificate("urn:localhost:BriviNex:Peer", "Peer", "CN=BriviNexPeer",
 					new[] { "localhost" }).CreateForRSA();
-				var peerFile = Path.Combine(directory, "peer.der");
+				var peerFile = prefix + "peer.der";
 				File.WriteAllBytes(peerFile, peerCertificate.RawData);
-				var junkFile = Path.Combine(directory, "junk.der");
+				var junkFile = prefix + "junk.der";
 				File.WriteAllText(junkFile, "This is not a certificate.");
 				var junkMessage = X509Certificate2Utilities.ImportFromFile(junkFile, PkiFileFormat.Der, "", out _).GetBaseException().Message;
 
@@ -148,7 +149,8 @@ namespace BriviNex.EasyOpcForms.Tests
 			}
 			finally
 			{
-				try { Directory.Delete(directory, true); } catch (IOException) { }
+				File.Delete(prefix + "peer.der");
+				File.Delete(prefix + "junk.der");
 			}
 		}
 
