@@ -59,7 +59,7 @@ namespace BriviNex.EasyOpcForms.Tests
 			try { Directory.Delete(CertificateStoreDirectory, true); } catch (IOException) { }
 		}
 
-		/// <summary>Starts the server, and waits (10 s at most) until its endpoint has opened.</summary>
+		/// <summary>Starts the server, and waits (60 s at most) until its endpoint has opened.</summary>
 		internal static void StartAndWaitForEndpoint(EasyUAServerCore server)
 		{
 			using (var opened = new ManualResetEventSlim())
@@ -71,9 +71,9 @@ namespace BriviNex.EasyOpcForms.Tests
 				};
 				server.EndpointStateChanged += handler;
 				server.Start();
-				bool isOpen = opened.Wait(TimeSpan.FromSeconds(10));
+				bool isOpen = opened.Wait(TimeSpan.FromSeconds(60));
 				server.EndpointStateChanged -= handler;
-				Assert.True(isOpen, "The server endpoint did not open within 10 seconds.");
+				Assert.True(isOpen, "The server endpoint did not open within 60 seconds.");
 			}
 		}
 

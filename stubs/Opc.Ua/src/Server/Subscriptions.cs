@@ -394,10 +394,12 @@ public class Subscription : ISubscription, IDisposable
     {
         var messages = new List<NotificationMessage>();
         bool expired = false;
+        // Asked before the subscription's lock: a Publish call holds the session queue's lock while it reads the subscription.
+        double idleFor = Manager?.PublishingIdleFor(Session) ?? 0;
         lock (m_lock)
         {
             if (m_disposed) return;
-            if (Manager != null && Manager.PublishingIdleFor(Session) > Math.Max(1, m_maxLifetimeCount) * m_publishingInterval)
+            if (idleFor > Math.Max(1, m_maxLifetimeCount) * m_publishingInterval)
             {
                 if (++m_lifetimeCounter > 0) expired = true;
             }
