@@ -269,16 +269,22 @@ namespace BriviNex.BaseLib.Algorithms
 			// When it returns, _disposed must be set; the flag lets repeated calls be recognised.
 			Contract.Ensures(_disposed);
 
+			Task[] running;
 			lock (_asyncResultDictionary)
 			{
 				if (_disposed)
 					return;
 				_disposed = true;
+				running = _asyncResultDictionary.Values.Cast<Task>().ToArray();
 				_asyncResultDictionary.Clear();
 			}
-			// Client pulls that end later find the merger disposed and drop their entries.
+			// Client pulls still running (each waits one short slice at most) end before Dispose returns;
+			// they find the merger disposed and drop their entries.
 			if (disposing)
+			{
+				Task.WaitAll(running);
 				_buffer.Dispose();
+			}
 		}
 
 		//

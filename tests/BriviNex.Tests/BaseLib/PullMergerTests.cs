@@ -46,12 +46,26 @@ namespace BriviNex.Tests.BaseLib
 			}
 		}
 
+		[Fact]
+		public void Dispose_waits_for_the_client_pulls_still_running()
+		{
+			var empty = new QueueClient();
+			using (var merger = new PullMerger<QueueClient, string>(new[] { new QueueClient("a1"), empty },
+				(client, count, timeout) => client.PullMultiple(count, timeout)))
+				Assert.Equal(new[] { "a1" }, merger.PullMultiple(10, 1000));
+
+			Assert.Equal(0, empty.Pulling);
+		}
+
 		public sealed class QueueClient
 		{
 			public QueueClient(params string[] entries) => _entries = new Queue<string>(entries);
 
+			public int Pulling;
+
 			public string[] PullMultiple(int maximumCount, int millisecondsTimeout)
 			{
+				Interlocked.Increment(ref Pulling);
 				lock (_entries)
 				{
 					if (_entries.Count == 0 && millisecondsTimeout != 0)
@@ -59,6 +73,7 @@ namespace BriviNex.Tests.BaseLib
 					var result = new List<string>();
 					while (result.Count < maximumCount && _entries.Count > 0)
 						result.Add(_entries.Dequeue());
+					Interlocked.Decrement(ref Pulling);
 					return result.ToArray();
 				}
 			}
