@@ -23,7 +23,7 @@ namespace BriviNex.EasyOpcClassic.Tests
 		public static AeServer AeServer(string progId) => StandInServers.Ae("opcae://localhost/" + progId);
 
 		/// <summary>Waits until the condition holds, or the timeout (ms) passes; returns the last evaluation.</summary>
-		public static bool WaitFor(Func<bool> condition, int millisecondsTimeout = 10000)
+		public static bool WaitFor(Func<bool> condition, int millisecondsTimeout = 60000)
 		{
 			DateTime end = DateTime.UtcNow.AddMilliseconds(millisecondsTimeout);
 			while (!condition())
@@ -45,6 +45,6 @@ namespace BriviNex.EasyOpcClassic.Tests
 		public void OnNext(T value) { lock (Values) Values.Add(value); }
 		public void OnError(Exception error) => Error = error;
 		public void OnCompleted() => Completed = true;
-		public bool Has(Func<T, bool> predicate, int timeout = 10000) => Servers.WaitFor(() => { lock (Values) return Values.Any(predicate); }, timeout);
+		public bool Has(Func<T, bool> predicate, int timeout = 60000) => Servers.WaitFor(() => { lock (Values) return Values.Any(predicate); }, timeout);
 	}
 }

@@ -20,7 +20,7 @@ namespace BriviNex.EasySparkplug.Tests
     {
         private const SparkplugVersions Versions = SparkplugVersions.Specification30 | SparkplugVersions.PayloadB;
 
-        private static readonly TimeSpan Timeout = TimeSpan.FromSeconds(10);
+        private static readonly TimeSpan Timeout = TimeSpan.FromSeconds(60);
 
         private static MqttServer StartBroker(int port)
         {

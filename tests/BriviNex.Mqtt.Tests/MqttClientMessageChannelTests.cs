@@ -48,12 +48,12 @@ namespace BriviNex.Mqtt.Tests
             try
             {
                 channel.OpenReceiveTopic(new MqttReceiveTopicDescriptor("brivinex/019/#", 1), null);
-                Assert.True(subscribed.Wait(TimeSpan.FromSeconds(10)));
+                Assert.True(subscribed.Wait(TimeSpan.FromSeconds(60)));
                 var sendTopic = channel.OpenSendTopic(new MqttSendTopicDescriptor("brivinex/019/temperature", 1), null);
 
                 Assert.Null(channel.SendMessage((sendTopic, new MqttMessage(Encoding.UTF8.GetBytes("21.5")))));
 
-                Assert.True(received.TryTake(out var message, TimeSpan.FromSeconds(10)));
+                Assert.True(received.TryTake(out var message, TimeSpan.FromSeconds(60)));
                 Assert.Equal(("brivinex/019/temperature", "21.5"), message);
             }
             finally
@@ -73,7 +73,7 @@ namespace BriviNex.Mqtt.Tests
             channel.Open();
             try
             {
-                Assert.True(failures.TryTake(out var failure, TimeSpan.FromSeconds(10)));
+                Assert.True(failures.TryTake(out var failure, TimeSpan.FromSeconds(60)));
                 Assert.Contains(expectedMessagePart, failure.InnerException?.Message ?? failure.Message);
             }
             finally

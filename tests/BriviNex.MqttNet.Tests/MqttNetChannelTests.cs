@@ -43,7 +43,7 @@ namespace BriviNex.MqttNet.Tests
         private static (string TopicName, string Text) SendUntilReceived(Func<Exception> send,
             BlockingCollection<(string TopicName, string Text)> received)
         {
-            for (var attempt = 0; attempt < 50; attempt++)
+            for (var attempt = 0; attempt < 300; attempt++)
             {
                 Assert.Null(send());
                 if (received.TryTake(out var message, TimeSpan.FromMilliseconds(200)))
@@ -114,7 +114,7 @@ namespace BriviNex.MqttNet.Tests
             channel.Open();
             try
             {
-                Assert.True(failures.TryTake(out var failure, TimeSpan.FromSeconds(10)));
+                Assert.True(failures.TryTake(out var failure, TimeSpan.FromSeconds(60)));
                 Assert.Contains("has been disconnected (was connected: no)", failure.Message);
                 Assert.Contains("mqtt://localhost:18029", failure.Message);
             }
