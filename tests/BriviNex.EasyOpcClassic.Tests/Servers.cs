@@ -4,6 +4,11 @@ using System.Linq;
 using System.Threading;
 using BriviNex.EasyOpc;
 using Opc.StandIn;
+using Xunit;
+
+// The test classes run one after another: Mono (6.8) can crash (SIGSEGV in mono_assembly_load_reference) when
+// several test threads load the product's referenced assemblies at once at the start of a run.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace BriviNex.EasyOpcClassic.Tests
 {
