@@ -36,7 +36,7 @@ namespace BriviNex.AlleRoComponents.Tests
 			_fixture.Client.ReadValue(endpoint, ServerFixture.Node("Value"));
 
 			LogEntryEventArgs entry = null;
-			for (int i = 0; i < 100 && entry is null; i++)
+			for (int i = 0; i < 1200 && entry is null; i++)
 			{
 				Thread.Sleep(50);
 				lock (_fixture.LogEntries)

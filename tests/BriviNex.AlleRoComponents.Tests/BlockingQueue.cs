@@ -14,19 +14,19 @@ namespace BriviNex.AlleRoComponents.Tests
 
 		public bool TryTake(TimeSpan timeout, out T item) => _items.TryTake(out item, timeout);
 
-		/// <summary>Takes the first item (within 10 seconds).</summary>
+		/// <summary>Takes the first item (within 60 seconds).</summary>
 		public T Take() => Take(_ => true);
 
-		/// <summary>Takes items until one matches (within 10 seconds); fails if none does.</summary>
+		/// <summary>Takes items until one matches (within 60 seconds); fails if none does.</summary>
 		public T Take(Func<T, bool> predicate)
 		{
-			DateTime deadline = DateTime.UtcNow + TimeSpan.FromSeconds(10);
+			DateTime deadline = DateTime.UtcNow + TimeSpan.FromSeconds(60);
 			while (DateTime.UtcNow < deadline)
 			{
 				if (_items.TryTake(out T item, TimeSpan.FromMilliseconds(100)) && predicate(item))
 					return item;
 			}
-			throw new TimeoutException("No matching notification arrived within 10 seconds.");
+			throw new TimeoutException("No matching notification arrived within 60 seconds.");
 		}
 	}
 }

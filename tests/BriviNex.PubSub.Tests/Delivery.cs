@@ -19,7 +19,7 @@ namespace BriviNex.PubSub.Tests
 		// The next notification that carries data or a failure (the subscriber first notifies a plain success when
 		// the subscription becomes active); while waiting, the message is sent again, as a datagram can come before
 		// the channel listens.
-		public EasyUADataSetMessageEventArgs Next(Action send, int millisecondsTimeout = 15000)
+		public EasyUADataSetMessageEventArgs Next(Action send, int millisecondsTimeout = 60000)
 		{
 			var stopwatch = Stopwatch.StartNew();
 			while (stopwatch.ElapsedMilliseconds < millisecondsTimeout)

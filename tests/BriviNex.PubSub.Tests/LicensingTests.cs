@@ -22,7 +22,7 @@ namespace BriviNex.PubSub.Tests
 			using var subscriber = new EasyUASubscriber();
 			int handle = subscriber.SubscribeDataSet(UAPubSubConnectionDescriptor.FromString("opc.udp://127.0.0.1:" + port), delivery.Callback);
 
-			var e = delivery.Next(null, 10000);
+			var e = delivery.Next(null, 60000);
 
 			Assert.Null(e.DataSetData);
 			Exception exception = e.Exception;

@@ -58,7 +58,7 @@ namespace BriviNex.PubSub.Tests
 			using var subscriber = new NetSdkEasyUASubscriber(AliasingManagement.Instance.AliasRepository);
 			int handle = subscriber.SubscribeDataSet(new EasyUASubscribeDataSetArguments(delivery.Callback, null,
 				new UADataSetSubscriptionDescriptor(connectionDescriptor, communicationParameters, UASubscribeDataSetFilter.Default)));
-			var publisher = new MqttFactory().CreateMqttClient();
+			using var publisher = new MqttFactory().CreateMqttClient();
 			await publisher.ConnectAsync(new MqttClientOptionsBuilder().WithClientId("publisher" + port).WithTcpServer("localhost", port).Build());
 			try
 			{

@@ -2,6 +2,7 @@ using System.Threading;
 using BriviNex.BaseLib.Aliasing;
 using BriviNex.EasyOpc.UA.Implementation.NetSdk.PubSub;
 using BriviNex.EasyOpc.UA.PubSub;
+using BriviNex.EasyOpc.UA.PubSub.OperationModel;
 using Opc.Ua;
 using Xunit;
 
@@ -37,7 +38,7 @@ namespace BriviNex.PubSub.Tests
 			int port = Loopback.FreeUdpPort();
 			var delivery = new Delivery();
 			using var subscriber = new NetSdkEasyUASubscriber(AliasingManagement.Instance.AliasRepository);
-			subscriber.SubscribeDataSet(Loopback.Udp(port), delivery.Callback);
+			int handle = subscriber.SubscribeDataSet(Loopback.Udp(port), delivery.Callback);
 			byte[] message = Uadp.KeyFrame(7, "seven");
 			byte[] truncated = new byte[message.Length - 3];
 			System.Array.Copy(message, truncated, truncated.Length);
@@ -47,9 +48,15 @@ namespace BriviNex.PubSub.Tests
 			Assert.Equal(StatusCodes.BadDecodingError, serviceResultException.StatusCode);
 			Assert.Null(failure.DataSetData);
 
-			var e = delivery.Next(() => Loopback.Send(port, message));
+			// The truncated message, sent again until the first failure came, can still bring failures.
+			EasyUADataSetMessageEventArgs e;
+			do e = delivery.Next(() => Loopback.Send(port, message));
+			while (e.DataSetData is null && e.Exception is ServiceResultException);
 			Assert.Null(e.Exception);
 			Assert.Equal(7, e.DataSetData.FieldDataDictionary["#0"].Value);
+
+			// Disposing the subscriber leaves its subscriptions (and their UDP channels) in the engine.
+			subscriber.UnsubscribeDataSet(handle);
 		}
 	}
 }

@@ -66,7 +66,7 @@ namespace BriviNex.ServerOpcUA.Tests
 			Server.Dispose();
 		}
 
-		/// <summary>Starts the server, and waits (10 s at most) until its endpoint has opened.</summary>
+		/// <summary>Starts the server, and waits (60 s at most: a first start makes the server's certificate, slow on a loaded machine) until its endpoint has opened.</summary>
 		public static void StartAndWaitForEndpoint(EasyUAServerCore server)
 		{
 			using (var opened = new ManualResetEventSlim())
@@ -78,9 +78,9 @@ namespace BriviNex.ServerOpcUA.Tests
 				};
 				server.EndpointStateChanged += handler;
 				server.Start();
-				bool isOpen = opened.Wait(TimeSpan.FromSeconds(10));
+				bool isOpen = opened.Wait(TimeSpan.FromSeconds(60));
 				server.EndpointStateChanged -= handler;
-				Assert.True(isOpen, "The server endpoint did not open within 10 seconds.");
+				Assert.True(isOpen, "The server endpoint did not open within 60 seconds.");
 			}
 		}
 	}

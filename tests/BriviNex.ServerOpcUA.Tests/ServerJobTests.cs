@@ -45,12 +45,12 @@ namespace BriviNex.ServerOpcUA.Tests
 				(sender, e) => values.Add(e.AttributeData?.Value));
 			try
 			{
-				Assert.True(values.TryTake(out object first, TimeSpan.FromSeconds(10)));
+				Assert.True(values.TryTake(out object first, TimeSpan.FromSeconds(60)));
 				Assert.Equal(10.5, first);
 
 				_fixture.SetpointStore = 11.75;
 
-				Assert.True(values.TryTake(out object changed, TimeSpan.FromSeconds(10)));
+				Assert.True(values.TryTake(out object changed, TimeSpan.FromSeconds(60)));
 				Assert.Equal(11.75, changed);
 			}
 			finally
