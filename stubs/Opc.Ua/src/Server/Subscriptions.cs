@@ -394,10 +394,12 @@ public class Subscription : ISubscription, IDisposable
     {
         var messages = new List<NotificationMessage>();
         bool expired = false;
+        // Asked before taking the subscription's lock: Publish holds the queue's lock while it takes this one.
+        double idleFor = Manager?.PublishingIdleFor(Session) ?? 0;
         lock (m_lock)
         {
             if (m_disposed) return;
-            if (Manager != null && Manager.PublishingIdleFor(Session) > Math.Max(1, m_maxLifetimeCount) * m_publishingInterval)
+            if (Manager != null && idleFor > Math.Max(1, m_maxLifetimeCount) * m_publishingInterval)
             {
                 if (++m_lifetimeCounter > 0) expired = true;
             }
