@@ -34,7 +34,7 @@ namespace BriviNex.EasyOpcForms.Tests
 		{
 			var manifest = EasyUAApplication.Instance.ApplicationParameters.ApplicationManifest;
 			// The files lie in the temporary directory itself, which stays: Mono's file dialog opens next in the folder it
-			// was last used in, and falls back to a Desktop folder, which the machine may not have.
+			// was last used in (see UiThread).
 			var prefix = Path.Combine(Path.GetTempPath(), "BriviNexAdministration-" + Guid.NewGuid().ToString("N") + "-");
 			try
 			{

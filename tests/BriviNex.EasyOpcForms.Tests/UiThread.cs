@@ -11,6 +11,13 @@ namespace BriviNex.EasyOpcForms.Tests
     /// </summary>
     internal static class UiThread
     {
+        static UiThread()
+        {
+            // Mono's file dialog opens in the folder it last used (kept in ~/.mono/mwf_config), else in the Desktop folder,
+            // and stops on a message box where the machine has neither: the Desktop is the temporary directory here.
+            Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", System.IO.Path.GetTempPath());
+        }
+
         /// <summary>Runs the body on a new STA thread and rethrows what it (or an unhandled UI exception) threw.</summary>
         public static void Run(Action body, int timeoutMilliseconds = 120000)
         {
