@@ -381,15 +381,16 @@ internal abstract class CaptureDeviceTalkerListener<TChannelDescriptor, TMessage
     public override void Halt()
     {
         Always.RequiresState<ObjectDisposedException>(!this.IsDisposed);
-        // Finish comes first so the run loop ends and the state waits return before closing.
-        Finish();
         if (InReceiveMode)
         {
-            // Stop capturing
+            // Stop capturing before Finish ends the run loop, whose Done closes the device: StopCapture uses its handle.
             CaptureDevice?.StopCapture();
+            Finish();
         }
         else
         {
+            // Finish comes first so the run loop ends and the state waits return before closing.
+            Finish();
             Done();
         }
 
