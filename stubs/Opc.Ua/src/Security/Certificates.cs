@@ -299,7 +299,8 @@ public class DirectoryCertificateStore : ICertificateStore
                 if (string.IsNullOrEmpty(thumbprint) && !string.IsNullOrEmpty(subjectName) && CertificateIdentifier.Find(new X509Certificate2Collection(c), null, subjectName, null, null, false) == null) continue;
                 return Task.FromResult(c);
             }
-            catch (CryptographicException) { }
+            // An empty file (one another process is still writing, or a killed run left) throws ArgumentException, a file deleted meanwhile IOException.
+            catch (Exception e) when (e is CryptographicException || e is ArgumentException || e is IOException) { }
         }
         return Task.FromResult<X509Certificate2>(null);
     }
