@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using BriviNex.EasyOpc;
 using BriviNex.EasyOpc.DataAccess;
 using BriviNex.EasyOpc.DataAccess.Generic;
@@ -63,9 +62,8 @@ namespace BriviNex.EasyOpcClassic.Tests
 				firstSubscription.Dispose();
 				Assert.True(firstObserver.Completed);
 				// Changes already on their way may still come; after that, none.
-				Thread.Sleep(300);
-				space.Write(first, 11);
-				Assert.False(firstObserver.Has(e => e.Succeeded && e.TypedVtq.TypedValue == 11, 500), "a change arrived after disposal");
+				Assert.True(Servers.WaitForChangesToStop(space, first, 11, value => firstObserver.Has(e => e.Succeeded && e.TypedVtq.TypedValue == value, 0)),
+					"changes kept arriving after disposal");
 
 				secondSubscription.Dispose();
 				unknownSubscription.Dispose();

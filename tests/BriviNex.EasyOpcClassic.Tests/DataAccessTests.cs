@@ -79,13 +79,8 @@ namespace BriviNex.EasyOpcClassic.Tests
 
 			_client.UnsubscribeMultipleItems(new[] { handle });
 			Assert.False(_client.IsKnownItemSubscriptionHandle(handle));
-			int count;
-			lock (values)
-				count = values.Count;
-			space.Write(item, 43);
-			System.Threading.Thread.Sleep(500);
-			lock (values)
-				Assert.DoesNotContain(values.Skip(count), v => Convert.ToInt32(v) == 43);
+			Assert.True(Servers.WaitForChangesToStop(space, item, 43, value => { lock (values) return values.Any(v => Convert.ToInt32(v) == value); }),
+				"changes kept arriving after the unsubscription");
 		}
 
 		[Fact]

@@ -39,6 +39,23 @@ namespace BriviNex.EasyOpcClassic.Tests
 			}
 			return true;
 		}
+
+		/// <summary>
+		/// After an unsubscription, which reaches the server in the client's background task (changes written before
+		/// that may still come): writes the item a new value (from the first one on) each round until a written value
+		/// does not arrive; returns false if changes still arrive at the timeout.
+		/// </summary>
+		public static bool WaitForChangesToStop(DaAddressSpace space, DaNode item, int firstValue, Func<int, bool> arrived)
+		{
+			int value = firstValue;
+			return WaitFor(() =>
+			{
+				space.Write(item, value);
+				bool came = WaitFor(() => arrived(value), 500);
+				value++;
+				return !came;
+			});
+		}
 	}
 
 	// An observer that keeps what it is given (for the Rx front ends).
