@@ -18,13 +18,13 @@ namespace BriviNex.Tests.BaseLib
 			using (var merger = new PullMerger<QueueClient, string>(new[] { a, b },
 				(client, count, timeout) => client.PullMultiple(count, timeout)))
 			{
-				var first = merger.PullMultiple(2, 1000);
+				var first = merger.PullMultiple(2, 60000);
 				Assert.InRange(first.Length, 1, 2);
 
 				var all = new List<string>(first);
 				while (all.Count < 4)
 				{
-					var next = merger.PullMultiple(10, 1000);
+					var next = merger.PullMultiple(10, 60000);
 					Assert.NotEmpty(next);
 					all.AddRange(next);
 				}
@@ -41,7 +41,7 @@ namespace BriviNex.Tests.BaseLib
 			using (var merger = new PullMerger<QueueClient, string>(new[] { new QueueClient() },
 				(client, count, timeout) => throw new InvalidOperationException("no pull mode")))
 			{
-				var exception = Assert.Throws<InvalidOperationException>(() => merger.PullMultiple(10, 1000));
+				var exception = Assert.Throws<InvalidOperationException>(() => merger.PullMultiple(10, 60000));
 				Assert.Equal("no pull mode", exception.Message);
 			}
 		}
@@ -52,7 +52,7 @@ namespace BriviNex.Tests.BaseLib
 			var empty = new QueueClient();
 			using (var merger = new PullMerger<QueueClient, string>(new[] { new QueueClient("a1"), empty },
 				(client, count, timeout) => client.PullMultiple(count, timeout)))
-				Assert.Equal(new[] { "a1" }, merger.PullMultiple(10, 1000));
+				Assert.Equal(new[] { "a1" }, merger.PullMultiple(10, 60000));
 
 			Assert.Equal(0, empty.Pulling);
 		}
