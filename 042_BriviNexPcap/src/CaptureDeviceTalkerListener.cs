@@ -356,9 +356,9 @@ internal abstract class CaptureDeviceTalkerListener<TChannelDescriptor, TMessage
 
         Thread.CurrentThread.Priority = ThreadPriority.Normal;
 
-        // Senders call Done from Halt instead, so the device is closed exactly once per path.
-        if (InReceiveMode)
-            Done();
+        // Done runs here in both modes, after OpenDevice has returned: a sender's Halt that called Done itself let the
+        // channel's Close dispose the events that a still opening run loop then set (ObjectDisposedException).
+        Done();
     }
 
     #endregion
@@ -389,12 +389,10 @@ internal abstract class CaptureDeviceTalkerListener<TChannelDescriptor, TMessage
         }
         else
         {
-            // Finish comes first so the run loop ends and the state waits return before closing.
             Finish();
-            Done();
         }
 
-        // Returns only after Done has closed the device and set the done event.
+        // Returns only after the run loop's Done has closed the device and set the done event.
         _doneEvent.WaitOne();
     }
 
