@@ -75,9 +75,10 @@ internal class CaptureDeviceFactory
             // Serialize the access to the capture device list, this is allegedly not thread-safe
             lock (SerializeCaptureDeviceList)
             {
-                // The instance getter is read under the lock because building the list is said not
-                // to be thread-safe.
-                captureDeviceList = CaptureDeviceList.Instance;
+                // A new list, built under the lock because building the list is said not to be thread-safe: the
+                // shared Instance list hands every channel on an interface the same device object, which one
+                // channel's Close closed under the others (whose capture then stopped, or failed to start).
+                captureDeviceList = CaptureDeviceList.New();
             }
         }
         catch (Exception exception)
