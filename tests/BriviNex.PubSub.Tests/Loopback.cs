@@ -1,6 +1,9 @@
 using System.Net;
 using System.Net.Sockets;
+using BriviNex.BaseLib;
+using BriviNex.BaseLib.Networking;
 using BriviNex.EasyOpc.UA.PubSub;
+using BriviNex.EasyOpc.UA.PubSub.Configuration;
 
 namespace BriviNex.PubSub.Tests
 {
@@ -9,6 +12,17 @@ namespace BriviNex.PubSub.Tests
 	{
 		public static UAPubSubConnectionDescriptor Udp(int port)
 			=> UAPubSubConnectionDescriptor.FromString("opc.udp://127.0.0.1:" + port);
+
+		// The same on the loopback device "lo", through BriviNex.Pcap's capture-device channel, named in the
+		// connection's "MessageChannel!" property as AlleRo loads it (by name).
+		public static UAPubSubConnectionDescriptor Capture(int port)
+		{
+			var connectionDescriptor = new UAPubSubConnectionDescriptor(
+				new ResourceAddress("lo", new ResourceDescriptor("opc.udp://127.0.0.1:" + port)));
+			connectionDescriptor.CustomPropertyValueDictionary[UAPubSubConnectionDataCustomPropertyNames.MessageChannelBang] =
+				"BriviNex.Pcap.CaptureDeviceUdpMessageChannel, BriviNex.Pcap";
+			return connectionDescriptor;
+		}
 
 		public static void Send(int port, byte[] message)
 		{

@@ -19,12 +19,8 @@ namespace BriviNex.PubSub.Tests
 		{
 			int port = Loopback.FreeUdpPort();
 			var delivery = new Delivery();
-			var connectionDescriptor = new UAPubSubConnectionDescriptor(
-				new ResourceAddress("lo", new ResourceDescriptor("opc.udp://127.0.0.1:" + port)));
-			connectionDescriptor.CustomPropertyValueDictionary[UAPubSubConnectionDataCustomPropertyNames.MessageChannelBang] =
-				"BriviNex.Pcap.CaptureDeviceUdpMessageChannel, BriviNex.Pcap";
 			using var subscriber = new NetSdkEasyUASubscriber(AliasingManagement.Instance.AliasRepository);
-			int handle = subscriber.SubscribeDataSet(connectionDescriptor, delivery.Callback);
+			int handle = subscriber.SubscribeDataSet(Loopback.Capture(port), delivery.Callback);
 
 			try
 			{

@@ -1,9 +1,6 @@
-using BriviNex.BaseLib;
 using BriviNex.BaseLib.Aliasing;
-using BriviNex.BaseLib.Networking;
 using BriviNex.EasyOpc.UA.Implementation.NetSdk.PubSub;
 using BriviNex.EasyOpc.UA.PubSub;
-using BriviNex.EasyOpc.UA.PubSub.Configuration;
 using BriviNex.EasyOpc.UA.PubSub.OperationModel;
 using Xunit;
 
@@ -13,15 +10,6 @@ namespace BriviNex.PubSub.Tests
 	// each channel captures through a capture device of its own.
 	public class PcapTwoSubscriptionsTests
 	{
-		private static UAPubSubConnectionDescriptor CaptureConnection(int port)
-		{
-			var connectionDescriptor = new UAPubSubConnectionDescriptor(
-				new ResourceAddress("lo", new ResourceDescriptor("opc.udp://127.0.0.1:" + port)));
-			connectionDescriptor.CustomPropertyValueDictionary[UAPubSubConnectionDataCustomPropertyNames.MessageChannelBang] =
-				"BriviNex.Pcap.CaptureDeviceUdpMessageChannel, BriviNex.Pcap";
-			return connectionDescriptor;
-		}
-
 		[Fact]
 		public void UnsubscribingOneLeavesTheOtherReceiving()
 		{
@@ -29,8 +17,8 @@ namespace BriviNex.PubSub.Tests
 			var delivery1 = new Delivery();
 			var delivery2 = new Delivery();
 			using var subscriber = new NetSdkEasyUASubscriber(AliasingManagement.Instance.AliasRepository);
-			int handle1 = subscriber.SubscribeDataSet(CaptureConnection(port1), delivery1.Callback);
-			int handle2 = subscriber.SubscribeDataSet(CaptureConnection(port2), delivery2.Callback);
+			int handle1 = subscriber.SubscribeDataSet(Loopback.Capture(port1), delivery1.Callback);
+			int handle2 = subscriber.SubscribeDataSet(Loopback.Capture(port2), delivery2.Callback);
 			bool unsubscribed1 = false;
 			try
 			{
