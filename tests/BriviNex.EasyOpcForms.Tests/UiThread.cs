@@ -16,6 +16,12 @@ namespace BriviNex.EasyOpcForms.Tests
             // Mono's file dialog opens in the folder it last used (kept in ~/.mono/mwf_config), else in the Desktop folder,
             // and stops on a message box where the machine has neither: the Desktop is the temporary directory here.
             Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", System.IO.Path.GetTempPath());
+            // It adds the chosen file to ~/.recently-used, and throws where that file is no well-formed XML (as one that two
+            // processes wrote at once, or one cut short): such a file is removed, and the dialog writes a new one.
+            var recentlyUsed = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), ".recently-used");
+            try { new System.Xml.XmlDocument().Load(recentlyUsed); }
+            catch (System.Xml.XmlException) { System.IO.File.Delete(recentlyUsed); }
+            catch (System.IO.IOException) { }
         }
 
         /// <summary>Runs the body on a new STA thread and rethrows what it (or an unhandled UI exception) threw.</summary>
