@@ -68,6 +68,17 @@ public abstract partial class UAClientServerEngineBase : UAEngine
     [NotNull, ItemNotNull]
     protected static List<UAClientServerEngineBase> ClientServerEngineList { get; } = new();
 
+    /// <summary>
+    /// A copy of <see cref="ClientServerEngineList"/>, taken under its lock: the client and the server engine add
+    /// themselves from their constructors, on any thread, while others read it.
+    /// </summary>
+    [NotNull, ItemNotNull]
+    private static UAClientServerEngineBase[] ClientServerEngines()
+    {
+        lock (ClientServerEngineList)
+            return ClientServerEngineList.ToArray();
+    }
+
     #endregion
 
     #region Public Constructors
@@ -448,7 +459,7 @@ public abstract partial class UAClientServerEngineBase : UAEngine
         if (outList.Count > 0)
             return outList;
 
-        foreach (var engine in ClientServerEngineList)
+        foreach (var engine in ClientServerEngines())
         {
             outList.AddRange(engine.GetDefaultHostNames());
         }
@@ -471,24 +482,24 @@ public abstract partial class UAClientServerEngineBase : UAEngine
         {
             // Types from all registered engines are OR-ed together, so a process with a client
             // engine and a server engine reports both.
-            return ClientServerEngineList.Aggregate(UAApplicationTypes.None, (types, engine) => types | engine.AutomaticApplicationType);
+            return ClientServerEngines().Aggregate(UAApplicationTypes.None, (types, engine) => types | engine.AutomaticApplicationType);
         }
 
         StringCollection GetDiscoveryUriStrings()
         {
             return new StringCollection(
-                ClientServerEngineList.SelectMany(engine => engine.AutomaticDiscoveryUriStrings).Distinct());
+                ClientServerEngines().SelectMany(engine => engine.AutomaticDiscoveryUriStrings).Distinct());
         }
 
         StringCollection GetSecurityPolicyUriStrings()
         {
-            return new StringCollection(ClientServerEngineList.SelectMany(engine => engine.AutomaticSecurityPolicyUriStrings).Distinct());
+            return new StringCollection(ClientServerEngines().SelectMany(engine => engine.AutomaticSecurityPolicyUriStrings).Distinct());
         }
 
         StringCollection GetServerCapabilities()
         {
             return new StringCollection(
-                ClientServerEngineList.SelectMany(engine => engine.AutomaticServerCapabilities).Distinct());
+                ClientServerEngines().SelectMany(engine => engine.AutomaticServerCapabilities).Distinct());
         }
 
         IUAReadOnlyApplicationManifest applicationManifest = new UAAutomaticApplicationManifest(ApplicationParameters,

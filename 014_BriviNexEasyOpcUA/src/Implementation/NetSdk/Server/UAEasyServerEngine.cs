@@ -34,7 +34,8 @@ namespace BriviNex.EasyOpc.UA.Implementation.NetSdk.Server
         {
             // Registers itself on construction; only the main engine is ever built, through
             // MainEngine.
-            ClientServerEngineList.Add(this);
+            lock (ClientServerEngineList)
+                ClientServerEngineList.Add(this);
         }
 
         // --- Methods ---

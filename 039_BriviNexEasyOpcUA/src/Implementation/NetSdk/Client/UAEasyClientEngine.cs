@@ -82,7 +82,8 @@ internal sealed class UAEasyClientEngine : UAEasyClientEngineBase, IUAEasyClient
         SharedParameters = EasyUAClientSharedParameters.Default;
 
         // The engine is added to the shared engine list as soon as it is constructed.
-        ClientServerEngineList.Add(this);
+        lock (ClientServerEngineList)
+            ClientServerEngineList.Add(this);
     }
 
     /// <summary>
