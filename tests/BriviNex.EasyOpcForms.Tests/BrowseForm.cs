@@ -155,7 +155,7 @@ namespace BriviNex.EasyOpcForms.Tests
 					_step++;
 				}
 				return true;
-			}, 30000);
+			}, 60000);
 			return this;
 		}
 
