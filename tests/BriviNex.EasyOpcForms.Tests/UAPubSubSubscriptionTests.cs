@@ -62,7 +62,10 @@ namespace BriviNex.EasyOpcForms.Tests
 		public void DataSetDataControlShowsTheFieldsAndTheHeaderOfTheReceivedDataSet()
 		{
 			int port = Loopback.FreeUdpPort();
-			var arguments = new UASubscribeDataSetArguments(Loopback.Udp(port));
+			// The subscription test also ends on the first receive timeout: under load the first datagram can come later than
+			// the 3 s inferred for a datagram connection.
+			var arguments = new UASubscribeDataSetArguments(null, new UADataSetSubscriptionDescriptor(Loopback.Udp(port),
+				new UASubscriberCommunicationParameters { MessageReceiveTimeout = 15000 }, UASubscribeDataSetFilter.Default));
 			UADataSetData dataSetData;
 			using (var subscriber = new NetSdkEasyUASubscriber(AliasingManagement.Instance.AliasRepository))
 			{
