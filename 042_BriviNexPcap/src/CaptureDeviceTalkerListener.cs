@@ -381,16 +381,10 @@ internal abstract class CaptureDeviceTalkerListener<TChannelDescriptor, TMessage
     public override void Halt()
     {
         Always.RequiresState<ObjectDisposedException>(!this.IsDisposed);
+        // Stop capturing before Finish ends the run loop, whose Done closes the device: StopCapture uses its handle.
         if (InReceiveMode)
-        {
-            // Stop capturing before Finish ends the run loop, whose Done closes the device: StopCapture uses its handle.
             CaptureDevice?.StopCapture();
-            Finish();
-        }
-        else
-        {
-            Finish();
-        }
+        Finish();
 
         // Returns only after the run loop's Done has closed the device and set the done event.
         _doneEvent.WaitOne();
