@@ -275,7 +275,8 @@ namespace BriviNex.BaseLib.OperationModel
         /// <typeparam name="TException">The type of exceptions that become a failed result.</typeparam>
         /// <param name="action">The action that performs the operation.</param>
         /// <returns>
-        /// A successful result, or a failed result with the caught exception. Exceptions of other types are not caught.
+        /// A successful result, or a failed result with the caught exception, or with the inner exception of a caught
+        /// <see cref="OperationException"/>. Exceptions of other types are not caught.
         /// </returns>
         [NotNull]
         [Throws(typeof(ArgumentNullException))]
@@ -291,7 +292,8 @@ namespace BriviNex.BaseLib.OperationModel
             }
             catch (TException exception)
             {
-                return Failure(exception);
+                // As in ValueResult.PerformOperation<T>, an OperationException gives its inner exception.
+                return Failure(exception is OperationException operationException ? operationException.InnerException : exception);
             }
         }
 

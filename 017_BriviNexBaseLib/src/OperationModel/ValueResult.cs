@@ -314,7 +314,8 @@ public class ValueResult : OperationResult, _ValueResult
 	/// <param name="function">The function that performs the operation.</param>
 	/// <returns>
 	/// A successful result with the value returned by <paramref name="function"/>, or a failed result with the caught
-	/// exception. Exceptions of other types are not caught.
+	/// exception, or with the inner exception of a caught <see cref="OperationException"/>. Exceptions of other types
+	/// are not caught.
 	/// </returns>
 	[NotNull]
 	[Throws(typeof(ArgumentNullException))]
@@ -329,7 +330,8 @@ public class ValueResult : OperationResult, _ValueResult
 		}
 		catch (TException exception)
 		{
-			return Failure<T>(exception);
+			// As in PerformOperation<T>, an OperationException gives its inner exception.
+			return Failure<T>(exception is OperationException operationException ? operationException.InnerException : exception);
 		}
 	}
 
