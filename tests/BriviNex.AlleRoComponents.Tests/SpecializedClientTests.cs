@@ -89,6 +89,22 @@ namespace BriviNex.AlleRoComponents.Tests
 		}
 
 		[Fact]
+		public void ReadsTwoFilesThroughOneClient()
+		{
+			var fileTransfer = new EasyUAFileTransferClient(_fixture.Client);
+			UAEndpointDescriptor endpoint = _fixture.GdsEndpoint;
+			UANodeDescriptor fileSystem = fileTransfer.GetFileSystem(endpoint);
+			UANodeDescriptor first = WriteFile(fileTransfer, fileSystem, "first.txt", "first text");
+			UANodeDescriptor second = WriteFile(fileTransfer, fileSystem, "second.txt", "second text");
+
+			string firstRead = ReadFile(fileTransfer, first);
+			string secondRead = ReadFile(fileTransfer, second);
+
+			Assert.Equal("first text", firstRead);
+			Assert.Equal("second text", secondRead);
+		}
+
+		[Fact]
 		public void CreatesWritesReadsMovesAndDeletesAFileInTheFileSystem()
 		{
 			var fileTransfer = new EasyUAFileTransferClient(_fixture.Client);
@@ -125,6 +141,23 @@ namespace BriviNex.AlleRoComponents.Tests
 
 			var serviceException = Assert.IsAssignableFrom<UAServiceException>(exception.InnerException);
 			Assert.Equal(UACodeBits.BadBrowseNameDuplicated, serviceException.ServiceResult.StatusCode.CodeBits);
+		}
+
+		private UANodeDescriptor WriteFile(EasyUAFileTransferClient fileTransfer, UANodeDescriptor directory, string name, string text)
+		{
+			(UANodeId fileId, UAFileHandle handle) = fileTransfer.CreateFile(_fixture.GdsEndpoint, directory, name, true);
+			var file = new UANodeDescriptor(fileId);
+			fileTransfer.WriteFile(_fixture.GdsEndpoint, file, handle, Encoding.UTF8.GetBytes(text));
+			fileTransfer.CloseFile(_fixture.GdsEndpoint, file, handle);
+			return file;
+		}
+
+		private string ReadFile(EasyUAFileTransferClient fileTransfer, UANodeDescriptor file)
+		{
+			UAFileHandle handle = fileTransfer.OpenFile(_fixture.GdsEndpoint, file, UAOpenFileModes.Read);
+			byte[] read = fileTransfer.ReadFile(_fixture.GdsEndpoint, file, handle, 100);
+			fileTransfer.CloseFile(_fixture.GdsEndpoint, file, handle);
+			return Encoding.UTF8.GetString(read);
 		}
 
 		private UANodeId Register(EasyUAGlobalDiscoveryClient globalDiscoveryClient, string applicationUri, string name)

@@ -31,7 +31,7 @@ public class AdaptedTypedMemoryCache<TKey, TItem> : AdaptedTypedMemoryCache, ITy
 	/// </remarks>
 	public IEnumerable<KeyValuePair<TKey, ITypedCacheEntry<TKey, TItem>>> EntriesEnumerable =>
 		DisposeGuardNotNull(() => EntryDictionaries()
-			.SelectMany(dictionary => dictionary.Cast<DictionaryEntry>())
+			.SelectMany(dictionary => dictionary.Keys.Cast<object>().Select(key => new DictionaryEntry(key, dictionary[key])))
 			.Where(dictionaryEntry => dictionaryEntry.Key is TKey && dictionaryEntry.Value is ICacheEntry)
 			.Select(dictionaryEntry => new KeyValuePair<TKey, ITypedCacheEntry<TKey, TItem>>((TKey)dictionaryEntry.Key,
 				new AdaptedTypedCacheEntry<TKey, TItem>((ICacheEntry)dictionaryEntry.Value)))
