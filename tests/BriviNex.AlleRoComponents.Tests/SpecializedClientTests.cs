@@ -89,6 +89,18 @@ namespace BriviNex.AlleRoComponents.Tests
 		}
 
 		[Fact]
+		public void TheStandardIdOfTheDefaultApplicationGroupIsBuiltIn()
+		{
+			var certificateManagementClient = new EasyUACertificateManagementClient(_fixture.Client);
+
+			UACertificateGroupElement group = certificateManagementClient.GetCertificateGroupElement(_fixture.GdsEndpoint,
+				UAGdsObjectIds.Directory_CertificateGroups_DefaultApplicationGroup);
+
+			Assert.Equal("DefaultApplicationGroup", group.Name);
+			Assert.True(group.IsBuiltIn);
+		}
+
+		[Fact]
 		public void ReadsTwoFilesThroughOneClient()
 		{
 			var fileTransfer = new EasyUAFileTransferClient(_fixture.Client);

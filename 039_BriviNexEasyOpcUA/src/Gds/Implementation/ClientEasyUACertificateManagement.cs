@@ -9,6 +9,7 @@ using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Graphs;
 using BriviNex.BaseLib.OperationModel;
 using BriviNex.EasyOpc.UA.AddressSpace;
+using BriviNex.EasyOpc.UA.AddressSpace.Implementation;
 using BriviNex.EasyOpc.UA.AddressSpace.Standard;
 using BriviNex.EasyOpc.UA.Extensions;
 using BriviNex.EasyOpc.UA.Gds.AddressSpace;
@@ -169,7 +170,7 @@ internal class ClientEasyUACertificateManagement : DisposableObject, IEasyUACert
     public UACertificateGroupElement GetCertificateGroupElement(UAEndpointDescriptor gdsEndpointDescriptor, UANodeId certificateGroupId)
     {
         // Built-in groups are the ones reached through HasComponent, matching the rule used in
-        // BrowseCertificateGroups. The query is deferred and runs only when Any is evaluated
+        // BrowseCertificateGroups. The query is deferred and runs only when Contains is evaluated
         // below.
         var builtInCertificateGroupIds = _client.Browse(
             gdsEndpointDescriptor,
@@ -193,7 +194,7 @@ internal class ClientEasyUACertificateManagement : DisposableObject, IEasyUACert
         var element = new UACertificateGroupElement
         {
             CertificateGroupId = certificateGroupId,
-            IsBuiltIn = builtInCertificateGroupIds.Any(builtInCertificateGroupId => builtInCertificateGroupId == certificateGroupId),
+            IsBuiltIn = builtInCertificateGroupIds.Contains(certificateGroupId, UANormalizedNodeIdEqualityComparer.Default),
             Name = browseName.Name,
         };
         element.CertificateTypeIds.AddRange(certificateTypeIds);
