@@ -197,6 +197,14 @@ namespace BriviNex.BaseLib.Forms.Connectivity.Browsing
 
         #region Initialization
 
+        /// <summary>
+        /// Initializes a new instance of the <see cref="PointEditorForm"/> class.
+        /// </summary>
+        public PointEditorForm()
+        {
+            InitializeComponent();
+        }
+
         private bool _inBrowseTabPageDeselected;
         /// <summary>
         /// Set only while LeaveTab copies a tab's point into Point. They stop PointUpdated from
