@@ -462,6 +462,14 @@ internal class NumericUpDownWithUnit : ControlWithUnit
             // Width and height outside the edit area (buttons and borders) are kept as fixed
             // spacing.
             int horizontalSpacing = _numericUpDown.Width - textBox.ClientSize.Width;
+            // Under Mono the edit area lies under the buttons rather than beside them: their width is spacing too.
+            foreach (Control item in _numericUpDown.Controls)
+            {
+                if (item != textBox && item.Bounds.IntersectsWith(textBox.Bounds))
+                {
+                    horizontalSpacing += item.Width;
+                }
+            }
             int verticalSpacing = _numericUpDown.Height - textBox.ClientSize.Height;
             // '8' is used for every digit position as a wide sample. For example, 3 digit places
             // and 2 decimal places measure "888.88".
