@@ -63,14 +63,14 @@ namespace BriviNex.EasyOpc.UA.Forms.Implementation
             this.publishingIntervalInput.Location = new Point(150, 3);
             this.publishingIntervalInput.Name = "publishingIntervalInput";
             ((ISupportInitialize)this.publishingIntervalInput).EndInit();
-            this.priorityLabel = new Label { AutoSize = true, Location = new Point(3, 36), Text = "P&riority:" };
-            this.priorityNumericUpDown = new NumericUpDown { Location = new Point(150, 33), Maximum = byte.MaxValue, Name = "priorityNumericUpDown" };
+            this.priorityLabel = new Label { AutoSize = true, Location = new Point(3, 93), Text = "P&riority:" };
+            this.priorityNumericUpDown = new NumericUpDown { Location = new Point(150, 90), Maximum = byte.MaxValue, Name = "priorityNumericUpDown" };
             this.Controls.Add(this.publishingIntervalLabel);
             this.Controls.Add(this.publishingIntervalInput);
             this.Controls.Add(this.priorityLabel);
             this.Controls.Add(this.priorityNumericUpDown);
             this.Name = "UASubscriptionParametersControl";
-            this.Size = new Size(320, 62);
+            this.Size = new Size(410, 113);
         }
 
         [NotNull] private Label publishingIntervalLabel;
