@@ -138,6 +138,20 @@ namespace BriviNex.BaseLib.Forms.Common
 			{
 				return;
 			}
+			// Under Mono EM_FORMATRANGE draws nothing, and sizing the painting box (a child of the
+			// grid) lays out and so repaints the grid without end: the cell draws its text itself.
+			if (!NativeMethods.HasWin32Windows)
+			{
+				base.Paint(graphics, clipBounds, cellBounds, rowIndex, cellState, value, formattedValue, errorText, cellStyle,
+					advancedBorderStyle, paintParts & ~DataGridViewPaintParts.ContentForeground);
+				if (PartPainted(paintParts, DataGridViewPaintParts.ContentForeground))
+					TextRenderer.DrawText(graphics, formattedValue as String, cellStyle.Font,
+						new Rectangle(cellBounds.X + cellStyle.Padding.Left, cellBounds.Y + cellStyle.Padding.Top,
+							cellBounds.Width - cellStyle.Padding.Horizontal - 1, cellBounds.Height - cellStyle.Padding.Vertical - 1),
+						(cellState & DataGridViewElementStates.Selected) != 0 ? cellStyle.SelectionForeColor : cellStyle.ForeColor,
+						TextFormatFlags.WordBreak | TextFormatFlags.EndEllipsis);
+				return;
+			}
 			// The base draws background, border, selection and focus but never the content. The
 			// content comes from the rich text image below.
 			base.Paint(graphics, clipBounds, cellBounds, rowIndex, cellState, value, formattedValue, errorText, cellStyle,
@@ -301,6 +315,11 @@ namespace BriviNex.BaseLib.Forms.Common
 			int width, int height, float maxRatio
 		)
 		{
+			// Under Mono a RichTextBox never raises ContentsResized: the text is measured as Paint
+			// draws it there.
+			if (!NativeMethods.HasWin32Windows)
+				return TextRenderer.MeasureText(text, cellStyle?.Font);
+
 			// A non-positive size becomes 10. Word wrap is turned off only when both sides are 10,
 			// which gives one-line measuring. A real 10×10 request is treated the same way.
 			if (width <= 0)
