@@ -759,6 +759,7 @@ public class ManagedMqttClientExecutionState : MqttNetExecutionState
         Func<MqttClientDisconnectedEventArgs, Task> disconnectedHandler = args => DisconnectedHandler(args, managedMqttClientOptions, mqttNetConnectionState);
 
         managedMqttClient.ApplicationMessageReceivedAsync += ManagedMqttClientOnApplicationMessageReceivedAsync;
+        managedMqttClient.ConnectedAsync += ManagedMqttClientOnConnectedAsync;
         managedMqttClient.DisconnectedAsync += disconnectedHandler;
 
         try
