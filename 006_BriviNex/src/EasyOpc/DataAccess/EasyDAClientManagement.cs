@@ -111,9 +111,8 @@ namespace BriviNex.EasyOpc.DataAccess
         [ThrowsNothing]
         public override object Clone()
         {
-            // DeepClone always throws NotSupportedException, so Clone on this component always
-            // fails even though it is marked as throwing nothing.
-            return this.DeepClone();
+            // The copy constructor makes the copy, so Clone does not throw.
+            return new EasyDAClientManagement(this);
         }
 
         #region ComTypes._EasyDAClientManagement
