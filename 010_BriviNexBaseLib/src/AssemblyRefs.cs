@@ -7,28 +7,28 @@ namespace BriviNex.BaseLib
     /// </summary>
     internal static class AssemblyNames
     {
-        public const string BaseLib = "BriviNex.BaseLib, Version=5.63.246.1, Culture=neutral, PublicKeyToken=6faddca41dacb409";
+        public const string BaseLib = "BriviNex.BaseLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=6faddca41dacb409";
 
-        public const string BaseLibPresentationDesign = "BriviNex.BaseLibPresentation.Design, Version=5.63.246.1, Culture=neutral, PublicKeyToken=6faddca41dacb409";
+        public const string BaseLibPresentationDesign = "BriviNex.BaseLibPresentation.Design, Version=5.84.374.1, Culture=neutral, PublicKeyToken=6faddca41dacb409";
 
         /// <summary>
         /// BaseLibFactory and UnitTestLib use the BriviNexTest2018 token, not BriviNex2004.
         /// </summary>
-        public const string BaseLibFactory = "BriviNex.BaseLibFactory, Version=5.63.246.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff";
+        public const string BaseLibFactory = "BriviNex.BaseLibFactory, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff";
 
-        public const string BaseLibForms = "BriviNex.BaseLibForms, Version=5.63.246.1, Culture=neutral, PublicKeyToken=6faddca41dacb409";
+        public const string BaseLibForms = "BriviNex.BaseLibForms, Version=5.84.374.1, Culture=neutral, PublicKeyToken=6faddca41dacb409";
 
-        public const string BaseLibPresentation = "BriviNex.BaseLibPresentation, Version=5.63.246.1, Culture=neutral, PublicKeyToken=6faddca41dacb409";
+        public const string BaseLibPresentation = "BriviNex.BaseLibPresentation, Version=5.84.374.1, Culture=neutral, PublicKeyToken=6faddca41dacb409";
 
-        public const string BaseLibVSToolbox = "BriviNex.BaseLibVSToolbox, Version=5.63.246.1, Culture=neutral, PublicKeyToken=6faddca41dacb409";
+        public const string BaseLibVSToolbox = "BriviNex.BaseLibVSToolbox, Version=5.84.374.1, Culture=neutral, PublicKeyToken=6faddca41dacb409";
 
-        public const string MqttNet = "BriviNex.MqttNet, Version=5.63.246.1, Culture=neutral, PublicKeyToken=6faddca41dacb409";
+        public const string MqttNet = "BriviNex.MqttNet, Version=5.84.374.1, Culture=neutral, PublicKeyToken=6faddca41dacb409";
 
-        public const string Pcap = "BriviNex.Pcap, Version=5.63.246.1, Culture=neutral, PublicKeyToken=6faddca41dacb409";
+        public const string Pcap = "BriviNex.Pcap, Version=5.84.374.1, Culture=neutral, PublicKeyToken=6faddca41dacb409";
 
-        public const string UAPubSubJson = "BriviNex.UAPubSubJson, Version=5.63.246.1, Culture=neutral, PublicKeyToken=6faddca41dacb409";
+        public const string UAPubSubJson = "BriviNex.UAPubSubJson, Version=5.84.374.1, Culture=neutral, PublicKeyToken=6faddca41dacb409";
 
-        public const string UnitTestLib = "BriviNex.UnitTestLib, Version=5.63.246.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff";
+        public const string UnitTestLib = "BriviNex.UnitTestLib, Version=5.84.374.1, Culture=neutral, PublicKeyToken=c45dd07c296c13ff";
     }
 
     /// <summary>
