@@ -87,6 +87,7 @@ namespace BriviNex.BaseLib.Presentation.ComponentModel
                             // carrying this provider's id.
                             if (_id.Equals(rule.ErrorProviderId))
                                 break;
+                            rule = null;
                         }
                     }
                 }
@@ -99,7 +100,16 @@ namespace BriviNex.BaseLib.Presentation.ComponentModel
                 if (!isAboutToSetError)
                 {
                     // We are not setting any error, it is simple - just reset it on existing binding
-                    if (rule != null) rule.Error = value;
+                    if (rule != null)
+                    {
+                        rule.Error = value;
+                        bindingExpression = BindingOperations.GetBindingExpressionBase(element, Live.ExtensionsProperty);
+                        if (bindingExpression != null)
+                        {
+                            Validation.ClearInvalid(bindingExpression);
+                            bindingExpression.ValidateWithoutUpdate();
+                        }
+                    }
                 }
                 else
                 {
@@ -184,8 +194,9 @@ namespace BriviNex.BaseLib.Presentation.ComponentModel
                     {
                         rule = existingRule as ErrorValidationRule;
 
-                        if (rule != null)
+                        if (rule != null && _id.Equals(rule.ErrorProviderId))
                             break;
+                        rule = null;
                     }
                 }
             }
