@@ -211,9 +211,9 @@ namespace BriviNex.BaseLib.Presentation.ComponentModel.Internal
                 if (result is INamedReference namedReference)
                 {
                     // The one-argument constructor taking the named reference is only tried when
-                    // the resolved object already has the reference type; any result that is not
+                    // the resolved object does not already have the reference type; any result that is not
                     // an instance of the target type is discarded.
-                    if (_referenceType.IsInstanceOfType(result))
+                    if (!_referenceType.IsInstanceOfType(result))
                     {
                         var targetConstructorWithNamedReference = _referenceType.GetConstructor(new[] { typeof(INamedReference) });
                         if (targetConstructorWithNamedReference != null)
