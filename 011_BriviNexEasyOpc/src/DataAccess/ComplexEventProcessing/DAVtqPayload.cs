@@ -57,6 +57,10 @@ namespace BriviNex.EasyOpc.DataAccess.ComplexEventProcessing
             // The timestamp must satisfy DAUtilities.ValidateTime. The invariant below checks the
             // same rule with IsValidTime, so both must stay in step.
             DAUtilities.ValidateTime(timestamp, "timestamp");
+
+            Timestamp = timestamp;
+            Quality = quality;
+            Value = value;
         }
 
         #region Conversion operators
