@@ -88,6 +88,11 @@ namespace BriviNex.EasyOpc.UA.ComplexEventProcessing
             ContractUtils.RequiresNotNull(endpoint, "endpoint");
             ContractUtils.RequiresNotNull(attribute, "attribute");
             ContractUtils.RequiresNotNull(attributeDataPayload, "attributeDataPayload");
+
+            Endpoint = endpoint;
+            Attribute = attribute;
+            ErrorCode = errorCode;
+            AttributeDataPayload = attributeDataPayload;
         }
 
         /// <summary>
