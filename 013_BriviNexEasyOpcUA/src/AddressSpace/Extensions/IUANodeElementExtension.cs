@@ -37,10 +37,10 @@ namespace BriviNex.EasyOpc.UA.AddressSpace.Extensions
             // Throws for null before the node class is read.
             Always.RequiresNotNull(nodeElement, "nodeElement");
 
-            // A Variable counts as a data variable unless its reference type equals HasProperty.
-            // The comparison is direct inequality, whereas IsProperty uses Match.
+            // A Variable counts as a data variable unless its reference type matches HasProperty.
+            // The comparison uses Match, as IsProperty does.
             return (nodeElement.NodeClass == UANodeClass.Variable)
-                && (nodeElement.ReferenceTypeId != UAReferenceTypeIds.HasProperty);
+                && !nodeElement.ReferenceTypeId.Match(UAReferenceTypeIds.HasProperty);
         }
 
         /// <summary>
