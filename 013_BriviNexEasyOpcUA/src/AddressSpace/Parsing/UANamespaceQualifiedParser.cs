@@ -386,7 +386,10 @@ namespace BriviNex.EasyOpc.UA.AddressSpace.Parsing
         [Throws(typeof(ArgumentNullException))]
         protected UANamespaceQualifiedParser([NotNull] UANamespaceQualifiedParser namespaceQualifiedParser)
             : base(Always.PassThroughNonNull(namespaceQualifiedParser, nameof(namespaceQualifiedParser)))
-        { }
+        {
+            this.DefaultNamespaceUriString = namespaceQualifiedParser.DefaultNamespaceUriString;
+            this.UseStandardNames = namespaceQualifiedParser.UseStandardNames;
+        }
 
         #endregion
         
