@@ -285,7 +285,7 @@ namespace BriviNex.EasyOpc.UA.AddressSpace
                 // Null is ignored rather than stored, so the backing string never becomes null.
                 // OriginalString keeps the text exactly as given, without normalization.
                 if (value != null)
-                    _namespaceUriString = value.OriginalString;
+                    NamespaceUriString = value.OriginalString;
             }
         }
 
