@@ -1669,9 +1669,9 @@ namespace BriviNex.EasyOpc.UA.AddressSpace
         {
             if (IsNull)
                 return UABuiltInType.Null;
-            // Numeric IDs 0..29 map straight to built-in type values. Any other ID, including a
-            // non-numeric one, maps to ExtensionObject.
-            if (NodeIdType == UANodeIdType.Numeric && NumericIdentifier <= 29)
+            // Numeric IDs 0..29 in the standard namespace map straight to built-in type values. Any
+            // other ID, including a non-numeric or non-standard one, maps to ExtensionObject.
+            if (IsStandard && NodeIdType == UANodeIdType.Numeric && NumericIdentifier <= 29)
                 return (UABuiltInType) NumericIdentifier;
             return UABuiltInType.ExtensionObject;
         }
