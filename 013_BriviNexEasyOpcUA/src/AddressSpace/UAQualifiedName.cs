@@ -457,6 +457,7 @@ namespace BriviNex.EasyOpc.UA.AddressSpace
 				// Empty text resets to the null name instead of being parsed.
 				if (value.IsEmpty())
 				{
+					NamespaceIndex = 0;
 					NamespaceUriString = "";
 					_name = DefaultName;
 				}
