@@ -86,7 +86,7 @@ namespace BriviNex.EasyOpc.UA.AddressSpace
 			// We'll use the URI.
 			return string.Format(CultureInfo.InvariantCulture,
 				"[{0}]", CharacterEscaped.Ampersand.ReplaceByEscapeSequence(']',
-					qualifiedName.Format("http://opcfoundation.org/UA/")));
+					qualifiedName.Format(defaultNamespaceUriString ?? "")));
 		}
 
 		/// <summary>
