@@ -81,6 +81,7 @@ namespace BriviNex.EasyOpc.UA.Application
         {
             Always.RequiresNotNull(parameters, nameof(parameters));
 
+            ((_Parameters)this).StandardName = ((_Parameters)parameters).StandardName;
             // The password is written to the backing field directly, but the value comes from a
             // property whose setter already refused null, so the invariant carries over.
             _filePrivateKeyPassword = parameters.FilePrivateKeyPassword;
