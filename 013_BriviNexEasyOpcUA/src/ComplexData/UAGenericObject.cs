@@ -88,7 +88,7 @@ namespace BriviNex.EasyOpc.UA.ComplexData
         /// be <see langword="null" />.</param>
         /// <exception cref="System.ArgumentNullException">genericObject is <see langword="null" />.</exception>
         public UAGenericObject([NotNull] UAGenericObject genericObject)
-        : this(Always.PassThroughNonNull(genericObject, nameof(genericObject)).GenericData,
+        : this((GenericData)Always.PassThroughNonNull(genericObject, nameof(genericObject)).GenericData?.Clone(),
             new UAModelNodeDescriptor(Always.PassThroughNonNull(genericObject, nameof(genericObject)).DataTypeId))
         { }
         /// <summary>
@@ -111,8 +111,7 @@ namespace BriviNex.EasyOpc.UA.ComplexData
             //
             GenericData = genericData;
             // The descriptor is stored as given, not copied. The copy constructor builds a new
-            // descriptor before it calls this one, and passes GenericData through as the same
-            // reference.
+            // descriptor before it calls this one, and passes a clone of GenericData.
             _dataTypeId = dataTypeId;
         }
         /// <summary>
@@ -285,7 +284,7 @@ namespace BriviNex.EasyOpc.UA.ComplexData
         public override object Clone()
         {
             // Cloning goes through the copy constructor, so a new DataTypeId descriptor is made
-            // while GenericData is carried over as given.
+            // and GenericData is cloned as well.
             return DeepClone();
         }
         /// <summary>
