@@ -207,13 +207,12 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel
             Always.RequiresNotNull(opcBinaryDtsParameters, nameof(opcBinaryDtsParameters));
 
             AllowDataPastEndOfStream = opcBinaryDtsParameters.AllowDataPastEndOfStream;
-            ImplicitImportDictionary = opcBinaryDtsParameters.ImplicitImportDictionary;
-            NamespaceRedirectionDictionary = opcBinaryDtsParameters.NamespaceRedirectionDictionary;
+            ImplicitImportDictionary.AddRange(opcBinaryDtsParameters.ImplicitImportDictionary);
+            NamespaceRedirectionDictionary.AddRange(opcBinaryDtsParameters.NamespaceRedirectionDictionary);
             OverrideLocationForKnownNamespaces = opcBinaryDtsParameters.OverrideLocationForKnownNamespaces;
-            // The remapping dictionary gets its own instance, filled from the source's entries;
-            // the other three dictionaries are assigned as references to the source's instances.
+            // Each dictionary gets its own instance, filled from the source's entries.
             TypeNameRemappingDictionary.AddRange(opcBinaryDtsParameters.TypeNameRemappingDictionary);
-            WellKnownLocationTemplateDictionary = opcBinaryDtsParameters.WellKnownLocationTemplateDictionary;
+            WellKnownLocationTemplateDictionary.AddRange(opcBinaryDtsParameters.WellKnownLocationTemplateDictionary);
         }
 
         /// <summary>
@@ -551,9 +550,8 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel
             return "UA OPC Binary DTS Parameters";
         }
 
-        // The clone comes from the copy constructor. The remapping dictionary is freshly filled,
-        // while the other dictionaries are taken over from this instance as the copy constructor
-        // assigns them.
+        // The clone comes from the copy constructor. Every dictionary is freshly filled from this
+        // instance's entries.
         public override object Clone()
         {
             return DeepClone();
