@@ -146,12 +146,11 @@ public class UAServerDtmpParameters : Parameters, ComTypes._UAServerDtmpParamete
     /// <param name="other">The object to compare with the current object.</param>
     public bool Equals([CanBeNull] UAServerDtmpParameters other)
     {
-        // The class declares no fields of its own, so any non-null argument of this type is
-        // reported equal.
+        // The class declares no fields of its own, so equality is decided by the base class state.
         if (other is null)
             return false;
 
-        return true;
+        return base.Equals(other);
     }
 
     /// <summary>
