@@ -469,7 +469,7 @@ namespace BriviNex.EasyOpc.UA.DataTypeSchema
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string _name = "";
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private int _valueRank;
+        private int _valueRank = -1;
 
         ////////////////////////
         /*** Design support ***/
@@ -494,7 +494,7 @@ namespace BriviNex.EasyOpc.UA.DataTypeSchema
 
         private bool ShouldSerializeDataTypeInfo()
         {
-            return DataTypeInfo == UADataTypeInfo.Void;
+            return DataTypeInfo != UADataTypeInfo.Void;
         }
     }
 }
