@@ -478,9 +478,8 @@ public class UAApplicationElement : Info, ComTypes._UAApplicationElement, IUARea
         [ThrowsNothing]
         get
         {
-            // Returns a single URL only when exactly one is present. Zero URLs, or several (for
-            // example two from discovery), give an empty string rather than an arbitrary pick.
-            if (DiscoveryUriStrings.Count != 1)
+            // Returns the first URL when at least one is present. Zero URLs give an empty string.
+            if (DiscoveryUriStrings.Count == 0)
                 return string.Empty;
             return DiscoveryUriStrings[0];
         }
@@ -825,8 +824,7 @@ public class UAApplicationElement : Info, ComTypes._UAApplicationElement, IUARea
     [ThrowsNothing]
     public UAEndpointDescriptor ToUAEndpointDescriptor()
     {
-        // Built from the single-URL string, so it is empty when there are zero or several
-        // discovery URLs.
+        // Built from the first discovery URL, so it is empty when there are no discovery URLs.
         return new UAEndpointDescriptor(DiscoveryUriString);
     }
 
