@@ -85,9 +85,10 @@ public abstract class UADiscoveryQuery
 	public bool Equals([CanBeNull] UADiscoveryQuery? other)
 	{
 		if (ReferenceEquals(null, other)) return false;
-		// This type has no fields of its own. Equals(object) has already required the same runtime
-		// type, so any non-null instance counts as equal here.
-		return true;
+		if (ReferenceEquals(this, other)) return true;
+		// This type has no fields of its own, so the runtime type and the base state decide equality.
+		if (other.GetType() != GetType()) return false;
+		return base.Equals(other);
 	}
 
 	/// <see cref="Object.GetHashCode"/>
@@ -98,8 +99,7 @@ public abstract class UADiscoveryQuery
 		// ReSharper disable BaseObjectGetHashCodeCallInGetHashCode
 		unchecked
 		{
-			// A constant hash agrees with the equality above, where all non-null instances of the
-			// same type are equal.
+			// A constant hash agrees with any equality relation, including the one above.
 			return 0;
 		}
 		// ReSharper restore BaseObjectGetHashCodeCallInGetHashCode
