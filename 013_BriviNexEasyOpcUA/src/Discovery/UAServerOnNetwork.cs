@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
 
@@ -253,7 +254,7 @@ public class UAServerOnNetwork
 			base.Equals(other)
 			&& DiscoveryUrlString == other.DiscoveryUrlString
 			&& RecordId == other.RecordId
-			&& ServerCapabilities == other.ServerCapabilities
+			&& ServerCapabilities.SequenceEqual(other.ServerCapabilities)
 			&& ServerName == other.ServerName;
 	}
 
