@@ -94,6 +94,7 @@ namespace BriviNex.EasyOpc.UA.Engine
         [SuppressMessage("ReSharper", "NotNullMemberIsNotInitializedUponConstruction")]
         [Throws(typeof(ArgumentNullException))]
         public UAClientAdaptableParameters([NotNull] UAClientAdaptableParameters clientAdaptableParameters)
+            : base(Always.PassThroughNonNull(clientAdaptableParameters, nameof(clientAdaptableParameters)))
         {
             Always.RequiresNotNull(clientAdaptableParameters, nameof(clientAdaptableParameters));
 
