@@ -113,9 +113,10 @@ namespace BriviNex.EasyOpc.UA.Engine
             // password on the copy leaves the source's dictionary untouched.
             _instanceCertificatePrivateKeyPasswordDictionary = new StringStringDictionary((IDictionary<string, string>)clientServerApplicationParameters.InstanceCertificatePrivateKeyPasswordDictionary);
             RelaxedCertificateSearch = clientServerApplicationParameters.RelaxedCertificateSearch;
-            // This assigns the source's collection reference without copying it, so both instances
-            // share one software certificate collection.
-            SoftwareCertificates = clientServerApplicationParameters.SoftwareCertificates;
+            // Reset has already given this instance its own empty software certificate collection,
+            // so the certificates are copied into it rather than sharing the source's collection.
+            foreach (var certificate in clientServerApplicationParameters.SoftwareCertificates)
+                SoftwareCertificates.Add(certificate);
             ValidateOwnInstanceCertificate = clientServerApplicationParameters.ValidateOwnInstanceCertificate;
         }
 
@@ -731,6 +732,8 @@ namespace BriviNex.EasyOpc.UA.Engine
             writer.WriteElementStringWithDefault("ApplicationUriTemplateString", XmlNs, ApplicationUriTemplateString, DefaultApplicationUriTemplateString);
             writer.WriteElementStringAsBooleanWithDefault("AutoGenerateInstanceCertificate", XmlNs, AutoGenerateInstanceCertificate, true);
             writer.WriteElementStringAsBooleanWithDefault("AutoTrustInstanceCertificate", XmlNs, AutoTrustInstanceCertificate, true);
+            if (ShouldSerializeHostNames())
+                writer.Serialize("HostNames", XmlNs, HostNames);
             writer.SerializeWithDefault("InstanceCertificateGenerationParameters", XmlNs, InstanceCertificateGenerationParameters, DefaultInstanceCertificateGenerationParameters);
             // An empty dictionary is not written, which keeps the output free of an empty element.
             // The reader treats its absence as empty.
