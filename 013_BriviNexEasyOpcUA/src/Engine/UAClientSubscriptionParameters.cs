@@ -179,6 +179,8 @@ public class UAClientSubscriptionParameters :
         AssumedMinimumLifetimeCount = clientSubscriptionParameters.AssumedMinimumLifetimeCount;
         AssumedMinimumPublishingInterval = clientSubscriptionParameters.AssumedMinimumPublishingInterval;
         CheckSubscriptionId = clientSubscriptionParameters.CheckSubscriptionId;
+        CreateMonitoredItemsChunkSize = clientSubscriptionParameters.CreateMonitoredItemsChunkSize;
+        DeleteMonitoredItemsChunkSize = clientSubscriptionParameters.DeleteMonitoredItemsChunkSize;
         FastestKeepAliveInterval = clientSubscriptionParameters.FastestKeepAliveInterval;
         FastestKeepAliveIntervalDebug = clientSubscriptionParameters.FastestKeepAliveIntervalDebug;
         FastestLifetimeInterval = clientSubscriptionParameters.FastestLifetimeInterval;
@@ -186,6 +188,7 @@ public class UAClientSubscriptionParameters :
         KeepAliveCount = clientSubscriptionParameters.KeepAliveCount;
         LifetimeCount = clientSubscriptionParameters.LifetimeCount;
         MaximumLifetimeDueTime = clientSubscriptionParameters.MaximumLifetimeDueTime;
+        ModifyMonitoredItemsChunkSize = clientSubscriptionParameters.ModifyMonitoredItemsChunkSize;
         PublishingHaltedProbationaryPeriod = clientSubscriptionParameters.PublishingHaltedProbationaryPeriod;
         PublishStatusChangedQueueLimit = clientSubscriptionParameters.PublishStatusChangedQueueLimit;
         RequireMinimumRevisedLifetimeCount = clientSubscriptionParameters.RequireMinimumRevisedLifetimeCount;
