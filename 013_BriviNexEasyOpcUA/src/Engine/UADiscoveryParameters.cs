@@ -293,7 +293,7 @@ public class UADiscoveryParameters : Parameters, _UADiscoveryParameters
         get => new UADiscoveryParameters
         {
             CheckApplicationDescription = true,
-            ReturnSameSites = true
+            ReturnSameSites = false
         };
     }
 
