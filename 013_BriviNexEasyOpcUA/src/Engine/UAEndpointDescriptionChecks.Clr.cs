@@ -184,10 +184,11 @@ namespace BriviNex.EasyOpc.UA.Engine
         }
 
         /// <summary>
-        /// Copy constructor. It copies all ten flags and nothing else, and throws when the source
+        /// Copy constructor. It copies the base state and all ten flags, and throws when the source
         /// is null. DeepClone relies on it, so a new flag must be added here too.
         /// </summary>
         public UAEndpointDescriptionChecks([NotNull] UAEndpointDescriptionChecks endpointDescriptionChecks)
+            : base(Always.PassThroughNonNull(endpointDescriptionChecks, nameof(endpointDescriptionChecks)))
         {
             Always.RequiresNotNull(endpointDescriptionChecks, nameof(endpointDescriptionChecks));
 
@@ -293,10 +294,10 @@ namespace BriviNex.EasyOpc.UA.Engine
             if (ReferenceEquals(other, null))
                 return false;
 
-            // Compares only the ten flags, so two objects with the same flags are equal whatever
-            // else their base holds. GetHashCode also mixes in the base hash, so keep the two
-            // methods in step when adding a flag.
-            return CheckEndpointUrl == other.CheckEndpointUrl
+            // Compares the base state and the ten flags. GetHashCode also mixes in the base hash,
+            // so keep the two methods in step when adding a flag.
+            return base.Equals(other)
+            && CheckEndpointUrl == other.CheckEndpointUrl
             && CheckSecurityMode == other.CheckSecurityMode
             && CheckSecurityPolicyUri == other.CheckSecurityPolicyUri
             && CheckServerApplication == other.CheckServerApplication
