@@ -108,6 +108,7 @@ namespace BriviNex.EasyOpc.UA.Engine
             // do not share one mutable list. The Reset call just before this is overwritten here;
             // it runs only to go through the usual initialization.
             _discoveryUriTemplateStrings = new StringCollection(hostParameters.DiscoveryUriTemplateStrings);
+            ((BriviNex.BaseLib.ComTypes._Parameters)this).StandardName = ((BriviNex.BaseLib.ComTypes._Parameters)hostParameters).StandardName;
         }
 
         // ---------------------------------------------------------------------
