@@ -51,9 +51,9 @@ namespace BriviNex.EasyOpc.UA.Engine
         // ------------------------------------------------------------------------
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private long _dormancyPeriod;
+        private long _dormancyPeriod = DefaultDormancyPeriod;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private int _holdPeriod;
+        private int _holdPeriod = DefaultHoldPeriod;
 
         // ------------------------------------------------------------------------
         // Constructors
