@@ -78,6 +78,8 @@ namespace BriviNex.EasyOpc.UA.Engine
             // The defaults are established first, so any setting not copied below still holds a
             // defined value.
             Reset();
+            ((BriviNex.BaseLib.ComTypes._Parameters)this).StandardName =
+                ((BriviNex.BaseLib.ComTypes._Parameters)userInteractionParameters).StandardName;
             AcceptNotificationTimeout = userInteractionParameters.AcceptNotificationTimeout;
         }
 
