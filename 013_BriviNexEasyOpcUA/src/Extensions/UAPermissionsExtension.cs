@@ -36,7 +36,7 @@ public static class UAPermissionsExtension
 
         // Any one of the three history-changing permissions is enough to keep history writes.
         if (!(permissions.HasFlag(UAPermissions.InsertHistory) ||
-              permissions.HasFlag(UAPermissions.ModifyAll) ||
+              permissions.HasFlag(UAPermissions.ModifyHistory) ||
               permissions.HasFlag(UAPermissions.DeleteHistory)))
         {
             accessLevels &= ~UAAccessLevels.HistoryWrite;
