@@ -76,10 +76,10 @@ public sealed class UAContentFilterElement :
         :
         this(
             Always.PassThroughNonNull(contentFilterElement, nameof(contentFilterElement)).FilterOperator,
-            new(Always.PassThroughNonNull(contentFilterElement, nameof(contentFilterElement)).FilterOperands
+            new(RequireAcyclic(Always.PassThroughNonNull(contentFilterElement, nameof(contentFilterElement))).FilterOperands
                 .Select(operand => (UAFilterOperand)((ICloneable)operand).Clone()).ToList()))
     {
-        // This check runs only after the chained constructor has already cloned every operand.
+        // The cycle is checked before the chained constructor clones any operand.
         // Each nested element is copied through this same constructor, so each level is checked as
         // the copy descends.
         Always.Requires(!contentFilterElement.IsCyclic, "contentFilterElement.IsCyclic");
@@ -442,6 +442,14 @@ public sealed class UAContentFilterElement :
     [NotNull]
     private UAContentFilterElement DeepClone() =>
         new(this);
+
+    // Returns the given element after requiring that it contains no cycle.
+    [NotNull]
+    private static UAContentFilterElement RequireAcyclic([NotNull] UAContentFilterElement contentFilterElement)
+    {
+        Always.Requires(!contentFilterElement.IsCyclic, "contentFilterElement.IsCyclic");
+        return contentFilterElement;
+    }
 
     /// <summary>
     /// Reads content of the current Xml element from the specified <see cref="XmlReader"/>.
