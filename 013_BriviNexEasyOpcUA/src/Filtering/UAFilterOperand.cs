@@ -120,7 +120,7 @@ namespace BriviNex.EasyOpc.UA.Filtering
         object _UAFilterOperand.Clone()
         {
             // COM clients receive the same deep copy as .NET callers.
-            return DeepClone();
+            return Clone();
         }
 
         /// <summary>
