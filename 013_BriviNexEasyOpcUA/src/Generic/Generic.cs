@@ -184,8 +184,7 @@ public TValue TypedValue
 /// <returns>Copy of the object.</returns>
 public override object Clone()
 {
-    // The clone is built by DeepClone as the untyped base class, so it is not a UAAttributeData of
-    // TValue.
+    // The clone is built by DeepClone as a UAAttributeData of TValue.
     return DeepClone();
 }
 
@@ -215,7 +214,7 @@ protected override void ValidateValue(object value)
 [NotNull]
 private UAAttributeData DeepClone()
 {
-    return new UAAttributeData(this);
+    return new UAAttributeData<TValue>(this);
 }
 
 /// <summary>
@@ -566,8 +565,8 @@ protected override void ValidateAttributeData(UAAttributeData attributeData)
 [NotNull]
 private OperationModel.UAAttributeDataResult DeepClone()
 {
-    // The copy is the untyped base class, so it loses the typed wrapper.
-    return new OperationModel.UAAttributeDataResult(this);
+    // The copy is made by the typed converting constructor, so it keeps the typed wrapper.
+    return new UAAttributeDataResult<T>(this);
 }
 
 #endregion
