@@ -60,8 +60,9 @@ public sealed class UANodeTreePosition : UANodeElement
         : base(nodeTreePosition.PassThroughNonNull(nameof(nodeTreePosition)))
     {
         // Only the parent reference is copied, so the copy shares its ancestor chain with the
-        // source; BrowseException is not set here.
+        // source; BrowseException is copied as well.
         ParentPosition = nodeTreePosition.ParentPosition;
+        BrowseException = nodeTreePosition.BrowseException;
     }
 
 #pragma warning disable IDE0051 // Unused private type member
