@@ -190,7 +190,7 @@ namespace BriviNex.EasyOpc.UA.Navigation.Parsing
 			}
 
 			// Parse Name, starting with the first character peeked.
-			for (int i = ch; i != -1; i = reader.Peek())
+			for (int i = reader.Peek(); i != -1; i = reader.Peek())
 			{
 				ch = i;
 				// For a reference name, '>' closes the name and is consumed here.
