@@ -241,6 +241,8 @@ namespace BriviNex.EasyOpc.UA.Navigation.Parsing
 			{
 				// A null value is allowed: elements that give no namespace then get none.
 				m_defaultNamespaceUriString = value;
+				// The node ID parser captures the default namespace, so it is rebuilt here.
+				UpdateParsers();
 			}
 		}
 
