@@ -435,10 +435,10 @@ public class EasyUADataChangeNotificationEventArgs: EasyUAMonitoredItemChangedEv
         [ThrowsNothing][Pure]
         get
         {
-            // When the notification reports an error, or carries no data, the status is None
-            // rather than taken from a status code.
+            // When the notification reports an error, the status is Error; when it carries no data,
+            // the status is None rather than taken from a status code.
             if (Exception != null)
-                return StatusInfo.None;
+                return StatusInfo.Error;
             if (AttributeData == null)
                 return StatusInfo.None;
             // Otherwise the status comes from the status code of the attribute data.
