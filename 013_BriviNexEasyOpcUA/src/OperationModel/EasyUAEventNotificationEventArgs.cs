@@ -207,10 +207,10 @@ namespace BriviNex.EasyOpc.UA.OperationModel
             // equality.
             get
             {
-                // A notification that carries an exception is reported as Unknown even if
+                // A notification that carries an exception is reported as Error even if
                 // EventData is also present.
                 if (Exception != null)
-                    return StatusInfo.Unknown;
+                    return StatusInfo.Error;
                 // Without event data nothing can be judged, so a default-constructed instance
                 // reports Unknown.
                 if (EventData is null)
