@@ -338,7 +338,7 @@ public sealed class EasyUAServerConditionChangedEventArgs : ConnectedConditionCh
         base.WriteXmlElement(writer);
 
         writer.SerializeWithDefault(nameof(CommunicationProfile), XmlNs,
-            CommunicationProfile, CommunicationProfile);
+            CommunicationProfile, DefaultCommunicationProfile);
         // The default is passed along with the value, so output can depend on whether the endpoint
         // matches a fresh default.
         writer.SerializeWithDefault(nameof(EndpointDescriptor), XmlNs,
