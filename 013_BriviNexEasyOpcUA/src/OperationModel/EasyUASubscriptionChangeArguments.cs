@@ -250,13 +250,14 @@ public sealed class EasyUASubscriptionChangeArguments :
         : base(Always.PassThroughNonNull(handleArguments, "handleArguments"))
     {
         // The checks run before any assignment, so a failed check leaves no half-set fields. This
-        // constructor skips Construct, so AutoConditionRefresh keeps the field's initial false
-        // instead of DefaultAutoConditionRefresh.
+        // constructor skips Construct, so AutoConditionRefresh is set to
+        // DefaultAutoConditionRefresh explicitly below.
         Always.RequiresNotNull(monitoringParameters, "monitoringParameters");
         // Both parameters must be non-null; the handle data is checked by the base-constructor
         // argument.
         Always.RequiresNotNull(subscriptionParameters, "subscriptionParameters");
 
+        this.AutoConditionRefresh = DefaultAutoConditionRefresh;
         // Only the references are stored, not copies. Unlike the copy constructor, this shares the
         // caller's parameter objects.
         this._monitoringParameters = monitoringParameters;
@@ -283,13 +284,14 @@ public sealed class EasyUASubscriptionChangeArguments :
     )
         : base(handle)
     {
-        // This constructor skips Construct, so AutoConditionRefresh stays false here, not
-        // DefaultAutoConditionRefresh.
+        // This constructor skips Construct, so AutoConditionRefresh is set to
+        // DefaultAutoConditionRefresh explicitly below.
         Always.RequiresNotNull(monitoringParameters, "monitoringParameters");
         // Both parameters must be non-null; the handle itself is passed to the base without a
         // check here.
         Always.RequiresNotNull(subscriptionParameters, "subscriptionParameters");
 
+        this.AutoConditionRefresh = DefaultAutoConditionRefresh;
         // Only the references are stored. The caller's parameter objects are shared, not copied.
         this._monitoringParameters = monitoringParameters;
         this._subscriptionParameters = subscriptionParameters;
