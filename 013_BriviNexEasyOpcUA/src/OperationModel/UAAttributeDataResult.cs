@@ -382,11 +382,11 @@ public class UAAttributeDataResult : OperationResult, ComTypes._UAAttributeDataR
         [Pure]
         get
         {
-            // An exception takes precedence over any attribute data, so StatusInfo stays Unknown
+            // An exception takes precedence over any attribute data, so StatusInfo is Error
             // even if AttributeData was also set, which the three-argument constructor allows.
             // Otherwise the value comes straight from the status code of the attribute data.
             if (Exception != null)
-                return StatusInfo.Unknown;
+                return StatusInfo.Error;
             if (AttributeData is null)
                 return StatusInfo.Unknown;
             return AttributeData.StatusCode.StatusInfo;
