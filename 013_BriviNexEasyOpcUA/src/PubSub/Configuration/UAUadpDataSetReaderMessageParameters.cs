@@ -138,7 +138,7 @@ public class UAUadpDataSetReaderMessageParameters : UADataSetReaderMessageParame
 	{
 		Always.Requires<ArgumentOutOfRangeException>(networkMessageNumber >= 0 && networkMessageNumber <= 65535, nameof(networkMessageNumber));
 		Always.Requires<ArgumentOutOfRangeException>(dataSetOffset >= 0 && dataSetOffset <= 65535, nameof(dataSetOffset));
-		Always.Requires<ArgumentOutOfRangeException>(UAVersionTimeUtilities.IsValid(_groupVersion), nameof(_groupVersion));
+		Always.Requires<ArgumentOutOfRangeException>(UAVersionTimeUtilities.IsValid(groupVersion), nameof(groupVersion));
 
 		_dataSetOffset = dataSetOffset;
 		_groupVersion = groupVersion;
