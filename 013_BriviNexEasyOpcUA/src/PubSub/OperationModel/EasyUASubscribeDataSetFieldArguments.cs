@@ -177,7 +177,7 @@ public sealed class EasyUASubscribeDataSetFieldArguments: UASubscribeDataSetArgu
     /// <summary>Initializes a new instance of the <see cref="EasyUASubscribeDataSetFieldArguments"/> class.</summary>
     public EasyUASubscribeDataSetFieldArguments([NotNull] EasyUADataSetFieldMessageEventHandler callback,
         [NotNull] UAPubSubConnectionDescriptor connectionDescriptor, [NotNull] UASubscribeDataSetFilter filter, [NotNull] UADataSetFieldDescriptor dataSetFieldDescriptor)
-        : this(callback.PassThroughNonNull(nameof(callback)), null, connectionDescriptor.PassThroughNonNull(nameof(connectionDescriptor)), filter.PassThroughNonNull(nameof(filter)), dataSetFieldDescriptor.PassThroughNonNull(nameof(dataSetFieldDescriptor)))
+        : this(callback.PassThroughNonNull(nameof(callback)), (object)null, connectionDescriptor.PassThroughNonNull(nameof(connectionDescriptor)), filter.PassThroughNonNull(nameof(filter)), dataSetFieldDescriptor.PassThroughNonNull(nameof(dataSetFieldDescriptor)))
     {
     }
 
