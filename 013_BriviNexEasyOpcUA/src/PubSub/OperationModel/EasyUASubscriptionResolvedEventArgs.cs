@@ -159,12 +159,11 @@ namespace BriviNex.EasyOpc.UA.PubSub.OperationModel
         [MustUseReturnValue]
         public override int GetHashCode()
         {
-            // The base hash here is the EventArgs reference hash, but Equals compares only the
-            // descriptor. Two equal instances can therefore hash differently.
+            // The hash combines the exact type and the descriptor, matching what Equals compares.
             unchecked
             {
                 // ReSharper disable NonReadonlyMemberInGetHashCode
-                return (base.GetHashCode()*397) ^ _dataSetSubscriptionDescriptor.GetHashCode();
+                return (GetType().GetHashCode()*397) ^ _dataSetSubscriptionDescriptor.GetHashCode();
                 // ReSharper restore NonReadonlyMemberInGetHashCode
             }
         }
