@@ -60,7 +60,7 @@ public class UASubscribeDataSetArguments : OperationArguments, ComTypes._UASubsc
     /// Initializes a new instance of the <see cref="UASubscribeDataSetArguments"/> class.
     /// </summary>
     public UASubscribeDataSetArguments()
-        : this(UAPubSubResolverDescriptor.Null, UADataSetSubscriptionDescriptor.Null)
+        : this(UADataSetSubscriptionDescriptor.Null)
     {
     }
 
