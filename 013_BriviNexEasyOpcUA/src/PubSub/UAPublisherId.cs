@@ -454,12 +454,12 @@ namespace BriviNex.EasyOpc.UA.PubSub
             if (value == null)
                 return true;
 
-            // A numeric zero counts as null only in relaxed mode. An empty string, by contrast,
-            // counts as null in both modes.
+            // A numeric zero counts as null only in relaxed mode. An empty string, likewise,
+            // counts as null only in relaxed mode.
             if (relaxed && IsNumericInternalValue(value) && Convert.ToDecimal(value, CultureInfo.InvariantCulture) == 0)
                 return true;
 
-            if (value is string stringValue && string.IsNullOrEmpty(stringValue))
+            if (relaxed && value is string stringValue && string.IsNullOrEmpty(stringValue))
                 return true;
 
             return false;
