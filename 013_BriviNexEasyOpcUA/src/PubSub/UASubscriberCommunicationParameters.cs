@@ -324,7 +324,7 @@ namespace BriviNex.EasyOpc.UA.PubSub
             subscriberCommunicationParameters.JsonDataSetReaderMessageParameters = dataSetReaderJsonMessageParameters;
 
             // Peer subscriber must have security settings
-            if (pubSubConfigurationElement != null && writerGroupElement.SecurityKeyServices.Count == 0)
+            if (pubSubConfigurationElement != null && (writerGroupElement == null || writerGroupElement.SecurityKeyServices.Count == 0))
             {
                 subscriberCommunicationParameters.SecurityKeyServices =
                     pubSubConfigurationElement.SecurityKeyServices.ToUAEndpointDescriptorCollection();
