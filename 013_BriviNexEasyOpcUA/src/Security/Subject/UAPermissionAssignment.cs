@@ -303,11 +303,17 @@ public class UAPermissionAssignment : SelectorDefinedObservableKeyedCollection<U
     public void IntersectWith([NotNull] UAPermissionAssignment other, bool removeEmptyPermissions = true)
     {
         Always.RequiresAllNotNull(other);
-        // Ids of roles absent from other are gathered before any change. Only these can be removed
-        // below. Roles in both that end up with None stay until RemoveEmptyPermissions is called.
+        // Ids of roles absent from other are gathered before any change. These roles lose all
+        // their permissions below.
         List<UANodeId> emptyList = (from rolePermissions in this
                                    where !other.Contains(rolePermissions.RoleId)
                                    select rolePermissions.RoleId).ToList();
+
+        foreach (UANodeId roleId in emptyList)
+        {
+            if (TryGetValue(roleId, out UARolePermissions? absent))
+                absent.Permissions = UAPermissions.None;
+        }
 
         foreach (UARolePermissions rolePermissions in other)
         {
@@ -318,9 +324,9 @@ public class UAPermissionAssignment : SelectorDefinedObservableKeyedCollection<U
             }
         }
 
-        // When false, roles absent from other keep their current permissions unchanged.
+        // When false, roles left with no permissions stay in the assignment.
         if (removeEmptyPermissions)
-            this.RemoveRange(emptyList);
+            RemoveEmptyPermissions();
     }
 
     [ThrowsNothing]
