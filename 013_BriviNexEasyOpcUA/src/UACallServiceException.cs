@@ -149,8 +149,8 @@ namespace BriviNex.EasyOpc.UA
         public void SetInputArgumentExceptionArray(object inputArgumentExceptionArray)
         {
             // The cast throws InvalidCastException when the argument is not an object array. Null
-            // elements are rejected here, although the property itself would accept them.
-            Always.RequiresAllNotNull((object[])inputArgumentExceptionArray, nameof(inputArgumentExceptionArray));
+            // elements are accepted, as they are by the property itself.
+            Always.RequiresNotNull((object[])inputArgumentExceptionArray, nameof(inputArgumentExceptionArray));
             // ReSharper disable once HeuristicUnreachableCode
 #pragma warning disable 0162
             ((_UACallServiceException)this).InputArgumentExceptionArray = (object[])inputArgumentExceptionArray;
