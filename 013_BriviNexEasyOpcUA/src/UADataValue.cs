@@ -570,7 +570,7 @@ namespace BriviNex.EasyOpc.UA
             // serialized, as the Ignore attributes show.
             get { return ServerTimestamp.ToOADate(); }
             [Throws(typeof(ArgumentException))]
-            set { ServerTimestamp = DateTime.FromOADate(value); }
+            set { ServerTimestamp = DateTime.SpecifyKind(DateTime.FromOADate(value), DateTimeKind.Utc); }
         }
 
         /// <summary>
@@ -623,7 +623,7 @@ namespace BriviNex.EasyOpc.UA
             // zone.
             get { return ServerTimestampLocal.ToOADate(); }
             [Throws(typeof(ArgumentException))]
-            set { ServerTimestampLocal = DateTime.FromOADate(value); }
+            set { ServerTimestampLocal = DateTime.SpecifyKind(DateTime.FromOADate(value), DateTimeKind.Local); }
         }
 
         /// <summary>
@@ -703,7 +703,7 @@ namespace BriviNex.EasyOpc.UA
             get { return SourceTimestamp.ToOADate(); }
             // The converted value still goes through the UTC validation in the SourceTimestamp
             // setter.
-            set { SourceTimestamp = DateTime.FromOADate(value); }
+            set { SourceTimestamp = DateTime.SpecifyKind(DateTime.FromOADate(value), DateTimeKind.Utc); }
         }
 
         /// <summary>
@@ -755,7 +755,7 @@ namespace BriviNex.EasyOpc.UA
             // Read through SourceTimestampLocal, so the result depends on the local time zone.
             get { return SourceTimestampLocal.ToOADate(); }
             [Throws(typeof(ArgumentException))]
-            set { SourceTimestampLocal = DateTime.FromOADate(value); }
+            set { SourceTimestampLocal = DateTime.SpecifyKind(DateTime.FromOADate(value), DateTimeKind.Local); }
         }
 
         /// <summary>
