@@ -438,6 +438,10 @@ namespace BriviNex.EasyOpc.UA
             _queueSize = queueSize;
             DiscardOldest = discardOldest;
             _encodingName = encodingName;
+            if (DataChangeFilter != null)
+                DataChangeFilter.PropertyChanged += DataChangeFilterOnPropertyChanged;
+            if (EventFilter != null)
+                EventFilter.PropertyChanged += EventFilterOnPropertyChanged;
 
             // Set last, so the property setters above skip PropertyChanged subscription management
             // while the fields are still being filled.
