@@ -218,9 +218,11 @@ public class UAReadParameters : Parameters, BriviNex.EasyOpc.UA.ComTypes._UARead
     [NotNull]
     private UAReadParameters DeepClone()
     {
-        // The copy constructor copies only MaximumAge and EncodingName; base-class state is not
-        // passed through it, and the encoding name object is shared rather than copied.
-        return new UAReadParameters(this);
+        // The copy carries all field values, base-class state included; event subscribers are not
+        // carried over, and the encoding name object is shared rather than copied.
+        UAReadParameters clone = (UAReadParameters)this.MemberwiseClone();
+        clone.PropertyChanged = null;
+        return clone;
     }
 
     [Throws(typeof(ArgumentNullException))]
