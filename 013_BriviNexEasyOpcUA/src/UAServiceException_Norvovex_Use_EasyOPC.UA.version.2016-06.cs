@@ -142,13 +142,13 @@ namespace BriviNex.EasyOpc.UA;
         {
             // Data, help link, source and stack trace are read back under the same names that
             // GetObjectData writes.
-            var dataProbe = info.GetValue("Data", typeof(IDictionary));
+            var dataProbe = info.GetValue("UAServiceException.Data", typeof(IDictionary));
             // A missing or null Data entry fails deserialization, because the Data property must
             // never return null.
             _data = (IDictionary?) dataProbe ??
                     throw new SerializationException("The Data value is not present.").SetErrorId("BriviNex.{0C8DE5CB}");
             _helpLink = info.GetString("HelpLink");
-            _source = info.GetString("Source");
+            _source = info.GetString("UAServiceException.Source");
             _stackTrace = info.GetString("StackTrace");
             // ServiceResult must be present and non-null, so a stream written without it cannot be
             // read.
@@ -313,9 +313,9 @@ namespace BriviNex.EasyOpc.UA;
             // with them.
             base.GetObjectData(info, context);
 
-            info.AddValue("Data", _data);
+            info.AddValue("UAServiceException.Data", _data);
             info.AddValue("HelpLink", _helpLink);
-            info.AddValue("Source", _source);
+            info.AddValue("UAServiceException.Source", _source);
             info.AddValue("StackTrace", _stackTrace);
             // Written through the property; the deserialization constructor reads it back as not
             // null.
