@@ -139,6 +139,8 @@ public sealed partial class UAServiceResult
 			// callers get an ArgumentNullException instead.
 			Always.RequiresNotNull(value, nameof(value));
 			_additionalInfo = value;
+			lock (_serialize)
+				_text = null;
         }
 	}
 
@@ -163,7 +165,12 @@ public sealed partial class UAServiceResult
 		// Text part of the localized text.
 		get => LocalizedText?.Text;
 		// Null clears the localized text. An empty string keeps an empty localized text instead.
-		set => LocalizedText = value == null ? null : new UALocalizedText(value);
+		set
+		{
+			LocalizedText = value == null ? null : new UALocalizedText(value);
+			lock (_serialize)
+				_text = null;
+		}
 	}
 
 	#endregion
@@ -183,7 +190,12 @@ public sealed partial class UAServiceResult
 	public UAServiceResult InnerResult
 	{
 		get => _innerResult;
-		set => _innerResult = value;
+		set
+		{
+			_innerResult = value;
+			lock (_serialize)
+				_text = null;
+		}
 	}
 
 	#endregion
@@ -245,6 +257,8 @@ public sealed partial class UAServiceResult
 		{
 			Always.RequiresNotNull(value, nameof(value));
 			_qualifiedSymbolicId = value;
+			lock (_serialize)
+				_text = null;
         }
 	}
 
@@ -295,6 +309,8 @@ public sealed partial class UAServiceResult
 		{
             Always.RequiresNotNull(value, nameof(value));
 			_statusCode = value;
+			lock (_serialize)
+				_text = null;
         }
 	}
 

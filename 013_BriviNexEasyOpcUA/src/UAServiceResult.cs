@@ -78,8 +78,8 @@ public sealed partial class UAServiceResult : Info, _UAServiceResult, IFormattab
 	[NotNull]
 	private UAStatusCode _statusCode;
 
-	// Cache of ToLongString, filled on the first read of Text under the _serialize lock. No setter
-	// clears it, so Text keeps showing the old value after a property changes.
+	// Cache of ToLongString, filled on the first read of Text under the _serialize lock. The
+	// property setters clear it, so Text follows a property change.
 	[CanBeNull]
 	[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 	private string _text;
