@@ -158,7 +158,7 @@ public static class UAType
                 valueType = hintType.IsArray ? hintType.GetElementType() ?? typeof(object) : hintType;
             if (hintType.IsArray)
             {
-                int dataTypeRankHint = dataType.IsArray ? dataType.GetArrayRank() : 0;
+                int dataTypeRankHint = (dataType.IsArray && !(hintType.GetElementType()?.IsArray ?? false)) ? dataType.GetArrayRank() : 0;
                 // Subtracting the data type's own rank keeps an array data type from counting
                 // twice; for example, a byte[][] hint with data type byte[] gives rank 1. The
                 // result never drops below 0.
