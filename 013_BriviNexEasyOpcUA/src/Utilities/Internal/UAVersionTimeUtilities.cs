@@ -78,6 +78,6 @@ public static class UAVersionTimeUtilities
     public static DateTime ToDateTimeLocal(long versionTime)
     {
         Always.Requires(IsValid(versionTime), nameof(versionTime));
-        return ToDateTime(versionTime).ToLocalTime();
+        return (versionTime != 0) ? ToDateTime(versionTime).ToLocalTime() : NullDateTime;
     }
 }
