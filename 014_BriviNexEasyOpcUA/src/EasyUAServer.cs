@@ -116,6 +116,12 @@ public class EasyUAServer : Widget, IEasyUAServer
         if (!_disposed)
         {
             _disposed = true;
+            if (disposing)
+            {
+                IUAComponentBackEnd componentBackEnd = _serverComponent.ComponentBackEnd;
+                ((object)_serverComponent as IDisposable)?.Dispose();
+                (componentBackEnd as IDisposable)?.Dispose();
+            }
         }
         base.Dispose(disposing);
     }
