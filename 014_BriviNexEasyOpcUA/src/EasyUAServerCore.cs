@@ -1351,10 +1351,10 @@ namespace BriviNex.EasyOpc.UA
                     .ReadValueFunction(() => EasyServerHost?.NodeManagerStatistics.PollingStatistics.DroppedCount ?? 0L)
                     .Writable(false);
                 UADataVariable.CreateIn(diagnostics, "PollingLaggedCount")
-                    .ReadValueFunction(() => EasyServerHost?.NodeManagerStatistics.PollingStatistics.DroppedCount ?? 0L)
+                    .ReadValueFunction(() => EasyServerHost?.NodeManagerStatistics.PollingStatistics.LaggedCount ?? 0L)
                     .Writable(false);
                 UADataVariable.CreateIn(diagnostics, "PollingOverrunCount")
-                    .ReadValueFunction(() => EasyServerHost?.NodeManagerStatistics.PollingStatistics.DroppedCount ?? 0L)
+                    .ReadValueFunction(() => EasyServerHost?.NodeManagerStatistics.PollingStatistics.OverrunCount ?? 0L)
                     .Writable(false);
             }
 
