@@ -8,6 +8,8 @@ using System.Xml;
 
 using JetBrains.Annotations;
 
+using NotNullAttribute = JetBrains.Annotations.NotNullAttribute;
+
 using BriviNex.BaseLib;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Configuration.Abstract;
@@ -339,9 +341,11 @@ public sealed partial class EasyUAServerInstanceParameters : ComponentParameters
 	[ThrowsNothing]
 	protected override void Reset(bool withPlugins)
 	{
-		// Only the base state is reset here. The three local settings are not touched by this
-		// override.
+		// The base state is reset first, then the three local settings return to their defaults.
 		base.Reset(withPlugins);
+		_minimumSamplingInterval = DefaultMinimumSamplingInterval;
+		ParallelPolling = DefaultParallelPolling;
+		RestrictDiagnosticsVisibility = false;
 	}
 
 	#endregion
