@@ -15,6 +15,7 @@ internal class NetSdkUAServerComponentBackEnd : IUAComponentBackEnd
     public void Dispose()
     {
         // Disposing the component disposes the root folder back-end it owns.
+        Stop();
         RootBackEnd.Dispose();
     }
     #endregion
@@ -22,15 +23,21 @@ internal class NetSdkUAServerComponentBackEnd : IUAComponentBackEnd
     #region IUAComponentBackEnd members
     public IUAFolderBackEnd RootBackEnd { get; } =  new NetSdkUAServerFolderBackEnd("");
 
+    private UAServerEngine _serverEngine;
+
     public void Start()
     {
-        // The engine is a local and is not kept in a field, so Stop has no reference to it.
-        var serverEngine = new UAServerEngine();
-        serverEngine.BeginExternalConnect(null);
+        // The engine is kept in a field, so Stop can release it.
+        Stop();
+        _serverEngine = new UAServerEngine();
+        _serverEngine.BeginExternalConnect(null);
     }
 
     public void Stop()
     {
+        var disposable = (object)_serverEngine as IDisposable;
+        disposable?.Dispose();
+        _serverEngine = null;
     }
     #endregion IUAComponentBackEnd members
 }
