@@ -54,6 +54,7 @@ public class UAServerComponent : Widget, BriviNex.BaseLib.IValueEquatable
         // The back end is shared with the source by reference rather than duplicated; the field is
         // set directly, so no change handler fires and the cloned root gets no back end attached.
         _componentBackEnd = serverComponent.ComponentBackEnd;
+        _componentBackEndShared = _componentBackEnd != null;
         // The address space is deep-copied, so edits to the copy's nodes do not affect the source.
         _root = serverComponent.Root.TypedClone();
     }
@@ -168,8 +169,8 @@ public class UAServerComponent : Widget, BriviNex.BaseLib.IValueEquatable
     {
         if (!_disposed)
         {
-            // Setting null through the property disposes the current back end and detaches it from
-            // the root node.
+            // Setting null through the property disposes the current back end unless it is shared
+            // with a copy source, and detaches it from the root node.
             ComponentBackEnd = null;
             _disposed = true;
         }
@@ -243,9 +244,13 @@ public class UAServerComponent : Widget, BriviNex.BaseLib.IValueEquatable
     #region Private event handlers
     private void OnComponentBackEndChange([CanBeNull] IUAComponentBackEnd oldValue)
     {
-        // The outgoing back end is owned by this component and is disposed on replacement, so it
-        // must not be reused after a swap.
-        oldValue?.Dispose();
+        // An outgoing back end owned by this component is disposed on replacement, so it must not
+        // be reused after a swap; one shared from a copy source is left to that source.
+        if (!_componentBackEndShared)
+        {
+            oldValue?.Dispose();
+        }
+        _componentBackEndShared = false;
 
         IUAFolderBackEnd? rootBackEnd = null;
         if (ComponentBackEnd != null)
@@ -267,6 +272,7 @@ public class UAServerComponent : Widget, BriviNex.BaseLib.IValueEquatable
 
     #region Private fields
     private bool _disposed;
+    private bool _componentBackEndShared;
     [NotNull]
     private UAServerRoot _root;
     [CanBeNull]
