@@ -133,7 +133,7 @@ public class UAServerRoot : UAFolder
             Always.RequiresNotNull(value, nameof(value));
             // Passing the current name is allowed and does nothing, so code that writes back an
             // unchanged name does not throw.
-            Always.Requires(value != Name, "The name of an OPC Unified Architecture root node cannot be changed.");
+            Always.Requires(value == Name, "The name of an OPC Unified Architecture root node cannot be changed.");
         }
     }
 
