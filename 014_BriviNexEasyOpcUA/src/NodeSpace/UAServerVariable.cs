@@ -71,6 +71,12 @@ public class UAServerVariable : UAVariableFrontEnd, IValueEquatable
         :
         base(Check.PassThroughNonNull(serverVariable, nameof(serverVariable)))
     {
+        AccessLevels = serverVariable.AccessLevels;
+        BuiltInType = serverVariable.BuiltInType;
+        _readSourceTimestamp = serverVariable._readSourceTimestamp;
+        _readServerTimestamp = serverVariable._readServerTimestamp;
+        _readValue = serverVariable._readValue;
+        _writeValue = serverVariable._writeValue;
     }
 
     /// <summary>
@@ -228,14 +234,14 @@ public class UAServerVariable : UAVariableFrontEnd, IValueEquatable
             return true;
         }
 
-        // ReadValue and WriteValue are compared with == on object, which is reference equality, so
-        // two boxed equal numbers (for example two separately boxed 5s) count as different.
+        // ReadValue and WriteValue are compared with Equals, so two boxed equal numbers (for
+        // example two separately boxed 5s) count as equal.
         return base.ValueEquals(other) &&
             AccessLevels == other.AccessLevels &&
             BuiltInType == other.BuiltInType &&
             IsClsCompliant == other.IsClsCompliant &&
-            ReadValue == other.ReadValue &&
-            WriteValue == other.WriteValue;
+            Equals(ReadValue, other.ReadValue) &&
+            Equals(WriteValue, other.WriteValue);
     }
 
     /// <summary>
