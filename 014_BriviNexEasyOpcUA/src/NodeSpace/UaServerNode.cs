@@ -314,6 +314,7 @@ public UAPermissionsInheritanceType PermissionsInheritanceType
     set
     {
         _permissionsInheritanceType = value;
+        UpdateEffectivePermissionAssignment();
     }
 }
 
