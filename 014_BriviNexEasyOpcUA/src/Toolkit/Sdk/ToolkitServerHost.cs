@@ -84,9 +84,12 @@ public static CommunicationSecurityRanking GetCommunicationSecurityRanking(
     if (sdkServerSystemContext == null)
         return CommunicationSecurityRanking.Null;
 
-    // Assumes the operation context and its channel context are both present.
+    // Without an operation context or channel context, the ranking is Null.
     // GetServerOperationContext fills in a missing channel context before calling this.
-    return GetCommunicationSecurityRanking(sdkServerSystemContext.OperationContext.ChannelContext.EndpointDescription);
+    Opc.Ua.EndpointDescription sdkEndpointDescription = sdkServerSystemContext.OperationContext?.ChannelContext?.EndpointDescription;
+    if (sdkEndpointDescription is null)
+        return CommunicationSecurityRanking.Null;
+    return GetCommunicationSecurityRanking(sdkEndpointDescription);
 }
 
 /// <summary>
@@ -360,7 +363,7 @@ public UAServerOperationContext GetServerOperationContext([NotNull] Opc.Ua.ISyst
         Opc.Ua.Server.OperationContext operationContext = sdkServerSystemContext.OperationContext;
         // When the SDK leaves the channel context unset, the one saved for this thread is
         // borrowed. Otherwise the ranking lookup would dereference null.
-        if (operationContext.ChannelContext is null)
+        if (operationContext is not null && operationContext.ChannelContext is null)
         {
             Opc.Ua.SecureChannelContext channelContext = SdkOperationContextThreadStatic?.ChannelContext;
             if (channelContext is not null)
