@@ -617,8 +617,8 @@ namespace BriviNex.EasyOpc.UA.Toolkit.Server
         {
             // Shallow clones at each level, down to the individual security policies, give this
             // host its own configuration objects. Per-host filtering then does not change the
-            // shared instance. Members not cloned here, such as UserTokenPolicies, are still
-            // shared.
+            // shared instance. Members not cloned here are still shared, except UserTokenPolicies,
+            // which is copied when it is filtered per host.
             var sdkServerApplicationInstance = (ApplicationInstance)GetSdkApplicationInstance().MemberwiseClone();
 
             ApplicationConfiguration sdkApplicationConfiguration = (ApplicationConfiguration)sdkServerApplicationInstance.ApplicationConfiguration.MemberwiseClone();
@@ -688,7 +688,8 @@ namespace BriviNex.EasyOpc.UA.Toolkit.Server
             }
 
             // Remove disallowed user identity token types
-            UserTokenPolicyCollection userTokenPolicies = sdkServerServerConfiguration.UserTokenPolicies;
+            UserTokenPolicyCollection userTokenPolicies = new UserTokenPolicyCollection(sdkServerServerConfiguration.UserTokenPolicies);
+            sdkServerServerConfiguration.UserTokenPolicies = userTokenPolicies;
             // The index advances only when the item is kept, because RemoveAt shifts the next item
             // into position i. Token types not listed in the switch are always removed.
             for (int i = 0; i < userTokenPolicies.Count;)
