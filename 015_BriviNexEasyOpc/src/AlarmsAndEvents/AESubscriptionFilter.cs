@@ -238,6 +238,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
 		/// <summary>
 		/// Highest severity of interest (inclusive).
 		/// </summary>
+		[DataMember]
         [DefaultValue(DefaultHighSeverity)]
 		[Description("Highest severity of interest (inclusive).")]
 		[DisplayName("High Severity")]
