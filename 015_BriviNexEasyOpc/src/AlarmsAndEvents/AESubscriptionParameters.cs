@@ -93,8 +93,8 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
         public AESubscriptionParameters([NotNull] AESubscriptionParameters subscriptionParameters) : this(
             Always.PassThroughNonNull(subscriptionParameters, nameof(subscriptionParameters)).Active,
             Always.PassThroughNonNull(subscriptionParameters, nameof(subscriptionParameters)).NotificationRate,
-            Always.PassThroughNonNull(subscriptionParameters, nameof(subscriptionParameters)).Filter,
-            Always.PassThroughNonNull(subscriptionParameters, nameof(subscriptionParameters)).ReturnedAttributesByCategory)
+            new AESubscriptionFilter(Always.PassThroughNonNull(subscriptionParameters, nameof(subscriptionParameters)).Filter),
+            new AEAttributeSetDictionary(Always.PassThroughNonNull(subscriptionParameters, nameof(subscriptionParameters)).ReturnedAttributesByCategory))
         {
         }
 
@@ -120,9 +120,8 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
             Active = active;
             NotificationRate = notificationRate;
             Filter = filter;
-            // The dictionary is stored by reference, not copied, so the copy constructor leaves
-            // the copy and the source sharing one dictionary (and one filter). Changing entries
-            // through either object is visible in both.
+            // The dictionary is stored by reference; the copy constructor passes in copies of the
+            // source's dictionary and filter, so the copy and the source share neither.
             ReturnedAttributesByCategory = returnedAttributesByCategory;
         }
 
@@ -461,8 +460,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
         /// <returns></returns>
         public override object Clone()
         {
-            // "Deep" here means the copy constructor, which still shares the filter and dictionary
-            // references (see the main constructor).
+            // "Deep" here means the copy constructor, which copies the filter and the dictionary.
             return DeepClone();
         }
 
@@ -479,10 +477,10 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
             Active = reader.ReadElementContentAsBooleanWithDefault("Active", XmlNs, DefaultActive);
             NotificationRate = reader.ReadElementContentAsIntWithDefault("NotificationRate", XmlNs, DefaultNotificationRate);
             Filter = reader.DeserializeWithDefault("Filter", XmlNs, DefaultFilter);
-            // The current dictionary is emptied in place before reading. When the element is
+            // The current dictionary is replaced by an empty one before reading. When the element is
             // missing, the result is empty, matching the writer, which skips empty dictionaries.
-            // Because the dictionary may be shared with a copy, the copy is emptied too.
-            ReturnedAttributesByCategory.Clear();
+            // A dictionary shared with a copy is left untouched.
+            ReturnedAttributesByCategory = new AEAttributeSetDictionary();
             if (reader.IsStartElement("ReturnedAttributesByCategory", XmlNs))
             {
                 // When the element is present, the dictionary is replaced by a newly deserialized
@@ -503,7 +501,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
             writer.WriteElementStringAsIntWithDefault("NotificationRate", XmlNs, NotificationRate, DefaultNotificationRate);
             writer.SerializeWithDefault("Filter", XmlNs, Filter, DefaultFilter);
             // Only non-empty dictionaries are written. An empty one round-trips through the
-            // reader's Clear.
+            // reader's reset to an empty dictionary.
             if (ShouldSerializeReturnedAttributesByCategory())
             {
                 writer.Serialize("ReturnedAttributesByCategory", XmlNs, ReturnedAttributesByCategory);
@@ -562,9 +560,9 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
         /// </summary>
         private void ResetReturnedAttributesByCategory()
         {
-            // This clears in place, so any other holder of the same dictionary reference is also
-            // emptied.
-            ReturnedAttributesByCategory.Clear();
+            // This assigns a new empty dictionary, so any other holder of the previous dictionary
+            // reference is not emptied.
+            ReturnedAttributesByCategory = new AEAttributeSetDictionary();
         }
 
         /// <summary>
