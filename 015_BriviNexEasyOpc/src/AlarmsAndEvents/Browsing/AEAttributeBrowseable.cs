@@ -223,11 +223,11 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Browsing
             Always.RequiresNotNull(parentNode, nameof(parentNode));
 
             // Operation-specific part
-            bool hasBranches = parentNode is IAECategoryBrowseNode;
-            parentHasBranches = hasBranches;
-            // Leaves are reported for every parent, including ones for which BrowseLeaves returns
-            // nothing. The actual set is only known after the server query.
-            parentHasLeaves = true;
+            bool isCategory = parentNode is IAECategoryBrowseNode;
+            parentHasBranches = false;
+            // Leaves are reported for every category parent, including ones for which BrowseLeaves
+            // returns nothing. The actual set is only known after the server query.
+            parentHasLeaves = isCategory;
             exceptions = Enumerable.Empty<Exception>();
         }
 
