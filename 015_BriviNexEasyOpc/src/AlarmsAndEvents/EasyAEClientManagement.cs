@@ -312,13 +312,13 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
         {
             // Set up logging
             EasyAEClient.LogEntry += EasyAEClientOnLogEntry;
+            ((IComponent)this).Disposed += (sender, args) => EasyAEClient.LogEntry -= EasyAEClientOnLogEntry;
         }
 
         /// <summary>
         /// Relays entries from the static EasyAEClient.LogEntry event, replacing the sender with
         /// this component while passing the original event arguments unchanged. Construct
-        /// subscribes this handler and no code here unsubscribes it, so the static event keeps a
-        /// reference to every instance built by the default or container constructors.
+        /// subscribes this handler and removes it again when the component is disposed.
         /// </summary>
         private void EasyAEClientOnLogEntry([NotNull] object sender, [NotNull] LogEntryEventArgs logEntryEventArgs)
         {
