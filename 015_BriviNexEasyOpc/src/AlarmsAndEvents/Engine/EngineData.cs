@@ -513,6 +513,8 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Engine
         private bool Equals([NotNull] EasyAEClientParameters other)
         {
             return
+                base.Equals((EasyClientParameters)other)
+                &&
                 (other.BrowseNodesChunk == BrowseNodesChunk)
                 &&
                 (other.LinkCallbackQueueSize == LinkCallbackQueueSize)
