@@ -60,6 +60,7 @@ public sealed class AENodeTreePosition : AENodeElement
         // The copy shares the parent chain by reference and does not clone it, so Clone is deep
         // only at this level.
         ParentPosition = nodeTreePosition.ParentPosition;
+        BrowseException = nodeTreePosition.BrowseException;
     }
 
 
