@@ -161,6 +161,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Implementation
 				// Flattening comes first, so the starting node descriptor passed on is the one the
 				// path is relative to after flattening.
 				nodeDescriptor = nodeDescriptor.Flatten();
+				browsePath = nodeDescriptor.BrowsePath;
 
 				var resultResolve = this.ResolveBrowsePathToQualifiedName(serverDescriptor,
 					nodeDescriptor.BrowsePathStartingNodeDescriptor,
@@ -294,11 +295,10 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Implementation
 			[CanBeNull] AENodeDescriptor browsePathStartingNodeDescriptor, [NotNull] BrowsePath browsePath)
 		{
 			// Recursion base case: an empty path with no starting node is the root, whose
-			// qualified name is the empty string. An empty path with a starting node does not stop
-			// here, and Take(Count - 1) then yields another empty path, so the same key is
-			// resolved again.
-			if ((browsePathStartingNodeDescriptor == null) && browsePath.IsEmpty)
-				return ValueResult.ClosedSuccess(string.Empty);
+			// qualified name is the empty string. An empty path with a starting node resolves to
+			// the qualified name of the starting node.
+			if (browsePath.IsEmpty)
+				return ValueResult.ClosedSuccess(browsePathStartingNodeDescriptor?.QualifiedName ?? string.Empty);
 
 			// Drops the last browse name, so "A/B/C" is resolved by first resolving "A/B", which
 			// goes through the cache and recurses down to the root. Each level browses the server
