@@ -323,7 +323,10 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Implementation
         {
             if (!RequiresBackEnd)
             {
-                return base.IsKnownEventsSubscriptionHandle(handle);
+                return RequiresHandleMapping
+                    ? HandleMappingClient.IsKnownEventsSubscriptionHandle(handle) ||
+                      FailedEventsSubscriptionDictionary.ContainsKey(handle)
+                    : base.IsKnownEventsSubscriptionHandle(handle);
             }
 
             throw new NotSupportedException();
@@ -371,7 +374,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Implementation
             {
                 // Each element is undelegated independently, and elements not owned by this
                 // instance are returned as the same objects.
-                notificationEventArgsArray = notificationEventArgsArray.AsParallel()
+                notificationEventArgsArray = notificationEventArgsArray.AsParallel().AsOrdered()
                     .Select(UndelegateNotificationEventArgs).ToArray();
             }
 
@@ -1348,7 +1351,9 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Implementation
             AEUtilities.ValidateNotificationRate(notificationRate, nameof(notificationRate));
 
             // Obtain what eventsSubscriptionArguments arguments this subscription had, in terms of returned values.
-            var returnedArguments = HandleMappingClient.GetEventsSubscriptionArguments(handle);
+            var returnedArguments = FailedEventsSubscriptionDictionary.TryGetValue(handle, out var failedEntry)
+                ? failedEntry.Arguments
+                : HandleMappingClient.GetEventsSubscriptionArguments(handle);
 
             // Process the possibly transformed eventsSubscriptionArguments.
             var willDelegate = WillDelegateSubscriptionFilter(returnedArguments.ServerDescriptor, filter);
@@ -1374,6 +1379,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Implementation
                     // The handle keeps its caller-facing value. The failure notification carries
                     // the updated parameters together with the exception that was recorded
                     // earlier.
+                    FailedEventsSubscriptionDictionary.Remove(handle);
                     FailedSubscribeEvents(handle, updatedReturnedArguments, failedEventsSubscription.Exception);
                 }
                 else
@@ -1648,12 +1654,11 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Implementation
             [NotNull] IEasyAEClient client, int handle, int notificationRate, [NotNull] AESubscriptionFilter filter,
             bool active)
         {
-            // RequiresBackEnd is false, so the first operand of this condition is false. The
-            // arguments therefore always come from the client, undelegated, and the previous
+            // A handle in the failed dictionary supplies its stored arguments and exception.
+            // Otherwise the arguments come from the client, undelegated, and the previous
             // exception is null.
-            var (argumentsFromClient, previousDelegationException) = RequiresBackEnd &&
-                                                                     FailedEventsSubscriptionDictionary.ContainsKey(
-                                                                         handle)
+            var (argumentsFromClient, previousDelegationException) =
+                FailedEventsSubscriptionDictionary.ContainsKey(handle)
                 ? GetFailedEventsSubscription(handle)
                 : (UndelegateEventsSubscriptionArguments(client.GetEventsSubscriptionArguments(handle)),
                     (Exception) null);
