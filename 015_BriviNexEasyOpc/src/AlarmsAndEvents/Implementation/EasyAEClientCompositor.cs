@@ -197,9 +197,9 @@ internal class EasyAEClientCompositor : InterfaceCompositorBase<IEasyAEClient>, 
                 }
                 catch (OpcException exception)
                 {
-                    // Only the inner exception is kept. It can be null, and a null exception makes
-                    // the join step below treat the pair as a success.
-                    var innerException = exception.InnerException;
+                    // The inner exception is kept, or the exception itself when it has no inner
+                    // exception, so the join step below records the pair as a failure.
+                    var innerException = exception.InnerException ?? exception;
                     return new ValueResult<ServerElementCollection>(null, innerException);
                 }
             });
@@ -370,7 +370,7 @@ internal class EasyAEClientCompositor : InterfaceCompositorBase<IEasyAEClient>, 
     protected virtual object GetService([NotNull] Type serviceType)
     {
         // Compositors for some specific services may need to override this.
-        throw new InvalidOperationException();
+        return null;
     }
 
 
