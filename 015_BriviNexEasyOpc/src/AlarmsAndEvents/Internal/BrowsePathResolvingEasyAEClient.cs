@@ -164,7 +164,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Internal
                 nodeDescriptor = nodeDescriptor.Flatten();
                 var resolveResult =
                     ResolveBrowsePathToQualifiedName(serverDescriptor, nodeDescriptor.BrowsePathStartingNodeDescriptor,
-                        browsePath);
+                        nodeDescriptor.BrowsePath);
                 if (!resolveResult.Succeeded)
                 {
                     // A failed resolution is not an error here. The flattened descriptor is passed
@@ -195,7 +195,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Internal
             Always.RequiresNotNull(nodeDescriptor, nameof(nodeDescriptor));
 
             // Some servers may require item ID to be qualified name
-            if (nodeDescriptor.QualifiedName == null && !nodeDescriptor.HasBrowsePath &&
+            if (nodeDescriptor.QualifiedName == null && nodeDescriptor.HasBrowsePath &&
                 NeedsQualifiedName(serverDescriptor))
             {
                 return true;
@@ -331,17 +331,26 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Internal
             [NotNull] ServerDescriptor serverDescriptor, [CanBeNull] AENodeDescriptor browsePathStartingNodeDescriptor,
             [NotNull] BrowsePath browsePath)
         {
-            // Only an empty path with no starting node is the root, and the root's qualified name
-            // is the empty string. This is the base case that ends the prefix recursion.
+            // An empty path with no starting node is the root, and the root's qualified name
+            // is the empty string. An empty path with a starting node denotes the starting node
+            // itself. These are the base cases that end the prefix recursion.
             if (browsePathStartingNodeDescriptor == null && browsePath.IsEmpty)
             {
                 return ValueResult.ClosedSuccess(string.Empty);
             }
+            if (browsePath.IsEmpty)
+            {
+                if (browsePathStartingNodeDescriptor.QualifiedName != null)
+                {
+                    return ValueResult.ClosedSuccess(browsePathStartingNodeDescriptor.QualifiedName);
+                }
+                return ValueResult.ClosedFailure<string>(new CustomException(
+                    "Could not resolve the OPC Alarms&Events browse path starting node to a qualified name."));
+            }
 
             // Recursion over prefixes: path A/B/C resolves A/B first, then browses under it and
             // looks up C by name. Each prefix goes through the cache, so siblings share the parent
-            // lookups. An empty path with a starting node also takes this route; Take(-1) yields
-            // no names, so the same empty path recurses with the same key.
+            // lookups.
             var parentItemBrowsePath = new BrowsePath(browsePath.BrowseNames.Take(browsePath.BrowseNames.Count - 1));
             var resultResult =
                 ResolveBrowsePathToQualifiedName(serverDescriptor, browsePathStartingNodeDescriptor,
