@@ -301,22 +301,24 @@ public sealed class UnsupportedEasyAEClient : IEasyAEClient
         // as a thrown exception.
         var arguments = new EasyAEEventsSubscriptionArguments(serverDescriptor,
             subscriptionParameters, refreshWhenActive, callback, state);
-        // The notification and the callback both run inside the lock, so a handler that calls back
-        // into this client on another thread will wait until SubscribeEvents returns.
+        // The notification and the callback both run after the lock is released, so a handler may
+        // call back into this client on another thread.
+        int handle;
+        EasyAENotificationEventArgs e;
         lock (_serialize)
         {
-            int handle = _handleManager.AllocateHandle(arguments);
+            handle = _handleManager.AllocateHandle(arguments);
             Exception innerException = CreateInnerException(arguments.ServerDescriptor);
             // The notification carries the NotSupportedException together with ErrorCode, so
             // handlers can tell from the notification itself why no events will follow.
-            var e = new EasyAENotificationEventArgs(arguments) { Exception = innerException, ErrorCode = ErrorCode };
-            // The Notification event fires before the per-subscription callback; both receive the
-            // same event object.
-            Notification?.Invoke(this, e); // Fire notification event
-            if (callback != null)
-                callback(this, e); // Fire callback, passing the event object
-            return handle;
+            e = new EasyAENotificationEventArgs(arguments) { Exception = innerException, ErrorCode = ErrorCode };
         }
+        // The Notification event fires before the per-subscription callback; both receive the
+        // same event object.
+        Notification?.Invoke(this, e); // Fire notification event
+        if (callback != null)
+            callback(this, e); // Fire callback, passing the event object
+        return handle;
     }
 
     /// <summary>
@@ -486,8 +488,6 @@ public sealed class UnsupportedEasyAEClient : IEasyAEClient
     /// </param>
     public ServerElementCollection BrowseServers(string location, OpcTechnologies technologies)
     {
-        RequiresNotNull(location, nameof(location));
-
         // Server browsing returns an empty collection instead of throwing, so enumerating servers
         // across technologies keeps working when this client is composed in.
         return ServerElementCollection.Empty;
