@@ -87,10 +87,10 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.OperationModel
             base(Always.PassThroughNonNull(eventsSubscriptionArguments, nameof(eventsSubscriptionArguments)))
         {
             // Values go through the property setters, so the non-null rule holds for the copy as
-            // well. The descriptor and the parameters are assigned by reference, and no copy is
-            // made here.
-            ServerDescriptor = eventsSubscriptionArguments.ServerDescriptor;
-            SubscriptionParameters = eventsSubscriptionArguments.SubscriptionParameters;
+            // well. The descriptor and the parameters are cloned, so the copy does not share them
+            // with the source.
+            ServerDescriptor = (ServerDescriptor)eventsSubscriptionArguments.ServerDescriptor.Clone();
+            SubscriptionParameters = (AESubscriptionParameters)eventsSubscriptionArguments.SubscriptionParameters.Clone();
             RefreshWhenActive = eventsSubscriptionArguments.RefreshWhenActive;
         }
 
@@ -444,8 +444,8 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.OperationModel
         /// <returns>Copy of the object.</returns>
         public override object Clone()
         {
-            // Clone delegates to the copy constructor, which copies the base values and shares the
-            // descriptor and parameter objects instead of copying them.
+            // Clone delegates to the copy constructor, which copies the base values and clones the
+            // descriptor and parameter objects.
             return DeepClone();
         }
 
