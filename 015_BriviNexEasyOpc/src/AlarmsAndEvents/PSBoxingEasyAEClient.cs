@@ -186,9 +186,9 @@ internal class PSBoxingEasyAEClient : DelegatingEasyAEClient
 
     private bool SupportsCom
     {
-        // COM support is judged by the ComDa flag alone, so a technologies value without ComDa
+        // COM support is judged by the ComDa or ComAe flag, so a technologies value with neither
         // skips boxing in every operation below.
-        get { return _supportedTechnologies.HasFlag(OpcTechnologies.ComDa); }
+        get { return _supportedTechnologies.HasFlag(OpcTechnologies.ComDa) || _supportedTechnologies.HasFlag(OpcTechnologies.ComAe); }
     }
 
 #endregion
