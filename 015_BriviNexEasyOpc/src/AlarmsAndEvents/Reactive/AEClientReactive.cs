@@ -63,11 +63,10 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Reactive
             [NotNull] EasyAEClientSelector clientSelector,
             [NotNull] IAliasProvider aliasProvider)
         {
-            // The selector is stored by reference, not copied, so instances built from the
-            // defaults share the static selector object until one is replaced; only the copy
-            // constructor makes a private copy.
+            // The selector is copied, so instances built from the defaults do not share the
+            // static selector object.
             _aliasProvider = aliasProvider;
-            _clientSelector = clientSelector;
+            _clientSelector = new EasyAEClientSelector(clientSelector);
         }
 
         /// <summary>
@@ -338,8 +337,8 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Reactive
 
             base.ReadXmlElement(reader);
             // The alias provider is not read from XML; it keeps whatever the constructor set, and
-            // a missing ClientSelector element falls back to the current default selector.
-            _clientSelector = reader.DeserializeWithDefault("ClientSelector", XmlNs, DefaultClientSelector);
+            // a missing ClientSelector element falls back to a copy of the current default selector.
+            _clientSelector = reader.DeserializeWithDefault("ClientSelector", XmlNs, new EasyAEClientSelector(DefaultClientSelector));
         }
 
         /// <summary>
