@@ -38,7 +38,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Reactive
         /// </summary>
         ~AEEventsSubscription()
         {
-            // Finalizer path; it still calls into Client and Observer, which may already have been
+            // Finalizer path; it does not call into Client and Observer, which may already have been
             // finalized at this point.
             Dispose(false);
         }
@@ -78,7 +78,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Reactive
         /// <param name="disposing"><b>True</b> if the method call results from a direct call, <b>false</b> if from GC.</param>
         protected virtual void Dispose(bool disposing)
         {
-            if (!_disposed)
+            if (!_disposed && disposing)
             {
                 // Unsubscribes before completing the observer so no further notifications arrive
                 // after OnCompleted; if either call throws, the flag stays false and a later call
