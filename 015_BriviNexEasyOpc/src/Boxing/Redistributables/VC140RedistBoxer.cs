@@ -129,7 +129,9 @@ namespace BriviNex.EasyOpc.Boxing.Redistributables
             // Box the main VC runtime files
             foreach (var fileName in FileNames)
             {
-                BoxRedistributable(fileName);
+                var exception = BoxRedistributable(fileName);
+                if (exception != null)
+                    return exception;
             }
 
             return null;
