@@ -330,8 +330,8 @@ namespace BriviNex.EasyOpc.DataAccess.Connectivity
 
 				// Replace Value in Vtq
 				daItemVtqArguments.Vtq = new DAVtq(Vtq) { Value = input };
-				// Both recognised branches return null to the caller.
-				return null;
+				// Both recognised branches return the conversion result to the caller.
+				return exception;
 			}
 
 			// A value-only target takes just the converted value, with no timestamp or quality.
@@ -342,7 +342,7 @@ namespace BriviNex.EasyOpc.DataAccess.Connectivity
 
 				// input here is the value after SetValue, not the original argument.
 				daValueItemArguments.Value = input;
-				return null;
+				return exception;
 			}
 
 			// Only DAItemVtqArguments and DAItemValueArguments are handled, and any other argument
