@@ -170,6 +170,7 @@ namespace BriviNex.EasyOpc.DataAccess.Connectivity
             {
                 Always.RequiresNotNull(value, nameof(value));
                 _serverDescriptor = value;
+                OnPropertyChanged();
             }
         }
 
