@@ -415,8 +415,8 @@ private static void ClassInvariant()
 /// </returns>
 private static bool FindStandardName([NotNull] DAAccessRight accessRight, [CanBeNull] out string? standardName)
 {
-    // The instance is passed where the named-values lookup expects a value.
-    return StandardNamedValues.FindName(accessRight, out standardName);
+    // The enum value of the instance is passed where the named-values lookup expects a value.
+    return StandardNamedValues.FindName(accessRight.InternalValue, out standardName);
 } // FindStandardName
 
 // ------------------------------------------------------------------------
