@@ -884,6 +884,9 @@ namespace BriviNex.EasyOpc.DataAccess
 
         static void HookStaticEventHandlers()
         {
+            StaticStorage.Changed -= StaticStorageOnChanged;
+            ComInteropEventSource.Log.LogEntry -= LogOnLogEntry;
+            EasyDAClientEventSource.Log.LogEntry -= LogOnLogEntry;
             StaticStorage.Changed += StaticStorageOnChanged;
             ComInteropEventSource.Log.LogEntry += LogOnLogEntry;
             EasyDAClientEventSource.Log.LogEntry += LogOnLogEntry;
@@ -1824,7 +1827,7 @@ namespace BriviNex.EasyOpc.DataAccess
                 // whole inner client. Before the inner client exists nothing needs pushing, since
                 // CreateInnerClient2 reads InstanceParameters when it builds the back ends.
                 // ClientSettings can still be null if the inner client offers no settings service.
-                if (_lazyClientSettings.IsValueCreated && ClientSettings != null)
+                if (_lazyInnerClient.IsValueCreated && ClientSettings != null)
                 {
                     ClientSettings.InstanceParameters = _instanceParameters;
                 }
@@ -1858,8 +1861,8 @@ namespace BriviNex.EasyOpc.DataAccess
             {
                 _isolated = value;
                 // This follows the same rule as InstanceParameters: the value is pushed only once
-                // the inner client's settings service has been obtained.
-                if (_lazyClientSettings.IsValueCreated && ClientSettings != null)
+                // the inner client exists.
+                if (_lazyInnerClient.IsValueCreated && ClientSettings != null)
                 {
                     ClientSettings.Isolated = _isolated;
                 }
@@ -1895,8 +1898,8 @@ namespace BriviNex.EasyOpc.DataAccess
                 Always.RequiresNotNull(value, nameof(value));
                 _isolatedParameters = value;
                 // This follows the same rule as InstanceParameters: the value is pushed only once
-                // the inner client's settings service has been obtained.
-                if (_lazyClientSettings.IsValueCreated && ClientSettings != null)
+                // the inner client exists.
+                if (_lazyInnerClient.IsValueCreated && ClientSettings != null)
                 {
                     ClientSettings.IsolatedParameters = _isolatedParameters;
                 }
