@@ -310,8 +310,8 @@ namespace BriviNex.EasyOpc.DataAccess
 
             #region Hook event handlers
 
-            // Static event handlers are hooked here and again in StaticActivate, so each log
-            // source handler is added twice once activation has run.
+            // Static event handlers are hooked here and again in StaticActivate; hooking removes
+            // any earlier subscription first, so each handler is added only once.
             HookStaticEventHandlers();
 
             #endregion
@@ -1482,6 +1482,10 @@ namespace BriviNex.EasyOpc.DataAccess
         [ThrowsNothing]
         private static void HookStaticEventHandlers()
         {
+            StaticStorage.Changed -= StaticStorageOnChanged;
+            BriviNexEventSource.Log.LogEntry -= LogOnLogEntry;
+            ComInteropEventSource.Log.LogEntry -= LogOnLogEntry;
+            EasyDAClientEventSource.Log.LogEntry -= LogOnLogEntry;
             StaticStorage.Changed += StaticStorageOnChanged;
             BriviNexEventSource.Log.LogEntry += LogOnLogEntry;
             ComInteropEventSource.Log.LogEntry += LogOnLogEntry;
