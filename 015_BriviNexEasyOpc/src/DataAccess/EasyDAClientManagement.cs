@@ -56,6 +56,7 @@ namespace BriviNex.EasyOpc.DataAccess
         public EasyDAClientManagement([NotNull] EasyDAClientManagement clientManagement)
             : base(Always.PassThroughNonNull(clientManagement, nameof(clientManagement)))
         {
+            Construct();
         }
 
         /// <summary>
