@@ -592,12 +592,12 @@ namespace BriviNex.EasyOpc.DataAccess.Extensions
                     Value = value;
                     break;
                 case DAPropertyIds.DataType:
-                    // The value must arrive as a boxed short, and it is then converted to VarType.
-                    DataType = (VarType) (short) value;
+                    // The value may arrive as a VarType, or as a boxed short that is then converted to VarType.
+                    DataType = value is VarType varType ? varType : (VarType) (short) value;
                     break;
                 case DAPropertyIds.Quality:
-                    // Quality also arrives as a boxed short.
-                    Quality = (DAQuality) (short) value;
+                    // Quality may also arrive as a DAQuality, or as a boxed short.
+                    Quality = value is DAQuality quality ? quality : (DAQuality) (short) value;
                     break;
                 case DAPropertyIds.Timestamp:
                     Timestamp = (DateTime) value;
@@ -605,7 +605,7 @@ namespace BriviNex.EasyOpc.DataAccess.Extensions
                 case DAPropertyIds.AccessRights:
                     // Access rights arrive as a boxed int, which is then converted to
                     // DAAccessRight.
-                    AccessRights = (DAAccessRight) (int) value /* value may be typecast-converted */;
+                    AccessRights = value is DAAccessRight accessRight ? accessRight : (DAAccessRight) (int) value /* value may be typecast-converted */;
                     break;
                 case DAPropertyIds.ScanRate:
                     ScanRate = (float) value /* value may be typecast-converted */;
