@@ -86,7 +86,7 @@ namespace BriviNex.EasyOpc.DataAccess.Implementation
             var nodeElementCollection = base.BrowseNodes(serverDescriptor, parentNodeDescriptor, browseParameters);
             // Every browse result seeds both caches, so later lookups of those children need no
             // further browse.
-            if (RecordBrowseNodesResults)
+            if (RecordBrowseNodesResults && parentNodeDescriptor != null)
                 RecordNodeElements(serverDescriptor, parentNodeDescriptor, nodeElementCollection);
             return nodeElementCollection;
         }
@@ -330,10 +330,10 @@ namespace BriviNex.EasyOpc.DataAccess.Implementation
         private ClosedValueResult<string> InternalResolveBrowsePathToItemId([NotNull] ServerDescriptor serverDescriptor, [CanBeNull] DANodeDescriptor browsePathStartingNodeDescriptor, [NotNull] BrowsePath browsePath)
         {
             // Recursion ends here: a null starting node with an empty path is the root, whose item
-            // ID is the empty string. A non-null starting node with an empty path does not stop
-            // here, and Take(Count - 1) on an empty path would ask for minus one names.
-            if (browsePathStartingNodeDescriptor == null && browsePath.IsEmpty)
-                return ValueResult.ClosedSuccess(string.Empty);
+            // ID is the empty string. A non-null starting node with an empty path is the starting
+            // node itself.
+            if (browsePath.IsEmpty)
+                return ValueResult.ClosedSuccess(browsePathStartingNodeDescriptor?.ItemId ?? string.Empty);
 
             // We need to browse one level up, and then extract our node.
             // First, resolve the parent browse path and parent nodes.
