@@ -111,12 +111,18 @@ internal class DequeuingEasyDAClient : ForwardingEasyDAClient, IEasyDAClientDequ
     }
 
     /// <summary>
-    /// Each call starts another polling thread; nothing here keeps a second subscribe call from
-    /// running two loops against the same inner queue.
+    /// Starts the polling thread unless one is already running, so a second subscribe call does
+    /// not run two loops against the same inner queue.
     /// </summary>
     private void StartItemChangedPolling()
     {
-        Parallelism.Maximum.Start(ItemChangedPollLoop);
+        if (System.Threading.Interlocked.CompareExchange(ref _pollingRunning, 1, 0) != 0)
+            return;
+        Parallelism.Maximum.Start(() =>
+        {
+            try { ItemChangedPollLoop(); }
+            finally { System.Threading.Interlocked.Exchange(ref _pollingRunning, 0); }
+        });
     }
 
     #endregion
@@ -275,6 +281,9 @@ internal class DequeuingEasyDAClient : ForwardingEasyDAClient, IEasyDAClientDequ
 
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     private int _itemChangedQueuePollingTimeout;
+
+    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+    private int _pollingRunning;
 
     #endregion
 }
