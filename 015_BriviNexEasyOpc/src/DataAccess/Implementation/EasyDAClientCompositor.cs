@@ -469,9 +469,12 @@ public void UnsubscribeMultipleItems(IEnumerable<int> handlesToUnsubscribe)
 /// </summary>
 public void UnsubscribeAllItems()
 {
-    // Not under the subscription lock; it goes to the raw clients and not to the handle-mapping
-    // wrappers.
-    Parallelism.Maximum.ForEach(Interfaces, (client) => client.UnsubscribeAllItems());
+    // Under the subscription lock; it goes through the handle-mapping wrappers of the current
+    // clients, so their handle mappings are cleared as well.
+    lock(_synchronizeItemSubscriptions)
+    {
+        Parallelism.Maximum.ForEach(Interfaces.Select(c => _handleMappingClientDictionary[c]), (client) => client.UnsubscribeAllItems());
+    }
 }
 
 /// <summary>
@@ -617,8 +620,8 @@ protected virtual IEasyDAClient FindClient([NotNull] ServerDescriptor serverDesc
 protected virtual object GetService([NotNull] Type serviceType)
 {
     // The explicit IServiceProvider implementation answers IEasyDAClient itself and sends every
-    // other type here, so without an override any other request throws.
-    throw new InvalidOperationException();
+    // other type here, so without an override any other request returns null.
+    return null;
 }
 
 /// <summary>
