@@ -134,7 +134,7 @@ internal sealed class EasyDAClientStaticData : EasyDAClientStaticDataBase
     [ValidValues(typeof(EndpointDescriptor))]
     [ValidValues("BriviNex.BaseLibFactory.EndpointDescriptorInstances, BriviNex.BaseLibFactory, Version=5.64.0.5, Culture=neutral, PublicKeyToken=c45dd07c296c13ff")]
     [InvalidValue(null, typeof(ArgumentNullException))]
-    public EndpointDescriptor ServiceProviderEndpointDescriptor { get => _serviceProviderEndpointDescriptor; set => _serviceProviderEndpointDescriptor = value; }
+    public EndpointDescriptor ServiceProviderEndpointDescriptor { get => _serviceProviderEndpointDescriptor; set => _serviceProviderEndpointDescriptor = value ?? throw new ArgumentNullException(nameof(value)); }
 
     #endregion
 
