@@ -158,7 +158,7 @@ namespace BriviNex.EasyOpc.DataAccess.Implementation
                     var subscriptionHandle = GetInnerHandle(clientArguments.Handle);
                     // Arguments are cloned, not modified, so the caller's objects keep the client
                     // handles they passed in.
-                    var arguments = (DAHandleGroupArguments)clientArguments.MemberwiseClone();
+                    var arguments = (DAHandleGroupArguments)clientArguments.Clone();
                     arguments.Handle = subscriptionHandle;
                     virtualArgumentArray[index] = arguments;
                 }
@@ -173,17 +173,22 @@ namespace BriviNex.EasyOpc.DataAccess.Implementation
         /// </summary>
         public override void UnsubscribeMultipleItems(IEnumerable<int> handlesToUnsubscribe)
         {
+            List<int> clientHandlesToUnsubscribe;
             List<int> virtualHandlesToUnsubscribe;
             lock (_serialize)
             {
                 // ToList forces mapping inside the lock; a lazy Select would otherwise run
                 // GetInnerHandle later, outside it.
+                clientHandlesToUnsubscribe = System.Linq.Enumerable.ToList(handlesToUnsubscribe);
                 virtualHandlesToUnsubscribe = System.Linq.Enumerable.ToList(
-                    System.Linq.Enumerable.Select(handlesToUnsubscribe, GetInnerHandle));
+                    System.Linq.Enumerable.Select(clientHandlesToUnsubscribe, GetInnerHandle));
             }
-            // Mappings for the removed handles stay in the local map after this call, so those
-            // handles still report as known.
+            // Mappings for the removed handles are dropped from the local map once the inner
+            // client has unsubscribed them.
             base.UnsubscribeMultipleItems(virtualHandlesToUnsubscribe);
+            lock (_serialize)
+                foreach (var clientHandle in clientHandlesToUnsubscribe)
+                    _innerHandleDictionary.Remove(clientHandle);
         }
 
         /// <summary>
