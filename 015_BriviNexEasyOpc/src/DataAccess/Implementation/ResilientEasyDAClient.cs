@@ -87,7 +87,7 @@ namespace BriviNex.EasyOpc.DataAccess.Implementation
         /// <returns>True if the passed handle is an already-used handle for an item subscription.</returns>
         public override bool IsKnownItemSubscriptionHandle(int handle)
         {
-            lock (_itemDictionary)
+            lock (_serializeItemSubscriptions)
             {
                 return _itemDictionary.ContainsKey(handle);
             }
@@ -249,6 +249,9 @@ namespace BriviNex.EasyOpc.DataAccess.Implementation
                     // changed parameters.
                     var itemSubscriptionArguments = _itemDictionary[arguments.Handle];
                     itemSubscriptionArguments.GroupParameters = new DAGroupParameters(arguments.GroupParameters);
+                    EasyDAItemSubscriptionArguments queuedArguments;
+                    if (_deltaItemsToSubscribe.TryGetValue(arguments.Handle, out queuedArguments) && !ReferenceEquals(queuedArguments, itemSubscriptionArguments))
+                        queuedArguments.GroupParameters = new DAGroupParameters(arguments.GroupParameters);
                 }
             }
         }
@@ -299,6 +302,7 @@ namespace BriviNex.EasyOpc.DataAccess.Implementation
                 }
 
                 // Remove groups now unsubscribed from _itemDictionary.
+                _deltaItemsToSubscribe.RemoveRange(handleListToUnsubscribe);
                 _itemDictionary.RemoveExistingRange(handleListToUnsubscribe);
             }
         }
@@ -323,6 +327,7 @@ namespace BriviNex.EasyOpc.DataAccess.Implementation
                     _deltaItemsToUnsubscribe.AddRange(handleList);
                 }
 
+                _deltaItemsToSubscribe.Clear();
                 _itemDictionary.Clear();
             }
         }
