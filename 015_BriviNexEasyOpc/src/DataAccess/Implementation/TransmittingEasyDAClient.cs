@@ -52,6 +52,12 @@ internal class TransmittingEasyDAClient : ForwardingEasyDAClient
     private readonly Dictionary<long, ReferenceRecord> _referenceDictionary = new Dictionary<long, ReferenceRecord>();
 
     /// <summary>
+    /// Maps item handles to the reference cookies of their subscriptions.
+    /// </summary>
+    [NotNull]
+    private readonly Dictionary<int, long> _handleCookieDictionary = new Dictionary<int, long>();
+
+    /// <summary>
     /// Object used for synchronization.
     /// </summary>
     [NotNull]
@@ -81,7 +87,7 @@ internal class TransmittingEasyDAClient : ForwardingEasyDAClient
     {
         // Version of the array where all non-null state values are replaced by normalized null value.
         var normalizedArray = argumentsArray.Select(arguments =>
-            arguments.State != null ? new DAReadItemArguments(arguments) { State = null } : arguments).ToArray();
+            arguments?.State != null ? new DAReadItemArguments(arguments) { State = null } : arguments).ToArray();
 
         // The inner client sees only null or unchanged State values. The caller's State objects
         // never travel through the inner client.
@@ -91,7 +97,7 @@ internal class TransmittingEasyDAClient : ForwardingEasyDAClient
         {
             // The caller's original State is copied back by index. This relies on the results
             // matching argumentsArray one to one in size and order.
-            resultArray[index].State = argumentsArray[index].State;
+            resultArray[index].State = argumentsArray[index]?.State;
         }
 
         return resultArray;
@@ -112,7 +118,7 @@ internal class TransmittingEasyDAClient : ForwardingEasyDAClient
     {
         // Version of the array where all non-null state values are replaced by normalized null value.
         var normalizedArray = argumentsArray.Select(arguments =>
-            arguments.State != null ? new DAPropertyArguments(arguments) { State = null } : arguments).ToArray();
+            arguments?.State != null ? new DAPropertyArguments(arguments) { State = null } : arguments).ToArray();
 
         // The same scheme as the read path applies: the inner call runs on arguments whose State
         // has been set to null.
@@ -122,7 +128,7 @@ internal class TransmittingEasyDAClient : ForwardingEasyDAClient
         // caller's State is restored by index.
         for (int index = 0; index < resultArray.Length; index++)
         {
-            ((OperationResult)resultArray[index]).State = argumentsArray[index].State;
+            ((OperationResult)resultArray[index]).State = argumentsArray[index]?.State;
         }
 
         return resultArray;
@@ -143,7 +149,7 @@ internal class TransmittingEasyDAClient : ForwardingEasyDAClient
     {
         // Version of the array where all non-null state values are replaced by normalized null value.
         var normalizedArray = argumentsArray.Select(arguments =>
-            arguments.State != null ? new DAItemVtqArguments(arguments) { State = null } : arguments).ToArray();
+            arguments?.State != null ? new DAItemVtqArguments(arguments) { State = null } : arguments).ToArray();
 
         // The inner write gets arguments whose State is null. Copies are made only for elements
         // whose State was non-null.
@@ -153,7 +159,7 @@ internal class TransmittingEasyDAClient : ForwardingEasyDAClient
         {
             // The original State is restored for each index. This assumes resultArray is no longer
             // than argumentsArray.
-            resultArray[index].State = argumentsArray[index].State;
+            resultArray[index].State = argumentsArray[index]?.State;
         }
 
         return resultArray;
@@ -174,7 +180,7 @@ internal class TransmittingEasyDAClient : ForwardingEasyDAClient
     {
         // Version of the array where all non-null state values are replaced by normalized null value.
         var normalizedArray = argumentsArray.Select(arguments =>
-            arguments.State != null ? new DAItemValueArguments(arguments) { State = null } : arguments).ToArray();
+            arguments?.State != null ? new DAItemValueArguments(arguments) { State = null } : arguments).ToArray();
 
         // The inner call receives only normalized arguments, and the original array is never
         // modified.
@@ -183,7 +189,7 @@ internal class TransmittingEasyDAClient : ForwardingEasyDAClient
         for (int index = 0; index < resultArray.Length; index++)
         {
             // Each result gets back the State from the same index of the caller's array.
-            resultArray[index].State = argumentsArray[index].State;
+            resultArray[index].State = argumentsArray[index]?.State;
         }
 
         return resultArray;
@@ -205,7 +211,17 @@ internal class TransmittingEasyDAClient : ForwardingEasyDAClient
         // Arguments that carry a State or a Callback are swapped for copies holding a cookie
         // before the inner subscribe call. A record is stored in the dictionary even if the inner
         // subscribe then fails.
-        return base.SubscribeMultipleItems(SendArgumentsArray(itemSubscriptionArgumentsArray));
+        EasyDAItemSubscriptionArguments[] sentArray = SendArgumentsArray(itemSubscriptionArgumentsArray);
+        int[] handleArray = base.SubscribeMultipleItems(sentArray);
+        lock (_synchronize)
+        {
+            for (int index = 0; index < handleArray.Length; index++)
+            {
+                if (!ReferenceEquals(sentArray[index], itemSubscriptionArgumentsArray[index]))
+                    _handleCookieDictionary[handleArray[index]] = (long)sentArray[index].State;
+            }
+        }
+        return handleArray;
     }
 
     /// <summary>
@@ -228,10 +244,12 @@ internal class TransmittingEasyDAClient : ForwardingEasyDAClient
         {
             foreach (int handle in handleList)
             {
-                // The keys are the handles returned by SubscribeMultipleItems, not the cookies
-                // that SendArguments stored. Which entry, if any, matches therefore depends on how
-                // those values relate.
-                _referenceDictionary.RemoveExisting(handle);
+                // Each handle is mapped to the cookie that SendArguments stored for it.
+                if (_handleCookieDictionary.TryGetValue(handle, out long referenceCookie))
+                {
+                    _handleCookieDictionary.Remove(handle);
+                    _referenceDictionary.Remove(referenceCookie);
+                }
             }
         }
     }
@@ -254,6 +272,7 @@ internal class TransmittingEasyDAClient : ForwardingEasyDAClient
             // After this, any still-buffered change that carries a cookie finds no record and is
             // dropped by ReceiveEventArgs.
             _referenceDictionary.Clear();
+            _handleCookieDictionary.Clear();
         }
     }
 
