@@ -162,7 +162,7 @@ namespace BriviNex.EasyOpc.DataAccess.Internal
             if (itemId == null && browsePath != null && NeedsItemId(operationName, serverDescriptor))
             {
                 nodeDescriptor = nodeDescriptor.Flatten();
-                var computeResult = ResolveBrowsePathToItemId(serverDescriptor, nodeDescriptor.BrowsePathStartingNodeDescriptor, browsePath);
+                var computeResult = ResolveBrowsePathToItemId(serverDescriptor, nodeDescriptor.BrowsePathStartingNodeDescriptor, nodeDescriptor.BrowsePath);
                 if (!computeResult.Succeeded)
                     return ValueResult.Success(nodeDescriptor); // keep the 'itemId' null
                 itemId = computeResult.Value;
