@@ -5,6 +5,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Security;
+using System.Threading;
 using BriviNex.BaseLib;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Diagnostics;
@@ -1190,6 +1191,7 @@ namespace BriviNex.EasyOpc.DataAccess.Internal
                 {
                     // Only ProcedureCallException is caught here. It is reported through
                     // EventingFailure, and then the loop ends for good.
+                    Interlocked.Exchange(ref _pollingStarted, 0);
                     EventingError(exception);
                     // After this break, no more notifications are pulled until
                     // StartItemChangedPolling runs again.
@@ -1237,8 +1239,10 @@ namespace BriviNex.EasyOpc.DataAccess.Internal
             if (enqueuing != null)
                 enqueuing.PullItemChangedQueueCapacity = ItemChangedQueueCapacityRequest;
 
-            // The poll loop runs on another thread, so this call returns at once. Each call to
-            // StartItemChangedPolling starts one more loop; no check here stops a second start.
+            // The poll loop runs on another thread, so this call returns at once. Only one loop
+            // runs at a time; a new one is started only when none is running.
+            if (Interlocked.CompareExchange(ref _pollingStarted, 1, 0) != 0)
+                return;
             Parallelism.Maximum.Start(ItemChangedPollLoop);
         }
 
@@ -1397,6 +1401,11 @@ namespace BriviNex.EasyOpc.DataAccess.Internal
         /// Flag that indicates that this object has been disposed.
         /// </summary>
         private volatile bool _disposed;
+
+        /// <summary>
+        /// Nonzero while a poll loop has been started and has not ended on an error.
+        /// </summary>
+        private int _pollingStarted;
 
         /// <summary>
         /// Capacity of item change notification queue, requested from the base client object.
