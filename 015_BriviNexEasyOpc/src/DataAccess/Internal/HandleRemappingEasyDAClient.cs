@@ -146,12 +146,19 @@ internal class HandleRemappingEasyDAClient : DelegatingEasyDAClient
 
     public override void UnsubscribeMultipleItems(IEnumerable<int> handlesToUnsubscribe)
     {
+        int[] handleArray;
         IEnumerable<int> remappedHandlesToUnsubscribe;
         lock (_synchronize)
         {
-            remappedHandlesToUnsubscribe = handlesToUnsubscribe.Select(UnmapHandle);
+            handleArray = handlesToUnsubscribe.ToArray();
+            remappedHandlesToUnsubscribe = handleArray.Select(UnmapHandle).ToArray();
         }
         base.UnsubscribeMultipleItems(remappedHandlesToUnsubscribe);
+        lock (_synchronize)
+        {
+            foreach (var handle in handleArray)
+                _handleDictionary.Remove(handle);
+        }
     }
 
     public override void UnsubscribeAllItems()
@@ -192,10 +199,13 @@ internal class HandleRemappingEasyDAClient : DelegatingEasyDAClient
         int handle;
         // Cookie values are drawn until one is not already in the map, so a live subscription's
         // handle is never issued again.
-        do
+        lock (_synchronize)
         {
-            handle = _cookieManager.NextCookieValue();
-        } while (IsItemSubscriptionHandleTaken(handle));
+            do
+            {
+                handle = _cookieManager.NextCookieValue();
+            } while (IsItemSubscriptionHandleTaken(handle));
+        }
         return handle;
     }
 
