@@ -153,10 +153,9 @@ namespace BriviNex.EasyOpc.DataAccess.Internal
         /// </summary>
         public override bool IsKnownItemSubscriptionHandle(int handle)
         {
-            // The dictionary itself is the lock here, separate from the subscription lock. Callers
-            // inside the subscription methods already hold that lock and take this one on top of
-            // it.
-            lock (_itemDictionary)
+            // The subscription lock guards the dictionary here, as it does for the writers. Callers
+            // inside the subscription methods already hold that lock and re-enter it.
+            lock (_serializeItemSubscriptions)
             {
                 return _itemDictionary.ContainsKey(handle);
             }
@@ -288,7 +287,8 @@ namespace BriviNex.EasyOpc.DataAccess.Internal
                 for (var index = 0; index < result.Length; index++)
                 {
                     var itemSubscriptionArguments = itemSubscriptionArgumentsArray[index];
-                    _itemDictionary.AddNew(result[index], new EasyDAItemSubscriptionArguments(itemSubscriptionArguments));
+                    if (result[index] == KnownHandle.None) continue;
+                    _itemDictionary.AddNew(result[index], _deltaItemsToSubscribe.ContainsKey(result[index]) ? _deltaItemsToSubscribe[result[index]] : new EasyDAItemSubscriptionArguments(itemSubscriptionArguments));
                 }
             }
 
@@ -419,6 +419,7 @@ namespace BriviNex.EasyOpc.DataAccess.Internal
                     _deltaItemsToChange.RemoveRange(baseHandleArray);
                     _deltaItemsToUnsubscribe.AddRange(baseHandleArray);
                 }
+                _deltaItemsToSubscribe.RemoveRange(handleList);
 
                 // Remove the items from the internal dictionary
                 // (regardless the operation has succeeded or was postponed).
@@ -451,6 +452,7 @@ namespace BriviNex.EasyOpc.DataAccess.Internal
                     _deltaItemsToChange.RemoveRange(handleList);
                     _deltaItemsToUnsubscribe.AddRange(handleList);
                 }
+                _deltaItemsToSubscribe.Clear();
 
                 // Remove the items from the internal dictionary
                 // (regardless the operation has succeeded or was postponed).
