@@ -33,6 +33,8 @@ namespace BriviNex.EasyOpc.DataAccess.Internal
         [NotNull]
         private readonly Dictionary<long, ReferenceRecord> _referenceDictionary = new Dictionary<long, ReferenceRecord>();
         [NotNull]
+        private readonly Dictionary<int, long> _handleKeyDictionary = new Dictionary<int, long>();
+        [NotNull]
         private readonly object _synchronize = new object();
 
         #endregion
@@ -205,7 +207,17 @@ namespace BriviNex.EasyOpc.DataAccess.Internal
         /// </para>
         /// </remarks>
         public override int[] SubscribeMultipleItems(EasyDAItemSubscriptionArguments[] itemSubscriptionArgumentsArray)
-            => base.SubscribeMultipleItems(SendArgumentsArray(itemSubscriptionArgumentsArray));
+        {
+            EasyDAItemSubscriptionArguments[] newArgumentsArray = SendArgumentsArray(itemSubscriptionArgumentsArray);
+            int[] handles = base.SubscribeMultipleItems(newArgumentsArray);
+            lock (_synchronize)
+            {
+                for (int i = 0; i < handles.Length; i++)
+                    if (newArgumentsArray[i].State is long key)
+                        _handleKeyDictionary[handles[i]] = key;
+            }
+            return handles;
+        }
 
         /// <summary>
         /// Unsubscribe one or more item value subscriptions in the OPC server.
@@ -225,9 +237,13 @@ namespace BriviNex.EasyOpc.DataAccess.Internal
             // Clean up the state records.
             lock (_synchronize)
             {
-                // Each removed key is the handle converted to long.
+                // Each removed key is the one recorded for the handle at subscription time.
                 foreach (int handle in list)
-                    _referenceDictionary.RemoveExisting((long) handle);
+                    if (_handleKeyDictionary.TryGetValue(handle, out long key))
+                    {
+                        _handleKeyDictionary.Remove(handle);
+                        _referenceDictionary.Remove(key);
+                    }
             }
         }
 
@@ -242,7 +258,10 @@ namespace BriviNex.EasyOpc.DataAccess.Internal
             base.UnsubscribeAllItems();
             // Clean up the state records.
             lock (_synchronize)
+            {
                 _referenceDictionary.Clear();
+                _handleKeyDictionary.Clear();
+            }
         }
 
         /// <summary>
