@@ -557,12 +557,12 @@ namespace BriviNex.EasyOpc.DataAccess.Internal
                             handle, index));
                 }
 
-                foreach (int handle in array)
+                foreach (int handle in array.Distinct())
                 {
                     bool freed = _handleManager.FreeHandle(handle);
                     // This cannot fail because the first pass proved every handle known, and the
-                    // lock has been held since then. However, a handle repeated in the input is
-                    // known in the first pass and already freed on its second occurrence here.
+                    // lock has been held since then. A handle repeated in the input is freed only
+                    // once here.
                     Contract.Assume(freed);
                 }
             }
