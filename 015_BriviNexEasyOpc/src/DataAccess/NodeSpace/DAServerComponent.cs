@@ -80,10 +80,9 @@ namespace BriviNex.EasyOpc.DataAccess.NodeSpace
 			// Construct first builds a fresh root, which is then replaced by a clone of the
 			// source's root.
 			Construct();
-			// The back-end reference is shared with the source rather than copied, and the
-			// property setter is bypassed, so no change handler runs and the cloned root is not
-			// connected to it here.
-			this._componentBackEnd = serverComponent._componentBackEnd;
+			// The back-end is owned by the source and is not shared, so the copy starts without
+			// one; the property setter is bypassed, so no change handler runs here.
+			this._componentBackEnd = null;
 			// The root is cloned so that editing nodes in the copy does not alter the source's
 			// tree.
 			this._root = serverComponent.Root.TypedClone();
@@ -173,8 +172,8 @@ namespace BriviNex.EasyOpc.DataAccess.NodeSpace
 		/// </summary>
 		public override object Clone()
 		{
-			// Calls the copy constructor, so clones share the back-end but get their own root
-			// tree.
+			// Calls the copy constructor, so clones start without a back-end and get their own
+			// root tree.
 			return DeepClone();
 		}
 
