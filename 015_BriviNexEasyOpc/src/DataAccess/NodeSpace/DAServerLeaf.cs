@@ -63,6 +63,11 @@ namespace BriviNex.EasyOpc.DataAccess.NodeSpace
 		/// <param name="serverLeaf">Leaf object to be copied.</param>
 		public DAServerLeaf([NotNull] DAServerLeaf serverLeaf) : base(Check.PassThroughNonNull(serverLeaf, "serverLeaf"))
 		{
+			CanonicalDataType = serverLeaf.CanonicalDataType;
+			AccessRights = serverLeaf.AccessRights;
+			this._readValue = serverLeaf._readValue;
+			this._readTimestamp = serverLeaf._readTimestamp;
+			this._writeValue = serverLeaf._writeValue;
 		}
 
 		/// <summary>
