@@ -40,7 +40,7 @@ namespace BriviNex.EasyOpc.DataAccess.Reactive
         {
             // Guards against a second unsubscribe and a second OnCompleted when Dispose is called
             // more than once.
-            if (!_disposed)
+            if (!_disposed && disposing)
             {
                 Client.UnsubscribeMultipleItems(Handles);
                 Observer.OnCompleted();
@@ -52,8 +52,8 @@ namespace BriviNex.EasyOpc.DataAccess.Reactive
 
         ~DAItemSubscription()
         {
-            // Runs the same unsubscribe from the finalizer, so items are released even when the
-            // caller never disposes.
+            // Managed objects are not touched from the finalizer; only explicit disposal
+            // unsubscribes the items.
             Dispose(false);
         }
 
