@@ -8,8 +8,8 @@ namespace BriviNex.EasyOpc.DataAccess.Utilities
             [JetBrains.Annotations.NotNull] DataAccess.OperationModel.EasyDAItemChangedEventArgs eventArgs
             )
         {
-            // Throws ArgumentNullException when contract checking is enabled.
-            System.Diagnostics.Contracts.Contract.Requires<System.ArgumentNullException>(eventArgs != null, "eventArgs");
+            // Throws ArgumentNullException when eventArgs is null.
+            if (eventArgs == null) throw new System.ArgumentNullException("eventArgs");
 
             // A null Vtq counts as valid, so only a present Vtq has to match T; an event carrying
             // only an error passes.
