@@ -296,6 +296,8 @@ public class EasyMachineParameters : ISerializable
         target.ExecutionContext = ExecutionContext;
         target.MachineReconnectDelay = MachineReconnectDelay;
         target.TurnOffActivationSecurity = TurnOffActivationSecurity;
+        target.TurnOffCallSecurity = TurnOffCallSecurity;
+        target.UseCustomSecurity = UseCustomSecurity;
     }
 
     #endregion
@@ -379,7 +381,9 @@ public class EasyMachineParameters : ISerializable
             machineParameters.BrowseViaCategories == BrowseViaCategories &&
             machineParameters.ExecutionContext == ExecutionContext &&
             machineParameters.MachineReconnectDelay == MachineReconnectDelay &&
-            machineParameters.TurnOffActivationSecurity == TurnOffActivationSecurity;
+            machineParameters.TurnOffActivationSecurity == TurnOffActivationSecurity &&
+            machineParameters.TurnOffCallSecurity == TurnOffCallSecurity &&
+            machineParameters.UseCustomSecurity == UseCustomSecurity;
     }
 
     #endregion
