@@ -106,6 +106,9 @@ namespace BriviNex.EasyOpc.Engine
             // Runs after this(), so an instance is briefly created even when the argument is null.
             Always.RequiresNotNull(engineParameters, nameof(engineParameters));
 
+            // The base values are copied first, then this class's own values.
+            ((_Parameters)this).StandardName = ((_Parameters)engineParameters).StandardName;
+
             // Copies the fields directly, bypassing the setters. The source already passed
             // validation, so no check is needed, and no PropertyChanged is raised while the object
             // is being built.
