@@ -79,8 +79,8 @@ namespace BriviNex.EasyOpc.Engine
         protected EasyInstanceParameters(bool withPlugins)
         {
             // Virtual call from a constructor: an override of Reset runs before the derived
-            // constructor body, so it must not rely on derived fields. The four flags are not
-            // touched here and keep their field initializer values.
+            // constructor body, so it must not rely on derived fields. The four flags are set
+            // to the same values as their field initializers.
             Reset(withPlugins);
         }
 
@@ -386,7 +386,7 @@ namespace BriviNex.EasyOpc.Engine
             // Mixes in only two of the fields that Equals compares, multiplying by 397 and XOR-ing
             // at each step. Two instances that differ only in the other flags or in the plug-in
             // collections get the same hash.
-            var result = base.GetHashCode();
+            var result = 0;
             result = (result*397) ^ EnableCachePersistence.GetHashCode();
             result = (result*397) ^ PersistenceKey.GetHashCode();
             return result;
@@ -544,8 +544,12 @@ namespace BriviNex.EasyOpc.Engine
             PluginConfigurations = withPlugins ? VirtualDefaultPluginConfigurations : new ConfigurationPartCollection();
             PluginSetups = withPlugins ? VirtualDefaultPluginSetups : new PluginSetupCollection();
             // Assigned directly, with no notification, to keep the non-null rule for the key. The
-            // flags are left as they are, so a public Reset does not restore them.
+            // flags are restored to their documented defaults.
             _persistenceKey = "";
+            EnableCachePersistence = false;
+            EnableNativeClient = true;
+            EnableNetApiClient = true;
+            EnableServiceClient = false;
         }
 
         /// <overloads>
