@@ -71,6 +71,7 @@ namespace BriviNex.EasyOpc.Engine
         // parameters are copied into a new object, so the copy and the source never share that
         // mutable child.
         public EasyMachineParameters([NotNull] EasyMachineParameters machineParameters)
+            : base(Always.PassThroughNonNull(machineParameters, nameof(machineParameters)))
         {
             Always.RequiresNotNull(machineParameters, nameof(machineParameters));
             _browseFromRegistry = machineParameters.BrowseFromRegistry;
