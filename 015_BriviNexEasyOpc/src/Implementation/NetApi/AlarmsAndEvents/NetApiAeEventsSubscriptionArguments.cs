@@ -275,7 +275,7 @@ namespace BriviNex.EasyOpc.Implementation.NetApi.AlarmsAndEvents
                 Arguments.SubscriptionParameters = _parametersToModified;
                 _parametersToModified = null;
             }
-            return false;
+            return true;
         }
 
         public void PreparedToAdd()
