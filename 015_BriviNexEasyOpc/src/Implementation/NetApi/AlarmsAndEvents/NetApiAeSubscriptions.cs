@@ -907,7 +907,7 @@ namespace BriviNex.EasyOpc.Implementation.NetApi.AlarmsAndEvents
             }
             Exception exception = null;
             // Filters are compared by reference. Conversion happens only when they differ, and a
-            // conversion error skips all server calls and returns true.
+            // conversion error skips all server calls, is reported to the items and returns false.
             if (subscription.ServerParameters.Filter != parameters.Filter)
             {
                 filters = NetApiEasyToOpcNetApiAe.ToAeSubscriptionFilters(parameters.Filter, out exception);
@@ -992,6 +992,14 @@ namespace BriviNex.EasyOpc.Implementation.NetApi.AlarmsAndEvents
                     }
                     return false;
                 }
+            }
+            else
+            {
+                foreach (NetApiAeEventsSubscriptionArguments opcItem in subscribedItemsList)
+                {
+                    RaiseMessage(opcItem, exception, false, cacheEventsArgs);
+                }
+                return false;
             }
             return true;
         }
