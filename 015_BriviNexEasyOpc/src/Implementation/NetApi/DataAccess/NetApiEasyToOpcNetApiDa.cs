@@ -1369,22 +1369,23 @@ namespace BriviNex.EasyOpc.Implementation.NetApi.DataAccess
 
                 // Try to take over permanent exceptions, if not already set:
                 // check server
-                if (permanentException == null)
+                Exception itemException = permanentException;
+                if (itemException == null)
                     if (!expectedServerDescriptor.Equals(arguments.ServerDescriptor))
-                        permanentException = NetApiEasyClient.TryCheckException(
+                        itemException = NetApiEasyClient.TryCheckException(
                             new ArgumentException(Resource1.ToOpcItemSubscriptionItemArguments_NotExpectedArgument_Text).SetErrorId(
                                 "BriviNex.{2CE7A483}"), false);
 
                 // Take over the exception only if there are no other permanent exceptions
-                if (permanentException == null)
-                    permanentException = NetApiEasyClient.TryCheckException(
+                if (itemException == null)
+                    itemException = NetApiEasyClient.TryCheckException(
                         NetApiEasyDAClient.TryCheckNodeDescriptor(arguments.ItemDescriptor, false), false);
 
                 // Items that carry an error are marked PermanentErrorToEvent instead of being
                 // subscribed normally.
-                if (permanentException != null)
+                if (itemException != null)
                 {
-                    opcArguments[i].Exception = permanentException;
+                    opcArguments[i].Exception = itemException;
                     opcArguments[i].SubscriptionState = NetApiItemSubscriptionState.PermanentErrorToEvent;
                 }
             }
