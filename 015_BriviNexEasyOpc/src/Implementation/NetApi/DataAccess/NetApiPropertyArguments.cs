@@ -32,11 +32,15 @@ namespace BriviNex.EasyOpc.Implementation.NetApi.DataAccess
 
         public void SetValueResult([NotNull] Opc.Da.ItemProperty itemProperty, [CanBeNull] Exception e, int operationErrorCode)
         {
-            // When the value cannot be converted to a CLS type, the method returns without storing
-            // any result, so this argument keeps its earlier value. The DATATYPE property gets its
+            // When the value cannot be converted to a CLS type, the conversion error is stored
+            // as the result of this argument. The DATATYPE property gets its
             // value handled as a data type by ToDAValue.
-            if (Cls.TryConvertToClsType(NetApiEasyToOpcNetApiDa.ToDAValue(itemProperty.Value, itemProperty.ID == Opc.Da.Property.DATATYPE), out object clsValue) != null)
+            Exception conversionException = Cls.TryConvertToClsType(NetApiEasyToOpcNetApiDa.ToDAValue(itemProperty.Value, itemProperty.ID == Opc.Da.Property.DATATYPE), out object clsValue);
+            if (conversionException != null)
+            {
+                this.SetValueResult((object) null, (Opc.IResult) itemProperty, e ?? conversionException, operationErrorCode);
                 return;
+            }
             this.SetValueResult(clsValue, (Opc.IResult) itemProperty, e, operationErrorCode);
         }
     }
