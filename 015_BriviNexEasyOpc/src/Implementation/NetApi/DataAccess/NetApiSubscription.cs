@@ -427,13 +427,14 @@ namespace BriviNex.EasyOpc.Implementation.NetApi.DataAccess
                                 opcItem.GroupParameters = new DAGroupParameters(args.GroupParameters);
                             }
 
-                            // This call is inside the loop, so it runs once for every handle
-                            // found; ModifyItems clears the list it is given and refills it only
-                            // with items to retry.
-                            ModifyItems(itemsToWork);
                         }
                     }
                 }
+
+                // This call is after the loop, so it runs once for all handles found;
+                // ModifyItems clears the list it is given and refills it only with items to retry.
+                if (itemsToWork.Any())
+                    ModifyItems(itemsToWork);
             }
         }
 
