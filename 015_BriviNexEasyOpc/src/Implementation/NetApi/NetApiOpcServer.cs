@@ -471,6 +471,7 @@ namespace BriviNex.EasyOpc.Implementation.NetApi
             exception = GetDisposedException();
             if (exception != null)
                 return;
+            Boolean investigateStatus = false;
             lock (ServerLock)
             {
                 // The public Connect refuses to connect while the status is bad. The timer path
@@ -497,8 +498,20 @@ namespace BriviNex.EasyOpc.Implementation.NetApi
                     // instead of waiting for the timer.
                     if (callGetStatus && !_serverStatusWasInvestigated)
                     {
-                        OnTimerServerStatus(null);
+                        investigateStatus = true;
                     }
+                }
+                catch (Exception exception1)
+                {
+                    exception = exception1;
+                }
+            }
+            // The status check takes _timerServerStatusLock, so it runs after ServerLock is released.
+            if (investigateStatus)
+            {
+                try
+                {
+                    OnTimerServerStatus(null);
                 }
                 catch (Exception exception1)
                 {
