@@ -1287,13 +1287,13 @@ internal class NetApiEasyToOpcNetApi : IDisposable
         try
         {
             // Every requested access-right bit must be present, for example a filter of 3 fails an
-            // element whose rights are 1. The value is read as Int16 and widened for the mask
+            // element whose rights are 1. The value is read as Int32 and widened for the mask
             // test.
-            if (accessRightsFilterSpecified && (GetPropertyValue<Int16>(element.Properties, Property.ACCESSRIGHTS) & (Int64)browseParameters.AccessRightsFilter) != (Int64)browseParameters.AccessRightsFilter)
+            if (accessRightsFilterSpecified && (GetPropertyValue<Int32>(element.Properties, Property.ACCESSRIGHTS) & (Int64)browseParameters.AccessRightsFilter) != (Int64)browseParameters.AccessRightsFilter)
                 return false;
 
             // The data type arrives converted by ToDAValue, and a missing value becomes (short)0.
-            if (dataTypeFilterSpecified && GetPropertyValue<Int64>(element.Properties, Property.DATATYPE) != (int)browseParameters.DataTypeFilter)
+            if (dataTypeFilterSpecified && GetPropertyValue<Int16>(element.Properties, Property.DATATYPE) != (int)browseParameters.DataTypeFilter)
                 return false;
         }
         catch (InvalidCastException)
