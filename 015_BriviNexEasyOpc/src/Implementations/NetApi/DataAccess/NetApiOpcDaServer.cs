@@ -183,6 +183,7 @@ internal class NetApiOpcDaServer : IDisposable
     /// </param>
     private void Connect(bool doOnlyIfGoodStatus, bool callGetStatus, [CanBeNull] out Exception exception)
     {
+        bool checkStatus = false;
         exception = this.GetDisposedException();
         if (exception == null)
         {
@@ -206,13 +207,10 @@ internal class NetApiOpcDaServer : IDisposable
                                 this._serverShutdownLinked = true;
                                 server.ServerShutdown += this.Server_ServerShutdown;
                             }
-                            // The first status check runs inline while _serverLock is held. The
-                            // status path takes _serverLock again, which works because Monitor
-                            // locks are re-entrant on the same thread.
-                            if (callGetStatus && !this._serverStatusWasInvestigated)
-                                // Check the server status - first time
-                                this.OnTimerServerStatus(null);
-                            return;
+                            // The first status check runs inline once _serverLock is released,
+                            // because the status path takes the status lock and _links before
+                            // _serverLock.
+                            checkStatus = callGetStatus && !this._serverStatusWasInvestigated;
                         }
 #pragma warning disable 0168
                         catch (Exception e) { exception = new NetApiException(e); }
@@ -220,6 +218,9 @@ internal class NetApiOpcDaServer : IDisposable
                     }
                 }
             } // lock
+            if (checkStatus)
+                // Check the server status - first time
+                this.OnTimerServerStatus(null);
         }
     }
 
@@ -319,6 +320,7 @@ internal class NetApiOpcDaServer : IDisposable
         if (this._disposed)
             return;
 
+        lock (this._timerServerStatusLock) // Taken before _links, as the status evaluation does
         lock (this._links) // Attention: always take _links before _serverLock
         {
             // Check for disposal once again, within the lock
@@ -673,7 +675,10 @@ internal class NetApiOpcDaServer : IDisposable
                     // status, or when connecting is disabled and the last status was an exception,
                     // so that a retry starts from a fresh object rather than a broken one.
                     if (server == null || (this._connectDisabled && this._serverStatus.ServerState == NetApiOpcDaServerState.Exception))
+                    {
                         exception = this.CreateNewServer();
+                        server = this._server;
+                    }
                     // Connect and GetStatus are called with doOnlyIfGoodStatus false here, because
                     // this is the path that must get past a stored _serverStatusException; with
                     // true they would just return it again and never recover.
