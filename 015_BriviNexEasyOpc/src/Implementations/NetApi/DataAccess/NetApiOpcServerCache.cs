@@ -36,13 +36,13 @@ namespace BriviNex.EasyOpc.Implementations.NetApi.DataAccess
         /// </summary>
         ~NetApiOpcServerCache()
         {
-            // Disposes the global instance, not this one, and only that one's finalization-safe
-            // part, since Dispose(false) skips the server cleanup.
-            var instance = GlobalNetApiOpcServerCache;
+            // Disposes this instance, and only its finalization-safe part, since Dispose(false)
+            // skips the server cleanup.
+            var instance = this;
             if (instance == null)
                 return;
 
-            instance.Dispose();
+            instance.Dispose(false);
         }
 
         /// <summary>
