@@ -285,10 +285,10 @@ internal class NetApiSubscription : IDisposable
                         NetApiEasyToOpcNetApi.SetItemParameters(subscriptionItem.Item, handleGroup.GroupParameters);
                         subscriptionItem.GroupParameters = new DAGroupParameters(handleGroup.GroupParameters);
                     }
-
-                    ModifyItems(itemsToModify);
                 }
             }
+
+            ModifyItems(itemsToModify);
         }
     }
 
@@ -347,10 +347,10 @@ internal class NetApiSubscription : IDisposable
             // Now add the new task
             _tasks.Add(new TickCountWithPeriod(tickCount, delay), task, ifSameKeyInsertBefore);
 
-            // The timer is armed only when the queue goes from empty to one task. Otherwise
+            // The timer is armed only when the new task is at the head of the queue. Otherwise
             // OnTimer is running, or is already armed for the head task, and re-arms itself from
             // the head's remaining delay.
-            if (_tasks.Count == 1)
+            if (_tasks.Count == 1 || ReferenceEquals(_tasks.ElementAt(0).Value, task))
             {
                 lock (_timerLock)
                 {
@@ -580,12 +580,12 @@ internal class NetApiSubscription : IDisposable
             // The owner is told that this subscription has been canceled only after every handle
             // has been returned to the handle manager.
             _subscriptionCanceled(this);
-
-            // Dispose is called only when the argument is the boxed value true, which is how the
-            // thread-pool path passes it. The call from Dispose passes null.
-            if (callDispose is bool && (bool)callDispose)
-                Dispose();
         }
+
+        // Dispose is called only when the argument is the boxed value true, which is how the
+        // thread-pool path passes it. The call from Dispose passes null.
+        if (callDispose is bool && (bool)callDispose)
+            Dispose();
     }
 
     private void RestoreSubscriptions()
@@ -921,7 +921,7 @@ internal class NetApiSubscription : IDisposable
                 // The subscription stays as it is when some items keep its current parameters. It
                 // also stays when it has members that are not part of this request, because
                 // changing its rate or locale would affect them.
-                bool itemsRemainNoChange = itemsToRemain.Count <= 0;
+                bool itemsRemainNoChange = itemsToRemain.Count > 0;
                 if (!itemsRemainNoChange)
                 {
                     List<NetApiDaItemSubscriptionArguments> groupItems;
