@@ -638,15 +638,25 @@ namespace BriviNex.EasyOpc.Implementations.Service.DataAccess
 
 		private void CommunicationObjectOnFaulted([NotNull] Object sender, [NotNull] EventArgs eventArgs)
 		{
-			// A new empty EventArgs is raised with the faulting channel as sender. The cached
-			// client is not cleared here, so later calls keep using the faulted channel.
+			// A new empty EventArgs is raised with the faulting channel as sender. The faulted
+			// cached client is released here, so the next call connects again.
+			lock (_serialize)
+			{
+				if (_providerClient != null &&
+				    ((ICommunicationObject)_providerClient).State == CommunicationState.Faulted)
+				{
+					((ICommunicationObject)_providerClient).Faulted -= CommunicationObjectOnFaulted;
+					((ICommunicationObject)_providerClient).Abort();
+					_providerClient = null;
+				}
+			}
 			ConnectionFaulted?.Invoke(sender, new EventArgs());
 		}
 
 		/// <summary>
 		/// Connects lazily on first use and then always returns the same cached client, under one
-		/// lock so concurrent first calls create only one client. A cached client is returned as
-		/// is, even after it has faulted; the Faulted event is the only signal of that.
+		/// lock so concurrent first calls create only one client. A cached client that faults is
+		/// dropped by the Faulted handler, so the next call creates a new one.
 		/// </summary>
 		[NotNull]
 		private EasyDAClientProviderClient ConnectProviderClient()
