@@ -240,7 +240,7 @@ namespace BriviNex.EasyOpc
             // c1).
             var result = FlattenBrowsePath(startingNodeDescriptor.BrowsePathStartingNodeDescriptor,
                 startingNodeDescriptor.BrowsePath);
-            (NodeDescriptor, BrowsePath) result2 = (result.Item1.TypedClone(), new BrowsePath(result.Item2));
+            (NodeDescriptor, BrowsePath) result2 = (result.Item1?.TypedClone(), new BrowsePath(result.Item2));
             if (browsePath != null)
             {
                 result2.Item2.AppendRelative(browsePath.BrowseNames);
