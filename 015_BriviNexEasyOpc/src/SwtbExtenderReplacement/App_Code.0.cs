@@ -36,7 +36,7 @@ namespace BriviNex.EasyOpc.SwtbExtenderReplacement
                 if (NativeMethods.NetServerEnum(null, 100, ref bufPtr, -1, out entriesRead, out totalEntries, -1, null,
                     out resumeHandle) == 0)
                 {
-                    for (int i = 0; i < totalEntries; i++)
+                    for (int i = 0; i < entriesRead; i++)
                     {
                         NativeMethods._SERVER_INFO_100 svrInfo;
                         // Entries sit back to back, so entry i starts i * sizeofINFO bytes in. The
