@@ -51,7 +51,7 @@ namespace BriviNex.BaseLib.Browsing
             base.BrowseBranches(parentNode, nodeFilter, out branches, out exceptions);
             // The tripled braces produce a literal brace around the joined text, so branches "a"
             // and "b" trace as "{a, b}" and an empty result traces as "{}".
-            TraceLine($"{nameof(BrowseBranches)} at return: {{{string.Join(", ", branches)}}}, {{{string.Join(", ", exceptions)}}}");
+            TraceLine($"{nameof(BrowseBranches)} at return: {{{string.Join(", ", branches)}}}, {{{string.Join(", ", exceptions ?? Enumerable.Empty<Exception?>())}}}");
         }
 
         /// <inheritdoc/>
@@ -62,7 +62,7 @@ namespace BriviNex.BaseLib.Browsing
             TraceLine($"{nameof(BrowseLeaves)} arguments: {parentNode}, {nodeFilter}");
             base.BrowseLeaves(parentNode, nodeFilter, out leaves, out exceptions);
             // The braces work as for branches; leaves "x" and "y" trace as "{x, y}".
-            TraceLine($"{nameof(BrowseLeaves)} at return: {{{string.Join(", ", leaves)}}}, {{{string.Join(", ", exceptions)}}}");
+            TraceLine($"{nameof(BrowseLeaves)} at return: {{{string.Join(", ", leaves)}}}, {{{string.Join(", ", exceptions ?? Enumerable.Empty<Exception?>())}}}");
         }
 
         /// <inheritdoc/>
@@ -118,7 +118,7 @@ namespace BriviNex.BaseLib.Browsing
             TraceLine($"{nameof(HasChildren)} arguments: {parentNode}");
             base.HasChildren(parentNode, out parentHasBranches, out parentHasLeaves, out exceptions);
             // The two flags are traced in order: branches first, then leaves.
-            TraceLine($"{nameof(HasChildren)} at return: {parentHasBranches}, {parentHasLeaves}, {{{string.Join(", ", exceptions)}}}");
+            TraceLine($"{nameof(HasChildren)} at return: {parentHasBranches}, {parentHasLeaves}, {{{string.Join(", ", exceptions ?? Enumerable.Empty<Exception?>())}}}");
         }
 
         /// <inheritdoc/>
@@ -200,7 +200,7 @@ namespace BriviNex.BaseLib.Browsing
             Diagnostics.Always.RequiresNotNull(node, nameof(node));
 
             TraceLine($"{nameof(NodeAdded)} arguments: {parentNode}, {node}");
-            base.InvalidateCache(parentNode);
+            base.NodeAdded(parentNode, node);
             TraceLine($"{nameof(NodeAdded)} returned");
         }
     }
