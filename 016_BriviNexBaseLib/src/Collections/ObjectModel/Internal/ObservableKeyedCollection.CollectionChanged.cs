@@ -35,8 +35,9 @@ public partial class ObservableKeyedCollection<TKey, TItem>
     {
         // The base class must store the item first so that the notification is raised only after
         // the change succeeded; if the base throws, no event is sent.
+        TItem oldItem = this[index];
         base.SetItem(index, item);
-        OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Replace, item, index));
+        OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Replace, item, oldItem, index));
     }
 
     /// <summary>
@@ -99,10 +100,10 @@ public partial class ObservableKeyedCollection<TKey, TItem>
     protected override void RemoveItem(int index)
     {
         // The item must be read before removal, because afterwards the index no longer points at
-        // it. The Remove event carries no index.
+        // it. The Remove event carries the index of the removed item.
         TItem removedItem = this[index];
         base.RemoveItem(index);
-        OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, removedItem));
+        OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, removedItem, index));
     }
 
     /// <summary>
