@@ -107,8 +107,9 @@ public class ObservableRangeCollection<T> : ObservableCollection<T>
 
         // Clearing and refilling the inner list raises no per-item events; a single Reset follows,
         // so listeners must rebuild from scratch.
+        List<T> itemList = collection.ToList();
         Items.Clear();
-        foreach (T item in collection)
+        foreach (T item in itemList)
         {
             Items.Add(item);
         }
