@@ -71,6 +71,7 @@ public partial class SelectorDefinedKeyedCollection<TKey, TItem>
     /// </summary>
     /// <param name="selectorKeyedCollection">The keyed collection instance to copy from.</param>
     public SelectorDefinedKeyedCollection([ItemNotNull, NotNull] SelectorDefinedKeyedCollection<TKey, TItem> selectorKeyedCollection)
+        : base(selectorKeyedCollection.PassThroughAllNonNull(nameof(selectorKeyedCollection)).Comparer)
     {
         // The source and each of its elements must be non-null, since the copy derives a key from
         // every element.
