@@ -71,6 +71,7 @@ public partial class SelectorDefinedObservableKeyedCollection<TKey, TItem>
     /// </summary>
     /// <param name="selectorKeyedCollection">The keyed collection instance to copy from.</param>
     public SelectorDefinedObservableKeyedCollection([ItemNotNull, NotNull] SelectorDefinedObservableKeyedCollection<TKey, TItem> selectorKeyedCollection)
+        : base(selectorKeyedCollection.PassThroughAllNonNull(nameof(selectorKeyedCollection)).Comparer, 0)
     {
         // The source and each of its elements must be non-null, since the copy derives a key from
         // every element.
