@@ -105,9 +105,9 @@ namespace BriviNex.BaseLib.Communication.Ethernet
             // is not re-validated either.
             EtherType = info.GetInt32("EtherType");
             _interfaceName = info.GetStringNotNull("InterfaceName");
-            // The MAC address is stored as a serialized object and not as bytes, so the key name
-            // and type must stay the same as in GetObjectData.
-            _macAddress = info.GetObjectNotNull<PhysicalAddress>("MacAddress");
+            // The MAC address is stored as its address bytes, so the key name and type must stay
+            // the same as in GetObjectData.
+            _macAddress = new PhysicalAddress(info.GetObjectNotNull<byte[]>("MacAddress"));
             Pcp = info.GetByte("Pcp");
             Vid = info.GetInt16("Vid");
         }
@@ -232,9 +232,9 @@ namespace BriviNex.BaseLib.Communication.Ethernet
             base.GetObjectData(info, context);
             info.AddValue("EtherType", EtherType);
             info.AddValue("InterfaceName", _interfaceName);
-            // The address is added as an object, and the serialization constructor reads it back
-            // with GetObjectNotNull under the same key.
-            info.AddValue("MacAddress", _macAddress);
+            // The address is added as its address bytes, and the serialization constructor reads
+            // them back with GetObjectNotNull under the same key.
+            info.AddValue("MacAddress", _macAddress.GetAddressBytes());
             info.AddValue("Pcp", Pcp);
             info.AddValue("Vid", Vid);
         }
