@@ -152,8 +152,12 @@ public class TopicalizedSentTeeMessageChannel<TMessageReceive, TMessageSend, TRe
 
 		_innerChannelTopics.CloseSendTopic(sendTopicHandle);
 
-		// Only the pairing is dropped here. The side topic itself is not closed by this method.
-		_sideChannelSendTopicHandleDictionary.Remove(sendTopicHandle);
+		// The pairing is dropped here, and the side topic paired with it is closed as well.
+		if (_sideChannelSendTopicHandleDictionary.TryGetValue(sendTopicHandle, out var sideSendTopicHandle))
+		{
+			_sideChannelSendTopicHandleDictionary.Remove(sendTopicHandle);
+			_sideChannelTopics.CloseSendTopic(sideSendTopicHandle);
+		}
 	}
 
 	/// <summary>
