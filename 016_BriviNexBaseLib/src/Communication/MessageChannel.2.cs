@@ -86,15 +86,17 @@ namespace BriviNex.BaseLib.Communication
             // reported through ObserverFailure rather than propagated.
             Always.RequiresNotNull(error, nameof(error));
 
-            // The lock keeps Subscribe and Unsubscribe from changing the set while
-            // Parallel.ForEach walks it; a callback that unsubscribes from another thread waits
-            // until dispatch ends.
+            // The set is copied under the lock and walked outside it, so a callback may
+            // unsubscribe from any thread without waiting for dispatch to end.
+            List<IObserver<(long tickReceived, TMessageReceive message)>> observers;
             lock (_observers)
             {
-                // Observers are notified concurrently and in no fixed order, so an observer must
-                // not rely on being told before or after another.
-                Parallel.ForEach(_observers, observer => ObserverOnError(error, observer));
+                observers = new List<IObserver<(long tickReceived, TMessageReceive message)>>(_observers);
             }
+
+            // Observers are notified concurrently and in no fixed order, so an observer must
+            // not rely on being told before or after another.
+            Parallel.ForEach(observers, observer => ObserverOnError(error, observer));
         }
 
         /// <summary>
@@ -209,15 +211,18 @@ namespace BriviNex.BaseLib.Communication
         {
             Always.RequiresNotNull(message, nameof(message));
 
-            // Holding the lock for the whole dispatch means a slow observer delays Subscribe,
-            // Unsubscribe and the next MessageReceived call.
+            // The set is copied under the lock and walked outside it, so an observer may
+            // unsubscribe from within its callback.
+            List<IObserver<(long tickReceived, TMessageReceive message)>> observers;
             lock (_observers)
             {
-                // Observers run in parallel, so one message can be processed by several observers
-                // at once, and an observer's exception does not stop the others.
-                Parallel.ForEach(_observers, observer =>
-                    ObserverOnNext((tickReceived, message), observer));
+                observers = new List<IObserver<(long tickReceived, TMessageReceive message)>>(_observers);
             }
+
+            // Observers run in parallel, so one message can be processed by several observers
+            // at once, and an observer's exception does not stop the others.
+            Parallel.ForEach(observers, observer =>
+                ObserverOnNext((tickReceived, message), observer));
         }
 
         /// <summary>
