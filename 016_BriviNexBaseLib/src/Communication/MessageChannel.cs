@@ -198,17 +198,19 @@ namespace BriviNex.BaseLib.Communication
 
             Debug.Assert(message != null);
 
-            // The lock is held until every observer has returned, so the set cannot change during
-            // enumeration, and Subscribe or a subscription's Dispose waits for the whole delivery.
+            // A copy of the set is taken under the lock and observers are called after it is
+            // released, so Subscribe or a subscription's Dispose may run during delivery.
             // Observers are called concurrently and in no fixed order.
+            List<IObserver<(long tickReceived, TMessageReceive message)>> observers;
             lock (_observers)
-                Parallel.ForEach(_observers, observer =>
-                {
-                    // Each call is isolated: an observer's exception goes to ObserverFailure and
-                    // the other observers still receive the message. ObserverFailure may therefore
-                    // be raised from several threads at once.
-                    ObserverOnNext((tickReceived, message), observer);
-                });
+                observers = new List<IObserver<(long tickReceived, TMessageReceive message)>>(_observers);
+            Parallel.ForEach(observers, observer =>
+            {
+                // Each call is isolated: an observer's exception goes to ObserverFailure and
+                // the other observers still receive the message. ObserverFailure may therefore
+                // be raised from several threads at once.
+                ObserverOnNext((tickReceived, message), observer);
+            });
         }
 
 
@@ -390,11 +392,13 @@ namespace BriviNex.BaseLib.Communication
             Debug.Assert(error != null);
 
             // Observers receive OnError but stay subscribed, so later messages still reach them.
+            List<IObserver<(long tickReceived, TMessageReceive message)>> observers;
             lock (_observers)
-                Parallel.ForEach(_observers, observer =>
-                {
-                    ObserverOnError(error, observer);
-                });
+                observers = new List<IObserver<(long tickReceived, TMessageReceive message)>>(_observers);
+            Parallel.ForEach(observers, observer =>
+            {
+                ObserverOnError(error, observer);
+            });
         }
 
 
