@@ -87,6 +87,7 @@ namespace BriviNex.BaseLib.Collections.ObjectModel.Internal
         /// Copy constructor.
         /// </summary>
         public SelectorDefinedKeyedCollection([NotNull, ItemNotNull] SelectorDefinedKeyedCollection<TKey, TItem> selectorKeyedCollection)
+            : base(Always.PassThroughNonNull(selectorKeyedCollection, nameof(selectorKeyedCollection)).Comparer)
         {
             // The source and each of its items must be non-null, because every item is passed
             // through the selector again when it is re-added.
