@@ -90,6 +90,7 @@ namespace BriviNex.BaseLib.Collections.ObjectModel.Internal
         /// </summary>
         [Throws(typeof(ArgumentNullException))]
         public SelectorDefinedObservableKeyedCollection([NotNull, ItemNotNull] SelectorDefinedObservableKeyedCollection<TKey, TItem> selectorKeyedCollection)
+            : base(Always.PassThroughNonNull(selectorKeyedCollection, nameof(selectorKeyedCollection)).Comparer, 0)
         {
             // Both the source and its items must be non-null, since each item is keyed again on
             // insertion.
