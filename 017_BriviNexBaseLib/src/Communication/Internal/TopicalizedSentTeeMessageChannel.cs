@@ -234,9 +234,13 @@ namespace BriviNex.BaseLib.Communication.Internal
             _innerChannelTopics.CloseSendTopic(
                 Always.PassThroughNonNull(sendTopicHandle, nameof(sendTopicHandle)));
 
-            // Only the mapping is dropped; the side send topic itself is never closed here.
-            // Removing an unknown handle is a no-op.
-            _sideChannelSendTopicHandleDictionary.Remove(sendTopicHandle);
+            // The mapping is dropped and the paired side send topic is closed as well. An unknown
+            // handle is a no-op.
+            if (_sideChannelSendTopicHandleDictionary.TryGetValue(sendTopicHandle, out object sideChannelSendTopicHandle))
+            {
+                _sideChannelSendTopicHandleDictionary.Remove(sendTopicHandle);
+                _sideChannelTopics.CloseSendTopic(sideChannelSendTopicHandle);
+            }
         }
 
         /// <summary>
