@@ -224,15 +224,17 @@ public abstract class MessageChannelBase<TChannelDescriptor, TMessageReceive, TM
 	{
 		Always.RequiresNotNull(message, nameof(message));
 
-		// The lock is held for the whole delivery. Subscribe and Unsubscribe from other threads
-		// wait until every current observer has been given the message.
+		// The set is copied under the lock and delivered to outside it, so an observer may
+		// subscribe or unsubscribe from within its callback.
+		List<IObserver<(long tickReceived, DateTimeOffset dateTimeOffsetReceived, TMessageReceive message, bool retain)>> observers;
 		lock (_observers)
 		{
-			// Each observer goes through ObserverOnNext, so one observer that throws is reported
-			// via ObserverFailure and the rest still receive the message.
-			ParallelUtilities.OptimizedForEach(_observers, observer => ObserverOnNext((tickReceived, dateTimeOffsetReceived, message, retain), observer),
-				minimumCount: ParallelMinimumCount);
+			observers = new List<IObserver<(long tickReceived, DateTimeOffset dateTimeOffsetReceived, TMessageReceive message, bool retain)>>(_observers);
 		}
+		// Each observer goes through ObserverOnNext, so one observer that throws is reported
+		// via ObserverFailure and the rest still receive the message.
+		ParallelUtilities.OptimizedForEach(observers, observer => ObserverOnNext((tickReceived, dateTimeOffsetReceived, message, retain), observer),
+			minimumCount: ParallelMinimumCount);
 	}
 
 	/// <summary>
@@ -425,12 +427,14 @@ public abstract class MessageChannelBase<TChannelDescriptor, TMessageReceive, TM
 	{
 		Always.RequiresNotNull(error, nameof(error));
 
+		List<IObserver<(long tickReceived, DateTimeOffset dateTimeOffsetReceived, TMessageReceive message, bool retain)>> observers;
 		lock (_observers)
 		{
-			// Each observer is wrapped by ObserverOnError, so an observer that throws on the error
-			// is reported and the others still get it.
-			ParallelUtilities.OptimizedForEach(_observers, observer => ObserverOnError(error, observer));
+			observers = new List<IObserver<(long tickReceived, DateTimeOffset dateTimeOffsetReceived, TMessageReceive message, bool retain)>>(_observers);
 		}
+		// Each observer is wrapped by ObserverOnError, so an observer that throws on the error
+		// is reported and the others still get it.
+		ParallelUtilities.OptimizedForEach(observers, observer => ObserverOnError(error, observer));
 	}
 
 	[Throws(typeof(ArgumentNullException))]
