@@ -556,15 +556,15 @@ namespace BriviNex.EasyOpc.DataAccess.NodeSpace
             // Comparing an instance with itself short-circuits and skips the property comparisons.
             if (ReferenceEquals(other, this))
                 return true;
-            // ReadValue and WriteValue are compared with reference equality on object, so two
-            // boxed equal numbers count as different.
+            // ReadValue and WriteValue are compared with Equals, so two boxed equal numbers count
+            // as equal.
             return
                 base.ValueEquals(other) &&
                 AccessRights == other.AccessRights &&
                 CanonicalDataType == other.CanonicalDataType &&
                 IsClsCompliant == other.IsClsCompliant &&
-                ReadValue == other.ReadValue &&
-                WriteValue == other.WriteValue;
+                Equals(ReadValue, other.ReadValue) &&
+                Equals(WriteValue, other.WriteValue);
         }
 
         #endregion
