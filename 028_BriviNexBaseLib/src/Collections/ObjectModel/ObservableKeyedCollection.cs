@@ -65,9 +65,10 @@ public abstract class ObservableKeyedCollection<TKey, TItem> : KeyedCollection<T
     {
         // The base call runs first, so listeners only hear about changes that succeeded; if the
         // base throws, no event is raised.
+        TItem oldItem = this[index];
         base.SetItem(index, item);
-        // The Replace event carries only the new item and its index, not the old item.
-        OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Replace, item, index));
+        // The Replace event carries the new item, the old item and their index.
+        OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Replace, item, oldItem, index));
     }
 
     /// <summary>
@@ -102,8 +103,8 @@ public abstract class ObservableKeyedCollection<TKey, TItem> : KeyedCollection<T
         // element.
         TItem item = this[index];
         base.RemoveItem(index);
-        // Remove is raised without an index.
-        OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, item));
+        // Remove is raised with the index of the removed item.
+        OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, item, index));
     }
     #endregion
 
