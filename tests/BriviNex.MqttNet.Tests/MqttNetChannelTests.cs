@@ -78,6 +78,30 @@ namespace BriviNex.MqttNet.Tests
         }
 
         [Fact]
+        public async Task ClientChannelBecomesConnectedWhenBrokerAccepts()
+        {
+            using var broker = new MqttFactory().CreateMqttServer(
+                new MqttServerOptionsBuilder().WithDefaultEndpoint().WithDefaultEndpointPort(18022).Build());
+            await broker.StartAsync();
+            var channel = CreateClientChannel("mqtt://localhost:18022", "mqttnet-connected");
+            var connected = new ManualResetEventSlim();
+            channel.ConnectedConditionChanged += (sender, e) =>
+            {
+                if (e.IsConnected)
+                    connected.Set();
+            };
+            channel.Open();
+            try
+            {
+                Assert.True(connected.Wait(TimeSpan.FromSeconds(30)));
+            }
+            finally
+            {
+                channel.Close();
+            }
+        }
+
+        [Fact]
         public void ServerChannelStartsBrokerThatServesClients()
         {
             // The unnamed managed server listens on the default MQTT port, in this process.
