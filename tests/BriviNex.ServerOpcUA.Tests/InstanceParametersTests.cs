@@ -1,0 +1,26 @@
+using BriviNex.EasyOpc.UA.Engine;
+using Xunit;
+
+namespace BriviNex.ServerOpcUA.Tests
+{
+	/// <summary>The instance parameters of the server.</summary>
+	public class InstanceParametersTests
+	{
+		[Fact]
+		public void ResetReturnsTheLocalSettingsToTheirDefaults()
+		{
+			var instanceParameters = new EasyUAServerInstanceParameters
+			{
+				MinimumSamplingInterval = 2000,
+				ParallelPolling = false,
+				RestrictDiagnosticsVisibility = true,
+			};
+
+			instanceParameters.Reset();
+
+			Assert.Equal(EasyUAServerInstanceParameters.DefaultMinimumSamplingInterval, instanceParameters.MinimumSamplingInterval);
+			Assert.Equal(EasyUAServerInstanceParameters.DefaultParallelPolling, instanceParameters.ParallelPolling);
+			Assert.False(instanceParameters.RestrictDiagnosticsVisibility);
+		}
+	}
+}
