@@ -165,14 +165,15 @@ public class ManagedMqttServerExecutionState
     /// </summary>
     private async Task<(Exception?, IManagedMqttServer?)> OpenServerAsync()
     {
-        // The channel is told it is opening before the awaited call, and ChannelFailed is called
-        // only on an exception, so each open reports exactly one outcome.
+        // The channel is told it is opening before the awaited call, then ready on success or
+        // failed on an exception, so each open reports exactly one outcome.
         _messageChannel.ChannelOpening();
         var interfaceName = _messageChannel.ChannelDescriptor.InterfaceName;
         try
         {
             var managedMqttServer = await MqttFactory.GetManagedMqttServerAsync(interfaceName,
                 _messageChannel.ServiceProvider);
+            _messageChannel.ChannelReady();
             return (null, managedMqttServer);
         }
         catch (Exception e)
