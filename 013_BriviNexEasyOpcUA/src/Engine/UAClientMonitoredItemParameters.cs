@@ -107,9 +107,9 @@ public class UAClientMonitoredItemParameters :
     [Throws(typeof(ArgumentNullException))]
     public UAClientMonitoredItemParameters(
         [NotNull] UAClientMonitoredItemParameters clientMonitoredItemParameters)
+        : base(Always.PassThroughNonNull(clientMonitoredItemParameters, nameof(clientMonitoredItemParameters)))
     {
-        // Only this type's five properties are copied below; the base part of the new instance
-        // keeps whatever its own parameterless construction produced.
+        // The base constructor copies the base part; this type's five properties are copied below.
         Always.RequiresNotNull(clientMonitoredItemParameters, nameof(clientMonitoredItemParameters));
 
         CheckMonitoredItemId = clientMonitoredItemParameters.CheckMonitoredItemId;
