@@ -89,6 +89,7 @@ namespace BriviNex.EasyOpc.UA.Engine
         /// <summary />
         [Throws(typeof(ArgumentNullException))]
         public UAClientServerApplicationParameters([NotNull] UAClientServerApplicationParameters clientServerApplicationParameters)
+            : base(Always.PassThroughNonNull(clientServerApplicationParameters, nameof(clientServerApplicationParameters)))
         {
             Always.RequiresNotNull(clientServerApplicationParameters, nameof(clientServerApplicationParameters));
             // Reset runs first so every field starts from its default and a fresh collection
