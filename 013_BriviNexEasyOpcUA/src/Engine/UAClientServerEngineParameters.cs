@@ -72,6 +72,7 @@ namespace BriviNex.EasyOpc.UA.Engine
         /// </exception>
         [Throws(typeof(ArgumentNullException))]
         public UAClientServerEngineParameters([NotNull] UAClientServerEngineParameters clientServerEngineParameters)
+            : base(Always.PassThroughNonNull(clientServerEngineParameters, nameof(clientServerEngineParameters)))
         {
             Always.RequiresNotNull(clientServerEngineParameters, nameof(clientServerEngineParameters));
 
