@@ -280,6 +280,7 @@ namespace BriviNex.EasyOpc.UA.Engine
         /// </summary>
         [Throws(typeof(ArgumentNullException))]
         public UAClientSessionParameters([NotNull] UAClientSessionParameters clientSessionParameters)
+            : base(Always.PassThroughNonNull(clientSessionParameters, "clientSessionParameters"))
 		{
             // Check argument
             Always.RequiresNotNull(clientSessionParameters, "clientSessionParameters");
