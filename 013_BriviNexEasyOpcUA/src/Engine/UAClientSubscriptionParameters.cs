@@ -167,6 +167,7 @@ public class UAClientSubscriptionParameters :
     /// </exception>
     [Throws(typeof(ArgumentNullException))]
     public UAClientSubscriptionParameters([NotNull] UAClientSubscriptionParameters clientSubscriptionParameters)
+        : base(Always.PassThroughNonNull(clientSubscriptionParameters, "clientSubscriptionParameters"))
     {
         // This throws ArgumentNullException before any value is read from the source.
         Always.RequiresNotNull(clientSubscriptionParameters, "clientSubscriptionParameters");
