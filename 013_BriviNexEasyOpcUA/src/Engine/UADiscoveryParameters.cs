@@ -89,6 +89,7 @@ public class UADiscoveryParameters : Parameters, _UADiscoveryParameters
     /// </param>
     [Throws(typeof(ArgumentNullException))]
     public UADiscoveryParameters([NotNull] UADiscoveryParameters discoveryParameters)
+        : base(Always.PassThroughNonNull(discoveryParameters, nameof(discoveryParameters)))
     {
         Always.RequiresNotNull(discoveryParameters, nameof(discoveryParameters));
 
