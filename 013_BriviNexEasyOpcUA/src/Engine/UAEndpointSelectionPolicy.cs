@@ -142,6 +142,7 @@ public sealed class UAEndpointSelectionPolicy : Parameters, _UAEndpointSelection
     /// <param name="endpointSelectionPolicy">The instance of <see cref="UAEndpointSelectionPolicy"/> to use.</param>
     [Throws(typeof(ArgumentNullException))]
     public UAEndpointSelectionPolicy([NotNull] UAEndpointSelectionPolicy endpointSelectionPolicy)
+        : base(Always.PassThroughNonNull(endpointSelectionPolicy, nameof(endpointSelectionPolicy)))
     {
         Always.RequiresNotNull(endpointSelectionPolicy, nameof(endpointSelectionPolicy));
 
