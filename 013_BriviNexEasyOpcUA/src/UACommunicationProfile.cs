@@ -81,6 +81,7 @@ namespace BriviNex.EasyOpc.UA
 		/// </summary>
 		[Throws(typeof(ArgumentNullException))]
 		public UACommunicationProfile([NotNull] UACommunicationProfile communicationProfile)
+			: base(Always.PassThroughNonNull(communicationProfile))
 		{
 			Always.RequiresNotNull(communicationProfile);
 
