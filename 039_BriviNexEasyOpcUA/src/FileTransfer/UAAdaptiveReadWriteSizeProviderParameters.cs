@@ -54,6 +54,7 @@ public class UAAdaptiveReadWriteSizeProviderParameters : Parameters
     /// Adaptive read-write size provider parameters object to make copy of.
     /// </param>
     public UAAdaptiveReadWriteSizeProviderParameters([NotNull] UAAdaptiveReadWriteSizeProviderParameters adaptiveReadWriteSizeProviderParameters)
+        : base(Always.PassThroughNonNull(adaptiveReadWriteSizeProviderParameters))
     {
         // The copy reads the source's fields directly, so its setters do not run; the source
         // values have already passed the same checks.
