@@ -59,6 +59,7 @@ public class UAFileTransferChunkingParameters : Parameters
     /// The instance to copy.
     /// </param>
     public UAFileTransferChunkingParameters([NotNull] UAFileTransferChunkingParameters fileTransferChunkingParameters)
+        : base(Always.PassThroughNonNull(fileTransferChunkingParameters))
     {
         Always.RequiresNotNull(fileTransferChunkingParameters);
         // Copying writes the fields directly, bypassing the positive-value check, which the source
