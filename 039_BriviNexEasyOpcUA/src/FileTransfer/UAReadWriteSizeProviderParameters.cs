@@ -32,6 +32,7 @@ public class UAReadWriteSizeProviderParameters : Parameters
     /// The instance to copy.
     /// </param>
     public UAReadWriteSizeProviderParameters([NotNull] UAReadWriteSizeProviderParameters readWriteSizeProviderParameters)
+        : base(Always.PassThroughNonNull(readWriteSizeProviderParameters))
     {
         Always.RequiresNotNull(readWriteSizeProviderParameters);
         // All three flags are plain booleans with no validation, so copying them field by field
