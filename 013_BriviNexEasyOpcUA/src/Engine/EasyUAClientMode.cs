@@ -90,19 +90,19 @@ namespace BriviNex.EasyOpc.UA.Engine
 
 
         /// <summary>
-        /// With no fields of its own, any two non-null instances compare equal here; if fields are
+        /// With no fields of its own, equality is decided by the base class state; if fields are
         /// added, they must be compared here and hashed in GetHashCode.
         /// </summary>
         public bool Equals([CanBeNull] EasyUAClientMode other)
         {
             if (ReferenceEquals(other, null))
                 return false;
-            return true;
+            return base.Equals(other);
         }
 
 
         /// <summary>
-        /// A constant hash matches the Equals above, which treats all instances as equal.
+        /// A constant hash agrees with the Equals above, whatever the base class state.
         /// </summary>
         public override int GetHashCode()
         {
