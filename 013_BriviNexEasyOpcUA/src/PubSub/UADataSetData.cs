@@ -474,7 +474,7 @@ namespace BriviNex.EasyOpc.UA.PubSub
             // Converting through an OLE Automation date loses precision below the millisecond
             // range, so setting this property can change Timestamp slightly.
             get { return this.Timestamp.ToOADate(); }
-            set { this.Timestamp = System.DateTime.FromOADate(value); }
+            set { this.Timestamp = System.DateTime.SpecifyKind(System.DateTime.FromOADate(value), System.DateTimeKind.Utc); }
         }
 
         /// <summary>
@@ -518,7 +518,7 @@ namespace BriviNex.EasyOpc.UA.PubSub
         public double TimestampLocalDouble
         {
             get { return this.TimestampLocal.ToOADate(); }
-            set { this.TimestampLocal = System.DateTime.FromOADate(value); }
+            set { this.TimestampLocal = System.DateTime.SpecifyKind(System.DateTime.FromOADate(value), System.DateTimeKind.Local); }
         }
 
         #endregion
