@@ -241,9 +241,9 @@ namespace BriviNex.EasyOpc.UA.PubSub.Services.OperationModel
             // The OLE Automation date counts days from 1899-12-30; for example, noon on 1900-01-01
             // UTC gives 2.5.
             get => DateTime.ToOADate();
-            // FromOADate returns a DateTime of Unspecified kind, which the DateTime setter
-            // validates as it stands.
-            set => DateTime = DateTime.FromOADate(value);
+            // FromOADate returns a DateTime of Unspecified kind, so it is marked UTC before the
+            // DateTime setter validates it.
+            set => DateTime = DateTime.SpecifyKind(DateTime.FromOADate(value), DateTimeKind.Utc);
         }
 
         #endregion
@@ -292,7 +292,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.Services.OperationModel
             get => DateTimeLocal.ToOADate();
             // The OLE value is converted as a local time here, unlike DateTimeDouble, which treats
             // it as UTC.
-            set => DateTimeLocal = DateTime.FromOADate(value);
+            set => DateTimeLocal = DateTime.SpecifyKind(DateTime.FromOADate(value), DateTimeKind.Local);
         }
 
         #endregion
