@@ -1,0 +1,67 @@
+using System.IO;
+using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
+using BriviNex.EasyOpc.UA;
+using BriviNex.EasyOpc.UA.AddressSpace;
+using BriviNex.EasyOpc.UA.Navigation.Parsing;
+using BriviNex.EasyOpc.UA.Security.Subject;
+using Xunit;
+
+namespace BriviNex.AlleRo.Tests
+{
+	// Parsing, typing, permissions and serialization of the client core, on plain values.
+	public class UAClientCoreTests
+	{
+		[Fact]
+		public void ARelativeBrowsePathEndingInADigitOnlyNameParsesToThatName()
+		{
+			var parser = new UABrowsePathParser(UABrowsePathParsingFlags.None, "http://test.org/UA/Pumps/");
+
+			var elements = parser.ParseRelative("/Pumps/12");
+
+			Assert.Equal(new[] { "Pumps", "12" }, elements.Select(element => element.TargetName.Name));
+		}
+
+		[Fact]
+		public void AnArrayOfByteStringsHasTheTypeOfAnArrayOfByteArrays()
+		{
+			// Value rank -2: a scalar or an array with any number of dimensions.
+			var valueType = UAType.GetValueType(typeof(byte[]), -2, new[] { new byte[] { 1, 2 }, new byte[] { 3 } });
+
+			Assert.Equal(typeof(byte[][]), valueType);
+		}
+
+		[Fact]
+		public void IntersectingWithoutRemovingEmptyPermissionsLeavesARoleAbsentFromTheOtherWithNoPermissions()
+		{
+			var operatorRole = new UANodeId("http://test.org/UA/Roles/", 1);
+			var observerRole = new UANodeId("http://test.org/UA/Roles/", 2);
+			var assignment = new UAPermissionAssignment();
+			assignment.Add(operatorRole, UAPermissions.Browse | UAPermissions.Read);
+			assignment.Add(observerRole, UAPermissions.Browse | UAPermissions.Read);
+			var other = new UAPermissionAssignment();
+			other.Add(operatorRole, UAPermissions.Read);
+
+			assignment.IntersectWith(other, false);
+
+			Assert.Equal(UAPermissions.Read, assignment.FindPermissions(operatorRole));
+			Assert.True(assignment.Contains(observerRole));
+			Assert.Equal(UAPermissions.None, assignment.FindPermissions(observerRole));
+		}
+
+		[Fact]
+		public void AServiceExceptionSurvivesBinarySerialization()
+		{
+			var exception = new UAServiceException("The server is not reachable.");
+			var formatter = new BinaryFormatter();
+			using var stream = new MemoryStream();
+
+			formatter.Serialize(stream, exception);
+			stream.Position = 0;
+			var copy = (UAServiceException)formatter.Deserialize(stream);
+
+			Assert.Equal(exception.Message, copy.Message);
+			Assert.Equal(exception.Source, copy.Source);
+		}
+	}
+}
