@@ -43,7 +43,7 @@ namespace BriviNex.EasyOpc.DataAccess.Reactive
         internal DAClientReactive([NotNull] EasyDAClientSelector clientSelector, [NotNull] IAliasProvider aliasProvider)
         {
             _aliasProvider = aliasProvider;
-            _clientSelector = clientSelector;
+            _clientSelector = new EasyDAClientSelector(clientSelector);
         }
 
         internal DAClientReactive([NotNull] DAClientReactive reactive)
@@ -187,7 +187,7 @@ namespace BriviNex.EasyOpc.DataAccess.Reactive
         {
             Always.RequiresNotNull(reader, nameof(reader));
             base.ReadXmlElement(reader);
-            _clientSelector = reader.DeserializeWithDefault("ClientSelector", XmlNs, DefaultClientSelector);
+            _clientSelector = reader.DeserializeWithDefault("ClientSelector", XmlNs, new EasyDAClientSelector(DefaultClientSelector));
         }
 
         protected override void WriteXmlElement(XmlWriter writer)
