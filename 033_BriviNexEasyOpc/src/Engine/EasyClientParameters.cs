@@ -69,7 +69,7 @@ namespace BriviNex.EasyOpc.Engine
         /// <param name="clientParameters">The parameters whose particular values are copied to the new instance.</param>
         [Throws(typeof(ArgumentNullException))]
         public EasyClientParameters([NotNull] EasyClientParameters clientParameters)
-                : this()
+                : base(Always.PassThroughNonNull(clientParameters))
         {
             Always.RequiresNotNull(clientParameters);
 
