@@ -200,7 +200,13 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
         [ThrowsNothing]
         private static void HookStaticEventHandlers()
         {
-            // Hook-up handlers for static events
+            // Hook-up handlers for static events; earlier subscriptions are removed first, so each
+            // handler is added only once although this runs at type initialization and again in
+            // StaticActivate.
+            StaticStorage.Changed -= StaticStorageOnChanged;
+            BriviNexEventSource.Log.LogEntry -= LogOnLogEntry;
+            ComInteropEventSource.Log.LogEntry -= LogOnLogEntry;
+            EasyAEClientEventSource.Log.LogEntry -= LogOnLogEntry;
             StaticStorage.Changed += StaticStorageOnChanged;
             BriviNexEventSource.Log.LogEntry += LogOnLogEntry;
             ComInteropEventSource.Log.LogEntry += LogOnLogEntry;
