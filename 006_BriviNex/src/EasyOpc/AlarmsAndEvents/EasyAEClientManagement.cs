@@ -135,14 +135,13 @@ public sealed class EasyAEClientManagement : EasyAEClientManagementCore, _EasyAE
     #region Private methods
 
     /// <summary>
-    /// Clone forwards here, so cloning this component always throws NotSupportedException despite
-    /// the ThrowsNothing marking.
+    /// Clone forwards here; the copy constructor makes the copy, so cloning does not throw.
     /// </summary>
     [NotNull]
     [ThrowsNothing]
     private EasyAEClientManagement DeepClone()
     {
-        throw BriviNex.BaseLib.Extensions.Internal.ExceptionExtension.SetErrorId(new NotSupportedException(), "BriviNex.{877B7EF1}");
+        return new EasyAEClientManagement(this);
     }
 
     #endregion
