@@ -197,6 +197,7 @@ namespace BriviNex.EasyOpc.DataAccess.Connectivity
             {
                 Always.RequiresNotNull(value, nameof(value));
                 _nodeDescriptor = value;
+                OnPropertyChanged();
             }
         }
 
@@ -219,6 +220,7 @@ namespace BriviNex.EasyOpc.DataAccess.Connectivity
             {
                 Always.RequiresNotNull(value, nameof(value));
                 _propertyDescriptor = value;
+                OnPropertyChanged();
             }
         }
 
