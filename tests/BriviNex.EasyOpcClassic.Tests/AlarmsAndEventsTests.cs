@@ -118,5 +118,20 @@ namespace BriviNex.EasyOpcClassic.Tests
 			Assert.Equal("tester", after.AcknowledgerId);
 			Assert.Equal("seen", after.Comment);
 		}
+
+		[Fact]
+		public void ChangingAClonedSubscriptionParametersLeavesTheOriginal()
+		{
+			var original = new AESubscriptionParameters(true, 100);
+			original.ReturnedAttributesByCategory.Add(1, new long[] { 1 });
+			original.Filter.LowSeverity = 100;
+
+			var clone = (AESubscriptionParameters)original.Clone();
+			clone.ReturnedAttributesByCategory.Add(2, new long[] { 2 });
+			clone.Filter.LowSeverity = 500;
+
+			Assert.Equal(new long[] { 1 }, original.ReturnedAttributesByCategory.Keys.ToArray());
+			Assert.Equal(100, original.Filter.LowSeverity);
+		}
 	}
 }
