@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using BriviNex.BaseLib.Instrumentation;
 using BriviNex.EasyOpc;
 using BriviNex.EasyOpc.DataAccess;
 using BriviNex.EasyOpc.DataAccess.AddressSpace;
+using BriviNex.EasyOpc.DataAccess.Diagnostics;
 using BriviNex.EasyOpc.DataAccess.OperationModel;
 using BriviNex.EasyOpc.Implementation.NetApi;
 using BriviNex.EasyOpc.Implementation.NetApi.DataAccess;
@@ -146,6 +148,30 @@ namespace BriviNex.EasyOpcClassic.Tests
 
 			Assert.NotNull(results[0].Exception);
 			Assert.Contains("opcda", results[0].Exception.ToString());
+		}
+
+		[Fact]
+		public void AClientLogEntryIsRaisedOnce()
+		{
+			// The shared client services are activated (as by any client use) before the entries are logged; the entries
+			// are raised in order, so when the second has come, any repeat of the first has come too.
+			Assert.NotNull(EasyDAClientCore.SharedServiceProvider);
+			var messages = new List<string>();
+			LogEntryEventHandler handler = (sender, e) => { lock (messages) messages.Add(e.Message); };
+			EasyDAClientCore.LogEntry += handler;
+			try
+			{
+				EasyDAClientEventSource.Log.CallbackError("FirstLogged", "type", "source", "descend");
+				EasyDAClientEventSource.Log.CallbackError("SecondLogged", "type", "source", "descend");
+				Assert.True(Servers.WaitFor(() => { lock (messages) return messages.Any(m => m.Contains("SecondLogged")); }, 10000),
+					"the entries were not raised");
+				lock (messages)
+					Assert.Single(messages, m => m.Contains("FirstLogged"));
+			}
+			finally
+			{
+				EasyDAClientCore.LogEntry -= handler;
+			}
 		}
 	}
 }
