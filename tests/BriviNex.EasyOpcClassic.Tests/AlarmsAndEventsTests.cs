@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using BriviNex.BaseLib.Instrumentation;
 using BriviNex.EasyOpc;
 using BriviNex.EasyOpc.AlarmsAndEvents;
 using BriviNex.EasyOpc.AlarmsAndEvents.AddressSpace;
+using BriviNex.EasyOpc.AlarmsAndEvents.Diagnostics;
 using BriviNex.EasyOpc.AlarmsAndEvents.OperationModel;
 using BriviNex.EasyOpc.Implementation.NetApi.AlarmsAndEvents;
 using Opc.StandIn;
@@ -132,6 +134,29 @@ namespace BriviNex.EasyOpcClassic.Tests
 
 			Assert.Equal(new long[] { 1 }, original.ReturnedAttributesByCategory.Keys.ToArray());
 			Assert.Equal(100, original.Filter.LowSeverity);
+		}
+
+		[Fact]
+		public void AClientLogEntryIsRaisedOnce()
+		{
+			// As DataAccessTests.AClientLogEntryIsRaisedOnce, for the A&E client.
+			Assert.NotNull(EasyAEClientCore.SharedServiceProvider);
+			var messages = new List<string>();
+			LogEntryEventHandler handler = (sender, e) => { lock (messages) messages.Add(e.Message); };
+			EasyAEClientCore.LogEntry += handler;
+			try
+			{
+				EasyAEClientEventSource.Log.CallbackError("FirstLogged", "type", "source", "descend");
+				EasyAEClientEventSource.Log.CallbackError("SecondLogged", "type", "source", "descend");
+				Assert.True(Servers.WaitFor(() => { lock (messages) return messages.Any(m => m.Contains("SecondLogged")); }, 10000),
+					"the entries were not raised");
+				lock (messages)
+					Assert.Single(messages, m => m.Contains("FirstLogged"));
+			}
+			finally
+			{
+				EasyAEClientCore.LogEntry -= handler;
+			}
 		}
 	}
 }
