@@ -212,7 +212,7 @@ namespace BriviNex.EasyOpc.DataAccess
         [ThrowsNothing]
         public override object Clone()
         {
-            // DeepClone always throws NotSupportedException, so Clone never returns a copy.
+            // DeepClone makes the copy through the copy constructor.
             return DeepClone();
         }
 
@@ -273,7 +273,7 @@ namespace BriviNex.EasyOpc.DataAccess
         [ThrowsNothing]
         private EasyDAClientManagementCore DeepClone()
         {
-            throw new NotSupportedException().SetErrorId("BriviNex.{3F0C6E2D}");
+            return new EasyDAClientManagementCore(this);
         }
 
         #endregion
