@@ -188,7 +188,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
         [ThrowsNothing]
         public override object Clone()
         {
-            // DeepClone always throws NotSupportedException, so Clone never returns a copy.
+            // DeepClone makes the copy through the copy constructor.
             return DeepClone();
         }
 
@@ -249,7 +249,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
         [ThrowsNothing]
         private EasyAEClientManagementCore DeepClone()
         {
-            throw new NotSupportedException().SetErrorId("BriviNex.{66085BB9}");
+            return new EasyAEClientManagementCore(this);
         }
 
         #endregion
