@@ -130,8 +130,8 @@ namespace BriviNex.EasyOpc.DataAccess.Implementation
         /// <inheritdoc/>
         public override bool IsKnownItemSubscriptionHandle(int handle)
         {
-            // This one is called from the RCW, and needs serialization.
-            lock (_itemDictionary)
+            // This one is called from the RCW, and needs serialization, under the same lock as the writers.
+            lock (_serializeItemSubscriptions)
             {
                 return _itemDictionary.ContainsKey(handle);
             }
@@ -287,6 +287,8 @@ namespace BriviNex.EasyOpc.DataAccess.Implementation
                 foreach (var arguments in argumentsArray)
                 {
                     _itemDictionary[arguments.Handle].GroupParameters = new DAGroupParameters(arguments.GroupParameters);
+                    if (_deltaItemsToSubscribe.TryGetValue(arguments.Handle, out var queuedArguments))
+                        queuedArguments.GroupParameters = new DAGroupParameters(arguments.GroupParameters);
                 }
             }
         }
@@ -332,6 +334,7 @@ namespace BriviNex.EasyOpc.DataAccess.Implementation
                 }
 
                 // Operate on mapped objects.
+                _deltaItemsToSubscribe.RemoveRange(handleList);
                 _itemDictionary.RemoveExistingRange(handleList);
             }
         }
@@ -357,6 +360,7 @@ namespace BriviNex.EasyOpc.DataAccess.Implementation
                     _deltaItemsToUnsubscribe.AddRange(handleList);
                 }
                 // Operate on mapped objects.
+                _deltaItemsToSubscribe.Clear();
                 _itemDictionary.Clear();
             }
         }
