@@ -87,6 +87,10 @@ namespace BriviNex.EasyOpc.DataAccess.Implementation
         [NotNullAttribute]
         private readonly Dictionary<long, ReferenceRecord> _referenceDictionary = new();
 
+        // Maps item handles to the reference cookies of their subscriptions.
+        [NotNullAttribute]
+        private readonly Dictionary<int, long> _handleCookieDictionary = new();
+
         /// <summary>
         /// Helper object to synchronize access to shared fields.
         /// </summary>
@@ -332,7 +336,17 @@ namespace BriviNex.EasyOpc.DataAccess.Implementation
         {
             // Reference records are registered before the inner client is called, so any
             // notification for a new subscription already finds its record in ReceiveEventArgs.
-            return base.SubscribeMultipleItems(SendArgumentsArray(itemSubscriptionArgumentsArray));
+            EasyDAItemSubscriptionArguments[] sentArray = SendArgumentsArray(itemSubscriptionArgumentsArray);
+            int[] handleArray = base.SubscribeMultipleItems(sentArray);
+            lock (_synchronize)
+            {
+                for (int i = 0; i < handleArray.Length; i++)
+                {
+                    if (sentArray[i].State is long reference)
+                        _handleCookieDictionary[handleArray[i]] = reference;
+                }
+            }
+            return handleArray;
         }
 
         /// <summary>
@@ -353,7 +367,12 @@ namespace BriviNex.EasyOpc.DataAccess.Implementation
             {
                 foreach (int value in list)
                 {
-                    _referenceDictionary.RemoveExisting(value);
+                    // The record is keyed by the cookie that SendArguments stored for the handle.
+                    if (_handleCookieDictionary.TryGetValue(value, out long reference))
+                    {
+                        _handleCookieDictionary.Remove(value);
+                        _referenceDictionary.Remove(reference);
+                    }
                 }
             }
         }
@@ -374,6 +393,7 @@ namespace BriviNex.EasyOpc.DataAccess.Implementation
             lock (_synchronize)
             {
                 _referenceDictionary.Clear();
+                _handleCookieDictionary.Clear();
             }
         }
 
