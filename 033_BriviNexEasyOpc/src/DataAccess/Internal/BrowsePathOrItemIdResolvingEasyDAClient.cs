@@ -158,7 +158,7 @@ namespace BriviNex.EasyOpc.DataAccess.Internal
                 Debug.Assert(nodeDescriptor.BrowsePath != null);
                 var itemIdResult = this.ResolveBrowsePathToItemId(serverDescriptor,
                     nodeDescriptor.BrowsePathStartingNodeDescriptor,
-                       browsePath);
+                       nodeDescriptor.BrowsePath);
                 // A failed resolve is not reported as a failure. The operation goes on with the
                 // flattened descriptor, and the inner client decides what to do without an item
                 // ID.
