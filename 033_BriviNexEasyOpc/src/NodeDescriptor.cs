@@ -350,7 +350,7 @@ namespace BriviNex.EasyOpc
                 startingNodeDescriptor.BrowsePath);
             // The first item is cloned and the inner path copied, so appending below never changes
             // the nested descriptors this one refers to.
-            var resultPair = (nodeDescriptorBrowsePathPair.Item1.TypedClone(), new BrowsePath(nodeDescriptorBrowsePathPair.Item2));
+            var resultPair = (nodeDescriptorBrowsePathPair.Item1?.TypedClone(), new BrowsePath(nodeDescriptorBrowsePathPair.Item2));
             if (browsePath is not null)
             {
                 foreach (string browseName in browsePath.BrowseNames)
