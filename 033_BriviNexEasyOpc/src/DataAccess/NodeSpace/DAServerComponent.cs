@@ -58,14 +58,11 @@ namespace BriviNex.EasyOpc.DataAccess.NodeSpace
             container.Add(this);
         }
 
-        // The copy shares the source's back-end instance rather than copying it, while the root
-        // tree is cloned so node edits stay separate.
+        // The copy starts without a back-end, because the source owns and disposes its back-end,
+        // while the root tree is cloned so node edits stay separate.
         public DAServerComponent([NotNull] DAServerComponent serverComponent) : base(Always.PassThroughNonNull(serverComponent, nameof(serverComponent)))
         {
             Construct();
-            // Assigned to the field directly, bypassing the setter, so the shared back-end is not
-            // attached to this root and the source's back-end is not disposed.
-            _componentBackEnd = serverComponent.ComponentBackEnd;
             // Replaces the root made by Construct with a clone of the source's root.
             _root = serverComponent.Root.TypedClone();
         }
