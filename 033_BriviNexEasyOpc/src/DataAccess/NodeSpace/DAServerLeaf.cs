@@ -98,6 +98,11 @@ namespace BriviNex.EasyOpc.DataAccess.NodeSpace
         public DAServerLeaf([NotNull] DAServerLeaf serverLeaf)
             : base(Always.PassThroughNonNull(serverLeaf, nameof(serverLeaf)))
         {
+            CanonicalDataType = new VarType(serverLeaf.CanonicalDataType);
+            AccessRights = new DAAccessRight(serverLeaf.AccessRights);
+            _readValue = serverLeaf._readValue;
+            _readTimestamp = serverLeaf._readTimestamp;
+            _writeValue = serverLeaf._writeValue;
         }
 
         /// <summary>
@@ -599,7 +604,7 @@ namespace BriviNex.EasyOpc.DataAccess.NodeSpace
         [NotNull]
         private DAServerLeaf DeepClone()
         {
-            // Relies on the copy constructor of the base classes to do the deep copy.
+            // Relies on the copy constructor to do the deep copy.
             return new DAServerLeaf(this);
         }
 
