@@ -480,9 +480,13 @@ namespace BriviNex.EasyOpc.Engine
         protected override void Reset(bool withPlugins)
         {
             base.Reset(withPlugins);
-            // Only the key is restored here. The flags are left to the base reset and the field
+            // The key and the flags are restored to their defaults, the same values as the field
             // initializers.
             _persistenceKey = "";
+            EnableCachePersistence = false;
+            EnableNativeClient = true;
+            EnableNetApiClient = true;
+            EnableServiceClient = false;
         }
 
         [Throws(typeof(ArgumentNullException))]
