@@ -89,6 +89,8 @@ public class EasyEngineParameters : Parameters, _EasyEngineParameters, INotifyPr
 	{
 		// A null source throws ArgumentNullException before any field is read.
 		Always.RequiresNotNull(engineParameters, "engineParameters");
+		// The base values are copied first, then this class's own values.
+		((_Parameters)this).StandardName = ((_Parameters)engineParameters).StandardName;
 		// The fields are assigned directly, bypassing the setters, so copying raises no
 		// PropertyChanged event. This relies on the source already holding validated values.
 		_defaultEventQueueSize = engineParameters.DefaultEventQueueSize;
