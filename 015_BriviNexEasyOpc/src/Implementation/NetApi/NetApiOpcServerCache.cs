@@ -31,9 +31,9 @@ namespace BriviNex.EasyOpc.Implementation.NetApi
         /// </summary>
         ~NetApiOpcServerCache()
         {
-            // Runs the same once-only teardown as an explicit Dispose, so a finalized cache
-            // disposes its servers at most once.
-            Dispose();
+            // Only the finalization-safe part runs here; Dispose(false) skips the server cleanup,
+            // because the servers may already be finalized.
+            Dispose(false);
         }
 
         // --------------------------------------------------------------------
