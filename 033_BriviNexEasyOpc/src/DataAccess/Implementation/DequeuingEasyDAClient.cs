@@ -61,8 +61,8 @@ internal class DequeuingEasyDAClient : ForwardingEasyDAClient, IEasyDAClientDequ
             }
             catch (ProcedureCallException exception)
             {
-                // A failed pull is reported once as an eventing failure, and polling then stops
-                // for good; no later subscribe restarts it unless it starts a new loop.
+                // A failed pull is reported once as an eventing failure, and polling then stops;
+                // the next subscribe starts a new loop.
                 EventingError(exception);
                 return;
             }
@@ -114,8 +114,8 @@ internal class DequeuingEasyDAClient : ForwardingEasyDAClient, IEasyDAClientDequ
     /// </returns>
     public override int[] SubscribeMultipleItems(EasyDAItemSubscriptionArguments[] itemSubscriptionArgumentsArray)
     {
-        // Every call starts a new polling loop, so several subscribe calls leave several loops
-        // pulling from the same inner queue.
+        // Starts the polling loop unless one is already running, so several subscribe calls do
+        // not leave several loops pulling from the same inner queue.
         StartItemChangedPolling();
         return base.SubscribeMultipleItems(itemSubscriptionArgumentsArray);
     }
@@ -162,7 +162,13 @@ internal class DequeuingEasyDAClient : ForwardingEasyDAClient, IEasyDAClientDequ
 
     private void StartItemChangedPolling()
     {
-        Action action = ItemChangedPollLoop;
+        if (System.Threading.Interlocked.CompareExchange(ref _pollingRunning, 1, 0) != 0)
+            return;
+        Action action = () =>
+        {
+            try { ItemChangedPollLoop(); }
+            finally { System.Threading.Interlocked.Exchange(ref _pollingRunning, 0); }
+        };
         BriviNex.BaseLib.Threading.Parallelism.Maximum.Start(action, null);
     }
 
@@ -200,6 +206,9 @@ internal class DequeuingEasyDAClient : ForwardingEasyDAClient, IEasyDAClientDequ
     /// Volatile because the polling thread reads the flag written by Dispose on another thread.
     /// </summary>
     private volatile bool _disposed = false;
+
+    // Nonzero while a polling loop runs.
+    private int _pollingRunning;
 
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     private int _itemChangedQueueCapacityRequest;
