@@ -2,10 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BriviNex.BaseLib.Instrumentation;
+using BriviNex.BaseLib.Navigation;
 using BriviNex.EasyOpc;
 using BriviNex.EasyOpc.DataAccess;
 using BriviNex.EasyOpc.DataAccess.AddressSpace;
 using BriviNex.EasyOpc.DataAccess.Diagnostics;
+using BriviNex.EasyOpc.DataAccess.Internal;
 using BriviNex.EasyOpc.DataAccess.OperationModel;
 using BriviNex.EasyOpc.Implementation.NetApi;
 using BriviNex.EasyOpc.Implementation.NetApi.DataAccess;
@@ -172,6 +174,30 @@ namespace BriviNex.EasyOpcClassic.Tests
 			{
 				EasyDAClientCore.LogEntry -= handler;
 			}
+		}
+	}
+
+	// The browse-path resolving segment of EasyDAClient's pipeline (below its licensing wrappers) over the .NET API leaf
+	// client, against the stand-in XML-DA server.
+	public class BrowsePathResolvingTests : IDisposable
+	{
+		private readonly BrowsePathOrItemIdResolvingEasyDAClient _client =
+			new BrowsePathOrItemIdResolvingEasyDAClient(new NetApiEasyDAClient());
+
+		public void Dispose() => _client.Dispose();
+
+		[Fact]
+		public void GetAPropertyByABrowsePathBelowAStartingNodeGivenByItsBrowsePath()
+		{
+			Servers.DaServer("RelativeBrowsePath");
+			var nodeDescriptor = new DANodeDescriptor(null, new BrowsePath("/Analog"))
+			{
+				BrowsePathStartingNodeDescriptor = new DANodeDescriptor(null, new BrowsePath("/Demo")),
+			};
+
+			object units = _client.GetPropertyValue(Servers.Da("RelativeBrowsePath"), nodeDescriptor, DAPropertyIds.EUUnits);
+
+			Assert.Equal("%", units);
 		}
 	}
 }
