@@ -82,4 +82,50 @@ namespace BriviNex.EasyOpcClassic.Tests
 			LicensingTests.AssertLicensingRefusal(exception);
 		}
 	}
+
+	// The same setup as EasyDAServerTests, under a ProgID of its own (the stand-in XML-DA server of a URL lives on).
+	public class EasyDAServerCopiedNodeTests : IDisposable
+	{
+		private const string ProgId = "BriviNexTests.EasyDAServerCopy.1";
+		private const string VersionIndependentProgId = "BriviNexTests.EasyDAServerCopy";
+
+		private readonly EasyDAServer _server = new EasyDAServer
+		{
+			ClassRegistration = new DAClassRegistration(Guid.NewGuid(), ProgId, VersionIndependentProgId),
+		};
+
+		public EasyDAServerCopiedNodeTests() => OpcWizardServerStandIn.Install();
+
+		public void Dispose()
+		{
+			_server.Dispose();
+			OpcWizardServerStandIn.Uninstall();
+			Registry.ClassesRoot.DeleteSubKeyTree(ProgId, false);
+			Registry.ClassesRoot.DeleteSubKeyTree(VersionIndependentProgId, false);
+		}
+
+		[Fact]
+		public void ADAClientReadsACopiedLeaf()
+		{
+			var level = new DAServerLeaf("Level", VarTypes.I4, (DAAccessRight)DAAccessRights.Readable) { ReadValue = 7 };
+			var tank = new DAServerBranch("Tank");
+			tank.Nodes.Add((DAServerLeaf)level.Clone());
+			_server.Nodes.Add(tank);
+			_server.Register();
+			try
+			{
+				_server.Component.ComponentBackEnd = new OWComponentBackEnd(_server.ServerDescriptor);
+				var client = new NetApiEasyDAClient();
+
+				DAVtq vtq = client.ReadItem(new ServerDescriptor("http://localhost/" + ProgId), new DAItemDescriptor("Tank.Level"));
+
+				Assert.Equal(7, vtq.Value);
+			}
+			finally
+			{
+				_server.Component.ComponentBackEnd = null;
+				_server.Unregister();
+			}
+		}
+	}
 }
