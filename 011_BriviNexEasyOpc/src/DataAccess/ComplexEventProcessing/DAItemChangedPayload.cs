@@ -85,6 +85,11 @@ namespace BriviNex.EasyOpc.DataAccess.ComplexEventProcessing
             ContractUtils.RequiresNotNull(server, "server");
             ContractUtils.RequiresNotNull(item, "item");
             ContractUtils.RequiresNotNull(vtqPayload, "vtqPayload");
+
+            Server = server;
+            Item = item;
+            ErrorCode = errorCode;
+            VtqPayload = vtqPayload;
         }
 
         #region Conversion operators
