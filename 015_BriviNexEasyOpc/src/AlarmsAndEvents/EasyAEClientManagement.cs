@@ -59,6 +59,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
         public EasyAEClientManagement([NotNull] EasyAEClientManagement clientManagement)
             : base(Always.PassThroughNonNull(clientManagement, "clientManagement"))
         {
+            Construct();
         }
 
         /// <summary>
