@@ -241,9 +241,10 @@ namespace BriviNex.EasyOpc.DataAccess
 
         private void Construct()
         {
-            // The handler is attached to a static event, so every instance that calls this stays
-            // reachable and keeps forwarding for as long as the subscription exists.
+            // The handler is attached to a static event and detached again when the component is
+            // disposed.
             EasyDAClient.LogEntry += EasyDAClientOnLogEntry;
+            ((IComponent)this).Disposed += (sender, args) => EasyDAClient.LogEntry -= EasyDAClientOnLogEntry;
         }
 
         [UsedImplicitly]
