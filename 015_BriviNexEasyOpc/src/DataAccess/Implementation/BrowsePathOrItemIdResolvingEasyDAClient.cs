@@ -161,7 +161,7 @@ namespace BriviNex.EasyOpc.DataAccess.Implementation
                 // Flattening is done before resolving, so the starting node passed to the resolver
                 // and kept in the result is the flattened one.
                 nodeDescriptor = nodeDescriptor.Flatten();
-                var itemIdResult = ResolveBrowsePathToItemId(serverDescriptor, nodeDescriptor.BrowsePathStartingNodeDescriptor, browsePath);
+                var itemIdResult = ResolveBrowsePathToItemId(serverDescriptor, nodeDescriptor.BrowsePathStartingNodeDescriptor, nodeDescriptor.BrowsePath);
                 // A failed resolution is not an error here. The descriptor passes through
                 // unchanged and the inner client reports whatever it finds.
                 if (!itemIdResult.Succeeded)
