@@ -45,11 +45,12 @@ namespace BriviNex.EasyOpc.Boxing.Redistributables
             if (exception != null)
                 return exception;
 
-            // Exceptions returned per file are traced inside BoxRedistributable but not collected
-            // here, so one failing file does not stop the rest and Box still returns null.
+            // The first file that fails to box stops the loop, and its exception is returned.
             foreach (var fileName in this.FileNames)
             {
-                BoxRedistributable(fileName);
+                var fileException = BoxRedistributable(fileName);
+                if (fileException != null)
+                    return fileException;
             }
             return null;
         }
