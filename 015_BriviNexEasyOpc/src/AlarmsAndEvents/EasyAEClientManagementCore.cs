@@ -32,9 +32,9 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
         [ThrowsNothing]
         public EasyAEClientManagementCore()
         {
-            // Subscribes this instance to engine log entries; the copy and serialization
-            // constructors skip this, so only instances built here or by the container constructor
-            // raise LogEntry.
+            // Subscribes this instance to engine log entries; the serialization constructor skips
+            // this, so only instances built here, by the copy constructor or by the container
+            // constructor raise LogEntry.
             Construct();
         }
 
@@ -46,6 +46,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
         protected EasyAEClientManagementCore([NotNull] EasyAEClientManagementCore clientManagement)
           : base(Always.PassThroughNonNull(clientManagement, nameof(clientManagement)))
         {
+            Construct();
         }
 
         /// <summary>
@@ -216,9 +217,10 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
         [ThrowsNothing]
         private void Construct()
         {
-            // The handler is attached to a static event and never detached in this class, so the
-            // core keeps every constructed instance reachable.
+            // The handler is attached to a static event and detached again when the component is
+            // disposed.
             EasyAEClientCore.LogEntry += EasyAEClientOnLogEntry;
+            Disposed += (sender, args) => EasyAEClientCore.LogEntry -= EasyAEClientOnLogEntry;
         }
 
         #endregion
