@@ -33,9 +33,9 @@ namespace BriviNex.EasyOpc.DataAccess
         [ThrowsNothing]
         public EasyDAClientManagementCore()
         {
-            // Subscribes this instance to engine log entries; the copy and serialization
-            // constructors skip this, so only instances built here or by the container constructor
-            // raise LogEntry.
+            // Subscribes this instance to engine log entries; the serialization constructor skips
+            // this, so only instances built here, by the copy constructor or by the container
+            // constructor raise LogEntry.
             Construct();
         }
 
@@ -47,6 +47,7 @@ namespace BriviNex.EasyOpc.DataAccess
         protected EasyDAClientManagementCore([NotNull] EasyDAClientManagementCore clientManagement)
           : base(Always.PassThroughNonNull(clientManagement, nameof(clientManagement)))
         {
+            Construct();
         }
 
         /// <summary>
@@ -240,9 +241,10 @@ namespace BriviNex.EasyOpc.DataAccess
         [ThrowsNothing]
         private void Construct()
         {
-            // The handler is attached to a static event and never detached in this class, so the
-            // core keeps every constructed instance reachable.
+            // The handler is attached to a static event and detached again when the component is
+            // disposed.
             EasyDAClientCore.LogEntry += EasyAEClientOnLogEntry;
+            Disposed += (sender, args) => EasyDAClientCore.LogEntry -= EasyAEClientOnLogEntry;
         }
 
         #endregion
