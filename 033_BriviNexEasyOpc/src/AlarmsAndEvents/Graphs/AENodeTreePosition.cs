@@ -67,9 +67,9 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Graphs
         public AENodeTreePosition([NotNull] AENodeTreePosition nodeTreePosition)
             : base((AENodeElement)Always.PassThroughNonNull(nodeTreePosition, nameof(nodeTreePosition)))
         {
-            // Copying shares the parent chain and does not copy it. BrowseException is not copied,
-            // so a copy starts with BrowseSucceeded true.
+            // Copying shares the parent chain and does not copy it.
             ParentPosition = nodeTreePosition.ParentPosition;
+            BrowseException = nodeTreePosition.BrowseException;
         }
 
 
