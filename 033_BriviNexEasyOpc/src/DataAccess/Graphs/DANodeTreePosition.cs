@@ -39,12 +39,13 @@ public sealed class DANodeTreePosition : DANodeElement
 
     /// <summary>
     /// Copies the base element and shares the same parent instance, so cloning a position never
-    /// clones its ancestors. BrowseException is not copied and is null on the copy.
+    /// clones its ancestors.
     /// </summary>
     public DANodeTreePosition([NotNull] DANodeTreePosition nodeTreePosition)
         : base(BriviNex.BaseLib.Diagnostics.Always.PassThroughNonNull(nodeTreePosition, nameof(nodeTreePosition)))
     {
         this.ParentPosition = nodeTreePosition.ParentPosition;
+        this.BrowseException = nodeTreePosition.BrowseException;
     }
 
     [CanBeNull]
