@@ -172,7 +172,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Internal
                 nodeDescriptor = nodeDescriptor.Flatten();
 
                 // Analyze and resolve browse path to qualified name
-                ClosedValueResult<string> result = ResolveBrowsePathToQualifiedName(serverDescriptor, nodeDescriptor.BrowsePathStartingNodeDescriptor, browsePath);
+                ClosedValueResult<string> result = ResolveBrowsePathToQualifiedName(serverDescriptor, nodeDescriptor.BrowsePathStartingNodeDescriptor, nodeDescriptor.BrowsePath);
                 // On failure the flattened descriptor is returned unchanged, so the inner client
                 // can still try the browse path itself.
                 if (!result.Succeeded)
@@ -194,9 +194,9 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Internal
             Always.RequiresNotNull(serverDescriptor, nameof(serverDescriptor));
             Always.RequiresNotNull(nodeDescriptor, nameof(nodeDescriptor));
 
-            // This check requires the descriptor to have no browse path, while
-            // TransformNodeDescriptor only changes descriptors that do have one.
-            if ((nodeDescriptor.QualifiedName == null) && !nodeDescriptor.HasBrowsePath && NeedsQualifiedName(serverDescriptor))
+            // Matches TransformNodeDescriptor, which only changes descriptors that have a browse
+            // path.
+            if ((nodeDescriptor.QualifiedName == null) && nodeDescriptor.HasBrowsePath && NeedsQualifiedName(serverDescriptor))
                 return true;
 
             // Don't do it
@@ -248,10 +248,11 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Internal
         private ClosedValueResult<string> InternalResolveBrowsePathToQualifiedName([NotNull] ServerDescriptor serverDescriptor, [CanBeNull] AENodeDescriptor browsePathStartingNodeDescriptor, [NotNull] BrowsePath browsePath)
         {
             // A null starting node with an empty path is the root of the area space, whose
-            // qualified name is the empty string. This is what stops the recursion below.
-            if ((browsePathStartingNodeDescriptor == null) && browsePath.IsEmpty)
+            // qualified name is the empty string; a starting node with an empty path is the
+            // starting node itself. This is what stops the recursion below.
+            if (browsePath.IsEmpty)
             {
-                return ValueResult.ClosedSuccess(string.Empty);
+                return ValueResult.ClosedSuccess(browsePathStartingNodeDescriptor?.QualifiedName ?? string.Empty);
             }
 
             // Browse path without last name
