@@ -308,10 +308,10 @@ namespace BriviNex.EasyOpc.DataAccess.Internal
         private ClosedValueResult<string> InternalResolveBrowsePathToItemId([NotNull] ServerDescriptor serverDescriptor,
             [CanBeNull] DANodeDescriptor browsePathStartingNodeDescriptor, [NotNull] BrowsePath browsePath)
         {
-            // Special case: empty browse path to the root
-            if (browsePathStartingNodeDescriptor == null && browsePath.IsEmpty)
+            // Special case: empty browse path to the root, or to the starting node itself
+            if (browsePath.IsEmpty)
             {
-                return ValueResult.ClosedSuccess(string.Empty);
+                return ValueResult.ClosedSuccess(browsePathStartingNodeDescriptor?.ItemId ?? string.Empty);
             }
 
             // Strips the last browse name to get the parent path, then resolves the parent first,
