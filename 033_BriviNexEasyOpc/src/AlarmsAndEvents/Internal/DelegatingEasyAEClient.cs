@@ -725,11 +725,13 @@ public override EasyAEEventsSubscriptionArguments GetEventsSubscriptionArguments
 
 public override bool IsKnownEventsSubscriptionHandle(int handle)
 {
-	// NOTE: We could delegate this, but that would not save us anything since
-	// Handle mapping client shares the CookieManager with this client
+	// With handle mapping, the caller's handles are known to the handle-mapping client or to the
+	// failed dictionary, not to the inner client.
 	if (!this.RequiresBackEnd)
 	{
-		return base.IsKnownEventsSubscriptionHandle(handle);
+		return (this.RequiresHandleMapping)
+			? HandleMappingClient.IsKnownEventsSubscriptionHandle(handle) || FailedEventsSubscriptionDictionary.ContainsKey(handle)
+			: base.IsKnownEventsSubscriptionHandle(handle);
 	}
 	throw new NotImplementedException().SetErrorId("BriviNex.{B03E2C97}");
 }
@@ -753,7 +755,7 @@ public override EasyAENotificationEventArgs[] PullMultipleNotifications([ValueLi
 	if (notifications == null)
 		return null;
 	if (this.DoesUndelegateNotificationEventArgs)
-		notifications = notifications.AsParallel().Select(UndelegateNotificationEventArgs).ToArray();
+		notifications = notifications.AsParallel().AsOrdered().Select(UndelegateNotificationEventArgs).ToArray();
 	return notifications;
 }
 
@@ -896,7 +898,9 @@ private void DelegatedChangeEventSubscription(int handle, int notificationRate, 
 {
 	// Note: Ignores cookie, notification event delegation, and event handler
 	AEUtilities.ValidateNotificationRate(notificationRate, nameof(notificationRate));
-	EasyAEEventsSubscriptionArguments eventsSubscriptionArguments = HandleMappingClient.GetEventsSubscriptionArguments(handle);
+	EasyAEEventsSubscriptionArguments eventsSubscriptionArguments = FailedEventsSubscriptionDictionary.TryGetValue(handle, out var failedEntry)
+		? failedEntry.Item1
+		: HandleMappingClient.GetEventsSubscriptionArguments(handle);
 
 	// Subscription filter transformation
 	if (!WillDelegateSubscriptionFilter(eventsSubscriptionArguments.ServerDescriptor, filter))
@@ -917,6 +921,7 @@ private void DelegatedChangeEventSubscription(int handle, int notificationRate, 
 			subscriptionParameters.Active = active;
 			itemSubscriptionArguments.SubscriptionParameters = subscriptionParameters;
 			// Fire update event
+			FailedEventsSubscriptionDictionary.Remove(handle);
 			FailedSubscribeEvents(handle, itemSubscriptionArguments, failedEventsSubscription.Item2);
 		}
 		else
@@ -928,9 +933,7 @@ private void DelegatedChangeEventSubscription(int handle, int notificationRate, 
 	// Item subscription filter extended transformation
 	var entry = GetChangeEntry(HandleMappingClient, handle, notificationRate, filter, active);
 
-	// Because OriginalException is always null in the shown code, only the last two branches below
-	// can be taken. The two branches that start from a deferred subscription stay unreachable
-	// unless RequiresBackEnd changes.
+	// OriginalException is non-null when the handle is in the failed dictionary.
 	bool isOriginalSuccessful = entry.OriginalException == null;
 	bool isTransformationSuccessful = entry.TransformationException == null;
 	// All the 4 possibilities of changes
@@ -1102,9 +1105,9 @@ private void FailedSubscribeEvents(int handle, [NotNull] EasyAEEventsSubscriptio
 private (int Handle, EasyAEEventsSubscriptionArguments Arguments, Exception OriginalException, Exception TransformationException, int NotificationRate, AESubscriptionFilter Transformed, bool Active) GetChangeEntry([NotNull] IEasyAEClient client, int handle, int notificationRate, [NotNull] AESubscriptionFilter filter, bool active)
 {
 	ValueTuple<EasyAEEventsSubscriptionArguments, Exception> eventsSubscription;
-	// RequiresBackEnd is always false here, so this branch never runs. The change entry is always
-	// built from the live client, and OriginalException is always null.
-	if ((this.RequiresBackEnd) && this.FailedEventsSubscriptionDictionary.ContainsKey(handle))
+	// A failed handle supplies its stored arguments and exception; otherwise the change entry is
+	// built from the live client, and OriginalException is null.
+	if (this.FailedEventsSubscriptionDictionary.ContainsKey(handle))
 	{
 		eventsSubscription = GetFailedEventsSubscription(handle);
 	}
