@@ -88,7 +88,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Implementation
         object IServiceProvider.GetService([NotNull] Type serviceType)
         {
             // Asking for IEasyAEClient returns the compositor itself; any other type goes to the
-            // overridable GetService, which throws in this class.
+            // overridable GetService, which returns null in this class.
             if (serviceType == typeof(IEasyAEClient))
             {
                 return this;
@@ -217,7 +217,8 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Implementation
             }
 
             // Members are browsed in parallel. An OpcException becomes a per-client result
-            // carrying its inner exception, so one failing member does not abort the rest.
+            // carrying its inner exception (or itself when it has none), so one failing member does
+            // not abort the rest.
             ValueResult<ServerElementCollection>[] results = Parallelism.Maximum.Select(clientTechnologiesList, pair =>
             {
                 try
@@ -227,7 +228,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Implementation
                 }
                 catch (OpcException opcException)
                 {
-                    Exception innerException = opcException.InnerException;
+                    Exception innerException = opcException.InnerException ?? opcException;
                     return new ValueResult<ServerElementCollection>(null, innerException);
                 }
             });
@@ -485,7 +486,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Implementation
         [CanBeNull]
         protected virtual object GetService([NotNull] Type serviceType)
         {
-            throw new InvalidOperationException().SetErrorId("BriviNex.{66302189}");
+            return null;
         }
 
 
