@@ -55,11 +55,10 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.OperationModel
         public AEEventsSubscriptionArguments([NotNull] AEEventsSubscriptionArguments eventsSubscriptionArguments)
             : base(Always.PassThroughNonNull(eventsSubscriptionArguments, "eventsSubscriptionArguments"))
         {
-            // The copy shares the server descriptor and subscription parameters objects with the
-            // source rather than duplicating them; Clone relies on this constructor, so a change
-            // to one shared object is seen through both instances.
-            ServerDescriptor = eventsSubscriptionArguments.ServerDescriptor;
-            SubscriptionParameters = eventsSubscriptionArguments.SubscriptionParameters;
+            // The copy gets its own server descriptor and subscription parameters objects, so
+            // changing them on the copy never touches the source; Clone relies on this.
+            ServerDescriptor = new ServerDescriptor(eventsSubscriptionArguments.ServerDescriptor);
+            SubscriptionParameters = new AESubscriptionParameters(eventsSubscriptionArguments.SubscriptionParameters);
             RefreshWhenActive = eventsSubscriptionArguments.RefreshWhenActive;
         }
 
@@ -474,8 +473,8 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.OperationModel
         /// </summary>
         public override object Clone()
         {
-            // Clone goes through the copy constructor, so the clone has its own fields but refers
-            // to the same descriptor and parameters objects.
+            // Clone goes through the copy constructor, so the clone has its own descriptor and
+            // parameters objects.
             return DeepClone();
         }
         #endregion
