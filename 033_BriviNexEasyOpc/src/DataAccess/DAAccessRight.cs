@@ -324,7 +324,7 @@ namespace BriviNex.EasyOpc.DataAccess
             // StandardNamedValues is built from the DAAccessRights enumeration, so only values
             // that match an enumeration member get a name. A combination without a member yields
             // false, and StandardName then returns empty.
-            return StandardNamedValues.FindName(accessRight, out standardName);
+            return StandardNamedValues.FindName(accessRight.InternalValue, out standardName);
         }
 
         /// <summary>
