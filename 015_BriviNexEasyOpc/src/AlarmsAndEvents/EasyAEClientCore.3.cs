@@ -50,7 +50,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
                 // Set the value.
                 _instanceParameters = value;
                 // Reset this supporting component
-                if (_lazyClientSettings.IsValueCreated && ClientSettings != null)
+                if (_lazyInnerClient.IsValueCreated && ClientSettings != null)
                     ClientSettings.InstanceParameters = _instanceParameters;
             }
         }
@@ -71,7 +71,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
                 // Set the value.
                 _isolated = value;
                 // Reset this supporting component
-                if (_lazyClientSettings.IsValueCreated && ClientSettings != null)
+                if (_lazyInnerClient.IsValueCreated && ClientSettings != null)
                     ClientSettings.Isolated = _isolated;
             }
         }
@@ -97,7 +97,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
                 // Set the value.
                 _isolatedParameters = value;
                 // Reset this supporting component
-                if (_lazyClientSettings.IsValueCreated && ClientSettings != null)
+                if (_lazyInnerClient.IsValueCreated && ClientSettings != null)
                     ClientSettings.IsolatedParameters = _isolatedParameters;
             }
         }
