@@ -544,10 +544,11 @@ public class DAItemPropertyRecord : Object2
         switch (propertyId.InternalValue)
         {
             case DAPropertyIds.AccessRights:
-                // Access rights arrive boxed as an int and the data type and quality as a short.
-                // Because unboxing needs the exact type, a value boxed as any other integer type,
-                // such as a long, throws InvalidCastException instead of being converted.
-                AccessRights = (DAAccessRight)(int)value!;
+                // Access rights arrive as a DAAccessRight or boxed as an int, and the data type and
+                // quality as a VarType or DAQuality or boxed as a short. Because unboxing needs the
+                // exact type, a value boxed as any other integer type, such as a long, throws
+                // InvalidCastException instead of being converted.
+                AccessRights = value is DAAccessRight accessRight ? accessRight : (DAAccessRight)(int)value!;
                 break;
 
             case DAPropertyIds.AlarmAreaList:
@@ -582,7 +583,7 @@ public class DAItemPropertyRecord : Object2
                 break;
 
             case DAPropertyIds.DataType:
-                DataType = (VarType)(short)value!;
+                DataType = value is VarType varType ? varType : (VarType)(short)value!;
                 break;
 
             case DAPropertyIds.Deadband:
@@ -657,7 +658,7 @@ public class DAItemPropertyRecord : Object2
                 break;
 
             case DAPropertyIds.Quality:
-                Quality = (DAQuality)(short)value!;
+                Quality = value is DAQuality quality ? quality : (DAQuality)(short)value!;
                 break;
 
             case DAPropertyIds.ScanRate:
