@@ -124,7 +124,7 @@ namespace BriviNex.EasyOpc.DataAccess.Implementation
         object IServiceProvider.GetService([NotNull] Type serviceType)
         {
             // Asking for IEasyDAClient returns the composite itself; every other service type goes
-            // to GetService, which throws here.
+            // to GetService, which returns null here.
             if (serviceType == typeof(IEasyDAClient))
             {
                 return this;
@@ -688,8 +688,7 @@ namespace BriviNex.EasyOpc.DataAccess.Implementation
             // and, in such case, its compositor version also needs to be implemented,
             // it seems less confusing to simplify the implementation using a "prominent" interface,
             // and avoid service provider implementation for now.
-            throw new InvalidOperationException()
-                .SetErrorId("BriviNex.{EA6023C1}");
+            return null;
         }
 
         /// <summary>
