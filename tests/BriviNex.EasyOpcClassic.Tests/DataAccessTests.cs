@@ -199,5 +199,19 @@ namespace BriviNex.EasyOpcClassic.Tests
 
 			Assert.Equal("%", units);
 		}
+
+		[Fact]
+		public void PropertyOfABrowsePathUnderAStartingNodeIsTheItemsProperty()
+		{
+			// The browse path resolver (in EasyDAClient's pipeline) turns a path relative to a node with an item ID into
+			// the item ID: the path "Analog" under the node "Demo" is the item "Demo.Analog".
+			Servers.DaServer("PropertyRelative");
+			var nodeDescriptor = new DANodeDescriptor(null, new BrowsePath(new BrowsePath(), "Analog"))
+				{ BrowsePathStartingNodeDescriptor = new DANodeDescriptor("Demo") };
+
+			object units = _client.GetPropertyValue(Servers.Da("PropertyRelative"), nodeDescriptor, DAPropertyIds.EUUnits);
+
+			Assert.Equal("%", units);
+		}
 	}
 }
