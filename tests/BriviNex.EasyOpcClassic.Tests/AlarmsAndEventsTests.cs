@@ -2,10 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BriviNex.BaseLib.Instrumentation;
+using BriviNex.BaseLib.Navigation;
 using BriviNex.EasyOpc;
 using BriviNex.EasyOpc.AlarmsAndEvents;
 using BriviNex.EasyOpc.AlarmsAndEvents.AddressSpace;
 using BriviNex.EasyOpc.AlarmsAndEvents.Diagnostics;
+using BriviNex.EasyOpc.AlarmsAndEvents.Internal;
 using BriviNex.EasyOpc.AlarmsAndEvents.OperationModel;
 using BriviNex.EasyOpc.Implementation.NetApi.AlarmsAndEvents;
 using Opc.StandIn;
@@ -156,6 +158,23 @@ namespace BriviNex.EasyOpcClassic.Tests
 			finally
 			{
 				EasyAEClientCore.LogEntry -= handler;
+			}
+		}
+
+		[Fact]
+		public void BrowseOfABrowsePathOnAnAE10ServerResolvesTheArea()
+		{
+			// On an OPC A&E 1.0 server the browse path resolver (in EasyAEClient's pipeline) turns a browse path into the
+			// area's qualified name: the path /Plant/Area1 is the area "Plant.Area1".
+			ServerDescriptor server = Servers.Ae("StandIn.AE.BrowsePath");
+			server.ServerCategories = new ServerCategories { OpcAlarmsAndEvents10 = true };
+
+			using (var client = new BrowsePathResolvingEasyAEClient(new NetApiEasyAEClient()))
+			{
+				AENodeElementCollection sources = client.BrowseSources(server, new AENodeDescriptor(null, new BrowsePath("/Plant/Area1")));
+
+				Assert.Contains(sources, element => element.Name == "Tank1" && element.IsSource);
+				Assert.Contains(sources, element => element.Name == "Pump1");
 			}
 		}
 	}
