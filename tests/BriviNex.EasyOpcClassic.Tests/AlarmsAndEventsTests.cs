@@ -177,5 +177,23 @@ namespace BriviNex.EasyOpcClassic.Tests
 				Assert.Contains(sources, element => element.Name == "Pump1");
 			}
 		}
+
+		[Fact]
+		public void ASubscriptionThroughTheBrowsePathResolverIsKnownByItsHandle()
+		{
+			// The resolver's subscription filter transformation can fail, so it maps the handles it gives out; the
+			// handle it returns is known until it is unsubscribed.
+			Servers.AeServer("StandIn.AE.Resolved").SimulationPeriod = 0;
+			EasyAENotificationEventHandler handler = (sender, e) => { };
+
+			using (var client = new BrowsePathResolvingEasyAEClient(new NetApiEasyAEClient()))
+			{
+				int handle = client.SubscribeEvents(Servers.Ae("StandIn.AE.Resolved"), new AESubscriptionParameters(true, 100), false, handler, null);
+				Assert.True(client.IsKnownEventsSubscriptionHandle(handle));
+
+				client.UnsubscribeEvents(handle);
+				Assert.False(client.IsKnownEventsSubscriptionHandle(handle));
+			}
+		}
 	}
 }
