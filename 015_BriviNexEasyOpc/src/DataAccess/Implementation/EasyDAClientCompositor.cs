@@ -253,10 +253,10 @@ public ServerElementCollection BrowseServers([ValueDomain(typeof(LocationValueDo
             }
             catch(OpcException exception)
             {
-                // Only the inner exception is kept, so the combined error below does not wrap each
-                // failure twice in OpcException. Other exception types are not caught and
-                // propagate out of the parallel select.
-                var innerException = exception.InnerException;
+                // Only the inner exception is kept (or the exception itself when it has none), so the
+                // combined error below does not wrap each failure twice in OpcException. Other
+                // exception types are not caught and propagate out of the parallel select.
+                var innerException = exception.InnerException ?? exception;
                 return new ValueResult<ServerElementCollection>(null, innerException);
             }
         });
