@@ -331,9 +331,10 @@ namespace BriviNex.EasyOpc.DataAccess.Implementation
                         }
                         catch (OpcException exc)
                         {
-                            // Only the inner exception is kept, so the aggregated error shows the
-                            // cause of each failed client rather than its OpcException wrapper.
-                            var exception = exc.InnerException;
+                            // Only the inner exception is kept (or the exception itself when it has
+                            // none), so the aggregated error shows the cause of each failed client
+                            // rather than its OpcException wrapper.
+                            var exception = exc.InnerException ?? exc;
                             return new ValueResult<ServerElementCollection>(null, exception);
                         }
                     }
