@@ -63,12 +63,12 @@ public class UAClientReactive: Info
 
 
     /// <summary>
-    /// Stores both arguments as given, with no copying, so the caller's instances are shared.
+    /// Copies the selector, so instances built from the defaults do not share the static one; the alias provider is shared.
     /// </summary>
     internal UAClientReactive([NotNull] EasyUAClientSelector clientSelector, [NotNull] IAliasProvider aliasProvider)
     {
         _aliasProvider = aliasProvider;
-        _clientSelector = clientSelector;
+        _clientSelector = new EasyUAClientSelector(clientSelector);
     } // UAClientReactive
 
 
@@ -298,7 +298,7 @@ public class UAClientReactive: Info
         base.ReadXmlElement(reader);
 
         // This element
-        ClientSelector = reader.DeserializeWithDefault("ClientSelector", XmlNs, DefaultClientSelector);
+        ClientSelector = reader.DeserializeWithDefault("ClientSelector", XmlNs, new EasyUAClientSelector(DefaultClientSelector));
     } // ReadXmlElement
 
 
@@ -352,8 +352,7 @@ public class UAClientReactive: Info
     // Design support.
     private void ResetClientSelector()
     {
-        // Assigns the shared default instance itself, not a copy.
-        ClientSelector = DefaultClientSelector;
+        ClientSelector = new EasyUAClientSelector(DefaultClientSelector);
     } // ResetClientSelector
 
 
