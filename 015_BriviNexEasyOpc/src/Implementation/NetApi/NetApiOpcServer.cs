@@ -827,6 +827,7 @@ namespace BriviNex.EasyOpc.Implementation.NetApi
                             // After an exception status, the server object is rebuilt rather than
                             // reconnected.
                             exception = CreateNewServer();
+                            priorServer = _server;
                         }
                         if (exception == null)
                         {
