@@ -1165,7 +1165,7 @@ namespace BriviNex.EasyOpc.DataAccess
                 _instanceParameters = value;
 
                 // Forward to client settings, if exists
-                if (_lazyClientSettings.IsValueCreated && ClientSettings != null)
+                if (_lazyInnerClient.IsValueCreated && ClientSettings != null)
                 {
                     ClientSettings.InstanceParameters = _instanceParameters;
                 }
@@ -1191,7 +1191,7 @@ namespace BriviNex.EasyOpc.DataAccess
                 _isolated = value;
 
                 // Forward to client settings, if exists
-                if (_lazyClientSettings.IsValueCreated && ClientSettings != null)
+                if (_lazyInnerClient.IsValueCreated && ClientSettings != null)
                 {
                     ClientSettings.Isolated = _isolated;
                 }
@@ -1223,7 +1223,7 @@ namespace BriviNex.EasyOpc.DataAccess
                 _isolatedParameters = value;
 
                 // Forward to client settings, if exists
-                if (_lazyClientSettings.IsValueCreated && ClientSettings != null)
+                if (_lazyInnerClient.IsValueCreated && ClientSettings != null)
                 {
                     ClientSettings.IsolatedParameters = _isolatedParameters;
                 }
