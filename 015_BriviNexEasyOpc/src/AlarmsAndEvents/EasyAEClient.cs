@@ -1530,12 +1530,12 @@ public sealed class EasyAEClient: NotifyingWidget, _EasyAEClient, IEasyAEClient,
         {
             value.RequiresNotNull(nameof(value));
             _instanceParameters = value;
-            // Forwards only when _lazyClientSettings has already been created, so setting this
+            // Forwards only when the inner client has already been created, so setting this
             // property never forces creation of the inner client. Otherwise the value is only
             // stored here, and CreateInnerClient2 hands it to the technology clients when it
             // builds them. The null check covers an inner client that does not provide
             // IEasyAEClientSettings.
-            if (_lazyClientSettings.IsValueCreated && this.ClientSettings != null)
+            if (_lazyInnerClient.IsValueCreated && this.ClientSettings != null)
             {
                 this.ClientSettings.InstanceParameters = _instanceParameters;
             }
@@ -1556,7 +1556,7 @@ public sealed class EasyAEClient: NotifyingWidget, _EasyAEClient, IEasyAEClient,
         {
             _isolated = value;
             // Same forwarding rule as InstanceParameters.
-            if (_lazyClientSettings.IsValueCreated && this.ClientSettings != null)
+            if (_lazyInnerClient.IsValueCreated && this.ClientSettings != null)
             {
                 this.ClientSettings.Isolated = _isolated;
             }
@@ -1579,7 +1579,7 @@ public sealed class EasyAEClient: NotifyingWidget, _EasyAEClient, IEasyAEClient,
             value.RequiresNotNull(nameof(value));
             _isolatedParameters = value;
             // Same forwarding rule as InstanceParameters.
-            if (_lazyClientSettings.IsValueCreated && this.ClientSettings != null)
+            if (_lazyInnerClient.IsValueCreated && this.ClientSettings != null)
             {
                 this.ClientSettings.IsolatedParameters = _isolatedParameters;
             }
@@ -2041,6 +2041,9 @@ public sealed class EasyAEClient: NotifyingWidget, _EasyAEClient, IEasyAEClient,
 
     private static void HookStaticEventHandlers()
     {
+        StaticStorage.Changed -= StaticStorageOnChanged;
+        ComInteropEventSource.Log.LogEntry -= LogOnLogEntry;
+        EasyAEClientEventSource.Log.LogEntry -= LogOnLogEntry;
         StaticStorage.Changed += StaticStorageOnChanged;
         ComInteropEventSource.Log.LogEntry += LogOnLogEntry;
         EasyAEClientEventSource.Log.LogEntry += LogOnLogEntry;
