@@ -111,8 +111,8 @@ namespace BriviNex.EasyOpc.DataAccess
         [ThrowsNothing]
         public override object Clone()
         {
-            // The copy constructor makes the copy, so Clone does not throw.
-            return new EasyDAClientManagement(this);
+            // DeepClone makes the copy through the copy constructor, so Clone does not throw.
+            return this.DeepClone();
         }
 
         #region ComTypes._EasyDAClientManagement
@@ -228,9 +228,7 @@ namespace BriviNex.EasyOpc.DataAccess
         [ThrowsNothing]
         private EasyDAClientManagement DeepClone()
         {
-            // The error id lets this failure be told apart in diagnostics; the id must stay the
-            // same for any code that matches on it.
-            throw new NotSupportedException().SetErrorId("BriviNex.{444AE10A}"); // Internal error.
+            return new EasyDAClientManagement(this);
         }
 
 
