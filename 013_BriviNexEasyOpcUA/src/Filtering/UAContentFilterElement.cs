@@ -79,10 +79,9 @@ public sealed class UAContentFilterElement :
             new(RequireAcyclic(Always.PassThroughNonNull(contentFilterElement, nameof(contentFilterElement))).FilterOperands
                 .Select(operand => (UAFilterOperand)((ICloneable)operand).Clone()).ToList()))
     {
-        // The cycle is checked before the chained constructor clones any operand.
+        // The cycle is checked (RequireAcyclic) before the chained constructor clones any operand.
         // Each nested element is copied through this same constructor, so each level is checked as
         // the copy descends.
-        Always.Requires(!contentFilterElement.IsCyclic, "contentFilterElement.IsCyclic");
     }
 
     /// <summary>
