@@ -38,11 +38,7 @@ namespace BriviNex.EasyOpc.Implementations.NetApi.DataAccess
         {
             // Disposes this instance, and only its finalization-safe part, since Dispose(false)
             // skips the server cleanup.
-            var instance = this;
-            if (instance == null)
-                return;
-
-            instance.Dispose(false);
+            Dispose(false);
         }
 
         /// <summary>
