@@ -78,10 +78,10 @@ namespace BriviNex.EasyOpc.UA.Application
         /// Initializes a new instance of this class and copies the values from it from another specified instance.
         /// </summary>
         public UACertificateRequestParameters([NotNull] UACertificateRequestParameters parameters)
+            : base(Always.PassThroughNonNull(parameters, nameof(parameters)))
         {
             Always.RequiresNotNull(parameters, nameof(parameters));
 
-            ((_Parameters)this).StandardName = ((_Parameters)parameters).StandardName;
             // The password is written to the backing field directly, but the value comes from a
             // property whose setter already refused null, so the invariant carries over.
             _filePrivateKeyPassword = parameters.FilePrivateKeyPassword;

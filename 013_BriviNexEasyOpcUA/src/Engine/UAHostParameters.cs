@@ -101,6 +101,7 @@ namespace BriviNex.EasyOpc.UA.Engine
         #endregion
 
         public UAHostParameters([NotNull] UAHostParameters hostParameters)
+            : base(Always.PassThroughNonNull(hostParameters, "hostParameters"))
         {
             Always.RequiresNotNull(hostParameters, "hostParameters");
             Reset();
@@ -108,7 +109,6 @@ namespace BriviNex.EasyOpc.UA.Engine
             // do not share one mutable list. The Reset call just before this is overwritten here;
             // it runs only to go through the usual initialization.
             _discoveryUriTemplateStrings = new StringCollection(hostParameters.DiscoveryUriTemplateStrings);
-            ((BriviNex.BaseLib.ComTypes._Parameters)this).StandardName = ((BriviNex.BaseLib.ComTypes._Parameters)hostParameters).StandardName;
         }
 
         // ---------------------------------------------------------------------

@@ -71,6 +71,7 @@ namespace BriviNex.EasyOpc.UA.Engine
         /// <param name="userInteractionParameters">The parameters to copy the settings from.</param>
         [Throws(typeof(ArgumentNullException))]
         public UAUserInteractionParameters([NotNull] UAUserInteractionParameters userInteractionParameters)
+            : base(Always.PassThroughNonNull(userInteractionParameters, nameof(userInteractionParameters)))
         {
             // The argument is validated before any state is touched, so a null argument leaves no
             // partly initialised object behind.
@@ -78,8 +79,6 @@ namespace BriviNex.EasyOpc.UA.Engine
             // The defaults are established first, so any setting not copied below still holds a
             // defined value.
             Reset();
-            ((BriviNex.BaseLib.ComTypes._Parameters)this).StandardName =
-                ((BriviNex.BaseLib.ComTypes._Parameters)userInteractionParameters).StandardName;
             AcceptNotificationTimeout = userInteractionParameters.AcceptNotificationTimeout;
         }
 

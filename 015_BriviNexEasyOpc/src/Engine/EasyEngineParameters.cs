@@ -101,13 +101,10 @@ namespace BriviNex.EasyOpc.Engine
         /// </summary>
         /// <param name="engineParameters">The existing instance.</param>
         public EasyEngineParameters([NotNull] EasyEngineParameters engineParameters)
-            : this()
+            : base(Always.PassThroughNonNull(engineParameters, nameof(engineParameters)))
         {
-            // Runs after this(), so an instance is briefly created even when the argument is null.
+            // The base copy constructor copies the base values; this class's own values follow.
             Always.RequiresNotNull(engineParameters, nameof(engineParameters));
-
-            // The base values are copied first, then this class's own values.
-            ((_Parameters)this).StandardName = ((_Parameters)engineParameters).StandardName;
 
             // Copies the fields directly, bypassing the setters. The source already passed
             // validation, so no check is needed, and no PropertyChanged is raised while the object

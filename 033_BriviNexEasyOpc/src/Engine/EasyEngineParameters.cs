@@ -85,12 +85,12 @@ public class EasyEngineParameters : Parameters, _EasyEngineParameters, INotifyPr
 	///. Initializes a new instance of the <see cref="EasyEngineParameters"/> class.
 	/// </summary>
 	[Throws(typeof(ArgumentNullException))]
-	public EasyEngineParameters([NotNull] EasyEngineParameters engineParameters) : this()
+	public EasyEngineParameters([NotNull] EasyEngineParameters engineParameters)
+		: base(Always.PassThroughNonNull(engineParameters, "engineParameters"))
 	{
-		// A null source throws ArgumentNullException before any field is read.
+		// A null source throws ArgumentNullException before any field is read; the base copy
+		// constructor copies the base values, then this class's own values follow.
 		Always.RequiresNotNull(engineParameters, "engineParameters");
-		// The base values are copied first, then this class's own values.
-		((_Parameters)this).StandardName = ((_Parameters)engineParameters).StandardName;
 		// The fields are assigned directly, bypassing the setters, so copying raises no
 		// PropertyChanged event. This relies on the source already holding validated values.
 		_defaultEventQueueSize = engineParameters.DefaultEventQueueSize;
