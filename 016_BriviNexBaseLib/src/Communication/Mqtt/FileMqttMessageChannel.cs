@@ -185,9 +185,8 @@ public class FileMqttMessageChannel: MqttMessageChannel<FileMqttExecutionState>,
                 .SetErrorId("BriviNex.{4B57C837}"));
         }
 
-        // The root is only created for a sending channel; a receive-only channel needs it to exist
-        // already.
-        if (this.ChannelDescriptor.CanSend && this.CreatePhysicalRootDirectory)
+        // The root is created for a channel that sends or receives.
+        if ((this.ChannelDescriptor.CanSend || this.ChannelDescriptor.CanReceive) && this.CreatePhysicalRootDirectory)
         {
             var ioResult = DirectoryUtilities.TryCreateDirectory(effectiveRoot);
             if (ioResult != null)
