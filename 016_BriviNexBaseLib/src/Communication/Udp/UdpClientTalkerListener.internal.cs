@@ -368,7 +368,10 @@ internal class UdpClientTalkerListener : TalkerListener<byte[]>
 
         // Configure the UDP client
         if ((exception = ConfigureClient(udpClient!)) != null)
+        {
+            udpClient!.Dispose();
             return ClientOpenFailure(exception);
+        }
 
         // Success
         _clientFailureEvent.Reset();
