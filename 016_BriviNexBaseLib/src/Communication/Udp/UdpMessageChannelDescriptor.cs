@@ -271,10 +271,9 @@ public class UdpMessageChannelDescriptor: MessageChannelDescriptor
         // steps changes the result.
         var hashCode = base.GetHashCode();
         hashCode = (hashCode * 397) ^ this.EndPoint.GetHashCode();
-        // This hashes the list object, not its items, while Equals compares items with
-        // SequenceEqual; two equal descriptors holding different but equal lists can hash
-        // differently.
-        hashCode = (hashCode * 397) ^ (this.MulticastAddresses is not null ? this.MulticastAddresses.GetHashCode() : 0);
+        // This hashes the number of items, not the list object, because Equals compares items with
+        // SequenceEqual; two equal descriptors holding different but equal lists hash the same.
+        hashCode = (hashCode * 397) ^ (this.MulticastAddresses is not null ? this.MulticastAddresses.Count : 0);
         hashCode = (hashCode * 397) ^ this.InterfaceName.GetHashCode();
         return hashCode;
     }
