@@ -261,8 +261,11 @@ public static partial class ElementPath
             throw new ArgumentException(Resource1.ElementPath_TypeName_NotNull_And_Path_Empty, "typeName");
         }
 
-        // The empty path with a null typeName also reaches this point. The assumption only informs
-        // the static checker, so Last() then throws InvalidOperationException.
+        // The empty path with a null typeName also reaches this point, and it stays the empty path.
+        if (!elements.Any())
+        {
+            return PathFromElements(elements);
+        }
         Contract.Assume(elements.Any());
         var lastElement = elements.Last();
         Contract.Assume(lastElement != null);
@@ -322,7 +325,7 @@ public static partial class ElementPath
                 objectType = lastMemberInfo.GetDataType();
                 // Every later element needs a concrete type to resolve against, so an intermediate
                 // member with no data type stops enumeration at this point.
-                if (objectType == null)
+                if ((objectType == null) && (i < count - 1))
                 {
                     throw new MemberLinkingException(
                         string.Format(CultureInfo.CurrentCulture,
