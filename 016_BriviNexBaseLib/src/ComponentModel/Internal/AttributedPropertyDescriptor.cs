@@ -404,7 +404,7 @@ protected virtual Attribute[] NewAttributes
 private object? GetValue()
 {
     // The provider is called on every read until RememberValue stores a snapshot.
-    return _value ?? _valueProvider();
+    return _value != null ? _value.Value : _valueProvider();
 }
 
 // See notes in the DerivedPropertyDescriptor class as for equality checking and member sealing.
