@@ -17,8 +17,10 @@ public class PerformanceCountersElement : ConfigurationElement
 		Always.RequiresNotNull(configurationElement);
 
 		// The indexer is written directly because FileMappingSize has no setter. An absent source
-		// name writes null here.
-		this["filemappingsize"] = configurationElement.FindItem("filemappingsize");
+		// name leaves the default in place.
+		var fileMappingSize = configurationElement.FindItem("filemappingsize");
+		if (fileMappingSize != null)
+			this["filemappingsize"] = fileMappingSize;
 	}
 
 	#endregion
