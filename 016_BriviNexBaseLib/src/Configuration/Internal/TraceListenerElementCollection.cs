@@ -94,10 +94,10 @@ public class TraceListenerElementCollection : ConfigurationElementCollection
         if (traceListenerElement != null)
         {
             // An entry named "Default" (any case) whose type resolves to DefaultTraceListener is
-            // added with the flag that raises on a duplicate key; any other entry is added without
+            // added without the flag that raises on a duplicate key; any other entry is added with
             // that flag.
-            base.BaseAdd(traceListenerElement, traceListenerElement.Name?.Equals("Default", StringComparison.OrdinalIgnoreCase) == true
-                && traceListenerElement.TypeName != null && Type.GetType(traceListenerElement.TypeName) == typeof(System.Diagnostics.DefaultTraceListener));
+            base.BaseAdd(traceListenerElement, !(traceListenerElement.Name?.Equals("Default", StringComparison.OrdinalIgnoreCase) == true
+                && traceListenerElement.TypeName != null && Type.GetType(traceListenerElement.TypeName) == typeof(System.Diagnostics.DefaultTraceListener)));
         }
         else
         {
