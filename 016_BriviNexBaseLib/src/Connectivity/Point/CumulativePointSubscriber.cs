@@ -141,7 +141,11 @@ public abstract class CumulativePointSubscriber : PointActor, IPointSubscriber
 			var serverHandle = _handleDictionary[handle];
 				// Add the request
 			if (IsFrozen)
-				_unsubscribeList.Add(serverHandle);
+			{
+				// A subscribe still queued is dropped instead of being performed on thaw
+				if (!_subscribeDictionary.Remove(handle))
+					_unsubscribeList.Add(serverHandle);
+			}
 			else
 				// Unsubscribe from the item
 				CallPerformUnsubscribes(EnumerableUtilities.One(serverHandle));
@@ -200,8 +204,6 @@ public abstract class CumulativePointSubscriber : PointActor, IPointSubscriber
 		// server is asked. The list passed here is the one that was counted, so the count and the
 		// subscribes cannot diverge.
 		var result = PerformSubscribes(subscribeList);
-		// This ensures that fix on effectiveCount below will perform correctly
-		_effectiveSubscribeCount += subscribesCount;
 		// Return result
 		return result;
 	}
