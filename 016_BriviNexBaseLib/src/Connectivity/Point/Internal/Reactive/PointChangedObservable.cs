@@ -103,9 +103,9 @@ public sealed class PointChangedObservable : IObservable<object>
         // dispose.
         object value = (success ? _successSelector : _failureSelector)(arguments);
         // OnNext runs under the lock, so an observer that disposes from inside OnNext re-enters
-        // this lock on the same thread and removes from the set while it is being enumerated.
+        // this lock on the same thread; a copy of the set is enumerated so that removal is safe.
         lock (_subscriptions)
-            foreach (PointChangedSubscription subscription in _subscriptions)
+            foreach (PointChangedSubscription subscription in new List<PointChangedSubscription>(_subscriptions))
                 subscription.PointChanged(value);
     }
 
