@@ -154,7 +154,7 @@ namespace BriviNex.BaseLib.Connectivity.Point.Reactive
 			lock (_subscriptions)
 			{
 				// Notify all observers
-				foreach(PointChangedSubscription subscription in _subscriptions)
+				foreach(PointChangedSubscription subscription in new List<PointChangedSubscription>(_subscriptions))
 				{
 					// OnNext runs while holding the lock, so an observer disposing its
 					// subscription from inside OnNext re-enters the same lock on the same thread.
