@@ -23,8 +23,8 @@ namespace BriviNex.BaseLib.Connectivity.Point.Reactive
 		}
 
 		/// <summary>
-		/// A subscription that is never disposed is still removed from its observable when it is
-		/// finalized.
+		/// A subscription that is never disposed is not removed from its observable when it is
+		/// finalized; only Dispose removes it.
 		/// </summary>
 		~PointChangedSubscription()
 		{
@@ -64,11 +64,14 @@ namespace BriviNex.BaseLib.Connectivity.Point.Reactive
 			// once.
 			if (!_disposed)
 			{
-				// Dispose
-				Observable.SubscriptionDisposed(this);
-				// Completion is sent only to this observer, after it has been removed from the
-				// notified set.
-				Observer.OnCompleted();
+				if (disposing)
+				{
+					// Dispose
+					Observable.SubscriptionDisposed(this);
+					// Completion is sent only to this observer, after it has been removed from the
+					// notified set.
+					Observer.OnCompleted();
+				}
 
 				// Mark that disposal has been done
 				_disposed = true;
