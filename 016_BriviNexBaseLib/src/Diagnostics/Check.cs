@@ -674,8 +674,10 @@ public static class Check
     {
         // RequiresAll carries no Conditional attribute, so unlike the other Requires members it
         // also runs in Release builds. It enumerates the whole sequence and calls the predicate up
-        // to the first failing element, but the index FindIndex returns is discarded.
-        sequence.FindIndex(element => !predicate(element));
+        // to the first failing element, and throws if such an element was found.
+        int index = sequence.FindIndex(element => !predicate(element));
+        if (index >= 0)
+            throw new ArgumentException($"Element does not match the required condition.\nIndex in the sequence: {index}.", paramName);
     }
 
     /// <summary>
@@ -773,10 +775,11 @@ public static class Check
                 }
             }
         } else {
-            // For sequences that are not dictionaries, the index from FindIndex is discarded. A
-            // null element found here does not raise an exception, unlike a null dictionary value
-            // above.
-            sequence.FindIndex((element) => (element is null));
+            // For sequences that are not dictionaries, FindIndex locates the first null element. A
+            // null element found here raises an exception, like a null dictionary value above.
+            int index = sequence.FindIndex((element) => (element is null));
+            if (index >= 0)
+                throw new ArgumentNullException(paramName, $"Element cannot be null.\nIndex in the sequence: {index}.");
         }
     }
 
@@ -912,9 +915,11 @@ public static class Check
                 }
             }
         } else {
-            // For other sequences, FindIndex enumerates up to the first null element and its
-            // result is discarded, so a null element raises no exception here.
-            sequence.FindIndex((element) => (element is null));
+            // For other sequences, FindIndex enumerates up to the first null element, and a null
+            // element raises an exception here.
+            int index = sequence.FindIndex((element) => (element is null));
+            if (index >= 0)
+                throw new ArgumentNullException(paramName, $"Element cannot be null.\nIndex in the sequence: {index}.");
         }
     }
 
