@@ -33,6 +33,7 @@ public class ActivitySourceManager
 		{
 			// The handler takes the same lock as the readers, so a name list is never read while
 			// an assembly's attributes are only partly added.
+			List<string>? addedActivitySourceNameList = null;
 			lock (_serialize)
 			{
 				// Avoid repeated examination.
@@ -53,10 +54,13 @@ public class ActivitySourceManager
 				{
 					// The names are copied into a new list, so a handler never sees the collection
 					// while it is being changed under the lock.
-					OnActivitySourcesAdded(new ValueEventArgs<IReadOnlyList<string>>(
-						activitySourceAttributes.Select(attribute => attribute.Name).ToList()));
+					addedActivitySourceNameList = activitySourceAttributes.Select(attribute => attribute.Name).ToList();
 				}
 			}
+
+			// The event is raised outside the lock, so a handler may request sources freely.
+			if (addedActivitySourceNameList is not null)
+				OnActivitySourcesAdded(new ValueEventArgs<IReadOnlyList<string>>(addedActivitySourceNameList));
 		});
 	}
 
