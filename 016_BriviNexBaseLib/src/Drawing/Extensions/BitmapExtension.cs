@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Runtime.InteropServices;
 
 using BriviNex.BaseLib.Diagnostics;
+using BriviNex.BaseLib.Runtime.InteropServices.Utilities;
 using JetBrains.Annotations;
 
 namespace BriviNex.BaseLib.Drawing.Extensions
@@ -103,9 +104,24 @@ namespace BriviNex.BaseLib.Drawing.Extensions
             Always.RequiresNotNull(bitmap, nameof(bitmap));
 
             // GetHicon creates an unmanaged icon handle; Icon.FromHandle does not take ownership
-            // of it, so the handle is not released when the icon is disposed.
-            return Icon.FromHandle(bitmap.GetHicon());
+            // of it, so an owning clone is returned and the original handle is destroyed here.
+            IntPtr hIcon = bitmap.GetHicon();
+            try
+            {
+                using (var icon = Icon.FromHandle(hIcon))
+                    return (Icon) icon.Clone();
+            }
+            finally
+            {
+                // Elsewhere than on Windows, user32 has no DestroyIcon.
+                if (RuntimeInformationUtilities.OSPlatformIsWindows)
+                    DestroyIcon(hIcon);
+            }
         }
+
+        [DllImport("user32.dll", SetLastError = true)]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        private static extern bool DestroyIcon(IntPtr hIcon);
 
         /// <summary>
         /// Converts the bitmap to an icon, turning transparent anything that is the same color as the bottom left
