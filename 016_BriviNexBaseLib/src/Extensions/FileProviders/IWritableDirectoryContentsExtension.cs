@@ -118,7 +118,7 @@ public static class IWritableDirectoryContentsExtension
     {
         Always.RequiresNotNull(writableDirectoryContents, nameof(writableDirectoryContents));
 
-        writableDirectoryContents.Delete(false);
+        writableDirectoryContents.Delete(true);
     }
 
     /// <summary>
@@ -211,7 +211,7 @@ public static class IWritableDirectoryContentsExtension
         Always.RequiresNotNull(writableDirectoryContents, nameof(writableDirectoryContents));
         Always.RequiresNotNull(path, nameof(path));
 
-        DeleteSubdirectory(writableDirectoryContents, path, false);
+        DeleteSubdirectory(writableDirectoryContents, path, true);
     }
 
     /// <summary>
