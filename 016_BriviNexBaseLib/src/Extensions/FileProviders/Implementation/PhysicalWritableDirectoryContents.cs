@@ -78,9 +78,8 @@ internal class PhysicalWritableDirectoryContents : PhysicalDirectoryContents2, I
     public override IEnumerator<IFileInfo> GetEnumerator()
     {
         // The base enumerator yields read-only infos. Each one is rewrapped as writable, with the
-        // path rebuilt as root + directory + name. If _directory is already absolute, Path.Combine
-        // drops the root, so the result is just directory + name.
-        return new SelectingEnumerator<IFileInfo, IFileInfo>(base.GetEnumerator(), info => new PhysicalWritableFileInfo(this._fileProviderRoot, Path.Combine(this._fileProviderRoot, this._directory, info.Name ?? "")));
+        // path rebuilt as directory + name, since _directory already carries the root.
+        return new SelectingEnumerator<IFileInfo, IFileInfo>(base.GetEnumerator(), info => new PhysicalWritableFileInfo(this._fileProviderRoot, Path.Combine(this._directory, info.Name ?? "")));
     }
 
     #endregion
