@@ -81,17 +81,49 @@ internal class PhysicalDirectoryContents2 : IDirectoryContents2, IDirectory2
 
 	public IFileInfo2 GetFileInfo2(string subpath)
 	{
+		string path = PathUtilities.LegacySafeCombine(_directory ?? "", subpath ?? "");
+		if (path != null && IsExcluded(path))
+		{
+			return new NotFoundFileInfo2(subpath ?? "");
+		}
+
 		// An empty path is passed when combining yields null, because the file info constructor
 		// rejects null.
 		return
 			new PhysicalFileInfo2(
-				new PhysicalFileInfo(new System.IO.FileInfo(PathUtilities.LegacySafeCombine(_directory ?? "", subpath ?? "") ??
+				new PhysicalFileInfo(new System.IO.FileInfo(path ??
 				                                            "")));
 	}
 
 	#endregion
 
 	#region Private Methods
+
+	private bool IsExcluded([NotNull] string path)
+	{
+		var info = new System.IO.FileInfo(path);
+		if ((_filters & ExclusionFilters.DotPrefixed) != 0 && info.Name.StartsWith("."))
+		{
+			return true;
+		}
+
+		if (info.Exists)
+		{
+			if ((_filters & ExclusionFilters.Hidden) != 0 &&
+			    (info.Attributes & System.IO.FileAttributes.Hidden) != 0)
+			{
+				return true;
+			}
+
+			if ((_filters & ExclusionFilters.System) != 0 &&
+			    (info.Attributes & System.IO.FileAttributes.System) != 0)
+			{
+				return true;
+			}
+		}
+
+		return false;
+	}
 
 	[NotNull]
 	private IFileInfo TransformFileInfo([NotNull] IFileInfo fileInfo)
