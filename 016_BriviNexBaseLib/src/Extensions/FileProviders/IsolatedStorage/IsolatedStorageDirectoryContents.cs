@@ -52,10 +52,16 @@ internal class IsolatedStorageDirectoryContents : IDirectoryContents2
     [ThrowsNothing]
     public IEnumerator<IFileInfo> GetEnumerator()
     {
-        // Names come from the store root, not from Path, while each result is combined with Path;
+        // Names are listed from Path, and each result is combined with Path;
         // entries whose combination yields null are dropped.
+        var searchPattern = PathUtilities.LegacySafeCombine(Path, "*");
+        if (searchPattern == null)
+        {
+            return Enumerable.Empty<IFileInfo>().GetEnumerator();
+        }
+
         return
-            IsolatedStorageFile.GetDirectoryNames().Concat(IsolatedStorageFile.GetFileNames())
+            IsolatedStorageFile.GetDirectoryNames(searchPattern).Concat(IsolatedStorageFile.GetFileNames(searchPattern))
                 .Select(name => PathUtilities.LegacySafeCombine(Path, name))
                 .Where(path => path != null)
                 .Select(path => new IsolatedStorageFileInfo(IsolatedStorageFile, path))
