@@ -38,6 +38,9 @@ namespace BriviNex.BaseLib.Extensions.FileProviders
                 subpath = null;
 
             var filePath = (this.Root == null || subpath == null) ? null : PathUtilities.GetFullPath(this.Root, subpath);
+            // Paths that resolve outside Root are rejected.
+            if (filePath != null && !Path.GetFullPath(filePath).StartsWith(this.Root, StringComparison.OrdinalIgnoreCase))
+                filePath = null;
             // A null path becomes an empty string, giving an empty handle rather than a location
             // outside Root.
             return new PhysicalWritableFileInfo(filePath ?? "");
