@@ -322,15 +322,14 @@ public static class MemberInfoExtensionR
                 // Int32 b)". Events contribute no list because EventInfo is not a MethodBase.
                 var memberString = memberInfo.GetMemberName() +
                     memberInfo.GetParametersString(withDelegateParameters, typeNameFormatInfo, asExtension);
-                // Both branches use the two-placeholder format, so the second argument must always
-                // be supplied.
+                // The two-placeholder format is used only when there is a returned-type text.
                 if (!string.IsNullOrEmpty(returnedTypeString))
                 {
                     return string.Format(CultureInfo.CurrentCulture, memberWithTypeFormat, memberString, returnedTypeString);
                 }
-                // An empty returned-type text, as with a constructor's null type, is shown as "(no
-                // type)" in the type slot.
-                return string.Format(CultureInfo.CurrentCulture, memberWithTypeFormat, memberString, "(no type)");
+                // An empty returned-type text, as with a constructor's null type, uses the
+                // one-placeholder format with the bare name and parameters.
+                return string.Format(CultureInfo.CurrentCulture, memberWithoutTypeFormat, memberString);
             default:
                 return memberInfo.ToString();
         }
