@@ -156,9 +156,9 @@ namespace BriviNex.BaseLib.IO.Internal
 						Position = _position + offset;
 						break;
 					case SeekOrigin.End:
-						// This moves backward from the current position, not from the length, so
-						// End with offset 10 at position 100 lands on 90 whatever the length is.
-						Position = _position - offset;
+						// This moves relative to the length, so End with offset -10 on a stream of
+						// length 100 lands on 90 whatever the current position is.
+						Position = InnerLength + offset;
 						break;
 					default:
 						throw new ArgumentOutOfRangeException(nameof(origin), origin, null);
@@ -203,6 +203,7 @@ namespace BriviNex.BaseLib.IO.Internal
 				// Expanding. Save position in original stream.
 				long originalPosition = base.Position;
 				ExpandTo(value);
+				_innerStreamGuaranteedExpanded = value >= _position;
 				// Restore position after writing.
 				base.Position = originalPosition;
 			}
