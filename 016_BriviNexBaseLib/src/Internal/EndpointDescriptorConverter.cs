@@ -36,10 +36,10 @@ public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo c
     // base converter, which rejects strings with a NotSupportedException.
     if (value is string s)
     {
-        // An empty string produces a fresh ObjectDescriptor built with its default constructor
+        // An empty string produces a fresh EndpointDescriptor built with its default constructor
         // instead of an error.
         if (s == "")
-            return new ObjectDescriptor();
+            return new EndpointDescriptor();
     }
     return base.ConvertFrom(context, culture, value);
 }
