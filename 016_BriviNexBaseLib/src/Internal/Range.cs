@@ -221,9 +221,9 @@ public static bool operator ==([CanBeNull] GenericRange<T>? left, [CanBeNull] Ge
 		return true;
 	if ((left is null) || (right is null))
 		return false;
-	// The == operator compares lower bounds only, unlike Equals, so {1->5} == {1->9} is true while
-	// Equals on the same pair is false.
-	return left.CompareTo(right) == 0;
+	// The == operator agrees with Equals, so {1->5} == {1->9} is false, as is
+	// Equals on the same pair.
+	return left.Equals(right);
 }
 
 /// <summary>
