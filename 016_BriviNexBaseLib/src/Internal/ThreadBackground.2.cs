@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
+using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using System.Security.Permissions;
 using System.Threading;
@@ -89,6 +90,7 @@ namespace BriviNex.BaseLib.Internal
 
             // Start a thread
             T value = default;
+            ExceptionDispatchInfo error = null;
             // The captured local is written by the spawned thread and read only after Join, which
             // makes the write visible.
             Thread thread = ThreadFactory.Instance.Create(obj =>
@@ -97,6 +99,10 @@ namespace BriviNex.BaseLib.Internal
                 {
                     ThreadBackground _ = (ThreadBackground) obj;
                     value = valueFactory(); // Calculate the value
+                }
+                catch (Exception ex)
+                {
+                    error = ExceptionDispatchInfo.Capture(ex);
                 }
                 finally
                 {
@@ -121,6 +127,7 @@ namespace BriviNex.BaseLib.Internal
                 {
                     // The first reader blocks here until the factory thread ends.
                     thread.Join();
+                    error?.Throw();
                     return value; // Will be assigned by the time we use it.
                 }, producerThreadSafetyMode);
         }
