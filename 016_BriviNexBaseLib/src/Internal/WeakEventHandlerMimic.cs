@@ -60,9 +60,9 @@ namespace BriviNex.BaseLib.Internal
             this._method = eventHandler.Method;
             this.RemoveHandlerAction = removeHandlerAction;
             // A static handler has a null Target, which Handler treats the same as a collected
-            // target. The trackResurrection flag keeps the target reachable through this reference
-            // until it is actually reclaimed.
-            this._targetWeakReference = new WeakReference(eventHandler.Target, trackResurrection: true);
+            // target. A short weak reference is used, so the target stops being reachable through it
+            // once it becomes eligible for finalization.
+            this._targetWeakReference = new WeakReference(eventHandler.Target, trackResurrection: false);
         }
 
         #endregion
