@@ -255,7 +255,7 @@ namespace BriviNex.BaseLib.LiveBinding
         /// The reference <paramref name="other"/> is guaranteed to be of the same type as this instance.
         /// Do not call base class method when overriding this method.
         /// </remarks>
-        protected bool ValueEquals([NotNull] AbstractBindingGroup other)
+        protected virtual bool ValueEquals([NotNull] AbstractBindingGroup other)
         {
             other.RequiresNotNull(nameof(other));
 
