@@ -659,6 +659,7 @@ namespace BriviNex.BaseLib.LiveBinding
 
             // Finalize Online state explicitly
             Online = DesignMode ? OnlineDesign : OnlineRuntime;
+            SetProvidersOnline(Online);
         }
 
         #endregion
