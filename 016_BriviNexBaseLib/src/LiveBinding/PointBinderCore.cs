@@ -1730,7 +1730,7 @@ public class PointBinderCore : BinderBase, IValueEquatable
 
             if (argumentLinkingTarget != null)
                 RetrieveResultAndOutput(binding, argumentLinkingTarget, arguments, succeededFunc,
-                    ArgumentDirections.Result | ArgumentDirections.Output);
+                    effectiveDirections);
         }
     }
 
