@@ -229,6 +229,16 @@ namespace BriviNex.BaseLib.LiveBinding
             _writeEventSource = info.GetObjectNotNull<EventSource>(@"WriteEventSource");
             _writeParameters = info.GetObject(@"WriteParameters");
 
+            // Nested change notifications of the restored point and parameters are forwarded.
+            if (_point is INotifyPropertyChanged)
+                ((INotifyPropertyChanged) _point).PropertyChanged += PointOnPropertyChanged;
+            if (_readParameters is INotifyPropertyChanged)
+                ((INotifyPropertyChanged) _readParameters).PropertyChanged += ReadParametersOnPropertyChanged;
+            if (_subscribeParameters is INotifyPropertyChanged)
+                ((INotifyPropertyChanged) _subscribeParameters).PropertyChanged += SubscribeParametersOnPropertyChanged;
+            if (_writeParameters is INotifyPropertyChanged)
+                ((INotifyPropertyChanged) _writeParameters).PropertyChanged += WriteParametersOnPropertyChanged;
+
             // CurrentConnectivity is not part of the serialized state, so after deserialization
             // Refresh clears the point services and all parameter and argument types until a
             // connectivity is assigned again, for example by AfterAttach.
