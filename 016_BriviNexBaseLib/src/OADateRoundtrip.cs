@@ -117,7 +117,10 @@ namespace BriviNex.BaseLib
             var oaDate = dateTime.ToOADate();
             // The double is the key, so two values with the same OADate share one entry and the
             // later one wins.
-            _dateTimeDictionary[oaDate] = dateTime;
+            lock (_dateTimeDictionary)
+            {
+                _dateTimeDictionary[oaDate] = dateTime;
+            }
             result = oaDate;
 
             return result;
@@ -138,7 +141,13 @@ namespace BriviNex.BaseLib
 
             // The lookup comes first, so a recorded value wins even for zero or for doubles
             // FromOADate would convert exactly.
-            if (_dateTimeDictionary.TryGetValue(oaDate, out var takenFromDictionary))
+            bool found;
+            DateTime takenFromDictionary;
+            lock (_dateTimeDictionary)
+            {
+                found = _dateTimeDictionary.TryGetValue(oaDate, out takenFromDictionary);
+            }
+            if (found)
             {
                 result = takenFromDictionary;
             }
