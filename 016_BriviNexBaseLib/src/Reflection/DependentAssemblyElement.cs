@@ -37,10 +37,9 @@ namespace BriviNex.BaseLib.Reflection
 
         /// <included source="doc/Reflection/DependentAssemblyElement.xml" path="Documentation/Constructor[@name='DependentAssemblyElement(DependentAssemblyElement)']/*"/>
         public DependentAssemblyElement([NotNull] DependentAssemblyElement dependentAssemblyElement) :
-            this(Check.PassThroughNonNull(dependentAssemblyElement, nameof(dependentAssemblyElement)).AssemblyIdentityElement)
+            this(Check.PassThroughNonNull(dependentAssemblyElement, nameof(dependentAssemblyElement)).AssemblyIdentityElement.TypedClone())
         {
-            // The redirects are cloned one by one, but the identity element reference is shared
-            // with the source instance.
+            // The identity element is cloned, and the redirects are cloned one by one.
             BindingRedirectElementCollection.AddRange(
                 dependentAssemblyElement.BindingRedirectElementCollection.Select(
                     element => element.TypedClone()));
