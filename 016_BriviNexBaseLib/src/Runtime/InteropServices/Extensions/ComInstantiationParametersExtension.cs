@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
 using JetBrains.Annotations;
@@ -45,14 +46,18 @@ namespace BriviNex.BaseLib.Runtime.InteropServices.Extensions
             // value.
             var result = new ComInstantiationParameters(comInstantiationParameters);
 
-            // Each setting is combined with a compound AND-assign, so the operator defined for
-            // each property's type decides how an Unspecified or default value in other leaves
-            // this instance's value in place.
-            result.ExecutionContext &= other.ExecutionContext;
-            result.OverrideDefaultSecurity &= other.OverrideDefaultSecurity;
-            result.TurnOffActivationSecurity &= other.TurnOffActivationSecurity;
+            // Each setting of other replaces this instance's value, unless it is Unspecified or
+            // default, in which case this instance's value is left in place.
+            result.ExecutionContext = OverrideValue(result.ExecutionContext, other.ExecutionContext);
+            result.OverrideDefaultSecurity = OverrideValue(result.OverrideDefaultSecurity, other.OverrideDefaultSecurity);
+            result.TurnOffActivationSecurity = OverrideValue(result.TurnOffActivationSecurity, other.TurnOffActivationSecurity);
 
             return result;
+        }
+
+        private static T OverrideValue<T>(T value, T otherValue)
+        {
+            return EqualityComparer<T>.Default.Equals(otherValue, default(T)) ? value : otherValue;
         }
     }
 }
