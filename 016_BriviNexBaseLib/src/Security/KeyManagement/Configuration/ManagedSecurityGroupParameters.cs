@@ -616,8 +616,9 @@ public class ManagedSecurityGroupParameters : Parameters, ComTypes._ManagedSecur
     {
         Always.RequiresNotNull(managedSecurityGroupParameters);
 
-        // Only this class's fields are copied here. All of them are value types, so the copy
-        // shares no state with the source.
+        // The base StandardName and this class's fields are copied here. The fields are all value
+        // types, so the copy shares no state with the source.
+        this.StandardName = managedSecurityGroupParameters.StandardName;
         this._estimatedGetSecurityKeysTime = managedSecurityGroupParameters._estimatedGetSecurityKeysTime;
         this._failureRetrialDelay = managedSecurityGroupParameters._failureRetrialDelay;
         this._initialRequestedKeyCount = managedSecurityGroupParameters._initialRequestedKeyCount;
