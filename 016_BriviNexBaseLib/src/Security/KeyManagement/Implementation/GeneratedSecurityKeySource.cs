@@ -90,6 +90,10 @@ internal class GeneratedSecurityKeySource : Object2, IFormattable, ISecurityKeyS
         // current information.
         var nextTokenId = NextTokenId;
         var endOfKeysTokenId = _tokenIdType.OffsetBy(firstTokenId, actualRequestedKeyCount);
+        var maximumFutureTokenId = _tokenIdType.OffsetBy(_currentTokenId, _parameters.MaximumFutureKeyCount);
+        if (_tokenIdType.Compare(endOfKeysTokenId, maximumFutureTokenId) > 0) {
+          endOfKeysTokenId = maximumFutureTokenId;
+        }
         while (_tokenIdType.Compare(endOfKeysTokenId, nextTokenId) > 0) {
           // For security reasons we want to make it even impossible to generate any key at all if the
           // policy is not found - that's what this method does.
@@ -357,10 +361,9 @@ internal class GeneratedSecurityKeySource : Object2, IFormattable, ISecurityKeyS
       return;
     }
 
-    _currentKeyLifetime = keyLifetime;
-
     // Determine the Id of the new current token
     _currentKeyBeginOfLifeTick += deltaKeyCount * _currentKeyLifetime;
+    _currentKeyLifetime = keyLifetime;
     _currentTokenId = _tokenIdType.OffsetBy(_currentTokenId, deltaKeyCount);
     // If the keys we already know are too far into the future while still not expired, the current
     // call will not return any keys at all. But it will not generate any unnecessary keys either.
