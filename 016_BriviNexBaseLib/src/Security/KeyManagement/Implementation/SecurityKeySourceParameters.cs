@@ -80,8 +80,8 @@ namespace BriviNex.BaseLib.Security.KeyManagement.Implementation
         }
 
         /// <summary>
-        /// The attribute states that null should raise ArgumentNullException, but the setter stores
-        /// any value; a null here would make GetHashCode throw.
+        /// The attribute states that null should raise ArgumentNullException, and the setter rejects
+        /// null so that GetHashCode can rely on a non-null value.
         /// </summary>
         [NotNull]
         [BriviNex.BaseLib.Testing.InvalidValue(null, typeof(ArgumentNullException))]
@@ -94,7 +94,7 @@ namespace BriviNex.BaseLib.Security.KeyManagement.Implementation
             }
             set
             {
-                _securityPolicyUriString = value;
+                _securityPolicyUriString = value ?? throw new ArgumentNullException(nameof(value));
             }
         }
 
