@@ -419,8 +419,11 @@ private byte[] GetMessageNonce(
 	IEnumerator<byte[]> messageNonceEnumerator = GetMessageNonceEnumerator(securityPolicy);
 	// The result of MoveNext is ignored, so a finite nonce sequence that runs out yields whatever
 	// Current then holds instead of failing.
-	messageNonceEnumerator.MoveNext();
-	return messageNonceEnumerator.Current;
+	lock (messageNonceEnumerator)
+	{
+		messageNonceEnumerator.MoveNext();
+		return messageNonceEnumerator.Current;
+	}
 }
 
 /// <summary>
@@ -434,9 +437,8 @@ private IEnumerator<byte[]> GetMessageNonceEnumerator(
 	ISecurityPolicy securityPolicy)
 {
 
-	// The lock covers only creating and finding the enumerator; MoveNext and Current in
-	// GetMessageNonce run outside it, so concurrent senders on one policy share the enumerator
-	// unguarded.
+	// The lock covers only creating and finding the enumerator; GetMessageNonce locks the
+	// enumerator itself around MoveNext and Current.
 	lock (_messageNonceEnumeratorDictionary)
 	{
 		// Keys are compared by reference, so two equal but distinct policy instances each get
