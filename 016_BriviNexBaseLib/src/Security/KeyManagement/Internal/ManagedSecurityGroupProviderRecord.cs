@@ -102,7 +102,7 @@ internal class ManagedSecurityGroupProviderRecord
                     var requestedFutureTime = currentTick + managedSecurityGroupParameters.RequestedFutureKeyReserveTime
                         - startingTick;
                     requestedKeyCount = ComputeRequestedKeyCount(requestedFutureTime, _lastKnownKeyLifetime, managedSecurityGroupParameters);
-                    if (requestedKeyCount == 0) // Nothing needs to be fetched?
+                    if (requestedKeyCount <= 0) // Nothing needs to be fetched?
                         return (null, 0);
                     break;
                 }
@@ -338,9 +338,9 @@ internal class ManagedSecurityGroupProviderRecord
             var tickOfKey = startingTokenId == 0 ? _currentKeyBeginOfLifeTick : startingTick + keyLifetime * _tokenIdType.Displacement(firstTokenId, startingTokenId);
             var tokenId = firstTokenId;
             var beginOfLifeTick = tickOfKey;
-            // Only the current key is cut short to its remaining time, and only in a current-key
-            // request. Every later key in the loop gets the full lifetime.
-            var keyLifetimeTemp = startingTokenId == 0 ? timeToNextKey : keyLifetime;
+            // In a current-key request, the current key spans from its begin to the end of its
+            // remaining time. Every later key in the loop gets the full lifetime.
+            var keyLifetimeTemp = startingTokenId == 0 ? startingTick + timeToNextKey - _currentKeyBeginOfLifeTick : keyLifetime;
 
             // Process the result, iterate over all keys.
             lock (_securityKeyDictionary)
