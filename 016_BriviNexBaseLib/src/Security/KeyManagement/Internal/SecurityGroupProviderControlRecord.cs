@@ -92,10 +92,10 @@ internal class SecurityGroupProviderControlRecord
                 {
                     // State has changed from false to true
                     long precedingToken = _tokenIdType.Predecessor(securityTokenId); // Token id preceding this one
-                    // A rising edge is reported at this token only when its predecessor is known
-                    // and false. An unknown predecessor gives no edge.
+                    // A rising edge is reported at this token when its predecessor is unknown
+                    // or false.
                     bool isPrecedingState = TryGetState(precedingToken, out bool precedingStateValue);
-                    if (isPrecedingState && (precedingStateValue == false))
+                    if (!isPrecedingState || (precedingStateValue == false))
                     {
                         tokenIdToRefreshChangesTo = securityTokenId; // Positive p-edge detected
                     }
