@@ -116,15 +116,15 @@ public class MemoizingCertificateSecurityInteraction : ICertificateSecurityInter
             {
                 // Initialize the memoized function that will be storing the cached results
                 _memoizedSupplyLocalCertificates = new MemoizedComputation
-                    <(IServiceProvider serviceProvider, string caption, object target), PkiCertificateCollection>(
+                    <(IServiceProvider serviceProvider, string caption, object target, PkiCertificateCollection defaultCertificates), PkiCertificateCollection>(
                     tuple => _innerCertificateSecurityInteraction.SupplyLocalCertificates(
-                        tuple.serviceProvider, tuple.caption, tuple.target, defaultCertificates, millisecondsTimeout));
+                        tuple.serviceProvider, tuple.caption, tuple.target, tuple.defaultCertificates, millisecondsTimeout));
             }
 
             // argument "(tuple) =>" could possibly (due to current C# compiler limitations) require explicit type.
             // In that case, which is not the case here, use "((IServiceProvider serviceProvider, string caption, ...) tuple) =>" instead.
 
-            return _memoizedSupplyLocalCertificates.Yield((serviceProvider, caption, target));
+            return _memoizedSupplyLocalCertificates.Yield((serviceProvider, caption, target, defaultCertificates));
         }
     }
 
@@ -149,7 +149,7 @@ public class MemoizingCertificateSecurityInteraction : ICertificateSecurityInter
         PkiChain chain, TransportPolicyErrors transportPolicyErrors), bool>? _memoizedAcceptRemoteCertificate;
 
     [CanBeNull] [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    private MemoizedComputation<(IServiceProvider serviceProvider, string caption, object target), PkiCertificateCollection>?
+    private MemoizedComputation<(IServiceProvider serviceProvider, string caption, object target, PkiCertificateCollection defaultCertificates), PkiCertificateCollection>?
         _memoizedSupplyLocalCertificates;
 
     [NotNull]
