@@ -598,10 +598,13 @@ public class MemoryNameAndPasswordUserManager : Info, IEnumerable<UserRecordInfo
         }
 
         // The hash is computed outside the lock so a slow key derivation does not block other
-        // callers. It uses the algorithm, iteration count and salt stored in the record rather
-        // than the manager's current settings, so changing AlgorithmId or Iterations later does
+        // callers. It uses the algorithm, iteration count, salt and hash length stored in the record rather
+        // than the manager's current settings, so changing AlgorithmId, Iterations or HashSizeInBytes later does
         // not change how existing users are verified.
-        return HashPassword(password, record.AlgorithmId, record.Iterations, record.Salt).SequenceEqual(record.PasswordHash);
+        using (DeriveBytes hashAlgorithm = CreateDeriveBytes(password, record.Salt, record.AlgorithmId, record.Iterations))
+        {
+            return hashAlgorithm.GetBytes(record.PasswordHash.Length).SequenceEqual(record.PasswordHash);
+        }
     }
 
     /// <summary>
@@ -882,17 +885,21 @@ public class MemoryNameAndPasswordUserManager : Info, IEnumerable<UserRecordInfo
     {
         Always.RequiresNotNull(other, nameof(other));
 
+        NameAndPasswordUserRecord2[] otherRecords;
+        lock (other._serialize)
+        {
+            otherRecords = other._nameAndPasswordUserRecord2KeyedCollection.ToArray();
+        }
         lock (_serialize)
         {
-            // This lock is taken after this instance's own lock. A self-comparison through
-            // Equals(object) returns earlier via ReferenceEquals.
-            lock (other._serialize)
+            // The other instance's records are snapshotted under its own lock, which is released
+            // before this instance's lock is taken.
             {
                 return
                     base.Equals(other) &&
                     _algorithmId == other._algorithmId &&
                     _defaultSecurityRoleIdSet.SetEquals(other._defaultSecurityRoleIdSet) &&
-                    _nameAndPasswordUserRecord2KeyedCollection.SequenceEqual(other._nameAndPasswordUserRecord2KeyedCollection) &&
+                    _nameAndPasswordUserRecord2KeyedCollection.SequenceEqual(otherRecords) &&
                     HashSizeInBytes == other.HashSizeInBytes &&
                     Iterations == other.Iterations &&
                     SaltSizeInBytes == other.SaltSizeInBytes;
