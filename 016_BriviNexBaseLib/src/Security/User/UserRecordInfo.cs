@@ -233,7 +233,7 @@ namespace BriviNex.BaseLib.Security.User
         {
             // Enabled is left out of the hash. Records that differ only in Enabled share a hash
             // code, and Equals still tells them apart.
-            return (((base.GetHashCode() * 397) ^ this._securityRoleIds.GetHashCode()) * 397 ^
+            return (((base.GetHashCode() * 397) ^ this._securityRoleIds.Aggregate(0, (h, s) => h * 397 ^ (s?.GetHashCode() ?? 0))) * 397 ^
                     this.SecurityId.GetHashCode()) * 397 ^ this.UserName.GetHashCode();
         }
         #endregion
