@@ -524,6 +524,8 @@ namespace BriviNex.BaseLib.Threading
             // Every selector writes under its own index, so a concurrent dictionary lets results
             // arrive from pool threads in any order.
             ConcurrentDictionary<int, TResult> resultDictionary = new ConcurrentDictionary<int, TResult>();
+            // A selector that throws stores its exception under its own index instead of a result.
+            ConcurrentDictionary<int, Exception> exceptionDictionary = new ConcurrentDictionary<int, Exception>();
             // Handles are compared by reference, so each started operation counts as a distinct
             // entry even if its handle type overrides equality.
             HashSet<WaitHandle> waitHandleSet = new HashSet<WaitHandle>(ReferenceEqualityComparer<WaitHandle>.Default);
@@ -533,7 +535,7 @@ namespace BriviNex.BaseLib.Threading
             {
                 int i = n;
                 WaitHandle waitHandle =
-                    ((Action)(() => { resultDictionary[i] = selector(element); })).BeginInvoke(null, null).AsyncWaitHandle;
+                    ((Action)(() => { try { resultDictionary[i] = selector(element); } catch (Exception exception) { exceptionDictionary[i] = exception; } })).BeginInvoke(null, null).AsyncWaitHandle;
                 Contract.Assert(waitHandle != null, "waitHandle != null");
                 waitHandleList.Add(waitHandle);
                 Contract.Assume(!waitHandleSet.Contains(waitHandle), "!waitHandleSet.Contains(waitHandle)");
@@ -547,6 +549,9 @@ namespace BriviNex.BaseLib.Threading
                     // At this point n still equals i, so this reads the result of the element just
                     // started. The signaled handle means its selector has completed and stored the
                     // value.
+                    Exception failure;
+                    if (exceptionDictionary.TryGetValue(n, out failure))
+                        throw new AggregateException(failure);
                     TResult tryResult = resultDictionary[n];
                     if (predicate(tryResult))
                     {
@@ -577,6 +582,9 @@ namespace BriviNex.BaseLib.Threading
                 int i = waitHandleList.IndexOf(waitHandle);
                 Contract.Assume(i >= 0, "i >= 0");
                 Contract.Assert(i < waitHandleList.Count);
+                Exception failure;
+                if (exceptionDictionary.TryGetValue(i, out failure))
+                    throw new AggregateException(failure);
                 var result = resultDictionary[i];
                 if (predicate(result))
                 {
