@@ -65,6 +65,10 @@ public class PriorityScheduler : TaskScheduler
         var thread = ThreadFactory.Instance.Create(
             delegate
             {
+                // The field is thread-static, so this marks this worker thread as created by this
+                // scheduler, which allows tasks to be inlined on it.
+                _creator = this;
+
                 foreach (var task in _taskBlockingCollection.GetConsumingEnumerable())
                 {
                     // The wrapper is read inside the loop, not captured earlier, because it holds
@@ -110,9 +114,6 @@ public class PriorityScheduler : TaskScheduler
         // but before the thread is actually started to run.
         threadWrapper.Wrapped = thread;
 
-        // The field is thread-static, so this marks only the thread calling QueueTask, not the new
-        // worker, as created by this scheduler.
-        _creator = this;
         return thread;
     }
 
@@ -218,10 +219,13 @@ public class PriorityScheduler : TaskScheduler
         _taskBlockingCollection.Add(task);
 
         // Attempt to create enough threads to allow up to available concurrency.
-        while (AvailableThreads < TasksInQueue && _threadCount < _maximumConcurrencyLevel)
+        lock (_threadCountLock)
         {
-            CreateThread($"BriviNex.{this}").Start();
-            _threadCount++;
+            while (AvailableThreads < TasksInQueue && _threadCount < _maximumConcurrencyLevel)
+            {
+                CreateThread($"BriviNex.{this}").Start();
+                _threadCount++;
+            }
         }
     }
 
@@ -338,6 +342,10 @@ public class PriorityScheduler : TaskScheduler
     /// </summary>
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     private int _threadCount;
+
+    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+    [NotNull]
+    private readonly object _threadCountLock = new();
 
 
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
