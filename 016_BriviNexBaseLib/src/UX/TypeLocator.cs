@@ -229,13 +229,13 @@ namespace BriviNex.BaseLib.UX
         public string TypeFullName
         {
             get {
-                // Namespace and name are joined with a dot whenever either part is non-empty. For
-                // example, "System" and "String" give "System.String". Only when both are empty is
-                // the result the empty string.
-                if (!string.IsNullOrEmpty(TypeNamespace) || !string.IsNullOrEmpty(TypeName))
+                // Namespace and name are joined with a dot whenever the namespace is non-empty. For
+                // example, "System" and "String" give "System.String". With an empty namespace the
+                // result is the type name alone.
+                if (!string.IsNullOrEmpty(TypeNamespace))
                     return $"{TypeNamespace}.{TypeName}";
                 else
-                    return "";
+                    return TypeName;
             }
 
             set {
@@ -290,7 +290,7 @@ namespace BriviNex.BaseLib.UX
                 // The type full name is set first, so the namespace and type name are replaced
                 // before the assembly name is assigned.
                 TypeFullName = split[0];
-                AssemblyName = split.ElementAtOrDefault(1);
+                AssemblyName = split.ElementAtOrDefault(1) ?? "";
             }
         }
 
