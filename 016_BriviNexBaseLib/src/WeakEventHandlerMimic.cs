@@ -46,8 +46,8 @@ public sealed class WeakEventHandlerMimic<TEventArgs>
         // because the delegate would hold the subscriber strongly.
         _method = eventHandler.Method;
         RemoveHandlerAction = removeHandlerAction;
-        // For a static handler the target is null, so the reference reports a dead target and
-        // Handler treats it as collected and never calls the method. The true argument tracks the
+        // For a static handler the target is null; Handler recognises a static method and calls it
+        // without a target. The true argument tracks the
         // target through finalization.
         _targetWeakReference = new WeakReference(eventHandler.Target, true);
     }
@@ -117,7 +117,7 @@ public sealed class WeakEventHandlerMimic<TEventArgs>
         // The target is read into a local first so it cannot be collected between the null check
         // and the invocation.
         object? target = _targetWeakReference.Target;
-        if (target == null)
+        if (target == null && !_method.IsStatic)
         {
             if (RemoveHandlerAction != null)
             {
