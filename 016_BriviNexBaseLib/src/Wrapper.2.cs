@@ -31,8 +31,14 @@ namespace BriviNex.BaseLib
         /// <returns><c>true</c> if the specified object is equal to the current object; otherwise, <c>false</c>.</returns>
         public override bool Equals([CanBeNull]object obj)
         {
-            // A null wrapped value equals only a null argument. Otherwise the wrapped value's own
-            // Equals is called with obj exactly as passed.
+            // A wrapper argument is compared by its wrapped value. A null wrapped value equals only
+            // a null argument. Otherwise the wrapped value's own Equals is called with that value.
+            var other = obj as Wrapper<T>;
+            if (other != null)
+            {
+                obj = other.Wrapped;
+            }
+
             if (Wrapped == null)
             {
                 return (obj == null);
