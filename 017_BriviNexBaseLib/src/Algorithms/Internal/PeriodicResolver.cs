@@ -111,12 +111,13 @@ namespace BriviNex.BaseLib.Algorithms.Internal
 
             lock (_handleManager)
             {
-                // A tick of -1 means no resolve has run yet, so the first registration schedules
-                // an immediate resolve instead of waiting for a retrial delay.
-                bool haveNoValues = _lastResolveTick == -1;
+                // A tick of -1 means no resolve has run yet, and a missing timer means every earlier
+                // registration has ended; either way this registration schedules an immediate resolve
+                // instead of waiting for a retrial delay.
+                bool haveNoValues = _lastResolveTick == -1 || _timer == null;
                 if (haveNoValues)
                 {
-                    // Nothing has been resolved yet, resolve as soon as possible
+                    // No resolve is pending, resolve as soon as possible
                     SetTimer(0);
                 }
                 else
