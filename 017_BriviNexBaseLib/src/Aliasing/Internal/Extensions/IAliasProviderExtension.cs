@@ -57,11 +57,10 @@ public static class IAliasProviderExtension
             return ValueResult.FromFailed<TAlias>(aliasResult);
 
         object aliasValue = aliasResult.Value;
-        // A null value fails this pattern test and would then be dereferenced by GetType in the
-        // message.
+        // A null value fails this pattern test and is reported as "null" in the message.
         if (!(aliasValue is TAlias alias))
             return ValueResult.Failure<TAlias>(new CustomException(
-                $"Alias '{aliasName}' is not a \"{typeof(TAlias).GetDisplayName()}\", but rather a \"{aliasValue.GetType().GetDisplayName()}\".")
+                $"Alias '{aliasName}' is not a \"{typeof(TAlias).GetDisplayName()}\", but rather a \"{(aliasValue?.GetType().GetDisplayName() ?? "null")}\".")
                 .SetErrorId("BriviNex.{DAB9550B}"));
 
         return ValueResult.Success(alias);
