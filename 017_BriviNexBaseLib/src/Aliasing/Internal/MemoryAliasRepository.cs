@@ -165,7 +165,7 @@ public sealed class MemoryAliasRepository : ComTypes._AliasRepository, ComTypes.
         lock (_aliasEntryDictionary)
         {
             // Return the result
-            return ValueResult.Success(_aliasEntryDictionary.Where(pair=>aliasFilter.Satisfies(GetAliasInfo(pair.Key, pair.Value))).Select(pair=>pair.Key));
+            return ValueResult.Success<IEnumerable<string>>(_aliasEntryDictionary.Where(pair=>aliasFilter.Satisfies(GetAliasInfo(pair.Key, pair.Value))).Select(pair=>pair.Key).ToList());
         }
     }
 
