@@ -330,6 +330,12 @@ public static class CodeBuilder
                             new CodePrimitiveExpression(Convert.ChangeType(valueToGenerate, underlyingType, CultureInfo.InvariantCulture))));
                     }
                 }
+                if (codeExpressions.Count == 0)
+                {
+                    // Zero with no member of that value
+                    return new CodeCastExpression(valueType,
+                        new CodePrimitiveExpression(Convert.ChangeType(value, underlyingType, CultureInfo.InvariantCulture)));
+                }
                 // The collected parts are folded left into one OR chain: ((A | B) | C) | (E)8.
                 CodeExpression result = codeExpressions[0];
                 foreach (var codeExpression in codeExpressions.Skip(1))
@@ -372,9 +378,9 @@ public static class CodeBuilder
             }
 
             // If the array values should be initialize separately, we need to collect them as statements first.
-            CodeStatementCollection initializationCodeStatementCollection = OrderInitializationStatements
+            CodeStatementCollection initializationCodeStatementCollection = OrderInitializationStatements && codeStatementCollection is not null
                 ? new CodeStatementCollection()
-                : codeStatementCollection!; // If we are going to use it, then it is not null
+                : codeStatementCollection!; // Null when the caller has no collection
 
             // Each element is generated with no property info at the next recursion level. Element
             // statements go into the collection that is later moved to the front.
@@ -490,9 +496,9 @@ public static class CodeBuilder
                 object? instanceTemplate = null;
 
                 // Initialize the instance
-                CodeStatementCollection initializationCodeStatementCollection = OrderInitializationStatements
+                CodeStatementCollection initializationCodeStatementCollection = OrderInitializationStatements && codeStatementCollection is not null
                     ? new CodeStatementCollection()
-                    : codeStatementCollection!; // When defined, always pass, do not pass null
+                    : codeStatementCollection!; // Null when the caller has no collection
 
                 // The template is always null here, so each property's ShouldSerializeValue alone
                 // decides which properties are written.
