@@ -48,8 +48,8 @@ namespace BriviNex.BaseLib.CodeDom.Compiler
             // Output must be set before statements are generated, since generation writes to this
             // field.
             codeGenerator.SetOutput(textWriter);
-            // Null options are passed on as they are; the generator's field then holds null.
-            codeGenerator.SetOptions(codeGeneratorOptions);
+            // Null options are replaced by default options, so the generator's field never holds null.
+            codeGenerator.SetOptions(codeGeneratorOptions ?? new CodeGeneratorOptions());
             // Statements are generated through a non-public method found by reflection, so a
             // provider whose generator lacks it makes this throw NotImplementedException.
             codeGenerator.GenerateStatements(codeStatementCollection);
