@@ -39,7 +39,7 @@ public class CaseInsensitiveInvariantCultureEqualityComparer : FunctionDefinedEq
     /// </summary>
     public CaseInsensitiveInvariantCultureEqualityComparer() : base(
         (x, y) => string.Equals(x, y, StringComparison.InvariantCultureIgnoreCase),
-        s => s?.ToUpperInvariant().GetHashCode() ?? 0)
+        s => s == null ? 0 : StringComparer.InvariantCultureIgnoreCase.GetHashCode(s))
     {
     }
 
