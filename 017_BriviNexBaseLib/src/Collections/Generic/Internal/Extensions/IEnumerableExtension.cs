@@ -2391,11 +2391,11 @@ namespace BriviNex.BaseLib.Collections.Generic.Internal.Extensions
 
             // A size of 0 means no limit from that side, so the nonzero size wins. When both sizes
             // are set, the smaller one applies. Examples: (0, 5) gives 5, (3, 0) gives 3, and (3,
-            // 5) gives 3.
+            // 5) gives 3. When both are 0 there is no limit at all.
             static int CombineKeyChunkSizes(int functionChunkSize, int defaultChunkSize)
             {
                 if (functionChunkSize == 0)
-                    return defaultChunkSize;
+                    return defaultChunkSize != 0 ? defaultChunkSize : int.MaxValue;
                 if (defaultChunkSize == 0)
                     return functionChunkSize;
                 return Math.Min(functionChunkSize, defaultChunkSize);
@@ -2587,33 +2587,43 @@ namespace BriviNex.BaseLib.Collections.Generic.Internal.Extensions
             /// </summary>
             public IEnumerator<T> GetEnumerator()
             {
-                lock (_serialize)
+                int index = 0;
+                while (true)
                 {
-                    // Instead of initializing a field here, could initialize it in constructor, but only if we were sure
-                    // that no one holds the constructor result without enumerating it immediately.
-                    if (_innerEnumerator == null)
-                        _innerEnumerator = _innerEnumerable.GetEnumerator();
-
-                    // Replaying memoized elements first
-                    for (int i = 0; i < _memoizedList.Count; i++)
-                        yield return _memoizedList[i];
-
-                    // Then keep moving to next elements
-                    while (!_done && _innerEnumerator.MoveNext())
+                    T element;
+                    lock (_serialize)
                     {
-                        // Each element is stored before it is yielded. An enumerator abandoned
-                        // right after this yield still leaves the element in the list for later
-                        // replays.
-                        T element = _innerEnumerator.Current;
-                        _memoizedList.Add(element);
-                        yield return element;
-                    }
+                        // Replaying memoized elements first
+                        if (index >= _memoizedList.Count)
+                        {
+                            // Instead of initializing a field here, could initialize it in constructor, but only if we were sure
+                            // that no one holds the constructor result without enumerating it immediately.
+                            if (_innerEnumerator == null)
+                                _innerEnumerator = _innerEnumerable.GetEnumerator();
 
-                    // Once the inner enumerator is exhausted, _done makes later enumerators stop
-                    // after the replay. This keeps MoveNext from being called on a disposed
-                    // enumerator.
-                    _innerEnumerator.Dispose();
-                    _done = true;
+                            // Once the inner enumerator is exhausted, _done makes later enumerators stop
+                            // after the replay. This keeps MoveNext from being called on a disposed
+                            // enumerator.
+                            if (_done)
+                                break;
+
+                            // Then keep moving to next elements
+                            if (!_innerEnumerator.MoveNext())
+                            {
+                                _innerEnumerator.Dispose();
+                                _done = true;
+                                break;
+                            }
+
+                            // Each element is stored before it is yielded. An enumerator abandoned
+                            // right after this yield still leaves the element in the list for later
+                            // replays.
+                            _memoizedList.Add(_innerEnumerator.Current);
+                        }
+                        element = _memoizedList[index];
+                    }
+                    index++;
+                    yield return element;
                 }
             }
 
