@@ -780,7 +780,7 @@ public static class IReadOnlyListExtension
         }
 
         // Map keys to outputs.
-        var outputGroupDictionary = new Dictionary<TKey, IEnumerable<TOutput>>();
+        var outputGroupDictionary = new Dictionary<TKey, IEnumerable<TOutput>>(keyComparer);
         foreach (var kvp in elementGroupDictionary)
         {
             var key = kvp.Key;
