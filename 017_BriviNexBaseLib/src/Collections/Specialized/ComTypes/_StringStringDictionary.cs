@@ -18,7 +18,7 @@ namespace BriviNex.BaseLib.Collections.Specialized.ComTypes
 [ComVisible(true)]
 [Description("A dictionary of strings, keyed by a string.")]
 [Guid("8472A1B0-BD1B-4387-BFD8-0346630ED403")]
-[Dictionary(typeof(string), typeof(object))]
+[Dictionary(typeof(string), typeof(string))]
 [InterfaceKind(ComInterfaceKind.Dictionary)]
 [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
 public interface _StringStringDictionary
