@@ -55,7 +55,7 @@ public class Int32CollectionConverter : ExpandableObjectConverter
         // after each comma, but an empty element or a trailing comma throws FormatException.
         if (value is string valueText)
             return new Int32Collection(
-                from element in valueText.Split(',')
+                from element in (valueText.Length == 0 ? new string[0] : valueText.Split(','))
                 select int.Parse(element));
         return base.ConvertFrom(context, culture, value);
     }
@@ -85,8 +85,8 @@ public class Int32CollectionConverter : ExpandableObjectConverter
         {
             if (value != null)
                 return string.Join(", ", valueAsInt32Collection);
-            // Null gives the empty string; fed back to ConvertFrom that cannot be parsed as a
-            // number.
+            // Null gives the empty string; fed back to ConvertFrom that yields an empty
+            // collection.
             return string.Empty;
         }
 
