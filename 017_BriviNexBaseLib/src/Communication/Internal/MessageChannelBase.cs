@@ -65,11 +65,10 @@ public abstract class MessageChannelBase<TChannelDescriptor, TMessageReceive, TM
 		Always.RequiresNotNull(serviceProvider, nameof(serviceProvider));
 
 		ChannelDescriptor = channelDescriptor;
-		// The automaton takes its timing and clock from the service provider. It falls back to the
-		// library defaults when the provider returns null for either service.
+		// The automaton uses the same timing and clock that were passed to this channel.
 		_connectedConditionStateAutomaton = new ConnectedConditionStateAutomaton(
-			(ITiming?)serviceProvider.GetService(typeof(ITiming)) ?? SystemTiming.Instance,
-			(ISystemClock?)serviceProvider.GetService(typeof(ISystemClock)) ?? DefaultSystemClock.Instance);
+			timing,
+			systemClock);
 
 		// Condition changes are raised from this channel with this channel as the sender, so
 		// subscribers never see the automaton itself.
