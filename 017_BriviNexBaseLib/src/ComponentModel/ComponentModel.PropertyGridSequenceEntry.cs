@@ -119,9 +119,9 @@ namespace BriviNex.BaseLib.ComponentModel
         /// </summary>
         private bool ShouldSerializeBrowsePath()
         {
-            // This returns true when the path is empty. This is the reverse of the usual
+            // This returns true when the path is not empty. This follows the usual
             // convention of serializing only non-default values.
-            return this.BrowsePath.Length == 0;
+            return this.BrowsePath.Length != 0;
         }
     }
 }
