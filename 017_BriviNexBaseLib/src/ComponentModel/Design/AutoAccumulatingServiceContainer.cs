@@ -77,11 +77,11 @@ namespace BriviNex.BaseLib.ComponentModel.Design
                         _interfaceCompositorDictionary.AddNew(type, interfaceCompositor);
 
                         // Save it in the container
-                        if (interfaceCompositor != null)
+                        if (interfaceCompositor != null && _innerServiceContainer.GetService(type) == null)
                         {
                             // The compositor is registered under the element type T, not under
                             // IAccumulate<T>, so a request for T itself then finds it in the inner
-                            // container.
+                            // container; a service already registered for T is kept.
                             _innerServiceContainer.AddService(type, interfaceCompositor);
                         }
                     }
