@@ -338,5 +338,5 @@ internal class AttributeBasedPropertyDescriptor : DerivedPropertyDescriptor
 	}
 
 	[CanBeNull]
-	private object GetValue() => _value ?? _valueProvider();
+	private object GetValue() => _value is not null ? _value.Value : _valueProvider();
 }
