@@ -313,12 +313,13 @@ public class AttributeStore
             // The usage is looked up with inheritance, so a subclass of a multi-use attribute is
             // also treated as multi-use.
             var attributeUsage = type.GetCustomAttribute<AttributeUsageAttribute>(true);
-            // For multi-use attributes, Dictionary.Add throws if another instance has the same
-            // TypeId, so this relies on such attributes returning distinct TypeIds per instance.
+            // For multi-use attributes, instances with distinct TypeIds are all kept; an instance whose
+            // TypeId is already present is hidden by the earlier one.
             if (attributeUsage?.AllowMultiple == true)
             {
-                // This attribute can be duplicated, so add it
-                attributes.Add(attribute.TypeId, attribute);
+                // This attribute can be duplicated, so add it unless its TypeId is already present
+                if (!attributes.ContainsKey(attribute.TypeId))
+                    attributes.Add(attribute.TypeId, attribute);
             }
             else
             {
