@@ -31,7 +31,7 @@ public class CompositeConverter : TypeConverter
     private readonly IEnumerable<TypeConverter> _converters;
 
     /// <summary>
-    /// Handles every conversion to another type; it is never asked about conversions from a value.
+    /// Handles every conversion to another type, and conversions from a value that no other converter handles.
     /// </summary>
     [NotNull]
     private readonly TypeConverter _innerConverter;
@@ -86,13 +86,13 @@ public class CompositeConverter : TypeConverter
     {
         Always.RequiresNotNull(sourceType, nameof(sourceType));
 
-        // Returns true as soon as any extra converter accepts the source. The inner converter is
-        // not asked, and the base only accepts InstanceDescriptor.
+        // Returns true as soon as any extra converter accepts the source. Otherwise the inner
+        // converter is asked.
         foreach (TypeConverter converter in this._converters)
             if (converter.CanConvertFrom(context, sourceType))
                 return true;
 
-        return base.CanConvertFrom(context, sourceType);
+        return this._innerConverter.CanConvertFrom(context, sourceType);
     }
 
     /// <summary>
@@ -123,9 +123,9 @@ public class CompositeConverter : TypeConverter
                 return resultingValue;
         }
 
-        // Reached when the list is empty or every converter threw. The base TypeConverter handles
-        // only InstanceDescriptor and throws NotSupportedException for anything else.
-        return base.ConvertFrom(context, culture, value);
+        // Reached when the list is empty or every converter threw. The inner converter handles
+        // the value then.
+        return this._innerConverter.ConvertFrom(context, culture, value);
     }
 
     [UsedImplicitly]
