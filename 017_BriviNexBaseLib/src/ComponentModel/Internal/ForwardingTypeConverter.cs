@@ -47,10 +47,10 @@ public class ForwardingTypeConverter : TypeConverter
 
     public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
     {
-        // Context and culture must be non-null here, although TypeConverter normally allows null;
-        // the same applies to CreateInstance, the standard-value members and IsValid.
-        return this._innerTypeConverter.ConvertFrom(Always.PassThroughNonNull(context, nameof(context)),
-            Always.PassThroughNonNull(culture, nameof(culture)), value);
+        // Context and culture may be null here, as TypeConverter normally allows;
+        // CreateInstance, the standard-value members and IsValid still require a non-null context.
+        return this._innerTypeConverter.ConvertFrom(context,
+            culture, value);
     }
 
     public override object ConvertTo([CanBeNull] ITypeDescriptorContext context, [CanBeNull] CultureInfo culture,
