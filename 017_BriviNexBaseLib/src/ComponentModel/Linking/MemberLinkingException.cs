@@ -113,9 +113,8 @@ public class MemberLinkingException : Exception2
 	[MustUseReturnValue]
 	public override int GetHashCode()
 	{
-		// Inherited hash code while Equals compares members. Equal instances may therefore hash
-		// differently when used in hashed collections.
-		return base.GetHashCode();
+		// Equals demands the exact same runtime type, so equal instances share this hash code.
+		return GetType().GetHashCode();
 	}
 
 	#endregion
