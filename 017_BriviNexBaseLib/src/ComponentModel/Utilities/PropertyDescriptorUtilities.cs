@@ -254,7 +254,9 @@ public static class PropertyDescriptorUtilities
             {
                 // Constants are dropped only when skipConstant is true; otherwise they come
                 // through as ordinary fields.
-                if (!skipConstant || !memberInfo.GetIsConstant())
+                if ((!skipConstant || !memberInfo.GetIsConstant())
+                    && (attributes is null || attributes.Length == 0
+                        || new AttributeCollection(Attribute.GetCustomAttributes(memberInfo, true)).Contains(attributes)))
                 {
                     // Every descriptor gets NotifyParentPropertyAttribute(true), so a change to a
                     // member is reported to the owning property in a property grid. The attributes
