@@ -18,7 +18,7 @@ public class AttributeBasedInterfaceCompositorFactory : IInterfaceCompositorFact
     /// <summary>
     /// An instance of this type that can be used anywhere.
     /// </summary>
-    [NotNull]
+    [JetBrains.Annotations.NotNull]
     public static readonly AttributeBasedInterfaceCompositorFactory Instance = new();
         
     /// <summary>
@@ -52,7 +52,7 @@ public class AttributeBasedInterfaceCompositorFactory : IInterfaceCompositorFact
             : (IInterfaceCompositor?) Activator.CreateInstance(compositorType);
     }
 
-    protected virtual (Type? type, bool withServiceProvider) GetCompositorType([NotNull] Type type)
+    protected virtual (Type? type, bool withServiceProvider) GetCompositorType([JetBrains.Annotations.NotNull] Type type)
     {
         Always.RequiresNotNull(type, nameof(type));
 
