@@ -161,8 +161,8 @@ public class RichConsole : DisposableObject, IRichConsole
     /// <summary>
     /// Pairs each choice with a lowercase accelerator key. A choice with '&amp;' before a character
     /// keeps that character; the rest get the first unused letters or digits in order. Example:
-    /// {"&amp;Yes", "No", "Cancel"} gives y/Yes, a/No, b/Cancel. Explicit pairs are yielded before
-    /// generated ones, so the result order can differ from choiceArray when both kinds are mixed.
+    /// {"&amp;Yes", "No", "Cancel"} gives y/Yes, a/No, b/Cancel. Pairs are yielded in the
+    /// choiceArray order, whichever kind each one is.
     /// </summary>
     [NotNull]
     private static IEnumerable<KeyValuePair<char, string>> GetAcceleratorsAndDisplayTexts(
@@ -170,6 +170,8 @@ public class RichConsole : DisposableObject, IRichConsole
     {
         var choicesLeft = new List<string>();
         var usedAccelerators = new HashSet<char>();
+        var explicitPairs = new List<KeyValuePair<char, string>>();
+        var generatedPairs = new List<KeyValuePair<char, string>>();
         // Accelerators that can easily be identified 
         foreach (var choice in choiceArray)
         {
@@ -180,7 +182,7 @@ public class RichConsole : DisposableObject, IRichConsole
             {
                 var accelerator = char.ToLower(choice[choiceIndex + 1]);
                 var displayText = choice.Left(choiceIndex) + choice.Mid(choiceIndex + 1); // Remove the '&' sign
-                yield return new KeyValuePair<char, string>(accelerator, displayText);
+                explicitPairs.Add(new KeyValuePair<char, string>(accelerator, displayText));
                 // Duplicate explicit accelerators are not rejected; the set only keeps them out of
                 // the generated pool.
                 _ = usedAccelerators.Add(accelerator);
@@ -200,7 +202,17 @@ public class RichConsole : DisposableObject, IRichConsole
             if (availableAccelerators.Length == 0) break;
             var accelerator = availableAccelerators[0];
             availableAccelerators = availableAccelerators.RemoveAt(0);
-            yield return new KeyValuePair<char, string>(accelerator, choice);
+            generatedPairs.Add(new KeyValuePair<char, string>(accelerator, choice));
+        }
+        var explicitIndex = 0;
+        var generatedIndex = 0;
+        foreach (var choice in choiceArray)
+        {
+            var choiceIndex = choice.IndexOf('&');
+            if (choiceIndex >= 0 && choiceIndex < choice.Length - 1)
+                yield return explicitPairs[explicitIndex++];
+            else if (generatedIndex < generatedPairs.Count)
+                yield return generatedPairs[generatedIndex++];
         }
     }
 
@@ -376,8 +388,8 @@ public class RichConsole : DisposableObject, IRichConsole
         Always.RequiresNotNull(promptId, nameof(promptId));
         Always.Requires<ArgumentOutOfRangeException>(defaultChoice >= 0, nameof(defaultChoice));
 
-        // The returned index follows the order from GetAcceleratorsAndDisplayTexts, which is not
-        // necessarily the choiceArray order.
+        // The returned index follows the order from GetAcceleratorsAndDisplayTexts, which keeps
+        // the choiceArray order.
         return this.DisposeGuard<int>(() =>
         {
             GiveOutputAChance();
@@ -550,7 +562,7 @@ public class RichConsole : DisposableObject, IRichConsole
         {
             // The read lock can be shared with other output actions but is not granted while an
             // input action holds the write lock.
-            if (this._inputActionsReaderWriterLockSlim.TryEnterReadLock(-1))
+            if (this._inputActionsReaderWriterLockSlim.TryEnterReadLock(0))
             {
                 try
                 {
