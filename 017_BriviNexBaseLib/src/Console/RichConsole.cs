@@ -161,14 +161,14 @@ public class RichConsole : DisposableObject, IRichConsole
     /// <summary>
     /// Pairs each choice with a lowercase accelerator key. A choice with '&amp;' before a character
     /// keeps that character; the rest get the first unused letters or digits in order. Example:
-    /// {"&amp;Yes", "No", "Cancel"} gives y/Yes, a/No, b/Cancel. Explicit pairs are yielded before
-    /// generated ones, so the result order can differ from choiceArray when both kinds are mixed.
+    /// {"&amp;Yes", "No", "Cancel"} gives y/Yes, a/No, b/Cancel. Pairs are yielded in choiceArray
+    /// order.
     /// </summary>
     [NotNull]
     private static IEnumerable<KeyValuePair<char, string>> GetAcceleratorsAndDisplayTexts(
         [NotNull] [ItemNotNull] string[] choiceArray)
     {
-        var choicesLeft = new List<string>();
+        var explicitPairs = new Dictionary<string, KeyValuePair<char, string>>();
         var usedAccelerators = new HashSet<char>();
         // Accelerators that can easily be identified 
         foreach (var choice in choiceArray)
@@ -180,21 +180,22 @@ public class RichConsole : DisposableObject, IRichConsole
             {
                 var accelerator = char.ToLower(choice[choiceIndex + 1]);
                 var displayText = choice.Left(choiceIndex) + choice.Mid(choiceIndex + 1); // Remove the '&' sign
-                yield return new KeyValuePair<char, string>(accelerator, displayText);
+                explicitPairs[choice] = new KeyValuePair<char, string>(accelerator, displayText);
                 // Duplicate explicit accelerators are not rejected; the set only keeps them out of
                 // the generated pool.
                 _ = usedAccelerators.Add(accelerator);
-            }
-            else
-            {
-                choicesLeft.Add(choice);
             }
         }
         // Accelerators that are generated
         const string allAccelerators = "abcdefghijklmnopqrstuvwxyz0123456789";
         var availableAccelerators = allAccelerators.RemoveAny(new string(usedAccelerators.ToArray()));
-        foreach (var choice in choicesLeft)
+        foreach (var choice in choiceArray)
         {
+            if (explicitPairs.TryGetValue(choice, out var explicitPair))
+            {
+                yield return explicitPair;
+                continue;
+            }
             // Once all 36 generated keys are used up, any remaining choices are left out of the
             // result.
             if (availableAccelerators.Length == 0) break;
@@ -376,8 +377,8 @@ public class RichConsole : DisposableObject, IRichConsole
         Always.RequiresNotNull(promptId, nameof(promptId));
         Always.Requires<ArgumentOutOfRangeException>(defaultChoice >= 0, nameof(defaultChoice));
 
-        // The returned index follows the order from GetAcceleratorsAndDisplayTexts, which is not
-        // necessarily the choiceArray order.
+        // The returned index follows the order from GetAcceleratorsAndDisplayTexts, which matches
+        // the choiceArray order.
         return this.DisposeGuard<int>(() =>
         {
             GiveOutputAChance();
@@ -550,7 +551,7 @@ public class RichConsole : DisposableObject, IRichConsole
         {
             // The read lock can be shared with other output actions but is not granted while an
             // input action holds the write lock.
-            if (this._inputActionsReaderWriterLockSlim.TryEnterReadLock(-1))
+            if (this._inputActionsReaderWriterLockSlim.TryEnterReadLock(0))
             {
                 try
                 {
