@@ -75,7 +75,8 @@ public abstract class CompositeDataType : DataType, _CompositeDataType, INonNull
         : base(Always.PassThroughNonNull(compositeDataType, "compositeDataType"))
     {
         // Copies each field with the DataField copy constructor, which also clones its data type,
-        // so the new composite shares no field or type objects with the source.
+        // so the new composite shares no field objects with the source, and no type objects unless
+        // a type refers back to itself.
         _dataFields.AddRange(compositeDataType.DataFields.Select(field => new DataField(field)));
     }
 
@@ -358,6 +359,9 @@ public sealed class DataField : TypeMemberInfo, _DataField
     [PropertyBehavior(true)]
     public DataType? DataType { get; set; }
 
+    [ThreadStatic]
+    private static List<DataField>? _fieldsBeingCopied;
+
     /// <summary>
     /// Determines whether the data field is complete, i.e. the data type is filled in.
     /// </summary>
@@ -420,8 +424,25 @@ public sealed class DataField : TypeMemberInfo, _DataField
         : base(Always.PassThroughNonNull(dataField, "dataField"))
     {
         // Clones the data type so that editing the copy's type cannot change the source field; a
-        // null type stays null.
-        DataType = dataField.DataType?.TypedClone();
+        // null type stays null. A field already being copied further up the stack shares the
+        // source type, so a type that refers back to itself does not recurse forever.
+        var fieldsBeingCopied = _fieldsBeingCopied ??= new List<DataField>();
+        if (fieldsBeingCopied.Any(field => ReferenceEquals(field, dataField)))
+        {
+            DataType = dataField.DataType;
+        }
+        else
+        {
+            fieldsBeingCopied.Add(dataField);
+            try
+            {
+                DataType = dataField.DataType?.TypedClone();
+            }
+            finally
+            {
+                fieldsBeingCopied.RemoveAt(fieldsBeingCopied.Count - 1);
+            }
+        }
         IsLength = dataField.IsLength;
         IsOptional = dataField.IsOptional;
         IsSwitch = dataField.IsSwitch;
