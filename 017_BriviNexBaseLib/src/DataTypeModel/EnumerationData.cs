@@ -410,7 +410,7 @@ public sealed class EnumerationData : GenericData, _EnumerationData
 			return null;
 
 		// Check;
-		if (Value >= (1L << sizeInBits))
+		if ((sizeInBits < MaximumSizeInBits) && (Value >= (1L << sizeInBits)))
 			return new CustomException($"The enumeration data value ({Value}) exceeds the limits given by its data type, \"{DataType}\".").SetErrorId("BriviNex.{A4ED6199}");
 
 		// OK, passed validation;
