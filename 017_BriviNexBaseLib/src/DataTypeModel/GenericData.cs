@@ -81,6 +81,7 @@ namespace BriviNex.BaseLib.DataTypeModel
 
         [Throws(typeof(ArgumentNullException))]
         protected GenericData([NotNull] GenericData genericData)
+            : base(Always.PassThroughNonNull(genericData, "genericData"))
         {
             #region Require
 
