@@ -250,9 +250,9 @@ public sealed class OpaqueData : GenericData, ComTypes._OpaqueData
     {
         get
         {
-            // The byte form is produced on first read and then cached, so later reads return the
-            // same array instance until Value or SetByteArrayValue replaces it.
-            if (this._byteArray == null)
+            // While the bit array form is set, the byte form is produced again from it on every
+            // read, so changes made to that bit array are always reflected here.
+            if (this._byteArray == null || this._value != null)
             {
                 if (this._value == null)
                 {
