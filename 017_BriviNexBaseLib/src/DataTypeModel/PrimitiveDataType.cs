@@ -118,7 +118,7 @@ namespace BriviNex.BaseLib.DataTypeModel
 		private PrimitiveDataType([NotNull] SerializationInfo info, StreamingContext context)
 			: base(Check.PassThroughNonNull(info, nameof(info)), context)
 		{
-			// Only the FullName is stored, so the type has to be found again by that name. Passing
+			// The assembly-qualified name is stored, so the type has to be found again by that name. Passing
 			// true makes the lookup throw instead of returning null. A type outside mscorlib or
 			// the calling assembly may not be found from FullName alone.
 			_valueType = System.Type.GetType(info.GetStringNotNull("ValueTypeFullName"), true);
@@ -249,7 +249,7 @@ namespace BriviNex.BaseLib.DataTypeModel
 			base.GetObjectData(info, context);
 			// This key has to match the one read by the deserializing constructor. Only the name
 			// is kept, not the Type object.
-			info.AddValue("ValueTypeFullName", ValueType.FullName);
+			info.AddValue("ValueTypeFullName", ValueType.AssemblyQualifiedName);
 		}
 
 
