@@ -523,7 +523,7 @@ namespace BriviNex.BaseLib.DataTypeModel
                     // Nested values are formatted in the same verbose "V" form and indented
                     // beneath their field line. A null value prints as an empty right-hand side.
                     resultBuilder.AppendFormat(formatProvider, "  {0} = {1}", displayName,
-                        keyValuePair.Value?.ToString("V", formatProvider).IndentLines(2, 1, true));
+                        keyValuePair.Value?.ToString("V", formatProvider).IndentLines(2, 1, true) ?? Environment.NewLine);
                 }
                 return resultBuilder.ToString();
             }
