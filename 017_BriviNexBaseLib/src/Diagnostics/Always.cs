@@ -831,7 +831,7 @@ public static class Always
         // message, only paramName is passed, which those types read as the parameter name. Only
         // the two ArgumentException branches attach an error id here.
         var result = userMessage == null ? (argumentExceptionType == typeof(ArgumentException) ?
-            new ArgumentException(paramName).SetErrorId("BriviNex.{BD25ACFE}") : (ArgumentException)Activator.CreateInstance(argumentExceptionType, paramName)) :
+            new ArgumentException(null, paramName).SetErrorId("BriviNex.{BD25ACFE}") : (ArgumentException)Activator.CreateInstance(argumentExceptionType, paramName)) :
             (argumentExceptionType == typeof(ArgumentException) ?
             new ArgumentException(userMessage, paramName).SetErrorId("BriviNex.{F29D5AFC}") : (ArgumentException)Activator.CreateInstance(argumentExceptionType, paramName, userMessage));
         // Activator returns null only for Nullable types, which cannot derive from
