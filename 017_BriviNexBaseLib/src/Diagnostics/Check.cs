@@ -508,7 +508,9 @@ public static class Check
         [NotNull] IEnumerable<TElement> sequence, [NotNull] Predicate<TElement> predicate,
         [Localizable(false), LocalizationRequired(false), NotNull] string name)
     {
-        sequence.FindIndex(element => !predicate(element));
+        int index = sequence.FindIndex(element => !predicate(element));
+        if (index >= 0)
+            throw new ApplicationException($"Invariant violated: element at index {index} of {name} does not satisfy the condition.");
     }
 
     /// <summary>
@@ -528,7 +530,9 @@ public static class Check
     public static void InvariantAllNotNull([AssertionCondition(AssertionConditionType.IS_NOT_NULL)][NotNull]
         IEnumerable sequence, [Localizable(false)][LocalizationRequired(false)][NotNull] string name)
     {
-        sequence.FindIndex(element => element == null);
+        int index = sequence.FindIndex(element => element == null);
+        if (index >= 0)
+            throw new ApplicationException($"Invariant violated: element at index {index} of {name} is null.");
     }
 
     /// <summary>
@@ -833,7 +837,9 @@ public static class Check
         }
         else
         {
-            sequence.FindIndex(element => element == null);
+            int index = sequence.FindIndex(element => element == null);
+            if (index >= 0)
+                throw new ArgumentNullException(paramName, $"Element cannot be null.\nIndex in the sequence: {index}.");
         }
     }
 
@@ -937,7 +943,9 @@ public static class Check
         }
         else
         {
-            sequence.FindIndex(element => element == null);
+            int index = sequence.FindIndex(element => element == null);
+            if (index >= 0)
+                throw new ArgumentNullException(paramName, $"Element cannot be null.\nIndex in the sequence: {index}.");
         }
     }
 
