@@ -55,7 +55,7 @@ public class ListTraceListener : TraceListener, ITraceRecordingControl
 
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     [NotNull]
-    public static ListTraceListener Default =>
+    public static ListTraceListener Default { get; } =
         new ListTraceListener(SystemTiming.Instance, DefaultSystemClock.Instance, "$List");
 
     //--- Trace entries on-the-fly recording run-time control --------------
