@@ -17,7 +17,7 @@ namespace BriviNex.BaseLib.Diagnostics.Managed;
 [ComVisible(false)]
 //NoTester
 [AttributeUsage(AttributeTargets.Assembly | AttributeTargets.Class | AttributeTargets.Constructor | AttributeTargets.Method |
-    AttributeTargets.Property | AttributeTargets.Event)]
+    AttributeTargets.Property | AttributeTargets.Event, AllowMultiple = true)]
 public sealed class SwitchDefaultAttribute : Attribute
 {
     /// <summary>
