@@ -72,11 +72,10 @@ namespace BriviNex.BaseLib.Diagnostics.Managed
         protected TraceSourceInfo([NotNull] System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
             : base(Always.PassThroughNonNull(info, nameof(info)), context)
         {
-            // Reads a "Listeners" key that GetObjectData never writes, since it stores
-            // "ListenerNames" instead.
+            // GetObjectData stores only "ListenerNames", not the listener objects.
             _description = info.GetStringNotNull(nameof(Description));
-            // Expects a non-null collection under the Listeners key.
-            _listeners = info.GetObjectNotNull<Collection<TraceListener>>(nameof(Listeners));
+            // Listener objects are not serialized, so the restored instance starts with none.
+            _listeners = new Collection<TraceListener>();
             _name = info.GetStringNotNull(nameof(Name));
             SwitchValue = info.GetString(nameof(SwitchValue));
         }
@@ -312,7 +311,7 @@ namespace BriviNex.BaseLib.Diagnostics.Managed
             info.AddValue(nameof(Description), Description);
             info.AddValue(nameof(Name), Name);
             // Stores the names projection, not the listener objects.
-            info.AddValue(nameof(ListenerNames), ListenerNames);
+            info.AddValue(nameof(ListenerNames), ListenerNames.ToArray());
             info.AddValue(nameof(SwitchValue), SwitchValue);
         }
 
