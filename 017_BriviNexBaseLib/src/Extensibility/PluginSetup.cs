@@ -338,8 +338,10 @@ namespace BriviNex.BaseLib.Extensibility
         private PluginSetup DeepClone()
         {
             // The copy constructor copies only the string and flag, both of which can be shared
-            // safely between copies.
-            return new PluginSetup(this);
+            // safely between copies; the base standard name is copied here.
+            var clone = new PluginSetup(this);
+            clone.StandardName = StandardName;
+            return clone;
         }
 
         [UsedImplicitly]
