@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Globalization;
 using System.Runtime.InteropServices;
 
 using JetBrains.Annotations;
@@ -36,10 +37,9 @@ public static class IFormattableExtension
     {
         Always.RequiresNotNull( formattable, nameof( formattable ) );
 
-        // A null format provider makes the value use the current culture only if its
-        // implementation does so; the remark claims invariant formatting, which depends on the
-        // implementation.
-        return formattable.ToString( format, null );
+        // The invariant culture is passed as the format provider, so the value is formatted
+        // independently of the current culture, as the remark states.
+        return formattable.ToString( format, CultureInfo.InvariantCulture );
     }
 }
 
