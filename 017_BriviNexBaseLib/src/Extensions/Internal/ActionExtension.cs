@@ -524,7 +524,10 @@ public static class ActionExtension
         // would be probably incorrect according to overall semantics,
         // and also would be wrong if timeout is zero and operation succeeded
         if ( millisecondsTimeout == 0 || !thread.Join( millisecondsTimeout ) )
+        {
+            thread.Abort();
             return false;
+        }
         // A zero timeout returns false even when the action already finished, so a captured
         // exception is only rethrown for a positive timeout met in time.
         if ( exceptionDispatchInfo != null )
