@@ -1455,9 +1455,9 @@ public static class ArrayExtension
         }
 
         var resultBuilder = new StringBuilder(dimensionString);
-        // A single space is appended whenever either part is non-empty. When both the dimensions
+        // A single space is appended only when both parts are non-empty. When both the dimensions
         // and the elements are present, the output has the form "[2,3] {{...}}".
-        if (!string.IsNullOrEmpty(resultBuilder.ToString()) || !string.IsNullOrEmpty(elementsString))
+        if (!string.IsNullOrEmpty(resultBuilder.ToString()) && !string.IsNullOrEmpty(elementsString))
         {
             resultBuilder.Append(" ");
         }
