@@ -921,7 +921,7 @@ public static class StringExtension
 			return input;
 
 		var replacementLengthSet = new SortedSet<int>(Comparer<int>.Default.Invert());
-		foreach (string replacement in replacementDictionary.Values)
+		foreach (string replacement in replacementDictionary.Keys)
 		{
 			replacementLengthSet.Add(replacement.Length);
 		}
@@ -1305,7 +1305,7 @@ public static class StringExtension
 		Always.RequiresNotNull(encoding, nameof(encoding));
 		Always.Requires<ArgumentOutOfRangeException>(encodedLengthLimit >= 0, nameof(encodedLengthLimit));
 
-		for (int i = 0; i < input.Length; i++)
+		for (int i = 0; i <= input.Length; i++)
 		{
 			if (encoding.GetBytes(input.Left(i)).Length > encodedLengthLimit)
 			{
