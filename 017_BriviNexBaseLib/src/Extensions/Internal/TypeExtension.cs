@@ -1907,9 +1907,9 @@ public static class TypeExtension
 		Always.RequiresNotNull(name, nameof(name));
 
 		// GetMember returns every public member with the name, including overloads.
-		// SingleOrDefault throws InvalidOperationException on more than one instead of returning
-		// null.
-		return type.GetMember(name).SingleOrDefault();
+		// More than one match returns null.
+		var members = type.GetMember(name);
+		return (members.Length == 1) ? members[0] : null;
 	}
 
 	/////////////////////////////////////////////////////////////////////////////////////////////////////////////
@@ -1946,7 +1946,8 @@ public static class TypeExtension
 		Always.RequiresNotNull(type, nameof(type));
 		Always.RequiresNotNull(name, nameof(name));
 
-		return type.GetMember(name, bindingFlags).SingleOrDefault();
+		var members = type.GetMember(name, bindingFlags);
+		return (members.Length == 1) ? members[0] : null;
 	}
 
 	/////////////////////////////////////////////////////////////////////////////////////////////////////////////
@@ -2726,8 +2727,8 @@ public static class TypeExtension
 		Always.RequiresNotNull(type, nameof(type));
 		Always.RequiresNotNull(name, nameof(name));
 
-		// BindingFlags.Default carries neither Public/NonPublic nor Instance/Static.
-		return type.TryGetField(name, BindingFlags.Default, out fieldInfo);
+		// Public instance and static fields are searched.
+		return type.TryGetField(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static, out fieldInfo);
 	}
 
 	/////////////////////////////////////////////////////////////////////////////////////////////////////////////
@@ -2842,8 +2843,8 @@ public static class TypeExtension
 		Always.RequiresNotNull(type, nameof(type));
 		Always.RequiresNotNull(name, nameof(name));
 
-		// BindingFlags.Default carries neither Public/NonPublic nor Instance/Static.
-		return type.TryGetMethod(name, BindingFlags.Default, out methodInfo);
+		// Public instance and static methods are searched.
+		return type.TryGetMethod(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static, out methodInfo);
 	}
 
 	/////////////////////////////////////////////////////////////////////////////////////////////////////////////
