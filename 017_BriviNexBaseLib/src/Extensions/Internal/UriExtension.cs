@@ -74,7 +74,8 @@ public static class UriExtension
     [CanBeNull]
     public static string GetSlug([NotNull] this Uri uri)
     {
-        return Always.PassThroughNonNull(uri, nameof(uri)).Segments.LastOrDefault();
+        // Segments throws on a relative URI; null is returned instead.
+        return Always.PassThroughNonNull(uri, nameof(uri)).IsAbsoluteUri ? uri.Segments.LastOrDefault() : null;
     }
 
     /// <summary>
