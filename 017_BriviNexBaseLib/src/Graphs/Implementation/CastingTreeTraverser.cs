@@ -48,10 +48,10 @@ internal class CastingTreeTraverser<T> : ITreeTraverser<T>
     object IEnumerator.Current => Current;
 
     /// <summary>
-    /// Cast applies to child traversers; a source child that is not an ITreeTraverser&lt;T&gt;
-    /// throws InvalidCastException.
+    /// A source child that is not an ITreeTraverser&lt;T&gt; is wrapped in a casting
+    /// traverser.
     /// </summary>
-    public ITreeTraverser<T> Current => (ITreeTraverser<T>)_treeTraverser.Current;
+    public ITreeTraverser<T> Current => _treeTraverser.Current as ITreeTraverser<T> ?? new CastingTreeTraverser<T>((ITreeTraverser)_treeTraverser.Current);
     #endregion
 
     #region ITreeTraverser<T> Members
