@@ -125,7 +125,7 @@ internal sealed class ForestTraversalEnumeratorBreadthFirst<T> : IEnumerator<T>
                     // traverser is entered exactly once. Children are visited in the order their
                     // parents were yielded.
                     traversalState.ChildTraversersPending.RemoveAt(0);
-                    return MoveToChild(childTraverser);
+                    MoveToChild(childTraverser);
                 }
                 else
                 {
@@ -168,9 +168,9 @@ internal sealed class ForestTraversalEnumeratorBreadthFirst<T> : IEnumerator<T>
     private bool MoveToChild([NotNull] IForestTraverser<T> childTraverser)
     {
         this._traversalStateStack.Push(new TraversalState(childTraverser));
-        // The recursive call returns the first node of the child level, or falls back to further
-        // pending children or to popping. Each nested level adds a stack frame.
-        return MoveNext();
+        // The loop in MoveNext continues with the child level, or falls back to further
+        // pending children or to popping.
+        return true;
     }
     #endregion
 
