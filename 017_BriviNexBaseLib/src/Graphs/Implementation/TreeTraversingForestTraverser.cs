@@ -25,9 +25,10 @@ internal class TreeTraversingForestTraverser<T> : IForestTraverser<T>
 
     public IForestTraverser<T> GetChildTraverser()
     {
-        // This never returns null. A null tree Current, such as a leaf from
-        // ForestTraversingTreeTraverser, is passed into the constructor and fails on first use.
-        return new TreeTraversingForestTraverser<T>(this._treeTraverser.Current);
+        // This returns null when the tree Current is null, such as a leaf from
+        // ForestTraversingTreeTraverser.
+        var childTreeTraverser = this._treeTraverser.Current;
+        return childTreeTraverser == null ? null : new TreeTraversingForestTraverser<T>(childTreeTraverser);
     }
 
     public void Dispose()
