@@ -148,6 +148,11 @@ public sealed class GroupedPathForestTraverser<T> : IForestTraverser<T>
             {
                 result = MoveToNextPath();
             }
+            // A real parent's own path is too short for this level; its descendants follow it.
+            if (!result && Level > 0 && _currentIndex == startIndex && GroupedPathEnumerator.Current.Count() == Level)
+            {
+                result = MoveToNextPath();
+            }
             return result;
         }
 
