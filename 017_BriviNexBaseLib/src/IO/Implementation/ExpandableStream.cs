@@ -119,7 +119,7 @@ internal class ExpandableStream : ForwardingStream
                 }
                 case SeekOrigin.End:
                 {
-                    Position = _position - offset;
+                    Position = InnerLength + offset;
                     break;
                 }
                 default:
@@ -160,6 +160,7 @@ internal class ExpandableStream : ForwardingStream
             // restored.
             long savedPosition = base.Position;
             ExpandTo(value);
+            _innerStreamGuaranteedExpanded = value >= _position;
             base.Position = savedPosition;
         }
     }
