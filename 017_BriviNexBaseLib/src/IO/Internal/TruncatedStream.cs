@@ -86,7 +86,7 @@ internal class TruncatedStream : ForwardingStream
     {
         switch (origin)
         {
-            // Only Begin and Current are checked against the cap.
+            // Begin and Current are checked against the cap; End is measured from the capped Length.
             case SeekOrigin.Begin:
             {
                 if (offset > MaximumLength)
@@ -101,7 +101,7 @@ internal class TruncatedStream : ForwardingStream
             }
             case SeekOrigin.End:
             {
-                break;
+                return Seek(Length + offset, SeekOrigin.Begin);
             }
             default:
                 throw new ArgumentOutOfRangeException(nameof(origin), origin, null).SetErrorId("BriviNex.{1BD13675}");
