@@ -18,9 +18,9 @@ internal class EndpointDescriptorConverter : ExpandableObjectConverter
     public override object? ConvertFrom(ITypeDescriptorContext? context, CultureInfo? culture,
         object value)
     {
-        // An empty string yields a fresh ObjectDescriptor instead of reaching the base conversion.
+        // An empty string yields a fresh EndpointDescriptor instead of reaching the base conversion.
         if (value is string { Length: 0 })
-            return new ObjectDescriptor();
+            return new EndpointDescriptor();
         return base.ConvertFrom(context, culture, value);
     }
 }
