@@ -208,10 +208,10 @@ public class CompositeServiceProvider : INonNullEnumerable<IServiceProvider>, IS
                 object? service = keyValuePair.Value;
                 if (service != null)
                 {
-                    // Any non-null cell was filled after its column existed, and a column is
-                    // created only together with its dictionary entry, so this lookup finds an
-                    // entry.
-                    IInterfaceCompositor compositor = _serviceCompositorDictionary[serviceType]!;
+                    // A compositor dropped earlier after emptying leaves its column in place, so
+                    // this lookup may find no entry.
+                    IInterfaceCompositor? compositor;
+                    _serviceCompositorDictionary.TryGetValue(serviceType, out compositor);
                     if (compositor != null)
                     {
                         compositor.Remove(service);
