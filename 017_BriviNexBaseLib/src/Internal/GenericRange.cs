@@ -44,10 +44,10 @@ namespace BriviNex.BaseLib.Internal
             Always.RequiresNotNull(range, "range");
             Always.RequiresAllNotNull(values, "values");
             Always.Requires(values.Length != 0, "values");
-            // The value count must equal UpperBound minus LowerBound, so the range is read as
-            // half-open here. For a range from 4 to 7 this demands exactly three values, which are
+            // The value count must equal UpperBound minus LowerBound plus one, so the range is read as
+            // inclusive here. For a range from 4 to 7 this demands exactly four values, which are
             // then placed from index 4.
-            Always.Requires(values.Length == range.UpperBound - range.LowerBound, "range");
+            Always.Requires(values.Length == range.UpperBound - range.LowerBound + 1, "range");
             // Only the lower bound is passed on; the upper end of the block follows from the value
             // count.
             return new GenericRangeArray<T>(range.LowerBound, values);
