@@ -1,5 +1,6 @@
 using System.Diagnostics;
 using System.Runtime.CompilerServices;
+using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using System.Security.Permissions;
 using System.Threading;
@@ -57,6 +58,7 @@ public class ThreadBackground<T>: ThreadBackground, IInitialize<T>
         }
 
         var value = default(T);
+        ExceptionDispatchInfo error = null;
         var thread = ThreadFactory.Instance.Create(
             obj =>
             {
@@ -67,10 +69,14 @@ public class ThreadBackground<T>: ThreadBackground, IInitialize<T>
                     // Join orders that write before the read.
                     value = valueFactory.Invoke();
                 }
+                catch (Exception ex)
+                {
+                    error = ExceptionDispatchInfo.Capture(ex);
+                }
                 finally
                 {
                     // Leaving in finally releases the slot even if the factory throws; the
-                    // exception itself stays on the background thread.
+                    // exception itself is captured and rethrown to callers of Value.
                     LeaveConcurrencyLevel();
                 }
             });
@@ -93,8 +99,8 @@ public class ThreadBackground<T>: ThreadBackground, IInitialize<T>
             threadSafetyMode;
 
         // Every caller joins the same thread, so the value factory runs only once. If the factory
-        // threw, Value returns default(T) rather than an exception.
-        _lazy = new Lazy<T>(() => { thread.Join(); return value; }, innerThreadSafetyMode);
+        // threw, Value rethrows that exception.
+        _lazy = new Lazy<T>(() => { thread.Join(); error?.Throw(); return value; }, innerThreadSafetyMode);
     }
 
     #endregion
