@@ -19,7 +19,13 @@ namespace BriviNex.BaseLib.Net.Extensions
         [CanBeNull]
         public static WebResponse SafeGetResponse([NotNull] this WebRequest webRequest)
         {
-            return TryGetResponse(webRequest, out WebResponse webResponse) == null ? webResponse : null;
+            Exception error = TryGetResponse(webRequest, out WebResponse webResponse);
+            if (error == null)
+            {
+                return webResponse;
+            }
+            (error as WebException)?.Response?.Close();
+            return null;
         }
 
         /// <summary>
