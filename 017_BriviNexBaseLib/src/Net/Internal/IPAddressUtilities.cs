@@ -94,9 +94,9 @@ namespace BriviNex.BaseLib.Net.Internal
                                 .SetErrorId("BriviNex.{61CA0AC2}");
                     }
                     // IPv4 is chosen unless it is missing or IPv6 is preferred. With preferIPv6
-                    // set and only IPv4 known (for example "broadcasthost"), this yields null
-                    // while still reporting success.
-                    ipAddress = predefinedIPAddress == null || preferIPv6 ? predefinedIPAddressV6 : predefinedIPAddress;
+                    // set and only IPv4 known (for example "broadcasthost"), IPv4 is still
+                    // chosen.
+                    ipAddress = predefinedIPAddress == null || (preferIPv6 && predefinedIPAddressV6 != null) ? predefinedIPAddressV6 : predefinedIPAddress;
                     break;
                 case UriHostNameType.IPv4:
                 case UriHostNameType.IPv6:
