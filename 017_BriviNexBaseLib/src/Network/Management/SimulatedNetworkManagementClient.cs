@@ -108,9 +108,8 @@ namespace BriviNex.BaseLib.Network.Management
             if (serverTypes == ServerTypes.SV_TYPE_DOMAIN_ENUM)
                 return Domains;
 
-            // Only null selects the primary domain; an empty string is looked up as a domain name
-            // of its own.
-            if (domain == null)
+            // Null or an empty string selects the primary domain.
+            if (string.IsNullOrEmpty(domain))
                 domain = PrimaryDomainName;
 
             // An unknown domain throws rather than returning an empty list. The Empty instance
