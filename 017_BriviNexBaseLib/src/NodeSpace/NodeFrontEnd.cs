@@ -91,6 +91,7 @@ public class NodeFrontEnd : Node
     [Throws(typeof(SerializationException))]
     protected NodeFrontEnd([NotNull] SerializationInfo info, StreamingContext context) : base(Always.PassThroughNonNull(info, nameof(info)), context)
     {
+        Nodes.CollectionChanged += NodesOnCollectionChanged;
     }
 
     #endregion
