@@ -59,7 +59,7 @@ public class ValueEventArgs<T> : OperationModel.ValueEventArgs
     /// The operation arguments to copy data from.
     /// </param>
     public ValueEventArgs([NotNull] OperationArguments operationArguments)
-        : base((object)operationArguments.PassThroughNonNull(nameof(operationArguments))) { }
+        : base() { operationArguments.RequiresNotNull(nameof(operationArguments)); }
 
     /// <summary>
     /// Initializes a new instance of the <see cref="ValueEventArgs{T}" /> class, with serialized data.
@@ -142,8 +142,7 @@ public class ValueEventArgs<T> : OperationModel.ValueEventArgs
 
     #region Private methods
     /// <summary>
-    /// The cast to object in the copy constructor sends the whole source object to the base
-    /// constructor.
+    /// The copy constructor sends the source object to the base copy constructor.
     /// </summary>
     [NotNull]
     private ValueEventArgs<T> DeepClone() => new(this);
