@@ -106,7 +106,7 @@ partial class OperationArguments
 
 		// Dispatches to the virtual Equals(object), so a derived runtime type is compared by its
 		// own override, including its type check.
-		return operationArguments1.Equals(operationArguments2);
+		return operationArguments1.Equals((object)operationArguments2);
 	}
 
 	/// <summary>
