@@ -774,7 +774,7 @@ namespace BriviNex.BaseLib.OperationModel
 			Exception = reader.DeserializeIfPresent<NormalizedException>(nameof(NormalizedException), XmlNs);
 			// This clears the previous diagnostics, so that with no element present the result
 			// ends up with none rather than keeping old items.
-			NormalizedDiagnostics.Clear();
+			Diagnostics.Clear();
 			if (reader.IsStartElement(nameof(NormalizedDiagnostics), XmlNs))
 			{
 				var normalizedDiagnostics = reader.DeserializeNotNull<NormalizedExceptionCollection>(nameof(NormalizedDiagnostics), XmlNs);
