@@ -107,7 +107,7 @@ public class ValueEventArgs : OperationEventArgs
     {
         // Assigned through the setter, so a subclass's ValidateValue also applies to deserialized
         // data.
-        Value = info.GetObjectNotNull("Value");
+        Value = info.GetValue("Value", typeof(object));
     }
 
     #endregion
