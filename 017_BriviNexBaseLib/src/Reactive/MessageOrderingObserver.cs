@@ -407,10 +407,8 @@ namespace BriviNex.BaseLib.Reactive
                 }
                 else
                 {
-                    // The message is in the same cycle as the last one received. This expression
-                    // equals OrderingKey(sequenceNumber, highOrderPart) only when MinimumValue is
-                    // 0.
-                    orderingKey = highOrderPart * OrderingKeyHighOrderBase + sequenceNumber;
+                    // The message is in the same cycle as the last one received.
+                    orderingKey = OrderingKey(sequenceNumber, highOrderPart);
                 }
             }
 
@@ -420,6 +418,7 @@ namespace BriviNex.BaseLib.Reactive
             // Discard duplicate messages
             if (orderingKey == _lastEmittedOrderingKey || (_messageReorderingArea?.ContainsKey(orderingKey) ?? false))
             {
+                DroppedMessageObserver.OnNext(message);
                 return;
             }
 
@@ -429,6 +428,14 @@ namespace BriviNex.BaseLib.Reactive
                 // If the intervals between last received and emitted message fit within refreshing interval
                 if (_lastEmittedOrderingKey - orderingKey >= SequenceRestartThreshold)
                 {
+                    // Without a reordering area the message is emitted immediately
+                    if (_messageReorderingArea == null)
+                    {
+                        EmitMessage(message);
+                        _lastEmittedOrderingKey = orderingKey;
+                        return;
+                    }
+
                     // Emit independently all existing messages
                     EmitAndRemoveReorderedMessages(false); // Independently
                     // Start again ...
@@ -436,7 +443,8 @@ namespace BriviNex.BaseLib.Reactive
                     return;
                 }
 
-                // Do nothing
+                // Report the message as dropped
+                DroppedMessageObserver.OnNext(message);
                 return;
             }
 
