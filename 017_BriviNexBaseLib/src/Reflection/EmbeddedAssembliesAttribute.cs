@@ -24,7 +24,7 @@ public sealed class EmbeddedAssembliesAttribute : Attribute
     public EmbeddedAssembliesAttribute(
         [NotNull]
         Type sourceType)
-        : this(Always.PassThroughNonNull(sourceType).AssemblyQualifiedName ?? "")
+        : this(Always.PassThroughNonNull(sourceType).Namespace ?? "")
     {
     }
 
