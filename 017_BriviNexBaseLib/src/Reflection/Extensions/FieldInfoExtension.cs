@@ -29,9 +29,9 @@ public static class FieldInfoExtension
     {
         Always.RequiresNotNull(fieldInfo, nameof(fieldInfo));
 
-        // Only the declaring type's own IsPublic is checked, so a public field on a nested public
-        // type gives false here, because IsPublic is false for nested types.
-        return fieldInfo.Attributes.HasFlag(FieldAttributes.Public) && fieldInfo.DeclaringType.IsPublic;
+        // The declaring type counts as public when it is visible outside its assembly, including a
+        // public nested type whose enclosing types are public.
+        return fieldInfo.Attributes.HasFlag(FieldAttributes.Public) && fieldInfo.DeclaringType.IsVisible;
     }
 
     /// <summary>
