@@ -210,14 +210,16 @@ public static class MemberInfoExtensionR
         }
 
         // Not visible, check for a derived type/member marked with SurfacesPubliclyAttribute
-        var surfacingAttributes = memberInfo.GetCustomAttributes(typeof(SurfacesPubliclyAttribute), true).Cast<SurfacesPubliclyAttribute>().ToArray();
-        // With no SurfacesPublicly attribute there is no base member to match, so the base-member
-        // lookup is skipped.
+        // Interfaces are included because a typical surfacing case is an internal class
+        // implementing a public interface member.
+        var baseMembers = memberInfo.GetBaseMembers(alsoInterfaces: true);
+        var surfacingAttributes = memberInfo.GetCustomAttributes(typeof(SurfacesPubliclyAttribute), true)
+            .Concat(baseMembers.SelectMany(baseMemberInfo => baseMemberInfo.GetCustomAttributes(typeof(SurfacesPubliclyAttribute), true)))
+            .Cast<SurfacesPubliclyAttribute>().ToArray();
+        // With no SurfacesPublicly attribute on the member or its base members there is nothing
+        // to match.
         if (surfacingAttributes.Any())
         {
-            // Interfaces are included because a typical surfacing case is an internal class
-            // implementing a public interface member.
-            var baseMembers = memberInfo.GetBaseMembers(alsoInterfaces: true);
             if (baseMembers.Any())
             {
                 foreach (var surfacingAttribute in surfacingAttributes)
@@ -226,7 +228,8 @@ public static class MemberInfoExtensionR
                     {
                         // The match is exact and ordinal against the assembly-qualified name, so a
                         // TypeName written without the assembly part never matches.
-                        if (string.Equals(baseMember.DeclaringType?.AssemblyQualifiedName, surfacingAttribute.TypeName, StringComparison.Ordinal))
+                        if (string.Equals(baseMember.DeclaringType?.AssemblyQualifiedName, surfacingAttribute.TypeName, StringComparison.Ordinal)
+                            || string.Equals(memberInfo.DeclaringType?.AssemblyQualifiedName, surfacingAttribute.TypeName, StringComparison.Ordinal))
                         {
                             return true;
                         }
