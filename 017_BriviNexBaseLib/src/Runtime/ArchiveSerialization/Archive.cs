@@ -86,7 +86,7 @@ public class Archive
         Always.RequiresStateNotNull(Writer, "Writer");
         // A char is stored as a 16-bit value, and Read(out char) reads it back through Read(out
         // short).
-        Writer.Write(Convert.ToInt16(ch));
+        Writer.Write(unchecked((short)ch));
     }
 
     public void Write(ushort n)
@@ -219,9 +219,7 @@ public class Archive
     {
         Always.RequiresStateNotNull(Reader, "Reader");
         var array = new byte[2];
-        // The byte count of Read is not checked; on a short stream the missing bytes stay zero.
-        // The same holds for every fixed-size read below.
-        Reader.Read(array, 0, 2);
+        ReadFully(array, 2);
         n = BitConverter.ToUInt16(array, 0);
     }
 
@@ -229,7 +227,7 @@ public class Archive
     {
         Always.RequiresStateNotNull(Reader, "Reader");
         var array = new byte[2];
-        Reader.Read(array, 0, 2);
+        ReadFully(array, 2);
         n = BitConverter.ToInt16(array, 0);
     }
 
@@ -237,7 +235,7 @@ public class Archive
     {
         Always.RequiresStateNotNull(Reader, "Reader");
         var array = new byte[4];
-        Reader.Read(array, 0, 4);
+        ReadFully(array, 4);
         n = BitConverter.ToUInt32(array, 0);
     }
 
@@ -245,7 +243,7 @@ public class Archive
     {
         Always.RequiresStateNotNull(Reader, "Reader");
         var array = new byte[4];
-        Reader.Read(array, 0, 4);
+        ReadFully(array, 4);
         n = BitConverter.ToInt32(array, 0);
     }
 
@@ -253,7 +251,7 @@ public class Archive
     {
         Always.RequiresStateNotNull(Reader, "Reader");
         var array = new byte[8];
-        Reader.Read(array, 0, 8);
+        ReadFully(array, 8);
         n = BitConverter.ToUInt64(array, 0);
     }
 
@@ -261,21 +259,21 @@ public class Archive
     {
         Always.RequiresStateNotNull(Reader, "Reader");
         var array = new byte[8];
-        Reader.Read(array, 0, 8);
+        ReadFully(array, 8);
         n = BitConverter.ToInt64(array, 0);
     }
 
     public void Read(out char ch)
     {
         Read(out short n);
-        ch = Convert.ToChar(n);
+        ch = unchecked((char)n);
     }
 
     public void Read(out float d)
     {
         Always.RequiresStateNotNull(Reader, "Reader");
         var array = new byte[4];
-        Reader.Read(array, 0, 4);
+        ReadFully(array, 4);
         d = BitConverter.ToSingle(array, 0);
     }
 
@@ -283,7 +281,7 @@ public class Archive
     {
         Always.RequiresStateNotNull(Reader, "Reader");
         var array = new byte[8];
-        Reader.Read(array, 0, 8);
+        ReadFully(array, 8);
         d = BitConverter.ToDouble(array, 0);
     }
 
@@ -291,7 +289,7 @@ public class Archive
     {
         Always.RequiresStateNotNull(Reader, "Reader");
         var array = new byte[8];
-        Reader.Read(array, 0, 8);
+        ReadFully(array, 8);
         var currency = BitConverter.ToInt64(array, 0);
         d = decimal.FromOACurrency(currency);
     }
@@ -306,7 +304,7 @@ public class Archive
     {
         Always.RequiresStateNotNull(Reader, "Reader");
         var array = new byte[1];
-        Reader.Read(array, 0, 1);
+        ReadFully(array, 1);
         b = BitConverter.ToBoolean(array, 0);
     }
 
@@ -325,6 +323,21 @@ public class Archive
         // The caller must know the size because Write(byte[]) stores no length. A negative size
         // throws when the array is created.
         buffer = new byte[bufferSize];
-        Reader.Read(buffer, 0, bufferSize);
+        ReadFully(buffer, bufferSize);
+    }
+
+    private void ReadFully(byte[] buffer, int count)
+    {
+        var offset = 0;
+        while (offset < count)
+        {
+            var read = Reader.Read(buffer, offset, count - offset);
+            if (read == 0)
+            {
+                throw new EndOfStreamException();
+            }
+
+            offset += read;
+        }
     }
 }
