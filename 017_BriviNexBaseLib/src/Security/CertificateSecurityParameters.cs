@@ -38,6 +38,7 @@ public class CertificateSecurityParameters :
 	/// Instance of <see cref="CertificateSecurityParameters"/> to copy the values from.
 	/// </param>
 	public CertificateSecurityParameters([NotNull] CertificateSecurityParameters certificateSecurityParameters)
+		: base(Always.PassThroughNonNull(certificateSecurityParameters, nameof(certificateSecurityParameters)))
 	{
 		// Fails before any field is touched, so a null source never yields a partly copied
 		// instance.
@@ -46,6 +47,8 @@ public class CertificateSecurityParameters :
 		this.AllowInteraction = certificateSecurityParameters.AllowInteraction;
 		this.AllowHandler = certificateSecurityParameters.AllowHandler;
 		this.AllowStatic = certificateSecurityParameters.AllowStatic;
+		this._interactionCertificateSecurityParameters = new Internal.InteractionCertificateSecurityParameters(
+			certificateSecurityParameters._interactionCertificateSecurityParameters);
 		// Builds a new static parameters object instead of sharing the source's reference. Later
 		// edits to either instance's local queries or acceptance policy do not leak into the
 		// other.
