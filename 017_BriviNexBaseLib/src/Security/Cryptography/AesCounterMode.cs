@@ -193,8 +193,9 @@ namespace BriviNex.BaseLib.Security.Cryptography
 			var aes = _aes;
 			if (aes is null)
 				throw new ObjectDisposedException(GetType().FullName);
-			// The key is generated on the inner Aes instance only.
+			// The key is generated on the inner Aes instance and copied to the base key field.
 			aes.GenerateKey();
+			KeyValue = aes.Key;
 		}
 
 		/// <summary>
@@ -205,9 +206,13 @@ namespace BriviNex.BaseLib.Security.Cryptography
 		[Throws(typeof(ObjectDisposedException))]
 		public override void GenerateIV()
 		{
-			// The IV is never generated here; this method only reports disposal.
-			if (_aes is null)
+			var aes = _aes;
+			if (aes is null)
 				throw new ObjectDisposedException(GetType().FullName);
+			// The IV is not used by the transforms; it is generated on the inner Aes instance and copied
+			// to the base IV field, so the base IV getter does not dereference null.
+			aes.GenerateIV();
+			IVValue = aes.IV;
 		}
 
 	#endregion
