@@ -30,7 +30,7 @@ internal class CounterModeSequence : INonNullEnumerable<byte>
 	{
 		// Carry moves leftward from the last byte and stops at the first byte that does not wrap
 		// to zero.
-		for (var i = counter.Length - 1; i > counter.Length - 4; i--)
+		for (var i = counter.Length - 1; i >= 0; i--)
 		{
 			counter[i]++;
 
