@@ -118,7 +118,7 @@ public sealed class Crc32 : HashAlgorithm
 		Always.RequiresNotNull(hash);
 		Always.Requires(hash.Length == 4, $"Hash code size must be {4} bytes long.");
 
-		return BitConverter.ToUInt32(hash, 0);
+		return ((uint)hash[0] << 24) | ((uint)hash[1] << 16) | ((uint)hash[2] << 8) | hash[3];
 	}
 
 	#region Private Methods
