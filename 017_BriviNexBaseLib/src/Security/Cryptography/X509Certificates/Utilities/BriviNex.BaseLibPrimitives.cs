@@ -174,9 +174,9 @@ public static class X500DistinguishedNameUtilities
       string newValue = pair.Value;
       if (pair.Key.Equals(elementType, StringComparison.OrdinalIgnoreCase))
       {
-        // An equal value returns the original string as is, so no reformatting happens. Any
-        // matching element after this one is left alone.
-        if (pair.Value == elementValue)
+        // An equal value in the first matching element returns the original string as is, so no
+        // reformatting happens. Any matching element after this one is left alone.
+        if (pair.Value == elementValue && !replaced)
           return distinguishedName;
         newValue = elementValue;
         replaced = true;
