@@ -36,11 +36,11 @@ public static class X509Certificate2Utilities
 /// </para>
 /// </remarks>
 [CanBeNull, Throws(typeof(ArgumentException)), Throws(typeof(ArgumentNullException))]
-public static Exception ImportFromFile([NotNull] string path, PkiFileFormat pkiFileFormat, [NotNull] string password,
+public static Exception ImportFromFile([NotNull] string path, PkiFileFormat pkiFileFormat, [CanBeNull] string password,
       [CanBeNull] out X509Certificate2 x509Certificate2)
 {
   Always.RequiresNotNull(path, "path");
-  Always.RequiresNotNull(password, "password");
+  // The password may be null when the certificate file is not stored in PFX format.
 
   // The out value is set before validation, so callers always get null when an error is returned.
   x509Certificate2 = null;
