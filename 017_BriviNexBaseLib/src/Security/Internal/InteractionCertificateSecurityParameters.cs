@@ -46,7 +46,7 @@ public class InteractionCertificateSecurityParameters : Parameters, _Interaction
 
     /// <summary>Creates an instance.</summary>
     public InteractionCertificateSecurityParameters([NotNull] InteractionCertificateSecurityParameters interactionCertificateSecurityParameters) :
-        this()
+        base(Always.PassThroughNonNull(interactionCertificateSecurityParameters, nameof(interactionCertificateSecurityParameters)))
     {
         Always.RequiresNotNull(interactionCertificateSecurityParameters, nameof(interactionCertificateSecurityParameters));
 
