@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Algorithms.Internal;
 using BriviNex.BaseLib.Collections.Generic.Internal;
@@ -64,11 +65,13 @@ public class MemoizingCertificateSecurityInteraction : ICertificateSecurityInter
         // only once.
         lock (_serializeAcceptRemoteCertificate)
         {
-            if (_memoizedAcceptRemoteCertificate == null)
+            if (_memoizedAcceptRemoteCertificate == null || defaultAccept != _memoizedDefaultAccept ||
+                millisecondsTimeout != _memoizedAcceptTimeout)
             {
-                // The lambda captures defaultAccept and millisecondsTimeout from the first call
-                // only; later calls with other values still reuse those first values, and they are
-                // not part of the key.
+                // The lambda captures defaultAccept and millisecondsTimeout from this call; they are
+                // not part of the key, so the memo is rebuilt whenever either of them changes.
+                _memoizedDefaultAccept = defaultAccept;
+                _memoizedAcceptTimeout = millisecondsTimeout;
                 _memoizedAcceptRemoteCertificate =
                     new MemoizedComputation<(IServiceProvider, string, object, IPkiCertificate, PkiChain, TransportPolicyErrors
                         ), bool>(
@@ -105,10 +108,15 @@ public class MemoizingCertificateSecurityInteraction : ICertificateSecurityInter
 
         lock (_serializeSupplyLocalCertificates)
         {
-            if (_memoizedSupplyLocalCertificates == null)
+            if (_memoizedSupplyLocalCertificates == null ||
+                !defaultCertificates.SequenceEqual(_memoizedDefaultCertificates) ||
+                millisecondsTimeout != _memoizedSupplyTimeout)
             {
                 // The key has no comparer and holds only provider, caption and target;
-                // defaultCertificates and the timeout come from the first call.
+                // defaultCertificates and the timeout come from this call, and the memo is rebuilt
+                // whenever either of them changes; the certificates are compared by element.
+                _memoizedDefaultCertificates = defaultCertificates;
+                _memoizedSupplyTimeout = millisecondsTimeout;
                 _memoizedSupplyLocalCertificates =
                     new MemoizedComputation<(IServiceProvider, string, object), PkiCertificateCollection>(
                         tuple =>
@@ -158,6 +166,12 @@ public class MemoizingCertificateSecurityInteraction : ICertificateSecurityInter
         _memoizedAcceptRemoteCertificate;
 
     [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+    private bool _memoizedDefaultAccept;
+
+    [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+    private int _memoizedAcceptTimeout;
+
+    [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
     [NotNull]
     private readonly object _serializeSupplyLocalCertificates = new object();
 
@@ -165,6 +179,13 @@ public class MemoizingCertificateSecurityInteraction : ICertificateSecurityInter
     [CanBeNull]
     private MemoizedComputation<(IServiceProvider, string, object), PkiCertificateCollection>
         _memoizedSupplyLocalCertificates;
+
+    [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+    [CanBeNull]
+    private PkiCertificateCollection _memoizedDefaultCertificates;
+
+    [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+    private int _memoizedSupplyTimeout;
 
     #endregion
 }
