@@ -85,7 +85,7 @@ namespace BriviNex.BaseLib.Security.Internal
             Always.RequiresNullOrAllNotNull(acceptableIssuers, nameof(acceptableIssuers));
 
             // There is no support for this, so we just return the first local certificate that was supplied.
-            return localCertificates?[0];
+            return localCertificates != null && localCertificates.Count > 0 ? localCertificates[0] : null;
         }
 
         /// <summary>
