@@ -118,6 +118,7 @@ namespace BriviNex.BaseLib.Security.KeyManagement.Configuration
 		/// </summary>
 		/// <param name="managedSecurityGroupParameters">An existing instance from which the values are taken.</param>
 		public ManagedSecurityGroupParameters([NotNull] ManagedSecurityGroupParameters managedSecurityGroupParameters)
+			: base(Always.PassThroughNonNull(managedSecurityGroupParameters, nameof(managedSecurityGroupParameters)))
 		{
 			Always.RequiresNotNull(managedSecurityGroupParameters, nameof(managedSecurityGroupParameters));
 
@@ -666,8 +667,8 @@ namespace BriviNex.BaseLib.Security.KeyManagement.Configuration
 		/// </returns>
 		public override object Clone()
 		{
-			// Goes through the copy constructor, which copies only the fields declared in this
-			// class.
+			// Goes through the copy constructor, which copies the fields declared in this class
+			// and the standard name.
 			return DeepClone();
 		}
 
