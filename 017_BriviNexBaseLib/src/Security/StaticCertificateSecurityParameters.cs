@@ -82,9 +82,8 @@ public class StaticCertificateSecurityParameters :
 	/// </param>
 	public StaticCertificateSecurityParameters(
 		[NotNull] StaticCertificateSecurityParameters staticCertificateSecurityParameters)
+		: base(Always.PassThroughNonNull(staticCertificateSecurityParameters, nameof(staticCertificateSecurityParameters)))
 	{
-		Always.RequiresNotNull(staticCertificateSecurityParameters, nameof(staticCertificateSecurityParameters));
-
 		// Each query is cloned with TypedClone, so the new collection shares no query objects with
 		// the source. Order is preserved, which matters because equality uses SequenceEqual.
 		this._localCertificateQueries =
