@@ -141,6 +141,10 @@ public static class CsvFileUtilities
                     {
                         break;
                     }
+                    if (input[index] == '"')
+                    {
+                        ++index;
+                    }
                 }
                 // Reaching the end without finding a closing quote is a format error, as in "abc.
                 if (index == input.Length)
