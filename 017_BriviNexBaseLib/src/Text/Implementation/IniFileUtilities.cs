@@ -55,18 +55,19 @@ internal class IniFileUtilities
     [NotNull]
     public static string FormatKeyValueLine([NotNull] string keyName, [NotNull] string value)
     {
-        // The key is quoted if it contains '=' or has whitespace at either end. An empty keyName
-        // throws IndexOutOfRangeException on keyName[0].
-        if (keyName.Contains('=') || char.IsWhiteSpace(keyName[0]) || char.IsWhiteSpace(keyName[^1]))
+        // The key is quoted if it contains '=', starts with '"' or has whitespace at either end. An
+        // empty keyName throws IndexOutOfRangeException on keyName[0].
+        if (keyName.Contains('=') || keyName[0] == '"' || char.IsWhiteSpace(keyName[0]) || char.IsWhiteSpace(keyName[^1]))
         {
             // Embedded quotes are doubled, so the key a"b becomes "a""b", which ParseKeyValueLine
             // reads back as a"b.
             keyName = '"' + keyName.Replace("\"", "\"\"") + '"';
         }
 
-        // The value is quoted if it contains ';', which would otherwise start a comment, or if it
-        // has whitespace at either end, which parsing would trim. An empty value stays unquoted.
-        if (value.Contains(';') || value.Length > 0 && (char.IsWhiteSpace(value[0]) || char.IsWhiteSpace(value[^1])))
+        // The value is quoted if it contains ';', which would otherwise start a comment, if it
+        // starts with '"', which parsing would read as quoted text, or if it has whitespace at
+        // either end, which parsing would trim. An empty value stays unquoted.
+        if (value.Contains(';') || value.Length > 0 && (value[0] == '"' || char.IsWhiteSpace(value[0]) || char.IsWhiteSpace(value[^1])))
         {
             value = '"' + value.Replace("\"", "\"\"") + '"';
         }
