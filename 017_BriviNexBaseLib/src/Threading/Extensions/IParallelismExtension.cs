@@ -610,8 +610,9 @@ namespace BriviNex.BaseLib.Threading.Extensions
 
             while (remainingWaitHandles.Count > 0)
             {
-                WaitHandle[] remainingWaitHandleArray = remainingWaitHandles.ToArray();
-                // WaitAny blocks with no timeout until one remaining operation completes; a failed
+                // WaitAny accepts at most 64 handles, so at most that many are waited on at a time.
+                WaitHandle[] remainingWaitHandleArray = remainingWaitHandles.Take(64).ToArray();
+                // WaitAny blocks with no timeout until one of those operations completes; a failed
                 // operation also signals, but then has no stored result.
                 int signalledWaitHandleIndex = WaitHandle.WaitAny(remainingWaitHandleArray);
                 WaitHandle signalledWaitHandle = remainingWaitHandleArray[signalledWaitHandleIndex];
