@@ -27,6 +27,13 @@ public class MonitorLockPool<T>
 	private readonly Dictionary<T, T> _dictionary;
 
 	/// <summary>
+	/// Object used as monitor for each key; value types are boxed only once per key.
+	/// </summary>
+	/// ------------------------------------------------------------------------
+	[DebuggerBrowsable(DebuggerBrowsableState.Never)]
+	private readonly Dictionary<T, object> _monitors;
+
+	/// <summary>
 	/// Constructor.
 	/// </summary>
 	/// ------------------------------------------------------------------------
@@ -46,6 +53,7 @@ public class MonitorLockPool<T>
 		Always.RequiresNotNull(equalityComparer, nameof(equalityComparer));
 
 		_dictionary = new Dictionary<T, T>(equalityComparer);
+		_monitors = new Dictionary<T, object>(equalityComparer);
 	}
 
 	/// <summary>
@@ -64,6 +72,7 @@ public class MonitorLockPool<T>
 		Always.RequiresNotNull((object) obj, nameof(obj));
 
 		T representative;
+		object monitor;
 		lock (_dictionary)
 		{
 			// The first object registered for a key becomes its representative. Later equal
@@ -74,12 +83,18 @@ public class MonitorLockPool<T>
 				representative = obj; // Defaults to itself
 				_dictionary.AddNew(obj, representative);
 			}
+
+			if (!_monitors.TryGetValue(representative, out monitor))
+			{
+				monitor = representative;
+				_monitors.Add(representative, monitor);
+			}
 		}
 
 		// The monitor is taken outside the dictionary lock, so a thread blocked on one key does
 		// not stop others from getting locks. Entries are never removed, so the dictionary grows
 		// with each distinct key.
-		return ThreadingUtilities.WithMonitorLock(representative);
+		return ThreadingUtilities.WithMonitorLock(monitor);
 	}
 
 	/// <summary>
