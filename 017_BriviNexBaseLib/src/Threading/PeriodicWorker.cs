@@ -29,7 +29,7 @@ public class PeriodicWorker : BriviNex.BaseLib.FinalizableDisposableObject
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     [NotNull] private readonly Action _executeAction;
 
-    [NotNull] private readonly Thread _workerThread;
+    [NotNull] private Thread _workerThread;
 
     [NotNull] private readonly EventWaitHandle _stopEventWaitHandle = new EventWaitHandle(false, EventResetMode.ManualReset);
 
@@ -97,8 +97,8 @@ public class PeriodicWorker : BriviNex.BaseLib.FinalizableDisposableObject
         Always.Requires<ArgumentOutOfRangeException>(millisecondsPeriod >= 0);
 
         _executeAction = executeAction;
-        // The thread is created once per instance and never recreated, so after Stop a second
-        // Start fails because a Thread cannot be started twice.
+        // The thread is created here and recreated by Start when the previous one has already run,
+        // because a Thread cannot be started twice.
         _workerThread = ThreadFactory.Instance.Create(Process);
         // A background thread does not keep the process alive if the owner never calls Stop.
         _workerThread.IsBackground = true;
@@ -179,6 +179,13 @@ public class PeriodicWorker : BriviNex.BaseLib.FinalizableDisposableObject
             // The event is manual-reset and stays set after Stop, so it is cleared before the
             // thread begins waiting on it.
             _stopEventWaitHandle.Reset();
+            if ((_workerThread.ThreadState & System.Threading.ThreadState.Unstarted) == 0)
+            {
+                string? threadName = _workerThread.Name;
+                _workerThread = ThreadFactory.Instance.Create(Process);
+                _workerThread.IsBackground = true;
+                _workerThread.Name = threadName;
+            }
             _workerThread.Start();
             // Set only after the thread starts, so a failing Thread.Start leaves the worker marked
             // as not started.
@@ -229,8 +236,13 @@ public class PeriodicWorker : BriviNex.BaseLib.FinalizableDisposableObject
     /// </remarks>
     protected override void FreeUnmanagedObjects()
     {
-        // Only the event is closed; the worker thread is not joined here, so disposing a started
-        // worker without Stop leaves the loop waiting on a closed handle.
+        // A started worker is signalled and joined before the event is closed.
+        if (IsStarted)
+        {
+            _stopEventWaitHandle.Set();
+            _workerThread.Join();
+            IsStarted = false;
+        }
         _stopEventWaitHandle.Close();
     }
 
