@@ -287,11 +287,11 @@ public class SessionConnector
     /// </remarks>
     private long InternalConnectWait(int millisecondsTimeout, [CanBeNull] out Exception? exception)
     {
-        // Read before the lock; a concurrent change between this read and the lock is not seen
-        // until the next call.
-        State? state = _state;
+        // Read under the lock, so a concurrent connect or disconnect is seen consistently.
+        State? state;
         lock (_serialize)
         {
+            state = _state;
             // Determine if we need to start a new connection.
             bool connect;
             if (state == null)
