@@ -52,8 +52,8 @@ public static Task Then([NotNull] this Task first, [NotNull] Func<Task> next)
     Always.RequiresNotNull(first, nameof(first));
     Always.RequiresNotNull(next, nameof(next));
 
-    // A bool completion source stands in for a non-generic one; its result is never set on this
-    // path.
+    // A bool completion source stands in for a non-generic one; its result value is not
+    // meaningful.
     var tcs = new TaskCompletionSource<bool>();
     first.ContinueWith(_ =>
     {
@@ -71,10 +71,11 @@ public static Task Then([NotNull] this Task first, [NotNull] Func<Task> next)
                 {
                     t.ContinueWith(__ =>
                     {
-                        // When t finishes normally, tcs is never completed, so the returned task
-                        // does not finish on success.
+                        // When t finishes normally, tcs is completed, so the returned task
+                        // finishes on success.
                         if (t.IsFaulted) { tcs.TrySetException(t.Exception.InnerExceptions); }
                         else if (t.IsCanceled) { tcs.TrySetCanceled(); }
+                        else { tcs.TrySetResult(true); }
                     }, TaskContinuationOptions.ExecuteSynchronously);
                 }
             }
