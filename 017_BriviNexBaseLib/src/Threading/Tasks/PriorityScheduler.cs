@@ -241,17 +241,20 @@ protected override void QueueTask(Task task)
     var threadCount = _threadCount;
     // Starts threads until idle threads cover the queue or the limit is reached; with 2 threads, 2
     // busy and 1 queued, one more thread starts.
-    while (AvailableThreads < TasksInQueue && _threadCount < _maximumConcurrencyLevel)
+    lock (_threadCountLock)
     {
-        CreateThread(FormattableString.Invariant($"BriviNex.{this}")).Start();
-        _threadCount++;
+        while (AvailableThreads < TasksInQueue && _threadCount < _maximumConcurrencyLevel)
+        {
+            CreateThread(FormattableString.Invariant($"BriviNex.{this}")).Start();
+            _threadCount++;
+        }
     }
     // ReSharper disable once UnusedVariable
     var threadCount2 = _threadCount;
 }
 
 /// <summary>
-/// Inlining is allowed only on a thread that has itself created a worker thread of this scheduler.
+/// Inlining is allowed only on a worker thread of this scheduler.
 /// </summary>
 protected override bool TryExecuteTaskInline(Task task, bool taskWasPreviouslyQueued)
 {
@@ -302,6 +305,9 @@ private Thread CreateThread([CanBeNull] String baseName)
     // Create a new thread.
     var newThread = ThreadFactory.Instance.Create(() =>
     {
+        // Mark this worker thread as belonging to this scheduler.
+        _creator = this;
+
         // Operation of a thread.
         foreach (var task in _taskBlockingCollection.GetConsumingEnumerable())
         {
@@ -351,9 +357,6 @@ private Thread CreateThread([CanBeNull] String baseName)
     // Fill the thread wrapper.
     threadWrapper.Wrapped = newThread;
 
-    // Remember who created this scheduler.
-    _creator = this;
-
     // The thread is returned unstarted; the caller starts it.
     return newThread;
 }
@@ -364,9 +367,11 @@ private Thread CreateThread([CanBeNull] String baseName)
 #region Instance Fields
 
 /// <summary>
-/// Changed only in QueueTask, without interlocking.
+/// Changed only in QueueTask, under _threadCountLock.
 /// </summary>
 [DebuggerBrowsable(DebuggerBrowsableState.Never)] private int _threadCount; // (not incremented yet)
+
+[DebuggerBrowsable(DebuggerBrowsableState.Never)] [NotNull] private readonly object _threadCountLock = new object();
 
 [DebuggerBrowsable(DebuggerBrowsableState.Never)]
 [NotNull, ElementsNotNull]
@@ -387,7 +392,7 @@ private readonly BlockingCollection<Task> _taskBlockingCollection = new Blocking
 #region Class Fields
 
 /// <summary>
-/// Per-thread, so it marks only the threads on which CreateThread has run.
+/// Per-thread, so it marks only this scheduler's worker threads.
 /// </summary>
 [DebuggerBrowsable(DebuggerBrowsableState.Never)]
 [CanBeNull, ThreadStatic]
