@@ -105,6 +105,7 @@ public static class WaitHandleUtilities
         // Allocate an array of wait handles of the size to accomodate all the original wait handles
         var blockCount = (handleCount - 1) / maximumWaitObjects + 1;
         var combinedHandles = new WaitHandle[blockCount];
+        var allBlocksSignalled = true;
 
         for (var blockIndex = 0; blockIndex < blockCount; blockIndex++)
         {
@@ -124,7 +125,13 @@ public static class WaitHandleUtilities
                 handleBlock[i] = waitHandles[offsetBegin + i];
 
             // Perform the WaitAll for the whole block asynchronously
-            var waitHandle = Parallelism.Default.Start(() => waitAllDelegate(handleBlock)).AsyncWaitHandle;
+            var waitHandle = Parallelism.Default.Start(() =>
+            {
+                var blockSignalled = waitAllDelegate(handleBlock);
+                if (!blockSignalled)
+                    allBlocksSignalled = false;
+                return blockSignalled;
+            }).AsyncWaitHandle;
 
             // Hold on to the wait handle for each "block"
             combinedHandles[blockIndex] = waitHandle;
@@ -132,7 +139,7 @@ public static class WaitHandleUtilities
 
         // Wait for all the block results.
         // (This may be a recursive call to this method, if there are still too many handles.)
-        return WaitAllUnlimited(combinedHandles, millisecondsTimeout, waitAllDelegate, maximumWaitObjects);
+        return WaitAllUnlimited(combinedHandles, millisecondsTimeout, waitAllDelegate, maximumWaitObjects) && allBlocksSignalled;
     }
     #endregion
 }
