@@ -132,7 +132,7 @@ public class SystemTiming : ITiming
 			// A value lower than the last one seen is taken as a wrap, and the base grows by 2^32.
 			// This assumes the method is called at least once every wrap period; otherwise a whole
 			// wrap is missed.
-			if (tickCount < _lastTickCount)
+			if ((uint)tickCount < (uint)_lastTickCount)
 				_baseTickCount64 += uint.MaxValue + 1L;
 			_lastTickCount = tickCount;
 			// The cast to uint reads a negative int as its value in 0 to 2^32-1. For example, a
