@@ -178,6 +178,8 @@ namespace BriviNex.BaseLib.Utilities.Internal
                             quoted = false;
                             continue;
                         }
+                        // Skip the second quote of the pair
+                        i++;
                         // A double quote inside a quoted string is copied below
                     }
 
