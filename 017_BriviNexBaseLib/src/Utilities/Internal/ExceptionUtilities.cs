@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
@@ -229,7 +230,7 @@ namespace BriviNex.BaseLib.Utilities.Internal
         /// </summary>
         /// <param name="exceptionA">First exception.</param>
         /// <param name="exceptionB">Second exception.</param>
-        /// <param name="compareData">Passed on when comparing the inner exceptions.</param>
+        /// <param name="compareData">Whether to compare the <see cref="System.Exception.Data" /> of each exception, including the inner exceptions.</param>
         /// <returns><c>true</c> if exceptions are the same, otherwise <c>false</c>.</returns>
         public static bool MembersEqual([CanBeNull] Exception exceptionA, [CanBeNull] Exception exceptionB, bool compareData)
         {
@@ -248,9 +249,10 @@ namespace BriviNex.BaseLib.Utilities.Internal
             // null and compare as unequal.
             bool recursiveMatch = MembersEqual(exceptionA.InnerException, exceptionB.InnerException, compareData);
             bool stackTraceMatch = exceptionA.StackTrace == exceptionB.StackTrace;
+            bool dataMatch = !compareData || DataEqual(exceptionA.Data, exceptionB.Data);
             // Non-short-circuit '&' evaluates every comparison, so the inner-chain recursion
-            // always runs. The compareData flag is only passed on and never compares Data here.
-            return (helpLinkMatch & recursiveMatch & messageMatch & (exceptionA.Source == exceptionB.Source) & stackTraceMatch) & (exceptionA.TargetSite == exceptionB.TargetSite);
+            // always runs. Data is compared only when compareData is set.
+            return (helpLinkMatch & recursiveMatch & messageMatch & (exceptionA.Source == exceptionB.Source) & stackTraceMatch) & (exceptionA.TargetSite == exceptionB.TargetSite) & dataMatch;
         }
 
         /// <summary>
@@ -339,6 +341,18 @@ namespace BriviNex.BaseLib.Utilities.Internal
         private static bool HelpLinksEqual([CanBeNull] string helpLink1, [CanBeNull] string helpLink2)
         {
             return helpLink1 == helpLink2;
+        }
+
+        private static bool DataEqual([NotNull] IDictionary dataA, [NotNull] IDictionary dataB)
+        {
+            if (dataA.Count != dataB.Count)
+                return false;
+            foreach (DictionaryEntry entry in dataA)
+            {
+                if (!dataB.Contains(entry.Key) || !Equals(entry.Value, dataB[entry.Key]))
+                    return false;
+            }
+            return true;
         }
 
         [NotNull]
