@@ -259,7 +259,9 @@ namespace BriviNex.BaseLib.Utilities.Internal
         {
             Always.RequiresNotNull(flagsObject, nameof(flagsObject));
 
-            GetNames(flagsObject.GetType()).ForAll(s => SetFlag(flagsObject, s, value));
+            GetNames(flagsObject.GetType())
+                .Where(s => GetPropertyInfo(flagsObject.GetType(), s).CanWrite)
+                .ForAll(s => SetFlag(flagsObject, s, value));
         }
 
         /// <summary>
