@@ -1339,7 +1339,9 @@ public static class ObjectUtilities
 
         // We can work with the elements
 
-        var itemStrings = valueString.Mid(1, valueString.Length - 2).Split(',');
+        var itemStrings = valueString.Length == 2
+            ? Array.Empty<string>()
+            : valueString.Mid(1, valueString.Length - 2).Split(',');
 
         var itemCount = itemStrings.Length;
         var array = Array.CreateInstance(elementType, itemCount);
