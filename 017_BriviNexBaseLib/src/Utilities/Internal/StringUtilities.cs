@@ -322,8 +322,8 @@ namespace BriviNex.BaseLib.Utilities.Internal
         /// </param>
         public static bool OrdinalEquals([CanBeNull] string a, [CanBeNull] string b, bool ignoreCase)
         {
-            // Two null arguments compare equal here, because string.Equals treats them so.
-            return string.Equals(a, b, ignoreCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal);
+            // Null arguments never compare equal here, even when both are null.
+            return (a != null) && (b != null) && string.Equals(a, b, ignoreCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal);
         }
 
         /// <summary>
