@@ -279,8 +279,13 @@ public static class TypeUtilities
     public static Type GetTypeFromServerClass([CanBeNull] string serverClass,
             [CanBeNull] string serverName, bool throwOnError)
     {
-        // A string that parses as a GUID is always treated as a CLSID; anything else, including
-        // null, goes to the ProgID lookup, which the contract annotation maps to a null result.
+        // A null server class yields a null result, as the contract annotation states.
+        if (serverClass == null)
+        {
+            return null;
+        }
+        // A string that parses as a GUID is always treated as a CLSID; anything else goes to the
+        // ProgID lookup.
         return Guid.TryParse(serverClass, out var clsId)
                 ? Type.GetTypeFromCLSID(clsId, serverName, throwOnError)
                 : Type.GetTypeFromProgID(serverClass, serverName, throwOnError);
