@@ -445,6 +445,21 @@ Always.RequiresNotNull(serviceType, nameof(serviceType));
 object service = InternalGetService(serviceType);
 if (service != null)
 return service;
+// The service container uses this component as its parent provider, so a nested call skips it.
+if (!_inServiceContainerLookup)
+{
+_inServiceContainerLookup = true;
+try
+{
+service = _serviceContainer.GetService(serviceType);
+}
+finally
+{
+_inServiceContainerLookup = false;
+}
+if (service != null)
+return service;
+}
 return base.GetService(serviceType);
 }
 
@@ -697,6 +712,12 @@ return new Widget(this);
 ///
 [NotNull]
 private readonly ServiceContainer _serviceContainer;
+
+///
+/// Whether the service container is currently being asked for a service on this thread.
+///
+[ThreadStatic]
+private static bool _inServiceContainerLookup;
 
 ///
 /// Returns an object that represents a service provided by this component.
