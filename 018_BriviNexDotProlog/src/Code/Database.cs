@@ -93,12 +93,13 @@ namespace BriviNex.DotProlog.Code
 
             // NOTE: This should all be immutable (both streams in the list, and streams in the dictionary).
             List<MemoryStream> clauseStreamList;
-            // Only the lookup is locked; the returned sequence reads the list lazily, after the
-            // lock is released.
+            // The lookup and a copy of the list are taken under the lock; the returned sequence
+            // reads that copy lazily, after the lock is released.
             lock (_dictionary)
             {
                 if (!_dictionary.TryGetValue(functor, out clauseStreamList))
                     return null;
+                clauseStreamList = clauseStreamList.ToList();
             }
             // Each enumeration deserializes a fresh clause from every stream, so callers get
             // independent copies and mutating one does not alter the stored clause.
@@ -154,8 +155,11 @@ namespace BriviNex.DotProlog.Code
 
             IFormatter formatter = CreateFormatter();
             // Rewinding first lets the same stream be read again on every enumeration.
-            stream.Seek(0, SeekOrigin.Begin);
-            return formatter.Deserialize(stream);
+            lock (stream)
+            {
+                stream.Seek(0, SeekOrigin.Begin);
+                return formatter.Deserialize(stream);
+            }
         }
 
         private void Serialize([NotNull] Stream stream, [CanBeNull] object graph)
