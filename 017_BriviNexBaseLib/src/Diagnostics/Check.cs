@@ -761,7 +761,9 @@ public static class Check
         [NotNull] IEnumerable<TElement> sequence, [NotNull] Predicate<TElement> predicate,
         [Localizable(false), LocalizationRequired(false), NotNull, CallerArgumentExpression("sequence")] string paramName = null)
     {
-        sequence.FindIndex(element => !predicate(element));
+        int index = sequence.FindIndex(element => !predicate(element));
+        if (index >= 0)
+            throw new ApplicationException($"Element of {paramName} does not match the required condition.\nIndex in the sequence: {index}.");
     }
 
     /// <summary>
