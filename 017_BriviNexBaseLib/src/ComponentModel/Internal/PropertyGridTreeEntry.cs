@@ -610,9 +610,9 @@ public class PropertyGridTreeEntry : Info
 
 	private bool ShouldSerializeBrowsePath()
 	{
-		// Returns true only for an empty path, so serialization is requested when the path has no
+		// Returns true only for a non-empty path, so serialization is requested when the path has
 		// segments.
-		return BrowsePath.Length == 0;
+		return BrowsePath.Length != 0;
 	}
 
 	// ReSharper restore UnusedMember.Local
