@@ -99,15 +99,14 @@ namespace BriviNex.BaseLib.Forms.Common
 			foreach(var converter in _converters)
 			{
 				Contract.Assert(converter != null);
-				// The first extra converter that accepts the source type wins; _baseConverter is
-				// never asked here.
+				// The first extra converter that accepts the source type wins; otherwise _baseConverter
+				// is asked below.
 				if(converter.CanConvertFrom(context, sourceType))
 				{
 					return true;
 				}
 			}
-			// Falls back to TypeConverter's own rule, not to _baseConverter.
-			return base.CanConvertFrom(context, sourceType);
+			return _baseConverter.CanConvertFrom(context, sourceType);
 		}
 
 		/// <summary>
@@ -151,9 +150,8 @@ namespace BriviNex.BaseLib.Forms.Common
 				}
 			}
 
-			// Reached only when every converter threw or none exist; the base call then throws for
-			// unsupported values, and _baseConverter is not tried.
-			return base.ConvertFrom(context, culture, value);
+			// Reached only when every converter threw or none exist; _baseConverter handles the value then.
+			return _baseConverter.ConvertFrom(context, culture, value);
 		}
 	}
 }
