@@ -43,9 +43,9 @@ public static class MethodBaseExtension
         Always.RequiresNotNull(methodBase, nameof(methodBase));
 
         // MethodAttributes.Public spans several access bits, so HasFlag also matches other access
-        // values that include them. Only a top-level public type passes, and a method with no
-        // declaring type would throw.
-        return methodBase.Attributes.HasFlag(MethodAttributes.Public) && methodBase.DeclaringType!.IsPublic;
+        // values that include them. A type visible outside its assembly passes, also a public nested
+        // one, and a method with no declaring type would throw.
+        return methodBase.Attributes.HasFlag(MethodAttributes.Public) && methodBase.DeclaringType!.IsVisible;
     }
 
     /// <summary>
