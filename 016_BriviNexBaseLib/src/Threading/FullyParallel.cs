@@ -567,8 +567,9 @@ namespace BriviNex.BaseLib.Threading
             while (waitHandleSet.Count != 0)
             {
                 // A fresh snapshot is taken on each pass, because the set shrinks as non-passing
-                // results are discarded.
-                WaitHandle[] waitHandleArray = waitHandleSet.ToArray();
+                // results are discarded. WaitAny accepts at most 64 handles, so at most that many
+                // are waited on at a time.
+                WaitHandle[] waitHandleArray = waitHandleSet.Take(64).ToArray();
                 Contract.Assume(waitHandleArray.Length != 0, "waitHandleArray.Length != 0");
                 // WaitAny blocks until one of the remaining handles is signaled and returns its
                 // position in this snapshot array, not its position in the source.
