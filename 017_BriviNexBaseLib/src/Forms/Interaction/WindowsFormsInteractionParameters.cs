@@ -59,7 +59,7 @@ namespace BriviNex.BaseLib.Forms.Interaction
         /// Initializes a new instance of the <see cref="WindowsFormsInteractionParameters"/> class.
         /// </summary>
         public WindowsFormsInteractionParameters([NotNull] WindowsFormsInteractionParameters windowsFormsInteractionParameters) :
-            base()
+            base(Always.PassThroughNonNull(windowsFormsInteractionParameters, nameof(windowsFormsInteractionParameters)))
         {
             // Checks the source first, so a null argument fails here before any state is touched.
             Always.RequiresNotNull(windowsFormsInteractionParameters, nameof(windowsFormsInteractionParameters));
