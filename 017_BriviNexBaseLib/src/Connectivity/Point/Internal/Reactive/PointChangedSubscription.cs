@@ -67,9 +67,9 @@ internal sealed class PointChangedSubscription : FinalizableDisposableObject
     #region Protected Methods
 
     /// <summary>
-    /// Called upon disposal - performs cleanup of unmanaged objects.
+    /// Called upon explicit disposal only, not from the finalizer - performs cleanup of managed objects.
     /// </summary>
-    protected override void FreeUnmanagedObjects()
+    protected override void FreeManagedObjects()
     {
         // The observable is detached first and only then is OnCompleted raised, so a completion
         // callback that subscribes again starts from a state where this subscription is already
