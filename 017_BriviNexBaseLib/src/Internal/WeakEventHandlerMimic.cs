@@ -58,10 +58,10 @@ public sealed class WeakEventHandlerMimic<TEventArgs>
         // handler.
         _method = eventHandler.Method;
         RemoveHandlerAction = removeHandlerAction;
-        // The second argument asks for a long weak reference, which tracks the target through
-        // finalization. A static handler has a null target, so Handler treats it as collected and
-        // never invokes it.
-        _targetWeakReference = new WeakReference(eventHandler.Target, true);
+        // The second argument asks for a short weak reference, so the target stops being reachable
+        // through it once it becomes eligible for finalization. A static handler has a null target,
+        // and Handler calls it without one.
+        _targetWeakReference = new WeakReference(eventHandler.Target, false);
     }
 
     #endregion
@@ -139,7 +139,7 @@ public sealed class WeakEventHandlerMimic<TEventArgs>
         eventArgs.RequiresNotNull(nameof(eventArgs));
 
         object? target = _targetWeakReference.Target;
-        if (target is null)
+        if (target is null && !_method.IsStatic)
         {
             // This can only happen when the "weak target" has already been garbage-collected.
             if (RemoveHandlerAction is not null)
