@@ -178,7 +178,8 @@ namespace BriviNex.BaseLib.Security.User
         [ThrowsNothing]        
         public override int GetHashCode()
         {
-            return base.GetHashCode() * 397 ^ this._securityRoleIdSet.GetHashCode();
+            // The set is hashed by its count, since Equals compares items with SetEquals.
+            return base.GetHashCode() * 397 ^ this._securityRoleIdSet.Count;
         }
         #endregion
 
