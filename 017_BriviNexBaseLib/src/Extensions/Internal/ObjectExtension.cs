@@ -645,9 +645,8 @@ public static class ObjectExtension
         Always.RequiresNotNull(obj);
         Always.RequiresNotNull(name);
 
-        // BindingFlags.Default is passed through unchanged; the meaning of those flags depends on
-        // TryGetField.
-        return obj.TryGetFieldValue(name, BindingFlags.Default, out value);
+        // Public instance and static fields are searched.
+        return obj.TryGetFieldValue(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static, out value);
     }
 
 	/// <summary>
@@ -706,8 +705,8 @@ public static class ObjectExtension
         Always.RequiresNotNull(obj);
         Always.RequiresNotNull(name);
 
-        // BindingFlags.Default is passed through unchanged to the required-property lookup.
-        return obj.TryGetPropertyValue(name, BindingFlags.Default, out value);
+        // Public instance and static properties are searched.
+        return obj.TryGetPropertyValue(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static, out value);
     }
 
 	/// <summary>
@@ -759,8 +758,8 @@ public static class ObjectExtension
         Always.RequiresNotNull(obj);
         Always.RequiresNotNull(name);
 
-        // BindingFlags.Default is passed through unchanged to the method lookup.
-        return obj.TryInvokeMethod(name, BindingFlags.Default, parameters, out result);
+        // Public instance and static methods are searched.
+        return obj.TryInvokeMethod(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static, parameters, out result);
     }
 
 	/// <summary>
