@@ -3,6 +3,7 @@ using System.Drawing.Drawing2D;
 using System.Runtime.InteropServices;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Diagnostics;
+using BriviNex.BaseLib.Drawing.Extensions;
 using BriviNex.BaseLib.Forms.Browsing.Parts;
 
 namespace BriviNex.BaseLib.Forms.Extensions
@@ -62,9 +63,8 @@ namespace BriviNex.BaseLib.Forms.Extensions
 				graphics.DrawImage(icon.ToBitmap(), new Rectangle(Point.Empty, newSize));
 			}
 
-			// Icon.FromHandle does not take ownership of the HICON, so disposing the returned icon
-			// does not free that handle.
-			return Icon.FromHandle(bitmap.GetHicon());
+			// The bitmap's ToIcon returns an icon that owns its handle.
+			return bitmap.ToIcon();
 		}
 
 	}
