@@ -275,7 +275,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
             // were added, and null when neither exists.
             foreach (var bitmap in _images)
             {
-                return Icon.FromHandle(bitmap.Image.GetHicon());
+                return bitmap.Image.ToIcon();
             }
 
             return _icon;
