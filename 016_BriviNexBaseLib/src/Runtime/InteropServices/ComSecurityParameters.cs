@@ -112,7 +112,7 @@ public sealed class ComSecurityParameters: Parameters,
     /// Copy constructor.
     /// </summary>
     /// <param name="comSecurityParameters">The entity to copy from.</param>
-    public ComSecurityParameters([NotNull] ComSecurityParameters comSecurityParameters): this()
+    public ComSecurityParameters([NotNull] ComSecurityParameters comSecurityParameters): base(Always.PassThroughNonNull(comSecurityParameters, nameof(comSecurityParameters)))
     {
         // Copying reads private fields directly, so no PropertyChanged events are raised while the
         // copy is built.
