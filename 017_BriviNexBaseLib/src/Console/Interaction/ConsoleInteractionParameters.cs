@@ -71,6 +71,7 @@ public class ConsoleInteractionParameters : Parameters, _ConsoleInteractionParam
     /// </summary>
     /// <param name="consoleInteractionParameters">The instance to copy.</param>
     public ConsoleInteractionParameters([NotNull] ConsoleInteractionParameters consoleInteractionParameters)
+        : base(Always.PassThroughNonNull(consoleInteractionParameters, nameof(consoleInteractionParameters)))
     {
         Always.RequiresNotNull(consoleInteractionParameters, nameof(consoleInteractionParameters));
         // Reset runs first so any value not copied below starts from its default rather than the
