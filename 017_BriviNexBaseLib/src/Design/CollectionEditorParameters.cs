@@ -74,8 +74,9 @@ public class CollectionEditorParameters : Parameters
 	///     A source for the new object.
 	/// </param>
 	public CollectionEditorParameters([NotNull] CollectionEditorParameters collectionEditorParameters)
+		: base(Always.PassThroughNonNull(collectionEditorParameters, nameof(collectionEditorParameters)))
 	{
-		// Copies every property, including the base-class ones listed here; a new property must be
+		// Copies every property; the base constructor copies the base-class state. A new property must be
 		// added here, in Equals and in GetHashCode, or copies and comparisons will drift apart.
 		Always.RequiresNotNull(collectionEditorParameters, nameof(collectionEditorParameters));
 
