@@ -48,8 +48,9 @@ public class DateTimeWithTimeEditorParameters : Parameters
 	///     A source for the new object.
 	/// </param>
 	public DateTimeWithTimeEditorParameters([NotNull] DateTimeWithTimeEditorParameters dateTimeWithTimeEditorParameters)
+		: base(Always.PassThroughNonNull(dateTimeWithTimeEditorParameters, nameof(dateTimeWithTimeEditorParameters)))
 	{
-		// Style is the only property copied here; base-class state is not copied in this
+		// Style is the only property copied here; base-class state is copied by the base
 		// constructor.
 		Always.RequiresNotNull(dateTimeWithTimeEditorParameters, nameof(dateTimeWithTimeEditorParameters));
 
