@@ -38,13 +38,14 @@ namespace BriviNex.BaseLib.Design
         /// </summary>
         /// <param name="propertyGridFormEditorParameters"></param>
         public PropertyGridFormEditorParameters([NotNull] PropertyGridFormEditorParameters propertyGridFormEditorParameters)
+            : base(Always.PassThroughNonNull(propertyGridFormEditorParameters, "propertyGridFormEditorParameters"))
         {
             // A null source is rejected up front, so every copied value below comes from a real
             // instance.
             Always.RequiresNotNull(propertyGridFormEditorParameters, "propertyGridFormEditorParameters");
 
-            // Only these two strings are copied. Strings are immutable, so sharing them keeps the
-            // copy independent of the source.
+            // The base constructor copies the base part; only these two strings are copied here.
+            // Strings are immutable, so sharing them keeps the copy independent of the source.
             SizeFactorName = propertyGridFormEditorParameters.SizeFactorName;
             Title = propertyGridFormEditorParameters.Title;
         }
