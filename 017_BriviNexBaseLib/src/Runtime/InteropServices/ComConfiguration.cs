@@ -61,6 +61,7 @@ public sealed class ComConfiguration :
     /// </param>
     [Throws(typeof(ArgumentNullException))]
     public ComConfiguration([NotNull] ComConfiguration comConfiguration)
+        : base(Always.PassThroughNonNull(comConfiguration, nameof(comConfiguration)))
     {
         // Contract
         Always.RequiresNotNull(comConfiguration);
@@ -239,8 +240,8 @@ public sealed class ComConfiguration :
     [ThrowsNothing]
     public override object Clone()
     {
-        // The copy constructor copies only the two parameter objects; base state such as
-        // StandardName is not copied here.
+        // The copy constructor copies the two parameter objects and, through the base copy
+        // constructor, base state such as StandardName.
         return DeepClone();
     }
 
