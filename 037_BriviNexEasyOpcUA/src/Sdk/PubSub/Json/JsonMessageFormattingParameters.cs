@@ -166,8 +166,8 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Json
         #region Private members
 
         /// <summary>
-        /// Copies every value declared in this class; base class state is not copied here because
-        /// the copy constructor does not pass other to the base.
+        /// Copies every value declared in this class; base class state is copied because the copy
+        /// constructor passes other to the base.
         /// </summary>
         [NotNull]
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
@@ -209,6 +209,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Json
         /// </summary>
         /// <param name="other">The instance to initialize this instance from.</param>
         public JsonMessageFormattingParameters([NotNull] JsonMessageFormattingParameters other)
+            : base(other.PassThroughNonNull(nameof(other)))
         {
             // Assigning IndentChars goes through its setter and so repeats the null check; other
             // is already non-null at that point.
