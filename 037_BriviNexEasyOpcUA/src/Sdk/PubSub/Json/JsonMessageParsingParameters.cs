@@ -121,9 +121,10 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Json
 
         /// <summary>
         /// Both type lists are copied into new lists so the copy and the original never share a
-        /// list; base class state is not copied here.
+        /// list; base class state is copied by the base constructor.
         /// </summary>
         public JsonMessageParsingParameters([NotNull] JsonMessageParsingParameters other)
+            : base(other.PassThroughNonNull(nameof(other)))
         {
             // Copies every value declared in this class, and the key names match GetObjectData.
             other.RequiresNotNull(nameof(other));
