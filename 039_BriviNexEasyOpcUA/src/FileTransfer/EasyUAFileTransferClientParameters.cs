@@ -40,7 +40,7 @@ public sealed class EasyUAFileTransferClientParameters : Parameters
     /// </summary>
     /// <param name="fileTransferClientParameters">The parameters to copy from.</param>
     public EasyUAFileTransferClientParameters([NotNull] EasyUAFileTransferClientParameters fileTransferClientParameters)
-        : this()
+        : base(Always.PassThroughNonNull(fileTransferClientParameters, nameof(fileTransferClientParameters)))
     {
         // Checked before any member of the source is touched, so a null argument fails with a
         // named exception rather than a null dereference.
