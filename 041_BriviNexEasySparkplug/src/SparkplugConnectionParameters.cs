@@ -70,6 +70,7 @@ namespace BriviNex.EasySparkplug
         [Throws(typeof(ArgumentNullException))]
 
         public SparkplugConnectionParameters([NotNull] SparkplugConnectionParameters connectionParameters)
+            : base(Always.PassThroughNonNull(connectionParameters, "connectionParameters"))
         {
             Always.RequiresNotNull(connectionParameters, "connectionParameters");
 
