@@ -37,6 +37,7 @@ namespace BriviNex.Telemetry
 		/// Constructor.
 		/// </summary>
 		public TelemetrySegmentConfiguration(TelemetrySegmentConfiguration telemetrySegmentConfiguration)
+			: base(Always.PassThroughNonNull(telemetrySegmentConfiguration, "telemetrySegmentConfiguration"))
 		{
 			Always.RequiresNotNull(telemetrySegmentConfiguration, "telemetrySegmentConfiguration");
 
