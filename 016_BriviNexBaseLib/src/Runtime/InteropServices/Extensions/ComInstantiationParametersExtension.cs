@@ -1,9 +1,9 @@
-using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
 using JetBrains.Annotations;
 
 using BriviNex.BaseLib.Diagnostics;
+using BriviNex.BaseLib.Extensions.Internal;
 
 namespace BriviNex.BaseLib.Runtime.InteropServices.Extensions
 {
@@ -48,16 +48,11 @@ namespace BriviNex.BaseLib.Runtime.InteropServices.Extensions
 
             // Each setting of other replaces this instance's value, unless it is Unspecified or
             // default, in which case this instance's value is left in place.
-            result.ExecutionContext = OverrideValue(result.ExecutionContext, other.ExecutionContext);
-            result.OverrideDefaultSecurity = OverrideValue(result.OverrideDefaultSecurity, other.OverrideDefaultSecurity);
-            result.TurnOffActivationSecurity = OverrideValue(result.TurnOffActivationSecurity, other.TurnOffActivationSecurity);
+            result.ExecutionContext = other.ExecutionContext.Coalesce(default, result.ExecutionContext);
+            result.OverrideDefaultSecurity = other.OverrideDefaultSecurity.Coalesce(default, result.OverrideDefaultSecurity);
+            result.TurnOffActivationSecurity = other.TurnOffActivationSecurity.Coalesce(default, result.TurnOffActivationSecurity);
 
             return result;
-        }
-
-        private static T OverrideValue<T>(T value, T otherValue)
-        {
-            return EqualityComparer<T>.Default.Equals(otherValue, default(T)) ? value : otherValue;
         }
     }
 }
