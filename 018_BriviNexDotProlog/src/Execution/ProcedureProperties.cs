@@ -20,10 +20,10 @@ namespace BriviNex.DotProlog.Execution
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public static ProcedureProperties BuiltInPredicate
         {
-            // Only Private and Static are set; every other flag keeps its default and both atoms
+            // Only BuiltIn, Private and Static are set; every other flag keeps its default and both atoms
             // stay null. A new object on every read lets callers change flags without affecting
             // other procedures.
-            get { return new ProcedureProperties { Private = true, Static = true }; }
+            get { return new ProcedureProperties { BuiltIn = true, Private = true, Static = true }; }
         }
 
         /// <summary>
@@ -33,7 +33,7 @@ namespace BriviNex.DotProlog.Execution
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public static ProcedureProperties ControlConstruct
         {
-            // Holds the same values as BuiltInPredicate, but it is a separate instance on every
+            // Holds the same values as BuiltInPredicate apart from BuiltIn, and it is a separate instance on every
             // read, so the two presets can be changed independently.
             get { return new ProcedureProperties { Private = true, Static = true }; }
         }
