@@ -207,7 +207,7 @@ namespace BriviNex.DotProlog.Parsing
                 // The dictionary holds names seen exactly once so far. The first occurrence is
                 // absent from it, so Remove fails and the name is added. The second occurrence
                 // removes it again.
-                if (!singletons.Remove(name)) // If we were removing it for the first time...
+                if (!singletons.Remove(name) && !variableList.Contains(variable)) // If we were removing it for the first time...
                     singletons.AddNew(name, variable);
             }
 
