@@ -177,6 +177,7 @@ public class Tokenizer : ITokenizer
                         else
                         {
                             TextParsingError error = new TextParsingError(TokenizationErrorCode.UnrecognizedToken);
+                            ch = (char)stream.Get();
                             yield return Token.CreateError(error);
                         }
                         break;
@@ -209,6 +210,7 @@ public class Tokenizer : ITokenizer
                     return null;
                 }
                 // else still inside comment
+                insideComment = ch == '*';
             }
         }
         while(!IsEndOfText(ch));
