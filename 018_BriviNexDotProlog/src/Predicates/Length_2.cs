@@ -1,3 +1,4 @@
+using System.Linq;
 using BriviNex.BaseLib.Collections.Generic.Utilities;
 using BriviNex.DotProlog.Execution;
 using BriviNex.DotProlog.Execution.Extensions;
@@ -21,7 +22,7 @@ namespace BriviNex.DotProlog.Predicates
         if (!executionContext.GetIntegerValue(length, out len))
           return null;
         // Make a list with that many elements
-        return executionContext.Unify(list, new NList(EnumerableUtilities.LongRepeat(new Variable(), len)));
+        return executionContext.Unify(list, new NList(EnumerableUtilities.LongRepeat<Term>(null, len).Select(_ => (Term)new Variable())));
       }
       else
       {
