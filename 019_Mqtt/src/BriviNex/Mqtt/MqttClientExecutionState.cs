@@ -128,10 +128,13 @@ public class MqttClientExecutionState : MqttExecutionState
 
 		// The dictionary is updated at once, so a reconnect rebuilds subscriptions from it even
 		// while the queued subscribe is still pending.
-		_topicSubscriptionQualityOfServiceDictionary.AddNew(topicNameOrFilter, subscribeQoS);
-		_currentTasks.AddSubscribeOrUnsubscribeTopic(
-			tuple => SubscribeTopicAsync(tuple, topicNameOrFilter, subscribeQoS, false)
-		);
+		lock (_subscribedTopicExceptionDictionary)
+		{
+			_topicSubscriptionQualityOfServiceDictionary.AddNew(topicNameOrFilter, subscribeQoS);
+			_currentTasks.AddSubscribeOrUnsubscribeTopic(
+				tuple => SubscribeTopicAsync(tuple, topicNameOrFilter, subscribeQoS, false)
+			);
+		}
 	}
 
 	/// <summary>
@@ -145,10 +148,13 @@ public class MqttClientExecutionState : MqttExecutionState
 
 		// Removed at once for the same reason; InternalOpenClient then unsubscribes the topic only
 		// if a subscribe for it had succeeded.
-		_topicSubscriptionQualityOfServiceDictionary.RemoveExisting(topicNameOrFilter);
-		_currentTasks.AddSubscribeOrUnsubscribeTopic(
-			tuple => UnsubscribeTopicAsync(tuple, topicNameOrFilter, false)
-		);
+		lock (_subscribedTopicExceptionDictionary)
+		{
+			_topicSubscriptionQualityOfServiceDictionary.RemoveExisting(topicNameOrFilter);
+			_currentTasks.AddSubscribeOrUnsubscribeTopic(
+				tuple => UnsubscribeTopicAsync(tuple, topicNameOrFilter, false)
+			);
+		}
 	}
 
 	/// <summary>
@@ -211,20 +217,18 @@ public class MqttClientExecutionState : MqttExecutionState
 			}
 		}
 		// Subscribe anew those topics for which there was no successful subscribe yet, or that are
-		// not registered in the `_subscribedTopicExceptionDictionary` yet (nor have been unsubscribed yet).
+		// not registered in the `_subscribedTopicExceptionDictionary` yet (nor have been unsubscribed yet),
+		// and repeat the successful ones when the broker starts a clean session.
 		foreach (var (topicNameOrFilter, subscribeQoS) in _topicSubscriptionQualityOfServiceDictionary)
 		{
-			// Topics subscribed successfully before are left alone here; if the broker starts a
-			// clean session anyway, their subscriptions are not repeated.
-			if (!_subscribedTopicExceptionDictionary.TryGetValue(topicNameOrFilter, out var exception) ||
-				exception != null)
-			{
-				// Passing true subscribes only when the broker reports a clean session, because a
-				// present session still holds the earlier subscriptions.
-				currentTasks.AddSubscribeOrUnsubscribeTopic(
-					tuple => SubscribeTopicAsync(tuple, topicNameOrFilter, subscribeQoS, true)
-				);
-			}
+			// Passing true for topics subscribed successfully before subscribes them only when the
+			// broker reports a clean session, because a present session still holds them.
+			bool subscribedBefore =
+				_subscribedTopicExceptionDictionary.TryGetValue(topicNameOrFilter, out var exception) &&
+				exception == null;
+			currentTasks.AddSubscribeOrUnsubscribeTopic(
+				tuple => SubscribeTopicAsync(tuple, topicNameOrFilter, subscribeQoS, subscribedBefore)
+			);
 		}
 		return currentTasks;
 	}
@@ -261,7 +265,8 @@ public class MqttClientExecutionState : MqttExecutionState
 		// Replacing _currentTasks starts a new chain; operations queued on the old chain still run
 		// against the old client result, while new Subscribe and Unsubscribe calls go to the
 		// reopened client.
-		_currentTasks = InternalOpenClient(delayBefore);
+		lock (_subscribedTopicExceptionDictionary)
+			_currentTasks = InternalOpenClient(delayBefore);
 	}
 
 	private IEnumerable<string> GetClientDisconnectedDetails(Exception exception)
@@ -425,12 +430,14 @@ public class MqttClientExecutionState : MqttExecutionState
 		catch (MqttClientException mqttClientException)
 		{
 			// Records the failure so the next reopen tries this topic again.
-			_subscribedTopicExceptionDictionary[topicNameOrFilter] = mqttClientException;
+			lock (_subscribedTopicExceptionDictionary)
+				_subscribedTopicExceptionDictionary[topicNameOrFilter] = mqttClientException;
 			_messageChannel.SubscribeCompleted(topicNameOrFilter, subscribeQoS, mqttClientException);
 			return currentResult;
 		}
 
-		_subscribedTopicExceptionDictionary[topicNameOrFilter] = null;
+		lock (_subscribedTopicExceptionDictionary)
+			_subscribedTopicExceptionDictionary[topicNameOrFilter] = null;
 		_messageChannel.SubscribeCompleted(topicNameOrFilter, subscribeQoS, null);
 		return currentResult;
 	}
@@ -445,8 +452,12 @@ public class MqttClientExecutionState : MqttExecutionState
 
 		// The indexer throws if the topic was never recorded, so an unsubscribe can run only after
 		// a subscribe for the same topic has finished.
-		var oldSubscriptionException = _subscribedTopicExceptionDictionary[topicNameOrFilter];
-		_subscribedTopicExceptionDictionary.RemoveExisting(topicNameOrFilter);
+		Exception? oldSubscriptionException;
+		lock (_subscribedTopicExceptionDictionary)
+		{
+			oldSubscriptionException = _subscribedTopicExceptionDictionary[topicNameOrFilter];
+			_subscribedTopicExceptionDictionary.RemoveExisting(topicNameOrFilter);
+		}
 		// A topic whose subscribe failed has nothing to remove on the broker, so only the local
 		// record is dropped.
 		if (oldSubscriptionException != null)
@@ -477,6 +488,12 @@ public class MqttClientExecutionState : MqttExecutionState
 		var openClientResult = await openClientTask;
 		if (openClientResult.Exception != null)
 		{
+			openClientResult.MessageStreamSubscription?.Dispose();
+			if (openClientResult.MqttClient != null)
+			{
+				openClientResult.MqttClient.Disconnected -= MqttClientOnDisconnected;
+				openClientResult.MqttClient.Dispose();
+			}
 			CustomException channelFailedException = new(
 				"The MQTT client to URL \"" + _channelDescriptor.UrlString + "\" failed to open.",
 				innerException: openClientResult.Exception);
