@@ -678,9 +678,9 @@ namespace BriviNex.BaseLib.Forms
             {
                 // Subtracting half of the last shown decimal place before rounding keeps the
                 // stored limit strictly under the given value, e.g. value 60 with 0 decimal places
-                // gives Math.Round(59.5, 0) = 60 under banker's rounding, while with 2 decimal
-                // places it gives Math.Round(59.995, 2) = 60.00.
-                decimal result = Math.Round(value - 0.5m / (decimal)Math.Pow(10, DecimalPlaces), DecimalPlaces);
+                // gives Math.Round(59.5, 0) = 60 with halves rounded away from zero, while with 2
+                // decimal places it gives Math.Round(59.995, 2) = 60.00.
+                decimal result = Math.Round(value - 0.5m / (decimal)Math.Pow(10, DecimalPlaces), DecimalPlaces, MidpointRounding.AwayFromZero);
 
                 if (IsHighestUnit)
                 {
