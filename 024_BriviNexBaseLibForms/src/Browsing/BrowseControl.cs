@@ -253,6 +253,7 @@ public class BrowseControl : UserControl, ISupportInitialize
     public void EndInit()
     {
         Initializing = false;
+        browseNodes.NodesListViewView = View;
         // Applies all settings made during initialization in a single pass, including a View or
         // Kind change that was deferred.
         RefreshAll();
