@@ -55,6 +55,7 @@ namespace BriviNex.BaseLib.Forms.Browsing
 
             // This assignment replaces the instance already created by the field initializer, so
             // this constructor builds two forms.
+            _browseNodesForm.Dispose();
             _browseNodesForm = new BrowseNodesForm();
             
             // Construct must run before the dialog is added to the container so that components
@@ -110,8 +111,11 @@ namespace BriviNex.BaseLib.Forms.Browsing
         protected override void Dispose(bool disposing)
         {
             if (disposing)
+            {
                 if (components != null)
                     components.Dispose();
+                _browseNodesForm.Dispose();
+            }
 
             // Runs whether or not disposing is true, so the browse support is also released on the
             // finalizer path.
