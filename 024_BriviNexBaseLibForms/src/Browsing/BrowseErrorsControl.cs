@@ -357,7 +357,7 @@ namespace BriviNex.BaseLib.Forms.Browsing
             _errorIndex = newIndex;
 
             // update controls
-            if ((hasMessageOld != hasMessageNew) || firstMessage)
+            if ((hasMessageOld != hasMessageNew) || firstMessage || !hasMessageNew)
             {
                 if (hasMessageNew)
                 {
