@@ -537,7 +537,8 @@ namespace BriviNex.BaseLib.Forms.Browsing
             // We need to remember there was a change. Change notification will then accompany
             // the next call to EndUpdate(), when its changes have been actually stored
             // and thus change notification is more meaningful.
-            _errorMessageForOthersChanged = (AddErrorWithSpecificLevels(errorMessages) > 0);
+            if (AddErrorWithSpecificLevels(errorMessages) > 0)
+                _errorMessageForOthersChanged = true;
         }
 
         /// <summary>
