@@ -884,11 +884,13 @@ namespace BriviNex.BaseLib.Forms.Browsing
             {
                 if (_mode == BrowseNodesFormMode.NodeIdentification)
                 {
-                    // The message is shown but execution continues, so a null NodeIdentification
-                    // is still dereferenced below.
+                    // The message is shown and the close is cancelled, since the id cannot be
+                    // validated without NodeIdentification.
                     if (NodeIdentification == null)
                     {
                         ShowMessage(null, BrowseNodesTextId.PropertyNotSet, "NodeIdentification");
+                        e.Cancel = true;
+                        return;
                     }
                     string invalidArgument;
                     if (nodeIdentificationTextBox.Text == null)
