@@ -736,7 +736,7 @@ namespace BriviNex.BaseLib.Forms.Browsing
                     enabledViewCount++;
                     firstEnabledView = View.Tile;
                 }
-                if (firstEnabledView == this.nodesListView.View)
+                if (enabledViewCount > 0 && firstEnabledView == this.nodesListView.View)
                     currentViewMatch = true;
 
                 if (_options.ListAllowViewSmallIcon)
@@ -744,7 +744,7 @@ namespace BriviNex.BaseLib.Forms.Browsing
                     enabledViewCount++;
                     firstEnabledView = View.SmallIcon;
                 }
-                if (firstEnabledView == this.nodesListView.View)
+                if (enabledViewCount > 0 && firstEnabledView == this.nodesListView.View)
                     currentViewMatch = true;
 
                 if (_options.ListAllowViewList)
@@ -752,7 +752,7 @@ namespace BriviNex.BaseLib.Forms.Browsing
                     enabledViewCount++;
                     firstEnabledView = View.List;
                 }
-                if (firstEnabledView == this.nodesListView.View)
+                if (enabledViewCount > 0 && firstEnabledView == this.nodesListView.View)
                     currentViewMatch = true;
 
                 if (_options.ListAllowViewLargeIcon)
@@ -760,7 +760,7 @@ namespace BriviNex.BaseLib.Forms.Browsing
                     enabledViewCount++;
                     firstEnabledView = View.LargeIcon;
                 }
-                if (firstEnabledView == this.nodesListView.View)
+                if (enabledViewCount > 0 && firstEnabledView == this.nodesListView.View)
                     currentViewMatch = true;
 
                 if (_options.ListAllowViewDetails)
@@ -768,7 +768,7 @@ namespace BriviNex.BaseLib.Forms.Browsing
                     enabledViewCount++;
                     firstEnabledView = View.Details;
                 }
-                if (firstEnabledView == this.nodesListView.View)
+                if (enabledViewCount > 0 && firstEnabledView == this.nodesListView.View)
                     currentViewMatch = true;
             }
             // When no view is allowed, or the list is hidden, the current view is left as it is.
@@ -794,7 +794,7 @@ namespace BriviNex.BaseLib.Forms.Browsing
                     enabledViewCount++;
                     firstEnabledView = View.Tile;
                 }
-                if (firstEnabledView == this.selectedNodesListView.View)
+                if (enabledViewCount > 0 && firstEnabledView == this.selectedNodesListView.View)
                     currentViewMatch = true;
 
                 if (_options.SelectedListAllowViewSmallIcon)
@@ -802,7 +802,7 @@ namespace BriviNex.BaseLib.Forms.Browsing
                     enabledViewCount++;
                     firstEnabledView = View.SmallIcon;
                 }
-                if (firstEnabledView == this.selectedNodesListView.View)
+                if (enabledViewCount > 0 && firstEnabledView == this.selectedNodesListView.View)
                     currentViewMatch = true;
 
                 if (_options.SelectedListAllowViewList)
@@ -810,7 +810,7 @@ namespace BriviNex.BaseLib.Forms.Browsing
                     enabledViewCount++;
                     firstEnabledView = View.List;
                 }
-                if (firstEnabledView == this.selectedNodesListView.View)
+                if (enabledViewCount > 0 && firstEnabledView == this.selectedNodesListView.View)
                     currentViewMatch = true;
 
                 if (_options.SelectedListAllowViewLargeIcon)
@@ -818,7 +818,7 @@ namespace BriviNex.BaseLib.Forms.Browsing
                     enabledViewCount++;
                     firstEnabledView = View.LargeIcon;
                 }
-                if (firstEnabledView == this.selectedNodesListView.View)
+                if (enabledViewCount > 0 && firstEnabledView == this.selectedNodesListView.View)
                     currentViewMatch = true;
 
                 if (_options.SelectedListAllowViewDetails)
@@ -826,7 +826,7 @@ namespace BriviNex.BaseLib.Forms.Browsing
                     enabledViewCount++;
                     firstEnabledView = View.Details;
                 }
-                if (firstEnabledView == this.selectedNodesListView.View)
+                if (enabledViewCount > 0 && firstEnabledView == this.selectedNodesListView.View)
                     currentViewMatch = true;
             }
             // When the selected list is hidden or allows no view, its current view is kept.
