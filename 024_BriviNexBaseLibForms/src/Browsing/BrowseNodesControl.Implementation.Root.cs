@@ -745,12 +745,12 @@ namespace BriviNex.BaseLib.Forms.Browsing
                         // bottom controls and its minimum height; a negative value is the
                         // shortfall to take from the bottom panel. For example, a height of 400,
                         // 300 for the others and a minimum of 150 gives -50, so the bottom panel
-                        // gets 50 pixels more, but never less than its own minimum height.
+                        // gets 50 pixels less, but never less than its own minimum height.
                         int newHeight = this.Height - otherHeights - middlePanel.MinimumSize.Height;
 
                         if (newHeight < 0)
                         {
-                            int height = selectedBottomPanel.Height - newHeight;
+                            int height = selectedBottomPanel.Height + newHeight;
                             if (height < selectedBottomPanel.MinimumSize.Height)
                                height = selectedBottomPanel.MinimumSize.Height;
                             selectedBottomPanel.Height = height;
