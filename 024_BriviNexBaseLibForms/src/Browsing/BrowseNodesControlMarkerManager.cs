@@ -272,6 +272,10 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
                     // The oldest markers are dropped first. The loop keeps fewer markers than
                     // MaximumMarkerCount; for example, a maximum of 10 keeps at most 9.
                     _markers.RemoveAt(0);
+                    if (_currentMarkerIndex > 0)
+                    {
+                        _currentMarkerIndex--;
+                    }
                 }
             }
             if (!noChangeCurrentIndex)
