@@ -759,7 +759,7 @@ namespace BriviNex.BaseLib.Forms.Browsing
                         // Example: browse minimum 300, splitter 3, MinSize 139, chrome 16 + 23
                         // gives 300 + 142 + 39 = 481.
                         SetNewMinimumSize(
-                            browseNodesControl1.Width + windowBorderWidth,
+                            browseNodesControl1.MinimumSize.Width + windowBorderWidth,
                             inspectorSplitter.MinExtra + 
                             (inspectorSplitterVisible ? inspectorSplitter.Height + inspectorSplitter.MinSize : inspectorPanel.MinimumSize.Height) + 
                             windowBorderWidth + windowBorderHeight);
