@@ -334,8 +334,8 @@ namespace BriviNex.BaseLib.Forms.Browsing
         public bool IsForState(BrowseIconStates states)
         {
             // A None query is treated as "any view name" and matches only an icon whose own States
-            // is None. Every other query needs all of its flags to be present in States, so States
-            // = List | Tree matches List, Tree and List | Tree, but not List | Selected.
+            // is None. Every other query needs all flags of States to be present in it, so States
+            // = List | Tree matches List | Tree and List | Tree | Selected, but not List alone.
             if (states == BrowseIconStates.None)
             {
                 // 'Any' - right now, the only possibility is 'None'
@@ -343,7 +343,7 @@ namespace BriviNex.BaseLib.Forms.Browsing
             }
             // At least what is present in this object's view name status must be also present in the specified
             // view name status. (In practice, the other contexts can be *more* restrictive.)
-            return ((States & states) == states);
+            return ((States & states) == States);
         }
 
         #region Public Methods
