@@ -626,8 +626,8 @@ namespace BriviNex.BaseLib.Forms.Browsing
                         {
                             Guid columnGuid = Guid.Empty;
                             // Column Names that are not Guids, such as "", produce FormatException
-                            // and are treated as no Guid. The column is then skipped, yet still
-                            // counts towards the index.
+                            // and are treated as no Guid. The column then gets no text, like any
+                            // column the type does not declare, and still counts towards the index.
                             try
                             {
                                 if (columnHeader.Name != null)
@@ -641,9 +641,6 @@ namespace BriviNex.BaseLib.Forms.Browsing
                             {
                                 columnGuid = Guid.Empty;
                             }
-
-                            if (columnGuid == Guid.Empty)
-                                continue;
 
                             bool isDisplayNameColumn = IsDisplayNameGuid(columnGuid);
 
@@ -858,7 +855,12 @@ namespace BriviNex.BaseLib.Forms.Browsing
                                 anyAddedOrRemoved = true;
                             }
                             else
+                            {
                                 listViewItems.Remove(matchingListViewItem);
+                                if (!needToSort)
+                                    needToSort |= !String.Equals(contentBeforeUpdate,
+                                        GetValueInColumn(matchingListViewItem, sortedColumnIndex));
+                            }
                         }
                         else
                         {
