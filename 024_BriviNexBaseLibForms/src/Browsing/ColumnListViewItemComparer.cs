@@ -84,7 +84,7 @@ internal abstract class ColumnListViewItemComparer: IComparer
         // Get new sorted column
         var newSortedColumn = -1;
         // ReSharper disable once ConditionIsAlwaysTrueOrFalse
-        if (_savedSortedColumnName != null)
+        if (!String.IsNullOrEmpty(_savedSortedColumnName))
         {
             foreach (ColumnHeader columnHeader in ListView.Columns)
             {
