@@ -852,9 +852,9 @@ public class BrowseControl : UserControl, ISupportInitialize
     }
 
     /// <summary>
-    /// The loop repeats only when an object edited in place would clash with a sibling. The user
-    /// sees an error and the editor opens again on the same, already modified object. Every other
-    /// path ends after one edit.
+    /// The loop repeats only when an edited object would clash with a sibling. The user sees an
+    /// error and the editor opens again, on the same already modified object when edited in place,
+    /// or on a new copy of the original when cloned. Every other path ends after one edit.
     /// </summary>
     private void EditNode([NotNull] IEnumerable<object> nodePath, [NotNull] IBrowsePresentationHost browsePresentationHost)
     {
@@ -907,6 +907,12 @@ public class BrowseControl : UserControl, ISupportInitialize
             // If the edited node no longer matches the original one, replace the last node in the path.
             if (!browseNodesControl.Browseable.MatchNode(parentComponent, editedComponent, originalComponent))
             {
+                if (!browsePresentationHost.CanReplaceNode(enumeratedNodePath, editedComponent))
+                {
+                    ErrorBox.ShowText(this, "Node Conflict",
+                        $"The node has been edited in such a way that it would conflict with some existing sibling node. Please repeat the editing and avoid the conflict.");
+                    continue;
+                }
                 browsePresentationHost.ReplaceManualNode(enumeratedNodePath, enumeratedNodePath.TakeAllButLast().AppendOne(editedComponent), true);
                 return;
             }
