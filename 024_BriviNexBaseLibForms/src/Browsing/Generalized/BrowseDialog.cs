@@ -111,6 +111,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Generalized
             {
                 if (components != null)
                     components.Dispose();
+                _browseNodesForm.Dispose();
             }
             // The browse support is disposed on both the dispose and the finalize path. The
             // instance disposed is whichever one is current at that moment.
