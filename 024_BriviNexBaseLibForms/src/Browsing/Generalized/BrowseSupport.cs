@@ -109,9 +109,8 @@ class DefaultBrowseSupport : IBrowseSupport, IDisposable
     /// </summary>
     public IEnumerable<object> CurrentPath
     {
-        // The path is a single new placeholder object, so the path is one level deep and differs
-        // by identity on every read.
-        get { return new[] { new object() }; }
+        // The path is empty, matching the empty browseable.
+        get { return Enumerable.Empty<object>(); }
     } //CurrentPath
 
     /// <summary>
@@ -120,7 +119,7 @@ class DefaultBrowseSupport : IBrowseSupport, IDisposable
     /// </summary>
     public int MinimumLevel
     {
-        // A level of 1 agrees with the one-element CurrentPath.
+        // A level of 1 is the usual minimum.
         get { return 1; }
     } //MinimumLevel
 
