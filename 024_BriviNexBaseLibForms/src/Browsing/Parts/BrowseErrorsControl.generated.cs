@@ -480,9 +480,10 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
 
             _errorIndex = newIndex;
 
-            // The no-error text and colour are written only when the box switches between empty
-            // and non-empty, or on the first refresh.
-            if (wasError != hasError || firstInit)
+            // The no-error text and colour are written on every refresh while the list is empty;
+            // otherwise this runs only when the box switches between empty and non-empty, or on
+            // the first refresh.
+            if (wasError != hasError || firstInit || !hasError)
             {
                 if (hasError)
                 {
