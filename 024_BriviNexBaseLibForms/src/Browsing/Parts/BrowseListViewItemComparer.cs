@@ -63,11 +63,11 @@ internal class BrowseListViewItemComparer : ColumnListViewItemComparer
 
         // A negative column, or one past an item's sub-item count, leaves that side null so it
         // sorts like a missing item.
-        if (SortedColumn >= 0)
+        if (sortedColumn >= 0)
         {
-            if (SortedColumn < itemX.SubItems.Count)
+            if (sortedColumn < itemX.SubItems.Count)
                 subItemX = itemX.SubItems[sortedColumn];
-            if (SortedColumn < itemY.SubItems.Count)
+            if (sortedColumn < itemY.SubItems.Count)
                 subItemY = itemY.SubItems[sortedColumn];
         }
 
