@@ -184,10 +184,9 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
 		private static int[] BuildTreeNodeIndexes([NotNull] TreeNode node)
 		{
 			List<int> indexes = new List<int>();
-			// A top-level node has no parent, so its own index is never recorded and every
-			// top-level node yields an empty array. A node at index 1 under a top-level node, with
-			// a child at index 0, gives [1, 0].
-			while (node.Parent != null)
+			// Every node up to and including the top-level node records its own index. A node at
+			// index 1 under a top-level node at index 2, with a child at index 0, gives [2, 1, 0].
+			while (node != null)
 			{
 				indexes.Insert(0, node.Index);
 				node = node.Parent;
