@@ -608,7 +608,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
                 // A node counts as terminal only if it is the last element and lies at or below
                 // the minimum level. With three elements and _minimumLevel 2, index 2 is terminal
                 // and index 1 is not.
-                bool isTerminalNode = (index >= _minimumLevel) && (currentPathWithNull != null) && (index + 1 == currentPathWithNull.Count);
+                bool isTerminalNode = (index + 1 >= _minimumLevel) && (currentPathWithNull != null) && (index + 1 == currentPathWithNull.Count);
                 AddNodePathContinueCallBackParameters addNodePathContinueCallBackParameters;
                 if (pPar.Function == BrowseNodesCallBackFunction.AddNodePath)
                 {
@@ -657,7 +657,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
 
                 bool useMatchNode = (currentPathWithNull is null)
                     ? false
-                    : (index == currentPathWithNull.Count) ? pPar.UseMatchNodeForTerminalNode : pPar.UseMatchNodeForParentNodes;
+                    : (index + 1 == currentPathWithNull.Count) ? pPar.UseMatchNodeForTerminalNode : pPar.UseMatchNodeForParentNodes;
 
                 TreeNode nodeOrNull = FindTreeNodeByNode(parent, node, nodeKinds, true, variety == AddNodeVariety.Selected,
                     useMatchNode);
