@@ -117,7 +117,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
                 case BrowseNodesTextId.DragAndDropTextFormatNodeSeparatorText:
                     return BrowsingResource.DragAndDropTextFormatNodeSeparatorText;
                 case BrowseNodesTextId.NodeBrowseNameSeparatorInPathText:
-                    return BrowsingResource.NodeBrowseNameInPathTextFormat;
+                    return BrowsingResource.NodeBrowseNameSeparatorInPathText;
 
                 case BrowseNodesTextId.MatchingNodesLabelText:
                     return BrowsingResource.MatchingNodesLabelText;
@@ -738,7 +738,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
             OnRemovedOrAddedItems(_selectedTreeNode, previousList, null);
             NodesListViewSelectedIndexChanged(nodesListView, true, true);
             // Changes
-            var item = nodesListView.Items.Add(_listItemWorkingTextFormat, "");
+            var item = nodesListView.Items.Add(string.Format(CultureInfo.CurrentCulture, _listItemWorkingTextFormat, ""), "");
             var itemStyle = new BrowseNodeStyle(item, nodesListView.Font);
             itemStyle.SetStyle(_options.ListWorkingNodeAddFontStyle, FontStyle.Regular,
                 _options.ListWorkingNodeForeColor, _options.ListWorkingNodeBackColor, Color.Empty);
