@@ -355,6 +355,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
         {
             // Delimit to toolbar and children buttons
             toolStrip1.MinimumSize = new Size();
+            toolStrip1.MaximumSize = new Size();
             // Undocking here means the Dock comparison further down always reassigns the dock when
             // the toolbar is shown, so it is re-laid out in its new parent.
             if (toolStrip1.Dock != DockStyle.None)
