@@ -429,9 +429,9 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
 			if (nodesListView.ListViewItemSorter is BrowseListViewItemComparer listSorter)
 				listSorter.KindsMask = _showListNodeKinds;
 
-			// SortSelectedBranchesFirst uses the None mask; otherwise the allowed selected kinds.
+			// SortSelectedBranchesFirst uses the allowed selected kinds; otherwise the None mask.
 			if (selectedNodesListView.ListViewItemSorter is BrowseListViewItemComparer selectedSorter)
-				selectedSorter.KindsMask = _options.SortSelectedBranchesFirst ? BrowseNodeKinds.None : _allowedSelectedKinds;
+				selectedSorter.KindsMask = _options.SortSelectedBranchesFirst ? _allowedSelectedKinds : BrowseNodeKinds.None;
 		}
 
 		/// <summary>
