@@ -287,7 +287,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
 			else
 				listPanel.MinimumSize = new Size(0, 0);
 			if (showColumn3 && _options.SelectedListBoxMinimumWidth >= 0)
-				selectedRightPanel.MinimumSize = new Size(_options.SelectedListBoxMinimumWidth + selectedNodesPanel.Width - selectedNodesListView.Width, selectedNodesPanel.MinimumSize.Height + selectedButtonsPanel.Width);
+				selectedRightPanel.MinimumSize = new Size(_options.SelectedListBoxMinimumWidth + selectedNodesPanel.Width - selectedNodesListView.Width + selectedButtonsPanel.Width, selectedNodesPanel.MinimumSize.Height);
 			else
 				selectedRightPanel.MinimumSize = new Size(0, 0);
 			//
@@ -626,8 +626,8 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
 			formInformationPanel.TabIndex = ++tabIndex;
 			tabIndex += OptionsChangedSetTabOrderToolBar(tabIndex, BrowseNodesToolBarLocation.RightOnFormInformationPanel);
 			tabIndex = GetMaxTabIndex(formInformationPanel.Controls.Cast<Control>());
-			formInformationLabel.TabIndex = TabIndex = ++tabIndex;
-			formInformationRtfPanel.TabIndex = TabIndex = ++tabIndex;
+			formInformationLabel.TabIndex = ++tabIndex;
+			formInformationRtfPanel.TabIndex = ++tabIndex;
 		}
 	}
 	#endregion
