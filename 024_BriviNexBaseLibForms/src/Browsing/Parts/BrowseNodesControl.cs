@@ -658,7 +658,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
                 topSplitter.SplitPosition = topPosition;
             if (_selectedBottomSplitterVisible && reader.GetValue<int>(BrowseNodesControlPersistenceProperty.SelectedBottomPaneSplitter, out int selectedBottomPosition))
                 selectedBottomSplitter.SplitPosition = selectedBottomPosition;
-            if (_options.ShowSearchBox && reader.GetValue<string>(BrowseNodesControlPersistenceProperty.SearchBoxSettings, out string searchBoxSettings))
+            if (_options.ShowSearchBox && _searchEngine != null && reader.GetValue<string>(BrowseNodesControlPersistenceProperty.SearchBoxSettings, out string searchBoxSettings))
                 _searchEngine.UserSettingsPersistence = searchBoxSettings;
             return success;
         }
