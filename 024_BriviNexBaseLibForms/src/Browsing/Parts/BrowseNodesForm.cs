@@ -789,7 +789,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
                     case DockStyle.Bottom:
                         inspectorSplitter.MinExtra = browseNodesControl1.MinimumSize.Height;
                         // Set a new minimum size (height).
-                        SetNewMinimumSize(browseNodesControl1.Width + border, inspectorSplitter.MinExtra +
+                        SetNewMinimumSize(browseNodesControl1.MinimumSize.Width + border, inspectorSplitter.MinExtra +
                             (inspectorSplitterVisible ? inspectorSplitter.Height + inspectorSplitter.MinSize
                             : inspectorPanel.MinimumSize.Height) + border + titleBar);
                         break;
