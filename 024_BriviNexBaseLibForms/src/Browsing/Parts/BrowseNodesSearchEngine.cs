@@ -262,6 +262,8 @@ internal class BrowseNodesSearchEngine : SearchEngine
             wasViaStart = true;
             // return the deepest child of the last node
             IBrowseNode node = browseNode;
+            for (IBrowseNode nextNode = _browseNodesControlCommunication.GetNextNode(node, IsValidNode); nextNode != null; nextNode = _browseNodesControlCommunication.GetNextNode(nextNode, IsValidNode))
+                node = nextNode;
             for (;;)
             {
                 IBrowseNode previousNode = node;
