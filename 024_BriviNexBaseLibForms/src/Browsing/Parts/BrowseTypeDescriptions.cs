@@ -1332,6 +1332,10 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
                         else
                         {
                             currentListViewItems.Remove(existingListViewItem);
+                            if (!needSort)
+                            {
+                                needSort |= !string.Equals(oldSortKeyString, GetValueInColumn(existingListViewItem, sortedColumnIndex));
+                            }
                         }
                     }
                     else
