@@ -50,7 +50,7 @@ internal static class CSharpUtilsExtensionMethods
                         // A null default is skipped, so a property cannot be reset to null. Equals
                         // runs on the default, so a null current value still compares without
                         // throwing.
-                        if ((a != null) && (a.Value != null) && (!a.Value.Equals(
+                        if ((a != null) && (a.Value != null) && prop.CanWrite && (!a.Value.Equals(
                             prop.GetValue(o, BindingFlags.GetProperty, null, null, null))))
                         {
                             prop.SetValue(o, a.Value, BindingFlags.SetProperty, null, null, null);
