@@ -397,6 +397,8 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
 							}
 						}
 					}
+					else if (splitterBefore != null)
+						splitterBefore.Visible = false;
 				}
 
 				// The group is visible only while at least one pane is.
