@@ -145,7 +145,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Specialized.Internal
         /// <para lang="en">Property. Determines whether the description pane will be displayed below the list.</para>
         /// <para lang="cs">Vlastnost. Určuje, zda se panel popisu zobrazí pod seznamem.</para>
         /// </summary>
-        [System.ComponentModel.DefaultValue(true)]
+        [System.ComponentModel.DefaultValue(false)]
         [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Visible)]
         [BriviNex.BaseLib.Testing.PropertyBehavior(true)]
         public bool DescriptionPaneBelowListView { get; set; }
