@@ -21,6 +21,11 @@ namespace BriviNex.BaseLib.Forms.Browsing.Specialized.Internal
         [CanBeNull] private readonly Func<string, string> _textToRtfTransformer;
 
         /// <summary>
+        /// Shortcut paths whose description is being looked up on the current thread.
+        /// </summary>
+        [ThreadStatic] private static HashSet<string> _shortcutsInProgress;
+
+        /// <summary>
         ///
         /// </summary>
         /// <param name="fileSystemInfo"></param>
@@ -140,6 +145,11 @@ namespace BriviNex.BaseLib.Forms.Browsing.Specialized.Internal
         [CanBeNull]
         private static string SafeGetShortcutDescription([NotNull] string filePath)
         {
+            var visiting = _shortcutsInProgress ??
+                           (_shortcutsInProgress = new HashSet<string>(StringComparer.OrdinalIgnoreCase));
+            if (!visiting.Add(filePath))
+                return null;
+
             try
             {
                 dynamic shell = Shell;
@@ -172,6 +182,10 @@ namespace BriviNex.BaseLib.Forms.Browsing.Specialized.Internal
             }
             catch (Exception)
             {
+            }
+            finally
+            {
+                visiting.Remove(filePath);
             }
 
             return null;
