@@ -1,3 +1,4 @@
+using System;
 using System.Threading;
 using System.Windows.Forms;
 using JetBrains.Annotations;
@@ -26,15 +27,28 @@ namespace BriviNex.BaseLib.Forms
             else
             {
                 // Not running in a STA thread; create a temporary STA thread
-                var thread = new Thread(() => Clipboard.SetText(text));
+                Exception error = null;
+                var thread = new Thread(() =>
+                {
+                    try
+                    {
+                        Clipboard.SetText(text);
+                    }
+                    catch (Exception ex)
+                    {
+                        error = ex;
+                    }
+                });
                 thread.Name = "ClipboardNoSTA.SetText";
                 // The apartment state must be set before Start; it cannot be changed once the
                 // thread is running.
                 thread.SetApartmentState(ApartmentState.STA);
                 thread.Start();
                 // Join blocks the caller until the text is on the clipboard. An exception on the
-                // helper thread is not passed back to the caller.
+                // helper thread is passed back to the caller.
                 thread.Join();
+                if (error != null)
+                    throw error;
             }
         }
 
