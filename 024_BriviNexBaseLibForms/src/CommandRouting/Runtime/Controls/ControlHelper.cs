@@ -21,7 +21,7 @@ namespace BriviNex.BaseLib.Forms.CommandRouting.Runtime.Controls
         /// <remarks>
         /// <para>
         /// This method goes down the tree of controls and tests the focus for each one of them (unless
-        /// it is determined that the parent container has no other controls inside).
+        /// it is determined that the control has no other controls inside).
         /// This way, the method detects the situation when the control specified, or some of its controls contained,
         /// has a focus. This would otherwise not be detected with the <b>Focused</b> property, which only reports
         /// for the control that itself has the focus without additional interpretation in case its contents
@@ -38,8 +38,8 @@ namespace BriviNex.BaseLib.Forms.CommandRouting.Runtime.Controls
             // children.
             if (c.Focused)
                 return true;
-            if (c.Parent == null || c.Parent.Controls.Count == 1)
-                return true; // That's our "can't get any deeper" base case
+            if (c.Controls.Count == 0)
+                return false; // That's our "can't get any deeper" base case
             // Depth-first search that stops at the first focused descendant, so later siblings are
             // not visited.
             foreach (Control control in c.Controls)
