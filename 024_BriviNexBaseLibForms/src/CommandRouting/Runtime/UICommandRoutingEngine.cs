@@ -812,6 +812,7 @@ namespace BriviNex.BaseLib.Forms.CommandRouting.Runtime
 			Control parentControl = ((Control)sender).Parent;
 			WireParentChangedEvents(parentControl);
 			RebuildTree();
+			CalcCurrentFocusedNode();
 		}
 
 		[CanBeNull]
