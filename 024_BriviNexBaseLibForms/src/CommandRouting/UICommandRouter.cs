@@ -162,7 +162,8 @@ namespace BriviNex.BaseLib.Forms.CommandRouting
 
             UIExecuteCommandEventArgs executingArgs = new UIExecuteCommandEventArgs(command, args);
             CommandExecuting?.Invoke(this, executingArgs);
-            UICommandResult result = Engine.ExecuteCommand(command, args);
+            // With no engine, before Load or after Closed, no target handles the command.
+            UICommandResult result = Engine?.ExecuteCommand(command, args) ?? UICommandResult.None;
             // A separate args instance carries the result, so handlers of CommandExecuting never
             // see it.
             UIExecuteCommandEventArgs executedArgs = new UIExecuteCommandEventArgs(command, args) {CommandResult = result};
