@@ -86,6 +86,13 @@ public sealed class UICommandTarget : Component, IUICommandRoutingTarget
         EventHandler<UICheckCommandEnabledEventArgs>>> _commandTupleDictionary = new();
 
     /// <summary>
+    /// The command handler tuples of commands already present in the command dictionary.
+    /// </summary>
+    [NotNull] [ItemNotNull]
+    private readonly List<Tuple<EventHandler<UIExecuteCommandEventArgs>,
+        EventHandler<UICheckCommandEnabledEventArgs>>> _sharedCommandTupleList = new();
+
+    /// <summary>
     /// The list of objects defining the commands.
     /// </summary>
     [ItemNotNull] [NotNull]
@@ -484,7 +491,10 @@ public sealed class UICommandTarget : Component, IUICommandRoutingTarget
                 checkCommandEnabledEventHandler);
 
             // Put it where Removal knows about it
-            _commandTupleDictionary.AddNew(command, commandTuple);
+            if (_commandTupleDictionary.ContainsKey(command))
+                _sharedCommandTupleList.Add(commandTuple);
+            else
+                _commandTupleDictionary.AddNew(command, commandTuple);
         }
     }
 
@@ -735,6 +745,9 @@ public sealed class UICommandTarget : Component, IUICommandRoutingTarget
     {
         foreach (var value in _commandTupleDictionary.Values)
             this.UndefineCommand(value);
+        foreach (var value in _sharedCommandTupleList)
+            this.UndefineCommand(value);
+        _sharedCommandTupleList.Clear();
         // The dictionary is emptied so that a later HandleCreated can define the same commands
         // again from scratch.
         _commandTupleDictionary.Clear();
