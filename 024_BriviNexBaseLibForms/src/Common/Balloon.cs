@@ -205,7 +205,7 @@ internal class Balloon : IDisposable
 
       // Extra to insure you have a new ToolInfo
       var toolTipHandle = Marshal.AllocHGlobal(Marshal.SizeOf(_toolInfo));
-      Marshal.StructureToPtr(_toolInfo, toolTipHandle, true);
+      Marshal.StructureToPtr(_toolInfo, toolTipHandle, false);
 
       // TTM_TRACKACTIVATE
       NativeMethods.SendMessage(_balloonWindow.Handle, 0x411, -1, toolTipHandle);
