@@ -380,7 +380,7 @@ namespace BriviNex.BaseLib.Forms.Common
 
         private void UpdateChecked()
         {
-            for (int index = 0; index < Controls.Count; index++)
+            for (int index = 0; index < Controls.Count && index < Checked.Count; index++)
             {
                 CheckBox checkBox = (CheckBox)Controls[index];
                 checkBox.Checked = Checked[index];
