@@ -1130,7 +1130,8 @@ namespace BriviNex.BaseLib.Forms.Common
 
         private void ShowDropDown()
         {
-            _dropDown?.Items.Add(new ToolStripMenuItem(""));
+            if ((_dropDown != null) && (_dropDown.Items.Count == 0))
+                _dropDown.Items.Add(new ToolStripMenuItem(""));
             _dropDown?.Show(_comboBox);
         }
 
