@@ -240,7 +240,7 @@ namespace BriviNex.BaseLib.Forms.Common
             if (_visualStyle != null && VisualStyleRenderer.IsSupported && VisualStyleRenderer.IsElementDefined(_visualStyle))
             {
                 VisualStyleRenderer renderer = new VisualStyleRenderer(_visualStyle);
-                renderer.DrawBackground(e.Graphics, this.Bounds);
+                renderer.DrawBackground(e.Graphics, this.ClientRectangle);
             }
             else
                 base.OnPaintBackground(e);
@@ -282,7 +282,7 @@ namespace BriviNex.BaseLib.Forms.Common
                 VisualStyleRenderer renderer = new VisualStyleRenderer(_visualStyle);
 
                 using (var graphics = CreateGraphics())
-                    region = renderer.GetBackgroundRegion(graphics, this.Bounds);
+                    region = renderer.GetBackgroundRegion(graphics, this.ClientRectangle);
             }
             else
                 region = null;
