@@ -28,7 +28,7 @@ namespace BriviNex.BaseLib.Forms.Common
 		/// One box per cell serves both painting and measuring. Each caller resets WordWrap,
 		/// ScrollBars, AutoSize and Tag itself, because the previous user leaves them changed.
 		/// </summary>
-		[NotNull] private readonly RichTextBox _paintingRichTextBox = new RichTextBox();
+		[NotNull] private RichTextBox _paintingRichTextBox = new RichTextBox();
 
 		internal enum DataGridViewFreeDimension
 		{
@@ -49,6 +49,24 @@ namespace BriviNex.BaseLib.Forms.Common
 			this._paintingRichTextBox.BorderStyle = BorderStyle.None;
 			this._paintingRichTextBox.Padding = new Padding(3);
 			this._paintingRichTextBox.ContentsResized += paintingRichTextBox_ContentsResized;
+		}
+
+		protected override void OnDataGridViewChanged()
+		{
+			base.OnDataGridViewChanged();
+			if (this.DataGridView == null)
+			{
+				this._paintingRichTextBox.ContentsResized -= paintingRichTextBox_ContentsResized;
+				this._paintingRichTextBox.Dispose();
+			}
+			else if (this._paintingRichTextBox.IsDisposed)
+			{
+				this._paintingRichTextBox = new RichTextBox();
+				this._paintingRichTextBox.AutoSize = true;
+				this._paintingRichTextBox.BorderStyle = BorderStyle.None;
+				this._paintingRichTextBox.Padding = new Padding(3);
+				this._paintingRichTextBox.ContentsResized += paintingRichTextBox_ContentsResized;
+			}
 		}
 
 		public bool DetectUrls { get; set; }
