@@ -43,6 +43,12 @@ namespace BriviNex.BaseLib.Forms.Common
         public DataGridViewTypedValueCell([NotNull] DataGridViewTypedValueCell dataGridViewTypedValueCell)
         {
             Always.RequiresNotNull(dataGridViewTypedValueCell, nameof(dataGridViewTypedValueCell));
+
+            if (dataGridViewTypedValueCell.HasStyle)
+                Style = new DataGridViewCellStyle(dataGridViewTypedValueCell.Style);
+            Tag = dataGridViewTypedValueCell.Tag;
+            ErrorText = dataGridViewTypedValueCell.ErrorText;
+            MaxInputLength = dataGridViewTypedValueCell.MaxInputLength;
         }
 
         /// <summary>
