@@ -31,9 +31,13 @@ namespace BriviNex.BaseLib.Forms.Common
         /// </summary>
         /// <param name="dataGridViewTypedValueColumn">A column to initialize from.</param>
         public DataGridViewTypedValueColumn([NotNull] DataGridViewTypedValueColumn dataGridViewTypedValueColumn) :
-            base(Always.PassThroughNonNull(dataGridViewTypedValueColumn, nameof(dataGridViewTypedValueColumn))
-                .CellTemplate)
+            base((DataGridViewCell)Always.PassThroughNonNull(dataGridViewTypedValueColumn, nameof(dataGridViewTypedValueColumn))
+                .CellTemplate?.Clone())
         {
+            this.Name = dataGridViewTypedValueColumn.Name;
+            this.HeaderText = dataGridViewTypedValueColumn.HeaderText;
+            this.DataPropertyName = dataGridViewTypedValueColumn.DataPropertyName;
+            this.Width = dataGridViewTypedValueColumn.Width;
         }
 
         /// <summary>
@@ -62,7 +66,7 @@ namespace BriviNex.BaseLib.Forms.Common
         public override object Clone()
         {
             // Cloning goes through the copy constructor instead of base.Clone. That constructor
-            // passes only this column's CellTemplate to the base constructor.
+            // passes a copy of this column's CellTemplate to the base constructor.
             return this.DeepClone();
         }
 
