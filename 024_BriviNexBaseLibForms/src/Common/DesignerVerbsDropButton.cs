@@ -170,12 +170,11 @@ namespace BriviNex.BaseLib.Forms.Common
 					Text = Width <= 48 ? "..." : DefaultVerb.Text
 				};
 
-				var verb = DefaultVerb;
 				kryptonCommand.Execute += (_, _) =>
 				{
 					// Raising ValueNeeded first lets listeners update Value before the verb runs.
 					OnValueNeeded();
-					verb.Invoke();
+					DefaultVerb?.Invoke();
 				};
 			}
 
