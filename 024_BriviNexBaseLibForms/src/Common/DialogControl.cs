@@ -236,9 +236,12 @@ namespace BriviNex.BaseLib.Forms.Common
                 this.MinimumSize = GetSizeWithPadding(value.MinimumSize, value.Margin) + sizeDeltaMinMax;
 
                 // Calculate possibly adjusted maximum size
-                this.MaximumSize = value.MaximumSize.IsEmpty
+                Size maximumSize = value.MaximumSize.IsEmpty
                     ? Size.Empty
                     : SizeUtilities.ClampedAdd(GetSizeWithPadding(value.MaximumSize, value.Margin), sizeDeltaMinMax);
+                this.MaximumSize = new Size(
+                    value.MaximumSize.Width == 0 ? 0 : maximumSize.Width,
+                    value.MaximumSize.Height == 0 ? 0 : maximumSize.Height);
 
                 // In a plain panel the margin is not applied by layout, so the control is offset
                 // by it by hand. Anchoring all four sides keeps the right and bottom gap as the
@@ -340,15 +343,15 @@ namespace BriviNex.BaseLib.Forms.Common
                 oldControlDialogHosted.PressAccept -= ControlDialogHostedOnPressAccept;
             }
 
+            // Initialize Cancel text
+            RefreshCancelText();
+
+            // Initialize OK button enabled state
+            RefreshOkEnabled();
+
             // Connect
             if(this.Control is IDialogHosted controlDialogHosted)
             {
-                // Initialize Cancel text
-                RefreshCancelText();
-
-                // Initialize OK button enabled state
-                RefreshOkEnabled();
-
                 // Connect to the controls
                 controlDialogHosted.CancelEnabledChanged += ControlDialogHostedOnCancelEnabledChanged;
                 // Both refresh calls run before these subscriptions, so the buttons match the
