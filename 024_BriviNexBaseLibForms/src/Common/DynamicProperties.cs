@@ -260,8 +260,8 @@ namespace BriviNex.BaseLib.Forms.Common
         [JetBrains.Annotations.NotNull]
         public object GetPropertyOwner([JetBrains.Annotations.CanBeNull]System.ComponentModel.PropertyDescriptor pd)
         {
-            // Every descriptor is given this instance as its owner.
-            return this;
+            // Every descriptor is given Component as its owner, or this instance when Component is null.
+            return Component ?? this;
         }
 
         #endregion // ICustomTypeDescriptor Members
