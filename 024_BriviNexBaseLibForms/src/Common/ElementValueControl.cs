@@ -325,8 +325,8 @@ namespace BriviNex.BaseLib.Forms.Common
             // The previous inner control is removed here in every case.
             this.panel1.Controls.Clear();
 
-            // The inner control is added to the panel only in this branch. With AutoSize off it is
-            // not placed in the panel.
+            // With AutoSize on, this control is also resized around the inner control. With
+            // AutoSize off the inner control is only placed in the panel.
             if(AutoSize && this._innerControl != null)
             {
                 // Resize our control to accommodate the child.
@@ -349,6 +349,10 @@ namespace BriviNex.BaseLib.Forms.Common
                     this.panel1.Location = originalPosition;
                     this.panel1.Anchor = originalAnchor;
                 }
+            }
+            else if(this._innerControl != null)
+            {
+                this.panel1.Controls.Add(this._innerControl);
             }
         }
 
