@@ -369,7 +369,7 @@ namespace BriviNex.BaseLib.Forms.Common
                     case Keys.Delete:
                         // When only the prefix is left, Back and Delete are swallowed so the
                         // prefix cannot be erased.
-                        if (Text == Prefix)
+                        if (Text == Prefix || (e.KeyCode == Keys.Back && SelectionStart <= Prefix.Length && SelectionLength == 0))
                         {
                             e.Handled = true;
                         }
@@ -450,7 +450,7 @@ namespace BriviNex.BaseLib.Forms.Common
                     e.Handled = true;
                 }
 
-                if (Text == Prefix && e.KeyChar == 8)
+                if (e.KeyChar == 8 && (Text == Prefix || (SelectionStart <= Prefix.Length && SelectionLength == 0)))
                 {
                     e.Handled = true;
                 }
