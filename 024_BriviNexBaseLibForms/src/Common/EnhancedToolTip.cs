@@ -204,7 +204,7 @@ namespace BriviNex.BaseLib.Forms.Common
             // A node not attached to a TreeView gets only its own tooltip text.
             if (string.IsNullOrEmpty(toolTipText) && node.TreeView != null)
             {
-                if (node.Bounds.Right > node.TreeView.Bounds.Right)
+                if (node.Bounds.Right > node.TreeView.ClientSize.Width)
                 {
                     toolTipText = node.Text;
                     nonBreakingLine = false;
