@@ -317,7 +317,10 @@ namespace BriviNex.BaseLib.Forms.Common
         private void SetValueToControl([CanBeNull] object value)
         {
             if (value == null)
+            {
+                CheckedIndex = -1;
                 return;
+            }
 
             // Convert to objects we can use
             var enumValue = (Enum)value;
