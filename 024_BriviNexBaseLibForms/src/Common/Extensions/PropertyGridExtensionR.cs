@@ -226,7 +226,7 @@ namespace BriviNex.BaseLib.Forms.Common.Extensions
                     var first = true;
                     foreach (var val in enumerable)
                     {
-                        result = result + (first ? "" : Environment.NewLine) + ValueToString(val);
+                        result = result + (first ? "" : Environment.NewLine) + (val == null ? "" : ValueToString(val));
                         first = false;
                     }
 
