@@ -311,19 +311,29 @@ private void SetValueToControl([CanBeNull] object value)
     if (type == null)
         return;
 
-    for (int index = 0; index < _enumMemberInfoArray.Length; index++)
+    // Box writes made here must not recompute Value from partly updated boxes.
+    var wasInCheckedCollectionChanged = _inCheckedCollectionChanged;
+    _inCheckedCollectionChanged = true;
+    try
     {
-        if (index >= Checked.Count)
-            continue;
-        var memberInfo = _enumMemberInfoArray[index];
+        for (int index = 0; index < _enumMemberInfoArray.Length; index++)
+        {
+            if (index >= Checked.Count)
+                continue;
+            var memberInfo = _enumMemberInfoArray[index];
 
-        var memberValue = Enum.Parse(EnumType, memberInfo.Name);
-        var longMemberValue = Convert.ToInt64(memberValue, CultureInfo.InvariantCulture);
+            var memberValue = Enum.Parse(EnumType, memberInfo.Name);
+            var longMemberValue = Convert.ToInt64(memberValue, CultureInfo.InvariantCulture);
 
-        // A member is checked only if all of its bits are set. A zero-valued member is always
-        // checked. For value 5 and members 1, 2, 4 and 3, only 1 and 4 are checked.
-        var memberChecked = (longValue & longMemberValue) == longMemberValue;
-        Checked[index] = memberChecked;
+            // A member is checked only if all of its bits are set. A zero-valued member is always
+            // checked. For value 5 and members 1, 2, 4 and 3, only 1 and 4 are checked.
+            var memberChecked = (longValue & longMemberValue) == longMemberValue;
+            Checked[index] = memberChecked;
+        }
+    }
+    finally
+    {
+        _inCheckedCollectionChanged = wasInCheckedCollectionChanged;
     }
 }
 
