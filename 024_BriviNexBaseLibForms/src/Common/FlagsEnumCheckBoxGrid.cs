@@ -265,7 +265,16 @@ namespace BriviNex.BaseLib.Forms.Common
             OnValueChanged();
 
             // Update state of controls
-            SetValueToControl(_value);
+            var wasInCheckedCollectionChanged = _inCheckedCollectionChanged;
+            _inCheckedCollectionChanged = true;
+            try
+            {
+                SetValueToControl(_value);
+            }
+            finally
+            {
+                _inCheckedCollectionChanged = wasInCheckedCollectionChanged;
+            }
         }
 
         /// <summary>
@@ -306,8 +315,8 @@ namespace BriviNex.BaseLib.Forms.Common
         private string _enumTypeName = "";
 
         /// <summary>
-        /// True while OnCheckedCollectionChanged is recomputing Value. This stops it from running
-        /// again for the checkbox writes it causes.
+        /// True while OnCheckedCollectionChanged is recomputing Value or the checkboxes are set from
+        /// Value. This stops it from running again for those checkbox writes.
         /// </summary>
         private bool _inCheckedCollectionChanged;
         [CanBeNull]
