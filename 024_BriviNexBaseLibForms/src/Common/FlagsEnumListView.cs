@@ -74,7 +74,7 @@ namespace BriviNex.BaseLib.Forms.Common
                 var enumType = EnumType;
                 if (enumType == null)
                     return null;
-                return Enum.Parse(enumType, _numericEnabledMask.ToString(CultureInfo.InvariantCulture));
+                return Enum.ToObject(enumType, _numericEnabledMask);
             }
             set
             {
@@ -217,7 +217,7 @@ namespace BriviNex.BaseLib.Forms.Common
                 // items from it.
                 _value = value;
 
-                if (_value == null)
+                if ((_value == null) && (EnumType == null))
                     return;
 
                 // Throws InvalidCastException when the value is not an enum.
@@ -234,7 +234,7 @@ namespace BriviNex.BaseLib.Forms.Common
                         {
                             var tag = ((ValueTuple<string, object, bool>) item.Tag).Item2;
                             // Compare flag bit in the enum value
-                            var check = numericValue.HasFlag((Enum) tag);
+                            var check = numericValue?.HasFlag((Enum) tag) ?? false;
                             // Add value to the composite
                             item.Checked = check;
                         }
@@ -260,7 +260,7 @@ namespace BriviNex.BaseLib.Forms.Common
                 var enumType = EnumType;
                 if (enumType == null)
                     return null;
-                return Enum.Parse(enumType, _numericVisibleMask.ToString(CultureInfo.InvariantCulture));
+                return Enum.ToObject(enumType, _numericVisibleMask);
             }
             set
             {
@@ -401,11 +401,32 @@ namespace BriviNex.BaseLib.Forms.Common
             try
             {
                 _inUpdateListView = true;
+                if (listView1.Items.Count > 0)
+                {
+                    // The user's checks are kept; bits of the value that no item shows stay as
+                    // they were.
+                    long listed = 0, checkedFlags = 0;
+                    foreach (ListViewItem item in listView1.Items)
+                    {
+                        var itemFlag = Convert.ToInt64(((ValueTuple<string, object, bool>) item.Tag).Item2, CultureInfo.InvariantCulture);
+                        listed |= itemFlag;
+                        if (item.Checked)
+                            checkedFlags |= itemFlag;
+                    }
+                    var oldType = ((ValueTuple<string, object, bool>) listView1.Items[0].Tag).Item2.GetType();
+                    var stored = (_value == null) ? 0 : Convert.ToInt64(_value, CultureInfo.InvariantCulture);
+                    _value = Enum.ToObject(oldType, (stored & ~listed) | checkedFlags);
+                }
                 listView1.Items.Clear();
 
                 var enumType = EnumType;
                 if (enumType == null)
                     return;
+
+                // A value of another enum type is taken over by its number, as HasFlag needs the
+                // same type.
+                if ((_value != null) && (_value.GetType() != enumType))
+                    _value = Enum.ToObject(enumType, Convert.ToInt64(_value, CultureInfo.InvariantCulture));
 
                 // Throws InvalidCastException when _value is not an enum. A null value leaves
                 // every item unchecked.
