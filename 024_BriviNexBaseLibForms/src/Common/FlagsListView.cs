@@ -53,7 +53,7 @@ public object EnabledMask
         if (type == null)
             return null;
 
-        return Enum.Parse(type, _internalEnabledMask.ToString(CultureInfo.InvariantCulture));
+        return Enum.ToObject(type, _internalEnabledMask);
     }
     set
     {
@@ -205,8 +205,6 @@ public object Value
         // The value is stored even without an enum type, so RefreshListView can apply it once a
         // type is set.
         _value = value;
-        if (_value == null)
-            return;
         var enumValue = (Enum)_value;
 
         // The following should not be necessary to check, but we still have to watch out for that.
@@ -214,14 +212,22 @@ public object Value
         if (enumType == null)
             return;
 
-        foreach (ListViewItem item in listView1.Items)
+        _inRefreshListView = true;
+        try
         {
-            var singleEnumValue = (((string, object, bool))item.Tag).Item2;
-            // HasFlag throws ArgumentException if the value and the item's member differ in enum
-            // type. An item is checked only if all of its member's bits are set.
-            var isSet = enumValue.HasFlag((Enum)singleEnumValue);
+            foreach (ListViewItem item in listView1.Items)
+            {
+                var singleEnumValue = (((string, object, bool))item.Tag).Item2;
+                // HasFlag throws ArgumentException if the value and the item's member differ in enum
+                // type. An item is checked only if all of its member's bits are set.
+                var isSet = enumValue?.HasFlag((Enum)singleEnumValue) ?? false;
 
-            item.Checked = isSet;
+                item.Checked = isSet;
+            }
+        }
+        finally
+        {
+            _inRefreshListView = false;
         }
     }
 }
@@ -243,7 +249,7 @@ public object VisibleMask
         if (type == null)
             return null;
 
-        return Enum.Parse(type, _internalVisibleMask.ToString(CultureInfo.InvariantCulture));
+        return Enum.ToObject(type, _internalVisibleMask);
     }
     set
     {
@@ -336,6 +342,21 @@ private void RefreshListView()
         // The flag is set inside try, so finally clears it even on the early return when there is
         // no type.
         _inRefreshListView = true;
+        if (listView1.Items.Count > 0)
+        {
+            // The user's checks are kept; bits of the value that no item shows stay as they were.
+            long listed = 0, checkedFlags = 0;
+            foreach (ListViewItem item in listView1.Items)
+            {
+                var itemFlag = Convert.ToInt64((((string, object, bool))item.Tag).Item2, CultureInfo.InvariantCulture);
+                listed |= itemFlag;
+                if (item.Checked)
+                    checkedFlags |= itemFlag;
+            }
+            var oldType = (((string, object, bool))listView1.Items[0].Tag).Item2.GetType();
+            var stored = _value == null ? 0 : Convert.ToInt64(_value, CultureInfo.InvariantCulture);
+            _value = Enum.ToObject(oldType, (stored & ~listed) | checkedFlags);
+        }
         listView1.Items.Clear();
 
         var enumType = EnumType;
@@ -344,6 +365,8 @@ private void RefreshListView()
 
         // This reads the stored _value rather than Value, because the items were just cleared and
         // Value would now read back as 0.
+        if (_value != null && _value.GetType() != enumType)
+            _value = Enum.ToObject(enumType, Convert.ToInt64(_value, CultureInfo.InvariantCulture));
         var enumValue = (Enum)_value;
 
         foreach (string name in Enum.GetNames(enumType))
