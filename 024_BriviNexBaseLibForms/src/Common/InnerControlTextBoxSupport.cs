@@ -11,6 +11,8 @@ namespace BriviNex.BaseLib.Forms.Common
     /// </summary>
     internal class InnerControlTextBoxSupport
     {
+        // Win32 EM_SETMARGINS flag selecting the left margin.
+        private const int EcLeftMargin = 0x0001;
         private bool _layoutChanging;
         [NotNull]
         private readonly TextBox _textBox;
@@ -205,10 +207,10 @@ namespace BriviNex.BaseLib.Forms.Common
                             break;
                     }
                 }
-                // EM_SETMARGINS with EC_RIGHTMARGIN reads the right margin from the high word of
-                // lParam, so typed text stops before the right-hand buttons.
+                // EM_SETMARGINS reads the left margin from the low word and the right margin from
+                // the high word of lParam, so typed text stays clear of the buttons on both sides.
                 NativeMethods.SendMessage(_textBox.Handle, NativeMethods.EM_SETMARGINS,
-                    (IntPtr)NativeMethods.EC_RIGHTMARGIN, (IntPtr)(rightWidth << 16));
+                    (IntPtr)(NativeMethods.EC_RIGHTMARGIN | EcLeftMargin), (IntPtr)((rightWidth << 16) | (leftWidth & 0xFFFF)));
             }
             finally
             {
