@@ -101,7 +101,7 @@ namespace BriviNex.BaseLib.Forms.Common
 
                 if (!wasException)
                 {
-                    return convertedValue;
+                    return convertedValue ?? originalValue;
                 }
             }
 
