@@ -254,6 +254,7 @@ private void OnDigitalMeterFormatChanged([NotNull] string oldValue)
 private void OnMaximumValueChanged(float oldValue)
 {
     this.lbKnob1.MaxValue = this._maximumValue;
+    this.lbKnob1.StepValue = (this._maximumValue - this._minimumValue) / this._stepCount;
     // Sign display depends only on the minimum, so both the range setters refresh it.
     this.lbDigitalMeter1.Signed = (this._minimumValue < 0);
 }
@@ -261,6 +262,7 @@ private void OnMaximumValueChanged(float oldValue)
 private void OnMinimumValueChanged(float oldValue)
 {
     this.lbKnob1.MinValue = this._minimumValue;
+    this.lbKnob1.StepValue = (this._maximumValue - this._minimumValue) / this._stepCount;
     this.lbDigitalMeter1.Signed = (this._minimumValue < 0);
 }
 
