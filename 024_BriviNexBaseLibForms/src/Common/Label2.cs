@@ -43,7 +43,7 @@ public class Label2: Label
 
     [Description("The border color.")]
     [DisplayName("Border Color")]
-    public Color BorderColor { get; set; }
+    public Color BorderColor { get; set; } = DefaultBorderColor;
 
     ////////////////////////////////////////////////////////////////////////////////////////////////////
     /// <summary>
