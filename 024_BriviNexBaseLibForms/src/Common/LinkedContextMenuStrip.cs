@@ -61,6 +61,8 @@ public class LinkedContextMenuStrip: ContextMenuStrip
         // The base handler runs first so Opening subscribers can still act on or cancel this menu
         // before the linked menu is shown.
         base.OnOpening(e);
+        if (e.Cancel)
+            return;
 
         // The linked menu is read on every opening, so a menu assigned to the control later is
         // still picked up; with no menu, nothing extra is shown.
