@@ -162,9 +162,9 @@ private void ListButton_Paint([NotNull] object sender,
     if (Items.Count>1)
     {
         const int arrowWidth=10;
-        var arrowHeight=e.ClipRectangle.Height;
+        var arrowHeight=ClientRectangle.Height;
         DrawArrow(e.Graphics,
-            new Rectangle(e.ClipRectangle.Right-arrowWidth, e.ClipRectangle.Bottom-arrowHeight, arrowWidth,
+            new Rectangle(ClientRectangle.Right-arrowWidth, ClientRectangle.Bottom-arrowHeight, arrowWidth,
                 arrowHeight));
     }
 }
