@@ -631,6 +631,7 @@ public class ListView2 : ListView
                                 // Moving the baseline makes the next step subtract only the new
                                 // growth, not the total since the drag began.
                                 _oldColumnWidth = newColumnWidth;
+                                EndUpdate();
                             }
                             else
                             {
@@ -798,7 +799,7 @@ public class ListView2 : ListView
                 OnFocusedItemChanging(cancelEventArgs);
                 // When a handler cancels, base processing is skipped for this notification.
                 if (cancelEventArgs.Cancel)
-                    m.Result = (IntPtr) Convert.ToInt32(false);
+                    m.Result = (IntPtr) Convert.ToInt32(true);
                 return !cancelEventArgs.Cancel;
             }
         }
