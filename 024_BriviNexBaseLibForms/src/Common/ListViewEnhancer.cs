@@ -151,6 +151,10 @@ namespace BriviNex.BaseLib.Forms.Common
                     ItemSelectionChanged?.Invoke(sender, e);
                 }
             }
+            else
+            {
+                ItemSelectionChanged?.Invoke(sender, e);
+            }
         }
 
         /// <summary>
