@@ -172,7 +172,7 @@ namespace BriviNex.BaseLib.Forms.Common
             if (!(obj is MemberInfoOverloads other))
                 return false;
 
-            if (base.GetHashCode() != other.GetHashCode())
+            if (GetHashCode() != other.GetHashCode())
                 return false;
 
             for (int i = 0; i < _memberInfos.Count; i++)
