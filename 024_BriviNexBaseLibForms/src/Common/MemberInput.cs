@@ -847,7 +847,7 @@ namespace BriviNex.BaseLib.Forms.Common
             // The filter is narrowed to the kinds that are present, through the setter, which can
             // refill the list. For example, used Property | Method with filter AllMemberTypes
             // gives Property | Method.
-            MemberTypeFilter &= _usedMemberTypes;
+            if (!_initializing) MemberTypeFilter &= _usedMemberTypes;
             propertiesToolStripButton.Enabled = (_usedMemberTypes & MemberTypes.Property) == MemberTypes.Property;
             eventsToolStripButton.Enabled = (_usedMemberTypes & MemberTypes.Event) == MemberTypes.Event;
             methodsToolStripButton.Enabled = (_usedMemberTypes & MemberTypes.Method) == MemberTypes.Method;
