@@ -345,7 +345,11 @@ namespace BriviNex.BaseLib.Forms.Common
 
         private void SelectDefaultButton()
         {
-            DialogResult defaultDialogResult = GetDefaultResult();
+            var dialogResultArray = GetDialogResults(_buttons).ToArray();
+            int defaultIndex = (int)_defaultButton / 256;
+            if (defaultIndex < 0 || defaultIndex >= dialogResultArray.Length)
+                return;
+            DialogResult defaultDialogResult = dialogResultArray[defaultIndex];
             
             foreach (Button button in _buttonArray)
             {
