@@ -153,7 +153,15 @@ namespace BriviNex.BaseLib.Forms.Common
         [Description("The image that will be displayed with error messages.")]
         [DisplayName("Error Image")]
         [CanBeNull]
-        public Image? ErrorImage { get; set; } = DefaultErrorImage;
+        public Image? ErrorImage
+        {
+            get => _errorImage;
+            set
+            {
+                _errorImage = value;
+                UpdateControls();
+            }
+        }
 
 
         [Description("The error messages that will be displayed.")]
@@ -202,7 +210,15 @@ namespace BriviNex.BaseLib.Forms.Common
         [Description("The image that will be displayed with info messages.")]
         [DisplayName("Info Image")]
         [CanBeNull]
-        public Image? InfoImage { get; set; }
+        public Image? InfoImage
+        {
+            get => _infoImage;
+            set
+            {
+                _infoImage = value;
+                UpdateControls();
+            }
+        }
 
         [Description("The info messages that will be displayed.")]
         [DisplayName("Info Messages")]
@@ -286,14 +302,31 @@ namespace BriviNex.BaseLib.Forms.Common
         [Description("The image that will be displayed with warning messages.")]
         [DisplayName("Warning Image")]
         [CanBeNull]
-        public Image? WarningImage { get; set; } = DefaultWarningImage;
+        public Image? WarningImage
+        {
+            get => _warningImage;
+            set
+            {
+                _warningImage = value;
+                UpdateControls();
+            }
+        }
 
 
         #endregion
 
         private void UpdateControls()
         {
+            var oldControls = new List<Control>();
+            foreach (Control control in panel1.Controls)
+                oldControls.Add(control);
             panel1.Controls.Clear();
+            foreach (Control control in oldControls)
+            {
+                Image? oldImage = (control as KryptonWrapLabel)?.Image;
+                control.Dispose();
+                oldImage?.Dispose();
+            }
 
             int y = 0;
             bool isFirst = true;
@@ -459,6 +492,15 @@ namespace BriviNex.BaseLib.Forms.Common
 
         [NotNull, ItemNotNull]
         private ObservableCollection<string> _warningMessages;
+
+        [CanBeNull]
+        private Image? _errorImage = DefaultErrorImage;
+
+        [CanBeNull]
+        private Image? _infoImage = DefaultInfoImage;
+
+        [CanBeNull]
+        private Image? _warningImage = DefaultWarningImage;
 
         [CanBeNull]
         private System.ComponentModel.IContainer components;
