@@ -354,9 +354,9 @@ internal class NumericUpDown2 : NumericUpDown
             {
                 e.Handled = true;
             }
-            // (char)8 is backspace. When only the prefix is left, it would remove part of the
-            // prefix.
-            if ((Text == Prefix) && (e.KeyChar == (char)8))
+            // (char)8 is backspace. When only the prefix is left, or the caret sits right after
+            // the prefix with nothing selected, it would remove part of the prefix.
+            if (((Text == Prefix) || ((SelectionStart <= Prefix.Length) && (SelectionLength == 0))) && (e.KeyChar == (char)8))
             {
                 e.Handled = true;
             }
