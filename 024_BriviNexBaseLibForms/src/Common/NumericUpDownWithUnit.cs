@@ -153,8 +153,8 @@ internal class NumericUpDownWithUnit : ControlWithUnit
         internal set
         {
             // Subtracts half of one displayed step, then rounds to DecimalPlaces. For example,
-            // 59.6 with 0 decimal places becomes 59. Math.Round on decimal rounds halves to even.
-            decimal maximum = Math.Round(value - 0.5m / (decimal)Math.Pow(10, DecimalPlaces), DecimalPlaces);
+            // 59.6 with 0 decimal places becomes 59. For positive values, halves round away from zero.
+            decimal maximum = Math.Round(value - 0.5m / (decimal)Math.Pow(10, DecimalPlaces), DecimalPlaces, value > 0 ? MidpointRounding.AwayFromZero : MidpointRounding.ToEven);
 
             if (IsHighestUnit)
             {
