@@ -43,7 +43,12 @@ namespace BriviNex.BaseLib.Forms.Common
         public object this[int index]
         {
             get => _list[index];
-            set => _list[index] = value;
+            set
+            {
+                _list[index] = value;
+
+                OnCollectionChanged();
+            }
         }
 
         #region IList Members
