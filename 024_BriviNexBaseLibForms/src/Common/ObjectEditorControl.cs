@@ -431,7 +431,7 @@ namespace BriviNex.BaseLib.Forms.Common
 
         private void RefreshSelectedTab()
         {
-            if (this.tabControl1.SelectedTab != null)
+            if ((this.tabControl1.SelectedTab != null) && _controlDictionary.ContainsKey(this.tabControl1.SelectedTab))
             {
                 // Clearing the guard means the next Enter on this same page pushes _value again
                 // instead of being ignored.
