@@ -522,11 +522,19 @@ namespace BriviNex.BaseLib.Forms.Common
             {
                 // Set first so both polling loops stop and no further events are raised.
                 _disposing = true;
-                if (disposing && _parallelNotifierForm != null)
+                var parallelNotifierForm = GetParallelNotifierForm();
+                if (disposing && parallelNotifierForm != null)
                 {
-                    if (_parallelNotifierForm.Visible)
-                        _parallelNotifierForm.Close(true);
-                    _parallelNotifierForm.Dispose();
+                    Action closeForm = () =>
+                    {
+                        if (parallelNotifierForm.Visible)
+                            parallelNotifierForm.Close(true);
+                        parallelNotifierForm.Dispose();
+                    };
+                    if (parallelNotifierForm.InvokeRequired)
+                        parallelNotifierForm.BeginInvoke(closeForm);
+                    else
+                        closeForm();
                     _parallelNotifierForm = null;
                 }
 
