@@ -137,8 +137,10 @@ public class Persistence : IXmlSerializable
         var key = default(string);
         var state = States.None;
         var failed = false;
-        while (reader.Read())
+        var positioned = false;
+        while (positioned || reader.Read())
         {
+            positioned = false;
             switch (reader.NodeType)
             {
                 case XmlNodeType.None:
@@ -160,6 +162,7 @@ public class Persistence : IXmlSerializable
                             break;
                         case States.Key:
                             var elementSerializedString = reader.ReadOuterXml();
+                            positioned = true;
                             if (!String.IsNullOrEmpty(key))
                                 SetValue(key, elementSerializedString, Environment.NewLine);
                             break;
@@ -530,14 +533,17 @@ public class Persistence : IXmlSerializable
             var collectionState = false;
             string text = null;
             var done = false;
-            while (reader.Read())
+            var positioned = false;
+            while (positioned || reader.Read())
             {
+                positioned = false;
                 switch (reader.NodeType)
                 {
                     case XmlNodeType.Element:
                         if (collectionState)
                         {
                             var elementSerializedString = reader.ReadOuterXml();
+                            positioned = true;
                             if (text == null)
                                 text = elementSerializedString;
                             else
@@ -549,7 +555,10 @@ public class Persistence : IXmlSerializable
                             if (reader.Name == CollectionItemName)
                             {
                                 text = null;
-                                collectionState = true;
+                                if (reader.IsEmptyElement)
+                                    Add(String.Empty);
+                                else
+                                    collectionState = true;
                             }
                             else
                             {
