@@ -193,10 +193,19 @@ namespace BriviNex.BaseLib.Forms.Common
         public override void SetControlValue(object value)
         {
             var type = value?.GetType();
-            // Only an exact type match is found; a null value matches the "None" entry only when
+            // An exact type match is preferred; otherwise the last dictionary key the value is an
+            // instance of is used. A null value matches the "None" entry only when
             // RequestNullable added it. With no match the index is -1, the selection clears and
             // the inner control becomes null.
             int index = typeComboBox.Items.FindIndex(item => ((KeyValuePair<Type, string>)item).Key == type);
+            if (index < 0 && value != null)
+            {
+                Type baseKey = _innerControlDictionary.Keys.LastOrDefault(key => key.IsInstanceOfType(value));
+                if (baseKey != null)
+                {
+                    index = typeComboBox.Items.FindIndex(item => ((KeyValuePair<Type, string>)item).Key == baseKey);
+                }
+            }
             // This must come before the value is stored. The selection change swaps InnerControl,
             // so the value goes to the editor for its own type.
             typeComboBox.SelectedIndex = index;
