@@ -891,7 +891,7 @@ namespace BriviNex.BaseLib.Forms.Common
                             _currentParent = null;
                         }
                     }
-                    else
+                    else if (_autoPopDelay > 0)
                     {
                         ScheduleClosePopup(popup, _autoPopDelay);
                     }
