@@ -241,12 +241,10 @@ namespace BriviNex.BaseLib.Forms.Common
             // Content is focused only when activate is set.
             this.SetBounds(point.X, point.Y, this.Width, this.Height);
 
-            if (NativeMethods.ShowWindow(this.Handle, (int)NativeMethods.ShowWindowCommand.SW_SHOWNOACTIVATE))
+            NativeMethods.ShowWindow(this.Handle, (int)NativeMethods.ShowWindowCommand.SW_SHOWNOACTIVATE);
+            if (activate)
             {
-                if (activate)
-                {
-                    this.Content.Focus();
-                }
+                this.Content.Focus();
             }
         }
 
