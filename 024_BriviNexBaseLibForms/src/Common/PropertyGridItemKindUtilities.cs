@@ -445,9 +445,9 @@ internal class PropertyGridItemKindUtilities
         // exception message itself becomes the format.
         if (messageTextFormat is null)
             messageTextFormat = exception.Message;
-        StringInputBox.Show(owner,
+        MessageBox.Show(owner,
             string.Format(CultureInfo.CurrentCulture, messageTextFormat ?? "", exception.Message, Environment.NewLine),
-            caption ?? "");
+            caption ?? "", MessageBoxButtons.OK, MessageBoxIcon.Error);
     }
 
     /// <summary>
