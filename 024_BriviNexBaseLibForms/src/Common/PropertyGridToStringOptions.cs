@@ -58,7 +58,7 @@ internal class PropertyGridToStringOptions
         // The getter returns the stored list itself, so callers adding to it change these options
         // in place.
         get { return _notAllowedTypesToExpand; }
-        set { _notAllowedTypesToExpand = value; }
+        set { if (value == null) throw new ArgumentNullException("value"); _notAllowedTypesToExpand = value; }
     }
 
     /// <summary>
@@ -71,7 +71,7 @@ internal class PropertyGridToStringOptions
     public IList<string> NotAllowedTypeNamesToExpand
     {
         get { return _notAllowedTypeNamesToExpand; }
-        set { _notAllowedTypeNamesToExpand = value; }
+        set { if (value == null) throw new ArgumentNullException("value"); _notAllowedTypeNamesToExpand = value; }
     }
 
     /// <summary>
@@ -87,7 +87,7 @@ internal class PropertyGridToStringOptions
         // Entries are keyed by type. By contract, neither the dictionary nor its values may be
         // null.
         get { return _onlyAllowedPropertyNames; }
-        set { _onlyAllowedPropertyNames = value; }
+        set { if (value == null) throw new ArgumentNullException("value"); _onlyAllowedPropertyNames = value; }
     }
 
     [UsedImplicitly]
