@@ -621,7 +621,13 @@ namespace BriviNex.BaseLib.Forms.Common
 			base.MaximumSize = Size.Empty;
 
 			base.Height = 10;
+			var oldControls = new Control[this.Controls.Count];
+			this.Controls.CopyTo(oldControls, 0);
 			this.Controls.Clear();
+			foreach (var oldControl in oldControls)
+			{
+				oldControl.Dispose();
+			}
 			this.RowStyles.Clear();
 			var height = 0;
 			for (var i = 0; i < this.ShortTexts.Count; i++)
