@@ -418,9 +418,9 @@ namespace BriviNex.BaseLib.Forms.Common
                         text = newText;
 
                         // The whole command, including any nested commands inside its tooltip or
-                        // parameter, has been cut out, so the search resumes just past where the
-                        // mark was put.
-                        findIndex = commandPrefixIndex + markLength;
+                        // parameter, has been cut out, so the search resumes just past any mark
+                        // that was put.
+                        findIndex = commandPrefixIndex + (icon ? markLength : 0);
                     }
                 }
             }
