@@ -274,7 +274,10 @@ namespace BriviNex.BaseLib.Forms.Common
         /// <summary />
         private void OnOpening([JetBrains.Annotations.NotNull] object sender, [JetBrains.Annotations.NotNull] CancelEventArgs cancelEventArgs)
         {
+            cutToolStripMenuItem.Visible = ShowCutItem;
             copyToolStripMenuItem.Visible = ShowCopyItem;
+            pasteToolStripMenuItem.Visible = ShowPasteItem;
+            deleteToolStripMenuItem.Visible = ShowDeleteItem;
             // The separator appears only when Select All is shown and at least one item above it
             // is shown, so it never leads or trails alone.
             copySelectToolStripSeparator.Visible = (ShowCutItem || ShowCopyItem || ShowPasteItem || ShowDeleteItem) && ShowSelectAllItem;
