@@ -136,6 +136,7 @@ namespace BriviNex.BaseLib.Forms.Common
                             EditBorderColor = _options?.EditTextBorderColor ?? Color.Empty;
                             break;
                     }
+                    UpdateButtons(_state == SearchBoxState.Entering && ComboBox.Focused);
                 }
             }
         }
