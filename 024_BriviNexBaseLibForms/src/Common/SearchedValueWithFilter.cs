@@ -150,10 +150,11 @@ namespace BriviNex.BaseLib.Forms.Common
         {
             unchecked
             {
-                // Arithmetic wraps on overflow instead of throwing; 397 spreads the three member
-                // hashes before they are combined with XOR.
-                return ((((SearchFilterSettings != null) ? SearchFilterSettings.GetHashCode() : 0)*397) ^
-                    ((SearchFilterName != null) ? SearchFilterName.GetHashCode() : 0))*397 ^ SearchedValue.GetHashCode();
+                // Arithmetic wraps on overflow instead of throwing; 397 spreads the member hashes
+                // before they are combined with XOR. Filter settings are left out, because equal
+                // settings may differ in text.
+                return ((SearchFilterName != null) ? SearchFilterName.GetHashCode() : 0)*397 ^
+                    SearchedValue.GetHashCode();
             }
         }
     }
