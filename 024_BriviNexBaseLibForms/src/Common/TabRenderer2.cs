@@ -152,9 +152,9 @@ internal class TabRenderer2
 
                 if (_visualStyleRenderer != null)
                 {
-                    // Unlike the border and text, the background gets the unrotated bounds while
+                    // Like the border and text, the background gets the rotated rectangle while
                     // the rotation is active.
-                    _visualStyleRenderer.DrawBackground(g, bounds);
+                    _visualStyleRenderer.DrawBackground(g, newRect);
                 }
 
                 ControlPaint.DrawBorder(g, newRect, borderColor, border, ButtonBorderStyle.Solid,
