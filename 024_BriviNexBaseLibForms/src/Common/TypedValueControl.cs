@@ -110,9 +110,10 @@ public class TypedValueControl : UserControl, IDataGridViewEditingControl
         }
         set
         {
-            // Assigning null while the last read or set already gave null changes nothing in the
-            // UI and raises no change.
-            if ((value == null) && (_value == null))
+            // Assigning null while the last read or set already gave null and the type is already
+            // Empty changes nothing in the UI and raises no change.
+            if ((value == null) && (_value == null)
+                && (typeCodeComboBox.SelectedIndex == SelectedIndexFromTypeCode(TypeCode.Empty)))
             {
                 return; // probably does not change
             }
