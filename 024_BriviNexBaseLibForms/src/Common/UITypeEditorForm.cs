@@ -59,6 +59,8 @@ namespace BriviNex.BaseLib.Forms.Common
 
             _control = control;
             var form = control as Form;
+            if (form != null)
+                form.TopLevel = false;
             Controls.Add(control);
             form?.Show();
 
