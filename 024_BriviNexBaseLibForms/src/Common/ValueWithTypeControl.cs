@@ -74,8 +74,10 @@ namespace BriviNex.BaseLib.Forms.Common
             }
             set
             {
-                // Setting null over a cached null is skipped so that no change notification fires.
-                if (value == null && _value == null)
+                // Setting null when the current value is already null and the type is already Empty is
+                // skipped so that no change notification fires.
+                if (value == null && this.Value == null
+                    && this.typeCodeComboBox.SelectedIndex == SelectedIndexFromTypeCode(TypeCode.Empty))
                     return;
 
                 _value = value;
