@@ -112,6 +112,10 @@ namespace BriviNex.BaseLib.Forms.Common
         private static string FromColorToString(Color color)
         {
             // Named colors, including Empty, are written by name.
+            if (color.IsEmpty)
+            {
+                return "Empty";
+            }
             if (color.IsNamedColor)
             {
                 string? name = color.Name;
@@ -149,6 +153,10 @@ namespace BriviNex.BaseLib.Forms.Common
                         return
                             Color.FromArgb((value.Length <= 7 ? unchecked((int) 0xFF000000) : 0) +
                                 int.Parse(value.Substring(1), NumberStyles.HexNumber, CultureInfo.InvariantCulture));
+                    }
+                    if (value == "Empty")
+                    {
+                        return Color.Empty;
                     }
                     // FromName does not throw on an unknown name; it returns a color whose
                     // IsKnownColor is false.
