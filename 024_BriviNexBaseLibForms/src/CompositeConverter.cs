@@ -52,14 +52,14 @@ namespace BriviNex.BaseLib.Forms
         public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
         {
             // This is true as soon as any converter accepts the source type; otherwise the
-            // inherited TypeConverter answer is used.
+            // base converter answer is used.
             foreach (TypeConverter converter in _converters)
             {
                 if (converter.CanConvertFrom(context, sourceType))
                     return true;
             }
 
-            return base.CanConvertFrom(context, sourceType);
+            return _baseConverter.CanConvertFrom(context, sourceType);
         }
 
         [SuppressMessage("BriviNex.Contracts", "CX5100:ArgumentNotNullRequires",
@@ -84,9 +84,9 @@ namespace BriviNex.BaseLib.Forms
                 }
             }
 
-            // This runs when every converter threw or none were given. The inherited TypeConverter
-            // implementation then handles the value.
-            return base.ConvertFrom(context, culture, value);
+            // This runs when every converter threw or none were given. The base converter
+            // then handles the value.
+            return _baseConverter.ConvertFrom(context, culture, value);
         }
 
         // ReSharper disable NotAccessedField.Local
