@@ -623,7 +623,7 @@ namespace BriviNex.BaseLib.Forms.Connectivity.Data
 
 		private bool ShouldSerializeDataColumnDefinitionCollection()
 		{
-			return DataColumnDefinitionCollection.SequenceEqual(DefaultDataColumnDefinitionCollection);
+			return !DataColumnDefinitionCollection.SequenceEqual(DefaultDataColumnDefinitionCollection);
 		}
 		#endregion
 
@@ -2463,7 +2463,7 @@ namespace BriviNex.BaseLib.Forms.Connectivity.Data
 			if (string.IsNullOrEmpty(_filePath))
 				return UserSaveAs();
 			UserSave(_filePath);
-			return true;
+			return !_documentDirty;
 		}
 
 		private void UserSave([NotNull] string path)
@@ -2473,7 +2473,7 @@ namespace BriviNex.BaseLib.Forms.Connectivity.Data
 				XmlUtilities.WriteData(DataRowDefinitionCollection, path);
 				_documentDirty = false;
 			}
-			catch (UICommandRoutingException exception)
+			catch (BriviNex.BaseLib.Portable.CustomException exception)
 			{
 				ErrorBox.ShowException(this, Resource1.LivePointDataView_UserSave_PointDataRowDefinitions_ErrorBox_Title, exception);
 			}
@@ -2487,7 +2487,7 @@ namespace BriviNex.BaseLib.Forms.Connectivity.Data
 				return false;
 			_filePath = saveFileDialog1.FileName ?? "";
 			UserSave(_filePath);
-			return true;
+			return !_documentDirty;
 		}
 		#endregion
 		#endregion
