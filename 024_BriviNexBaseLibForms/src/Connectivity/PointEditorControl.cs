@@ -129,6 +129,7 @@ namespace BriviNex.BaseLib.Forms.Connectivity
                     return;
 
                 _point = value;
+                _pointDirty = true;
 
                 // If initializing (between BeginInit and EndInit) we must be defensive in all event
                 // triggers as some properties might not have been set yet.
