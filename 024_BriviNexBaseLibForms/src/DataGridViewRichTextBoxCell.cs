@@ -311,9 +311,11 @@ namespace BriviNex.BaseLib.Forms
                         _paintingRichTextBox.AutoSize = false;
 
                         // Print
-                        Image displayData = RichTextBoxPrinter.Print(_paintingRichTextBox, cellContentBounds.Width, cellContentBounds.Height);
-                        if (displayData != null)
-                            graphics.DrawImage(displayData, new Rectangle(cellContentBounds.Location, cellContentBounds.Size), textBlockBounds, GraphicsUnit.Pixel);
+                        using (Image displayData = RichTextBoxPrinter.Print(_paintingRichTextBox, cellContentBounds.Width, cellContentBounds.Height))
+                        {
+                            if (displayData != null)
+                                graphics.DrawImage(displayData, new Rectangle(cellContentBounds.Location, cellContentBounds.Size), textBlockBounds, GraphicsUnit.Pixel);
+                        }
                     }
                 }
 
