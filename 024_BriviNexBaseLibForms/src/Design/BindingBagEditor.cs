@@ -338,7 +338,7 @@ namespace BriviNex.BaseLib.Forms.Design
             var container = context?.Container;
 
             var bindingBag = value as BindingBag;
-            var modifiedBindingBag = EditBindingBag(windowsFormsEditorService, component, container, bindingBag, Component is not null);
+            var modifiedBindingBag = EditBindingBag(windowsFormsEditorService, component, container, bindingBag, component is not null and not BindingExtender);
 
             // This method has a strong contract, so do not return null.
             if (modifiedBindingBag == null)
