@@ -184,9 +184,9 @@ namespace BriviNex.BaseLib.Forms.Design
             ISupportInitialize iSupportInitialize = null;
             if (Parameters.BatchInitialize)
             {
-                // BeginInit goes to the original value, not the clone. EndInit in finally pairs
-                // with it even when editing throws.
-                iSupportInitialize = value as ISupportInitialize;
+                // BeginInit goes to the value being edited, which is the clone when cloning
+                // succeeded. EndInit in finally pairs with it even when editing throws.
+                iSupportInitialize = clone as ISupportInitialize;
                 if (iSupportInitialize != null)
                 {
                     iSupportInitialize.BeginInit();
