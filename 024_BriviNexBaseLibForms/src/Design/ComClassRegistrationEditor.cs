@@ -144,11 +144,15 @@ namespace BriviNex.BaseLib.Forms.Design
             }
 
             {
-                // A value that is not a ComClassRegistration leaves the dialog showing whatever
-                // registration it held from the previous edit.
+                // A value that is not a ComClassRegistration clears the registration the dialog
+                // held from the previous edit.
                 if (value is ComClassRegistration comClassRegistration)
                 {
                     comClassRegistrationDialog.ComClassRegistration = comClassRegistration;
+                }
+                else
+                {
+                    comClassRegistrationDialog.Reset();
                 }
             }
 
