@@ -46,9 +46,9 @@ namespace BriviNex.BaseLib.Forms.Design
             // If the editor service is not present, bail out
             if (_editorService == null)
             {
-                // Without a drop-down service, the base UITypeEditor.EditValue returns the value
+                // Without a drop-down service, the value is returned
                 // unchanged.
-                return base.EditValue(provider, value);
+                return value;
             }
 
             // Create a list box as drop-down.
