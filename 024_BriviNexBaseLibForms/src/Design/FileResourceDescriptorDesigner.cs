@@ -92,7 +92,7 @@ namespace BriviNex.BaseLib.Forms.Design
         public override void DoDefaultAction()
         {
             var value = Value;
-            if (value is not null)
+            if (value is not null && AllowSelectFile && (!ReadOnly))
             {
                 // With no value there is nothing to write the chosen path into, so the default
                 // action does nothing.
