@@ -84,7 +84,7 @@ namespace BriviNex.BaseLib.Forms.Design
         public override void DoDefaultAction()
         {
             var value = Value;
-            if (value is not null)
+            if (value is not null && AllowSelectFolder && (!ReadOnly))
             {
                 // A null value has no descriptor to update, so the default action does nothing.
                 OnSelectFolderClick(value);
