@@ -252,6 +252,7 @@ public class MemberNameEditor : FormsUITypeEditor
 		if (isEventSource && extenderEventProvider != null)
 		{
 			// The extender properties are already included in the member list as the SourceObjectOrList, so we need not add them here.
+			list.AddRange((objectType ?? sourceObject.GetType()).GetMembers(parameters.BindingFlags));
 			return IncludeObjectMembers(list, parameters);
 		}
 
@@ -322,10 +323,10 @@ public class MemberNameEditor : FormsUITypeEditor
 
 		var editorService = GetAndRememberEditorService(provider);
 
-		// Without an editor service there is no drop-down to show, so the call goes to the base
-		// editor.
+		// Without an editor service there is no drop-down to show, so the value is returned
+		// unchanged.
 		if (editorService == null)
-			return base.EditValue(provider, value);
+			return value;
 
 		// targetObject - component that is going to receive the Value from the source
 		object targetObject = null;
