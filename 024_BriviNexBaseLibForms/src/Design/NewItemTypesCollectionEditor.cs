@@ -167,6 +167,7 @@ namespace BriviNex.BaseLib.Forms.Design
             }
 
             _oldInstances = null;
+            ChangesCanceled = false;
 
             object retVal = base.EditValue(context, provider, value);
 
@@ -495,7 +496,8 @@ namespace BriviNex.BaseLib.Forms.Design
                                     continue;
 #pragma warning restore CA1416
                                 if (ReferenceEquals(assembly, type.Assembly) ||
-                                    assembly.GetReferencedAssemblies().Contains(assemblyName))
+                                    assembly.GetReferencedAssemblies().Any(referencedName =>
+                                        string.Equals(referencedName.FullName, assemblyName.FullName, StringComparison.Ordinal)))
                                 {
                                     foreach (var definedType in assembly.DefinedTypes)
                                     {
