@@ -158,11 +158,11 @@ internal class ReadOnlySubPropertiesPropertyDescriptor : PropertyDescriptor
         get
         {
             var originalConverter = _originalPropertyDescriptor.Converter;
-            // Sub-properties are made read-only only through this converter, which always receives
-            // the single name "TargetComponent". A new converter is built on each read, and a null
+            // Sub-properties are made read-only only through this converter, which receives the
+            // configured read-only property names. A new converter is built on each read, and a null
             // original converter gives null.
             if (originalConverter != null)
-                return new ReadOnlyPropertiesTypeConverter(originalConverter, new[] { "TargetComponent" });
+                return new ReadOnlyPropertiesTypeConverter(originalConverter, new List<string>(_readOnlyPropertyNames).ToArray());
             return null;
         }
     }
