@@ -219,10 +219,11 @@ public static class UITypeEditorUtilities
                 .FirstOrDefault(attribute => Type.GetType(attribute.EditorBaseTypeName) == editorBaseType);
             if (editorAttribute is not null)
             {
-                // Type.GetType returns null when the editor type name cannot be resolved; that
-                // null is passed straight to CreateInstance.
+                // Type.GetType returns null when the editor type name cannot be resolved; in that
+                // case the value-based lookup below is used.
                 Type type = Type.GetType(editorAttribute.EditorTypeName);
-                typeEditor = (UITypeEditor)TypeDescriptor.CreateInstance(null, type, null, null);
+                if (type is not null)
+                    typeEditor = (UITypeEditor)TypeDescriptor.CreateInstance(null, type, null, null);
             }
         }
 
