@@ -29,7 +29,8 @@ public static class DataGridViewExtension
                 // per-column DataGridViewAutoSizeColumnMode values.
                 autoSizeColumnMode = (DataGridViewAutoSizeColumnMode)dataGridView.AutoSizeColumnsMode;
             }
-            if (autoSizeColumnMode != DataGridViewAutoSizeColumnMode.None)
+            if (autoSizeColumnMode != DataGridViewAutoSizeColumnMode.None &&
+                autoSizeColumnMode != DataGridViewAutoSizeColumnMode.Fill)
             {
                 dataGridView.AutoResizeColumn(dataGridViewColumn.Index, autoSizeColumnMode);
             }
