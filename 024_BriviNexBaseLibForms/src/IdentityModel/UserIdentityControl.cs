@@ -322,7 +322,7 @@ namespace BriviNex.BaseLib.Forms.IdentityModel
                 // sub-control, where the user supplies the values. Unchecking deconfigures the
                 // token info the sub-control holds, which UpdateControls assigned from the
                 // identity.
-                if (!kerberosCheckBox.Checked)
+                if (!kerberosCheckBox.Checked && _userIdentity != null)
                 {
                     kerberosTokenInfoControl.KerberosTokenInfo.Deconfigure();
                 }
@@ -404,7 +404,7 @@ namespace BriviNex.BaseLib.Forms.IdentityModel
 
                 // Same rule as the Kerberos box: checking only enables the sub-control, and
                 // unchecking deconfigures the user name token it holds.
-                if (!userNameCheckBox.Checked)
+                if (!userNameCheckBox.Checked && _userIdentity != null)
                 {
                     userNameTokenInfoControl.UserNameTokenInfo.Deconfigure();
                 }
@@ -427,7 +427,7 @@ namespace BriviNex.BaseLib.Forms.IdentityModel
 
                 // Same rule as the Kerberos box: checking only enables the sub-control, and
                 // unchecking deconfigures the certificate token it holds.
-                if (!x509CertificateCheckBox.Checked)
+                if (!x509CertificateCheckBox.Checked && _userIdentity != null)
                 {
                     x509CertificateTokenInfoControl.X509CertificateTokenInfo.Deconfigure();
                 }
