@@ -202,7 +202,7 @@ namespace BriviNex.BaseLib.Forms.IdentityModel
 
                 // After UpdateControls this is the same instance as the identity's
                 // KerberosTokenInfo. Checking the box configures nothing; it only enables editing.
-                if (! kerberosCheckBox.Checked)
+                if (! kerberosCheckBox.Checked && (_userIdentityInfo != null))
                     kerberosTokenInfoControl.KerberosTokenInfo.Deconfigure();
                 kerberosTokenInfoControl.Enabled = kerberosCheckBox.Checked;
             }
@@ -297,7 +297,7 @@ namespace BriviNex.BaseLib.Forms.IdentityModel
             {
                 _inControlChanged = true;
 
-                if (! userNameCheckBox.Checked)
+                if (! userNameCheckBox.Checked && (_userIdentityInfo != null))
                     userNameTokenInfoControl.UserNameTokenInfo.Deconfigure();
                 userNameTokenInfoControl.Enabled = userNameCheckBox.Checked;
             }
@@ -317,7 +317,7 @@ namespace BriviNex.BaseLib.Forms.IdentityModel
             {
                 _inControlChanged = true;
 
-                if (! x509CertificateCheckBox.Checked)
+                if (! x509CertificateCheckBox.Checked && (_userIdentityInfo != null))
                     x509CertificateTokenInfoControl.X509CertificateTokenInfo.Deconfigure();
                 x509CertificateTokenInfoControl.Enabled = x509CertificateCheckBox.Checked;
             }
@@ -380,6 +380,9 @@ namespace BriviNex.BaseLib.Forms.IdentityModel
         {
             if (disposing)
             {
+                if (_userIdentityInfo != null)
+                    _userIdentityInfo.PropertyChanged -= UserIdentityInfoOnPropertyChanged;
+
                 components?.Dispose();
             }
 
