@@ -68,6 +68,9 @@ namespace BriviNex.BaseLib.Forms.IdentityModel
             {
                 // Assigning the same instance again returns early, so the handler is never
                 // attached twice.
+                if (value == null)
+                    throw new ArgumentNullException(nameof(value));
+
                 if (ReferenceEquals(value, _userNameTokenInfo))
                     return;
 
