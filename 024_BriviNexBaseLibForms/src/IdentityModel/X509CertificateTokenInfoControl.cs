@@ -82,6 +82,8 @@ internal class X509CertificateTokenInfoControl : UserControl
         get { return _x509CertificateTokenInfo; }
         set
         {
+            if (value == null)
+                throw new ArgumentNullException("value");
             // Reassigning the same instance returns here, so the handler is never subscribed twice
             // to one object.
             if (ReferenceEquals(value, _x509CertificateTokenInfo))
