@@ -118,7 +118,7 @@ namespace BriviNex.BaseLib.Forms
 
                 if (!failed)
                 {
-                    return result;
+                    return result ?? original;
                 }
             }
 
