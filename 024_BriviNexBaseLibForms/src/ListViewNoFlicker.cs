@@ -551,6 +551,7 @@ public class ListViewNoFlicker : System.Windows.Forms.ListView
                             // last column by the new difference, not by the total drag from the
                             // start.
                             _oldColumnWidth = cxNewColWidth;
+                            EndUpdate();
                         }
                         else
                         {
@@ -722,8 +723,8 @@ public class ListViewNoFlicker : System.Windows.Forms.ListView
 
                 if (ea.Cancel)
                 {
-                    // Here base is skipped and the result is set to zero.
-                    m.Result = (IntPtr) Convert.ToInt32(false);
+                    // Here base is skipped and the result is set to nonzero.
+                    m.Result = (IntPtr) Convert.ToInt32(true);
                 }
 
                 return ! ea.Cancel;
