@@ -260,7 +260,7 @@ namespace BriviNex.BaseLib.Forms
             if (memberInfoOverloads == null)
                 return false;
 
-            if (base.GetHashCode() != memberInfoOverloads.GetHashCode())
+            if (GetHashCode() != memberInfoOverloads.GetHashCode())
                 return false;
 
             // The loop only walks this instance's members. Equal counts are enforced through the
