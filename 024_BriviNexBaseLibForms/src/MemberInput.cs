@@ -1099,7 +1099,10 @@ namespace BriviNex.BaseLib.Forms
                 // Goes through the property setter. Outside initialization, a changed value
                 // re-checks the buttons and refills the list. Kinds cleared here stay cleared
                 // until the filter is set again.
-                this.MemberTypeFilter &= _usedMemberTypes;
+                if (_usedMemberTypes != 0)
+                {
+                    this.MemberTypeFilter &= _usedMemberTypes;
+                }
                 propertiesToolStripButton.Enabled = ((_usedMemberTypes & MemberTypes.Property) == MemberTypes.Property);
                 eventsToolStripButton.Enabled = ((_usedMemberTypes & MemberTypes.Event) == MemberTypes.Event);
                 methodsToolStripButton.Enabled = ((_usedMemberTypes & MemberTypes.Method) == MemberTypes.Method);
