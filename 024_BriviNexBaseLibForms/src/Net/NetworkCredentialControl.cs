@@ -57,6 +57,8 @@ internal class NetworkCredentialControl : UserControl
         {
             // Assigning the same instance again would attach a second handler and raise
             // NetworkCredentialChanged for no change.
+            if (value == null)
+                throw new ArgumentNullException(nameof(value));
             if (ReferenceEquals(value, _networkCredential))
                 return;
             // The field is null only before the constructor's first assignment.
