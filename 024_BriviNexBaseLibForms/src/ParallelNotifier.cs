@@ -198,6 +198,8 @@ namespace BriviNex.BaseLib.Forms
         {
             lock (_getParallelNotifierFormLock)
             {
+                if (_disposing)
+                    throw new ObjectDisposedException(GetType().FullName);
                 if (_parallelNotifierForm == null)
                 {
                     // Windows Forms dialogs need a single-threaded apartment. A background thread
@@ -236,9 +238,16 @@ namespace BriviNex.BaseLib.Forms
                 _parallelNotifierForm.ShowDialog(Owner);
                 while (!_disposing)
                 {
-                    if (GetWaitingCount() > 0)
+                    if (GetWaitingCount() > 0 && !_disposing)
                     {
-                        _parallelNotifierForm.ShowDialog(Owner);
+                        try
+                        {
+                            parallelNotifierForm.ShowDialog(Owner);
+                        }
+                        catch (ObjectDisposedException)
+                        {
+                            break;
+                        }
                     }
 
                     if (!_disposing)
