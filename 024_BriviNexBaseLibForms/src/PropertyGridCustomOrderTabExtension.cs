@@ -135,7 +135,7 @@ namespace BriviNex.BaseLib.Forms
                 bool first = true;
                 foreach (object item in enumerable)
                 {
-                    s += (first ? "" : Environment.NewLine) + ValueToString(item);
+                    s += (first ? "" : Environment.NewLine) + (item == null ? "" : ValueToString(item));
                     first = false;
                 }
                 return s;
