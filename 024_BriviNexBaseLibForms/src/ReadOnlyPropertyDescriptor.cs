@@ -465,6 +465,9 @@ namespace BriviNex.BaseLib.Forms
         {
             // Equality and hash code both come from the wrapped descriptor. Keep them in step so
             // that wrappers of one descriptor land in the same hash bucket.
+            ReadOnlyPropertyDescriptor other = obj as ReadOnlyPropertyDescriptor;
+            if (other != null)
+                obj = other._originalPropertyDescriptor;
             return _originalPropertyDescriptor.Equals(obj);
         }
 
