@@ -177,9 +177,9 @@ namespace BriviNex.BaseLib.Forms
 		}
 
 		/// <summary>
-		/// Rules for what is enabled: cut, paste and delete need an editable box and a non-empty
-		/// selection, copy needs only a selection, and select all needs text that is not already
-		/// fully selected. A null box enables nothing.
+		/// Rules for what is enabled: cut and delete need an editable box and a non-empty
+		/// selection, paste needs only an editable box, copy needs only a selection, and select all
+		/// needs text that is not already fully selected. A null box enables nothing.
 		/// </summary>
 		private static Commands GetEnabledCommnads([CanBeNull] RichTextBox richTextBox)
 		{
@@ -191,7 +191,7 @@ namespace BriviNex.BaseLib.Forms
 					commands |= Commands.Cut;
 				if (SelectedTextNotEmpty)
 					commands |= Commands.Copy;
-				if (!richTextBox.ReadOnly && SelectedTextNotEmpty)
+				if (!richTextBox.ReadOnly)
 					commands |= Commands.Paste;
 				if (!richTextBox.ReadOnly && SelectedTextNotEmpty)
 					commands |= Commands.Delete;
