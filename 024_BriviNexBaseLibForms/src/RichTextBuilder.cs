@@ -156,10 +156,13 @@ namespace BriviNex.BaseLib.Forms
         [NotNull]
         public RichTextBuilder AppendRtf([CanBeNull] string rtfData)
         {
-            // A null value is ignored. Non-null RTF goes into the current selection instead of
-            // being appended via AppendText.
+            // A null value is ignored. Non-null RTF is inserted at the end of the text through the
+            // selection instead of being appended via AppendText.
             if (rtfData != null)
+            {
+                _richTextBox.Select(_richTextBox.TextLength, 0);
                 _richTextBox.SelectedRtf = rtfData;
+            }
             return this;
         }
 
