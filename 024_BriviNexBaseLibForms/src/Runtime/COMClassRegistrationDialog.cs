@@ -169,6 +169,10 @@ namespace BriviNex.BaseLib.Forms.Runtime
                 return false;
             }
 
+            ComClassRegistration.Clsid = ComClassRegistrationForm.Clsid;
+            ComClassRegistration.ProgId = ComClassRegistrationForm.ProgId;
+            ComClassRegistration.VersionIndependentProgId = ComClassRegistrationForm.VersionIndependentProgId;
+
             return true;
         }
 
