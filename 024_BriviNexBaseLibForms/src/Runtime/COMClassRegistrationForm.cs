@@ -99,10 +99,9 @@ namespace BriviNex.BaseLib.Forms.Runtime
             get
             {
                 string clsidText = clsidTextBox.Text;
-                // Empty text means Guid.Empty, but any other text that is not a GUID makes
-                // Guid.Parse throw FormatException. The box is editable unless ReadOnly is set, so
-                // a user can type such text.
-                return String.IsNullOrEmpty(clsidText) ? Guid.Empty : Guid.Parse(clsidText);
+                // Empty text, or any other text that is not a GUID, means Guid.Empty. The box is
+                // editable unless ReadOnly is set, so a user can type such text.
+                return Guid.TryParse(clsidText, out Guid clsid) ? clsid : Guid.Empty;
             }
             // The "B" format adds braces, so Guid.Empty is shown as
             // {00000000-0000-0000-0000-000000000000} rather than as empty text, and it still
