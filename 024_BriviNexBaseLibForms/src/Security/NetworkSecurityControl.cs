@@ -204,6 +204,9 @@ namespace BriviNex.BaseLib.Forms.Security
 			}
 			set
 			{
+				if (value == null)
+					throw new System.ArgumentNullException("value");
+
 				// Reassigning the same instance must not add a second PropertyChanged
 				// subscription.
 				if (ReferenceEquals(value, this._networkSecurity))
