@@ -211,7 +211,9 @@ private DialogResult ShowControl([NotNull] Control control, DialogResult default
         form.CancelButton = cancelButton;
         // This blocks until the user closes the form or the timeout passes. The form is disposed
         // here, but the caller's control is disposed by Show.
-        return form.ShowDialog(Owner);
+        var result = form.ShowDialog(Owner);
+        control.Parent = null;
+        return result;
     }
 }
 
