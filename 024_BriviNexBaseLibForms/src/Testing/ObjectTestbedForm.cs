@@ -1344,8 +1344,8 @@ namespace BriviNex.BaseLib.Forms.Testing
                 if (!_isActive)
                     return;
 
-                // Only TargetInvocationException is caught here, i.e. an exception thrown by the
-                // invoked method itself.
+                // Any exception is caught here, whether thrown by the invoked method itself or by
+                // the reflection call.
                 MethodParametersAndReturnedValue mparv = invokeMethod0Parameters.Method.Invoke1(invokeMethod0Parameters.Instance);
 
                 if (_invokeMethodProcessing)
@@ -1356,7 +1356,7 @@ namespace BriviNex.BaseLib.Forms.Testing
                     });
                 }
             }
-            catch (TargetInvocationException exception)
+            catch (Exception exception)
             {
                 // Both flags are rechecked because the form may have started closing while the
                 // method ran.
