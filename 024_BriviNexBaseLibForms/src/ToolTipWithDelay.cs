@@ -89,6 +89,7 @@ namespace BriviNex.BaseLib.Forms
 
         public void Hide()
         {
+            _timer.Stop();
             _toolTip.Hide(_parent);
         }
 
