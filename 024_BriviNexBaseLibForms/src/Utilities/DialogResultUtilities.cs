@@ -26,10 +26,10 @@ namespace BriviNex.BaseLib.Forms.Utilities
             // The sequence is materialised once so that each Contains check does not re-enumerate
             // it.
             List<DialogResult> dialogResultList = dialogResults.ToList();
-            // Candidates are checked in priority order No, Cancel, Abort; for { Yes, No, Cancel }
-            // the result is No. If none is present, FirstOrDefault gives DialogResult.None, whose
+            // Candidates are checked in priority order Cancel, No, Abort; for { Yes, No, Cancel }
+            // the result is Cancel. If none is present, FirstOrDefault gives DialogResult.None, whose
             // value is zero.
-            return new[] { DialogResult.No, DialogResult.Cancel, DialogResult.Abort }.
+            return new[] { DialogResult.Cancel, DialogResult.No, DialogResult.Abort }.
                 FirstOrDefault((result) => dialogResultList.Contains(result));
         }
     }
