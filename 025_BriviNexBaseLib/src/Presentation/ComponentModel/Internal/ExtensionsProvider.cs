@@ -33,6 +33,8 @@ namespace BriviNex.BaseLib.Presentation.ComponentModel.Internal
             // still get separate entries.
             _elementExtensions = new Dictionary<IElementExtension, object>(ReferenceEqualityComparer<object>.Instance);
             ContractUtils.RequiresNotNull(owner, nameof(owner));
+            _owner = owner;
+            _root = NameScopeHelper.FindRoot(owner) as FrameworkElement;
         }
 
     #endregion
