@@ -38,6 +38,14 @@ namespace BriviNex.BaseLib.Presentation.ComponentModel.Internal // in BriviNex.B
             : this()
         {
             ContractUtils.RequiresNotNull(presentationContext, nameof(presentationContext));
+
+            IsValid = presentationContext.IsValid;
+            TargetObject = presentationContext.TargetObject;
+            TargetProperty = presentationContext.TargetProperty;
+            NameResolver = presentationContext.NameResolver;
+            NameProvider = presentationContext.NameProvider;
+            RootObjectProvider = presentationContext.RootObjectProvider;
+            TargetElement = presentationContext.TargetElement;
         }
 
         /// <summary>
