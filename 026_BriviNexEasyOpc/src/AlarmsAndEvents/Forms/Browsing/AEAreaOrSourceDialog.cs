@@ -240,16 +240,18 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing {
             // already present when CheckLicense reads the context.
             if (BriviNex.BaseLib.Runtime.InteropServices.Globals.ActivatedByCom(1)) ((ILicensingContextHolder)this).Context = LicensingContext
                 .Empty.AddContextType(typeof(_AEAreaOrSourceDialog));
-            // The (IContainer) overload does not call Construct, so InitializeComponent and
-            // ResetArguments run only when this constructor is used.
+            // Construct runs InitializeComponent and ResetArguments; the (IContainer) overload
+            // calls it as well.
             Construct();
         }
         [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
         [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
         public AEAreaOrSourceDialog([NotNull] IContainer container) {
-            // This overload only checks its argument. It never adds the instance to the container
-            // and never calls Construct, so components stays null.
+            // This overload checks its argument, adds the instance to the container and calls
+            // Construct.
             ContractUtils.RequiresNotNull(container, "container");
+            container.Add(this);
+            Construct();
         }
         /// <summary>
         /// Clean up any resources being used.
@@ -257,8 +259,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing {
         protected override void Dispose(bool disposing) {
             if (disposing) {
                 if (this.components != null) {
-                    // components is null when the (IContainer) constructor was used, because
-                    // InitializeComponent never ran.
+                    // components is null only when InitializeComponent never ran.
                     this.components.Dispose();
                 }
             }
