@@ -93,6 +93,8 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing
         public AEAttributeDialog([NotNull] IContainer container)
         {
             ContractUtils.RequiresNotNull(container, nameof(container));
+            container.Add(this);
+            Construct();
         }
         #endregion
 
@@ -193,6 +195,9 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing
             {
                 // Values below 0 or above uint.MaxValue throw ArgumentOutOfRangeException.
                 AEUtilities.ValidateAttributeId(value, nameof(value));
+                AttributeIds = new System.Collections.ObjectModel.Collection<long>();
+                if (value != DefaultAttributeId)
+                    AttributeIds.Add(value);
             }
         }
 
