@@ -106,6 +106,8 @@ public sealed class AECategoryDialog : SizableCommonDialog, _AECategoryDialog
         // Only this constructor validates its argument; a null container raises
         // ArgumentNullException.
         ContractUtils.RequiresNotNull(container, "container");
+        container.Add(this);
+        Construct();
     }
 
     [NotNull]
