@@ -43,6 +43,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing.Internal
             // A copy is kept so that later changes to the caller's descriptor do not alter the
             // location text shown by this presentation.
             ServerDescriptor = (ServerDescriptor)serverDescriptor.Clone();
+            PresentationScheme = new PresentationScheme();
         }
         #endregion
 
@@ -90,8 +91,8 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing.Internal
                     // using block.
                     using (RichTextBuilder richTextBuilder = new RichTextBuilder())
                     {
-                        // PresentationScheme must be set before this text is requested; it is not
-                        // assigned in the constructor, and a null scheme fails here.
+                        // PresentationScheme is assigned in the constructor and supplies the styles
+                        // used here.
                         richTextBuilder.SetStyle(PresentationScheme.LabelStyle)
                             .AppendText(Resource1.OpcAEAreasAndSourcesDialog_LocationLabel)
                             .SetStyle(PresentationScheme.DataStyle)
@@ -171,8 +172,8 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing.Internal
         [UsedImplicitly]
         private void ObjectInvariant()
         {
-            // PresentationScheme is covered by the invariant although the constructor does not set
-            // it, so it has to be assigned right after construction.
+            // PresentationScheme is covered by the invariant; the constructor assigns a default
+            // scheme.
             Contract.Invariant(PresentationScheme != null);
             Contract.Invariant(ServerDescriptor != null);
         }
