@@ -108,6 +108,9 @@ namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
         public DAItemDialog([NotNull] IContainer container)
         {
             ContractUtils.RequiresNotNull(container, "container");
+            container.Add(this);
+
+            Construct();
         }
 
         private bool Filtering { [Pure] get { return true; } }
