@@ -200,6 +200,17 @@ namespace BriviNex.EasyOpc.Forms.Browsing
 			ContractUtils.RequiresNotNull(aeSubconditionName, "aeSubconditionName");
 			AEUtilities.ValidateAttributeId(aeAttributeId, "aeAttributeId");
 			ContractUtils.RequiresNotNull(aeNodeDescriptor, "aeNodeDescriptor");
+			_serverDescriptor = serverDescriptor;
+			_daNodeDescriptor = daNodeDescriptor;
+			_daPropertyDescriptor = daPropertyDescriptor;
+			_daAccessPath = daAccessPath;
+			_aeCategoryId = aeCategoryId;
+			_aeConditionName = aeConditionName;
+			_aeSubconditionName = aeSubconditionName;
+			_aeAttributeId = aeAttributeId;
+			_aeNodeDescriptor = aeNodeDescriptor;
+			SetupPropertyChangedHandlers();
+			_constructed = true;
 		}
 
 		/// <summary>
@@ -213,6 +224,17 @@ namespace BriviNex.EasyOpc.Forms.Browsing
 			// Field values come from the base deserializing constructor and from info, and a null
 			// info is rejected.
 			ContractUtils.RequiresNotNull(info, "info");
+			_serverDescriptor = (ServerDescriptor) info.GetValue("ServerDescriptor", typeof(ServerDescriptor));
+			_daNodeDescriptor = (DANodeDescriptor) info.GetValue("DANodeDescriptor", typeof(DANodeDescriptor));
+			_daPropertyDescriptor = (DAPropertyDescriptor) info.GetValue("DAPropertyDescriptor", typeof(DAPropertyDescriptor));
+			_daAccessPath = info.GetString("DAAccessPath");
+			_aeCategoryId = info.GetInt64("AECategoryId");
+			_aeConditionName = info.GetString("AEConditionName");
+			_aeSubconditionName = info.GetString("AESubconditionName");
+			_aeAttributeId = info.GetInt64("AEAttributeId");
+			_aeNodeDescriptor = (AENodeDescriptor) info.GetValue("AENodeDescriptor", typeof(AENodeDescriptor));
+			SetupPropertyChangedHandlers();
+			_constructed = true;
 		}
 		#endregion
 
