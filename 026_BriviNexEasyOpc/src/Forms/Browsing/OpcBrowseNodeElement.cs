@@ -196,6 +196,16 @@ public sealed class OpcBrowseNodeElement : Info, _OpcBrowseNodeElement
         // Nothing calls it directly, but its signature must stay (SerializationInfo,
         // StreamingContext).
         ContractUtils.RequiresNotNull(info, "info");
+
+        ComputerElement = (ComputerElement)info.GetValue("ComputerElement", typeof(ComputerElement));
+        ServerElement = (ServerElement)info.GetValue("ServerElement", typeof(ServerElement));
+        DANodeElement = (DANodeElement)info.GetValue("DANodeElement", typeof(DANodeElement));
+        DAPropertyElement = (DAPropertyElement)info.GetValue("DAPropertyElement", typeof(DAPropertyElement));
+        AECategoryElement = (AECategoryElement)info.GetValue("AECategoryElement", typeof(AECategoryElement));
+        AEAttributeElement = (AEAttributeElement)info.GetValue("AEAttributeElement", typeof(AEAttributeElement));
+        AEConditionElement = (AEConditionElement)info.GetValue("AEConditionElement", typeof(AEConditionElement));
+        AESubconditionElement = (AESubconditionElement)info.GetValue("AESubconditionElement", typeof(AESubconditionElement));
+        AENodeElement = (AENodeElement)info.GetValue("AENodeElement", typeof(AENodeElement));
     }
 
 
