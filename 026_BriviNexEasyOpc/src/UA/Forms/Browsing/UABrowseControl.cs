@@ -189,7 +189,18 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
             {
                 ContractUtils.RequiresNotNull(value, "value");
 
+                UABrowseMode oldValue = _mode;
+                if (ReferenceEquals(oldValue, value))
+                    return;
                 _mode = value;
+                // Construct subscribes the first mode; a replacing mode takes the handler over here.
+                if (oldValue != null)
+                {
+                    oldValue.PropertyChanged -= ModeOnPropertyChanged;
+                    _mode.PropertyChanged += ModeOnPropertyChanged;
+                    OnModeChange(oldValue);
+                    ModeChanged();
+                }
             }
         }
 
