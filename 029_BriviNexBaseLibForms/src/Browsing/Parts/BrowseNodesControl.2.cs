@@ -246,13 +246,13 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
             listViewsCheckBox.Tag = nodesListView;
 
             AddSupportForIBrowseContent(selectedNodesListView);
-            // When SortSelectedBranchesFirst is on, the mask is None. Otherwise it is the allowed
-            // selected kinds. The same expression is repeated in the AllowedSelectedKinds setter,
+            // When SortSelectedBranchesFirst is on, the mask is the allowed selected kinds.
+            // Otherwise it is None. The same expression is repeated in the AllowedSelectedKinds setter,
             // so keep both in step.
             selectedNodesListView.ListViewItemSorter = new BrowseListViewItemComparer(
                 selectedNodesListView, 0, SortOrder.Ascending)
             {
-                KindsMask = _options.SortSelectedBranchesFirst ? BrowseNodeKinds.None : _allowedSelectedKinds,
+                KindsMask = _options.SortSelectedBranchesFirst ? _allowedSelectedKinds : BrowseNodeKinds.None,
             };
             selectedListViewsCheckBox.Tag = selectedNodesListView;
 
@@ -325,7 +325,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
                 {
                     // Only the mask on an existing BrowseListViewItemComparer is updated. A sorter
                     // of any other type is left as it is.
-                    browseListViewItemComparer.KindsMask = _options.SortSelectedBranchesFirst ? BrowseNodeKinds.None : _allowedSelectedKinds;
+                    browseListViewItemComparer.KindsMask = _options.SortSelectedBranchesFirst ? _allowedSelectedKinds : BrowseNodeKinds.None;
                 }
             }
         }
