@@ -240,7 +240,7 @@ internal partial class BrowseNodesControl : UserControl, IBrowseErrorPresentatio
                 value = View.Tile;
             }
 
-            if (value == nodesListView.View)
+            if (num > 0 && value == nodesListView.View)
                 flag = true;
 
             if (_options.ListAllowViewSmallIcon)
@@ -249,7 +249,7 @@ internal partial class BrowseNodesControl : UserControl, IBrowseErrorPresentatio
                 value = View.SmallIcon;
             }
 
-            if (value == nodesListView.View)
+            if (num > 0 && value == nodesListView.View)
                 flag = true;
 
             if (_options.ListAllowViewList)
@@ -258,7 +258,7 @@ internal partial class BrowseNodesControl : UserControl, IBrowseErrorPresentatio
                 value = View.List;
             }
 
-            if (value == nodesListView.View)
+            if (num > 0 && value == nodesListView.View)
                 flag = true;
 
             if (_options.ListAllowViewLargeIcon)
@@ -267,7 +267,7 @@ internal partial class BrowseNodesControl : UserControl, IBrowseErrorPresentatio
                 value = View.LargeIcon;
             }
 
-            if (value == nodesListView.View)
+            if (num > 0 && value == nodesListView.View)
                 flag = true;
 
             if (_options.ListAllowViewDetails)
@@ -276,7 +276,7 @@ internal partial class BrowseNodesControl : UserControl, IBrowseErrorPresentatio
                 value = View.Details;
             }
 
-            if (value == nodesListView.View)
+            if (num > 0 && value == nodesListView.View)
                 flag = true;
         }
 
@@ -303,7 +303,7 @@ internal partial class BrowseNodesControl : UserControl, IBrowseErrorPresentatio
                 value = View.Tile;
             }
 
-            if (value == selectedNodesListView.View)
+            if (num > 0 && value == selectedNodesListView.View)
                 flag = true;
 
             if (_options.SelectedListAllowViewSmallIcon)
@@ -312,7 +312,7 @@ internal partial class BrowseNodesControl : UserControl, IBrowseErrorPresentatio
                 value = View.SmallIcon;
             }
 
-            if (value == selectedNodesListView.View)
+            if (num > 0 && value == selectedNodesListView.View)
                 flag = true;
 
             if (_options.SelectedListAllowViewList)
@@ -321,7 +321,7 @@ internal partial class BrowseNodesControl : UserControl, IBrowseErrorPresentatio
                 value = View.List;
             }
 
-            if (value == selectedNodesListView.View)
+            if (num > 0 && value == selectedNodesListView.View)
                 flag = true;
 
             if (_options.SelectedListAllowViewLargeIcon)
@@ -330,7 +330,7 @@ internal partial class BrowseNodesControl : UserControl, IBrowseErrorPresentatio
                 value = View.LargeIcon;
             }
 
-            if (value == selectedNodesListView.View)
+            if (num > 0 && value == selectedNodesListView.View)
                 flag = true;
 
             if (_options.SelectedListAllowViewDetails)
@@ -339,7 +339,7 @@ internal partial class BrowseNodesControl : UserControl, IBrowseErrorPresentatio
                 value = View.Details;
             }
 
-            if (value == selectedNodesListView.View)
+            if (num > 0 && value == selectedNodesListView.View)
                 flag = true;
         }
 
