@@ -625,7 +625,11 @@ internal partial class BrowseNodesControl
                     break;
                 case BrowseNodesFormMode.NodeIdentification:
                     if (NodeIdentification == null)
+                    {
                         ShowMessage(null, BrowseNodesTextId.ArgumentNullExceptionTextFormat, "NodeIdentification");
+                        e.Cancel = true;
+                        break;
+                    }
                     if (nodeIdentificationTextBox.Text == null)
                     {
                         e.Cancel = true;
