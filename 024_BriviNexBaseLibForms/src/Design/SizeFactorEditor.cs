@@ -57,7 +57,7 @@ namespace BriviNex.BaseLib.Forms.Design
             // The service is kept in a field so that ListBox_ItemSelected can close the drop-down.
             _editorService = provider.GetService<IWindowsFormsEditorService>();
             if (_editorService == null)
-                return base.EditValue(provider, value); // No editor service is available - default to a text box editor
+                return value; // No editor service is available - the value stays unchanged
 
             // ---- 
             using (ListBox listBox = new ListBox())
