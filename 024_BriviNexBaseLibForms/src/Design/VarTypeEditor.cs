@@ -48,9 +48,9 @@ protected override object UnsafeEditValue(ITypeDescriptorContext context, IServi
     // Kept in a field so ListBox_ItemSelected can close the drop-down; each call replaces it with
     // the current provider's service.
     _editorService = editorService;
-    // If there is no editor service, use the base implementation
+    // If there is no editor service, the value stays unchanged
 
-    if (editorService == null) return base.EditValue(provider, value);
+    if (editorService == null) return value;
 
     // The list box is disposed when the drop-down returns, so the selection must be read inside
     // this block.
