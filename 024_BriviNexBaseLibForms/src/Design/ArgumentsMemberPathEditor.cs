@@ -36,11 +36,11 @@ protected override object UnsafeEditValue(ITypeDescriptorContext context, IServi
 
     // Try to get edit service from the context...
     IWindowsFormsEditorService editorService = GetAndRememberEditorService(provider);
-    // ...or, use the simple editor.
+    // ...or, without it, keep the value.
     if (editorService == null)
     {
-        // Without an editor service the simple editor is used, which cannot offer a member list.
-        return base.EditValue(provider, value);
+        // Without an editor service no member list can be offered, so the value stays unchanged.
+        return value;
     }
 
     // Determine the Arguments Type
