@@ -41,11 +41,10 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Design
 
             // Get IWindowsFormsEditorService
             _editorService = provider.GetService<IWindowsFormsEditorService>();
-            // Without an editor service no drop-down can be shown, so the base EditValue handles
-            // the edit.
+            // Without an editor service no drop-down can be shown, so the value stays unchanged.
             if (_editorService == null)
             {
-                return EditValue(provider, value);
+                return value;
             }
 
             // Try to find the server descriptor in the context
