@@ -68,6 +68,9 @@ namespace BriviNex.BaseLib.Forms.IdentityModel
             get { return _kerberosTokenInfo; }
             set
             {
+                if (value == null)
+                    throw new ArgumentNullException(nameof(value));
+
                 // Assigning the same instance again returns early; otherwise the handler would be
                 // removed and added again and the controls refreshed for nothing.
                 if (ReferenceEquals(value, _kerberosTokenInfo))
