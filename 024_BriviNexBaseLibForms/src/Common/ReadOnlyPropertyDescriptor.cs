@@ -536,6 +536,8 @@ public class ReadOnlyPropertyDescriptor: PropertyDescriptor, IBasePropertyType
     {
         // Equality and hashing both forward to the wrapped descriptor, which keeps the two
         // consistent with each other.
+        if (obj is ReadOnlyPropertyDescriptor other)
+            obj = other._originalPropertyDescriptor;
         return _originalPropertyDescriptor.Equals(obj);
     }
 
