@@ -441,6 +441,7 @@ namespace BriviNex.BaseLib.Forms.Common
                     }
 
                 // Append the RTF data to this rich text box
+                this._richTextBox.Select(this._richTextBox.TextLength, 0);
                 this._richTextBox.SafeSetSelectedRtf(rtfData);
             }
 
