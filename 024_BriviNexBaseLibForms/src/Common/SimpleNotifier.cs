@@ -149,6 +149,8 @@ namespace BriviNex.BaseLib.Forms.Common
                 // Blocks until the dialog closes or times out; a null Owner shows an unowned
                 // dialog.
                 var formResult = form.ShowDialog(Owner);
+                // Detached so that disposing the form leaves the caller's control alive.
+                form.Control = null;
                 // Timeout is checked first, so a timed-out dialog raises only Timeout, even when
                 // its result equals defaultResult. Any other non-default result, such as Cancel,
                 // raises no event.
