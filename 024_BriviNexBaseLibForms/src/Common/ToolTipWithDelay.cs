@@ -71,6 +71,7 @@ namespace BriviNex.BaseLib.Forms.Common
 
         public void Hide()
         {
+            this._timer.Stop();
             this._toolTip.Hide(this._parent);
         }
 
