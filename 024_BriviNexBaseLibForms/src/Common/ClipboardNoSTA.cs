@@ -66,16 +66,26 @@ namespace BriviNex.BaseLib.Forms.Common
                 return;
             }
 
-            // Spawn a thread
+            // Spawn a thread; an exception on it is passed back to the caller
+            Exception error = null;
             var thread = ThreadFactory.Instance.Create(() =>
             {
-                Clipboard.SetText(text);
+                try
+                {
+                    Clipboard.SetText(text);
+                }
+                catch (Exception exception)
+                {
+                    error = exception;
+                }
             });
             thread.IsBackground = true;
             thread.Name = ThreadUtilities.FormatSpawnedThreadName(Thread.CurrentThread, "BriviNex.ClipboardNoSTA.SetText");
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
             thread.Join();
+            if (error != null)
+                throw error;
         }
 
         /// <summary>
