@@ -158,5 +158,29 @@ namespace BriviNex.DotProlog.Tests
             Assert.Single(Answers(engine,
                 "clr_type('System.String', T), clr_type('System.IComparable', I), type_interface(T, I).", "T"));
         }
+
+        [Fact]
+        public void Length_UnboundList_GivesDistinctFreshVariables()
+        {
+            Engine engine = CreateEngine("");
+
+            Assert.Single(Answers(engine, "length(L, 2), L = [a, b].", "L"));
+        }
+
+        [Fact]
+        public void Consult_BracketedCommentWithStarAndLaterSlash_IsSkippedWhole()
+        {
+            Engine engine = CreateEngine("/* a * b / c */\nx(1).\n");
+
+            Assert.Equal(new[] { "1" }, Answers(engine, "x(X).", "X"));
+        }
+
+        [Fact]
+        public void Parse_VariableOccurringThreeTimes_IsNoSingleton()
+        {
+            Parse("f(X, X, X, Y).", out ParsingContext parsingContext);
+
+            Assert.Equal(new[] { "Y" }, parsingContext.SingletonDictionary.Keys);
+        }
     }
 }
