@@ -81,5 +81,39 @@ namespace BriviNex.Mqtt.Tests
                 channel.Close();
             }
         }
+
+        [Fact]
+        public void ChannelSubscribesAgainAfterBrokerRestartsWithCleanSession()
+        {
+            using var broker = StartBroker(18193);
+            var channel = CreateChannel("mqtt://localhost:18193");
+            channel.RemoteDisconnectedWaitDelay = 100;
+            var received = new BlockingCollection<string>();
+            using var subscription = channel.Subscribe(Observer.Create<(long, DateTimeOffset, (object ReceiveTopicHandle, string TopicName, MqttMessage MqttMessage) Message, bool)>(
+                tuple => received.Add(Encoding.UTF8.GetString(tuple.Message.MqttMessage.Payload))));
+            var subscribes = new BlockingCollection<Exception>();
+            channel.ReceiveTopicStatusChanged += (sender, e) => subscribes.Add(e.Exception);
+            channel.Open();
+            try
+            {
+                channel.OpenReceiveTopic(new MqttReceiveTopicDescriptor("brivinex/019/restart", 1), null);
+                Assert.True(subscribes.TryTake(out _, TimeSpan.FromSeconds(60)));
+
+                // The broker forgets every session; the channel reconnects once it is back.
+                broker.StopAsync().Wait();
+                broker.StartAsync().Wait();
+
+                Assert.True(subscribes.TryTake(out var exception, TimeSpan.FromSeconds(20)));
+                Assert.Null(exception);
+                var sendTopic = channel.OpenSendTopic(new MqttSendTopicDescriptor("brivinex/019/restart", 1), null);
+                Assert.Null(channel.SendMessage((sendTopic, new MqttMessage(Encoding.UTF8.GetBytes("again")))));
+                Assert.True(received.TryTake(out var text, TimeSpan.FromSeconds(20)));
+                Assert.Equal("again", text);
+            }
+            finally
+            {
+                channel.Close();
+            }
+        }
     }
 }
