@@ -1,0 +1,149 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using BriviNex.BaseLib.Forms.Common;
+using Xunit;
+
+namespace BriviNex.BaseLibForms.Tests
+{
+    public class CommonControlsTests
+    {
+        [Flags]
+        public enum Sides { Left = 1, Right = 2, Top = 4 }
+
+        [Flags]
+        public enum Access { Read = 1, Write = 2 }
+
+        public enum Shade { Red, Green, Blue }
+
+        private static void Set(object target, string name, object value) =>
+            target.GetType().GetProperty(name, typeof(object)).SetValue(target, value);
+
+        private static object Get(object target, string name) =>
+            target.GetType().GetProperty(name, typeof(object)).GetValue(target);
+
+        [Fact]
+        public void CheckBoxGrid_RemovingAText_DropsItsBox()
+        {
+            UiThread.Run(() =>
+            {
+                using var grid = new CheckBoxGrid();
+                foreach (var text in new[] { "Pump", "Valve", "Fan" })
+                    grid.Texts.Add(text);
+
+                grid.Texts.RemoveAt(2);
+
+                Assert.Equal(new[] { "Pump", "Valve" }, grid.Controls.Cast<CheckBox>().Select(box => box.Text));
+                Assert.Equal(2, grid.Checked.Count);
+            });
+        }
+
+        [Theory]
+        [InlineData(typeof(FlagsCheckBoxGrid))]
+        [InlineData(typeof(FlagsEnumCheckBoxGrid))]
+        public void FlagsCheckBoxGrid_SettingValue_KeepsItAndRaisesOneChange(Type gridType)
+        {
+            UiThread.Run(() =>
+            {
+                using var grid = (CheckBoxGrid)Activator.CreateInstance(gridType);
+                gridType.GetProperty("EnumType").SetValue(grid, typeof(Sides));
+                var changes = 0;
+                gridType.GetEvent("ValueChanged").AddEventHandler(grid, new EventHandler((_, _) => changes++));
+
+                var value = Sides.Left | Sides.Top | (Sides)8;
+                Set(grid, "Value", value);
+
+                Assert.Equal(value, Get(grid, "Value"));
+                Assert.Equal(1, changes);
+                Assert.Equal(new[] { true, false, true }, grid.Checked);
+            });
+        }
+
+        [Fact]
+        public void EnumRadioButtonGrid_NullValue_ClearsTheCheck()
+        {
+            UiThread.Run(() =>
+            {
+                using var grid = new EnumRadioButtonGrid { EnumType = typeof(Shade) };
+                grid.Value = Shade.Green;
+                Assert.Equal(1, grid.CheckedIndex);
+
+                grid.Value = null;
+
+                Assert.Equal(-1, grid.CheckedIndex);
+            });
+        }
+
+        [Theory]
+        [InlineData(typeof(FlagsEnumListView))]
+        [InlineData(typeof(FlagsListView))]
+        public void FlagsListView_NullValue_UnchecksTheItems(Type viewType)
+        {
+            UiThread.Run(() =>
+            {
+                using var view = (UserControl)Activator.CreateInstance(viewType);
+                viewType.GetProperty("EnumType").SetValue(view, typeof(Sides));
+                Set(view, "Value", Sides.Left | Sides.Top);
+
+                Set(view, "Value", null);
+
+                Assert.Equal((Sides)0, Get(view, "Value"));
+                Assert.DoesNotContain(UiThread.Find<ListView>(view).Items.Cast<ListViewItem>(), item => item.Checked);
+            });
+        }
+
+        [Theory]
+        [InlineData(typeof(FlagsEnumListView))]
+        [InlineData(typeof(FlagsListView))]
+        public void FlagsListView_CheckedItem_SurvivesAMaskChange(Type viewType)
+        {
+            UiThread.Run(() =>
+            {
+                using var view = (UserControl)Activator.CreateInstance(viewType);
+                viewType.GetProperty("EnumType").SetValue(view, typeof(Sides));
+                Set(view, "Value", Sides.Left);
+                UiThread.Find<ListView>(view).Items.Cast<ListViewItem>().Single(item => item.Text == "Top").Checked = true;
+
+                Set(view, "VisibleMask", 7);
+
+                Assert.Equal(Sides.Left | Sides.Top, Get(view, "Value"));
+            });
+        }
+
+        [Theory]
+        [InlineData(typeof(FlagsEnumListView))]
+        [InlineData(typeof(FlagsListView))]
+        public void FlagsListView_AnotherEnumType_TakesTheValueOver(Type viewType)
+        {
+            UiThread.Run(() =>
+            {
+                using var view = (UserControl)Activator.CreateInstance(viewType);
+                var enumType = viewType.GetProperty("EnumType");
+                enumType.SetValue(view, typeof(Sides));
+                Set(view, "Value", Sides.Left | Sides.Right);
+
+                enumType.SetValue(view, typeof(Access));
+
+                Assert.Equal(Access.Read | Access.Write, Get(view, "Value"));
+            });
+        }
+
+        [Fact]
+        public void DialogControl_ContentWithOnlyAHeightLimit_LeavesTheWidthFree()
+        {
+            UiThread.Run(() =>
+            {
+                var dialogType = typeof(CheckBoxGrid).Assembly.GetType("BriviNex.BaseLib.Forms.Common.DialogControl");
+                using var dialog = (UserControl)Activator.CreateInstance(dialogType, true);
+                using var content = new Panel { Size = new Size(400, 100), MaximumSize = new Size(0, 300) };
+
+                dialogType.GetProperty("Control").SetValue(dialog, content);
+
+                Assert.Equal(0, dialog.MaximumSize.Width);
+                Assert.True(dialog.MaximumSize.Height >= 300);
+                Assert.True(dialog.Width >= 400);
+            });
+        }
+    }
+}
