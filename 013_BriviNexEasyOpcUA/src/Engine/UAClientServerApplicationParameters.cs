@@ -116,8 +116,7 @@ namespace BriviNex.EasyOpc.UA.Engine
             RelaxedCertificateSearch = clientServerApplicationParameters.RelaxedCertificateSearch;
             // Reset has already given this instance its own empty software certificate collection,
             // so the certificates are copied into it rather than sharing the source's collection.
-            foreach (var certificate in clientServerApplicationParameters.SoftwareCertificates)
-                SoftwareCertificates.Add(certificate);
+            SoftwareCertificates.AddRange(clientServerApplicationParameters.SoftwareCertificates);
             ValidateOwnInstanceCertificate = clientServerApplicationParameters.ValidateOwnInstanceCertificate;
         }
 
