@@ -71,6 +71,17 @@ public sealed partial class UAServiceResult
 	}
 
 	/// <summary>
+	/// Clears the cached Text under the _serialize lock, so the next read of Text formats the
+	/// current property values. The property setters call it.
+	/// </summary>
+	[ThrowsNothing]
+	private void ClearTextCache()
+	{
+		lock (_serialize)
+			_text = null;
+	}
+
+	/// <summary>
 	/// Returns a value that indicates whether this instance is equal to the specified instance.
 	/// </summary>
 	/// <param name="other">The instance to compare with the current instance.</param>

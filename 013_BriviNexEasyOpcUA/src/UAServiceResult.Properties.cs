@@ -139,8 +139,7 @@ public sealed partial class UAServiceResult
 			// callers get an ArgumentNullException instead.
 			Always.RequiresNotNull(value, nameof(value));
 			_additionalInfo = value;
-			lock (_serialize)
-				_text = null;
+			ClearTextCache();
         }
 	}
 
@@ -168,8 +167,7 @@ public sealed partial class UAServiceResult
 		set
 		{
 			LocalizedText = value == null ? null : new UALocalizedText(value);
-			lock (_serialize)
-				_text = null;
+			ClearTextCache();
 		}
 	}
 
@@ -193,8 +191,7 @@ public sealed partial class UAServiceResult
 		set
 		{
 			_innerResult = value;
-			lock (_serialize)
-				_text = null;
+			ClearTextCache();
 		}
 	}
 
@@ -257,8 +254,7 @@ public sealed partial class UAServiceResult
 		{
 			Always.RequiresNotNull(value, nameof(value));
 			_qualifiedSymbolicId = value;
-			lock (_serialize)
-				_text = null;
+			ClearTextCache();
         }
 	}
 
@@ -309,8 +305,7 @@ public sealed partial class UAServiceResult
 		{
             Always.RequiresNotNull(value, nameof(value));
 			_statusCode = value;
-			lock (_serialize)
-				_text = null;
+			ClearTextCache();
         }
 	}
 
