@@ -168,6 +168,16 @@ namespace BriviNex.EasyOpc.UA
             // Binary deserialization bypasses the normal constructor path. Filter change
             // forwarding is therefore attached here, and only then is the instance marked
             // constructed.
+            CompleteConstruction();
+        }
+
+        /// <summary>
+        /// Attaches filter change forwarding to the current filter and then marks the instance
+        /// constructed, so from then on the filter property setters manage the subscriptions.
+        /// </summary>
+        [ThrowsNothing]
+        private void CompleteConstruction()
+        {
             if (DataChangeFilter != null)
                 DataChangeFilter.PropertyChanged += DataChangeFilterOnPropertyChanged;
             if (EventFilter != null)
@@ -438,14 +448,10 @@ namespace BriviNex.EasyOpc.UA
             _queueSize = queueSize;
             DiscardOldest = discardOldest;
             _encodingName = encodingName;
-            if (DataChangeFilter != null)
-                DataChangeFilter.PropertyChanged += DataChangeFilterOnPropertyChanged;
-            if (EventFilter != null)
-                EventFilter.PropertyChanged += EventFilterOnPropertyChanged;
 
-            // Set last, so the property setters above skip PropertyChanged subscription management
+            // Called last, so the property setters above skip PropertyChanged subscription management
             // while the fields are still being filled.
-            _constructed = true;
+            CompleteConstruction();
         }
 
         #endregion
