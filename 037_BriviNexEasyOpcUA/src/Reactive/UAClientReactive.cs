@@ -73,11 +73,11 @@ public class UAClientReactive: Info
 
 
     /// <summary>
-    /// The selector is rebuilt from the source's selector so the copy does not share it, while the
-    /// alias provider instance stays shared.
+    /// The constructor chained to copies the source's selector, so the copy does not share it, while
+    /// the alias provider instance stays shared.
     /// </summary>
     internal UAClientReactive([NotNull] UAClientReactive reactive)
-        : this(new EasyUAClientSelector(Check.PassThroughNonNull(reactive, nameof(reactive)).ClientSelector), reactive.AliasProvider)
+        : this(Check.PassThroughNonNull(reactive, nameof(reactive)).ClientSelector, reactive.AliasProvider)
     {
     } // UAClientReactive
 
