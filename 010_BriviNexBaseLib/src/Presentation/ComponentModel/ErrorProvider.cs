@@ -71,26 +71,9 @@ namespace BriviNex.BaseLib.Presentation.ComponentModel
             UIElement element = component as UIElement ?? (component as IObjectProxy)?.ProxiedObject as UIElement;
             if (element != null)
             {
-                ErrorValidationRule rule = null;
                 BindingExpressionBase bindingExpression = null;
                 Binding binding = BindingOperations.GetBinding(element, Live.ExtensionsProperty);
-                if (binding?.ValidationRules != null)
-                {
-                    foreach (var existingRule in binding.ValidationRules)
-                    {
-                        rule = existingRule as ErrorValidationRule;
-
-                        if (rule != null)
-                        {
-                            // Each provider instance has its own id, so several providers on one
-                            // element keep separate rules. The loop stops at the first rule
-                            // carrying this provider's id.
-                            if (_id.Equals(rule.ErrorProviderId))
-                                break;
-                            rule = null;
-                        }
-                    }
-                }
+                ErrorValidationRule rule = FindOwnRule(binding);
 
                 // A null or an empty string both mean clearing the error.
                 bool isAboutToSetError = !string.IsNullOrEmpty(value);
@@ -188,21 +171,34 @@ namespace BriviNex.BaseLib.Presentation.ComponentModel
             if (element != null)
             {
                 Binding binding = BindingOperations.GetBinding(element, Live.ExtensionsProperty);
-                if (binding?.ValidationRules != null)
-                {
-                    foreach (var existingRule in binding.ValidationRules)
-                    {
-                        rule = existingRule as ErrorValidationRule;
-
-                        if (rule != null && _id.Equals(rule.ErrorProviderId))
-                            break;
-                        rule = null;
-                    }
-                }
+                rule = FindOwnRule(binding);
             }
             // Null when the component does not resolve to a UIElement, or when no
             // ErrorValidationRule is on its binding.
             return rule?.Error;
+        }
+
+        // ------------------------------------------------------------------------
+        /// <summary>
+        /// Finds this provider's rule among the validation rules of the binding.
+        /// </summary>
+        /// <param name="binding">The binding, or null when the element has none.</param>
+        /// <returns>The rule, or null when the binding carries none of this provider's rules.</returns>
+        [CanBeNull]
+        private ErrorValidationRule FindOwnRule([CanBeNull] Binding binding)
+        {
+            if (binding?.ValidationRules != null)
+            {
+                foreach (var existingRule in binding.ValidationRules)
+                {
+                    // Each provider instance has its own id, so several providers on one element
+                    // keep separate rules. The loop stops at the first rule carrying this
+                    // provider's id.
+                    if (existingRule is ErrorValidationRule rule && _id.Equals(rule.ErrorProviderId))
+                        return rule;
+                }
+            }
+            return null;
         }
 
         // ------------------------------------------------------------------------
