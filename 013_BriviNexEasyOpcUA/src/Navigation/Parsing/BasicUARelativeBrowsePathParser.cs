@@ -179,8 +179,6 @@ namespace BriviNex.EasyOpc.UA.Navigation.Parsing
 								"Namespace index overflow.");
 						}
 						builder.Length = 0;
-						// Re-peek so the name loop starts at the first character after the ':'.
-						ch = reader.Peek();
 					}
 					break;
 				}
