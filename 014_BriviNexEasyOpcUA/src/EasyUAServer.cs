@@ -118,9 +118,8 @@ public class EasyUAServer : Widget, IEasyUAServer
             _disposed = true;
             if (disposing)
             {
-                IUAComponentBackEnd componentBackEnd = _serverComponent.ComponentBackEnd;
-                ((object)_serverComponent as IDisposable)?.Dispose();
-                (componentBackEnd as IDisposable)?.Dispose();
+                // Disposing the component also disposes the back end it owns.
+                _serverComponent.Dispose();
             }
         }
         base.Dispose(disposing);
