@@ -75,8 +75,8 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Reactive
         /// <param name="reactive">A <see cref="AEClientReactive"/> object to be copied.</param>
         internal AEClientReactive([NotNull] AEClientReactive reactive)
             : this(
-                // Using copy constructor for the object
-                new EasyAEClientSelector(Check.PassThroughNonNull(reactive, nameof(reactive)).ClientSelector),
+                // The constructor called here copies the selector
+                Check.PassThroughNonNull(reactive, nameof(reactive)).ClientSelector,
                 // Not copying the alias provider
                 reactive.AliasProvider)
         {
