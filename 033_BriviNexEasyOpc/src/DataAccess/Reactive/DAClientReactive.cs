@@ -47,7 +47,7 @@ namespace BriviNex.EasyOpc.DataAccess.Reactive
         }
 
         internal DAClientReactive([NotNull] DAClientReactive reactive)
-            : this(new EasyDAClientSelector(Check.PassThroughNonNull(reactive, nameof(reactive)).ClientSelector), reactive.AliasProvider)
+            : this(Check.PassThroughNonNull(reactive, nameof(reactive)).ClientSelector, reactive.AliasProvider)
         {
         }
 
