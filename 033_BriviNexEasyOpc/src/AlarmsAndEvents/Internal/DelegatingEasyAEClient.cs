@@ -898,19 +898,19 @@ private void DelegatedChangeEventSubscription(int handle, int notificationRate, 
 {
 	// Note: Ignores cookie, notification event delegation, and event handler
 	AEUtilities.ValidateNotificationRate(notificationRate, nameof(notificationRate));
-	EasyAEEventsSubscriptionArguments eventsSubscriptionArguments = FailedEventsSubscriptionDictionary.TryGetValue(handle, out var failedEntry)
-		? failedEntry.Item1
+	// Check if this handle has failed
+	bool hasFailed = FailedEventsSubscriptionDictionary.TryGetValue(handle, out var failedEventsSubscription);
+	EasyAEEventsSubscriptionArguments eventsSubscriptionArguments = hasFailed
+		? failedEventsSubscription.Item1
 		: HandleMappingClient.GetEventsSubscriptionArguments(handle);
 
 	// Subscription filter transformation
 	if (!WillDelegateSubscriptionFilter(eventsSubscriptionArguments.ServerDescriptor, filter))
 	{
 		// Common case - just forward the call
-		// Check if this handle has failed
-		ValueTuple<EasyAEEventsSubscriptionArguments, Exception> failedEventsSubscription;
 		// A handle whose subscription failed has no inner subscription. The change is applied to
 		// the stored copy and reported again as a failure notification instead of being forwarded.
-		if (FailedEventsSubscriptionDictionary.TryGetValue(handle, out failedEventsSubscription))
+		if (hasFailed)
 		{
 			// There is an entry in the failed subscriptions dictionary (with handle as a key)
 			// Modify the the saved arguments and update the dictionary
