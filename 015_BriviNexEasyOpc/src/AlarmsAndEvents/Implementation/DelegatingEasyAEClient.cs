@@ -1351,8 +1351,10 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Implementation
             AEUtilities.ValidateNotificationRate(notificationRate, nameof(notificationRate));
 
             // Obtain what eventsSubscriptionArguments arguments this subscription had, in terms of returned values.
-            var returnedArguments = FailedEventsSubscriptionDictionary.TryGetValue(handle, out var failedEntry)
-                ? failedEntry.Arguments
+            // Check if the handle was in the "failed" group.
+            var hasFailed = FailedEventsSubscriptionDictionary.TryGetValue(handle, out var failedEventsSubscription);
+            var returnedArguments = hasFailed
+                ? failedEventsSubscription.Arguments
                 : HandleMappingClient.GetEventsSubscriptionArguments(handle);
 
             // Process the possibly transformed eventsSubscriptionArguments.
@@ -1362,9 +1364,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Implementation
             // and not from the filter.
             if (!willDelegate)
             {
-                // Check if the handle was in the "failed" group.
-                if (FailedEventsSubscriptionDictionary.TryGetValue(handle,
-                    out var failedEventsSubscription))
+                if (hasFailed)
                 {
                     // Both the arguments and their SubscriptionParameters are cloned before
                     // modification, so the tuple currently stored in the failed dictionary is not
