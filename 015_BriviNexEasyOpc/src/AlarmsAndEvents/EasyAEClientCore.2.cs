@@ -200,13 +200,8 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
         [ThrowsNothing]
         private static void HookStaticEventHandlers()
         {
-            // Hook-up handlers for static events; earlier subscriptions are removed first, so each
-            // handler is added only once although this runs at type initialization and again in
-            // StaticActivate.
-            StaticStorage.Changed -= StaticStorageOnChanged;
-            BriviNexEventSource.Log.LogEntry -= LogOnLogEntry;
-            ComInteropEventSource.Log.LogEntry -= LogOnLogEntry;
-            EasyAEClientEventSource.Log.LogEntry -= LogOnLogEntry;
+            // Hook-up handlers for static events; this runs once, at type initialization
+            // (EasyAEClientCore.6.cs), so each handler is added only once.
             StaticStorage.Changed += StaticStorageOnChanged;
             BriviNexEventSource.Log.LogEntry += LogOnLogEntry;
             ComInteropEventSource.Log.LogEntry += LogOnLogEntry;
@@ -254,8 +249,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
         [ThrowsNothing]
         private static void StaticActivate()
         {
-            // Hook-up event handlers.
-            HookStaticEventHandlers();
+            // Event handlers are already hooked up by the type initializer.
 
             // Process plug-ins
             SharedServiceContainer.AddService(typeof (ITiming), SystemTiming.Instance);

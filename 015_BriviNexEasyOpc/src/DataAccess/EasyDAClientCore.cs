@@ -310,8 +310,8 @@ namespace BriviNex.EasyOpc.DataAccess
 
             #region Hook event handlers
 
-            // Static event handlers are hooked here and again in StaticActivate; hooking removes
-            // any earlier subscription first, so each handler is added only once.
+            // Static event handlers are hooked here only; StaticActivate does not hook them again,
+            // so each handler is added once.
             HookStaticEventHandlers();
 
             #endregion
@@ -1482,10 +1482,6 @@ namespace BriviNex.EasyOpc.DataAccess
         [ThrowsNothing]
         private static void HookStaticEventHandlers()
         {
-            StaticStorage.Changed -= StaticStorageOnChanged;
-            BriviNexEventSource.Log.LogEntry -= LogOnLogEntry;
-            ComInteropEventSource.Log.LogEntry -= LogOnLogEntry;
-            EasyDAClientEventSource.Log.LogEntry -= LogOnLogEntry;
             StaticStorage.Changed += StaticStorageOnChanged;
             BriviNexEventSource.Log.LogEntry += LogOnLogEntry;
             ComInteropEventSource.Log.LogEntry += LogOnLogEntry;
@@ -1522,8 +1518,7 @@ namespace BriviNex.EasyOpc.DataAccess
         [ThrowsNothing]
         private static void StaticActivate()
         {
-            // Hook event handlers for static events.
-            HookStaticEventHandlers();
+            // Static event handlers are already hooked by the type initializer.
 
             // Register time
             SharedServiceContainer.AddService(typeof(ITiming), SystemTiming.Instance);
