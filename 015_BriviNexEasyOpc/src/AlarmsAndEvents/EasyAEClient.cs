@@ -2041,9 +2041,6 @@ public sealed class EasyAEClient: NotifyingWidget, _EasyAEClient, IEasyAEClient,
 
     private static void HookStaticEventHandlers()
     {
-        StaticStorage.Changed -= StaticStorageOnChanged;
-        ComInteropEventSource.Log.LogEntry -= LogOnLogEntry;
-        EasyAEClientEventSource.Log.LogEntry -= LogOnLogEntry;
         StaticStorage.Changed += StaticStorageOnChanged;
         ComInteropEventSource.Log.LogEntry += LogOnLogEntry;
         EasyAEClientEventSource.Log.LogEntry += LogOnLogEntry;
@@ -2084,7 +2081,7 @@ public sealed class EasyAEClient: NotifyingWidget, _EasyAEClient, IEasyAEClient,
 
     private static void StaticActivate()
     {
-        HookStaticEventHandlers();
+        // Static event handlers are already hooked by the type initializer.
         // The plugin manager and the timing service are registered before ActivatePlugins, so
         // plugins can get them from the container while they activate.
         SharedServiceContainer.AddService(typeof(IPluginManagement), SharedPluginManager);

@@ -884,9 +884,6 @@ namespace BriviNex.EasyOpc.DataAccess
 
         static void HookStaticEventHandlers()
         {
-            StaticStorage.Changed -= StaticStorageOnChanged;
-            ComInteropEventSource.Log.LogEntry -= LogOnLogEntry;
-            EasyDAClientEventSource.Log.LogEntry -= LogOnLogEntry;
             StaticStorage.Changed += StaticStorageOnChanged;
             ComInteropEventSource.Log.LogEntry += LogOnLogEntry;
             EasyDAClientEventSource.Log.LogEntry += LogOnLogEntry;
@@ -918,7 +915,7 @@ namespace BriviNex.EasyOpc.DataAccess
 
         static void StaticActivate()
         {
-            HookStaticEventHandlers();
+            // Static event handlers are already hooked by the type initializer.
             // Both services are registered before ActivatePlugins, so they are already present in
             // the container when shared plugins are activated.
             SharedServiceContainer.AddService(typeof(IPluginManagement), SharedPluginManager);
