@@ -14,7 +14,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Reactive
     {
         /// <summary>
         /// Guards against running the unsubscribe and OnCompleted a second time when Dispose is
-        /// called again or the finalizer runs after an explicit dispose.
+        /// called again.
         /// </summary>
         private bool _disposed;
 
@@ -34,23 +34,13 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Reactive
         }
 
         /// <summary>
-        /// Destructor.
-        /// </summary>
-        ~AEEventsSubscription()
-        {
-            // Finalizer path; it does not call into Client and Observer, which may already have been
-            // finalized at this point.
-            Dispose(false);
-        }
-
-        /// <summary>
         /// Performs recipe-standard object disposal.
         /// </summary>
         public void Dispose()
         {
             Dispose(true);
-            // After an explicit dispose the finalizer is skipped, so cleanup happens only once on
-            // this path.
+            // There is no finalizer: Client and Observer are managed objects, which must not be
+            // called from one. The call follows the standard dispose pattern for derived classes.
             GC.SuppressFinalize(this);
         }
 

@@ -50,17 +50,11 @@ namespace BriviNex.EasyOpc.DataAccess.Reactive
 
         private bool _disposed;
 
-        ~DAItemSubscription()
-        {
-            // Managed objects are not touched from the finalizer; only explicit disposal
-            // unsubscribes the items.
-            Dispose(false);
-        }
-
         public void Dispose()
         {
             Dispose(true);
-            // Once disposed explicitly, the finalizer has nothing left to do.
+            // There is no finalizer: managed objects must not be touched from one, so only explicit
+            // disposal unsubscribes the items. The call follows the standard dispose pattern.
             GC.SuppressFinalize(this);
         }
 
