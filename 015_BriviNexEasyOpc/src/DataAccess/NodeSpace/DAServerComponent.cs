@@ -81,8 +81,7 @@ namespace BriviNex.EasyOpc.DataAccess.NodeSpace
 			// source's root.
 			Construct();
 			// The back-end is owned by the source and is not shared, so the copy starts without
-			// one; the property setter is bypassed, so no change handler runs here.
-			this._componentBackEnd = null;
+			// one (the field is left null).
 			// The root is cloned so that editing nodes in the copy does not alter the source's
 			// tree.
 			this._root = serverComponent.Root.TypedClone();
