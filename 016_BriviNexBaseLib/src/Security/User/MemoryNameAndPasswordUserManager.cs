@@ -894,16 +894,14 @@ public class MemoryNameAndPasswordUserManager : Info, IEnumerable<UserRecordInfo
         {
             // The other instance's records are snapshotted under its own lock, which is released
             // before this instance's lock is taken.
-            {
-                return
-                    base.Equals(other) &&
-                    _algorithmId == other._algorithmId &&
-                    _defaultSecurityRoleIdSet.SetEquals(other._defaultSecurityRoleIdSet) &&
-                    _nameAndPasswordUserRecord2KeyedCollection.SequenceEqual(otherRecords) &&
-                    HashSizeInBytes == other.HashSizeInBytes &&
-                    Iterations == other.Iterations &&
-                    SaltSizeInBytes == other.SaltSizeInBytes;
-            }
+            return
+                base.Equals(other) &&
+                _algorithmId == other._algorithmId &&
+                _defaultSecurityRoleIdSet.SetEquals(other._defaultSecurityRoleIdSet) &&
+                _nameAndPasswordUserRecord2KeyedCollection.SequenceEqual(otherRecords) &&
+                HashSizeInBytes == other.HashSizeInBytes &&
+                Iterations == other.Iterations &&
+                SaltSizeInBytes == other.SaltSizeInBytes;
         }
     }
 
