@@ -217,13 +217,9 @@ protected virtual void WriteXmlElement([NotNull] XmlWriter writer)
 /// </summary>
 public static bool operator ==([CanBeNull] GenericRange<T>? left, [CanBeNull] GenericRange<T>? right)
 {
-	if (ReferenceEquals(left, right))
-		return true;
-	if ((left is null) || (right is null))
-		return false;
-	// The == operator agrees with Equals, so {1->5} == {1->9} is false, as is
-	// Equals on the same pair.
-	return left.Equals(right);
+	// Object.Equals handles nulls and then calls the overridden Equals, so the == operator agrees
+	// with Equals: {1->5} == {1->9} is false, as is Equals on the same pair.
+	return Equals(left, right);
 }
 
 /// <summary>
