@@ -873,7 +873,7 @@ public override int GetHashCode()
 public static bool operator ==([CanBeNull] GenericRange<TKey, TValue>? left, [CanBeNull] GenericRange<TKey, TValue>? right)
 {
 	// Object.Equals handles nulls and then calls the overridden Equals, so both bounds and Value
-	// are compared, unlike the base == operator.
+	// are compared.
 	return Equals(left, right);
 }
 
