@@ -73,9 +73,8 @@ public partial class SelectorDefinedKeyedCollection<TKey, TItem>
     public SelectorDefinedKeyedCollection([ItemNotNull, NotNull] SelectorDefinedKeyedCollection<TKey, TItem> selectorKeyedCollection)
         : base(selectorKeyedCollection.PassThroughAllNonNull(nameof(selectorKeyedCollection)).Comparer)
     {
-        // The source and each of its elements must be non-null, since the copy derives a key from
-        // every element.
-        selectorKeyedCollection.RequiresAllNotNull(nameof(selectorKeyedCollection));
+        // The base call has checked that the source and each of its elements are non-null, since
+        // the copy derives a key from every element.
 
         // The selector is shared, not copied, so both collections derive keys the same way.
         _selector = selectorKeyedCollection._selector;
