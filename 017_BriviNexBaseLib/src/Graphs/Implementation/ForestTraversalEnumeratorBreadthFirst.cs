@@ -165,12 +165,11 @@ internal sealed class ForestTraversalEnumeratorBreadthFirst<T> : IEnumerator<T>
         this._traversalStateStack.Push(new TraversalState(this._rootForestTraverser));
     }
 
-    private bool MoveToChild([NotNull] IForestTraverser<T> childTraverser)
+    private void MoveToChild([NotNull] IForestTraverser<T> childTraverser)
     {
         this._traversalStateStack.Push(new TraversalState(childTraverser));
         // The loop in MoveNext continues with the child level, or falls back to further
         // pending children or to popping.
-        return true;
     }
     #endregion
 
