@@ -19,19 +19,13 @@ namespace BriviNex.BaseLib.Threading;
 public class MonitorLockPool<T>
 {
 	/// <summary>
-	/// Dictionary of objects currently locked.
+	/// Dictionary of objects currently locked, each mapped to the object used as its monitor; value
+	/// types are boxed only once per key.
 	/// </summary>
 	/// ------------------------------------------------------------------------
 	[DebuggerBrowsable(DebuggerBrowsableState.RootHidden)]
 	[NotNull, ElementsNotNull]
-	private readonly Dictionary<T, T> _dictionary;
-
-	/// <summary>
-	/// Object used as monitor for each key; value types are boxed only once per key.
-	/// </summary>
-	/// ------------------------------------------------------------------------
-	[DebuggerBrowsable(DebuggerBrowsableState.Never)]
-	private readonly Dictionary<T, object> _monitors;
+	private readonly Dictionary<T, object> _dictionary;
 
 	/// <summary>
 	/// Constructor.
@@ -52,8 +46,7 @@ public class MonitorLockPool<T>
 	{
 		Always.RequiresNotNull(equalityComparer, nameof(equalityComparer));
 
-		_dictionary = new Dictionary<T, T>(equalityComparer);
-		_monitors = new Dictionary<T, object>(equalityComparer);
+		_dictionary = new Dictionary<T, object>(equalityComparer);
 	}
 
 	/// <summary>
@@ -71,23 +64,16 @@ public class MonitorLockPool<T>
 		// check never fails.
 		Always.RequiresNotNull((object) obj, nameof(obj));
 
-		T representative;
 		object monitor;
 		lock (_dictionary)
 		{
 			// The first object registered for a key becomes its representative. Later equal
 			// objects lock on that same instance, which is what makes equal objects exclude each
 			// other.
-			if (!_dictionary.TryGetValue(obj, out representative))
+			if (!_dictionary.TryGetValue(obj, out monitor))
 			{
-				representative = obj; // Defaults to itself
-				_dictionary.AddNew(obj, representative);
-			}
-
-			if (!_monitors.TryGetValue(representative, out monitor))
-			{
-				monitor = representative;
-				_monitors.Add(representative, monitor);
+				monitor = obj; // Defaults to itself
+				_dictionary.AddNew(obj, monitor);
 			}
 		}
 
