@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Runtime.InteropServices;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Annotations;
@@ -309,24 +308,11 @@ public class AttributeStore
     {
         foreach (var attribute in attributesToMerge)
         {
-            var type = attribute.GetType();
-            // The usage is looked up with inheritance, so a subclass of a multi-use attribute is
-            // also treated as multi-use.
-            var attributeUsage = type.GetCustomAttribute<AttributeUsageAttribute>(true);
-            // For multi-use attributes, instances with distinct TypeIds are all kept; an instance whose
-            // TypeId is already present is hidden by the earlier one.
-            if (attributeUsage?.AllowMultiple == true)
-            {
-                // This attribute can be duplicated, so add it unless its TypeId is already present
-                if (!attributes.ContainsKey(attribute.TypeId))
-                    attributes.Add(attribute.TypeId, attribute);
-            }
-            else
-            {
-                // Only add if not already present
-                if (!attributes.ContainsKey(attribute.TypeId))
-                    attributes.Add(attribute.TypeId, attribute);
-            }
+            // Single-use and multi-use attributes are merged alike: an instance whose TypeId is
+            // already present is hidden by the earlier one, so multi-use instances with distinct
+            // TypeIds are all kept.
+            if (!attributes.ContainsKey(attribute.TypeId))
+                attributes.Add(attribute.TypeId, attribute);
         }
     }
 
