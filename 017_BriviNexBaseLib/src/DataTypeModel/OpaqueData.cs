@@ -252,24 +252,21 @@ public sealed class OpaqueData : GenericData, ComTypes._OpaqueData
         {
             // While the bit array form is set, the byte form is produced again from it on every
             // read, so changes made to that bit array are always reflected here.
-            if (this._byteArray == null || this._value != null)
+            if (this._value != null)
             {
-                if (this._value == null)
-                {
-                    // Capture to a local variable to avoid potential problems when "this" escapes anywhere
-                    byte[] byteArray = Array.Empty<byte>();
-                    // An empty value gets an empty byte array and a size of 0, so SizeInBits stays
-                    // 0 and the two forms agree.
-                    this._byteArray = byteArray;
-                    this._sizeInBitsWithByteArrayOnly = 0;
-                }
-                else
-                {
-                    // This caches the byte form of the bit array. _sizeInBitsWithByteArrayOnly
-                    // stays -1 here, which is harmless because SizeInBits reads _value first while
-                    // it is set.
-                    this._byteArray = this._value.ToArrayOfBytes();
-                }
+                // This stores the byte form of the bit array. _sizeInBitsWithByteArrayOnly
+                // stays -1 here, which is harmless because SizeInBits reads _value first while
+                // it is set.
+                this._byteArray = this._value.ToArrayOfBytes();
+            }
+            else if (this._byteArray == null)
+            {
+                // Capture to a local variable to avoid potential problems when "this" escapes anywhere
+                byte[] byteArray = Array.Empty<byte>();
+                // An empty value gets an empty byte array and a size of 0, so SizeInBits stays
+                // 0 and the two forms agree.
+                this._byteArray = byteArray;
+                this._sizeInBitsWithByteArrayOnly = 0;
             }
             return this._byteArray;
         }
