@@ -98,13 +98,9 @@ public class PeriodicWorker : BriviNex.BaseLib.FinalizableDisposableObject
 
         _executeAction = executeAction;
         // The thread is created here and recreated by Start when the previous one has already run,
-        // because a Thread cannot be started twice.
-        _workerThread = ThreadFactory.Instance.Create(Process);
-        // A background thread does not keep the process alive if the owner never calls Stop.
-        _workerThread.IsBackground = true;
-        // The name is prefixed with the creating thread, so it depends on which thread constructs
-        // the worker.
-        _workerThread.Name = ThreadUtilities.FormatSpawnedThreadName(Thread.CurrentThread, baseThreadName);
+        // because a Thread cannot be started twice. The name is prefixed with the creating thread,
+        // so it depends on which thread constructs the worker.
+        _workerThread = CreateWorkerThread(ThreadUtilities.FormatSpawnedThreadName(Thread.CurrentThread, baseThreadName));
         // Zero is accepted here but the parameterless Start rejects it, so a worker built with
         // period 0 must be started through Start(int).
         MillisecondsPeriod = millisecondsPeriod;
@@ -181,10 +177,7 @@ public class PeriodicWorker : BriviNex.BaseLib.FinalizableDisposableObject
             _stopEventWaitHandle.Reset();
             if ((_workerThread.ThreadState & System.Threading.ThreadState.Unstarted) == 0)
             {
-                string? threadName = _workerThread.Name;
-                _workerThread = ThreadFactory.Instance.Create(Process);
-                _workerThread.IsBackground = true;
-                _workerThread.Name = threadName;
+                _workerThread = CreateWorkerThread(_workerThread.Name);
             }
             _workerThread.Start();
             // Set only after the thread starts, so a failing Thread.Start leaves the worker marked
@@ -251,6 +244,19 @@ public class PeriodicWorker : BriviNex.BaseLib.FinalizableDisposableObject
     #endregion
 
     #region Private Methods
+
+    /// <summary>
+    /// Creates the unstarted worker thread that runs <see cref="Process"/>.
+    /// </summary>
+    [NotNull]
+    private Thread CreateWorkerThread(string? threadName)
+    {
+        var workerThread = ThreadFactory.Instance.Create(Process);
+        // A background thread does not keep the process alive if the owner never calls Stop.
+        workerThread.IsBackground = true;
+        workerThread.Name = threadName;
+        return workerThread;
+    }
 
     private void Execute()
     {
