@@ -225,11 +225,7 @@ public abstract class MessageChannelBase<TChannelDescriptor, TMessageReceive, TM
 
 		// The set is copied under the lock and delivered to outside it, so an observer may
 		// subscribe or unsubscribe from within its callback.
-		List<IObserver<(long tickReceived, DateTimeOffset dateTimeOffsetReceived, TMessageReceive message, bool retain)>> observers;
-		lock (_observers)
-		{
-			observers = new List<IObserver<(long tickReceived, DateTimeOffset dateTimeOffsetReceived, TMessageReceive message, bool retain)>>(_observers);
-		}
+		var observers = CopyObservers();
 		// Each observer goes through ObserverOnNext, so one observer that throws is reported
 		// via ObserverFailure and the rest still receive the message.
 		ParallelUtilities.OptimizedForEach(observers, observer => ObserverOnNext((tickReceived, dateTimeOffsetReceived, message, retain), observer),
@@ -426,11 +422,7 @@ public abstract class MessageChannelBase<TChannelDescriptor, TMessageReceive, TM
 	{
 		Always.RequiresNotNull(error, nameof(error));
 
-		List<IObserver<(long tickReceived, DateTimeOffset dateTimeOffsetReceived, TMessageReceive message, bool retain)>> observers;
-		lock (_observers)
-		{
-			observers = new List<IObserver<(long tickReceived, DateTimeOffset dateTimeOffsetReceived, TMessageReceive message, bool retain)>>(_observers);
-		}
+		var observers = CopyObservers();
 		// Each observer is wrapped by ObserverOnError, so an observer that throws on the error
 		// is reported and the others still get it.
 		ParallelUtilities.OptimizedForEach(observers, observer => ObserverOnError(error, observer));
@@ -542,11 +534,23 @@ public abstract class MessageChannelBase<TChannelDescriptor, TMessageReceive, TM
 		OnSendMessageFailure(new FailureEventArgs(exception));
 	}
 
+	/// <summary>
+	/// Copies the observer set under its lock, so that delivery can run outside it.
+	/// </summary>
+	[NotNull, ItemNotNull]
+	private List<IObserver<(long tickReceived, DateTimeOffset dateTimeOffsetReceived, TMessageReceive message, bool retain)>> CopyObservers()
+	{
+		lock (_observers)
+		{
+			return new List<IObserver<(long tickReceived, DateTimeOffset dateTimeOffsetReceived, TMessageReceive message, bool retain)>>(_observers);
+		}
+	}
+
 	[ThrowsNothing]
 	private void Unsubscribe([NotNull] IObserver<(long tickReceived, DateTimeOffset dateTimeOffsetReceived, TMessageReceive message, bool retain)> observer)
 	{
-		// Takes the same lock as delivery, so an observer is never removed from another thread
-		// while the set is being enumerated.
+		// Takes the same lock as the copy made for delivery, so an observer is never removed from
+		// another thread while the set is being enumerated.
 		lock (_observers)
 		{
 			_observers.Remove(observer);
