@@ -1900,7 +1900,6 @@ public static class TypeExtension
 
 	[CanBeNull]
 	[Throws(typeof(System.ArgumentNullException))]
-	[Throws(typeof(System.InvalidOperationException))]
 	public static MemberInfo GetSingleMember([NotNull] this Type type, [NotNull] string name)
 	{
 		Always.RequiresNotNull(type, nameof(type));
@@ -1940,7 +1939,6 @@ public static class TypeExtension
 
 	[CanBeNull]
 	[Throws(typeof(System.ArgumentNullException))]
-	[Throws(typeof(System.InvalidOperationException))]
 	public static MemberInfo GetSingleMember([NotNull] this Type type, [NotNull] string name, BindingFlags bindingFlags)
 	{
 		Always.RequiresNotNull(type, nameof(type));
