@@ -79,18 +79,12 @@ public sealed class UICommandTarget : Component, IUICommandRoutingTarget
     private UICommandRouter _router;
 
     /// <summary>
-    /// The command dictionary.
-    /// </summary>
-    [NotNull] [ElementsNotNull]
-    private readonly Dictionary<UICommand, Tuple<EventHandler<UIExecuteCommandEventArgs>,
-        EventHandler<UICheckCommandEnabledEventArgs>>> _commandTupleDictionary = new();
-
-    /// <summary>
-    /// The command handler tuples of commands already present in the command dictionary.
+    /// The command handler tuples of all defined commands. A command handled by several target
+    /// objects has one tuple for each of them.
     /// </summary>
     [NotNull] [ItemNotNull]
     private readonly List<Tuple<EventHandler<UIExecuteCommandEventArgs>,
-        EventHandler<UICheckCommandEnabledEventArgs>>> _sharedCommandTupleList = new();
+        EventHandler<UICheckCommandEnabledEventArgs>>> _commandTupleList = new();
 
     /// <summary>
     /// The list of objects defining the commands.
@@ -491,10 +485,7 @@ public sealed class UICommandTarget : Component, IUICommandRoutingTarget
                 checkCommandEnabledEventHandler);
 
             // Put it where Removal knows about it
-            if (_commandTupleDictionary.ContainsKey(command))
-                _sharedCommandTupleList.Add(commandTuple);
-            else
-                _commandTupleDictionary.AddNew(command, commandTuple);
+            _commandTupleList.Add(commandTuple);
         }
     }
 
@@ -743,14 +734,11 @@ public sealed class UICommandTarget : Component, IUICommandRoutingTarget
     /// </summary>
     private void UndefineAllCommands()
     {
-        foreach (var value in _commandTupleDictionary.Values)
+        foreach (var value in _commandTupleList)
             this.UndefineCommand(value);
-        foreach (var value in _sharedCommandTupleList)
-            this.UndefineCommand(value);
-        _sharedCommandTupleList.Clear();
-        // The dictionary is emptied so that a later HandleCreated can define the same commands
+        // The list is emptied so that a later HandleCreated can define the same commands
         // again from scratch.
-        _commandTupleDictionary.Clear();
+        _commandTupleList.Clear();
     }
 
     /// <summary>
