@@ -53,11 +53,6 @@ namespace BriviNex.BaseLib.Forms.Browsing
             if (container == null) throw new ArgumentNullException("container");
             Contract.EndContractBlock();
 
-            // This assignment replaces the instance already created by the field initializer, so
-            // this constructor builds two forms.
-            _browseNodesForm.Dispose();
-            _browseNodesForm = new BrowseNodesForm();
-            
             // Construct must run before the dialog is added to the container so that components
             // and browse support exist first.
             Construct();
