@@ -45,6 +45,15 @@ namespace BriviNex.BaseLib.Forms.Common
 			this.AllowSelectContentPart = true;
 			this.ContentReadOnly = true;
 
+			SetUpPaintingRichTextBox();
+		}
+
+		/// <summary>
+		/// Applies the fixed settings of the painting box, for a new cell and for a box made again
+		/// after the cell was taken out of a grid.
+		/// </summary>
+		private void SetUpPaintingRichTextBox()
+		{
 			this._paintingRichTextBox.AutoSize = true;
 			this._paintingRichTextBox.BorderStyle = BorderStyle.None;
 			this._paintingRichTextBox.Padding = new Padding(3);
@@ -62,10 +71,7 @@ namespace BriviNex.BaseLib.Forms.Common
 			else if (this._paintingRichTextBox.IsDisposed)
 			{
 				this._paintingRichTextBox = new RichTextBox();
-				this._paintingRichTextBox.AutoSize = true;
-				this._paintingRichTextBox.BorderStyle = BorderStyle.None;
-				this._paintingRichTextBox.Padding = new Padding(3);
-				this._paintingRichTextBox.ContentsResized += paintingRichTextBox_ContentsResized;
+				SetUpPaintingRichTextBox();
 			}
 		}
 
