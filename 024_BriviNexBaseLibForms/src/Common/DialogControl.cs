@@ -235,10 +235,8 @@ namespace BriviNex.BaseLib.Forms.Common
                 // Calculate possibly adjusted minimum size
                 this.MinimumSize = GetSizeWithPadding(value.MinimumSize, value.Margin) + sizeDeltaMinMax;
 
-                // Calculate possibly adjusted maximum size
-                Size maximumSize = value.MaximumSize.IsEmpty
-                    ? Size.Empty
-                    : SizeUtilities.ClampedAdd(GetSizeWithPadding(value.MaximumSize, value.Margin), sizeDeltaMinMax);
+                // Calculate possibly adjusted maximum size; a dimension left at 0 (no limit) stays 0
+                Size maximumSize = SizeUtilities.ClampedAdd(GetSizeWithPadding(value.MaximumSize, value.Margin), sizeDeltaMinMax);
                 this.MaximumSize = new Size(
                     value.MaximumSize.Width == 0 ? 0 : maximumSize.Width,
                     value.MaximumSize.Height == 0 ? 0 : maximumSize.Height);
