@@ -254,7 +254,7 @@ private void OnDigitalMeterFormatChanged([NotNull] string oldValue)
 private void OnMaximumValueChanged(float oldValue)
 {
     this.lbKnob1.MaxValue = this._maximumValue;
-    this.lbKnob1.StepValue = (this._maximumValue - this._minimumValue) / this._stepCount;
+    UpdateStepValue();
     // Sign display depends only on the minimum, so both the range setters refresh it.
     this.lbDigitalMeter1.Signed = (this._minimumValue < 0);
 }
@@ -262,11 +262,16 @@ private void OnMaximumValueChanged(float oldValue)
 private void OnMinimumValueChanged(float oldValue)
 {
     this.lbKnob1.MinValue = this._minimumValue;
-    this.lbKnob1.StepValue = (this._maximumValue - this._minimumValue) / this._stepCount;
+    UpdateStepValue();
     this.lbDigitalMeter1.Signed = (this._minimumValue < 0);
 }
 
 private void OnStepCountChanged(int oldValue)
+{
+    UpdateStepValue();
+}
+
+private void UpdateStepValue()
 {
     // The step uses the range as it is currently set. For example, a range of 0 to 1 with 10 steps
     // gives 0.1.
