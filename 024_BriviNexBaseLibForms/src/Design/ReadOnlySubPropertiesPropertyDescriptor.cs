@@ -162,7 +162,7 @@ internal class ReadOnlySubPropertiesPropertyDescriptor : PropertyDescriptor
             // configured read-only property names. A new converter is built on each read, and a null
             // original converter gives null.
             if (originalConverter != null)
-                return new ReadOnlyPropertiesTypeConverter(originalConverter, new List<string>(_readOnlyPropertyNames).ToArray());
+                return new ReadOnlyPropertiesTypeConverter(originalConverter, new List<string>(_readOnlyPropertyNames));
             return null;
         }
     }
