@@ -1,5 +1,4 @@
-using System.IO;
-using System.Runtime.Serialization.Formatters.Binary;
+using BriviNex.BaseLib.Runtime.Serialization;
 using BriviNex.EasyOpc.UA.DataTypeSchema;
 using Xunit;
 
@@ -12,12 +11,8 @@ namespace BriviNex.AlleRo.Tests
 		public void AFieldWithTheDefaultValueRankIsReadBackFromItsSerializedForm()
 		{
 			var fieldInfo = new UAStructureFieldInfo { Name = "Speed" };
-			var formatter = new BinaryFormatter();
-			using var stream = new MemoryStream();
 
-			formatter.Serialize(stream, fieldInfo);
-			stream.Position = 0;
-			var readBack = (UAStructureFieldInfo)formatter.Deserialize(stream);
+			var readBack = SerializationUtilities.CloneBinary(fieldInfo);
 
 			Assert.Equal("Speed", readBack.Name);
 			Assert.Equal(-1, readBack.ValueRank);

@@ -1,6 +1,5 @@
-using System.IO;
 using System.Linq;
-using System.Runtime.Serialization.Formatters.Binary;
+using BriviNex.BaseLib.Runtime.Serialization;
 using BriviNex.EasyOpc.UA;
 using BriviNex.EasyOpc.UA.AddressSpace;
 using BriviNex.EasyOpc.UA.Navigation.Parsing;
@@ -53,12 +52,8 @@ namespace BriviNex.AlleRo.Tests
 		public void AServiceExceptionSurvivesBinarySerialization()
 		{
 			var exception = new UAServiceException("The server is not reachable.");
-			var formatter = new BinaryFormatter();
-			using var stream = new MemoryStream();
 
-			formatter.Serialize(stream, exception);
-			stream.Position = 0;
-			var copy = (UAServiceException)formatter.Deserialize(stream);
+			var copy = SerializationUtilities.CloneBinary(exception);
 
 			Assert.Equal(exception.Message, copy.Message);
 			Assert.Equal(exception.Source, copy.Source);

@@ -1,12 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
-using System.IO;
 using System.Linq;
 using System.Net.NetworkInformation;
-using System.Runtime.Serialization.Formatters.Binary;
 using BriviNex.BaseLib.Collections.ObjectModel.Internal;
 using BriviNex.BaseLib.Communication.Ethernet;
+using BriviNex.BaseLib.Runtime.Serialization;
 using Xunit;
 using Assert = Xunit.Assert;
 
@@ -68,12 +67,8 @@ namespace BriviNex.Tests.BaseLib
 		public void Ethernet_channel_descriptor_survives_binary_serialization()
 		{
 			var descriptor = new EthernetMessageChannelDescriptor { MacAddress = PhysicalAddress.Parse("01-02-03-04-05-06") };
-			var formatter = new BinaryFormatter();
-			using var stream = new MemoryStream();
 
-			formatter.Serialize(stream, descriptor);
-			stream.Position = 0;
-			var copy = (EthernetMessageChannelDescriptor)formatter.Deserialize(stream);
+			var copy = SerializationUtilities.CloneBinary(descriptor);
 
 			Assert.Equal(descriptor.MacAddress, copy.MacAddress);
 		}

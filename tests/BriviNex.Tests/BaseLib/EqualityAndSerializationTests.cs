@@ -1,10 +1,9 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Net;
-using System.Runtime.Serialization.Formatters.Binary;
 using BriviNex.BaseLib.Communication.Udp;
 using BriviNex.BaseLib.DataTypeModel;
 using BriviNex.BaseLib.Diagnostics.Managed;
+using BriviNex.BaseLib.Runtime.Serialization;
 using Xunit;
 using Assert = Xunit.Assert;
 
@@ -26,12 +25,8 @@ namespace BriviNex.Tests.BaseLib
 		public void Trace_source_info_survives_a_binary_round_trip()
 		{
 			var info = new TraceSourceInfo { Name = "Source", Description = "Text", SwitchValue = "Warning" };
-			var formatter = new BinaryFormatter();
-			using var stream = new MemoryStream();
 
-			formatter.Serialize(stream, info);
-			stream.Position = 0;
-			var copy = (TraceSourceInfo)formatter.Deserialize(stream);
+			var copy = SerializationUtilities.CloneBinary(info);
 
 			Assert.Equal("Source", copy.Name);
 			Assert.Equal("Warning", copy.SwitchValue);
@@ -42,16 +37,9 @@ namespace BriviNex.Tests.BaseLib
 		[Fact]
 		public void Binary_round_trip_keeps_a_value_type_from_another_assembly()
 		{
-			var formatter = new BinaryFormatter();
-			using (var stream = new MemoryStream())
-			{
-				formatter.Serialize(stream, new PrimitiveDataType(typeof(Fruit)));
-				stream.Position = 0;
+			var copy = SerializationUtilities.CloneBinary(new PrimitiveDataType(typeof(Fruit)));
 
-				var copy = (PrimitiveDataType)formatter.Deserialize(stream);
-
-				Assert.Equal(typeof(Fruit), copy.ValueType);
-			}
+			Assert.Equal(typeof(Fruit), copy.ValueType);
 		}
 	}
 }
