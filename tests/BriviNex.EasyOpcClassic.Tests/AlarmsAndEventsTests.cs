@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BriviNex.BaseLib.Instrumentation;
 using BriviNex.BaseLib.Navigation;
 using BriviNex.EasyOpc;
 using BriviNex.EasyOpc.AlarmsAndEvents;
@@ -143,22 +142,8 @@ namespace BriviNex.EasyOpcClassic.Tests
 		{
 			// As DataAccessTests.AClientLogEntryIsRaisedOnce, for the A&E client.
 			Assert.NotNull(EasyAEClientCore.SharedServiceProvider);
-			var messages = new List<string>();
-			LogEntryEventHandler handler = (sender, e) => { lock (messages) messages.Add(e.Message); };
-			EasyAEClientCore.LogEntry += handler;
-			try
-			{
-				EasyAEClientEventSource.Log.CallbackError("FirstLogged", "type", "source", "descend");
-				EasyAEClientEventSource.Log.CallbackError("SecondLogged", "type", "source", "descend");
-				Assert.True(Servers.WaitFor(() => { lock (messages) return messages.Any(m => m.Contains("SecondLogged")); }, 10000),
-					"the entries were not raised");
-				lock (messages)
-					Assert.Single(messages, m => m.Contains("FirstLogged"));
-			}
-			finally
-			{
-				EasyAEClientCore.LogEntry -= handler;
-			}
+			DataAccessTests.AssertLogEntryRaisedOnce(handler => EasyAEClientCore.LogEntry += handler, handler => EasyAEClientCore.LogEntry -= handler,
+				message => EasyAEClientEventSource.Log.CallbackError(message, "type", "source", "descend"));
 		}
 
 		[Fact]

@@ -152,19 +152,18 @@ namespace BriviNex.EasyOpcClassic.Tests
 			Assert.Contains("opcda", results[0].Exception.ToString());
 		}
 
-		[Fact]
-		public void AClientLogEntryIsRaisedOnce()
+		// Logs two entries through the client's event source while a handler is on the client's LogEntry event. The
+		// entries are raised in order, so when the second has come, any repeat of the first has come too.
+		internal static void AssertLogEntryRaisedOnce(Action<LogEntryEventHandler> addHandler,
+			Action<LogEntryEventHandler> removeHandler, Action<string> logCallbackError)
 		{
-			// The shared client services are activated (as by any client use) before the entries are logged; the entries
-			// are raised in order, so when the second has come, any repeat of the first has come too.
-			Assert.NotNull(EasyDAClientCore.SharedServiceProvider);
 			var messages = new List<string>();
 			LogEntryEventHandler handler = (sender, e) => { lock (messages) messages.Add(e.Message); };
-			EasyDAClientCore.LogEntry += handler;
+			addHandler(handler);
 			try
 			{
-				EasyDAClientEventSource.Log.CallbackError("FirstLogged", "type", "source", "descend");
-				EasyDAClientEventSource.Log.CallbackError("SecondLogged", "type", "source", "descend");
+				logCallbackError("FirstLogged");
+				logCallbackError("SecondLogged");
 				Assert.True(Servers.WaitFor(() => { lock (messages) return messages.Any(m => m.Contains("SecondLogged")); }, 10000),
 					"the entries were not raised");
 				lock (messages)
@@ -172,8 +171,17 @@ namespace BriviNex.EasyOpcClassic.Tests
 			}
 			finally
 			{
-				EasyDAClientCore.LogEntry -= handler;
+				removeHandler(handler);
 			}
+		}
+
+		[Fact]
+		public void AClientLogEntryIsRaisedOnce()
+		{
+			// The shared client services are activated (as by any client use) before the entries are logged.
+			Assert.NotNull(EasyDAClientCore.SharedServiceProvider);
+			AssertLogEntryRaisedOnce(handler => EasyDAClientCore.LogEntry += handler, handler => EasyDAClientCore.LogEntry -= handler,
+				message => EasyDAClientEventSource.Log.CallbackError(message, "type", "source", "descend"));
 		}
 	}
 
