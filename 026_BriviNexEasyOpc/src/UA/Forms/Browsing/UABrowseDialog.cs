@@ -67,9 +67,11 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
         [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
         public UABrowseDialog([NotNull] IContainer container)
         {
-            // This overload only validates its argument. It neither calls Construct nor adds the
-            // instance to the container, so the fields the invariant requires are left unset here.
+            // This overload validates its argument, calls Construct to set the fields the invariant
+            // requires, and adds the instance to the container.
             ContractUtils.RequiresNotNull(container, "container");
+            Construct();
+            container.Add(this);
         }
 
         #region Mode
