@@ -100,6 +100,10 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
 			// The base constructor has already run with the argument by the time this check
 			// executes.
 			BriviNex.BaseLib.Diagnostics.Contracts.ContractUtils.RequiresNotNull(browseMode, nameof(browseMode));
+			AnchorElementType = browseMode.AnchorElementType;
+			NodeBrowseFilter = browseMode.NodeBrowseFilter;
+			SelectableNodeClasses = browseMode.SelectableNodeClasses;
+			SelectElementType = browseMode.SelectElementType;
 		}
 
 		/// <exclude/>
@@ -109,6 +113,10 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
 			: base(info, context)
 		{
 			BriviNex.BaseLib.Diagnostics.Contracts.ContractUtils.RequiresNotNull(info, nameof(info));
+			AnchorElementType = (UAElementType) info.GetValue("AnchorElementType", typeof(UAElementType));
+			NodeBrowseFilter = (UANodeBrowseFilter) info.GetValue("NodeBrowseFilter", typeof(UANodeBrowseFilter));
+			SelectElementType = (UAElementType) info.GetValue("SelectElementType", typeof(UAElementType));
+			SelectableNodeClasses = (UANodeClass) info.GetValue("SelectableNodeClasses", typeof(UANodeClass));
 		}
 
 		/// <summary>
