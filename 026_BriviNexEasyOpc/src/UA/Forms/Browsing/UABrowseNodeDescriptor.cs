@@ -183,6 +183,10 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
 			: base(info, context)
 		{
 			ContractUtils.RequiresNotNull(info, nameof(info));
+
+			EndpointDescriptor = (UAEndpointDescriptor)info.GetValue("EndpointDescriptor", typeof(UAEndpointDescriptor));
+			NodeDescriptor = (UANodeDescriptor)info.GetValue("NodeDescriptor", typeof(UANodeDescriptor));
+			AttributeId = (UAAttributeId)info.GetValue("AttributeId", typeof(UAAttributeId));
 		}
 
 		/// <summary>
