@@ -84,6 +84,12 @@ public sealed class UABrowseNodeElement: Info, ComTypes._UABrowseNodeElement
         System.Runtime.Serialization.StreamingContext context) : base(info, context)
     {
         ContractUtils.RequiresNotNull(info, "info");
+        this.HostElement = (BriviNex.BaseLib.Network.HostElement)info.GetValue(
+            "HostElement", typeof(BriviNex.BaseLib.Network.HostElement));
+        this.ApplicationElement = (BriviNex.EasyOpc.UA.Discovery.UAApplicationElement)info.GetValue(
+            "ApplicationElement", typeof(BriviNex.EasyOpc.UA.Discovery.UAApplicationElement));
+        this.NodeElement = (BriviNex.EasyOpc.UA.AddressSpace.UANodeElement)info.GetValue(
+            "NodeElement", typeof(BriviNex.EasyOpc.UA.AddressSpace.UANodeElement));
     }
 
 #region Public Static Properties
