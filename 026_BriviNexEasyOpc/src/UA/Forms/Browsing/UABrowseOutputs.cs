@@ -210,7 +210,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
         {
             [System.Diagnostics.Contracts.Pure, JetBrains.Annotations.Pure]
             get { return _currentNodeElement; }
-            set { _currentNodeElement = value; }
+            set { ContractUtils.RequiresNotNull(value, "value"); _currentNodeElement = value; }
         }
 
         /// <summary>
