@@ -93,9 +93,11 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
         [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
         public UADataDialog([NotNull] IContainer container)
         {
-            // Only the argument is checked here; this overload does not call Construct, so none of
-            // its defaults or resets are applied by this constructor.
+            // The argument is checked, the dialog joins the container, and Construct applies
+            // its defaults and resets.
             ContractUtils.RequiresNotNull(container, "container");
+            container.Add(this);
+            Construct();
         }
 
         /// <summary>
