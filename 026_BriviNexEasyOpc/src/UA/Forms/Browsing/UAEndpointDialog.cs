@@ -102,7 +102,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
             }
 
             // Construct calls InitializeComponent and ResetArguments, which set the defaults; the
-            // container constructor below checks only its argument and calls neither.
+            // container constructor below calls it as well.
             Construct();
         }
 
@@ -113,9 +113,11 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
         [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
         public UAEndpointDialog([NotNull] IContainer container)
         {
-            // Only the argument is checked here, so properties keep their field defaults and the
-            // components container is not created.
+            // The dialog joins the given container and gets the same defaults as the default
+            // constructor sets.
             ContractUtils.RequiresNotNull(container, "container");
+            container.Add(this);
+            Construct();
         }
         #endregion
 
@@ -352,8 +354,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
         /// </param>
         protected override void Dispose(bool disposing)
         {
-            // components is null when the container constructor was used, since
-            // InitializeComponent never ran.
+            // components is null until InitializeComponent has run.
             if (disposing && (components != null))
             {
                 components.Dispose();
