@@ -105,9 +105,11 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
         [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
         public UAHostAndEndpointDialog([NotNull] IContainer container)
         {
-            // This path runs no initialization, so ManualNodes stays false rather than its
-            // declared default of true.
+            // The dialog joins the container, and Construct applies the same defaults as the
+            // default constructor.
             ContractUtils.RequiresNotNull(container, "container");
+            container.Add(this);
+            Construct();
         }
         #endregion
 
@@ -138,7 +140,12 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
         public UAEndpointDescriptor EndpointDescriptor
         {
             get { return _endpointDescriptor; }
-            set { _endpointDescriptor = value; }
+            set
+            {
+                if (value == null)
+                    throw new ArgumentNullException("value");
+                _endpointDescriptor = value;
+            }
         }
 
         /// <summary>
@@ -238,7 +245,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
         /// </param>
         protected override void Dispose(bool disposing)
         {
-            // components can be null when the container constructor skipped InitializeComponent.
+            // components can be null when InitializeComponent has not run.
             if (disposing && (components != null))
             {
                 components.Dispose();
