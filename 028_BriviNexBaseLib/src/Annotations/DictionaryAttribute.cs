@@ -27,6 +27,8 @@ namespace BriviNex.BaseLib.Annotations
 		{
 			ContractUtils.RequiresNotNull(keyTypeName, "keyTypeName");
 			ContractUtils.RequiresNotNull(valueTypeName, "valueTypeName");
+			KeyTypeName = keyTypeName;
+			ValueTypeName = valueTypeName;
 		}
 
 
