@@ -25,6 +25,7 @@ namespace BriviNex.BaseLib.Annotations
 		public MembersFromAttribute([NotNull] string sourceTypeName)
 		{
 			ContractUtils.RequiresNotNull(sourceTypeName, "sourceTypeName");
+			SourceTypeName = sourceTypeName;
 		}
 
 
