@@ -27,6 +27,7 @@ namespace BriviNex.BaseLib.Annotations
 			// A null name is rejected. The Type overload substitutes "" when
 			// Type.AssemblyQualifiedName is null, as it is for generic type parameters.
 			ContractUtils.RequiresNotNull(elementTypeName, "elementTypeName");
+			ElementTypeName = elementTypeName;
 		}
 
 
