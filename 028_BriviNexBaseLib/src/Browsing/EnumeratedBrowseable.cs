@@ -114,6 +114,11 @@ namespace BriviNex.BaseLib.Browsing
             // children.
             ContractUtils.RequiresNotNull(branches, "branches");
             ContractUtils.RequiresNotNull(leaves, "leaves");
+
+            Branches = branches;
+            MayPreenumerateBranches = mayPreenumerateBranches;
+            Leaves = leaves;
+            MayPreenumerateLeaves = mayPreenumerateLeaves;
         }
 
         /// <summary>
