@@ -46,6 +46,7 @@ namespace BriviNex.BaseLib.Browsing
             // The base is required because GetBrowseablesForParentNode always places it first in
             // the list.
             ContractUtils.RequiresNotNull(baseBrowseable, "baseBrowseable");
+            this.BaseBrowseable = baseBrowseable;
         }
 
         /// <summary>
