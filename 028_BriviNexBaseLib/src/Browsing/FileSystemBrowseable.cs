@@ -58,6 +58,12 @@ namespace BriviNex.BaseLib.Browsing
                 exceptions = EnumerableUtilities.One(exception);
                 return;
             }
+            catch (UnauthorizedAccessException exception)
+            {
+                branches = Enumerable.Empty<object>();
+                exceptions = EnumerableUtilities.One(exception);
+                return;
+            }
             branches = directories.Where(info => (info.Attributes & FileAttributes.Hidden) == 0);
             exceptions = Enumerable.Empty<Exception>();
         }
@@ -98,6 +104,12 @@ namespace BriviNex.BaseLib.Browsing
                 return;
             }
             catch (SecurityException exception)
+            {
+                leaves = Enumerable.Empty<object>();
+                exceptions = EnumerableUtilities.One(exception);
+                return;
+            }
+            catch (UnauthorizedAccessException exception)
             {
                 leaves = Enumerable.Empty<object>();
                 exceptions = EnumerableUtilities.One(exception);
