@@ -195,9 +195,9 @@ namespace BriviNex.BaseLib.Browsing
         public override bool IsLeaf(object parentNode, object node)
         {
             NoContract.RequiresNotNull(node, "node");
-            // The base is not consulted here, so any non-null node of a non-transformed type
-            // counts as a leaf.
-            return this.KeepOriginalLeaves || !this.ShouldTransformType(node.GetType());
+            // Only nodes the base calls leaves count, and transformed types only when originals are kept.
+            return base.IsLeaf(parentNode, node)
+                && (this.KeepOriginalLeaves || !this.ShouldTransformType(node.GetType()));
         }
 
         /// <summary>
