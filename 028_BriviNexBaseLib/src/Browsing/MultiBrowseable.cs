@@ -119,10 +119,9 @@ namespace BriviNex.BaseLib.Browsing
             ContractUtils.RequiresNotNull(parentNode, "parentNode");
             // Overrides must return a sequence, possibly empty, never null.
             ContractUtils.EnsuresNotNullResult<IEnumerable<IBrowseable>>();
-            IEnumerable<IBrowseable> browseables = default(IEnumerable<IBrowseable>);
             // Every element must be non-null because callers invoke methods on each without
             // checking.
-            ContractUtils.Ensures(browseables.All(browseable => browseable != null));
+            ContractUtils.Ensures(Contract.Result<IEnumerable<IBrowseable>>().All(browseable => browseable != null));
             // The return value is irrelevant here; the contract rewriter uses only the stated
             // conditions.
             return default(IEnumerable<IBrowseable>);
