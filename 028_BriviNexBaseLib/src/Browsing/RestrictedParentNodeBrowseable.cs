@@ -40,7 +40,7 @@ public RestrictedParentNodeBrowseable([NotNull] IBrowseable baseBrowseable, [Not
 [CA.RequiresNotNull("parentNodeTypes")]
 [SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly")]
 public RestrictedParentNodeBrowseable([NotNull] IBrowseable baseBrowseable, [NotNull] IEnumerable<Type> parentNodeTypes) :
-    this(baseBrowseable, node => parentNodeTypes.Any(type => node.GetType().IsSameOrSubclassOf(type)))
+    this(baseBrowseable, node => (node != null) && parentNodeTypes.Any(type => node.GetType().IsSameOrSubclassOf(type)))
 {
     Contract.Requires<ArgumentNullException>(baseBrowseable != null);
     Contract.Requires<ArgumentNullException>(parentNodeTypes != null);
