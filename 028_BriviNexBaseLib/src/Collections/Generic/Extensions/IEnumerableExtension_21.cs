@@ -35,7 +35,8 @@ namespace BriviNex.BaseLib.Collections.Generic.Extensions
             ContractUtils.RequiresNotNull(source, nameof(source));
             ContractUtils.EnsuresNotNullResult<TSource>();
 
-            return source.SingleOrDefault(element => element != null);
+            var nonNullElements = source.Where(element => element != null).Take(2).ToList();
+            return nonNullElements.Count == 1 ? nonNullElements[0] : default(TSource);
         }
     }
 }
