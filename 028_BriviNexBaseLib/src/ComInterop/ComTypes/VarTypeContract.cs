@@ -33,13 +33,13 @@ namespace BriviNex.BaseLib.ComInterop.ComTypes
         /// <summary>
         /// Setters on implementations must reject values outside 0..0xFFFF.
         /// </summary>
-        public VarTypes InternalValue { set { Contract.Requires<ArgumentOutOfRangeException>(VarType.IsValidTypeValue((int) value)); } }
+        public VarTypes InternalValue { get { return default(VarTypes); } set { Contract.Requires<ArgumentOutOfRangeException>(VarType.IsValidTypeValue((int) value)); } }
 
         public abstract bool IsArray { get; }
 
         public abstract bool IsElementType { get; }
 
-        public int NumericalValue { set { Contract.Requires<ArgumentOutOfRangeException>(VarType.IsValidTypeValue(value)); } }
+        public int NumericalValue { get { return 0; } set { Contract.Requires<ArgumentOutOfRangeException>(VarType.IsValidTypeValue(value)); } }
 
         public abstract VarType GetElementType();
 
