@@ -113,6 +113,8 @@ namespace BriviNex.BaseLib.ComInterop.Database
             new Collection<Guid>(comClassRegistration.ImplementedCategories.ToList()))
         {
             ContractUtils.RequiresNotNull(comClassRegistration, "comClassRegistration");
+            HumanReadableName = comClassRegistration.HumanReadableName;
+            TypeLibId = comClassRegistration.TypeLibId;
         }
 
         /// <summary>
