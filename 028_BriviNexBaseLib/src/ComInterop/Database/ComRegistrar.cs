@@ -72,9 +72,9 @@ namespace BriviNex.BaseLib.ComInterop.Database
                 if (comServerRegistration.LocalServer32 != null)
                     serverKey.SetValue(null, comServerRegistration.LocalServer32);
 
-                // The AppID goes on the server key as a named value, in braced form, matching the
+                // The AppID goes on the class key as a named value, in braced form, matching the
                 // key created under the AppID root.
-                serverKey.SetValue("AppID", comServerRegistration.AppId.ToString("B"));
+                classKey.SetValue("AppID", comServerRegistration.AppId.ToString("B"));
 
                 // The class's own keys (its ProgIDs, type library and categories), last: it opens and closes the CLSID
                 // key itself
