@@ -118,6 +118,7 @@ namespace BriviNex.BaseLib.ComInterop
             : base(info, context)
         {
             ContractUtils.RequiresNotNull(info, "info");
+            _internalValue = (VarTypes) info.GetInt32("NumericalValue");
         }
 
         #endregion
@@ -316,7 +317,7 @@ if (value == _internalValue) return; if (this.PropertyChanging != null) this.Pro
         public int NumericalValue { [System.Diagnostics.Contracts.Pure] [JetBrains.Annotations.Pure] get { return (int) _internalValue; } set {
 // This property shares its field with InternalValue, but only the "NumericalValue" name is
 // announced here, so listeners bound to InternalValue get no notice of this change.
-if (value == NumericalValue) return; if (this.PropertyChanging != null) this.PropertyChanging(this, new System.ComponentModel.PropertyChangingEventArgs("NumericalValue")); _internalValue = (VarTypes) value; if (this.PropertyChanged != null) this.PropertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs("NumericalValue")); } }
+Always.Requires<ArgumentOutOfRangeException>(IsValidTypeValue(value), nameof(value)); if (value == NumericalValue) return; if (this.PropertyChanging != null) this.PropertyChanging(this, new System.ComponentModel.PropertyChangingEventArgs("NumericalValue")); _internalValue = (VarTypes) value; if (this.PropertyChanged != null) this.PropertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs("NumericalValue")); } }
 
 #endregion
 
