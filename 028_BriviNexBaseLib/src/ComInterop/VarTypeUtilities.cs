@@ -59,9 +59,8 @@ namespace BriviNex.BaseLib.ComInterop
                 // Char and UInt16 both map to UI2, so converting back yields UInt16, not Char.
                 case TypeCode.Char: varType = VarTypes.UI2; break;
                 case TypeCode.DateTime: varType = VarTypes.Date; break;
-                // DBNull is mapped to DispatchObject, not Null; TypeFromVarType does not return
-                // DBNull for it.
-                case TypeCode.DBNull: varType = VarTypes.DispatchObject; break;
+                // DBNull is mapped to Null.
+                case TypeCode.DBNull: varType = VarTypes.Null; break;
                 case TypeCode.Decimal: varType = VarTypes.Decimal; break;
                 case TypeCode.Double: varType = VarTypes.R8; break;
                 case TypeCode.Empty: varType = VarTypes.Empty; break;
