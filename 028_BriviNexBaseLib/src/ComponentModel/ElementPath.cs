@@ -146,11 +146,16 @@ public static partial class ElementPath
 
         var structure = new StringBuilder();
         bool first = true;
+        bool elementOpen = false;
+        int lastElementStart = 0;
 
         foreach (string segment in elements)
         {
             if ((segment == null) || (segment.Length == 0))
                 continue;
+
+            if (!elementOpen)
+                lastElementStart = structure.Length;
 
             // Open and close pieces attach directly to their neighbor; only standard members get a
             // member separator.
@@ -158,6 +163,7 @@ public static partial class ElementPath
                 structure.Append(MemberSeparator);
 
             structure.Append(segment);
+            elementOpen = segment.EndsWith(MemberNameTypeNameSeparator);
             first = false;
         }
 
@@ -169,7 +175,9 @@ public static partial class ElementPath
             var memberName = GetMemberName(element);
             // The separator is added even when no segment was written, so an empty path gives a
             // leading separator.
-            structure.Append(MemberSeparator);
+            structure.Length = lastElementStart;
+            if (first || structure.Length > 0)
+                structure.Append(MemberSeparator);
             structure.Append(MakeMemberNameType(memberName, typeName));
         }
 
