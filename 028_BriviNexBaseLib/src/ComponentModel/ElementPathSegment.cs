@@ -80,6 +80,12 @@ namespace BriviNex.BaseLib.ComponentModel
             ContractUtils.RequiresNotNull(objectType, "objectType");
             ContractUtils.RequiresNotNull(memberName, "memberName");
             ContractUtils.RequiresNotNull(memberInfo, "memberInfo");
+
+            ObjectType = objectType;
+            MemberName = memberName;
+            MemberInfo = memberInfo;
+            ExtenderProvider = extenderProvider;
+            ExtenderEventProvider = extenderEventProvider;
         }
 
         /// <summary>
