@@ -42,6 +42,8 @@ internal class FieldInfoDescriptor : PropertyDescriptor
         // Runs after the base constructor call, which merges the field's own inherited attributes
         // with addedAttributes and has already read fieldInfo.Name.
         ContractUtils.RequiresNotNull(fieldInfo, "fieldInfo");
+        _fieldInfo = fieldInfo;
+        _asReadOnly = setReadOnly;
     }
 
     /// <summary>
