@@ -32,6 +32,8 @@ namespace BriviNex.BaseLib.ComponentModel.Linking
             Diagnostics.Contracts.ContractUtils.RequiresNotNull(targetType, "targetType");
             Diagnostics.Contracts.ContractUtils.RequiresNotNull(targetObject, "targetObject");
             Diagnostics.Contracts.ContractUtils.RequiresNotNull(memberInfo, "memberInfo");
+            TargetObject = targetObject;
+            MemberInfo = memberInfo;
         }
 
         /// <summary>
@@ -50,6 +52,8 @@ namespace BriviNex.BaseLib.ComponentModel.Linking
             Diagnostics.Contracts.ContractUtils.RequiresNotNull(targetType, "targetType");
             Diagnostics.Contracts.ContractUtils.RequiresNotNull(targetObject, "targetObject");
             Diagnostics.Contracts.ContractUtils.RequiresNotNull(memberName, "memberName");
+            TargetObject = targetObject;
+            MemberInfo = targetType.GetMember(memberName)[0];
         }
 
         /// <summary>
