@@ -27,6 +27,12 @@ namespace BriviNex.BaseLib.ComponentModel.Referencing
             ContractUtils.RequiresNotNull(objectType, nameof(objectType));
             ContractUtils.RequiresNotNull(memberName, nameof(memberName));
             ContractUtils.RequiresNotNull(memberInfo, nameof(memberInfo));
+
+            this.ObjectType = objectType;
+            this.MemberName = memberName;
+            this.MemberInfo = memberInfo;
+            this.ExtenderProvider = extenderProvider;
+            this.ExtenderEventProvider = extenderEventProvider;
         }
 
         [CanBeNull]
