@@ -125,7 +125,7 @@ namespace BriviNex.BaseLib.ComponentModel.Referencing
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [JetBrains.Annotations.NotNull]
-        private string _sourcePath;
+        private string _sourcePath = DefaultSourcePath;
 
         [CanBeNull]
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
