@@ -84,9 +84,12 @@ namespace BriviNex.BaseLib.ComponentModel.Referencing
         private ValueTarget([NotNull] SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
-            // The base constructor restores the inherited state; the fields of this class are not
-            // read back here, so _targetPath keeps no value from info.
+            // The base constructor restores the inherited state; the fields of this class are read
+            // back here under the names used by GetObjectData.
             ContractUtils.RequiresNotNull(info, nameof(info));
+            _targetComponent = (IComponent)info.GetValue("TargetComponent", typeof(IComponent));
+            _extenderProvider = (IExtenderProvider)info.GetValue("ExtenderProvider", typeof(IExtenderProvider));
+            _targetPath = info.GetString("TargetPath");
         }
 
         /// <summary>Occurs when a property value changes.</summary>
@@ -166,7 +169,7 @@ namespace BriviNex.BaseLib.ComponentModel.Referencing
             // with no interfaces the type alone decides.
             return type.GetInterfaces()
                 .Select(ComponentUtilities.GetDefaultErrorMemberPath)
-                .FirstOrDefault() ??
+                .FirstOrDefault(path => path != null) ??
                 ComponentUtilities.GetDefaultErrorMemberPath(type);
         }
 
@@ -182,7 +185,7 @@ namespace BriviNex.BaseLib.ComponentModel.Referencing
             // non-null path takes precedence over the concrete type.
             return type.GetInterfaces()
                 .Select(ComponentUtilities.GetDefaultMemberPath)
-                .FirstOrDefault() ??
+                .FirstOrDefault(path => path != null) ??
                 ComponentUtilities.GetDefaultMemberPath(type);
         }
 
