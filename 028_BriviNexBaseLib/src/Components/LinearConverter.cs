@@ -119,8 +119,10 @@ namespace BriviNex.BaseLib.Components
 		[SuppressMessage("Microsoft.Security", "CA2122:DoNotIndirectlyExposeMethodsWithLinkDemands")]
 		[SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
 		public LinearConverter([NotNull] IContainer container)
+			: this()
 		{
 			ContractUtils.RequiresNotNull((object)container, nameof(container));
+			container.Add(this);
 		}
 
 		/// <summary>
@@ -132,6 +134,14 @@ namespace BriviNex.BaseLib.Components
 			: base(linearConverter)
 		{
 			ContractUtils.RequiresNotNull((object)linearConverter, nameof(linearConverter));
+			X1 = linearConverter.X1;
+			X2 = linearConverter.X2;
+			Y1 = linearConverter.Y1;
+			Y2 = linearConverter.Y2;
+			OffX1Limit = linearConverter.OffX1Limit;
+			OffX2Limit = linearConverter.OffX2Limit;
+			OffY1Limit = linearConverter.OffY1Limit;
+			OffY2Limit = linearConverter.OffY2Limit;
 		}
 
 		/// <summary>
@@ -145,6 +155,14 @@ namespace BriviNex.BaseLib.Components
 			: base(info, context)
 		{
 			ContractUtils.RequiresNotNull((object)info, nameof(info));
+			X1 = info.GetDouble(nameof(X1));
+			X2 = info.GetDouble(nameof(X2));
+			Y1 = info.GetDouble(nameof(Y1));
+			Y2 = info.GetDouble(nameof(Y2));
+			OffX1Limit = (OffLimitBehavior)info.GetValue(nameof(OffX1Limit), typeof(OffLimitBehavior));
+			OffX2Limit = (OffLimitBehavior)info.GetValue(nameof(OffX2Limit), typeof(OffLimitBehavior));
+			OffY1Limit = (OffLimitBehavior)info.GetValue(nameof(OffY1Limit), typeof(OffLimitBehavior));
+			OffY2Limit = (OffLimitBehavior)info.GetValue(nameof(OffY2Limit), typeof(OffLimitBehavior));
 		}
 
 		#endregion Constructors and Destructor
