@@ -98,6 +98,8 @@ namespace BriviNex.BaseLib.Components
 		public StatusToColorConverter([NotNull] IContainer container)
 		{
 			ContractUtils.RequiresNotNull(container, "container");
+			Construct();
+			container.Add(this);
 		}
 
 		/// <summary>
@@ -109,6 +111,10 @@ namespace BriviNex.BaseLib.Components
 		public StatusToColorConverter([NotNull] StatusToColorConverter statusToColorConverter) : base(statusToColorConverter)
 		{
 			ContractUtils.RequiresNotNull(statusToColorConverter, "statusToColorConverter");
+			UnknownColor = statusToColorConverter.UnknownColor;
+			NormalColor = statusToColorConverter.NormalColor;
+			WarningColor = statusToColorConverter.WarningColor;
+			ErrorColor = statusToColorConverter.ErrorColor;
 		}
 
 		/// <summary>
@@ -126,6 +132,10 @@ namespace BriviNex.BaseLib.Components
 			: base(info, context)
 		{
 			ContractUtils.RequiresNotNull(info, "info");
+			UnknownColor = (Color)info.GetValue("UnknownColor", typeof(Color));
+			NormalColor = (Color)info.GetValue("NormalColor", typeof(Color));
+			WarningColor = (Color)info.GetValue("WarningColor", typeof(Color));
+			ErrorColor = (Color)info.GetValue("ErrorColor", typeof(Color));
 		}
 
 
