@@ -248,7 +248,7 @@ private List<object> GetTypeServiceList([NotNull] Type serviceType)
 
     // Every provider is queried on each call, with no caching. Providers that return null are
     // dropped.
-    return (_servicesByProviderAndType.RowHeaders
+    return (ServiceProviders
         .Select(provider => new MemberwiseKeyValuePair(provider, provider.GetService(serviceType)))
         .Where(pair => pair.Value != null)
         .Select(pair => pair.Value)
