@@ -49,6 +49,7 @@ public abstract class DisposableInterfaceCompositorBase<TInterface> : InterfaceC
         // Postcondition: after any Dispose call, with either argument, the instance counts as
         // disposed.
         Contract.Ensures(_disposed);
+        _disposed = true;
     }
 }
 }
