@@ -32,7 +32,7 @@ namespace BriviNex.BaseLib.Configuration
         /// If the object is modified, the <see cref="ConfigurationChanged"/> event should be called.
         /// </summary>
         [InvalidValue(null, typeof(ArgumentNullException))]
-        public object Configuration { get { return _interfaceConfigurations; } }
+        public object Configuration { get { return _interfaceConfigurations; } set { ContractUtils.RequiresNotNull(value, "value"); } }
 
         /// <summary>
         /// Handlers are excluded from serialization, so subscribers are not carried along when the
