@@ -50,8 +50,8 @@ namespace BriviNex.BaseLib.Connectivity
         [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
         public ConnectivityBase()
         {
-            // Only this constructor calls Construct. The copy, container and serialization
-            // constructors skip it, so any setup placed in an override of Construct is missing
+            // Only this constructor and the container constructor call Construct. The copy and
+            // serialization constructors skip it, so any setup placed in an override of Construct is missing
             // from instances built through those constructors. Because the call is virtual and
             // made from a constructor, a derived override runs before the derived constructor
             // body, when only the derived field initializers have completed.
@@ -83,8 +83,10 @@ namespace BriviNex.BaseLib.Connectivity
         public ConnectivityBase([NotNull] IContainer container)
         {
             // No base constructor is named here, so Widget is built with its parameterless
-            // constructor, and Construct is not called.
+            // constructor.
             ContractUtils.RequiresNotNull(container, "container");
+            Construct();
+            container.Add(this);
         }
 
         /// <summary>
