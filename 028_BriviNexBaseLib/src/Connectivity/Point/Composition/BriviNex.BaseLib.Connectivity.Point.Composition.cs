@@ -45,6 +45,7 @@ public abstract class CompositePointActor<TOperatePointService, TPointActor> : P
         // The compositor is checked here; derived constructors may repeat the check for their own
         // parameter name.
         ContractUtils.RequiresNotNull(serviceCompositor, "serviceCompositor");
+        ServiceCompositor = serviceCompositor;
     }
 
     /// <summary>
