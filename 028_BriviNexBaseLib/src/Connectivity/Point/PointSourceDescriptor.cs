@@ -98,6 +98,9 @@ namespace BriviNex.BaseLib.Connectivity.Point
             : base(info, context)
         {
             ContractUtils.RequiresNotNull(info, "info");
+
+            _point = info.GetValue("Point", typeof(object));
+            _subscribeParameters = info.GetValue("Parameters", typeof(object));
         }
 
         /// <summary>
