@@ -32,6 +32,13 @@ namespace BriviNex.BaseLib.Connectivity.Point.Reactive
             ContractUtils.RequiresNotNull(arguments, "arguments");
             ContractUtils.RequiresNotNull(successSelector, "successSelector");
             ContractUtils.RequiresNotNull(failureSelector, "failureSelector");
+
+            _reactive = reactive;
+            _point = point;
+            _parameters = parameters;
+            _arguments = arguments;
+            _successSelector = successSelector;
+            _failureSelector = failureSelector;
         }
 
         [NotNull]
