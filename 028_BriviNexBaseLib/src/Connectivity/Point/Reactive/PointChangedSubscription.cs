@@ -20,6 +20,8 @@ namespace BriviNex.BaseLib.Connectivity.Point.Reactive
         {
             ContractUtils.RequiresNotNull(observable, "observable");
             ContractUtils.RequiresNotNull(observer, "observer");
+            Observable = observable;
+            Observer = observer;
         }
 
         [NotNull]
@@ -32,8 +34,8 @@ namespace BriviNex.BaseLib.Connectivity.Point.Reactive
 
         ~PointChangedSubscription()
         {
-            // The finalizer path passes false. Dispose(bool) does the same work either way, so the
-            // observable and observer may be touched from the finalizer thread.
+            // The finalizer path passes false. Dispose(bool) then leaves the observable and observer
+            // untouched, since they must not be used from the finalizer thread.
             Dispose(false);
         }
 
@@ -63,8 +65,11 @@ namespace BriviNex.BaseLib.Connectivity.Point.Reactive
             {
                 // The observable drops this subscription before the observer sees completion. This
                 // way no further OnNext reaches a completed observer.
-                Observable.SubscriptionDisposed(this);
-                Observer.OnCompleted();
+                if (disposing)
+                {
+                    Observable.SubscriptionDisposed(this);
+                    Observer.OnCompleted();
+                }
                 _disposed = true;
             }
         }
