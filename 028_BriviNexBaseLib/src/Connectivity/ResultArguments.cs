@@ -66,9 +66,11 @@ public class ResultArguments : Info, ICloneable
     [SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "0")]
     public ResultArguments([NotNull] ResultArguments resultArguments)
     {
-        // Only validates the argument; no values are copied from it, so the new instance keeps the
-        // field defaults, including a null error message.
+        // Validates the argument and copies the error code, message and exception from it.
         ContractUtils.RequiresNotNull(resultArguments, "resultArguments");
+        ErrorCode = resultArguments.ErrorCode;
+        _errorMessage = resultArguments.ErrorMessage;
+        Exception = resultArguments.Exception;
     }
 
 
@@ -77,9 +79,12 @@ public class ResultArguments : Info, ICloneable
     protected ResultArguments([NotNull] SerializationInfo info, StreamingContext context)
         : base(info, context)
     {
-        // The error code, message and exception are not read back here; only the base class
-        // restores its own state from the serialization info.
+        // The base class restores its own state; the error code, message and normalized exception
+        // are read back here.
         ContractUtils.RequiresNotNull(info, "info");
+        ErrorCode = info.GetInt32("ErrorCode");
+        _errorMessage = info.GetString("ErrorMessage") ?? "";
+        Exception = (NormalizedException)info.GetValue("NormalizedException", typeof(NormalizedException));
     }
 
 
