@@ -57,7 +57,7 @@ namespace BriviNex.BaseLib.Diagnostics.Utilities
             var traceNumber = Interlocked.Increment(ref _traceNumber);
             // With no arguments the format is written verbatim, so braces in it cannot cause a
             // FormatException.
-            var message = (args == null)
+            var message = (args == null || args.Length == 0)
                 ? format
                 : String.Format(format, args);
             // The number is taken before formatting, so numbers may appear out of order across
