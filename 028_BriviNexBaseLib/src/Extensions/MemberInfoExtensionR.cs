@@ -180,9 +180,18 @@ namespace BriviNex.BaseLib.Extensions
                 parameterStrings[index] = memberInfo.GetParameterString(index,
                     withDelegateParameters && index == count - 1, "{1} {0}", typeNameFormatInfo);
             }
-            // With asExtension, the first remaining parameter is labelled as the extension target;
-            // it is not the parameter that was skipped.
-            if (asExtension && count > 0)
+            // With asExtension, the skipped this parameter is put back in front and labelled as the
+            // extension target; if none was skipped, the first parameter is labelled.
+            ParameterInfo[] allParameters = memberInfo.MemberType == MemberTypes.Method
+                ? ((MethodInfo)memberInfo).GetParameters()
+                : null;
+            if (asExtension && allParameters != null && allParameters.Length > count)
+            {
+                string thisString = string.Format("{1} {0}", allParameters[0].Name,
+                    allParameters[0].ParameterType.TypeString(typeNameFormatInfo, withDelegateParameters && count == 0));
+                parameterStrings = new[] { "this " + thisString }.Concat(parameterStrings).ToArray();
+            }
+            else if (asExtension && count > 0)
                 parameterStrings[0] = "this " + parameterStrings[0];
 
             string result = "(" + string.Join(", ", parameterStrings) + ")";
