@@ -34,6 +34,9 @@ System.AttributeTargets.Interface, AllowMultiple = true)]
             ContractUtils.RequiresNotNull(typeName, "typeName");
             ContractUtils.RequiresNotNull(baseTypeName, "baseTypeName");
             ContractUtils.RequiresNotNull(facetGuid, "facetGuid");
+            this.TypeName = typeName;
+            this.BaseTypeName = baseTypeName;
+            this.FacetGuid = facetGuid;
         }
 
         /// <summary>
