@@ -26,7 +26,7 @@ namespace BriviNex.BaseLib.Formatting
     public partial class CommonFormatter<TArg> : ICustomFormatter
     {
         /// <summary>
-        /// Keyed by each specifier's full Format text, so one specifier text can hold only one
+        /// Keyed by each specifier's name (its Format text without any parentheses), so one name can hold only one
         /// definition. Add throws ArgumentException on a duplicate key.
         /// </summary>
         private class CustomSpecifierCollection : KeyedCollection<string, CustomSpecifierEntry>
@@ -36,9 +36,9 @@ namespace BriviNex.BaseLib.Formatting
             {
                 ContractUtils.EnsuresNotNullResult<string>();
 
-                // The key is the whole specifier string as given to SpecifierElement.Parse,
-                // including any trailing "()". Lookups compare it by ordinal equality.
-                return item.SpecifierElement.Format;
+                // The key is the specifier string as given to SpecifierElement.Parse, without
+                // any trailing "()". Lookups compare it by ordinal equality.
+                return GetSpecifierName(item.SpecifierElement.Format);
             }
         }
 
@@ -78,6 +78,13 @@ namespace BriviNex.BaseLib.Formatting
 
         [NotNull]
         private readonly CustomSpecifierCollection _customSpecifierCollection = new CustomSpecifierCollection();
+
+        [NotNull]
+        private static string GetSpecifierName([NotNull] string format)
+        {
+            var index = format.IndexOf('(');
+            return index < 0 ? format : format.Substring(0, index);
+        }
 
         /// <summary>
         /// Empty means there is no default. Format then needs a non-empty format string of its own.
@@ -365,8 +372,8 @@ namespace BriviNex.BaseLib.Formatting
             {
                 var specifierElement = SpecifierElement.Parse(formatSpecifier);
                 // Parse throws FormatException for a malformed specifier instead of returning
-                // false. The lookup key is the specifier text itself.
-                return _customSpecifierCollection.Contains(specifierElement.Format);
+                // false. The lookup key is the specifier name without any parentheses.
+                return _customSpecifierCollection.Contains(GetSpecifierName(specifierElement.Format));
             }
         }
 
