@@ -71,8 +71,8 @@ namespace BriviNex.BaseLib.Formatting
                 }
             }
 
-            // Format keeps the whole input, including the first character and any "()".
-            specifierElement.Format = specifier;
+            // Format keeps the whole input, including the first character but without any "()".
+            specifierElement.Format = specifierElement.HasParameter ? specifier.Substring(0, specifier.Length - 2) : specifier;
             return specifierElement;
         }
 
