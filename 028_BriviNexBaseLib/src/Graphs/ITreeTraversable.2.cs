@@ -3,7 +3,9 @@ namespace BriviNex.BaseLib.Graphs;
 /// <summary>
 ///    An interface for entities that are capable of producing a tree traversor.
 /// </summary>
+#if CONTRACTS_FULL
 [System.Diagnostics.Contracts.ContractClass(typeof(TreeTraversableContract<>))]
+#endif
 [System.Runtime.InteropServices.ComVisible(false)]
 public interface ITreeTraversable<T>
 {
