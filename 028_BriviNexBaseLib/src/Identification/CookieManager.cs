@@ -33,6 +33,10 @@ namespace BriviNex.BaseLib.Identification
             // Only masks of the form 2^n - 1 pass. For example, 0xFF passes, but 0x0F0 fails
             // because 0x0F0 & 0x0F1 is nonzero.
             Contract.Requires<ArgumentException>(IsValidMask(mask), "mask");
+
+            Mask = mask;
+            Offset = offset;
+            Shared = shared;
         }
 
         /// <summary>
