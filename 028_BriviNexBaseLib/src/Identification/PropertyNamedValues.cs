@@ -58,6 +58,8 @@ namespace BriviNex.BaseLib.Identification
             // The single-argument constructor passes the providing type as its own value type.
             ContractUtils.RequiresNotNull(providingType, "providingType");
             ContractUtils.RequiresNotNull(valueType, "valueType");
+            ProvidingType = providingType;
+            ValueType = valueType;
         }
         #endregion
 
