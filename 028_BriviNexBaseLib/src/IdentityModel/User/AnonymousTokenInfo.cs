@@ -84,7 +84,7 @@ namespace BriviNex.BaseLib.IdentityModel.User
         }
 
         // Binary deserialization constructor; the base constructor restores the inherited state,
-        // and nothing here reads the "IsConfigured" value that GetObjectData writes.
+        // and the "IsConfigured" value that GetObjectData writes is read back here.
         [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
         [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
         private AnonymousTokenInfo([NotNull] SerializationInfo info, StreamingContext context)
@@ -94,6 +94,8 @@ namespace BriviNex.BaseLib.IdentityModel.User
             // ReSharper disable HeuristicUnreachableCode
             ContractUtils.RequiresNotNull(info, "info");
             // ReSharper restore HeuristicUnreachableCode
+
+            IsConfigured = info.GetBoolean("IsConfigured");
         }
 
         /// <summary>
