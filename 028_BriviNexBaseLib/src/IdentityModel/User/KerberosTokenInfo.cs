@@ -94,8 +94,8 @@ namespace BriviNex.BaseLib.IdentityModel.User
             // ReSharper restore HeuristicUnreachableCode
         }
 
-        // Binary deserialization constructor; only the base state is restored here, so the
-        // NetworkSecurity that GetObjectData writes is not read back in this constructor.
+        // Binary deserialization constructor; restores the base state and the NetworkSecurity
+        // that GetObjectData writes.
         [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
         [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
         private KerberosTokenInfo([NotNull] SerializationInfo info, StreamingContext context)
@@ -105,6 +105,8 @@ namespace BriviNex.BaseLib.IdentityModel.User
             // ReSharper disable HeuristicUnreachableCode
             ContractUtils.RequiresNotNull(info, "info");
             // ReSharper restore HeuristicUnreachableCode
+
+            _networkSecurity = (NetworkSecurity)info.GetValue("NetworkSecurity", typeof(NetworkSecurity));
         }
 
         [NotNull]
