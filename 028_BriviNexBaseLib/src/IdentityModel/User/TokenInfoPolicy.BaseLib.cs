@@ -17,8 +17,11 @@ namespace BriviNex.BaseLib.IdentityModel.User
         public TokenInfoPolicy([JetBrains.Annotations.NotNull] string tokenProfile)
         {
             // The empty-string constructor passes this check, so only a null profile is rejected.
-            // The argument is not stored in this body, so TokenProfile is not set from it.
+            // The argument is stored as TokenProfile; the other string properties start empty.
             BriviNex.BaseLib.Diagnostics.Contracts.ContractUtils.RequiresNotNull(tokenProfile, "tokenProfile");
+            this.TokenProfile = tokenProfile;
+            this.SecurityPolicyUri = string.Empty;
+            this.ServicePrincipalName = string.Empty;
         }
 
         /// <summary />
@@ -40,8 +43,8 @@ namespace BriviNex.BaseLib.IdentityModel.User
         /// <summary />
         public override string ToString()
         {
-            // Returns TokenProfile unchanged, so the result is null whenever TokenProfile has not
-            // been assigned.
+            // Returns TokenProfile unchanged; the constructors always assign it, so the result is
+            // not null.
             return this.TokenProfile;
         }
 
