@@ -80,14 +80,18 @@ namespace BriviNex.BaseLib.IdentityModel.User
                 "The AnonymousToken must be specified in the UserIdentity.", "userIdentity.AnonymousTokenInfo != null");
         }
 
-        // Serialization constructor. It only hands info to the base class, so field state beyond
-        // the base comes from whatever the base does with the stored entries.
+        // Serialization constructor. It hands info to the base class, then reads back the four
+        // token info entries written by GetObjectData.
         [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
         [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
         protected UserIdentity([NotNull] SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
             ContractUtils.RequiresNotNull(info, "info");
+            _anonymousTokenInfo = (AnonymousTokenInfo)info.GetValue("AnonymousTokenInfo", typeof(AnonymousTokenInfo));
+            _kerberosTokenInfo = (KerberosTokenInfo)info.GetValue("KerberosTokenInfo", typeof(KerberosTokenInfo));
+            _userNameTokenInfo = (UserNameTokenInfo)info.GetValue("UserNameTokenInfo", typeof(UserNameTokenInfo));
+            _x509CertificateTokenInfo = (X509CertificateTokenInfo)info.GetValue("X509CertificateTokenInfo", typeof(X509CertificateTokenInfo));
         }
 
         // All other creation paths end here. Each token info slot must be non-null before
@@ -307,6 +311,7 @@ namespace BriviNex.BaseLib.IdentityModel.User
             }
             set
             {
+                ContractUtils.RequiresNotNull(value, "value");
                 // The comparison is by reference only. Assigning a distinct instance that is equal
                 // by value still replaces the field and raises PropertyChanged.
                 if (ReferenceEquals(value, _anonymousTokenInfo))
@@ -357,6 +362,7 @@ namespace BriviNex.BaseLib.IdentityModel.User
             }
             set
             {
+                ContractUtils.RequiresNotNull(value, "value");
                 // Same rule as the anonymous setter: only the same instance is ignored, and an
                 // equal copy still notifies.
                 if (ReferenceEquals(value, _kerberosTokenInfo))
@@ -406,6 +412,7 @@ namespace BriviNex.BaseLib.IdentityModel.User
             }
             set
             {
+                ContractUtils.RequiresNotNull(value, "value");
                 // Same rule as the anonymous setter: only the same instance is ignored, and an
                 // equal copy still notifies.
                 if (ReferenceEquals(value, _userNameTokenInfo))
@@ -455,6 +462,7 @@ namespace BriviNex.BaseLib.IdentityModel.User
             }
             set
             {
+                ContractUtils.RequiresNotNull(value, "value");
                 // Same rule as the anonymous setter: only the same instance is ignored, and an
                 // equal copy still notifies.
                 if (ReferenceEquals(value, _x509CertificateTokenInfo))
