@@ -112,11 +112,12 @@ namespace BriviNex.BaseLib.Instrumentation
             // The argument list above already reads logEntryEventArgs.Source and the other members
             // before this body runs, so a null argument fails there with a NullReferenceException.
             // These checks state the precondition for the contract tooling. Only the six values in
-            // the argument list pass to the chained constructor; Timestamp is not among them.
+            // the argument list pass to the chained constructor; Timestamp is copied at the end.
             ContractUtils.RequiresNotNull(logEntryEventArgs, nameof(logEntryEventArgs));
             Contract.Requires(logEntryEventArgs.Source != null);
             Contract.Requires(!string.IsNullOrEmpty(logEntryEventArgs.Source));
             Contract.Requires(logEntryEventArgs.Message != null);
+            Timestamp = logEntryEventArgs.Timestamp;
         }
 
         /// <summary>
