@@ -25,6 +25,7 @@ namespace BriviNex.BaseLib.Instrumentation
             // A null or empty name fails with an ArgumentException rather than an
             // ArgumentNullException, and is rejected before the instance exists.
             Contract.Requires<ArgumentException>(!string.IsNullOrEmpty(sourceName), "Source name must not be a null reference or an empty string.");
+            _sourceName = sourceName;
         }
         #endregion
 
