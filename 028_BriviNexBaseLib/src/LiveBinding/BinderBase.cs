@@ -245,9 +245,9 @@ namespace BriviNex.BaseLib.LiveBinding
         public override bool IsBound(IAbstractBinding binding)
         {
             // The binding must be a BindingBase; any other IAbstractBinding makes this cast throw
-            // InvalidCastException. The result shows only whether the binding is attached, not
-            // which binder holds it.
-            return ((BindingBase)binding).IsAttached;
+            // InvalidCastException. The result is true only when the binding is attached and this
+            // binder holds it.
+            return ((BindingBase)binding).IsAttached && ((BindingBase)binding).CurrentBinder == this;
         }
 
         /// <summary>
@@ -287,9 +287,8 @@ namespace BriviNex.BaseLib.LiveBinding
                 // Online, so moving this assignment would swap the teardown and setup paths.
                 OnOnlineChanging(value);
                 _online = value;
-                // The argument is the old value, even though the hook's parameter is named
-                // newValue.
-                OnOnlineChanged(oldValue);
+                // The argument is the new value, matching the hook's parameter name.
+                OnOnlineChanged(value);
             }
         }
 
