@@ -20,6 +20,7 @@ public class BindingErrorsEventArgs : EventArgs
 	{
 		// Only null is rejected here. An empty sequence is accepted.
 		ContractUtils.RequiresNotNull(bindingExceptions, nameof(bindingExceptions));
+		BindingExceptions = new Collection<BindingException>(new List<BindingException>(bindingExceptions));
 	}
 
 	/// <summary>Binding exceptions.</summary>
