@@ -80,6 +80,7 @@ namespace BriviNex.BaseLib.LiveBinding
         {
             // More Contract.Requires
             ContractUtils.RequiresNotNull(info, "info");
+            base.GetObjectData(info, context);
         }
     }
 }
