@@ -24,6 +24,7 @@ public class EventLinkingFailureEventArgs : FailureEventArgs
 		// The base constructor receives the exception before this check runs, so any null handling
 		// in the base class happens first.
 		ContractUtils.RequiresNotNull(linkingException, nameof(linkingException));
+		LinkingException = linkingException;
 	}
 
 	/// <summary>The member linking exception that has caused this event.</summary>
