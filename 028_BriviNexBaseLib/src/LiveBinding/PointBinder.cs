@@ -170,6 +170,8 @@ namespace BriviNex.BaseLib.LiveBinding
             : base(info, context)
         {
             ContractUtils.RequiresNotNull(info, "info");
+            DesignFastestUpdateRate = info.GetInt32("DesignFastestUpdateRate");
+            QueuedExecution = info.GetBoolean("QueuedExecution");
         }
 
 
@@ -436,7 +438,7 @@ namespace BriviNex.BaseLib.LiveBinding
             Contract.Requires<InvalidOperationException>(Online, Resource1.PointBinder_Read_NotOnline);
             ContractUtils.RequiresNotNullState(ReadPointService, Resource1.PointBinder_Read_ReadPointService_Null);
 
-            Read(BindingGroups);
+            Read(BindingGroups.Concat(new PointBindingGroup[] { null }));
         }
 
 
@@ -454,8 +456,8 @@ namespace BriviNex.BaseLib.LiveBinding
             Contract.Requires<InvalidOperationException>(Online, Resource1.PointBinder_Read_NotOnline);
             ContractUtils.RequiresNotNullState(ReadPointService, Resource1.PointBinder_Read_ReadPointService_Null);
 
-            // A null group is wrapped by AsSafeEnumerable. Because of the filter below, bindings
-            // with no binding group are not picked up this way.
+            // A null group is wrapped by AsSafeEnumerable. The filter below then picks up bindings
+            // with no binding group.
             Read(ArrayUtility.AsSafeEnumerable(bindingGroup));
         }
 
@@ -474,11 +476,11 @@ namespace BriviNex.BaseLib.LiveBinding
             Contract.Requires<InvalidOperationException>(Online, Resource1.PointBinder_Read_NotOnline);
             ContractUtils.RequiresNotNullState(ReadPointService, Resource1.PointBinder_Read_ReadPointService_Null);
 
-            // Only bindings with a non-null group that is in bindingGroups are chosen, so bindings
-            // with no group are never selected here, even when a null group is passed in.
+            // Only bindings whose group is in bindingGroups are chosen; bindings with no group are
+            // chosen when a null group is passed in.
             IEnumerable<PointBinding> allBindings =
                 AttachedBindings.Where(
-                    binding => binding.BindingGroupIfAny != null && bindingGroups.Contains(binding.BindingGroupIfAny));
+                    binding => bindingGroups.Contains(binding.BindingGroupIfAny));
             Read(allBindings);
         }
 
@@ -494,7 +496,7 @@ namespace BriviNex.BaseLib.LiveBinding
         {
             Contract.Requires<InvalidOperationException>(Online, Resource1.PointBinder_Subscribe_NotOnline);
 
-            Subscribe(active, BindingGroups);
+            Subscribe(active, BindingGroups.Concat(new PointBindingGroup[] { null }));
         }
 
 
@@ -530,7 +532,7 @@ namespace BriviNex.BaseLib.LiveBinding
 
             IEnumerable<PointBinding> allBindings =
                 AttachedBindings.Where(
-                    binding => binding.BindingGroupIfAny != null && bindingGroups.Contains(binding.BindingGroupIfAny));
+                    binding => bindingGroups.Contains(binding.BindingGroupIfAny));
             Subscribe(active, allBindings);
         }
 
@@ -569,7 +571,7 @@ namespace BriviNex.BaseLib.LiveBinding
         {
             Contract.Requires<InvalidOperationException>(Online, Resource1.PointBinder_Write_NotOnline);
 
-            Write(BindingGroups);
+            Write(BindingGroups.Concat(new PointBindingGroup[] { null }));
         }
 
 
@@ -603,7 +605,7 @@ namespace BriviNex.BaseLib.LiveBinding
 
             IEnumerable<PointBinding> allBindings =
                 AttachedBindings.Where(
-                    binding => binding.BindingGroupIfAny != null && bindingGroups.Contains(binding.BindingGroupIfAny));
+                    binding => bindingGroups.Contains(binding.BindingGroupIfAny));
             Write(allBindings);
         }
 
