@@ -21,6 +21,7 @@ public sealed class PointNotSupportedEventArgs : EventArgs
 	{
 		// A null binding is rejected before the instance is created.
 		ContractUtils.RequiresNotNull(pointBinding, nameof(pointBinding));
+		PointBinding = pointBinding;
 	}
 
 	/// <summary>Point binding.</summary>
