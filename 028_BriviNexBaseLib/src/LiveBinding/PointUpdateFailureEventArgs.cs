@@ -23,6 +23,7 @@ public sealed class PointUpdateFailureEventArgs : FailureEventArgs
 		ContractUtils.RequiresNotNull(exception, nameof(exception));
 		// Both arguments are required. A null in either one rejects the call.
 		ContractUtils.RequiresNotNull(pointBinding, nameof(pointBinding));
+		PointBinding = pointBinding;
 	}
 
 	/// <summary>Point binding.</summary>
