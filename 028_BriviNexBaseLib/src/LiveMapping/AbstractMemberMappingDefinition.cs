@@ -136,7 +136,7 @@ public abstract class AbstractMemberMappingDefinition
     [UsedImplicitly]
     private void ObjectInvariant()
     {
-        // _mappingTags is never assigned in this class, while tags are kept on
+        // _mappingTags is only initialized at declaration, while tags are kept on
         // MetaMemberAttribute.
         System.Diagnostics.Contracts.Contract.Invariant(_mappingTags != null);
         System.Diagnostics.Contracts.Contract.Invariant(_name != null);
@@ -144,7 +144,7 @@ public abstract class AbstractMemberMappingDefinition
 
     [NotNull]
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    private List<string> _mappingTags;
+    private List<string> _mappingTags = new List<string>();
 
     [NotNull]
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
