@@ -98,6 +98,7 @@ public class MemberNotFoundException : Exception, _MemberNotFoundException
         : base(info, context)
     {
         ContractUtils.RequiresNotNull(info, nameof(info));
+        MemberName = info.GetString("MemberName");
     }
 
     /// <summary>
