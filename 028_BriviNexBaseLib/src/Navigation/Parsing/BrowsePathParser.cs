@@ -101,6 +101,8 @@ public BrowsePathParser([CanBeNull] BrowsePath basePath, int maximumParentDepth)
     // Zero is allowed and forbids any reference above the base path; negative values are rejected
     // with ArgumentOutOfRangeException.
     System.Diagnostics.Contracts.Contract.Requires<ArgumentOutOfRangeException>(maximumParentDepth >= 0, "maximumParentDepth");
+    BasePath = basePath;
+    MaximumParentDepth = maximumParentDepth;
 }
 
 /// <summary>
