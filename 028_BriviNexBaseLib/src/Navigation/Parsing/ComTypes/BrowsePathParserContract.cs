@@ -23,6 +23,7 @@ abstract class BrowsePathParserContract : _BrowsePathParser
 
     public int MaximumParentDepth
     {
+        get { return default(int); }
         set
         {
             // The same non-negative rule as the constructor check and the parser's invariant,
