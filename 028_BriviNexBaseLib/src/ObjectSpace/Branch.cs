@@ -76,6 +76,7 @@ namespace BriviNex.BaseLib.ObjectSpace
         {
             // The base constructor restores the inherited state before this check runs.
             ContractUtils.RequiresNotNull(info, "info");
+            Nodes = (NodeCollection)info.GetValue("Nodes", typeof(NodeCollection));
         }
 
         /// <summary>
