@@ -53,10 +53,10 @@ public partial class NodeCollection : ObservableKeyedCollection<KeyValuePair<str
     /// Initializes a new instance of the <see cref="NodeCollection"/> class.
     /// </summary>
     public NodeCollection([CanBeNull] Node owner)
+        : base(DefaultComparer)
         // Design
     {
-        // This overload gives base() no comparer, so DefaultComparer is applied only through the
-        // overload that takes a dictionaryCreationThreshold.
+        // This overload gives base() DefaultComparer with the default dictionary creation threshold.
         this.Owner = owner;
     }
 
@@ -101,9 +101,9 @@ public partial class NodeCollection : ObservableKeyedCollection<KeyValuePair<str
         get
         {
             ContractUtils.EnsuresNotNullResult<IEqualityComparer<KeyValuePair<string, bool>>>();
-            // This reflects whatever comparer the base dictionary was built with, not necessarily
-            // DefaultComparer.
-            return this.Dictionary.Comparer;
+            // This reflects whatever comparer the base dictionary was built with, or DefaultComparer
+            // while that dictionary has not been created yet.
+            return this.Dictionary != null ? this.Dictionary.Comparer : DefaultComparer;
         }
     }
 
