@@ -57,6 +57,10 @@ namespace BriviNex.BaseLib.Office.Excel
             {
                 result = FormatBooleanConstant((bool)constant);
             }
+            else if (type == typeof(System.DateTime))
+            {
+                result = FormatDateTimeConstant((System.DateTime)constant);
+            }
             else
             {
                 // Invariant culture keeps decimal points as "." so 1.5 never becomes "1,5" under a
@@ -175,9 +179,9 @@ namespace BriviNex.BaseLib.Office.Excel
                 // quoted literal so pasting does not evaluate it.
                 if (expression != null && expression.StartsWith("=", System.StringComparison.Ordinal))
                 {
-                    // Only the text after the leading "=" gets its quotes doubled, and the "=" is
+                    // The text after the leading "=" is kept as is, and the "=" is
                     // put back in front.
-                    expression = expression.Substring(1).Replace("\"", "\"\"");
+                    expression = expression.Substring(1);
                     result = "=" + expression;
                 }
                 else
