@@ -22,6 +22,8 @@ namespace BriviNex.BaseLib.OperationModel.ComTypes
     {
         public abstract string DisplayString { get; }
 
+        public abstract int DiagnosticsCount { get; }
+
         public ExceptionCollection Diagnostics
         {
             get
