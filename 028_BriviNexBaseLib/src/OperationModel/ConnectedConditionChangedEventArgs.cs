@@ -59,6 +59,9 @@ namespace BriviNex.BaseLib.OperationModel
             // The base constructor has already copied the shared state by the time this check
             // runs, so a null argument may fail inside the base before reaching it.
             ContractUtils.RequiresNotNull(eventArgs, nameof(eventArgs));
+            Connected = eventArgs.Connected;
+            ConnectionState = eventArgs.ConnectionState;
+            RetrialDelay = eventArgs.RetrialDelay;
         }
 
         /// <summary>
@@ -77,10 +80,12 @@ namespace BriviNex.BaseLib.OperationModel
         protected ConnectedConditionChangedEventArgs([NotNull] SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
-            // The base constructor reads the inherited members first; this class reads none of its
-            // own values here, so Connected, ConnectionState and RetrialDelay keep their defaults
-            // after binary deserialization.
+            // The base constructor reads the inherited members first; this class then reads
+            // Connected, ConnectionState and RetrialDelay back from the same info.
             ContractUtils.RequiresNotNull(info, nameof(info));
+            Connected = info.GetBoolean("Connected");
+            ConnectionState = (ConnectionState) info.GetValue("ConnectionState", typeof(ConnectionState));
+            RetrialDelay = info.GetInt32("RetrialDelay");
         }
 
         #endregion
@@ -231,8 +236,7 @@ namespace BriviNex.BaseLib.OperationModel
             // the base uses in the same SerializationInfo.
             NoContract.RequiresNotNull(info, nameof(info));
             base.GetObjectData(info, context);
-            // These three names appear only here; the deserialization constructor does not read
-            // them back.
+            // These three names must match those read back by the deserialization constructor.
             info.AddValue("Connected", Connected);
             info.AddValue("ConnectionState", ConnectionState);
             info.AddValue("RetrialDelay", RetrialDelay);
