@@ -54,6 +54,7 @@ namespace BriviNex.BaseLib.OperationModel
             // The base constructor copies first, so a null argument may fail inside the base
             // before reaching this check.
             ContractUtils.RequiresNotNull(handleArguments, nameof(handleArguments));
+            Handle = handleArguments.Handle;
         }
 
         /// <summary>
@@ -117,9 +118,10 @@ namespace BriviNex.BaseLib.OperationModel
         protected HandleArguments([NotNull] SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
-            // This reads only base members; Handle is not read back from info, so after binary
-            // deserialization it stays 0.
+            // The base reads its own members; Handle is read back here from the value that
+            // GetObjectData stores.
             ContractUtils.RequiresNotNull(info, nameof(info));
+            Handle = info.GetInt32("Handle");
         }
 
         #endregion
