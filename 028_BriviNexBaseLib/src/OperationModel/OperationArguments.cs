@@ -112,8 +112,8 @@ namespace BriviNex.BaseLib.OperationModel
             ContractUtils.RequiresNotNull(args, "args");
         }
 
-        // Deserialization constructor. Only the base reads from info here; State is not read back
-        // in this constructor, so it stays at its default unless restored elsewhere. GetObjectData
+        // Deserialization constructor. The base reads its data from info first; State is then read
+        // back in this constructor. GetObjectData
         // writes it under the key "State", and any reading code must use the same key.
         [SuppressMessage("Microsoft.Performance", "CA1801:ReviewUnusedParameters")]
         [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
@@ -121,6 +121,7 @@ namespace BriviNex.BaseLib.OperationModel
             : base(info, context)
         {
             ContractUtils.RequiresNotNull(info, "info");
+            State = info.GetValue("State", typeof(object));
         }
 
         // Value equality with null handling: the same reference or two nulls give true, and
