@@ -114,6 +114,9 @@ namespace BriviNex.BaseLib.OperationModel
 		protected OperationEventArgs([NotNull]SerializationInfo info, StreamingContext context)
 		{
 			ContractUtils.RequiresNotNull(info, "info");
+			_errorCode = info.GetInt32("ErrorCode");
+			_exception = (Exception)info.GetValue("Exception", typeof(Exception));
+			_diagnostics = new ExceptionCollection();
 		}
 
 		[SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
@@ -126,6 +129,9 @@ namespace BriviNex.BaseLib.OperationModel
 			Contract.Requires((exception== null) || (errorCode <= 0));
 			Contract.Requires((exception != null) || (errorCode >= 0));
 			ContractUtils.RequiresNotNull(diagnostics, "diagnostics");
+			_exception = exception;
+			_errorCode = errorCode;
+			_diagnostics = diagnostics;
 		}
 
 		[NotNull]
