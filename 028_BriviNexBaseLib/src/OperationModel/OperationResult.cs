@@ -191,6 +191,16 @@ namespace BriviNex.BaseLib.OperationModel
 			: base(info, context)
 		{
 			ContractUtils.RequiresNotNull(info, "info");
+
+			_state = info.GetValue("State", typeof(object));
+			_errorCode = info.GetInt32("ErrorCode");
+			_exception = (NormalizedException)info.GetValue("NormalizedException", typeof(NormalizedException));
+			var normalizedDiagnostics = (NormalizedExceptionCollection)info.GetValue(
+				"NormalizedDiagnostics", typeof(NormalizedExceptionCollection));
+			_diagnostics = (normalizedDiagnostics == null)
+				? new ExceptionCollection()
+				: new ExceptionCollection(normalizedDiagnostics.Cast<Exception>().ToList());
+			_diagnostics.CollectionChanged += DiagnosticsOnCollectionChanged;
 		}
 
 		/// <summary>
@@ -221,6 +231,8 @@ namespace BriviNex.BaseLib.OperationModel
 
 			set
 			{
+				ContractUtils.RequiresNotNull(value, "value");
+
 				// Do nothing if nothing changed
 				if (ReferenceEquals(value, _diagnostics))
 					return;
