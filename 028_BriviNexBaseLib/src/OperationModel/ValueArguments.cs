@@ -193,7 +193,7 @@ namespace BriviNex.BaseLib.OperationModel
             if (obj == null || GetType() != obj.GetType())
                 return false;
             ValueArguments other = (ValueArguments) obj;
-            return Equals(other);
+            return base.Equals(obj) && Equals(other);
         }
 
         /// <summary>
