@@ -72,6 +72,7 @@ namespace BriviNex.BaseLib.OperationModel
             // A successful result needs an actual array, so a null array is rejected here even
             // though the property itself accepts null.
             Contracts.ContractUtils.RequiresNotNull(valueArray, nameof(valueArray));
+            ValueArray = valueArray;
         }
 
         /// <summary>
@@ -111,6 +112,7 @@ namespace BriviNex.BaseLib.OperationModel
             // both success and failure.
             System.Diagnostics.Contracts.Contract.Requires<System.ArgumentException>((exception != null) ||
                 (errorCode >= 0), "(exception != null) || (errorCode >= 0)");
+            ValueArray = valueArray;
         }
 
         /// <summary>
@@ -125,6 +127,7 @@ namespace BriviNex.BaseLib.OperationModel
         {
             // Rejects a null source result. The value array itself may be null.
             Contracts.ContractUtils.RequiresNotNull(operationResult, nameof(operationResult));
+            ValueArray = valueArray;
         }
 
         /// <summary>
@@ -155,6 +158,7 @@ namespace BriviNex.BaseLib.OperationModel
             // Deserialization always passes a SerializationInfo. The base constructor has already
             // consumed it when this line runs.
             Contracts.ContractUtils.RequiresNotNull(info, nameof(info));
+            ValueArray = (object[])info.GetValue("ValueArray", typeof(object[]));
         }
 
         /// <summary>
