@@ -109,6 +109,7 @@ namespace BriviNex.BaseLib.OperationModel
             // passes, but null with code -1 throws.
             System.Diagnostics.Contracts.Contract.Requires<System.ArgumentException>((exception != null) ||
                 (errorCode >= 0), "(exception != null) || (errorCode >= 0)");
+            Value = value;
         }
 
         /// <summary>
@@ -122,6 +123,7 @@ namespace BriviNex.BaseLib.OperationModel
         {
             // Rejects a null source result. The value may be null.
             Contracts.ContractUtils.RequiresNotNull(operationResult, nameof(operationResult));
+            Value = value;
         }
 
         /// <summary>
@@ -151,6 +153,7 @@ namespace BriviNex.BaseLib.OperationModel
         {
             // Deserialization always passes a SerializationInfo.
             Contracts.ContractUtils.RequiresNotNull(info, nameof(info));
+            Value = info.GetValue("Value", typeof(object));
         }
 
         /// <summary>
