@@ -356,7 +356,7 @@ public partial class Parameters : Info, _Parameters, IStandardNamed
     {
         ContractUtils.EnsuresNotNullResult<Parameters>();
 
-        Parameters result = new Parameters();
+        Parameters result = (Parameters)MemberwiseClone();
         result.CopyFrom(this);
         return result;
     }
