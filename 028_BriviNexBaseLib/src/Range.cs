@@ -540,7 +540,7 @@ namespace BriviNex.BaseLib
                 return false;
 
             // Object object (we know it is the same type)
-            return left.CompareTo(right) == 0;
+            return left.Equals(right);
         }
 
         /// <summary>
