@@ -1,6 +1,7 @@
 namespace BriviNex.BaseLib
 {
     using System;
+    using System.Collections.Generic;
     using System.Diagnostics;
     using System.Diagnostics.CodeAnalysis;
     using System.Diagnostics.Contracts;
@@ -94,7 +95,7 @@ namespace BriviNex.BaseLib
         /// <param name="rangeArray">The other <see cref="RangeArray{T}" />.</param>
         [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
         public RangeArray([NotNull] RangeArray<T> rangeArray)
-            : this(rangeArray.LowerBound, rangeArray.Values)
+            : this(rangeArray.LowerBound, (T[]) rangeArray.Values.Clone())
         {
             // rangeArray is dereferenced by the chained constructor call before this check runs.
             ContractUtils.RequiresNotNull(rangeArray, "rangeArray");
@@ -189,9 +190,12 @@ namespace BriviNex.BaseLib
         /// </returns>
         public override int GetHashCode()
         {
-            // Multiplying by 397 before the XOR spreads the range hash so it does not simply
-            // cancel against the array hash.
-            return (base.GetHashCode()*397 ^ _values.GetHashCode());
+            // Multiplying by 397 before each XOR spreads the running hash so it does not simply
+            // cancel against the element hashes.
+            int hash = base.GetHashCode();
+            foreach (T value in _values)
+                hash = hash*397 ^ EqualityComparer<T>.Default.GetHashCode(value);
+            return (hash);
         }
 
         /// <summary>
@@ -204,7 +208,7 @@ namespace BriviNex.BaseLib
         {
             ContractUtils.EnsuresNotNullResult<RangeArray<T>>();
 
-            // Goes through the copy constructor, which takes the same bounds and Values.
+            // Goes through the copy constructor, which takes the same bounds and a copy of Values.
             return (new RangeArray<T>(this));
         }
 
