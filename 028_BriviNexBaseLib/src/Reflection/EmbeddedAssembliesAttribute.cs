@@ -42,11 +42,10 @@ namespace BriviNex.BaseLib.Reflection
         /// </param>
         [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
         public EmbeddedAssembliesAttribute([NotNull] Type sourceType)
-            : this(sourceType.AssemblyQualifiedName ?? "")
+            : this(sourceType.Namespace ?? "")
         {
             // The chained constructor has already run when this line executes. A null
-            // AssemblyQualifiedName reaches it as an empty string, and the stored value is the
-            // assembly-qualified type name, not the type's namespace.
+            // Namespace reaches it as an empty string, and the stored value is the type's namespace.
             ContractUtils.RequiresNotNull(sourceType, "sourceType");
         }
 
