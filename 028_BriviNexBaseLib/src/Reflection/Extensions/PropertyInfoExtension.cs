@@ -20,11 +20,11 @@ namespace BriviNex.BaseLib.Reflection.Extensions
         public static bool IsStatic([NotNull] this PropertyInfo propertyInfo)
         {
             ContractUtils.RequiresNotNull(propertyInfo, "propertyInfo");
-            MethodInfo setMethod = propertyInfo.GetSetMethod();
+            MethodInfo setMethod = propertyInfo.GetSetMethod(true);
             // Both accessors of one property share the same static-ness, so either one answers the
-            // question. These overloads return public accessors only, so the property needs a
-            // public setter or a public getter.
-            return (setMethod != null) ? setMethod.IsStatic : propertyInfo.GetGetMethod().IsStatic;
+            // question. These overloads return public and non-public accessors, so any setter or
+            // getter serves.
+            return (setMethod != null) ? setMethod.IsStatic : propertyInfo.GetGetMethod(true).IsStatic;
         }
 
         /// <summary>
