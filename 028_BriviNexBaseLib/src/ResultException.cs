@@ -215,6 +215,8 @@ namespace BriviNex.BaseLib
             // Exception's own serialization constructor restores the message and the inner
             // exception.
             ContractUtils.RequiresNotNull(info, nameof(info));
+            _method = (MethodBase)info.GetValue("Method", typeof(MethodBase));
+            _paramName = info.GetString("ParamName");
         }
         #endregion
 
