@@ -152,9 +152,8 @@ public sealed partial class Crc32 : HashAlgorithm
         // Each call builds its own instance, so the static helpers share no running state between
         // calls.
         Crc32 algorithm = new Crc32(polynomial, seed);
-        // HashFinal emits the bytes high byte first, and BitConverter reads them in machine order,
-        // so the returned number depends on how those two orders agree.
-        return BitConverter.ToUInt32(algorithm.ComputeHash(buffer), 0);
+        // ComputeCrc returns the register as a number, so no byte order is involved.
+        return algorithm.ComputeCrc(buffer);
     }
 
     /// <summary>
@@ -272,10 +271,10 @@ public sealed partial class Crc32 : HashAlgorithm
     {
         ContractUtils.RequiresNotNull(inputStream, nameof(inputStream));
 
-        // Goes through HashAlgorithm, so _crc is updated and the result keeps HashFinal's byte
-        // order without the final inversion.
+        // Goes through HashAlgorithm, so _crc is updated; HashFinal's bytes are read high byte
+        // first.
         byte[] byteArray = ComputeHash(inputStream);
-        return HashToCrc(byteArray);
+        return unchecked((uint) ((byteArray[0] << 24) | (byteArray[1] << 16) | (byteArray[2] << 8) | byteArray[3]));
     }
 
 #endregion
@@ -312,8 +311,8 @@ public sealed partial class Crc32 : HashAlgorithm
     {
         ContractUtils.EnsuresNotNullResult<byte[]>();
 
-        // No final XOR is applied here, unlike ComputeCrc.
-        return UInt32ToBigEndianBytes(_crc);
+        // The register is inverted here, as in ComputeCrc.
+        return UInt32ToBigEndianBytes(~_crc);
     }
 
 #endregion
