@@ -230,6 +230,9 @@ namespace BriviNex.BaseLib.Security
 			: base(info, context)
 		{
 			ContractUtils.RequiresNotNull(info, "info");
+			_customNetworkCredential = info.GetBoolean("CustomNetworkCredential");
+			_networkCredential = new NetworkCredential2(info.GetString("NetworkCredential.UserName"),
+				info.GetString("NetworkCredential.Password"), info.GetString("NetworkCredential.Domain"));
 		}
 		#endregion
 
