@@ -129,6 +129,7 @@ namespace BriviNex.BaseLib.Shell
 		{
 			// Only the info argument is checked; this override adds no values of its own to info.
 			ContractUtils.RequiresNotNull(info, "info");
+			base.GetObjectData(info, context);
 		}
 		#endregion
 	}
