@@ -25,6 +25,7 @@ namespace BriviNex.BaseLib.Testing
 		{
 			// ClassName must end up non-null because the invariant checks it.
 			ContractUtils.RequiresNotNull(typeName, nameof(typeName));
+			ClassName = typeName;
 		}
 
 		/// <exclude/>
