@@ -22,6 +22,7 @@ namespace BriviNex.BaseLib.Testing
 		{
 			// A bool cannot be null, so this check always passes.
 			ContractUtils.RequiresNotNull(inherit, nameof(inherit));
+			Inherit = inherit;
 		}
 
 		#endregion
