@@ -34,6 +34,7 @@ namespace BriviNex.BaseLib.Testing
 			ContractUtils.RequiresNotNull(type, nameof(type));
 			ContractUtils.RequiresNotNull(value, nameof(value));
 			ContractUtils.RequiresNotNull(exceptionTypeName, nameof(exceptionTypeName));
+			ExceptionTypeName = exceptionTypeName;
 		}
 
 		/// <exclude/>
@@ -62,6 +63,7 @@ namespace BriviNex.BaseLib.Testing
 			// Each value overload pairs with a Type overload that resolves the exception type to a
 			// name through GetFullName.
 			ContractUtils.RequiresNotNull(exceptionTypeName, nameof(exceptionTypeName));
+			ExceptionTypeName = exceptionTypeName;
 		}
 
 		/// <exclude/>
@@ -83,6 +85,7 @@ namespace BriviNex.BaseLib.Testing
 			: base(value)
 		{
 			ContractUtils.RequiresNotNull(exceptionTypeName, nameof(exceptionTypeName));
+			ExceptionTypeName = exceptionTypeName;
 		}
 
 		/// <exclude/>
@@ -102,6 +105,7 @@ namespace BriviNex.BaseLib.Testing
 			: base(value)
 		{
 			ContractUtils.RequiresNotNull(exceptionTypeName, nameof(exceptionTypeName));
+			ExceptionTypeName = exceptionTypeName;
 		}
 
 		/// <exclude/>
@@ -121,6 +125,7 @@ namespace BriviNex.BaseLib.Testing
 			: base(value)
 		{
 			ContractUtils.RequiresNotNull(exceptionTypeName, nameof(exceptionTypeName));
+			ExceptionTypeName = exceptionTypeName;
 		}
 
 		/// <exclude/>
@@ -140,6 +145,7 @@ namespace BriviNex.BaseLib.Testing
 			: base(value)
 		{
 			ContractUtils.RequiresNotNull(exceptionTypeName, nameof(exceptionTypeName));
+			ExceptionTypeName = exceptionTypeName;
 		}
 
 		/// <exclude/>
@@ -159,6 +165,7 @@ namespace BriviNex.BaseLib.Testing
 			: base(value)
 		{
 			ContractUtils.RequiresNotNull(exceptionTypeName, nameof(exceptionTypeName));
+			ExceptionTypeName = exceptionTypeName;
 		}
 
 		/// <exclude/>
@@ -178,6 +185,7 @@ namespace BriviNex.BaseLib.Testing
 			: base(value)
 		{
 			ContractUtils.RequiresNotNull(exceptionTypeName, nameof(exceptionTypeName));
+			ExceptionTypeName = exceptionTypeName;
 		}
 
 		/// <exclude/>
@@ -197,6 +205,7 @@ namespace BriviNex.BaseLib.Testing
 			: base(value)
 		{
 			ContractUtils.RequiresNotNull(exceptionTypeName, nameof(exceptionTypeName));
+			ExceptionTypeName = exceptionTypeName;
 		}
 
 		/// <exclude/>
@@ -217,6 +226,7 @@ namespace BriviNex.BaseLib.Testing
 		{
 			// A null value is allowed here, so a test can declare null itself as an invalid input.
 			ContractUtils.RequiresNotNull(exceptionTypeName, nameof(exceptionTypeName));
+			ExceptionTypeName = exceptionTypeName;
 		}
 
 		/// <exclude/>
@@ -237,6 +247,7 @@ namespace BriviNex.BaseLib.Testing
 		{
 			// Object values may also be null; only the exception type name is mandatory.
 			ContractUtils.RequiresNotNull(exceptionTypeName, nameof(exceptionTypeName));
+			ExceptionTypeName = exceptionTypeName;
 		}
 
 		/// <exclude/>
