@@ -34,6 +34,8 @@ namespace BriviNex.BaseLib.Testing
 		{
 			// Name must be non-null to keep the invariant; Value may be null.
 			ContractUtils.RequiresNotNull(name, nameof(name));
+			Name = name;
+			Value = value;
 		}
 
 		#endregion
