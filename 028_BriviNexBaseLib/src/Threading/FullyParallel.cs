@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using System.Diagnostics.Contracts;
 using System.Linq;
@@ -265,6 +266,7 @@ namespace BriviNex.BaseLib.Threading
             try
             {
                 var spinWait = new SpinWait();
+                var stopwatch = Stopwatch.StartNew();
                 // The loop ends on the first match, when every task has completed, or on timeout.
                 // A match may come from any element, not necessarily the earliest.
                 while (! resultDictionary.Values.Any(predicate))
@@ -273,8 +275,8 @@ namespace BriviNex.BaseLib.Threading
                     if (taskActionArray.All(task => task.IsCompleted)) break;
                     // Loop for a while (or indefinitely, depending on millisecondsDelay), spinning; then it will yield and wait for at least one millisecond
                     spinWait.SpinOnce();
-                    // If I do not want to wait any longer and spinWait.NextSpinWillYield is going to take more than the requested time
-                    if (millisecondsDelay != Timeout.Infinite && spinWait.Count >= millisecondsDelay)
+                    // If I do not want to wait any longer and the requested time has elapsed
+                    if (millisecondsDelay != Timeout.Infinite && stopwatch.ElapsedMilliseconds >= millisecondsDelay)
                         throw new TimeoutException();
                 }
             }
