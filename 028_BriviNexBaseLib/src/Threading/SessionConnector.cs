@@ -110,6 +110,9 @@ namespace BriviNex.BaseLib.Threading
         {
             ContractUtils.RequiresNotNull(connectFunc, "connectFunc");
             ContractUtils.RequiresNotNull(disconnectAction, "disconnectAction");
+            _connectFunc = connectFunc;
+            _disconnectAction = disconnectAction;
+            _connectCallbackAction = connectCallbackAction;
         }
 
         /// <summary>
