@@ -44,8 +44,7 @@ namespace BriviNex.BaseLib.Threading.Tasks
             // its own instead of in parallel. With any other count, null elements are left for
             // later handling.
             Contract.Requires<ArgumentException>((actions == null) || (actions.Length != 1) || (actions[0] != null),
-                "A single action must not be null for parallel optimized invoke.",
-                "(actions == null) || (actions.Length != 1) || (actions[0] != null)");
+                "A single action must not be null for parallel optimized invoke.");
         }
     }
 }
