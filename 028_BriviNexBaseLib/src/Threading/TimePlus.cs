@@ -43,12 +43,12 @@ namespace BriviNex.BaseLib.Threading
             // overflow exception.
             unchecked
             {
-                // The tick counter wrapped from int.MaxValue to a low value. For example, start =
-                // int.MaxValue - 5 and stop = 10 give 5 + 10 + 1 = 16 ms.
+                // The tick counter wrapped from int.MaxValue to int.MinValue. For example, start =
+                // int.MaxValue - 5 and stop = int.MinValue + 10 give 16 ms.
                 if (stopTick < startTick)
                 {
-                    // Capped by int.MaxValue.
-                    return (int.MaxValue - startTick) + stopTick + 1;
+                    // The unchecked difference wraps back to the elapsed time.
+                    return stopTick - startTick;
                 }
                 // For a stop tick equal to or after the start tick, this is the plain difference.
                 // Equal ticks give 0.
