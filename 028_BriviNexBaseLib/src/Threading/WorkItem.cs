@@ -34,6 +34,9 @@ namespace BriviNex.BaseLib.Threading
         {
             // Only the callback is required; state and context may both be null.
             ContractUtils.RequiresNotNull(callback, "callback");
+            _callback = callback;
+            State = state;
+            Context = context;
         }
 
         /// <exclude/>
@@ -55,11 +58,12 @@ namespace BriviNex.BaseLib.Threading
             get
             {
                 ContractUtils.EnsuresNotNullResult<WaitCallback>();
-                return null;
+                return _callback;
             }
             set
             {
                 ContractUtils.RequiresNotNull(value, "value");
+                _callback = value;
             }
         }
 
