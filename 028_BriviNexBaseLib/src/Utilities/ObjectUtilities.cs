@@ -141,8 +141,8 @@ namespace BriviNex.BaseLib.Utilities
         {
             ContractUtils.RequiresNotNull(obj, "obj");
 
-            // The cast throws InvalidCastException when obj does not implement ICloneable<T>.
-            return ((ICloneable<T>)obj).Clone();
+            // The object is saved to XAML and a new instance is read back from that XAML.
+            return System.Xaml.XamlServices.Parse(System.Xaml.XamlServices.Save(obj)) as T;
         }
 #endregion
 
