@@ -153,10 +153,10 @@ namespace BriviNex.BaseLib.Utilities
                 switch (ch)
                 {
                     case '[':
-                        // The search takes the first ']' after the '['. The argument text between
-                        // the brackets is formatted by a recursive call with the same adapted
-                        // format info.
-                        var endPos = typeName.IndexOf("]", startPos + 1);
+                        // The search takes the ']' that matches the '[', allowing for nesting. The
+                        // argument text between the brackets is formatted by a recursive call with
+                        // the same adapted format info.
+                        var endPos = FindMatchingBracket(typeName, startPos);
                         System.Diagnostics.Debug.Assert(endPos != -1);
                         sb.Append("<");
                         var typeArgumentText = typeName.Substring(startPos + 1, endPos - startPos - 1);
@@ -176,6 +176,23 @@ namespace BriviNex.BaseLib.Utilities
             }
 
             return sb.ToString();
+        }
+
+        private static int FindMatchingBracket([NotNull] string text, int openPos)
+        {
+            var depth = 0;
+            for (var i = openPos; i < text.Length; i++)
+            {
+                if (text[i] == '[')
+                {
+                    depth++;
+                }
+                else if (text[i] == ']' && --depth == 0)
+                {
+                    return i;
+                }
+            }
+            return -1;
         }
 
         [NotNull]
