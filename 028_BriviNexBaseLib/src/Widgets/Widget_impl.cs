@@ -76,6 +76,7 @@ namespace BriviNex.BaseLib.Widgets
         public Widget([NotNull] Widget widget)
         {
             ContractUtils.RequiresNotNull(widget, "widget");
+            CustomReference = widget.CustomReference;
         }
 
         /// <summary>
@@ -88,6 +89,7 @@ namespace BriviNex.BaseLib.Widgets
         protected Widget([NotNull] SerializationInfo info, StreamingContext context)
         {
             ContractUtils.RequiresNotNull(info, "info");
+            CustomReference = info.GetString("CustomReference");
         }
 
         /// <summary>
@@ -270,7 +272,7 @@ namespace BriviNex.BaseLib.Widgets
         [ValidValues(typeof(string))]
         [ValidValues("BriviNex.BaseLibFactory.StringInstances, BriviNex.BaseLibFactory, Version=5.50.405.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
         [Description("Can be used to distinguish otherwise equal widgets.")]
-        public string CustomReference { get; set; }
+        public string CustomReference { get; set; } = "";
 
         #endregion
 
