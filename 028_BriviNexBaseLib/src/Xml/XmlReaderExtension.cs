@@ -179,10 +179,9 @@ namespace BriviNex.BaseLib.Xml
             where TObject : class
         {
             Diagnostics.Contracts.ContractUtils.RequiresNotNull(xmlReader, "xmlReader");
-            // The result check here is stated for object rather than TObject; with the class
-            // constraint on TObject the non-null meaning is the same, so callers may rely on a
+            // The result check here is stated for TObject, so callers may rely on a
             // non-null TObject.
-            Diagnostics.Contracts.ContractUtils.EnsuresNotNullResult<object>();
+            Diagnostics.Contracts.ContractUtils.EnsuresNotNullResult<TObject>();
 
             return default(TObject);
         }
@@ -203,9 +202,9 @@ namespace BriviNex.BaseLib.Xml
         {
             Diagnostics.Contracts.ContractUtils.RequiresNotNull(xmlReader, "xmlReader");
             Diagnostics.Contracts.ContractUtils.RequiresNotNull(elementName, "elementName");
-            // As in the parameterless overload, the non-null result is declared through object;
-            // since TObject is a reference type this still promises a non-null TObject to callers.
-            Diagnostics.Contracts.ContractUtils.EnsuresNotNullResult<object>();
+            // As in the parameterless overload, the non-null result is declared through TObject;
+            // this promises a non-null TObject to callers.
+            Diagnostics.Contracts.ContractUtils.EnsuresNotNullResult<TObject>();
 
             return default(TObject);
         }
