@@ -46,9 +46,11 @@ namespace BriviNex.BaseLib.Forms.Browsing
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
         public BrowseDialog([NotNull] System.ComponentModel.IContainer container)
         {
-            // This constructor only checks its argument; it does not call Construct, so components
-            // stays null and the browse support field is not assigned here.
+            // This constructor checks its argument, adds the dialog to the container and then runs
+            // the same setup as the default constructor.
             ContractUtils.RequiresNotNull(container, nameof(container));
+            container.Add(this);
+            Construct();
         }
 
         #endregion
