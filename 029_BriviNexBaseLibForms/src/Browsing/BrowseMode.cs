@@ -86,6 +86,9 @@ namespace BriviNex.BaseLib.Forms.Browsing
             : base(info, context)
         {
             ContractUtils.RequiresNotNull(info, "info");
+            ManualNodes = info.GetBoolean("ManualNodes");
+            MultiSelect = info.GetBoolean("MultiSelect");
+            ShowListBranches = info.GetBoolean("ShowListBranches");
         }
 
         // The setters run after the field initializers, so values equal to the current ones raise
