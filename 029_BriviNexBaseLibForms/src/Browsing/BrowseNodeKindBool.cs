@@ -155,6 +155,8 @@ namespace BriviNex.BaseLib.Forms.Browsing
             ContractUtils.RequiresNotNull(other, "other");
             if (IsUnknown && other.IsUnknown)
                 return true;
+            if (IsUnknown || other.IsUnknown)
+                return false;
             // Compares each kind through IsTrue, one index per kind up to KindsCount.
             for (var i = 0; i < BrowseNodeWithParent.KindsCount; i++)
             {
