@@ -86,9 +86,11 @@ namespace BriviNex.BaseLib.Forms.Browsing
             ContractUtils.RequiresNotNull(treeNode, "treeNode");
 
             _originalFont = treeViewFont;
-            // With no view font, the node's own NodeFont is used, which may itself be null in
-            // Windows Forms when the node inherits the view font.
-            Font = (treeViewFont == null) ? treeNode.NodeFont : treeViewFont;
+            // With no view font, the node's own NodeFont is used; when that is null (the node
+            // inherits), its tree view's font or the default font is used instead.
+            Font = (treeViewFont == null)
+                       ? (treeNode.NodeFont ?? (treeNode.TreeView != null ? treeNode.TreeView.Font : Control.DefaultFont))
+                       : treeViewFont;
             _oldFont = Font;
 
             _originalForeColor = treeNode.ForeColor;
