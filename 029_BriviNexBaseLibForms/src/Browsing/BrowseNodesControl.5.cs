@@ -627,10 +627,10 @@ namespace BriviNex.BaseLib.Forms.Browsing
     out topRow, out middleRow, out bottomRow, out buttonRow);
    OptionsChangedSetToolBar();
    OptionsChangedSetStatusBar();
-   OptionsChangedSetFormInformationPanel(topRow == 2, Bottom == 2);
+   OptionsChangedSetFormInformationPanel(topRow == 2, middleRow == 2);
    bool nodeTopIdentificationPanelVisible =
-    OptionsChangedSetNodeIdentificationPanel(topRow == 6, Bottom == 6, buttonRow == 6);
-   OptionsChangedSetNodeInformationPanel(nodeTopIdentificationPanelVisible, topRow == 5, Bottom == 5, bottomRow == 5,
+    OptionsChangedSetNodeIdentificationPanel(topRow == 6, middleRow == 6, buttonRow == 6);
+   OptionsChangedSetNodeInformationPanel(nodeTopIdentificationPanelVisible, topRow == 5, middleRow == 5, bottomRow == 5,
     buttonRow == 5);
 
    selectedRightPanel.Visible = isMebersRightColumnVisible;
