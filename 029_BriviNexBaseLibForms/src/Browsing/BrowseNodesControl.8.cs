@@ -571,13 +571,12 @@ namespace BriviNex.BaseLib.Forms.Browsing
             if (node == null)
                 _nodeWithParentIdentification = null;
 
-            // A null NodeIdentification is only reported here. The following GetNodeId call would
-            // still use it when the node passes the filter.
+            // A null NodeIdentification is reported here, and no identifier is read without it.
             if (NodeIdentification == null)
                 ShowMessage((object)null, BrowseNodesTextId.ArgumentNullExceptionTextFormat, "NodeIdentification");
             string text = null;
             // A node that fails the selectable filter shows an empty identifier.
-            if ((node != null) && _selectableFilter(node))
+            if ((node != null) && (NodeIdentification != null) && _selectableFilter(node))
                 text = NodeIdentification.GetNodeId(node);
             nodeIdentificationTextBox.Text = text;
 
@@ -594,10 +593,10 @@ namespace BriviNex.BaseLib.Forms.Browsing
                 return;
             _informationNodePath = nodePath;
 
-            // With no current path event, the information path is cleared on a background thread
+            // With an empty information path, the information path is cleared on a background thread
             // after a delay. Otherwise the change is reported right away, and setting the thread
             // field to null cancels the pending clear.
-            if (_eventCurrentPath.Equals(Enumerable.Empty<object>()))
+            if (!_informationNodePath.Any())
             {
                 _clearInformationNodePathThread = new Thread(ClearCurrentNodePathWait) { IsBackground = true };
                 _clearInformationNodePathThread.Start(new ClearNodeInformationWaitParameters(_clearInformationNodePathThread, _delayClearNodeInformation));
@@ -605,7 +604,7 @@ namespace BriviNex.BaseLib.Forms.Browsing
             else
             {
                 _clearInformationNodePathThread = null;
-                OnInformationNodePathChanged(new BrowseNodePathEventArgs(_eventCurrentPath));
+                OnInformationNodePathChanged(new BrowseNodePathEventArgs(_informationNodePath));
             }
         }
 
