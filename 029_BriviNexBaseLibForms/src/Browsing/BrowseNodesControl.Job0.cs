@@ -275,9 +275,9 @@ namespace BriviNex.BaseLib.Forms.Browsing
 					firstView = global::System.Windows.Forms.View.Tile;
 				}
 				// The current view counts as allowed when it equals the fallback as it stands
-				// after each step. Because Details is the starting value, a current Details view
-				// is also counted as allowed while Tile is allowed and SmallIcon is not.
-				if (firstView == this.nodesListView.View)
+				// after each step. The check waits until some view is allowed, so the starting
+				// value Details is not counted as allowed on its own.
+				if (count > 0 && firstView == this.nodesListView.View)
 					thisViewAllowed = true;
 
 				if (this._options.ListAllowViewSmallIcon)
@@ -285,7 +285,7 @@ namespace BriviNex.BaseLib.Forms.Browsing
 					count++;
 					firstView = global::System.Windows.Forms.View.SmallIcon;
 				}
-				if (firstView == this.nodesListView.View)
+				if (count > 0 && firstView == this.nodesListView.View)
 					thisViewAllowed = true;
 
 				if (this._options.ListAllowViewList)
@@ -293,7 +293,7 @@ namespace BriviNex.BaseLib.Forms.Browsing
 					count++;
 					firstView = global::System.Windows.Forms.View.List;
 				}
-				if (firstView == this.nodesListView.View)
+				if (count > 0 && firstView == this.nodesListView.View)
 					thisViewAllowed = true;
 
 				if (this._options.ListAllowViewLargeIcon)
@@ -301,7 +301,7 @@ namespace BriviNex.BaseLib.Forms.Browsing
 					count++;
 					firstView = global::System.Windows.Forms.View.LargeIcon;
 				}
-				if (firstView == this.nodesListView.View)
+				if (count > 0 && firstView == this.nodesListView.View)
 					thisViewAllowed = true;
 
 				if (this._options.ListAllowViewDetails)
@@ -340,7 +340,7 @@ namespace BriviNex.BaseLib.Forms.Browsing
 					count++;
 					firstView = global::System.Windows.Forms.View.Tile;
 				}
-				if (firstView == this.selectedNodesListView.View)
+				if (count > 0 && firstView == this.selectedNodesListView.View)
 					thisViewAllowed = true;
 
 				if (this._options.SelectedListAllowViewSmallIcon)
@@ -348,7 +348,7 @@ namespace BriviNex.BaseLib.Forms.Browsing
 					count++;
 					firstView = global::System.Windows.Forms.View.SmallIcon;
 				}
-				if (firstView == this.selectedNodesListView.View)
+				if (count > 0 && firstView == this.selectedNodesListView.View)
 					thisViewAllowed = true;
 
 				if (this._options.SelectedListAllowViewList)
@@ -356,7 +356,7 @@ namespace BriviNex.BaseLib.Forms.Browsing
 					count++;
 					firstView = global::System.Windows.Forms.View.List;
 				}
-				if (firstView == this.selectedNodesListView.View)
+				if (count > 0 && firstView == this.selectedNodesListView.View)
 					thisViewAllowed = true;
 
 				if (this._options.SelectedListAllowViewLargeIcon)
@@ -364,7 +364,7 @@ namespace BriviNex.BaseLib.Forms.Browsing
 					count++;
 					firstView = global::System.Windows.Forms.View.LargeIcon;
 				}
-				if (firstView == this.selectedNodesListView.View)
+				if (count > 0 && firstView == this.selectedNodesListView.View)
 					thisViewAllowed = true;
 
 				if (this._options.SelectedListAllowViewDetails)
