@@ -25,6 +25,7 @@ namespace BriviNex.BaseLib.Forms.Browsing
         public BrowseNodesControlMarker([NotNull] IBrowseNodesControl browseNodesControl)
         {
             ContractUtils.RequiresNotNull(browseNodesControl, "browseNodesControl");
+            CurrentPath = new object[0];
             // Here it would be better to obtain just the PropertyBag (without making a full clone).
             // However, the curently used implementation of cloning will do.
             var currentIBrowseNodesControl = browseNodesControl.CurrentIBrowseNodesControl;
