@@ -16,6 +16,9 @@ namespace BriviNex.BaseLib.Forms.Browsing
             // Rejects a null description up front, since ToString and the invariant rely on
             // Description never being null.
             ContractUtils.RequiresNotNull(description, nameof(description));
+
+            this.Description = description;
+            this.Kinds = kinds;
         }
 
         public BrowseNodeKinds Kinds { get; private set; }
