@@ -33,11 +33,11 @@ internal static class CSharpUtilsExtensionMethods
             if (!initInheritedProperties && propertyInfo.DeclaringType != o.GetType())
                 continue;
 
-            // The Reset flag itself is never read. Even [ResetPropertyUsingDefaultValue(false)]
-            // causes a reset.
+            // Only properties whose attribute has the Reset flag set are reset.
+            // [ResetPropertyUsingDefaultValue(false)] leaves the property untouched.
             var attributes = (ResetPropertyUsingDefaultValueAttribute[])
                 propertyInfo.GetCustomAttributes(typeof(ResetPropertyUsingDefaultValueAttribute), false);
-            if (attributes.Length == 0)
+            if (attributes.Length == 0 || !attributes[0].Reset)
                 continue;
 
             // Marked properties that are not strings throw. Earlier properties may already have
