@@ -37,6 +37,13 @@ namespace BriviNex.BaseLib.Forms.Browsing
         {
             // listView must not be null.
             ContractUtils.RequiresNotNull(listView, nameof(listView));
+            this.ListView = listView;
+            this._defaultSortedColumn = defaultSortedColumn;
+            this._defaultSortOrder = defaultSortOrder;
+            this.SortedColumn = defaultSortedColumn;
+            this.SortOrder = defaultSortOrder;
+            this.AllowedSortOrders = new[] { SortOrder.Ascending, SortOrder.Descending };
+            this.ListView.ColumnClick += this.ListView_ColumnClick;
         }
 
         /// <summary>
