@@ -74,9 +74,12 @@ namespace BriviNex.BaseLib.Forms.Browsing
         [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
         public ComputerBrowserDialog([NotNull] IContainer container)
         {
-            // This overload checks only its argument: it calls neither InitializeComponent nor
-            // Construct, and it does not add the dialog to the container.
+            // This overload checks its argument, adds the dialog to the container, and then runs
+            // the same setup as the default constructor.
             ContractUtils.RequiresNotNull(container, "container");
+            container.Add(this);
+            InitializeComponent();
+            Construct();
         }
 
         #endregion
