@@ -54,6 +54,8 @@ public sealed class BrowseControlSupport : IBrowseSupport
     public BrowseControlSupport([NotNull] IBrowseSupport baseBrowseSupport, BrowseControlKinds controlKind)
     {
         baseBrowseSupport.RequiresNotNull(nameof(baseBrowseSupport));
+        BaseBrowseSupport = baseBrowseSupport;
+        ControlKind = controlKind;
     }
 
     public IBrowseable CreateBrowseable()
