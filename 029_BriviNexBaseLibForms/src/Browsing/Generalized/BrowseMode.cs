@@ -76,10 +76,12 @@ namespace BriviNex.BaseLib.Forms.Browsing.Generalized
         protected BrowseMode([NotNull] SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
-            // Field values come from the base serialization constructor; the three flags are not
-            // read back here, so they keep their field initializer values unless the base restores
-            // them.
+            // Base field values come from the base serialization constructor; the three flags are
+            // read back here under the names GetObjectData writes.
             ContractUtils.RequiresNotNull(info, "info");
+            _manualNodes = info.GetBoolean("ManualNodes");
+            _multiSelect = info.GetBoolean("MultiSelect");
+            _showListBranches = info.GetBoolean("ShowListBranches");
         }
 
         #endregion
