@@ -29,6 +29,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
         {
             // Contract
             BriviNex.BaseLib.Diagnostics.Contracts.ContractUtils.RequiresNotNull(errorCollection, nameof(errorCollection));
+            ErrorsCollection = errorCollection;
         }
 
         /// <summary>
