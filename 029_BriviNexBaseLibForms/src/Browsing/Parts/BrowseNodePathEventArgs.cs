@@ -27,6 +27,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
         {
             // Contract
             BriviNex.BaseLib.Diagnostics.Contracts.ContractUtils.RequiresNotNull(nodePath, nameof(nodePath));
+            this.NodePath = nodePath;
         }
         #endregion
 
