@@ -856,6 +856,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
 				if (parentNode != null)
 					if (!Browseable.MatchNode(parentNode, parentNode, node))
 						return false;
+				parentNode = node;
 			}
 			return true;
 		}
@@ -1173,10 +1174,10 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
 					// last matching index wins.
 					for (int i = 0; i < nodesList.Count; i++)
 					{
-						// Once a child list has come from the browseable, tags are compared with
+						// Once a child has come from the browseable, its tag is compared with
 						// plain equality; before that, the browseable's MatchNode decides, since
 						// manually added tags may carry less information.
-						if (this.WasLoadedThroughBrowseable)
+						if (nip.WasLoadedThroughBrowseable)
 						{
 							if (Object.Equals(nodesList[i], nip.Node))
 								foundNodeIndex = i;
@@ -1638,12 +1639,13 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
 				{
 					if (nip.IsHidden || nip.IsDeleted)
 						continue;
-					// A child must have all requiredKinds and at least one of anyFromKinds. With
+					// A child must have all requiredKinds; it is listed when it is also manually
+					// added and has at least one of anyFromKinds. With
 					// allLevels, the search goes down even below children that did not qualify,
 					// but not below hidden, deleted or kind-mismatched ones.
 					if ((nip.Kinds & requiredKinds) != requiredKinds)
 						continue;
-					if (((nip.Kinds & anyFromKinds) != 0))
+					if (nip.IsManuallyAdded && ((nip.Kinds & anyFromKinds) != 0))
 						list.Add(nip.NodePath);
 					if (allLevels)
 						AddManuallyAddedToList(list, nip, anyFromKinds, requiredKinds, allLevels);
