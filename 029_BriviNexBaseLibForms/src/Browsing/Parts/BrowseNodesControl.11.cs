@@ -200,16 +200,17 @@ internal partial class BrowseNodesControl : UserControl, IBrowseErrorPresentatio
 			BrowseNodeKinds kinds = BrowseNodeKinds.Branch;
 			bool nodeWithBranchFilter = false;
 			AddNodeVariety variety = AddNodeVariety.ManuallyAdded;
-			// The terminal element is the last one in the path, and only when its zero-based index
-			// has reached _minimumLevel. For example, with _minimumLevel 2 and a path of three
-			// elements, index 2 is terminal; with a path of two elements, index 1 is below the
+			// The terminal element is the last one in the path, and only when its level (index + 1)
+			// has reached _minimumLevel. For example, with _minimumLevel 2 and a path of two
+			// elements, index 1 is terminal; with a path of one element, index 0 is below the
 			// minimum and is not.
-			bool terminalNode = (index >= _minimumLevel && currentPath != null && index + 1 == currentPath.Count);   // Little confusing: _minimumLevel is in UI levels, 'index' is zero-based.
+			bool terminalNode = (index + 1 >= _minimumLevel && currentPath != null && index + 1 == currentPath.Count);   // Little confusing: _minimumLevel is in UI levels, 'index' is zero-based.
 			if (prms.Function == BrowseNodesCallBackFunction.AddNodePath)
 			{
 				AddNodePathContinueCallBackParameters prm = prms.CallBackPrms as AddNodePathContinueCallBackParameters;
 				if (prm != null)
 				{
+					// A manually added last element skips the wait for loaded children below.
 					if (currentPath != null && index + 1 == currentPath.Count)
 						nodeWithBranchFilter = prm.Variety == AddNodeVariety.ManuallyAdded;
 					variety = prm.Variety;
@@ -704,7 +705,7 @@ internal partial class BrowseNodesControl : UserControl, IBrowseErrorPresentatio
 		string nodeId = null;
 		// Only nodes that pass the selectable filter show an identifier. For the rest, the text
 		// box is set to null, which clears it.
-		if (identificationNode != null && _selectableFilter.Invoke(identificationNode))
+		if (identificationNode != null && NodeIdentification != null && _selectableFilter.Invoke(identificationNode))
 			nodeId = NodeIdentification.GetNodeId(identificationNode);
 
 		nodeIdentificationTextBox.Text = nodeId;
