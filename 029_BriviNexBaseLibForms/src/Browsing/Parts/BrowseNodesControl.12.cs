@@ -58,7 +58,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
             else
                 _clearInformationNodePathThread = null;
 
-            OnInformationNodePathChanged(new BrowseNodePathEventArgs(_eventCurrentPath));
+            OnInformationNodePathChanged(new BrowseNodePathEventArgs(_informationNodePath));
         }
 
         private void ClearCurrentNodePathWait([NotNull] object parameters)
