@@ -311,10 +311,10 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts {
 			if (BrowseNodeWithParent.MatchNodePath(nodePath, _toolsNodePath)) {
 				// ...and if it is (was) valid, or it was "no tools" anyway...
 				int itemCount = toolsToolStripDropDownButton.DropDownItems.Count;
-				// A matching invalid path is reused only if items already exist. On the first call
+				// A matching path is reused only if items already exist. On the first call
 				// the stored path may also be empty while the drop-down has no items yet, so this
-				// falls through and adds the "no tools" item.
-				if (nodePathIsValid || itemCount > 0) {
+				// falls through and builds the items.
+				if (itemCount > 0) {
 					// ...then don't regenerate the drop-down items.
 					if (itemCount > 1) {
 						// More than one item can only be real tools, because the placeholder is
