@@ -133,6 +133,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
             // Clears any fixed size left by OptionsChangedSetToolBarSize, so the new dock and size
             // are not held to the previous location's length.
             toolStrip1.MinimumSize = new System.Drawing.Size(0, 0);
+            toolStrip1.MaximumSize = new System.Drawing.Size(0, 0);
 
             toolStrip1.Visible = _options.ShowToolBar;
 
