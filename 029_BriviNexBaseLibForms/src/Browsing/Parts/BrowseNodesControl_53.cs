@@ -319,7 +319,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
 			// Show 'working' message
 			nodesListView.Items.Clear();
 			NodesListViewSelectedIndexChanged(nodesListView, true);
-			var item = nodesListView.Items.Add(_listItemWorkingTextFormat, "");
+			var item = nodesListView.Items.Add(String.Format(CultureInfo.CurrentCulture, _listItemWorkingTextFormat, ""), "");
 			var style = new BrowseNodeStyle(item, nodesListView.Font);
 			style.SetStyle(_options.ListWorkingNodeAddFontStyle, FontStyle.Regular, _options.ListWorkingNodeForeColor, _options.ListWorkingNodeBackColor);
 			style.SetStyleOf(item, false);
