@@ -194,16 +194,14 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
                 }
             }
 
-            if (nodes == null)
+            if (nodes != null)
             {
-                return;
-            }
-
-            // Prepare columns depending on types of nodes
-            foreach (BrowseNodeWithParent nodeWithParent in nodes)
-            {
-                Type type = BrowseNodeWithParent.GetNodeType(nodeWithParent);
-                GenerateColumnsForType(listView, type, view, false);
+                // Prepare columns depending on types of nodes
+                foreach (BrowseNodeWithParent nodeWithParent in nodes)
+                {
+                    Type type = BrowseNodeWithParent.GetNodeType(nodeWithParent);
+                    GenerateColumnsForType(listView, type, view, false);
+                }
             }
 
             if (comparer != null)
