@@ -52,6 +52,8 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
             ListView = listView;
             _defaultSortedColumn = defaultSortedColumn;
             _defaultSortOrder = defaultSortOrder;
+            SortedColumn = defaultSortedColumn;
+            SortOrder = defaultSortOrder;
         }
 
         /// <summary>
@@ -72,8 +74,8 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
         /// </summary>
         public SortOrder SortOrder
         {
-            // The private setter is never called in the code shown, so this keeps the enum
-            // default, SortOrder.None (0).
+            // The private setter is called only by the constructor, so this keeps the default
+            // sort order.
             get;
             private set;
         }
@@ -83,8 +85,8 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
         /// </summary>
         public int SortedColumn
         {
-            // The private setter is never called in the code shown, so this stays 0, the first
-            // column.
+            // The private setter is called only by the constructor, so this keeps the default
+            // sorted column.
             get;
             private set;
         }
