@@ -525,7 +525,7 @@ namespace BriviNex.BaseLib.Forms.Browsing
         {
             // This holds because the constructor and the setter both reject null.
             Contract.Invariant(_nodeName != null);
-            // Only the Tooltip setter assigns this field.
+            // Besides its initializer, only the Tooltip setter assigns this field.
             Contract.Invariant(_tooltip != null);
         }
 
@@ -541,7 +541,7 @@ namespace BriviNex.BaseLib.Forms.Browsing
         /// </summary>
         [NotNull]
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private string _tooltip;
+        private string _tooltip = String.Empty;
     }
 
 }
