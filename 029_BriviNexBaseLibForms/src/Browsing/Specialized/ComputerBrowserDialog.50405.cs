@@ -68,7 +68,7 @@ private const string CaptionValue = "Browse For Computer";
 
 // "Armed" members
 [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-[NotNull] private string _selectedName;
+[NotNull] private string _selectedName = "";
 
 // Created by InitializeComponent and disposed in Dispose(bool). It stays null for the constructor
 // that takes a container, because that constructor never calls InitializeComponent.
