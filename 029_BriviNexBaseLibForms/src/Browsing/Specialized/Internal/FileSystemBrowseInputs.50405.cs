@@ -308,7 +308,7 @@ public sealed class FileSystemBrowseInputs : Info, INotifyPropertyChanged
 		// A null argument is rejected. The public Equals override filters out nulls and other
 		// types before it calls this method.
 		ContractUtils.RequiresNotNull(other, "other");
-		return false;
+		return true;
 	}
 	#endregion
 
