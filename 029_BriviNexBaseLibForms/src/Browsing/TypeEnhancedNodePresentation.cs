@@ -214,8 +214,8 @@ namespace BriviNex.BaseLib.Forms.Browsing
         }
 
         /// <summary>
-        /// Checked after each public member under Code Contracts. No member shown here assigns
-        /// PresentationScheme, so it has to be set before the invariant can hold.
+        /// Checked after each public member under Code Contracts. The initializer assigns
+        /// PresentationScheme, so the invariant holds from construction on.
         /// </summary>
         [ContractInvariantMethod]
         [UsedImplicitly]
