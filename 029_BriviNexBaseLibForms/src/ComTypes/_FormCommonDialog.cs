@@ -20,7 +20,9 @@ namespace BriviNex.BaseLib.Forms.ComTypes
    [ComVisible(true)]
    [Guid("3DBA1256-F61E-4A70-B54C-6B5D37AAB4DD")]
    [InterfaceKind(ComInterfaceKind.Dispatch)]
+#if CONTRACTS_FULL
    [ContractClass(typeof(FormCommonDialogContract))]
+#endif
    [Description("Internal.")]
    [SuppressMessage("Microsoft.Naming", "CA1707:IdentifiersShouldNotContainUnderscores")]
    [SuppressMessage("Microsoft.Naming", "CA1711:IdentifiersShouldNotHaveIncorrectSuffix")]
