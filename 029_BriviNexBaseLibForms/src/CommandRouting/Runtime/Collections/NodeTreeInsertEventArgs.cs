@@ -32,6 +32,8 @@ namespace BriviNex.BaseLib.Forms.CommandRouting.Runtime.Collections
             // The node must not be null. The operation is not checked, so any
             // NodeTreeInsertOperation value is accepted, including undefined numeric values.
             ContractUtils.RequiresNotNull(node, "node");
+            _operation = operation;
+            _node = node;
         }
 
         /// <summary>
@@ -60,7 +62,7 @@ namespace BriviNex.BaseLib.Forms.CommandRouting.Runtime.Collections
             {
                 // Handlers may rely on Node being non-null, in line with the invariant below.
                 ContractUtils.EnsuresNotNullResult<INode<T>>();
-                return default(INode<T>);
+                return _node;
             }
         }
 
