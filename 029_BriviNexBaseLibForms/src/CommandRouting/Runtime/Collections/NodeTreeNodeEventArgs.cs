@@ -31,6 +31,7 @@ namespace BriviNex.BaseLib.Forms.CommandRouting.Runtime.Collections
             // The node must not be null, because the object invariant below requires _node to be
             // non-null.
             ContractUtils.RequiresNotNull(node, "node");
+            _node = node;
         }
 
         /// <summary>
@@ -46,7 +47,7 @@ namespace BriviNex.BaseLib.Forms.CommandRouting.Runtime.Collections
             {
                 // This postcondition lets handlers use Node without a null check.
                 ContractUtils.EnsuresNotNullResult<INode<T>>();
-                return default(INode<T>);
+                return _node;
             }
         }
 
