@@ -42,9 +42,11 @@ namespace BriviNex.BaseLib.Forms.CommandRouting
         [SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "0")]
         public UICommandRouter([NotNull] System.ComponentModel.IContainer container)
         {
-            // Only the container argument is validated here; InitializeComponent is not called, so
-            // components stays null and Dispose skips its cleanup block.
+            // The container argument is validated, the component is initialized and then added to
+            // the container, so Dispose runs its cleanup block.
             ContractUtils.RequiresNotNull(container, nameof(container));
+            InitializeComponent();
+            container.Add(this);
         }
 
         [CanBeNull]
