@@ -98,6 +98,19 @@ public abstract class ControlWithUnit
     {
         ContractUtils.RequiresNotNull(control, nameof(control));
         ContractUtils.RequiresNotNull(textControl, nameof(textControl));
+        _control = control;
+        TimeUnit = timeUnit;
+        _label = label;
+        _textControl = textControl;
+        _parent = parent;
+        _errorProvider = errorProvider;
+        _lowestUnitsNumber = lowestUnitsNumber;
+        _defaultDecimalPlaces = decimalPlaces;
+        SetDecimalPlacesByDefault();
+        _defaultIsLabelHighlighted = isLabelHighlighted;
+        _isLabelHighlighted = isLabelHighlighted;
+        _defaultIsValueHighlighted = isValueHighlighted;
+        _isValueHighlighted = isValueHighlighted;
     }
 
 
