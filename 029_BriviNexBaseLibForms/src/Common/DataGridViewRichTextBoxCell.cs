@@ -543,7 +543,7 @@ namespace BriviNex.BaseLib.Forms.Common
             DataGridViewFreeDimension freeDimension
                 = GetFreeDimensionFromConstraint(constraintSize);
 
-            object rtfValue = this.Value as string;
+            object rtfValue = this.GetValue(rowIndex) as string;
             string formattedValue = (string)rtfValue;
             if (String.IsNullOrEmpty(formattedValue))
             {
