@@ -54,7 +54,7 @@ namespace BriviNex.BaseLib.Forms.Common
         [CanBeNull]
         public object EditingControlFormattedValue
         {
-            get { return Text; }
+            get { return IsRtf ? Rtf : Text; }
             set
             {
                 // Values that are not strings, including null, are ignored, so the existing text
