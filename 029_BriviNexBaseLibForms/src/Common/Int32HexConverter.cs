@@ -44,7 +44,7 @@ public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo c
             convertedValue = gridItem.Value;
         else
         {
-            if (context.PropertyDescriptor != null)
+            if (context != null && context.PropertyDescriptor != null)
                 convertedValue = context.PropertyDescriptor.GetValue(context.Instance ?? new object());
         }
 
