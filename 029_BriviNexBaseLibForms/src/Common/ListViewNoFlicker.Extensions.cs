@@ -215,8 +215,8 @@ namespace BriviNex.BaseLib.Forms.Common
                             int tmpLastColumn = Columns.Count - 1;
                             if (header.iItem < tmpLastColumn)
                             {
-                                // Only the growing branch below leaves this BeginUpdate without a
-                                // matching EndUpdate. The EndUpdate further down runs only for the
+                                // This BeginUpdate is matched by the EndUpdate after the width is
+                                // recorded. The EndUpdate further down runs only for the
                                 // last column, which HDN_BEGINTRACK already blocks from being
                                 // dragged.
                                 this.BeginUpdate();
@@ -237,6 +237,7 @@ namespace BriviNex.BaseLib.Forms.Common
                                     ListViewExtension.AutoResizeLastColumn(this);
                                 }
                                 _oldColumnWidth = newColumnWidth;
+                                this.EndUpdate();
                             }
                             else
                             {
@@ -391,9 +392,9 @@ namespace BriviNex.BaseLib.Forms.Common
                     OnFocusedItemChanging(ce);
                     if (ce.Cancel)
                     {
-                        // A cancelled change is vetoed by returning FALSE from this notification
+                        // A cancelled change is vetoed by returning TRUE from this notification
                         // without the base call, so the focus does not move.
-                        m.Result = (IntPtr) Convert.ToInt32(false);
+                        m.Result = (IntPtr) Convert.ToInt32(true);
                     }
                     return !ce.Cancel;
                 }
