@@ -112,15 +112,14 @@ namespace BriviNex.BaseLib.Forms.Common
                             ReleaseHeaderHandle();
                             break;
                         case (int) NativeMethods.Messages.WM_SETREDRAW:
-                            // A wParam of 0 turns redrawing off. Only -1 is treated as turning it
-                            // back on, so any other non-zero value leaves a pending resize
-                            // waiting.
+                            // A wParam of 0 turns redrawing off. Any non-zero value turns it
+                            // back on and runs a pending resize.
                             if (m.WParam.ToInt32() == 0)
                             {
                                 // Redrawing is being disabled; the auto-resize is deferred until it is enabled again.
                                 _lastColumnAutoResizeRequested = false;
                             }
-                            else if (m.WParam.ToInt32() == -1)
+                            else
                             {
                                 // Null means no redraw pause is active. False means paused with
                                 // nothing to do, and true means a resize was asked for during the
