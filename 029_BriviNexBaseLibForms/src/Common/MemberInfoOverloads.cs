@@ -147,7 +147,7 @@ internal class MemberInfoOverloads : MemberInfo
         if (memberInfoOverloads == null)
             return false;
 
-        if (base.GetHashCode() != memberInfoOverloads.GetHashCode())
+        if (GetHashCode() != memberInfoOverloads.GetHashCode())
             // Hash code not equal
             return false;
 
