@@ -677,13 +677,11 @@ namespace BriviNex.BaseLib.Forms.Common
         {
             ContractUtils.RequiresNotNull(item, "item");
             // The lookup is by group key and returns null when no such group exists. A found group
-            // only gets the item assigned to it. The item is added to Items directly only when no
-            // group matches.
+            // is assigned to the item. The item is always added to Items.
             var group = memberListView.Groups[groupName];
             if (group != null)
                 item.Group = group;
-            else
-                memberListView.Items.Add(item);
+            memberListView.Items.Add(item);
         }
 
         [NotNull]
@@ -978,7 +976,7 @@ namespace BriviNex.BaseLib.Forms.Common
                     return;
 
                 UpdateMemberTypeFilterButtonsChecked();
-                MemberTypeFilter = _memberTypeFilter;
+                MemberTypeFilterChanged();
             }
         }
 
@@ -1056,9 +1054,9 @@ namespace BriviNex.BaseLib.Forms.Common
             // A double-click on empty space with nothing selected does nothing.
             if (SelectedMember != null)
             {
-                // A double-click that picks a member also sets EscapePressed before CommandInvoked
+                // A double-click that picks a member clears EscapePressed before CommandInvoked
                 // is raised.
-                EscapePressed = true;
+                EscapePressed = false;
                 OnCommandInvoked();
             }
         }
