@@ -244,6 +244,7 @@ namespace BriviNex.BaseLib.Forms.Common
                 // Replacing the members triggers a full reset, including the remembered selection
                 // and the Escape flag.
                 _members = value;
+                _rootTreeNode = null;
                 Initialize(false);
             }
         }
@@ -624,13 +625,14 @@ namespace BriviNex.BaseLib.Forms.Common
                         }
 
                         // If the path cannot be located among the visible tree nodes, the first
-                        // root node is used so that the tree still gets a selection.
-                        var treeNode = FindTreeNode(memberInfoTreeNode.MemberInfoPath) ?? memberTreeView.Nodes[0];
+                        // root node, if any, is used so that the tree still gets a selection.
+                        var treeNode = FindTreeNode(memberInfoTreeNode.MemberInfoPath) ??
+                                       (memberTreeView.Nodes.Count > 0 ? memberTreeView.Nodes[0] : null);
                         // If only a prefix matched and the found tree node has children, the tree
                         // selects that ancestor. The full node is then kept in
                         // _forcedMemberInfoTreeNode, so SelectedMemberInfoPath still reports the
                         // requested member until the user selects something else.
-                        if (k >= value.Count || treeNode.Nodes.Count == 0)
+                        if (k >= value.Count || treeNode == null || treeNode.Nodes.Count == 0)
                         {
                             SelectNode(treeNode);
                         }
@@ -1057,7 +1059,7 @@ namespace BriviNex.BaseLib.Forms.Common
             RememberExpandedNodes(memberTreeView.Nodes);
             memberTreeView.Nodes.Clear();
             var anyAllowedMember = false;
-            FillMemberTreeNode(memberTreeView.Nodes, RootTreeNode, true, ref anyAllowedMember, false);
+            FillMemberTreeNode(memberTreeView.Nodes, RootTreeNode, true, ref anyAllowedMember, true);
             // Reapplies the remembered selection after the tree has been rebuilt. The remembered
             // path is only overwritten when the previous selection was not empty, so clearing the
             // selection keeps the last real choice.
@@ -1135,7 +1137,8 @@ namespace BriviNex.BaseLib.Forms.Common
                         isRemark = false; // not found support for remark.
                         isCategory = false;
                         isObsolete = memberInfoNodeSource.MemberInfoOverloads.IsObsolete;
-                        isAllowedMember = memberInfoNodeSource.IsSuitableType(_usedMemberTypes);
+                        anyAllowedMember |= memberInfoNodeSource.IsSuitableType(_usedMemberTypes);
+                        isAllowedMember = memberInfoNodeSource.IsSuitableType(_usedMemberTypes & _finalMemberTypeFilter);
                         notSelectableNode = !memberInfoNodeSource.IsFinalMember;
                         text = MakeText(memberInfoNodeSource);
                         imageKey = GetImageKey(memberInfoNodeSource.MemberInfoOverloads.MemberType);
@@ -1165,14 +1168,12 @@ namespace BriviNex.BaseLib.Forms.Common
                     treeNode.Tag = itemSource;
                     ModifyStyle(treeNode, IsDefaultMember(memberInfoTreeNode), isObsolete, isRemark, notSelectableNode, isCategory);
 
-                    // Only nodes that were not expanded before the refill, or are expanded now,
-                    // are walked here. Because updateTreeView is false, FillMemberTreeNode builds
-                    // detached TreeNodes, so nothing is added under treeNode; the walk only feeds
-                    // anyAllowedMember. Nodes that were expanded before get the placeholder child
-                    // instead, which keeps an expand glyph and defers the real fill to
-                    // BeforeExpand.
-                    if (treeNode.IsExpanded || !itemSource.WasExpanded)
-                        FillMemberTreeNode(treeNode.Nodes, itemSource, false, ref anyAllowedMember, false);
+                    // Only nodes that were expanded before the refill, or are expanded now, are
+                    // filled here, in the same update mode as their parent. Other nodes get the
+                    // placeholder child instead, which keeps an expand glyph and defers the real
+                    // fill to BeforeExpand.
+                    if (treeNode.IsExpanded || itemSource.WasExpanded)
+                        FillMemberTreeNode(treeNode.Nodes, itemSource, false, ref anyAllowedMember, updateTreeView);
                     else
                         treeNode.Nodes.Add(_dummyNode.ToString());
                 }
