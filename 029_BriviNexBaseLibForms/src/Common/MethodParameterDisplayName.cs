@@ -17,6 +17,8 @@ namespace BriviNex.BaseLib.Forms.Common
         {
             // A null parameter description is rejected so the invariant on _parameterInfo holds.
             ContractUtils.RequiresNotNull(parameterInfo, nameof(parameterInfo));
+            this._parameterInfo = parameterInfo;
+            this._typeNameFormatInfo = typeNameFormatInfo;
         }
 
         #region IDisplayName Members
