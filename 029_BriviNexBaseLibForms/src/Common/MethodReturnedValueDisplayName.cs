@@ -19,6 +19,8 @@ namespace BriviNex.BaseLib.Forms.Common
         {
             // A null type is rejected so the invariant on _returnedType holds.
             ContractUtils.RequiresNotNull(returnedType, nameof(returnedType));
+            _returnedType = returnedType;
+            _typeNameFormatInfo = typeNameFormatInfo;
         }
 
         #region IDisplayName Members
