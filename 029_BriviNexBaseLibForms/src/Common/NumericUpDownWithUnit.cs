@@ -73,6 +73,8 @@ class NumericUpDownWithUnit : ControlWithUnit
         ContractUtils.RequiresNotNull(numericUpDown, nameof(numericUpDown));
         // The constructor reads Controls[1], so the control must have at least two child controls.
         Contract.Requires(1 < numericUpDown.Controls.Count);
+        _numericUpDown = numericUpDown;
+        _unitsNumberInHigher = unitsNumberInHigher;
     }
 
 
