@@ -333,6 +333,7 @@ namespace BriviNex.BaseLib.Forms.Common
 
             // The old page control is dropped and the tab cleared before the new one is created,
             // so the edit tab never holds two page controls.
+            _editorPageControl?.Dispose();
             _editorPageControl = null;
 
             editTabPage.Controls.Clear();
