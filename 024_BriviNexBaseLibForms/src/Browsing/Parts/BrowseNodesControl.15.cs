@@ -167,7 +167,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
             }
             // A node rejected by _selectableFilter shows an empty identifier instead of one that
             // could not be selected.
-            string text = node is null || !_selectableFilter(node) ? null : NodeIdentification.GetNodeId(node);
+            string text = node is null || NodeIdentification is null || !_selectableFilter(node) ? null : NodeIdentification.GetNodeId(node);
             nodeIdentificationTextBox.Text = text;
 
             UpdateLabel(nodeIdentificationLabel, nodeWithParent, false);
