@@ -196,12 +196,9 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
             }
 
             // Generate columns for types of all nodes
-            if (nodes == null)
-                return;
-
             // Types already in the Tag list are skipped by GenerateColumnsForType, so a repeated
             // node type costs only one lookup.
-            foreach (var node in nodes)
+            foreach (var node in nodes ?? Enumerable.Empty<BrowseNodeWithParent>())
             {
                 this.GenerateColumnsForType(listView, BrowseNodeWithParent.GetNodeType(node), view, false);
             }
