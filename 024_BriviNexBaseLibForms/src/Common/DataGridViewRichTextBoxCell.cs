@@ -442,7 +442,7 @@ namespace BriviNex.BaseLib.Forms.Common
 			int xHorizontalEmptySpaces = stdBorderWidths.Left + stdBorderWidths.Width + cellStyle.Padding.Horizontal;
 			int yVerticalEmptySpaces = stdBorderWidths.Top + stdBorderWidths.Height + cellStyle.Padding.Vertical;
 			DataGridViewFreeDimension freeDimensionFromConstraint = GetFreeDimensionFromConstraint(constraintSize);
-			var str = this.Value as String;
+			var str = this.GetValue(rowIndex) as String;
 			if (String.IsNullOrEmpty(str))
 			{
 				// Empty text is measured as one space so the row still gets one line of height.
