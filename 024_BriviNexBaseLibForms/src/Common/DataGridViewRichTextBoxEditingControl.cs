@@ -44,7 +44,7 @@ namespace BriviNex.BaseLib.Forms.Common
         {
             get
             {
-                return this.Text;
+                return this.IsRtf ? this.Rtf : this.Text;
             }
             set
             {
