@@ -196,14 +196,14 @@ public class ListView2 : ListView
 
                     case NativeMethods.WM_SETREDRAW:
                         // A wParam of 0 opens a batch, and the two request flags go from null to
-                        // false. A wParam of -1 is taken as redraw turned back on, and the pending
-                        // work is flushed.
+                        // false. Any non-zero wParam is taken as redraw turned back on, and the
+                        // pending work is flushed.
                         if (m.WParam.ToInt32() == 0)
                         {
                             _lastColumnAutoResizeRequested = false;
                             _lastColumnAutoResizeAfterDeleteItemRequested = false;
                         }
-                        else if (m.WParam.ToInt32() == -1)
+                        else
                         {
                             // Null means no BeginUpdate batch is open. False means a batch is open
                             // but nothing is pending. True means a resize was asked for during the
