@@ -29,10 +29,9 @@ public class FileSystemBrowseable : IBrowseable
 		IEnumerable<DirectoryInfo> directories;
 		try
 		{
-			// Only DirectoryNotFoundException and SecurityException are turned into reported
-			// exceptions. Any other failure, such as UnauthorizedAccessException, propagates, and
-			// errors raised while enumerating the lazy sequence appear only later when the caller
-			// iterates it.
+			// DirectoryNotFoundException, SecurityException and UnauthorizedAccessException are turned
+			// into reported exceptions. Any other failure propagates, and errors raised while
+			// enumerating the lazy sequence appear only later when the caller iterates it.
 			directories = directoryInfo.EnumerateDirectories();
 		}
 		catch (DirectoryNotFoundException exception)
@@ -43,6 +42,13 @@ public class FileSystemBrowseable : IBrowseable
 			return;
 		}
 		catch (SecurityException exception)
+		{
+			// Return empty enumeration
+			branches = Array.Empty<object>();
+			exceptions = exception.One();
+			return;
+		}
+		catch (UnauthorizedAccessException exception)
 		{
 			// Return empty enumeration
 			branches = Array.Empty<object>();
@@ -74,7 +80,7 @@ public class FileSystemBrowseable : IBrowseable
 		IEnumerable<FileInfo> files;
 		try
 		{
-			// Same failure handling as for branches: only the two caught exception types are
+			// Same failure handling as for branches: only the three caught exception types are
 			// reported, and the sequence is lazy.
 			files = directoryInfo.EnumerateFiles();
 		}
@@ -86,6 +92,13 @@ public class FileSystemBrowseable : IBrowseable
 			return;
 		}
 		catch (SecurityException exception)
+		{
+			// Return empty enumeration
+			leaves = Array.Empty<object>();
+			exceptions = exception.One();
+			return;
+		}
+		catch (UnauthorizedAccessException exception)
 		{
 			// Return empty enumeration
 			leaves = Array.Empty<object>();
