@@ -92,8 +92,8 @@ public static class VarTypeUtilities
 			// Char and UInt16 both map to UI2, so converting back yields UInt16, not Char.
 			case TypeCode.Char: varTypes = VarTypes.UI2; return true;
 			case TypeCode.DateTime: varTypes = VarTypes.Date; return true;
-			// DBNull is mapped to the dispatch object, not to Null; TypeFromVarType does not return DBNull for it.
-			case TypeCode.DBNull: varTypes = VarTypes.Dispatch; return true;
+			// DBNull is mapped to Null, which TypeFromVarType maps back to DBNull.
+			case TypeCode.DBNull: varTypes = VarTypes.Null; return true;
 			case TypeCode.Decimal: varTypes = VarTypes.Decimal; return true;
 			case TypeCode.Double: varTypes = VarTypes.R8; return true;
 			case TypeCode.Empty: varTypes = VarTypes.Empty; return true;
