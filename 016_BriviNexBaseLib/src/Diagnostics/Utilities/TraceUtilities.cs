@@ -58,7 +58,12 @@ public static class TraceUtilities
     public static void TraceError([NotNull] string format, [CanBeNull] [ItemCanBeNull] params object[] args)
     {
         Always.RequiresNotNull(format, nameof(format));
-        ManagedTracer.Instance.SafeTraceError(format, args);
+        // With no arguments the format is written verbatim, so braces in it cannot cause a
+        // FormatException that loses the message.
+        if (args == null || args.Length == 0)
+            ManagedTracer.Instance.SafeTraceError(format);
+        else
+            ManagedTracer.Instance.SafeTraceError(format, args);
     }
 
     private static void OutputLine(long traceNumber, [NotNull] string line, [CanBeNull] string category)
