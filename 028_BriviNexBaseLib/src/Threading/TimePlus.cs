@@ -43,15 +43,10 @@ namespace BriviNex.BaseLib.Threading
             // overflow exception.
             unchecked
             {
-                // The tick counter wrapped from int.MaxValue to int.MinValue. For example, start =
+                // For a stop tick equal to or after the start tick, this is the plain difference;
+                // equal ticks give 0. When the tick counter wrapped from int.MaxValue to
+                // int.MinValue, the unchecked difference wraps back to the elapsed time: start =
                 // int.MaxValue - 5 and stop = int.MinValue + 10 give 16 ms.
-                if (stopTick < startTick)
-                {
-                    // The unchecked difference wraps back to the elapsed time.
-                    return stopTick - startTick;
-                }
-                // For a stop tick equal to or after the start tick, this is the plain difference.
-                // Equal ticks give 0.
                 return stopTick - startTick;
             }
         }
