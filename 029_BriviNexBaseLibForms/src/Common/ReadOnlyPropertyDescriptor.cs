@@ -40,6 +40,11 @@ base(originalPropertyDescriptor, originalPropertyDescriptor.GetAttributes())
 {
     // Preconditions
     ContractUtils.RequiresNotNull(originalPropertyDescriptor, "originalPropertyDescriptor");
+
+    _originalPropertyDescriptor = originalPropertyDescriptor;
+    _component = component;
+    _isReadOnly = isReadOnly;
+    _int32AsHex = int32AsHex;
 }
 
 [CanBeNull]
