@@ -25,6 +25,7 @@ public sealed partial class RichTextBuilder : IDisposable
     public RichTextBuilder([NotNull] string rtf) : this()
     {
         ContractUtils.RequiresNotNull(rtf, "rtf");
+        _richTextBox.Rtf = rtf;
     }
 
     /// <summary>
