@@ -130,7 +130,7 @@ internal partial class DynamicProperties : ICustomTypeDescriptor
     public TypeConverter GetConverter()
     {
         ContractUtils.EnsuresNotNullResult<TypeConverter>();
-        return new TypeConverter();
+        return TypeDescriptor.GetConverter(this, true);
     }
 
     public EventDescriptor GetDefaultEvent()
