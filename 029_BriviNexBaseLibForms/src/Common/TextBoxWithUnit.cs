@@ -35,6 +35,7 @@ class TextBoxWithUnit : ControlWithUnit
             isValueHighlighted)
     {
         ContractUtils.RequiresNotNull(textBox, nameof(textBox));
+        _textBox = textBox;
     }
 
 
