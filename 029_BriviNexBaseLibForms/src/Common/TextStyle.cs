@@ -50,6 +50,7 @@ public class TextStyle
         // Repeats the null check of the copy constructor this one chains to, so the requirement is
         // stated on this overload too.
         ContractUtils.RequiresNotNull(textStyle, "textStyle");
+        Color = color;
     }
 
     /// <summary>
@@ -63,6 +64,8 @@ public class TextStyle
         // Font is checked here because the Font setter and the invariant never allow a null font.
         ContractUtils.RequiresNotNull(textStyle, "textStyle");
         ContractUtils.RequiresNotNull(font, "font");
+        Color = color;
+        Font = font;
     }
 
     /// <summary>
@@ -74,6 +77,8 @@ public class TextStyle
         : this(textStyle)
     {
         ContractUtils.RequiresNotNull(textStyle, "textStyle");
+        Color = color;
+        Font = new Font(textStyle.Font, fontStyle);
     }
 
     /// <summary>
@@ -87,6 +92,7 @@ public class TextStyle
         // The copy constructor has already run by this point, so the source was checked first
         // there.
         ContractUtils.RequiresNotNull(textStyle, "textStyle");
+        Font = new Font(textStyle.Font, fontStyle);
     }
 
     /// <summary>
