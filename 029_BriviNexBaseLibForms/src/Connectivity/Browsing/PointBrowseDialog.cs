@@ -47,8 +47,8 @@ namespace BriviNex.BaseLib.Forms.Connectivity.Browsing
         [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
         public PointBrowseDialog()
         {
-            // Construct is declared in another part of this class; the container constructor does
-            // not call it, so an instance built that way starts without the setup it performs.
+            // Construct is declared in another part of this class; the container constructor also
+            // calls it, so both ways of building an instance get the same setup.
             Construct();
         }
 
@@ -61,9 +61,10 @@ namespace BriviNex.BaseLib.Forms.Connectivity.Browsing
         [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
         public PointBrowseDialog([NotNull] IContainer container)
         {
-            // Only the argument is checked here; the container is not stored and this instance is
-            // not added to it.
+            // The argument is checked, this instance is added to the container and then set up.
             ContractUtils.RequiresNotNull(container, "container");
+            container.Add(this);
+            Construct();
         }
 
         #endregion
