@@ -41,6 +41,7 @@ namespace BriviNex.BaseLib.Forms.Connectivity.Browsing
             ContractUtils.RequiresNotNull(getBrowsePointServiceFunc, "getBrowsePointServiceFunc");
             ContractUtils.RequiresNotNull(getCurrentPointFunc, "getCurrentPointFunc");
             #endregion
+            FacetProvider = new AttributeBasedFacetProvider<INodePresentation>();
             Mode = mode;
             _getBrowsePointServiceFunc = getBrowsePointServiceFunc;
             _getCurrentPointFunc = getCurrentPointFunc;
@@ -58,7 +59,7 @@ namespace BriviNex.BaseLib.Forms.Connectivity.Browsing
         #endregion
 
         /// <summary>
-        /// No code in this class assigns FacetProvider, yet CreateNodePresentation reads it and
+        /// The constructor assigns FacetProvider; CreateNodePresentation reads it and
         /// ObjectInvariant requires it to be non-null.
         /// </summary>
         [NotNull]
