@@ -261,6 +261,8 @@ namespace BriviNex.BaseLib.Forms.Connectivity.Browsing
             // both cases.
             if (disposing && (components != null))
                 components.Dispose();
+            if (disposing && _lazyPointEditorForm.IsValueCreated)
+                _lazyPointEditorForm.Value.Dispose();
             base.Dispose(disposing);
         }
 
