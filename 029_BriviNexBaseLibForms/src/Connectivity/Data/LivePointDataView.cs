@@ -1400,7 +1400,7 @@ public partial class LivePointDataView : UserControl, ISupportInitialize
 
     private bool ShouldSerializeDataColumnDefinitionCollection()
     {
-        return DataColumnDefinitionCollection.SequenceEqual(DefaultDataColumnDefinitionCollection);
+        return !DataColumnDefinitionCollection.SequenceEqual(DefaultDataColumnDefinitionCollection);
     }
 
     private readonly Size _initialSize;
