@@ -305,6 +305,7 @@ namespace BriviNex.BaseLib.Forms.Connectivity
                     return;
 
                 _point = value;
+                _pointDirty = true;
 
                 // During BeginInit/EndInit the new value is stored, but its side effects wait for
                 // EndInit.
@@ -654,12 +655,13 @@ namespace BriviNex.BaseLib.Forms.Connectivity
 
         protected override void OnHandleDestroyed([NotNull] EventArgs e)
         {
-            // The base OnHandleDestroyed is not called here. Handle-destroyed processing ends in
-            // this override.
+            // The base OnHandleDestroyed is called after the selected tab has been left.
             NoContract.RequiresNotNull(e, "e");
 
             // Do a "fake" Leave for the selected tab.
             this.LeaveSelectedTab();
+
+            base.OnHandleDestroyed(e);
         }
 
         /// <summary>
@@ -1031,6 +1033,8 @@ namespace BriviNex.BaseLib.Forms.Connectivity
                     this.CancelEnabled = false;
                     return;
                 }
+
+                this.CancelEnabled = true;
             }
             else
             {
