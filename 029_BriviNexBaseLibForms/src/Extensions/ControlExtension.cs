@@ -377,13 +377,15 @@ namespace BriviNex.BaseLib.Forms.Extensions
 
             // Setup the form hosting the control
             Form form = control.CreateDialogForm(title);
+            Font clonedFont = null;
             // The nearest ancestor form provides the font; a cloned copy is used so the dialog
             // does not share the parent's Font object.
             for (Control parentControl = control.Parent; parentControl != null; parentControl = parentControl.Parent)
             {
                 if (parentControl is Form)
                 {
-                    form.Font = (Font) parentControl.Font.Clone();
+                    clonedFont = (Font) parentControl.Font.Clone();
+                    form.Font = clonedFont;
                     break;
                 }
             }
@@ -395,8 +397,18 @@ namespace BriviNex.BaseLib.Forms.Extensions
             form.SetHideOnUserClose(false);
             // The caller's setup runs last, so it can override any setting above.
             formSetupAction(form);
-            // The form is not disposed here, so the caller owns it.
-            return form.ShowDialog(hwndOwner);
+            // The form is disposed after it closes; the control is detached first so it stays usable.
+            try
+            {
+                return form.ShowDialog(hwndOwner);
+            }
+            finally
+            {
+                control.Parent = null;
+                form.Dispose();
+                if (clonedFont != null)
+                    clonedFont.Dispose();
+            }
         }
 
         #endregion
