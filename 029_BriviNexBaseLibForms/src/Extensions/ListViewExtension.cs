@@ -97,6 +97,7 @@ namespace BriviNex.BaseLib.Forms.Extensions
                 }
                 // Every column is written back, including ones whose flags did not change.
                 NativeMethods.SendHeaderMessage(columnHeaderHandle, NativeMethods.HDM_SETITEM, columnPtr, columnHeaderItem);
+                CodeAccessPermission.RevertAssert();
             }
         }
 
