@@ -161,13 +161,13 @@ namespace BriviNex.BaseLib.Forms.Facets
             // Contract ensures
             ContractUtils.EnsuresNotNullResult<Control>();
 
-            // The bytes are decoded with the system ANSI code page and assigned to Text, not Rtf,
-            // so RTF markup shows as plain text.
+            // The bytes are decoded with the system ANSI code page and assigned to Rtf,
+            // so RTF markup is rendered.
             string contentText=Encoding.Default.GetString(content.GetValue());
             // A new control is created on every call, and the caller owns and disposes it.
             RichTextBox richTextBox = new RichTextBox()
             {
-                Text = contentText, 
+                Rtf = contentText, 
                 Dock = DockStyle.Fill,
                 ReadOnly = true,
                 BackColor = SystemColors.Control
