@@ -42,6 +42,8 @@ namespace BriviNex.BaseLib.Forms.Facets
         protected ControlFacet([NotNull] string title, [CanBeNull] Image image)
         {
             ContractUtils.RequiresNotNull(title, nameof(title));
+            Title = title;
+            Image = image;
         }
 
 
