@@ -40,6 +40,7 @@ namespace BriviNex.BaseLib.Forms.Facets
         {
             ContractUtils.RequiresNotNull(createControlFunc, nameof(createControlFunc));
             ContractUtils.RequiresNotNull(title, nameof(title));
+            CreateControlFunc = createControlFunc;
         }
 
 
