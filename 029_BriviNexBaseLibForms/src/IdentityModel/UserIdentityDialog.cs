@@ -45,6 +45,9 @@ namespace BriviNex.BaseLib.Forms.IdentityModel
         public UserIdentityDialog([NotNull] IContainer container)
         {
             ContractUtils.RequiresNotNull(container, "container");
+
+            container.Add(this);
+            Construct();
         }
 
         [NotNull]
