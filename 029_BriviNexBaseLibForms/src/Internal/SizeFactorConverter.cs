@@ -74,10 +74,10 @@ namespace BriviNex.BaseLib.Forms.Internal
                     return string.Empty;
                 var sizeF = valueSizeF.GetValueOrDefault();
                 // A size that matches a named factor is shown by its name; any other size falls
-                // back to SizeF.ToString, which ignores the culture argument.
+                // back to SizeFConverter, which formats it with the culture argument.
                 if (SizeFactors.NamedValues.FindName(sizeF, out string name))
                     return name;
-                return sizeF.ToString();
+                return base.ConvertTo(context, culture, value, destinationType);
             }
             // Non-string destinations go to SizeFConverter, which receives the original value and
             // culture.
