@@ -60,6 +60,8 @@ namespace BriviNex.BaseLib.Forms.Testing
             // base before this point.
             ContractUtils.RequiresNotNull(name, nameof(name));
             ContractUtils.RequiresNotNull(type, nameof(type));
+            Type = type;
+            _isReadOnly = isReadOnly;
         }
 
         /// <summary>
@@ -92,6 +94,8 @@ namespace BriviNex.BaseLib.Forms.Testing
             // reach the base in one combined array.
             ContractUtils.RequiresNotNull(name, nameof(name));
             ContractUtils.RequiresNotNull(type, nameof(type));
+            Type = type;
+            _isReadOnly = isReadOnly;
         }
 
         /// <summary>
@@ -124,6 +128,9 @@ namespace BriviNex.BaseLib.Forms.Testing
             // NullReferenceException before this contract check.
             ContractUtils.RequiresNotNull(propertyDisplayName, nameof(propertyDisplayName));
             ContractUtils.RequiresNotNull(type, nameof(type));
+            _propertyDisplayName = propertyDisplayName;
+            Type = type;
+            _isReadOnly = isReadOnly;
         }
 
         #endregion
