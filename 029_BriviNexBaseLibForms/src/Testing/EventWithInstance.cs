@@ -45,6 +45,9 @@ namespace BriviNex.BaseLib.Forms.Testing
             [CanBeNull] TypeNameFormatInfo typeNameFormatInfo)
         {
             ContractUtils.RequiresNotNull(eventInfo, nameof(eventInfo));
+            EventInfo = eventInfo;
+            Instance = instance;
+            TypeNameFormatInfo = typeNameFormatInfo;
         }
 
 
