@@ -30,6 +30,8 @@ namespace BriviNex.BaseLib.Forms.Testing
         {
             // Only the base type is required; the instance may be null.
             ContractUtils.RequiresNotNull(baseInstanceType, nameof(baseInstanceType));
+            BaseInstanceType = baseInstanceType;
+            Instance = instance;
         }
 
         /// <summary>
