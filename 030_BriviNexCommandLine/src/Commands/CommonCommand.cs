@@ -19,9 +19,6 @@ namespace BriviNex.CommandLine.Commands
     /// </summary>
     public class CommonCommand : CommonCommandBase
     {
-        private IReadOnlyList<string> _saveScriptArgumentList;
-        private StreamReader _saveScriptStreamReader;
-
         // ------------------------------------------------------------------------------------------------------------
         // Constructors
         // ------------------------------------------------------------------------------------------------------------
@@ -213,8 +210,8 @@ namespace BriviNex.CommandLine.Commands
             {
                 // The current reader and arguments are saved so that the script's reader and
                 // arguments are only in effect while its loop runs.
-                _saveScriptStreamReader = ScriptStreamReader;
-                _saveScriptArgumentList = ScriptArgumentList;
+                var saveScriptStreamReader = ScriptStreamReader;
+                var saveScriptArgumentList = ScriptArgumentList;
                 try
                 {
                     ScriptStreamReader = newStreamReader;
@@ -225,8 +222,8 @@ namespace BriviNex.CommandLine.Commands
                 {
                     // This restore runs even when the loop throws, and before the using block
                     // disposes the script's reader.
-                    ScriptStreamReader = _saveScriptStreamReader;
-                    ScriptArgumentList = _saveScriptArgumentList;
+                    ScriptStreamReader = saveScriptStreamReader;
+                    ScriptArgumentList = saveScriptArgumentList;
                 }
             }
         }
