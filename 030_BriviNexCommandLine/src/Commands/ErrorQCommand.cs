@@ -53,6 +53,7 @@ namespace BriviNex.CommandLine.Commands
         protected override void Reset([CanBeNull] CommandBase parentCommand)
         {
             base.Reset(parentCommand);
+            this._value = false;
 
             this.AddOption("--value|-v", "Display the error as a value and not as an exception descend", CommandOptionType.NoValue,
                 // Reason for suppression: https://github.com/dotnet/docs/issues/4697
