@@ -1244,12 +1244,12 @@ public abstract partial class GenericInteractionTableInteractionBase<TParameters
 			{
 				System.Reflection.MemberInfo memberInfo = memberInfos[memberInfoIndex];
 				// A member without a sub-row span takes one row. The last member of a group
-				// instead takes all remaining rows, counted as rowCount minus its index. For
+				// instead takes all remaining rows, counted as rowCount minus its sub-row position. For
 				// example, with rowCount 3 and a group of two unspanned members, the first gets
-				// span 1 and the second gets span 2. This fill-down only holds when earlier
-				// members each span one row.
+				// span 1 and the second gets span 2. This fill-down also holds when earlier
+				// members span several rows.
 				int rowSpan = this.GetSubRowSpan(memberInfo).Coalesce(0,
-					memberInfoIndex == memberInfos.Count - 1 ? rowCount-memberInfoIndex : 1);
+					memberInfoIndex == memberInfos.Count - 1 ? rowCount-subRowIndex : 1);
 				result[subRowIndex, columnIndex] = (memberInfo, rowSpan);
 				subRowIndex += rowSpan;
 			}
