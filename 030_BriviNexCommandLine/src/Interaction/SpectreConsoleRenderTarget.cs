@@ -90,8 +90,8 @@ namespace BriviNex.CommandLine.Interaction
 
                         // Line-drawing cells are rendered through GetLineChar, which resolves the
                         // box character for that position.
-                        stringBuilder.Append(item.HasChar || !item.LineChar.IsEmpty
-                            ? buffer.GetLineChar(x, y) : item.PrintableChar);
+                        stringBuilder.Append(item.HasChar || item.LineChar.IsEmpty
+                            ? item.PrintableChar : buffer.GetLineChar(x, y));
                     }
 
                     // Trailing blanks are trimmed, so rows never write padding out to the buffer
