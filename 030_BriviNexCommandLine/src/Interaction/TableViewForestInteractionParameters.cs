@@ -39,7 +39,8 @@ namespace BriviNex.CommandLine.Interaction
             : base(Always.PassThroughNonNull(parameters, nameof(parameters)))
         {
             // Copies the private backing fields directly, since the values were already validated
-            // when the source was set; LeadWidth is a public field and is not copied here.
+            // when the source was set; LeadWidth is a public field and is copied as is.
+            LeadWidth = parameters.LeadWidth;
             _indentWidth = parameters._indentWidth;
             _maximumDepth = parameters._maximumDepth;
             _maximumNodeColumnWidth = parameters._maximumNodeColumnWidth;
