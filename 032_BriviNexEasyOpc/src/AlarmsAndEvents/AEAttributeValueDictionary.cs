@@ -139,10 +139,13 @@ public partial class AEAttributeValueDictionary : Dictionary<long, object>, _AEA
 		if ((obj == null) || (GetType() != obj.GetType()))
 			return false;
 		AEAttributeValueDictionary other = (AEAttributeValueDictionary)obj;
-		// Compares pairs in enumeration order using the default pair equality, so values are
-		// compared with their own Equals; arrays stored as values compare by reference, and
-		// insertion order matters.
-		return this.SequenceEqual(other);
+		// Compares pairs by key regardless of enumeration order, so values are compared with
+		// their own Equals; arrays stored as values compare by reference.
+		return (Count == other.Count) && this.All(pair =>
+		{
+			object otherValue;
+			return other.TryGetValue(pair.Key, out otherValue) && object.Equals(pair.Value, otherValue);
+		});
 	}
 
 	[SuppressMessage("BriviNex.Design", "CX1005:GetHashCodeOnBaseMembers", MessageId = "System.Collections.Generic.Dictionary`2<System.Int64,System.Object>.Keys")]
