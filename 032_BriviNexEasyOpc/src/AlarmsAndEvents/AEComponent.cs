@@ -61,8 +61,10 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
         [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
         public AEComponent([NotNull] IContainer container)
         {
-            // This overload neither calls Construct nor adds the component to the container.
+            // This overload calls Construct and adds the component to the container.
             ContractUtils.RequiresNotNull(container, "container");
+            container.Add(this);
+            Construct();
         }
 
         #endregion
