@@ -314,6 +314,24 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
 				: base(info, context)
 		{
 			ContractUtils.RequiresNotNull(info, "info");
+
+			QualifiedSourceName = info.GetString("QualifiedSourceName");
+			Time = info.GetDateTime("Time");
+			Message = info.GetString("Message");
+			EventType = (AEEventType)info.GetValue("EventType", typeof(AEEventType));
+			CategoryId = info.GetInt64("CategoryId");
+			Severity = info.GetInt32("Severity");
+			AttributeValues = (AEAttributeValueDictionary)info.GetValue("AttributeValues", typeof(AEAttributeValueDictionary));
+			ConditionName = info.GetString("ConditionName");
+			SubconditionName = info.GetString("SubconditionName");
+			Enabled = info.GetBoolean("Enabled");
+			Active = info.GetBoolean("Active");
+			Acknowledged = info.GetBoolean("Acknowledged");
+			Quality = (DAQuality)info.GetValue("Quality", typeof(DAQuality));
+			AcknowledgeRequired = info.GetBoolean("AcknowledgeRequired");
+			ActiveTime = info.GetDateTime("ActiveTime");
+			Cookie = info.GetInt64("Cookie");
+			ActorId = info.GetString("ActorId");
 		}
 
 		#endregion
