@@ -153,6 +153,9 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
             : base(info, context)
         {
             ContractUtils.RequiresNotNull(info, "info");
+            IsSimple = info.GetBoolean(nameof(IsSimple));
+            IsTracking = info.GetBoolean(nameof(IsTracking));
+            IsCondition = info.GetBoolean(nameof(IsCondition));
         }
 
         /// <summary>
