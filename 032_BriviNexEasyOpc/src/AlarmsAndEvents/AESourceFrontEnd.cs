@@ -105,7 +105,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
             // before it calls this overload.
             ContractUtils.RequiresNotNull(other, "other");
 
-            return false;
+            return base.Equals2(other);
         }
 
         /// <summary>
