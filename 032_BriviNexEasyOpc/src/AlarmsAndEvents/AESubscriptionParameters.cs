@@ -303,6 +303,11 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
 			// The base constructor has already received info, so this check runs after the base
 			// class has used it.
 			ContractUtils.RequiresNotNull(info, "info");
+			Active = info.GetBoolean("Active");
+			NotificationRate = info.GetInt32("NotificationRate");
+			Filter = (AESubscriptionFilter)info.GetValue("Filter", typeof(AESubscriptionFilter));
+			ReturnedAttributesByCategory = (AEAttributeSetDictionary)info.GetValue("ReturnedAttributesByCategory",
+				typeof(AEAttributeSetDictionary));
 		}
 
 		#endregion
@@ -410,9 +415,8 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
 		public AESubscriptionFilter Filter
 		{
 			get { return _filter; }
-			// The setter does not reject null despite the documented exception, so the NotNull
-			// field annotation depends on callers.
-			set { _filter = value; }
+			// The setter rejects null, as documented, so the NotNull field annotation holds.
+			set { ContractUtils.RequiresNotNull(value, "value"); _filter = value; }
 		}
 
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -442,9 +446,9 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
 		public AEAttributeSetDictionary ReturnedAttributesByCategory
 		{
 			get { return _returnedAttributesByCategory; }
-			// The setter does not reject null; ShouldSerializeReturnedAttributesByCategory and
+			// The setter rejects null, because ShouldSerializeReturnedAttributesByCategory and
 			// ReadXmlElement dereference this value.
-			set { _returnedAttributesByCategory = value; }
+			set { ContractUtils.RequiresNotNull(value, "value"); _returnedAttributesByCategory = value; }
 		}
 
 		[NotNull]
@@ -576,7 +580,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
 			// property names.
 			NoContract.RequiresNotNull(info, "info");
 			base.GetObjectData(info, context);
-			// These key names must match what the base deserialization constructor reads back, or
+			// These key names must match what the deserialization constructor reads back, or
 			// round-tripping loses values.
 			info.AddValue("Active", Active);
 			info.AddValue("NotificationRate", NotificationRate);
