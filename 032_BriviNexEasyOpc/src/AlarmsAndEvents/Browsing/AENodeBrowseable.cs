@@ -74,19 +74,18 @@ public class AENodeBrowseable : IBrowseable
     {
         ContractUtils.RequiresNotNull(parentNode, nameof(parentNode));
 
-        // A server node stands for the root of the area tree, so a default (null) descriptor is
+        // A server node stands for the root of the area tree, so the root descriptor is
         // returned to mean "browse from the root".
         var serverBrowseNode = parentNode as ServerBrowseNode;
         if (serverBrowseNode != null)
-            return default(AENodeDescriptor);
+            return AENodeDescriptor.Root;
 
         var nodeBrowseNode = parentNode as AENodeBrowseNode;
         if (nodeBrowseNode != null)
             return nodeBrowseNode.NodeDescriptor;
 
-        // Null here means the parent is of an unknown type; callers cannot tell this from the
-        // server-root case, so BrowseBranches and BrowseLeaves both stop at this null check even
-        // for a server node.
+        // Null here means the parent is of an unknown type; BrowseBranches and BrowseLeaves both
+        // stop at this null check.
         return null;
     }
 
@@ -184,8 +183,8 @@ public class AENodeBrowseable : IBrowseable
             return;
 
         var parentAENodeDescriptor = GetParentNodeDescriptor(parentNode);
-        // For a server parent this descriptor is null by default, so the browse returns nothing
-        // here.
+        // The descriptor is null only for a parent of an unknown type, so the browse returns
+        // nothing here.
         if (parentAENodeDescriptor == null)
             return;
 
