@@ -78,7 +78,7 @@ public class EasyAEAdaptableParameters
         get
         {
             ContractUtils.EnsuresNotNullResult<EasyAEAdaptableParameters>();
-            return default(EasyAEAdaptableParameters);
+            return new EasyAEAdaptableParameters();
         }
     }
     #endregion
@@ -238,7 +238,7 @@ public class EasyAEAdaptableParameters
         // Override point for value comparison; Equals calls it only after the type check has
         // passed.
         ContractUtils.RequiresNotNull(other, "other");
-        return default(bool);
+        return true;
     }
     #endregion
 
