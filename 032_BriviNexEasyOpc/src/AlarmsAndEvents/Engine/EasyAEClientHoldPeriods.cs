@@ -185,6 +185,8 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Engine
             get { return _serverDetach; }
             set
             {
+                if (value < 0)
+                    throw new ArgumentOutOfRangeException(nameof(value), value, "The value must be zero or more.");
                 // Setting the current value again returns early, so bound listeners never get a
                 // PropertyChanged event for a no-op assignment.
                 if (value == _serverDetach)
