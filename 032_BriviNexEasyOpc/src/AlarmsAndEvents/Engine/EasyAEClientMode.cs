@@ -67,6 +67,7 @@ public sealed class EasyAEClientMode : AEClientMode, _EasyAEClientMode
         // The cast in the chained call selects the AEClientMode overload; without it the call
         // would bind to this same constructor.
         ContractUtils.RequiresNotNull(mode, nameof(mode));
+        _acknowledgerId = mode._acknowledgerId;
     }
 
     #region Private Constructor for (De)Serialization
@@ -80,6 +81,7 @@ public sealed class EasyAEClientMode : AEClientMode, _EasyAEClientMode
         : base(info, context)
     {
         ContractUtils.RequiresNotNull(info, nameof(info));
+        _acknowledgerId = info.GetString("AcknowledgerId") ?? DefaultAcknowledgerId;
     }
 
     /// <summary>
@@ -250,6 +252,8 @@ public sealed class EasyAEClientMode : AEClientMode, _EasyAEClientMode
     public override void GetObjectData([NotNull] System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
     {
         ContractUtils.RequiresNotNull(info, nameof(info));
+        base.GetObjectData(info, context);
+        info.AddValue("AcknowledgerId", AcknowledgerId);
     }
 
     #endregion
@@ -352,7 +356,7 @@ public sealed class EasyAEClientMode : AEClientMode, _EasyAEClientMode
     private EasyAEClientMode DeepClone()
     {
         ContractUtils.EnsuresNotNullResult<EasyAEClientMode>();
-        var newObject = new EasyAEClientMode();
+        var newObject = new EasyAEClientMode(this);
         // Strings are immutable, so sharing the reference gives the clone an independent value.
         newObject._acknowledgerId = _acknowledgerId;
         return newObject;
