@@ -116,6 +116,11 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Engine
             // This constructor chains through the EasyClientParameters overload. The cast picks
             // that overload, which avoids this constructor calling itself.
             ContractUtils.RequiresNotNull(clientParameters, nameof(clientParameters));
+            _browseNodesChunk = clientParameters._browseNodesChunk;
+            _linkCallbackQueueSize = clientParameters._linkCallbackQueueSize;
+            _linkRetrialPeriod = clientParameters._linkRetrialPeriod;
+            _requestQueueSize = clientParameters._requestQueueSize;
+            _responseQueueSize = clientParameters._responseQueueSize;
 
         }
 
@@ -200,6 +205,8 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Engine
             {
                 // Assigning the current value again returns early, so no change notification is
                 // raised for a no-op set.
+                if (value < 1)
+                    throw new ArgumentOutOfRangeException(nameof(value));
                 if (value == _browseNodesChunk)
                     return;
 
@@ -229,6 +236,8 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Engine
             {
                 // Assigning the same value does nothing, which avoids a needless change
                 // notification.
+                if (value < 1)
+                    throw new ArgumentOutOfRangeException(nameof(value));
                 if (value == _linkCallbackQueueSize)
                     return;
 
@@ -296,6 +305,8 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Engine
             {
                 // Assigning the same value does nothing, which avoids a needless change
                 // notification.
+                if (value < 1)
+                    throw new ArgumentOutOfRangeException(nameof(value));
                 if (value == _requestQueueSize)
                     return;
 
@@ -325,6 +336,8 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Engine
             {
                 // Assigning the same value does nothing, which avoids a needless change
                 // notification.
+                if (value < 1)
+                    throw new ArgumentOutOfRangeException(nameof(value));
                 if (value == _responseQueueSize)
                     return;
 
@@ -441,7 +454,13 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Engine
             // a plain EasyClientParameters never equals an instance of this class. The double cast
             // selects the Equals(EasyClientParameters) overload rather than calling this override
             // again.
-            return Equals((EasyClientParameters)(EasyAEClientParameters)obj);
+            var other = (EasyAEClientParameters)obj;
+            return Equals((EasyClientParameters)(EasyAEClientParameters)obj) &&
+                BrowseNodesChunk == other.BrowseNodesChunk &&
+                LinkCallbackQueueSize == other.LinkCallbackQueueSize &&
+                LinkRetrialPeriod == other.LinkRetrialPeriod &&
+                RequestQueueSize == other.RequestQueueSize &&
+                ResponseQueueSize == other.ResponseQueueSize;
         }
 
         /// <summary>
