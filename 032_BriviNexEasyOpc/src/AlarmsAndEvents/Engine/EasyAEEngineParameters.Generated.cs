@@ -108,6 +108,8 @@ public EasyAEEngineParameters([NotNull] EasyAEEngineParameters engineParameters)
 	: this((EasyEngineParameters)engineParameters)
 {
 	ContractUtils.RequiresNotNull(engineParameters, "engineParameters");
+	_clientLruSize = engineParameters.ClientLruSize;
+	_maxClientAge = engineParameters.MaxClientAge;
 }
 
 
@@ -121,6 +123,8 @@ private EasyAEEngineParameters([NotNull] SerializationInfo info, StreamingContex
 	: base(info, context)
 {
 	ContractUtils.RequiresNotNull(info, "info");
+	_clientLruSize = info.GetInt32("ClientLruSize");
+	_maxClientAge = info.GetInt32("MaxClientAge");
 }
 
 
@@ -186,6 +190,9 @@ public int MaxClientAge
 {
 	set
 	{
+		if (!TimeoutUtilities.IsValidTimeout(value))
+			throw new ArgumentException("The value is not a valid timeout.", nameof(value));
+		
 		// Assigning the current value returns early, so PropertyChanged is raised only when the
 		// value actually changes.
 		if (value == _maxClientAge)
@@ -221,6 +228,9 @@ public int ClientLruSize
 {
 	set
 	{
+		if (value < 1)
+			throw new ArgumentOutOfRangeException(nameof(value), value, "The value must be at least 1.");
+		
 		if (value == _clientLruSize)
 			return;
 		
@@ -299,6 +309,9 @@ public override object Clone()
 public override void GetObjectData([NotNull] System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
 {
 	ContractUtils.RequiresNotNull(info, "info");
+	base.GetObjectData(info, context);
+	info.AddValue("ClientLruSize", _clientLruSize);
+	info.AddValue("MaxClientAge", _maxClientAge);
 }
 
 
