@@ -81,6 +81,8 @@ public EasyAEInstanceParameters([NotNull] EasyAEClientMode clientMode, [NotNull]
 	// to be non-null.
 	ContractUtils.RequiresNotNull(clientMode, "clientMode");
 	ContractUtils.RequiresNotNull(holdPeriods, "holdPeriods");
+	_mode = clientMode;
+	_holdPeriods = holdPeriods;
 }
 
 
@@ -173,6 +175,12 @@ public EasyAEClientHoldPeriods HoldPeriods
 	{
 		return _holdPeriods;
 	}
+	set
+	{
+		ContractUtils.RequiresNotNull(value, "value");
+		_holdPeriods = value;
+		OnPropertyChanged();
+	}
 }
 
 private void HoldPeriodsOnPropertyChanged([NotNull] object sender, [NotNull] PropertyChangedEventArgs propertyChangedEventArgs)
@@ -235,6 +243,12 @@ public EasyAEClientMode Mode
 	get
 	{
 		return _mode;
+	}
+	set
+	{
+		ContractUtils.RequiresNotNull(value, "value");
+		_mode = value;
+		OnPropertyChanged();
 	}
 }
 
@@ -317,8 +331,8 @@ public void Reset()
 
 
 /// <summary>
-/// MemberwiseClone copies the _holdPeriods and _mode references, so the clone shares those objects
-/// with the original. It also shares the PropertyChanged delegate.
+/// The clone gets its own copies of the hold periods and mode objects, and starts with no
+/// PropertyChanged subscribers.
 /// </summary>
 public override object Clone()
 {
@@ -441,7 +455,11 @@ private EasyAEInstanceParameters DeepClone()
 {
 	ContractUtils.EnsuresNotNullResult<EasyAEInstanceParameters>();
 	
-	return (EasyAEInstanceParameters)this.MemberwiseClone();
+	var clone = (EasyAEInstanceParameters)this.MemberwiseClone();
+	clone._holdPeriods = new EasyAEClientHoldPeriods(HoldPeriods);
+	clone._mode = new EasyAEClientMode(Mode);
+	clone.PropertyChanged = null;
+	return clone;
 }
 
 
