@@ -196,6 +196,8 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Engine
             {
                 // Returning early on an unchanged value means PropertyChanged is raised only on a
                 // real change. For example, CopyTo onto an equal target raises no events.
+                if (value < 0)
+                    throw new ArgumentOutOfRangeException("value");
                 if (value == _linkRetrialDelay)
                     return;
                 _linkRetrialDelay = value;
@@ -222,6 +224,8 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Engine
             get { return _bufferSize; }
             set
             {
+                if (value < 0)
+                    throw new ArgumentOutOfRangeException("value");
                 if (value == _bufferSize)
                     return;
                 _bufferSize = value;
@@ -249,6 +253,8 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Engine
             get { return _fastestNotificationRate; }
             set
             {
+                if (!TimeoutUtilities.IsNonzeroTimeout(value))
+                    throw new ArgumentOutOfRangeException("value");
                 if (value == _fastestNotificationRate)
                     return;
                 _fastestNotificationRate = value;
@@ -276,6 +282,8 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Engine
             get { return _slowestNotificationRate; }
             set
             {
+                if (!TimeoutUtilities.IsNonzeroTimeout(value))
+                    throw new ArgumentOutOfRangeException("value");
                 if (value == _slowestNotificationRate)
                     return;
                 _slowestNotificationRate = value;
