@@ -30,10 +30,10 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
 		public int GetHashCode([NotNull] long[] obj)
 		{
 			NoContract.RequiresNotNull(obj, nameof(obj));
-			// XOR of the truncated values ignores order, consistent with Equals; duplicates
-			// cancel, which only affects hash quality. For example, {1,2} gives 3, and {1,1,2}
-			// gives 2.
-			return ((IEnumerable<long>) obj).Aggregate<long, Int32>(0, (current, value) => (current ^ (int) value));
+			// XOR of the truncated distinct values ignores order and duplicates, consistent with
+			// Equals. For example, {1,2} gives 3, and {1,1,2}
+			// also gives 3.
+			return ((IEnumerable<long>) obj).Distinct().Aggregate<long, Int32>(0, (current, value) => (current ^ (int) value));
 		}
 
 		#endregion
