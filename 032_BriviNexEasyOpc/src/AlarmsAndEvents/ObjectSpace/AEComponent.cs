@@ -54,8 +54,8 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.ObjectSpace
         [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
         public AEComponent()
         {
-            // Only the parameterless constructor calls Construct; the copy and container
-            // constructors do not.
+            // The parameterless and container constructors call Construct; the copy
+            // constructor does not.
             Construct();
         }
 
@@ -79,8 +79,10 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.ObjectSpace
         [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
         public AEComponent([NotNull] System.ComponentModel.IContainer container)
         {
-            // The container is checked but the component is not added to it here.
+            // The container is checked and the component is added to it.
             ContractUtils.RequiresNotNull(container, "container");
+            container.Add(this);
+            Construct();
         }
         #endregion
     #region // Properties
