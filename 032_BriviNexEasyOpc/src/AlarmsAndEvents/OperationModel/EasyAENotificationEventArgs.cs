@@ -60,9 +60,23 @@ public class EasyAENotificationEventArgs : OperationEventArgs, ComTypes._EasyAEN
     [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
     [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
     public EasyAENotificationEventArgs([NotNull] EasyAENotificationEventArgs eventArgs)
+            : base(eventArgs)
     {
         Contract.Requires<ArgumentException>((eventArgs == null) || (eventArgs.Arguments != null));
         ContractUtils.RequiresNotNull(eventArgs, "eventArgs");
+        Arguments = eventArgs.Arguments;
+        Refresh = eventArgs.Refresh;
+        RefreshComplete = eventArgs.RefreshComplete;
+        EnabledChanged = eventArgs.EnabledChanged;
+        ActiveChanged = eventArgs.ActiveChanged;
+        AcknowledgedChanged = eventArgs.AcknowledgedChanged;
+        QualityChanged = eventArgs.QualityChanged;
+        SeverityChanged = eventArgs.SeverityChanged;
+        SubconditionChanged = eventArgs.SubconditionChanged;
+        MessageChanged = eventArgs.MessageChanged;
+        AttributeChanged = eventArgs.AttributeChanged;
+        EventData = eventArgs.EventData;
+        ChangeMask = eventArgs.ChangeMask;
     }
 
     ///// documentation inherited from base
@@ -80,6 +94,18 @@ public class EasyAENotificationEventArgs : OperationEventArgs, ComTypes._EasyAEN
             : base(info, context)
     {
         ContractUtils.RequiresNotNull(info, "info");
+        Arguments = (EasyAEEventsSubscriptionArguments)info.GetValue("Arguments", typeof(EasyAEEventsSubscriptionArguments));
+        Refresh = info.GetBoolean("Refresh");
+        RefreshComplete = info.GetBoolean("RefreshComplete");
+        EnabledChanged = info.GetBoolean("EnabledChanged");
+        ActiveChanged = info.GetBoolean("ActiveChanged");
+        AcknowledgedChanged = info.GetBoolean("AcknowledgedChanged");
+        QualityChanged = info.GetBoolean("QualityChanged");
+        SeverityChanged = info.GetBoolean("SeverityChanged");
+        SubconditionChanged = info.GetBoolean("SubconditionChanged");
+        MessageChanged = info.GetBoolean("MessageChanged");
+        AttributeChanged = info.GetBoolean("AttributeChanged");
+        EventData = (AEEventData)info.GetValue("EventData", typeof(AEEventData));
     }
 
     #endregion
