@@ -29,6 +29,8 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
         {
             // Verification of the reference
             ContractUtils.RequiresNotNull(baseClient, nameof(baseClient));
+
+            _supportedTechnologies = baseClient.SupportedTechnologies;
         }
 
         /////////////////////////////////////////////////////////////////////////////////////////////////////////////////
