@@ -118,9 +118,8 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Reactive
 			if (ReferenceEquals(left, right))
 				return true;
 
-			// Comparing with null calls this operator again, but ReferenceEquals has already
-			// handled the both-null case, so it returns without deeper recursion.
-			if ((left == null) || (right == null))
+			// Comparing with null uses ReferenceEquals, so this operator is not called again.
+			if (ReferenceEquals(left, null) || ReferenceEquals(right, null))
 				return false;
 
 			// Compare two non-null instances
