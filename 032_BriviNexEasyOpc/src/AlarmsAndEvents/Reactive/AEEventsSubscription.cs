@@ -36,8 +36,8 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Reactive
 		/// </summary>
 		~AEEventsSubscription()
 		{
-			// On finalization this still calls the client, the reactive object and the observer,
-			// because Dispose(bool) does not check disposing.
+			// On finalization this does not call the client, the reactive object or the observer,
+			// because Dispose(bool) checks disposing.
 			Dispose(false);
 		}
 
@@ -90,17 +90,17 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Reactive
 		///	<see langword="false" /> when finilizing</param>
 		protected virtual void Dispose(bool disposing)
 		{
-			// The flag makes repeated Dispose calls do nothing. It is set only after all three
-			// steps, so if one throws, a later call repeats them all.
-			if (!_disposed)
+			// The flag makes repeated Dispose calls do nothing. It is set before the three
+			// steps, so if one throws, a later call does not repeat them.
+			if (disposing && !_disposed)
 			{
+				_disposed = true;
 				// Unsubscribe subscription
 				IEasyAEClientExtension2.UnsubscribeMultipleEvents(Client, Handles);
 				// The order matters: unsubscribe while the client is still held, then return the
 				// client, and only then tell the observer the stream has ended.
 				Reactive.ReturnClient(Client);
 				Observer.OnCompleted();
-				_disposed = true;
 			}
 		}
 
