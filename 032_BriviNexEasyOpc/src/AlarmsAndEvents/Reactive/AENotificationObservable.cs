@@ -93,6 +93,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Reactive
             : base(info, context)
         {
             ContractUtils.RequiresNotNull(info, "info");
+            Arguments = (Collection<AEEventsSubscriptionArguments>)info.GetValue("Arguments", typeof(Collection<AEEventsSubscriptionArguments>));
         }
 
         // ------------------- public static operators -------------------
@@ -332,8 +333,8 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Reactive
         {
             NoContract.RequiresNotNull(info, "info");
             base.GetObjectData(info, context);
-            // Binary saving stores Arguments under "Arguments", but the deserialization
-            // constructor shown does not read it back.
+            // Binary saving stores Arguments under "Arguments", and the deserialization
+            // constructor reads it back.
             info.AddValue("Arguments", Arguments);
         }
 
