@@ -97,6 +97,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Reactive
             : base(info, context)
         {
             ContractUtils.RequiresNotNull(info, "info");
+            ClientSelector = (EasyAEClientSelector) info.GetValue("ClientSelector", typeof(EasyAEClientSelector));
         }
 
         // ------------------- public static properties -------------------
@@ -238,8 +239,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Reactive
         {
             NoContract.RequiresNotNull(info, "info");
             base.GetObjectData(info, context);
-            // The deserialization constructor shown does not read "ClientSelector" back, so after
-            // binary loading the selector field is left unset.
+            // The deserialization constructor reads "ClientSelector" back.
             info.AddValue("ClientSelector", ClientSelector);
         }
 
