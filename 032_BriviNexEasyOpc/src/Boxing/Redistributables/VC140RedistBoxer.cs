@@ -77,7 +77,7 @@ namespace BriviNex.EasyOpc.Boxing.Redistributables
 			{
 				ContractUtils.EnsuresNotNullResult<string[]>();
 
-				// Unlike AllFiles, vcruntime140_1.dll is absent from the default set.
+				// Like AllFiles, vcruntime140_1.dll is included in the default set.
 				return new[]
 				{
 					"msvcp140.dll",
@@ -85,6 +85,7 @@ namespace BriviNex.EasyOpc.Boxing.Redistributables
 					"msvcp140_2.dll",
 					"msvcp140_codecvt_ids.dll",
 					"vcruntime140.dll",
+					"vcruntime140_1.dll",
 				};
 			}
 		}
