@@ -364,9 +364,15 @@ namespace BriviNex.EasyOpc.DataAccess.AddressSpace
         private DAPropertyElement([NotNull] System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
             : base(info, context)
         {
-            // All field data comes from the base deserialization constructor. This body only
-            // checks info, and that check runs after the base constructor.
+            // Base data comes from the base deserialization constructor. This body checks info,
+            // after the base constructor, and then reads the entries written by GetObjectData.
             ContractUtils.RequiresNotNull(info, "info");
+            DataType = (VarType)info.GetValue("DataType", typeof(VarType));
+            Description = info.GetString("Description");
+            ItemId = info.GetString("ItemId");
+            ItemPath = info.GetString("ItemPath");
+            PropertyId = (DAPropertyId)info.GetValue("PropertyId", typeof(DAPropertyId));
+            QualifiedName = (XmlQualifiedName)info.GetValue("QualifiedName", typeof(XmlQualifiedName));
         }
 
         // general constants
@@ -719,8 +725,10 @@ namespace BriviNex.EasyOpc.DataAccess.AddressSpace
             get
             {
                 ContractUtils.EnsuresNotNullResult<string>();
-                // Joins namespace and local name with a colon. For example, Namespace "urn:a" and
-                // Name "Temp" give "urn:a:Temp".
+                // Joins namespace and local name with a colon, or gives the name alone when the
+                // namespace is empty. For example, Namespace "urn:a" and Name "Temp" give "urn:a:Temp".
+                if (String.IsNullOrEmpty(QualifiedName.Namespace))
+                    return QualifiedName.Name;
                 return QualifiedName.Namespace + ":" + QualifiedName.Name;
             }
             set
