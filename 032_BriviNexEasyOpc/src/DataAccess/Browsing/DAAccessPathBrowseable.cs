@@ -93,10 +93,10 @@ namespace BriviNex.EasyOpc.DataAccess.Browsing
             // A null parent fails this contract check, so every public browse call that reaches
             // these helpers rejects null parents.
             ContractUtils.RequiresNotNull(parentNode, "parentNode");
-            // Unlike the two helpers above, the server descriptor comes from an access path browse
-            // node, not from a node browse node. BrowseLeaves continues only when the parent
-            // yields both a server descriptor and a node descriptor.
-            return parentNode switch { ServerDescriptor serverDescriptor => serverDescriptor, IDAAccessPathBrowseNode accessPathBrowseNode => accessPathBrowseNode.ServerDescriptor, _ => default };
+            // The server descriptor comes from a node browse node or an access path browse node.
+            // BrowseLeaves continues only when the parent yields both a server descriptor and a
+            // node descriptor.
+            return parentNode switch { ServerDescriptor serverDescriptor => serverDescriptor, IDANodeBrowseNode daNodeBrowseNode => daNodeBrowseNode.ServerDescriptor, IDAAccessPathBrowseNode accessPathBrowseNode => accessPathBrowseNode.ServerDescriptor, _ => default };
         }
 
         #region Implementation of IBrowseable
