@@ -30,6 +30,10 @@ namespace BriviNex.EasyOpc.DataAccess.Browsing
         /// </summary>
         public const string DefaultVendorFilter = "";
 
+        private string _namePattern;
+
+        private string _vendorFilter;
+
 
         // -- Standard "Equals" functionality -- STANDARD "EQUALS" FUNCTIONALITY --------------- Standard "Equals" functionality --
 
@@ -82,7 +86,19 @@ namespace BriviNex.EasyOpc.DataAccess.Browsing
         [DefaultValue(DefaultNamePattern)]
         [InvalidValue(null, typeof(System.ArgumentNullException))]
         [NotNull]
-        public string NamePattern { get; set; }
+        public string NamePattern
+        {
+            get { return _namePattern; }
+            set
+            {
+                if (value == null)
+                {
+                    throw new System.ArgumentNullException("value");
+                }
+
+                _namePattern = value;
+            }
+        }
 
         /// <summary>
         ///   Gets or sets the vendor filter.
@@ -104,7 +120,19 @@ namespace BriviNex.EasyOpc.DataAccess.Browsing
         [DefaultValue(DefaultVendorFilter)]
         [InvalidValue(null, typeof(System.ArgumentNullException))]
         [NotNull]
-        public string VendorFilter { get; set; }
+        public string VendorFilter
+        {
+            get { return _vendorFilter; }
+            set
+            {
+                if (value == null)
+                {
+                    throw new System.ArgumentNullException("value");
+                }
+
+                _vendorFilter = value;
+            }
+        }
 
 
         // -- Operations -------------------------------------------------------------- OPERATIONS --
