@@ -69,7 +69,8 @@ public sealed partial class DAConnectivity
 
 			public bool Supports(Type pointType)
 			{
-				return pointType == typeof(DAItemPoint);
+				return pointType == typeof(DAItemPoint)
+					|| pointType == typeof(DAPropertyPoint);
 			}
 
 			/// <summary>
