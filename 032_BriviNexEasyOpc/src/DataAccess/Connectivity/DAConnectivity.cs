@@ -169,6 +169,12 @@ public sealed partial class DAConnectivity : ConnectivityBase,
 				{ "dp", typeof(DAPropertyPoint) },
 				{ "opcdaproperty", typeof(DAPropertyPoint) }
 			};
+
+			ItemReadParametersTemplate = (DAItemPointReadParameters)info.GetValue("ItemReadParametersTemplate", typeof(DAItemPointReadParameters));
+			ItemSubscribeParametersTemplate = (DAItemPointSubscribeParameters)info.GetValue("ItemSubscribeParametersTemplate", typeof(DAItemPointSubscribeParameters));
+			ItemWriteParametersTemplate = (DAItemPointWriteParameters)info.GetValue("ItemWriteParametersTemplate", typeof(DAItemPointWriteParameters));
+			InstanceParameters = (EasyDAInstanceParameters)info.GetValue("InstanceParameters", typeof(EasyDAInstanceParameters));
+			IsolatedParameters = (EasyDAAdaptableParameters)info.GetValue("IsolatedParameters", typeof(EasyDAAdaptableParameters));
 		}
 
 		// Properties
