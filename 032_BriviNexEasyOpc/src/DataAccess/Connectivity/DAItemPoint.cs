@@ -99,6 +99,7 @@ namespace BriviNex.EasyOpc.DataAccess.Connectivity
             // Private is enough: the binary formatter finds this constructor through reflection,
             // and the class is sealed, so no subclass calls it.
             ContractUtils.RequiresNotNull(info, "info");
+            _itemDescriptor = (DAItemDescriptor)info.GetValue("ItemDescriptor", typeof(DAItemDescriptor));
         }
 
         #endregion
