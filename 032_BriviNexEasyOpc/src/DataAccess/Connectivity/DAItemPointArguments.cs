@@ -54,6 +54,7 @@ namespace BriviNex.EasyOpc.DataAccess.Connectivity
             // The base copy constructor has already run by this point, so this check reports the
             // null argument rather than preventing the base from seeing it.
             ContractUtils.RequiresNotNull(itemPointArguments, nameof(itemPointArguments));
+            _vtq = new DAVtq(itemPointArguments._vtq);
         }
 
         /// <summary>
@@ -68,6 +69,7 @@ namespace BriviNex.EasyOpc.DataAccess.Connectivity
         {
             // As with the copy constructor, base(info, context) runs before this check.
             ContractUtils.RequiresNotNull(info, nameof(info));
+            _vtq = (DAVtq)info.GetValue(nameof(Vtq), typeof(DAVtq)) ?? _vtq;
         }
 
         #endregion
