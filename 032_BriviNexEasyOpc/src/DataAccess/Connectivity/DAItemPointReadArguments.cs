@@ -54,8 +54,9 @@ namespace BriviNex.EasyOpc.DataAccess.Connectivity
             : base(itemPointReadArguments)
         {
             // Copies all base state through the base copy constructor. This class's own StatusInfo
-            // is not copied in this body.
+            // is copied in this body.
             ContractUtils.RequiresNotNull(itemPointReadArguments, nameof(itemPointReadArguments));
+            StatusInfo = itemPointReadArguments.StatusInfo;
         }
 
         /// <summary>
@@ -70,6 +71,7 @@ namespace BriviNex.EasyOpc.DataAccess.Connectivity
             // The base constructor runs before this check, so a null info is handled first by the
             // base.
             ContractUtils.RequiresNotNull(info, nameof(info));
+            StatusInfo = (StatusInfo)info.GetValue("StatusInfo", typeof(StatusInfo));
         }
 
 
