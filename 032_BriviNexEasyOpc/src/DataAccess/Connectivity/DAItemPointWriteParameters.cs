@@ -63,6 +63,8 @@ namespace BriviNex.EasyOpc.DataAccess.Connectivity
             : base(info, context)
         {
             global::BriviNex.BaseLib.Diagnostics.Contracts.ContractUtils.RequiresNotNull(info, nameof(info));
+
+            this.ValueOnly = info.GetBoolean("ValueOnly");
         }
 
         #endregion
