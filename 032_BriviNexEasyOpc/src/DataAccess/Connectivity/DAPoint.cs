@@ -78,6 +78,7 @@ namespace BriviNex.EasyOpc.DataAccess.Connectivity
             : base(info, context)
         {
             ContractUtils.RequiresNotNull(info, "info");
+            _serverDescriptor = (ServerDescriptor) info.GetValue("ServerDescriptor", typeof(ServerDescriptor));
         }
 
         protected DAPoint([NotNull] ServerDescriptor serverDescriptor)
