@@ -106,6 +106,8 @@ namespace BriviNex.EasyOpc.DataAccess.Connectivity
 			: base(info, context)
 		{
 			ContractUtils.RequiresNotNull(info, "info");
+			NodeDescriptor = (DANodeDescriptor)info.GetValue("NodeDescriptor", typeof(DANodeDescriptor));
+			PropertyDescriptor = (DAPropertyDescriptor)info.GetValue("PropertyDescriptor", typeof(DAPropertyDescriptor));
 		}
 
 		#endregion	// Construction
