@@ -51,6 +51,7 @@ namespace BriviNex.EasyOpc.DataAccess.Connectivity
         {
             // The base copy constructor has already received the argument before this check runs.
             ContractUtils.RequiresNotNull(propertyPointReadArguments, "propertyPointReadArguments");
+            Value = propertyPointReadArguments.Value;
         }
 
         /// <summary>
@@ -64,8 +65,9 @@ namespace BriviNex.EasyOpc.DataAccess.Connectivity
             : base(info, context)
         {
             // The base class has already deserialized its part before this check runs; the "Value"
-            // entry is not read back in this constructor.
+            // entry is read back after it.
             ContractUtils.RequiresNotNull(info, "info");
+            Value = info.GetValue("Value", typeof(object));
         }
         #endregion
 
