@@ -42,8 +42,8 @@ namespace BriviNex.EasyOpc.DataAccess
         [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
         public DAComponent()
         {
-            // Construct runs only on the parameterless path; the container overload shown here has
-            // only its argument check.
+            // Construct runs on both constructor paths; the container overload also checks its
+            // argument.
             Construct();
         }
 
@@ -57,6 +57,8 @@ namespace BriviNex.EasyOpc.DataAccess
         {
             // A null container is rejected even though CA1062 is suppressed for this constructor.
             ContractUtils.RequiresNotNull(container, "container");
+            Construct();
+            container.Add(this);
         }
 
         /// <summary>
