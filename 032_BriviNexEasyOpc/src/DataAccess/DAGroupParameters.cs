@@ -167,6 +167,9 @@ namespace BriviNex.EasyOpc.DataAccess
             : base(info, context)
         {
             ContractUtils.RequiresNotNull(info, "info");
+            PercentDeadband = info.GetSingle("PercentDeadband");
+            RequestedUpdateRate = info.GetInt32("RequestedUpdateRate");
+            Locale = info.GetInt64("Locale");
         }
 
         #endregion Constructors
