@@ -245,6 +245,9 @@ namespace BriviNex.EasyOpc.DataAccess
 			// ReSharper disable once JoinNullCheckWithUsage
 			if (info == null)
 				throw new ArgumentNullException("info");
+
+			this._propertyId = (DAPropertyId)info.GetValue("PropertyId", typeof(DAPropertyId));
+			this._qualifiedName = (XmlQualifiedName)info.GetValue("QualifiedName", typeof(XmlQualifiedName));
 		}
 
 
@@ -808,6 +811,7 @@ namespace BriviNex.EasyOpc.DataAccess
 				System.Diagnostics.Contracts.Contract.Ensures(this._propertyId != null);
 
 				this._propertyId = value;
+				OnPropertyChanged("PropertyId");
 			}
 		}
 
@@ -843,6 +847,7 @@ namespace BriviNex.EasyOpc.DataAccess
 				System.Diagnostics.Contracts.Contract.Ensures(this._qualifiedName != null);
 
 				this._qualifiedName = value;
+				OnPropertyChanged("QualifiedName");
 			}
 		}
 
