@@ -170,6 +170,9 @@ namespace BriviNex.EasyOpc.DataAccess
             : base(info, context)
         {
             ContractUtils.RequiresNotNull(info, "info");
+            this.Value = info.GetValue("Value", typeof(object));
+            this.Timestamp = info.GetDateTime("Timestamp");
+            this.Quality = (DAQuality)info.GetValue("Quality", typeof(DAQuality));
         }
 
         /// <summary>
