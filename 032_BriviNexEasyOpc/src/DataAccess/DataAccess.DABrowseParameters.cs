@@ -519,6 +519,12 @@ namespace BriviNex.EasyOpc.DataAccess
             : base(info, context)
         {
             ContractUtils.RequiresNotNull(info, nameof(info));
+
+            this.BrowseFilter = (DABrowseFilter)info.GetValue(nameof(BrowseFilter), typeof(DABrowseFilter));
+            this.ElementNameFilter = info.GetString(nameof(ElementNameFilter));
+            this.VendorFilter = info.GetString(nameof(VendorFilter));
+            this.DataTypeFilter = (VarType)info.GetValue(nameof(DataTypeFilter), typeof(VarType));
+            this.AccessRightsFilter = (DAAccessRight)info.GetValue(nameof(AccessRightsFilter), typeof(DAAccessRight));
         }
         #endregion
 
