@@ -75,6 +75,10 @@ namespace BriviNex.EasyOpc.DataAccess
             : this()
         {
             ContractUtils.RequiresNotNull(holdPeriods, "holdPeriods");
+            this.TopicRead = holdPeriods.TopicRead;
+            this.TopicWrite = holdPeriods.TopicWrite;
+            this.ServerDetach = holdPeriods.ServerDetach;
+            this.ItemDetach = holdPeriods.ItemDetach;
         }
 
         /// <summary>
@@ -100,6 +104,10 @@ namespace BriviNex.EasyOpc.DataAccess
             : this()
         {
             ContractUtils.RequiresNotNull(info, "info");
+            this.TopicRead = info.GetInt32("TopicRead");
+            this.TopicWrite = info.GetInt32("TopicWrite");
+            this.ServerDetach = info.GetInt32("ServerDetach");
+            this.ItemDetach = info.GetInt32("ItemDetach");
         }
 
         #endregion
