@@ -68,6 +68,7 @@ namespace BriviNex.EasyOpc.DataAccess
             : base(info, context)
         {
             ContractUtils.RequiresNotNull(info, "info");
+            this.Caller = info.GetString("Caller");
         }
 
         /// <summary>
