@@ -210,6 +210,8 @@ namespace BriviNex.EasyOpc.DataAccess
 			#region Contracts
 			ContractUtils.RequiresNotNull(info, "info");
 			#endregion
+
+			base.GetObjectData(info, context);
 		}
 		#endregion
 
