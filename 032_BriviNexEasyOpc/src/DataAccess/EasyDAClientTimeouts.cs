@@ -94,6 +94,7 @@ namespace BriviNex.EasyOpc.DataAccess
 			// The caller's raw object is kept by reference, not copied. Later changes made through
 			// either the caller's reference or this wrapper are visible to both.
 			_raw = raw;
+			_defaultRaw = Assemblies.EasyOpcClassicRaw.SafeCreateInstance<IRawEasyDAClientTimeouts>(RawTypeName);
 		}
 
 
