@@ -584,9 +584,14 @@ public class EasyDAEngineParameters : EasyEngineParameters
     [SecurityPermission(SecurityAction.LinkDemand, Flags= SecurityPermissionFlag.NoFlags | SecurityPermissionFlag.SerializationFormatter)]
     public override void GetObjectData([NotNull] SerializationInfo info, StreamingContext context)
     {
-        // No values are added here, so binary serialization of these four properties depends on
-        // what the base class writes.
+        // The base class writes its own values; the four engine limits are added here by
+        // property name.
         ContractUtils.RequiresNotNull(info, nameof(info));
+        base.GetObjectData(info, context);
+        info.AddValue(nameof(MaxClientAge), this.MaxClientAge);
+        info.AddValue(nameof(MaxTopicAge), this.MaxTopicAge);
+        info.AddValue(nameof(ClientLruSize), this.ClientLruSize);
+        info.AddValue(nameof(TopicLruSize), this.TopicLruSize);
     }
 
     #endregion
@@ -707,9 +712,9 @@ public class EasyDAEngineParameters : EasyEngineParameters
     /// <exclude/>
     public override int GetHashCode()
     {
-        // Includes the base hash so that values held by the base class also spread the hash; XOR
+        // Uses only the four values that Equals compares, so equal instances hash alike; XOR
         // makes the order of the four values irrelevant.
-        return base.GetHashCode() ^ this.ClientLruSize.GetHashCode() ^ this.MaxClientAge.GetHashCode()
+        return this.ClientLruSize.GetHashCode() ^ this.MaxClientAge.GetHashCode()
             ^ this.MaxTopicAge.GetHashCode() ^ this.TopicLruSize.GetHashCode();
     }
 
@@ -738,8 +743,8 @@ public class EasyDAEngineParameters : EasyEngineParameters
     protected bool MembersEqual([NotNull] EasyDAEngineParameters engineParameters)
     {
         ContractUtils.RequiresNotNull(engineParameters, nameof(engineParameters));
-        // Compares through the raw objects; only these four values take part, and the hash above
-        // also mixes in the base hash.
+        // Compares through the raw objects; only these four values take part, matching the hash
+        // above.
         return (engineParameters.Raw.MaxClientAge == this.Raw.MaxClientAge) &&
             (engineParameters.Raw.MaxTopicAge == this.Raw.MaxTopicAge) &&
             (engineParameters.Raw.ClientLruSize == this.Raw.ClientLruSize) &&
