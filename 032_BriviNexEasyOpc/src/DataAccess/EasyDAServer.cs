@@ -156,9 +156,11 @@ namespace BriviNex.EasyOpc.DataAccess
         [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
         public EasyDAServer([NotNull] IContainer container)
         {
-            // Only the argument check is shown; a null container fails here before anything else
+            // The argument is checked first; a null container fails here before anything else
             // runs.
             ContractUtils.RequiresNotNull(container, "container");
+            container.Add(this);
+            Construct();
         }
 
         /// <summary>
