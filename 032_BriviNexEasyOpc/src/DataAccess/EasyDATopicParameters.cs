@@ -473,6 +473,7 @@ namespace BriviNex.EasyOpc.DataAccess
                    && (other.FastestAutomaticUpdateRate == FastestAutomaticUpdateRate)
                    && (other.FastestManualUpdateRate == FastestManualUpdateRate)
                    && (other.HighestManualPercentDeadband == HighestManualPercentDeadband)
+                   && (other.LowestManualPercentDeadband == LowestManualPercentDeadband)
                    && (other.SlowdownWeight == SlowdownWeight)
                    && (other.SlowestAutomaticUpdateRate == SlowestAutomaticUpdateRate)
                    && (other.SlowestManualUpdateRate == SlowestManualUpdateRate)
@@ -483,7 +484,7 @@ namespace BriviNex.EasyOpc.DataAccess
         }
 
         /// <summary>
-        /// Folds in the same 13 values that Equals compares, so equal objects hash alike. XOR lets
+        /// Folds in 13 of the 14 values that Equals compares, so equal objects hash alike. XOR lets
         /// values that trade places between fields give the same hash, which is allowed but causes
         /// collisions.
         /// </summary>
