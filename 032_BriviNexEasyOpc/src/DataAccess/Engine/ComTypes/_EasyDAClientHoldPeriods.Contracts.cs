@@ -39,6 +39,7 @@ namespace BriviNex.EasyOpc.DataAccess.Engine.ComTypes
   public int ItemDetach
   {
    // Hold periods may be zero but not negative; -1 is rejected with ArgumentOutOfRangeException.
+   get { return default(int); }
    set { Contract.Requires<ArgumentOutOfRangeException>((value >= 0)); }
   }
 
@@ -48,6 +49,7 @@ namespace BriviNex.EasyOpc.DataAccess.Engine.ComTypes
   public int ServerDetach
   {
    // Zero is allowed; any negative value throws ArgumentOutOfRangeException.
+   get { return default(int); }
    set { Contract.Requires<ArgumentOutOfRangeException>((value >= 0)); }
   }
 
@@ -57,6 +59,7 @@ namespace BriviNex.EasyOpc.DataAccess.Engine.ComTypes
   public int TopicRead
   {
    // Same rule as the other hold periods: value >= 0.
+   get { return default(int); }
    set { Contract.Requires<ArgumentOutOfRangeException>((value >= 0)); }
   }
 
@@ -66,6 +69,7 @@ namespace BriviNex.EasyOpc.DataAccess.Engine.ComTypes
   public int TopicWrite
   {
    // Same rule as the other hold periods: value >= 0.
+   get { return default(int); }
    set { Contract.Requires<ArgumentOutOfRangeException>((value >= 0)); }
   }
 
