@@ -139,6 +139,10 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
             // The formatter calls this constructor when deserializing. The base constructor
             // receives info before this check runs.
             ContractUtils.RequiresNotNull(info, "info");
+            _itemDetach = info.GetInt32("ItemDetach");
+            _serverDetach = info.GetInt32("ServerDetach");
+            _topicRead = info.GetInt32("TopicRead");
+            _topicWrite = info.GetInt32("TopicWrite");
         }
 
         /// <summary>
@@ -254,6 +258,8 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
                 // Assigning the current value returns here, so PropertyChanged fires only on a
                 // real change. ObjectInvariant requires the stored value to stay at zero or above;
                 // zero and Int32.MaxValue are both in range.
+                if (value < 0)
+                    throw new ArgumentOutOfRangeException("value");
                 if (value == _itemDetach)
                     return;
                 _itemDetach = value;
@@ -314,6 +320,8 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
             {
                 // Same early return as ItemDetach: no event for an unchanged value, and the value
                 // must stay at zero or above.
+                if (value < 0)
+                    throw new ArgumentOutOfRangeException("value");
                 if (value == _serverDetach)
                     return;
                 _serverDetach = value;
@@ -365,6 +373,8 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
             {
                 // No event for an unchanged value; the invariant keeps the period at zero or
                 // above.
+                if (value < 0)
+                    throw new ArgumentOutOfRangeException("value");
                 if (value == _topicRead)
                     return;
                 _topicRead = value;
@@ -416,6 +426,8 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
             {
                 // No event for an unchanged value; the invariant keeps the period at zero or
                 // above.
+                if (value < 0)
+                    throw new ArgumentOutOfRangeException("value");
                 if (value == _topicWrite)
                     return;
                 _topicWrite = value;
