@@ -194,6 +194,16 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
         {
             ContractUtils.RequiresNotNull(clientParameters, "clientParameters");
             Contract.EndContractBlock();
+            _browseNodesChunk = clientParameters._browseNodesChunk;
+            _elementNameCaseSensitive = clientParameters._elementNameCaseSensitive;
+            _linkCallbackQueueSize = clientParameters._linkCallbackQueueSize;
+            _percentDeadbandBucketsPerDecade = clientParameters._percentDeadbandBucketsPerDecade;
+            _requestQueueSize = clientParameters._requestQueueSize;
+            _responseQueueSize = clientParameters._responseQueueSize;
+            _topicProcessingIntervalTimeout = clientParameters._topicProcessingIntervalTimeout;
+            _topicProcessingTotalTimeout = clientParameters._topicProcessingTotalTimeout;
+            _topicRetrialPeriod = clientParameters._topicRetrialPeriod;
+            _updateRateBucketsPerDecade = clientParameters._updateRateBucketsPerDecade;
         }
 
         /// <summary>
@@ -348,6 +358,8 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
 
             set
             {
+                if (value <= 0)
+                    throw new ArgumentOutOfRangeException("value");
                 if (value == _topicProcessingTotalTimeout)
                     return;
                 _topicProcessingTotalTimeout = value;
@@ -388,6 +400,8 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
             set
             {
                 // Compares floats exactly, so any change in the value raises the notification.
+                if (!(value > 0.0f) || float.IsInfinity(value))
+                    throw new ArgumentOutOfRangeException("value");
                 if (value == _percentDeadbandBucketsPerDecade)
                     return;
                 _percentDeadbandBucketsPerDecade = value;
@@ -427,6 +441,8 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
 
             set
             {
+                if (!(value > 0.0f) || float.IsInfinity(value))
+                    throw new ArgumentOutOfRangeException("value");
                 if (value == _updateRateBucketsPerDecade)
                     return;
                 _updateRateBucketsPerDecade = value;
@@ -487,6 +503,8 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
 
             set
             {
+                if (value <= 0)
+                    throw new ArgumentOutOfRangeException("value");
                 if (value == _requestQueueSize)
                     return;
                 _requestQueueSize = value;
@@ -588,6 +606,8 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
 
             set
             {
+                if (value <= 0)
+                    throw new ArgumentOutOfRangeException("value");
                 if (value == _browseNodesChunk)
                     return;
                 _browseNodesChunk = value;
