@@ -73,6 +73,13 @@ public sealed class EasyDAClientTimeouts : Parameters, ComTypes._EasyDAClientTim
 	private EasyDAClientTimeouts([NotNull] SerializationInfo info, StreamingContext context) : base (info, context)
 	{
         ContractUtils.RequiresNotNull(info, "info");
+        _browseAccessPaths = info.GetInt32("BrowseAccessPaths");
+        _browseNodes = info.GetInt32("BrowseNodes");
+        _browseProperties = info.GetInt32("BrowseProperties");
+        _browseServers = info.GetInt32("BrowseServers");
+        _getProperty = info.GetInt32("GetProperty");
+        _readItem = info.GetInt32("ReadItem");
+        _writeItem = info.GetInt32("WriteItem");
 	}
 
     /// <summary>
