@@ -94,6 +94,8 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
             // The base constructor has already run with info by this point, because the
             // constructor initializer runs before the body.
             ContractUtils.RequiresNotNull(info, "info");
+            _readAutomatic = info.GetInt32("ReadAutomatic");
+            _writeAutomatic = info.GetInt32("WriteAutomatic");
         }
 
         // P r o p e r t i e s
