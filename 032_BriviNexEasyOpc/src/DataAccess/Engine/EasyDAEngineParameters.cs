@@ -348,6 +348,8 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
             {
                 // Assigning an unchanged value returns early, so PropertyChanged is raised only on
                 // a real change.
+                if (!TimeoutUtilities.IsValidTimeout(value))
+                    throw new ArgumentException("The value must be a valid timeout.", "value");
                 if (value == _maxClientAge)
                     return;
                 _maxClientAge = value;
@@ -375,6 +377,8 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
             set
             {
                 // Same early return as MaxClientAge: no notification when the value is unchanged.
+                if (!TimeoutUtilities.IsValidTimeout(value))
+                    throw new ArgumentException("The value must be a valid timeout.", "value");
                 if (value == _maxTopicAge)
                     return;
                 _maxTopicAge = value;
@@ -401,6 +405,8 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
             set
             {
                 // Same early return: no notification when the value is unchanged.
+                if (value < 1)
+                    throw new ArgumentOutOfRangeException("value", value, "The value must be at least 1.");
                 if (value == _clientLruSize)
                     return;
                 _clientLruSize = value;
@@ -427,6 +433,8 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
             set
             {
                 // Same early return: no notification when the value is unchanged.
+                if (value < 1)
+                    throw new ArgumentOutOfRangeException("value", value, "The value must be at least 1.");
                 if (value == _topicLruSize)
                     return;
                 _topicLruSize = value;
