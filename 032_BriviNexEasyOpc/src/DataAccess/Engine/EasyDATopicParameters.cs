@@ -992,6 +992,7 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
                (other.FastestAutomaticUpdateRate == FastestAutomaticUpdateRate) &&
                (other.FastestManualUpdateRate == FastestManualUpdateRate) &&
                (other.HighestManualPercentDeadband == HighestManualPercentDeadband) &&
+               (other.LowestManualPercentDeadband == LowestManualPercentDeadband) &&
                (other.SlowdownWeight == SlowdownWeight) &&
                (other.SlowestAutomaticUpdateRate == SlowestAutomaticUpdateRate) &&
                (other.SlowestManualUpdateRate == SlowestManualUpdateRate) &&
@@ -1038,6 +1039,7 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
                 FastestAutomaticUpdateRate.GetHashCode() ^
                 FastestManualUpdateRate.GetHashCode() ^
                 HighestManualPercentDeadband.GetHashCode() ^
+                LowestManualPercentDeadband.GetHashCode() ^
                 SlowdownWeight.GetHashCode() ^
                 SlowestAutomaticUpdateRate.GetHashCode() ^
                 SlowestManualUpdateRate.GetHashCode() ^
@@ -1177,6 +1179,7 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
         FastestAutomaticUpdateRate = reader.ReadElementContentAsIntWithDefault("FastestAutomaticUpdateRate", XmlNs, DefaultFastestAutomaticUpdateRate);
         FastestManualUpdateRate = reader.ReadElementContentAsIntWithDefault("FastestManualUpdateRate", XmlNs, DefaultFastestManualUpdateRate);
         HighestManualPercentDeadband = reader.ReadElementContentAsFloatWithDefault("HighestManualPercentDeadband", XmlNs, DefaultHighestManualPercentDeadband);
+        LowestManualPercentDeadband = reader.ReadElementContentAsFloatWithDefault("LowestManualPercentDeadband", XmlNs, DefaultLowestManualPercentDeadband);
         SlowdownWeight = reader.ReadElementContentAsFloatWithDefault("SlowdownWeight", XmlNs, DefaultSlowdownWeight);
         SlowestAutomaticUpdateRate = reader.ReadElementContentAsIntWithDefault("SlowestAutomaticUpdateRate", XmlNs, DefaultSlowestAutomaticUpdateRate);
         SlowestManualUpdateRate = reader.ReadElementContentAsIntWithDefault("SlowestManualUpdateRate", XmlNs, DefaultSlowestManualUpdateRate);
@@ -1209,6 +1212,7 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
         writer.WriteElementStringAsIntWithDefault("FastestAutomaticUpdateRate", XmlNs, FastestAutomaticUpdateRate, DefaultFastestAutomaticUpdateRate);
         writer.WriteElementStringAsIntWithDefault("FastestManualUpdateRate", XmlNs, FastestManualUpdateRate, DefaultFastestManualUpdateRate);
         writer.WriteElementStringAsFloatWithDefault("HighestManualPercentDeadband", XmlNs, HighestManualPercentDeadband, DefaultHighestManualPercentDeadband);
+        writer.WriteElementStringAsFloatWithDefault("LowestManualPercentDeadband", XmlNs, LowestManualPercentDeadband, DefaultLowestManualPercentDeadband);
         writer.WriteElementStringAsFloatWithDefault("SlowdownWeight", XmlNs, SlowdownWeight, DefaultSlowdownWeight);
         writer.WriteElementStringAsIntWithDefault("SlowestAutomaticUpdateRate", XmlNs, SlowestAutomaticUpdateRate, DefaultSlowestAutomaticUpdateRate);
         writer.WriteElementStringAsIntWithDefault("SlowestManualUpdateRate", XmlNs, SlowestManualUpdateRate, DefaultSlowestManualUpdateRate);
