@@ -110,10 +110,13 @@ namespace BriviNex.EasyOpc.DataAccess.Extensions
             if (obj == null || GetType() != obj.GetType())
                 return false;
             DAPropertyValueDictionary other = (DAPropertyValueDictionary)obj;
-            // SequenceEqual compares the entries in enumeration order, so dictionaries with the
-            // same contents can compare unequal when their entries were added in a different
-            // order.
-            return this.SequenceEqual(other);
+            // Entries are compared by key lookup, so the order in which they were added does not
+            // matter.
+            return Count == other.Count && this.All(pair =>
+            {
+                ValueResult value;
+                return other.TryGetValue(pair.Key, out value) && Equals(pair.Value, value);
+            });
         }
 
         public override int GetHashCode()
