@@ -164,11 +164,13 @@ public static BriviNex.EasyOpc.DataAccess.DAAccessRight GetAccessRightsPropertyV
     // shortcut.
     BriviNex.EasyOpc.DataAccess.DAItemStatus itemStatus = client.GetItemStatus(serverDescriptor, nodeDescriptor,
         new BriviNex.EasyOpc.DataAccess.DAPropertyDescriptor(BriviNex.EasyOpc.DataAccess.DAPropertyId.AccessRights));
-    // Unboxing requires the property value to be a boxed UInt32 exactly; any other boxed type,
-    // including Int32, throws InvalidCastException here. The UInt32-to-Int32 step is unchecked by
+    // A boxed Int32 is unboxed directly; otherwise the value must be a boxed UInt32, and any other
+    // boxed type throws InvalidCastException here. The UInt32-to-Int32 step is unchecked by
     // default, so values above Int32.MaxValue keep their bit pattern and turn negative: 0x80000000
     // becomes -2147483648. Flag bits therefore survive the conversion unchanged.
-    int valueWithNoQuality = (System.Int32)(System.UInt32)itemStatus.PropertyStatus.Value;
+    int valueWithNoQuality = (itemStatus.PropertyStatus.Value is System.Int32)
+        ? (System.Int32)itemStatus.PropertyStatus.Value
+        : (System.Int32)(System.UInt32)itemStatus.PropertyStatus.Value;
     // The enum cast reinterprets the integer without validation, so bits with no named
     // DAAccessRight member are kept in the result rather than rejected.
     return (BriviNex.EasyOpc.DataAccess.DAAccessRight)valueWithNoQuality;
