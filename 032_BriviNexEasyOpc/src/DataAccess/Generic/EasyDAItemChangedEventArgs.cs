@@ -190,9 +190,9 @@ namespace BriviNex.EasyOpc.DataAccess.Generic
         {
             base.CheckVtq(vtq);
 
-            // Only a DAVtq<T> passes this test; a DAVtq of another element type throws
+            // Only a null reference or a DAVtq<T> passes this test; a DAVtq of another element type throws
             // ArgumentException.
-            if (!(vtq is DAVtq<T>))
+            if (!(vtq is null) && !(vtq is DAVtq<T>))
             {
                 throw new ArgumentException(Resource1.EasyDAItemChangedEventArgs_CheckVtq_IncompatibleType, nameof(vtq));
             }
