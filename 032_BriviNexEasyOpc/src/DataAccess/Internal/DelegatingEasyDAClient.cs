@@ -75,8 +75,7 @@ namespace BriviNex.EasyOpc.DataAccess.Internal
 
             // Puts the base client callback in place of the caller's callback, and keeps the
             // caller's state and callback in a DelegationRecord so that UndelegateEventArgs can
-            // restore them. The original callback must not be null, because DelegationRecord
-            // rejects null.
+            // restore them. The original callback may be null.
             return itemSubscriptionArguments.With(
                 optionalArguments: itemSubscriptionArguments.OptionalArguments
                     .With(callback: baseClientCallback,
@@ -207,18 +206,16 @@ namespace BriviNex.EasyOpc.DataAccess.Internal
         private class DelegationRecord
         {
             /// <summary>
-            /// State may be null. The callback may not, because it is restored when the event is
-            /// undelegated.
+            /// State may be null. The callback may also be null, in which case none is restored when
+            /// the event is undelegated.
             /// </summary>
-            public DelegationRecord([CanBeNull] object state, [NotNull] EasyDAItemChangedEventHandler callback)
+            public DelegationRecord([CanBeNull] object state, [CanBeNull] EasyDAItemChangedEventHandler callback)
             {
-                ContractUtils.RequiresNotNull(callback, "callback");
-
                 State = state;
                 Callback = callback;
             }
 
-            [NotNull]
+            [CanBeNull]
             public EasyDAItemChangedEventHandler Callback { get; private set; }
 
             [CanBeNull]
@@ -236,8 +233,7 @@ namespace BriviNex.EasyOpc.DataAccess.Internal
             [UsedImplicitly]
             private void ObjectInvariant()
             {
-                // The callback is required, so undelegating always restores a real handler.
-                Contract.Invariant(Callback != null);
+                // The callback is optional; subscriptions without one rely on the item-changed event.
             }
 
             #endregion // Contract invariant
