@@ -43,6 +43,7 @@ namespace BriviNex.EasyOpc.DataAccess.Internal
             // The null check runs after the base constructor has already received the client, so
             // it reports the argument name but cannot stop the base from seeing a null.
             ContractUtils.RequiresNotNull( baseClient, "baseClient" );
+            ItemChangedQueueCapacityRequest = DefaultItemChangedQueueCapacityRequest;
         }
         #endregion // Constructor
 
@@ -182,7 +183,7 @@ namespace BriviNex.EasyOpc.DataAccess.Internal
                 // polling still starts.
                 if (provider != null)
                 {
-                    // The property value is copied as is; with no assignment shown it is zero, not
+                    // The property value is copied as is; unless set, it is
                     // DefaultItemChangedQueueCapacityRequest.
                     provider.PullItemChangedQueueCapacity = ItemChangedQueueCapacityRequest;
                 }
