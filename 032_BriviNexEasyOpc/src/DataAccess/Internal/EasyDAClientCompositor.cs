@@ -108,11 +108,12 @@ namespace BriviNex.EasyOpc.DataAccess.Internal
         public bool IsKnownItemSubscriptionHandle(int handle)
         {
             // Taken under the same lock as subscribe, change and unsubscribe, so the answer is not
-            // read while subscriptions are being altered. An unknown handle makes SelectClient
-            // throw rather than return false.
+            // read while subscriptions are being altered. A handle outside every member's ranges
+            // returns false without routing.
             lock (_synchronizeItemSubscriptions)
             {
-                return SelectClient(handle).IsKnownItemSubscriptionHandle(handle);
+                return Interfaces.Any(client => client.HandleRanges.Any(range => range.Contains(handle)))
+                    && SelectClient(handle).IsKnownItemSubscriptionHandle(handle);
             }
         }
 
