@@ -50,6 +50,7 @@ namespace BriviNex.EasyOpc.DataAccess
             // A null branch is rejected, so each branch back-end must be built around an existing
             // COM branch.
             ContractUtils.RequiresNotNull(owBranch, "owBranch");
+            _owBranch = owBranch;
         }
 
         #region // IDABranchBackEnd, IBranchBackEnd
@@ -110,7 +111,7 @@ namespace BriviNex.EasyOpc.DataAccess
             get
             {
                 ContractUtils.EnsuresNotNullResult<IOWBranch>();
-                return null;
+                return _owBranch;
             }
             // The setter accepts only a non-null branch; null is rejected with
             // ArgumentNullException.
