@@ -48,7 +48,7 @@ namespace BriviNex.EasyOpc.DataAccess.ObjectSpace
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
         public DAComponent()
         {
-            // Only the default constructor calls Construct; the copy and container constructors do
+            // Only the default and container constructors call Construct; the copy constructor does
             // not.
             this.Construct();
         }
@@ -80,6 +80,9 @@ namespace BriviNex.EasyOpc.DataAccess.ObjectSpace
         {
             // The container is required to be non-null.
             ContractUtils.RequiresNotNull(container, "container");
+
+            container.Add(this);
+            this.Construct();
         }
 
         /// <summary>
