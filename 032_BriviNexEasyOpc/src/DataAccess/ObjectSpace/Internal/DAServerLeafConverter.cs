@@ -96,7 +96,7 @@ namespace BriviNex.EasyOpc.DataAccess.ObjectSpace.Internal // Contractual part
 			if ((value != null) && (leaf == null))
 			{
 				throw new ArgumentException(String.Format(CultureInfo.CurrentCulture,
-					BriviNex.EasyOpc.DataAccess.ObjectSpace.Internal.Resource1.
+					BriviNex.EasyOpc.DataAccess.ObjectSpace.Resource1.
 						DAServerLeafConverter_ConvertTo_NotADAServerLeaf, value.GetType()),
 					nameof(value));
 			}
