@@ -180,9 +180,9 @@ using BriviNex.BaseLib.Xml;
             : base(info, context)
         {
             // The base constructor has already read the handle and state from info.
-            // GroupParameters is not restored in this constructor, so the invariant on
-            // _groupParameters depends on what the shown code does not set here.
+            // GroupParameters is restored here from the entry written by GetObjectData.
             ContractUtils.RequiresNotNull(info, "info");
+            this.GroupParameters = (DAGroupParameters)info.GetValue("GroupParameters", typeof(DAGroupParameters));
         }
 
         #endregion // Constructors
