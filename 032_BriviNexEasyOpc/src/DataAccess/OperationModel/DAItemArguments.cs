@@ -223,8 +223,10 @@ using BriviNex.BaseLib.Xml;
             : base(info, context)
         {
             // Marked protected because the class is not sealed, so derived types can chain to it
-            // when deserializing. The descriptors are not read back in this constructor.
+            // when deserializing. The descriptors are read back under the keys GetObjectData uses.
             ContractUtils.RequiresNotNull(info, "info");
+            this.ServerDescriptor = (ServerDescriptor) info.GetValue("ServerDescriptor", typeof(ServerDescriptor));
+            this.ItemDescriptor = (DAItemDescriptor) info.GetValue("ItemDescriptor", typeof(DAItemDescriptor));
         }
 
         /// <summary>
