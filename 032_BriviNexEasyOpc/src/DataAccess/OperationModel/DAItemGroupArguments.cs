@@ -218,10 +218,11 @@ namespace BriviNex.EasyOpc.DataAccess.OperationModel
 			System.Runtime.Serialization.StreamingContext context)
 			: base(info, context)
 		{
-			// The base constructor reads the inherited fields from the serialization info. No
-			// group parameter value is read back in this constructor.
+			// The base constructor reads the inherited fields from the serialization info. The
+			// group parameters are read back here under the key used by GetObjectData.
 			BriviNex.BaseLib.Diagnostics.Contracts.ContractUtils.
 				RequiresNotNull(info, "info");
+			GroupParameters = (DAGroupParameters)info.GetValue("GroupParameters", typeof(DAGroupParameters));
 		}
 		#endregion
 
