@@ -190,6 +190,7 @@ namespace BriviNex.EasyOpc.DataAccess.OperationModel
 		{
 			BriviNex.BaseLib.Diagnostics.Contracts.ContractUtils.
 				RequiresNotNull(info, "info");
+			Value = info.GetValue("Value", typeof(object));
 		}
 		#endregion
 
