@@ -62,6 +62,7 @@ public class DAItemVtqArguments : DAItemArguments, ComTypes._DAItemVtqArguments
         ContractUtils.RequiresNotNull(serverDescriptor, "serverDescriptor");
         ContractUtils.RequiresNotNull(itemDescriptor, "itemDescriptor");
         ContractUtils.RequiresNotNull(vtq, "vtq");
+        Vtq = vtq;
     }
 
     public DAItemVtqArguments([NotNull] ServerDescriptor serverDescriptor, [NotNull] DAItemDescriptor itemDescriptor, [NotNull] DAVtq vtq)
@@ -124,9 +125,9 @@ public class DAItemVtqArguments : DAItemArguments, ComTypes._DAItemVtqArguments
     protected DAItemVtqArguments([NotNull] SerializationInfo info, StreamingContext context)
         : base(info, context)
     {
-        // Vtq is not read from info in this constructor; only the base constructor handles the
-        // serialized data.
+        // The base constructor handles the base serialized data; Vtq is read from info here.
         ContractUtils.RequiresNotNull(info, "info");
+        Vtq = (DAVtq) info.GetValue("Vtq", typeof(DAVtq));
     }
 
 
