@@ -117,6 +117,7 @@ namespace BriviNex.EasyOpc.DataAccess.OperationModel
             ContractUtils.RequiresNotNull(serverDescriptor, "serverDescriptor");
             ContractUtils.RequiresNotNull(itemDescriptor, "itemDescriptor");
             ContractUtils.RequiresNotNull(readParameters, "readParameters");
+            _readParameters = readParameters;
         }
 
         /// <summary>
@@ -245,9 +246,10 @@ namespace BriviNex.EasyOpc.DataAccess.OperationModel
         private DAReadItemArguments([NotNull] SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
-            // Property values are restored by the base serialization constructor. This constructor
-            // adds only the null check on info.
+            // Inherited property values are restored by the base serialization constructor. This
+            // constructor checks info and restores the read parameters.
             ContractUtils.RequiresNotNull(info, "info");
+            _readParameters = (DAReadParameters)info.GetValue("ReadParameters", typeof(DAReadParameters));
         }
 
         /// <summary>
