@@ -153,6 +153,7 @@ namespace BriviNex.EasyOpc.DataAccess.OperationModel
             : base(info, context)
         {
             ContractUtils.RequiresNotNull(info, nameof(info));
+            _vtq = (DAVtq)info.GetValue("Vtq", typeof(DAVtq));
         }
 
 
@@ -385,7 +386,7 @@ namespace BriviNex.EasyOpc.DataAccess.OperationModel
             #endregion
 
             base.ReadXmlElement(reader);
-            Vtq = reader.DeserializeIfPresent<DAVtq>("Vtq", XmlNs);
+            _vtq = reader.DeserializeIfPresent<DAVtq>("Vtq", XmlNs);
         }
 
         #region Anchor
