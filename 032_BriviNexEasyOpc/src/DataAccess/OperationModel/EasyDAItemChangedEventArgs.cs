@@ -106,6 +106,8 @@ namespace BriviNex.EasyOpc.DataAccess.OperationModel
             // The base constructor has already used info by this point. This check only states the
             // precondition for contract tools.
             ContractUtils.RequiresNotNull(info, "info");
+            _arguments = (EasyDAItemSubscriptionArguments) info.GetValue("Arguments", typeof(EasyDAItemSubscriptionArguments));
+            _vtq = (DAVtq) info.GetValue("Vtq", typeof(DAVtq));
 		}
 
 
