@@ -82,9 +82,10 @@ public class DAReactive : BaseLib.Info
     [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
     protected DAReactive([NotNull] SerializationInfo info, StreamingContext context) : base(info, context)
     {
-        // Only the base state is restored here; the ClientSelector value written by GetObjectData
-        // is not read back in this constructor.
+        // The base state is restored first, then the ClientSelector value written by
+        // GetObjectData is read back in this constructor.
         ContractUtils.RequiresNotNull(info, "info");
+        ClientSelector = (EasyDAClientSelector) info.GetValue("ClientSelector", typeof(EasyDAClientSelector));
     }
 
     #region Class Invariant
