@@ -67,6 +67,8 @@ namespace BriviNex.EasyOpc.DataAccess
         {
             // A null container is rejected before anything else happens in this constructor.
             ContractUtils.RequiresNotNull(container, "container");
+            container.Add(this);
+            Construct();
         }
 
         #endregion
