@@ -83,6 +83,8 @@ namespace BriviNex.EasyOpc
         public EasyMachineParameters([NotNull] IRawEasyMachineParameters raw)
         {
             ContractUtils.RequiresNotNull(raw, "raw");
+            _defaultRaw = CreateRaw();
+            _raw = raw;
         }
 
         /// <summary>
