@@ -126,6 +126,7 @@ public class EasyClientParameters : BriviNex.BaseLib.Parameters, BriviNex.EasyOp
         // The this() call has already run, so every field holds its default value when this null
         // check executes.
         BriviNex.BaseLib.Diagnostics.Contracts.ContractUtils.RequiresNotNull(clientParameters, "clientParameters");
+        clientParameters.CopyTo(this);
     }
 
     /// <summary>
@@ -138,6 +139,14 @@ public class EasyClientParameters : BriviNex.BaseLib.Parameters, BriviNex.EasyOp
         : base(info, context)
     {
         BriviNex.BaseLib.Diagnostics.Contracts.ContractUtils.RequiresNotNull(info, "info");
+        _clientReconnectDelay = info.GetInt32("ClientReconnectDelay");
+        _executionContext = info.GetInt64("ExecutionContext");
+        _serverFailedReconnectDelay = info.GetInt32("ServerFailedReconnectDelay");
+        _serverShutdownReconnectDelay = info.GetInt32("ServerShutdownReconnectDelay");
+        _serverStatusCheckPeriod = info.GetInt32("ServerStatusCheckPeriod");
+        _turnOffActivationSecurity = info.GetBoolean("TurnOffActivationSecurity");
+        _turnOffCallSecurity = info.GetBoolean("TurnOffCallSecurity");
+        _useCustomSecurity = info.GetBoolean("UseCustomSecurity");
     }
 
     #endregion
@@ -213,6 +222,8 @@ public class EasyClientParameters : BriviNex.BaseLib.Parameters, BriviNex.EasyOp
         }
         set
         {
+            System.Diagnostics.Contracts.Contract.Requires<System.ArgumentOutOfRangeException>(value >= 0);
+
             // An assignment of the current value returns early, so listeners hear only about real
             // changes and CopyTo between equal objects raises no events.
             if (value == _clientReconnectDelay)
@@ -254,7 +265,11 @@ public class EasyClientParameters : BriviNex.BaseLib.Parameters, BriviNex.EasyOp
             System.Diagnostics.Contracts.Contract.Requires<System.ArgumentOutOfRangeException>(
                 (value >= 0) && (value <= uint.MaxValue));
 
+            if (value == _executionContext)
+                return;
+
             _executionContext = value;
+            OnPropertyChanged();
         }
     }
 
@@ -284,6 +299,8 @@ public class EasyClientParameters : BriviNex.BaseLib.Parameters, BriviNex.EasyOp
         }
         set
         {
+            System.Diagnostics.Contracts.Contract.Requires<System.ArgumentOutOfRangeException>(value >= 0);
+
             // Same early-return rule as the other setters: no event when the value is unchanged.
             if (value == _serverFailedReconnectDelay)
                 return;
@@ -319,6 +336,8 @@ public class EasyClientParameters : BriviNex.BaseLib.Parameters, BriviNex.EasyOp
         }
         set
         {
+            System.Diagnostics.Contracts.Contract.Requires<System.ArgumentOutOfRangeException>(value >= 0);
+
             if (value == _serverShutdownReconnectDelay)
                 return;
 
@@ -354,8 +373,11 @@ public class EasyClientParameters : BriviNex.BaseLib.Parameters, BriviNex.EasyOp
         }
         set
         {
-            // The value is stored as given. The nonzero rule for this period is stated in
+            // The nonzero rule for this period is checked here and also stated in
             // ObjectInvariant.
+            System.Diagnostics.Contracts.Contract.Requires<System.ArgumentOutOfRangeException>(
+                BriviNex.BaseLib.Threading.Utilities.TimeoutUtilities.IsNonzeroTimeout(value));
+
             if (value == _serverStatusCheckPeriod)
                 return;
 
