@@ -95,6 +95,10 @@ namespace BriviNex.EasyOpc.Engine
             : base(info, context)
         {
             BriviNex.BaseLib.Diagnostics.Contracts.ContractUtils.RequiresNotNull(info, "info");
+            _garbageCollectionPeriod = info.GetInt32("GarbageCollectionPeriod");
+            _autoAdjustmentPeriod = info.GetInt32("AutoAdjustmentPeriod");
+            _workerSleepDelay = info.GetInt32("WorkerSleepDelay");
+            _defaultEventQueueSize = info.GetInt32("DefaultEventQueueSize");
         }
 
         #endregion
@@ -191,6 +195,8 @@ namespace BriviNex.EasyOpc.Engine
             {
                 // An assignment of the current value is ignored and raises no event. This includes
                 // an XML read that yields a value equal to the current one.
+                if (!TimeoutUtilities.IsNonzeroTimeout(value))
+                    throw new ArgumentOutOfRangeException("value");
                 if (value == _autoAdjustmentPeriod)
                     return;
 
@@ -224,6 +230,8 @@ namespace BriviNex.EasyOpc.Engine
             get { return _garbageCollectionPeriod; }
             set 
             {
+                if (!TimeoutUtilities.IsNonzeroTimeout(value))
+                    throw new ArgumentOutOfRangeException("value");
                 if (value == _garbageCollectionPeriod)
                     return;
 
@@ -256,6 +264,8 @@ namespace BriviNex.EasyOpc.Engine
             get { return _workerSleepDelay; }
             set 
             {
+                if (value < 1)
+                    throw new ArgumentOutOfRangeException("value");
                 if (value == _workerSleepDelay)
                     return;
 
@@ -289,6 +299,8 @@ namespace BriviNex.EasyOpc.Engine
             get { return _defaultEventQueueSize; }
             set 
             {
+                if (value < 1)
+                    throw new ArgumentOutOfRangeException("value");
                 if (value == _defaultEventQueueSize)
                     return;
 
