@@ -172,6 +172,13 @@ namespace BriviNex.EasyOpc.Engine
                 // A null source fails here with the contract's argument exception.
                 ContractUtils.RequiresNotNull(machineParameters, "machineParameters");
             }
+            _browseFromRegistry = machineParameters.BrowseFromRegistry;
+            _browseViaCategories = machineParameters.BrowseViaCategories;
+            _executionContext = machineParameters.ExecutionContext;
+            _machineReconnectDelay = machineParameters.MachineReconnectDelay;
+            _turnOffActivationSecurity = machineParameters.TurnOffActivationSecurity;
+            _turnOffCallSecurity = machineParameters.TurnOffCallSecurity;
+            _useCustomSecurity = machineParameters.UseCustomSecurity;
         }
 
         /// <summary>
@@ -188,6 +195,13 @@ namespace BriviNex.EasyOpc.Engine
             {
                 ContractUtils.RequiresNotNull(info, "info");
             }
+            _browseFromRegistry = info.GetBoolean("BrowseFromRegistry");
+            _browseViaCategories = info.GetBoolean("BrowseViaCategories");
+            _executionContext = info.GetInt64("ExecutionContext");
+            _machineReconnectDelay = info.GetInt32("MachineReconnectDelay");
+            _turnOffActivationSecurity = info.GetBoolean("TurnOffActivationSecurity");
+            _turnOffCallSecurity = info.GetBoolean("TurnOffCallSecurity");
+            _useCustomSecurity = info.GetBoolean("UseCustomSecurity");
         }
 
         /// <summary>
@@ -292,11 +306,16 @@ namespace BriviNex.EasyOpc.Engine
         [InvalidValue((long) 9223372036854775807, typeof (ArgumentOutOfRangeException))]
         public long ExecutionContext
         {
+            get { return _executionContext; }
             set
             {
                 // The accepted range is 0 to 4294967295 inclusive. For example, 4294967296 and -1
                 // both throw ArgumentOutOfRangeException.
                 Contract.Requires<ArgumentOutOfRangeException>((0 <= value) && (value <= uint.MaxValue));
+                if (value == _executionContext)
+                    return;
+                _executionContext = value;
+                OnPropertyChanged();
             }
         }
 
