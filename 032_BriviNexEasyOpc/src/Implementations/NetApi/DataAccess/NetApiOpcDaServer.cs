@@ -222,9 +222,10 @@ namespace BriviNex.EasyOpc.Implementations.NetApi.DataAccess
         {
             if (_disposed)
                 return;
-            // Lock order is _links, then _serverLock. The status path takes
-            // _timerServerStatusLock, then _links or _serverLock, so any new locking has to keep
-            // this order.
+            // Lock order is _timerServerStatusLock, then _links, then _serverLock. The status path
+            // takes _timerServerStatusLock, then _links or _serverLock, so any new locking has to
+            // keep this order.
+            lock (_timerServerStatusLock)
             lock (_links)
             {
                 if (_disposed)
