@@ -35,6 +35,9 @@ namespace BriviNex.EasyOpc.Implementations.NetApi.DataAccess
         {
             ContractUtils.RequiresNotNull(netApiOpcDaServer, "netApiOpcDaServer");
             ContractUtils.RequiresNotNull(netApiEasyDaClient, "netApiEasyDaClient");
+            _netApiOpcDaServer = netApiOpcDaServer;
+            _netApiEasyDaClient = netApiEasyDaClient;
+            _serverStatusChanged = serverStatusChanged;
         }
 
         [NotNull]
