@@ -53,6 +53,9 @@ internal class NetApiOpcDaServerStatus
     public NetApiOpcDaServerStatus([NotNull] NetApiOpcDaServerStatus serverStatus)
     {
         ContractUtils.RequiresNotNull(serverStatus, "serverStatus");
+        _exception = serverStatus._exception;
+        _serverStatusInfo = serverStatus._serverStatusInfo;
+        ServerState = serverStatus.ServerState;
     }
 
     public NetApiOpcDaServerStatus([NotNull] ServerStatus serverStatus)
@@ -63,6 +66,9 @@ internal class NetApiOpcDaServerStatus
     public NetApiOpcDaServerStatus([NotNull] Exception exception)
     {
         ContractUtils.RequiresNotNull(exception, "exception");
+        _exception = exception;
+        _serverStatusInfo = null;
+        ServerState = NetApiOpcDaServerState.Exception;
     }
 
     public bool IsOk
