@@ -41,13 +41,13 @@ internal partial class NetApiOpcServerCache : IDisposable
     }
 
     /// <summary>
-    /// Finalizing any instance disposes the global cache, not this instance. If that field has been
-    /// set to null, nothing is done.
+    /// Finalizing the instance that is currently the global cache disposes it. Finalizing any other
+    /// instance, or when that field has been set to null, does nothing.
     /// </summary>
     ~NetApiOpcServerCache()
     {
         NetApiOpcServerCache globalCache = GlobalNetApiOpcServerCache;
-        if (globalCache == null)
+        if (globalCache == null || !ReferenceEquals(globalCache, this))
             return;
         globalCache.Dispose();
     }
