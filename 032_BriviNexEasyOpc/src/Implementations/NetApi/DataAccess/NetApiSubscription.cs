@@ -45,6 +45,14 @@ namespace BriviNex.EasyOpc.Implementations.NetApi.DataAccess
             ContractUtils.RequiresNotNull(subscriptionHandleManager, nameof(subscriptionHandleManager));
             ContractUtils.RequiresNotNull(opcServerCache, nameof(opcServerCache));
             ContractUtils.RequiresNotNull(subscriptionCanceled, nameof(subscriptionCanceled));
+            SubscriptionId = Guid.NewGuid();
+            SubscriptionSetId = subscriptionSetId;
+            _serverDescriptor = serverDescriptor;
+            _netApiEasyDAClient = netApiEasyDAClient;
+            _subscriptionHandleManager = subscriptionHandleManager;
+            _opcServerCache = opcServerCache;
+            _subscriptionCanceled = subscriptionCanceled;
+            _timer = new Timer(state => { }, null, Timeout.Infinite, Timeout.Infinite);
         }
 
         #endregion // Instance Constructor
