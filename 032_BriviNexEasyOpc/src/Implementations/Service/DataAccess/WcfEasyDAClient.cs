@@ -65,6 +65,9 @@ namespace BriviNex.EasyOpc.Implementations.Service.DataAccess
             // to the WCF client.
             ContractUtils.RequiresNotNull(providerEndpointDescriptor, nameof(providerEndpointDescriptor));
             ContractUtils.RequiresNotNull(clientBinding, nameof(clientBinding));
+
+            _providerEndpointDescriptor = providerEndpointDescriptor;
+            ClientBinding = clientBinding;
         }
 
         /// <summary>
