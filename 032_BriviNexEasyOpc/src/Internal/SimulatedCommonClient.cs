@@ -51,7 +51,7 @@ namespace BriviNex.EasyOpc.Internal
 		/// </summary>
 		public SimulatedCommonClient()
 		{
-			// Only the parameterless constructor calls Construct.
+			// The parameterless and container constructors call Construct.
 			Construct();
 		}
 
