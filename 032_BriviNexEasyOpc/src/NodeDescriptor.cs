@@ -78,6 +78,9 @@ public abstract class NodeDescriptor : Info, _NodeDescriptor, INotifyPropertyCha
         : base(info, context)
     {
         ContractUtils.RequiresNotNull(info, nameof(info));
+        _browsePath = (BrowsePath)info.GetValue(nameof(BrowsePath), typeof(BrowsePath));
+        NodeId = info.GetString(nameof(NodeId));
+        NodePath = info.GetString(nameof(NodePath));
     }
 
     [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
