@@ -33,7 +33,7 @@ internal class OpcWizardSettings
 
 		using (RegistryKey localMachineRegistryKey = OpenLocalMachineRegistryKey())
 		{
-			using (RegistryKey opcWizardRegistryKey = OpenOpcWizardRegistryKey(false))
+			using (RegistryKey opcWizardRegistryKey = localMachineRegistryKey.OpenSubKey(Const.wizardRegistryKeyName, false))
 			{
 				if (opcWizardRegistryKey != null)
 				{
@@ -118,7 +118,7 @@ internal class OpcWizardSettings
 	/// </summary>
 	public static void RegisterClass(Guid clsid)
 	{
-		using (RegistryKey classesRegistryKey = OpenClassesRegistryKey(false))
+		using (RegistryKey classesRegistryKey = OpenClassesRegistryKey(true))
 		{
 			// The braced CLSID is the subkey name; an existing subkey is opened rather than
 			// duplicated.
@@ -131,7 +131,7 @@ internal class OpcWizardSettings
 	/// </summary>
 	public static void UnregisterClass(Guid clsid)
 	{
-		using (RegistryKey classesRegistryKey = OpenClassesRegistryKey(false))
+		using (RegistryKey classesRegistryKey = OpenClassesRegistryKey(true))
 		{
 			// Passing false means an absent class key is not an error, so unregistering twice does
 			// not throw.
