@@ -189,7 +189,7 @@ namespace BriviNex.EasyOpc
             }
 
         // Deserialization constructor for binary serialization. It passes info to the base class.
-        // The fields written by GetObjectData are not read back here.
+        // The fields written by GetObjectData are read back here.
         private ServerElement([NotNull] SerializationInfo info, StreamingContext context): base(info, context)
             {
             #region Code Contracts
@@ -197,6 +197,17 @@ namespace BriviNex.EasyOpc
             ContractUtils.RequiresNotNull(info, nameof(info));
 
             #endregion // Code Contracts
+
+            Technology = (OpcTechnologies) info.GetValue("Technology", typeof(OpcTechnologies));
+            UrlString = info.GetString("UrlString");
+            Location = info.GetString("Location");
+            Clsid = (Guid) info.GetValue("Clsid", typeof(Guid));
+            ClsidString = info.GetString("ClsidString");
+            ProgId = info.GetString("ProgId");
+            Description = info.GetString("Description");
+            Vendor = info.GetString("Vendor");
+            ServerCategories = (ServerCategories) info.GetValue("ServerCategories", typeof(ServerCategories));
+            VersionIndependentProgId = info.GetString("VersionIndependentProgId");
             }
 
         #endregion // Construction 
