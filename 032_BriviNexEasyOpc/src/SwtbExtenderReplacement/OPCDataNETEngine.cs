@@ -101,9 +101,10 @@ namespace BriviNex.EasyOpc.SwtbExtenderReplacement
         [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
         public OPCDataNETEngine([NotNull] System.ComponentModel.IContainer container)
         {
-            // This overload checks only the container; it does not call Construct or add itself to
-            // the container.
+            // This overload checks the container, calls Construct and adds itself to the container.
             ContractUtils.RequiresNotNull(container, "container");
+            Construct();
+            container.Add(this);
         }
 
         /// <summary>
@@ -770,6 +771,12 @@ namespace BriviNex.EasyOpc.SwtbExtenderReplacement
         protected override void Dispose(bool disposing)
         {
             Contract.Ensures(_disposed == 1);
+            if (Interlocked.Exchange(ref _disposed, 1) == 0)
+            {
+                if (disposing && (components != null))
+                    components.Dispose();
+            }
+            base.Dispose(disposing);
         }
 
         // This creates the container and client and wires the handler. The client is owned by
