@@ -1173,9 +1173,9 @@ public sealed class AEEventData :
             // This check means new DateTime(value) can no longer throw its own
             // ArgumentOutOfRangeException.
             Always.Requires<ArgumentOutOfRangeException>((value >= 0L) && (value <= 3155378975999999999L), nameof(value));
-            // new DateTime(ticks) has an Unspecified kind. Whether it is accepted is decided by
-            // the ValidateTime call in the ActiveTime setter.
-            ActiveTime = new DateTime(value);
+            // The ticks are taken as UTC, which is the kind the ValidateTime call in the
+            // ActiveTime setter expects.
+            ActiveTime = new DateTime(value, DateTimeKind.Utc);
         }
 
         [ThrowsNothing]
