@@ -375,9 +375,9 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Implementation
         [Throws(typeof(ArgumentOutOfRangeException))]
         public EasyAENotificationEventArgs[] PullMultipleNotifications([ValueLimits(1, int.MaxValue)] int maximumCount, [ValueLimits(-1, int.MaxValue)] int millisecondsTimeout)
         {
-            // maximumCount is not forwarded to the merger; the merger decides how many
-            // notifications one pull returns.
-            return _notificationPullMerger.PullMultiple(millisecondsTimeout);
+            // maximumCount is forwarded to the merger, which returns at most that many
+            // notifications from one pull.
+            return _notificationPullMerger.PullMultiple(maximumCount, millisecondsTimeout);
         }
 
 
