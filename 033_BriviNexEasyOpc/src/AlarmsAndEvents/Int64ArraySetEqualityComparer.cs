@@ -27,9 +27,9 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
         public int GetHashCode(Int64[] obj)
         {
             // XOR of each value cut to 32 bits does not depend on order, which set equality
-            // requires. A value appearing twice cancels out; this is still consistent, since the
-            // hash must only match for equal sets.
-            return obj.Aggregate(0, (current, value) => current ^ (int)value);
+            // requires. Duplicates are removed first, so each value of the set counts once and
+            // equal sets get equal hashes.
+            return obj.Distinct().Aggregate(0, (current, value) => current ^ (int)value);
         }
     }
 }
