@@ -233,7 +233,7 @@ public abstract class ErrorTransformingEasyAEClient : DelegatingEasyAEClient, IE
                 -1);
             // If the transformer hands back the same instance, nothing was improved. A bare
             // rethrow then keeps the original exception and its stack trace.
-            if (ReferenceEquals(transformedException, ex.InnerException!))
+            if (transformedException is null || ReferenceEquals(transformedException, ex.InnerException!))
             {
                 throw;
             }
@@ -292,7 +292,7 @@ public abstract class ErrorTransformingEasyAEClient : DelegatingEasyAEClient, IE
                 -1);
             // Same instance means no useful transformation, so the original exception is rethrown
             // unchanged.
-            if (ReferenceEquals(transformedException, ex.InnerException!))
+            if (transformedException is null || ReferenceEquals(transformedException, ex.InnerException!))
             {
                 throw;
             }
@@ -341,7 +341,7 @@ public abstract class ErrorTransformingEasyAEClient : DelegatingEasyAEClient, IE
                 (key) => GetDataItem(location, key),
                 -1);
             // Rethrow untouched when the transformer returned the original inner exception.
-            if (ReferenceEquals(transformedException, ex.InnerException!))
+            if (transformedException is null || ReferenceEquals(transformedException, ex.InnerException!))
             {
                 throw;
             }
@@ -397,7 +397,7 @@ public abstract class ErrorTransformingEasyAEClient : DelegatingEasyAEClient, IE
                     _ => null,
                 },
                 -1);
-            if (ReferenceEquals(transformedException, ex.InnerException!))
+            if (transformedException is null || ReferenceEquals(transformedException, ex.InnerException!))
             {
                 throw;
             }
@@ -444,7 +444,7 @@ public abstract class ErrorTransformingEasyAEClient : DelegatingEasyAEClient, IE
                     _ => null,
                 },
                 -1);
-            if (ReferenceEquals(transformedException, ex.InnerException!))
+            if (transformedException is null || ReferenceEquals(transformedException, ex.InnerException!))
             {
                 throw;
             }
@@ -496,7 +496,7 @@ public abstract class ErrorTransformingEasyAEClient : DelegatingEasyAEClient, IE
                     _ => null,
                 },
                 -1);
-            if (ReferenceEquals(transformedException, ex.InnerException!))
+            if (transformedException is null || ReferenceEquals(transformedException, ex.InnerException!))
             {
                 throw;
             }
@@ -565,7 +565,7 @@ public abstract class ErrorTransformingEasyAEClient : DelegatingEasyAEClient, IE
                 FunctionalList.One(exception),
                 (key) => GetElementData(notificationEventArgs.Arguments, key),
                 -1,
-                "Notification");
+                "Notification") ?? exception;
         }
 
         // Done
