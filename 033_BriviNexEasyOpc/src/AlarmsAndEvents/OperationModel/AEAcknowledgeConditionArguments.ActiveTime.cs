@@ -54,9 +54,8 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.OperationModel
         }
         private bool ShouldSerializeActiveTime()
         {
-            // The comparison is against the UTC minimum, not DateTime.MinValue. Whether a
-            // default-constructed instance counts as default therefore depends on how those two
-            // compare.
+            // The comparison is against the UTC minimum, which the parameterless constructor
+            // also sets, so a default-constructed instance counts as default.
             return ActiveTime != DefaultActiveTime;
         }
 
@@ -82,10 +81,9 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.OperationModel
                 return ActiveTime.ToOADate();
             }
             set {
-                // FromOADate returns an Unspecified kind, and the ActiveTime setter may reject
-                // that kind. Setting from a double can therefore throw even for an in-range
-                // number.
-                ActiveTime = System.DateTime.FromOADate(value);
+                // FromOADate returns an Unspecified kind, which the ActiveTime setter rejects, so
+                // the value is marked as UTC before it is set.
+                ActiveTime = System.DateTime.SpecifyKind(System.DateTime.FromOADate(value), DateTimeKind.Utc);
             }
         }
 
@@ -164,7 +162,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.OperationModel
             set {
                 // The double is taken as local time, unlike ActiveTimeDouble, which is taken as
                 // UTC.
-                ActiveTimeLocal = System.DateTime.FromOADate(value);
+                ActiveTimeLocal = System.DateTime.SpecifyKind(System.DateTime.FromOADate(value), DateTimeKind.Local);
             }
         }
 
