@@ -72,7 +72,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.OperationModel
         /// Default constructor.
         /// </summary>
         public AEAcknowledgeConditionArguments()
-            : this(DefaultServerDescriptor, DefaultSourceDescriptor, DefaultConditionName, System.DateTime.MinValue,
+            : this(DefaultServerDescriptor, DefaultSourceDescriptor, DefaultConditionName, DefaultActiveTime,
                 0L, DefaultAcknowledgerId)
         {
         }
