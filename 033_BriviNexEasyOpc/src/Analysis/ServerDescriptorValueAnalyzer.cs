@@ -206,7 +206,7 @@ namespace BriviNex.EasyOpc.Analysis
             {
                 string serverElementFromClsidProgId = serverElementFromClsid.ProgId;
                 // A database entry with no ProgID gives no mismatch diagnostic.
-                if (!String.IsNullOrEmpty(serverElementFromClsidProgId) && serverElementFromClsidProgId != progId)
+                if (!String.IsNullOrEmpty(serverElementFromClsidProgId) && !String.IsNullOrEmpty(progId) && serverElementFromClsidProgId != progId)
                     yield return GenericDiagnostic.Create(ProgIdMismatchInServerDatabase, clsid, progId, serverElementFromClsidProgId);
             }
 
