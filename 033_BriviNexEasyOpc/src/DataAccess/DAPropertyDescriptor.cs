@@ -1520,13 +1520,13 @@ namespace BriviNex.EasyOpc.DataAccess
         public override string ToString()
         {
             // Order matters: an ID wins over a name, so a descriptor that has both is shown only
-            // by its number, in decimal, unlike the hex form the string constructor parses.
+            // by its number, in the hex form the string constructor parses.
             if (IsNull)
                 return string.Empty;
-            // The number is written in decimal, so feeding this string back to the string
-            // constructor reads it as hex and gives a different ID, for example "16" becomes 22.
+            // The number is written in hex, so feeding this string back to the string
+            // constructor gives the same ID.
             if (!PropertyId.IsNull)
-                return this.PropertyId.NumericalValue.ToString(CultureInfo.InvariantCulture);
+                return this.PropertyId.NumericalValue.ToString("X", CultureInfo.InvariantCulture);
             // Names in the default namespace drop the namespace, which ParseQualifiedName supplies
             // again when the name is parsed back.
             if (QualifiedName.Namespace == DefaultNamespace)
@@ -1678,7 +1678,7 @@ namespace BriviNex.EasyOpc.DataAccess
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         string ComTypes._DAPropertyDescriptor.DisplayString {
             // The display form is the same as ToString, so a descriptor with an ID shows its
-            // decimal number.
+            // hexadecimal number.
             get { return ToString(); }
         }
         // Setting through this interface parses the text, so a bare name gets the Data Access
