@@ -395,10 +395,10 @@ namespace BriviNex.EasyOpc.DataAccess
 			// An OLE Automation date counts days from 1899-12-30. For example, 1.5 is 1899-12-31
 			// 12:00. Sub-millisecond ticks are lost in the conversion.
 			[ThrowsNothing] get => this.Timestamp.ToOADate();
-			// FromOADate returns Kind Unspecified, so whether the result is accepted is decided by
-			// the validation in the Timestamp setter.
+			// FromOADate returns Kind Unspecified, so the result is marked as UTC before it goes
+			// through the validation in the Timestamp setter.
 			[Throws(typeof(ArgumentException))]
-			set => this.Timestamp = DateTime.FromOADate(value);
+			set => this.Timestamp = DateTime.SpecifyKind(DateTime.FromOADate(value), DateTimeKind.Utc);
 		}
 
 		/// <summary>
@@ -456,7 +456,7 @@ namespace BriviNex.EasyOpc.DataAccess
 			// from TimestampDouble whenever the local offset is not zero.
 			[ThrowsNothing] get => this.TimestampLocal.ToOADate();
 			[Throws(typeof(ArgumentException))]
-			set => this.TimestampLocal = DateTime.FromOADate(value);
+			set => this.TimestampLocal = DateTime.SpecifyKind(DateTime.FromOADate(value), DateTimeKind.Local);
 		}
 
 		/// <summary>
