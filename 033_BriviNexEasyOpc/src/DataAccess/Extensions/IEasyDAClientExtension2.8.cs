@@ -61,7 +61,7 @@ namespace BriviNex.EasyOpc.DataAccess.Extensions
 
 				/// <summary>
 				/// Synchronously reads all standard properties from an item on the specified OPC-DA server and returns them
-				/// as a <see cref="DAItemPropertyRecord"/>. If any property cannot be read, an exception is thrown, aborting the operation.
+				/// as a <see cref="DAItemPropertyRecord"/>. A property that cannot be read is left unset in the returned record.
 				/// </summary>
 				/// <param name="client">An instance of a client object implementing <b>IEasyDAClient</b> interface.</param>
 				/// <param name="serverDescriptor">Identification of the OPC-DA server.</param>
@@ -209,7 +209,7 @@ namespace BriviNex.EasyOpc.DataAccess.Extensions
 
 				/// <summary>
 				/// Synchronously reads all standard properties from an item on the specified OPC-DA server and returns them
-				/// as a <see cref="DAItemPropertyRecord"/>. If any property cannot be read, an exception is thrown, aborting the operation.
+				/// as a <see cref="DAItemPropertyRecord"/>. A property that cannot be read is left unset in the returned record.
 				/// </summary>
 				/// <param name="client">An instance of a client object implementing <b>IEasyDAClient</b> interface.</param>
 				/// <param name="machineName">Name of computer on which the OPC-DA server executes.</param>
