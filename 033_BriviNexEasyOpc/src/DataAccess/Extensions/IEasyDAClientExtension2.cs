@@ -411,11 +411,10 @@ namespace BriviNex.EasyOpc.DataAccess.Extensions
             Always.RequiresNotNull(nodeDescriptor, nameof(nodeDescriptor));
             Always.RequiresNotNull(readParameters, nameof(readParameters));
 
-            // The cast goes through object so it compiles whatever the static type of the
-            // non-generic result is. At run time it throws InvalidCastException unless the
-            // returned object really is a DAVtq<TValue>.
-            return (DAVtq<TValue>) (object) IEasyDAClientExtension.ReadItem(client, serverDescriptor,
-                new DAItemDescriptor(nodeDescriptor, VarTypeUtilities.VarTypeFromType(typeof(TValue))), readParameters);
+            // The non-generic result is copied into a DAVtq<TValue> by FromDAVtq, which checks
+            // that the value fits TValue.
+            return DAVtq<TValue>.FromDAVtq(IEasyDAClientExtension.ReadItem(client, serverDescriptor,
+                new DAItemDescriptor(nodeDescriptor, VarTypeUtilities.VarTypeFromType(typeof(TValue))), readParameters));
         }
 
         /// <summary>
