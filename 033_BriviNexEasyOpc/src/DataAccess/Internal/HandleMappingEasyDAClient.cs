@@ -175,8 +175,11 @@ public class HandleMappingEasyDAClient : ForwardingEasyDAClient
 	/// <inheritdoc cref="IEasyDAClient.UnsubscribeAllItems()"/>
 	public override void UnsubscribeAllItems()
 	{
-		// The inner client is cleared first, then the local map.
-		base.UnsubscribeAllItems();
+		// Only the handles mapped by this client are unsubscribed in the inner client, then the local map is cleared.
+		List<int> innerHandleList;
+		lock (_serialize)
+			innerHandleList = _innerHandleDictionary.Values.ToList();
+		base.UnsubscribeMultipleItems(innerHandleList);
 		lock (_serialize)
 			_innerHandleDictionary.Clear();
 	}
