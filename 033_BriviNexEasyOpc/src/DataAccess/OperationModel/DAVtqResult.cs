@@ -265,16 +265,16 @@ public class DAVtqResult : OperationResult, _DAVtqResult
         if (exception is not null)
             return new ValueResult(vtqResult.State, exception);
 
-        // Without an exception the VTQ is treated as present here; HasValue then decides whether
-        // the value is usable.
+        // Without an exception, a missing VTQ or one whose HasValue is false means the value is
+        // not usable.
         var vtq = vtqResult.Vtq;
-        if (!vtq.HasValue)
+        if (vtq is null || !vtq.HasValue)
         {
             // Lack of a usable value becomes a failed ValueResult, with the quality put into the
             // message so the caller can see why.
             return new ValueResult(vtqResult.State,
                 new CustomException($"The OPC-DA VTQ value does not contain valid data "
-                    + $"(quality was: {vtq.Quality}).")
+                    + $"(quality was: {vtq?.Quality}).")
                     .SetErrorId("BriviNex.{6C515AD5}"));
         }
         // Only the bare value carries over; the timestamp and quality are dropped.
