@@ -92,10 +92,10 @@ namespace BriviNex.EasyOpc.DataAccess.Optimization.Implementation
 
 		protected override void InnerClientOnItemChanged(object? sender, EasyDAItemChangedEventArgs itemChangedEventArgs)
 		{
-			// Only notifications from subscriptions this client created carry its own
-			// ReadMonitoringEntry as state; any other change is not forwarded.
-			if (itemChangedEventArgs.Arguments.State is not ReadMonitoringEntry entry ||
-				!ReferenceEquals(entry.AutoSubscribingClient, this))
+			// Notifications from subscriptions this client created carry its own
+			// ReadMonitoringEntry as state and are not forwarded; any other change is.
+			if (itemChangedEventArgs.Arguments.State is ReadMonitoringEntry entry &&
+				ReferenceEquals(entry.AutoSubscribingClient, this))
 				return;
 
 			base.InnerClientOnItemChanged(sender, itemChangedEventArgs);
@@ -162,6 +162,7 @@ namespace BriviNex.EasyOpc.DataAccess.Optimization.Implementation
 				var subscriptionArguments = new DAItemGroupArguments(readMonitoringEntry.ItemArguments)
 				{
 					GroupParameters = { RequestedUpdateRate = newRequestedUpdateRate },
+					State = readMonitoringEntry,
 				};
 				var newItemSubscriptionHandle = this.SubscribeItem(subscriptionArguments);
 				readMonitoringEntry.SetItemSubscriptionHandle(newItemSubscriptionHandle);
