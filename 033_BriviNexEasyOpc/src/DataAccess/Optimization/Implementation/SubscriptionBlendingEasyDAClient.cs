@@ -211,6 +211,9 @@ namespace BriviNex.EasyOpc.DataAccess.Optimization.Implementation
         {
             var recordHandlePairs = new List<(SubscriptionBlendingRecord, int)>();
 
+            _stateLocking.LockState();
+            try
+            {
             lock (_serialize)
             {
                 // Go over the handles first and check they exist
@@ -232,8 +235,6 @@ namespace BriviNex.EasyOpc.DataAccess.Optimization.Implementation
                 if (recordHandlePairs.Count == 0)
                     return;
 
-                _stateLocking.LockState();
-                try
                 {
                     foreach (var recordHandlePair in recordHandlePairs)
                     {
@@ -245,10 +246,11 @@ namespace BriviNex.EasyOpc.DataAccess.Optimization.Implementation
                         _itemSubscriptionDictionary.RemoveExisting(handle);
                     }
                 }
-                finally
-                {
-                    _stateLocking.UnlockState();
-                }
+            }
+            }
+            finally
+            {
+                _stateLocking.UnlockState();
             }
         }
 
@@ -285,6 +287,19 @@ namespace BriviNex.EasyOpc.DataAccess.Optimization.Implementation
                 oldBlendingRecord.ItemSubscriptionDictionary.ReplaceExisting(handle, newItemSubscriptionArguments);
                 _itemSubscriptionDictionary.ReplaceExisting(handle, (newItemSubscriptionArguments, oldBlendingRecord));
             }
+            else
+            {
+                oldBlendingRecord.ItemSubscriptionDictionary.ReplaceExisting(handle, newItemSubscriptionArguments);
+                _itemSubscriptionDictionary.ReplaceExisting(handle, (newItemSubscriptionArguments, oldBlendingRecord));
+                var minimumItemSubscriptionArguments = oldBlendingRecord.GetItemSubscriptionArgumentsMinimum();
+                if (_blendingComparer.Compare(minimumItemSubscriptionArguments, oldBlendingRecord.InnerItemSubscriptionArguments) > 0)
+                {
+                    var newInnerGroupParameters = minimumItemSubscriptionArguments.GroupParameters;
+                    oldBlendingRecord.InnerItemSubscriptionArguments.GroupParameters = newInnerGroupParameters;
+                    var handleGroupArguments2 = new DAHandleGroupArguments(oldBlendingRecord.InnerHandle, newInnerGroupParameters);
+                    InnerClient.ChangeItemSubscription(handleGroupArguments2);
+                }
+            }
         }
 
         [NotNull]
@@ -317,9 +332,10 @@ namespace BriviNex.EasyOpc.DataAccess.Optimization.Implementation
             }
 
             // Make sure that we will return the last value even if we are blending (this is not 100% type safe but I think it is fine)
-            var innerItemChangedEventArgs = blendingRecord.LastItemChangedEventArgs;
-            if (innerItemChangedEventArgs != null)
+            var lastItemChangedEventArgs = blendingRecord.LastItemChangedEventArgs;
+            if (lastItemChangedEventArgs != null)
             {
+                var innerItemChangedEventArgs = (EasyDAItemChangedEventArgs) lastItemChangedEventArgs.MemberwiseClone();
                 innerItemChangedEventArgs.Arguments = itemSubscriptionArguments;
                 InvokeItemChangedEventAndCallback(innerItemChangedEventArgs);
             }
@@ -374,9 +390,9 @@ namespace BriviNex.EasyOpc.DataAccess.Optimization.Implementation
             }
 
             // Undelegate to user-created items
-            var innerItemChangedEventArgs = (EasyDAItemChangedEventArgs) itemChangedEventArgs.MemberwiseClone();
             foreach (var itemSubscriptionArgument in argumentsArray)
             {
+                var innerItemChangedEventArgs = (EasyDAItemChangedEventArgs) itemChangedEventArgs.MemberwiseClone();
                 innerItemChangedEventArgs.Arguments = itemSubscriptionArgument;
                 yield return innerItemChangedEventArgs;
             }
