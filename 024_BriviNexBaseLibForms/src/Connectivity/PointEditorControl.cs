@@ -898,13 +898,10 @@ namespace BriviNex.BaseLib.Forms.Connectivity
 
         private void RefreshCancelEnabled()
         {
-            // With an attached point, Cancel is turned off only on the Inspect tab; on other tabs
-            // it keeps its state. Otherwise Cancel is always enabled.
+            // With an attached point, Cancel is turned off only on the Inspect tab, and turned on
+            // again on other tabs. Otherwise Cancel is always enabled.
             if (PointIsAttached && (Point != null))
-            {
-                if (tabControl1.SelectedTab == inspectTabPage)
-                    CancelEnabled = false;
-            }
+                CancelEnabled = tabControl1.SelectedTab != inspectTabPage;
             else
                 CancelEnabled = true;
         }
