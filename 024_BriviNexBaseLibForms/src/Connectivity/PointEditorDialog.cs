@@ -225,6 +225,8 @@ namespace BriviNex.BaseLib.Forms.Connectivity
             {
                 components.Dispose();
             }
+            if (disposing && _lazyPointEditorControl.IsValueCreated)
+                _lazyPointEditorControl.Value.Dispose();
             base.Dispose(disposing);
         }
 
