@@ -561,7 +561,7 @@ namespace BriviNex.BaseLib.Forms.Extensions
             Always.RequiresNotNull(dialogResults, nameof(dialogResults));
             Always.RequiresNotNull(formSetupAction, nameof(formSetupAction));
 
-            Form form = control.CreateDialogForm(title, dialogResults, defaultResult);
+            using Form form = control.CreateDialogForm(title, dialogResults, defaultResult);
             // The setup action runs after the form is built and before it is shown, so it can
             // override anything set on it.
             formSetupAction(form);
@@ -582,7 +582,7 @@ namespace BriviNex.BaseLib.Forms.Extensions
             Always.RequiresNotNull(dialogResults, nameof(dialogResults));
             Always.RequiresNotNull(formSetupAction, nameof(formSetupAction));
 
-            Form form = control.CreateDialogForm(title, dialogResults, defaultResult);
+            using Form form = control.CreateDialogForm(title, dialogResults, defaultResult);
             formSetupAction(form);
             return form.ShowDialog(owner);
         }
@@ -610,7 +610,7 @@ namespace BriviNex.BaseLib.Forms.Extensions
                 return ShowInDialog(control, (IWin32Window) null, title, dialogResults, defaultResult, formSetupAction);
             }
 
-            Form form = control.CreateDialogForm(title, dialogResults, defaultResult);
+            using Form form = control.CreateDialogForm(title, dialogResults, defaultResult);
             formSetupAction(form);
             // With a service, the form is shown through it instead of Form.ShowDialog.
             return windowsFormsEditorService.ShowDialog(form);
