@@ -187,6 +187,8 @@ public class UserIdentityInfoDialog : ConcreteCommonDialog
     {
         if (disposing && (components != null))
             components.Dispose();
+        if (disposing)
+            _userIdentityInfoControl.Dispose();
         base.Dispose(disposing);
     }
 
