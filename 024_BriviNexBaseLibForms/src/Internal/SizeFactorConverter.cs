@@ -71,13 +71,13 @@ namespace BriviNex.BaseLib.Forms.Internal
                 }
                 var sizeF = sizeFValue!.Value;
                 // A factor that matches a named entry is shown by that name. Any other factor
-                // falls back to SizeF.ToString.
+                // falls back to SizeFConverter, which formats it with the culture argument.
                 if (SizeFactors.NamedValues.FindName(sizeF, out string name))
                 {
                     return name;
                 }
 
-                return sizeF.ToString();
+                return base.ConvertTo(context, culture, value, destinationType);
             }
 
             // Every other destination type, InstanceDescriptor included, is left to
