@@ -68,11 +68,11 @@ public class AEClientMode : Parameters, _AEClientMode, ICloneable
 	}
 
 	/// <summary>
-	/// Chains to the parameterless constructor; mode must not be null.
+	/// Copies the base settings of mode; mode must not be null.
 	/// </summary>
 	[SuppressMessage("Microsoft.Security", "CA2122:DoNotIndirectlyExposeMethodsWithLinkDemands")]
 	[SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
-	public AEClientMode([NotNull] AEClientMode mode) : this()
+	public AEClientMode([NotNull] AEClientMode mode) : base(mode)
 	{
 		{
 			ContractUtils.RequiresNotNull(mode, "mode");
