@@ -1,0 +1,42 @@
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
+using BriviNex.EasyOpc.AlarmsAndEvents.Engine;
+using Xunit;
+
+namespace BriviNex.EasyOpcClassic.Tests
+{
+	// The A&E client mode inside the instance parameters, whose acknowledger ID is what the client acknowledges
+	// conditions with.
+	public class AEClientModeMendsTests
+	{
+		private static EasyAEInstanceParameters ParametersWithAcknowledger(string acknowledgerId)
+		{
+			var instanceParameters = new EasyAEInstanceParameters();
+			instanceParameters.Mode.AcknowledgerId = acknowledgerId;
+			return instanceParameters;
+		}
+
+		[Fact]
+		public void ClonedInstanceParametersKeepTheAcknowledgerId()
+		{
+			var clone = (EasyAEInstanceParameters)ParametersWithAcknowledger("Operator7").Clone();
+
+			Assert.Equal("Operator7", clone.Mode.AcknowledgerId);
+		}
+
+		[Fact]
+		public void InstanceParametersSurviveABinaryRoundTrip()
+		{
+			var formatter = new BinaryFormatter();
+			using (var stream = new MemoryStream())
+			{
+				formatter.Serialize(stream, ParametersWithAcknowledger("Operator7"));
+				stream.Position = 0;
+
+				var copy = (EasyAEInstanceParameters)formatter.Deserialize(stream);
+
+				Assert.Equal("Operator7", copy.Mode.AcknowledgerId);
+			}
+		}
+	}
+}
