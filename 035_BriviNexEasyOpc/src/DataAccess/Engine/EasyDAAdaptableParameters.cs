@@ -211,6 +211,7 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
             ContractUtils.RequiresNotNull(info, nameof(info));
+            base.GetObjectData(info, context);
         }
 
         #endregion
