@@ -111,6 +111,9 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
         {
             // base(info, context) has already run when this check is reached.
             ContractUtils.RequiresNotNull(info, nameof(info));
+            _desiredMethod = (DAReadWriteMethod)info.GetValue("DesiredMethod", typeof(DAReadWriteMethod));
+            _allowSynchronousMethod = info.GetBoolean("AllowSynchronousMethod");
+            _allowAsynchronousMethod = info.GetBoolean("AllowAsynchronousMethod");
         }
 
 
