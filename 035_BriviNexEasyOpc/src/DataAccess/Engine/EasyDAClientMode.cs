@@ -103,6 +103,7 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
             : base(info, context)
         {
             ContractUtils.RequiresNotNull(info, nameof(info));
+            _caller = info.GetString("Caller");
         }
 
         #endregion
