@@ -135,6 +135,10 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
         {
             // This runs after the base constructor, which has already received info.
             ContractUtils.RequiresNotNull(info, nameof(info));
+            _topicRead = info.GetInt32("TopicRead");
+            _topicWrite = info.GetInt32("TopicWrite");
+            _serverDetach = info.GetInt32("ServerDetach");
+            _itemDetach = info.GetInt32("ItemDetach");
         }
 
         #endregion
