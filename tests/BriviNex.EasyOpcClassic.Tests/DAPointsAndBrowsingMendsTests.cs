@@ -1,0 +1,71 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
+using BriviNex.EasyOpc;
+using BriviNex.EasyOpc.DataAccess;
+using BriviNex.EasyOpc.DataAccess.Browsing;
+using BriviNex.EasyOpc.DataAccess.Connectivity;
+using BriviNex.EasyOpc.DataAccess.Internal;
+using BriviNex.EasyOpc.DataAccess.Engine;
+using Xunit;
+
+namespace BriviNex.EasyOpcClassic.Tests
+{
+	// Issue 39: DA points and the connectivity keep their settings through binary serialization, and the access path
+	// browseable browses under an item node.
+	public class DAPointsAndBrowsingMendsTests
+	{
+		private static T RoundTrip<T>(T value)
+		{
+			var formatter = new BinaryFormatter();
+			using (var stream = new MemoryStream())
+			{
+				formatter.Serialize(stream, value);
+				stream.Position = 0;
+				return (T)formatter.Deserialize(stream);
+			}
+		}
+
+		[Fact]
+		public void ItemPointKeepsItsItemDescriptorThroughBinarySerialization()
+		{
+			var point = new DAItemPoint(new ServerDescriptor("OPCLabs.KitServer.2"), new DAItemDescriptor("Demo.Int32"));
+
+			DAItemPoint copy = RoundTrip(point);
+
+			Assert.Equal("Demo.Int32", copy.ItemDescriptor.ItemId);
+		}
+
+		[Fact]
+		public void ConnectivityKeepsItsTemplatesAndParametersThroughBinarySerialization()
+		{
+			var connectivity = new DAConnectivity();
+			connectivity.ItemWriteParametersTemplate.ValueOnly = false;
+			connectivity.ClientInstanceParameters.Mode.DesiredMethod = DAReadWriteMethod.Synchronous;
+			connectivity.ClientInstanceParameters.Mode.Caller = "Tests";
+			connectivity.ClientInstanceParameters.HoldPeriods.TopicRead = 1234;
+
+			DAConnectivity copy = RoundTrip(connectivity);
+
+			Assert.False(copy.ItemWriteParametersTemplate.ValueOnly);
+			Assert.Equal(DAReadWriteMethod.Synchronous, copy.ClientInstanceParameters.Mode.DesiredMethod);
+			Assert.Equal("Tests", copy.ClientInstanceParameters.Mode.Caller);
+			Assert.Equal(1234, copy.ClientInstanceParameters.HoldPeriods.TopicRead);
+		}
+
+		[Fact]
+		public void AccessPathBrowseableListsTheAccessPathsOfAnItemNode()
+		{
+			var browseable = new DAAccessPathBrowseable(SimulatedEasyDAClient.Sample);
+			var itemNode = new DANodeBrowseNode(new ServerDescriptor("SampleComputer1", "Acme.SimulatedDAServer1"),
+				new DANodeDescriptor("SampleItem1"));
+
+			browseable.BrowseLeaves(itemNode, null, out IEnumerable<object> leaves, out IEnumerable<Exception> exceptions);
+
+			Assert.Empty(exceptions);
+			Assert.Equal(5, leaves.Cast<DAAccessPathBrowseNode>().Count(leaf => leaf.AccessPath.StartsWith("AccessPath")));
+		}
+	}
+}
