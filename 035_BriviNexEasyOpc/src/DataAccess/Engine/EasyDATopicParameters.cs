@@ -861,6 +861,7 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
                 (FastestAutomaticUpdateRate == other.FastestAutomaticUpdateRate) &&
                 (FastestManualUpdateRate == other.FastestManualUpdateRate) &&
                 (HighestManualPercentDeadband == other.HighestManualPercentDeadband) &&
+                (LowestManualPercentDeadband == other.LowestManualPercentDeadband) &&
                 (SlowdownWeight == other.SlowdownWeight) &&
                 (SlowestAutomaticUpdateRate == other.SlowestAutomaticUpdateRate) &&
                 (SlowestManualUpdateRate == other.SlowestManualUpdateRate) &&
@@ -887,6 +888,7 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
                 FastestAutomaticUpdateRate.GetHashCode() ^
                 FastestManualUpdateRate.GetHashCode() ^
                 HighestManualPercentDeadband.GetHashCode() ^
+                LowestManualPercentDeadband.GetHashCode() ^
                 SlowdownWeight.GetHashCode() ^
                 SlowestAutomaticUpdateRate.GetHashCode() ^
                 SlowestManualUpdateRate.GetHashCode() ^
@@ -932,6 +934,7 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
             FastestAutomaticUpdateRate = reader.ReadElementContentAsIntWithDefault("FastestAutomaticUpdateRate", XmlNs, DefaultFastestAutomaticUpdateRate);
             FastestManualUpdateRate = reader.ReadElementContentAsIntWithDefault("FastestManualUpdateRate", XmlNs, DefaultFastestManualUpdateRate);
             HighestManualPercentDeadband = reader.ReadElementContentAsFloatWithDefault("HighestManualPercentDeadband", XmlNs, DefaultHighestManualPercentDeadband);
+            LowestManualPercentDeadband = reader.ReadElementContentAsFloatWithDefault("LowestManualPercentDeadband", XmlNs, DefaultLowestManualPercentDeadband);
             SlowdownWeight = reader.ReadElementContentAsFloatWithDefault("SlowdownWeight", XmlNs, DefaultSlowdownWeight);
             SlowestAutomaticUpdateRate = reader.ReadElementContentAsIntWithDefault("SlowestAutomaticUpdateRate", XmlNs, DefaultSlowestAutomaticUpdateRate);
             SlowestManualUpdateRate = reader.ReadElementContentAsIntWithDefault("SlowestManualUpdateRate", XmlNs, DefaultSlowestManualUpdateRate);
@@ -959,6 +962,7 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
             writer.WriteElementStringAsIntWithDefault("FastestAutomaticUpdateRate", XmlNs, FastestAutomaticUpdateRate, DefaultFastestAutomaticUpdateRate);
             writer.WriteElementStringAsIntWithDefault("FastestManualUpdateRate", XmlNs, FastestManualUpdateRate, DefaultFastestManualUpdateRate);
             writer.WriteElementStringAsFloatWithDefault("HighestManualPercentDeadband", XmlNs, HighestManualPercentDeadband, DefaultHighestManualPercentDeadband);
+            writer.WriteElementStringAsFloatWithDefault("LowestManualPercentDeadband", XmlNs, LowestManualPercentDeadband, DefaultLowestManualPercentDeadband);
             writer.WriteElementStringAsFloatWithDefault("SlowdownWeight", XmlNs, SlowdownWeight, DefaultSlowdownWeight);
             writer.WriteElementStringAsIntWithDefault("SlowestAutomaticUpdateRate", XmlNs, SlowestAutomaticUpdateRate, DefaultSlowestAutomaticUpdateRate);
             writer.WriteElementStringAsIntWithDefault("SlowestManualUpdateRate", XmlNs, SlowestManualUpdateRate, DefaultSlowestManualUpdateRate);
