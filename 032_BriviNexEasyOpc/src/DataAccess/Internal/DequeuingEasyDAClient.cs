@@ -31,6 +31,8 @@ namespace BriviNex.EasyOpc.DataAccess.Internal
         /// Set to true when Dispose() has been called.
         ///  </summary>
         private volatile bool _disposed;
+
+        private int _pollingStarted;
         #region Constructor
         ///  <summary>
         /// Initializes a new instance of the class.
@@ -86,9 +88,10 @@ namespace BriviNex.EasyOpc.DataAccess.Internal
         public override int[] SubscribeMultipleItems(EasyDAItemSubscriptionArguments[] itemSubscriptionArgumentsArray)
         {
             // Polling starts before the base subscribes, so the queue capacity request is applied
-            // before the first notifications can arrive. Every call starts another polling task;
-            // nothing here checks whether one is already running.
-            StartPolling();
+            // before the first notifications can arrive. Only the first call starts the polling
+            // task, so a single task pulls from the queue.
+            if (System.Threading.Interlocked.Exchange(ref _pollingStarted, 1) == 0)
+                StartPolling();
 
             return base.SubscribeMultipleItems(itemSubscriptionArgumentsArray);
         }
