@@ -154,6 +154,7 @@ protected override void InnerClientOnNotification(object sender, EasyAENotificat
 	Always.RequiresNotNull(sender, nameof(sender));
 	Always.RequiresNotNull(notificationEventArgs, nameof(notificationEventArgs));
 	// Make sure the notification event args contain original user arguments object
+	var innerNotificationEventArgs = notificationEventArgs;
 	if (this.DoesUndelegateNotificationEventArgs)
 	{
 		// Unwraps before base raises the event, so handlers and the callback below both see the
@@ -162,10 +163,11 @@ protected override void InnerClientOnNotification(object sender, EasyAENotificat
 	}
 	base.InnerClientOnNotification(sender, notificationEventArgs);
 	// Reads the callback after unwrapping. The inner copy had its callback cleared, so only the
-	// restored arguments carry it.
+	// restored arguments carry it; a notification that was not unwrapped had its callback
+	// invoked by the inner client already.
 	var callback = notificationEventArgs.Arguments.Callback;
 	// Call callback
-	if (callback != null)
+	if ((callback != null) && !ReferenceEquals(notificationEventArgs, innerNotificationEventArgs))
 	{
 		InvokeNotificationEventHandler(callback, notificationEventArgs);
 	}
@@ -1018,22 +1020,23 @@ private void DelegatedUnsubscribeEventsWithHandleMapping(int handleToUnsubscribe
 private ValueResult<EasyAEEventsSubscriptionArguments> DelegateEventsSubscriptionArguments([NotNull] EasyAEEventsSubscriptionArguments eventsSubscriptionArguments)
 {
 	// Transform original arguments, if needed
+	var originalEventsSubscriptionArguments = eventsSubscriptionArguments;
 	if (this.DoesTransformEventsSubscriptionArguments)
 	{
 		var transformationResult = TransformEventsSubscriptionArguments(eventsSubscriptionArguments);
 		if (!transformationResult.Succeeded)
 			return transformationResult;
-		// From here on the transformed arguments are used, so the delegation record holds the
-		// transformed values.
+		// From here on the transformed arguments are sent inward, while the delegation record
+		// holds the original values.
 		eventsSubscriptionArguments = transformationResult.Value;
 	}
 
 	// Save it in delegation record
 	EasyAEEventsSubscriptionArguments newItemSubscriptionArguments = eventsSubscriptionArguments.MemberwiseClone();
-	// The record keeps a separate copy of the transformed arguments together with this instance.
+	// The record keeps a separate copy of the original arguments together with this instance.
 	// Undelegate looks for both to give the arguments back. The state object the caller supplied
 	// is replaced, so it travels only inside that copy.
-	newItemSubscriptionArguments.State = new ComponentDelegationRecord<EasyAEEventsSubscriptionArguments, DelegatingEasyAEClient>(new EasyAEEventsSubscriptionArguments(eventsSubscriptionArguments), this);
+	newItemSubscriptionArguments.State = new ComponentDelegationRecord<EasyAEEventsSubscriptionArguments, DelegatingEasyAEClient>(new EasyAEEventsSubscriptionArguments(originalEventsSubscriptionArguments), this);
 	// The callback is cleared on the copy sent inward, so the inner client does not invoke it.
 	// InnerClientOnNotification calls it once, after restoring the arguments.
 	newItemSubscriptionArguments.Callback = null;
