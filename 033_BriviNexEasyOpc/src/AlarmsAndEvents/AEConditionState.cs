@@ -549,9 +549,9 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
             // OLE Automation date, days since 1899-12-30 as a double; for example noon on
             // 1900-01-01 is 2.5. The UTC value is converted as stored, with no zone shift.
             get { return ActiveTime.ToOADate(); }
-            // FromOADate returns an Unspecified kind, so only values matching MinValue or MaxValue
-            // pass ActiveTime's check; other doubles throw ArgumentException.
-            set { ActiveTime = DateTime.FromOADate(value); }
+            // FromOADate returns an Unspecified kind, which ActiveTime's check rejects, so the
+            // value is marked as UTC before it is set.
+            set { ActiveTime = DateTime.SpecifyKind(DateTime.FromOADate(value), DateTimeKind.Utc); }
         } // ActiveTimeDouble
 
         /// <summary>
@@ -618,9 +618,9 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
         {
             // Built from the local form, so the double depends on the machine's time zone.
             get { return ActiveTimeLocal.ToOADate(); }
-            // FromOADate gives an Unspecified kind, which ValidateTimeLocal accepts only at the
-            // limit values.
-            set { ActiveTimeLocal = DateTime.FromOADate(value); }
+            // FromOADate gives an Unspecified kind, which ValidateTimeLocal rejects, so the value
+            // is marked as local before it is set.
+            set { ActiveTimeLocal = DateTime.SpecifyKind(DateTime.FromOADate(value), DateTimeKind.Local); }
         } // ActiveTimeLocalDouble
 
         /// <summary>
@@ -675,10 +675,10 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
         [XmlIgnore]
         public double SubconditionActiveTimeDouble
         {
-            // Same OLE conversion as ActiveTimeDouble; the setter inherits the Unspecified-kind
-            // limitation.
+            // Same OLE conversion as ActiveTimeDouble, and the setter marks the value as UTC the
+            // same way.
             get { return SubconditionActiveTime.ToOADate(); }
-            set { SubconditionActiveTime = DateTime.FromOADate(value); }
+            set { SubconditionActiveTime = DateTime.SpecifyKind(DateTime.FromOADate(value), DateTimeKind.Utc); }
         } // SubconditionActiveTimeDouble
 
         /// <summary>
@@ -741,7 +741,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
         {
             // Local OLE form; depends on the current zone.
             get { return SubconditionActiveTimeLocal.ToOADate(); }
-            set { SubconditionActiveTimeLocal = DateTime.FromOADate(value); }
+            set { SubconditionActiveTimeLocal = DateTime.SpecifyKind(DateTime.FromOADate(value), DateTimeKind.Local); }
         } // SubconditionActiveTimeLocalDouble
 
         /// <summary>
@@ -794,7 +794,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
         {
             // UTC OLE form of InactiveTime.
             get { return InactiveTime.ToOADate(); }
-            set { InactiveTime = DateTime.FromOADate(value); }
+            set { InactiveTime = DateTime.SpecifyKind(DateTime.FromOADate(value), DateTimeKind.Utc); }
         } // InactiveTimeDouble
 
         /// <summary>
@@ -853,7 +853,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
         {
             // Local OLE form of InactiveTime.
             get { return InactiveTimeLocal.ToOADate(); }
-            set { InactiveTimeLocal = DateTime.FromOADate(value); }
+            set { InactiveTimeLocal = DateTime.SpecifyKind(DateTime.FromOADate(value), DateTimeKind.Local); }
         } // InactiveTimeLocalDouble
 
         /// <summary>
@@ -906,7 +906,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
         {
             // UTC OLE form of AcknowledgeTime.
             get { return AcknowledgeTime.ToOADate(); }
-            set { AcknowledgeTime = DateTime.FromOADate(value); }
+            set { AcknowledgeTime = DateTime.SpecifyKind(DateTime.FromOADate(value), DateTimeKind.Utc); }
         } // AcknowledgeTimeDouble
 
         /// <summary>
@@ -966,7 +966,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
         {
             // Local OLE form of AcknowledgeTime.
             get { return AcknowledgeTimeLocal.ToOADate(); }
-            set { AcknowledgeTimeLocal = DateTime.FromOADate(value); }
+            set { AcknowledgeTimeLocal = DateTime.SpecifyKind(DateTime.FromOADate(value), DateTimeKind.Local); }
         } // AcknowledgeTimeLocalDouble
 
         /// <summary>
