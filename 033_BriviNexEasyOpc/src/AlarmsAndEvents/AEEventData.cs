@@ -574,7 +574,7 @@ public sealed class AEEventData :
     public double TimeDouble
     {
         [Throws(typeof(ArgumentException))]
-        set { Time = DateTime.FromOADate(value); }
+        set { Time = DateTime.SpecifyKind(DateTime.FromOADate(value), DateTimeKind.Utc); }
         [ThrowsNothing]
         get { return Time.ToOADate(); }
     }
@@ -631,7 +631,7 @@ public sealed class AEEventData :
     public double TimeLocalDouble
     {
         [Throws(typeof(ArgumentException))]
-        set { TimeLocal = DateTime.FromOADate(value); }
+        set { TimeLocal = DateTime.SpecifyKind(DateTime.FromOADate(value), DateTimeKind.Local); }
         [ThrowsNothing]
         get { return TimeLocal.ToOADate(); }
     }
@@ -1086,7 +1086,7 @@ public sealed class AEEventData :
     public double ActiveTimeDouble
     {
         [Throws(typeof(ArgumentException))]
-        set { ActiveTime = DateTime.FromOADate(value); }
+        set { ActiveTime = DateTime.SpecifyKind(DateTime.FromOADate(value), DateTimeKind.Utc); }
         get { return ActiveTime.ToOADate(); }
     }
 
@@ -1143,7 +1143,7 @@ public sealed class AEEventData :
     public double ActiveTimeLocalDouble
     {
         [Throws(typeof(ArgumentException))]
-        set { ActiveTimeLocal = DateTime.FromOADate(value); }
+        set { ActiveTimeLocal = DateTime.SpecifyKind(DateTime.FromOADate(value), DateTimeKind.Local); }
         get { return ActiveTimeLocal.ToOADate(); }
     }
 
