@@ -61,10 +61,10 @@ internal class DequeuingEasyDAClient : ForwardingEasyDAClient, IEasyDAClientDequ
             }
             catch (ProcedureCallException exception)
             {
-                // A failed pull is reported once as an eventing failure, and polling then stops;
-                // the next subscribe starts a new loop.
+                // A failed pull is reported as an eventing failure, and polling then goes on with
+                // the next pull.
                 EventingError(exception);
-                return;
+                continue;
             }
             // An empty array just loops again; a null result is skipped the same way.
             if (eventArgsArray != null)
