@@ -121,21 +121,26 @@ namespace BriviNex.EasyOpc.DataAccess.NodeSpace
             }
         }
 
-        // Disposes the replaced back-end, then points the root at the new back-end's root, or at
-        // null when the back-end was cleared.
+        // Points the root at the new back-end's root, or at null when the back-end was cleared,
+        // then disposes the replaced back-end.
         private void OnComponentBackEndChange([CanBeNull] IDAComponentBackEnd oldValue)
         {
-            // Dispose the old component backend only after the new one has been claimed, so that the dispose does not cause memory leak
-            if (oldValue != null)
-                oldValue.Dispose();
-
             IDABranchBackEnd rootBackEnd = null;
             if (ComponentBackEnd != null)
                 rootBackEnd = ComponentBackEnd.RootBackEnd;
 
-            // Clearing the back-end also detaches the root, so the root never keeps a disposed
-            // back-end's root node.
-            Root.NodeBackEnd = rootBackEnd;
+            try
+            {
+                // Clearing the back-end also detaches the root, so the root never keeps a disposed
+                // back-end's root node.
+                Root.NodeBackEnd = rootBackEnd;
+            }
+            finally
+            {
+                // Dispose the old component backend only after the new one has been claimed, so that the dispose does not cause memory leak
+                if (oldValue != null)
+                    oldValue.Dispose();
+            }
         }
 
         /// <summary>
