@@ -630,9 +630,9 @@ namespace BriviNex.EasyOpc.DataAccess.NodeSpace
             // The error code from the incoming request is kept unless a handler changes it.
             RaiseRead(e);
             DAVtq vtq = e.Vtq;
-            // Only the VTQ is copied back to the engine; an error code changed by a handler does
-            // not reach the back-end.
+            // The VTQ and the error code are copied back to the engine.
             leafReadEventArgs.Vtq = vtq;
+            leafReadEventArgs.ErrorCode = e.ErrorCode;
         }
 
         /// <summary>
