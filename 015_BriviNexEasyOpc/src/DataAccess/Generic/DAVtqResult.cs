@@ -139,15 +139,14 @@ public sealed class DAVtqResult<TValue>
 		// taking both allows them to disagree.
 		if (vtqResult.Exception != null)
 			return new ValueResult<TValue>(vtqResult.State, vtqResult.Exception);
-		// When there is no exception, TypedVtq is expected to be non-null; a result built with
-		// neither an exception nor a VTQ would fail on the next line.
+		// When there is no exception, a missing VTQ, or one without a usable value, becomes a
+		// failed result whose message includes the quality, instead of a success carrying
+		// default(TValue).
 		var vtq = vtqResult.TypedVtq;
-		// A VTQ without a usable value becomes a failed result whose message includes the quality,
-		// instead of a success carrying default(TValue).
-		if (!vtq.HasValue)
+		if (vtq == null || !vtq.HasValue)
 		{
 			return new ValueResult<TValue>(vtqResult.State,
-				new BaseLib.Portable.CustomException(string.Format("The OPC-DA typed VTQ value does not contain valid data (quality was: {0}).", vtq.Quality)));
+				new BaseLib.Portable.CustomException(string.Format("The OPC-DA typed VTQ value does not contain valid data (quality was: {0}).", vtq?.Quality)));
 		}
 		return new ValueResult<TValue>(vtqResult.State, vtq.TypedValue);
 	}
