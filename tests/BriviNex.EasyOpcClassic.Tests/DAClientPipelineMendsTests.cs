@@ -6,9 +6,11 @@ using System.Threading;
 using BriviNex.BaseLib;
 using BriviNex.BaseLib.ComInterop;
 using BriviNex.BaseLib.OperationModel;
+using BriviNex.BaseLib.OperationModel.Generic;
 using BriviNex.BaseLib.Timing;
 using BriviNex.EasyOpc;
 using BriviNex.EasyOpc.DataAccess;
+using BriviNex.EasyOpc.DataAccess.Generic;
 using BriviNex.EasyOpc.DataAccess.Implementation;
 using BriviNex.EasyOpc.DataAccess.Internal;
 using BriviNex.EasyOpc.DataAccess.NodeSpace;
@@ -164,8 +166,10 @@ namespace BriviNex.EasyOpcClassic.Tests
 		public void ConvertingASuccessfulResultWithoutAVtqGivesAFailedValueResult()
 		{
 			ValueResult valueResult = DAVtqResult.ToValueResult(new DAVtqResult());
+			ValueResult<int> typedValueResult = DAVtqResult<int>.ToValueResult(new DAVtqResult<int>());
 
 			Assert.NotNull(valueResult.Exception);
+			Assert.NotNull(typedValueResult.Exception);
 		}
 
 		// An inner client whose first pull fails with a procedure call error, whose second pull returns one change, and
