@@ -223,6 +223,7 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
             get { return _itemDetach; }
             set
             {
+                Always.Requires<ArgumentOutOfRangeException>(value >= 0, nameof(value));
                 // Skipping equal values keeps PropertyChanged from firing when nothing changes.
                 // CopyTo and the XML reader therefore notify only for real changes.
                 if (value == _itemDetach)
@@ -254,6 +255,7 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
             get { return _serverDetach; }
             set
             {
+                Always.Requires<ArgumentOutOfRangeException>(value >= 0, nameof(value));
                 if (value == _serverDetach)
                     return;
                 _serverDetach = value;
@@ -281,6 +283,7 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
             get { return _topicRead; }
             set
             {
+                Always.Requires<ArgumentOutOfRangeException>(value >= 0, nameof(value));
                 if (value == _topicRead)
                     return;
                 _topicRead = value;
@@ -308,6 +311,7 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
             get { return _topicWrite; }
             set
             {
+                Always.Requires<ArgumentOutOfRangeException>(value >= 0, nameof(value));
                 if (value == _topicWrite)
                     return;
                 _topicWrite = value;
