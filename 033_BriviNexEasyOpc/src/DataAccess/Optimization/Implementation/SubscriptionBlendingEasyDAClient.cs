@@ -214,28 +214,27 @@ namespace BriviNex.EasyOpc.DataAccess.Optimization.Implementation
             _stateLocking.LockState();
             try
             {
-            lock (_serialize)
-            {
-                // Go over the handles first and check they exist
-                int i = 0;
-                // All handles are validated before any is removed, so an unknown handle throws
-                // with nothing unsubscribed.
-                foreach (int handle in handlesToUnsubscribe)
+                lock (_serialize)
                 {
-                    if (!_itemSubscriptionDictionary.TryGetValue(handle, out var tuple))
-                        throw new System.ArgumentException(
-                            $"""Attempt to unsubscribe an item subscription using an unknown handle {handle} at index {i} in subscription blending OPC Data Access client.""")
-                            .SetErrorId("BriviNex.{96149A2D}");
+                    // Go over the handles first and check they exist
+                    int i = 0;
+                    // All handles are validated before any is removed, so an unknown handle throws
+                    // with nothing unsubscribed.
+                    foreach (int handle in handlesToUnsubscribe)
+                    {
+                        if (!_itemSubscriptionDictionary.TryGetValue(handle, out var tuple))
+                            throw new System.ArgumentException(
+                                $"""Attempt to unsubscribe an item subscription using an unknown handle {handle} at index {i} in subscription blending OPC Data Access client.""")
+                                .SetErrorId("BriviNex.{96149A2D}");
 
-                    recordHandlePairs.Add((tuple.Item2, handle));
-                    i++;
-                }
+                        recordHandlePairs.Add((tuple.Item2, handle));
+                        i++;
+                    }
 
-                // Exit quickly if the recordHandlePairs list is empty
-                if (recordHandlePairs.Count == 0)
-                    return;
+                    // Exit quickly if the recordHandlePairs list is empty
+                    if (recordHandlePairs.Count == 0)
+                        return;
 
-                {
                     foreach (var recordHandlePair in recordHandlePairs)
                     {
                         var blendingRecord = recordHandlePair.Item1;
@@ -246,7 +245,6 @@ namespace BriviNex.EasyOpc.DataAccess.Optimization.Implementation
                         _itemSubscriptionDictionary.RemoveExisting(handle);
                     }
                 }
-            }
             }
             finally
             {
@@ -291,14 +289,7 @@ namespace BriviNex.EasyOpc.DataAccess.Optimization.Implementation
             {
                 oldBlendingRecord.ItemSubscriptionDictionary.ReplaceExisting(handle, newItemSubscriptionArguments);
                 _itemSubscriptionDictionary.ReplaceExisting(handle, (newItemSubscriptionArguments, oldBlendingRecord));
-                var minimumItemSubscriptionArguments = oldBlendingRecord.GetItemSubscriptionArgumentsMinimum();
-                if (_blendingComparer.Compare(minimumItemSubscriptionArguments, oldBlendingRecord.InnerItemSubscriptionArguments) > 0)
-                {
-                    var newInnerGroupParameters = minimumItemSubscriptionArguments.GroupParameters;
-                    oldBlendingRecord.InnerItemSubscriptionArguments.GroupParameters = newInnerGroupParameters;
-                    var handleGroupArguments2 = new DAHandleGroupArguments(oldBlendingRecord.InnerHandle, newInnerGroupParameters);
-                    InnerClient.ChangeItemSubscription(handleGroupArguments2);
-                }
+                BlendingAdjustInnerSubscription(oldBlendingRecord);
             }
         }
 
@@ -357,6 +348,11 @@ namespace BriviNex.EasyOpc.DataAccess.Optimization.Implementation
             }
 
             // If the blending record was not empty, check if inner subscription needs to be adjusted. We need to recalculate the minimum from the contained arguments.
+            BlendingAdjustInnerSubscription(blendingRecord);
+        }
+
+        private void BlendingAdjustInnerSubscription([NotNull] SubscriptionBlendingRecord blendingRecord)
+        {
             var minimumItemSubscriptionArguments = blendingRecord.GetItemSubscriptionArgumentsMinimum();
             if (_blendingComparer.Compare(minimumItemSubscriptionArguments, blendingRecord.InnerItemSubscriptionArguments) > 0)
             {
