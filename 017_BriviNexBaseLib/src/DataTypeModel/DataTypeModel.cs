@@ -360,7 +360,7 @@ public sealed class DataField : TypeMemberInfo, _DataField
     public DataType? DataType { get; set; }
 
     [ThreadStatic]
-    private static List<DataField>? _fieldsBeingCopied;
+    private static HashSet<DataField>? _fieldsBeingCopied;
 
     /// <summary>
     /// Determines whether the data field is complete, i.e. the data type is filled in.
@@ -426,21 +426,16 @@ public sealed class DataField : TypeMemberInfo, _DataField
         // Clones the data type so that editing the copy's type cannot change the source field; a
         // null type stays null. A field already being copied further up the stack shares the
         // source type, so a type that refers back to itself does not recurse forever.
-        var fieldsBeingCopied = _fieldsBeingCopied ??= new List<DataField>();
-        if (fieldsBeingCopied.Any(field => ReferenceEquals(field, dataField)))
+        var fieldsBeingCopied = _fieldsBeingCopied ??= new HashSet<DataField>(ReferenceEqualityComparer<DataField>.Default);
+        if (fieldsBeingCopied.Contains(dataField))
         {
             DataType = dataField.DataType;
         }
         else
         {
-            fieldsBeingCopied.Add(dataField);
-            try
+            using (new Stacker<DataField>(fieldsBeingCopied, dataField))
             {
                 DataType = dataField.DataType?.TypedClone();
-            }
-            finally
-            {
-                fieldsBeingCopied.RemoveAt(fieldsBeingCopied.Count - 1);
             }
         }
         IsLength = dataField.IsLength;

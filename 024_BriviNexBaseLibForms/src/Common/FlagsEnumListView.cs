@@ -217,9 +217,6 @@ namespace BriviNex.BaseLib.Forms.Common
                 // items from it.
                 _value = value;
 
-                if ((_value == null) && (EnumType == null))
-                    return;
-
                 // Throws InvalidCastException when the value is not an enum.
                 var numericValue = (Enum) _value;
 
@@ -401,22 +398,8 @@ namespace BriviNex.BaseLib.Forms.Common
             try
             {
                 _inUpdateListView = true;
-                if (listView1.Items.Count > 0)
-                {
-                    // The user's checks are kept; bits of the value that no item shows stay as
-                    // they were.
-                    long listed = 0, checkedFlags = 0;
-                    foreach (ListViewItem item in listView1.Items)
-                    {
-                        var itemFlag = Convert.ToInt64(((ValueTuple<string, object, bool>) item.Tag).Item2, CultureInfo.InvariantCulture);
-                        listed |= itemFlag;
-                        if (item.Checked)
-                            checkedFlags |= itemFlag;
-                    }
-                    var oldType = ((ValueTuple<string, object, bool>) listView1.Items[0].Tag).Item2.GetType();
-                    var stored = (_value == null) ? 0 : Convert.ToInt64(_value, CultureInfo.InvariantCulture);
-                    _value = Enum.ToObject(oldType, (stored & ~listed) | checkedFlags);
-                }
+                // The user's checks are kept; bits of the value that no item shows stay as they were.
+                _value = FlagsListView.MergeCheckedItems(listView1, _value);
                 listView1.Items.Clear();
 
                 var enumType = EnumType;

@@ -335,6 +335,28 @@ private void OnInternalVisibleMaskChanged(long oldValue)
     RefreshListView();
 }
 
+/// <summary>
+/// Folds the check states of the items into the value; bits of the value that no item shows stay
+/// as they were. With no items, the value is returned as it is.
+/// </summary>
+[CanBeNull]
+internal static object MergeCheckedItems([NotNull] ListView listView, [CanBeNull] object value)
+{
+    if (listView.Items.Count == 0)
+        return value;
+    long listed = 0, checkedFlags = 0;
+    foreach (ListViewItem item in listView.Items)
+    {
+        var itemFlag = Convert.ToInt64((((string, object, bool))item.Tag).Item2, CultureInfo.InvariantCulture);
+        listed |= itemFlag;
+        if (item.Checked)
+            checkedFlags |= itemFlag;
+    }
+    var oldType = (((string, object, bool))listView.Items[0].Tag).Item2.GetType();
+    var stored = value == null ? 0 : Convert.ToInt64(value, CultureInfo.InvariantCulture);
+    return Enum.ToObject(oldType, (stored & ~listed) | checkedFlags);
+}
+
 private void RefreshListView()
 {
     try
@@ -342,21 +364,7 @@ private void RefreshListView()
         // The flag is set inside try, so finally clears it even on the early return when there is
         // no type.
         _inRefreshListView = true;
-        if (listView1.Items.Count > 0)
-        {
-            // The user's checks are kept; bits of the value that no item shows stay as they were.
-            long listed = 0, checkedFlags = 0;
-            foreach (ListViewItem item in listView1.Items)
-            {
-                var itemFlag = Convert.ToInt64((((string, object, bool))item.Tag).Item2, CultureInfo.InvariantCulture);
-                listed |= itemFlag;
-                if (item.Checked)
-                    checkedFlags |= itemFlag;
-            }
-            var oldType = (((string, object, bool))listView1.Items[0].Tag).Item2.GetType();
-            var stored = _value == null ? 0 : Convert.ToInt64(_value, CultureInfo.InvariantCulture);
-            _value = Enum.ToObject(oldType, (stored & ~listed) | checkedFlags);
-        }
+        _value = MergeCheckedItems(listView1, _value);
         listView1.Items.Clear();
 
         var enumType = EnumType;

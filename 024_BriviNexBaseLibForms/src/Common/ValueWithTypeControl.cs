@@ -74,9 +74,9 @@ namespace BriviNex.BaseLib.Forms.Common
             }
             set
             {
-                // Setting null when the current value is already null and the type is already Empty is
+                // Setting null when the type is already Empty, whose value is always null, is
                 // skipped so that no change notification fires.
-                if (value == null && this.Value == null
+                if (value == null
                     && this.typeCodeComboBox.SelectedIndex == SelectedIndexFromTypeCode(TypeCode.Empty))
                     return;
 

@@ -252,8 +252,7 @@ public class MemberNameEditor : FormsUITypeEditor
 		if (isEventSource && extenderEventProvider != null)
 		{
 			// The extender properties are already included in the member list as the SourceObjectOrList, so we need not add them here.
-			list.AddRange((objectType ?? sourceObject.GetType()).GetMembers(parameters.BindingFlags));
-			return IncludeObjectMembers(list, parameters);
+			return GetMembers(objectType ?? sourceObject.GetType(), parameters);
 		}
 
 		// An explicit objectType takes precedence. Otherwise, with both objects present, the

@@ -96,9 +96,9 @@ namespace BriviNex.BaseLib.Components
 		[SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
 		[SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
 		public StatusToColorConverter([NotNull] IContainer container)
+			: this()
 		{
 			ContractUtils.RequiresNotNull(container, "container");
-			Construct();
 			container.Add(this);
 		}
 

@@ -247,7 +247,7 @@ namespace BriviNex.BaseLib.LiveBinding
             // The binding must be a BindingBase; any other IAbstractBinding makes this cast throw
             // InvalidCastException. The result is true only when the binding is attached and this
             // binder holds it.
-            return ((BindingBase)binding).IsAttached && ((BindingBase)binding).CurrentBinder == this;
+            return ((BindingBase)binding).CurrentBinder == this;
         }
 
         /// <summary>

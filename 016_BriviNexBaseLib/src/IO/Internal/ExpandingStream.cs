@@ -203,7 +203,6 @@ namespace BriviNex.BaseLib.IO.Internal
 				// Expanding. Save position in original stream.
 				long originalPosition = base.Position;
 				ExpandTo(value);
-				_innerStreamGuaranteedExpanded = value >= _position;
 				// Restore position after writing.
 				base.Position = originalPosition;
 			}
@@ -309,9 +308,9 @@ namespace BriviNex.BaseLib.IO.Internal
 			// Write padding to expand the gap
 			long paddingLength = newLength - innerLength;
 			WritePadding(paddingLength);
-			// After padding the inner stream reaches newLength, which Write and SetLength use as
-			// the current position or beyond.
-			_innerStreamGuaranteedExpanded = true;
+			// After padding the inner stream reaches newLength, so it reaches the current position
+			// only when newLength is that far (always so for Write, which passes _position).
+			_innerStreamGuaranteedExpanded = newLength >= _position;
 		}
 
 		/// <summary>

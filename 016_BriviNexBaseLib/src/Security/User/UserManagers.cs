@@ -125,8 +125,8 @@ public class UserManagers : Info
     {
         // These names must match the ones GetObjectData writes. Renaming either property changes
         // the serialized key.
-        Anonymous = (IAnonymousUserManager?) info.GetValue(nameof(Anonymous), typeof(IAnonymousUserManager));
-        ReadOnlyNameAndPassword = (IReadOnlyNameAndPasswordUserManager?) info.GetValue(nameof(ReadOnlyNameAndPassword), typeof(IReadOnlyNameAndPasswordUserManager));
+        Anonymous = info.GetObject<IAnonymousUserManager?>(nameof(Anonymous));
+        ReadOnlyNameAndPassword = info.GetObject<IReadOnlyNameAndPasswordUserManager?>(nameof(ReadOnlyNameAndPassword));
     }
 
     /// <summary>

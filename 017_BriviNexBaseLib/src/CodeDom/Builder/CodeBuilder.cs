@@ -330,22 +330,20 @@ public static class CodeBuilder
                             new CodePrimitiveExpression(Convert.ChangeType(valueToGenerate, underlyingType, CultureInfo.InvariantCulture))));
                     }
                 }
-                if (codeExpressions.Count == 0)
+                // Zero with no member of that value falls through to the plain cast below.
+                if (codeExpressions.Count != 0)
                 {
-                    // Zero with no member of that value
-                    return new CodeCastExpression(valueType,
-                        new CodePrimitiveExpression(Convert.ChangeType(value, underlyingType, CultureInfo.InvariantCulture)));
+                    // The collected parts are folded left into one OR chain: ((A | B) | C) | (E)8.
+                    CodeExpression result = codeExpressions[0];
+                    foreach (var codeExpression in codeExpressions.Skip(1))
+                    {
+                        result = new CodeBinaryOperatorExpression(result, CodeBinaryOperatorType.BitwiseOr, codeExpression);
+                    }
+                    return result;
                 }
-                // The collected parts are folded left into one OR chain: ((A | B) | C) | (E)8.
-                CodeExpression result = codeExpressions[0];
-                foreach (var codeExpression in codeExpressions.Skip(1))
-                {
-                    result = new CodeBinaryOperatorExpression(result, CodeBinaryOperatorType.BitwiseOr, codeExpression);
-                }
-                return result;
             }
 
-            // Unflagged enumeration with a value that has no name
+            // Unflagged enumeration, or flagged zero, with a value that has no name
             return new CodeCastExpression(valueType,
                 new CodePrimitiveExpression(Convert.ChangeType(value, underlyingType, CultureInfo.InvariantCulture)));
         }

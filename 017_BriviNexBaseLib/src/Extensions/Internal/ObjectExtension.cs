@@ -646,7 +646,7 @@ public static class ObjectExtension
         Always.RequiresNotNull(name);
 
         // Public instance and static fields are searched.
-        return obj.TryGetFieldValue(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static, out value);
+        return obj.TryGetFieldValue(name, TypeUtilities.DefaultLookup, out value);
     }
 
 	/// <summary>
@@ -706,7 +706,7 @@ public static class ObjectExtension
         Always.RequiresNotNull(name);
 
         // Public instance and static properties are searched.
-        return obj.TryGetPropertyValue(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static, out value);
+        return obj.TryGetPropertyValue(name, TypeUtilities.DefaultLookup, out value);
     }
 
 	/// <summary>

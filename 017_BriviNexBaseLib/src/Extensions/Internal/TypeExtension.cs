@@ -2726,7 +2726,7 @@ public static class TypeExtension
 		Always.RequiresNotNull(name, nameof(name));
 
 		// Public instance and static fields are searched.
-		return type.TryGetField(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static, out fieldInfo);
+		return type.TryGetField(name, TypeUtilities.DefaultLookup, out fieldInfo);
 	}
 
 	/////////////////////////////////////////////////////////////////////////////////////////////////////////////

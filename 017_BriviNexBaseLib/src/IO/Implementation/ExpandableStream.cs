@@ -160,7 +160,6 @@ internal class ExpandableStream : ForwardingStream
             // restored.
             long savedPosition = base.Position;
             ExpandTo(value);
-            _innerStreamGuaranteedExpanded = value >= _position;
             base.Position = savedPosition;
         }
     }
@@ -210,7 +209,9 @@ internal class ExpandableStream : ForwardingStream
 
         long padByteCount = newLength - innerLength;
         WritePadding(padByteCount);
-        _innerStreamGuaranteedExpanded = true;
+        // The inner stream reaches the current position only when newLength is that far (always
+        // so for Write, which passes _position).
+        _innerStreamGuaranteedExpanded = newLength >= _position;
     }
 
     private void InnerWrite([NotNull] byte[] buffer, int offset, int count)

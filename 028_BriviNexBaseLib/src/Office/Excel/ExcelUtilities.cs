@@ -179,10 +179,8 @@ namespace BriviNex.BaseLib.Office.Excel
                 // quoted literal so pasting does not evaluate it.
                 if (expression != null && expression.StartsWith("=", System.StringComparison.Ordinal))
                 {
-                    // The text after the leading "=" is kept as is, and the "=" is
-                    // put back in front.
-                    expression = expression.Substring(1);
-                    result = "=" + expression;
+                    // Text starting with "=" is passed on unchanged.
+                    result = expression;
                 }
                 else
                 {

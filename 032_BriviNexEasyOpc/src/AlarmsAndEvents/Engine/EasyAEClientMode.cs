@@ -356,10 +356,8 @@ public sealed class EasyAEClientMode : AEClientMode, _EasyAEClientMode
     private EasyAEClientMode DeepClone()
     {
         ContractUtils.EnsuresNotNullResult<EasyAEClientMode>();
-        var newObject = new EasyAEClientMode(this);
-        // Strings are immutable, so sharing the reference gives the clone an independent value.
-        newObject._acknowledgerId = _acknowledgerId;
-        return newObject;
+        // The copy constructor copies the base settings and the acknowledger ID.
+        return new EasyAEClientMode(this);
     }
 
     #endregion

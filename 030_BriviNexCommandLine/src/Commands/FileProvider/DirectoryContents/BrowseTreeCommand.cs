@@ -57,7 +57,7 @@ namespace BriviNex.CommandLine.Commands.FileProvider.DirectoryContents
                 CommandOptionType.SingleOrNoValue,
                 (_application, _option) => _includeFiles = true,
                 (_application, _option) =>
-                    { if (_option.HasValue() && _option.Value() != null) _includeFiles = bool.Parse(_option.Value());
+                    { if (_option.Value() is string value) _includeFiles = bool.Parse(value);
 
                 }
             );
