@@ -309,6 +309,8 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing
 		public AEAreaOrSourceDialog([NotNull] IContainer container)
 		{
 			ContractUtils.RequiresNotNull(container, nameof(container));
+			container.Add(this);
+			Construct();
 		}
 
 		#endregion
@@ -335,8 +337,8 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing
 		{
 			if (disposing)
 			{
-				// components stays null when InitializeComponent has not run, for example after
-				// the container constructor, so it is checked before disposal.
+				// components stays null when InitializeComponent has not run, so it is checked
+				// before disposal.
 				if (components != null)
 				{
 					components.Dispose();
