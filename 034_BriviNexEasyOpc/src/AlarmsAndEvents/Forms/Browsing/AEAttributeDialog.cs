@@ -87,6 +87,8 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing
 		public AEAttributeDialog([NotNull] IContainer container)
 		{
 			container.RequiresNotNull("container");
+			container.Add(this);
+			Construct();
 		}
 
 		private void Construct()
