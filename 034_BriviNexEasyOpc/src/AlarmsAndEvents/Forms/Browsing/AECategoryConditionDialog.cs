@@ -84,6 +84,8 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing
         public AECategoryConditionDialog([NotNull] IContainer container)
         {
             ContractUtils.RequiresNotNull(container, nameof(container));
+            container.Add(this);
+            Construct();
         }
 
         #endregion
@@ -130,10 +132,14 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing
         public long CategoryId
         {
             get => _categoryId;
-            // The setter only validates the value against the category ID range; the accepted
+            // The setter validates the value against the category ID range before storing it; the accepted
             // range per the attributes is zero through uint.MaxValue, and anything negative or
             // above that throws ArgumentOutOfRangeException.
-            set => AEUtilities.ValidateCategoryId(value, nameof(value));
+            set
+            {
+                AEUtilities.ValidateCategoryId(value, nameof(value));
+                _categoryId = value;
+            }
         }
 
         /// <summary>
