@@ -203,9 +203,11 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing
 
             set
             {
-                // The value is only validated here; nothing is stored, so reading CategoryId
-                // afterwards still reflects CategoryIds.
+                // The value is validated and then stored as the only element of CategoryIds, so
+                // reading CategoryId afterwards reflects CategoryIds. Zero means "no category"
+                // and leaves CategoryIds empty.
                 AEUtilities.ValidateCategoryId(value, "value");
+                CategoryIds = value == DefaultCategoryId ? new Collection<long>() : new Collection<long> { value };
             }
         }
 
