@@ -34,6 +34,7 @@ public class DABrowsePointServiceNodePresentation : CompositeNodePresentation
         : base()
     {
         ContractUtils.RequiresNotNull(browsePointService, nameof(browsePointService));
+        BrowsePointService = browsePointService;
     }
 
     /// <summary>
