@@ -51,7 +51,7 @@ namespace BriviNex.EasyOpc.Design
             // Without a Windows Forms editor service no drop-down can be shown, so the base editor
             // handles the edit instead.
             if (_editorService == null)
-                return base.EditValue(provider, value);
+                return base.EditValue(context, provider, value);
 
             using (var listBox = new ListBox())
             {
