@@ -255,6 +255,8 @@ public partial class OpcBrowseControl : BrowseControl
 	{
 		if (disposing && (components != null))
 			components.Dispose();
+		if (disposing)
+			_browseSupport?.Dispose();
 		base.Dispose(disposing);
 	}
 
