@@ -69,6 +69,8 @@ namespace BriviNex.EasyOpc.Forms.Browsing
         public OpcBrowseDialog([NotNull] IContainer container)
         {
             ContractUtils.RequiresNotNull(container, nameof(container));
+            container.Add(this);
+            Construct();
         }
 
         /// <summary>
