@@ -252,8 +252,9 @@ namespace BriviNex.EasyOpc.Forms.Browsing
             {
                 // Machines
                 var machines = EnumerableUtilities.GetSingleElementReadOnlyList<Computer>(Computer.Local);
-                // Only the local computer is listed as a machine, and it is never browsed further.
-                var machinesBrowsable = new RestrictedConstantBrowsable<Computer>(machines, false);
+                // Only the local computer is listed as a machine.
+                var machinesBrowsable = new RestrictedConstantBrowsable<Computer>(
+                    machines, NeedBrowseElementType(rootDepth, OpcElementType.Computer));
 
                 // DA root nodes
                 var daRootNodesBrowsable = new RestrictedConstantBrowsable<DataAccess.ServerNodeDescriptors>(
