@@ -99,6 +99,8 @@ namespace BriviNex.EasyOpc.Forms.Browsing
             // The base constructor has already received browseMode by the time this check runs.
             // The check records the contract for tooling.
             ContractUtils.RequiresNotNull(browseMode, "browseMode");
+            _anchorElementType = browseMode.AnchorElementType;
+            _selectElementType = browseMode.SelectElementType;
         }
 
         /// <summary>
@@ -112,6 +114,8 @@ namespace BriviNex.EasyOpc.Forms.Browsing
         {
             // The base constructor restores its own state from info before this check runs.
             ContractUtils.RequiresNotNull(info, "info");
+            _anchorElementType = (OpcElementType) info.GetValue("AnchorElementType", typeof(OpcElementType));
+            _selectElementType = (OpcElementType) info.GetValue("SelectElementType", typeof(OpcElementType));
         }
 
         #endregion
@@ -379,8 +383,9 @@ namespace BriviNex.EasyOpc.Forms.Browsing
         {
             ContractUtils.RequiresNotNull(other, nameof(other));
 
-            // Equality covers only the two element types declared in this class.
-            return AnchorElementType==other.AnchorElementType
+            // Equality covers the base state and the two element types declared in this class.
+            return base.Equals(other)
+                && AnchorElementType==other.AnchorElementType
                 && SelectElementType==other.SelectElementType;
         }
 
