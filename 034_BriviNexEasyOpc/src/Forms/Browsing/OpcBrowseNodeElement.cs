@@ -156,9 +156,18 @@ namespace BriviNex.EasyOpc.Forms.Browsing
             :
             base(info, context)
         {
-            // Only the base class reads from info here. This constructor itself takes no element
-            // values out of it.
+            // The base class reads its own data from info first. This constructor then takes the
+            // nine element values out of it, under the keys written by GetObjectData.
             ContractUtils.RequiresNotNull(info, "info");
+            _computerElement = (ComputerElement)info.GetValue("ComputerElement", typeof(ComputerElement));
+            _serverElement = (ServerElement)info.GetValue("ServerElement", typeof(ServerElement));
+            _daNodeElement = (DANodeElement)info.GetValue("DANodeElement", typeof(DANodeElement));
+            _daPropertyElement = (DAPropertyElement)info.GetValue("DAPropertyElement", typeof(DAPropertyElement));
+            _aeCategoryElement = (AECategoryElement)info.GetValue("AECategoryElement", typeof(AECategoryElement));
+            _aeAttributeElement = (AEAttributeElement)info.GetValue("AEAttributeElement", typeof(AEAttributeElement));
+            _aeConditionElement = (AEConditionElement)info.GetValue("AEConditionElement", typeof(AEConditionElement));
+            _aeSubconditionElement = (AESubconditionElement)info.GetValue("AESubconditionElement", typeof(AESubconditionElement));
+            _aeNodeElement = (AENodeElement)info.GetValue("AENodeElement", typeof(AENodeElement));
         }
 
         #region Overloaded operators
