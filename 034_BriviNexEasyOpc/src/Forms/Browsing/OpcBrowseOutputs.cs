@@ -61,6 +61,9 @@ namespace BriviNex.EasyOpc.Forms.Browsing
         [NotNull]
         private OpcBrowseNodeElementCollection _selectionElements;
 
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        private OpcBrowseNodeElement _currentNodeElement;
+
         #endregion
 
         #region Construction
@@ -134,6 +137,8 @@ namespace BriviNex.EasyOpc.Forms.Browsing
         {
             // The base constructor restores its own state from info before this check runs.
             ContractUtils.RequiresNotNull(info, "info");
+            CurrentNodeElement = (OpcBrowseNodeElement)info.GetValue("CurrentNodeElement", typeof(OpcBrowseNodeElement));
+            _selectionElements = (OpcBrowseNodeElementCollection)info.GetValue("SelectionElements", typeof(OpcBrowseNodeElementCollection));
         }
 
         #endregion
@@ -226,7 +231,19 @@ namespace BriviNex.EasyOpc.Forms.Browsing
         [ValidValues(typeof(OpcBrowseNodeElement))]
         [InvalidValue(null, typeof(ArgumentNullException))]
         [PropertyBehavior(true)]
-        public OpcBrowseNodeElement CurrentNodeElement {get; set;}
+        public OpcBrowseNodeElement CurrentNodeElement
+        {
+            get
+            {
+                return _currentNodeElement;
+            }
+
+            set
+            {
+                ContractUtils.RequiresNotNull(value, "value");
+                _currentNodeElement = value;
+            }
+        }
 
         private void ResetSelectionElements()
         {
