@@ -264,6 +264,20 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
             : base(info, context)
         {
             BaseLib.Diagnostics.Contracts.ContractUtils.RequiresNotNull(info, nameof(info));
+
+            this.SubconditionElements = (AESubconditionElementCollection)info.GetValue("SubconditionElements", typeof(AESubconditionElementCollection));
+            this.AttributeValues = (AEAttributeValueDictionary)info.GetValue("AttributeValues", typeof(AEAttributeValueDictionary));
+            this.ActiveSubcondition = (AESubconditionElement)info.GetValue("ActiveSubcondition", typeof(AESubconditionElement));
+            this.Enabled = info.GetBoolean("Enabled");
+            this.Active = info.GetBoolean("Active");
+            this.Acknowledged = info.GetBoolean("Acknowledged");
+            this.Quality = (DAQuality)info.GetValue("Quality", typeof(DAQuality));
+            this._activeTime = info.GetDateTime("ActiveTime");
+            this._subconditionActiveTime = info.GetDateTime("SubconditionActiveTime");
+            this._inactiveTime = info.GetDateTime("InactiveTime");
+            this._acknowledgeTime = info.GetDateTime("AcknowledgeTime");
+            this._acknowledgerId = info.GetString("AcknowledgerId");
+            this._comment = info.GetString("Comment");
         }
 
         #endregion
