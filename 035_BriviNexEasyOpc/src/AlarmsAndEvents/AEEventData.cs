@@ -276,6 +276,24 @@ public sealed class AEEventData : Info, _AEEventData, ICloneable
         : base(info, context)
     {
         ContractUtils.RequiresNotNull(info, "info");
+
+        _qualifiedSourceName = info.GetString("QualifiedSourceName");
+        _time = info.GetDateTime("Time");
+        _message = info.GetString("Message");
+        EventType = (AEEventType)info.GetValue("EventType", typeof(AEEventType));
+        _categoryId = info.GetInt64("CategoryId");
+        Severity = info.GetInt32("Severity");
+        AttributeValues = (AEAttributeValueDictionary)info.GetValue("AttributeValues", typeof(AEAttributeValueDictionary));
+        _conditionName = info.GetString("ConditionName");
+        _subconditionName = info.GetString("SubconditionName");
+        Enabled = info.GetBoolean("Enabled");
+        Active = info.GetBoolean("Active");
+        Acknowledged = info.GetBoolean("Acknowledged");
+        Quality = (DAQuality)info.GetValue("Quality", typeof(DAQuality));
+        AcknowledgeRequired = info.GetBoolean("AcknowledgeRequired");
+        _activeTime = info.GetDateTime("ActiveTime");
+        _cookie = info.GetInt64("Cookie");
+        _actorId = info.GetString("ActorId");
     }
 
     #endregion // Constructors and destructors
