@@ -142,10 +142,11 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
         private AEEventType([NotNull] SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
-            // The three flags are not read back here, so _internalValue keeps its default of zero.
-            // A binary round trip therefore restores the flags only if the base constructor or
-            // other shown members set them.
+            // The three flags are read back from the values that GetObjectData wrote.
             ContractUtils.RequiresNotNull(info, "info");
+            IsSimple = info.GetBoolean("IsSimple");
+            IsTracking = info.GetBoolean("IsTracking");
+            IsCondition = info.GetBoolean("IsCondition");
         }
 
         // Operators
