@@ -245,11 +245,18 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
 		{
 			#region Contract
 
-			// The base class restores the serialized state, and this constructor reads nothing
-			// further itself.
+			// The base class restores its own state, and this constructor reads the entries
+			// written by GetObjectData.
 			ContractUtils.RequiresNotNull(info, "info");
 
 			#endregion
+
+			EventTypes = (AEEventType) info.GetValue("EventTypes", typeof(AEEventType));
+			_categories = (long[]) info.GetValue("Categories", typeof(long[]));
+			LowSeverity = info.GetInt32("LowSeverity");
+			HighSeverity = info.GetInt32("HighSeverity");
+			_areas = (AENodeDescriptor[]) info.GetValue("Areas", typeof(AENodeDescriptor[]));
+			_sources = (AENodeDescriptor[]) info.GetValue("Sources", typeof(AENodeDescriptor[]));
 		}
 
 		#endregion
@@ -349,6 +356,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
 		/// <summary>
 		/// Gets or sets the highest severity of interest (inclusive).
 		/// </summary>
+		[DataMember]
 		[DefaultValue(DefaultHighSeverity)]
 		[Description("Highest severity of interest (inclusive).")]
 		[PropertyBehavior(true)]
