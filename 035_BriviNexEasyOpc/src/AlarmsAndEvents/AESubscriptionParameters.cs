@@ -376,8 +376,9 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
             get { return _filter; }
             set
             {
-                // The setter does not reject null, even though InvalidValue declares
-                // ArgumentNullException as the expected outcome for null.
+                // The setter rejects null, as InvalidValue declares ArgumentNullException as the
+                // expected outcome for null.
+                ContractUtils.RequiresNotNull(value, "value");
                 _filter = value;
             }
         }
