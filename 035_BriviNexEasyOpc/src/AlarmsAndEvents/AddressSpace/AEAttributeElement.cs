@@ -106,6 +106,10 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.AddressSpace
             ContractUtils.RequiresNotNull(info, "info");
 
             #endregion
+
+            AttributeId = info.GetInt64("AttributeId");
+            Description = info.GetString("Description");
+            DataType = (VarType)info.GetValue("DataType", typeof(VarType));
         }
 
         #endregion
