@@ -110,6 +110,8 @@ public sealed partial class AEConditionElement : Info, _AEConditionElement, IClo
         ([NotNull] SerializationInfo info, StreamingContext context) : base(info, context)
     {
         ContractUtils.RequiresNotNull(info, "info");
+        Name = info.GetString("Name");
+        SubconditionNames = (string[])info.GetValue("SubconditionNames", typeof(string[]));
     }
 
 
