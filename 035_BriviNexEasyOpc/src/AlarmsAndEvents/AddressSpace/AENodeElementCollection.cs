@@ -58,8 +58,10 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.AddressSpace
         /// <seealso cref="Add"/>
         public AENodeElementCollection([NotNull] IEnumerable<AENodeElement> elements)
         {
-            // A null sequence is rejected up front; the elements themselves are not added here.
+            // A null sequence is rejected up front; the elements are then added in order.
             ContractUtils.RequiresNotNull(elements, nameof(elements));
+            foreach (AENodeElement element in elements)
+                Add(element);
         }
 
         #endregion
