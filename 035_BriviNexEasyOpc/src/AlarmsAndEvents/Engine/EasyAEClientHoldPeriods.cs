@@ -266,6 +266,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Engine
             // Int32.MinValue as expected to throw ArgumentOutOfRangeException.
             set
             {
+                if (value < 0) throw new ArgumentOutOfRangeException("value");
                 // Assigning the current value raises no PropertyChanged event.
                 if (value == _serverDetach) return;
                 _serverDetach = value;
