@@ -146,11 +146,12 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Engine
             get
             {
                 ContractUtils.EnsuresNotNullResult<string>();
-                return default;
+                return _acknowledgerId;
             }
             set
             {
                 ContractUtils.RequiresNotNull(value, nameof(value));
+                _acknowledgerId = value;
             }
         }
 
@@ -173,11 +174,12 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Engine
             get
             {
                 ContractUtils.EnsuresNotNullResult<string>();
-                return default;
+                return _caller;
             }
             set
             {
                 ContractUtils.RequiresNotNull(value, nameof(value));
+                _caller = value;
             }
         }
 
