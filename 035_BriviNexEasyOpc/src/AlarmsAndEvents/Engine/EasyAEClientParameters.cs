@@ -97,6 +97,11 @@ public class EasyAEClientParameters : BriviNex.EasyOpc.Engine.EasyClientParamete
         : this(((EasyClientParameters)clientParameters))
     {
         ContractUtils.RequiresNotNull(clientParameters, "clientParameters");
+        this._browseNodesChunk = clientParameters._browseNodesChunk;
+        this._linkCallbackQueueSize = clientParameters._linkCallbackQueueSize;
+        this._linkRetrialPeriod = clientParameters._linkRetrialPeriod;
+        this._requestQueueSize = clientParameters._requestQueueSize;
+        this._responseQueueSize = clientParameters._responseQueueSize;
     }
 
     #region Constructors, Serialization
