@@ -96,6 +96,8 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Engine
             // The cast in the chained call selects the base-typed overload. Without it, overload
             // resolution would pick this same constructor.
             ContractUtils.RequiresNotNull(engineParameters, "engineParameters");
+            _clientLruSize = engineParameters._clientLruSize;
+            _maxClientAge = engineParameters._maxClientAge;
         }
 
         /// <summary>
@@ -230,8 +232,10 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Engine
             get { return _clientLruSize; }
             set
             {
-                // The setter does no range check. ObjectInvariant requires at least 1, and the
-                // attributes list 0 and negatives as invalid.
+                // ObjectInvariant requires at least 1, and the attributes list 0 and negatives as
+                // invalid.
+                if (value < 1)
+                    throw new ArgumentOutOfRangeException("value", value, "The client LRU size must be at least 1.");
                 if (value == _clientLruSize)
                     return;
                 _clientLruSize = value;
