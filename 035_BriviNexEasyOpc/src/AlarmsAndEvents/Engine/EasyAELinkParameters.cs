@@ -75,6 +75,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Engine
             : this()
         {
             ContractUtils.RequiresNotNull(linkParameters, "linkParameters");
+            linkParameters.CopyTo(this);
         }
 
         #endregion
@@ -90,6 +91,10 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Engine
             : base(info, context)
         {
             ContractUtils.RequiresNotNull(info, "info");
+            _linkRetrialDelay = info.GetInt32("LinkRetrialDelay");
+            _bufferSize = info.GetInt32("BufferSize");
+            _fastestNotificationRate = info.GetInt32("FastestNotificationRate");
+            _slowestNotificationRate = info.GetInt32("SlowestNotificationRate");
         }
 
         #endregion
@@ -193,6 +198,8 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Engine
             }
             set
             {
+                if (value < 0)
+                    throw new ArgumentOutOfRangeException("value");
                 // No change?
                 if (value == _linkRetrialDelay)
                 {
@@ -232,6 +239,8 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Engine
             }
             set
             {
+                if (value < 0)
+                    throw new ArgumentOutOfRangeException("value");
                 // No change?
                 if (value == _bufferSize)
                 {
@@ -272,6 +281,8 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Engine
             }
             set
             {
+                if (!BriviNex.BaseLib.Threading.Utilities.TimeoutUtilities.IsNonzeroTimeout(value))
+                    throw new ArgumentOutOfRangeException("value");
                 // No change?
                 if (value == _fastestNotificationRate)
                 {
@@ -312,6 +323,8 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Engine
             }
             set
             {
+                if (!BriviNex.BaseLib.Threading.Utilities.TimeoutUtilities.IsNonzeroTimeout(value))
+                    throw new ArgumentOutOfRangeException("value");
                 // No change?
                 if (value == _slowestNotificationRate)
                 {
