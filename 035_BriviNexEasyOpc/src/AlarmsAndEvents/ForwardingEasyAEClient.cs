@@ -406,11 +406,9 @@ public class ForwardingEasyAEClient : IDisposable, IEasyAEClient, IServiceProvid
         [JetBrains.Annotations.NotNull] EasyAEEventsSubscriptionArguments arguments)
     {
         // Wraps the caller's subscription for the base client. The inner arguments keep the
-        // server, the parameters and the refresh flag. Their callback is this client's
-        // Notification delegate and their state is the caller's arguments, which Undelegate
-        // recovers later. The delegate is captured when the subscription is made, so handlers
-        // added to Notification afterwards are not in it. If Notification has no handlers at that
-        // moment, the inner callback is null.
+        // server, the parameters and the refresh flag. Their callback is a private method of this
+        // client that passes the converted notification to the caller's callback, and their state
+        // is the caller's arguments, which Undelegate recovers later.
         ContractUtils.RequiresNotNull(arguments, "arguments");
         ContractUtils.EnsuresNotNullResult<EasyAEEventsSubscriptionArguments>();
 
@@ -426,7 +424,7 @@ public class ForwardingEasyAEClient : IDisposable, IEasyAEClient, IServiceProvid
 
         // Return the inner object
         return new EasyAEEventsSubscriptionArguments(arguments.ServerDescriptor, arguments.SubscriptionParameters,
-            arguments.RefreshWhenActive, Notification, arguments);
+            arguments.RefreshWhenActive, new EasyAENotificationEventHandler(BaseClientOnCallback), arguments);
     }
 
     /// <summary>
@@ -525,6 +523,10 @@ public class ForwardingEasyAEClient : IDisposable, IEasyAEClient, IServiceProvid
         if (eventArgs == null)
             return null;
 
+        // Subscriptions without a callback were passed to the base client unwrapped.
+        if (eventArgs.Arguments.Callback == null)
+            return eventArgs;
+
         EasyAEEventsSubscriptionArguments arguments = (EasyAEEventsSubscriptionArguments)eventArgs.Arguments.State;
         return new EasyAENotificationEventArgs(arguments, eventArgs.SubscriptionHandle, eventArgs.SubscriptionState,
             eventArgs.Events, eventArgs.Exception, eventArgs.ErrorCode);
@@ -553,6 +555,12 @@ public class ForwardingEasyAEClient : IDisposable, IEasyAEClient, IServiceProvid
     #endregion
 
     #region Private methods
+
+    private void BaseClientOnCallback(object sender, EasyAENotificationEventArgs eventArgs)
+    {
+        EasyAENotificationEventArgs outerEventArgs = Undelegate(eventArgs);
+        outerEventArgs.Arguments.Callback(this, outerEventArgs);
+    }
 
     private void BaseClientOnEventingFailure([JetBrains.Annotations.NotNull] object sender, [JetBrains.Annotations.NotNull] FailureEventArgs failureEventArgs)
     {
