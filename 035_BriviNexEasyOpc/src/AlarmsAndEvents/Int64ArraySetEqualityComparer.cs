@@ -35,7 +35,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
             NoContract.RequiresNotNull(obj, "obj");
             // The hash XORs the values truncated to int, so it is independent of order. For
             // example, {1, 2} and {2, 1} both hash to 3.
-            return obj.Aggregate(0, (current, value) => current ^ (int)value);
+            return obj.Distinct().Aggregate(0, (current, value) => current ^ (int)value);
         }
     }
 }
