@@ -565,8 +565,8 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.OperationModel
                 return false;
 
             EasyAEEventsSubscriptionArguments other = (EasyAEEventsSubscriptionArguments)obj;
-            // Calls the protected typed overload, which compares only base-class state; Callback
-            // is not part of equality.
+            // Calls the protected typed overload, which compares the base-class state and the
+            // Callback.
             return Equals(other);
         }
 
@@ -578,8 +578,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.OperationModel
         /// </returns>
         public override int GetHashCode()
         {
-            // Callback is mixed into the hash although Equals ignores it, so two equal instances
-            // with different callbacks can hash differently.
+            // Callback is part of equality, so it is mixed into the hash as well.
             return base.GetHashCode() ^ ObjectUtilities.GetHashCode(Callback);
         }
 
@@ -643,7 +642,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.OperationModel
             // Callers reach this only after a null and exact type check in Equals(object), so null
             // is a contract breach rather than an expected input.
             ContractUtils.RequiresNotNull(other, "other");
-            return base.Equals(other);
+            return base.Equals(other) && other.Callback == Callback;
         }
 
         // The copy keeps the same Callback delegate reference and goes through the copy
