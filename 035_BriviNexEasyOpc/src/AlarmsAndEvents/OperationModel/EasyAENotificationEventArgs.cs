@@ -109,9 +109,21 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.OperationModel
         protected EasyAENotificationEventArgs([NotNull] SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
-            // The base class restores its own state from info. Here only the null precondition is
-            // enforced.
+            // The base class restores its own state from info. Here the null precondition is
+            // enforced and the values written by GetObjectData are read back.
             ContractUtils.RequiresNotNull(info, nameof(info));
+            Arguments = (EasyAEEventsSubscriptionArguments)info.GetValue("Arguments", typeof(EasyAEEventsSubscriptionArguments));
+            Refresh = info.GetBoolean("Refresh");
+            RefreshComplete = info.GetBoolean("RefreshComplete");
+            EnabledChanged = info.GetBoolean("EnabledChanged");
+            ActiveChanged = info.GetBoolean("ActiveChanged");
+            AcknowledgedChanged = info.GetBoolean("AcknowledgedChanged");
+            QualityChanged = info.GetBoolean("QualityChanged");
+            SeverityChanged = info.GetBoolean("SeverityChanged");
+            SubconditionChanged = info.GetBoolean("SubconditionChanged");
+            MessageChanged = info.GetBoolean("MessageChanged");
+            AttributeChanged = info.GetBoolean("AttributeChanged");
+            EventData = (AEEventData)info.GetValue("EventData", typeof(AEEventData));
         }
 
         #endregion
