@@ -311,9 +311,16 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.OperationModel
         protected AEAcknowledgeConditionArguments([NotNull] SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
-            // Only the base part is restored from info here. The fields of this class are not read
+            // The base part is restored by the base constructor. The fields of this class are read
             // from the keys written in GetObjectData.
             ContractUtils.RequiresNotNull(info, "info");
+            ServerDescriptor = (ServerDescriptor)info.GetValue("ServerDescriptor", typeof(ServerDescriptor));
+            SourceDescriptor = (AENodeDescriptor)info.GetValue("SourceDescriptor", typeof(AENodeDescriptor));
+            ConditionName = info.GetString("ConditionName");
+            ActiveTime = info.GetDateTime("ActiveTime");
+            Cookie = info.GetInt64("Cookie");
+            AcknowledgerId = info.GetString("AcknowledgerId");
+            Comment = info.GetString("Comment");
         }
 
         #endregion
