@@ -209,9 +209,9 @@ namespace BriviNex.EasyOpc.DataAccess.AddressSpace
 		[XmlIgnore]
 		public bool IsHint
 		{
-			// A hint is a leaf whose item identifier and node path are both non-null and empty.
-			// Null values make it a non-hint, so it counts as an item.
-			get { return IsLeaf && (StringUtilities.IsNonNullAndEmpty(ItemId) && StringUtilities.IsNonNullAndEmpty(NodePath)); }
+			// A hint is a leaf whose item identifier is null or empty.
+			// Such a leaf has no usable item identifier, so it does not count as an item.
+			get { return IsLeaf && String.IsNullOrEmpty(ItemId); }
 		}
 
 		[Category("Classification")]
