@@ -83,6 +83,8 @@ namespace BriviNex.EasyOpc.DataAccess
             : base(info, context)
         {
             ContractUtils.RequiresNotNull(info, "info");
+            this.AllowRead = info.GetBoolean("AllowRead");
+            this.AllowWrite = info.GetBoolean("AllowWrite");
         }
 
         #endregion
