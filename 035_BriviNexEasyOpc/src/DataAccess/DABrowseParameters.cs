@@ -207,9 +207,14 @@ namespace BriviNex.EasyOpc.DataAccess
             [NotNull] SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
-            // Property values are restored by the base serialization constructor. This constructor
-            // adds no field handling of its own.
+            // The base serialization constructor restores its own data; the five values stored by
+            // GetObjectData are read back here.
             ContractUtils.RequiresNotNull(info, nameof(info));
+            BrowseFilter = (DABrowseFilter)info.GetValue("BrowseFilter", typeof(DABrowseFilter));
+            ElementNameFilter = info.GetString("ElementNameFilter");
+            VendorFilter = info.GetString("VendorFilter");
+            DataTypeFilter = (VarType)info.GetValue("DataTypeFilter", typeof(VarType));
+            AccessRightsFilter = (DAAccessRight)info.GetValue("AccessRightsFilter", typeof(DAAccessRight));
         }
 
         #region Public Static Properties
