@@ -239,6 +239,7 @@ namespace BriviNex.EasyOpc.DataAccess
             get { return _requestedUpdateRate; }
             set
             {
+                DAUtilities.ValidateUpdateRate(value, nameof(value));
                 var oldPropertyValue = _requestedUpdateRate;
                 _requestedUpdateRate = value;
                 // PropertyChanged is raised only when the stored value actually differs. Assigning
@@ -275,6 +276,7 @@ namespace BriviNex.EasyOpc.DataAccess
             get { return _percentDeadband; }
             set
             {
+                DAUtilities.ValidatePercentDeadband(value, nameof(value));
                 var oldPropertyValue = _percentDeadband;
                 _percentDeadband = value;
                 // Compared with float !=, so NaN never equals the previous value and would always
