@@ -402,8 +402,10 @@ namespace BriviNex.EasyOpc.DataAccess
         protected DAItemDescriptor([NotNull] SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
-            // Field restoration is left to the base serialization constructor.
+            // The base serialization constructor restores the inherited fields; the fields of this class are restored here.
             ContractUtils.RequiresNotNull(info, "info");
+            _accessPath = info.GetString("AccessPath");
+            _requestedDataType = (VarType) info.GetValue("RequestedDataType", typeof(VarType));
         }
 
         #endregion
@@ -625,6 +627,7 @@ namespace BriviNex.EasyOpc.DataAccess
             [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
             set
             {
+                ContractUtils.RequiresNotNull(value, "value");
                 // The postcondition states that the stored data type is non-null after assignment.
                 Contract.Ensures(_requestedDataType != null);
                 _requestedDataType = value;
