@@ -1080,13 +1080,14 @@ public partial class DAPropertyDescriptor : Info, _DAPropertyDescriptor, IClonea
 
         base.ReadXmlElement(reader);
 
-        // XmlNs is worked out from the QualifiedName this instance holds before the read, while
-        // WriteXmlElement works it out from the value being written. Elements are read in the same
+        // WriteXmlElement works the namespace out from the value being written, so it is taken from
+        // the first element present; with no element, XmlNs is used. Elements are read in the same
         // order the writer emits them, after the base content.
-        PropertyId = reader.DeserializeWithDefault<DAPropertyId>("PropertyId", XmlNs, DefaultPropertyId);
+        string xmlNs = (reader.IsStartElement("PropertyId") || reader.IsStartElement("QualifiedName")) ? reader.NamespaceURI : XmlNs;
+        PropertyId = reader.DeserializeWithDefault<DAPropertyId>("PropertyId", xmlNs, DefaultPropertyId);
         // The default passed here must stay equal to the one given to SerializeWithDefault in
         // WriteXmlElement, so a value equal to the default reads back unchanged.
-        QualifiedName = reader.DeserializeWithDefault<XmlQualifiedName>("QualifiedName", XmlNs, DefaultQualifiedName);
+        QualifiedName = reader.DeserializeWithDefault<XmlQualifiedName>("QualifiedName", xmlNs, DefaultQualifiedName);
     }
 
     /// <summary>
