@@ -163,6 +163,7 @@ namespace BriviNex.EasyOpc.DataAccess
 			: base(info, context)
 		{
 			ContractUtils.RequiresNotNull(info, "info");
+			NumericalValue = info.GetInt32(@"NumericalValue");
 		}
 
 		#endregion
