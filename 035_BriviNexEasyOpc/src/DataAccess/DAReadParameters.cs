@@ -142,6 +142,8 @@ public class DAReadParameters : Parameters, _DAReadParameters, ICloneable, INoti
 		: base(info, context)
 	{
 		ContractUtils.RequiresNotNull(info, "info");
+		_dataSource = (DADataSource) info.GetValue("DataSource", typeof(DADataSource));
+		_valueAge = info.GetInt32("ValueAge");
 	}
 
 
