@@ -96,12 +96,12 @@ public class DelegatingEasyDAClient : ForwardingEasyDAClient
         ContractUtils.RequiresNotNull(itemSubscriptionArguments, "itemSubscriptionArguments");
         ContractUtils.RequiresNotNull(baseClientCallback, "baseClientCallback");
         ContractUtils.EnsuresNotNullResult<EasyDAItemSubscriptionArguments>();
-        // A DelegationRecord is created only when the caller passed a non-null State; with null
-        // State the delegated subscription carries null and the caller's Callback is not stored.
+        // A DelegationRecord is created when the caller passed a non-null State or Callback; when
+        // both are null the delegated subscription carries null.
         return new EasyDAItemSubscriptionArguments(
             itemSubscriptionArguments.ServerDescriptor,
             itemSubscriptionArguments.ItemDescriptors,
-            itemSubscriptionArguments.State == null ? null : new DelegationRecord(itemSubscriptionArguments.State, itemSubscriptionArguments.Callback),
+            (itemSubscriptionArguments.State == null && itemSubscriptionArguments.Callback == null) ? null : new DelegationRecord(itemSubscriptionArguments.State, itemSubscriptionArguments.Callback),
             baseClientCallback,
             itemSubscriptionArguments.Options
             );
