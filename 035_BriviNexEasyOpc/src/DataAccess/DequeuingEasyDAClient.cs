@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Diagnostics.Contracts;
 using BriviNex.BaseLib.Extensions;
@@ -45,6 +46,11 @@ namespace BriviNex.EasyOpc.DataAccess
         /// </summary>
         private volatile bool _disposed;
 
+        /// <summary>
+        /// Set to 1 once the polling loop has been started.
+        /// </summary>
+        private int _pollingStarted;
+
         #endregion
 
         #region Construction and Destruction
@@ -61,6 +67,8 @@ namespace BriviNex.EasyOpc.DataAccess
             // The base constructor has already run with baseClient by the time this check fails,
             // so a null still ends in an exception, just after base construction.
             ContractUtils.RequiresNotNull(baseClient, "baseClient");
+            ItemChangedQueueCapacityRequest = DefaultItemChangedQueueCapacityRequest;
+            ItemChangedQueuePollingTimeout = DefaultItemChangedQueuePollingTimeout;
         }
 
         #endregion
@@ -100,9 +108,9 @@ namespace BriviNex.EasyOpc.DataAccess
         public override int[] SubscribeMultipleItems(EasyDAItemSubscriptionArguments[] itemSubscriptionArgumentsArray)
         {
             // Polling starts before the subscribe call, so the queue capacity is set before any
-            // item can produce a change. Each call starts another loop, even when an earlier loop
-            // is already running.
-            StartPolling();
+            // item can produce a change. Only the first call starts the loop.
+            if (Interlocked.CompareExchange(ref _pollingStarted, 1, 0) == 0)
+                StartPolling();
             // The returned array matches the argument in length, with 0 marking each subscription
             // that failed.
             return base.SubscribeMultipleItems(itemSubscriptionArgumentsArray);
