@@ -144,6 +144,7 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
             // would call itself. The null check runs only after the chained constructor has
             // already run.
             ContractUtils.RequiresNotNull(clientParameters, "clientParameters");
+            clientParameters.CopyTo(this);
         }
 
         /// <summary>
@@ -549,6 +550,7 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
             // would not equal itself.
             ContractUtils.RequiresNotNull(clientParameters, "clientParameters");
             return
+                base.Equals(clientParameters) &&
                 (_elementNameCaseSensitive == clientParameters._elementNameCaseSensitive) &&
                 (_percentDeadbandBucketsPerDecade == clientParameters._percentDeadbandBucketsPerDecade) &&
                 (_requestQueueSize == clientParameters._requestQueueSize) &&
@@ -713,9 +715,9 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
         private EasyDAClientParameters Clone()
         {
             ContractUtils.EnsuresNotNullResult<EasyDAClientParameters>();
-            // The copy starts from a fresh instance holding the field-initializer defaults, and
-            // CopyTo then overwrites every field declared in this class.
-            EasyDAClientParameters result = new EasyDAClientParameters();
+            // The copy starts from a new instance holding the base-class settings of this object,
+            // and CopyTo then overwrites every field declared in this class.
+            EasyDAClientParameters result = new EasyDAClientParameters((EasyClientParameters)this);
             CopyTo(result);
             return result;
         }
