@@ -129,6 +129,7 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
 		public EasyDAClientTimeouts([NotNull] EasyDAClientTimeouts timeouts)
 		{
 			ContractUtils.RequiresNotNull(timeouts, nameof(timeouts));
+			timeouts.CopyTo(this);
 		}
 
 		/// <summary>
@@ -142,6 +143,13 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
 			: base(info, context)
 		{
 			ContractUtils.RequiresNotNull(info, nameof(info));
+			_browseAccessPaths = info.GetInt32(nameof(BrowseAccessPaths));
+			_browseNodes = info.GetInt32(nameof(BrowseNodes));
+			_browseProperties = info.GetInt32(nameof(BrowseProperties));
+			_browseServers = info.GetInt32(nameof(BrowseServers));
+			_getProperty = info.GetInt32(nameof(GetProperty));
+			_readItem = info.GetInt32(nameof(ReadItem));
+			_writeItem = info.GetInt32(nameof(WriteItem));
 		}
 
 		/// <summary>
@@ -198,6 +206,8 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
 			get { return _browseAccessPaths; }
 			set
 			{
+				if (value < 0)
+					throw new ArgumentOutOfRangeException(nameof(value), value, null);
 				// ReSharper disable once RedundantCheckBeforeAssignment
 				if (value == _browseAccessPaths)
 					return;
@@ -225,6 +235,8 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
 			get { return _browseNodes; }
 			set
 			{
+				if (value < 0)
+					throw new ArgumentOutOfRangeException(nameof(value), value, null);
 				// ReSharper disable once RedundantCheckBeforeAssignment
 				if (value == _browseNodes)
 					return;
@@ -250,6 +262,8 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
 			get { return _browseProperties; }
 			set
 			{
+				if (value < 0)
+					throw new ArgumentOutOfRangeException(nameof(value), value, null);
 				// ReSharper disable once RedundantCheckBeforeAssignment
 				if (value == _browseProperties)
 					return;
@@ -275,6 +289,8 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
 			get { return _browseServers; }
 			set
 			{
+				if (value < 0)
+					throw new ArgumentOutOfRangeException(nameof(value), value, null);
 				// ReSharper disable once RedundantCheckBeforeAssignment
 				if (value == _browseServers)
 					return;
@@ -300,6 +316,8 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
 			get { return _getProperty; }
 			set
 			{
+				if (value < 0)
+					throw new ArgumentOutOfRangeException(nameof(value), value, null);
 				// ReSharper disable once RedundantCheckBeforeAssignment
 				if (value == _getProperty)
 					return;
@@ -325,6 +343,8 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
 			get { return _readItem; }
 			set
 			{
+				if (value < 0)
+					throw new ArgumentOutOfRangeException(nameof(value), value, null);
 				// ReSharper disable once RedundantCheckBeforeAssignment
 				if (value == _readItem)
 					return;
@@ -350,6 +370,8 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
 			get { return _writeItem; }
 			set
 			{
+				if (value < 0)
+					throw new ArgumentOutOfRangeException(nameof(value), value, null);
 				// ReSharper disable once RedundantCheckBeforeAssignment
 				if (value == _writeItem)
 					return;
