@@ -64,6 +64,7 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
         public EasyDAClientUpdateRates([NotNull] EasyDAClientUpdateRates updateRates)
         {
             ContractUtils.RequiresNotNull(updateRates, "updateRates");
+            updateRates.CopyTo(this);
         }
 
         [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
@@ -72,6 +73,8 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
             : base(info, context)
         {
             ContractUtils.RequiresNotNull(info, "info");
+            _readAutomatic = info.GetInt32("ReadAutomatic");
+            _writeAutomatic = info.GetInt32("WriteAutomatic");
         }
 
 
