@@ -57,6 +57,7 @@ namespace BriviNex.EasyOpc.DataAccess
             : base(baseClient)
         {
             BriviNex.BaseLib.Diagnostics.Contracts.ContractUtils.RequiresNotNull(cookieManager, nameof(cookieManager));
+            _cookieManager = cookieManager;
             // Only a short cookie manager is accepted. HandleRanges builds its single range from
             // Offset and Mask.
             System.Diagnostics.Contracts.Contract.Requires(cookieManager.IsShort);
@@ -124,9 +125,15 @@ namespace BriviNex.EasyOpc.DataAccess
             {
                 // Each handle is translated back to the base client's handle. UnmapHandle throws
                 // ArgumentException for a handle that is not in the dictionary.
-                remappedHandles = System.Linq.Enumerable.Select(handlesToUnsubscribe, UnmapHandle);
+                remappedHandles = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(handlesToUnsubscribe, UnmapHandle));
             }
             base.UnsubscribeMultipleItems(remappedHandles);
+
+            lock (_synchronize)
+            {
+                foreach (int handle in handlesToUnsubscribe)
+                    _handleDictionary.Remove(handle);
+            }
         }
 
         /// <inheritdoc cref="IEasyDAClient.UnsubscribeAllItems"/>
