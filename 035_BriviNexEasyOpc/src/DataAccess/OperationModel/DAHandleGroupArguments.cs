@@ -101,6 +101,7 @@ public class DAHandleGroupArguments : HandleArguments, _DAHandleGroupArguments, 
 		// Null group parameters are rejected, which keeps the invariant that _groupParameters is
 		// non-null.
 		ContractUtils.RequiresNotNull(groupParameters, "groupParameters");
+		GroupParameters = groupParameters;
 	}
 
 	/// <summary>
@@ -176,6 +177,7 @@ public class DAHandleGroupArguments : HandleArguments, _DAHandleGroupArguments, 
 		// The base class restores the handle and state from info; the GroupParameters entry is the
 		// one written in GetObjectData.
 		ContractUtils.RequiresNotNull(info, "info");
+		GroupParameters = (DAGroupParameters) info.GetValue("GroupParameters", typeof(DAGroupParameters));
 	}
 
 	/// <summary>
