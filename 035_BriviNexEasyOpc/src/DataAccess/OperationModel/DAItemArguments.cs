@@ -203,9 +203,11 @@ namespace BriviNex.EasyOpc.DataAccess.OperationModel
         protected DAItemArguments([NotNull] SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
-            // Only the base reads from info here; the descriptors written under "ServerDescriptor"
-            // and "ItemDescriptor" in GetObjectData are not read back in this constructor.
+            // The base reads its own entries from info; the descriptors written under "ServerDescriptor"
+            // and "ItemDescriptor" in GetObjectData are read back below.
             ContractUtils.RequiresNotNull(info, "info");
+            ServerDescriptor = (ServerDescriptor) info.GetValue("ServerDescriptor", typeof(ServerDescriptor));
+            ItemDescriptor = (DAItemDescriptor) info.GetValue("ItemDescriptor", typeof(DAItemDescriptor));
         }
 
         #endregion
