@@ -216,9 +216,10 @@ namespace BriviNex.EasyOpc.DataAccess.OperationModel
         protected DAItemGroupArguments([NotNull] SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
-            // Only the base reads from info; the "GroupParameters" entry written by GetObjectData
-            // is not read back here.
+            // The base reads its own entries from info; the "GroupParameters" entry written by
+            // GetObjectData is read back here.
             ContractUtils.RequiresNotNull(info, "info");
+            GroupParameters = (DAGroupParameters) info.GetValue("GroupParameters", typeof(DAGroupParameters));
         }
 
         #endregion
@@ -299,6 +300,7 @@ namespace BriviNex.EasyOpc.DataAccess.OperationModel
             [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
             set
             {
+                ContractUtils.RequiresNotNull(value, "value");
                 // Stored as given, with no copy.
                 _groupParameters = value;
             }
