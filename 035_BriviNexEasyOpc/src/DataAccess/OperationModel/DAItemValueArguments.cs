@@ -198,9 +198,11 @@ namespace BriviNex.EasyOpc.DataAccess.OperationModel
             )
             : base(info, context)
         {
-            // The value is not read back here; the base deserialization constructor is the only
-            // thing that runs, so restoring the "Value" entry depends on the base handling it.
+            // The base deserialization constructor restores the base entries; the "Value" entry
+            // is read back here.
             ContractUtils.RequiresNotNull(info, nameof(info));
+
+            Value = info.GetValue("Value", typeof(object));
         }
 
         // ==
