@@ -214,9 +214,9 @@ namespace BriviNex.EasyOpc.DataAccess.OperationModel
             )
             : base(info, context)
         {
-            // Only the base runs here; restoring the "Vtq" entry depends on the base
-            // deserialization handling it.
+            // The base restores its own members; the "Vtq" entry is restored here.
             ContractUtils.RequiresNotNull(info, nameof(info));
+            Vtq = (DAVtq)info.GetValue("Vtq", typeof(DAVtq));
         }
 
         // Default values
