@@ -206,11 +206,10 @@ namespace BriviNex.EasyOpc.DataAccess.OperationModel
 		DAReadItemArguments([NotNull] SerializationInfo info, StreamingContext context)
 			: base(info, context)
 		{
-			// The serialization constructor reads nothing itself: ReadParameters is written by
-			// GetObjectData below but is never read back here, so after binary deserialization the
-			// field holds whatever the base constructor chain leaves in it, and the non-null
-			// invariant depends on that.
+			// The serialization constructor reads back ReadParameters, which GetObjectData below
+			// writes under the same key.
 			ContractUtils.RequiresNotNull(info, "info");
+			_readParameters = (DAReadParameters) info.GetValue("ReadParameters", typeof(DAReadParameters));
 		}
 
 		#endregion
