@@ -127,6 +127,7 @@ public class DAVtqResult : OperationResult, _DAVtqResult, ICloneable
 		// This overload demands a non-null Vtq, which is the successful-result form; error results
 		// use the overloads that take an exception.
 		ContractUtils.RequiresNotNull(vtq, "vtq");
+		Vtq = vtq;
 	}
 
 	/// <summary>
@@ -160,6 +161,7 @@ public class DAVtqResult : OperationResult, _DAVtqResult, ICloneable
 		// so a caller can report a failure that still carries a partial value.
 		Contract.Requires((exception == null) || (errorCode <= 0));
 		Contract.Requires((exception != null) || (errorCode >= 0));
+		Vtq = vtq;
 	}
 
 	/// <summary>
@@ -188,6 +190,7 @@ public class DAVtqResult : OperationResult, _DAVtqResult, ICloneable
 		// The base class restores the common result fields from info; the Vtq entry is the one
 		// added in GetObjectData.
 		ContractUtils.RequiresNotNull(info, "info");
+		Vtq = (DAVtq) info.GetValue("Vtq", typeof(DAVtq));
 	}
 
 	/// <summary>
