@@ -67,6 +67,7 @@ public EasyDAItemSubscriptionArguments([NotNull] ServerDescriptor serverDescript
     ContractUtils.RequiresNotNull(serverDescriptor, nameof(serverDescriptor));
     ContractUtils.RequiresNotNull(itemDescriptor, nameof(itemDescriptor));
     ContractUtils.RequiresNotNull(groupParameters, nameof(groupParameters));
+    Callback = callback;
 }
 
 /// <summary>
@@ -251,6 +252,7 @@ public EasyDAItemSubscriptionArguments([NotNull] DAItemGroupArguments args, [Can
 {
     // This check runs after the single-argument constructor has already read from args.
     ContractUtils.RequiresNotNull(args, nameof(args));
+    Callback = callback;
 }
 
 /// <summary>
