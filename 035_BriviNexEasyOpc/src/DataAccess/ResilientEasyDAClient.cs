@@ -43,6 +43,7 @@ namespace BriviNex.EasyOpc.DataAccess
             ContractUtils.RequiresNotNull(cookieManager, "cookieManager");
             Contract.Requires(cookieManager.IsShort);
             ContractUtils.RequiresNotNull(baseClient, "baseClient");
+            Construct();
         }
 
         [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
@@ -53,6 +54,7 @@ namespace BriviNex.EasyOpc.DataAccess
             // Only the base client is checked here. The offset is passed to the base constructor
             // as it is.
             ContractUtils.RequiresNotNull(baseClient, "baseClient");
+            Construct();
         }
 
         /// <summary>
