@@ -182,6 +182,15 @@ public class EasyClientParameters : Parameters, _EasyClientParameters, ICloneabl
     {
         // Contract
         ContractUtils.RequiresNotNull(info, "info");
+
+        _clientReconnectDelay = info.GetInt32("ClientReconnectDelay");
+        _executionContext = info.GetInt64("ExecutionContext");
+        _serverFailedReconnectDelay = info.GetInt32("ServerFailedReconnectDelay");
+        _serverShutdownReconnectDelay = info.GetInt32("ServerShutdownReconnectDelay");
+        _serverStatusCheckPeriod = info.GetInt32("ServerStatusCheckPeriod");
+        _turnOffActivationSecurity = info.GetBoolean("TurnOffActivationSecurity");
+        _turnOffCallSecurity = info.GetBoolean("TurnOffCallSecurity");
+        _useCustomSecurity = info.GetBoolean("UseCustomSecurity");
     }
 
     /// <summary>
@@ -303,7 +312,10 @@ public class EasyClientParameters : Parameters, _EasyClientParameters, ICloneabl
             // Contract
             Contract.Requires<ArgumentOutOfRangeException>((0 <= value) && (value <= uint.MaxValue));
 
+            if (value == _executionContext)
+                return;
             _executionContext = value;
+            OnPropertyChanged();
         }
     }
 
