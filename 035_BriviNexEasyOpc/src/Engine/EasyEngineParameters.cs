@@ -202,6 +202,11 @@ namespace BriviNex.EasyOpc.Engine
             {
                 // Assigning the current value returns early, so PropertyChanged fires only on a
                 // real change. Re-reading XML that holds the same values raises no notifications.
+                if (!TimeoutUtilities.IsNonzeroTimeout(value))
+                {
+                    throw new ArgumentOutOfRangeException(nameof(value), value, "The value must be a nonzero timeout.");
+                }
+
                 if (value == this._autoAdjustmentPeriod)
                 {
                     return;
@@ -236,6 +241,11 @@ namespace BriviNex.EasyOpc.Engine
             set
             {
                 // An unchanged value raises no notification, as in AutoAdjustmentPeriod.
+                if (!TimeoutUtilities.IsNonzeroTimeout(value))
+                {
+                    throw new ArgumentOutOfRangeException(nameof(value), value, "The value must be a nonzero timeout.");
+                }
+
                 if (value == this._garbageCollectionPeriod)
                 {
                     return;
@@ -269,6 +279,11 @@ namespace BriviNex.EasyOpc.Engine
             {
                 // An unchanged value raises no notification. Unlike the two periods, the invariant
                 // requires this value to be greater than zero.
+                if (value <= 0)
+                {
+                    throw new ArgumentOutOfRangeException(nameof(value), value, "The value must be greater than zero.");
+                }
+
                 if (value == this._workerSleepDelay)
                 {
                     return;
@@ -301,6 +316,11 @@ namespace BriviNex.EasyOpc.Engine
             {
                 // An unchanged value raises no notification. The invariant requires this value to
                 // be at least 1.
+                if (value < 1)
+                {
+                    throw new ArgumentOutOfRangeException(nameof(value), value, "The value must be at least 1.");
+                }
+
                 if (value == this._defaultEventQueueSize)
                 {
                     return;
