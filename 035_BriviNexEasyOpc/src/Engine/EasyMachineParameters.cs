@@ -329,7 +329,10 @@ namespace BriviNex.EasyOpc.Engine
                 // Values outside 0..uint.MaxValue throw ArgumentOutOfRangeException. For example,
                 // -1 and 4294967296 fail, while 0 and 4294967295 pass.
                 Contract.Requires<ArgumentOutOfRangeException>((0 <= value) && (value <= uint.MaxValue));
+                if (value == _executionContext)
+                    return;
                 _executionContext = value;
+                OnPropertyChanged(nameof(ExecutionContext));
             }
         }
 
@@ -363,6 +366,7 @@ namespace BriviNex.EasyOpc.Engine
             {
                 // Returning early on an unchanged value keeps PropertyChanged from firing for
                 // no-op assignments, such as ReadXmlElement assigning the value already held.
+                Contract.Requires<ArgumentOutOfRangeException>(value >= 0);
                 if (value == _machineReconnectDelay)
                     return;
                 _machineReconnectDelay = value;
