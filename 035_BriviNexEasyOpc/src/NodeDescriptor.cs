@@ -106,6 +106,9 @@ namespace BriviNex.EasyOpc
             : base(info, context)
         {
             ContractUtils.RequiresNotNull(info, "info");
+            _browsePath = (BrowsePath)info.GetValue("BrowsePath", typeof(BrowsePath));
+            NodeId = info.GetString("NodeId");
+            NodePath = info.GetString("NodePath");
         }
 
         #endregion
