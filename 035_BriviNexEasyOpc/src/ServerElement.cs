@@ -931,7 +931,8 @@ namespace BriviNex.EasyOpc
                 ProgId == other.ProgId &&
                 Description == other.Description &&
                 Vendor == other.Vendor &&
-                ServerCategories == other.ServerCategories;
+                ServerCategories == other.ServerCategories &&
+                VersionIndependentProgId == other.VersionIndependentProgId;
         }
 
 
