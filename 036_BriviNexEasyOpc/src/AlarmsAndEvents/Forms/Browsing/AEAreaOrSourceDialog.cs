@@ -654,6 +654,11 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing
                 components.Dispose();
             }
 
+            if (disposing)
+            {
+                _browseNodesForm.Dispose();
+            }
+
             base.Dispose(disposing);
         }
 
