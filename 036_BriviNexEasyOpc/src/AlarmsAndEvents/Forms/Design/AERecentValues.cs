@@ -45,9 +45,17 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Design
             // The type is long so it can hold every unsigned 32-bit value, from 0 to 4294967295.
             // The test attributes treat that range as valid and expect ArgumentOutOfRangeException
             // for values just outside it.
-            get;
-            set;
+            get { return _attributeId; }
+            set
+            {
+                if (value < System.UInt32.MinValue || value > System.UInt32.MaxValue)
+                    throw new System.ArgumentOutOfRangeException("value", value, null);
+                _attributeId = value;
+            }
         }
+
+        [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+        private static long _attributeId;
 
         /// <summary>
         /// Category identifier.
@@ -82,9 +90,17 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Design
         {
             // Zero is read by the attribute, condition and subcondition editors as "no category",
             // so they do not preset the dialog from it.
-            get;
-            set;
+            get { return _categoryId; }
+            set
+            {
+                if (value < System.UInt32.MinValue || value > System.UInt32.MaxValue)
+                    throw new System.ArgumentOutOfRangeException("value", value, null);
+                _categoryId = value;
+            }
         }
+
+        [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+        private static long _categoryId;
         
         /// <summary>
         /// Condition name.
