@@ -57,9 +57,8 @@ namespace BriviNex.EasyOpc.DataAccess.Forms.Implementation
 
             // The update rate passes through an Int32 input in both directions.
             control_.requestedUpdateRateInput.Int32Value = Parameters.RequestedUpdateRate;
-            // The percent deadband is read through the DAGroupParameters view of the same object;
-            // the cast throws InvalidCastException if the parameters are not of that type.
-            control_.percentDeadbandInput.Value = ((DAGroupParameters) Parameters).PercentDeadband;
+            // The percent deadband is read directly from the parameters.
+            control_.percentDeadbandInput.Value = Parameters.PercentDeadband;
         }
 
         /// <summary>
@@ -73,7 +72,7 @@ namespace BriviNex.EasyOpc.DataAccess.Forms.Implementation
             // Both values are written back without range checks; the controls alone limit what can
             // be entered.
             Parameters.RequestedUpdateRate = control_.requestedUpdateRateInput.Int32Value;
-            ((DAGroupParameters) Parameters).PercentDeadband = control_.percentDeadbandInput.Value;
+            Parameters.PercentDeadband = control_.percentDeadbandInput.Value;
         }
     }
 }
