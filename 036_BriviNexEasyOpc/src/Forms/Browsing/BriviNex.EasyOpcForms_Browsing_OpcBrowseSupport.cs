@@ -334,6 +334,11 @@ internal class OpcBrowseSupport : IBrowseSupport, IDisposable
                 browseNodeDescriptor.DAPropertyDescriptor = daPropertyBrowseNode.PropertyDescriptor;
                 break;
 
+            case IDAAccessPathBrowseNode daAccessPathBrowseNode:
+
+                browseNodeDescriptor.DAAccessPath = daAccessPathBrowseNode.AccessPath;
+                break;
+
             case AECategoryBrowseNode aeCategoryBrowseNode:
 
                 browseNodeElement.AECategoryElement = aeCategoryBrowseNode.CategoryElement;
