@@ -221,7 +221,9 @@ namespace BriviNex.EasyOpc.UA.Forms.Application
                     );
 
                 // Do not forget to add a message filter so that clicking a menu item works...
-                System.Windows.Forms.Application.AddMessageFilter(new MessageFilter(systemMenu));
+                var messageFilter = new MessageFilter(systemMenu);
+                System.Windows.Forms.Application.AddMessageFilter(messageFilter);
+                form.Disposed += (sender, args) => System.Windows.Forms.Application.RemoveMessageFilter(messageFilter);
 
                 // Store.
                 SystemMenuTable.Add(form, systemMenu);
