@@ -235,6 +235,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Application.Implementation
 			// The aggregated status is recomputed from the new set of tabs, so listeners are told
 			// it may have changed.
 			this.StatusInfoChanged?.Invoke(this, EventArgs.Empty);
+			this.HasCertificateChanged?.Invoke(this, EventArgs.Empty);
 		}
 
 		/// <exclude />
