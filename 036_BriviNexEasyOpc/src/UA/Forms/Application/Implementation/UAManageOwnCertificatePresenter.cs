@@ -144,7 +144,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Application.Implementation
                 _viewOwnCertificatePresenter.CertificateTypeId = value;
                 OnClientServerApplicationOrContentsChanged();
             }
-        } [CanBeNull] private UANodeId _certificateTypeId = UANodeId.Null;
+        } [CanBeNull] private UANodeId _certificateTypeId;
 
         [CanBeNull]
         public IEasyUAClientServerApplication ClientServerApplication
