@@ -579,8 +579,14 @@ internal class UAManageTrustedCertificatesControl : System.Windows.Forms.UserCon
                 {
                     // The index refers to the order of imageList1 set in InitializeComponent.
                     // Reordering that list changes which status shows which image.
-                    var image = new System.Drawing.Bitmap(imageList1.Images[imageIndex]).ToTransparentIcon().ToBitmap();
-                    ((BriviNex.BaseLib.Forms.Common.DataGridTextBoxAndImageCell) kryptonDataGridView1.Rows[rowIndex].Cells[columnIndex]).Image = image;
+                    using var sourceImage = imageList1.Images[imageIndex];
+                    using var sourceBitmap = new System.Drawing.Bitmap(sourceImage);
+                    using var icon = sourceBitmap.ToTransparentIcon();
+                    var image = icon.ToBitmap();
+                    var imageCell = (BriviNex.BaseLib.Forms.Common.DataGridTextBoxAndImageCell) kryptonDataGridView1.Rows[rowIndex].Cells[columnIndex];
+                    var previousImage = imageCell.Image;
+                    imageCell.Image = image;
+                    previousImage?.Dispose();
                 }
             }
         }
