@@ -329,7 +329,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.PubSub.Internal
 			{
 				// The tree label is the wrapped configuration element's Name, not a fixed text, so
 				// it follows the writer's name in the configuration.
-				return node.Wrapped.Name;
+				return node.Wrapped?.Name;
 			}
 
 			// Null lets the host fall back to the node's own display name. This happens for an
