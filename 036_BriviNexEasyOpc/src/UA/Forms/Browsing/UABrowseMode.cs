@@ -170,7 +170,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
             // Copy value type properties.
             AnchorElementType = browseMode.AnchorElementType;
             // Copy reference type properties.
-            _nodeBrowseFilter = browseMode.NodeBrowseFilter;
+            _nodeBrowseFilter = (UANodeBrowseFilter) browseMode.NodeBrowseFilter.Clone();
             SelectableNodeClasses = browseMode.SelectableNodeClasses;
             SelectElementType = browseMode.SelectElementType;
         }
