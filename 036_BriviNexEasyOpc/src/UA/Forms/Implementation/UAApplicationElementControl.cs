@@ -84,7 +84,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Implementation
                     readWriteElement.ProductUriString = productUriTextBox.Text ?? "";
                     // Items are comma-separated and trimmed, so "a, b" gives "a" and "b". This
                     // reads back the text written by the string.Join(",") in SetControlValue.
-                    readWriteElement.ServerCapabilities = new BaseLib.Collections.Specialized.StringCollection((serverCapabilitiesTextBox.Text ?? "").Split(',').Select(s => s.Trim()));
+                    readWriteElement.ServerCapabilities = new BaseLib.Collections.Specialized.StringCollection((serverCapabilitiesTextBox.Text ?? "").Split(',').Select(s => s.Trim()).Where(s => s.Length != 0));
                     // There is one URI per line, and blank lines are dropped.
                     readWriteElement.DiscoveryUriStrings = new BaseLib.Collections.Specialized.StringCollection((discoveryUriStringsTextBox.Text ?? "").Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries).Select(s => s.Trim()));
                 }
