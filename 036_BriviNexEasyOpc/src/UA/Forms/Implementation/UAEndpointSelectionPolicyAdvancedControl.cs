@@ -75,6 +75,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Implementation
 
 	    public void SetEndpointSelectionPolicy([CanBeNull] UAEndpointSelectionPolicy policy)
 	    {
+	        _policy = null;
 	        this.allowZeroSecurityLevelCheckBox.Checked = policy?.AllowZeroSecurityLevel ?? false;
 	        this.rejectObsoleteSecurityPoliciesCheckBox.Checked = policy?.RejectObsoleteSecurityPolicies ?? false;
 	        // A null policy leaves no radio button checked, and GetEndpointSelectionPolicy returns
