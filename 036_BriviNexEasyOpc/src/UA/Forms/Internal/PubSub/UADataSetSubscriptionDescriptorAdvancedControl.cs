@@ -44,13 +44,12 @@ namespace BriviNex.EasyOpc.UA.Forms.Internal.PubSub
                     return null;
                 // Properties
                 UAPubSubObjectDescriptor connectionDescriptor = pubSubConnectionDescriptorAdvancedControl.Value;
-                // The connection descriptor object already held in _value is kept. Only its custom
-                // property dictionary is replaced with the one edited in the sub-control; other
-                // settings stay as set. A null from the sub-control leaves the dictionary
+                // The connection descriptor edited in the sub-control replaces the one held in
+                // _value. A null from the sub-control leaves the existing descriptor
                 // untouched.
                 if (connectionDescriptor != null)
                 {
-                    ((UAPubSubObjectDescriptor)_value.ConnectionDescriptor).CustomPropertyValueDictionary = connectionDescriptor.CustomPropertyValueDictionary;
+                    _value.ConnectionDescriptor = (UAPubSubConnectionDescriptor)connectionDescriptor;
                 }
 
                 //*** FilterSubscriberGroupDescriptorAdvancedControl ***//
