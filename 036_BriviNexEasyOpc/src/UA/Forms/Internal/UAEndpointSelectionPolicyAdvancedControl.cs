@@ -90,6 +90,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Internal
 		{
 			Always.RequiresNotNull(policy, "policy");
 
+			_policy = null;
 			this.allowZeroSecurityLevelCheckBox.Checked = policy.AllowZeroSecurityLevel;
 			this.rejectObsoleteSecurityPoliciesCheckBox.Checked = policy.RejectObsoleteSecurityPolicies;
 			// A preference outside these three values leaves the radio buttons as they were.
@@ -106,7 +107,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Internal
 					break;
 			}
 
-			// The policy is stored only after the controls are loaded, so on the first call the
+			// The policy is stored only after the controls are loaded, so on every call the
 			// CheckedChanged handlers raised above find it null and skip UpdateMessages. The
 			// explicit calls below then refresh the messages and color once.
 			_policy = policy;
