@@ -276,8 +276,8 @@ public class UADataSetHeaderControl : UserValueControl
 
         dataSetClassIdTextBox.Text = _value?.HasDataSetClassId == true ? _value.DataSetClassIdString : "";
         // The UTC and local labels sit at the same spot and share a mnemonic, so exactly one of
-        // each pair must be visible. These Visible assignments are the only thing that keeps them
-        // from overlapping.
+        // each pair must be visible. The UTC labels start hidden (matching the default local
+        // timestamps), and these Visible assignments keep them from overlapping afterwards.
         configurationVersionMajorUtcLabel.Visible = !_localTimestamps;
         configurationVersionMajorLocalLabel.Visible = _localTimestamps;
 
@@ -554,6 +554,7 @@ public class UADataSetHeaderControl : UserValueControl
         this.configurationVersionMajorUtcLabel.Size = new System.Drawing.Size(174, 13);
         this.configurationVersionMajorUtcLabel.TabIndex = 9;
         this.configurationVersionMajorUtcLabel.Text = "Configuration &version - major (UTC):";
+        this.configurationVersionMajorUtcLabel.Visible = false;
         // 
         // configurationVersionMinorUtcLabel
         // 
@@ -564,6 +565,7 @@ public class UADataSetHeaderControl : UserValueControl
         this.configurationVersionMinorUtcLabel.Size = new System.Drawing.Size(66, 13);
         this.configurationVersionMinorUtcLabel.TabIndex = 11;
         this.configurationVersionMinorUtcLabel.Text = "&minor (UTC):";
+        this.configurationVersionMinorUtcLabel.Visible = false;
         // 
         // originLabel
         // 
