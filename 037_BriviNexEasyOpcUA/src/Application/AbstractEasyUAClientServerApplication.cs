@@ -1245,9 +1245,8 @@ namespace BriviNex.EasyOpc.UA.Application
             Always.RequiresNotNull(asyncResult, nameof(asyncResult));
             Always.RequiresState<ObjectDisposedException>(!IsDisposed);
             ObtainNewCertificateBackgroundWorker backgroundWorker = GetObtainNewCertificateBackgroundWorker(asyncResult);
-            // Blocks until OnRunWorkerCompleted has set the event. That happens after the async
-            // callback has run, so End may be called from inside the callback only if the callback
-            // does not wait on itself.
+            // Blocks until OnRunWorkerCompleted has set the event. That happens before the async
+            // callback runs, so End may also be called from inside the callback.
             backgroundWorker.AsyncWaitHandle.WaitOne();
             // Rethrows the worker's exception with its original stack trace. This is checked
             // before the result because a failed run also leaves PkiCertificateDictionary null.
@@ -1807,7 +1806,8 @@ namespace BriviNex.EasyOpc.UA.Application
         /// </summary>
         [ThrowsNothing]
         private bool CanFindOwnCertificatePrivateKey([NotNull] string certificateSubId, [NotNull] UANodeId certificateTypeId, [NotNull] string privateKeyPassword)
-            => ValueResult.PerformOperation(() => FindOwnCertificatePrivateKey(certificateSubId, certificateTypeId, privateKeyPassword)).Succeeded;
+            => ValueResult.PerformOperation(() => FindOwnCertificatePrivateKey(certificateSubId, certificateTypeId, privateKeyPassword)) is var result
+               && result.Succeeded && result.Value != null;
 
         /// <summary>
         /// The GDS application record that corresponds to this application, as known and updated by the application.
@@ -2275,15 +2275,15 @@ namespace BriviNex.EasyOpc.UA.Application
 
             /// <summary>
             /// Completion order matters. IsCompleted is set before the callback runs, so a callback
-            /// that calls End sees a finished operation. The wait handle is signalled last, so
-            /// End's WaitOne returns only after the callback has finished.
+            /// that calls End sees a finished operation. The wait handle is signalled before the
+            /// callback runs, so End's WaitOne returns even when called from the callback.
             /// </summary>
             [ThrowsNothing]
             private void OnRunWorkerCompleted([NotNull] object sender, [NotNull] RunWorkerCompletedEventArgs e)
             {
                 IsCompleted = true;
-                _asyncCallback?.Invoke(this);
                 _completedEvent.Set();
+                _asyncCallback?.Invoke(this);
             }
 
             /// <summary>
