@@ -11,7 +11,7 @@ namespace BriviNex.EasyOpc.UA.Application.ComTypes
     [ComVisible(true)]
     [Description("Exposes events of the EasyUAClientServerApplication object.")]
     [Guid("EC6416F4-BEEB-4DB9-A698-22626D5ACFF1")]
-    [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     [InterfaceKind(ComInterfaceKind.Events)]
     [VBScriptCompatible(false)]
     public interface DEasyUAClientServerApplicationEvents
