@@ -95,7 +95,9 @@ namespace BriviNex.EasyOpc.UA.Boxing.Redistributables
             if (libraryBoxException != null)
                 return libraryBoxException;
 
-            BoxUABinary("Opc.Ua.CertificateGenerator.exe", 32);
+            Exception binaryBoxException = BoxUABinary("Opc.Ua.CertificateGenerator.exe", 32);
+            if (binaryBoxException != null)
+                return binaryBoxException;
 
             return null;
         }
