@@ -29,7 +29,7 @@ namespace BriviNex.GalnoFen.UA.Sdk.PubSub.MessageMappings.Uadp
         private readonly Lazy<UadpNetworkMessageFormatter> _lazyUadpNetworkMessageFormatter;
 
         /// <summary>
-        /// Guarded by locking the set itself. Add, Remove and the whole delivery loop in Emit all
+        /// Guarded by locking the set itself. Add, Remove and the snapshot taken in Emit all
         /// take this lock.
         /// </summary>
         [NotNull]
@@ -272,16 +272,18 @@ namespace BriviNex.GalnoFen.UA.Sdk.PubSub.MessageMappings.Uadp
 
         private void Emit([NotNull] byte[] messageData)
         {
+            List<IObserver<byte[]>> observers;
             lock (this._observers)
             {
-                // OnNext runs concurrently for different observers, and every observer gets the
-                // same array instance. The call returns only after all observers finish, still
-                // inside both locks.
-                Parallel.ForEach(this._observers, observer =>
-                {
-                    this.ObserverOnNext(messageData, observer);
-                });
+                observers = new List<IObserver<byte[]>>(this._observers);
             }
+            // OnNext runs concurrently for different observers, and every observer gets the
+            // same array instance. The call returns only after all observers finish, still
+            // inside the serialize lock.
+            Parallel.ForEach(observers, observer =>
+            {
+                this.ObserverOnNext(messageData, observer);
+            });
         }
 
         private void ObserverFailed([NotNull] Exception exception)
