@@ -66,8 +66,8 @@ public class UAFieldMetaDataBrowseNode :
     public UAFieldMetaDataBrowseNode([NotNull] UAFieldMetaData fieldMetaData, int? fieldIndex)
         : base(Always.PassThroughNonNull(fieldMetaData, nameof(fieldMetaData)))
     {
-        // The copy constructor copies only the index. Every settable context property of the copy
-        // starts out null.
+        // Every settable context property starts out null, except the published dataset name,
+        // which starts out empty.
         FieldIndex = fieldIndex;
     }
 
@@ -79,9 +79,21 @@ public class UAFieldMetaDataBrowseNode :
         : base(Always.PassThroughNonNull(fieldMetaDataBrowseNode, nameof(fieldMetaDataBrowseNode)))
     {
         // The base copy shares the wrapped field meta-data. The descriptors and elements set
-        // through the properties are not copied, so a clone compares unequal to its source once
-        // any of them is set.
+        // through the properties are shared with the source as well.
         FieldIndex = fieldMetaDataBrowseNode.FieldIndex;
+        DataSetMetaData = fieldMetaDataBrowseNode.DataSetMetaData;
+        DataSetWriterElement = fieldMetaDataBrowseNode.DataSetWriterElement;
+        DataSetWriterDescriptor = fieldMetaDataBrowseNode.DataSetWriterDescriptor;
+        _groupDataSetWriterElements = fieldMetaDataBrowseNode._groupDataSetWriterElements;
+        PublishedDataSetElement = fieldMetaDataBrowseNode.PublishedDataSetElement;
+        _publishedDataSetName = fieldMetaDataBrowseNode._publishedDataSetName;
+        PublishedDataSetSourceElement = fieldMetaDataBrowseNode.PublishedDataSetSourceElement;
+        PubSubConfigurationElement = fieldMetaDataBrowseNode.PubSubConfigurationElement;
+        PubSubConnectionDescriptor = fieldMetaDataBrowseNode.PubSubConnectionDescriptor;
+        PubSubConnectionElement = fieldMetaDataBrowseNode.PubSubConnectionElement;
+        PubSubResolverDescriptor = fieldMetaDataBrowseNode.PubSubResolverDescriptor;
+        WriterGroupElement = fieldMetaDataBrowseNode.WriterGroupElement;
+        WriterGroupDescriptor = fieldMetaDataBrowseNode.WriterGroupDescriptor;
     }
 
     #endregion
@@ -227,8 +239,8 @@ public class UAFieldMetaDataBrowseNode :
     /// <returns>A copy.</returns>
     public override object Clone()
     {
-        // The result is built by the copy constructor, so it carries FieldIndex and the wrapped
-        // meta-data but none of the settable properties.
+        // The result is built by the copy constructor, so it carries FieldIndex, the wrapped
+        // meta-data and the settable properties.
         return DeepClone();
     }
 
