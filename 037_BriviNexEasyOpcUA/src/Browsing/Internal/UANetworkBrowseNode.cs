@@ -61,10 +61,11 @@ namespace BriviNex.EasyOpc.UA.Browsing.Internal
         public UANetworkBrowseNode([NotNull] UANetworkBrowseNode networkBrowseNode)
             : this((HostBrowseNode)networkBrowseNode.PassThroughNonNull(nameof(networkBrowseNode)))
         {
-            // The chained constructor resets EndpointBrowseType to DiscoveryEndpoints, so both
-            // values are copied again afterwards to carry over the source node's settings.
+            // The chained constructor resets EndpointBrowseType and DiscoveryEndpointDisplay to their
+            // defaults, so these values are copied again afterwards to carry over the source node's settings.
             EnableNetworkDiscovery = networkBrowseNode.EnableNetworkDiscovery;
             EndpointBrowseType = networkBrowseNode.EndpointBrowseType;
+            DiscoveryEndpointDisplay = networkBrowseNode.DiscoveryEndpointDisplay;
         }
 
         /// <summary>
