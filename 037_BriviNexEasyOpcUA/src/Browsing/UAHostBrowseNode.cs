@@ -61,6 +61,7 @@ namespace BriviNex.EasyOpc.UA.Browsing
                 new UADiscoveryElementCollection(uaHostBrowseNode.DiscoveryElementCollection);
             EnableLocalDiscovery = uaHostBrowseNode.EnableLocalDiscovery;
             EndpointBrowseType = uaHostBrowseNode.EndpointBrowseType;
+            DiscoveryEndpointDisplay = uaHostBrowseNode.DiscoveryEndpointDisplay;
         }
 
         #endregion
