@@ -40,7 +40,7 @@ namespace BriviNex.EasyOpc.UA.Browsing
 
         /// <summary>
         /// Read when the application node sequence is enumerated. It picks SessionEndpoints or
-        /// Applications for local application nodes.
+        /// DiscoveryEndpoints for local application nodes.
         /// </summary>
         public bool ShowEndpoints { get; set; }
 
@@ -517,7 +517,7 @@ namespace BriviNex.EasyOpc.UA.Browsing
                     }
                     : new UALocalApplicationBrowseNode(discoveryElement.ApplicationUriString, discoveryElement)
                     {
-                        EndpointBrowseType = ShowEndpoints ? UAEndpointBrowseType.SessionEndpoints : UAEndpointBrowseType.Applications
+                        EndpointBrowseType = ShowEndpoints ? UAEndpointBrowseType.SessionEndpoints : UAEndpointBrowseType.DiscoveryEndpoints
                     };
             });
         }
