@@ -78,7 +78,8 @@ internal partial class UAComplexDataConverter
                 list => list.Select(tuple =>
                     SelectEncodeBodyArguments(tuple.Item2.Value, tuple.Item1)
                 )
-            );
+            )
+            .ToArray();
     // ReSharper restore PossibleNullReferenceException
 
     [CanBeNull]
