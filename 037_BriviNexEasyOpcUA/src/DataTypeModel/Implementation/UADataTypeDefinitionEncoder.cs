@@ -183,9 +183,11 @@ internal abstract class UADataTypeDefinitionEncoder<TEncoder> : UADataTypeDefini
 
         // Prepare bit arrays for values and valid bits
         var fieldCount = (int)maximumBitNumber + 1;
-        // The array holds one bit per position up to the highest bit number; for example, a
-        // highest bit of 5 gives 6 bits. Positions with no field stay false.
-        var bits = new BitArray(fieldCount);
+        // For ExtensionObject the array holds one bit per position up to the highest bit number;
+        // for example, a highest bit of 5 gives 6 bits. The integer forms use the full width of
+        // the built-in type. Positions with no field stay false.
+        var bits = new BitArray(enumTypeInfo.BuiltInType == UABuiltInType.ExtensionObject ?
+            fieldCount : maximumNumberOfBits);
         // Only ExtensionObject option sets carry a separate ValidBits mask. The fixed-width
         // integer forms have only the value bits.
         var validBits = enumTypeInfo.BuiltInType == UABuiltInType.ExtensionObject ?
