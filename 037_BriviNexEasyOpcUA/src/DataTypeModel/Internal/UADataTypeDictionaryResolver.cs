@@ -165,8 +165,8 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel.Internal
             if(!streamResult.Succeeded)
                 return ValueResult.FromFailed<byte[]>(streamResult);
             Stream stream = streamResult.Value;
-            // The input stream is never disposed here, so an opened file handle stays open after
-            // the copy; only the MemoryStream is released by this using block.
+            // Both the input stream and the MemoryStream are released by these using blocks.
+            using (stream)
             using (MemoryStream memoryStream = new MemoryStream())
             {
                 // TryCopyTo reports a copy failure as a returned exception rather than throwing,
