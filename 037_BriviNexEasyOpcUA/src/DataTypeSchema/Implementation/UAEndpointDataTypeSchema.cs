@@ -75,6 +75,8 @@ internal class UAEndpointDataTypeSchema : UADataTypeSchema
         // source's. The cache is not carried over.
         EndpointDescriptor = new UAEndpointDescriptor(endpointDataTypeSchema.EndpointDescriptor);
         _operationFactory = new UAOperationFactory(endpointDataTypeSchema._operationFactory);
+        _builtInTypeResultDictionary[UADataTypeIds.BaseDataType] = null!;
+        _builtInTypeResultDictionary[UADataTypeIds.Structure] = ValueResult.Success(UABuiltInType.ExtensionObject);
     }
 
     /// <summary>
@@ -305,6 +307,8 @@ internal class UAEndpointDataTypeSchema : UADataTypeSchema
     {
         if (builtInTypeResult is null)
             return ValueResult.Success<UADataTypeDescription>(null!);
+        if (!builtInTypeResult.Succeeded)
+            return ValueResult.FromFailed<UADataTypeDescription>(builtInTypeResult);
         return ValueResult.Success<UADataTypeDescription>(new UASimpleTypeDescription(dataTypeId, name, builtInTypeResult.Value));
 
     }
