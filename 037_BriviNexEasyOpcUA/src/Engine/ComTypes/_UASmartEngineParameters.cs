@@ -16,7 +16,7 @@ namespace BriviNex.EasyOpc.UA.Engine.ComTypes
     [Description("Contains heuristics such as how often are unused objects cleaned up, or how long are connections to session kept open.")]
     [Guid("61307AAA-A0B0-400B-A24B-0BC60694B324")]
     [InterfaceKind(ComInterfaceKind.Class)]
-    [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
+    [InterfaceType(ComInterfaceType.InterfaceIsDual)]
     [MembersFrom(typeof(_UAClientEngineParameters))]
     // ReSharper disable once ArrangeNamespaceBody
     public interface _UASmartEngineParameters
