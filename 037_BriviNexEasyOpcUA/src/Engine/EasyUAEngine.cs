@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
 using System.Linq;
+using System.Runtime.Remoting.Messaging;
 using System.Threading;
 using JetBrains.Annotations;
 using BriviNex.BaseLib;
@@ -179,14 +180,20 @@ namespace BriviNex.EasyOpc.UA.Engine
             }
 
             var asyncWaitHandles = new List<WaitHandle>();
+            var asyncResults = new List<IAsyncResult>();
             foreach (KeyValuePair<UASmartSession, List<KeyValuePair<int, UACallArguments>>> pair in callListDictionary)
             {
                 UASmartSession smartSession = pair.Key;
                 List<KeyValuePair<int, UACallArguments>> callList = pair.Value;
                 IAsyncResult result = BeginCallList(smartSession, callList, valueArrayResultArray, null, null);
                 asyncWaitHandles.Add(result.AsyncWaitHandle);
+                asyncResults.Add(result);
             }
             bool success = WaitHandleUtilities.WaitAllBetter(asyncWaitHandles.ToArray());
+            foreach (IAsyncResult asyncResult in asyncResults)
+            {
+                ((Action<UASmartSession, List<KeyValuePair<int, UACallArguments>>, ValueArrayResult[]>)((AsyncResult)asyncResult).AsyncDelegate).EndInvoke(asyncResult);
+            }
         }
 
         private static void CallList([NotNull] UASmartSession smartSession,
@@ -501,14 +508,20 @@ namespace BriviNex.EasyOpc.UA.Engine
             }
 
             var asyncWaitHandles = new List<WaitHandle>();
+            var asyncResults = new List<IAsyncResult>();
             foreach (KeyValuePair<UASmartSession, List<KeyValuePair<int, UAReadArguments>>> pair in readListDictionary)
             {
                 UASmartSession smartSession = pair.Key;
                 List<KeyValuePair<int, UAReadArguments>> readList = pair.Value;
                 IAsyncResult result = BeginReadList(smartSession, readList, attributeDataResultArray, null, null);
                 asyncWaitHandles.Add(result.AsyncWaitHandle);
+                asyncResults.Add(result);
             }
             bool success = WaitHandleUtilities.WaitAllBetter(asyncWaitHandles.ToArray());
+            foreach (IAsyncResult asyncResult in asyncResults)
+            {
+                ((Action<UASmartSession, List<KeyValuePair<int, UAReadArguments>>, UAAttributeDataResult[]>)((AsyncResult)asyncResult).AsyncDelegate).EndInvoke(asyncResult);
+            }
         }
 
         private static void ReadList([NotNull] UASmartSession smartSession,
@@ -571,14 +584,20 @@ namespace BriviNex.EasyOpc.UA.Engine
             }
 
             var asyncWaitHandles = new List<WaitHandle>();
+            var asyncResults = new List<IAsyncResult>();
             foreach (KeyValuePair<EasyUASession, List<KeyValuePair<int, UAWriteArguments>>> pair in writeListDictionary)
             {
                 EasyUASession session = pair.Key;
                 List<KeyValuePair<int, UAWriteArguments>> writeList = pair.Value;
                 IAsyncResult result = BeginWriteList(session, writeList, writeResultArray, null, null);
                 asyncWaitHandles.Add(result.AsyncWaitHandle);
+                asyncResults.Add(result);
             }
             bool success = WaitHandleUtilities.WaitAllBetter(asyncWaitHandles.ToArray());
+            foreach (IAsyncResult asyncResult in asyncResults)
+            {
+                ((Action<EasyUASession, List<KeyValuePair<int, UAWriteArguments>>, UAWriteResult[]>)((AsyncResult)asyncResult).AsyncDelegate).EndInvoke(asyncResult);
+            }
         }
 
         private static void WriteList([NotNull] EasyUASession session,
@@ -973,7 +992,7 @@ namespace BriviNex.EasyOpc.UA.Engine
         public Exception DiscoverApplications(string discoveryHost, UAHostParameters hostParameters, UADiscoveryParameters discoveryParameters,
             UAApplicationTypes applicationTypes, out UAApplicationElementCollection applicationElementCollection)
         {
-            return base.DiscoverApplications(discoveryHost, hostParameters, this.DiscoveryParameters, applicationTypes, out applicationElementCollection);
+            return base.DiscoverApplications(discoveryHost, hostParameters, discoveryParameters, applicationTypes, out applicationElementCollection);
         }
 
         /////////////////////////////////////////////////////////////////////////
@@ -1136,6 +1155,8 @@ namespace BriviNex.EasyOpc.UA.Engine
                 var handleArray = new int[monitorArgumentsArray.Length];
                 var smartSessions = new HashSet<UASmartSession>();
                 var smartSubscriptions = new UASmartSubscription[count];
+                try
+                {
                 for (int index = 0; index < count; index++)
                 {
                     EasyUAMonitoredItemArguments monitoredItemArguments = monitorArgumentsArray[index];
@@ -1170,9 +1191,12 @@ namespace BriviNex.EasyOpc.UA.Engine
                     easyMonitoredItem.Handle = handle;
                     handleArray[index] = handle;
                 }
-
-                // Everything's been prepared, so we now add the monitored items in subscriptions from which we have obtained them
-                smartSubscriptions.Where(subscription => subscription != null).ForEach(subscription => subscription.UnlockMonitoredItems());
+                }
+                finally
+                {
+                    // Everything's been prepared, so we now add the monitored items in subscriptions from which we have obtained them
+                    smartSubscriptions.Where(subscription => subscription != null).ForEach(subscription => subscription.UnlockMonitoredItems());
+                }
 
                 foreach (UASmartSession smartSession in smartSessions)
                 {
