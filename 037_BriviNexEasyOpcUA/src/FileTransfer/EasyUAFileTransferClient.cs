@@ -80,6 +80,7 @@ namespace BriviNex.EasyOpc.UA.FileTransfer
         public EasyUAFileTransferClient([NotNull] EasyUAFileTransferClient fileTransferClient)
             : base(Always.PassThroughNonNull(fileTransferClient, nameof(fileTransferClient)))
         {
+            _parameters = new EasyUAFileTransferClientParameters(fileTransferClient.Parameters);
         }
 
         /// <summary>
@@ -753,8 +754,8 @@ namespace BriviNex.EasyOpc.UA.FileTransfer
         [ThrowsNothing]
         public override object Clone()
         {
-            // Cloning goes through the copy constructor, which delegates copying to the base
-            // class.
+            // Cloning goes through the copy constructor, which copies Parameters and
+            // delegates copying of the rest to the base class.
             return DeepClone();
         }
 
