@@ -281,7 +281,7 @@ namespace BriviNex.EasyOpc.UA.Gds
             // filter Output if the ApplicationTypes InputArgument did not pass in the method with all InputArguments
             if (!needsFilteringOfOutput)
                 applications = applications
-                    .Where(description => (description.ApplicationType & applicationTypes) == applicationTypes).ToArray();
+                    .Where(description => applicationTypesLong == 0 || (description.ApplicationType & applicationTypes) != 0).ToArray();
         }
 
         /// <summary>
