@@ -117,17 +117,16 @@ internal class TracingEasyUACertificateManagement : IEasyUACertificateManagement
             TraceSource.TraceEvent(System.Diagnostics.TraceEventType.Error, 0, "{0} {1}: {2} {3}, {4} {5}, {6} {7} -> *** {8}", counterValue, "FinishRequest", "gdsEndpointDescriptor", gdsEndpointDescriptor, "applicationId", applicationId, "requestId", requestId, e.InnerException);
             throw;
         }
-        // Array contents are reduced to lengths here. The private key length is read with a
-        // null-conditional, so an absent key logs an empty length instead of throwing; the
-        // certificate and issuer arrays are read directly.
-        TraceSource.TraceInformation("{0} {1}: {2} {3}, {4} {5}, {6} {7} -> {8} [{9}], {10} [{11}], {12} [{13}]", counterValue, "FinishRequest", "gdsEndpointDescriptor", gdsEndpointDescriptor, "applicationId", applicationId, "requestId", requestId, "certificate", certificate.Length, "formattedPrivateKey", formattedPrivateKey?.Length, "issuerCertificateArray", issuerCertificateArray.Length);
-        // Full byte contents are written only at Verbose, so they appear only when the switch is
-        // raised above its Error default.
+        // Array contents are reduced to lengths here. All lengths are read with a
+        // null-conditional, so an absent array logs an empty length instead of throwing.
+        TraceSource.TraceInformation("{0} {1}: {2} {3}, {4} {5}, {6} {7} -> {8} [{9}], {10} [{11}], {12} [{13}]", counterValue, "FinishRequest", "gdsEndpointDescriptor", gdsEndpointDescriptor, "applicationId", applicationId, "requestId", requestId, "certificate", certificate?.Length, "formattedPrivateKey", formattedPrivateKey?.Length, "issuerCertificateArray", issuerCertificateArray?.Length);
+        // Full certificate contents are written only at Verbose, so they appear only when the
+        // switch is raised above its Error default. The private key appears only as a fixed mask.
         TraceSource.TraceEvent(System.Diagnostics.TraceEventType.Verbose, 0, "{0} {1} -> {2} {3}", counterValue, "FinishRequest", "certificate", certificate);
-        TraceSource.TraceEvent(System.Diagnostics.TraceEventType.Verbose, 0, "{0} {1} -> {2} {3}", counterValue, "FinishRequest", "formattedPrivateKey", formattedPrivateKey);
+        TraceSource.TraceEvent(System.Diagnostics.TraceEventType.Verbose, 0, "{0} {1} -> {2} {3}", counterValue, "FinishRequest", "formattedPrivateKey", formattedPrivateKey is null ? null : "********");
         // Each issuer certificate gets its own Verbose line under the same call number; an empty
         // array adds none.
-        for (var index = 0; index < issuerCertificateArray.Length; index++)
+        for (var index = 0; index < (issuerCertificateArray?.Length ?? 0); index++)
         {
             var element = issuerCertificateArray[index];
             TraceSource.TraceEvent(System.Diagnostics.TraceEventType.Verbose, 0, "{0} {1} -> {2} {3}", counterValue, "FinishRequest", "issuerCertificate", element);
