@@ -245,7 +245,7 @@ internal class DelegatingEasyUAClient : ForwardingEasyUAClient
                             arguments.AutoConditionRefresh)).AsArray();
             }
 
-            InnerClient.ChangeMultipleMonitoredItemSubscriptions(dataChangeArgumentsArrayToUse);
+            InnerChangeMultipleMonitoredItemSubscriptions(InnerClient, dataChangeArgumentsArrayToUse);
             return;
         }
 
@@ -359,7 +359,8 @@ internal class DelegatingEasyUAClient : ForwardingEasyUAClient
             throw new NotImplementedException().SetErrorId("BriviNex.{68B1CA5D}");
         }
 
-        return base.IsKnownMonitoredItemSubscriptionHandle(handle);
+        return SubscriptionTargetClient.IsKnownMonitoredItemSubscriptionHandle(handle) ||
+               (RequiresHandleMapping && FailedMonitoredItemSubscriptionDictionary.ContainsKey(handle));
     }
 
     ////--------------------------------------------------------------------------------
@@ -399,7 +400,7 @@ internal class DelegatingEasyUAClient : ForwardingEasyUAClient
 
         if (DoesUndelegateDataChangeNotificationEventArgs)
         {
-            result = result.AsParallel().Select(UndelegateDataChangeNotificationEventArgs).ToArray();
+            result = result.AsParallel().AsOrdered().Select(UndelegateDataChangeNotificationEventArgs).ToArray();
         }
 
         return result;
@@ -441,7 +442,7 @@ internal class DelegatingEasyUAClient : ForwardingEasyUAClient
 
         if (DoesUndelegateEventNotificationEventArgs)
         {
-            result = result.AsParallel().Select(UndelegateEventNotificationEventArgs).ToArray();
+            result = result.AsParallel().AsOrdered().Select(UndelegateEventNotificationEventArgs).ToArray();
         }
 
         return result;
@@ -1161,6 +1162,7 @@ internal class DelegatingEasyUAClient : ForwardingEasyUAClient
     private ValueResult<EasyUAMonitoredItemArguments> DelegateMonitoredItemArguments(
         [NotNull] EasyUAMonitoredItemArguments monitoredItemArguments)
     {
+        var originalMonitoredItemArguments = monitoredItemArguments;
         if (DoesTransformMonitoredItemArguments)
         {
             var newResult = TransformMonitoredItemArguments(monitoredItemArguments);
@@ -1175,11 +1177,11 @@ internal class DelegatingEasyUAClient : ForwardingEasyUAClient
         // Clone and attach the original monitored item arguments:
         var monitoredItemArgumentsClone = (EasyUAMonitoredItemArguments)monitoredItemArguments.MemberwiseClone();
         // The clone sent to the inner client carries a delegation record holding a copy of the
-        // transformed arguments and this instance; notifications and argument queries are mapped
+        // arguments the caller passed and this instance; notifications and argument queries are mapped
         // back through it, and the owner check stops another level of a delegation chain from
         // claiming it.
         monitoredItemArgumentsClone.State = new ComponentDelegationRecord<EasyUAMonitoredItemArguments, DelegatingEasyUAClient>(
-            new EasyUAMonitoredItemArguments(monitoredItemArguments), this);
+            new EasyUAMonitoredItemArguments(originalMonitoredItemArguments), this);
         // Callbacks are cleared on the clone so the inner client does not invoke them;
         // InnerClientOnDataChangeNotification and InnerClientOnEventNotification invoke the
         // callback after mapping the arguments back, so each callback runs once and sees the
@@ -1277,9 +1279,9 @@ internal class DelegatingEasyUAClient : ForwardingEasyUAClient
 
         EasyUAMonitoredItemArguments monitoredItemArguments;
         Exception monitoredItemArgumentsException;
-        // RequiresBackEnd is always false, so this branch is never taken as the code stands, and
-        // the arguments always come from the client and are mapped back.
-        if (RequiresBackEnd && FailedMonitoredItemSubscriptionDictionary.ContainsKey(handle))
+        // Items whose subscription failed are not known to the client, so their arguments come
+        // from the failure record; other arguments come from the client and are mapped back.
+        if (FailedMonitoredItemSubscriptionDictionary.ContainsKey(handle))
         {
             (monitoredItemArguments, monitoredItemArgumentsException) = GetFailedItemSubscription(handle);
         }
@@ -1321,11 +1323,11 @@ internal class DelegatingEasyUAClient : ForwardingEasyUAClient
             transformedSubscriptionParameters = requestSubscriptionParameters;
         }
 
-        // The transformed parameters are returned only when the transformation failed, and are
-        // null otherwise. The failed branches of DelegatedChangeMultipleMonitoredItemSubscriptions
+        // The transformed parameters are returned when the transformation succeeded, and the
+        // requested parameters otherwise. The failed branches of DelegatedChangeMultipleMonitoredItemSubscriptions
         // read them, and the succeeding branches pass them on as they are returned here.
-        return (handle, monitoredItemArguments, monitoredItemArgumentsException, exception, exception == null ? null : transformedMonitoringParameters,
-            exception == null ? null : transformedSubscriptionParameters, monitoredItemArguments.AutoConditionRefresh);
+        return (handle, monitoredItemArguments, monitoredItemArgumentsException, exception, exception == null ? transformedMonitoringParameters : requestMonitoringParameters,
+            exception == null ? transformedSubscriptionParameters : requestSubscriptionParameters, subscriptionChangeArguments.AutoConditionRefresh);
     }
 
     (EasyUAMonitoredItemArguments MonitoredItemArguments, Exception Exception) GetFailedItemSubscription(int handle)
@@ -1464,8 +1466,9 @@ internal class DelegatingEasyUAClient : ForwardingEasyUAClient
 
         // Optimization: make only one clone
         callArguments = (UACallArguments)callArguments.MemberwiseClone();
-        // Only the object node and the endpoint are copied onto the clone; the transformed method
-        // node descriptor is not assigned to it.
+        // The object node, the endpoint and the transformed method node descriptor are copied
+        // onto the clone.
+        callArguments.MethodNodeDescriptor = transformedMethodNodeDescriptor;
         callArguments.NodeDescriptor = transformedNodeArguments.NodeDescriptor;
         callArguments.EndpointDescriptor = transformedNodeArguments.EndpointDescriptor;
         return ValueResult.Success(callArguments);
