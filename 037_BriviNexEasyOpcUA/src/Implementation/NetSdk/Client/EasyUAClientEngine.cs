@@ -1129,7 +1129,7 @@ namespace BriviNex.EasyOpc.UA.Implementation.NetSdk.Client
                     // Every subscription locked in the first loop is unlocked here, including the
                     // original ones that were released. New subscriptions are unlocked separately
                     // below.
-                    smartClientSubscriptionArray.ForAll(subscription => subscription.UnlockMonitoredItems());
+                    smartClientSubscriptionArray.ForAll(subscription => subscription?.UnlockMonitoredItems());
 
                     // Release smart subscriptions.
                     newSmartClientSubscriptions.ForEach(subscription => subscription.UnlockMonitoredItems());
