@@ -826,13 +826,12 @@ using BriviNex.BaseLib.Extensions;
                         var hasLdsCapability = discoveryElement.HasCapability("LDS") ?? false;
                         var mayBeServer = !hasLdsCapability;
                         // Requiring Server excludes elements that have the LDS capability. If both
-                        // bits are set, the two conditions exclude each other, so only elements
-                        // that pass both tests survive.
-                        if (mustBeServer && !mayBeServer)
-                            return false;
-                        if (mustBeDiscoveryServer && !hasLdsCapability)
-                            return false;
-                        return true;
+                        // bits are set, an element is kept when it passes either test.
+                        if (mustBeServer && mayBeServer)
+                            return true;
+                        if (mustBeDiscoveryServer && hasLdsCapability)
+                            return true;
+                        return false;
                     }));
             }
             return discoveryElements;
