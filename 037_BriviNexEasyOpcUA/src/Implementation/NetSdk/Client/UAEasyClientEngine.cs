@@ -1136,7 +1136,7 @@ internal sealed class UAEasyClientEngine : UAEasyClientEngineBase, IUAEasyClient
             finally
             {
                 // Unlock used smart subscriptions
-                currentSubscriptionArray.ForAll(subscription => subscription.UnlockMonitoredItems());
+                currentSubscriptionArray.ForAll(subscription => subscription?.UnlockMonitoredItems());
 
                 // Unlock new smart subscriptions
                 newSubscriptionList.ForEach(subscription => subscription.UnlockMonitoredItems());
