@@ -496,7 +496,7 @@ namespace BriviNex.EasyOpc.UA.Implementation.NetSdk.ClientServer
                     from discoveryElement in discoveryElementCollection
                     let isDiscoveryServer = discoveryElement.ServerCapabilities.Contains("LDS")
                     let isRealServer = !isDiscoveryServer
-                    where !(mustBeServer && !isRealServer) && !(mustBeDiscoveryServer && !isDiscoveryServer)
+                    where (mustBeServer && isRealServer) || (mustBeDiscoveryServer && isDiscoveryServer)
                     select discoveryElement);
             }
 
