@@ -108,16 +108,15 @@ namespace BriviNex.EasyOpc.UA.Implementation.NetSdk.PubSub
             // Raise initial messages
             dataSetSubscriptionEntry.RaiseInitialMessages(Timing.GetTickCount64(), SystemClock.UtcNow, this);
             // Replay happens before the entry is added to the set, and only while the reader is in
-            // a succeeded state. The replayed frames go through RaiseDataSetMessages, so they
-            // reach every entry already in the set as well.
-            if (this.ReaderResult.Succeeded && dataSetSubscriptionEntry is EasyUADataSetSubscriptionEntry)
+            // a succeeded state. The replayed frames are delivered to the new entry only.
+            if (this.ReaderResult.Succeeded && dataSetSubscriptionEntry is EasyUADataSetSubscriptionEntry easyEntry)
             {
                 // Assembled data frames
                 lock (_retainedFrameDataKeyedCollection)
                     foreach ((UADataSetData dataSetData, bool canBeDataMessage, bool canBeEventMessage,
                              bool isDeltaFrame) in _retainedFrameDataKeyedCollection)
-                        RaiseDataSetMessages(dataSetData, canBeDataMessage,
-                            canBeEventMessage, isDeltaFrame);
+                        RaiseDataSetMessage(easyEntry, dataSetData, canBeDataMessage,
+                            canBeEventMessage);
             }
             // Adding an entry that is already present is not supported by AddNew.
             lock (DataSetSubscriptionEntries)
@@ -334,6 +333,27 @@ namespace BriviNex.EasyOpc.UA.Implementation.NetSdk.PubSub
                     dataSetDataCopy);
                 easyDataSetSubscriptionEntry.EasySubscriber.RaiseDataSetMessage(args);
             }
+        }
+
+        private void RaiseDataSetMessage([NotNull] EasyUADataSetSubscriptionEntry easyDataSetSubscriptionEntry,
+            [NotNull] UADataSetData dataSetData, bool canBeDataMessage, bool canBeEventMessage)
+        {
+            UADataSetSubscriptionDescriptor subscriptionDescriptor =
+                easyDataSetSubscriptionEntry.ResolvedDataSetSubscriptionDescriptor;
+            if (!dataSetData.Satisfies(subscriptionDescriptor, canBeDataMessage, canBeEventMessage, out bool isData,
+                out bool isEvent, out System.Collections.Generic.List<string> selectedFieldNames))
+            {
+                return;
+            }
+
+            var dataSetDataCopy = new UADataSetData(dataSetData, false)
+            {
+                IsData = isData, IsEvent = isEvent,
+            };
+
+            var args = new EasyUADataSetMessageEventArgs(OperationResult.Success, easyDataSetSubscriptionEntry,
+                dataSetDataCopy);
+            easyDataSetSubscriptionEntry.EasySubscriber.RaiseDataSetMessage(args);
         }
 
         private void RaiseErrorMessages(long tick, System.DateTimeOffset dateTimeOffset,
