@@ -36,7 +36,7 @@ namespace BriviNex.EasyOpc.UA.Implementation
 
         /// <summary>
         /// Test metadata declares that assigning null to this property is expected to throw
-        /// ArgumentNullException; the setter itself has no such check.
+        /// ArgumentNullException; the setter enforces this.
         /// </summary>
         [InvalidValue((string)null, typeof(ArgumentNullException))]
         [NotNull]
@@ -44,7 +44,7 @@ namespace BriviNex.EasyOpc.UA.Implementation
         public UAAttributeData AttributeData
         {
             get { return _attributeData; }
-            set { _attributeData = value; }
+            set { _attributeData = Check.PassThroughNonNull(value, "value"); }
         }
 
         /// <summary>
