@@ -56,8 +56,8 @@ namespace BriviNex.EasyOpc.UA.Interaction
         // method
         public Task GenericMessage(string message, int millisecondsTimeout)
         {
-            // This task is created but never started, so awaiting it never completes.
-            return new Task(() => { });
+            // The returned task is already complete, so awaiting it returns at once.
+            return Task.FromResult(0);
         }
 
         // method
