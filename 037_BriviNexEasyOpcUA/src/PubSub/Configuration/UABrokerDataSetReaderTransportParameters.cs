@@ -110,7 +110,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.Configuration
 			_authenticationProfileUriString = sdkBrokerDataSetReaderTransportData.AuthenticationProfileUri ?? string.Empty;
 			_metaDataQueueName = sdkBrokerDataSetReaderTransportData.MetaDataQueueName ?? string.Empty;
 			_queueName = sdkBrokerDataSetReaderTransportData.QueueName ?? string.Empty;
-			RequestedDeliveryGuarantee = sdkBrokerDataSetReaderTransportData.RequestedDeliveryGuarantee;
+			RequestedDeliveryGuarantee = (UABrokerTransportQualityOfService)sdkBrokerDataSetReaderTransportData.RequestedDeliveryGuarantee;
 			_resourceUriString = sdkBrokerDataSetReaderTransportData.ResourceUri ?? string.Empty;
 		}
 
