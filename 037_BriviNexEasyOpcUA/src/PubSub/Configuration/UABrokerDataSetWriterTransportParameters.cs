@@ -299,8 +299,8 @@ public class UABrokerDataSetWriterTransportParameters : UADataSetWriterTransport
             ? -1
             : sdkBrokerDataSetWriterTransportData.MetaDataUpdateTime;
         this._queueName = sdkBrokerDataSetWriterTransportData.QueueName ?? string.Empty;
-        // Taken as given. The SDK enum is assigned directly to this property's type.
-        this.RequestedDeliveryGuarantee = sdkBrokerDataSetWriterTransportData.RequestedDeliveryGuarantee;
+        // Taken as given. The SDK enum is cast to this property's type.
+        this.RequestedDeliveryGuarantee = (UABrokerTransportQualityOfService)sdkBrokerDataSetWriterTransportData.RequestedDeliveryGuarantee;
         this._resourceUriString = sdkBrokerDataSetWriterTransportData.ResourceUri ?? string.Empty;
     }
     #endregion
