@@ -269,7 +269,7 @@ public class UABrokerWriterGroupTransportParameters : UAWriterGroupTransportPara
         this._authenticationProfileUriString = brokerWriterGroupTransportData.AuthenticationProfileUri ?? string.Empty;
         this._queueName = brokerWriterGroupTransportData.QueueName ?? string.Empty;
         // The SDK enum value is taken as given.
-        this.RequestedDeliveryGuarantee = brokerWriterGroupTransportData.RequestedDeliveryGuarantee;
+        this.RequestedDeliveryGuarantee = (UABrokerTransportQualityOfService)brokerWriterGroupTransportData.RequestedDeliveryGuarantee;
         this._resourceUriString = brokerWriterGroupTransportData.ResourceUri ?? string.Empty;
     }
     #endregion
