@@ -148,7 +148,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.Configuration
             // Equals compares the base state and the set, so both must feed the hash. Adding a
             // string to the set changes this value, so don't change an instance while it is a key
             // in a hash-based collection.
-            return base.GetHashCode() * 397 ^ _supportedTransportProfileUriStringSet.HashCodeOfElements();
+            return base.GetHashCode() * 397 ^ _supportedTransportProfileUriStringSet.HashCodeOfElements(false);
         }
 
         /// <summary>
@@ -179,9 +179,10 @@ namespace BriviNex.EasyOpc.UA.PubSub.Configuration
             // The override passes only non-null values; derived callers must do the same.
             Always.RequiresNotNull(other, nameof(other));
 
-            // Sets match only when they enumerate the same strings in the same order.
+            // Sets match when they contain the same strings, in any order.
             return base.Equals(other)
-                   && _supportedTransportProfileUriStringSet.SequenceEqual(other._supportedTransportProfileUriStringSet);
+                   && !_supportedTransportProfileUriStringSet.Except(other._supportedTransportProfileUriStringSet).Any()
+                   && !other._supportedTransportProfileUriStringSet.Except(_supportedTransportProfileUriStringSet).Any();
         }
 
         [NotNull]
