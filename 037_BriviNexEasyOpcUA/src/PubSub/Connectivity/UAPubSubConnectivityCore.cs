@@ -383,7 +383,7 @@ public class UAPubSubConnectivityCore : ConnectivityBase
     [Description("Types of configuration parts supported by this service.")]
     IEnumerable<Type> IConfigurationService.PartTypes
     {
-        get => EnumerableUtilities.One(typeof(UAConnectivityConfiguration));
+        get => EnumerableUtilities.One(typeof(UAPubSubConnectivityConfiguration));
     }
 
     ////////////////////////////////////////////////////////////////////////////////////////////////////
