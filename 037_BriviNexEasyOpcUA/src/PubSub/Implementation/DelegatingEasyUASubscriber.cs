@@ -316,7 +316,8 @@ public override bool IsKnownDataSetSubscriptionHandle(int dataSetHandle)
 {
     if (!RequiresBackEnd)
     {
-        return base.IsKnownDataSetSubscriptionHandle(dataSetHandle);
+        return SubscriptionTargetSubscriber.IsKnownDataSetSubscriptionHandle(dataSetHandle)
+            || (RequiresHandleMapping && FailedDataSetSubscriptionDictionary.ContainsKey(dataSetHandle));
     }
     throw new NotImplementedException()
         .SetErrorId("BriviNex.{C878D4A2}");
@@ -344,9 +345,9 @@ public override EasyUADataSetMessageEventArgs[] PullMultipleDataSetMessages([Val
         return null;
     if (DoesUndelegateDataSetMessageEventArgs)
     {
-        // ToArray on an unordered parallel query may return messages in a different order than
-        // they were pulled.
-        result = result.AsParallel().Select(UndelegateDataSetMessageEventArgs).ToArray();
+        // The parallel query is ordered, so ToArray returns messages in the order they were
+        // pulled.
+        result = result.AsParallel().AsOrdered().Select(UndelegateDataSetMessageEventArgs).ToArray();
     }
     return result;
 }
@@ -400,6 +401,8 @@ public override void UnsubscribeAllDataSets()
     if (!RequiresBackEnd)
     {
         SubscriptionTargetSubscriber.UnsubscribeAllDataSets();
+        if (RequiresHandleMapping)
+            FailedDataSetSubscriptionDictionary.Clear();
     }
     else
     {
@@ -553,6 +556,7 @@ private void DelegatedUnsubscribeDataSetWithHandleMapping(int handleToUnsubscrib
 [NotNull]
 private ValueResult<EasyUASubscribeDataSetArguments> DelegateSubscribeDataSetArguments([NotNull] EasyUASubscribeDataSetArguments subscribeDataSetArguments)
 {
+    EasyUASubscribeDataSetArguments originalArguments = subscribeDataSetArguments;
     if (DoesTransformSubscribeDataSetArguments)
     {
         ValueResult<EasyUASubscribeDataSetArguments> transformResult = TransformSubscribeDataSetArguments(subscribeDataSetArguments);
@@ -566,7 +570,7 @@ private ValueResult<EasyUASubscribeDataSetArguments> DelegateSubscribeDataSetArg
     // The caller's arguments are copied at this point, so later edits by the caller do not change
     // what is restored on delivery.
     delegatedDataSetSubscribeArguments.State = new ComponentDelegationRecord<EasyUASubscribeDataSetArguments, DelegatingEasyUASubscriber>(
-        new EasyUASubscribeDataSetArguments(subscribeDataSetArguments), this);
+        new EasyUASubscribeDataSetArguments(originalArguments), this);
 
     // The external callback will be set by us (using a data set message); the inner one is an internal detail
     delegatedDataSetSubscribeArguments.Callback = null;
