@@ -411,10 +411,9 @@ namespace BriviNex.EasyOpc.UA.PubSub.InformationModel.Extensions
             // for every per-name lookup that follows.
             var dataSetFolderList = dataSetFolderPath.ToList();
             var collection = new SelectorKeyedCollection<string, UAPublishedDataSetElement>(element => element.Name);
-            // Each name returned for the subtree is looked up again with the starting folder path,
-            // not the folder where the name was found. When recursive is true and a name exists
-            // only in a subfolder, GetPublishedDataSetElement may throw UALogicalException.
-            foreach (var element in readOnlyPubSubConfiguration.GetPublishedDataSetNames(dataSetFolderList, recursive).Select(name => readOnlyPubSubConfiguration.GetPublishedDataSetElement(dataSetFolderList, name)))
+            // Each name returned for the subtree is looked up again in the folder where it was
+            // found, searching from the starting folder path downwards.
+            foreach (var element in readOnlyPubSubConfiguration.GetPublishedDataSetNames(dataSetFolderList, recursive).Select(name => readOnlyPubSubConfiguration.GetPublishedDataSetElement(readOnlyPubSubConfiguration.SearchPublishedDataSet(dataSetFolderList, name), name)))
             {
                 // Ignore duplicates
                 if (!collection.Contains(element.Name))
