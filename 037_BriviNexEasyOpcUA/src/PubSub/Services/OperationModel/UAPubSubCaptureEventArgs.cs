@@ -188,6 +188,7 @@ public class UAPubSubCaptureEventArgs : EasyUAPubSubMessageEventArgs
 		this._arguments = new UAPubSubSubscribeCaptureArguments(pubSubCaptureEventArgs.Arguments);
 		this._dateTime = pubSubCaptureEventArgs.DateTime;
 		this._tick = pubSubCaptureEventArgs.Tick;
+		this.RawCaptureData = (byte[]?)pubSubCaptureEventArgs.RawCaptureData?.Clone();
 	}
 
 	/// <summary>
