@@ -228,8 +228,8 @@ public class JsonUAMessageParser
                         if (hasMultipleNetworkMessages.Value)
                         {
                             // On the auto-recognition path the reader is positioned on '['.
-                            // ParseNetworkMessageArray expects that and does not read a first
-                            // token itself.
+                            // ParseNetworkMessageArray reads a first token itself only when
+                            // the reader has not read any token yet.
                             return ParseNetworkMessageArray(tickReceived, dateTimeOffsetReceived, origin,
                                 networkMessageParserCallbacks, jsonMessageParserCallbacks, dataSetMetaDataCallback,
                                 jsonTextReader, retain, compressed);
@@ -540,7 +540,7 @@ public class JsonUAMessageParser
     {
         // Comments are skipped until '['
         // ReSharper disable once EmptyEmbeddedStatement  // because this is a noisy C# “anti-pattern”; bug: additional empty embedded statement block for some reason not detected
-        while (jsonTextReader.TokenType == JsonToken.Comment && jsonTextReader.Read())
+        while ((jsonTextReader.TokenType == JsonToken.None || jsonTextReader.TokenType == JsonToken.Comment) && jsonTextReader.Read())
         {
         }
 
@@ -1735,7 +1735,7 @@ public class JsonUAMessageParser
         
         // Comments and other trivial values are skipped until '[' but not after that
         // ReSharper disable once EmptyEmbeddedStatement  // because this is a noisy C# “anti-pattern”; bug: additional empty embedded statement block for some reason not detected
-        while (jsonTextReader.TokenType == JsonToken.Comment && jsonTextReader.Read())
+        while ((jsonTextReader.TokenType == JsonToken.None || jsonTextReader.TokenType == JsonToken.Comment) && jsonTextReader.Read())
         {
         }
 
