@@ -253,7 +253,7 @@ internal class UadpDataSetPayloadFormatter
                     currentOffset = (currentDataSetOffset - offsetInNetworkMessage) + firstOffset;
                     // Seeking backwards lets a message overwrite earlier bytes; overlaps are
                     // reported afterwards by the range check below.
-                    if (currentOffset < stream.Length)
+                    if (currentOffset <= stream.Length)
                     {
                         stream.Seek(currentOffset, SeekOrigin.Begin);
                     }
@@ -285,9 +285,10 @@ internal class UadpDataSetPayloadFormatter
                     // If the true size is smaller than the fixed size, write padding (zeros).
                     if (trueSize < size)
                     {
-                        // Padding is written after measuring, so the recorded size is the true
-                        // size, not the configured one.
+                        // Padding is part of the message, so the recorded size is the configured
+                        // one.
                         binaryEncoder.WritePadding(size - trueSize);
+                        trueSize = size;
                     }
                 }
 
