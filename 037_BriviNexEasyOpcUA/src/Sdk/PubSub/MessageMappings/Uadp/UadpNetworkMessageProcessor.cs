@@ -269,7 +269,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.MessageMappings.Uadp
 
         /// <summary>
         /// Removes partial chunk sets of the same publisher and message type that lie too far
-        /// behind the current sequence number, or that share it exactly. With a maximum of 2,
+        /// behind the current sequence number. With a maximum of 2,
         /// current 10 and a stored 8, the difference 2 plus 1 gives 3, which exceeds 2, so the
         /// stored 8 is dropped.
         /// </summary>
@@ -283,9 +283,9 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.MessageMappings.Uadp
                 var staleKeys = new List<ChunkKey>();
                 foreach (var chunkArea in _chunkAssemblyArea)
                 {
-                    // This compares by reference, not through PublisherIdsEqual, so boxed ids that
-                    // are equal but separately created are not matched here.
-                    if (chunkArea.Key.PublisherId == publisherId)
+                    // This compares through PublisherIdsEqual, so boxed ids that are equal but
+                    // separately created are matched here.
+                    if (PublisherIdsEqual(chunkArea.Key.PublisherId, publisherId))
                     {
                         if (chunkArea.Key.NetworkMessageType == networkMessageType)
                         {
@@ -293,9 +293,9 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.MessageMappings.Uadp
                                 SequenceNumberCheckFormula(messageSequenceNumber, chunkArea.Key.MessageSequenceNumber);
                             var signum = BriviNex.EasyOpc.UA.Sdk.PubSub.MessageMappings.Uadp.UadpDataSetPayloadParser.
                                 CheckSequenceNumberFormulaResult(difference);
-                            // Zero means the same sequence number, whose reassembly has either
-                            // just completed or is being abandoned.
-                            if (((signum == BriviNex.BaseLib.Sign.Plus) && ((difference + 1) > maximumChunkReassemblySequenceNumberDifference)) || ((signum == BriviNex.BaseLib.Sign.Zero)))
+                            // Zero means the same sequence number, whose chunks may still be
+                            // reassembled, so it is kept.
+                            if ((signum == BriviNex.BaseLib.Sign.Plus) && ((difference + 1) > maximumChunkReassemblySequenceNumberDifference))
                             {
                                 staleKeys.Add(chunkArea.Key);
                             }
