@@ -75,7 +75,14 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.SecurityPolicies
 
         public override Func<byte[]> CreateGenerateKeyFunction()
         {
-            return base.CreateGenerateKeyFunction();
+            var generate = base.CreateGenerateKeyFunction();
+            var random = RandomNumberGenerator.Create();
+            return () =>
+            {
+                var key = generate();
+                random.GetBytes(key);
+                return key;
+            };
         }
 
         public override Func<Stream, byte[]> CreateSigningFunction(byte[] signingKey)
