@@ -238,10 +238,12 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
                             // Just seek to that position.
                             stream.Seek(absoluteOffset, SeekOrigin.Begin);
                         }
-                        else if (absoluteOffset > stream.Length)
+                        else
                         {
-                            // If the absolute offset lies after the current end of the stream, write padding.
-                            encoder.WritePadding(absoluteOffset - stream.Length);
+                            // If the absolute offset lies at or after the current end of the stream, continue from the end, and write padding if needed.
+                            stream.Seek(0, SeekOrigin.End);
+                            if (absoluteOffset > stream.Length)
+                                encoder.WritePadding(absoluteOffset - stream.Length);
                         }
 
                         // Note: If positioned exactly at the end of the stream, nothing special is needed.
