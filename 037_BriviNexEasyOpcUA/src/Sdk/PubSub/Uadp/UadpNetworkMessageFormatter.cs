@@ -102,7 +102,8 @@ internal class UadpNetworkMessageFormatter : MessageFormatter
         {
             // ExtendedFlags1 is omitted only when every bit it would carry is zero, including the
             // byte PublisherId type 0; this must agree with extendedFlags1Needed in Format.
-            if (publisherId is byte && !uadpNetworkMessageContentMask.HasFlag(UadpNetworkMessageContentMask.DataSetClassId)
+            if ((publisherId is byte || !uadpNetworkMessageContentMask.HasFlag(UadpNetworkMessageContentMask.PublisherId))
+                && !uadpNetworkMessageContentMask.HasFlag(UadpNetworkMessageContentMask.DataSetClassId)
                 && !securityHeaderEnabled && !uadpNetworkMessageContentMask.HasFlag(UadpNetworkMessageContentMask.Timestamp)
                 && !uadpNetworkMessageContentMask.HasFlag(UadpNetworkMessageContentMask.PicoSeconds)
                 && !extendedFlags2Enabled)
@@ -467,10 +468,10 @@ internal class UadpNetworkMessageFormatter : MessageFormatter
                     return OperationResult.Failure(new UAEngineException(24126, $"Cannot format UADP DataSet Payload Header, because the size of encoded promoted fields ({tempOffset}) exceeds the maximum ({tempOffsetLimit})."));
                 promotedFieldsSize = (UInt16)tempOffset;
                 long tempPos = stream.Position;
-                // Seeking to promotedFieldsOffset rewrites the two bytes after the placeholder,
-                // not the placeholder itself; the encoder writes into the same stream, so the
+                // Seeking two bytes before promotedFieldsOffset rewrites the placeholder itself;
+                // the encoder writes into the same stream, so the
                 // position must be restored before anything else is written.
-                stream.Seek(promotedFieldsOffset, SeekOrigin.Begin);
+                stream.Seek(promotedFieldsOffset - 2, SeekOrigin.Begin);
                 binaryEncoder.WriteUInt16(null, promotedFieldsSize);
                 stream.Seek(tempPos, SeekOrigin.Begin);
             }
@@ -526,9 +527,9 @@ internal class UadpNetworkMessageFormatter : MessageFormatter
                 binaryEncoder.WriteByte(null, securityFlags);
                 // SecurityTokenId
                 UInt32 securityTokenId = 0;
-                // A token and nonce are obtained only when encrypting or a footer size is known;
+                // A token and nonce are obtained whenever signing or encrypting;
                 // otherwise the token ID is written as 0 with an empty nonce.
-                if (encryptionEnabled || securityFooterSizeAvailable)
+                if (signingEnabled || encryptionEnabled)
                 {
                     byte[] securityToken = senderSecurityMethods.SecurityToken;
                     // The format is always 32 bit for NETWORKING-level security in UADP.
