@@ -163,7 +163,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.Client
 
             try
             {
-                _sdkCertificateStore.Add(x509Certificate2, password);
+                _sdkCertificateStore.Add(x509Certificate2, password).Wait();
             }
             catch (System.Security.Cryptography.CryptographicException)
             {
