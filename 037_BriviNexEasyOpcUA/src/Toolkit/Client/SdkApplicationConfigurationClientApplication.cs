@@ -565,8 +565,9 @@ namespace BriviNex.EasyOpc.UA.Toolkit.Client
                 MakeSdkSecurityCertificateIdentifier(securityConfiguration.TrustedPeerCertificates!);
             var issuerCertificateStoreIdentifier =
                 MakeSdkSecurityCertificateIdentifier(securityConfiguration.TrustedIssuerCertificates!);
-            var rejectedCertificateStoreIdentifier =
-                MakeSdkSecurityCertificateIdentifier(securityConfiguration.RejectedCertificateStore!);
+            var rejectedCertificateStoreIdentifier = securityConfiguration.RejectedCertificateStore == null
+                ? null
+                : MakeSdkSecurityCertificateIdentifier(securityConfiguration.RejectedCertificateStore);
 
             var securedApplication = new Opc.Ua.Security.SecuredApplication
             {
@@ -621,7 +622,9 @@ namespace BriviNex.EasyOpc.UA.Toolkit.Client
                                     $"\"{sdkCertificateIdentifier}\" was not found.")
                                 .SetErrorId("BriviNex.{F4F767F9}");
 
-                    RemoveCertificates(sdkStore, sdkCertificateIdentifier!.SubjectName ?? "");
+                    exception = RemoveCertificates(sdkStore, sdkCertificateIdentifier!.SubjectName ?? "");
+                    if (exception != null)
+                        return exception;
                 }
 
                 finally
@@ -1047,8 +1050,10 @@ namespace BriviNex.EasyOpc.UA.Toolkit.Client
                 // order.
                 if ((certificateInStore.Subject == subject) && (certificateInStore.Thumbprint != exceptThumbprint))
                 {
-                    this._performActionFunction("ICertificateStore.Delete", () =>
-                        sdkCertificateStore.Delete(certificateInStore.Thumbprint));
+                    var exception = this._performActionFunction("ICertificateStore.Delete", () =>
+                        sdkCertificateStore.Delete(certificateInStore.Thumbprint).Wait());
+                    if (exception != null)
+                        return exception;
                 }
             }
 
