@@ -346,11 +346,20 @@ internal class UAClientEngineApplication : ISdkClientApplication
         string privateKeyFormat,
         byte[] formattedPrivateKey)
     {
-        // Setting a certificate, unlike removal, does not disconnect the engine.
+        // Setting a certificate, like removal, disconnects the engine when it succeeds.
         Exception exception = GetInnerSdkClientApplication(out ISdkClientApplication sdkClientApplication);
         if (exception != null)
             return exception;
-        return sdkClientApplication.SetInstanceCertificate(certificate, privateKeyFormat, formattedPrivateKey);
+
+        exception = sdkClientApplication.SetInstanceCertificate(certificate, privateKeyFormat, formattedPrivateKey);
+        if (exception != null)
+            return exception;
+
+        // If a certificate is set, the current engine application configuration should be recreated on next use
+        // There is no proper API to do that, so use ExternalDisconnect
+        _clientEngine.ExternalDisconnect();
+
+        return null;
     }
 
     #endregion
