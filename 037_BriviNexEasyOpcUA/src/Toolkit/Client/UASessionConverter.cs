@@ -22,6 +22,25 @@ namespace BriviNex.EasyOpc.UA.Toolkit.Client
             _clientSession = clientSession;
         }
 
+        private sealed class MonitorExitDisposable : IDisposable
+        {
+            private readonly object _lockObject;
+            private bool _exited;
+
+            public MonitorExitDisposable(object lockObject)
+            {
+                _lockObject = lockObject;
+            }
+
+            public void Dispose()
+            {
+                if (_exited)
+                    return;
+                _exited = true;
+                System.Threading.Monitor.Exit(_lockObject);
+            }
+        }
+
         /// <summary />
         protected override bool RequireTimestampsAsRequested
         {
@@ -77,9 +96,11 @@ namespace BriviNex.EasyOpc.UA.Toolkit.Client
                 // Since we have created the connection already explicitly, we can assume we are okay -> let's do it.
                 var sessionRecord = _clientSession.GetSessionRecord();
                 sdkNamespaceUris = sessionRecord.SdkSession.NamespaceUris;
-                // Every path returns null; the lock is held only while the table reference is
-                // read, and the finally block releases it.
-                return null;
+                // On success the lock stays held until the returned object is disposed; failure
+                // paths return null and the finally block releases the lock.
+                var lockHolder = new MonitorExitDisposable(_clientSession.Serialize);
+                enterLockResult = false;
+                return lockHolder;
             }
             finally
             {
