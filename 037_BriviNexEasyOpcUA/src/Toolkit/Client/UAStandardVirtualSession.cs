@@ -744,6 +744,8 @@ namespace BriviNex.EasyOpc.UA.Toolkit.Client
             {
                 // These checks can fail.
                 // The SDK session does not close then automatically, so close it manually.
+                _sdkSession = tempSdkSession;
+                _sdkConfiguredEndpoint = sdkConfiguredEndpoint;
                 Close(-1, out _);
                 return engineException;
             }
@@ -1229,7 +1231,12 @@ namespace BriviNex.EasyOpc.UA.Toolkit.Client
             // result even though the session was created.
             e = FinalizeEndpointDomainCheckError();
             if (e != null)
+            {
+                ClientEngine.PerformSdkAction(UASdkCallType.Target, "Session.Close",
+                    () => { tempSdkSession.Close(-1); });
+                tempSdkSession.Dispose();
                 return e;
+            }
 
             sdkSession = tempSdkSession;
             return null;
