@@ -328,7 +328,7 @@ internal class SdkApplicationConfigurationClientServerApplication : SdkClientSer
             {
                 case ".PEM":
                     // Find own certificate
-                    exception = FindOwnCertificate(certificateSubId, certificateTypeId, true, filePrivateKeyPassword, out ownPkiCertificate);
+                    exception = FindOwnCertificate(certificateSubId, certificateTypeId, false, "", out ownPkiCertificate);
                     if (exception is not null)
                         return exception;
                     break;
@@ -985,11 +985,11 @@ internal class SdkApplicationConfigurationClientServerApplication : SdkClientSer
         if (exception is not null)
             return exception;
 
-        // A lookup error is swallowed and reported as success with nothing added; only a
-        // certificate that was not found produces an error.
+        // A lookup error is returned, and a certificate that was not found produces an error as
+        // well.
         exception = FindOwnCertificate(certificateSubId, sdkCertificateType, false, "", out var x509Certificate2);
         if (exception is not null)
-            return null;
+            return exception;
         if (x509Certificate2 is null)
         {
             return new CustomException($"Cannot assure presence of the own certificate in trusted peers certificate store, because the own certificate with sub-id \"{certificateSubId}\" has not been found.")
