@@ -69,7 +69,8 @@ namespace BriviNex.EasyOpc.UA.Toolkit.ClientServer
         protected override void BeforeMonitoredItemRemoved([NotNull] UAMonitoredItem monitoredItem)
         {
             // Disconnect the item on the SDK level.
-            DisconnectMonitoredItem(monitoredItem);
+            if (Session != null)
+                DisconnectMonitoredItem(monitoredItem);
 
             // Call base. This needs to be done after disconnecting the item, because it may dispose it.
             base.BeforeMonitoredItemRemoved(monitoredItem);
