@@ -121,8 +121,8 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub.Sdk.MessageMappings.Uadp
         {
             return
                 base.AcceptDataSetClassId(publisherId, dataSetClassId) &&
-                ((Guid)UadpDataSetReaderMessageData.DataSetClassId).IsEmpty() ||
-                (dataSetClassId == (Guid)UadpDataSetReaderMessageData.DataSetClassId);
+                (((Guid)UadpDataSetReaderMessageData.DataSetClassId).IsEmpty() ||
+                (dataSetClassId == (Guid)UadpDataSetReaderMessageData.DataSetClassId));
         }
 
         /// <inheritdoc />
@@ -216,8 +216,8 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub.Sdk.MessageMappings.Uadp
         {
             return
                 base.AcceptPublisherId(publisherId) &&
-                (DataSetReaderData.PublisherId.Value == null) ||
-                PublisherIdsEqual(publisherId, DataSetReaderData.PublisherId.Value);
+                ((DataSetReaderData.PublisherId.Value == null) ||
+                PublisherIdsEqual(publisherId, DataSetReaderData.PublisherId.Value));
         }
 
         /// <inheritdoc />
