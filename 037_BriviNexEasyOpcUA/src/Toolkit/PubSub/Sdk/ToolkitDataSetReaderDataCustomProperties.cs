@@ -75,8 +75,8 @@ public class ToolkitDataSetReaderDataCustomProperties : Info
             // changes to a pair in the copy do not reach the source instance; null pairs stay
             // null.
             var value = toolkitDataSetReaderDataCustomProperties.PromotedFieldsFilter;
-            PromotedFieldsFilter = new KeyValuePairCollection(value
-                ?.Select(pair => (KeyValuePair)pair?.Clone()));
+            PromotedFieldsFilter = value == null ? null : new KeyValuePairCollection(value
+                .Select(pair => (KeyValuePair)pair?.Clone()));
         }
         StatusQueueName = toolkitDataSetReaderDataCustomProperties.StatusQueueName;
         // The array is cloned so that writing into the copy's prefix array cannot alter the
