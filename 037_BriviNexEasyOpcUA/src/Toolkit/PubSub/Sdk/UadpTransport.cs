@@ -185,9 +185,6 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub.Sdk
                         // Detaching the message generator stops its dataset from appearing in
                         // later payloads of the group.
                         generatorPair.Item2.RemoveDataSetMessageGenerator(dataSetMessageGenerator);
-                        // This removes the whole generator pair of the writer group, not just this
-                        // writer, so later sends of the group find no generator and return early.
-                        _writerGroupGeneratorDictionary.RemoveExisting(writerGroupData);
                     }
 
                     _dataSetWriterGeneratorDictionary.RemoveExisting(dataSetWriterData);
