@@ -83,11 +83,11 @@ internal class ToolkitSubscriptionEntry
 
             // Remove oldest messages if there are too many
             var downloadWasRequired = false;
-            // Drops entries from the end of the descending list, i.e. the smallest distances
-            // nearest the last number.
+            // Drops entries from the start of the descending list, i.e. the largest distances
+            // farthest from the last number.
             while (_pendingMessagesRelative.Count > PendingMessagesLimit)
             {
-                _pendingMessagesRelative.RemoveAt(_pendingMessagesRelative.Count - 1);
+                _pendingMessagesRelative.RemoveAt(0);
                 downloadWasRequired = true;
             }
             if (downloadWasRequired)
