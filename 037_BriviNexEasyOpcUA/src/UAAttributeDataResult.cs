@@ -187,8 +187,8 @@ namespace BriviNex.EasyOpc.UA
         /// Gets the status information of this result.
         /// </summary>
         /// <value>
-        /// Unknown status if there is an exception; otherwise, the status information of the
-        /// status code of <see cref="AttributeData"/>.
+        /// Unknown status if there is an exception or no attribute data; otherwise, the status
+        /// information of the status code of <see cref="AttributeData"/>.
         /// </value>
         [XmlIgnore]
         public StatusInfo StatusInfo
@@ -200,6 +200,8 @@ namespace BriviNex.EasyOpc.UA
                     return StatusInfo.Unknown;
 
                 // Exception is null at this point; see if the status code checks out
+                else if (AttributeData == null)
+                    return StatusInfo.Unknown;
                 else
                     return AttributeData.StatusCode.StatusInfo;
             }
