@@ -268,8 +268,15 @@ namespace BriviNex.EasyOpc.Forms.Browsing
         [SuppressMessage("BriviNex.VSI", "CX5201:DefaultValueSupport")]
         public OpcBrowseNodeElement CurrentNodeElement
         {
-            get;
-            set;
+            get
+            {
+                return _currentNodeElement;
+            }
+            set
+            {
+                BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(value, nameof(value));
+                _currentNodeElement = value;
+            }
         }
 
         /// <summary>
@@ -329,7 +336,7 @@ namespace BriviNex.EasyOpc.Forms.Browsing
             unchecked
             {
                 // Only members that take part in equality are hashed; CurrentNodeElement is
-                // expected to be non-null here, since a null value would throw at this call.
+                // never null, since its setter refuses null.
                 int hashCode = CurrentNodeElement.GetHashCode();
                 // The collection contributes a hash of its elements rather than of its reference,
                 // so two collections with equal contents give equal hashes; the running value is
@@ -520,6 +527,9 @@ namespace BriviNex.EasyOpc.Forms.Browsing
         // ReSharper disable once PrivateFieldCanBeConvertedToLocalVariable
         [DebuggerBrowsable(DebuggerBrowsableState.Never), NotNull]
         private OpcBrowseNodeElementCollection _selectionElements;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never), NotNull]
+        private OpcBrowseNodeElement _currentNodeElement;
 
         #endregion
     }
