@@ -96,6 +96,9 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
             // this() runs before this check, so the field defaults are already in place when the
             // argument is checked.
             ContractUtils.RequiresNotNull(clientMode, nameof(clientMode));
+            _allowAsynchronousMethod = clientMode.AllowAsynchronousMethod;
+            _allowSynchronousMethod = clientMode.AllowSynchronousMethod;
+            _desiredMethod = clientMode.DesiredMethod;
         }
 
 
