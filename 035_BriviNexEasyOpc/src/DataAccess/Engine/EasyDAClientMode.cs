@@ -85,7 +85,7 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
             // this same constructor.
             ContractUtils.RequiresNotNull(clientMode, nameof(clientMode));
 
-            // (Nothing to do here.)
+            Caller = clientMode.Caller;
         }
 
         /// <summary>
