@@ -184,7 +184,7 @@ public class DANodeElement : NodeElement, _DANodeElement
     [Display(AutoGenerateField = true, Order = 6, ShortName = "Is Hint")]
     [DisplayName("Is Hint")]
     [XmlIgnore]
-    public bool IsHint => IsLeaf && StringUtilities.IsNonNullAndEmpty(ItemId) && (NodePath is null);
+    public bool IsHint => IsLeaf && string.IsNullOrEmpty(ItemId);
 
     /// <summary>
     /// Gets a value indicating whether this node element is an item, i.e. it is a leaf but not a hint.
