@@ -367,6 +367,7 @@ namespace BriviNex.EasyOpc.DataAccess
             get { return _requestedUpdateRate; }
             set
             {
+                DAUtilities.ValidateUpdateRate(value, "value");
                 int oldValue = _requestedUpdateRate;
                 _requestedUpdateRate = value;
                 // PropertyChanged is raised only when the stored value actually differs, so
@@ -409,6 +410,7 @@ namespace BriviNex.EasyOpc.DataAccess
             get { return _percentDeadband; }
             set
             {
+                DAUtilities.ValidatePercentDeadband(value, "value");
                 float oldValue = _percentDeadband;
                 _percentDeadband = value;
                 // Because the test is !=, storing NaN over NaN notifies again, since NaN never
