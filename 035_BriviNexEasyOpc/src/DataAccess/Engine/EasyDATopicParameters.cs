@@ -202,6 +202,20 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
             // The base constructor has already run with info by the time this check executes,
             // because the base(...) call precedes the constructor body.
             ContractUtils.RequiresNotNull(info, "info");
+            _topicRetrialDelay = info.GetInt32("TopicRetrialDelay");
+            _updateRateNegativeHysteresis = info.GetSingle("UpdateRateNegativeHysteresis");
+            _updateRatePositiveHysteresis = info.GetSingle("UpdateRatePositiveHysteresis");
+            _abandonIntervalMinimum = info.GetInt32("AbandonIntervalMinimum");
+            _abandonRateMultiplier = info.GetSingle("AbandonRateMultiplier");
+            _speedupWeight = info.GetSingle("SpeedupWeight");
+            _slowdownWeight = info.GetSingle("SlowdownWeight");
+            _fastestAutomaticUpdateRate = info.GetInt32("FastestAutomaticUpdateRate");
+            _slowestAutomaticUpdateRate = info.GetInt32("SlowestAutomaticUpdateRate");
+            _fastestManualUpdateRate = info.GetInt32("FastestManualUpdateRate");
+            _slowestManualUpdateRate = info.GetInt32("SlowestManualUpdateRate");
+            _lowestManualPercentDeadband = info.GetSingle("LowestManualPercentDeadband");
+            _highestManualPercentDeadband = info.GetSingle("HighestManualPercentDeadband");
+            _exactManualGroupMatch = info.GetBoolean("ExactManualGroupMatch");
         }
 
         #endregion
