@@ -1,0 +1,38 @@
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
+using BriviNex.EasyOpc.DataAccess.Engine;
+using Xunit;
+
+namespace BriviNex.EasyOpcClassic.Tests
+{
+	// Binary round trip of EasyDATopicParameters (issue 41).
+	public class TopicParametersBinaryTests
+	{
+		[Fact]
+		public void TopicParametersKeepTheirValuesThroughABinaryRoundTrip()
+		{
+			var original = new EasyDATopicParameters
+			{
+				TopicRetrialDelay = 12345,
+				FastestManualUpdateRate = 40,
+				LowestManualPercentDeadband = 5.0f,
+				ExactManualGroupMatch = false,
+			};
+
+			var formatter = new BinaryFormatter();
+			EasyDATopicParameters copy;
+			using (var stream = new MemoryStream())
+			{
+				formatter.Serialize(stream, original);
+				stream.Position = 0;
+				copy = (EasyDATopicParameters)formatter.Deserialize(stream);
+			}
+
+			Assert.Equal(12345, copy.TopicRetrialDelay);
+			Assert.Equal(40, copy.FastestManualUpdateRate);
+			Assert.Equal(5.0f, copy.LowestManualPercentDeadband);
+			Assert.False(copy.ExactManualGroupMatch);
+			Assert.True(original.Equals(copy));
+		}
+	}
+}
