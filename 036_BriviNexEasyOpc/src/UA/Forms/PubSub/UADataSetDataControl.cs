@@ -527,6 +527,7 @@ public partial class UADataSetDataControl : UADataSetHeaderControl
         this.timestampUtcLabel.Size = new System.Drawing.Size(92, 13);
         this.timestampUtcLabel.TabIndex = 13;
         this.timestampUtcLabel.Text = "&Timestamp (UTC):";
+        this.timestampUtcLabel.Visible = false;
         // 
         // statusCodeTextBox
         // 
