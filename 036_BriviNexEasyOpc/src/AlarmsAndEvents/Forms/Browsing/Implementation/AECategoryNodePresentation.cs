@@ -339,7 +339,7 @@ internal class AECategoryNodePresentation : INodePresentation
         {
             // Same enumeration as in EditNode. False tells the host that category names cannot be
             // edited, so text, selection and font are left as they were passed in.
-            _ = parentNodePath as IList<object> ?? parentNodePath.ToList();
+            _ = parentNodePath as IList<object> ?? parentNodePath?.ToList();
             return false;
         }
 
