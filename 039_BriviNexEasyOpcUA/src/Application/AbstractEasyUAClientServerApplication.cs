@@ -1589,7 +1589,8 @@ namespace BriviNex.EasyOpc.UA.Application
         /// <returns>True when the key can be found, false otherwise.</returns>
         [ThrowsNothing]
         private bool CanFindOwnCertificatePrivateKey([NotNull] string certificateSubId, [NotNull] UANodeId certificateTypeId, [NotNull] string privateKeyPassword)
-            => ValueResult.PerformOperation(() => FindOwnCertificatePrivateKey(certificateSubId, certificateTypeId, privateKeyPassword)).Succeeded;
+            => ValueResult.PerformOperation(() => FindOwnCertificatePrivateKey(certificateSubId, certificateTypeId, privateKeyPassword)) is var result
+               && result.Succeeded && result.Value != null;
 
         /// <summary>
         /// Gets the background worker for obtaining of a new certificate.
@@ -2276,14 +2277,10 @@ namespace BriviNex.EasyOpc.UA.Application
                 // the background thread ended up in an unhandled exception.
 
                 IsCompleted = true;
-                // The callback runs before the wait handle is set. A callback that calls
-                // EndObtainNewCertificateOrCertificatePack still returns, because End waits on
-                // _completedEvent only after this method sets it. That call happens on this same
-                // thread, so keep the callback from blocking on anything this thread must release.
-                _asyncCallback?.Invoke(this);
-                // The event is set last, so any thread woken by it sees IsCompleted already true
-                // and the callback already invoked.
+                // The wait handle is set before the callback runs, so a callback that calls
+                // EndObtainNewCertificateOrCertificatePack returns instead of waiting on itself.
                 _completedEvent.Set();
+                _asyncCallback?.Invoke(this);
             }
 
             /// <summary>
