@@ -306,9 +306,12 @@ where TEncoder: IEncoder
         #region Make up the bit array to be written
         // Bits are numbered from zero, so the array needs one more slot than the highest bit
         // number; for a highest bit of 5 the array holds 6 bits, which packs into a single byte.
+        // The integer forms use the full width of the built-in type.
         var arrayLength = (int) maxBitNumber + 1;
         // For each field in the enum type, loop over the bit values
-        var bitArray = new BitArray(arrayLength);
+        var bitArray = new BitArray(enumTypeInfo.BuiltInType == UABuiltInType.ExtensionObject
+            ? arrayLength
+            : maxBitNumberLimit);
         // Only the ExtensionObject form carries a separate mask of which bits are defined, so the
         // mask is allocated just in that case and stays null for the fixed-width integer forms.
         var validBits = enumTypeInfo.BuiltInType == UABuiltInType.ExtensionObject
@@ -362,9 +365,8 @@ where TEncoder: IEncoder
             }
         }
 
-        // The integer cases below read the packed bytes starting at index 0; for a UInt32 set
-        // whose highest bit is low, fewer than four bytes may come back, so the read relies on the
-        // shape that ToArrayOfBytes returns.
+        // The integer cases below read the packed bytes starting at index 0; the bit array has
+        // the full width of the built-in type, so enough bytes come back.
         var bits = bitArray.ToArrayOfBytes();
         var validBitsConverted = validBits?.ToArrayOfBytes();
         #endregion
