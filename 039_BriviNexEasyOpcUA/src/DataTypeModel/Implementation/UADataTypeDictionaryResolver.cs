@@ -128,7 +128,7 @@ internal abstract class UADataTypeDictionaryResolver<TDataTypeDictionaryEntry>
         if (!streamResult.Succeeded)
             return ValueResult.FromFailed<byte[]>(streamResult);
 
-        var stream = streamResult.Value;
+        using var stream = streamResult.Value;
         // The resource stream is copied into memory so the bytes can be reparsed from a fresh
         // stream by the derived resolver.
         using var memoryStream = new MemoryStream();
