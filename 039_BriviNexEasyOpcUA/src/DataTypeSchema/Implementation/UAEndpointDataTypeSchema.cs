@@ -72,10 +72,13 @@ namespace BriviNex.EasyOpc.UA.DataTypeSchema.Implementation
         /// <param name="endpointDataTypeSchema">Data type schema from which this object is to be initialized.</param>
         public UAEndpointDataTypeSchema([NotNull] UAEndpointDataTypeSchema endpointDataTypeSchema)
         {
-            // The copy gets a fresh, empty built-in type cache without the BaseDataType and
-            // Structure seeds that the other constructor adds.
+            // The copy gets a fresh built-in type cache with the same BaseDataType and Structure
+            // seeds that the other constructor adds.
             this.EndpointDescriptor = new UAEndpointDescriptor(endpointDataTypeSchema.EndpointDescriptor);
             this._operationFactory = new UAOperationFactory(endpointDataTypeSchema._operationFactory);
+            this._builtInTypeResultDictionary[UADataTypeIds.BaseDataType] = null;
+            this._builtInTypeResultDictionary[UADataTypeIds.Structure] =
+                ValueResult.Success<UABuiltInType>(UABuiltInType.ExtensionObject);
         }
         #endregion
 
@@ -120,6 +123,8 @@ namespace BriviNex.EasyOpc.UA.DataTypeSchema.Implementation
             // A null built-in type result becomes a successful null description, not a failure.
             if (builtInTypeResult == null)
                 return ValueResult.Success<UADataTypeDescription>(null);
+            if (!builtInTypeResult.Succeeded)
+                return ValueResult.FromFailed<UADataTypeDescription>(builtInTypeResult);
             return ValueResult.Success<UADataTypeDescription>(
                 new UASimpleTypeDescription(dataTypeId, name, builtInTypeResult.Value));
         }
