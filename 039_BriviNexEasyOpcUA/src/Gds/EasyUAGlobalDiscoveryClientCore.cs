@@ -245,15 +245,14 @@ namespace BriviNex.EasyOpc.UA.Gds
             var nextRecordIdResult = UAUtilities.RetrieveMethodOutput<long>(methodId, methodResult, 1);
             var applicationsResult = UAUtilities.RetrieveMethodOutputNonNull<UAApplicationDescription[]>(methodId, methodResult, 2);
 
-            // Only results from the reduced call are filtered. A description passes only when it
-            // has every requested flag. With no flags requested, (x & 0) == 0 holds, so every
-            // description passes. A request for Server|Client keeps only descriptions that carry
-            // both flags.
+            // Only results from the reduced call are filtered, the way the server mask does: a
+            // description passes when it has any requested flag, and with an empty mask every
+            // description passes.
             if (!isApplicationTypesNative)
             {
                 // Filter the result.
                 applicationsResult = applicationsResult
-                    .Where(description => (description.ApplicationType & applicationTypes) == applicationTypes)
+                    .Where(description => applicationTypeMask == 0 || (description.ApplicationType & applicationTypes) != 0)
                     .ToArray();
             }
 
