@@ -105,7 +105,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.InformationModel
         {
             // This must stay consistent with Equals. Both use the base state and the elements of
             // the set.
-            return (base.GetHashCode() * 397) ^ _supportedTransportProfileUriStringSet.HashCodeOfElements();
+            return (base.GetHashCode() * 397) ^ _supportedTransportProfileUriStringSet.HashCodeOfElements(false);
         }
         
         /// <summary>
@@ -157,11 +157,10 @@ namespace BriviNex.EasyOpc.UA.PubSub.InformationModel
         protected bool Equals([NotNull] UAPublishSubscribeElement other)
         {
             BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(other, nameof(other));
-            // The two sets are compared in their enumeration order with SequenceEqual. Holding the
-            // same strings is not enough if the sets enumerate them in a different order.
+            // The two sets match when they hold the same strings, in any order.
             return
                 base.Equals(other) &&
-                _supportedTransportProfileUriStringSet.SequenceEqual(other._supportedTransportProfileUriStringSet);
+                _supportedTransportProfileUriStringSet.SetEquals(other._supportedTransportProfileUriStringSet);
         }
 
         [NotNull]
