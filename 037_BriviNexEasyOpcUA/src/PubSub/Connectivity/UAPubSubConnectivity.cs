@@ -299,7 +299,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.Connectivity
         [Description("Types of configuration parts supported by this service.")]
         System.Collections.Generic.IEnumerable<Type> IConfigurationService.PartTypes
         {
-            get { return new[] { typeof(UAConnectivityConfiguration) }; }
+            get { return new[] { typeof(UAPubSubConnectivityConfiguration) }; }
         }
         #endregion
 
