@@ -1636,7 +1636,7 @@ internal sealed class UAEasyClientEngine : UAEasyClientEngineBase, IUAEasyClient
             finally
             {
                 // Release all locks of all subscriptions
-                subscriptionArray.ForAll(subscription => subscription.UnlockMonitoredItems());
+                subscriptionArray.ForAll(subscription => subscription?.UnlockMonitoredItems());
 
                 // Subscriptions requested during the change are unlocked here, in addition to
                 // those in subscriptionArray.
