@@ -579,9 +579,8 @@ internal sealed class NetSdkEasyUAClient : FinalizableDisposableObject,
     [SuppressMessage("ReSharper", "UnusedMember.Local")]
     private UADiscoveryElementCollection DiscoverFlatGlobalApplicationsUsingQueryServers([NotNull] UAEndpointDescriptor gdsEndpointDescriptor, [NotNull] UAQueryApplicationsFilter queryApplicationsFilter)
     {
-        // HasFlag on a combined filter is true for each requested bit, so when both Server and
-        // DiscoveryServer are requested, the filter below keeps nothing. An element is classified
-        // as either one or the other, never both.
+        // HasFlag on a combined filter is true for each requested bit; when both Server and
+        // DiscoveryServer are requested, the filter below keeps an element that is either one.
         bool mustBeServer = queryApplicationsFilter.ApplicationTypes.HasFlag(UAApplicationTypes.Server);
         bool mustBeDiscoveryServer = queryApplicationsFilter.ApplicationTypes.HasFlag(UAApplicationTypes.DiscoveryServer);
 
@@ -602,11 +601,11 @@ internal sealed class NetSdkEasyUAClient : FinalizableDisposableObject,
                 // capability. An unknown capability (null) counts as a plain server.
                 bool isDiscoveryServer = discoveryElement.HasCapability("LDS") ?? false;
                 bool isServer = !isDiscoveryServer;
-                if (mustBeServer && !isServer)
-                    return false;
-                if (mustBeDiscoveryServer && !isDiscoveryServer)
-                    return false;
-                return true;
+                if (mustBeServer && isServer)
+                    return true;
+                if (mustBeDiscoveryServer && isDiscoveryServer)
+                    return true;
+                return false;
             }));
         }
 
