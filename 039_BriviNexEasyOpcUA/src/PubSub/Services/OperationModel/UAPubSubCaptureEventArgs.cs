@@ -85,11 +85,12 @@ namespace BriviNex.EasyOpc.UA.PubSub.Services.OperationModel
         public UAPubSubCaptureEventArgs([NotNull] UAPubSubCaptureEventArgs pubSubCaptureEventArgs)
             : base(Always.PassThroughNonNull(pubSubCaptureEventArgs, nameof(pubSubCaptureEventArgs)))
         {
-            // The arguments are copied so the clone does not share them with the source, but
-            // RawCaptureData is not assigned at all and stays null in the copy.
+            // The arguments and the raw capture data are copied so the clone does not share them
+            // with the source.
             _arguments = new UAPubSubSubscribeCaptureArguments(pubSubCaptureEventArgs.Arguments);
             _dateTime = pubSubCaptureEventArgs.DateTime;
             _tick = pubSubCaptureEventArgs.Tick;
+            RawCaptureData = (byte[]?)pubSubCaptureEventArgs.RawCaptureData?.Clone();
         }
 
         /// <summary>
