@@ -76,7 +76,7 @@ public sealed class EasyUAPubSubDataSetReader : UAPubSubSmartDataSetReader
         // data set entries; capture entries get no replay.
         if (ReaderResult.Succeeded)
         {
-            if (dataSetSubscriptionEntry is EasyUADataSetSubscriptionEntry)
+            if (dataSetSubscriptionEntry is EasyUADataSetSubscriptionEntry easyDataSetSubscriptionEntry)
             {
                 // The retained collection stays locked during the replay, so IngestDataSetData
                 // cannot replace a retained frame while it is being sent out.
@@ -84,11 +84,9 @@ public sealed class EasyUAPubSubDataSetReader : UAPubSubSmartDataSetReader
                 {
                     foreach (var tuple in _retainedFrameDataKeyedCollection)
                     {
-                        var (dataSetData, canBeDataMessage, canBeEventMessage, isDeltaFrame) = tuple;
-                        // This replay goes through RaiseDataSetMessages, which reaches the entries
-                        // already in the set. The new entry is not in the set yet, so those
-                        // existing subscribers receive the retained frames again.
-                        RaiseDataSetMessages(dataSetData, canBeDataMessage, canBeEventMessage, isDeltaFrame);
+                        var (dataSetData, canBeDataMessage, canBeEventMessage, _) = tuple;
+                        // The retained frames are replayed to the new entry only.
+                        RaiseDataSetMessage(easyDataSetSubscriptionEntry, dataSetData, canBeDataMessage, canBeEventMessage);
                     }
                 }
             }
@@ -338,22 +336,29 @@ public sealed class EasyUAPubSubDataSetReader : UAPubSubSmartDataSetReader
         }
 
         foreach (var dataSetSubscriptionEntry in dataSetSubscriptionEntries)
-        {
-            // The resolved DataSet subscription descriptor that the particular message's metadata need to be satisfied by.
-            UADataSetSubscriptionDescriptor resolvedDataSetSubscriptionDescriptor =
-                dataSetSubscriptionEntry.ResolvedDataSetSubscriptionDescriptor;
+            RaiseDataSetMessage(dataSetSubscriptionEntry, dataSetData, canBeDataMessage, canBeEventMessage);
+    }
 
-            // Check if the particular message's metadata are matched.
-            if (dataSetData.Satisfies(resolvedDataSetSubscriptionDescriptor, canBeDataMessage, canBeEventMessage,
-                out var isData, out var isEvent, out var dataSetNotAbleToSatisfyReasons))
-            {
-                // Each subscriber gets a shallow copy, so setting IsData and IsEvent for one
-                // subscriber does not affect the others.
-                var dataSetDataCopy = new UADataSetData(dataSetData, false) { IsData = isData, IsEvent = isEvent };
-                
-                var eventArgs = dataSetSubscriptionEntry.CreateMessageEventArgs(OperationResult.Success, dataSetDataCopy);
-                dataSetSubscriptionEntry.EasySubscriber.RaiseDataSetMessage(eventArgs);
-            }
+    /// <summary>
+    /// Raises the DataSet (data or event) message to one subscription entry.
+    /// </summary>
+    private void RaiseDataSetMessage([NotNull] EasyUADataSetSubscriptionEntry dataSetSubscriptionEntry,
+        [NotNull] UADataSetData dataSetData, bool canBeDataMessage, bool canBeEventMessage)
+    {
+        // The resolved DataSet subscription descriptor that the particular message's metadata need to be satisfied by.
+        UADataSetSubscriptionDescriptor resolvedDataSetSubscriptionDescriptor =
+            dataSetSubscriptionEntry.ResolvedDataSetSubscriptionDescriptor;
+
+        // Check if the particular message's metadata are matched.
+        if (dataSetData.Satisfies(resolvedDataSetSubscriptionDescriptor, canBeDataMessage, canBeEventMessage,
+            out var isData, out var isEvent, out var dataSetNotAbleToSatisfyReasons))
+        {
+            // Each subscriber gets a shallow copy, so setting IsData and IsEvent for one
+            // subscriber does not affect the others.
+            var dataSetDataCopy = new UADataSetData(dataSetData, false) { IsData = isData, IsEvent = isEvent };
+            
+            var eventArgs = dataSetSubscriptionEntry.CreateMessageEventArgs(OperationResult.Success, dataSetDataCopy);
+            dataSetSubscriptionEntry.EasySubscriber.RaiseDataSetMessage(eventArgs);
         }
     }
 
