@@ -274,7 +274,8 @@ namespace BriviNex.EasyOpc.UA.PubSub.Implementation
         {
             if (!RequiresBackEnd)
             {
-                return base.IsKnownDataSetSubscriptionHandle(dataSetHandle);
+                return SubscriptionTargetSubscriber.IsKnownDataSetSubscriptionHandle(dataSetHandle)
+                    || (RequiresHandleMapping && FailedDataSetSubscriptionDictionary.ContainsKey(dataSetHandle));
             }
             throw new NotImplementedException().SetErrorId("BriviNex.{C878D4A2}");
         }
@@ -290,9 +291,9 @@ namespace BriviNex.EasyOpc.UA.PubSub.Implementation
                 return null;
             if (DoesUndelegateDataSetMessageEventArgs)
             {
-                // ToArray keeps the count and the order of the source array even though the
-                // mapping runs in parallel.
-                result = result.AsParallel().Select(UndelegateDataSetMessageEventArgs).ToArray();
+                // The parallel query is ordered, so ToArray keeps the count and the order of the
+                // source array even though the mapping runs in parallel.
+                result = result.AsParallel().AsOrdered().Select(UndelegateDataSetMessageEventArgs).ToArray();
             }
             return result;
         }
@@ -327,6 +328,8 @@ namespace BriviNex.EasyOpc.UA.PubSub.Implementation
             if (!RequiresBackEnd)
             {
                 SubscriptionTargetSubscriber.UnsubscribeAllDataSets();
+                if (RequiresHandleMapping)
+                    FailedDataSetSubscriptionDictionary.Clear();
                 return;
             }
             throw new NotImplementedException().SetErrorId("BriviNex.{5D967F17}");
@@ -558,6 +561,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.Implementation
         private ValueResult<EasyUASubscribeDataSetArguments> DelegateSubscribeDataSetArguments(
             [NotNull] EasyUASubscribeDataSetArguments subscribeDataSetArguments)
         {
+            var originalSubscribeDataSetArguments = subscribeDataSetArguments;
             if (DoesTransformSubscribeDataSetArguments)
             {
                 var result1 = TransformSubscribeDataSetArguments(subscribeDataSetArguments);
@@ -566,14 +570,14 @@ namespace BriviNex.EasyOpc.UA.PubSub.Implementation
                 subscribeDataSetArguments = result1.Value;
             }
 
-            // The stored record holds a copy of the pre-delegation arguments (already transformed,
-            // if a transformation ran), and the clone sent inward has its State replaced by the
+            // The stored record holds a copy of the arguments the caller passed (not transformed),
+            // and the clone sent inward has its State replaced by the
             // record and its Callback cleared so the callback runs only once, in
             // InnerSubscriberOnDataSetMessage.
             var arguments = (EasyUASubscribeDataSetArguments) subscribeDataSetArguments.MemberwiseClone();
             arguments.State =
                 new ComponentDelegationRecord<EasyUASubscribeDataSetArguments, DelegatingEasyUASubscriber>(
-                    new EasyUASubscribeDataSetArguments(subscribeDataSetArguments), this);
+                    new EasyUASubscribeDataSetArguments(originalSubscribeDataSetArguments), this);
             arguments.Callback = null;
             return ValueResult.Success(arguments);
         }
