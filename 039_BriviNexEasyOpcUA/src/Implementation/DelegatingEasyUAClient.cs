@@ -137,7 +137,7 @@ internal partial class DelegatingEasyUAClient : ForwardingEasyUAClient
                         )).AsArray();
                 }
 
-                this.InnerClient.ChangeMultipleMonitoredItemSubscriptions(changeArgumentsArray);
+                this.InnerChangeMultipleMonitoredItemSubscriptions(this.InnerClient, changeArgumentsArray);
                 return;
             }
 
@@ -210,7 +210,8 @@ internal partial class DelegatingEasyUAClient : ForwardingEasyUAClient
     {
         if (!this.RequiresBackEnd)
         {
-            return base.IsKnownMonitoredItemSubscriptionHandle(handle);
+            return this.SubscriptionTargetClient.IsKnownMonitoredItemSubscriptionHandle(handle) ||
+                   (this.RequiresHandleMapping && this.FailedMonitoredItemSubscriptionDictionary.ContainsKey(handle));
         }
 
         throw new NotImplementedException().SetErrorId("BriviNex.{68B1CA5D}");
@@ -240,9 +241,9 @@ internal partial class DelegatingEasyUAClient : ForwardingEasyUAClient
 
         if (this.DoesUndelegateDataChangeNotificationEventArgs)
         {
-            // PLINQ is not ordered here, so the returned notifications may come back in a
-            // different order from the one the inner client pulled them in.
-            dataChangeNotificationEventArgsArray = dataChangeNotificationEventArgsArray.AsParallel()
+            // PLINQ is ordered here, so the returned notifications keep the order in which the
+            // inner client pulled them.
+            dataChangeNotificationEventArgsArray = dataChangeNotificationEventArgsArray.AsParallel().AsOrdered()
                 .Select(this.UndelegateDataChangeNotificationEventArgs).ToArray();
         }
 
@@ -270,9 +271,9 @@ internal partial class DelegatingEasyUAClient : ForwardingEasyUAClient
 
         if (this.DoesUndelegateEventNotificationEventArgs)
         {
-            // Unordered PLINQ, as with data change notifications: the order of returned event
-            // notifications is not guaranteed.
-            alarmNotificationEventArgsArray = alarmNotificationEventArgsArray.AsParallel()
+            // Ordered PLINQ, as with data change notifications: event notifications keep their
+            // order.
+            alarmNotificationEventArgsArray = alarmNotificationEventArgsArray.AsParallel().AsOrdered()
                 .Select(this.UndelegateEventNotificationEventArgs).ToArray();
         }
 
