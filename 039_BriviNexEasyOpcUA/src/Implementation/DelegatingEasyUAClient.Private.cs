@@ -268,6 +268,7 @@ internal partial class DelegatingEasyUAClient
     private ValueResult<EasyUAMonitoredItemArguments> DelegateMonitoredItemArguments(
         [NotNull] EasyUAMonitoredItemArguments monitoredItemArguments)
     {
+        var originalMonitoredItemArguments = monitoredItemArguments;
         if (this.DoesTransformMonitoredItemArguments)
         {
             var transformResult = this.TransformMonitoredItemArguments(monitoredItemArguments);
@@ -286,7 +287,7 @@ internal partial class DelegatingEasyUAClient
         // client and given back the caller's arguments.
         delegatedArguments.State =
             new ComponentDelegationRecord<EasyUAMonitoredItemArguments, DelegatingEasyUAClient>(
-                new EasyUAMonitoredItemArguments(monitoredItemArguments), this);
+                new EasyUAMonitoredItemArguments(originalMonitoredItemArguments), this);
         // Callbacks are cleared so the inner client does not call them directly; this client calls
         // them once the arguments are restored.
         delegatedArguments.DataChangeCallback = null;
@@ -384,9 +385,9 @@ internal partial class DelegatingEasyUAClient
         var handle = subscriptionChangeArguments.Handle;
 
         (EasyUAMonitoredItemArguments, Exception) itemSubscription;
-        // RequiresBackEnd is always false here, so current arguments are always read from the
-        // client.
-        if (this.RequiresBackEnd && this.FailedMonitoredItemSubscriptionDictionary.ContainsKey(handle))
+        // Failed items are not known to the client, so their arguments come from the failure
+        // record; other arguments are read from the client.
+        if (this.FailedMonitoredItemSubscriptionDictionary.ContainsKey(handle))
         {
             itemSubscription = this.GetFailedItemSubscription(handle);
         }
@@ -429,12 +430,12 @@ internal partial class DelegatingEasyUAClient
             transformedSubscriptionParameters = subscriptionParameters;
         }
 
-        // When a transform failed, the new parameters are null; the caller then uses the
-        // previously stored ones.
+        // When a transform failed, the requested parameters are returned instead of the
+        // transformed ones.
         return (handle, arguments, subscriptionException, transformException,
-            (transformException == null) ? null : transformedMonitoringParameters,
-            (transformException == null) ? null : transformedSubscriptionParameters,
-            arguments.AutoConditionRefresh);
+            (transformException == null) ? transformedMonitoringParameters : monitoringParameters,
+            (transformException == null) ? transformedSubscriptionParameters : subscriptionParameters,
+            subscriptionChangeArguments.AutoConditionRefresh);
     }
 
     private (EasyUAMonitoredItemArguments, Exception) GetFailedItemSubscription(int handle)
