@@ -1,0 +1,109 @@
+using System;
+using System.Linq;
+using System.Text;
+using BriviNex.BaseLib.Configuration.Abstract;
+using BriviNex.BaseLib.Configuration.Abstract.Internal;
+using BriviNex.BaseLib.OperationModel;
+using BriviNex.EasyOpc.UA.PubSub.Connectivity;
+using BriviNex.EasyOpc.UA.PubSub.InformationModel;
+using BriviNex.EasyOpc.UA.Sdk.PubSub;
+using BriviNex.EasyOpc.UA.Sdk.PubSub.Json;
+using Opc.Ua;
+using Xunit;
+
+namespace BriviNex.AlleRo.Tests
+{
+	// PubSub JSON parsing with a fixed message format, the part types of the PubSub connectivity, and the value
+	// equality of a publish-subscribe element.
+	public class PubSubParsingAndConfigurationTests
+	{
+		[Fact]
+		public void AnEmptyArrayOfNetworkMessagesParsesToNoMessagesWhenTheFormatIsGivenByTheCallbacks()
+		{
+			var parser = new JsonUAMessageParser();
+			parser.MessageParsingParameters.AutoRecognizeMessageFormat = false;
+			var callbacks = new FixedFormatCallbacks();
+
+			var results = parser.ParseMultiple(0, DateTimeOffset.UtcNow, "test", Encoding.UTF8.GetBytes("[ ]"),
+				callbacks, callbacks, null, false, false);
+
+			Assert.Empty(results);
+		}
+
+		[Fact]
+		public void APartCollectionBuiltFromThePubSubConnectivityPartTypesIsAccepted()
+		{
+			IConfigurationService service = new TestPubSubConnectivityCore();
+			var parts = new ConfigurationPartCollection();
+			foreach (var partType in service.PartTypes)
+				parts.Add(Activator.CreateInstance(partType));
+
+			service.ConfigurationParts = parts;
+
+			Assert.Equal(new[] { typeof(UAPubSubConnectivityConfiguration) }, service.PartTypes.ToArray());
+		}
+
+		[Fact]
+		public void PublishSubscribeElementsWithTheSameTransportProfilesAddedInAnotherOrderAreEqual()
+		{
+			var element = new UAPublishSubscribeElement();
+			element.SupportedTransportProfileUriStringSet.Add("http://opcfoundation.org/UA-Profile/Transport/pubsub-mqtt-json");
+			element.SupportedTransportProfileUriStringSet.Add("http://opcfoundation.org/UA-Profile/Transport/pubsub-udp-uadp");
+			var other = new UAPublishSubscribeElement();
+			other.SupportedTransportProfileUriStringSet.Add("http://opcfoundation.org/UA-Profile/Transport/pubsub-udp-uadp");
+			other.SupportedTransportProfileUriStringSet.Add("http://opcfoundation.org/UA-Profile/Transport/pubsub-mqtt-json");
+
+			Assert.True(element.Equals(other));
+			Assert.Equal(element.GetHashCode(), other.GetHashCode());
+		}
+
+		private sealed class TestPubSubConnectivityCore : UAPubSubConnectivityCore
+		{
+		}
+
+		// Callbacks of a subscriber configured for JSON with multiple network messages, accepting everything.
+		private sealed class FixedFormatCallbacks : INetworkMessageParserCallbacks, IJsonMessageParserCallbacks
+		{
+			public bool AcceptOrigin(object origin) => true;
+			public bool AcceptDataSetClassId(object publisherId, Guid dataSetClassId) => true;
+			public bool AcceptPublisherId(object publisherId, bool wasCoercedToString) => true;
+
+			public bool ShouldParseDataSetDataFields => true;
+			public bool ShouldParseDataSetMetaData => true;
+			public bool ShouldParseDiscoveryMessageBodies => true;
+			public bool AcceptDataSetIndex(object publisherId, Guid dataSetClassId, int dataSetIndex) => true;
+			public bool AcceptDataSetMessageType(object publisherId, ushort dataSetWriterId, string dataSetWriterName,
+				JsonDataSetMessageType jsonDataSetMessageType) => true;
+			public bool AcceptDataSetWriterId(object publisherId, Guid dataSetClassId, ushort dataSetWriterId) => true;
+			public bool AcceptDataSetWriterName(object publisherId, Guid dataSetClassId, ushort dataSetWriterId,
+				string dataSetWriterName) => true;
+			public bool AcceptWriterGroupName(object publisherId, string writerGroupName) => true;
+			public bool AcceptMetaDataVersion(object publisherId, Guid dataSetClassId, ushort dataSetWriterId,
+				string dataSetWriterName, uint majorVersion, uint minorVersion) => true;
+			public bool AcceptMessageType(string messageType) => true;
+			public bool AcceptStatus(object publisherId, Guid dataSetClassId, ushort dataSetWriterId, string dataSetWriterName,
+				uint status) => true;
+			public DataSetFieldContentMask GetDataSetFieldContentMask(object publisherId, Guid dataSetClassId,
+				ushort dataSetWriterId, string dataSetWriterName) => DataSetFieldContentMask.None;
+			public JsonDataSetMessageContentMask GetDataSetMessageContentMask(object publisherId, Guid dataSetClassId) =>
+				JsonDataSetMessageContentMask.DataSetWriterId;
+			public JsonDataSetMessageType GetDefaultDataSetMessageType(object publisherId, int dataSetMessageIndex,
+				ushort dataSetWriterId, string dataSetWriterName) => default;
+			public bool GetMultipleNetworkMessages() => true;
+			public JsonNetworkMessageContentMask GetNetworkMessageContentMask() =>
+				JsonNetworkMessageContentMask.NetworkMessageHeader | JsonNetworkMessageContentMask.DataSetMessageHeader;
+			public object IngestPublisherId(string publisherIdString) => publisherIdString;
+			public void OnDataSetFailure(object publisherId, Guid dataSetClassId, OperationResult operationResult)
+			{
+			}
+			public void OnDataSetRejected(object publisherId, Guid dataSetClassId,
+				JsonDataSetMessageRejectionReasons rejectionReason, object info)
+			{
+			}
+			public void OnMetaDataFailure(object publisherId, Guid dataSetClassId, uint majorVersion, uint minorVersion,
+				OperationResult operationResult)
+			{
+			}
+		}
+	}
+}
