@@ -205,16 +205,17 @@ internal class UadpDataSetPayloadFormatter : MessageFormatter
 
                     // Seek forward if we don't already stand there
                     elementOffset = dataSetOffset - offsetInNetworkMessage + initialStreamPosition;
-                    if (elementOffset < stream.Length)
+                    if (elementOffset <= stream.Length)
                     {
                         // Seeking backwards is allowed here, so an earlier message can be
                         // overwritten; the overlap check below is what rejects that.
                         stream.Seek(elementOffset, SeekOrigin.Begin);
                     }
-                    else if (elementOffset > stream.Length)
+                    else
                     {
-                        // Past the end, the gap is filled with padding because seeking alone would
-                        // not write the bytes.
+                        // Past the end, the gap is filled with padding from the end of the stream,
+                        // because seeking alone would not write the bytes.
+                        stream.Seek(0, SeekOrigin.End);
                         binaryEncoder.WritePadding(elementOffset - stream.Length);
                     }
                 }
@@ -234,10 +235,13 @@ internal class UadpDataSetPayloadFormatter : MessageFormatter
                         return OperationResult.Failure(new UAEngineException(24118, $"The dataset message #{index} has a true size of {elementSize} bytes, overrunning its configured size {dataSetMessageSize} in UADP dataset payload formatter."));
                     
                     if (elementSize < dataSetMessageSize)
+                    {
                         binaryEncoder.WritePadding(dataSetMessageSize - elementSize);
+                        elementSize = dataSetMessageSize;
+                    }
                 }
-                // The recorded size excludes the padding, so the size table and overlap check use
-                // the written length.
+                // The recorded size includes the padding, so receivers skipping by the size table
+                // land on the next message.
                 elementSizes[index] = elementSize;
 
                 // Only messages with a known offset and non-zero size take part in the overlap
