@@ -599,12 +599,9 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
                             int checkResult = SequenceNumberType.UInt16.CheckFormulaResult(formulaResult);
                             // With the default difference of 2, a positive check result removes
                             // the entry once the formula result is at least 2. A zero check result
-                            // removes the entry regardless of the difference.
+                            // (the same sequence number) keeps the entry, whose chunks may still
+                            // be reassembled.
                             if ((checkResult > 0) && (formulaResult + 1 > maximumChunkReassemblySequenceNumberDifference))
-                            {
-                                _chunkAssemblyArea.RemoveExisting(pair.Key);
-                            }
-                            else if (checkResult == 0)
                             {
                                 _chunkAssemblyArea.RemoveExisting(pair.Key);
                             }
