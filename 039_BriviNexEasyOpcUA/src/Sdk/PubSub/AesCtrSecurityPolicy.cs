@@ -118,7 +118,14 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub
         /// <exception cref="OperationFailedException">The function is not available or there was a failure.</exception>
         public override System.Func<byte[]> CreateGenerateKeyFunction()
         {
-            return base.CreateGenerateKeyFunction();
+            var generate = base.CreateGenerateKeyFunction();
+            var random = RandomNumberGenerator.Create();
+            return () =>
+            {
+                var key = generate();
+                random.GetBytes(key);
+                return key;
+            };
         }
 
         /// <summary>
