@@ -157,14 +157,15 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
             // Format writes it whenever any of its bits is non-zero, including a non-byte
             // PublisherId type.
             if (
-                (publisherId is byte && !uadpNetworkMessageContentMask.HasFlag(UadpNetworkMessageContentMask.DataSetClassId))
+                ((publisherId is byte || !uadpNetworkMessageContentMask.HasFlag(UadpNetworkMessageContentMask.PublisherId))
+                 && !uadpNetworkMessageContentMask.HasFlag(UadpNetworkMessageContentMask.DataSetClassId))
                 && !securityHeaderEnabled
                 && !uadpNetworkMessageContentMask.HasFlag(UadpNetworkMessageContentMask.Timestamp)
                 && !uadpNetworkMessageContentMask.HasFlag(UadpNetworkMessageContentMask.PicoSeconds)
                 && !extendedFlag1Enabled
             )
             {
-                // If PublisherId is byte and no other ExtendedFlags1 field is needed, ExtendedFlags1 is omitted
+                // If PublisherId is byte or disabled and no other ExtendedFlags1 field is needed, ExtendedFlags1 is omitted
             }
             else
                 // Otherwise, ExtendedFlags1 must be available
@@ -743,13 +744,11 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
 
                     var securityTokenId = 0U;
 
-                    // The token and nonce are only filled for encrypted or footer messages. A
-                    // signed-only message writes token ID 0 and nonce length 0.
-                    if (isEncrypted || securityFooterEnabled)
+                    // The token and nonce are filled whenever signing or encrypting; otherwise
+                    // token ID 0 and nonce length 0 are written.
+                    if (isSigned || isEncrypted)
                     {
-                        // securityMethods is set only when signing or encrypting. A security
-                        // header with neither, but with a footer, cannot reach here because the
-                        // footer needs encryption.
+                        // securityMethods is set exactly when signing or encrypting.
                         var token = securityMethods.SecurityToken;
                         if (token.Length != 4)
                             return ValueResult.Failure(new UAEngineException(24106, $"Invalid size of security token ({token.Length} bytes) in UADP NetworkMessage formatter."));
