@@ -829,7 +829,9 @@ namespace BriviNex.EasyOpc.UA.Toolkit.ClientServer
                 };
             var sdkSecurityTrustedPeerCertificates = MakeSdkSecurityCertificateIdentifier(sdkSecurityConfiguration.TrustedPeerCertificates);
             var sdkSecurityTrustedIssuerCertificates = MakeSdkSecurityCertificateIdentifier(sdkSecurityConfiguration.TrustedIssuerCertificates);
-            var sdkSecurityRejectedCertificateStore = MakeSdkSecurityCertificateIdentifier(sdkSecurityConfiguration.RejectedCertificateStore);
+            var sdkSecurityRejectedCertificateStore = sdkSecurityConfiguration.RejectedCertificateStore is null
+                ? null
+                : MakeSdkSecurityCertificateIdentifier(sdkSecurityConfiguration.RejectedCertificateStore);
             var sdkSecuredApplicationLocal = new Opc.Ua.Security.SecuredApplication
             {
                 ApplicationName = _sdkApplicationConfiguration.ApplicationName,
