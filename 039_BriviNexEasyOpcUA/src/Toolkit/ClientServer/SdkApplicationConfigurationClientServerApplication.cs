@@ -447,7 +447,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.ClientServer
                 switch (Path.GetExtension(privateKeyFileName).ToUpperInvariant())
                 {
                     case ".PEM":
-                        exception = FindOwnCertificate(certificateSubId, certificateTypeId, true, filePrivateKeyPassword, out var ownPkiCertificate);
+                        exception = FindOwnCertificate(certificateSubId, certificateTypeId, false, "", out var ownPkiCertificate);
                         if (exception is not null)
                             return exception;
 
@@ -1303,7 +1303,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.ClientServer
                 return exception;
             exception = FindOwnCertificate(certificateSubId, sdkCertificateType, false, "", out var instanceCertificate);
             if (exception is not null)
-                return null; // not really a problem
+                return exception;
             if (instanceCertificate == null)
                 return new CustomException($"Cannot assure presence of the own certificate in trusted peers certificate store, because the own certificate with sub-id \"{certificateSubId}\" has not been found.")
                     .SetErrorId("BriviNex.{A4866C49}");
