@@ -1356,7 +1356,11 @@ internal class UAStandardVirtualSession : UAVirtualSession
         // though the session was created.
         var domainCheckException = FinalizeEndpointDomainCheckError();
         if (domainCheckException != null)
+        {
+            // The created session is closed and disposed, as it is not handed out.
+            InternalClose(tempSdkSession, -1, out _);
             return domainCheckException;
+        }
 
         sdkSession = tempSdkSession;
         return null;
