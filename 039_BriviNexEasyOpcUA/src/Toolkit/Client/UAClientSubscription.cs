@@ -54,8 +54,10 @@ internal class UAClientSubscription : UAClientSubscriptionBase
 
     protected override void BeforeMonitoredItemRemoved([NotNull] UAMonitoredItem monitoredItem)
     {
-        // Detach from the server first, while the base class still holds the item.
-        this.DisconnectMonitoredItem(monitoredItem);
+        // Detach from the server first, while the base class still holds the item. Without a
+        // session the item was never connected on the SDK level.
+        if (this.Session is not null)
+            this.DisconnectMonitoredItem(monitoredItem);
         base.BeforeMonitoredItemRemoved(monitoredItem);
     }
 
