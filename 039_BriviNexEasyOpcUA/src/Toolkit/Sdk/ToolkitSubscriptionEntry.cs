@@ -131,11 +131,11 @@ internal class ToolkitSubscriptionEntry
 
             // If over the hole size limit, advance the start of the hole to be at the limit 
             var repeatedLimitReached = false;
-            // Removes the smallest keys, those nearest to last, until the count fits. For example,
-            // limit 2 turns keys {9, 6, 3} into {9, 6}.
+            // Removes the largest keys, those farthest from last (the oldest), until the count
+            // fits. For example, limit 2 turns keys {9, 6, 3} into {6, 3}.
             while (this._pendingMessagesRelative.Count > this.PendingMessagesLimit)
             {
-                this._pendingMessagesRelative.RemoveAt(this._pendingMessagesRelative.Count - 1);
+                this._pendingMessagesRelative.RemoveAt(0);
                 repeatedLimitReached = true;
             }
 
