@@ -88,8 +88,11 @@ internal class UAClientSessionConverter : UAConverter
 
             #endregion
 
-            // Return nothing
-            return null;
+            // A lock taken here stays held until the returned object is disposed
+            if (!lockTaken)
+                return null;
+            lockTaken = false;
+            return new MonitorExitDisposable(this._clientSession.Serialize);
         }
         finally
         {
@@ -98,6 +101,22 @@ internal class UAClientSessionConverter : UAConverter
             {
                 // Release only when TryEnter took the lock.
                 System.Threading.Monitor.Exit(this._clientSession.Serialize);
+            }
+        }
+    }
+
+    private sealed class MonitorExitDisposable : IDisposable
+    {
+        private object? _lockObject;
+
+        public MonitorExitDisposable(object lockObject) => this._lockObject = lockObject;
+
+        public void Dispose()
+        {
+            if (this._lockObject is { } lockObject)
+            {
+                this._lockObject = null;
+                System.Threading.Monitor.Exit(lockObject);
             }
         }
     }
