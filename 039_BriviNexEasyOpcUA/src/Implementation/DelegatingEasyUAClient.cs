@@ -357,6 +357,8 @@ internal partial class DelegatingEasyUAClient : ForwardingEasyUAClient
         if (!this.RequiresBackEnd)
         {
             this.SubscriptionTargetClient.UnsubscribeAllMonitoredItems();
+            if (this.RequiresHandleMapping)
+                this.FailedMonitoredItemSubscriptionDictionary.Clear();
             return;
         }
 
