@@ -44,7 +44,7 @@ namespace BriviNex.EasyOpc.UA.Implementation
         public UAAttributeData AttributeData
         {
             get { return _attributeData; }
-            set { _attributeData = Check.PassThroughNonNull(value, "value"); }
+            set { _attributeData = Always.PassThroughNonNull(value, "value"); }
         }
 
         /// <summary>
