@@ -120,18 +120,19 @@ namespace BriviNex.EasyOpc.DataAccess
         /// <inheritdoc cref="IEasyDAClient.UnsubscribeMultipleItems"/>
         public override void UnsubscribeMultipleItems(System.Collections.Generic.IEnumerable<int> handlesToUnsubscribe)
         {
+            int[] handleArray = System.Linq.Enumerable.ToArray(handlesToUnsubscribe);
             System.Collections.Generic.IEnumerable<int> remappedHandles;
             lock (_synchronize)
             {
                 // Each handle is translated back to the base client's handle. UnmapHandle throws
                 // ArgumentException for a handle that is not in the dictionary.
-                remappedHandles = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(handlesToUnsubscribe, UnmapHandle));
+                remappedHandles = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(handleArray, UnmapHandle));
             }
             base.UnsubscribeMultipleItems(remappedHandles);
 
             lock (_synchronize)
             {
-                foreach (int handle in handlesToUnsubscribe)
+                foreach (int handle in handleArray)
                     _handleDictionary.Remove(handle);
             }
         }

@@ -1,4 +1,3 @@
-using System.Linq;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Collections.Generic.Extensions;
 using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;

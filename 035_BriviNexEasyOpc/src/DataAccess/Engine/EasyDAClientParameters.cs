@@ -715,11 +715,8 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
         private EasyDAClientParameters Clone()
         {
             ContractUtils.EnsuresNotNullResult<EasyDAClientParameters>();
-            // The copy starts from a new instance holding the base-class settings of this object,
-            // and CopyTo then overwrites every field declared in this class.
-            EasyDAClientParameters result = new EasyDAClientParameters((EasyClientParameters)this);
-            CopyTo(result);
-            return result;
+            // The copy constructor copies the base-class settings, then every field declared here.
+            return new EasyDAClientParameters(this);
         }
 
         #endregion

@@ -70,13 +70,11 @@ internal class UAEndpointDataTypeSchema : UADataTypeSchema
     /////////////////////////////////////////////////////////////////////////////////////////////////
 
     public UAEndpointDataTypeSchema([global::JetBrains.Annotations.NotNullAttribute] UAEndpointDataTypeSchema endpointDataTypeSchema)
-    {
         // The copy gets its own endpoint descriptor and operation factory, built from the
-        // source's. The cache is not carried over.
-        EndpointDescriptor = new UAEndpointDescriptor(endpointDataTypeSchema.EndpointDescriptor);
-        _operationFactory = new UAOperationFactory(endpointDataTypeSchema._operationFactory);
-        _builtInTypeResultDictionary[UADataTypeIds.BaseDataType] = null!;
-        _builtInTypeResultDictionary[UADataTypeIds.Structure] = ValueResult.Success(UABuiltInType.ExtensionObject);
+        // source's. The cache is not carried over; the other constructor seeds it afresh.
+        : this(new UAOperationFactory(endpointDataTypeSchema._operationFactory),
+            new UAEndpointDescriptor(endpointDataTypeSchema.EndpointDescriptor))
+    {
     }
 
     /// <summary>

@@ -181,8 +181,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.Configuration
 
             // Sets match when they contain the same strings, in any order.
             return base.Equals(other)
-                   && !_supportedTransportProfileUriStringSet.Except(other._supportedTransportProfileUriStringSet).Any()
-                   && !other._supportedTransportProfileUriStringSet.Except(_supportedTransportProfileUriStringSet).Any();
+                   && _supportedTransportProfileUriStringSet.SetEquals(other._supportedTransportProfileUriStringSet);
         }
 
         [NotNull]

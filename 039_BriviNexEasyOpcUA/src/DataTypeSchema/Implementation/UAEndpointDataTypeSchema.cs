@@ -71,14 +71,10 @@ namespace BriviNex.EasyOpc.UA.DataTypeSchema.Implementation
         /// </summary>
         /// <param name="endpointDataTypeSchema">Data type schema from which this object is to be initialized.</param>
         public UAEndpointDataTypeSchema([NotNull] UAEndpointDataTypeSchema endpointDataTypeSchema)
+            // The copy gets a fresh built-in type cache, seeded by the other constructor.
+            : this(new UAOperationFactory(endpointDataTypeSchema._operationFactory),
+                new UAEndpointDescriptor(endpointDataTypeSchema.EndpointDescriptor))
         {
-            // The copy gets a fresh built-in type cache with the same BaseDataType and Structure
-            // seeds that the other constructor adds.
-            this.EndpointDescriptor = new UAEndpointDescriptor(endpointDataTypeSchema.EndpointDescriptor);
-            this._operationFactory = new UAOperationFactory(endpointDataTypeSchema._operationFactory);
-            this._builtInTypeResultDictionary[UADataTypeIds.BaseDataType] = null;
-            this._builtInTypeResultDictionary[UADataTypeIds.Structure] =
-                ValueResult.Success<UABuiltInType>(UABuiltInType.ExtensionObject);
         }
         #endregion
 

@@ -48,7 +48,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Design
             get { return _attributeId; }
             set
             {
-                if (value < System.UInt32.MinValue || value > System.UInt32.MaxValue)
+                if (!AEUtilities.IsValidAttributeId(value))
                     throw new System.ArgumentOutOfRangeException("value", value, null);
                 _attributeId = value;
             }
@@ -93,7 +93,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Design
             get { return _categoryId; }
             set
             {
-                if (value < System.UInt32.MinValue || value > System.UInt32.MaxValue)
+                if (!AEUtilities.IsValidCategoryId(value))
                     throw new System.ArgumentOutOfRangeException("value", value, null);
                 _categoryId = value;
             }

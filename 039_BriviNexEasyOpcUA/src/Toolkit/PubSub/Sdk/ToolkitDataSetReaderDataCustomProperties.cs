@@ -83,7 +83,8 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub.Sdk
             OriginPattern = toolkitDataSetReaderDataCustomProperties.OriginPattern;
             // Each pair is cloned so the copy shares no mutable KeyValuePair with the source. Null
             // items stay null because of the `?.` on Clone.
-            PromotedFieldsFilter = toolkitDataSetReaderDataCustomProperties.PromotedFieldsFilter == null ? null : new Opc.Ua.KeyValuePairCollection(toolkitDataSetReaderDataCustomProperties.PromotedFieldsFilter.Select(pair => (Opc.Ua.KeyValuePair)pair?.Clone()));
+            var promotedFieldsFilter = toolkitDataSetReaderDataCustomProperties.PromotedFieldsFilter;
+            PromotedFieldsFilter = promotedFieldsFilter == null ? null : new Opc.Ua.KeyValuePairCollection(promotedFieldsFilter.Select(pair => (Opc.Ua.KeyValuePair)pair?.Clone()));
             StatusQueueName = toolkitDataSetReaderDataCustomProperties.StatusQueueName;
             // The getter already hands out a fresh array. This clone keeps the copy independent
             // even if the getter changes.
