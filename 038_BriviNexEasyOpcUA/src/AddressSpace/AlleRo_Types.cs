@@ -288,6 +288,8 @@ namespace BriviNex.EasyOpc.UA.AddressSpace
 			: base(info, context)
 		{
 			ContractUtils.RequiresNotNull(info, "info");
+			this._namespaceUriString = info.GetString("NamespaceUriString");
+			this._name = info.GetString("Name");
 		}
 
 		#endregion
@@ -616,8 +618,8 @@ namespace BriviNex.EasyOpc.UA.AddressSpace
 			ContractUtils.RequiresNotNull(expandedText, "expandedText");
 			ContractUtils.EnsuresNotNullResult<UAQualifiedName>();
 
-			// A null default namespace is treated as empty before the conversion.
-			return defaultNamespaceUriString.EmptyIfNull();
+			// The expanded text is converted to a qualified name.
+			return expandedText;
 		}
 
 		/// <summary>
