@@ -67,7 +67,7 @@ namespace BriviNex.EasyOpc.UA.AddressSpace.Extensions
 
                 default:
                     if (browsePathElement.IncludeSubtypes == false)
-                        return (browsePathElement.ReferenceIsInverse ? "AnyInverse" : "Forward") + "(" + MakeReference(browsePathElement.IncludeSubtypes, browsePathElement.ReferenceIsInverse, browsePathElement.ReferenceTypeId, defaultNamespaceUriString) + ")" + "/" + browsePathElement.TargetName.Format(defaultNamespaceUriString);
+                        return (browsePathElement.ReferenceIsInverse ? "Inverse" : "Forward") + "(" + MakeReference(browsePathElement.IncludeSubtypes, browsePathElement.ReferenceIsInverse, browsePathElement.ReferenceTypeId, defaultNamespaceUriString) + ")" + "/" + browsePathElement.TargetName.Format(defaultNamespaceUriString);
                     else if (browsePathElement.ReferenceIsInverse == false)
                         return "Any(" + MakeReferenceType(browsePathElement.ReferenceTypeId, defaultNamespaceUriString) + ")" + "/" + browsePathElement.TargetName.Format(defaultNamespaceUriString);
                     else
