@@ -105,9 +105,10 @@ namespace BriviNex.EasyOpc.UA.AddressSpace.Parsing
         private UANodeIdParser([NotNull] SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
-            // All state, including DefaultNamespaceUriString, is restored by the base
-            // deserialization constructor. Nothing is read here.
+            // The base deserialization constructor restores the base state; the namespace is
+            // read here.
             ContractUtils.RequiresNotNull(info, nameof(info));
+            DefaultNamespaceUriString = info.GetString("DefaultNamespaceUriString");
         }
 
         #endregion
