@@ -99,9 +99,9 @@ namespace BriviNex.EasyOpc.UA.AddressSpace.Parsing
         private UAQualifiedNameParser([NotNull] SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
-            // The namespace is restored by the base deserialization constructor, and nothing is
-            // read here.
+            // The namespace is read back under the key written by GetObjectData.
             ContractUtils.RequiresNotNull(info, nameof(info));
+            DefaultNamespaceUriString = info.GetString("DefaultNamespaceUriString");
         }
 
         #endregion
