@@ -290,6 +290,14 @@ namespace BriviNex.EasyOpc.UA.AddressSpace
             : base(info, context)
         {
             ContractUtils.RequiresNotNull(info, "info");
+            NodeId = (UANodeId) info.GetValue("NodeId", typeof(UANodeId));
+            NodeClass = (UANodeClass) info.GetValue("NodeClass", typeof(UANodeClass));
+            BrowseName = (UAQualifiedName) info.GetValue("BrowseName", typeof(UAQualifiedName));
+            DisplayName = info.GetString("DisplayName");
+            TypeDefinition = (UANodeId) info.GetValue("TypeDefinition", typeof(UANodeId));
+            ReferenceTypeId = (UANodeId) info.GetValue("ReferenceTypeId", typeof(UANodeId));
+            IsForward = info.GetBoolean("IsForward");
+            BrowsePath = (UABrowsePath) info.GetValue("BrowsePath", typeof(UABrowsePath));
         }
 
         #endregion
