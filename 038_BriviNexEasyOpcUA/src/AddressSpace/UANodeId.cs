@@ -441,7 +441,8 @@ namespace BriviNex.EasyOpc.UA.AddressSpace
 		{
 			Contract.Requires<ArgumentOutOfRangeException>(UAUtilities.IsValidNamespaceIndex(namespaceIndex));
 			ContractUtils.RequiresNotNull(namespaceUriString, "namespaceUriString");
-			ContractUtils.RequiresNotNull(identifier, "identifier");
+			if (nodeIdType != UANodeIdType.None)
+				ContractUtils.RequiresNotNull(identifier, "identifier");
 			ContractUtils.EnsuresNotNullResult<string>();
 
 			// Only the parts that are present are emitted, separated by ";". Index 0, an empty URI
@@ -505,6 +506,11 @@ namespace BriviNex.EasyOpc.UA.AddressSpace
 				return false;
 			if (second == null)
 				return false;
+
+			var firstBytes = first as byte[];
+			var secondBytes = second as byte[];
+			if ((firstBytes != null) && (secondBytes != null))
+				return firstBytes.SequenceEqual(secondBytes);
 
 			return first.Equals(second);
 		}
@@ -1271,7 +1277,10 @@ namespace BriviNex.EasyOpc.UA.AddressSpace
 			if (PropertyChanged == null)
 				_expandedText = null;
 			else
+			{
 				UpdateExpandedText();
+				OnPropertyChanged("");
+			}
 		}
 
 		[ContractInvariantMethod]
