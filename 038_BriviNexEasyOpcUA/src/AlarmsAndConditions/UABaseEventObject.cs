@@ -294,10 +294,9 @@ namespace BriviNex.EasyOpc.UA.AlarmsAndConditions
             get
             {
                 UANodeId value;
-                // Both an absent field and a stored null give DefaultNodeId. Note that this is the
-                // NodeId default, not DefaultEventType, so ShouldSerializeEventType and the XML
-                // writer compare against a different value than this getter falls back to.
-                return this._eventData.TryGetFieldValue((UAAttributeField)Operands.EventType, out value) ? (value ?? DefaultNodeId) : DefaultNodeId;
+                // Both an absent field and a stored null give DefaultEventType, the same value that
+                // ShouldSerializeEventType and the XML writer compare against.
+                return this._eventData.TryGetFieldValue((UAAttributeField)Operands.EventType, out value) ? (value ?? DefaultEventType) : DefaultEventType;
             }
             private set
             {
