@@ -264,7 +264,7 @@ namespace BriviNex.EasyOpc.UA.Browsing.Internal
                 // still comparing unequal. That is allowed for hash codes.
                 int result = base.GetHashCode();
                 result ^= EndpointDescriptor.GetHashCode();
-                result ^= ApplicationElement == null ? 0 : ApplicationElement.GetHashCode();
+                result ^= ApplicationElement == null ? 0 : 1;
                 return result;
             }
         }
