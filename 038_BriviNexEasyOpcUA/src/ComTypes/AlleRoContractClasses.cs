@@ -41,9 +41,8 @@ namespace BriviNex.EasyOpc.UA.ComTypes
             get
             {
                 
-                // The getter's postcondition is stated for _UAStatusCode, the interface, while the
-                // property type is UAStatusCode.
-                ContractUtils.EnsuresNotNullResult<_UAStatusCode>();
+                // The getter's postcondition is stated for UAStatusCode, the property type.
+                ContractUtils.EnsuresNotNullResult<UAStatusCode>();
                 return default(UAStatusCode);
             }
             set
@@ -587,7 +586,7 @@ namespace BriviNex.EasyOpc.UA.ComTypes
                 ContractUtils.RequiresNotNull(key, "key");
                 // The indexer promises a non-null result, so a key with no entry must not be
                 // answered with null.
-                ContractUtils.EnsuresNotNullResult<object>();
+                ContractUtils.EnsuresNotNullResult<BriviNex.BaseLib.OperationModel.ValueResult>();
 
                 return default(BriviNex.BaseLib.OperationModel.ValueResult);
             }
