@@ -177,7 +177,7 @@ namespace BriviNex.EasyOpc.UA.ComTypes
     [Description("This is a dictionary where the key is an attribute field, and the value is a value result of that field.")]
     [Guid("30ECB8F5-C32F-40F0-BD69-397417BC354A")]
     [InterfaceKind(ComInterfaceKind.DictionaryWrapper)]
-    [Dictionary(typeof(int), typeof(object))]
+    [Dictionary(typeof(UAAttributeField), typeof(ValueResult))]
     [SuppressMessage("Microsoft.Naming", "CA1707:IdentifiersShouldNotContainUnderscores")]
     [SuppressMessage("Microsoft.Naming", "CA1711:IdentifiersShouldNotHaveIncorrectSuffix")]
     [SuppressMessage("Microsoft.Naming", "CA1715:IdentifiersShouldHaveCorrectPrefix", MessageId = "I")]
