@@ -415,6 +415,7 @@ namespace BriviNex.EasyOpc.UA.Browsing {
             // This deserialization constructor requires non-null info. It is reached only through
             // the serialization infrastructure, which supplies it.
             ContractUtils.RequiresNotNull(info, "info");
+            this.IncludeProperties = info.GetBoolean("IncludeProperties");
         }
 
         [System.Security.SecurityCritical, System.Diagnostics.CodeAnalysis.SuppressMessage("BriviNex.Interoperability", "CX1421:VBScriptCompatibility", MessageId = "#0"), System.Diagnostics.CodeAnalysis.SuppressMessage("BriviNex.Interoperability", "CX1421:VBScriptCompatibility", MessageId = "#1"), System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "0"), System.Diagnostics.CodeAnalysis.SuppressMessage("BriviNex.Contracts", "CX5100:ArgumentNotNullRequires")]
