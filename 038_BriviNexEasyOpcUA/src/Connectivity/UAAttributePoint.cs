@@ -137,6 +137,9 @@ namespace BriviNex.EasyOpc.UA.Connectivity
             // Constructor used by runtime serialization. Private is enough because the class is
             // sealed.
             ContractUtils.RequiresNotNull(info, "info");
+            _nodeDescriptor = (UANodeDescriptor)info.GetValue("NodeDescriptor", typeof(UANodeDescriptor));
+            _attributeId = (UAAttributeId)info.GetValue("AttributeId", typeof(UAAttributeId));
+            _indexRangeList = (UAIndexRangeList)info.GetValue("IndexRangeList", typeof(UAIndexRangeList));
         }
 
         /// <summary>
