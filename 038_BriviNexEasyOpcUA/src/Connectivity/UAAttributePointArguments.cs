@@ -65,6 +65,7 @@ namespace BriviNex.EasyOpc.UA.Connectivity
             // The base initializer runs before this body, so the base class receives info before
             // this check. A null argument still ends up here as a contract failure.
             ContractUtils.RequiresNotNull(info, nameof(info));
+            AttributeData = (UAAttributeData)info.GetValue("AttributeData", typeof(UAAttributeData));
         }
 
         /// <summary>
@@ -77,9 +78,11 @@ namespace BriviNex.EasyOpc.UA.Connectivity
             : base(attributePointArguments)
         {
             // As in the serialization constructor, the base copy constructor runs first and this
-            // check comes after it. Only the base part is copied here, and AttributeData keeps the
-            // fresh default from its field initializer.
+            // check comes after it. AttributeData is then copied into a new instance with the same
+            // value, status code and timestamps.
             ContractUtils.RequiresNotNull(attributePointArguments, nameof(attributePointArguments));
+            UAAttributeData source = attributePointArguments.AttributeData;
+            AttributeData = new UAAttributeData(source.ServerTimestamp, source.StatusCode, source.SourceTimestamp, source.Value);
         }
 
         #region Public Static Properties
@@ -287,10 +290,10 @@ namespace BriviNex.EasyOpc.UA.Connectivity
                 // instances as invalid for this property.
                 UAUtilities.ValidateTimeWeakLocal(value, nameof(value));
 
-                // The local value goes into the server timestamp slot, and the other three parts
-                // are carried over. Setting this property therefore also changes what
-                // ServerTimestamp returns.
-                AttributeData = new UAAttributeData(value, AttributeData.StatusCode, AttributeData.SourceTimestamp, AttributeData.Value);
+                // The local value is converted to UTC and goes into the server timestamp slot, and
+                // the other three parts are carried over. Setting this property therefore also
+                // changes what ServerTimestamp returns.
+                AttributeData = new UAAttributeData(value.ToUniversalTime(), AttributeData.StatusCode, AttributeData.SourceTimestamp, AttributeData.Value);
             }
         }
 
@@ -355,9 +358,9 @@ namespace BriviNex.EasyOpc.UA.Connectivity
                 // instances as invalid here.
                 UAUtilities.ValidateTimeWeakLocal(value, nameof(value));
 
-                // The local value goes into the source timestamp slot, so SourceTimestamp changes
-                // along with it.
-                AttributeData = new UAAttributeData(AttributeData.ServerTimestamp, AttributeData.StatusCode, value, AttributeData.Value);
+                // The local value is converted to UTC and goes into the source timestamp slot, so
+                // SourceTimestamp changes along with it.
+                AttributeData = new UAAttributeData(AttributeData.ServerTimestamp, AttributeData.StatusCode, value.ToUniversalTime(), AttributeData.Value);
             }
         }
 
