@@ -55,8 +55,9 @@ namespace BriviNex.EasyOpc.UA.Connectivity
 			: base(attributePointSubscribeArguments)
 		{
 			// Runs after the base copy constructor has read the argument, so a null argument may
-			// fail in the base before this check. StatusInfo is not copied here.
+			// fail in the base before this check.
 			ContractUtils.RequiresNotNull(attributePointSubscribeArguments, nameof(attributePointSubscribeArguments));
+			StatusInfo = attributePointSubscribeArguments.StatusInfo;
 
 		}
 
@@ -74,6 +75,7 @@ namespace BriviNex.EasyOpc.UA.Connectivity
 			// Runs after the base constructor has already used info, so a null info fails inside
 			// the base before this check is reached.
 			ContractUtils.RequiresNotNull(info, nameof(info));
+			StatusInfo = (StatusInfo) info.GetValue("StatusInfo", typeof(StatusInfo));
 		}
 
 		#endregion
@@ -576,8 +578,7 @@ namespace BriviNex.EasyOpc.UA.Connectivity
 		{
 			NoContract.RequiresNotNull(info, nameof(info));
 			// The base data is written first and StatusInfo is added under the key "StatusInfo";
-			// the deserialization constructor only passes info to the base, so reading that key
-			// back depends on the base.
+			// the deserialization constructor reads that key back after the base has run.
 			base.GetObjectData(info, context);
 			// Add more serialized values
 			info.AddValue("StatusInfo", StatusInfo);
