@@ -65,6 +65,7 @@ namespace BriviNex.EasyOpc.UA.Connectivity
             // Constructor used by runtime serialization of derived types. It is protected so that
             // their own serialization constructors can chain to it.
             ContractUtils.RequiresNotNull(info, "info");
+            _endpointDescriptor = (UAEndpointDescriptor)info.GetValue("EndpointDescriptor", typeof(UAEndpointDescriptor));
         }
 
         /// <summary>
