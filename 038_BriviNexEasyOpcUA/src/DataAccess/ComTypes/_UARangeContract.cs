@@ -36,6 +36,8 @@ namespace BriviNex.EasyOpc.UA.DataAccess.ComTypes
 
         public abstract double LowBound { get; }
 
+        public abstract double Size { get; }
+
         /// <summary>
         /// No contract is placed on the value tested; NaN or infinities are left to the
         /// implementation.
