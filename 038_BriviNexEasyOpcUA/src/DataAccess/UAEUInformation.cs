@@ -122,6 +122,10 @@ namespace BriviNex.EasyOpc.UA.DataAccess
 			: base(info, context)
 		{
 			ContractUtils.RequiresNotNull(info, "info");
+			Description = info.GetString("Description");
+			DisplayName = info.GetString("DisplayName");
+			NamespaceUriString = info.GetString("NamespaceUriString");
+			UnitId = info.GetInt32("UnitId");
 		}
 
 		// ---------------------------------
