@@ -125,10 +125,15 @@ public class UAMultiStateDiscreteNode<TValue, TAttribute> : UADiscreteItemNode<T
             // index. A type that cannot be converted throws here.
             decimal decimalValue = Convert.ToDecimal(Value, CultureInfo.InvariantCulture);
             // IsValid only checks 0 <= v < Length before rounding, and Decimal.Round uses banker's
-            // rounding. For example, 2.7 with Length 3 passes the check but rounds to 3, which is
-            // outside the table. An entry that is null would also break the non-null
-            // postcondition.
-            return IsValid ? EnumStrings[(int)Decimal.Round(decimalValue)] : "";
+            // rounding. For example, 2.7 with Length 3 passes the check but rounds to 3, so the
+            // index is limited to the last entry. A null entry counts as empty, and an empty one
+            // is replaced using SubstituteStateFormat when SubstituteEmptyStates is set.
+            if (!IsValid) return "";
+            int index = Math.Min((int)Decimal.Round(decimalValue), EnumStrings.Length - 1);
+            string state = EnumStrings[index] ?? "";
+            return (state.Length == 0) && SubstituteEmptyStates
+                ? String.Format(CultureInfo.InvariantCulture, SubstituteStateFormat, index)
+                : state;
         }
     }
 
