@@ -97,6 +97,8 @@ namespace BriviNex.EasyOpc.UA.DataAccess
 			: base(info, context)
 		{
 			ContractUtils.RequiresNotNull(info, "info");
+			Low = info.GetDouble("Low");
+			High = info.GetDouble("High");
 		}
 
 		// ---------------------------------
