@@ -96,8 +96,8 @@ public class UATwoStateDiscreteNode : UADiscreteItemNode<Boolean, Boolean>
         // The mandatory state strings start empty rather than null, which satisfies the invariant
         // below.
         FalseState = "";
-        // The substitutes default to "False" and "True". Nothing in this class reads them;
-        // CurrentState returns the raw state strings.
+        // The substitutes default to "False" and "True". CurrentState returns them in place of
+        // empty state strings when SubstituteEmptyStates is set.
         FalseStateSubstitute = DefaultFalseStateSubstitute;
         TrueState = "";
         TrueStateSubstitute = DefaultTrueStateSubstitute;
@@ -129,9 +129,11 @@ public class UATwoStateDiscreteNode : UADiscreteItemNode<Boolean, Boolean>
         get
         {
             Contract.Ensures(Contract.Result<string>() != null);
-            // This returns the configured string as it is, so an empty TrueState or FalseState
-            // yields "".
-            return Value ? TrueState : FalseState;
+            // This returns the configured string, or its substitute when that string is
+            // empty and SubstituteEmptyStates is set.
+            return Value
+                ? (String.IsNullOrEmpty(TrueState) && SubstituteEmptyStates ? TrueStateSubstitute : TrueState)
+                : (String.IsNullOrEmpty(FalseState) && SubstituteEmptyStates ? FalseStateSubstitute : FalseState);
         }
     }
 
