@@ -348,6 +348,16 @@ namespace BriviNex.EasyOpc.UA.Discovery
             : base(info, context)
         {
             ContractUtils.RequiresNotNull(info, nameof(info));
+
+            ApplicationType = (UAApplicationTypes) info.GetValue("ApplicationType", typeof(UAApplicationTypes));
+            DiscoveryUriString = info.GetString("DiscoveryUriString");
+            ApplicationName = info.GetString("ApplicationName");
+            ProductUriString = info.GetString("ProductUriString");
+            ApplicationUriString = info.GetString("ApplicationUriString");
+            DiscoveryProfileUriString = info.GetString("DiscoveryProfileUriString");
+            GatewayServerUriString = info.GetString("GatewayServerUriString");
+            ServerName = info.GetString("ServerName");
+            ServerCapabilities = (StringCollection) info.GetValue("ServerCapabilities", typeof(StringCollection)) ?? new StringCollection();
         }
 
         #endregion // De-serialization constructor
