@@ -85,8 +85,8 @@ namespace BriviNex.EasyOpc.UA.Discovery
             ContractUtils.RequiresNotNull(gdsEndpointDescriptor, "gdsEndpointDescriptor");
             ContractUtils.RequiresNotNull(queryServersFilter, "queryServersFilter");
 
-            // The property setters assign without a check of their own. The object invariant needs
-            // both backing fields non-null, and it rests on the checks above.
+            // The property setters also check for null. The object invariant needs both backing
+            // fields non-null.
             GdsEndpointDescriptor = gdsEndpointDescriptor;
             QueryServersFilter = queryServersFilter;
         }
@@ -104,9 +104,9 @@ namespace BriviNex.EasyOpc.UA.Discovery
             // The base copy constructor runs before this check.
             ContractUtils.RequiresNotNull(globalDiscoveryQuery, "globalDiscoveryQuery");
 
-            // Both values are taken from the source as they are, with no Clone call on them.
-            GdsEndpointDescriptor = globalDiscoveryQuery.GdsEndpointDescriptor;
-            QueryServersFilter = globalDiscoveryQuery.QueryServersFilter;
+            // Both values are cloned from the source, so the copy shares no objects with it.
+            GdsEndpointDescriptor = (UAEndpointDescriptor)globalDiscoveryQuery.GdsEndpointDescriptor.Clone();
+            QueryServersFilter = (UAQueryServersFilter)globalDiscoveryQuery.QueryServersFilter.Clone();
         }
 
         /// <summary>
@@ -190,7 +190,11 @@ namespace BriviNex.EasyOpc.UA.Discovery
         public UAEndpointDescriptor GdsEndpointDescriptor
         {
             get { return _gdsEndpointDescriptor; }
-            set { _gdsEndpointDescriptor = value; }
+            set
+            {
+                ContractUtils.RequiresNotNull(value, "value");
+                _gdsEndpointDescriptor = value;
+            }
         }
 
         /// <summary>
@@ -204,7 +208,11 @@ namespace BriviNex.EasyOpc.UA.Discovery
         public UAQueryServersFilter QueryServersFilter
         {
             get { return _queryServersFilter; }
-            set { _queryServersFilter = value; }
+            set
+            {
+                ContractUtils.RequiresNotNull(value, "value");
+                _queryServersFilter = value;
+            }
         }
 
         /// <summary>
