@@ -156,8 +156,12 @@ namespace BriviNex.EasyOpc.UA.Discovery
         private UAQueryServersFilter([NotNull] SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
-            // The base constructor restores the state from the serialization info.
+            // The base constructor restores the base state; this class's own fields are read here.
             ContractUtils.RequiresNotNull(info, "info");
+            _applicationName = info.GetString("ApplicationName");
+            _applicationUriString = info.GetString("ApplicationUri");
+            _productUriString = info.GetString("ProductUri");
+            ServerCapabilities = (StringCollection)info.GetValue("ServerCapabilities", typeof(StringCollection));
         }
 
         #endregion
