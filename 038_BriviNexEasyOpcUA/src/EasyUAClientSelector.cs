@@ -267,9 +267,9 @@ namespace BriviNex.EasyOpc.UA
         {
             ContractUtils.EnsuresNotNullResult<EasyUAClientSelector>();
 
-            // MemberwiseClone copies fields shallowly, so the clone holds the same parameter
-            // objects as the original, unlike the copy constructor, which builds new ones.
-            return (EasyUAClientSelector) base.MemberwiseClone();
+            // The copy constructor builds new parameter objects, so the clone does not share
+            // them with the original.
+            return new EasyUAClientSelector(this);
         }
     }
 }
