@@ -59,6 +59,8 @@ namespace BriviNex.EasyOpc.UA
 			// As with the other copy constructor, the null check runs only after
 			// base(easyUAEngineParameters) has already been called.
 			ContractUtils.RequiresNotNull(easyUAEngineParameters, "easyUAEngineParameters");
+			AutomaticPublishingFactor = easyUAEngineParameters.AutomaticPublishingFactor;
+			FastestAutomaticPublishingInterval = easyUAEngineParameters.FastestAutomaticPublishingInterval;
 		}
 
 		/// <summary>
