@@ -40,9 +40,11 @@ namespace BriviNex.EasyOpc.UA
         [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
         public EasyUAInstanceParameters([NotNull] EasyUAInstanceParameters instanceParameters)
         {
-            // The instance passed in is only checked for null. The new object's DiscoveryHost and
-            // Mode are not taken from it by this constructor body.
+            // The instance passed in is checked for null. The new object's DiscoveryHost and
+            // Mode are taken from it.
             ContractUtils.RequiresNotNull(instanceParameters, "instanceParameters");
+            DiscoveryHost = instanceParameters.DiscoveryHost;
+            Mode = instanceParameters.Mode;
         }
 
         /// <summary>
