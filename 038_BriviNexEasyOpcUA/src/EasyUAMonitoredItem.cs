@@ -24,6 +24,12 @@ namespace BriviNex.EasyOpc.UA
 			// smartSubscription and smartMonitoredItem are deliberately not checked because they
 			// are declared CanBeNull.
 			ContractUtils.RequiresNotNull(monitoredItemArguments, "monitoredItemArguments");
+
+			EasyClient = easyClient;
+			SmartSession = smartSession;
+			SmartSubscription = smartSubscription;
+			SmartMonitoredItem = smartMonitoredItem;
+			MonitoredItemArguments = monitoredItemArguments;
 		}
 
 		/// <summary>
