@@ -44,6 +44,7 @@ namespace BriviNex.EasyOpc.UA
             // The base constructor has already run with this argument, so this check runs only
             // after the base has received it; it still reports a null argument by its own name.
             ContractUtils.RequiresNotNull(monitoredItemArguments, nameof(monitoredItemArguments));
+            Callback = monitoredItemArguments.Callback;
         }
 
         /// <summary>
@@ -411,8 +412,8 @@ namespace BriviNex.EasyOpc.UA
             // Reached from the overrides after the null and type checks, so other is never null on
             // that path.
             ContractUtils.RequiresNotNull(other, nameof(other));
-            // The comparison is delegated entirely to the base members.
-            return base.Equals(other);
+            // The comparison covers the base members and the callback.
+            return base.Equals(other) && Equals(Callback, other.Callback);
         }
 
         #endregion
