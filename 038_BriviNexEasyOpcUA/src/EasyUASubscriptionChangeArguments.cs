@@ -40,6 +40,7 @@ namespace BriviNex.EasyOpc.UA
         {
             // Only the operation-level members come from the argument.
             ContractUtils.RequiresNotNull(operationArguments, nameof(operationArguments));
+            Construct();
         }
 
         /// <summary>
@@ -52,8 +53,9 @@ namespace BriviNex.EasyOpc.UA
         public EasyUASubscriptionChangeArguments([NotNull] HandleArguments handleArguments)
             : base(handleArguments)
         {
-            // Only the handle comes from the argument; the parameter properties are not set here.
+            // Only the handle comes from the argument; the parameter properties come from the engine factories.
             ContractUtils.RequiresNotNull(handleArguments, nameof(handleArguments));
+            Construct();
         }
 
         /// <summary>
@@ -123,8 +125,10 @@ namespace BriviNex.EasyOpc.UA
         public EasyUASubscriptionChangeArguments([NotNull] EasyUASubscriptionChangeArguments subscriptionChangeArguments)
             : base(subscriptionChangeArguments)
         {
-            // Copies through the base chain.
+            // Copies through the base chain, then takes the parameter properties from the source.
             ContractUtils.RequiresNotNull(subscriptionChangeArguments, nameof(subscriptionChangeArguments));
+            MonitoringParameters = subscriptionChangeArguments.MonitoringParameters;
+            SubscriptionParameters = subscriptionChangeArguments.SubscriptionParameters;
         }
 
         #endregion
@@ -226,8 +230,10 @@ namespace BriviNex.EasyOpc.UA
         {
             // Reached from Equals(object) only after the null and type checks.
             ContractUtils.RequiresNotNull(other, nameof(other));
-            // The comparison is delegated to the base members.
-            return base.Equals(other);
+            // The base members and both parameter properties are compared.
+            return base.Equals(other)
+                && Equals(MonitoringParameters, other.MonitoringParameters)
+                && Equals(SubscriptionParameters, other.SubscriptionParameters);
         }
 
         #endregion
@@ -237,7 +243,7 @@ namespace BriviNex.EasyOpc.UA
         #region Private and protected methods
 
         /// <summary>
-        /// Called only from the parameterless constructor.
+        /// Called from the constructors that do not receive the parameter objects.
         /// </summary>
         private void Construct()
         {
