@@ -92,6 +92,9 @@ namespace BriviNex.EasyOpc.UA.Engine
             // Binary deserialization entry point; the keys read must match the names written in
             // GetObjectData.
             ContractUtils.RequiresNotNull(info, nameof(info));
+            AutomaticPublishingFactor = info.GetSingle("AutomaticPublishingFactor");
+            FastestAutomaticPublishingInterval = info.GetInt32("FastestAutomaticPublishingInterval");
+            RestrictToSupportedTypes = info.GetBoolean("RestrictToSupportedTypes");
         }
 
         /// <summary>
