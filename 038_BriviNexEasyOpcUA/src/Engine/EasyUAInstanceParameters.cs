@@ -71,7 +71,7 @@ namespace BriviNex.EasyOpc.UA.Engine
 		{
 			ContractUtils.RequiresNotNull(instanceParameters, "instanceParameters");
 			this.DiscoveryHost = instanceParameters.DiscoveryHost;
-			this.GdsEndpointDescriptor = instanceParameters.GdsEndpointDescriptor;
+			this.GdsEndpointDescriptor = (UAEndpointDescriptor)instanceParameters.GdsEndpointDescriptor.Clone();
 			this.Mode = (EasyUAClientMode)instanceParameters.Mode?.Clone();
 		}
 
@@ -87,6 +87,9 @@ namespace BriviNex.EasyOpc.UA.Engine
 			base(info, context)
 		{
 			ContractUtils.RequiresNotNull(info, "info");
+			this.DiscoveryHost = info.GetString("DiscoveryHost")!;
+			this.GdsEndpointDescriptor = (UAEndpointDescriptor)info.GetValue("GdsEndpointDescriptor", typeof(UAEndpointDescriptor))!;
+			this.Mode = (EasyUAClientMode)info.GetValue("Mode", typeof(EasyUAClientMode))!;
 		}
 
 		#endregion
