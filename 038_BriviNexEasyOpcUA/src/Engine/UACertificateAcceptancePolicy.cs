@@ -115,6 +115,9 @@ namespace BriviNex.EasyOpc.UA.Engine
             // Suppressed CA: This is safe, it would fail on a null reference should it be used.
             ContractUtils.RequiresNotNull(info, nameof(info));
             // Suppressed CA: We are not calling any overridable method - DeepClone() is private.
+            AcceptAnyCertificate = info.GetBoolean("AcceptAnyCertificate");
+            AllowUserAcceptCertificate = info.GetBoolean("AllowUserAcceptCertificate");
+            TrustedEndpointUrlStrings = (StringCollection)info.GetValue("TrustedEndpointUrlStrings", typeof(StringCollection));
 
         }
 
