@@ -167,6 +167,17 @@ namespace BriviNex.EasyOpc.UA.Engine
             Contract.Requires<ArgumentException>(clientEngineParameters.ApplicationUriString != null);
             Contract.Requires<ArgumentException>(clientEngineParameters.ProductUriString != null);
             Contract.Requires<ArgumentException>(clientEngineParameters.TrustedPeersCertificateStore != null);
+            AllowCertificatePrompt = clientEngineParameters.AllowCertificatePrompt;
+            ApplicationCertificateStore = clientEngineParameters.ApplicationCertificateStore;
+            ApplicationCertificateSubject = clientEngineParameters.ApplicationCertificateSubject;
+            ApplicationName = clientEngineParameters.ApplicationName;
+            ApplicationUriString = clientEngineParameters.ApplicationUriString;
+            ConfigurationSources = clientEngineParameters.ConfigurationSources;
+            ProductUriString = clientEngineParameters.ProductUriString;
+            RetrialDelay = clientEngineParameters.RetrialDelay;
+            ReconnectionPeriod = clientEngineParameters.ReconnectionPeriod;
+            TrustedPeersCertificateStore = clientEngineParameters.TrustedPeersCertificateStore;
+            UseParallelNotifier = clientEngineParameters.UseParallelNotifier;
         }
 
         [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
@@ -179,6 +190,18 @@ namespace BriviNex.EasyOpc.UA.Engine
             // The base constructor restores the base state from info. The info argument must not
             // be null.
             ContractUtils.RequiresNotNull(info, nameof(info));
+            AllowCertificatePrompt = info.GetBoolean(@"AllowCertificatePrompt");
+            ApplicationCertificateStore = info.GetString(@"ApplicationCertificateStore");
+            ApplicationCertificateSubject = info.GetString(@"ApplicationCertificateSubject");
+            ApplicationName = info.GetString(@"ApplicationName");
+            ApplicationUriString = info.GetString(@"ApplicationUriString");
+            ConfigurationSources = (UAConfigurationSources) info.GetValue(@"ConfigurationSources", typeof(UAConfigurationSources));
+            ProductUriString = info.GetString(@"ProductUriString");
+            RetrialDelay = info.GetInt32(@"RetrialDelay");
+            ReconnectionPeriod = info.GetInt32(@"ReconnectionPeriod");
+            SoftwareCertificates = (PkiCertificateCollection) info.GetValue(@"SoftwareCertificates", typeof(PkiCertificateCollection));
+            TrustedPeersCertificateStore = info.GetString(@"TrustedPeersCertificateStore");
+            UseParallelNotifier = info.GetBoolean(@"UseParallelNotifier");
         }
 
         /// <summary>
