@@ -122,7 +122,11 @@ namespace BriviNex.EasyOpc.UA.Engine
 
                 // A fresh instance on each access, built with the same constructor that Default
                 // uses.
-                return new UAClientMonitoredItemParameters();
+                return new UAClientMonitoredItemParameters
+                {
+                    RequireValidRevisedSamplingInterval = true,
+                    RequireValidRevisedQueueSize = true
+                };
             }
         }
 
@@ -198,6 +202,11 @@ namespace BriviNex.EasyOpc.UA.Engine
             base(info, context)
         {
             ContractUtils.RequiresNotNull(info, nameof(info));
+            CheckMonitoredItemId = info.GetBoolean(nameof(CheckMonitoredItemId));
+            RequireValidRevisedSamplingInterval = info.GetBoolean(nameof(RequireValidRevisedSamplingInterval));
+            RequireValidRevisedQueueSize = info.GetBoolean(nameof(RequireValidRevisedQueueSize));
+            RetrialDelay = info.GetInt32(nameof(RetrialDelay));
+            SanitizeNotificationDataValue = info.GetBoolean(nameof(SanitizeNotificationDataValue));
         }
 
         /// <summary>
