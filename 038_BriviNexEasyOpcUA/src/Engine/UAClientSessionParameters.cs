@@ -215,6 +215,43 @@ private string _localeId;
                 CertificateAcceptancePolicy != null);
             Contract.Requires<ArgumentException>(clientSessionParameters.
                 EndpointSelectionPolicy != null, "The EndpointSelectionPolicy must be specified in the UAClientSessionParameters.");
+            AcknowledgedMessagesLimit = clientSessionParameters.AcknowledgedMessagesLimit;
+            AllowEndpointDomainPrompt = clientSessionParameters.AllowEndpointDomainPrompt;
+            CertificateAcceptancePolicy = clientSessionParameters.CertificateAcceptancePolicy;
+            CheckAvailableSequenceNumbers = clientSessionParameters.CheckAvailableSequenceNumbers;
+            CheckBrowseResults = clientSessionParameters.CheckBrowseResults;
+            CheckEndpointDomain = clientSessionParameters.CheckEndpointDomain;
+            CheckNotificationMessage = clientSessionParameters.CheckNotificationMessage;
+            CheckSessionId = clientSessionParameters.CheckSessionId;
+            CloseTimeout = clientSessionParameters.CloseTimeout;
+            DiagnosticsMasks = clientSessionParameters.DiagnosticsMasks;
+            EndpointDescriptionChecks = clientSessionParameters.EndpointDescriptionChecks;
+            EndpointSelectionPolicy = clientSessionParameters.EndpointSelectionPolicy;
+            EndpointSelectionTimeout = clientSessionParameters.EndpointSelectionTimeout;
+            KeepAliveInterval = clientSessionParameters.KeepAliveInterval;
+            KeepAliveIntervalDebug = clientSessionParameters.KeepAliveIntervalDebug;
+            LocaleId = clientSessionParameters.LocaleId;
+            MaximumReferencesPerBrowseNode = clientSessionParameters.MaximumReferencesPerBrowseNode;
+            PendingMessagesLimit = clientSessionParameters.PendingMessagesLimit;
+            RequireMatchingServerSoftwareCertificates = clientSessionParameters.RequireMatchingServerSoftwareCertificates;
+            RequireNonEmptyServerSignature = clientSessionParameters.RequireNonEmptyServerSignature;
+            RequireServerEndpointsMatchDiscovery = clientSessionParameters.RequireServerEndpointsMatchDiscovery;
+            RequireTimestampsAsRequested = clientSessionParameters.RequireTimestampsAsRequested;
+            RequireUniqueAuthenticationToken = clientSessionParameters.RequireUniqueAuthenticationToken;
+            RequireUniqueServerNonce = clientSessionParameters.RequireUniqueServerNonce;
+            RequireValidAuthenticationToken = clientSessionParameters.RequireValidAuthenticationToken;
+            RequireValidServerNonce = clientSessionParameters.RequireValidServerNonce;
+            RetrialDelay = clientSessionParameters.RetrialDelay;
+            SanitizeReferenceDescriptions = clientSessionParameters.SanitizeReferenceDescriptions;
+            SelectBestEndpoint = clientSessionParameters.SelectBestEndpoint;
+            SessionConnectTimeout = clientSessionParameters.SessionConnectTimeout;
+            SessionTimeout = clientSessionParameters.SessionTimeout;
+            ShortestAllowedRevisedSessionTimeout = clientSessionParameters.ShortestAllowedRevisedSessionTimeout;
+            UserTokenSelectionPolicy = clientSessionParameters.UserTokenSelectionPolicy;
+            UpdateEndpointBeforeConnect = clientSessionParameters.UpdateEndpointBeforeConnect;
+            UserIdentity = clientSessionParameters.UserIdentity;
+            WriteNarrowestIntegerType = clientSessionParameters.WriteNarrowestIntegerType;
+            WriteNarrowestRealType = clientSessionParameters.WriteNarrowestRealType;
         }
 
         /// <summary>
@@ -225,8 +262,45 @@ private string _localeId;
         protected UAClientSessionParameters([NotNull] SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
-            // Only the base state is restored from the serialization info here.
+            // The base state is restored first, then this class's values by their keys.
             ContractUtils.RequiresNotNull(info, nameof(info));
+            AcknowledgedMessagesLimit = info.GetInt32("AcknowledgedMessagesLimit");
+            AllowEndpointDomainPrompt = info.GetBoolean("AllowEndpointDomainPrompt");
+            CertificateAcceptancePolicy = (UACertificateAcceptancePolicy)info.GetValue("CertificateAcceptancePolicy", typeof(UACertificateAcceptancePolicy));
+            CheckAvailableSequenceNumbers = info.GetBoolean("CheckAvailableSequenceNumbers");
+            CheckBrowseResults = info.GetBoolean("CheckBrowseResults");
+            CheckEndpointDomain = info.GetBoolean("CheckEndpointDomain");
+            CheckNotificationMessage = info.GetBoolean("CheckNotificationMessage");
+            CheckSessionId = info.GetBoolean("CheckSessionId");
+            CloseTimeout = info.GetInt32("CloseTimeout");
+            DiagnosticsMasks = (UADiagnosticsMasks)info.GetValue("DiagnosticsMasks", typeof(UADiagnosticsMasks));
+            EndpointDescriptionChecks = (UAEndpointDescriptionChecks)info.GetValue("EndpointDescriptionChecks", typeof(UAEndpointDescriptionChecks));
+            EndpointSelectionPolicy = (UAEndpointSelectionPolicy)info.GetValue("EndpointSelectionPolicy", typeof(UAEndpointSelectionPolicy));
+            EndpointSelectionTimeout = info.GetInt32("EndpointSelectionTimeout");
+            KeepAliveInterval = info.GetInt32("KeepAliveInterval");
+            KeepAliveIntervalDebug = info.GetInt32("KeepAliveIntervalDebug");
+            LocaleId = info.GetString("LocaleId");
+            MaximumReferencesPerBrowseNode = info.GetInt32("MaximumReferencesPerBrowseNode");
+            PendingMessagesLimit = info.GetInt32("PendingMessagesLimit");
+            RequireMatchingServerSoftwareCertificates = info.GetBoolean("RequireMatchingServerSoftwareCertificates");
+            RequireNonEmptyServerSignature = info.GetBoolean("RequireNonEmptyServerSignature");
+            RequireServerEndpointsMatchDiscovery = info.GetBoolean("RequireServerEndpointsMatchDiscovery");
+            RequireTimestampsAsRequested = info.GetBoolean("RequireTimestampsAsRequested");
+            RequireUniqueAuthenticationToken = info.GetBoolean("RequireUniqueAuthenticationToken");
+            RequireUniqueServerNonce = info.GetBoolean("RequireUniqueServerNonce");
+            RequireValidAuthenticationToken = info.GetBoolean("RequireValidAuthenticationToken");
+            RequireValidServerNonce = info.GetBoolean("RequireValidServerNonce");
+            RetrialDelay = info.GetInt32("RetrialDelay");
+            SanitizeReferenceDescriptions = info.GetBoolean("SanitizeReferenceDescriptions");
+            SelectBestEndpoint = info.GetBoolean("SelectBestEndpoint");
+            SessionConnectTimeout = info.GetInt32("SessionConnectTimeout");
+            SessionTimeout = info.GetInt32("SessionTimeout");
+            ShortestAllowedRevisedSessionTimeout = info.GetDouble("ShortestAllowedRevisedSessionTimeout");
+            UpdateEndpointBeforeConnect = info.GetBoolean("UpdateEndpointBeforeConnect");
+            UserIdentity = (UserIdentity)info.GetValue("UserIdentity", typeof(UserIdentity));
+            UserTokenSelectionPolicy = (TokenSelectionPolicy)info.GetValue("UserTokenSelectionPolicy", typeof(TokenSelectionPolicy));
+            WriteNarrowestIntegerType = info.GetBoolean("WriteNarrowestIntegerType");
+            WriteNarrowestRealType = info.GetBoolean("WriteNarrowestRealType");
         }
 
         #endregion
@@ -1340,6 +1414,7 @@ private string _localeId;
             // The fallback here is the property's current value rather than the declared default
             // constant.
             MaximumReferencesPerBrowseNode = reader.ReadElementContentAsIntWithDefault("MaximumReferencesPerBrowseNode", XmlNs, MaximumReferencesPerBrowseNode);
+            PendingMessagesLimit = reader.ReadElementContentAsIntWithDefault("PendingMessagesLimit", XmlNs, DefaultPendingMessagesLimit);
             RequireMatchingServerSoftwareCertificates = reader.ReadElementContentAsBooleanWithDefault("RequireMatchingServerSoftwareCertificates", XmlNs, DefaultRequireMatchingServerSoftwareCertificates);
             RequireNonEmptyServerSignature = reader.ReadElementContentAsBooleanWithDefault("RequireNonEmptyServerSignature", XmlNs, DefaultRequireNonEmptyServerSignature);
             RequireServerEndpointsMatchDiscovery = reader.ReadElementContentAsBooleanWithDefault("RequireServerEndpointsMatchDiscovery", XmlNs, DefaultRequireServerEndpointsMatchDiscovery);
@@ -1387,6 +1462,7 @@ private string _localeId;
             writer.WriteElementStringAsIntWithDefault("KeepAliveIntervalDebug", XmlNs, KeepAliveIntervalDebug, DefaultKeepAliveIntervalDebug);
             writer.WriteElementStringWithDefault("LocaleId", XmlNs, LocaleId, DefaultLocaleId);
             writer.WriteElementStringAsIntWithDefault("MaximumReferencesPerBrowseNode", XmlNs, MaximumReferencesPerBrowseNode, DefaultMaximumReferencesPerBrowseNode);
+            writer.WriteElementStringAsIntWithDefault("PendingMessagesLimit", XmlNs, PendingMessagesLimit, DefaultPendingMessagesLimit);
             writer.WriteElementStringAsBooleanWithDefault("RequireMatchingServerSoftwareCertificates", XmlNs, RequireMatchingServerSoftwareCertificates, DefaultRequireMatchingServerSoftwareCertificates);
             writer.WriteElementStringAsBooleanWithDefault("RequireNonEmptyServerSignature", XmlNs, RequireNonEmptyServerSignature, DefaultRequireNonEmptyServerSignature);
             writer.WriteElementStringAsBooleanWithDefault("RequireServerEndpointsMatchDiscovery", XmlNs, RequireServerEndpointsMatchDiscovery, DefaultRequireServerEndpointsMatchDiscovery);
