@@ -293,6 +293,24 @@ namespace BriviNex.EasyOpc.UA.Engine
             : base(info, context)
         {
             ContractUtils.RequiresNotNull(info, "info");
+
+            this.AllowPublishTimeAhead = info.GetBoolean("AllowPublishTimeAhead");
+            this.AllowPublishTimeStale = info.GetBoolean("AllowPublishTimeStale");
+            this.AssumedMinimumKeepAliveCount = info.GetInt32("AssumedMinimumKeepAliveCount");
+            this.AssumedMinimumLifetimeCount = info.GetInt32("AssumedMinimumLifetimeCount");
+            this.AssumedMinimumPublishingInterval = info.GetInt32("AssumedMinimumPublishingInterval");
+            this.CheckSubscriptionId = info.GetBoolean("CheckSubscriptionId");
+            this.FastestKeepAliveInterval = info.GetInt32("FastestKeepAliveInterval");
+            this.FastestKeepAliveIntervalDebug = info.GetInt32("FastestKeepAliveIntervalDebug");
+            this.FastestLifetimeInterval = info.GetInt32("FastestLifetimeInterval");
+            this.FastestLifetimeIntervalDebug = info.GetInt32("FastestLifetimeIntervalDebug");
+            this.KeepAliveCount = info.GetInt32("KeepAliveCount");
+            this.LifetimeCount = info.GetInt32("LifetimeCount");
+            this.MaximumLifetimeDueTime = info.GetDouble("MaxLifetimeDueTime");
+            this.PublishingHaltedProbationaryPeriod = info.GetInt32("PublishingHaltedProbationaryPeriod");
+            this.PublishStatusChangedQueueLimit = info.GetInt32("PublishStatusChangedQueueLimit");
+            this.RequireMinimumRevisedLifetimeCount = info.GetBoolean("RequireMinimumRevisedLifetimeCount");
+            this.RetrialDelay = info.GetInt32("RetrialDelay");
         }
 
         /// <summary>
