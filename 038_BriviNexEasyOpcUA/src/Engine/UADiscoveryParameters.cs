@@ -113,9 +113,13 @@ namespace BriviNex.EasyOpc.UA.Engine
         protected UADiscoveryParameters([NotNull] SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
-            // Only the base state is restored from the stream here. These four properties stay at
-            // the zero values of their types unless something else sets them.
+            // The base state is restored by the base constructor. These four properties are read
+            // from the stream under the keys used in GetObjectData.
             ContractUtils.RequiresNotNull(info, "info");
+            CheckApplicationDescription = info.GetBoolean("CheckApplicationDescription");
+            DiscoveryTimeout = info.GetInt32("DiscoveryTimeout");
+            ParallelDiscovery = info.GetBoolean("ParallelDiscovery");
+            ReturnSameSites = info.GetBoolean("ReturnSameSites");
         }
 
         #endregion
