@@ -140,8 +140,19 @@ namespace BriviNex.EasyOpc.UA.Engine
         private UAEndpointDescriptionChecks([NotNull] SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
-            // Here the base class restores the serialized state from info.
+            // Here the base class restores its own serialized state from info, and this class's
+            // flags are read below.
             ContractUtils.RequiresNotNull(info, "info");
+            CheckEndpointUrl = info.GetBoolean("CheckEndpointUrl");
+            CheckSecurityMode = info.GetBoolean("CheckSecurityMode");
+            CheckSecurityPolicyUri = info.GetBoolean("CheckSecurityPolicyUri");
+            CheckServerApplication = info.GetBoolean("CheckServerApplication");
+            CheckServerCertificate = info.GetBoolean("CheckServerCertificate");
+            CheckTransportProfileUri = info.GetBoolean("CheckTransportProfileUri");
+            CheckUserIdentityTokens = info.GetBoolean("CheckUserIdentityTokens");
+            RequireHostMatchCertificate = info.GetBoolean("RequireHostMatchCertificate");
+            RequireValidDiscoveryUrls = info.GetBoolean("RequireValidDiscoveryUrls");
+            UseStrictUrlMatch = info.GetBoolean("UseStrictUrlMatch");
         }
 
         [NotNull]
