@@ -116,10 +116,15 @@ public sealed partial class UAEndpointSelectionPolicy : Parameters, _UAEndpointS
     [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
     public UAEndpointSelectionPolicy([NotNull] UAEndpointSelectionPolicy endpointSelectionPolicy)
     {
-        // Only the argument is validated; no property values are copied from it here, so DeepClone
+        // The argument is validated and its property values are copied here, so DeepClone
         // and Clone rely on this constructor for their result.
         ContractUtils.RequiresNotNull(endpointSelectionPolicy, nameof(endpointSelectionPolicy));
-
+        AllowedMessageSecurityModes = endpointSelectionPolicy.AllowedMessageSecurityModes;
+        AllowZeroSecurityLevel = endpointSelectionPolicy.AllowZeroSecurityLevel;
+        EnforceSamePort = endpointSelectionPolicy.EnforceSamePort;
+        EnforceSameSite = endpointSelectionPolicy.EnforceSameSite;
+        MessageSecurityPreference = endpointSelectionPolicy.MessageSecurityPreference;
+        _securityPolicyUriString = endpointSelectionPolicy._securityPolicyUriString;
     }
 
     /// <summary>
@@ -134,7 +139,12 @@ public sealed partial class UAEndpointSelectionPolicy : Parameters, _UAEndpointS
         // Runs after the base constructor has already used info, so a null info reaches the base
         // call before this check.
         ContractUtils.RequiresNotNull(info, nameof(info));
-
+        AllowedMessageSecurityModes = (UAMessageSecurityModes)info.GetValue("AllowedMessageSecurityModes", typeof(UAMessageSecurityModes));
+        AllowZeroSecurityLevel = info.GetBoolean("AllowZeroSecurityLevel");
+        EnforceSamePort = info.GetBoolean("EnforceSamePort");
+        EnforceSameSite = info.GetBoolean("EnforceSameSite");
+        MessageSecurityPreference = (Sign)info.GetValue("MessageSecurityPreference", typeof(Sign));
+        SecurityPolicyUriString = info.GetString("SecurityPolicyUriString");
     }
 
     // ----------------- Static properties -----------------
