@@ -70,9 +70,8 @@ namespace BriviNex.EasyOpc.UA.Engine
         }
 
         /// <summary>
-        /// Copy constructor used by DeepClone. It goes through the base-typed constructor, so the
-        /// two properties of this class are not copied from the source by the code in this
-        /// constructor.
+        /// Copy constructor used by DeepClone. It goes through the base-typed constructor, and then
+        /// copies the two properties of this class from the source.
         /// </summary>
         [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
         [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
@@ -81,11 +80,13 @@ namespace BriviNex.EasyOpc.UA.Engine
         {
             // This check also runs after the chained constructor has already used the argument.
             ContractUtils.RequiresNotNull(enhancedSessionParameters, "enhancedSessionParameters");
+            ServerShutdownRetrialDelay = enhancedSessionParameters.ServerShutdownRetrialDelay;
+            StatusSubscriptionSamplingInterval = enhancedSessionParameters.StatusSubscriptionSamplingInterval;
         }
 
         /// <summary>
-        /// Deserialization constructor. It reads nothing itself. The two values written by
-        /// GetObjectData are restored here only if the base constructor does so.
+        /// Deserialization constructor. It reads back the two values written by GetObjectData
+        /// after the base constructor has run.
         /// </summary>
         [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
         [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
@@ -93,6 +94,8 @@ namespace BriviNex.EasyOpc.UA.Engine
             : base(info, context)
         {
             ContractUtils.RequiresNotNull(info, "info");
+            ServerShutdownRetrialDelay = info.GetInt32("ServerShutdownRetrialDelay");
+            StatusSubscriptionSamplingInterval = info.GetInt32("StatusSubscriptionSamplingInterval");
         }
 
         // Properties
