@@ -68,9 +68,10 @@ namespace BriviNex.EasyOpc.UA.Engine
         protected UAHostParameters([NotNull] SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
-            // The list is restored here only if the base constructor reads the
-            // "DiscoveryUriTemplateStrings" value written by GetObjectData.
+            // The list is restored here from the "DiscoveryUriTemplateStrings" value written by
+            // GetObjectData.
             ContractUtils.RequiresNotNull(info, "info");
+            DiscoveryUriTemplateStrings = (StringCollection)info.GetValue("DiscoveryUriTemplateStrings", typeof(StringCollection));
         }
 
         // Properties
