@@ -124,6 +124,12 @@ namespace BriviNex.EasyOpc.UA.Engine
             // This check runs only after base(info, context) has already executed, because the
             // base constructor call is evaluated first.
             ContractUtils.RequiresNotNull(info, nameof(info));
+
+            this.DiscoveryParameters = (UADiscoveryParameters)info.GetValue("Discovery", typeof(UADiscoveryParameters));
+            this.HostParameters = (UAHostParameters)info.GetValue("Host", typeof(UAHostParameters));
+            this.MonitoredItemParameters = (UAClientMonitoredItemParameters)info.GetValue("MonitoredItem", typeof(UAClientMonitoredItemParameters));
+            this.SessionParameters = (UASmartSessionParameters)info.GetValue("Session", typeof(UASmartSessionParameters));
+            this.SubscriptionParameters = (UAClientSubscriptionParameters)info.GetValue("Subscription", typeof(UAClientSubscriptionParameters));
         }
 
         /// <summary>
