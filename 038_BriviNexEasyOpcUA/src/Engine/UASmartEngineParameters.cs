@@ -78,9 +78,10 @@ namespace BriviNex.EasyOpc.UA.Engine
             : this((UAClientEngineParameters)smartEngineParameters)
         {
             // The cast selects the base-parameters overload, so a copy goes through the same path
-            // as construction from plain client engine parameters; GarbageCollectionPeriod is not
-            // passed along explicitly and starts at its initializer value in the copy.
+            // as construction from plain client engine parameters; GarbageCollectionPeriod is
+            // copied separately below.
             ContractUtils.RequiresNotNull(smartEngineParameters, "smartEngineParameters");
+            GarbageCollectionPeriod = smartEngineParameters.GarbageCollectionPeriod;
         }
 
 
@@ -95,9 +96,10 @@ namespace BriviNex.EasyOpc.UA.Engine
         protected UASmartEngineParameters([NotNull] SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
-            // Only the base members are restored from the stream here; GarbageCollectionPeriod
-            // keeps its initializer value of 2000 unless restored elsewhere.
+            // The base members are restored by the base constructor; GarbageCollectionPeriod
+            // is restored from the stream here.
             ContractUtils.RequiresNotNull(info, "info");
+            GarbageCollectionPeriod = info.GetInt32("GarbageCollectionPeriod");
         }
 
 
