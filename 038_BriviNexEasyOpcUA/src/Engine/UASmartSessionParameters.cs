@@ -75,9 +75,10 @@ namespace BriviNex.EasyOpc.UA.Engine
         public UASmartSessionParameters([NotNull] UASmartSessionParameters smartSessionParameters)
             : this((UAEnhancedSessionParameters)smartSessionParameters)
         {
-            // The cast selects the enhanced-parameters overload; HoldPeriod is not copied
-            // explicitly and starts at its initializer value in the copy.
+            // The cast selects the enhanced-parameters overload; HoldPeriod is copied
+            // explicitly below.
             ContractUtils.RequiresNotNull(smartSessionParameters, "smartSessionParameters");
+            HoldPeriod = smartSessionParameters.HoldPeriod;
         }
 
 
@@ -92,9 +93,10 @@ namespace BriviNex.EasyOpc.UA.Engine
         protected UASmartSessionParameters([NotNull] SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
-            // Only the base members are restored from the stream here; HoldPeriod keeps its
-            // initializer value of 5000.
+            // The base members are restored by the base constructor; HoldPeriod is restored
+            // from the stream here.
             ContractUtils.RequiresNotNull(info, "info");
+            HoldPeriod = info.GetInt32("HoldPeriod");
         }
 
 
@@ -362,8 +364,7 @@ namespace BriviNex.EasyOpc.UA.Engine
         private UASmartSessionParameters DeepClone()
         {
             ContractUtils.EnsuresNotNullResult<UASmartSessionParameters>();
-            // The copy constructor also carries HoldPeriod through the base copy path only as the
-            // constructors show.
+            // The copy constructor also carries HoldPeriod.
             return new UASmartSessionParameters(this);
         }
 
