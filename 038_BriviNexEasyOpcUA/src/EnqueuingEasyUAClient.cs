@@ -128,10 +128,10 @@ namespace BriviNex.EasyOpc.UA
 		{
 			// ReSharper disable once ConvertPropertyToExpressionBody
 			get { return _pullDataChangeNotificationQueueCapacity; }
-			// The setter accepts any value, but the object invariant requires the capacity to be
+			// The setter rejects negative values, because the object invariant requires the capacity to be
 			// zero or more. The test attributes mark -1 and Int32.MinValue as values that must
 			// raise ArgumentOutOfRangeException.
-			set { _pullDataChangeNotificationQueueCapacity = value; }
+			set { if (value < 0) throw new ArgumentOutOfRangeException("value"); _pullDataChangeNotificationQueueCapacity = value; }
 		}
 
 		/// <summary>Capacity of the event pull queue for event notifications.</summary>
@@ -152,7 +152,7 @@ namespace BriviNex.EasyOpc.UA
 			get { return _pullEventNotificationQueueCapacity; }
 			// Same rule as the data change capacity: negative values break the object invariant,
 			// while zero up to Int32.MaxValue are valid.
-			set { _pullEventNotificationQueueCapacity = value; }
+			set { if (value < 0) throw new ArgumentOutOfRangeException("value"); _pullEventNotificationQueueCapacity = value; }
 		}
 
 		/// <summary>Capacity of the event pull queue for server condition changes.</summary>
@@ -173,7 +173,7 @@ namespace BriviNex.EasyOpc.UA
 			get { return _pullServerConditionChangedQueueCapacity; }
 			// Same rule as the other capacities: the value must be zero or more, and
 			// Int32.MaxValue is valid.
-			set { _pullServerConditionChangedQueueCapacity = value; }
+			set { if (value < 0) throw new ArgumentOutOfRangeException("value"); _pullServerConditionChangedQueueCapacity = value; }
 		}
 
 		/// <summary>Returns an object that provides the specified service.</summary>
