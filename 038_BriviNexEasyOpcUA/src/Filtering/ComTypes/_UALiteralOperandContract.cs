@@ -68,6 +68,7 @@ namespace BriviNex.EasyOpc.UA.Filtering.ComTypes
         {
             // TypeCode.Empty is rejected with an ArgumentException; a literal's type code must
             // name an actual type, DBNull included.
+            get { return default(TypeCode); }
             set { System.Diagnostics.Contracts.Contract.Requires<System.ArgumentException>(value != TypeCode.Empty); }
         }
 
