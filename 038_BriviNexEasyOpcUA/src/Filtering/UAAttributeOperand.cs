@@ -181,6 +181,11 @@ namespace BriviNex.EasyOpc.UA.Filtering
             : base(info, context)
         {
             ContractUtils.RequiresNotNull(info, "info");
+            _typeId = (UANodeDescriptor)info.GetValue(nameof(TypeId), typeof(UANodeDescriptor));
+            _aliasName = info.GetString(nameof(AliasName));
+            _relativePath = (UABrowsePathElementCollection)info.GetValue(nameof(RelativePath), typeof(UABrowsePathElementCollection));
+            _attributeId = (UAAttributeId)info.GetValue(nameof(AttributeId), typeof(UAAttributeId));
+            _indexRangeList = (UAIndexRangeList)info.GetValue(nameof(IndexRangeList), typeof(UAIndexRangeList));
         }
 
         #endregion
