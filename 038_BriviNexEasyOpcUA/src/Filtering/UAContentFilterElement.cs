@@ -185,7 +185,11 @@ namespace BriviNex.EasyOpc.UA.Filtering
         public UAFilterOperandCollection FilterOperands
         {
             get { return _filterOperands; }
-            set { _filterOperands = value; }
+            set
+            {
+                ContractUtils.RequiresNotNull(value, "value");
+                _filterOperands = value;
+            }
         }
 
         /// <summary>
@@ -449,8 +453,8 @@ namespace BriviNex.EasyOpc.UA.Filtering
         [UsedImplicitly]
         private void ObjectInvariant()
         {
-            // Every member that reads FilterOperands relies on this; the public setter does not
-            // check for null itself.
+            // Every member that reads FilterOperands relies on this; the public setter rejects
+            // null.
             Contract.Invariant(_filterOperands != null);
         }
 
