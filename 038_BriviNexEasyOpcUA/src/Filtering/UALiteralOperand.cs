@@ -117,6 +117,7 @@ namespace BriviNex.EasyOpc.UA.Filtering
             : this(literalOperand.Value)
         {
             ContractUtils.RequiresNotNull(literalOperand, "literalOperand");
+            ValueTypeFullName = literalOperand.ValueTypeFullName;
         }
         #region Description
         /// <summary>Private SerializationInfo-based constructor for deserialization.</summary>
@@ -136,6 +137,8 @@ namespace BriviNex.EasyOpc.UA.Filtering
             : base(info, context)
         {
             ContractUtils.RequiresNotNull(info, "info");
+            ValueTypeFullName = info.GetString("ValueTypeFullName");
+            Value = info.GetValue("Value", typeof(object));
         }
 
         #endregion
