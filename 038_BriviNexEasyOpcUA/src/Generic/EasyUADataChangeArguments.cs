@@ -79,6 +79,7 @@ namespace BriviNex.EasyOpc.UA.Generic
 			ContractUtils.RequiresNotNull(nodeDescriptor, nameof(nodeDescriptor));
 			ContractUtils.RequiresNotNull(monitoringParameters, nameof(monitoringParameters));
 			ContractUtils.RequiresNotNull(subscriptionParameters, nameof(subscriptionParameters));
+			TypedCallback = callback;
 		}
 
 		/// <summary>
@@ -109,6 +110,7 @@ namespace BriviNex.EasyOpc.UA.Generic
 			ContractUtils.RequiresNotNull(endpointDescriptor, nameof(endpointDescriptor));
 			ContractUtils.RequiresNotNull(nodeDescriptor, nameof(nodeDescriptor));
 			ContractUtils.RequiresNotNull(monitoringParameters, nameof(monitoringParameters));
+			TypedCallback = callback;
 		}
 
 		/// <summary>
@@ -133,6 +135,7 @@ namespace BriviNex.EasyOpc.UA.Generic
 		{
 			ContractUtils.RequiresNotNull(endpointDescriptor, nameof(endpointDescriptor));
 			ContractUtils.RequiresNotNull(nodeDescriptor, nameof(nodeDescriptor));
+			TypedCallback = callback;
 		}
 
 		/// <summary>
@@ -295,6 +298,7 @@ namespace BriviNex.EasyOpc.UA.Generic
 		{
 			// Only the monitored item arguments reach the base. A null reference here is rejected.
 			ContractUtils.RequiresNotNull(monitoredItemArguments, nameof(monitoredItemArguments));
+			TypedCallback = callback;
 		}
 
 		/// <summary>
