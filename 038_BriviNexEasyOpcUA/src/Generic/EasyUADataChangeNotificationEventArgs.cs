@@ -39,6 +39,7 @@ namespace BriviNex.EasyOpc.UA.Generic
 		[SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
 		[ContractVerification(false)]
 		internal EasyUADataChangeNotificationEventArgs([NotNull] EasyUADataChangeNotificationEventArgs eventArgs)
+			: base(eventArgs)
 		{
 			// The notification must be valid for T according to IsValid<T>. A mismatch is rejected
 			// with an ArgumentException.
