@@ -64,6 +64,9 @@ namespace BriviNex.EasyOpc.UA.Graphs
         {
             // Validate the arguments
             ContractUtils.RequiresNotNull(info, nameof(info));
+
+            TreePositionCollection = (UATreePositionCollection)info.GetValue("TreePositionCollection", typeof(UATreePositionCollection));
+            ParentNodeDescriptor = (UANodeDescriptor)info.GetValue("ParentNodeDescriptor", typeof(UANodeDescriptor));
         }
 
         /// <summary>
