@@ -482,7 +482,12 @@ namespace BriviNex.EasyOpc.UA.Implementations.NetSdk
                 easyMonitoredItem.ServerConditionChanged(serverConditionChangedEventArgs.ServerEventArgs);
 
             // Also forward the event to clients
-            foreach (var client in _registeredClients.Where(client => client.EffectiveAdaptableParameters == easySession.SmartSessionDescriptor.Isolator))
+            NetSdkEasyUAClient[] registeredClients;
+            lock (_serializeClientsRegistrations)
+            {
+                registeredClients = _registeredClients.ToArray();
+            }
+            foreach (var client in registeredClients.Where(client => client.EffectiveAdaptableParameters == easySession.SmartSessionDescriptor.Isolator))
             {
                 // Clients are matched by reference to the isolator of the session that raised the
                 // event. Only clients sharing that session's settings receive it, and a client
