@@ -249,6 +249,12 @@ namespace BriviNex.EasyOpc.UA.Implementations.NetSdk
             ContractUtils.RequiresNotNull(easyClient, "easyClient");
             ContractUtils.RequiresNotNull(smartSession, "smartSession");
             ContractUtils.RequiresNotNull(monitoredItemArguments, "monitoredItemArguments");
+
+            EasyClient = easyClient;
+            SmartSession = smartSession;
+            SmartSubscription = smartSubscription;
+            SmartMonitoredItem = smartMonitoredItem;
+            MonitoredItemArguments = monitoredItemArguments;
         }
         #endregion
 
