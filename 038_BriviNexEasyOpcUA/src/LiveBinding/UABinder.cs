@@ -494,8 +494,7 @@ namespace BriviNex.EasyOpc.UA.LiveBinding
             // initializers, such as _mapper, can be relied on here.
             DesignFastestSamplingInterval = DefaultDesignFastestSamplingInterval;
             // The handler is attached to _mapper, the instance created inline. CreateMapper
-            // returns a separate new UAClientMapper, so the mapper the base builds there is not
-            // the one this handler is wired to.
+            // returns this same instance, so the base uses the mapper this handler is wired to.
             Mapper.UpdateFailure += MapperOnUpdateFailure;
             // Every template gets a fresh copy of its static default. Edits made through a
             // template property then change only this binder's copy, never the shared static
@@ -539,7 +538,7 @@ namespace BriviNex.EasyOpc.UA.LiveBinding
         protected override AbstractMapper CreateMapper()
         {
             ContractUtils.EnsuresNotNullResult<AbstractMapper>();
-            return new UAClientMapper { OptionName = "LiveBinding" };
+            return _mapper;
         }
 
         [ContractVerification(false)]
