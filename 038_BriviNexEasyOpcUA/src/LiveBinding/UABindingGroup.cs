@@ -175,7 +175,7 @@ namespace BriviNex.EasyOpc.UA.LiveBinding
 				return _readEventSource;
 			}
 			// Assigning null is rejected, which matches the InvalidValue attribute.
-			set { ContractUtils.RequiresNotNull(value, "value"); }
+			set { ContractUtils.RequiresNotNull(value, "value"); _readEventSource = value; }
 		}
 
 		/// <summary>
@@ -198,7 +198,7 @@ namespace BriviNex.EasyOpc.UA.LiveBinding
 				return _writeEventSource;
 			}
 			// Assigning null is rejected.
-			set { ContractUtils.RequiresNotNull(value, "value"); }
+			set { ContractUtils.RequiresNotNull(value, "value"); _writeEventSource = value; }
 		}
 
 		#endregion
