@@ -145,6 +145,9 @@ public sealed class UAClientDataMapping : UAMapping
 	{
 		// The parent may be null, meaning the mapping has no owning parent.
 		ContractUtils.RequiresNotNull(attributeType, "attributeType");
+		AttributeType = attributeType;
+		Kind = kind;
+		Operations = operations;
 	}
 
 	#endregion
