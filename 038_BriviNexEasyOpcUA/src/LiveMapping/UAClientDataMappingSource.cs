@@ -140,6 +140,13 @@ public sealed class UAClientDataMappingSource : UAMappingSource
 		ContractUtils.RequiresNotNull(endpointDescriptor, "endpointDescriptor");
 		ContractUtils.RequiresNotNull(nodeDescriptor, "nodeDescriptor");
 		ContractUtils.RequiresNotNull(indexRangeList, "indexRangeList");
+
+		NodeDescriptor = nodeDescriptor;
+		AttributeId = attributeId;
+		IndexRangeList = indexRangeList;
+		MonitoringParameters = monitoringParameters;
+		SubscriptionParameters = subscriptionParameters;
+		ReadParameters = readParameters;
 	}
 
 	#endregion
