@@ -984,7 +984,7 @@ namespace BriviNex.EasyOpc.UA.LiveMapping
         /// OptionName must be non-null, as required by the object invariant.
         /// </summary>
         [NotNull]
-        internal string OptionName { private get; set; }
+        internal string OptionName { private get; set; } = string.Empty;
 
         /// <summary>
         /// Gets or sets the OPC-UA client object.
