@@ -25,6 +25,11 @@ namespace BriviNex.EasyOpc.UA.LiveMapping
             // A null mapper is rejected here, so every context is tied to a mapper from the start;
             // the invariant below relies on ClientMapper never being null.
             ContractUtils.RequiresNotNull(clientMapper, "clientMapper");
+            ClientMapper = clientMapper;
+            ReadDataDictionary = new SourceToMappingsDictionary<UAClientDataMappingSource, UAClientDataMapping>();
+            SubscribeDataDictionary = new SourceToMappingsDictionary<UAClientDataMappingSource, UAClientDataMapping>();
+            UnsubscribeDataDictionary = new SourceToMappingsDictionary<UAClientDataMappingSource, UAClientDataMapping>();
+            WriteDataDictionary = new SourceToMappingsDictionary<UAClientDataMappingSource, UAClientDataMapping>();
         }
 
         /// <summary>
