@@ -47,6 +47,15 @@ namespace BriviNex.EasyOpc.UA.LiveMapping
             // The base constructor runs before this check, so a null template reaches the base
             // class first.
             ContractUtils.RequiresNotNull(template, "template");
+            // The parameter objects are copied, because ApplyTypeMappingDefinition may change
+            // them in place (DataChangeFilter), which must not reach the template.
+            EndpointDescriptor = (template.EndpointDescriptor == null) ? null : new UAEndpointDescriptor(template.EndpointDescriptor);
+            DefaultNamespaceUriString = template.DefaultNamespaceUriString;
+            NodeIdTemplateString = template.NodeIdTemplateString;
+            MonitoringParameters = (template.MonitoringParameters == null) ? null : new UAMonitoringParameters(template.MonitoringParameters);
+            NodeDescriptor = (template.NodeDescriptor == null) ? null : new UANodeDescriptor(template.NodeDescriptor);
+            ReadParameters = (template.ReadParameters == null) ? null : new UAReadParameters(template.ReadParameters);
+            SubscriptionParameters = (template.SubscriptionParameters == null) ? null : new UASubscriptionParameters(template.SubscriptionParameters);
         }
 
         /// <summary>
