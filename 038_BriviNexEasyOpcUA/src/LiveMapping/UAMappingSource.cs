@@ -35,6 +35,7 @@ public abstract class UAMappingSource : AbstractMappingSource
 	{
 		// Every mapping source must have an endpoint; the class invariant below depends on it.
 		ContractUtils.RequiresNotNull(endpointDescriptor, "endpointDescriptor");
+		EndpointDescriptor = endpointDescriptor;
 	}
 
 	#endregion
