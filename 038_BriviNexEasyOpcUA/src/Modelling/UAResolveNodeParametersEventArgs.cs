@@ -37,7 +37,7 @@ namespace BriviNex.EasyOpc.UA.Modelling
 				// result.
 				ContractUtils.EnsuresNotNullResult<UAMonitoringParameters>();
 
-				return default;
+				return UAMonitoringParameters.Default;
 			}
 		}
 		// ReSharper restore InconsistentNaming
@@ -52,7 +52,7 @@ namespace BriviNex.EasyOpc.UA.Modelling
 			{
 				ContractUtils.EnsuresNotNullResult<UAReadParameters>();
 
-				return default;
+				return UAReadParameters.Default;
 			}
 		}
 
@@ -66,7 +66,7 @@ namespace BriviNex.EasyOpc.UA.Modelling
 			{
 				ContractUtils.EnsuresNotNullResult<UASubscriptionParameters>();
 
-				return default;
+				return UASubscriptionParameters.Default;
 			}
 		}
 
@@ -86,6 +86,12 @@ namespace BriviNex.EasyOpc.UA.Modelling
 			// Both descriptors must be non-null. A null argument throws before any state is built,
 			// which keeps the invariant's guarantee for EndpointDescriptor and NodeDescriptor.
 			ContractUtils.RequiresNotNull(nodeDescriptor, "nodeDescriptor");
+
+			this.EndpointDescriptor = endpointDescriptor;
+			this.NodeDescriptor = nodeDescriptor;
+			this.ResetMonitoringParameters();
+			this.ResetReadParameters();
+			this.ResetSubscriptionParameters();
 		}
 
 		#endregion
