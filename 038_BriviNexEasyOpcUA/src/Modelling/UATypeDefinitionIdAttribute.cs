@@ -30,6 +30,7 @@ namespace BriviNex.EasyOpc.UA.Modelling
 		{
 			// Cannot use Code Contract's requires because this is a public boundary
 			ContractUtils.RequiresNotNull(expandedText, "expandedText");
+			ExpandedText = expandedText;
 		}
 
 		#endregion
