@@ -18,7 +18,7 @@ namespace BriviNex.EasyOpc.UA.Navigation.ComTypes
 	[ComVisible(true)]
 	[Description("A collection of browse path elements.")]
 	[Guid("3EEAC651-8E16-46E2-A07B-ADE95F8EC36F")]
-	[InterfaceKind(ComInterfaceKind.EventSinkHelper, AllowWiderInputs = true)]
+	[InterfaceKind(ComInterfaceKind.Collection, AllowWiderInputs = true)]
 	[SuppressMessage("Microsoft.Naming", "CA1707:IdentifiersShouldNotContainUnderscores")]
 	[SuppressMessage("Microsoft.Naming", "CA1711:IdentifiersShouldNotHaveIncorrectSuffix")]
 	[SuppressMessage("Microsoft.Naming", "CA1715:IdentifiersShouldHaveCorrectPrefix", MessageId = "I")]
