@@ -119,9 +119,9 @@ namespace BriviNex.EasyOpc.UA.Navigation.Parsing
 		protected UABrowsePathFormatException([NotNull] SerializationInfo info, StreamingContext context)
 			: base(info, context)
 		{
-			// FormatError is never assigned on this path, so a deserialized instance depends on
-			// the base data alone and FormatError may stay null despite the invariant.
+			// FormatError is read back under the same key that GetObjectData writes it with.
 			ContractUtils.RequiresNotNull(info, nameof(info));
+			FormatError = (IStringParsingError)info.GetValue(nameof(this.FormatError), typeof(IStringParsingError));
 		}
 
 		/// <summary>
