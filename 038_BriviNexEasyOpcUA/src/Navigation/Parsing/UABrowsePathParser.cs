@@ -277,7 +277,13 @@ namespace BriviNex.EasyOpc.UA.Navigation.Parsing
             [Pure]
             [JetBrains.Annotations.Pure]
             get { return _defaultNamespaceUriString; }
-            set { _defaultNamespaceUriString = value; }
+            set
+            {
+                if (value == _defaultNamespaceUriString)
+                    return;
+                _defaultNamespaceUriString = value;
+                UpdateParsers();
+            }
         }
 
         /// <summary>The parsing flags to be used.</summary>
