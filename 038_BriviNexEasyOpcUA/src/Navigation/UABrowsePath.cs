@@ -121,6 +121,8 @@ namespace BriviNex.EasyOpc.UA.Navigation
             // as a null-argument error.
             Contract.Requires<ArgumentException>(browsePath.Elements != null, "browsePath.Elements");
             Contract.Requires(browsePath.StartingNodeId != null);
+            foreach (UABrowsePathElement element in browsePath.Elements)
+                Elements.Add(element);
         }
 
         /// <summary>
@@ -141,6 +143,8 @@ namespace BriviNex.EasyOpc.UA.Navigation
             // In the other direction, the path is null whenever the given starting node Id is
             // null. Together with the previous line, IsNull always equals startingNodeId.IsNull.
             Contract.Ensures(!this.IsNull || startingNodeId.IsNull);
+            _startingNodeId = startingNodeId;
+            _elements = new UABrowsePathElementCollection();
         }
 
         /// <summary>
@@ -150,9 +154,11 @@ namespace BriviNex.EasyOpc.UA.Navigation
         private UABrowsePath([NotNull] SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
-            // Field values come from the stream and are restored through the base constructor and
-            // the deserialization callback.
+            // Field values come from the stream and are read back here, under the same keys that
+            // GetObjectData writes.
             ContractUtils.RequiresNotNull(info, nameof(info));
+            _elements = (UABrowsePathElementCollection) info.GetValue("Elements", typeof(UABrowsePathElementCollection));
+            _startingNodeId = (UANodeId) info.GetValue("StartingNodeId", typeof(UANodeId));
         }
 
         #endregion
