@@ -79,6 +79,12 @@ namespace BriviNex.EasyOpc.UA.Navigation
             // The reference type id may be null only when the element type implies it. Forward and
             // inverse elements must name one.
             Contract.Requires<ArgumentNullException>(elementType.ReferenceTypeImplied() || (referenceTypeId != null), "referenceTypeId", "elementType.ReferenceTypeImplied() || (referenceTypeId != null)");
+            _elementType = elementType;
+            _targetName = targetName;
+            if (referenceTypeId != null)
+                _referenceTypeId = referenceTypeId;
+            _includeSubtypes = includeSubtypes;
+            PropagateElementType();
         }
 
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
@@ -88,6 +94,14 @@ namespace BriviNex.EasyOpc.UA.Navigation
             : base(info, context)
         {
             BaseLib.Diagnostics.Contracts.ContractUtils.RequiresNotNull(info, "info");
+            _elementType = (UABrowsePathElementType)info.GetValue("ElementType", typeof(UABrowsePathElementType));
+            PropagateElementType();
+            if (!ReferenceTypeImplied)
+            {
+                _referenceTypeId = (AddressSpace.UANodeId)info.GetValue("ReferenceTypeId", typeof(AddressSpace.UANodeId));
+                _includeSubtypes = info.GetBoolean("IncludeSubtypes");
+            }
+            _targetName = (AddressSpace.UAQualifiedName)info.GetValue("TargetName", typeof(AddressSpace.UAQualifiedName));
         }
 
         #endregion
