@@ -619,9 +619,14 @@ namespace BriviNex.EasyOpc.UA.OperationModel
         protected EasyUAMonitoredItemArguments([NotNull] SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
-            // Only the base restores its values here. Callbacks written by GetObjectData are not
-            // read back by this constructor, so they come back null unless the base reads them.
+            // The base restores its values here. Callbacks written by GetObjectData are read back
+            // below.
             ContractUtils.RequiresNotNull(info, nameof(info));
+
+            DataChangeCallback = (EasyUADataChangeNotificationEventHandler)info.GetValue(
+                nameof(DataChangeCallback), typeof(EasyUADataChangeNotificationEventHandler));
+            EventCallback = (EasyUAEventNotificationEventHandler)info.GetValue(
+                nameof(EventCallback), typeof(EasyUAEventNotificationEventHandler));
         }
 
 
