@@ -152,7 +152,11 @@ namespace BriviNex.EasyOpc.UA.OperationModel
             EasyUAMonitoredItemArgumentsDictionary other = (EasyUAMonitoredItemArgumentsDictionary)obj;
 
             // Return true if the fields match.
-            return this.SequenceEqual(other);
+            return Count == other.Count && this.All(pair =>
+            {
+                EasyUAMonitoredItemArguments otherValue;
+                return other.TryGetValue(pair.Key, out otherValue) && Object.Equals(pair.Value, otherValue);
+            });
         }
 
         /// <summary>
