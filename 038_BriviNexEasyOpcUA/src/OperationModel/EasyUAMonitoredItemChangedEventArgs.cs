@@ -83,9 +83,10 @@ namespace BriviNex.EasyOpc.UA.OperationModel
         protected EasyUAMonitoredItemChangedEventArgs([NotNull] SerializationInfo info, StreamingContext context) :
             base(info, context)
         {
-            // Only base state is read here; _arguments and _attributeData stay unset, even though
-            // GetObjectData writes them, so they come back null after this constructor.
+            // Reads back the two entries that GetObjectData writes, after the base state.
             ContractUtils.RequiresNotNull(info, nameof(info));
+            _attributeData = (UAAttributeData) info.GetValue("AttributeData", typeof(UAAttributeData));
+            _arguments = (EasyUAMonitoredItemArguments) info.GetValue("Arguments", typeof(EasyUAMonitoredItemArguments));
         }
 
         /// <summary>
@@ -393,9 +394,7 @@ namespace BriviNex.EasyOpc.UA.OperationModel
         [UsedImplicitly]
         private void ObjectInvariant()
         {
-            // Checked by Code Contracts after public members; the deserialization constructor does
-            // not set _arguments, so this only holds for instances built by the other
-            // constructors.
+            // Checked by Code Contracts after public members; every constructor sets _arguments.
             Contract.Invariant(_arguments != null);
         }
     }
