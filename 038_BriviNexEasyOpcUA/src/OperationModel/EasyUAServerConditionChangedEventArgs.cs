@@ -73,10 +73,10 @@ namespace BriviNex.EasyOpc.UA.OperationModel
 		public EasyUAServerConditionChangedEventArgs([NotNull] EasyUAServerConditionChangedEventArgs eventArgs)
 			: base(eventArgs)
 		{
-			// The base copy constructor copies only base state, and EndpointDescriptor stays null
-			// in the copy. Equals, GetHashCode and ToString then use that null, so Clone results
-			// lack the descriptor.
+			// The base copy constructor copies only base state, so EndpointDescriptor is copied
+			// here.
 			ContractUtils.RequiresNotNull(eventArgs, "eventArgs");
+			EndpointDescriptor = eventArgs.EndpointDescriptor;
 		}
 
 		/// <summary>
