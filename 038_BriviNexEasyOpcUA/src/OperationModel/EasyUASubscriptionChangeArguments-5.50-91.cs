@@ -66,6 +66,8 @@ public sealed class EasyUASubscriptionChangeArguments: HandleArguments,
         BL.Diagnostics.Contracts.ContractUtils.RequiresNotNull((object) handleArguments, "handleArguments");
         BL.Diagnostics.Contracts.ContractUtils.RequiresNotNull((object) monitoringParameters, "monitoringParameters");
         BL.Diagnostics.Contracts.ContractUtils.RequiresNotNull((object) subscriptionParameters, "subscriptionParameters");
+        MonitoringParameters = monitoringParameters;
+        SubscriptionParameters = subscriptionParameters;
     }
 
     [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
@@ -75,6 +77,8 @@ public sealed class EasyUASubscriptionChangeArguments: HandleArguments,
     {
         BL.Diagnostics.Contracts.ContractUtils.RequiresNotNull((object) monitoringParameters, "monitoringParameters");
         BL.Diagnostics.Contracts.ContractUtils.RequiresNotNull((object) subscriptionParameters, "subscriptionParameters");
+        MonitoringParameters = monitoringParameters;
+        SubscriptionParameters = subscriptionParameters;
     }
 
     public EasyUASubscriptionChangeArguments(int handle,
@@ -91,6 +95,9 @@ public sealed class EasyUASubscriptionChangeArguments: HandleArguments,
         : base(subscriptionChangeArguments)
     {
         BL.Diagnostics.Contracts.ContractUtils.RequiresNotNull((object) subscriptionChangeArguments, "subscriptionChangeArguments");
+        MonitoringParameters = subscriptionChangeArguments.MonitoringParameters;
+        SubscriptionParameters = subscriptionChangeArguments.SubscriptionParameters;
+        AutoConditionRefresh = subscriptionChangeArguments.AutoConditionRefresh;
     }
 
     [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
@@ -98,6 +105,9 @@ public sealed class EasyUASubscriptionChangeArguments: HandleArguments,
         : base(info, context)
     {
         BL.Diagnostics.Contracts.ContractUtils.RequiresNotNull((object) info, "info");
+        SubscriptionParameters = (UASubscriptionParameters) info.GetValue("SubscriptionParameters", typeof(UASubscriptionParameters));
+        MonitoringParameters = (UAMonitoringParameters) info.GetValue("MonitoringParameters", typeof(UAMonitoringParameters));
+        AutoConditionRefresh = info.GetBoolean("AutoConditionRefresh");
     }
 
     #endregion
@@ -268,8 +278,8 @@ public sealed class EasyUASubscriptionChangeArguments: HandleArguments,
         // silently in the default unchecked context. Equal objects must give equal results, so
         // hash exactly the members Equals compares.
         int result = base.GetHashCode();
-        result = (result * 397) ^ MonitoringParameters.GetHashCode();
-        result = (result * 397) ^ SubscriptionParameters.GetHashCode();
+        result = (result * 397) ^ (ReferenceEquals(MonitoringParameters, null) ? 0 : MonitoringParameters.GetHashCode());
+        result = (result * 397) ^ (ReferenceEquals(SubscriptionParameters, null) ? 0 : SubscriptionParameters.GetHashCode());
         result = (result * 397) ^ AutoConditionRefresh.GetHashCode();
         return result;
     }
