@@ -123,6 +123,8 @@ namespace BriviNex.EasyOpc.UA.OperationModel
             ContractUtils.RequiresNotNull(endpointDescriptor, "endpointDescriptor");
             ContractUtils.RequiresNotNull(nodeDescriptor, "nodeDescriptor");
             ContractUtils.RequiresNotNull(indexRangeList, "indexRangeList");
+            AttributeId = attributeId;
+            IndexRangeList = indexRangeList;
         }
 
         /// <summary>Constructor.</summary>
@@ -134,6 +136,8 @@ namespace BriviNex.EasyOpc.UA.OperationModel
             ContractUtils.RequiresNotNull(endpointDescriptor, "endpointDescriptor");
             ContractUtils.RequiresNotNull(nodeDescriptor, "nodeDescriptor");
             ContractUtils.RequiresNotNull(indexRangeList, "indexRangeList");
+            AttributeId = DefaultAttributeId;
+            IndexRangeList = indexRangeList;
         }
 
         /// <summary>Constructor.</summary>
@@ -159,6 +163,8 @@ namespace BriviNex.EasyOpc.UA.OperationModel
         {
             ContractUtils.RequiresNotNull(endpointDescriptor, "endpointDescriptor");
             ContractUtils.RequiresNotNull(nodeDescriptor, "nodeDescriptor");
+            AttributeId = attributeId;
+            IndexRangeList = UAIndexRangeList.Empty;
         }
 
         /// <summary>Constructor.</summary>
@@ -172,6 +178,8 @@ namespace BriviNex.EasyOpc.UA.OperationModel
             ContractUtils.RequiresNotNull(endpointDescriptor, "endpointDescriptor");
             ContractUtils.RequiresNotNull(nodeDescriptor, "nodeDescriptor");
             ContractUtils.RequiresNotNull(indexRangeList, "indexRangeList");
+            AttributeId = attributeId;
+            IndexRangeList = indexRangeList;
         }
 
         /// <summary>Constructor.</summary>
@@ -185,6 +193,8 @@ namespace BriviNex.EasyOpc.UA.OperationModel
             ContractUtils.RequiresNotNull(endpointDescriptor, "endpointDescriptor");
             ContractUtils.RequiresNotNull(nodeDescriptor, "nodeDescriptor");
             ContractUtils.RequiresNotNull(indexRangeList, "indexRangeList");
+            AttributeId = DefaultAttributeId;
+            IndexRangeList = indexRangeList;
         }
 
         /// <summary>Constructor.</summary>
@@ -194,6 +204,8 @@ namespace BriviNex.EasyOpc.UA.OperationModel
             : base((UANodeArguments)attributeArguments)
         {
             ContractUtils.RequiresNotNull(attributeArguments, "attributeArguments");
+            AttributeId = attributeArguments.AttributeId;
+            IndexRangeList = attributeArguments.IndexRangeList;
         }
 
         /// <summary>Constructor.</summary>
@@ -210,6 +222,8 @@ namespace BriviNex.EasyOpc.UA.OperationModel
             : base(nodeArguments)
         {
             ContractUtils.RequiresNotNull(nodeArguments, "nodeArguments");
+            AttributeId = attributeId;
+            IndexRangeList = UAIndexRangeList.Empty;
         }
 
         /// <summary>Constructor.</summary>
@@ -220,6 +234,8 @@ namespace BriviNex.EasyOpc.UA.OperationModel
         {
             ContractUtils.RequiresNotNull(nodeArguments, "nodeArguments");
             ContractUtils.RequiresNotNull(indexRangeList, "indexRangeList");
+            AttributeId = attributeId;
+            IndexRangeList = indexRangeList;
         }
 
         /// <summary>Constructor.</summary>
@@ -230,6 +246,8 @@ namespace BriviNex.EasyOpc.UA.OperationModel
         {
             ContractUtils.RequiresNotNull(nodeArguments, "nodeArguments");
             ContractUtils.RequiresNotNull(indexRangeList, "indexRangeList");
+            AttributeId = DefaultAttributeId;
+            IndexRangeList = indexRangeList;
         }
 
         /// <summary>Constructor.</summary>
@@ -261,6 +279,8 @@ namespace BriviNex.EasyOpc.UA.OperationModel
             : base(info, context)
         {
             ContractUtils.RequiresNotNull(info, "info");
+            AttributeId = (UAAttributeId)info.GetValue("AttributeId", typeof(UAAttributeId));
+            IndexRangeList = (UAIndexRangeList)info.GetValue("IndexRangeList", typeof(UAIndexRangeList));
         }
 
         #endregion
