@@ -248,9 +248,8 @@ namespace BriviNex.EasyOpc.UA.OperationModel
             get
             {
                 // An exception takes precedence over attribute data, so a failed read reports
-                // Normal status regardless of any data it carries; failure is signalled through
-                // Exception and ErrorCode instead.
-                if (Exception != null) return StatusInfo.Normal;
+                // Error status regardless of any data it carries.
+                if (Exception != null) return StatusInfo.Error;
                 // A result with neither exception nor data (the default constructor) also reports
                 // Normal rather than throwing.
                 if (AttributeData == null)
