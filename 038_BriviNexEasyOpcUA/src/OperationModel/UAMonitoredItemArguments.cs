@@ -197,12 +197,15 @@ namespace BriviNex.EasyOpc.UA.OperationModel
 		{
 			#region Contract
 
-			// Besides the base copy, this constructor assigns none of MonitoringParameters,
-			// SubscriptionParameters or AutoConditionRefresh. DeepClone goes through here, so a
-			// clone holds only what the base constructor copies.
+			// Besides the base copy, this constructor assigns MonitoringParameters,
+			// SubscriptionParameters and AutoConditionRefresh. DeepClone goes through here.
 			ContractUtils.RequiresNotNull(monitoredItemArguments, "monitoredItemArguments");
 
 			#endregion
+
+			MonitoringParameters = monitoredItemArguments.MonitoringParameters;
+			SubscriptionParameters = monitoredItemArguments.SubscriptionParameters;
+			AutoConditionRefresh = monitoredItemArguments.AutoConditionRefresh;
 		}
 
 		[SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
@@ -228,11 +231,15 @@ namespace BriviNex.EasyOpc.UA.OperationModel
 		{
 			#region Contract
 
-			// Only the base part is restored here. The three keys added in GetObjectData are not
-			// read back in this constructor body.
+			// The base part is restored by the base constructor. The three keys added in
+			// GetObjectData are read back in this constructor body.
 			ContractUtils.RequiresNotNull(info, "info");
 
 			#endregion
+
+			MonitoringParameters = (UAMonitoringParameters) info.GetValue("MonitoringParameters", typeof(UAMonitoringParameters));
+			SubscriptionParameters = (UASubscriptionParameters) info.GetValue("SubscriptionParameters", typeof(UASubscriptionParameters));
+			AutoConditionRefresh = info.GetBoolean("AutoConditionRefresh");
 		}
 
 		#endregion
