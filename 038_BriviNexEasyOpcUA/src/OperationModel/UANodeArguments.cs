@@ -246,8 +246,10 @@ namespace BriviNex.EasyOpc.UA.OperationModel
             [NotNull] SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
-            // Reads nothing beyond what the base constructor restores from the serialization data.
+            // Restores the descriptors written by GetObjectData after the base state.
             ContractUtils.RequiresNotNull(info, "info");
+            this.EndpointDescriptor = (UAEndpointDescriptor)info.GetValue("EndpointDescriptor", typeof(UAEndpointDescriptor));
+            this.NodeDescriptor = (UANodeDescriptor)info.GetValue("NodeDescriptor", typeof(UANodeDescriptor));
         }
 
         /// <summary>
@@ -337,8 +339,8 @@ namespace BriviNex.EasyOpc.UA.OperationModel
             // The combination is order-sensitive and wraps on overflow. For example, hashes 1, 2
             // and 3 give (1*397)^2 = 399, then (399*397)^3 = 158403^3 = 158400.
             Int32 result = base.GetHashCode();
-            result = (result*397) ^ this.EndpointDescriptor.GetHashCode();
-            result = (result*397) ^ this.NodeDescriptor.GetHashCode();
+            result = (result*397) ^ (ReferenceEquals(this.EndpointDescriptor, null) ? 0 : this.EndpointDescriptor.GetHashCode());
+            result = (result*397) ^ (ReferenceEquals(this.NodeDescriptor, null) ? 0 : this.NodeDescriptor.GetHashCode());
             return result;
         }
 
