@@ -106,6 +106,7 @@ namespace BriviNex.EasyOpc.UA.OperationModel
 		{
 			ContractUtils.RequiresNotNull(attributeArguments, "attributeArguments");
 			ContractUtils.RequiresNotNull(readParameters, "readParameters");
+			this.lr = readParameters;
 		}
 																								
 		/// <summary>
@@ -118,6 +119,7 @@ namespace BriviNex.EasyOpc.UA.OperationModel
 			: base(readArguments)
 		{
 			ContractUtils.RequiresNotNull(readArguments, "readArguments");
+			this.lr = readArguments.ReadParameters;
 		}
 
 		/// <summary>
@@ -210,6 +212,7 @@ namespace BriviNex.EasyOpc.UA.OperationModel
 			ContractUtils.RequiresNotNull(endpointDescriptor, "endpointDescriptor");
 			ContractUtils.RequiresNotNull(nodeDescriptor, "nodeDescriptor");
 			ContractUtils.RequiresNotNull(readParameters, "readParameters");
+			this.lr = readParameters;
 		}
 
 		/// <summary>
@@ -233,6 +236,7 @@ namespace BriviNex.EasyOpc.UA.OperationModel
 			ContractUtils.RequiresNotNull(nodeDescriptor, "nodeDescriptor");
 			ContractUtils.RequiresNotNull(readParameters, "readParameters");
 			ContractUtils.RequiresNotNull(indexRangeList, "indexRangeList");
+			this.lr = readParameters;
 		}
 
 		/// <summary>
@@ -271,6 +275,7 @@ namespace BriviNex.EasyOpc.UA.OperationModel
 			: base(info, context)
 		{
 			ContractUtils.RequiresNotNull(info, "info");
+			this.lr = (UAReadParameters)info.GetValue("ReadParameters", typeof(UAReadParameters));
 		}
 		#endregion
 
