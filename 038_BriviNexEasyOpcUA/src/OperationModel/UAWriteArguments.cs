@@ -88,6 +88,7 @@ namespace BriviNex.EasyOpc.UA.OperationModel
             // null is rejected here rather than accepted silently.
             ContractUtils.RequiresNotNull(attributeArguments, nameof(attributeArguments));
             ContractUtils.RequiresNotNull(attributeData, nameof(attributeData));
+            AttributeData = attributeData;
         }
 
         /// <summary>
@@ -104,6 +105,7 @@ namespace BriviNex.EasyOpc.UA.OperationModel
         {
             ContractUtils.RequiresNotNull(attributeArguments, nameof(attributeArguments));
             ContractUtils.RequiresNotNull(attributeData, nameof(attributeData));
+            AttributeData = attributeData;
         }
 
         /// <summary>
@@ -133,6 +135,7 @@ namespace BriviNex.EasyOpc.UA.OperationModel
             ContractUtils.RequiresNotNull(endpointDescriptor, nameof(endpointDescriptor));
             ContractUtils.RequiresNotNull(nodeDescriptor, nameof(nodeDescriptor));
             ContractUtils.RequiresNotNull(attributeData, nameof(attributeData));
+            AttributeData = attributeData;
         }
 
         /// <summary>
@@ -151,6 +154,7 @@ namespace BriviNex.EasyOpc.UA.OperationModel
             ContractUtils.RequiresNotNull(endpointDescriptor, nameof(endpointDescriptor));
             ContractUtils.RequiresNotNull(nodeDescriptor, nameof(nodeDescriptor));
             ContractUtils.RequiresNotNull(attributeData, nameof(attributeData));
+            AttributeData = attributeData;
         }
 
         /// <summary>
@@ -169,6 +173,7 @@ namespace BriviNex.EasyOpc.UA.OperationModel
             ContractUtils.RequiresNotNull(endpointDescriptor, nameof(endpointDescriptor));
             ContractUtils.RequiresNotNull(nodeDescriptor, nameof(nodeDescriptor));
             ContractUtils.RequiresNotNull(attributeData, nameof(attributeData));
+            AttributeData = attributeData;
         }
 
         /// <summary>
@@ -187,6 +192,7 @@ namespace BriviNex.EasyOpc.UA.OperationModel
             ContractUtils.RequiresNotNull(endpointDescriptor, nameof(endpointDescriptor));
             ContractUtils.RequiresNotNull(nodeDescriptor, nameof(nodeDescriptor));
             ContractUtils.RequiresNotNull(attributeData, nameof(attributeData));
+            AttributeData = attributeData;
         }
 
         /// <summary>
@@ -208,6 +214,7 @@ namespace BriviNex.EasyOpc.UA.OperationModel
             ContractUtils.RequiresNotNull(nodeDescriptor, nameof(nodeDescriptor));
             ContractUtils.RequiresNotNull(attributeData, nameof(attributeData));
             ContractUtils.RequiresNotNull(indexRangeList, nameof(indexRangeList));
+            AttributeData = attributeData;
         }
 
         /// <summary>
@@ -228,6 +235,7 @@ namespace BriviNex.EasyOpc.UA.OperationModel
             ContractUtils.RequiresNotNull(nodeDescriptor, nameof(nodeDescriptor));
             ContractUtils.RequiresNotNull(attributeData, nameof(attributeData));
             ContractUtils.RequiresNotNull(indexRangeList, nameof(indexRangeList));
+            AttributeData = attributeData;
         }
 
         /// <summary>
@@ -255,6 +263,7 @@ namespace BriviNex.EasyOpc.UA.OperationModel
         {
             ContractUtils.RequiresNotNull(nodeArguments, nameof(nodeArguments));
             ContractUtils.RequiresNotNull(attributeData, nameof(attributeData));
+            AttributeData = attributeData;
         }
 
         /// <summary>
@@ -268,6 +277,7 @@ namespace BriviNex.EasyOpc.UA.OperationModel
         {
             // The base copy constructor runs before this check, so a null reaches the base first.
             ContractUtils.RequiresNotNull(writeArguments, nameof(writeArguments));
+            AttributeData = writeArguments.AttributeData;
         }
 
         /// <summary>
@@ -290,6 +300,7 @@ namespace BriviNex.EasyOpc.UA.OperationModel
             ContractUtils.RequiresNotNull(nodeDescriptor, nameof(nodeDescriptor));
             ContractUtils.RequiresNotNull(attributeData, nameof(attributeData));
             ContractUtils.RequiresNotNull(indexRangeList, nameof(indexRangeList));
+            AttributeData = attributeData;
         }
 
         /// <summary>
@@ -306,6 +317,7 @@ namespace BriviNex.EasyOpc.UA.OperationModel
         {
             ContractUtils.RequiresNotNull(nodeArguments, nameof(nodeArguments));
             ContractUtils.RequiresNotNull(attributeData, nameof(attributeData));
+            AttributeData = attributeData;
         }
 
         /// <summary>
@@ -321,6 +333,7 @@ namespace BriviNex.EasyOpc.UA.OperationModel
             // The base deserialization constructor reads the base entries before this body runs.
             // The order matches GetObjectData, which adds the base entries first.
             ContractUtils.RequiresNotNull(info, nameof(info));
+            AttributeData = (UAAttributeData)info.GetValue("AttributeData", typeof(UAAttributeData));
         }
 
         #endregion
@@ -444,7 +457,7 @@ namespace BriviNex.EasyOpc.UA.OperationModel
             // with the second hash. Any field added to Equals must also be mixed in here, or equal
             // objects could hash differently.
             return unchecked(base.GetHashCode() * 397) ^
-                   AttributeData.GetHashCode();
+                   (AttributeData?.GetHashCode() ?? 0);
         }
 
         #endregion
@@ -546,7 +559,7 @@ namespace BriviNex.EasyOpc.UA.OperationModel
             // base arguments short-circuits before AttributeData is touched.
             return
                 base.Equals(other) &&
-                AttributeData.Equals(other.AttributeData);
+                Equals(AttributeData, other.AttributeData);
         }
 
         #endregion
