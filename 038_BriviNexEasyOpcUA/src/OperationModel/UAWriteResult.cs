@@ -99,6 +99,8 @@ namespace BriviNex.EasyOpc.UA.OperationModel
             : base(info, context)
         {
             ContractUtils.RequiresNotNull(info, nameof(info));
+            Clamped = info.GetBoolean("Clamped");
+            CompletesAsynchronously = info.GetBoolean("CompletesAsynchronously");
         }
 
         #endregion // Constructors & Destructors
