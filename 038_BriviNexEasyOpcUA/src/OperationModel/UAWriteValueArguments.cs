@@ -258,8 +258,9 @@ namespace BriviNex.EasyOpc.UA.OperationModel
         protected UAWriteValueArguments([NotNull] SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
-            // Only base data is restored by the base constructor here.
+            // Base data is restored by the base constructor; Value is restored here.
             ContractUtils.RequiresNotNull(info, nameof(info));
+            Value = info.GetValue("Value", typeof(object));
         }
 
         #endregion // Constructors & Destructors
