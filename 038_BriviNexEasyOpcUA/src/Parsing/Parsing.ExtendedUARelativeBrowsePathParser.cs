@@ -25,6 +25,9 @@ namespace BriviNex.EasyOpc.UA.Parsing
         {
             ContractUtils.RequiresNotNull(qualifiedNameParser, "qualifiedNameParser");
             ContractUtils.RequiresNotNull(nodeIdParser, "nodeIdParser");
+
+            QualifiedNameParser = qualifiedNameParser;
+            NodeIdParser = nodeIdParser;
         }
 
         [NotNull]
