@@ -55,6 +55,9 @@ namespace BriviNex.EasyOpc.UA.Parsing
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private UABrowsePathParsingFlags _parsingFlags;
 
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        private string _defaultNamespaceUriString;
+
         // Defaults match the DefaultValue attributes on ParsingFlags and
         // DefaultNamespaceUriString.
         public UABrowsePathParser()
@@ -223,7 +226,17 @@ namespace BriviNex.EasyOpc.UA.Parsing
         [SuppressMessage("Microsoft.Design", "CA1056:UriPropertiesShouldNotBeStrings")]
         [ValidValue(null)]
         [ValidValues("BriviNex.BaseLibFactory.StringInstances, BriviNex.BaseLibFactory, Version=5.40.251.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
-        public string DefaultNamespaceUriString { get; set; }
+        public string DefaultNamespaceUriString
+        {
+            get { return _defaultNamespaceUriString; }
+            set
+            {
+                if (value == _defaultNamespaceUriString)
+                    return;
+                _defaultNamespaceUriString = value;
+                UpdateParsers();
+            }
+        }
 
         /// <summary>
         /// The parsing flags to be used.
