@@ -81,9 +81,9 @@ namespace BriviNex.EasyOpc.UA.Toolkit
             bool shouldCheckReferenceType =
                 ((byte) (browseDescription.ResultMask & (byte) Opc.Ua.BrowseResultMask.IsForward) != 0);
 
-            // IsForward must agree with the requested direction. For example, with
-            // BrowseDirection.Both, IsForward must be false to pass.
-            return !shouldCheckReferenceType || (referenceDescription.IsForward == (browseDescription.BrowseDirection == Opc.Ua.BrowseDirection.Forward));
+            // IsForward must agree with the requested direction. With BrowseDirection.Both,
+            // either value passes.
+            return !shouldCheckReferenceType || browseDescription.BrowseDirection == Opc.Ua.BrowseDirection.Both || (referenceDescription.IsForward == (browseDescription.BrowseDirection == Opc.Ua.BrowseDirection.Forward));
         }
 
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Security", "CA2116:AptcaMethodsShouldOnlyCallAptcaMethods")]
@@ -565,8 +565,8 @@ namespace BriviNex.EasyOpc.UA.Toolkit
             ContractUtils.EnsuresNotNullResult<SelectEndpointResult>();
 
             // Only opc.tcp discovery URIs are queried. The http and https URIs that
-            // GetDiscoveryUris produces fall to the default branch, which returns an empty result
-            // with no exception.
+            // GetDiscoveryUris produces fall to the default branch, which returns a result with
+            // EndpointCriteriaNotSatisfiedException.
             switch (discoveryUri.Scheme)
             {
                 case "opc.tcp":
@@ -580,7 +580,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit
                     EndpointDescriptionCollection sdkEndpointDescriptionCollection = null;
 
                     ISdkDiscoveryClient client = sdkApplicationConfiguration.CreateSdkDiscoveryClient();
-                    ClientUtils.Invoke(
+                    exception = Invocation.Invoke(
 
                         delegate(Call diagnostics) { diagnostics.Details = $"profileUris = {profileUris}"; },
 
@@ -590,10 +590,10 @@ namespace BriviNex.EasyOpc.UA.Toolkit
                         }
                     );
 
-                    // A null collection ends selection with an empty result whose Exception is
-                    // null. Callers cannot tell this case from success by Exception alone.
+                    // A null collection ends selection with a result carrying the GetEndpoints
+                    // error, or EndpointCriteriaNotSatisfiedException when there is none.
                     if (sdkEndpointDescriptionCollection == null)
-                        return new SelectEndpointResult ();
+                        return new SelectEndpointResult { Exception = exception ?? new EndpointCriteriaNotSatisfiedException(discoveryUrlString) };
 
                     // Each endpoint is paired with its position in the server's list so the checks
                     // can refer to it by index. The reason strings from both filters are
@@ -620,7 +620,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit
                     Toolkit.IndexedItem<EndpointDescription> sdkSelectedEndpoint = sortedItems.FirstOrDefault();
 
                     // No endpoint passed the checks and eligibility filters. The exception
-                    // variable is never assigned here, so this path always reports
+                    // variable is null here, so this path always reports
                     // EndpointCriteriaNotSatisfiedException.
                     if (sdkSelectedEndpoint == null)
                         return new SelectEndpointResult
@@ -648,10 +648,10 @@ namespace BriviNex.EasyOpc.UA.Toolkit
                                 select string.Format("[{0} (sl={1:d}, {2}), {3}, {4}, {5}, ({6})]", x.Item.EndpointUrl, securityLevelDelta, (securityLevelDelta >= 0) ? "preferred" : "not preferred", x.Item.SecurityMode, x.Item.SecurityPolicyUri, x.Item.TransportProfileUri, detail)),
                     };
                 }
-                // An empty result has a null Exception, so the public overload counts it as
-                // successful.
+                // Other schemes are not queried, so the result carries an exception and the
+                // public overload does not count it as successful.
                 default:
-                    return new SelectEndpointResult();
+                    return new SelectEndpointResult { Exception = new EndpointCriteriaNotSatisfiedException(discoveryUrlString) };
             }
         }
 
