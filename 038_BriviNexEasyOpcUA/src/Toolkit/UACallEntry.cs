@@ -37,6 +37,10 @@ namespace BriviNex.EasyOpc.UA.Toolkit
             ContractUtils.RequiresNotNull(objectNodeDescriptor, "objectNodeDescriptor");
             ContractUtils.RequiresNotNull(methodNodeDescriptor, "methodNodeDescriptor");
             ContractUtils.RequiresNotNull(inputArguments, "inputArguments");
+
+            ObjectNodeDescriptor = objectNodeDescriptor;
+            MethodNodeDescriptor = methodNodeDescriptor;
+            InputArguments = inputArguments;
         }
 
         /// <summary>
