@@ -101,16 +101,16 @@ namespace BriviNex.EasyOpc.UA.Toolkit
 		[SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes"),
 		SuppressMessage("Microsoft.Performance", "CA1822:MarkMembersAsStatic"),
 		SuppressMessage("Microsoft.Security", "CA2116:AptcaMethodsShouldOnlyCallAptcaMethods")]
-		private void RemoveFromSdkSubscriptionAndDestroy([NotNull] Subscription sdkSubscription, [NotNull] MonitoredItem sdkMonitoredItem)
+		private void RemoveFromSdkSubscriptionAndDestroy([CanBeNull] Subscription sdkSubscription, [NotNull] MonitoredItem sdkMonitoredItem)
 		{
 			// Validate arguments using CodeContracts
-			ContractUtils.RequiresNotNull(sdkSubscription, "sdkSubscription");
-			// Both arguments must be non-null; the item is removed from the collection of the
-			// given SDK subscription.
+			// The item must be non-null; when a subscription is given, the item is removed from
+			// the collection of the given SDK subscription.
 			ContractUtils.RequiresNotNull(sdkMonitoredItem, "sdkMonitoredItem");
 
             // Remove the SDK monitored item from the collection
-            sdkSubscription.RemoveItem(sdkMonitoredItem);
+            if (sdkSubscription != null)
+                sdkSubscription.RemoveItem(sdkMonitoredItem);
         }
         #endregion
 
