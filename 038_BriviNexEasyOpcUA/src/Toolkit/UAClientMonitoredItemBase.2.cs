@@ -156,6 +156,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit
         {
 	        // Validate arguments using CodeContracts
 	        ContractUtils.RequiresNotNull(monitoringEntry, "monitoringEntry");
+	        _monitoredItemState = new UAClientMonitoredItemState(this);
         }
 
 
