@@ -24,6 +24,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit
                 : base(clientSession.Serialize)
             {
                 ContractUtils.RequiresNotNull(clientSession, nameof(clientSession));
+                ClientSession = clientSession;
             }
 
             #endregion
