@@ -46,7 +46,10 @@ namespace BriviNex.EasyOpc.UA.Toolkit
             // Disconnect runs before the base removal so the item is still part of the
             // subscription while it is detached.
             NoContract.RequiresNotNull(monitoredItem, nameof(monitoredItem));
-            DisconnectMonitoredItem(monitoredItem);
+            if (this.Session != null)
+            {
+                DisconnectMonitoredItem(monitoredItem);
+            }
             base.BeforeMonitoredItemRemoved(monitoredItem);
         }
 
