@@ -29,6 +29,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit
                 // The sets are created before the argument check, so they are non-null even if
                 // validation throws.
                 ContractUtils.RequiresNotNull(clientSubscription, nameof(clientSubscription));
+                _clientSubscription = clientSubscription;
             }
 
             #endregion
