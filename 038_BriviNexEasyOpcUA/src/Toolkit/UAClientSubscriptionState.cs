@@ -20,6 +20,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit
             public UAClientSubscriptionState([NotNull] UAClientSubscriptionBase clientSubscription)
             {
                 ContractUtils.RequiresNotNull(clientSubscription, nameof(clientSubscription));
+                this.ClientSubscription = clientSubscription;
             }
 
             #endregion
