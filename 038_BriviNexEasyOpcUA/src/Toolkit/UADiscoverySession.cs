@@ -39,6 +39,8 @@ namespace BriviNex.EasyOpc.UA.Toolkit
         {
             // Only null is rejected here; any other string, including an empty one, is accepted.
             ContractUtils.RequiresNotNull(discoveryUrlString, "discoveryUrlString");
+            DiscoveryUrlString = discoveryUrlString;
+            DiscoveryParameters = CreateDiscoveryParameters();
         }
 
         // ------------------------------
