@@ -19,6 +19,8 @@ namespace BriviNex.EasyOpc.UA.Toolkit
 		public UAHostSessionBase([NotNull] string host)
 		{
 			ContractUtils.RequiresNotNull(host, "host");
+			Host = host;
+			HostParameters = CreateHostParameters();
 		}
 
 		/// <summary>
