@@ -25,6 +25,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit
 		public UAMonitoredItem([NotNull] UAMonitoringEntry monitoringEntry)
 		{
 			ContractUtils.RequiresNotNull(monitoringEntry, "monitoringEntry");
+			_monitoringEntry = monitoringEntry;
 		}
 
 		/// <summary>
