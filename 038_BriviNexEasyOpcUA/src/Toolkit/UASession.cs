@@ -33,6 +33,8 @@ namespace BriviNex.EasyOpc.UA.Toolkit
 		public UASession([NotNull] UAEndpointDescriptor endpointDescriptor)
 		{
 			ContractUtils.RequiresNotNull(endpointDescriptor, "endpointDescriptor");
+			_endpointDescriptor = endpointDescriptor;
+			this.Serialize = new object();
 		}
 
 		[NotNull]
