@@ -23,6 +23,8 @@ namespace BriviNex.EasyOpc.UA.Toolkit
 		{
 			ContractUtils.RequiresNotNull(sdkSession, "sdkSession");
 			ContractUtils.RequiresNotNull(sdkUserIdentityFunction, "sdkUserIdentityFunction");
+			SdkSession = sdkSession;
+			SdkUserIdentityFunction = sdkUserIdentityFunction;
 		}
 
 		/// <summary>
