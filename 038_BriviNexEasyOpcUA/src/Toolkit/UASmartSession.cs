@@ -251,6 +251,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit
                 smartSubscription = this.NewSmartSubscription(smartSubscriptionDescriptor);
                 this._smartSubscriptionDictionary[smartSubscriptionDescriptor] = smartSubscription;
             }
+            smartSubscription.UsageCount++;
             return smartSubscription;
         }
 
