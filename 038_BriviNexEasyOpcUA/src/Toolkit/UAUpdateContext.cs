@@ -38,6 +38,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit
         public UAUpdateContext([NotNull] UAClientSession clientSession)
         {
             ContractUtils.RequiresNotNull(clientSession, "clientSession");
+            ClientSession = clientSession;
         }
 
         /// <summary>
