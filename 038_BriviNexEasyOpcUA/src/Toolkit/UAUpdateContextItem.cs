@@ -52,6 +52,8 @@ namespace BriviNex.EasyOpc.UA.Toolkit
         public UAUpdateContextItem([NotNull] UAClientMonitoredItemBase monitoredItem, UASubscriptionChange subscriptionChange)
         {
             ContractUtils.RequiresNotNull(monitoredItem, "monitoredItem");
+            MonitoredItem = monitoredItem;
+            SubscriptionChange = subscriptionChange;
         }
 
         /// <summary>
