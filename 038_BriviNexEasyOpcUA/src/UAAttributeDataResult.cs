@@ -71,6 +71,7 @@ namespace BriviNex.EasyOpc.UA
             // Without an exception, the error code must be zero or positive. Taken together with
             // the previous check, only code 0 is valid both with and without an exception.
             Contract.Requires((exception != null) || !(errorCode < 0));
+            AttributeData = attributeData;
         }
 
         /// <summary>
@@ -84,6 +85,7 @@ namespace BriviNex.EasyOpc.UA
             base(state)
         {
             ContractUtils.RequiresNotNull(attributeData, "attributeData");
+            AttributeData = attributeData;
         }
 
         /// <summary>
@@ -95,6 +97,7 @@ namespace BriviNex.EasyOpc.UA
         {
             // The base class has already read the serialized fields by the time this check runs.
             ContractUtils.RequiresNotNull(info, "info");
+            AttributeData = (UAAttributeData)info.GetValue("AttributeData", typeof(UAAttributeData));
         }
 
         #endregion
