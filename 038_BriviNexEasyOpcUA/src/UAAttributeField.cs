@@ -75,6 +75,8 @@ namespace BriviNex.EasyOpc.UA
         {
             // Contract
             ContractUtils.RequiresNotNull(info, "info");
+
+            Operand = (UASimpleAttributeOperand)info.GetValue("Operand", typeof(UASimpleAttributeOperand));
         }
 
         #endregion
@@ -152,6 +154,8 @@ namespace BriviNex.EasyOpc.UA
         {
             // Contract
             ContractUtils.RequiresNotNull(operand, "operand");
+
+            Operand = operand;
         }
 
         /// <summary>
@@ -179,6 +183,8 @@ namespace BriviNex.EasyOpc.UA
         {
             // Contract
             ContractUtils.RequiresNotNull(operand, "operand");
+
+            Operand = operand;
         }
 
         /// <summary>
@@ -194,6 +200,8 @@ namespace BriviNex.EasyOpc.UA
         {
             // Contract
             ContractUtils.RequiresNotNull(attributeField, "attributeField");
+
+            Operand = attributeField.Operand;
         }
 
         #endregion
