@@ -129,6 +129,11 @@ namespace BriviNex.EasyOpc.UA
             : base(info, context)
         {
             ContractUtils.RequiresNotNull(info, "info");
+
+            BrowseDirections = (UABrowseDirections)info.GetValue("BrowseDirections", typeof(UABrowseDirections));
+            IncludeSubtypes = info.GetBoolean("IncludeSubtypes");
+            NodeClasses = (UANodeClass)info.GetValue("NodeClasses", typeof(UANodeClass));
+            ReferenceTypeIds = (UANodeIdCollection)info.GetValue("ReferenceTypeIds", typeof(UANodeIdCollection));
         }
 
         #endregion
