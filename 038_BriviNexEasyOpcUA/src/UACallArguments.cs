@@ -32,6 +32,7 @@ namespace BriviNex.EasyOpc.UA
             // The base constructor has already received operationArguments before this check runs,
             // because a base call always executes ahead of the constructor body.
             BriviNex.BaseLib.Contracts.ContractUtils.RequiresNotNull(operationArguments, "operationArguments");
+            Construct();
         }
 
         /// <summary>
@@ -88,6 +89,8 @@ namespace BriviNex.EasyOpc.UA
             BriviNex.BaseLib.Contracts.ContractUtils.RequiresNotNull(nodeDescriptor, "nodeDescriptor");
             BriviNex.BaseLib.Contracts.ContractUtils.RequiresNotNull(methodNodeDescriptor, "methodNodeDescriptor");
             BriviNex.BaseLib.Contracts.ContractUtils.RequiresNotNull(inputArgumentArray, "inputArgumentArray");
+            MethodNodeDescriptor = methodNodeDescriptor;
+            InputArgumentArray = inputArgumentArray;
         }
 
         /// <summary>
@@ -107,6 +110,7 @@ namespace BriviNex.EasyOpc.UA
             // nodeArguments has already been passed to the base constructor before this check
             // runs.
             BriviNex.BaseLib.Contracts.ContractUtils.RequiresNotNull(nodeArguments, "nodeArguments");
+            Construct();
         }
 
         /// <summary>
@@ -158,6 +162,8 @@ namespace BriviNex.EasyOpc.UA
             BriviNex.BaseLib.Contracts.ContractUtils.RequiresNotNull(nodeArguments, "nodeArguments");
             BriviNex.BaseLib.Contracts.ContractUtils.RequiresNotNull(methodNodeDescriptor, "methodNodeDescriptor");
             BriviNex.BaseLib.Contracts.ContractUtils.RequiresNotNull(inputArgumentArray, "inputArgumentArray");
+            MethodNodeDescriptor = methodNodeDescriptor;
+            InputArgumentArray = inputArgumentArray;
         }
 
         /// <summary>
@@ -174,6 +180,8 @@ namespace BriviNex.EasyOpc.UA
             // The base copy constructor has already been given callArguments before this null
             // check runs.
             BriviNex.BaseLib.Contracts.ContractUtils.RequiresNotNull(callArguments, "callArguments");
+            MethodNodeDescriptor = callArguments.MethodNodeDescriptor;
+            InputArgumentArray = callArguments.InputArgumentArray;
         }
 
 
