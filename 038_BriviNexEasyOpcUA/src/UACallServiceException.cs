@@ -50,9 +50,10 @@ public class UACallServiceException : UAServiceException, EasyOpc.UA.ComTypes._U
         StreamingContext context)
         : base(info, context)
     {
-        // Instance state comes from the base serialization constructor. The field keeps its
-        // empty-array initializer.
+        // Base state comes from the base serialization constructor. The array is read back under
+        // the key written by GetObjectData.
         ContractUtils.RequiresNotNull(info, nameof(info));
+        _inputArgumentExceptionArray = (Exception[])info.GetValue("InputArgumentsExceptionArray", typeof(Exception[]));
     }
 
     /// <summary>
