@@ -82,7 +82,9 @@ public partial class UACertificateAcceptancePolicy : Parameters, _UACertificateA
     public UACertificateAcceptancePolicy([NotNull] UACertificateAcceptancePolicy policy)
     {
         policy.RequiresNotNull("policy");
-        // Intentionally blank.
+        this.AcceptAnyCertificate = policy.AcceptAnyCertificate;
+        this.AllowUserAcceptCertificate = policy.AllowUserAcceptCertificate;
+        this.TrustedEndpointUrlStrings = new StringSet(policy.TrustedEndpointUrlStrings);
     }
 
     /// <summary>
@@ -97,7 +99,9 @@ public partial class UACertificateAcceptancePolicy : Parameters, _UACertificateA
         base(info, context)
     {
         info.RequiresNotNull("info");
-        // Intentionally blank.
+        this.AcceptAnyCertificate = info.GetBoolean("AcceptAnyCertificate");
+        this.AllowUserAcceptCertificate = info.GetBoolean("AllowUserAcceptCertificate");
+        this.TrustedEndpointUrlStrings = (StringSet)info.GetValue("TrustedEndpointUrlStrings", typeof(StringSet));
     }
 
     #region Helper Object Cloning
