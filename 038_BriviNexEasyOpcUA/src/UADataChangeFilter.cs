@@ -87,6 +87,8 @@ public sealed partial class UADataChangeFilter : Parameters, _UADataChangeFilter
         // The deadband value must pass UAUtilities.IsValidDeadbandValue. The InvalidValue
         // attributes on DeadbandValue list negative, NaN and infinite values as rejected.
         Contract.Requires<ArgumentOutOfRangeException>(UAUtilities.IsValidDeadbandValue(deadbandValue));
+        this.DeadbandType = deadbandType;
+        this.DeadbandValue = deadbandValue;
     }
 
     /// <summary>
@@ -106,6 +108,9 @@ public sealed partial class UADataChangeFilter : Parameters, _UADataChangeFilter
         : this()
     {
         Contract.Requires<ArgumentOutOfRangeException>(UAUtilities.IsValidDeadbandValue(deadbandValue));
+        this.DeadbandType = deadbandType;
+        this.DeadbandValue = deadbandValue;
+        this.Trigger = dataChangeTrigger;
     }
 
     /// <summary>
@@ -141,6 +146,9 @@ public sealed partial class UADataChangeFilter : Parameters, _UADataChangeFilter
         : base(info, context)
     {
         ContractUtils.RequiresNotNull(info, "info");
+        _deadbandType = (UADeadbandType)info.GetValue("DeadbandType", typeof(UADeadbandType));
+        _deadbandValue = info.GetDouble("DeadbandValue");
+        _trigger = (UADataChangeTrigger)info.GetValue("Trigger", typeof(UADataChangeTrigger));
     }
 
     #endregion
