@@ -156,8 +156,9 @@ namespace BriviNex.EasyOpc.UA
             : base(info, context)
         {
             // The base constructor has already read the serialized URL parts by the time this
-            // check runs. The user identity is not restored here.
+            // check runs. The user identity is restored here.
             ContractUtils.RequiresNotNull(info, nameof(info));
+            UserIdentity = (UserIdentity)info.GetValue("UserIdentity", typeof(UserIdentity));
         }
 
         /// <summary>
@@ -809,7 +810,7 @@ namespace BriviNex.EasyOpc.UA
             // match.
             return
                 base.Equals(other)
-                && this.UserIdentity.Equals(other.UserIdentity)
+                && object.Equals(this.UserIdentity, other.UserIdentity)
             ;
         }
 
@@ -825,7 +826,7 @@ namespace BriviNex.EasyOpc.UA
             // hash alike.
             return
                 base.GetHashCode()
-                ^ this.UserIdentity.GetHashCode()
+                ^ (ReferenceEquals(this.UserIdentity, null) ? 0 : this.UserIdentity.GetHashCode())
                 ^ 0
             ;
         }
