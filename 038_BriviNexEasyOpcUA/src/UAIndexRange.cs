@@ -75,9 +75,9 @@ namespace BriviNex.EasyOpc.UA
         /// </param>
         public UAIndexRange(int minimum, int maximum)
         {
-            // Only the public constructors enforce 0 <= minimum <= maximum. SetRange and the
-            // property setters store values without these checks, so the invariant holds only for
-            // instances built through these constructors.
+            // Only the public constructors enforce 0 <= minimum <= maximum. SetRange stores values
+            // without these checks, so the invariant holds only for instances built through these
+            // constructors or the property setters.
             Contract.Requires<ArgumentOutOfRangeException>(minimum >= 0);
             Contract.Requires<ArgumentOutOfRangeException>(maximum >= 0);
             Contract.Requires<ArgumentException>(minimum <= maximum);
@@ -109,10 +109,9 @@ namespace BriviNex.EasyOpc.UA
         private UAIndexRange([NotNull] SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
-            // Minimum and Maximum are not read back here even though GetObjectData writes them.
-            // After this constructor both fields keep their default of 0, unless the base
-            // constructor sets them.
+            // Minimum and Maximum are read back under the names that GetObjectData writes them.
             ContractUtils.RequiresNotNull(info, "info");
+            SetRange(info.GetInt32("Minimum"), info.GetInt32("Maximum"));
         }
 
         // Operators
@@ -212,11 +211,14 @@ namespace BriviNex.EasyOpc.UA
         public int Maximum
         {
             get { return _maximum; }
-            // The minimum is lowered to the new maximum when needed, so this setter by itself
-            // never leaves Maximum below Minimum. For example, with 3:7, setting Maximum = 2 gives
-            // 2:2, not 3:2. A negative value is stored as given because SetRange does not
-            // validate.
-            set { SetRange(Math.Min(value, this.Minimum), value); }
+            // A negative value or a value below Minimum is rejected, so this setter by itself
+            // never leaves Maximum below Minimum. For example, with 3:7, setting Maximum = 2 throws.
+            set
+            {
+                if (value < 0 || value < _minimum)
+                    throw new ArgumentOutOfRangeException("value");
+                SetRange(Math.Min(value, this.Minimum), value);
+            }
         }
 
         /// <summary>
@@ -249,8 +251,14 @@ namespace BriviNex.EasyOpc.UA
             get { return _minimum; }
             // The maximum is raised to the new minimum when needed. For example, with 3:7, setting
             // Minimum = 9 gives 9:9. Setting Minimum and then Maximum therefore depends on order:
-            // starting from 0:0, setting Minimum = 5 and then Maximum = 2 ends at 2:2.
-            set { SetRange(value, Math.Max(value, this.Maximum)); }
+            // starting from 0:0, setting Minimum = 5 and then Maximum = 2 is rejected. A negative
+            // value is rejected.
+            set
+            {
+                if (value < 0)
+                    throw new ArgumentOutOfRangeException("value");
+                SetRange(value, Math.Max(value, this.Maximum));
+            }
         }
 
         /// <summary>
@@ -414,8 +422,8 @@ namespace BriviNex.EasyOpc.UA
             base.ReadXmlElement(reader);
             // The read order must match the write order in WriteXmlElement. A missing element
             // reads as 0, the value that writing leaves out. Minimum is assigned first, so its
-            // setter may raise Maximum, and the Maximum assignment that follows may then lower
-            // Minimum again. For example, data 5:3 loads as 3:3.
+            // setter may raise Maximum, and the Maximum assignment that follows rejects a value
+            // below Minimum. For example, data 5:3 throws ArgumentOutOfRangeException.
             Minimum = reader.ReadElementContentAsIntWithDefault("Minimum", XmlNs, 0);
             Maximum = reader.ReadElementContentAsIntWithDefault("Maximum", XmlNs, 0);
         }
