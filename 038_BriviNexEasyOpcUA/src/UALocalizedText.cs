@@ -267,6 +267,7 @@ namespace BriviNex.EasyOpc.UA
            : base(info, context)
         {
             Contract.Requires<ArgumentNullException>(info != null, "info");
+            _text = info.GetString("Text");
         }
 
         #endregion
