@@ -106,6 +106,8 @@ public class UAMethodResultException : Exception, EasyOpc.UA.ComTypes._UAMethodR
         ContractUtils.RequiresNotNull(message, nameof(message));
         ContractUtils.RequiresNotNull(methodNodeId, nameof(methodNodeId));
         Contract.Requires<ArgumentOutOfRangeException>(argumentIndex >= 0, nameof(argumentIndex));
+        _methodNodeId = methodNodeId;
+        _argumentIndex = argumentIndex;
     }
 
     /// <summary>
@@ -117,9 +119,11 @@ public class UAMethodResultException : Exception, EasyOpc.UA.ComTypes._UAMethodR
         StreamingContext context)
         : base(info, context)
     {
-        // Field values come from the base deserialization only. The checks added in the other
+        // Field values are read back from the serialized data. The checks added in the other
         // constructors do not run on this path.
         ContractUtils.RequiresNotNull(info, nameof(info));
+        _methodNodeId = (UANodeId)info.GetValue("MethodNodeId", typeof(UANodeId));
+        _argumentIndex = info.GetInt32("ArgumentIndex");
     }
 
     #endregion
