@@ -174,10 +174,10 @@ namespace BriviNex.EasyOpc.UA
         {
             ContractUtils.RequiresNotNull(monitoredItemArguments, "monitoredItemArguments");
             Contract.EndContractBlock();
-            // Both parameter objects are shared with the source rather than cloned, so editing
-            // one, for example the sampling interval, also changes it on the other.
-            SubscriptionParameters = monitoredItemArguments.SubscriptionParameters;
-            MonitoringParameters = monitoredItemArguments.MonitoringParameters;
+            // Both parameter objects are copied from the source rather than shared, so editing
+            // one, for example the sampling interval, does not change it on the other.
+            SubscriptionParameters = new UASubscriptionParameters(monitoredItemArguments.SubscriptionParameters);
+            MonitoringParameters = new UAMonitoringParameters(monitoredItemArguments.MonitoringParameters);
         }
 
         /// <summary>
