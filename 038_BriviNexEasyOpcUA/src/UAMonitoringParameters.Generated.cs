@@ -167,7 +167,9 @@ namespace BriviNex.EasyOpc.UA
 	[SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
 	[SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
 	public UAMonitoringParameters([NotNull] UAMonitoringParameters monitoringParameters)
-	    : this(monitoringParameters.SamplingInterval)
+	    : this(monitoringParameters.SamplingInterval,
+	        CloneDataChangeFilter(monitoringParameters.DataChangeFilter), CloneEventFilter(monitoringParameters.EventFilter),
+	        monitoringParameters.QueueSize)
 	{
 	    ContractUtils.RequiresNotNull(monitoringParameters, "monitoringParameters");
 	}
@@ -183,6 +185,9 @@ namespace BriviNex.EasyOpc.UA
             : base(info, context)
         {
             ContractUtils.RequiresNotNull(info, "info");
+            _filter = info.GetValue("Filter", typeof(object));
+            _queueSize = info.GetInt32("QueueSize");
+            _samplingInterval = info.GetInt32("SamplingInterval");
         }
 
 
@@ -659,9 +664,9 @@ namespace BriviNex.EasyOpc.UA
             {
                 ContractUtils.EnsuresNotNullResult<string>();
                 string xmlTypeName = (string)GetType().XmlTypeName();
-                // The format arguments are placed out of order: the type name goes last and the
-                // date in the middle, giving prefix/SDKParameter/date/type.
-                return String.Format("{0}/SDKParameter/{2}/{1}",
+                // The type name goes last and the date in the middle, giving
+                // prefix/SDKParameter/date/type.
+                return String.Format("{0}/SDKParameter/{1}/{2}",
                     InternalConstants.XmlNamespacePrefix, DateTime.Parse(XmlNamespaceVersion).ToString("yyyy-MM-dd"), xmlTypeName);
             }
         }
