@@ -229,10 +229,12 @@ namespace BriviNex.EasyOpc.UA
             System.Runtime.Serialization.StreamingContext context)
             : base(info, context)
         {
-            // The base class restores state from the serialization info. The node ID handler is
-            // not attached here but in OnDeserializedMethod, which runs after the whole object
-            // graph is complete.
+            // The base class restores its own state, and the own members are read below. The node
+            // ID handler is not attached here but in OnDeserializedMethod, which runs after the
+            // whole object graph is complete.
             ContractUtils.RequiresNotNull(info, nameof(info));
+            _nodeId = (UANodeId)info.GetValue("NodeId", typeof(UANodeId));
+            _browsePath = (UABrowsePath)info.GetValue("BrowsePath", typeof(UABrowsePath));
         }
 
         #endregion
@@ -959,7 +961,7 @@ namespace BriviNex.EasyOpc.UA
             var result = new UANodeDescriptor();
             // The node ID is cloned, so changes to the clone's node ID do not reach the original.
             result._nodeId = (UANodeId)_nodeId.Clone();
-            result._browsePath = _browsePath;
+            result._browsePath = new UABrowsePath(_browsePath);
             return result;
         }
 
