@@ -44,6 +44,7 @@ namespace BriviNex.EasyOpc.UA
         {
             // Only the operation-level members come from the argument.
             ContractUtils.RequiresNotNull(operationArguments, nameof(operationArguments));
+            Construct();
         }
 
         /// <summary>
@@ -56,6 +57,7 @@ namespace BriviNex.EasyOpc.UA
         {
             // Endpoint, node and attribute data come from the argument.
             ContractUtils.RequiresNotNull(attributeArguments, nameof(attributeArguments));
+            Construct();
         }
 
         /// <summary>
@@ -85,6 +87,7 @@ namespace BriviNex.EasyOpc.UA
         {
             // Copies through the base chain.
             ContractUtils.RequiresNotNull(readArguments, nameof(readArguments));
+            ReadParameters = new UAReadParameters(readArguments.ReadParameters);
         }
 
         /// <summary>
@@ -195,6 +198,7 @@ namespace BriviNex.EasyOpc.UA
         {
             // Only node-level members come from the argument.
             ContractUtils.RequiresNotNull(nodeArguments, nameof(nodeArguments));
+            Construct();
         }
 
         /// <summary>
@@ -208,6 +212,7 @@ namespace BriviNex.EasyOpc.UA
         {
             // Node members come from the argument; the attribute is given explicitly.
             ContractUtils.RequiresNotNull(nodeArguments, nameof(nodeArguments));
+            Construct();
         }
 
         #endregion
@@ -294,8 +299,8 @@ namespace BriviNex.EasyOpc.UA
         {
             // Reached from Equals(object) only after the null and type checks.
             ContractUtils.RequiresNotNull(other, nameof(other));
-            // The comparison is delegated to the base members.
-            return base.Equals(other);
+            // The comparison covers the base members and the read parameters.
+            return base.Equals(other) && Equals(ReadParameters, other.ReadParameters);
         }
 
         #endregion
@@ -309,7 +314,7 @@ namespace BriviNex.EasyOpc.UA
         #region Private and protected methods
 
         /// <summary>
-        /// Called only from the parameterless constructor.
+        /// Called from the constructors that receive no read parameters.
         /// </summary>
         private void Construct()
         {
