@@ -174,8 +174,8 @@ namespace BriviNex.EasyOpc.UA
         {
             ContractUtils.RequiresNotNull(info, "info");
             // The base constructor runs first and restores the inherited state; this reads only
-            // the value that GetObjectData wrote under the same name. The value read here is not
-            // passed through ValidateMaximumAge.
+            // the value that GetObjectData wrote under the same name. The value read here is
+            // passed through ValidateMaximumAge by the property setter.
             MaximumAge = info.GetDouble(nameof(MaximumAge));
         }
 
@@ -207,10 +207,11 @@ namespace BriviNex.EasyOpc.UA
             {
                 // Notification fires only when the value actually changes, so setting the same
                 // value twice raises one event at most.
+                UAUtilities.ValidateMaximumAge(value, "value");
                 var oldValue = _maximumAge;
                 _maximumAge = value;
-                // The comparison uses double equality, so a NaN assignment always counts as a
-                // change because NaN never equals itself.
+                // The comparison uses double equality; NaN is rejected by the validation above,
+                // so it never reaches this comparison.
                 if (MaximumAge != oldValue) OnPropertyChanged();
             }
         }
