@@ -54,7 +54,7 @@ public partial class UAServiceException : Exception, EasyOpc.UA.ComTypes._UAServ
     /// </summary>
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     [NotNull]
-    private readonly IDictionary _data;
+    private readonly IDictionary _data = new Hashtable();
     /// <summary>
     /// These fields override the base members of the same names, so the base values are never read
     /// through these properties.
@@ -79,9 +79,13 @@ public partial class UAServiceException : Exception, EasyOpc.UA.ComTypes._UAServ
         StreamingContext context)
         : base(info, context)
     {
-        // Restores only the base exception state. No fields of this class are read back from info
-        // on this path.
+        // Restores the base exception state, then the fields of this class written by GetObjectData.
         ContractUtils.RequiresNotNull(info, nameof(info));
+        _data = (IDictionary)info.GetValue("UAServiceException.Data", typeof(IDictionary)) ?? new Hashtable();
+        _helpLink = info.GetString("HelpLink");
+        _source = info.GetString("UAServiceException.Source");
+        _stackTrace = info.GetString("StackTrace");
+        _serviceResult = (EasyOpc.UA.UAServiceResult)info.GetValue("ServiceResult", typeof(EasyOpc.UA.UAServiceResult));
     }
 
     /// <summary>
@@ -101,6 +105,7 @@ public partial class UAServiceException : Exception, EasyOpc.UA.ComTypes._UAServ
         // argument.
         ContractUtils.RequiresNotNull(originalMessage, nameof(originalMessage));
         ContractUtils.RequiresNotNull(serviceResult, nameof(serviceResult));
+        _serviceResult = serviceResult;
     }
 
     /// <summary>
@@ -172,6 +177,11 @@ public partial class UAServiceException : Exception, EasyOpc.UA.ComTypes._UAServ
         ContractUtils.RequiresNotNull(message, nameof(message));
         ContractUtils.RequiresNotNull(data, nameof(data));
         ContractUtils.RequiresNotNull(serviceResult, nameof(serviceResult));
+        _data = data;
+        _helpLink = helpLink;
+        _source = source;
+        _stackTrace = stackTrace;
+        _serviceResult = serviceResult;
     }
 
     /// <summary>
@@ -185,6 +195,7 @@ public partial class UAServiceException : Exception, EasyOpc.UA.ComTypes._UAServ
     {
         // MakeMessage runs in the base-constructor argument, before this check executes.
         ContractUtils.RequiresNotNull(serviceResult, nameof(serviceResult));
+        _serviceResult = serviceResult;
     }
         
     /// <summary>
@@ -203,9 +214,9 @@ public partial class UAServiceException : Exception, EasyOpc.UA.ComTypes._UAServ
         base.GetObjectData(info, context);
 
         // Each value written here is this class's copy, not the base Exception's.
-        info.AddValue("Data", _data);
+        info.AddValue("UAServiceException.Data", _data);
         info.AddValue("HelpLink", _helpLink);
-        info.AddValue("Source", _source);
+        info.AddValue("UAServiceException.Source", _source);
         info.AddValue("StackTrace", _stackTrace);
         // Writes the value exposed by the ServiceResult property.
         info.AddValue("ServiceResult", ServiceResult);
