@@ -163,6 +163,11 @@ namespace BriviNex.EasyOpc.UA
             : base(info, context)
         {
             Contract.Requires<ArgumentNullException>(info != null, "info");
+            AdditionalInfo = info.GetString("AdditionalInfo");
+            Description = info.GetString("Description");
+            InnerResult = (UAServiceResult)info.GetValue("InnerResult", typeof(UAServiceResult));
+            QualifiedSymbolicId = (UAQualifiedName)info.GetValue("QualifiedSymbolicId", typeof(UAQualifiedName));
+            StatusCode = (UAStatusCode)info.GetValue("StatusCode", typeof(UAStatusCode));
         }
 
         #endregion
@@ -496,6 +501,7 @@ namespace BriviNex.EasyOpc.UA
             }
             set
             {
+                Contract.Requires<ArgumentNullException>(value != null, "value");
                 _qualifiedSymbolicId = value;
             }
         }
@@ -524,6 +530,7 @@ namespace BriviNex.EasyOpc.UA
             }
             set
             {
+                Contract.Requires<ArgumentNullException>(value != null, "value");
                 _statusCode = value;
             }
         }
