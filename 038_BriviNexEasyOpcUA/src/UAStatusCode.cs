@@ -362,6 +362,7 @@ namespace BriviNex.EasyOpc.UA
             }
             set
             {
+                Contract.Requires<System.ArgumentOutOfRangeException>(value >= 0 && value <= 0xFFF, "value");
                 // The top four bits and the lower 16 flag bits are kept, and the value is shifted
                 // into bits 16 and up.
                 _code = (this.Code & 0xF000FFFF) | ((uint)(value) << 16);
@@ -394,6 +395,7 @@ namespace BriviNex.EasyOpc.UA
             }
             set
             {
+                Contract.Requires<System.ArgumentOutOfRangeException>(value >= 0 && value <= 0xFFFF, "value");
                 // The upper 16 bits (code bits) are kept and the value is ORed into the lower
                 // half.
                 _code = (this.Code & 0xFFFF0000) | (uint)(value);
