@@ -53,6 +53,7 @@ public class UAStatusCodeException: Exception, _UAStatusCodeException
         // null argument still fails construction, though, so no instance escapes.
         ContractUtils.RequiresNotNull(message, "message");
         ContractUtils.RequiresNotNull(statusCode, "statusCode");
+        _statusCode = statusCode;
     }
 
     /// <include file='Doc.xml' path='doc/member[@name="UAStatusCodeException.UAStatusCodeException.info.context"]/*' />
@@ -61,6 +62,7 @@ public class UAStatusCodeException: Exception, _UAStatusCodeException
     {
         // Only the info argument is checked here. The context is a struct and cannot be null.
         ContractUtils.RequiresNotNull(info, "info");
+        _statusCode = (UAStatusCode)info.GetValue("StatusCode", typeof(UAStatusCode));
     }
 
     [NotNull]
