@@ -147,8 +147,8 @@ namespace BriviNex.EasyOpc.UA
             : base(info, context)
         {
             ContractUtils.RequiresNotNull(info, "info");
-            // Reads the values stored by GetObjectData under the same names. The interval is not
-            // range-checked here.
+            // Reads the values stored by GetObjectData under the same names. The interval is
+            // range-checked by its setter.
             PublishingInterval = info.GetInt32(nameof(PublishingInterval));
             Priority = info.GetByte(nameof(Priority));
         }
@@ -176,6 +176,7 @@ namespace BriviNex.EasyOpc.UA
             get { return _publishingInterval; }
             set
             {
+                if (!UAUtilities.IsValidPublishingInterval(value)) throw new ArgumentOutOfRangeException(nameof(value));
                 // Notification fires only when the value actually changes.
                 var oldValue = PublishingInterval;
                 _publishingInterval = value;
