@@ -144,6 +144,9 @@ namespace BriviNex.EasyOpc.UA
             : base(info, context)
         {
             ContractUtils.RequiresNotNull(info, "info");
+
+            DaylightSavingInOffset = info.GetBoolean("DaylightSavingInOffset");
+            Offset = info.GetInt16("Offset");
         }
 
         #endregion
