@@ -214,9 +214,9 @@ namespace BriviNex.EasyOpc.UA
         public UAWriteValueArguments([NotNull] UAWriteValueArguments writeValueArguments)
             : base(writeValueArguments)
         {
-            // This overload sets no Value of its own; whatever it holds comes from
-            // base(writeValueArguments).
+            // The base copies its own members; Value is declared here, so it is copied here.
             ContractUtils.RequiresNotNull(writeValueArguments, nameof(writeValueArguments));
+            Value = writeValueArguments.Value;
         }
 
         /// <summary>
@@ -404,6 +404,8 @@ namespace BriviNex.EasyOpc.UA
         {
             // Runs after base(info, context) has already read from info.
             ContractUtils.RequiresNotNull(info, nameof(info));
+            Clamped = info.GetBoolean(nameof(Clamped));
+            CompletesAsynchronously = info.GetBoolean(nameof(CompletesAsynchronously));
         }
 
 
