@@ -23,9 +23,8 @@ namespace BriviNex.EasyOpc.UA
         [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
         public UAWriteArguments()
         {
-            // This is the only constructor shown that calls Construct. It gives AttributeData a
-            // fresh empty instance, which satisfies the invariant that AttributeData is never
-            // null.
+            // Construct gives AttributeData a fresh empty instance, which satisfies the invariant
+            // that AttributeData is never null.
             Construct();
         }
 
@@ -40,6 +39,7 @@ namespace BriviNex.EasyOpc.UA
             // The base constructor runs before this check, so a null argument reaches the base
             // first.
             ContractUtils.RequiresNotNull(operationArguments, "operationArguments");
+            Construct();
         }
 
         /// <summary>
@@ -52,6 +52,7 @@ namespace BriviNex.EasyOpc.UA
         {
             // The check runs after the base constructor has already received the argument.
             ContractUtils.RequiresNotNull(attributeArguments, "attributeArguments");
+            Construct();
         }
 
         /// <summary>
@@ -63,10 +64,10 @@ namespace BriviNex.EasyOpc.UA
         public UAWriteArguments([NotNull] UAAttributeArguments attributeArguments, [NotNull] UAAttributeData attributeData)
             : base(attributeArguments)
         {
-            // The attribute data must be non-null even though this constructor body never stores
-            // it.
+            // The attribute data must be non-null, and it is stored in AttributeData.
             ContractUtils.RequiresNotNull(attributeArguments, "attributeArguments");
             ContractUtils.RequiresNotNull(attributeData, "attributeData");
+            AttributeData = attributeData;
         }
 
         /// <summary>
@@ -83,6 +84,7 @@ namespace BriviNex.EasyOpc.UA
             // attribute data are required.
             ContractUtils.RequiresNotNull(attributeArguments, "attributeArguments");
             ContractUtils.RequiresNotNull(attributeData, "attributeData");
+            AttributeData = attributeData;
         }
 
         /// <summary>
@@ -97,6 +99,7 @@ namespace BriviNex.EasyOpc.UA
             // Both descriptors are checked only after the base constructor has already used them.
             ContractUtils.RequiresNotNull(endpointDescriptor, "endpointDescriptor");
             ContractUtils.RequiresNotNull(nodeDescriptor, "nodeDescriptor");
+            Construct();
         }
 
         /// <summary>
@@ -114,6 +117,7 @@ namespace BriviNex.EasyOpc.UA
             ContractUtils.RequiresNotNull(endpointDescriptor, "endpointDescriptor");
             ContractUtils.RequiresNotNull(nodeDescriptor, "nodeDescriptor");
             ContractUtils.RequiresNotNull(attributeData, "attributeData");
+            AttributeData = attributeData;
         }
 
         /// <summary>
@@ -131,6 +135,7 @@ namespace BriviNex.EasyOpc.UA
             ContractUtils.RequiresNotNull(endpointDescriptor, "endpointDescriptor");
             ContractUtils.RequiresNotNull(nodeDescriptor, "nodeDescriptor");
             ContractUtils.RequiresNotNull(attributeData, "attributeData");
+            AttributeData = attributeData;
         }
 
         /// <summary>
@@ -148,6 +153,7 @@ namespace BriviNex.EasyOpc.UA
             ContractUtils.RequiresNotNull(endpointDescriptor, "endpointDescriptor");
             ContractUtils.RequiresNotNull(nodeDescriptor, "nodeDescriptor");
             ContractUtils.RequiresNotNull(attributeData, "attributeData");
+            AttributeData = attributeData;
         }
 
         /// <summary>
@@ -166,6 +172,7 @@ namespace BriviNex.EasyOpc.UA
             ContractUtils.RequiresNotNull(endpointDescriptor, "endpointDescriptor");
             ContractUtils.RequiresNotNull(nodeDescriptor, "nodeDescriptor");
             ContractUtils.RequiresNotNull(attributeData, "attributeData");
+            AttributeData = attributeData;
         }
 
         /// <summary>
@@ -188,6 +195,7 @@ namespace BriviNex.EasyOpc.UA
             ContractUtils.RequiresNotNull(nodeDescriptor, "nodeDescriptor");
             ContractUtils.RequiresNotNull(attributeData, "attributeData");
             ContractUtils.RequiresNotNull(indexRangeList, "indexRangeList");
+            AttributeData = attributeData;
         }
 
         /// <summary>
@@ -211,6 +219,7 @@ namespace BriviNex.EasyOpc.UA
             ContractUtils.RequiresNotNull(nodeDescriptor, "nodeDescriptor");
             ContractUtils.RequiresNotNull(attributeData, "attributeData");
             ContractUtils.RequiresNotNull(indexRangeList, "indexRangeList");
+            AttributeData = attributeData;
         }
 
         /// <summary>
@@ -223,6 +232,7 @@ namespace BriviNex.EasyOpc.UA
         {
             // Only the node arguments are required for this constructor.
             ContractUtils.RequiresNotNull(nodeArguments, "nodeArguments");
+            Construct();
         }
 
         /// <summary>
@@ -238,6 +248,7 @@ namespace BriviNex.EasyOpc.UA
             // The value type may be null. The node arguments and the attribute data must not be.
             ContractUtils.RequiresNotNull(nodeArguments, "nodeArguments");
             ContractUtils.RequiresNotNull(attributeData, "attributeData");
+            AttributeData = attributeData;
         }
 
         /// <summary>
@@ -251,6 +262,7 @@ namespace BriviNex.EasyOpc.UA
             // This copy constructor forwards the source to the base constructor, and the null
             // check runs only after that call.
             ContractUtils.RequiresNotNull(writeArguments, "writeArguments");
+            AttributeData = writeArguments.AttributeData;
         }
 
         /// <summary>
@@ -273,6 +285,7 @@ namespace BriviNex.EasyOpc.UA
             ContractUtils.RequiresNotNull(nodeDescriptor, "nodeDescriptor");
             ContractUtils.RequiresNotNull(attributeData, "attributeData");
             ContractUtils.RequiresNotNull(indexRangeList, "indexRangeList");
+            AttributeData = attributeData;
         }
 
         /// <summary>
@@ -295,6 +308,7 @@ namespace BriviNex.EasyOpc.UA
             // arguments.
             ContractUtils.RequiresNotNull(nodeArguments, "nodeArguments");
             ContractUtils.RequiresNotNull(attributeData, "attributeData");
+            AttributeData = attributeData;
         }
 
         #region Comparison Operators
