@@ -78,9 +78,9 @@ namespace BriviNex.EasyOpc.UA
             [CanBeNull] Type valueType)
             : base(attributeArguments)
         {
-            // The valueType argument is not assigned here, so ValueType keeps its default of null
-            // after construction unless a caller sets it afterwards.
+            // The valueType argument is assigned to ValueType after the argument check.
             ContractUtils.RequiresNotNull(attributeArguments, "attributeArguments");
+            ValueType = valueType;
         }
 
         /// <summary>
@@ -116,6 +116,7 @@ namespace BriviNex.EasyOpc.UA
             // has already received them before this check runs.
             ContractUtils.RequiresNotNull(endpointDescriptor, "endpointDescriptor");
             ContractUtils.RequiresNotNull(nodeDescriptor, "nodeDescriptor");
+            ValueType = valueType;
         }
 
         /// <summary>
@@ -132,10 +133,10 @@ namespace BriviNex.EasyOpc.UA
             TypeCode valueTypeCode)
             : base(endpointDescriptor, nodeDescriptor)
         {
-            // The valueTypeCode argument is not applied here, so ValueTypeCode reads as
-            // TypeCode.Empty after construction until ValueType or ValueTypeCode is set.
+            // The valueTypeCode argument is applied through ValueTypeCode after the argument checks.
             ContractUtils.RequiresNotNull(endpointDescriptor, "endpointDescriptor");
             ContractUtils.RequiresNotNull(nodeDescriptor, "nodeDescriptor");
+            ValueTypeCode = valueTypeCode;
         }
 
         /// <summary>
@@ -197,6 +198,7 @@ namespace BriviNex.EasyOpc.UA
             ContractUtils.RequiresNotNull(endpointDescriptor, "endpointDescriptor");
             ContractUtils.RequiresNotNull(nodeDescriptor, "nodeDescriptor");
             ContractUtils.RequiresNotNull(indexRangeList, "indexRangeList");
+            ValueType = valueType;
         }
 
         /// <summary>
@@ -248,6 +250,7 @@ namespace BriviNex.EasyOpc.UA
             : base(nodeArguments)
         {
             ContractUtils.RequiresNotNull(nodeArguments, "nodeArguments");
+            ValueType = valueType;
         }
 
         /// <summary>
@@ -274,9 +277,10 @@ namespace BriviNex.EasyOpc.UA
         protected UAWriteArgumentsBase([NotNull] UAWriteArgumentsBase writeArgumentsBase)
             : base(writeArgumentsBase)
         {
-            // Copying is delegated entirely to the base constructor; ValueType is not copied by
-            // this constructor body.
+            // Base state is copied by the base constructor; ValueType is copied by this
+            // constructor body.
             ContractUtils.RequiresNotNull(writeArgumentsBase, "writeArgumentsBase");
+            ValueType = writeArgumentsBase.ValueType;
         }
 
         /// <summary>
