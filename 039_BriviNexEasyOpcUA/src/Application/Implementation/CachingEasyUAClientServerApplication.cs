@@ -68,8 +68,8 @@ namespace BriviNex.EasyOpc.UA.Application.Implementation
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [NotNull]
-        private readonly ITypedMemoryCache<VoidObject, ValueResult<StringSet>> _listCertificateSubIdsTypedMemoryCache =
-            new MemoryCache(new MemoryCacheOptions {SizeLimit = 1}).AsTyped<VoidObject, ValueResult<StringSet>>();
+        private readonly ITypedMemoryCache<string, ValueResult<StringSet>> _listCertificateSubIdsTypedMemoryCache =
+            new MemoryCache(new MemoryCacheOptions {SizeLimit = 1}).AsTyped<string, ValueResult<StringSet>>();
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [NotNull]
@@ -410,10 +410,9 @@ namespace BriviNex.EasyOpc.UA.Application.Implementation
             Always.RequiresNotNull(certificateSubIdPattern, nameof(certificateSubIdPattern));
             Always.RequiresState<ObjectDisposedException>(!IsDisposed);
 
-            // The cache holds a single entry under VoidObject.Instance, so the key does not
-            // include certificateSubIdPattern.
+            // The cache holds a single entry, keyed by certificateSubIdPattern.
             ValueResult<StringSet> result = _listCertificateSubIdsTypedMemoryCache.GetOrCreateNotNull(
-                VoidObject.Instance, // No key
+                certificateSubIdPattern,
                 entry =>
                 {
                     // SizeLimit of this cache is 1, so this one entry fills it.
