@@ -61,8 +61,9 @@ public class UAMultiStateDiscreteNode<TValue, TAttribute> : UADiscreteItemNode<T
 
             // Runs only after IsValid has checked that the value lies from 0 up to, but not
             // including, the array length; a fractional value such as 1.5 passes that check and is
-            // converted to an index here.
-            var state = EnumStrings[Convert.ToInt64(Value, CultureInfo.InvariantCulture)];
+            // converted to an index here. Rounding may reach the length (2.7 with three texts), so
+            // the index is limited to the last entry.
+            var state = EnumStrings[Math.Min(Convert.ToInt64(Value, CultureInfo.InvariantCulture), EnumStrings.Length - 1)];
             // An empty state text is replaced by formatting the raw value, so with the default
             // format "{0}", a value of 3 displays as 3.
             if (state.IsEmpty() && SubstituteEmptyStates)
