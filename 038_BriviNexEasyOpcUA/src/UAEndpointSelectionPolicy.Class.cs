@@ -105,7 +105,11 @@ public class UAEndpointSelectionPolicy : Parameters, _UAEndpointSelectionPolicy,
     public UAEndpointSelectionPolicy([NotNull] UAEndpointSelectionPolicy endpointSelectionPolicy)
     {
         endpointSelectionPolicy.RequiresNotNull("endpointSelectionPolicy");
-        // Intentionally blank.
+        this.AllowedMessageSecurityModes = endpointSelectionPolicy.AllowedMessageSecurityModes;
+        this.AllowZeroSecurityLevel = endpointSelectionPolicy.AllowZeroSecurityLevel;
+        this.EnforceSameSite = endpointSelectionPolicy.EnforceSameSite;
+        this.MessageSecurityPreference = endpointSelectionPolicy.MessageSecurityPreference;
+        this._securityPolicyUriString = endpointSelectionPolicy._securityPolicyUriString;
     }
 
     /// <summary>
@@ -119,7 +123,11 @@ public class UAEndpointSelectionPolicy : Parameters, _UAEndpointSelectionPolicy,
         base(info, context)
     {
         info.RequiresNotNull("info");
-        // Intentionally blank.
+        this.AllowedMessageSecurityModes = (UAMessageSecurityModes)info.GetValue("AllowedMessageSecurityModes", typeof(UAMessageSecurityModes));
+        this.AllowZeroSecurityLevel = info.GetBoolean("AllowZeroSecurityLevel");
+        this.EnforceSameSite = info.GetBoolean("EnforceSameSite");
+        this.MessageSecurityPreference = (Sign)info.GetValue("MessageSecurityPreference", typeof(Sign));
+        this._securityPolicyUriString = info.GetString("SecurityPolicyUriString");
     }
 
     #region Helper Object Cloning
