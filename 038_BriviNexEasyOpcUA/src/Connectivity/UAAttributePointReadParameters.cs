@@ -97,6 +97,7 @@ namespace BriviNex.EasyOpc.UA.Connectivity
         {
             // info has already gone to the base deserializing constructor when this check runs.
             ContractUtils.RequiresNotNull(info, "info");
+            ValueOnly = info.GetBoolean("ValueOnly");
         }
 
         #endregion
