@@ -203,7 +203,7 @@ namespace BriviNex.EasyOpc.UA.Internal
             // GetPullDataChangeNotificationQueueCapacity, so it sees the current value at the time
             // it reads.
             get { return _pullDataChangeNotificationQueueCapacity; }
-            set { _pullDataChangeNotificationQueueCapacity = value; }
+            set { if (value < 0) throw new ArgumentOutOfRangeException("value"); _pullDataChangeNotificationQueueCapacity = value; }
         }
         private int _pullDataChangeNotificationQueueCapacity = DefaultPullDataChangeNotificationQueueCapacity;
 
@@ -230,7 +230,7 @@ namespace BriviNex.EasyOpc.UA.Internal
         public int PullEventNotificationQueueCapacity
         {
             get { return _pullEventNotificationQueueCapacity; }
-            set { _pullEventNotificationQueueCapacity = value; }
+            set { if (value < 0) throw new ArgumentOutOfRangeException("value"); _pullEventNotificationQueueCapacity = value; }
         }
         private int _pullEventNotificationQueueCapacity = DefaultPullEventNotificationQueueCapacity;
 
@@ -257,7 +257,7 @@ namespace BriviNex.EasyOpc.UA.Internal
         public int PullServerConditionChangedQueueCapacity
         {
             get { return _pullServerConditionChangedQueueCapacity; }
-            set { _pullServerConditionChangedQueueCapacity = value; }
+            set { if (value < 0) throw new ArgumentOutOfRangeException("value"); _pullServerConditionChangedQueueCapacity = value; }
         }
         private int _pullServerConditionChangedQueueCapacity = DefaultPullServerConditionChangedQueueCapacity;
 
