@@ -189,11 +189,13 @@ namespace BriviNex.EasyOpc.UA.Filtering
         public abstract UAFilterOperand Clone();
 
         /// <summary>
-        /// This is declared write-only here. Assigning TypeCode.Empty throws ArgumentException,
+        /// Assigning TypeCode.Empty throws ArgumentException,
         /// while every other TypeCode, including DBNull and Object, is accepted.
         /// </summary>
         public System.TypeCode ValueTypeCode
         {
+            [ContractVerification(true)]
+            get { return default(TypeCode); }
             [ContractVerification(true)]
             set
             {
