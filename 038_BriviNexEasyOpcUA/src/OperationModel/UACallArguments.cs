@@ -184,6 +184,8 @@ public UACallArguments([NotNull] OperationArguments operationArguments)
     : base(operationArguments)
 {
     _BaseLib::ContractUtils.RequiresNotNull(operationArguments, nameof(operationArguments));
+    ResetInputArguments();
+    ResetMethodNodeDescriptor();
 }
 
 /// <summary>
@@ -264,6 +266,8 @@ public UACallArguments([NotNull] UANodeArguments nodeArguments)
     : base(nodeArguments)
 {
     _BaseLib::ContractUtils.RequiresNotNull(nodeArguments, nameof(nodeArguments));
+    ResetInputArguments();
+    ResetMethodNodeDescriptor();
 }
 
 /// <summary>
