@@ -1,4 +1,6 @@
+using BriviNex.EasyOpc.UA;
 using BriviNex.EasyOpc.UA.DataTypeModel;
+using BriviNex.EasyOpc.UA.Filtering;
 using BriviNex.EasyOpc.UA.Generic;
 using Xunit;
 
@@ -27,6 +29,29 @@ namespace BriviNex.AlleRo.Tests
 			var clone = Assert.IsType<UAAttributeData<int>>(attributeData.Clone());
 
 			Assert.Equal(42, clone.TypedValue);
+		}
+
+		[Fact]
+		public void ChangingAClonedClientSelectorLeavesTheOriginalAlone()
+		{
+			var selector = new EasyUAClientSelector();
+			selector.InstanceParameters.DiscoveryHost = "plant.example";
+
+			var clone = (EasyUAClientSelector)selector.Clone();
+			clone.InstanceParameters.DiscoveryHost = "other.example";
+
+			Assert.Equal("plant.example", selector.InstanceParameters.DiscoveryHost);
+		}
+
+		[Fact]
+		public void ACopiedLiteralOperandKeepsItsValueType()
+		{
+			var operand = new UALiteralOperand(5, typeof(int));
+
+			var copy = new UALiteralOperand(operand);
+
+			Assert.Equal(typeof(int), copy.ValueType);
+			Assert.Equal(operand, copy);
 		}
 	}
 }

@@ -1,0 +1,58 @@
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
+using BriviNex.EasyOpc.UA;
+using BriviNex.EasyOpc.UA.Connectivity;
+using BriviNex.EasyOpc.UA.Filtering;
+using Xunit;
+
+namespace BriviNex.AlleRo.Tests
+{
+	// Client objects keep what they hold through a binary serialization round trip.
+	public class SerializationTests
+	{
+		[Fact]
+		public void AnAttributePointKeepsItsEndpointNodeAndAttribute()
+		{
+			var point = new UAAttributePoint(
+				new UAEndpointDescriptor("opc.tcp://localhost:48010"),
+				new UANodeDescriptor("ns=2;s=Boiler.Temperature"),
+				UAAttributeId.DisplayName);
+
+			var restored = RoundTrip(point);
+
+			Assert.Equal(point.EndpointDescriptor, restored.EndpointDescriptor);
+			Assert.Equal(point.NodeDescriptor, restored.NodeDescriptor);
+			Assert.Equal(UAAttributeId.DisplayName, restored.AttributeId);
+		}
+
+		[Fact]
+		public void AttributePointReadParametersKeepValueOnly()
+		{
+			var restored = RoundTrip(new UAAttributePointReadParameters { ValueOnly = true });
+
+			Assert.True(restored.ValueOnly);
+		}
+
+		[Fact]
+		public void ALiteralOperandKeepsItsValueAndValueType()
+		{
+			var restored = RoundTrip(new UALiteralOperand(5, typeof(int)));
+
+			Assert.Equal(5, restored.Value);
+			Assert.Equal(typeof(int), restored.ValueType);
+		}
+
+		private static T RoundTrip<T>(T value)
+		{
+#pragma warning disable SYSLIB0011
+			var formatter = new BinaryFormatter();
+			using (var stream = new MemoryStream())
+			{
+				formatter.Serialize(stream, value);
+				stream.Position = 0;
+				return (T)formatter.Deserialize(stream);
+			}
+#pragma warning restore SYSLIB0011
+		}
+	}
+}
