@@ -81,8 +81,7 @@ namespace BriviNex.EasyOpc.UA.Connectivity
             // check comes after it. AttributeData is then copied into a new instance with the same
             // value, status code and timestamps.
             ContractUtils.RequiresNotNull(attributePointArguments, nameof(attributePointArguments));
-            UAAttributeData source = attributePointArguments.AttributeData;
-            AttributeData = new UAAttributeData(source.ServerTimestamp, source.StatusCode, source.SourceTimestamp, source.Value);
+            AttributeData = new UAAttributeData(attributePointArguments.AttributeData);
         }
 
         #region Public Static Properties
