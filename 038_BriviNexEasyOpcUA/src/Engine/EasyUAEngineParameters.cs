@@ -83,6 +83,9 @@ namespace BriviNex.EasyOpc.UA.Engine
         {
             // The base copy constructor gets the source; the source must not be null.
             ContractUtils.RequiresNotNull(easyUAEngineParameters, nameof(easyUAEngineParameters));
+            AutomaticPublishingFactor = easyUAEngineParameters.AutomaticPublishingFactor;
+            FastestAutomaticPublishingInterval = easyUAEngineParameters.FastestAutomaticPublishingInterval;
+            RestrictToSupportedTypes = easyUAEngineParameters.RestrictToSupportedTypes;
         }
 
         [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
