@@ -75,9 +75,9 @@ namespace BriviNex.EasyOpc.UA
         /// </param>
         public UAIndexRange(int minimum, int maximum)
         {
-            // Only the public constructors enforce 0 <= minimum <= maximum. SetRange stores values
-            // without these checks, so the invariant holds only for instances built through these
-            // constructors or the property setters.
+            // The public constructors and the property setters enforce 0 <= minimum <= maximum.
+            // SetRange stores values without these checks, so the invariant holds only for
+            // instances built through these constructors or the property setters.
             Contract.Requires<ArgumentOutOfRangeException>(minimum >= 0);
             Contract.Requires<ArgumentOutOfRangeException>(maximum >= 0);
             Contract.Requires<ArgumentException>(minimum <= maximum);

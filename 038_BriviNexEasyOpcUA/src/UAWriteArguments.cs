@@ -374,7 +374,7 @@ namespace BriviNex.EasyOpc.UA
         private void Construct()
         {
             // Creating the attribute data here establishes the invariant that AttributeData is
-            // never null for the parameterless constructor.
+            // never null for the constructors that receive no attribute data.
             AttributeData = new UAAttributeData();
         }
 

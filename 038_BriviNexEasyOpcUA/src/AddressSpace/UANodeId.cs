@@ -437,7 +437,7 @@ namespace BriviNex.EasyOpc.UA.AddressSpace
 		/// </summary>
 		[NotNull]
 		internal static string MakeExpandedText(int namespaceIndex, [NotNull] string namespaceUriString,
-			UANodeIdType nodeIdType, [NotNull] object identifier)
+			UANodeIdType nodeIdType, [CanBeNull] object identifier)
 		{
 			Contract.Requires<ArgumentOutOfRangeException>(UAUtilities.IsValidNamespaceIndex(namespaceIndex));
 			ContractUtils.RequiresNotNull(namespaceUriString, "namespaceUriString");

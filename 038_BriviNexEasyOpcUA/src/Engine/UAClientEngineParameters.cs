@@ -130,7 +130,7 @@ namespace BriviNex.EasyOpc.UA.Engine
         private int _reconnectionPeriod;
 
         /// <summary>
-        /// Stays null until SoftwareCertificates is first read. Always go through the property
+        /// Stays null until SoftwareCertificates is first read or restored by deserialization. Always go through the property
         /// rather than this field.
         /// </summary>
         [NonSerialized, CanBeNull]
@@ -498,14 +498,15 @@ namespace BriviNex.EasyOpc.UA.Engine
             get
             {
                 ContractUtils.EnsuresNotNullResult<PkiCertificateCollection>();
-                // The field is marked NonSerialized, so it is null after construction and after
-                // binary deserialization. The getter builds the collection on first access and
-                // caches it, which is why callers never see null here.
+                // The field is marked NonSerialized; the deserialization constructor restores it.
+                // The getter builds the collection on first access and caches it, which is why
+                // callers never see null here.
                 return (_softwareCertificates ?? (_softwareCertificates = ViewDictionaries.SoftwareCertificates()));
             }
             private set
             {
-                // Only Reset assigns through this setter, and it requires a non-null collection.
+                // Reset and the deserialization constructor assign through this setter, and it
+                // requires a non-null collection.
                 ContractUtils.RequiresNotNull(value, nameof(value));
                 _softwareCertificates = value;
             }

@@ -415,8 +415,8 @@ public sealed partial class UAEndpointSelectionPolicy : Parameters, _UAEndpointS
     /// </summary>
     public override object Clone()
     {
-        // Clone and DeepClone both go through the copy constructor, so the copy holds whatever
-        // that constructor sets.
+        // Clone and DeepClone both go through the copy constructor, which copies all six
+        // properties.
         return DeepClone();
     }
 

@@ -532,7 +532,7 @@ namespace BriviNex.EasyOpc.UA.LiveBinding
         }
 
         /// <summary>
-        ///  Creates a new mapper instance.
+        ///  Returns the mapper instance of this binder.
         /// </summary>
         /// <returns><see cref="AbstractMapper" />-derived instance to be associated with the binder.</returns>
         protected override AbstractMapper CreateMapper()
