@@ -180,7 +180,7 @@ public class FailingEasyUAClientServerApplication : DisposableObject, IEasyUACli
     [Description("Determines whether GDS and CM operations are supported.")]
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     [DisplayName("Supports GDS")]
-    public bool SupportsGds => true;
+    public bool SupportsGds => false;
 
     /// <summary>
     /// Ensures that own client application has a valid own and trusted-peer certificate or a certificate
