@@ -334,12 +334,12 @@ namespace BriviNex.EasyOpc.UA.DataAccess
         [NotNull]
         public override string ToString()
         {
-            if (string.IsNullOrEmpty(Description))
+            if (string.IsNullOrEmpty(Description) && string.IsNullOrEmpty(DisplayName))
             {
                 return "";
             }
 
-            if (string.IsNullOrEmpty(NamespaceUriString))
+            if (string.IsNullOrEmpty(NamespaceUriString) && string.IsNullOrEmpty(DisplayName))
             {
                 return "";
             }
