@@ -353,7 +353,7 @@ namespace BriviNex.EasyOpc.UA.DataAccess
         public override string ToString()
         {
             if (IsSingleValue)
-                return "Empty";
+                return Low.ToString(CultureInfo.InvariantCulture);
 
             var result = string.Format(CultureInfo.InvariantCulture, "{0}:{1}", Low, High);
             if (IsReversed)
