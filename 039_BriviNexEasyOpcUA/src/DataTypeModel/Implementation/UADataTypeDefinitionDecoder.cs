@@ -415,7 +415,7 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel.Implementation
 			if (!operationResult.Succeeded)
 			{
 				// If decoding loosely, allow the data to be returned in a non-converted form.
-				if (Relaxed)
+				if (DecodesLoosely)
 					return ValueResult.Success<GenericData>(new PrimitiveData(sdkValue));
 
 				return ValueResult.FromFailed<GenericData>(operationResult);
