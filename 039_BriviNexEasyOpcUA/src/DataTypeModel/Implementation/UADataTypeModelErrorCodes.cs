@@ -135,7 +135,7 @@ internal static class UADataTypeModelErrorCodes
     public const int DefinitionDecoderExtensionObjectNotGenericObject = Base + 175; // 12175
     public const int DefinitionDecoderExtensionObjectNotStructuredData = Base + 176; // 12176
     /// <summary>
-    /// Definition encoder codes start at 12181; 12189 and 12191 are not assigned.
+    /// Definition encoder codes start at 12181; 12191 is not assigned.
     /// </summary>
     public const int DefinitionEncoderMaximumNestingLevelExceeded = Base + 181; // 12181
     public const int DefinitionEncoderStructureFieldScalarNull = Base + 182; // 12182
@@ -144,10 +144,10 @@ internal static class UADataTypeModelErrorCodes
     public const int DefinitionEncoderEnumerationDataUnexpectedDataTypeInfo = Base + 185; // 12185
     public const int DefinitionEncoderEnumerationDataValueOutOfRange = Base + 186; // 12186
     /// <summary>
-    /// This evaluates to the same value as the preceding constant, 12186, so a caller comparing
-    /// against either name matches both conditions.
+    /// This takes the slot 12189, so it stays distinct from the preceding constant, 12186, and a
+    /// caller comparing against either name matches only its own condition.
     /// </summary>
-    public const int DefinitionEncoderEnumerationBuiltInTypeInvalid = Base + 186; // 12186
+    public const int DefinitionEncoderEnumerationBuiltInTypeInvalid = Base + 189; // 12189
     public const int DefinitionEncoderOptionSetBuiltInTypeInvalid = Base + 187; // 12187
     public const int DefinitionEncoderEnumerationBitNumberExceedsLimit = Base + 188; // 12188
     public const int DefinitionEncoderOptionSetBitNumberNegative = Base + 190; // 12190
