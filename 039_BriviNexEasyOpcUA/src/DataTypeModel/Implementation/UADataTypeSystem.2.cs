@@ -115,7 +115,7 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel.Implementation
         [ElementsCanBeNull, NotNull]
         private readonly Dictionary<UAModelNodeDescriptor, ValueResult<TDataTypeDictionaryEntry>> _dataTypeDictionaryEntryResultDictionaryByDataTypeDictionaryId = new Dictionary<UAModelNodeDescriptor, ValueResult<TDataTypeDictionaryEntry>>();
 
-        [ElementsNotNull, NotNull]
+        [ElementsCanBeNull, NotNull]
         private readonly Dictionary<UAModelNodeDescriptor, ValueResult<DataType>> _dataTypeResultDictionary = new Dictionary<UAModelNodeDescriptor, ValueResult<DataType>>();
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -509,10 +509,15 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel.Implementation
                 if (!_dataTypeResultDictionary.TryGetValue(dataTypeInfo.DataTypeId, out var dataTypeResult))
                 {
                     // For a structure this call reaches GetDataType again once per field. The
-                    // reentrant lock lets those nested calls run on the same thread. Unlike the
-                    // dictionary caches, nothing is stored before this call returns.
+                    // reentrant lock lets those nested calls run on the same thread. As with the
+                    // dictionary caches, a null in-progress marker is stored before this call.
+                    _dataTypeResultDictionary.AddNew(dataTypeInfo.DataTypeId, null);
                     dataTypeResult = InternalGetDataType(dataTypeInfo);
-                    _dataTypeResultDictionary.AddNew(dataTypeInfo.DataTypeId, dataTypeResult);
+                    _dataTypeResultDictionary.ReplaceExisting(dataTypeInfo.DataTypeId, dataTypeResult);
+                }
+                if (dataTypeResult == null)
+                {
+                    return ValueResult.Failure<DataType>(new UAEngineException(12004, $"A circular definition for data type info '{dataTypeInfo}' was detected in data type system \"{this}\"."));
                 }
                 return dataTypeResult;
             }
