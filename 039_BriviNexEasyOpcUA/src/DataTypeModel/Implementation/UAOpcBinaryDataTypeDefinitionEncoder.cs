@@ -168,12 +168,18 @@ internal sealed class UAOpcBinaryDataTypeDefinitionEncoder : UADataTypeDefinitio
                 var structureSize = structureSizeResult.Value;
                 var writtenStructureSize = GetPosition(encoder) - streamPositionIfFixed;
                 // Pads the union up to its declared size. For example, a 16-byte union holding a
-                // 4-byte member gets 12 bytes of padding. This runs only when a field is selected,
-                // so a union with no selected field gets no padding here, while the decoder still
-                // seeks past the full size.
+                // 4-byte member gets 12 bytes of padding. This runs only when a field is selected;
+                // a union with no selected field is padded to its full size below.
                 var paddingSize = structureSize - writtenStructureSize;
                 encoder.WritePadding(paddingSize);
             }
+        }
+        else if (FixedLayout)
+        {
+            var structureSizeResult = OpcBinaryDts.GetStructureSize(structureTypeInfo, FixedLayout);
+            if (!structureSizeResult.Succeeded)
+                return structureSizeResult;
+            encoder.WritePadding(structureSizeResult.Value);
         }
         return OperationResult.Success;
     }
