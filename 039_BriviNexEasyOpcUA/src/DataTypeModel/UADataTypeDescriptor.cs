@@ -200,7 +200,8 @@ public class UADataTypeDescriptor : Info, _UADataTypeDescriptor
         set
         {
             Always.RequiresNotNull(value, nameof(value));
-            this.ValidateDataTypeDescription(value);
+            if (this.DataTypeDescription != null)
+                this.ValidateDataTypeDescription(this.DataTypeDescription);
             this._dataTypeDictionaryDescriptor = value;
         }
     }
