@@ -356,9 +356,12 @@ namespace BriviNex.EasyOpc.UA
             info.RequiresNotNull(nameof(info));
 
             base.GetObjectData(info, context);
-            // Runs Construct again, replacing the lazies. A client already created here is dropped
-            // and will be created again on the next access.
-            Construct();
+            // Runs Construct again only while no inner client has been created, so an existing
+            // client is kept.
+            if (!_lazyClient.IsValueCreated)
+            {
+                Construct();
+            }
             info.AddValue(nameof(ClientSelector), ClientSelector);
             info.AddValue("LicensedType", _licensedType);
             info.AddValue("LicenseOptionName", _licenseOptionName);
