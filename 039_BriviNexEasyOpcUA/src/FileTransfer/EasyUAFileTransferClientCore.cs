@@ -91,6 +91,7 @@ namespace BriviNex.EasyOpc.UA.FileTransfer
         public EasyUAFileTransferClientCore([NotNull] EasyUAFileTransferClientCore fileTransferClient)
             : base(Always.PassThroughNonNull(fileTransferClient, nameof(fileTransferClient)))
         {
+            _parameters = (EasyUAFileTransferClientParameters)fileTransferClient._parameters.Clone();
         }
 
         /// <summary>
@@ -160,8 +161,8 @@ namespace BriviNex.EasyOpc.UA.FileTransfer
         public override object Clone()
         {
             // Clone uses the copy constructor, so what gets copied is whatever the base copy
-            // constructor copies. This class does not copy _parameters itself, so a clone starts
-            // with a fresh default parameters object.
+            // constructor copies. This class also copies _parameters, so a clone uses a copy of
+            // the parameters of the source instance.
             return DeepClone();
         }
 
@@ -968,8 +969,8 @@ namespace BriviNex.EasyOpc.UA.FileTransfer
         [ThrowsNothing]
         private EasyUAFileTransferClientCore DeepClone()
         {
-            // The copy constructor passes through to the base only. _parameters keeps its field
-            // initializer value and is not copied from the source instance.
+            // The copy constructor passes through to the base and then takes a copy of _parameters
+            // from the source instance.
             return new EasyUAFileTransferClientCore(this);
         }
 
