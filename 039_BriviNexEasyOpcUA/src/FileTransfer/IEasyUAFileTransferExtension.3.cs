@@ -537,7 +537,7 @@ namespace BriviNex.EasyOpc.UA.FileTransfer
         /// The endpoint descriptor. Must not be <see langword="null" />.
         /// </param>
         /// <param name="fileOrDirectoryNodeDescriptor">
-        /// Opaque <see cref="UANodeDescriptor"/> of the node where the search up the tree start. If this node is a file, the search actually starts in its parent.
+        /// Opaque <see cref="UANodeDescriptor"/> of the node where the search up the tree start. The search actually starts in its parent.
         /// Must not be <see langword="null" />.
         /// </param>
         /// <returns>
@@ -556,11 +556,8 @@ namespace BriviNex.EasyOpc.UA.FileTransfer
             Always.RequiresNotNull(endpointDescriptor, nameof(endpointDescriptor));
             Always.RequiresNotNull(fileOrDirectoryNodeDescriptor, nameof(fileOrDirectoryNodeDescriptor));
 
-            // Find the parent directory, if given a file name
-            UANodeDescriptor currentNode = (fileTransfer.IsFile(endpointDescriptor,
-                    fileOrDirectoryNodeDescriptor))
-                ? fileTransfer.FindParentDirectory(endpointDescriptor, fileOrDirectoryNodeDescriptor)
-                : fileOrDirectoryNodeDescriptor;
+            // Find the parent directory of the given file or directory
+            UANodeDescriptor currentNode = fileTransfer.FindParentDirectory(endpointDescriptor, fileOrDirectoryNodeDescriptor);
 
             var pathElements = new List<string>();
             // Find the root directory, going up-tree
