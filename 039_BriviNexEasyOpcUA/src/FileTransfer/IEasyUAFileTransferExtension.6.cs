@@ -105,7 +105,9 @@ public static partial class IEasyUAFileTransferExtension
         // level is missing, so the delete below always receives a resolved directory.
         UANodeDescriptor directoryDescriptor = GetDirectory(fileTransfer, endpointDescriptor,
             directoryNodeDescriptor, directoryPathElements);
-        fileTransfer.Delete(endpointDescriptor, directoryDescriptor, new UANodeId(existingFileOrDirectoryName));
+        UANodeDescriptor fileDescriptor = GetFileOrDirectory(fileTransfer, endpointDescriptor,
+            directoryDescriptor, existingFileOrDirectoryName);
+        fileTransfer.Delete(endpointDescriptor, directoryDescriptor, (UANodeId)fileDescriptor);
     }
 
     /// <summary>
@@ -161,7 +163,7 @@ public static partial class IEasyUAFileTransferExtension
         Always.RequiresNotNull(directoryNamedNodePath, nameof(directoryNamedNodePath));
         Always.RequiresNotNull(existingDirectoryName, nameof(existingDirectoryName));
 
-        Delete(fileTransfer, endpointDescriptor, directoryNamedNodePath.BaseNodeDescriptor, directoryNamedNodePath.PathElements, existingDirectoryName);
+        DeleteDirectory(fileTransfer, endpointDescriptor, directoryNamedNodePath.BaseNodeDescriptor, directoryNamedNodePath.PathElements, existingDirectoryName);
     }
 
     /// <summary>
@@ -499,7 +501,7 @@ public static partial class IEasyUAFileTransferExtension
         if (!IsFileOrDirectory(fileTransfer, endpointDescriptor, directoryDescriptor, existingFileOrDirectoryName))
             return false;
 
-        fileTransfer.Delete(endpointDescriptor, directoryDescriptor, new UANodeId(existingFileOrDirectoryName));
+        Delete(fileTransfer, endpointDescriptor, directoryDescriptor, existingFileOrDirectoryName);
         return true;
     }
 
