@@ -258,9 +258,10 @@ public static partial class IEasyUAFileTransferExtension
         Always.RequiresNotNull(existingFileOrDirectoryName);
         Always.RequiresNotNull(newName);
 
-        // An empty new name means nothing to rename, so no node lookups or server calls are made.
+        // An empty new name means nothing to rename, so the existing node is only looked up and no rename is requested.
         if (string.IsNullOrEmpty(newName))
-            return existingFileOrDirectoryName;
+            return GetFileOrDirectory(fileTransfer, endpointDescriptor,
+                GetDirectory(fileTransfer, endpointDescriptor, directoryNamedNodePath), existingFileOrDirectoryName).NodeId;
 
         // The directory is resolved before the child, and the child may be a file or a directory,
         // so no type check is applied here.
