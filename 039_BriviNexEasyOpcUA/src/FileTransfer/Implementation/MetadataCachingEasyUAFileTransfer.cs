@@ -635,6 +635,13 @@ internal class MetadataCachingEasyUAFileTransfer : DisposableObject, IEasyUAFile
             }
             throw;
         }
+        // A successful move leaves the source node gone, so its cached kind is dropped; find
+        // entries that name it then fall out through the kind check in FindFile and FindDirectory.
+        if (!copyObject)
+        {
+            IsFileTypedMemoryCache.Remove((endpointDescriptor, existingFileOrDirectoryNodeId));
+            IsDirectoryTypedMemoryCache.Remove((endpointDescriptor, existingFileOrDirectoryNodeId));
+        }
         // Set the returned node Id as an original one
         if (nodeIdIsFile)
         {
