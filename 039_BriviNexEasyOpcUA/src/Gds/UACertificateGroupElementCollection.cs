@@ -55,7 +55,7 @@ public sealed class UACertificateGroupElementCollection : SelectorDefinedKeyedCo
     /// Initializes a new instance of the <see cref="UACertificateGroupElementCollection"/> class.
     /// </summary>
     public UACertificateGroupElementCollection()
-        : base(data => data.Name)
+        : base(data => data.CertificateGroupId)
     {
     }
 
@@ -73,8 +73,8 @@ public sealed class UACertificateGroupElementCollection : SelectorDefinedKeyedCo
         // half-built collection behind.
         Always.RequiresNotNull(items);
 
-        // Each element is keyed by its Name through the selector given to the base constructor, so
-        // two elements with the same Name collide here.
+        // Each element is keyed by its certificate group ID through the selector given to the base
+        // constructor, so two elements with the same certificate group ID collide here.
         this.AddRange(items);
     }
 
@@ -232,7 +232,7 @@ public sealed class UACertificateGroupElementCollection : SelectorDefinedKeyedCo
         return IndexOf((UACertificateGroupElement)item);
     }
 
-    // Removal from COM is by key (the element Name), not by element, unlike Add, Contains and
+    // Removal from COM is by key (the certificate group ID), not by element, unlike Add, Contains and
     // IndexOf.
     bool ApiReflectionDataType.Remove(object key)
     {
