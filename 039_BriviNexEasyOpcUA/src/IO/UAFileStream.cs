@@ -351,9 +351,9 @@ internal class UAFileStream : Stream
                 Position += offset;
                 break;
             case SeekOrigin.End:
-                // Position is Length minus offset, so a positive offset moves back from the end:
-                // for a 100-byte file, Seek(10, End) gives 90.
-                Position = Length - offset;
+                // Position is Length plus offset, so a negative offset moves back from the end:
+                // for a 100-byte file, Seek(-10, End) gives 90.
+                Position = Length + offset;
                 break;
             default:
                 throw new ArgumentOutOfRangeException(nameof(origin), origin, null!)
