@@ -288,7 +288,7 @@ internal partial class DelegatingEasyUAClient
     protected bool WillTransformCallArguments(
         [NotNull] UACallArguments callArguments)
     {
-        return this.WillTransformNodeArguments(callArguments) || this.WillTransformNodeDescriptor(callArguments.NodeDescriptor);
+        return this.WillTransformNodeArguments(callArguments) || this.WillTransformNodeDescriptor(callArguments.MethodNodeDescriptor);
     }
 
     protected virtual bool WillTransformDiscoveryQuery(
