@@ -169,8 +169,13 @@ public sealed class EasyUAPubSubResolver : UAPubSubSmartResolver
 
         var eventArgs = new EasyUAResolverAccessEventArgs(exceptionEventArgs, SmartResolverKey.ResolverDescriptor);
         // Every registered subscriber is notified once, whatever its count. The keys are
-        // enumerated without taking the dictionary lock.
-        this.easySubscriberCountDictionary.Keys
+        // copied under the dictionary lock and notified outside it.
+        List<NetSdkEasyUASubscriber> subscribers;
+        lock (this.easySubscriberCountDictionary)
+        {
+            subscribers = new List<NetSdkEasyUASubscriber>(this.easySubscriberCountDictionary.Keys);
+        }
+        subscribers
             .ForAll(subscriber => { subscriber.RaiseResolverAccess(eventArgs); });
 
     }
@@ -224,7 +229,12 @@ public sealed class EasyUAPubSubResolver : UAPubSubSmartResolver
     internal void SubscriptionResolved([NotNull] UADataSetSubscriptionDescriptor dataSetSubscriptionDescriptor)
     {
         var eventArgs = new EasyUASubscriptionResolvedEventArgs(dataSetSubscriptionDescriptor);
-        this.easySubscriberCountDictionary.Keys
+        List<NetSdkEasyUASubscriber> subscribers;
+        lock (this.easySubscriberCountDictionary)
+        {
+            subscribers = new List<NetSdkEasyUASubscriber>(this.easySubscriberCountDictionary.Keys);
+        }
+        subscribers
             .ForAll(subscriber => { subscriber.RaiseSubscriptionResolved(eventArgs); });
     }
 }
