@@ -61,10 +61,15 @@ namespace BriviNex.EasyOpc.UA.InformationModel
         [NotNull]
         private static EasyUAClientCore DefaultClient
         {
-            // Every read makes a new EasyUAClientCore, so each parameterless or model-provider
-            // constructor call gets its own client instead of a shared one.
-            get { return new EasyUAClientCore(); }
+            // Every read returns the same EasyUAClientCore, so parameterless and model-provider
+            // constructor calls share one client instead of each making its own.
+            get { return LazyDefaultClient.Value; }
         }
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        [NotNull]
+        private static readonly Lazy<EasyUAClientCore> LazyDefaultClient =
+            new Lazy<EasyUAClientCore>(() => new EasyUAClientCore());
 
         /// <summary>
         /// Creates an instance of this class, using the OPC-UA model information
@@ -689,8 +694,8 @@ namespace BriviNex.EasyOpc.UA.InformationModel
 
         private bool ShouldSerializeClient()
         {
-            // Relies on Equals of the client type; DefaultClient is a new instance on every call,
-            // so the result depends on how that type defines equality, not on reference identity.
+            // Relies on Equals of the client type; DefaultClient is the same shared instance on
+            // every call, so the result depends on how that type defines equality.
             return !Client.Equals(DefaultClient);
         }
 
