@@ -274,17 +274,15 @@ namespace BriviNex.EasyOpc.UA.LiveMapping
             if (ReferenceEquals(this, other))
                 return true;
 
-            // Equality covers every addressing and parameter field, plus SubscribedCount. Two
-            // otherwise identical sources stop comparing equal once their subscription counts
-            // differ.
+            // Equality covers every addressing and parameter field. SubscribedCount is a runtime
+            // counter and is not part of equality.
             return base.Equals(other)
                 && object.Equals(other.NodeDescriptor, NodeDescriptor)
                 && other.AttributeId == AttributeId
                 && object.Equals(other.IndexRangeList, IndexRangeList)
                 && object.Equals(other.MonitoringParameters, MonitoringParameters)
                 && object.Equals(other.SubscriptionParameters, SubscriptionParameters)
-                && object.Equals(other.ReadParameters, ReadParameters)
-                && other.SubscribedCount == SubscribedCount;
+                && object.Equals(other.ReadParameters, ReadParameters);
         }
 
         /// <summary>
@@ -295,8 +293,8 @@ namespace BriviNex.EasyOpc.UA.LiveMapping
         /// </returns>
         public override int GetHashCode()
         {
-            // SubscribedCount is left out of the hash. This is still consistent, because objects
-            // that are equal always have equal counts. Null parameter objects hash as 0.
+            // SubscribedCount is left out of the hash, as it is left out of equality. Null
+            // parameter objects hash as 0.
             return base.GetHashCode() * 397
                 ^ NodeDescriptor.GetHashCode()
                 ^ AttributeId.GetHashCode()
