@@ -287,7 +287,8 @@ namespace BriviNex.EasyOpc.UA.Plugins.ComplexData.Implementation
             // one result per argument, in the same order.
             var results = _innerClient.ReadMultiple(readArgumentsArray);
             for (var index = 0; index < readArgumentsArray.Length; index++)
-                _readResultDictionary[readArgumentsArray[index]] = (tickCount, results[index]);
+                if (results[index].Succeeded)
+                    _readResultDictionary[readArgumentsArray[index]] = (tickCount, results[index]);
             return results;
         }
     }
