@@ -272,7 +272,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.InformationModel.Implementation
         {
             Always.RequiresNotNull(endpointDescriptor);
 
-            return true;
+            return false;
         }
 
         #endregion
