@@ -57,11 +57,13 @@ public static class IUAReadOnlyPubSubSecurityKeyServiceExtension
         var securityGroupElements = new SelectorDefinedKeyedCollection<string, SecurityGroupElement>(
             element => element.SecurityGroupId);
 
-        // Each listed id is resolved with the same start folder path, so a group found recursively
-        // in a subfolder is looked up relative to the start folder, and a missing element raises
+        // Each listed id is resolved in the folder where it resides, which is searched for when
+        // browsing recursively, and a missing element raises
         // UALogicalException from GetSecurityGroupElement.
         foreach (var element in readOnlyPubSubSecurityKeyService.ListSecurityGroupIds(securityGroupFolderList, recursive)
-                     .Select(id => readOnlyPubSubSecurityKeyService.GetSecurityGroupElement(id, securityGroupFolderList)))
+                     .Select(id => readOnlyPubSubSecurityKeyService.GetSecurityGroupElement(id,
+                         (recursive ? readOnlyPubSubSecurityKeyService.SearchSecurityGroup(securityGroupFolderList, id) : null)
+                         ?? (IReadOnlyList<string>)securityGroupFolderList)))
         {
             // The collection is keyed by SecurityGroupId and rejects duplicate keys, so when the
             // listing yields the same id twice, only the first element is kept and no exception is
