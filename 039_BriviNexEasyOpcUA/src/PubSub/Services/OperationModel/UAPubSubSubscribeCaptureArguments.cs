@@ -203,8 +203,8 @@ namespace BriviNex.EasyOpc.UA.PubSub.Services.OperationModel
         {
             Always.RequiresNotNull(info, nameof(info));
             base.GetObjectData(info, context);
-            // The delegate is written into the serialization info along with the other values.
-            info.AddValue("Callback", Callback);
+            // The delegate itself is not serialized; only an empty placeholder is written for it.
+            info.AddValue("Callback", null, typeof(UAPubSubCaptureEventHandler));
             info.AddValue("CaptureTypes", CaptureTypes);
         }
 
