@@ -431,14 +431,18 @@ internal static class BinaryDecoderExtension
             }
 
             var encodingId = encodingIdResult.Value;
-            // Get the encoded size
-            var encodedSizeResult = getEncodedSizeFunction();
-            if (!encodedSizeResult.Succeeded)
+            // Get the encoded size; -1 when no encoded-size callback is supplied (no padding)
+            var encodedSize = -1L;
+            if (getEncodedSizeFunction != null)
             {
-                throw new Opc.Ua.ServiceResultException("Failure getting encoded size for ExtensionObject field " + fieldName + " in OPC UA binary decoder.", encodedSizeResult.Exception).SetErrorId("BriviNex.{451830CA}");
-            }
+                var encodedSizeResult = getEncodedSizeFunction();
+                if (!encodedSizeResult.Succeeded)
+                {
+                    throw new Opc.Ua.ServiceResultException("Failure getting encoded size for ExtensionObject field " + fieldName + " in OPC UA binary decoder.", encodedSizeResult.Exception).SetErrorId("BriviNex.{451830CA}");
+                }
 
-            var encodedSize = encodedSizeResult.Value;
+                encodedSize = encodedSizeResult.Value;
+            }
 
             // Read the extension object body
             return binaryDecoder.ReadExtensionObjectBody(fieldName, encodingId, encodedSize);
@@ -664,7 +668,7 @@ internal static class BinaryDecoderExtension
         var unreadSize = encodedSize - (binaryDecoder.Position - positionBeforeRead);
         // The decoded body must consume exactly encodedSize bytes. For example, with encodedSize
         // 20, ending 16 bytes after the start leaves 4 unread bytes and throws.
-        if (unreadSize != 0)
+        if (encodedSize != -1 && unreadSize != 0)
         {
             throw new Opc.Ua.ServiceResultException(Opc.Ua.StatusCodes.BadDecodingError, $"Position out of sync after decoding extension object for type '{typeId}' in field '{fieldName}'.").SetErrorId("BriviNex.{C47A9F4C}");
         }
