@@ -1295,7 +1295,7 @@ namespace BriviNex.EasyOpc.UA.Sdk
             string text = this.ReadString(fieldName);
             // Relaxed mode accepts XML stored as base64 UTF-8 bytes; the decoded text is only used
             // when the bytes are valid UTF-8.
-            if (relaxed && (text is not null) && !ConvertUtilities.CanBeBase64String(text))
+            if (relaxed && (text is not null) && ConvertUtilities.CanBeBase64String(text))
             {
                 try
                 {
