@@ -158,7 +158,7 @@ public class PropertyMap
                 {
                     // Fall back to the namespace index given in the key, if it fits.
                     if (0 < uaQualifiedName.NamespaceIndex &&
-                        uaQualifiedName.NamespaceIndex < namespaces.Count)
+                        uaQualifiedName.NamespaceIndex <= namespaces.Count)
                     {
                         // Try to use the passed namespace index.
                         namespaceIndex = (ushort) uaQualifiedName.NamespaceIndex;
