@@ -233,11 +233,11 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub
             Always.RequiresNotNull(operationResult, nameof(operationResult));
             // The error path tolerates null data at any level; each missing parent makes the
             // children null.
-            PubSubConnection pubSubConnection = pubSubConnectionData?.With(x => PubSubConfiguration.GetConnection(x));
+            PubSubConnection pubSubConnection = pubSubConnectionData?.With(x => PubSubConfiguration.FindConnection(x.Name));
             WriterGroup writerGroup =
-                pubSubConnection?.With(_ => writerGroupData?.With(x => pubSubConnection.GetWriterGroup(x)));
+                pubSubConnection?.With(_ => writerGroupData?.With(x => pubSubConnection.FindWriterGroup(x.Name)));
             DataSetWriter dataSetWriter =
-                writerGroup?.With(_ => dataSetWriterData?.With(x => writerGroup.GetDataSetWriter(x)));
+                writerGroup?.With(_ => dataSetWriterData?.With(x => writerGroup.FindDataSetWriter(x.Name)));
             OnWriterError(operationResult, pubSubConnection, writerGroup, dataSetWriter);
         }
 
@@ -267,11 +267,11 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub
             WriterGroupDataType writerGroupData, DataSetWriterDataType dataSetWriterData)
         {
             Always.RequiresNotNull(operationResult, nameof(operationResult));
-            PubSubConnection pubSubConnection = pubSubConnectionData?.With(x => PubSubConfiguration.GetConnection(x));
+            PubSubConnection pubSubConnection = pubSubConnectionData?.With(x => PubSubConfiguration.FindConnection(x.Name));
             WriterGroup writerGroup =
-                pubSubConnection?.With(_ => writerGroupData?.With(x => pubSubConnection.GetWriterGroup(x)));
+                pubSubConnection?.With(_ => writerGroupData?.With(x => pubSubConnection.FindWriterGroup(x.Name)));
             DataSetWriter dataSetWriter =
-                writerGroup?.With(_ => dataSetWriterData?.With(x => writerGroup.GetDataSetWriter(x)));
+                writerGroup?.With(_ => dataSetWriterData?.With(x => writerGroup.FindDataSetWriter(x.Name)));
             OnWriterError(operationResult, pubSubConnection, writerGroup, dataSetWriter);
         }
 

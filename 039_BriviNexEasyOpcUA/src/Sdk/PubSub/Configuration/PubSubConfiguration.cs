@@ -222,9 +222,8 @@ public class PubSubConfiguration : PubSubObject<PubSubConfigurationDataType>
     {
         Always.RequiresNotNull(name, nameof(name));
 
-        // Unlike the name suggests, a missing name is not checked here and the lookup result is
-        // returned as it is.
-        return this._connections.Find(name);
+        // A missing name makes the keyed indexer throw KeyNotFoundException.
+        return this._connections[name];
     }
 
     /// <summary>
