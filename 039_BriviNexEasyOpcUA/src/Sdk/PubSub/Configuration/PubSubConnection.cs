@@ -266,10 +266,11 @@ public class PubSubConnection : PubSubObject<PubSubConnectionDataType>
             return false; // Did not exist
         }
 
+        var storedReaderGroupData = GetReaderGroup(pubSubReaderGroupData).Data;
         BeforeReaderGroupDataRemoved(pubSubReaderGroupData);
-        // Removal from the data list is by the passed object, not by name, so a different object
-        // with the same name may stay in the data.
-        this.Data.ReaderGroups.Remove(pubSubReaderGroupData);
+        // Removal from the data list is by the stored object found by name, so the passed object
+        // need not be the stored one.
+        this.Data.ReaderGroups.Remove(storedReaderGroupData);
         return true;
     }
 
@@ -292,8 +293,9 @@ public class PubSubConnection : PubSubObject<PubSubConnectionDataType>
             return false; // Did not exist
         }
 
+        var storedWriterGroupData = GetWriterGroup(pubSubWriterGroupData).Data;
         BeforeWriterGroupDataRemoved(pubSubWriterGroupData);
-        this.Data.WriterGroups.Remove(pubSubWriterGroupData);
+        this.Data.WriterGroups.Remove(storedWriterGroupData);
         return true;
     }
 
