@@ -141,9 +141,8 @@ public class WriterGroup : PubSubObject<WriterGroupDataType>
     {
         name.RequiresNotNull();
 
-        // This has the same lookup as FindDataSetWriter, so an unknown name returns null here as
-        // well.
-        return FindDataSetWriter(name);
+        // Unlike FindDataSetWriter, an unknown name throws KeyNotFoundException here.
+        return _dataSetWriters[name];
     }
 
     /// <summary>
