@@ -157,7 +157,8 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Internal
         private void MessageReceiveTimerCallback([CanBeNull] object? state)
         {
             // -1 tells the callback that the timeout came from the timer, not from a measured gap;
-            // InMessageReceiveTimeout is left unchanged here.
+            // InMessageReceiveTimeout is set so the next message clears the timeout.
+            InMessageReceiveTimeout = true;
             MessageReceiveTimeoutCallbacks.OnMessageReceiveTimeout(this, -1);
         }
 
