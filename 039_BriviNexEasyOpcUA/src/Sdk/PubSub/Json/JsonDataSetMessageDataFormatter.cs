@@ -41,10 +41,12 @@ public class JsonDataSetMessageDataFormatter : JsonUAMessageFormatter
         [NotNull] DataValue dataValue)
     {
         // Compares only the built-in type and the value rank of the wrapped value; returns null
-        // when both match the field's declaration, otherwise an exception describing the first
-        // mismatch.
+        // when the data value holds no value or both match the field's declaration, otherwise an
+        // exception describing the first mismatch.
         Variant variant = dataValue.WrappedValue;
         TypeInfo typeInfo = variant.TypeInfo;
+        if (typeInfo == null)
+            return null;
 
         var metaDataBuiltInType = (BuiltInType) fieldMetaData.BuiltInType;
 
