@@ -160,8 +160,10 @@ public abstract class NetworkMessageProcessor : MessageProcessor, INetworkMessag
 		// Invoke transport level callback
 		NetworkMessageProcessorCallbacks.OnTransportMessage(tickReceived, dateTimeOffsetReceived, value.NetworkMessage);
 
-		// Process declares both origin and buffer as not-null, but the shown check only drops the
-		// case where both are null. One of them can still arrive here as null.
+		// Process declares both origin and buffer as not-null, so a notification missing either
+		// one is not passed on to it.
+		if (origin is null || buffer is null)
+			return;
 		Process(tickReceived, dateTimeOffsetReceived, origin, buffer, retain, compressed);
 	}
 
