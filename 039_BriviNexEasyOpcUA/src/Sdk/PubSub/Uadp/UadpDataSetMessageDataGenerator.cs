@@ -304,7 +304,7 @@ internal class UadpDataSetMessageDataGenerator : DataSetMessageGenerator
             // delta, key. With KeyFrameCount 0 or 1 the counter never leaves the range where every
             // message is a key frame.
             if (!pullDataResult.Value.IsMetaDataVersionChanged && _dataFramesIncludingKeyFrameInclusive > 0 &&
-                _dataFramesIncludingKeyFrameInclusive != keyFrameCount)
+                _dataFramesIncludingKeyFrameInclusive < keyFrameCount)
             {
                 _dataFramesIncludingKeyFrameInclusive++;
                 var createDataDeltaFrameMessageDataResult = CreateDataDeltaFrameMessageData(dataFields, prevDataFields,
