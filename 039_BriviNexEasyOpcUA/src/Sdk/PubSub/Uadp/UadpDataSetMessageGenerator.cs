@@ -569,7 +569,8 @@ internal class UadpDataSetMessageGenerator : UadpMessagePayloadGenerator
 	{
 		var dataSetMessageElements =
 			uadpDataSetMessageDataGenerator.PullMessages()
-				.MemoizeAll().Select(tuple => this.CreateDataSetMessageElement(uadpDataSetMessageDataGenerator, uadpDataSetMessageDataGenerator.UadpDataSetMessageDataGeneratorCallbacks.DataSetMessageContentMask, tuple));
+				.MemoizeAll().Select(tuple => this.CreateDataSetMessageElement(uadpDataSetMessageDataGenerator, uadpDataSetMessageDataGenerator.UadpDataSetMessageDataGeneratorCallbacks.DataSetMessageContentMask, tuple))
+				.MemoizeAll();
 
 		var period = this.UadpDataSetMessageGeneratorCallbacks.KeepAlivePeriod;
 		// A keep-alive is considered only when the period is non-negative and the writer produced
@@ -603,9 +604,18 @@ internal class UadpDataSetMessageGenerator : UadpMessagePayloadGenerator
 					}
 				}
 
-				// The tick is updated on every empty pass, whether or not a keep-alive was sent.
-				// So with a period of 5 and empty passes at ticks 0, 3 and 6, nothing is sent at 3
-				// or 6, because each check is measured from the previous empty pass.
+				// The tick is recorded on the first empty pass and whenever a keep-alive is due, so
+				// each check is measured from the last data or keep-alive pass.
+				if (!this._lastDataSetMessageTickDictionary.ContainsKey(uadpDataSetMessageDataGenerator) || currentTick >= lastTick + period)
+				{
+					this._lastDataSetMessageTickDictionary[uadpDataSetMessageDataGenerator] = currentTick;
+				}
+			}
+		}
+		else if (period >= 0)
+		{
+			lock (this._lastDataSetMessageTickDictionary)
+			{
 				this._lastDataSetMessageTickDictionary[uadpDataSetMessageDataGenerator] = currentTick;
 			}
 		}
