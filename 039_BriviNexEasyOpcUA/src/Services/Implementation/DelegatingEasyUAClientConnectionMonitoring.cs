@@ -51,7 +51,7 @@ namespace BriviNex.EasyOpc.UA.Services.Implementation
                 // Each element is handled independently in parallel; the transform must be
                 // thread-safe. Select on AsParallel does not preserve order unless AsOrdered is
                 // used.
-                eventArgsArray = eventArgsArray.AsParallel().Select(UndelegateServerConditionChangedEventArgs).ToArray();
+                eventArgsArray = eventArgsArray.AsParallel().AsOrdered().Select(UndelegateServerConditionChangedEventArgs).ToArray();
             }
             return eventArgsArray;
         }
