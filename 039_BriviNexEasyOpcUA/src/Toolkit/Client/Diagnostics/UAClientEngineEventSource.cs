@@ -894,11 +894,11 @@ internal class UAClientEngineEventSource : UAClientServerEngineEventSource
         uint oldKeepAliveCount, uint oldLifetimeCount, uint maxKeepAliveCount, uint maxLifetimeCount)
     {
         // The argument list is ordered new, new, old, old, max, max, while the text reads each
-        // triple through {2}/{4}/{6} and {3}/{5}/{7}. Reordering either the placeholders or the
+        // triple through {4}/{2}/{6} and {5}/{3}/{7}. Reordering either the placeholders or the
         // arguments changes which number appears under which label. For example, with new
-        // keep-alive 10, old 5 and max 20, the text shows "10/5/20".
+        // keep-alive 10, old 5 and max 20, the text shows "5/10/20".
         RaiseLogEntry(string.Format(CultureInfo.CurrentCulture, "The OPC-UA publishing counts (either the keep-alive count, or the lifetime count, or both) had to be adjusted on the client session with connect sequence number {0} to endpoint URL \"{1}\". " +
-          "Old/new/maximum keep-alive count: {2}/{4}/{6}. Old/new/maximum lifetime count: {3}/{5}/{7}.",
+          "Old/new/maximum keep-alive count: {4}/{2}/{6}. Old/new/maximum lifetime count: {5}/{3}/{7}.",
           connectSequenceNumber, endpoint, newKeepAliveCount, newLifetimeCount, oldKeepAliveCount, oldLifetimeCount,
           maxKeepAliveCount, maxLifetimeCount), LogEntryType.Information, 6001);
     }
