@@ -55,9 +55,10 @@ internal class UAClientMonitoredItem : UAClientMonitoredItemBase
         UAFieldResultDictionary result = new();
         {
             // index counts only clauses that succeeded, while selectClauseIndex counts every
-            // clause. Once a clause fails, index lags behind the clause position when reading
-            // sdkEventFields.
+            // clause: failed clauses are left out of the filter sent, so the server returns fields
+            // for the succeeded ones only.
             int index = 0;
+            int succeededCount = selectClauseResultArray.Count(clauseResult => clauseResult.Succeeded);
             int selectClauseIndex = 0;
             foreach (var uaSelectClause in uaSelectClauses)
             {
@@ -84,10 +85,10 @@ internal class UAClientMonitoredItem : UAClientMonitoredItemBase
                         // fail the whole event.
                         conversionException = _eventFieldListMissingException;
                     }
-                    else if (sdkEventFields.Count != uaSelectClauses.Count)
+                    else if (sdkEventFields.Count != succeededCount)
                     {
                         // Event field count mismatch
-                        _eventFieldCountMismatchException ??= UAEngineException.Create(8504, null, sdkEventFields.Count, uaSelectClauses.Count);
+                        _eventFieldCountMismatchException ??= UAEngineException.Create(8504, null, sdkEventFields.Count, succeededCount);
                         // On a count mismatch no field is read, so a short server list cannot be
                         // indexed past its end.
                         conversionException = _eventFieldCountMismatchException;
