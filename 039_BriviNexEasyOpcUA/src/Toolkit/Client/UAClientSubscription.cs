@@ -130,7 +130,7 @@ internal class UAClientSubscription : UAClientSubscriptionBase
         if (succeeded && !this._lastOutputSucceeded)
         {
             // Output recovered from exception - report the subscription warnings - but only if we are not already reporting warnings now
-            warnings!.AddRange(this.SubscriptionWarnings);
+            (warnings ??= new List<System.Exception>()).AddRange(this.SubscriptionWarnings);
         }
         // Data-change and event notifications share this flag, so a failure on either kind makes
         // the next success of either kind carry the warnings.
@@ -156,7 +156,7 @@ internal class UAClientSubscription : UAClientSubscriptionBase
             if (succeeded && !this._lastOutputSucceeded)
             {
                 // Output recovered from exception - report the subscription warnings - but only if we are not already reporting warnings now
-                warnings!.AddRange(this.SubscriptionWarnings);
+                (warnings ??= new List<System.Exception>()).AddRange(this.SubscriptionWarnings);
             }
             this._lastOutputSucceeded = succeeded;
 
