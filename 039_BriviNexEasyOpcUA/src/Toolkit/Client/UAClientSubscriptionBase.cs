@@ -629,12 +629,17 @@ partial class UAClientSubscriptionBase : UASubscription, IDisposable
         }
         else
         {
-            // Each add chunk goes to its own PerformSdkSubscriptionChanges call, passing the same
-            // remove and modify lists each time.
+            // Each add chunk goes to its own PerformSdkSubscriptionChanges call. The remove and
+            // modify lists go with the first chunk only, or alone when there is no chunk.
+            var firstChunk = true;
             foreach (var itemsToAddChunk in itemsToAdd.Chunk(chunkSize))
             {
-                PerformSdkSubscriptionChanges(sdkSubscription, itemsToRemove, itemsToModify, itemsToAddChunk);
+                PerformSdkSubscriptionChanges(sdkSubscription, firstChunk ? itemsToRemove : null,
+                    firstChunk ? itemsToModify : null, itemsToAddChunk);
+                firstChunk = false;
             }
+            if (firstChunk)
+                PerformSdkSubscriptionChanges(sdkSubscription, itemsToRemove, itemsToModify, null);
         }
 
         // Condition refresh is considered only for modified and added items. Removed items cannot
