@@ -70,8 +70,8 @@ public UAMonitoringEntry(
     _monitoringParameters = monitoringParameters;
     AutoConditionRefresh = autoConditionRefresh;
     IsWeak = isWeak;
-    // The effective event filter is built on first access and then cached. Replacing
-    // MonitoringParameters afterwards does not change it.
+    // The effective event filter is built on first access and then cached until
+    // MonitoringParameters is replaced.
     _lazyEffectiveEventFilter = new Lazy<UAEventFilter>(CreateEffectiveEventFilter);
 }
 
@@ -347,8 +347,8 @@ private static EventFilter GetSdkEventFilter([NotNull] UAEventFilter eventFilter
 }
 
 /// <summary>
-/// The result array has one slot per requested clause. It is filled only for clauses that produced
-/// an operand, in their order of success.
+/// The result array has one slot per requested clause, filled in the order of the requested
+/// clauses.
 /// </summary>
 [ItemNotNull]
 [NotNull]
@@ -368,9 +368,9 @@ private static SimpleAttributeOperandCollection GetSdkSelectClauses(
         SimpleAttributeOperand sdkSimpleAttributeOperand = GetSdkSimpleAttributeOperand(
             selectClause, converter, sdkSimpleOperandCollection, updateContextItem,
             out OperationResult selectClauseResult);
+        selectClausesResultArray[index++] = selectClauseResult;
         if (sdkSimpleAttributeOperand is not null)
         {
-            selectClausesResultArray[index++] = selectClauseResult;
             sdkSimpleOperandCollection.Add(sdkSimpleAttributeOperand);
         }
     }
@@ -826,7 +826,11 @@ public UAMonitoringParameters MonitoringParameters
 {
     [Pure] get => _monitoringParameters;
     // Rejects null, which keeps the ObjectInvariant assertion true.
-    set => _monitoringParameters = Check.PassThroughNonNull(value, nameof(value));
+    set
+    {
+        _monitoringParameters = Check.PassThroughNonNull(value, nameof(value));
+        _lazyEffectiveEventFilter = new Lazy<UAEventFilter>(CreateEffectiveEventFilter);
+    }
 }
 
 public bool IsWeak { get; }
@@ -960,7 +964,7 @@ private UAEventFilter CreateEffectiveEventFilter()
 
 #region Fields
 
-[NotNull] private readonly Lazy<UAEventFilter> _lazyEffectiveEventFilter;
+[NotNull] private Lazy<UAEventFilter> _lazyEffectiveEventFilter;
 [NotNull] private UAMonitoringParameters _monitoringParameters;
 
 #endregion  // Fields
