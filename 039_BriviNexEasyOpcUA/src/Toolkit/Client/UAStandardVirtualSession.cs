@@ -380,7 +380,7 @@ internal class UAStandardVirtualSession : UAVirtualSession
     )
     {
         // Without discovery results there is nothing to compare, so the check is skipped.
-        if (sdkEndpointsFromDiscovery is null)
+        if (sdkEndpointsFromDiscovery is null || sdkEndpointsFromDiscovery.Count == 0)
             return;
 
         if (!MatchSdkServerEndpointCollection(sdkServerEndpoints, sdkEndpointsFromDiscovery, sdkConfiguredEndpoint.EndpointUrl))
@@ -1147,8 +1147,8 @@ internal class UAStandardVirtualSession : UAVirtualSession
         if (exception != null)
             return exception;
 
-        // A locally built endpoint has an empty alternate collection, which makes the
-        // server-endpoints match check compare against an empty set.
+        // A locally built endpoint has an empty alternate collection, for which the
+        // server-endpoints match check is skipped.
         endpointDescription = new UAEndpointDescription(new EndpointDescriptionCollection(), sdkEndpointDescription, useBinaryEncoding, false);
         return null;
     }
@@ -2059,10 +2059,10 @@ internal class UAStandardVirtualSession : UAVirtualSession
         if (!ReferenceEquals(sdkSession, _sdkSession))
             return sdkIdentity;
 
-        // Only issued tokens are renewed; for any other token type, or no identity, null is
-        // returned.
+        // Only issued tokens are renewed; for any other token type, or no identity, the current
+        // identity is returned.
         if (sdkIdentity is null || sdkIdentity.TokenType != UserTokenType.IssuedToken)
-            return null;
+            return sdkIdentity;
 
         // Failure to build a new identity is swallowed and yields null instead of an exception
         // inside the SDK callback.
