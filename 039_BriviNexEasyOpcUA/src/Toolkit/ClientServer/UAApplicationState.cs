@@ -270,8 +270,8 @@ namespace BriviNex.EasyOpc.UA.Toolkit.ClientServer
             Always.RequiresNotNull(certificateSubId, nameof(certificateSubId));
             AttemptLoadIfModified();
 
-            // The in-memory map ignores the store kind, while the file key includes it.
-            var result = _certificateSubjectNameMappings.Remove(certificateSubId);
+            // The in-memory map holds only Default store kind entries, while the file key includes the kind.
+            var result = pkiApplicationStoreKind == PkiApplicationStoreKind.Default && _certificateSubjectNameMappings.Remove(certificateSubId);
 
             if (_storageProvider != null)
             {
@@ -343,7 +343,8 @@ namespace BriviNex.EasyOpc.UA.Toolkit.ClientServer
             Always.RequiresNotNull(subjectName, nameof(subjectName));
             AttemptLoadIfModified();
 
-            _certificateSubjectNameMappings[certificateSubId] = subjectName;
+            if (pkiApplicationStoreKind == PkiApplicationStoreKind.Default)
+                _certificateSubjectNameMappings[certificateSubId] = subjectName;
 
             if (_storageProvider != null)
             {
