@@ -42,7 +42,7 @@ public partial class UAClientServerEngineBase
         // Create the underlying SDK certificate validator
         var sdkNormalCertificateValidator = new CertificateValidatorShim((ITelemetryContext)null);
 
-        EngineParameters.CertificateAcceptancePolicy.ApplyToSdkCertificateValidator(
+        certificateAcceptancePolicy.ApplyToSdkCertificateValidator(
             effectiveApplicationManifest.InstanceIssuerStorePath, effectiveApplicationManifest.InstanceTrustedStorePath,
             effectiveApplicationManifest.RejectedStorePath, sdkNormalCertificateValidator);
 
@@ -62,7 +62,7 @@ public partial class UAClientServerEngineBase
             return exception;
         }
 
-        EngineParameters.CertificateAcceptancePolicy.ApplyToSdkCertificateValidator(
+        certificateAcceptancePolicy.ApplyToSdkCertificateValidator(
             effectiveApplicationManifest.InstanceIssuerStorePath, effectiveApplicationManifest.InstanceTrustedStorePath,
             effectiveApplicationManifest.RejectedStorePath, toolkitCertificateValidator);
 
