@@ -95,6 +95,7 @@ internal abstract class MessageTransport<TReceiveTopicDescriptor, TSendTopicDesc
         _dataSetReaderSubscriptionListDictionary.Values.ForAll(subscriptionList =>
             subscriptionList.ForAll(subscription => subscription.Dispose()));
         _dataSetReaderSubscriptionListDictionary.Clear();
+        _observerListDictionary.Clear();
         _dataSetWriterSubscriptionDictionary.Values.ForAll(subscription => subscription.Dispose());
         _dataSetWriterSubscriptionDictionary.Clear();
         _writerGroupSubscriptionDictionary.Values.ForAll(subscription => subscription.Dispose());
@@ -198,6 +199,7 @@ internal abstract class MessageTransport<TReceiveTopicDescriptor, TSendTopicDesc
                 _dataSetReaderSubscriptionListDictionary.RemoveExisting(dataSetReaderData);
                 subscriptionList.ForAll(subscription => subscription.Dispose());
                 _observerListDictionary[dataSetReaderData].ForAll(observer => observer.OnCompleted());
+                _observerListDictionary.RemoveExisting(dataSetReaderData);
             }
         }
 
@@ -572,7 +574,7 @@ internal abstract class MessageTransport<TReceiveTopicDescriptor, TSendTopicDesc
         (long tick, DateTimeOffset dateTimeOffset, TReceiveMessage maybeReceiveMessage, bool isLastMessage) tuple,
         [NotNull, ItemCanBeNull] object[] receiveTopicStateArray)
     {
-        if (tuple.maybeReceiveMessage.Equals(default(TReceiveMessage)))
+        if (Equals(tuple.maybeReceiveMessage, default(TReceiveMessage)))
         {
             return true;
         }
