@@ -58,7 +58,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub.Sdk
         public ICaptureSink CaptureSink { get; set; }
 
         /// <summary>
-        /// When this is null, AddDataSetReader does not join readers.
+        /// When this is null, data set readers and reader groups are not joined.
         /// </summary>
         [CanBeNull]
         [DefaultValue((string)null)]
@@ -68,7 +68,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub.Sdk
         public IDataSink DataSink { get; set; }
 
         /// <summary>
-        /// When this is null, writer groups, data set writers and reader groups are not joined.
+        /// When this is null, writer groups and data set writers are not joined.
         /// </summary>
         [CanBeNull]
         [DefaultValue((string)null)]
@@ -238,10 +238,9 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub.Sdk
 
             lock (_serialize)
             {
-                // A reader group is joined only when a data source is set, not a data sink as for
-                // data set readers. With DataSource null the call returns without joining
-                // anything.
-                if (DataSource != null)
+                // A reader group is joined only when a data sink is set, as for data set readers.
+                // With DataSink null the call returns without joining anything.
+                if (DataSink != null)
                 {
                     JoinReaderGroup(readerGroupData);
                 }
