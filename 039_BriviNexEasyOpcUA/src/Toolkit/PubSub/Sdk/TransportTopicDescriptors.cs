@@ -47,7 +47,7 @@ internal readonly struct TransportTopicDescriptors<TTopicDescriptor>
         TransportTopicStates<TTopicState> transportTopicStates)
         where TTopicState : class
     {
-        var applicationHandle = this.Application == null ? null : channelTopics.OpenReceiveTopic(this.Application, transportTopicStates.Data);
+        var applicationHandle = this.Application == null ? null : channelTopics.OpenReceiveTopic(this.Application, transportTopicStates.Application);
         var connectionHandle = this.Connection == null ? null : channelTopics.OpenReceiveTopic(this.Connection, transportTopicStates.Connection);
         var dataHandle = this.Data == null ? null : channelTopics.OpenReceiveTopic(this.Data, transportTopicStates.Data);
         var endpointsHandle = this.Endpoints == null ? null : channelTopics.OpenReceiveTopic(this.Endpoints, transportTopicStates.Endpoints);
