@@ -424,6 +424,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub
             return
                 (this.AssumeTopicTree == other.AssumeTopicTree) &&
                 (this.CaptureMode == other.CaptureMode) &&
+                (this.DataSetFieldContentMask == other.DataSetFieldContentMask) &&
                 Equals(this.DataSetMetaData, other.DataSetMetaData) &&
                 this.DataSetReaderPropertyValueDictionary.Equals(other.DataSetReaderPropertyValueDictionary) &&
                 (this.DataSetWriterId == other.DataSetWriterId) &&
@@ -439,7 +440,8 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub
                 this.SecurityKeyServices.SequenceEqual(other.SecurityKeyServices) &&
                 (this.SecurityMode == other.SecurityMode) &&
                 this.TopicPrefixes.SequenceEqual(other.TopicPrefixes) &&
-                (this.WriterGroupId == other.WriterGroupId);
+                (this.WriterGroupId == other.WriterGroupId) &&
+                (this.WriterGroupName == other.WriterGroupName);
         }
     }
 }
