@@ -128,6 +128,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub
             ReferenceEquals(AdaptableParameters, other.AdaptableParameters) &&
             ResolverParameters.Equals(other.ResolverParameters) &&
             ResolverDescriptor.Equals(other.ResolverDescriptor) &&
-            AliasProvider.Equals(other.AliasProvider);
+            AliasProvider.Equals(other.AliasProvider) &&
+            ResolvePublishedDataSet == other.ResolvePublishedDataSet;
     }
 }
