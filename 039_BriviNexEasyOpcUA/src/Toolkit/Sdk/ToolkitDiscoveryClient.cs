@@ -81,7 +81,7 @@ internal class ToolkitDiscoveryClient : DiscoveryClientShim, ISdkDiscoveryClient
         try
         {
             // The returned value is a composite of the result + output parameters.
-            response = this.GetEndpointsAsync(null, endpointUrl, null, sdkProfileUris, CancellationToken.None).Result;
+            response = this.GetEndpointsAsync(null, endpointUrl, null, sdkProfileUris, CancellationToken.None).GetAwaiter().GetResult();
         }
         catch (ArgumentNullException exception)
         {
