@@ -69,6 +69,9 @@ namespace BriviNex.EasyOpc.UA.Toolkit
 		private static bool _sdkEncodeableFactoryRootIsInitialized;
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 		private static bool _sdkIsInitialized;
+		[CanBeNull]
+		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
+		private static UAEngineBase _sdkEventGatheringEngine;
 
 		[NotNull]
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -553,6 +556,8 @@ namespace BriviNex.EasyOpc.UA.Toolkit
 			// this takes locks and can block the finalizer thread.
 			if ((_engineRecord != null))
 				ExternalDisconnect();
+			else
+				StopReconnections();
 
 			_disposed = true;
 		}
@@ -1205,8 +1210,10 @@ namespace BriviNex.EasyOpc.UA.Toolkit
 		{
 			// Must pair with InitializeSdkEventGathering on the same handlers, or the static SDK
 			// tracing and the AppDomain keep this engine alive.
-			Opc.Ua.Tracing.Instance.TraceEventHandler -= InstanceOnTraceEventHandler;
-			AppDomain.CurrentDomain.FirstChanceException -= CurrentDomainOnFirstChanceException;
+			var engine = _sdkEventGatheringEngine ?? this;
+			Opc.Ua.Tracing.Instance.TraceEventHandler -= engine.InstanceOnTraceEventHandler;
+			AppDomain.CurrentDomain.FirstChanceException -= engine.CurrentDomainOnFirstChanceException;
+			_sdkEventGatheringEngine = null;
 		}
 
 
@@ -1261,8 +1268,9 @@ namespace BriviNex.EasyOpc.UA.Toolkit
 		private void InitializeSdkEventGathering()
 		{
 			// Handlers are attached per engine instance but only by the engine that initializes
-			// the SDK, and are detached in FinalizeSdkEventGathering, possibly by a different
-			// engine's instance methods being removed.
+			// the SDK, and are detached in FinalizeSdkEventGathering from that same engine, even
+			// when a different engine finalizes the SDK.
+			_sdkEventGatheringEngine = this;
 			Opc.Ua.Tracing.Instance.TraceEventHandler += InstanceOnTraceEventHandler;
 			AppDomain.CurrentDomain.FirstChanceException += CurrentDomainOnFirstChanceException;
 		}
