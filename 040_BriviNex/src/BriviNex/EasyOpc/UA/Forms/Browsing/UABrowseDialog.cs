@@ -66,6 +66,8 @@ Construct();
 public UABrowseDialog([NotNull] IContainer container)
 {
 ContractUtils.RequiresNotNull(container, "container");
+Construct();
+container.Add(this);
 }
 /// <summary>
 /// Determines the browsing mode.
