@@ -128,10 +128,12 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
         protected UABrowseNodeElement([NotNull] SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
-            // The members are not read back here, even though GetObjectData writes HostElement,
-            // ApplicationElement and NodeElement. After binary deserialization through this
-            // constructor they keep their defaults unless the base class restores them.
+            // The members are read back under the names GetObjectData writes HostElement,
+            // ApplicationElement and NodeElement with.
             ContractUtils.RequiresNotNull(info, "info");
+            HostElement = (HostElement) info.GetValue("HostElement", typeof(HostElement));
+            ApplicationElement = (UAApplicationElement) info.GetValue("ApplicationElement", typeof(UAApplicationElement));
+            NodeElement = (UANodeElement) info.GetValue("NodeElement", typeof(UANodeElement));
         }
 
         #endregion
