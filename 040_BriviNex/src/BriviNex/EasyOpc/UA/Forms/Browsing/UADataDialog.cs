@@ -71,6 +71,8 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
 		public UADataDialog([NotNull] IContainer container)
 		{
 			ContractUtils.RequiresNotNull(container, nameof(container));
+			Construct();
+			container.Add(this);
 		}
 
 
