@@ -589,10 +589,9 @@ namespace BriviNex.EasySparkplug.Implementation
             BasicSparkplugProducer basicProducer = FindBasicProducer(componentType, deviceId);
             if (basicProducer == null)
                 return;
-            // The edge node's own command arguments are used even for device commands; compare
-            // OnCommandPayload, which uses the target producer's arguments.
+            // The target producer's command arguments are used, as in OnCommandPayload.
             EasySparkplugMetricNotificationEventArgs eventArgs = new EasySparkplugMetricNotificationEventArgs(
-                CommandMetricSubscriptionArguments,
+                basicProducer.CommandMetricSubscriptionArguments,
                 componentType, SparkplugNotificationType.Command, SystemDescriptor,
                 EdgeNodeProvider?.EffectiveClientId ?? "", GroupId, EffectiveEdgeNodeId, deviceId,
                 metricName, null, metricData, false);
