@@ -59,6 +59,9 @@ internal abstract class BasicSparkplugProducer: BasicSparkplugComponent, ISparkp
     private readonly object _serializePauseResumeSendingDataMessages = new object();
 
     [NotNull]
+    private readonly object _publishingLockSync = new object();
+
+    [NotNull]
     private readonly SparkplugProducerStatistics _statistics = new SparkplugProducerStatistics();
 
     [NotNull]
@@ -481,14 +484,17 @@ internal abstract class BasicSparkplugProducer: BasicSparkplugComponent, ISparkp
             // While publishing is locked, reported values are gathered into the shared batch
             // instead of being sent one by one; a later report of the same metric name is added to
             // the same batch.
-            if (IsPublishingLocked)
+            lock (_publishingLockSync)
             {
-                _lockedPayload.Add(metricName, element);
-            }
-            else
-            {
-                var publishedPayload = new SparkplugPayload(metricName, element);
-                PublishDataPayload(publishedPayload);
+                if (IsPublishingLocked)
+                {
+                    _lockedPayload.Add(metricName, element);
+                }
+                else
+                {
+                    var publishedPayload = new SparkplugPayload(metricName, element);
+                    PublishDataPayload(publishedPayload);
+                }
             }
         }
         finally
@@ -530,9 +536,12 @@ internal abstract class BasicSparkplugProducer: BasicSparkplugComponent, ISparkp
     {
         // Locks nest: only the outermost lock (count going from 0 to 1) creates a fresh batch, and
         // inner locks add to the same payload.
-        _publishingLockCount++;
-        if (_publishingLockCount == 1)
-            _lockedPayload = new SparkplugPayload();
+        lock (_publishingLockSync)
+        {
+            _publishingLockCount++;
+            if (_publishingLockCount == 1)
+                _lockedPayload = new SparkplugPayload();
+        }
     }
 
     /// <exclude/>
@@ -607,29 +616,32 @@ internal abstract class BasicSparkplugProducer: BasicSparkplugComponent, ISparkp
     /// <exclude/>
     public void UnlockPublishing()
     {
-        // The count is changed without synchronization, so lock and unlock calls must be paired by
-        // the caller; an extra unlock drives the count negative and the batch is never published
-        // again.
-        _publishingLockCount--;
-
-        // The batch is published only when the outermost lock is released, and only while the
-        // producer is started; otherwise the collected metrics are dropped.
-        if (_publishingLockCount == 0)
+        // Lock and unlock calls must be paired by the caller; an extra unlock drives the count
+        // negative and the batch is never published again. The read lock is taken before the
+        // count's lock, in the same order as in ReportMetricData.
+        StartableReaderWriterLockSlim.EnterReadLock();
+        try
         {
-            StartableReaderWriterLockSlim.EnterReadLock();
-            try
+            lock (_publishingLockSync)
             {
-                if (IsStarted)
-                    PublishDataPayload(_lockedPayload);
-            }
-            finally
-            {
-                StartableReaderWriterLockSlim.ExitReadLock();
-            }
+                _publishingLockCount--;
 
-            // Clearing the batch keeps ReportMetricData from adding to a stale payload after the
-            // lock is gone; a later LockPublishing creates a new one.
-            _lockedPayload = null;
+                // The batch is published only when the outermost lock is released, and only while the
+                // producer is started; otherwise the collected metrics are dropped.
+                if (_publishingLockCount == 0)
+                {
+                    if (IsStarted)
+                        PublishDataPayload(_lockedPayload);
+
+                    // Clearing the batch keeps ReportMetricData from adding to a stale payload after the
+                    // lock is gone; a later LockPublishing creates a new one.
+                    _lockedPayload = null;
+                }
+            }
+        }
+        finally
+        {
+            StartableReaderWriterLockSlim.ExitReadLock();
         }
     }
 
@@ -994,7 +1006,7 @@ internal abstract class BasicSparkplugProducer: BasicSparkplugComponent, ISparkp
         {
             _reconnectionTimer = _timing.CreateTimer(_ =>
                 {
-                    _dataSourceConnectionReaderWriterLockSlim.EnterReadLock();
+                    _dataSourceConnectionReaderWriterLockSlim.EnterUpgradeableReadLock();
                     try
                     {
                         // The reconnect attempt runs only if the source is still Disconnected, so
@@ -1004,7 +1016,7 @@ internal abstract class BasicSparkplugProducer: BasicSparkplugComponent, ISparkp
                     }
                     finally
                     {
-                        _dataSourceConnectionReaderWriterLockSlim.ExitReadLock();
+                        _dataSourceConnectionReaderWriterLockSlim.ExitUpgradeableReadLock();
                     }
                 }, null, reconnectIntervalMilliseconds);
         }
@@ -1025,7 +1037,8 @@ internal abstract class BasicSparkplugProducer: BasicSparkplugComponent, ISparkp
                 {
                     // The first lock is taken before the timer starts, so the first tick's
                     // UnlockPublishing has a matching lock and does not drive the count below
-                    // zero.
+                    // zero. A timer left from an earlier connection is stopped first.
+                    StopPublishing();
                     if (ReportByException)
                         LockPublishing();
                     _publishingTimer = CreatePublishingTimer(_publishingInterval);
@@ -1056,7 +1069,9 @@ internal abstract class BasicSparkplugProducer: BasicSparkplugComponent, ISparkp
                 // is done and the outstanding lock is not released here.
                 if (_publishingTimer.Dispose(waitHandle))
                 {
-                    waitHandle.WaitOne();
+                    // No tick can be inside its read lock while this thread holds the write lock.
+                    if (!StartableReaderWriterLockSlim.IsWriteLockHeld)
+                        waitHandle.WaitOne();
                     UnlockPublishing();
                 }
             }
