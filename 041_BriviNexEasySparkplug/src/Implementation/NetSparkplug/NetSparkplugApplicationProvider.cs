@@ -535,12 +535,13 @@ namespace BriviNex.EasySparkplug.Implementation.NetSparkplug
                         .Empty<
                             KeyValuePair<(SparkplugComponentTypes componentType, string groupId, string edgeNodeId,
                                 string deviceId), SparkplugPayload>>();
-                // The single-entry path returns the cached payload itself with no metric-name
-                // filtering. The wildcard path below wraps each payload in a copy filtered by the
-                // MetricName topic filter.
+                // Like the wildcard path below, the single-entry path wraps the payload in a copy
+                // filtered by the MetricName topic filter.
                 return EnumerableUtilities.One(
                     new KeyValuePair<(SparkplugComponentTypes componentType, string groupId, string edgeNodeId,
-                        string deviceId), SparkplugPayload>((componentType, groupId, edgeNodeId, deviceId), birthPayload));
+                        string deviceId), SparkplugPayload>((componentType, groupId, edgeNodeId, deviceId),
+                        new SparkplugPayload(birthPayload,
+                            name => MqttUtilities.MatchTopicFilter(name, subscriptionArguments.MetricName))));
             }
 
             //
@@ -650,14 +651,15 @@ namespace BriviNex.EasySparkplug.Implementation.NetSparkplug
                                 {
                                     metricCallbackAction(metricCallbacks, metricName, null, null);
                                 }
-
-                                // Names are removed after the first matching subscriber is served,
-                                // so later metric subscribers for the same component get no
-                                // per-metric DEATH.
-                                _receivedDataMetricNameSetDictionary.RemoveExisting(key);
                             }
                         }
                     }
+                }
+
+                // Names are removed after all matching subscribers are served.
+                lock (_receivedDataMetricNameSetDictionary)
+                {
+                    _receivedDataMetricNameSetDictionary.Remove(key);
                 }
             }
             else
