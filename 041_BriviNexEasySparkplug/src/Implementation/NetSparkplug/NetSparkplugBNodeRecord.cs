@@ -117,10 +117,11 @@ internal class NetSparkplugBNodeRecord : NetSparkplugNodeRecord
 		// The options are cleared only after Stop completes, so any callbacks during shutdown can
 		// still read the credentials from them.
 		return _sdkSparkplugNode.Stop()
-			.ContinueWith(_ =>
+			.ContinueWith(stopTask =>
 			{
 				SparkplugNodeOptions? result = null;
 				SdkSparkplugNodeOptions = null;
+				stopTask.GetAwaiter().GetResult();
 				return result;
 			});
 	}
