@@ -18,6 +18,7 @@ namespace BriviNex.EasySparkplug.Implementation.NetSparkplug
             {
                 Alias = metricRecord.Alias, IsHistorical = metricRecord.IsHistorical,
                 IsTransient = metricRecord.IsTransient, MetaData = metricRecord.MetaData, Name = metricRecord.Name,
+                Properties = metricRecord.Properties,
                 Timestamp = NetSparkplugUtilities.SdkTimestampFromNullableDateTimeOffset(metricRecord.Timestamp)
             };
         }
