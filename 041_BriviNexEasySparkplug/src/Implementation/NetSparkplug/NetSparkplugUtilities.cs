@@ -438,15 +438,16 @@ namespace BriviNex.EasySparkplug.Implementation.NetSparkplug
         } // MetricRecordFromMetricDataAndMetadata
 
         /// <summary>
-        /// DateTime.MinValue is the "no timestamp" marker, so it maps to null. Other values are
-        /// treated as UTC by the zero offset.
+        /// DateTime.MinValue is the "no timestamp" marker, so it maps to null. Local values are
+        /// converted to UTC; other values are treated as UTC by the zero offset.
         /// </summary>
         [ThrowsNothing]
         private static DateTimeOffset? NullableDateTimeOffsetFromDateTime(DateTime dateTime)
         {
             if (dateTime == DateTime.MinValue)
                 return null;
-            return new DateTimeOffset(dateTime, TimeSpan.Zero);
+            return new DateTimeOffset(
+                dateTime.Kind == DateTimeKind.Local ? dateTime.ToUniversalTime() : dateTime, TimeSpan.Zero);
         } // NullableDateTimeOffsetFromDateTime
 
         [NotNull]
