@@ -430,7 +430,7 @@ namespace BriviNex.EasySparkplug.OperationModel
         [ThrowsNothing]
         private bool ShouldSerializeArguments()
         {
-            return Arguments == new EasySparkplugPayloadSubscriptionArguments();
+            return Arguments != new EasySparkplugPayloadSubscriptionArguments();
         }
 
         #endregion
