@@ -380,10 +380,10 @@ namespace BriviNex.EasySparkplug.OperationModel
         public override int GetHashCode()
         {
             // Callback is not mixed into the hash, so instances that differ only in Callback hash
-            // alike, which the Equals and hash contract allows. Equal instances share the Callback
-            // reference and pass base.Equals, so the hash depends on base state alone. If Callback
-            // is ever added to the hash, it has to be a reference-based hash to match the
-            // ReferenceEquals comparison in Equals.
+            // alike, which the Equals and hash contract allows. Equal instances have equal Callback
+            // delegates and pass base.Equals, so the hash depends on base state alone. If Callback
+            // is ever added to the hash, it has to use the delegate's own hash to match the
+            // delegate equality used in Equals.
             return base.GetHashCode();
         }
 
@@ -432,13 +432,12 @@ namespace BriviNex.EasySparkplug.OperationModel
             // types have been ruled out.
             Always.RequiresNotNull(other, nameof(other));
 
-            // Callback is compared by reference, not with delegate equality. A handler created
-            // twice from the same method, for example new
-            // EasySparkplugMetricNotificationEventHandler(OnChange) written in two places, gives
-            // two distinct objects. Arguments holding them are then unequal even when every other
-            // value matches. Two null callbacks compare equal. Clone copies the delegate
-            // reference, so a clone stays equal to its source.
-            return base.Equals(other) && ReferenceEquals(Callback, other.Callback);
+            // Callback is compared with delegate equality. A handler created twice from the same
+            // method, for example new EasySparkplugMetricNotificationEventHandler(OnChange)
+            // written in two places, gives two distinct objects that still compare equal. Two null
+            // callbacks compare equal. Clone copies the delegate reference, so a clone stays equal
+            // to its source.
+            return base.Equals(other) && Equals(Callback, other.Callback);
         }
 
         /// <summary>
@@ -782,8 +781,8 @@ namespace BriviNex.EasySparkplug.OperationModel
         public override int GetHashCode()
         {
             // Callback is left out of the hash, so instances differing only in Callback collide
-            // but remain consistent with Equals. If it is ever included, the hash must be
-            // reference-based to match the ReferenceEquals comparison.
+            // but remain consistent with Equals. If it is ever included, the hash must use the
+            // delegate's own hash to match the delegate equality used in Equals.
             return base.GetHashCode();
         }
 
@@ -831,11 +830,10 @@ namespace BriviNex.EasySparkplug.OperationModel
             // other types.
             Always.RequiresNotNull(other, nameof(other));
 
-            // Callback is compared by reference, not with delegate equality. Two separately
-            // created handlers for the same method make otherwise identical arguments unequal. Two
-            // null callbacks compare equal, and clones stay equal because they share the delegate
-            // instance.
-            return base.Equals(other) && ReferenceEquals(Callback, other.Callback);
+            // Callback is compared with delegate equality. Two separately created handlers for the
+            // same method and target compare equal. Two null callbacks compare equal, and clones
+            // stay equal because they share the delegate instance.
+            return base.Equals(other) && Equals(Callback, other.Callback);
         }
 
         /// <summary>
