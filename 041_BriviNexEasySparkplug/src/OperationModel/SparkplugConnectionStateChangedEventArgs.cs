@@ -319,7 +319,7 @@ namespace BriviNex.EasySparkplug.OperationModel
         [ThrowsNothing]
         private bool ShouldSerializeConnectionDescriptor()
             {
-            return ConnectionDescriptor == SparkplugConnectionDescriptor.Null;
+            return ConnectionDescriptor != SparkplugConnectionDescriptor.Null;
             }
 
         #endregion
