@@ -129,7 +129,7 @@ namespace BriviNex.EasySparkplug
         [Throws(typeof(ArgumentNullException))]
         public SparkplugSystemDescriptor([NotNull] SparkplugSystemDescriptor systemDescriptor) :
             this(Always.PassThroughNonNull(systemDescriptor, nameof(systemDescriptor)).SystemId,
-                Always.PassThroughNonNull(systemDescriptor, nameof(systemDescriptor)).ConnectionDescriptor,
+                (SparkplugConnectionDescriptor)Always.PassThroughNonNull(systemDescriptor, nameof(systemDescriptor)).ConnectionDescriptor.Clone(),
                 Always.PassThroughNonNull(systemDescriptor, nameof(systemDescriptor)).SparkplugVersion)
         {
         }
@@ -430,9 +430,9 @@ namespace BriviNex.EasySparkplug
         [ThrowsNothing]
         private SparkplugSystemDescriptor DeepClone()
         {
-            // The copy constructor passes ConnectionDescriptor by reference, so the clone and the
-            // source share one connection descriptor object. The system ID and version are copied
-            // as values.
+            // The copy constructor passes a clone of ConnectionDescriptor, so the clone and the
+            // source do not share one connection descriptor object. The system ID and version are
+            // copied as values.
             return new SparkplugSystemDescriptor(this);
         }
 
