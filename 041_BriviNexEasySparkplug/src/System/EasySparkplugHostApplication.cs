@@ -78,6 +78,10 @@ namespace BriviNex.EasySparkplug.System
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int _startLockCount;
 
+        [NotNull]
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        private readonly object _startLockSync = new object();
+
         #endregion
 
         #region Constructors and Destructors
@@ -328,6 +332,7 @@ namespace BriviNex.EasySparkplug.System
             // The inner provider is always locked, whether or not AutoStartStop is on. Its result
             // is returned unless this call started the application itself.
             var result = _innerApplicationProvider.LockStart();
+            lock (_startLockSync)
             if (AutoStartStop)
             {
                 // Only the first outstanding lock starts the application. If it was already
@@ -378,6 +383,7 @@ namespace BriviNex.EasySparkplug.System
         bool ISparkplugApplicationProvider.UnlockStart()
         {
             var stopped = false;
+            lock (_startLockSync)
             if (AutoStartStop)
             {
                 // The last matching unlock stops the application. With AutoStartStop off, the
