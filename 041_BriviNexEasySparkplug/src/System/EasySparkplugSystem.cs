@@ -507,7 +507,7 @@ public sealed class EasySparkplugSystem : Object2
 
     // ReSharper disable UnusedMember.Local
     [ThrowsNothing]
-    private bool ShouldSerializeConnectionDescriptor() => ConnectionDescriptor == SparkplugConnectionDescriptor.Null;
+    private bool ShouldSerializeConnectionDescriptor() => ConnectionDescriptor != SparkplugConnectionDescriptor.Null;
     /// <summary>
     /// Compares against a freshly built host application that is not added to the collection. The
     /// default is serialized only when it differs from what construction would produce now.
