@@ -31,8 +31,7 @@ public class JsonDataMessage : JsonUAMessage
         : base(tickReceivedOrGenerated, Always.PassThroughNonNull(origin, nameof(origin)),
             publisherId, dataSetClassId, payload, messageId, messageType, retain)
     {
-        // The list can be null, which ToString handles; the data processor reads its Count without
-        // a check.
+        // The list can be null, which ToString and the data processor handle.
         DataSetMessageAndDataList = dataSetMessageAndDataList;
     }
 

@@ -64,12 +64,12 @@ internal class JsonDataMessageProcessor : IObserver<(long, object, JsonDataMessa
             correlateResult != 0 && (allowReordering || correlateResult > 0);
 
         // The state starts at -1, so the first message of each writer always passes; numbers
-        // outside the UInt16 range also bypass the comparison instead of being filtered.
+        // outside the UInt32 range also bypass the comparison instead of being filtered.
         return new StatefulFilteringObserver
             <(JsonDataMessage, JsonDataSetMessage, DataSetFieldsData), long>(
             innerObserver,
             (lastProcessedSequenceNumber, messageTuple) => lastProcessedSequenceNumber == -1 ||
-                !SequenceNumberType.UInt16.IsValid(messageTuple.Item2.DataSetMessageSequenceNumber) ||
+                !SequenceNumberType.UInt32.IsValid(messageTuple.Item2.DataSetMessageSequenceNumber) ||
                 func(SequenceNumberType.UInt32.Correlate(messageTuple.Item2
                         .DataSetMessageSequenceNumber,
                     lastProcessedSequenceNumber)),
@@ -169,6 +169,8 @@ internal class JsonDataMessageProcessor : IObserver<(long, object, JsonDataMessa
     {
         var (_, _, jsonDataMessage) = input;
         var dataSetMessageAndDataList = jsonDataMessage.DataSetMessageAndDataList;
+        if (dataSetMessageAndDataList == null)
+            return;
         if (dataSetMessageAndDataList.Count != 0)
             _jsonUAMessageProcessor.DataSetMessageAccepted(input.Item1);
         foreach (var (jsonDataSetMessage, dataSetFieldsData) in dataSetMessageAndDataList)
