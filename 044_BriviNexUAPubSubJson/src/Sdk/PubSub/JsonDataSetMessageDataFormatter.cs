@@ -203,6 +203,7 @@ namespace BriviNex.UAPubSubJson.Sdk.PubSub
                         if (
                             variant.TypeInfo == null ||
                             variant.TypeInfo.BuiltInType != BuiltInType.StatusCode ||
+                            variant.TypeInfo.ValueRank != ValueRanks.Scalar ||
                             (StatusCode) variant.Value != StatusCodes.Good
                             )
                         {
