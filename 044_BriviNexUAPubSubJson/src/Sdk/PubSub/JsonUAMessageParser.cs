@@ -572,7 +572,7 @@ namespace BriviNex.UAPubSubJson.Sdk.PubSub
             // Skipping the BeginArray that we already got.
             do
             {
-            } while (jsonTextReader.TokenType == JsonToken.Comment && jsonTextReader.Read());
+            } while ((jsonTextReader.TokenType == JsonToken.None || jsonTextReader.TokenType == JsonToken.Comment) && jsonTextReader.Read());
             if (jsonTextReader.TokenType != JsonToken.StartArray)
             {
                 return new [] {ValueResult.Failure<(JsonMessageRejectionReasons, JsonUAMessage, object)>(
@@ -1227,7 +1227,7 @@ namespace BriviNex.UAPubSubJson.Sdk.PubSub
             // Skipping the StartArray that we already got.
             do
             {
-            } while (jsonTextReader.TokenType == JsonToken.Comment && jsonTextReader.Read());
+            } while ((jsonTextReader.TokenType == JsonToken.None || jsonTextReader.TokenType == JsonToken.Comment) && jsonTextReader.Read());
             if (jsonTextReader.TokenType != JsonToken.StartArray)
             {
                 return ValueResult.Failure<List<(JsonDataSetMessage, DataSetFieldsData)>>(
@@ -1711,7 +1711,8 @@ namespace BriviNex.UAPubSubJson.Sdk.PubSub
             var dataSetMessageContentMask = MessageParsingParameters.AutoRecognizeMessageFormat
                 ? JsonDataSetMessageContentMask.DataSetWriterId | JsonDataSetMessageContentMask.MetaDataVersion |
                   JsonDataSetMessageContentMask.SequenceNumber | JsonDataSetMessageContentMask.Timestamp |
-                  JsonDataSetMessageContentMask.Status | JsonDataSetMessageContentMask.MessageType
+                  JsonDataSetMessageContentMask.Status | JsonDataSetMessageContentMask.MessageType |
+                  JsonDataSetMessageContentMask.DataSetWriterName
                 : jsonCallbacks.GetDataSetMessageContentMask(publisherId, dataSetClassId);
 
             // Encoding values based on the fields present:
