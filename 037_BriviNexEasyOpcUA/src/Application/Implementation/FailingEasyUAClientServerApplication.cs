@@ -48,10 +48,9 @@ namespace BriviNex.EasyOpc.UA.Application.Implementation
 
         public IPkiApplicationStoreGroup ApplicationStoreGroup { get; }
         /// <summary>
-        /// Reports true, so callers go on to the discovery-server members and receive the wrapped
-        /// cause from them instead of a not-supported path.
+        /// Reports false, because every GDS and CM member fails with the wrapped cause.
         /// </summary>
-        public bool SupportsGds => true;
+        public bool SupportsGds => false;
 
         public bool AssureOwnCertificate(UAAssureCertificateArguments assureCertificateArguments)
         {
