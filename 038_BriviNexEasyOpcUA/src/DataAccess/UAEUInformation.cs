@@ -340,14 +340,14 @@ namespace BriviNex.EasyOpc.UA.DataAccess
 		[NotNull]
 		public override string ToString()
 		{
-			// An empty Description or NamespaceUriString makes the whole text empty, even when
+			// An empty Description or NamespaceUriString makes the whole text empty unless
 			// DisplayName is set. Otherwise the short DisplayName wins over Description. For
 			// example, namespace "x", display "m/s" and description "meter per second" give "m/s".
-			if (string.IsNullOrEmpty(Description))
+			if (string.IsNullOrEmpty(Description) && string.IsNullOrEmpty(DisplayName))
 			{
 				return "";
 			}
-			if (string.IsNullOrEmpty(NamespaceUriString))
+			if (string.IsNullOrEmpty(NamespaceUriString) && string.IsNullOrEmpty(DisplayName))
 			{
 				return "";
 			}
