@@ -389,7 +389,7 @@ namespace BriviNex.EasyOpc.UA.DataAccess
 		public override string ToString()
 		{
 			if (IsSingleValue)
-				return "Empty";
+				return Low.ToString(CultureInfo.InvariantCulture);
 
 			// Invariant culture keeps the decimal point fixed regardless of the user's locale. For
 			// example, Low 1.5 and High 3 give "1.5:3".
