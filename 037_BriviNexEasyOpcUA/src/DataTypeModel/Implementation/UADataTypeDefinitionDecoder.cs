@@ -542,7 +542,7 @@ internal abstract class UADataTypeDefinitionDecoder<TDecoder>
 		var valueResult = this._convertFromSdkFunction(valueToConvert, valueBuiltInType);
 		if (!valueResult.Succeeded)
 		{
-			if (this.Relaxed)
+			if (this.DecodesLoosely)
 			{
 				// Fallback for unknown/unhandled
 				return ValueResult.Success<GenericData>(new PrimitiveData(valueToConvert));
