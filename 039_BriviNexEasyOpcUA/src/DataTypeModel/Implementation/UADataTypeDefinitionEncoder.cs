@@ -237,7 +237,7 @@ where TEncoder: IEncoder
             // Only Int32-based enumerations are encoded; every other built-in type fails.
             default:
                 return OperationResult.Failure(
-                    new UAEngineException(12186,
+                    new UAEngineException(12189,
                         $"The built-in type '{enumTypeInfo.BuiltInType}' in enumeration type \"{enumTypeInfo}\" is invalid in data type definition encoder ({this})."));
         }
         #endregion
