@@ -139,7 +139,7 @@ internal abstract class UADataTypeDefinitionEncoder<TEncoder> : UADataTypeDefini
             // Only Int32-based enumerations can be encoded here. Enumerations whose built-in type
             // is an unsigned integer are option sets and arrive as structured data instead.
             default: return OperationResult.Failure(
-                new UAEngineException(12186, $@"The built-in type '{enumTypeInfo.BuiltInType}' in enumeration type ""{enumTypeInfo}"" is invalid in data type definition encoder ({this})."));
+                new UAEngineException(12189, $@"The built-in type '{enumTypeInfo.BuiltInType}' in enumeration type ""{enumTypeInfo}"" is invalid in data type definition encoder ({this})."));
         }
         return OperationResult.Success;
     }
