@@ -963,7 +963,7 @@ internal class DelegatingEasyUAClient : ForwardingEasyUAClient
 
     protected bool WillTransformCallArguments([NotNull] UACallArguments callArguments)
     {
-        return WillTransformNodeArguments(callArguments) || WillTransformNodeDescriptor(callArguments.NodeDescriptor);
+        return WillTransformNodeArguments(callArguments) || WillTransformNodeDescriptor(callArguments.MethodNodeDescriptor);
     }
 
     protected bool WillTransformMonitoredItemArguments([NotNull] EasyUAMonitoredItemArguments monitoredItemArguments)
