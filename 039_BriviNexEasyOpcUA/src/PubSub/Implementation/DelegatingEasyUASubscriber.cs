@@ -362,16 +362,17 @@ namespace BriviNex.EasyOpc.UA.PubSub.Implementation
         protected sealed override void InnerSubscriberOnDataSetMessage(object sender,
             EasyUADataSetMessageEventArgs dataSetMessageEventArgs)
         {
+            var innerCallback = dataSetMessageEventArgs.Arguments.Callback;
             if (DoesUndelegateDataSetMessageEventArgs)
             {
                 dataSetMessageEventArgs = UndelegateDataSetMessageEventArgs(dataSetMessageEventArgs);
             }
             base.InnerSubscriberOnDataSetMessage(sender, dataSetMessageEventArgs);
 
-            // The callback is read from the undelegated arguments; the copy sent to the inner
-            // subscriber had its callback cleared, so it is invoked only here, once.
+            // The callback is read from the undelegated arguments; it is invoked here only when
+            // the copy held by the inner subscriber had its callback cleared, so it runs once.
             var callback = dataSetMessageEventArgs.Arguments.Callback;
-            if (callback != null)
+            if (callback != null && innerCallback == null)
             {
                 InvokeDataSetMessageEventHandler(callback, dataSetMessageEventArgs);
             }
