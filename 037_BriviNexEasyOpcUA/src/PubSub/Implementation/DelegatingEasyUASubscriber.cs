@@ -68,6 +68,7 @@ protected bool SubscribeDataSetArgumentsTransformationCanFail => DataSetSubscrip
 /// </summary>
 protected sealed override void InnerSubscriberOnDataSetMessage(object sender, EasyUADataSetMessageEventArgs dataSetMessageEventArgs)
 {
+    EasyUADataSetMessageEventHandler innerEventHandler = dataSetMessageEventArgs.Arguments.Callback;
     // Undelegate data set message if needed
     if (DoesUndelegateDataSetMessageEventArgs)
     {
@@ -80,9 +81,10 @@ protected sealed override void InnerSubscriberOnDataSetMessage(object sender, Ea
     // Invoke own event, with undelegated data set message event arguments
     base.InnerSubscriberOnDataSetMessage(sender, dataSetMessageEventArgs);
 
-    // If there is a callback specified in the subscription descriptor, call it as well (with undelegated arguments)
+    // If there is a callback specified in the subscription descriptor, call it as well (with undelegated arguments),
+    // unless the inner subscriber still holds it and has invoked it already
     EasyUADataSetMessageEventHandler eventHandler = dataSetMessageEventArgs.Arguments.Callback;
-    if (eventHandler != null)
+    if (eventHandler != null && innerEventHandler == null)
     {
         InvokeDataSetMessageEventHandler(eventHandler, dataSetMessageEventArgs);
     }
