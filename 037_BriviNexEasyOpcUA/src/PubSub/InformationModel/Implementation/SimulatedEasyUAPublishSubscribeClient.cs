@@ -324,15 +324,14 @@ namespace BriviNex.EasyOpc.UA.PubSub.InformationModel.Implementation
         }
 
         /// <summary>
-        /// This returns true even though both security key service accessors throw
+        /// This returns false, because both security key service accessors throw
         /// NotImplementedException.
         /// </summary>
         public bool HasSecurityKeyServiceModel(UAEndpointDescriptor endpointDescriptor)
         {
             Always.RequiresNotNull(endpointDescriptor, nameof(endpointDescriptor));
 
-            // Here we would logically return 'false', but we are simulating.
-            return true;
+            return false;
         }
         #endregion
 
