@@ -82,10 +82,15 @@ namespace BriviNex.EasyOpc.UA.InformationModel
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private static IEasyUAClient DefaultClient
         {
-            // Each read builds a new client, so the parameterless constructor never shares a
-            // client with another provider.
-            get { return new EasyUAClientCore(); }
+            // Every read returns the same EasyUAClientCore, so parameterless constructor calls
+            // share one client instead of each making its own.
+            get { return LazyDefaultClient.Value; }
         }
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        [NotNull]
+        private static readonly Lazy<IEasyUAClient> LazyDefaultClient =
+            new Lazy<IEasyUAClient>(() => new EasyUAClientCore());
 
 
         /// <summary>
@@ -336,8 +341,8 @@ namespace BriviNex.EasyOpc.UA.InformationModel
 
         private bool ShouldSerializeClient()
         {
-            // DefaultClient creates a new client on every read, so this compares against a new
-            // instance and not against any stored default.
+            // DefaultClient is the same shared instance on every read, so this compares against
+            // that shared default.
             return !Client.Equals(DefaultClient);
         }
     }
