@@ -86,7 +86,12 @@ public sealed class UAClientReadOnlyModelProvider : IUAReadOnlyModelProvider
     /// </summary>
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     [JetBrains.Annotations.NotNull]
-    private static IEasyUAClient DefaultClient => new EasyUAClientCore();
+    private static IEasyUAClient DefaultClient => LazyDefaultClient.Value;
+
+    // One default client is shared by all providers made with the parameterless constructor.
+    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+    [JetBrains.Annotations.NotNull]
+    private static readonly Lazy<IEasyUAClient> LazyDefaultClient = new Lazy<IEasyUAClient>(() => new EasyUAClientCore());
 
     /// <summary>
     /// The client object used to access the OPC-UA servers.
