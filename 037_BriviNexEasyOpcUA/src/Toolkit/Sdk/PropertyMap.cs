@@ -80,7 +80,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.Sdk
                         // The respective namespace already exists in the list, get its index
                         namespaceIndex = (ushort) namespaceUriIndex1;
                     }
-                    else if (0 < uaQualifiedName.NamespaceIndex && uaQualifiedName.NamespaceIndex < namespaces.Count)
+                    else if (0 < uaQualifiedName.NamespaceIndex && uaQualifiedName.NamespaceIndex <= namespaces.Count)
                     {
                         // Not found in the namespace URI list but there is a specified namespace index in the UA
                         // qualified name; let us trust it (most likely unsupported scenario)
