@@ -203,9 +203,8 @@ public class PubSubConnection : PubSubObject<PubSubConnectionDataType>
     {
         Always.RequiresNotNull(name, nameof(name));
 
-        // Returns the lookup result without a further check, even though the result is marked not
-        // null.
-        return FindReaderGroup(name);
+        // Unlike FindReaderGroup, an unknown name throws KeyNotFoundException here.
+        return this._readerGroups[name];
     }
 
     /// <summary>
@@ -243,7 +242,7 @@ public class PubSubConnection : PubSubObject<PubSubConnectionDataType>
     {
         Always.RequiresNotNull(name, nameof(name));
 
-        return FindWriterGroup(name);
+        return this._writerGroups[name];
     }
 
 
