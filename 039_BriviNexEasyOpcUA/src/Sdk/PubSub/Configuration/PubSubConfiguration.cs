@@ -245,11 +245,12 @@ public class PubSubConfiguration : PubSubObject<PubSubConfigurationDataType>
             return false;
         }
 
+        var storedConnectionData = GetConnection(pubSubConnectionData).Data;
         // The wrapper is detached, with Stopping raised, before the data entry goes away.
         BeforeConnectionDataRemoved(pubSubConnectionData);
-        // Removal from the data list is by reference or equality of the passed object, not by
-        // name, so a different object with the same name may stay in Data.Connections.
-        this.Data.Connections.Remove(pubSubConnectionData);
+        // Removal from the data list is by the stored object found by name, so the passed object
+        // need not be the stored one.
+        this.Data.Connections.Remove(storedConnectionData);
         return true;
     }
 
