@@ -157,16 +157,16 @@ public class WriterGroup : PubSubObject<WriterGroupDataType>
         dataSetWriterData.RequiresNotNull();
         dataSetWriterData.Name.RequiresNotNull("dataSetWriterData.Name");
 
-        // Presence is tested by name, while the data list removes by the structure instance below.
-        // Passing an equal-named but different structure can detach the component yet leave the
-        // data entry.
+        // Presence is tested by name, and the data list removes the stored structure found by name,
+        // so the passed structure need not be the stored one.
         if (!_dataSetWriters.Contains(dataSetWriterData.Name))
             return false;
 
+        var storedDataSetWriterData = GetDataSetWriter(dataSetWriterData).Data;
         // The component is removed first, because the lookup inside still relies on the name being
         // present.
         BeforeDataSetWriterDataRemoved(dataSetWriterData);
-        Data.DataSetWriters.Remove(dataSetWriterData);
+        Data.DataSetWriters.Remove(storedDataSetWriterData);
         return true;
     }
 
