@@ -132,9 +132,8 @@ public class ReaderGroup : PubSubObject<ReaderGroupDataType>
     {
         name.RequiresNotNull();
 
-        // No check is made here, so a name that is not present yields null despite the not-null
-        // annotation.
-        return FindDataSetReader(name);
+        // Unlike FindDataSetReader, an unknown name throws KeyNotFoundException here.
+        return _dataSetReaders[name];
     }
 
     /// <summary>
