@@ -148,16 +148,16 @@ public class ReaderGroup : PubSubObject<ReaderGroupDataType>
         dataSetReaderData.RequiresNotNull();
         dataSetReaderData.Name.RequiresNotNull("dataSetReaderData.Name");
 
-        // Presence is tested by name, but the data list below removes by the given structure. A
-        // different structure with the same name removes the component while the data list keeps
-        // its own entry.
+        // Presence is tested by name, and the data list removes the stored structure found by name,
+        // so the passed structure need not be the stored one.
         if (!_dataSetReaders.Contains(dataSetReaderData.Name))
             return false;
 
+        var storedDataSetReaderData = GetDataSetReader(dataSetReaderData).Data;
         // The component is detached before the data entry goes, so GetDataSetReader can still find
         // it by name.
         BeforeDataSetReaderDataRemoved(dataSetReaderData);
-        Data.DataSetReaders.Remove(dataSetReaderData);
+        Data.DataSetReaders.Remove(storedDataSetReaderData);
         return true;
     }
 
