@@ -432,7 +432,7 @@ public class JsonDataSetMessageGenerator : DataSetMessageGenerator
             var keyFrameCount = DataSetMessageGeneratorCallbacks.KeyFrameCount;
             // A zero counter forces a key frame. With KeyFrameCount 3 the order is key, delta,
             // delta, key, and the counter reads 1, 2, 3 before each delta decision.
-            if (_dataFramesIncludingKeyFrameInclusive != 0 && _dataFramesIncludingKeyFrameInclusive != keyFrameCount)
+            if (_dataFramesIncludingKeyFrameInclusive != 0 && _dataFramesIncludingKeyFrameInclusive < keyFrameCount)
             {
                 // The counter advances even when no delta is sent, so unchanged cycles still count
                 // toward the next key frame.
