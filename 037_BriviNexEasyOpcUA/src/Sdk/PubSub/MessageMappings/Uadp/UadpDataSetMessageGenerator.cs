@@ -419,7 +419,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.MessageMappings.Uadp
 
                 // Check if time is to send a new KeyFrame again.
                 if ((_dataFramesIncludingKeyFrameInclusive != 0u) &&
-                    (_dataFramesIncludingKeyFrameInclusive != keyFrameCount))
+                    (_dataFramesIncludingKeyFrameInclusive < keyFrameCount))
                 {
                     // The counter advances even when the delta turns out empty and null is
                     // returned. Change-free cycles still count toward the next key frame. With
