@@ -337,7 +337,7 @@ namespace BriviNex.UAPubSubJson.Sdk.PubSub
                 // the counter has not reached the key frame count. A counter of zero (nothing sent
                 // yet) or a count reached forces a key frame. Example: with a key frame count of 3
                 // the pattern is key, delta, delta, key, and so on.
-                if (_dataFramesIncludingKeyFrameInclusive != 0 && _dataFramesIncludingKeyFrameInclusive != dataFramesIncludingKeyFrameInclusive)
+                if (_dataFramesIncludingKeyFrameInclusive != 0 && _dataFramesIncludingKeyFrameInclusive < dataFramesIncludingKeyFrameInclusive)
                 {
                     // The counter is advanced before the delta is built, so a delta with no
                     // changes still uses up a slot in the cycle. The next key frame therefore
