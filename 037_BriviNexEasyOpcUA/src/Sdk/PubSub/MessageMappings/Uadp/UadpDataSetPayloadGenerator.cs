@@ -734,11 +734,13 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.MessageMappings.Uadp
         [NotNull]
         private IEnumerable<UadpDataSetMessageElement> PullDataSetMessageElements(long currentTick, [NotNull] UadpDataSetMessageGenerator uadpDataSetMessageGenerator)
         {
-            // Memoize prevents the pulled messages from being fetched more than once when Any()
-            // and later enumeration both run.
+            // Memoize prevents the pulled messages from being fetched, and their elements (each
+            // taking a sequence number) from being created, more than once when Any() and later
+            // enumeration both run.
             IEnumerable<UadpDataSetMessageElement> dataSetMessageElements = uadpDataSetMessageGenerator.PullMessages()
                     .Memoize()
-                    .Select(tuple => CreateDataSetMessageElement(uadpDataSetMessageGenerator, uadpDataSetMessageGenerator.DataSetMessageContentMask, tuple));
+                    .Select(tuple => CreateDataSetMessageElement(uadpDataSetMessageGenerator, uadpDataSetMessageGenerator.DataSetMessageContentMask, tuple))
+                    .Memoize();
 
             var keepAlivePeriod = this.KeepAlivePeriod;
             // A negative keep-alive period disables keep-alives. They are only considered when the
@@ -772,8 +774,18 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.MessageMappings.Uadp
                             this.OnFormatFailure(keepAliveMessageDataResult);
                         }
                     }
-                    // The time is updated on every idle tick, whether or not a keep-alive was
-                    // sent, so keep-alives repeat at most once per period.
+                    // The time is recorded on the first idle tick and whenever a keep-alive is due,
+                    // so each check is measured from the last data or keep-alive tick.
+                    if (!this._lastDataSetMessageTickDictionary.ContainsKey(uadpDataSetMessageGenerator) || currentTick >= tick + keepAlivePeriod)
+                    {
+                        this._lastDataSetMessageTickDictionary[uadpDataSetMessageGenerator] = currentTick;
+                    }
+                }
+            }
+            else if (keepAlivePeriod >= 0)
+            {
+                lock (this._lastDataSetMessageTickDictionary)
+                {
                     this._lastDataSetMessageTickDictionary[uadpDataSetMessageGenerator] = currentTick;
                 }
             }
