@@ -30,8 +30,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
     {
         /// <summary>
         /// Envelope = everything except the payload: header bytes before it plus security footer
-        /// and signature after it. A -1 from the offset computation is added to the footer size
-        /// here, so callers should check the offset first.
+        /// and signature after it. A -1 from the offset computation makes this return -1.
         /// </summary>
         public static int ComputeEnvelopeSize(
             UadpNetworkMessageContentMask uadpNetworkMessageContentMask, [CanBeNull] object publisherId,
@@ -43,6 +42,8 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
             var payloadOffset = ComputePayloadOffset( uadpNetworkMessageContentMask, publisherId, securityHeaderEnabled,
                 isChunkMessage, networkMessageType, isEncrypted, payloadSize,
                 dataSetWriterIdCountFunction, promotedFieldsSizeFunction, messageNonceSizeFunction, securityFooterSizeFunction);
+            if (payloadOffset < 0)
+                return -1;
 
             var footerSize = ComputeFooterSize(securityHeaderEnabled, payloadSize,
                 securityFooterSizeFunction, signatureSizeFunction);
@@ -574,9 +575,8 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
                 if (payloadHeaderEnabled)
                 {
                     dataSetWriterIdCount = uadpNetworkMessage.DataSetWriterIds?.Count ?? 0;
-                    // When the list is null the count is 0 and the default ID 0 is taken. When the
-                    // list is empty, indexing [0] throws before the count checks below run.
-                    var dataSetWriterId = uadpNetworkMessage.DataSetWriterIds?[0] ?? 0;
+                    // When the list is null or empty the count is 0 and the default ID 0 is taken.
+                    var dataSetWriterId = dataSetWriterIdCount > 0 ? uadpNetworkMessage.DataSetWriterIds[0] : (ushort)0;
 
                     if (isChunkMessage)
                     {
