@@ -19,8 +19,7 @@ internal class UadpNetworkMessageFormatter : MessageFormatter
 {
     /// <summary>
     /// Total bytes added around the payload: header bytes before it plus security footer and
-    /// signature after it. -1 from the offset is not checked here and is added to the footer size
-    /// as is.
+    /// signature after it. A -1 from the offset makes this return -1.
     /// </summary>
     public static int ComputeEnvelopeSize(UadpNetworkMessageContentMask uadpNetworkMessageContentMask,
         [CanBeNull] object publisherId, bool securityHeaderEnabled, bool isChunkMessage, byte networkMessageType, bool isEncrypted, long payloadSize,
@@ -30,6 +29,8 @@ internal class UadpNetworkMessageFormatter : MessageFormatter
         int payloadOffset = ComputePayloadOffset(uadpNetworkMessageContentMask, publisherId,
             securityHeaderEnabled, isChunkMessage, networkMessageType, isEncrypted, payloadSize,
             dataSetWriterIdCountFunction, promotedFieldsSizeFunction, messageNonceSizeFunction, securityFooterSizeFunction);
+        if (payloadOffset < 0)
+            return -1;
         int footerSize = ComputeFooterSize(securityHeaderEnabled, payloadSize, securityFooterSizeFunction, signatureSizeFunction);
         return payloadOffset + footerSize;
     }
