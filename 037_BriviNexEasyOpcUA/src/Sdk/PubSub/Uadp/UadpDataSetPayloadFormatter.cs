@@ -271,8 +271,9 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
                         if (trueSizeForThisDataSetMessage < configuredSize)
                         {
                             // The padding advances the stream so that an auto-offset message that
-                            // follows starts after the configured size.
+                            // follows starts after the configured size, and is counted in the size.
                             encoder.WritePadding(configuredSize - trueSizeForThisDataSetMessage);
+                            trueSizeForThisDataSetMessage = configuredSize;
                         }
                     }
 
