@@ -178,9 +178,8 @@ public class UAPubSubSubscribeCaptureArguments : UASubscribeDataSetArguments
 		BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(info);
 
 		base.GetObjectData(info, context);
-		// Stores the delegate itself, which needs its target to be serializable for binary
-		// serialization to succeed; XML serialization ignores this property.
-		info.AddValue("Callback", Callback);
+		// The delegate itself is not serialized; only an empty placeholder is written for it.
+		info.AddValue("Callback", null, typeof(UAPubSubCaptureEventHandler));
 		info.AddValue("CaptureTypes", CaptureTypes);
 	}
 
