@@ -586,6 +586,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
             lock (_chunkAssemblyArea)
             {
                 // Collect chunks to be cleaned up.
+                List<ChunkKey> keysToBeRemoved = new List<ChunkKey>();
                 foreach (var pair in _chunkAssemblyArea)
                 {
                     if (PublisherIdsEqual(pair.Key.PublisherId, publisherId))
@@ -603,11 +604,12 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
                             // be reassembled.
                             if ((checkResult > 0) && (formulaResult + 1 > maximumChunkReassemblySequenceNumberDifference))
                             {
-                                _chunkAssemblyArea.RemoveExisting(pair.Key);
+                                keysToBeRemoved.Add(pair.Key);
                             }
                         }
                     }
                 }
+                _chunkAssemblyArea.RemoveRange(keysToBeRemoved);
             }
         }
 
