@@ -287,7 +287,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.Client
         {
             // Without discovery results there is nothing to compare, so the match check is
             // skipped.
-            if (ReferenceEquals(sdkEndpointsFromDiscovery, null))
+            if (ReferenceEquals(sdkEndpointsFromDiscovery, null) || sdkEndpointsFromDiscovery.Count == 0)
                 return;
 
             if (!MatchSdkServerEndpointCollection(sdkServerEndpoints, sdkEndpointsFromDiscovery,
@@ -1038,8 +1038,8 @@ namespace BriviNex.EasyOpc.UA.Toolkit.Client
             if (exception != null)
                 return exception;
 
-            // A locally built description has an empty discovery collection.
-            // CheckSdkServerEndpoints therefore compares it against the empty set.
+            // A locally built description has an empty discovery collection, for which
+            // CheckSdkServerEndpoints skips the match check.
             endpointDescription = new UAEndpointDescription(new Opc.Ua.EndpointDescriptionCollection(),
                 sdkEndpointDescription, useBinaryEncoding, false);
             return null;
@@ -1889,10 +1889,9 @@ namespace BriviNex.EasyOpc.UA.Toolkit.Client
                 return sdkIdentity;
             }
 
-            // Only issued tokens are renewed. Returning null for other token types leaves renewal
-            // to the SDK's default.
+            // Only issued tokens are renewed. Other token types keep the current identity.
             if (sdkIdentity == null || sdkIdentity.TokenType != Opc.Ua.UserTokenType.IssuedToken)
-                return null;
+                return sdkIdentity;
 
             var exception = MakeSdkUserIdentity(
                 sdkSession.ConfiguredEndpoint.Description, out var tempSdkUserIdentity);
