@@ -158,9 +158,8 @@ namespace BriviNex.EasyOpc.UA.Toolkit.ClientServer
             // successes do not add them again.
             if (outputSucceeded && !_lastOutputSucceeded)
             {
-                // Warnings is annotated as nullable, but here it is dereferenced whenever this
-                // branch runs.
-                warnings.AddRange(SubscriptionWarnings);
+                // Warnings is annotated as nullable, so a list is created when none was passed.
+                (warnings ??= new List<Exception>()).AddRange(SubscriptionWarnings);
             }
             // Data and event notifications share this flag, so a failure in either kind triggers
             // the warnings on the next success of either kind.
@@ -187,7 +186,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.ClientServer
             var outputSucceeded = exception == null;
             if (outputSucceeded && !_lastOutputSucceeded)
             {
-                warnings.AddRange(SubscriptionWarnings);
+                (warnings ??= new List<Exception>()).AddRange(SubscriptionWarnings);
             }
             _lastOutputSucceeded = outputSucceeded;
 
