@@ -454,7 +454,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub.Sdk
                 base.GetHashCode(),
                 AssumeTopicTree,
                 CaptureMode,
-                TopicPrefixes);
+                TopicPrefixes.Aggregate(0, (hash, prefix) => HashCode.Combine(hash, prefix)));
         }
 
         /// <summary>
