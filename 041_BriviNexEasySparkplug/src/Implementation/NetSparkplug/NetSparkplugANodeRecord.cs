@@ -154,10 +154,11 @@ namespace BriviNex.EasySparkplug.Implementation.NetSparkplug
         {
             // The stored options are cleared only after the SDK stop has finished; the
             // continuation runs even when the stop faults, so they are cleared in that case too.
-            return _sdkSparkplugNode.Stop().ContinueWith((_) =>
+            return _sdkSparkplugNode.Stop().ContinueWith(stopTask =>
             {
                 // Remove the stored NetSparkplug options
                 SdkSparkplugNodeOptions = null;
+                stopTask.GetAwaiter().GetResult();
 
                 return (SparkplugNodeOptions)null;
             });
