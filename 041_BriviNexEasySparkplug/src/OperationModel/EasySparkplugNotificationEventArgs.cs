@@ -532,7 +532,7 @@ namespace BriviNex.EasySparkplug.OperationModel
 
 		[ThrowsNothing]
 		private bool ShouldSerializeSystemDescriptor()
-			=> SystemDescriptor == SparkplugSystemDescriptor.Null;
+			=> SystemDescriptor != SparkplugSystemDescriptor.Null;
 
 		#endregion
 	}
