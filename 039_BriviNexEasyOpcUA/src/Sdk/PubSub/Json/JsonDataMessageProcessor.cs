@@ -67,11 +67,11 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Json
             bool IsAcceptedCorrelation(int correlateResult) => correlateResult != 0 && (allowReordering || correlateResult > 0);
 
             // The state is the last passed sequence number, starting at -1, and the first message
-            // always passes. Numbers that fail the UInt16 validity check skip the comparison and
+            // always passes. Numbers that fail the UInt32 validity check skip the comparison and
             // always pass, yet still become the new state.
             return new StatefulFilteringObserver<(JsonDataMessage jsonDataMessage, JsonDataSetMessage jsonDataSetMessage, DataSetFieldsData dataSetFieldsData), long>(innerObserver: innerObserver,
                 predicate: (lastProcessedSequenceNumber, messageTuple) => lastProcessedSequenceNumber == -1 ||
-                    !SequenceNumberType.UInt16.IsValid(messageTuple.jsonDataSetMessage.DataSetMessageSequenceNumber) ||
+                    !SequenceNumberType.UInt32.IsValid(messageTuple.jsonDataSetMessage.DataSetMessageSequenceNumber) ||
                     IsAcceptedCorrelation(SequenceNumberType.UInt32.Correlate(messageTuple.jsonDataSetMessage.DataSetMessageSequenceNumber, lastProcessedSequenceNumber)),
                 transition: (lastProcessedSequenceNumber, messageTuple) => messageTuple.Item2.DataSetMessageSequenceNumber, initialState: -1);
         }
@@ -153,6 +153,8 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Json
         {
             var message = input.Value;
             var dataSetMessageAndDataList = message.DataSetMessageAndDataList;
+            if (dataSetMessageAndDataList == null)
+                return;
             // The owning processor is notified only when the message actually contains dataset
             // messages; an empty list skips that step and the loop does nothing.
             if (dataSetMessageAndDataList.Count > 0)
