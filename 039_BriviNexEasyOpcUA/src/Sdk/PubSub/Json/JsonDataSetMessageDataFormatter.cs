@@ -289,6 +289,7 @@ public class JsonDataSetMessageDataFormatter : JsonUAMessageFormatter
                             if ((dataSetFieldEncodingType == JsonEncodingType.Verbose)
                                 && (variant.TypeInfo != null)
                                 && (variant.TypeInfo.BuiltInType == BuiltInType.StatusCode)
+                                && (variant.TypeInfo.ValueRank == ValueRanks.Scalar)
                                 && ((StatusCode) variant.Value == StatusCodes.Good))
                             {
                                 break;
