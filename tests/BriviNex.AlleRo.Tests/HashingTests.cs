@@ -4,6 +4,8 @@ using BriviNex.EasyOpc.UA;
 using BriviNex.EasyOpc.UA.Browsing.Internal;
 using BriviNex.EasyOpc.UA.Discovery;
 using BriviNex.EasyOpc.UA.OperationModel;
+using BriviNex.EasyOpc.UA.Toolkit.PubSub.Sdk;
+using Opc.Ua;
 using Xunit;
 
 namespace BriviNex.AlleRo.Tests
@@ -37,6 +39,17 @@ namespace BriviNex.AlleRo.Tests
 			var set = new HashSet<UACallArguments> { callArguments };
 			Assert.Contains(callArguments, set);
 			Assert.NotNull(callArguments.ToString());
+		}
+
+		[Fact]
+		public void ACopyOfDataSetReaderCustomPropertiesWithTopicPrefixesHashesLikeItsSource()
+		{
+			var properties = new ToolkitDataSetReaderDataCustomProperties(new DataTypeSchemaHeader(), new DataSetReaderDataType());
+			properties.TopicPrefixes = new[] { "plant/line1" };
+			var copy = new ToolkitDataSetReaderDataCustomProperties(properties);
+
+			Assert.Equal(properties, copy);
+			Assert.Equal(properties.GetHashCode(), copy.GetHashCode());
 		}
 	}
 }

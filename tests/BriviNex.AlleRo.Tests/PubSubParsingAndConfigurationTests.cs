@@ -7,6 +7,7 @@ using BriviNex.BaseLib.OperationModel;
 using BriviNex.EasyOpc.UA.PubSub.Connectivity;
 using BriviNex.EasyOpc.UA.PubSub.InformationModel;
 using BriviNex.EasyOpc.UA.Sdk.PubSub;
+using BriviNex.EasyOpc.UA.Sdk.PubSub.Configuration;
 using BriviNex.EasyOpc.UA.Sdk.PubSub.Json;
 using Opc.Ua;
 using Xunit;
@@ -55,6 +56,19 @@ namespace BriviNex.AlleRo.Tests
 
 			Assert.True(element.Equals(other));
 			Assert.Equal(element.GetHashCode(), other.GetHashCode());
+		}
+
+		[Fact]
+		public void RemovingAWriterGroupByAnotherDataObjectOfTheSameNameRemovesTheStoredData()
+		{
+			var configuration = new PubSubConfiguration(null, new PubSubConfigurationDataType());
+			configuration.AddConnectionData(new PubSubConnectionDataType { Name = "Connection1" });
+			var connection = configuration.GetConnection("Connection1");
+			connection.AddWriterGroupData(new WriterGroupDataType { Name = "Group1" });
+
+			Assert.True(connection.RemoveWriterGroupData(new WriterGroupDataType { Name = "Group1" }));
+
+			Assert.Empty(connection.Data.WriterGroups);
 		}
 
 		private sealed class TestPubSubConnectivityCore : UAPubSubConnectivityCore

@@ -1,9 +1,13 @@
 using System;
+using System.Linq;
 using BriviNex.BaseLib.Licensing;
 using BriviNex.BaseLib.OperationModel;
+using BriviNex.BaseLib.Timing;
 using BriviNex.EasyOpc.UA;
 using BriviNex.EasyOpc.UA.Engine;
+using BriviNex.EasyOpc.UA.Internal;
 using BriviNex.EasyOpc.UA.OperationModel;
+using BriviNex.EasyOpc.UA.Plugins.ComplexData.Implementation;
 using Xunit;
 
 namespace BriviNex.AlleRoComponents.Tests
@@ -52,6 +56,17 @@ namespace BriviNex.AlleRoComponents.Tests
 		}
 
 		[Fact]
+		public void TheComplexDataReadCacheReadsAgainAfterAFailedRead()
+		{
+			using var innerClient = new FailingFirstReadClient(EngineClient.Create());
+			var client = new CachingEasyUAClient(innerClient, new ManualTiming());
+			var arguments = new[] { new UAReadArguments(_fixture.Endpoint, ServerFixture.Node("Value")) };
+
+			Assert.False(client.ReadMultiple(arguments)[0].Succeeded);
+			Assert.True(client.ReadMultiple(arguments)[0].Succeeded);
+		}
+
+		[Fact]
 		public void ThePublicEasyUAClientEndsInTheLicensingRefusal()
 		{
 			var client = new EasyUAClient();
@@ -62,6 +77,23 @@ namespace BriviNex.AlleRoComponents.Tests
 			while (inner is not null and not LicensingException)
 				inner = inner.InnerException;
 			Assert.IsAssignableFrom<LicensingException>(inner);
+		}
+
+		// Its first read fails, as on a brief connection error; later reads go to the server.
+		private sealed class FailingFirstReadClient : ForwardingEasyUAClient
+		{
+			private bool _failed;
+
+			public FailingFirstReadClient(IEasyUAClient innerClient) : base(innerClient) { }
+
+			public override UAAttributeDataResult[] ReadMultiple(UAReadArguments[] readArgumentsArray)
+			{
+				if (_failed)
+					return base.ReadMultiple(readArgumentsArray);
+				_failed = true;
+				return readArgumentsArray.Select(arguments =>
+					new UAAttributeDataResult(arguments.State, new InvalidOperationException("Connection lost."))).ToArray();
+			}
 		}
 	}
 }

@@ -1,7 +1,9 @@
 using System;
 using BriviNex.EasyOpc.UA;
+using BriviNex.EasyOpc.UA.AddressSpace;
 using BriviNex.EasyOpc.UA.AddressSpace.Standard;
 using BriviNex.EasyOpc.UA.AlarmsAndConditions;
+using BriviNex.EasyOpc.UA.Filtering;
 using BriviNex.EasyOpc.UA.OperationModel;
 using Xunit;
 
@@ -32,6 +34,31 @@ namespace BriviNex.AlleRoComponents.Tests
 				EasyUAEventNotificationEventArgs notification = notifications.Take(e => e.EventData is not null && !e.Refresh);
 				Assert.Equal("Tank level high", notification.EventData.BaseEvent.Message);
 				Assert.Equal(700, notification.EventData.BaseEvent.Severity);
+			}
+			finally
+			{
+				client.UnsubscribeMonitoredItem(handle);
+			}
+		}
+
+		[Fact]
+		public void ASelectClauseThatFailsToResolveLeavesTheLaterClausesTheirValues()
+		{
+			IEasyUAClient client = new EasyUAAlarmsAndConditionsClient(_fixture.Client).AsClient();
+			var unresolvable = new UASimpleAttributeOperand(UAObjectTypeIds.BaseEventType,
+				new UAQualifiedNameCollection { new UAQualifiedName("urn:nowhere", "Nothing") });
+			var eventFilter = new UAEventFilter(new UAAttributeFieldCollection { unresolvable, UABaseEventObject.Operands.Message });
+			var notifications = new BlockingQueue<EasyUAEventNotificationEventArgs>();
+			int handle = client.SubscribeEvent(_fixture.Endpoint, UAObjectIds.Server, 50, eventFilter, (sender, e) => notifications.Add(e), null);
+			try
+			{
+				notifications.Take(e => e.RefreshComplete);
+
+				_fixture.Server.NodeManager.ReportEvent("Pump stopped", 500);
+
+				EasyUAEventNotificationEventArgs notification = notifications.Take(e => e.EventData is not null && !e.Refresh);
+				Assert.NotNull(notification.EventData.FieldResults[unresolvable].Exception);
+				Assert.Equal("Pump stopped", notification.EventData.BaseEvent.Message);
 			}
 			finally
 			{

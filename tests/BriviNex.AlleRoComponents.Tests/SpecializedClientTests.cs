@@ -10,6 +10,8 @@ using BriviNex.EasyOpc.UA.Discovery;
 using BriviNex.EasyOpc.UA.FileTransfer;
 using BriviNex.EasyOpc.UA.Gds;
 using BriviNex.EasyOpc.UA.Gds.AddressSpace;
+using BriviNex.EasyOpc.UA.IO.Extensions;
+using BriviNex.EasyOpc.UA.Navigation;
 using BriviNex.EasyOpc.UA.OperationModel;
 using Opc.Ua;
 using Xunit;
@@ -140,6 +142,32 @@ namespace BriviNex.AlleRoComponents.Tests
 			Assert.Equal("first line", Encoding.UTF8.GetString(read));
 			Assert.True(movedOnDisk);
 			Assert.False(File.Exists(Path.Combine(_fixture.FileSystemPath, "Archive", "notes-1.txt")));
+		}
+
+		[Fact]
+		public void DeletesAFileNamedInADirectoryPath()
+		{
+			var fileTransfer = new EasyUAFileTransferClient(_fixture.Client);
+			UANodeDescriptor fileSystem = fileTransfer.GetFileSystem(_fixture.GdsEndpoint);
+			WriteFile(fileTransfer, new UANodeDescriptor(fileTransfer.CreateDirectory(_fixture.GdsEndpoint, fileSystem, "Drafts")), "old.txt", "old text");
+
+			fileTransfer.Delete(_fixture.GdsEndpoint, new UANamedNodePath(fileSystem, new[] { "Drafts" }), "old.txt");
+
+			Assert.False(File.Exists(Path.Combine(_fixture.FileSystemPath, "Drafts", "old.txt")));
+		}
+
+		[Fact]
+		public void SeekingFromTheEndOfAFileStreamMovesBackFromTheEnd()
+		{
+			var fileTransfer = new EasyUAFileTransferClient(_fixture.Client);
+			UANodeDescriptor file = WriteFile(fileTransfer, fileTransfer.GetFileSystem(_fixture.GdsEndpoint), "seek.txt", "first line");
+
+			using Stream stream = fileTransfer.OpenStream(_fixture.GdsEndpoint, new UANamedNodeDescriptor(file), UAOpenFileModes.Read);
+			long position = stream.Seek(-4, SeekOrigin.End);
+			string rest = new StreamReader(stream).ReadToEnd();
+
+			Assert.Equal(6, position);
+			Assert.Equal("line", rest);
 		}
 
 		[Fact]

@@ -167,10 +167,56 @@ namespace BriviNex.EasySparkplug.Tests
             }
         }
 
+        [Fact]
+        public void EveryMetricSubscriberReceivesTheDeathOfTheMetrics()
+        {
+            using var broker = StartBroker(18045);
+            var hostEvents = new EventLog();
+            var application = CreateApplication(18045, "scada", hostEvents);
+            var subscribers = new[] { new EventLog(), new EventLog() };
+            foreach (var subscriber in subscribers)
+                application.SubscribeMetric(subscriber, new SparkplugMetricSubscriptionArguments(SparkplugComponentTypes.Any,
+                    new SparkplugHostDescriptor(application.SystemDescriptor, "scada"), "plant", "line1", "#", "#"));
+            application.Start();
+            hostEvents.WaitFor("condition Connected");
+            var nodeEvents = new EventLog();
+            var edgeNode = CreateEdgeNode(18045, nodeEvents);
+            edgeNode.Start();
+            nodeEvents.WaitFor("ready True");
+            Assert.Null(edgeNode.PublishNodeBirth(Payload("speed", 12.5, SparkplugDataType.Double)));
+            hostEvents.WaitFor("birth EdgeNode line1/ speed=12.5");
+
+            edgeNode.Stop();
+            foreach (var subscriber in subscribers)
+                subscriber.WaitFor("death EdgeNode line1/ speed");
+            application.Stop();
+        }
+
+        [Fact]
+        public void DeviceReconnectsItsDataSourceAfterAFailure()
+        {
+            using var edgeNode = new EasySparkplugEdgeNodeCore();
+            var device = new SparkplugDevice("pump").BasicDevice;
+            device.EdgeNode = edgeNode;
+            device.BasicEdgeNode = edgeNode.BasicEdgeNode;
+            device.Start();
+            try
+            {
+                device.DataSourceConnectionFailure(new Exception("source lost"), 0);
+                Assert.True(SpinWait.SpinUntil(() =>
+                    device.DataSourceCondition.ConnectionState == CommunicationConnectionState.Connected, Timeout));
+            }
+            finally
+            {
+                device.Stop();
+            }
+        }
+
         /// <summary>
         /// Records the callbacks of an edge node and of a host application subscription, as text.
         /// </summary>
-        private sealed class EventLog : ISparkplugEdgeNodeCallbacks, ISparkplugApplicationPayloadCallbacks
+        private sealed class EventLog : ISparkplugEdgeNodeCallbacks, ISparkplugApplicationPayloadCallbacks,
+            ISparkplugApplicationMetricCallbacks
         {
             private readonly List<string> _entries = new List<string>();
 
@@ -247,6 +293,20 @@ namespace BriviNex.EasySparkplug.Tests
 
             public void OnDeath(SparkplugComponentTypes componentType, string groupId, string edgeNodeId, string deviceId) =>
                 Add($"death {componentType} {edgeNodeId}/{deviceId}");
+
+            public void OnBirth(SparkplugComponentTypes componentType, string groupId, string edgeNodeId, string deviceId,
+                string metricName, SparkplugMetadata metadata, SparkplugMetricData metricData, bool isSynthesized)
+            {
+            }
+
+            public void OnData(SparkplugComponentTypes componentType, string groupId, string edgeNodeId, string deviceId,
+                string metricName, SparkplugMetadata metadata, SparkplugMetricData metricData)
+            {
+            }
+
+            public void OnDeath(SparkplugComponentTypes componentType, string groupId, string edgeNodeId, string deviceId,
+                string metricName) =>
+                Add($"death {componentType} {edgeNodeId}/{deviceId} {metricName}");
         }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Text;
 using System.Threading.Tasks;
 using BriviNex.BaseLib;
@@ -42,8 +43,20 @@ namespace BriviNex.PubSub.Tests
 			Assert.Equal("binary", e.DataSetData.FieldDataDictionary["#1"].Value);
 		}
 
+		[Fact]
+		public async Task RepeatedJsonDataSetWithSequenceNumberAboveUInt16IsDeliveredOnce()
+		{
+			string json = "{\"MessageId\":\"1\",\"MessageType\":\"ua-data\",\"PublisherId\":\"7\",\"Messages\":[" +
+				"{\"DataSetWriterId\":1,\"SequenceNumber\":70000,\"Payload\":{\"Number\":42}}]}";
+
+			var repeated = await ReceiveAsync(18343, UAPubSubTransportProfileUriStrings.MqttJson, "brivinex/repeat",
+				Encoding.UTF8.GetBytes(json), (delivery, send) => { delivery.Next(send); delivery.Clear(); send(); return delivery.Any(3000); });
+
+			Assert.Null(repeated?.DataSetData);
+		}
+
 		private static async Task<EasyUADataSetMessageEventArgs> ReceiveAsync(int port, string transportProfileUriString,
-			string topic, byte[] payload)
+			string topic, byte[] payload, Func<Delivery, Action, EasyUADataSetMessageEventArgs> receive = null)
 		{
 			using var broker = new MqttFactory().CreateMqttServer(
 				new MqttServerOptionsBuilder().WithDefaultEndpoint().WithDefaultEndpointPort(port).Build());
@@ -62,7 +75,8 @@ namespace BriviNex.PubSub.Tests
 			await publisher.ConnectAsync(new MqttClientOptionsBuilder().WithClientId("publisher" + port).WithTcpServer("localhost", port).Build());
 			try
 			{
-				return delivery.Next(() => publisher.PublishAsync(new MqttApplicationMessage { Topic = topic, Payload = payload }).Wait());
+				receive ??= (d, send) => d.Next(send);
+				return receive(delivery, () => publisher.PublishAsync(new MqttApplicationMessage { Topic = topic, Payload = payload }).Wait());
 			}
 			finally
 			{
