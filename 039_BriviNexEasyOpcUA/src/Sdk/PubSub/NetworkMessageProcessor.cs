@@ -154,7 +154,7 @@ public abstract class NetworkMessageProcessor : MessageProcessor, INetworkMessag
 
 		// Messages from an origin the callbacks reject are dropped before the transport callback
 		// runs, so that callback never sees them.
-		if (!NetworkMessageProcessorCallbacks.AllowMessageOrigin(origin))
+		if (origin is not null && !NetworkMessageProcessorCallbacks.AllowMessageOrigin(origin))
 			return;
 
 		// Invoke transport level callback
