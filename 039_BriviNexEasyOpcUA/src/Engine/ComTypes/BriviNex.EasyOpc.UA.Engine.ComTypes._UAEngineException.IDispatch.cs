@@ -15,7 +15,7 @@ namespace BriviNex.EasyOpc.UA.Engine.ComTypes {
 	[ComVisible(true)]
 	[Guid("FB6388F4-EDD4-42E4-9666-ED609791F194")]
 	[BaseLib.Annotations.InterfaceKind(BaseLib.Annotations.ComInterfaceKind.Dispatch)]
-	[InterfaceType(ComInterfaceType.InterfaceIsDual)]
+	[InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
 	[BaseLib.Annotations.MembersFrom(typeof(BriviNex.BaseLib.ComTypes._Exception2))]
 	public interface _UAEngineException
 	{
