@@ -52,8 +52,8 @@ internal abstract class UADataTypeDefinitionDecoder<TDecoder>
 			Check.PassThroughNonNull(encodedStream, nameof(encodedStream)))
 	{
 		_convertFromSdkFunction = convertFromSdkFunction;
-		// This setting is only stored here. Tolerance during decoding is governed separately by
-		// Relaxed.
+		// This setting decides whether a simple type value that fails conversion is returned
+		// unconverted; the other tolerances during decoding are governed by Relaxed.
 		this.DecodesLoosely = conversionIsLoose;
 	}
 
@@ -254,8 +254,7 @@ internal abstract class UADataTypeDefinitionDecoder<TDecoder>
 
 	/// <summary>
 	/// Gets a value indicating whether the decoder tolerates some known issues or differences in implementations.
-	/// This affects the null checks of option set fields, polymorphic reading of simple types, and the fallback
-	/// when a simple type value cannot be converted.
+	/// This affects the null checks of option set fields and polymorphic reading of simple types.
 	/// </summary>
 	internal bool Relaxed => true;
 

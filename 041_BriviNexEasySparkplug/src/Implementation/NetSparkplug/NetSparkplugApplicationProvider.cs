@@ -234,8 +234,8 @@ namespace BriviNex.EasySparkplug.Implementation.NetSparkplug
                 //
                 foreach (var birthPair in FindUpdatedBirthPayloads(payloadSubscriptionArguments))
                 {
-                    // These are the cached births, already filtered by metric name for wildcard
-                    // subscriptions. The true argument marks each as a replay.
+                    // These are the cached births, already filtered by metric name. The true
+                    // argument marks each as a replay.
                     applicationPayloadCallbacks.OnBirth(birthPair.Key.Item1, birthPair.Key.Item2, birthPair.Key.Item3,
                         birthPair.Key.Item4, birthPair.Value, true);
                 }

@@ -569,7 +569,7 @@ namespace BriviNex.UAPubSubJson.Sdk.PubSub
             bool retain)
         // ReSharper restore RedundantNameQualifier
         {
-            // Skipping the BeginArray that we already got.
+            // Reads up to the BeginArray if it has not been read yet, skipping comments.
             do
             {
             } while ((jsonTextReader.TokenType == JsonToken.None || jsonTextReader.TokenType == JsonToken.Comment) && jsonTextReader.Read());
@@ -1224,7 +1224,7 @@ namespace BriviNex.UAPubSubJson.Sdk.PubSub
         {
             var dataSetMessageAndDataList = new List<(JsonDataSetMessage, DataSetFieldsData)>();
 
-            // Skipping the StartArray that we already got.
+            // Reads up to the StartArray if it has not been read yet, skipping comments.
             do
             {
             } while ((jsonTextReader.TokenType == JsonToken.None || jsonTextReader.TokenType == JsonToken.Comment) && jsonTextReader.Read());

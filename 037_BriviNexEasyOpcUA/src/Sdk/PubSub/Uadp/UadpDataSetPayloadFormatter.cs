@@ -255,8 +255,8 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
 
                     FormatElement(uadpDataSetMessageContentMask, uadpDataSetMessage, encoder);
 
-                    // Measured before any padding, so the recorded size and the sizes array hold
-                    // the true content length, not the configured size.
+                    // Measured before any padding; when padding is written below, the size becomes
+                    // the configured size, so the sizes array holds the padded length.
                     var trueSizeForThisDataSetMessage = stream.Position - absoluteOffset;
                     if (configuredSize != 0)
                     {

@@ -415,7 +415,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub.Sdk
 
             lock (_serialize)
             {
-                // Removal does not depend on a data source being set.
+                // Removal does not depend on a data sink being set.
                 DisjoinReaderGroup(readerGroupData);
             }
         }
