@@ -17,7 +17,7 @@ namespace BriviNex.EasyOpcClassic.Tests
 	// browseable browses under an item node.
 	public class DAPointsAndBrowsingMendsTests
 	{
-		private static T RoundTrip<T>(T value)
+		internal static T RoundTrip<T>(T value)
 		{
 			var formatter = new BinaryFormatter();
 			using (var stream = new MemoryStream())

@@ -1,5 +1,3 @@
-using System.IO;
-using System.Runtime.Serialization.Formatters.Binary;
 using BriviNex.EasyOpc.DataAccess.Engine;
 using Xunit;
 
@@ -19,14 +17,7 @@ namespace BriviNex.EasyOpcClassic.Tests
 				ExactManualGroupMatch = false,
 			};
 
-			var formatter = new BinaryFormatter();
-			EasyDATopicParameters copy;
-			using (var stream = new MemoryStream())
-			{
-				formatter.Serialize(stream, original);
-				stream.Position = 0;
-				copy = (EasyDATopicParameters)formatter.Deserialize(stream);
-			}
+			EasyDATopicParameters copy = DAPointsAndBrowsingMendsTests.RoundTrip(original);
 
 			Assert.Equal(12345, copy.TopicRetrialDelay);
 			Assert.Equal(40, copy.FastestManualUpdateRate);
