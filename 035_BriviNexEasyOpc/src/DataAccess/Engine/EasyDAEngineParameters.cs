@@ -101,10 +101,7 @@ namespace BriviNex.EasyOpc.DataAccess.Engine
             // The cast selects the EasyEngineParameters overload. Without it, this constructor
             // would chain to itself.
             ContractUtils.RequiresNotNull(engineParameters, "engineParameters");
-            _maxClientAge = engineParameters._maxClientAge;
-            _maxTopicAge = engineParameters._maxTopicAge;
-            _clientLruSize = engineParameters._clientLruSize;
-            _topicLruSize = engineParameters._topicLruSize;
+            engineParameters.CopyTo(this);
         }
 
         [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
