@@ -622,7 +622,7 @@ partial class UAClientSubscriptionBase : UASubscription, IDisposable
             : ClientSession.GetMaximumMonitoredItemsPerCall();
         
         // With nothing to add, one call handles removals and modifications.
-        if (itemsToAdd is null)
+        if (addCount == 0)
         {
             // Special case - only a single call is made if there is nothing to add.
             PerformSdkSubscriptionChanges(sdkSubscription, itemsToRemove, itemsToModify, null);
@@ -630,7 +630,7 @@ partial class UAClientSubscriptionBase : UASubscription, IDisposable
         else
         {
             // Each add chunk goes to its own PerformSdkSubscriptionChanges call. The remove and
-            // modify lists go with the first chunk only, or alone when there is no chunk.
+            // modify lists go with the first chunk only.
             var firstChunk = true;
             foreach (var itemsToAddChunk in itemsToAdd.Chunk(chunkSize))
             {
@@ -638,8 +638,6 @@ partial class UAClientSubscriptionBase : UASubscription, IDisposable
                     firstChunk ? itemsToModify : null, itemsToAddChunk);
                 firstChunk = false;
             }
-            if (firstChunk)
-                PerformSdkSubscriptionChanges(sdkSubscription, itemsToRemove, itemsToModify, null);
         }
 
         // Condition refresh is considered only for modified and added items. Removed items cannot

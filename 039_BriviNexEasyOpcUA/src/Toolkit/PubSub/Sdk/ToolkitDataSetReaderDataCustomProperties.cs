@@ -5,6 +5,7 @@ using System.Linq;
 using JetBrains.Annotations;
 using BriviNex.BaseLib;
 using BriviNex.BaseLib.Annotations;
+using BriviNex.BaseLib.Collections.Generic.Internal.Extensions;
 using BriviNex.BaseLib.Collections.Generic.Utilities;
 using BriviNex.BaseLib.Diagnostics;
 using BriviNex.EasyOpc.UA.PubSub.Configuration;
@@ -454,7 +455,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub.Sdk
                 base.GetHashCode(),
                 AssumeTopicTree,
                 CaptureMode,
-                TopicPrefixes.Aggregate(0, (hash, prefix) => HashCode.Combine(hash, prefix)));
+                TopicPrefixes.HashCodeOfElements());
         }
 
         /// <summary>
