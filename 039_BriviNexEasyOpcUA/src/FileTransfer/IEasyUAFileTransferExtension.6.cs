@@ -105,9 +105,7 @@ public static partial class IEasyUAFileTransferExtension
         // level is missing, so the delete below always receives a resolved directory.
         UANodeDescriptor directoryDescriptor = GetDirectory(fileTransfer, endpointDescriptor,
             directoryNodeDescriptor, directoryPathElements);
-        UANodeDescriptor fileDescriptor = GetFileOrDirectory(fileTransfer, endpointDescriptor,
-            directoryDescriptor, existingFileOrDirectoryName);
-        fileTransfer.Delete(endpointDescriptor, directoryDescriptor, (UANodeId)fileDescriptor);
+        Delete(fileTransfer, endpointDescriptor, directoryDescriptor, existingFileOrDirectoryName);
     }
 
     /// <summary>
@@ -496,13 +494,9 @@ public static partial class IEasyUAFileTransferExtension
         if (directoryDescriptor == null)
             return false;
 
-        // The entry must exist under the resolved directory as either a file or a directory;
-        // otherwise the method returns false without contacting the server again.
-        if (!IsFileOrDirectory(fileTransfer, endpointDescriptor, directoryDescriptor, existingFileOrDirectoryName))
-            return false;
-
-        Delete(fileTransfer, endpointDescriptor, directoryDescriptor, existingFileOrDirectoryName);
-        return true;
+        // The entry must exist under the resolved directory as either a file or a directory; the
+        // overload for a resolved directory looks it up once and returns false when it is missing.
+        return DeleteIfExists(fileTransfer, endpointDescriptor, directoryDescriptor, existingFileOrDirectoryName);
     }
 
     /// <summary>
