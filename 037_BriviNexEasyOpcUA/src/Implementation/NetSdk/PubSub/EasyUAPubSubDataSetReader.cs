@@ -311,28 +311,7 @@ namespace BriviNex.EasyOpc.UA.Implementation.NetSdk.PubSub
             // Entries are called outside both locks, so a subscriber that reacts by adding or
             // removing entries cannot deadlock with this loop or break it.
             foreach (EasyUADataSetSubscriptionEntry easyDataSetSubscriptionEntry in easyDataSetSubscriptionEntries)
-            {
-                UADataSetSubscriptionDescriptor subscriptionDescriptor =
-                    easyDataSetSubscriptionEntry.ResolvedDataSetSubscriptionDescriptor;
-                // Satisfies decides for each entry whether the frame counts as data, as event or
-                // as neither; entries that match neither are skipped.
-                if (!dataSetData.Satisfies(subscriptionDescriptor, canBeDataMessage, canBeEventMessage, out bool isData,
-                    out bool isEvent, out System.Collections.Generic.List<string> selectedFieldNames))
-                {
-                    continue;
-                }
-
-                // Each entry gets its own copy so that the IsData and IsEvent settings made for
-                // one subscriber do not reach another.
-                var dataSetDataCopy = new UADataSetData(dataSetData, false)
-                {
-                    IsData = isData, IsEvent = isEvent,
-                };
-
-                var args = new EasyUADataSetMessageEventArgs(OperationResult.Success, easyDataSetSubscriptionEntry,
-                    dataSetDataCopy);
-                easyDataSetSubscriptionEntry.EasySubscriber.RaiseDataSetMessage(args);
-            }
+                RaiseDataSetMessage(easyDataSetSubscriptionEntry, dataSetData, canBeDataMessage, canBeEventMessage);
         }
 
         private void RaiseDataSetMessage([NotNull] EasyUADataSetSubscriptionEntry easyDataSetSubscriptionEntry,
@@ -340,12 +319,16 @@ namespace BriviNex.EasyOpc.UA.Implementation.NetSdk.PubSub
         {
             UADataSetSubscriptionDescriptor subscriptionDescriptor =
                 easyDataSetSubscriptionEntry.ResolvedDataSetSubscriptionDescriptor;
+            // Satisfies decides for each entry whether the frame counts as data, as event or
+            // as neither; entries that match neither are skipped.
             if (!dataSetData.Satisfies(subscriptionDescriptor, canBeDataMessage, canBeEventMessage, out bool isData,
                 out bool isEvent, out System.Collections.Generic.List<string> selectedFieldNames))
             {
                 return;
             }
 
+            // Each entry gets its own copy so that the IsData and IsEvent settings made for
+            // one subscriber do not reach another.
             var dataSetDataCopy = new UADataSetData(dataSetData, false)
             {
                 IsData = isData, IsEvent = isEvent,
