@@ -412,8 +412,9 @@ namespace BriviNex.EasyOpc.UA.PubSub.InformationModel.Extensions
             var dataSetFolderList = dataSetFolderPath.ToList();
             var collection = new SelectorKeyedCollection<string, UAPublishedDataSetElement>(element => element.Name);
             // Each name returned for the subtree is looked up again in the folder where it was
-            // found, searching from the starting folder path downwards.
-            foreach (var element in readOnlyPubSubConfiguration.GetPublishedDataSetNames(dataSetFolderList, recursive).Select(name => readOnlyPubSubConfiguration.GetPublishedDataSetElement(readOnlyPubSubConfiguration.SearchPublishedDataSet(dataSetFolderList, name), name)))
+            // found, searching from the starting folder path downwards; a flat listing finds every
+            // name in the starting folder itself.
+            foreach (var element in readOnlyPubSubConfiguration.GetPublishedDataSetNames(dataSetFolderList, recursive).Select(name => readOnlyPubSubConfiguration.GetPublishedDataSetElement(recursive ? (IReadOnlyList<string>)readOnlyPubSubConfiguration.SearchPublishedDataSet(dataSetFolderList, name) : dataSetFolderList, name)))
             {
                 // Ignore duplicates
                 if (!collection.Contains(element.Name))
