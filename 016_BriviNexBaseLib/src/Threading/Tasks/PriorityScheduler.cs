@@ -78,6 +78,7 @@ public class PriorityScheduler : TaskScheduler
                     // Recording the thread before running the task is what lets
                     // SetRunningTaskPriority find it and counts it toward ConcurrencyLevel.
                     _threadConcurrentDictionary[task] = thread;
+                    Interlocked.Decrement(ref _tasksInQueue);
 
                     TryExecuteTask(task);
 
@@ -216,6 +217,7 @@ public class PriorityScheduler : TaskScheduler
         // new thread is needed.
         Always.RequiresNotNull(task, nameof(task));
 
+        Interlocked.Increment(ref _tasksInQueue);
         _taskBlockingCollection.Add(task);
 
         // Attempt to create enough threads to allow up to available concurrency.
@@ -295,7 +297,7 @@ public class PriorityScheduler : TaskScheduler
     /// Tasks queued in this scheduler.
     /// </summary>
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    private int TasksInQueue => _taskBlockingCollection.Count;
+    private int TasksInQueue => Volatile.Read(ref _tasksInQueue);
     #endregion
 
     #region Factory methods
@@ -346,6 +348,13 @@ public class PriorityScheduler : TaskScheduler
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     [NotNull]
     private readonly object _threadCountLock = new();
+
+    /// <summary>
+    /// Queued tasks not yet mapped to a worker; a taken task stays counted until it is mapped, so it
+    /// is always counted as queued or running and QueueTask does not take its thread for an idle one.
+    /// </summary>
+    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+    private int _tasksInQueue;
 
 
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]

@@ -233,6 +233,7 @@ protected override void QueueTask(Task task)
     Always.RequiresNotNull(task, nameof(task));
 
     // Add to our collection, so that the waiting thread(s) can get to it.
+    Interlocked.Increment(ref _tasksInQueue);
     _taskBlockingCollection.Add(task);
 
     // Send signal to create a new thread if needed. Note: The condition is a bit weird but it works.
@@ -286,7 +287,7 @@ private int ConcurrencyLevel {get {return _threadConcurrentDictionary.Count;} }
 private int RemainingConcurrency {get {return _maximumConcurrencyLevel - ConcurrencyLevel;} }
     
 [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-private int TasksInQueue { get { return _taskBlockingCollection.Count; } }
+private int TasksInQueue { get { return Volatile.Read(ref _tasksInQueue); } }
 
 #endregion
 
@@ -316,6 +317,7 @@ private Thread CreateThread([CanBeNull] String baseName)
 
             // Associate this thread with a task.
             _threadConcurrentDictionary[task] = thread;
+            Interlocked.Decrement(ref _tasksInQueue);
 
             // Do the task.
             TryExecuteTask(task);
@@ -372,6 +374,12 @@ private Thread CreateThread([CanBeNull] String baseName)
 [DebuggerBrowsable(DebuggerBrowsableState.Never)] private int _threadCount; // (not incremented yet)
 
 [DebuggerBrowsable(DebuggerBrowsableState.Never)] [NotNull] private readonly object _threadCountLock = new object();
+
+/// <summary>
+/// Queued tasks not yet mapped to a worker; a taken task stays counted until it is mapped, so it is
+/// always counted as queued or running and QueueTask does not take its thread for an idle one.
+/// </summary>
+[DebuggerBrowsable(DebuggerBrowsableState.Never)] private int _tasksInQueue;
 
 [DebuggerBrowsable(DebuggerBrowsableState.Never)]
 [NotNull, ElementsNotNull]
