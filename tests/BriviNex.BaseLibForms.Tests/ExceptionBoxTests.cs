@@ -14,20 +14,33 @@ namespace BriviNex.BaseLibForms.Tests
             UiThread.Run(() =>
             {
                 DataGridView grid = null;
-                int ticks = 0, paints = 0, paintsAfterHalfASecond = 0;
+                int ticks = 0, paints = 0, paintsAtLastTick = 0, quietTicks = 0, paintsAtRest = -1;
+                var shown = System.Diagnostics.Stopwatch.StartNew();
                 UiThread.WhenFormOpens(form => form.GetType().Name == "ExceptionForm", form =>
                 {
                     if (grid == null)
                     {
                         grid = UiThread.Find<DataGridView>(form);
                         grid.Paint += (sender, e) => paints++;
+                        // A paint of the grid is due even if its first one came before this handler.
+                        grid.Invalidate();
                     }
-                    if (++ticks == 5)
-                        paintsAfterHalfASecond = paints;
-                    if (ticks < 10)
+                    // On a loaded machine the form's first layout and paints can come late: counting starts once
+                    // the grid has painted and then stayed unpainted for 5 ticks in a row, and a grid that
+                    // never comes to rest fails here.
+                    if (paintsAtRest < 0)
+                    {
+                        quietTicks = paints > 0 && paints == paintsAtLastTick ? quietTicks + 1 : 0;
+                        paintsAtLastTick = paints;
+                        Assert.True(shown.Elapsed.TotalSeconds < 20, $"The grid never came to rest: it painted {paints} times.");
+                        if (quietTicks < 5)
+                            return false;
+                        paintsAtRest = paints;
+                    }
+                    if (++ticks < 5)
                         return false;
                     Assert.Equal(2, grid.Rows.Count);
-                    Assert.True(paints == paintsAfterHalfASecond, $"The grid painted {paints - paintsAfterHalfASecond} more times while nothing changed.");
+                    Assert.True(paints == paintsAtRest, $"The grid painted {paints - paintsAtRest} more times while nothing changed.");
                     form.Close();
                     return true;
                 });
