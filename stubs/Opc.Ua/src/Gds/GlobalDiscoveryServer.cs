@@ -296,12 +296,13 @@ public class DirectoryNodeManager : CustomNodeManager2
         {
             var result = CheckRequest(inputs[0], inputs[1], inputs[2], out var record, out var group, out var type);
             if (ServiceResult.IsBad(result)) return result;
-            // The private key is handed out as PKCS#12 (PFX), the one format this GDS supports.
+            // The private key is handed out as PKCS#12 (PFX), the one format this GDS supports. It is built by hand: a PFX from
+            // X509Certificate2.Export under Mono loses its key on import for about one key in a hundred.
             if ((string)inputs[5] != "PFX") return new ServiceResult(StatusCodes.BadInvalidArgument, "The private key format must be PFX.");
             var subjectName = string.IsNullOrEmpty((string)inputs[3]) ? "CN=" + record.ApplicationNames[0].Text : (string)inputs[3];
             var issued = m_certificateAuthority.IssueWithNewKeyPair(subjectName, record.ApplicationUri, (string[])inputs[4] ?? new string[0], out var privateKey);
             byte[] pfx;
-            using (privateKey) pfx = CertificateFactory.AttachPrivateKey(issued, privateKey).Export(X509ContentType.Pfx, (string)inputs[6] ?? string.Empty);
+            using (privateKey) pfx = CertificateFactory.BuildPfx(issued.RawData, privateKey.ExportParameters(true), (string)inputs[6] ?? string.Empty);
             outputs[0] = AddRequest(record.ApplicationId, group, type, issued, pfx);
             return ServiceResult.Good;
         }, Id(154));

@@ -60,24 +60,25 @@ public static class CertificateFactory
         return new X509Certificate2(pfx, string.Empty, X509KeyStorageFlags.Exportable);
     }
 
-    /// <summary>Builds an unencrypted PKCS#12 blob (empty password, SHA-1 MAC) with one certificate and its RSA key.</summary>
-    private static byte[] BuildPfx(byte[] certificateDer, RSAParameters p)
+    /// <summary>Builds a PKCS#12 blob (empty password unless one is given, SHA-1 MAC) with one certificate and its RSA key.</summary>
+    internal static byte[] BuildPfx(byte[] certificateDer, RSAParameters p, string password = "")
     {
+        var secret = Encoding.BigEndianUnicode.GetBytes(password + "\0"); // BMPString with its terminating NUL (RFC 7292 B.1)
         var rsaPrivateKey = Der.Seq(Der.Int(new byte[] { 0 }), Der.UInt(p.Modulus), Der.UInt(p.Exponent), Der.UInt(p.D), Der.UInt(p.P), Der.UInt(p.Q),
             Der.UInt(p.DP), Der.UInt(p.DQ), Der.UInt(p.InverseQ));
         var privateKeyInfo = Der.Seq(Der.Int(new byte[] { 0 }), Der.Seq(Der.Oid("1.2.840.113549.1.1.1"), Der.Null()), Der.OctetString(rsaPrivateKey));
         byte[] localKeyId;
         using (var sha1 = SHA1.Create()) localKeyId = sha1.ComputeHash(certificateDer);
         var attributes = Der.Set(Der.Seq(Der.Oid("1.2.840.113549.1.9.21"), Der.Set(Der.OctetString(localKeyId))));
-        // The key goes into a pkcs8ShroudedKeyBag (pbeWithSHAAnd3-KeyTripleDES-CBC, empty password):
+        // The key goes into a pkcs8ShroudedKeyBag (pbeWithSHAAnd3-KeyTripleDES-CBC, with the password):
         // some PKCS#12 readers (BoringSSL under Mono) skip plain key bags.
         var keySalt = Nonce.CreateRandomNonceData(8);
         byte[] encryptedKey;
         using (var des = TripleDES.Create())
         {
             des.Mode = CipherMode.CBC; des.Padding = PaddingMode.PKCS7;
-            des.Key = Pkcs12Kdf(new byte[] { 0, 0 }, keySalt, 1, 1, 24);
-            des.IV = Pkcs12Kdf(new byte[] { 0, 0 }, keySalt, 1, 2, 8);
+            des.Key = Pkcs12Kdf(secret, keySalt, 1, 1, 24);
+            des.IV = Pkcs12Kdf(secret, keySalt, 1, 2, 8);
             using (var enc = des.CreateEncryptor()) encryptedKey = enc.TransformFinalBlock(privateKeyInfo, 0, privateKeyInfo.Length);
         }
         var encryptedPrivateKeyInfo = Der.Seq(Der.Seq(Der.Oid("1.2.840.113549.1.12.1.3"), Der.Seq(Der.OctetString(keySalt), Der.Int(new byte[] { 1 }))),
@@ -89,7 +90,7 @@ public static class CertificateFactory
         var authenticatedSafe = Der.Seq(Data(Der.Seq(certBag)), Data(Der.Seq(keyBag)));
         var salt = Nonce.CreateRandomNonceData(8);
         const int iterations = 1;
-        var macKey = Pkcs12Kdf(new byte[] { 0, 0 }, salt, iterations, 3, 20);
+        var macKey = Pkcs12Kdf(secret, salt, iterations, 3, 20);
         byte[] mac;
         using (var hmac = new HMACSHA1(macKey)) mac = hmac.ComputeHash(authenticatedSafe);
         var macData = Der.Seq(Der.Seq(Der.Seq(Der.Oid("1.3.14.3.2.26"), Der.Null()), Der.OctetString(mac)), Der.OctetString(salt), Der.Int(new byte[] { iterations }));
