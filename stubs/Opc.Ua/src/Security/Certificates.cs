@@ -265,7 +265,8 @@ public class DirectoryCertificateStore : ICertificateStore
         var name = FileName(certificate);
         File.WriteAllBytes(Path.Combine(Sub("certs"), name + ".der"), certificate.RawData);
         if (certificate.HasPrivateKey)
-            File.WriteAllBytes(Path.Combine(Sub("private"), name + ".pfx"), certificate.Export(X509ContentType.Pfx, password == null ? string.Empty : new string(password)));
+            File.WriteAllBytes(Path.Combine(Sub("private"), name + ".pfx"), CertificateFactory.BuildPfx(certificate.RawData,
+                certificate.GetRSAPrivateKey().ExportParameters(true), password == null ? string.Empty : new string(password)));
         return Task.CompletedTask;
     }
     public Task<bool> DeleteAsync(string thumbprint, CancellationToken ct = default)
@@ -614,7 +615,7 @@ public static class X509Utils
     }
 
     public static X509Certificate2 CreateCopyWithPrivateKey(X509Certificate2 certificate, bool persisted)
-        => new X509Certificate2(certificate.Export(X509ContentType.Pfx, string.Empty), string.Empty,
+        => new X509Certificate2(CertificateFactory.BuildPfx(certificate.RawData, certificate.GetRSAPrivateKey().ExportParameters(true)), string.Empty,
             X509KeyStorageFlags.Exportable | (persisted ? X509KeyStorageFlags.PersistKeySet : X509KeyStorageFlags.DefaultKeySet));
 
     public static bool CompareDistinguishedName(string name1, string name2)
