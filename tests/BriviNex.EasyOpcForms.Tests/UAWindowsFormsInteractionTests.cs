@@ -49,6 +49,11 @@ namespace BriviNex.EasyOpcForms.Tests
 				foreach (string file in Directory.GetFiles(_fixture.TrustedStorePath, "*", SearchOption.AllDirectories))
 					File.Delete(file);
 				EasyUAClientCore.ClearValidatedCertificates();
+				// The prompt answers itself with its default (No) after AcceptNotificationTimeout (30 s by default), which a
+				// loaded machine may spend before the watcher finds it: the test gives the user 5 minutes.
+				UAUserInteractionParameters userInteraction = EasyUAClientCore.SharedParameters.EngineParameters.UserInteractionParameters;
+				int acceptNotificationTimeout = userInteraction.AcceptNotificationTimeout;
+				userInteraction.AcceptNotificationTimeout = 5 * 60 * 1000;
 
 				try
 				{
@@ -61,6 +66,7 @@ namespace BriviNex.EasyOpcForms.Tests
 				}
 				finally
 				{
+					userInteraction.AcceptNotificationTimeout = acceptNotificationTimeout;
 					// What the test started goes: the notifications form, and the rejection it left in the rejected store.
 					foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
 						form.Invoke((Action)form.Close);
