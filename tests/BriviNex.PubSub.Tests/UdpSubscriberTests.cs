@@ -20,12 +20,18 @@ namespace BriviNex.PubSub.Tests
 			using var subscriber = new NetSdkEasyUASubscriber(AliasingManagement.Instance.AliasRepository);
 			int handle = subscriber.SubscribeDataSet(Loopback.Udp(port), delivery.Callback);
 
-			var e = delivery.Next(() => Loopback.Send(port, Uadp.KeyFrame(42, "hello")));
-			Assert.Null(e.Exception);
-			Assert.Equal(42, e.DataSetData.FieldDataDictionary["#0"].Value);
-			Assert.Equal("hello", e.DataSetData.FieldDataDictionary["#1"].Value);
-
-			subscriber.UnsubscribeDataSet(handle);
+			try
+			{
+				var e = delivery.Next(() => Loopback.Send(port, Uadp.KeyFrame(42, "hello")));
+				Assert.Null(e.Exception);
+				Assert.Equal(42, e.DataSetData.FieldDataDictionary["#0"].Value);
+				Assert.Equal("hello", e.DataSetData.FieldDataDictionary["#1"].Value);
+			}
+			finally
+			{
+				// Also after a failed assertion: subscriptions left open (UDP channels) can keep the test run from ending.
+				subscriber.UnsubscribeDataSet(handle);
+			}
 			Thread.Sleep(500);
 			delivery.Clear();
 			Loopback.Send(port, Uadp.KeyFrame(43, "again"));
@@ -43,20 +49,25 @@ namespace BriviNex.PubSub.Tests
 			byte[] truncated = new byte[message.Length - 3];
 			System.Array.Copy(message, truncated, truncated.Length);
 
-			var failure = delivery.Next(() => Loopback.Send(port, truncated));
-			var serviceResultException = Assert.IsType<ServiceResultException>(failure.Exception);
-			Assert.Equal(StatusCodes.BadDecodingError, serviceResultException.StatusCode);
-			Assert.Null(failure.DataSetData);
+			try
+			{
+				var failure = delivery.Next(() => Loopback.Send(port, truncated));
+				var serviceResultException = Assert.IsType<ServiceResultException>(failure.Exception);
+				Assert.Equal(StatusCodes.BadDecodingError, serviceResultException.StatusCode);
+				Assert.Null(failure.DataSetData);
 
-			// The truncated message, sent again until the first failure came, can still bring failures.
-			EasyUADataSetMessageEventArgs e;
-			do e = delivery.Next(() => Loopback.Send(port, message));
-			while (e.DataSetData is null && e.Exception is ServiceResultException);
-			Assert.Null(e.Exception);
-			Assert.Equal(7, e.DataSetData.FieldDataDictionary["#0"].Value);
-
-			// Disposing the subscriber leaves its subscriptions (and their UDP channels) in the engine.
-			subscriber.UnsubscribeDataSet(handle);
+				// The truncated message, sent again until the first failure came, can still bring failures.
+				EasyUADataSetMessageEventArgs e;
+				do e = delivery.Next(() => Loopback.Send(port, message));
+				while (e.DataSetData is null && e.Exception is ServiceResultException);
+				Assert.Null(e.Exception);
+				Assert.Equal(7, e.DataSetData.FieldDataDictionary["#0"].Value);
+			}
+			finally
+			{
+				// Disposing the subscriber leaves its subscriptions (and their UDP channels) in the engine.
+				subscriber.UnsubscribeDataSet(handle);
+			}
 		}
 	}
 }

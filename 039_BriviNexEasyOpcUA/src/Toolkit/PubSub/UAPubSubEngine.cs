@@ -195,11 +195,16 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub
         {
             Always.RequiresNotNull(operationResult, nameof(operationResult));
             Always.RequiresNotNull(pubSubLocators, nameof(pubSubLocators));
-            // Each level is resolved only if its parent resolved, so a missing connection also
-            // yields a null group and a null reader, and the handler is still called.
+            // Each level is resolved only if its parent resolved. An error for a connection, group or reader that is
+            // no longer in the configuration (e.g. from a message receive timer that fired while its reader was being
+            // removed) is dropped, as in OnDataSet: passed on with nulls, it would fail the parent level, and for a
+            // removed connection the whole engine, and with it every later subscription.
             PubSubConnection pubSubConnection = pubSubConnectionData?.With(x => PubSubConfiguration.FindConnection(x.Name));
             ReaderGroup readerGroup = pubSubConnection?.With(_ => readerGroupData?.With(x => pubSubConnection.FindReaderGroup(x.Name)));
             DataSetReader dataSetReader = readerGroup?.With(_ => dataSetReaderData?.With(x => readerGroup.FindDataSetReader(x.Name)));
+            if ((pubSubConnectionData != null && pubSubConnection == null) || (readerGroupData != null && readerGroup == null) ||
+                (dataSetReaderData != null && dataSetReader == null))
+                return;
             OnReaderError(operationResult, pubSubConnection, readerGroup, dataSetReader, pubSubLocators);
         }
 
