@@ -146,9 +146,11 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub
         {
             Always.RequiresNotNull(operationResult, nameof(operationResult));
             Always.RequiresNotNull(pubSubLocators, nameof(pubSubLocators));
-            // The connection is looked up by name and may be absent or null; OnCaptureError still
-            // runs, receiving a null connection.
+            // The connection is looked up by name. An error for a connection that is no longer in the configuration
+            // is dropped, as in IDataSink.OnError; with no connection given, OnCaptureError runs with a null one.
             PubSubConnection pubSubConnection = pubSubConnectionData?.With(x => PubSubConfiguration.FindConnection(x.Name));
+            if (pubSubConnectionData != null && pubSubConnection == null)
+                return;
             OnCaptureError(operationResult, pubSubConnection, pubSubLocators);
         }
 
