@@ -4,8 +4,8 @@ using Xunit;
 namespace BriviNex.CommandLine.Tests;
 
 /// <summary>
-/// Jobs of the command line that went wrong before the mends of issue 39, run from the start program as a user runs
-/// them.
+/// Jobs of the command line (nested scripts, an option given without a value), run from the start program as a user
+/// runs them.
 /// </summary>
 public class CommandMendsTests
 {

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace BriviNex.EasyOpcClassic.Tests
 {
-	// Client mode copies, hint leaves and group parameter setters (issue 41).
+	// Client mode copies, hint leaves and group parameter setters.
 	public class DAModeHintAndGroupMendsTests
 	{
 		[Fact]

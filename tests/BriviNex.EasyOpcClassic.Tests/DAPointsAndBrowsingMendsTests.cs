@@ -13,7 +13,7 @@ using Xunit;
 
 namespace BriviNex.EasyOpcClassic.Tests
 {
-	// Issue 39: DA points and the connectivity keep their settings through binary serialization, and the access path
+	// DA points and the connectivity keep their settings through binary serialization, and the access path
 	// browseable browses under an item node.
 	public class DAPointsAndBrowsingMendsTests
 	{

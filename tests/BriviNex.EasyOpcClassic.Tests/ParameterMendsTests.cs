@@ -7,7 +7,7 @@ using Xunit;
 
 namespace BriviNex.EasyOpcClassic.Tests
 {
-	// Round trips and comparisons of the DA parameter objects (issue 39).
+	// Round trips and comparisons of the DA parameter objects.
 	public class ParameterMendsTests
 	{
 		[Fact]

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace BriviNex.EasyOpcClassic.Tests
 {
-	// Binary round trip of EasyDATopicParameters (issue 41).
+	// Binary round trip of EasyDATopicParameters.
 	public class TopicParametersBinaryTests
 	{
 		[Fact]
