@@ -127,7 +127,7 @@ namespace BriviNex.Tests.BaseLib
 			// The events are not disposed, since the block waits may still hold them when the call returns.
 			var events = Enumerable.Range(0, 65).Select(i => new ManualResetEvent(i != 64)).ToArray();
 
-			// Repeated, because the result without the mend depends on which wait ends first.
+			// Repeated, because a wrong result would depend on which of the block waits ends first.
 			for (var attempt = 0; attempt < 10; attempt++)
 				Assert.False(WaitHandleUtilities.WaitAllBetter(events, 100));
 			events[64].Set();
