@@ -43,31 +43,31 @@ public class TypeInfo : IFormattable
 
     public static class Scalars
     {
-        public static readonly TypeInfo Boolean = new TypeInfo(BuiltInType.Boolean, -1), SByte = new TypeInfo(BuiltInType.SByte, -1),
-            Byte = new TypeInfo(BuiltInType.Byte, -1), Int16 = new TypeInfo(BuiltInType.Int16, -1), UInt16 = new TypeInfo(BuiltInType.UInt16, -1),
-            Int32 = new TypeInfo(BuiltInType.Int32, -1), UInt32 = new TypeInfo(BuiltInType.UInt32, -1), Int64 = new TypeInfo(BuiltInType.Int64, -1),
-            UInt64 = new TypeInfo(BuiltInType.UInt64, -1), Float = new TypeInfo(BuiltInType.Float, -1), Double = new TypeInfo(BuiltInType.Double, -1),
-            String = new TypeInfo(BuiltInType.String, -1), DateTime = new TypeInfo(BuiltInType.DateTime, -1), Guid = new TypeInfo(BuiltInType.Guid, -1),
-            ByteString = new TypeInfo(BuiltInType.ByteString, -1), XmlElement = new TypeInfo(BuiltInType.XmlElement, -1),
-            NodeId = new TypeInfo(BuiltInType.NodeId, -1), ExpandedNodeId = new TypeInfo(BuiltInType.ExpandedNodeId, -1),
-            StatusCode = new TypeInfo(BuiltInType.StatusCode, -1), QualifiedName = new TypeInfo(BuiltInType.QualifiedName, -1),
-            LocalizedText = new TypeInfo(BuiltInType.LocalizedText, -1), ExtensionObject = new TypeInfo(BuiltInType.ExtensionObject, -1),
-            DataValue = new TypeInfo(BuiltInType.DataValue, -1), Variant = new TypeInfo(BuiltInType.Variant, -1),
-            DiagnosticInfo = new TypeInfo(BuiltInType.DiagnosticInfo, -1), Enumeration = new TypeInfo(BuiltInType.Enumeration, -1);
+        public static readonly TypeInfo Boolean = new TypeInfo(BuiltInType.Boolean, ValueRanks.Scalar), SByte = new TypeInfo(BuiltInType.SByte, ValueRanks.Scalar),
+            Byte = new TypeInfo(BuiltInType.Byte, ValueRanks.Scalar), Int16 = new TypeInfo(BuiltInType.Int16, ValueRanks.Scalar), UInt16 = new TypeInfo(BuiltInType.UInt16, ValueRanks.Scalar),
+            Int32 = new TypeInfo(BuiltInType.Int32, ValueRanks.Scalar), UInt32 = new TypeInfo(BuiltInType.UInt32, ValueRanks.Scalar), Int64 = new TypeInfo(BuiltInType.Int64, ValueRanks.Scalar),
+            UInt64 = new TypeInfo(BuiltInType.UInt64, ValueRanks.Scalar), Float = new TypeInfo(BuiltInType.Float, ValueRanks.Scalar), Double = new TypeInfo(BuiltInType.Double, ValueRanks.Scalar),
+            String = new TypeInfo(BuiltInType.String, ValueRanks.Scalar), DateTime = new TypeInfo(BuiltInType.DateTime, ValueRanks.Scalar), Guid = new TypeInfo(BuiltInType.Guid, ValueRanks.Scalar),
+            ByteString = new TypeInfo(BuiltInType.ByteString, ValueRanks.Scalar), XmlElement = new TypeInfo(BuiltInType.XmlElement, ValueRanks.Scalar),
+            NodeId = new TypeInfo(BuiltInType.NodeId, ValueRanks.Scalar), ExpandedNodeId = new TypeInfo(BuiltInType.ExpandedNodeId, ValueRanks.Scalar),
+            StatusCode = new TypeInfo(BuiltInType.StatusCode, ValueRanks.Scalar), QualifiedName = new TypeInfo(BuiltInType.QualifiedName, ValueRanks.Scalar),
+            LocalizedText = new TypeInfo(BuiltInType.LocalizedText, ValueRanks.Scalar), ExtensionObject = new TypeInfo(BuiltInType.ExtensionObject, ValueRanks.Scalar),
+            DataValue = new TypeInfo(BuiltInType.DataValue, ValueRanks.Scalar), Variant = new TypeInfo(BuiltInType.Variant, ValueRanks.Scalar),
+            DiagnosticInfo = new TypeInfo(BuiltInType.DiagnosticInfo, ValueRanks.Scalar), Enumeration = new TypeInfo(BuiltInType.Enumeration, ValueRanks.Scalar);
     }
     public static class Arrays
     {
-        public static readonly TypeInfo Boolean = new TypeInfo(BuiltInType.Boolean, 1), SByte = new TypeInfo(BuiltInType.SByte, 1),
-            Byte = new TypeInfo(BuiltInType.Byte, 1), Int16 = new TypeInfo(BuiltInType.Int16, 1), UInt16 = new TypeInfo(BuiltInType.UInt16, 1),
-            Int32 = new TypeInfo(BuiltInType.Int32, 1), UInt32 = new TypeInfo(BuiltInType.UInt32, 1), Int64 = new TypeInfo(BuiltInType.Int64, 1),
-            UInt64 = new TypeInfo(BuiltInType.UInt64, 1), Float = new TypeInfo(BuiltInType.Float, 1), Double = new TypeInfo(BuiltInType.Double, 1),
-            String = new TypeInfo(BuiltInType.String, 1), DateTime = new TypeInfo(BuiltInType.DateTime, 1), Guid = new TypeInfo(BuiltInType.Guid, 1),
-            ByteString = new TypeInfo(BuiltInType.ByteString, 1), XmlElement = new TypeInfo(BuiltInType.XmlElement, 1),
-            NodeId = new TypeInfo(BuiltInType.NodeId, 1), ExpandedNodeId = new TypeInfo(BuiltInType.ExpandedNodeId, 1),
-            StatusCode = new TypeInfo(BuiltInType.StatusCode, 1), QualifiedName = new TypeInfo(BuiltInType.QualifiedName, 1),
-            LocalizedText = new TypeInfo(BuiltInType.LocalizedText, 1), ExtensionObject = new TypeInfo(BuiltInType.ExtensionObject, 1),
-            DataValue = new TypeInfo(BuiltInType.DataValue, 1), Variant = new TypeInfo(BuiltInType.Variant, 1),
-            DiagnosticInfo = new TypeInfo(BuiltInType.DiagnosticInfo, 1), Enumeration = new TypeInfo(BuiltInType.Enumeration, 1);
+        public static readonly TypeInfo Boolean = new TypeInfo(BuiltInType.Boolean, ValueRanks.OneDimension), SByte = new TypeInfo(BuiltInType.SByte, ValueRanks.OneDimension),
+            Byte = new TypeInfo(BuiltInType.Byte, ValueRanks.OneDimension), Int16 = new TypeInfo(BuiltInType.Int16, ValueRanks.OneDimension), UInt16 = new TypeInfo(BuiltInType.UInt16, ValueRanks.OneDimension),
+            Int32 = new TypeInfo(BuiltInType.Int32, ValueRanks.OneDimension), UInt32 = new TypeInfo(BuiltInType.UInt32, ValueRanks.OneDimension), Int64 = new TypeInfo(BuiltInType.Int64, ValueRanks.OneDimension),
+            UInt64 = new TypeInfo(BuiltInType.UInt64, ValueRanks.OneDimension), Float = new TypeInfo(BuiltInType.Float, ValueRanks.OneDimension), Double = new TypeInfo(BuiltInType.Double, ValueRanks.OneDimension),
+            String = new TypeInfo(BuiltInType.String, ValueRanks.OneDimension), DateTime = new TypeInfo(BuiltInType.DateTime, ValueRanks.OneDimension), Guid = new TypeInfo(BuiltInType.Guid, ValueRanks.OneDimension),
+            ByteString = new TypeInfo(BuiltInType.ByteString, ValueRanks.OneDimension), XmlElement = new TypeInfo(BuiltInType.XmlElement, ValueRanks.OneDimension),
+            NodeId = new TypeInfo(BuiltInType.NodeId, ValueRanks.OneDimension), ExpandedNodeId = new TypeInfo(BuiltInType.ExpandedNodeId, ValueRanks.OneDimension),
+            StatusCode = new TypeInfo(BuiltInType.StatusCode, ValueRanks.OneDimension), QualifiedName = new TypeInfo(BuiltInType.QualifiedName, ValueRanks.OneDimension),
+            LocalizedText = new TypeInfo(BuiltInType.LocalizedText, ValueRanks.OneDimension), ExtensionObject = new TypeInfo(BuiltInType.ExtensionObject, ValueRanks.OneDimension),
+            DataValue = new TypeInfo(BuiltInType.DataValue, ValueRanks.OneDimension), Variant = new TypeInfo(BuiltInType.Variant, ValueRanks.OneDimension),
+            DiagnosticInfo = new TypeInfo(BuiltInType.DiagnosticInfo, ValueRanks.OneDimension), Enumeration = new TypeInfo(BuiltInType.Enumeration, ValueRanks.OneDimension);
     }
 
     public static BuiltInType GetBuiltInType(Type type)
@@ -121,12 +121,12 @@ public class TypeInfo : IFormattable
         if (value is IList list && type.IsGenericType)
         {
             var bt = GetBuiltInType(type.GetGenericArguments()[0]);
-            return bt == BuiltInType.Null ? Unknown : new TypeInfo(bt, 1);
+            return bt == BuiltInType.Null ? Unknown : new TypeInfo(bt, ValueRanks.OneDimension);
         }
         if (value is IList && type.BaseType != null && type.BaseType.IsGenericType)
         {
             var bt = GetBuiltInType(type.BaseType.GetGenericArguments()[0]);
-            return bt == BuiltInType.Null ? Unknown : new TypeInfo(bt, 1);
+            return bt == BuiltInType.Null ? Unknown : new TypeInfo(bt, ValueRanks.OneDimension);
         }
         var b = GetBuiltInType(type);
         if (b == BuiltInType.Enumeration) return Scalars.Int32;
@@ -144,7 +144,7 @@ public class TypeInfo : IFormattable
         if (expected == BuiltInType.Integer && (typeInfo.BuiltInType == BuiltInType.SByte || typeInfo.BuiltInType == BuiltInType.Int16 || typeInfo.BuiltInType == BuiltInType.Int32 || typeInfo.BuiltInType == BuiltInType.Int64)) return typeInfo;
         if (expected == BuiltInType.UInteger && (typeInfo.BuiltInType == BuiltInType.Byte || typeInfo.BuiltInType == BuiltInType.UInt16 || typeInfo.BuiltInType == BuiltInType.UInt32 || typeInfo.BuiltInType == BuiltInType.UInt64)) return typeInfo;
         if (expected == BuiltInType.Enumeration && typeInfo.BuiltInType == BuiltInType.Int32) return typeInfo;
-        if (expected == BuiltInType.ByteString && typeInfo.BuiltInType == BuiltInType.Byte && typeInfo.ValueRank == 1) return typeInfo;
+        if (expected == BuiltInType.ByteString && typeInfo.BuiltInType == BuiltInType.Byte && typeInfo.ValueRank == ValueRanks.OneDimension) return typeInfo;
         return null;
     }
     public static BuiltInType GetBuiltInType(NodeId datatypeId)

@@ -180,7 +180,7 @@ public class BinaryDecoder : IDecoder
                 if ((mask & 0x40) != 0)
                 {
                     var dims = ReadInt32Array(null);
-                    if (dims == null || dims.Count == 0) return new Variant(elements, new TypeInfo(bt, 1));
+                    if (dims == null || dims.Count == 0) return new Variant(elements, new TypeInfo(bt, ValueRanks.OneDimension));
                     return new Variant(new Matrix(elements, bt, dims.ToArray()), new TypeInfo(bt, dims.Count));
                 }
                 return new Variant(elements, new TypeInfo(bt, ValueRanks.OneDimension));
