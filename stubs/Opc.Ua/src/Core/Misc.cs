@@ -92,7 +92,7 @@ public static partial class ObjectIds
 public static partial class ObjectTypeIds
 {
     public static readonly NodeId BaseObjectType = new NodeId(58u), FolderType = new NodeId(61u), ServerType = new NodeId(2004u),
-        RsaSha256ApplicationCertificateType = new NodeId(12560u), RsaMinApplicationCertificateType = new NodeId(12559u), ApplicationCertificateType = new NodeId(12557u),
+        RsaSha256ApplicationCertificateType = new NodeId(ObjectTypes.RsaSha256ApplicationCertificateType), RsaMinApplicationCertificateType = new NodeId(ObjectTypes.RsaMinApplicationCertificateType), ApplicationCertificateType = new NodeId(ObjectTypes.ApplicationCertificateType),
         EccNistP256ApplicationCertificateType = new NodeId(23538u), EccNistP384ApplicationCertificateType = new NodeId(23539u);
 }
 public static class ObjectTypes

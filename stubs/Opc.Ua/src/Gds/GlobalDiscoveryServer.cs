@@ -92,7 +92,7 @@ public class DirectoryNodeManager : CustomNodeManager2
                 ReferenceTypeId = ReferenceTypeIds.HasComponent,
             };
             directory.AddChild(groups);
-            AddCertificateGroup(groups, "DefaultApplicationGroup", 615, 616, new NodeId(12560u)); // RsaSha256ApplicationCertificateType
+            AddCertificateGroup(groups, "DefaultApplicationGroup", 615, 616, ObjectTypeIds.RsaSha256ApplicationCertificateType);
             AddCertificateGroup(groups, "DefaultHttpsGroup", 649, 650, new NodeId(12558u));      // HttpsCertificateType
             AddDirectoryMethods(directory);
             AddCertificateDirectoryMethods(directory);

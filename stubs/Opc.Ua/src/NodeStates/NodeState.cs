@@ -625,7 +625,7 @@ public class MethodState : BaseInstanceState
 /// <summary>The node describing one namespace of the server (under Server/Namespaces).</summary>
 public class NamespaceMetadataState : BaseObjectState
 {
-    public NamespaceMetadataState(NodeState parent) : base(parent) { TypeDefinitionId = new NodeId(11616u); }
+    public NamespaceMetadataState(NodeState parent) : base(parent) { TypeDefinitionId = ObjectTypeIds.NamespaceMetadataType; }
     public PropertyState<string> NamespaceUri { get; set; }
     public PropertyState<string> NamespaceVersion { get; set; }
     public PropertyState<DateTime> NamespacePublicationDate { get; set; }
