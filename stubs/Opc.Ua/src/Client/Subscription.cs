@@ -160,7 +160,7 @@ public class MonitoredItem : ICloneable
         m_encoding = template.m_encoding;
         m_monitoringMode = template.m_monitoringMode;
         m_samplingInterval = template.m_samplingInterval;
-        m_filter = (MonitoringFilter)Utils.Clone(template.m_filter);
+        m_filter = Utils.Clone(template.m_filter);
         m_queueSize = template.m_queueSize;
         m_discardOldest = template.m_discardOldest;
         NodeClass = template.NodeClass;

@@ -462,7 +462,7 @@ public class Matrix : ICloneable, IFormattable
     }
     public override bool Equals(object obj) => obj is Matrix m && Utils.IsEqual(m.Dimensions, Dimensions) && Utils.IsEqual(m.Elements, Elements);
     public override int GetHashCode() => Elements.Length;
-    public object Clone() => new Matrix((Array)Utils.Clone(Elements), TypeInfo.BuiltInType, (int[])Dimensions.Clone());
+    public object Clone() => new Matrix(Utils.Clone(Elements), TypeInfo.BuiltInType, (int[])Dimensions.Clone());
     public override string ToString() => ToString(null, null);
     public string ToString(string format, IFormatProvider formatProvider) => TypeInfo.BuiltInType + "[" + string.Join(",", Dimensions) + "]";
 }

@@ -625,7 +625,7 @@ public class JsonDecoder : IJsonDecoder
         {
             var token = list[i];
             object value = token is string s && s.LastIndexOf('_') > 0 ? int.Parse(s.Substring(s.LastIndexOf('_') + 1), CultureInfo.InvariantCulture)
-                : token is string name ? Enum.Parse(enumType, name) : (object)(int)ToInt64(token, "Enumeration");
+                : token is string name ? Enum.Parse(enumType, name) : (int)ToInt64(token, "Enumeration");
             array.SetValue(Enum.ToObject(enumType, value), i);
         }
         return array;

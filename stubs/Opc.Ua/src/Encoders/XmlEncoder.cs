@@ -215,7 +215,7 @@ public class XmlEncoder : IEncoder
         End(b);
     }
 
-    private void WriteList<T>(string fieldName, IList<T> values, BuiltInType type) => WriteArrayElements(fieldName, values as IEnumerable, type);
+    private void WriteList<T>(string fieldName, IList<T> values, BuiltInType type) => WriteArrayElements(fieldName, values, type);
     public void WriteBooleanArray(string fieldName, IList<bool> values) => WriteList(fieldName, values, BuiltInType.Boolean);
     public void WriteSByteArray(string fieldName, IList<sbyte> values) => WriteList(fieldName, values, BuiltInType.SByte);
     public void WriteByteArray(string fieldName, IList<byte> values) => WriteList(fieldName, values, BuiltInType.Byte);
