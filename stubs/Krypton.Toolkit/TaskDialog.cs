@@ -75,10 +75,9 @@ public class KryptonTaskDialog : Component
 				Enabled = command.Enabled,
 				AutoSize = true,
 			};
-			var current = command;
 			button.Click += (_, _) =>
 			{
-				current.PerformExecute();
+				command.PerformExecute();
 				form.Close();
 			};
 			text.Controls.Add(button);

@@ -284,7 +284,6 @@ public class CustomNodeManager2 : INodeManager, IDisposable
     {
         var systemContext = SystemContext.Copy(context);
         var nodesToValidate = new List<NodeHandle>();
-        var indexes = new List<int>();
         for (int i = 0; i < nodesToWrite.Count; i++)
         {
             var item = nodesToWrite[i];
