@@ -201,7 +201,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
         private static void HookStaticEventHandlers()
         {
             // Hook-up handlers for static events; this runs once, at type initialization
-            // (EasyAEClientCore.6.cs), so each handler is added only once.
+            // (EasyAEClientCore.StaticConstructor.cs), so each handler is added only once.
             StaticStorage.Changed += StaticStorageOnChanged;
             BriviNexEventSource.Log.LogEntry += LogOnLogEntry;
             ComInteropEventSource.Log.LogEntry += LogOnLogEntry;
