@@ -17,7 +17,7 @@ namespace BriviNex.EasyOpcClassic.Tests
 				ExactManualGroupMatch = false,
 			};
 
-			EasyDATopicParameters copy = DAPointsAndBrowsingMendsTests.RoundTrip(original);
+			EasyDATopicParameters copy = DAPointsAndBrowsingTests.RoundTrip(original);
 
 			Assert.Equal(12345, copy.TopicRetrialDelay);
 			Assert.Equal(40, copy.FastestManualUpdateRate);

@@ -7,7 +7,7 @@ namespace BriviNex.CommandLine.Tests;
 /// Jobs of the command line (nested scripts, an option given without a value), run from the start program as a user
 /// runs them.
 /// </summary>
-public class CommandMendsTests
+public class CommandTests
 {
     [Fact]
     public void AScriptThatExecutesAnotherScriptHandsTheInputBackToTheInteractiveLoop()

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace BriviNex.BaseLibForms.Tests
 {
-    public class DialogAndConverterMendsTests
+    public class DialogAndConverterTests
     {
         [Fact]
         public void SizeFactorConverter_UnnamedSize_TextConvertsBack()

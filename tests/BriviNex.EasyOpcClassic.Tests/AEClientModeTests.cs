@@ -7,7 +7,7 @@ namespace BriviNex.EasyOpcClassic.Tests
 {
 	// The A&E client mode inside the instance parameters, whose acknowledger ID is what the client acknowledges
 	// conditions with.
-	public class AEClientModeMendsTests
+	public class AEClientModeTests
 	{
 		private static EasyAEInstanceParameters ParametersWithAcknowledger(string acknowledgerId)
 		{

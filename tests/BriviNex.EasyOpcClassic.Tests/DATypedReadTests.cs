@@ -8,7 +8,7 @@ using Xunit;
 namespace BriviNex.EasyOpcClassic.Tests
 {
 	// The generic (typed) read extension over the .NET API leaf client and the stand-in XML-DA server.
-	public class DATypedReadMendsTests
+	public class DATypedReadTests
 	{
 		[Fact]
 		public void ATypedReadReturnsTheServersValue()

@@ -7,7 +7,7 @@ using Xunit;
 namespace BriviNex.EasyOpcClassic.Tests
 {
 	// Client mode copies, hint leaves and group parameter setters.
-	public class DAModeHintAndGroupMendsTests
+	public class DAModeHintAndGroupTests
 	{
 		[Fact]
 		public void CopiedInstanceParametersKeepTheClientMode()

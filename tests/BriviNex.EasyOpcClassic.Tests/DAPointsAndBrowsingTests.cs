@@ -15,7 +15,7 @@ namespace BriviNex.EasyOpcClassic.Tests
 {
 	// DA points and the connectivity keep their settings through binary serialization, and the access path
 	// browseable browses under an item node.
-	public class DAPointsAndBrowsingMendsTests
+	public class DAPointsAndBrowsingTests
 	{
 		internal static T RoundTrip<T>(T value)
 		{

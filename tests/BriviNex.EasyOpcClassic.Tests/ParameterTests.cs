@@ -8,7 +8,7 @@ using Xunit;
 namespace BriviNex.EasyOpcClassic.Tests
 {
 	// Round trips and comparisons of the DA parameter objects.
-	public class ParameterMendsTests
+	public class ParameterTests
 	{
 		[Fact]
 		public void GroupParametersSurviveABinaryRoundTrip()

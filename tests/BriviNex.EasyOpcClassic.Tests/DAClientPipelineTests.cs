@@ -28,7 +28,7 @@ namespace BriviNex.EasyOpcClassic.Tests
 {
 	// Segments of EasyDAClient's pipeline (below its licensing wrappers) over the .NET API leaf client, against the
 	// stand-in XML-DA server.
-	public class DAClientPipelineMendsTests
+	public class DAClientPipelineTests
 	{
 		private static readonly DAItemDescriptor Int32Item = new DAItemDescriptor("Demo.Int32");
 

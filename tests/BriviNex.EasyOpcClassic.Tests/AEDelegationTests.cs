@@ -14,7 +14,7 @@ namespace BriviNex.EasyOpcClassic.Tests
 {
 	// Notifications through DelegatingEasyAEClient (the base of the A&E pipeline's wrappers) over the .NET API leaf
 	// client and the stand-in A&E server.
-	public class AEDelegationMendsTests
+	public class AEDelegationTests
 	{
 		[Fact]
 		public void ACallbackOfASubscriptionWithoutDelegationIsInvokedOncePerNotification()
