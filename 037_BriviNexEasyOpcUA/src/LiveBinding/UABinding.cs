@@ -55,7 +55,7 @@ namespace BriviNex.EasyOpc.UA.LiveBinding
         /// Set while the invariant is being evaluated, or while a property change suspends it.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private bool __nf9335a0b16a19b113d4371f5;
+        private bool _evaluatingInvariant;
 
         #endregion
 
@@ -150,10 +150,10 @@ namespace BriviNex.EasyOpc.UA.LiveBinding
             get { return (UABindingGroup) base.BindingGroup; }
             set
             {
-                bool wasEvaluatingInvariant = __nf9335a0b16a19b113d4371f5;
-                __nf9335a0b16a19b113d4371f5 = true;
+                bool wasEvaluatingInvariant = _evaluatingInvariant;
+                _evaluatingInvariant = true;
                 base.BindingGroup = value;
-                __nf9335a0b16a19b113d4371f5 = wasEvaluatingInvariant;
+                _evaluatingInvariant = wasEvaluatingInvariant;
                 ContractInvariantMethod();
             }
         }
@@ -213,8 +213,8 @@ namespace BriviNex.EasyOpc.UA.LiveBinding
             set
             {
                 C.Requires<ArgumentNullException>(value != null, "value");
-                bool wasEvaluatingInvariant = __nf9335a0b16a19b113d4371f5;
-                __nf9335a0b16a19b113d4371f5 = true;
+                bool wasEvaluatingInvariant = _evaluatingInvariant;
+                _evaluatingInvariant = true;
                 UAEndpointDescriptor oldEndpointDescriptor = _endpointDescriptor;
                 if (ObjectUtilities.IsNotNull(_endpointDescriptor))
                     _endpointDescriptor.PropertyChanged -= EndpointDescriptorOnPropertyChanged;
@@ -223,7 +223,7 @@ namespace BriviNex.EasyOpc.UA.LiveBinding
                 // And now send a single notification for the whole property
                 if (EndpointDescriptor != oldEndpointDescriptor)
                     OnPropertyChanged("EndpointDescriptor");
-                __nf9335a0b16a19b113d4371f5 = wasEvaluatingInvariant;
+                _evaluatingInvariant = wasEvaluatingInvariant;
                 ContractInvariantMethod();
             }
         }
@@ -336,9 +336,9 @@ namespace BriviNex.EasyOpc.UA.LiveBinding
         protected override void ContractInvariantMethod()
         {
             base.ContractInvariantMethod();
-            if (!__nf9335a0b16a19b113d4371f5)
+            if (!_evaluatingInvariant)
             {
-                __nf9335a0b16a19b113d4371f5 = true;
+                _evaluatingInvariant = true;
                 try
                 {
                     C.Invariant(DefaultEndpointDescriptor != null);
@@ -346,7 +346,7 @@ namespace BriviNex.EasyOpc.UA.LiveBinding
                 }
                 finally
                 {
-                    __nf9335a0b16a19b113d4371f5 = false;
+                    _evaluatingInvariant = false;
                 } // finally
             }
         } // ContractInvariantMethod

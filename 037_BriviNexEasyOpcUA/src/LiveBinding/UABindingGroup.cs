@@ -87,7 +87,7 @@ namespace BriviNex.EasyOpc.UA.LiveBinding
             C.Assert(ReadEventSource != null);
             C.Assert(WriteEventSource != null);
             _evaluatingInvariant = wasEvaluatingInvariant;
-            __n0b645b34a53a190514324bd4();
+            ObjectInvariant();
         }
 
         /// <summary>
@@ -102,7 +102,7 @@ namespace BriviNex.EasyOpc.UA.LiveBinding
             C.Assert(ReadEventSource != null);
             C.Assert(WriteEventSource != null);
             _evaluatingInvariant = wasEvaluatingInvariant;
-            __n0b645b34a53a190514324bd4();
+            ObjectInvariant();
         }
 
 
@@ -155,7 +155,7 @@ namespace BriviNex.EasyOpc.UA.LiveBinding
             set
             {
                 _autoRead = value;
-                __n0b645b34a53a190514324bd4();
+                ObjectInvariant();
             }
         }
 
@@ -176,7 +176,7 @@ namespace BriviNex.EasyOpc.UA.LiveBinding
             set
             {
                 _autoSubscribe = value;
-                __n0b645b34a53a190514324bd4();
+                ObjectInvariant();
             }
         }
 
@@ -197,7 +197,7 @@ namespace BriviNex.EasyOpc.UA.LiveBinding
             set
             {
                 _autoWrite = value;
-                __n0b645b34a53a190514324bd4();
+                ObjectInvariant();
             }
         }
 
@@ -237,7 +237,7 @@ namespace BriviNex.EasyOpc.UA.LiveBinding
             {
                 C.Requires<ArgumentNullException>(value != null, "value");
                 _readEventSource = value;
-                __n0b645b34a53a190514324bd4();
+                ObjectInvariant();
             }
         }
 
@@ -262,7 +262,7 @@ namespace BriviNex.EasyOpc.UA.LiveBinding
             {
                 C.Requires<ArgumentNullException>(value != null, "value");
                 _writeEventSource = value;
-                __n0b645b34a53a190514324bd4();
+                ObjectInvariant();
             }
         }
 
@@ -298,7 +298,7 @@ namespace BriviNex.EasyOpc.UA.LiveBinding
                          && ReadEventSource.Equals(other.ReadEventSource)
                          && WriteEventSource.Equals(other.WriteEventSource);
             _evaluatingInvariant = wasEvaluatingInvariant;
-            __n0b645b34a53a190514324bd4();
+            ObjectInvariant();
             return result;
         }
 
@@ -318,7 +318,7 @@ namespace BriviNex.EasyOpc.UA.LiveBinding
             var bindingGroup = this == OnlineBinder.DefaultBindingGroup ? null : this;
             OnlineBinder.Read(bindingGroup);
             _evaluatingInvariant = wasEvaluatingInvariant;
-            __n0b645b34a53a190514324bd4();
+            ObjectInvariant();
         }
 
         /// <summary>
@@ -337,7 +337,7 @@ namespace BriviNex.EasyOpc.UA.LiveBinding
             var bindingGroup = this == OnlineBinder.DefaultBindingGroup ? null : this;
             OnlineBinder.Subscribe(active, bindingGroup);
             _evaluatingInvariant = wasEvaluatingInvariant;
-            __n0b645b34a53a190514324bd4();
+            ObjectInvariant();
         }
 
         /// <summary>
@@ -356,7 +356,7 @@ namespace BriviNex.EasyOpc.UA.LiveBinding
             var bindingGroup = this == OnlineBinder.DefaultBindingGroup ? null : this;
             OnlineBinder.Write(bindingGroup);
             _evaluatingInvariant = wasEvaluatingInvariant;
-            __n0b645b34a53a190514324bd4();
+            ObjectInvariant();
         }
 
         #endregion
@@ -487,7 +487,7 @@ namespace BriviNex.EasyOpc.UA.LiveBinding
         #endregion
 
         [ContractInvariantMethod]
-        private void __n0b645b34a53a190514324bd4()
+        private void ObjectInvariant()
         {
             if (!_evaluatingInvariant)
             {
@@ -502,6 +502,6 @@ namespace BriviNex.EasyOpc.UA.LiveBinding
                     _evaluatingInvariant = false;
                 } // finally
             }
-        } // __n0b645b34a53a190514324bd4
+        } // ObjectInvariant
     } // class UABindingGroup
 }
