@@ -204,7 +204,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.ClientServer
                     clientMonitoredItem.MonitoringEntry.AutoConditionRefresh
                 )
                 {
-                    // The monitored item is supposed to be an alarm view of a condition type (SDK #90437).
+                    // The monitored item is supposed to be an alarm view of a condition type.
                     // There is no data; we will not output anything.
                     return;
                 }

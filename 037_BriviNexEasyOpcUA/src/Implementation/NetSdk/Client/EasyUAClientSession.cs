@@ -822,8 +822,7 @@ internal sealed class EasyUAClientSession : UASmartClientSession
         var valueRankResult = attributeDataResultArray[index];
         var dataTypeResult = attributeDataResultArray[index + 1];
 
-        // EasyUaClient issue 121: attributeDataResult.Exception not handled on GetValueRank
-        // And now will handle attributeDataResult.Exception in DetermineValueType
+        // attributeDataResult.Exception is handled in DetermineValueType.
         var exception = this.DetermineValueType(dataTypeResult, valueRankResult, out dataTypeId, out valueRank, out elementType);
         if (exception != null)
         {

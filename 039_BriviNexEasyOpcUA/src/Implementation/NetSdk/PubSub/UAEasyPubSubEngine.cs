@@ -531,7 +531,6 @@ private ValueResult<UADataSetData> ConvertSdkDataSetNotification([NotNull] DataS
         // When receiving unstructured, non-delta messages, MetaData fields received as NULL are missing from the notification.
         // Fill them in here as empty dataset fields.
         // If not performed, the Manager's behavior depends on the DataIsNotProcessableBehavior setting.
-        // See issue 3698.
     }
 
     // Fill missing fields
@@ -683,7 +682,7 @@ private void OnPublisherStateChanged([NotNull] EasyUAPubSubConnection easyConnec
 private void OnReaderDataSet([NotNull] EasyUAPubSubConnection easyConnection, [NotNull] EasyUAPubSubReaderGroup easyReaderGroup, [NotNull] EasyUAPubSubDataSetReader easyDataSetReader, [NotNull] DataSetNotification sdkDataSetNotification, bool canBeDataMessage, bool canBeEventMessage, bool isDeltaFrame)
 {
     // Convert the notification
-    // We fill in missing fields for regular messages; see issue 3698.
+    // We fill in missing fields for regular messages.
     ValueResult<UADataSetData> valueResult = ConvertSdkDataSetNotification(sdkDataSetNotification, fillInMissingFields: !isDeltaFrame);
 
     if (!valueResult.Succeeded)
