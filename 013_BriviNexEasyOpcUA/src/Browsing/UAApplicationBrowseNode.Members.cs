@@ -1,5 +1,5 @@
-// The members of the OPC UA application browse node that the 5.84 connectivities set while browsing (server
-// capabilities and availability); the 037 part is the 5.53 node.
+// The members of the OPC UA application browse node that the connectivities set while browsing (server capabilities and
+// availability).
 using System.Collections.Generic;
 using JetBrains.Annotations;
 

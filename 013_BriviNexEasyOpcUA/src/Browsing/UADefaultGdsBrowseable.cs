@@ -1,6 +1,6 @@
 // Offers the global discovery server (GDS) configured for the client (the GDS endpoint of the client engine parameters)
-// under the root of endpoint browsing, treated as a GDS. Written from its caller, UAConnectivityCore.CreateEndpointBrowseable
-// (which associates it with the root browse nodes and turns its endpoint nodes into branches).
+// under the root of endpoint browsing, treated as a GDS. UAConnectivityCore.CreateEndpointBrowseable associates it with the
+// root browse nodes and turns its endpoint nodes into branches.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

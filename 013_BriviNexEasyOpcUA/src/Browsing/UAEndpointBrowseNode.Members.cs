@@ -1,6 +1,5 @@
-// The members of the OPC UA endpoint browse node that the 5.53 browseables (display, discovery element, browse type)
-// and the 5.84 connectivities (treat-as choices, server capabilities, availability, services) use; the 038 part is the
-// older 5.50 node they extend.
+// The members of the OPC UA endpoint browse node that the browseables (display, discovery element, browse type) and the
+// connectivities (treat-as choices, server capabilities, availability, services) use.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

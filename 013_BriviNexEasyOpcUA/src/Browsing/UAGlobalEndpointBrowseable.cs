@@ -1,6 +1,6 @@
 // Browses the applications registered in a global discovery server (GDS): the endpoint nodes treated as a GDS get the
-// registered applications as branches. Written from its caller, UAConnectivityCore.CreateEndpointBrowseable (which turns
-// the application nodes into branches and has their endpoints browsed by UANetworkEndpointBrowseable).
+// registered applications as branches. UAConnectivityCore.CreateEndpointBrowseable turns the application nodes into
+// branches and has their endpoints browsed by UANetworkEndpointBrowseable.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

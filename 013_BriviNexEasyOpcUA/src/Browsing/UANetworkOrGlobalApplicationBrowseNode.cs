@@ -1,6 +1,5 @@
 // An OPC UA application found on the network or registered in a global discovery server, as the connectivity's endpoint
-// browsing (UAConnectivityCore.CreateEndpointBrowseable) associates it with the network endpoint browseable; written from
-// that caller and UAGlobalEndpointBrowseable, after UANetworkApplicationBrowseNode.
+// browsing (UAConnectivityCore.CreateEndpointBrowseable) associates it with the network endpoint browseable.
 using System;
 using System.Runtime.InteropServices;
 using JetBrains.Annotations;

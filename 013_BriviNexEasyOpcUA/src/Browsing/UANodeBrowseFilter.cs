@@ -1,5 +1,4 @@
-// The filter of OPC UA node browsing that UANodeBrowseable reads. Its only other copy stands in 038's Opc.Ua.Set.cs among
-// contract classes of older interfaces (not built); written after that copy, without its COM interface.
+// The filter of OPC UA node browsing that UANodeBrowseable reads.
 using System;
 using System.ComponentModel;
 using System.Runtime.InteropServices;

@@ -1,5 +1,5 @@
-// Parameters of subscribing to an OPC UA attribute point, written from their callers (UAPointSubscriber, the subscribe
-// point service, UAConnectivityConfiguration) after DAItemPointSubscribeParameters of OPC Classic.
+// Parameters of subscribing to an OPC UA attribute point, as UAPointSubscriber, the subscribe point service and
+// UAConnectivityConfiguration use them.
 using System;
 using System.ComponentModel;
 using System.Diagnostics;

@@ -1,5 +1,5 @@
-// Parameters of writing to an OPC UA attribute point, written from their callers (UAPointWriter, the write point
-// service, UAConnectivityConfiguration) after DAItemPointWriteParameters of OPC Classic.
+// Parameters of writing to an OPC UA attribute point, as UAPointWriter, the write point service and
+// UAConnectivityConfiguration use them.
 using System;
 using System.ComponentModel;
 using System.Diagnostics;

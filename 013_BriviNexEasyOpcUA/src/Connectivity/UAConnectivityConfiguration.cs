@@ -1,6 +1,5 @@
-// Configuration data of UAConnectivityCore, after UAPubSubConnectivityConfiguration (written from its user
-// UAConnectivityCore: the client selector parameters, the application parameters and the templates of new attribute
-// point parameters).
+// Configuration data of UAConnectivityCore: the client selector parameters, the application parameters and the templates of
+// new attribute point parameters.
 using System;
 using System.ComponentModel;
 using System.Diagnostics;

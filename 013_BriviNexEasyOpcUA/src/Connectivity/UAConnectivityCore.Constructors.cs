@@ -1,5 +1,4 @@
-// The constructors of UAConnectivityCore that its derived component (UAConnectivity) and DeepClone call, and that the
-// 037 file does not hold; written after those of DAConnectivityCore.
+// The constructors of UAConnectivityCore that its derived component (UAConnectivity) and DeepClone call.
 using System;
 using System.ComponentModel;
 using System.Runtime.Serialization;

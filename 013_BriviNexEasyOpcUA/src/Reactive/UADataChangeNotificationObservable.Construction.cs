@@ -1,6 +1,5 @@
-// The constructors of UADataChangeNotificationObservable<TValue> that its factory methods and DeepClone call, and that the
-// 038 part does not hold (after those of AENotificationObservable of OPC Classic): the client selector and alias provider
-// default to those of UAClientReactive.
+// The constructors of UADataChangeNotificationObservable<TValue> that its factory methods and DeepClone call: the client
+// selector and alias provider default to those of UAClientReactive.
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;

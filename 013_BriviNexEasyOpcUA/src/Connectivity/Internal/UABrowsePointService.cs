@@ -1,6 +1,5 @@
-// The browse point service of UAConnectivityCore, joined from the BrowsePointService nested in the older UAConnectivity
-// (038, UAConnectivity.cs) and made to the 5.84 IBrowsePointService (after DABrowsePointService of OPC Classic): the
-// connectivity's endpoint browsing, with the address space of each endpoint under it.
+// The browse point service of UAConnectivityCore: the connectivity's endpoint browsing, with the address space of each
+// endpoint under it.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

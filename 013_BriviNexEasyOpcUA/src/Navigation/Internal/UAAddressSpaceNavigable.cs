@@ -1,6 +1,5 @@
-// Navigation in the address space of OPC UA servers (what the connectivity's address space service creates), written from
-// its callers after DAAddressSpaceNavigable of OPC Classic: the forward references of a node (037's UAAddressSpaceReference)
-// are the nodes browsed under it.
+// Navigation in the address space of OPC UA servers (what the connectivity's address space service creates): the forward
+// references of a node (UAAddressSpaceReference) are the nodes browsed under it.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,4 @@
-// A node of the OPC UA address space for navigation (as the browse node converters and the address space navigable make
-// it), written from its callers after DAAddressSpaceNode of OPC Classic.
+// A node of the OPC UA address space for navigation, as the browse node converters and the address space navigable make it.
 using System;
 using System.Runtime.InteropServices;
 using JetBrains.Annotations;

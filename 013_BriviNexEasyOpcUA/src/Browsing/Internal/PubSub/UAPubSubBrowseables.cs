@@ -1,6 +1,5 @@
 // The browseables of a PubSub configuration, which UAPubSubBrowsePointService chains: connections, writer groups, dataset
-// writers, dataset folders, published datasets and (as the points) the fields of the dataset metadata. Written from that
-// caller and the browse nodes they produce (UAPubSubConnectionBrowseNode … UAFieldMetaDataBrowseNode); the configuration of
+// writers, dataset folders, published datasets and (as the points) the fields of the dataset metadata. The configuration of
 // a parent comes from its IUAPubSubConfigurationBrowseNode (an endpoint node offers one as a service, a resource node is one).
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 // A PubSub configuration kept in a resource (a .uabinary file or URL), as a browse node from which the PubSub configuration
-// is browsed; written from its callers (UAPubSubBrowsePointService, UAPubSubBrowseableRoot, the forms presentation).
+// is browsed.
 using System;
 using System.Runtime.InteropServices;
 using JetBrains.Annotations;

@@ -1,8 +1,7 @@
 namespace BriviNex.EasyOpc.UA.LiveBinding
 {
 	/// <summary>
-	/// The texts of the OPC UA live binding (UABinder, UABindingGroup, UADataBinding), written from their callers: the
-	/// first commit has no resource table for them.
+	/// The texts of the OPC UA live binding (UABinder, UABindingGroup, UADataBinding).
 	/// </summary>
 	internal static class Resource1
 	{
