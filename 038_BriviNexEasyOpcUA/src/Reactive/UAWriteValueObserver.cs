@@ -91,7 +91,7 @@ public sealed class UAWriteValueObserver<TValue> : UAClientReactive, IObserver<T
 
     #endregion
 
-#if false // The older base's pooled client return; the 5.84 base, UAClientReactive, has no ReturnClient (its clients come from EasyUAClientCoreProvider).
+#if false // The older base's pooled client return; the current base, UAClientReactive, has no ReturnClient (its clients come from EasyUAClientCoreProvider).
     #region Destruction
 
     // Destructor

@@ -99,7 +99,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.Configuration
 		{
 		}
 
-#if false // The older form of this constructor; 5.84 builds it as UAPubSubConnectionElementUtilities.CreateFrom (039 Sdk/PubSub/Utilities), on a base without the matching constructor.
+#if false // The older form of this constructor; UAPubSubConnectionElementUtilities.CreateFrom builds the element instead, on a base without the matching constructor.
 		/// <summary>
 		/// Internal constructor.
 		/// </summary>
