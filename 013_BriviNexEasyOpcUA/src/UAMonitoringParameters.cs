@@ -990,8 +990,8 @@ namespace BriviNex.EasyOpc.UA
             if (stringList.Count == 0)
                 return;
 
-            string item0 = stringList.DeserializeNotNull("SamplingInterval");
-            if (String.IsNullOrEmpty(item0))
+            string samplingIntervalString = stringList.DeserializeNotNull("SamplingInterval");
+            if (String.IsNullOrEmpty(samplingIntervalString))
                 return;
 
             int samplingInterval;
@@ -999,16 +999,16 @@ namespace BriviNex.EasyOpc.UA
             // type for bad list content. The inner exception is kept.
             try
             {
-                samplingInterval = Int32.Parse(item0, CultureInfo.InvariantCulture);
+                samplingInterval = Int32.Parse(samplingIntervalString, CultureInfo.InvariantCulture);
             }
             catch (FormatException exception)
             {
-                throw new SerializationException(string.Format("SamplingInterval (\"{0}\") is not of the correct format.", item0), exception)
+                throw new SerializationException(string.Format("SamplingInterval (\"{0}\") is not of the correct format.", samplingIntervalString), exception)
                     .SetErrorId("BriviNex.{D7FA5252}");
             }
             catch (OverflowException exception)
             {
-                throw new SerializationException(string.Format("SamplingInterval (\"{0}\") is outside the range.", item0), exception)
+                throw new SerializationException(string.Format("SamplingInterval (\"{0}\") is outside the range.", samplingIntervalString), exception)
                     .SetErrorId("BriviNex.{FB88A732}");
             }
             // This check runs here so an out-of-range stored value is reported as a serialization

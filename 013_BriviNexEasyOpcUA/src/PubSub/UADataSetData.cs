@@ -683,37 +683,37 @@ namespace BriviNex.EasyOpc.UA.PubSub
         /// </summary>
         public override string ToString()
         {
-            var s1 = base.ToString();
+            var headerText = base.ToString();
 
-            var s2 = $"fields: {this.FieldDataDictionary.Count}";
+            var fieldsText = $"fields: {this.FieldDataDictionary.Count}";
             if (this.HasDataSetMetaData)
             {
-                s2 += ", metadata";
+                fieldsText += ", metadata";
             }
 
             // The separator is added only when the header text is non-empty, so a blank header
             // does not leave a leading comma.
-            var s3 = s1;
-            if (!string.IsNullOrEmpty(s1))
+            var headerAndFieldsText = headerText;
+            if (!string.IsNullOrEmpty(headerText))
             {
-                s3 += ", ";
+                headerAndFieldsText += ", ";
             }
-            s3 += s2;
+            headerAndFieldsText += fieldsText;
 
-            var s4 = "";
+            var timestampPrefix = "";
             // This compares against DateTime.MinValue rather than DefaultTimestamp. Both have the
             // same ticks, and DateTime equality ignores Kind, so the default timestamp with zero
             // picoseconds prints no timestamp prefix.
             if (this.Timestamp != DateTime.MinValue || this.Picoseconds != 0)
             {
-                var s5 = UAPubSubUtilities.FormatTimestampAndPicoseconds(this.Timestamp, this.Picoseconds);
-                s4 += s5 + "; ";
+                var timestampText = UAPubSubUtilities.FormatTimestampAndPicoseconds(this.Timestamp, this.Picoseconds);
+                timestampPrefix += timestampText + "; ";
             }
 
             // The output order is timestamp, status, kind string, then the header text with the
             // field count and metadata flag. For example, with two fields and no metadata the tail
             // reads "fields: 2".
-            return string.Concat(s4, $"{this.StatusCode}; {this.GetDataSetTypeString()}; {s3}");
+            return string.Concat(timestampPrefix, $"{this.StatusCode}; {this.GetDataSetTypeString()}; {headerAndFieldsText}");
         }
 
         #endregion

@@ -786,12 +786,12 @@ namespace BriviNex.EasyOpc.UA.PubSub
 			// When neither kind is allowed, no message kind part is shown at all.
 			if (AllowDataMessages || AllowEventMessages)
 			{
-				var list2 = new List<string>();
+				var messageKindList = new List<string>();
 				if (AllowDataMessages)
-					list2.Add("data");
+					messageKindList.Add("data");
 				if (AllowEventMessages)
-					list2.Add("event");
-				list.Add(string.Join("/", list2));
+					messageKindList.Add("event");
+				list.Add(string.Join("/", messageKindList));
 			}
 			if (HasRequiredFieldValues)
 			{

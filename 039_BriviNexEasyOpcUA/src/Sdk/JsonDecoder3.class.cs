@@ -256,10 +256,10 @@ namespace BriviNex.EasyOpc.UA.Sdk
                     {
                         var dimensions = ReadInt32Array("Dimensions");
                         var elementArray = (List<object>)null;
-                        if (dictionary.ContainsKey("Array") && dictionary["Array"] is List<object> array2)
-                            elementArray = array2;
-                        else if (relaxed && dictionary.ContainsKey("Value") && dictionary["Value"] is List<object> array3)
-                            elementArray = array3;
+                        if (dictionary.ContainsKey("Array") && dictionary["Array"] is List<object> arrayElements)
+                            elementArray = arrayElements;
+                        else if (relaxed && dictionary.ContainsKey("Value") && dictionary["Value"] is List<object> valueElements)
+                            elementArray = valueElements;
                         // When no element list is found, value stays null and the original
                         // dictionary token is returned unchanged below.
                         if (elementArray is not null)
@@ -1228,8 +1228,8 @@ namespace BriviNex.EasyOpc.UA.Sdk
             {
                 Stack.Push(dictionary);
                 bool fieldIsTypedJson = (jsonEncodingType == JsonEncodingType.Reversible || jsonEncodingType == JsonEncodingType.ReversibleArray);
-                string text = fieldIsTypedJson ? "Body" : "Value";
-                return ReadLossyVariantBody(text, jsonEncodingType, dataTypeSchemaHeader, fieldMetaData, builtInType, rawMode, relaxed);
+                string bodyFieldName = fieldIsTypedJson ? "Body" : "Value";
+                return ReadLossyVariantBody(bodyFieldName, jsonEncodingType, dataTypeSchemaHeader, fieldMetaData, builtInType, rawMode, relaxed);
             }
             finally
             {

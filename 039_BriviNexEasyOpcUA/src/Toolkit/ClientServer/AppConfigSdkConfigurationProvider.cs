@@ -151,16 +151,16 @@ internal class AppConfigSdkConfigurationProvider : ISdkConfigurationProvider
         {
             // For example, an argument of "C:\App\Tool.exe" gives "C:\App\Tool.Config.xml". If no
             // FileInfo can be made, the result is the empty string, not null.
-            var temp = FileInfoUtilities.SafeNew(System.Environment.GetCommandLineArgs()[0] ?? "");
-            if (temp is null)
+            var executableFileInfo = FileInfoUtilities.SafeNew(System.Environment.GetCommandLineArgs()[0] ?? "");
+            if (executableFileInfo is null)
             {
                 filePath = string.Empty;
             }
             else
             {
-                string dir = temp.DirectoryName;
+                string dir = executableFileInfo.DirectoryName;
                 char separator = System.IO.Path.DirectorySeparatorChar;
-                string fileNameWithoutExtension = PathUtilities.SafeGetFileNameWithoutExtension(temp.Name);
+                string fileNameWithoutExtension = PathUtilities.SafeGetFileNameWithoutExtension(executableFileInfo.Name);
                 filePath = Utils.Format("{0}{1}{2}.Config.xml", dir, separator, fileNameWithoutExtension);
             }
             // The default path is returned without the absolute-path step below.
