@@ -217,8 +217,7 @@ namespace BriviNex.EasyOpc.UA.LiveBinding
         {
             get
             {
-                EasyUAClient result = _client;
-                return result;
+                return _client;
             }
             set
             {
@@ -280,8 +279,7 @@ namespace BriviNex.EasyOpc.UA.LiveBinding
         {
             get
             {
-                int result = _designFastestSamplingInterval;
-                return result;
+                return _designFastestSamplingInterval;
             }
             set
             {
@@ -811,8 +809,7 @@ namespace BriviNex.EasyOpc.UA.LiveBinding
         private bool ShouldSerializeBindingGroups()
         {
             // An empty collection is not written to designer code.
-            bool result = BindingGroups.Count != 0;
-            return result;
+            return BindingGroups.Count != 0;
         }
 
         // Stores a copy of the static default, not the default itself. The shared static instance
@@ -848,38 +845,32 @@ namespace BriviNex.EasyOpc.UA.LiveBinding
             // Serialization is needed only when the default group differs from a freshly created
             // UABindingGroup. This relies on UABindingGroup.Equals comparing by value; with
             // reference equality it would always be true.
-            bool result = !DefaultBindingGroup.Equals(CreateDefaultBindingGroup());
-            return result;
+            return !DefaultBindingGroup.Equals(CreateDefaultBindingGroup());
         }
 
         private bool ShouldSerializeEndpointDescriptorTemplate()
         {
-            bool result = EndpointDescriptorTemplate != DefaultEndpointDescriptorTemplate;
-            return result;
+            return EndpointDescriptorTemplate != DefaultEndpointDescriptorTemplate;
         }
 
         private bool ShouldSerializeMonitoringParametersTemplate()
         {
-            bool result = MonitoringParametersTemplate != DefaultMonitoringParametersTemplate;
-            return result;
+            return MonitoringParametersTemplate != DefaultMonitoringParametersTemplate;
         }
 
         private bool ShouldSerializeNodeDescriptorTemplate()
         {
-            bool result = NodeDescriptorTemplate != DefaultNodeDescriptorTemplate;
-            return result;
+            return NodeDescriptorTemplate != DefaultNodeDescriptorTemplate;
         }
 
         private bool ShouldSerializeReadParametersTemplate()
         {
-            bool result = ReadParametersTemplate != DefaultReadParametersTemplate;
-            return result;
+            return ReadParametersTemplate != DefaultReadParametersTemplate;
         }
 
         private bool ShouldSerializeSubscriptionParametersTemplate()
         {
-            bool result = SubscriptionParametersTemplate != DefaultSubscriptionParametersTemplate;
-            return result;
+            return SubscriptionParametersTemplate != DefaultSubscriptionParametersTemplate;
         }
 
         /// <summary>

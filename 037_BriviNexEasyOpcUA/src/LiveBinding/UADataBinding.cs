@@ -78,8 +78,7 @@ public sealed class UADataBinding : UABinding, ICloneable
 			Contract.Ensures(Contract.Result<System.Type>() != null);
 			// This must stay equal to the type of DefaultValueTypeCode, because
 			// ShouldSerializeValueType and the designer default rely on the two matching.
-			System.Type result = typeof(object);
-			return result;
+			return typeof(object);
 		}
 	}
 
@@ -96,8 +95,7 @@ public sealed class UADataBinding : UABinding, ICloneable
 	{
 		// This calls the static object.Equals, which treats two null operands as equal and a
 		// single null as unequal before delegating to the instance Equals.
-		bool result = Equals(left, right);
-		return result;
+		return Equals(left, right);
 	}
 
 	/// <summary>
@@ -111,8 +109,7 @@ public sealed class UADataBinding : UABinding, ICloneable
 	/// </returns>
 	public static bool operator !=([CanBeNull] UADataBinding left, [CanBeNull] UADataBinding right)
 	{
-		bool result = !Equals(left, right);
-		return result;
+		return !Equals(left, right);
 	}
 
 	/// <summary>
@@ -258,8 +255,7 @@ public sealed class UADataBinding : UABinding, ICloneable
 	{
 		get
 		{
-			UAAttributeId result = _attributeId;
-			return result;
+			return _attributeId;
 		}
 		set
 		{
@@ -317,8 +313,7 @@ public sealed class UADataBinding : UABinding, ICloneable
 	{
 		get
 		{
-			UAClientDataMapping result = (UAClientDataMapping)(base.CurrentMapping);
-			return result;
+			return (UAClientDataMapping)(base.CurrentMapping);
 		}
 	}
 
@@ -340,8 +335,7 @@ public sealed class UADataBinding : UABinding, ICloneable
 		get
 		{
 			Contract.Ensures(Contract.Result<UAIndexRangeList>() != null);
-			UAIndexRangeList result = _indexRangeList;
-			return result;
+			return _indexRangeList;
 		}
 		[SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
 		set
@@ -374,8 +368,7 @@ public sealed class UADataBinding : UABinding, ICloneable
 	{
 		get
 		{
-			UADataMappingKind result = _mappingKind;
-			return result;
+			return _mappingKind;
 		}
 		set
 		{
@@ -402,8 +395,7 @@ public sealed class UADataBinding : UABinding, ICloneable
 	{
 		get
 		{
-			UADataMappingOperations result = _mappingOperations;
-			return result;
+			return _mappingOperations;
 		}
 		set
 		{
@@ -432,8 +424,7 @@ public sealed class UADataBinding : UABinding, ICloneable
 		get
 		{
 			Contract.Ensures(Contract.Result<UAMonitoringParameters>() != null);
-			UAMonitoringParameters result = _monitoringParameters;
-			return result;
+			return _monitoringParameters;
 		}
 		[SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
 		set
@@ -479,8 +470,7 @@ public sealed class UADataBinding : UABinding, ICloneable
 		get
 		{
 			Contract.Ensures(Contract.Result<UANodeDescriptor>() != null);
-			UANodeDescriptor result = _nodeDescriptor;
-			return result;
+			return _nodeDescriptor;
 		}
 		[SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
 		set
@@ -521,8 +511,7 @@ public sealed class UADataBinding : UABinding, ICloneable
 		get
 		{
 			Contract.Ensures(Contract.Result<EventSource>() != null);
-			EventSource result = _readEventSource;
-			return result;
+			return _readEventSource;
 		}
 		set
 		{
@@ -550,8 +539,7 @@ public sealed class UADataBinding : UABinding, ICloneable
 		get
 		{
 			Contract.Ensures(Contract.Result<UAReadParameters>() != null);
-			UAReadParameters result = _readParameters;
-			return result;
+			return _readParameters;
 		}
 		[SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
 		set
@@ -593,8 +581,7 @@ public sealed class UADataBinding : UABinding, ICloneable
 		get
 		{
 			Contract.Ensures(Contract.Result<UASubscriptionParameters>() != null);
-			UASubscriptionParameters result = _subscriptionParameters;
-			return result;
+			return _subscriptionParameters;
 		}
 		[SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
 		set
@@ -635,8 +622,7 @@ public sealed class UADataBinding : UABinding, ICloneable
 		get
 		{
 			Contract.Ensures(Contract.Result<System.Type>() != null);
-			System.Type result = _valueType;
-			return result;
+			return _valueType;
 		}
 		private set
 		{
@@ -665,8 +651,7 @@ public sealed class UADataBinding : UABinding, ICloneable
 			// This is derived from ValueType on every read and is not stored separately. The
 			// designer default of TypeCode.Object matches DefaultValueType, which is
 			// typeof(object).
-			TypeCode result = TypeCodeUtilities.FromType(ValueType);
-			return result;
+			return TypeCodeUtilities.FromType(ValueType);
 		}
 		set
 		{
@@ -694,8 +679,7 @@ public sealed class UADataBinding : UABinding, ICloneable
 		get
 		{
 			Contract.Ensures(Contract.Result<EventSource>() != null);
-			EventSource result = _writeEventSource;
-			return result;
+			return _writeEventSource;
 		}
 		set
 		{
@@ -786,8 +770,7 @@ public sealed class UADataBinding : UABinding, ICloneable
 
 		// The result has the form "Kind (Operations)", for example "Value (ReadAndSubscribe)" with
 		// the defaults.
-		string result = MappingKind + @" (" + MappingOperations + @")";
-		return result;
+		return MappingKind + @" (" + MappingOperations + @")";
 	}
 
 	/// <summary>
@@ -809,8 +792,7 @@ public sealed class UADataBinding : UABinding, ICloneable
 	object ICloneable.Clone()
 	{
 		Contract.Ensures(Contract.Result<object>() != null);
-		object result = Clone();
-		return result;
+		return Clone();
 	}
 
 	/// <summary>
@@ -852,8 +834,7 @@ public sealed class UADataBinding : UABinding, ICloneable
 		Contract.Ensures(Contract.Result<AbstractMapping>() != null);
 		// The mapping is built from AttributeType, not ValueType. For a non-Value attribute, the
 		// attribute's own type therefore wins over any configured value type.
-		AbstractMapping result = new UAClientDataMapping(AttributeType, MappingKind, MappingOperations);
-		return result;
+		return new UAClientDataMapping(AttributeType, MappingKind, MappingOperations);
 	}
 
 	/// <summary>
@@ -962,8 +943,7 @@ public sealed class UADataBinding : UABinding, ICloneable
 		Contract.Ensures(Contract.Result<UADataBinding>() != null);
 		// Clone goes through the copy constructor, so nested parameter objects and event sources
 		// are copied deeply rather than shared.
-		UADataBinding result = new UADataBinding(this);
-		return result;
+		return new UADataBinding(this);
 	}
 
 	// Event handler for when "sub-event" happens on the Actual object.
@@ -1095,53 +1075,45 @@ public sealed class UADataBinding : UABinding, ICloneable
 	{
 		// This compares against the shared default instance through the type's != operator. The
 		// reset methods above store copies of that default rather than the default itself.
-		bool result = (IndexRangeList != DefaultIndexRangeList);
-		return result;
+		return (IndexRangeList != DefaultIndexRangeList);
 	}
 
 	private bool ShouldSerializeNodeDescriptor()
 	{
-		bool result = (NodeDescriptor != DefaultNodeDescriptor);
-		return result;
+		return (NodeDescriptor != DefaultNodeDescriptor);
 	}
 
 	private bool ShouldSerializeMonitoringParameters()
 	{
-		bool result = (MonitoringParameters != DefaultMonitoringParameters);
-		return result;
+		return (MonitoringParameters != DefaultMonitoringParameters);
 	}
 
 	private bool ShouldSerializeReadEventSource()
 	{
 		// An event source is written out only when it is linked to something. An empty one is left
 		// out of designer serialization.
-		bool result = (!ReadEventSource.IsNull);
-		return result;
+		return (!ReadEventSource.IsNull);
 	}
 
 	private bool ShouldSerializeReadParameters()
 	{
-		bool result = (ReadParameters != DefaultReadParameters);
-		return result;
+		return (ReadParameters != DefaultReadParameters);
 	}
 
 	private bool ShouldSerializeSubscriptionParameters()
 	{
-		bool result = (SubscriptionParameters != DefaultSubscriptionParameters);
-		return result;
+		return (SubscriptionParameters != DefaultSubscriptionParameters);
 	}
 
 	private bool ShouldSerializeValueType()
 	{
 		// Only a value type other than typeof(object) is serialized.
-		bool result = (ValueType != DefaultValueType);
-		return result;
+		return (ValueType != DefaultValueType);
 	}
 
 	private bool ShouldSerializeWriteEventSource()
 	{
-		bool result = (!WriteEventSource.IsNull);
-		return result;
+		return (!WriteEventSource.IsNull);
 	}
 
 	/// <summary>
