@@ -2197,8 +2197,7 @@ namespace BriviNex.EasyOpc.UA.NodeSpace
         {
             // A new array of zero-length dimensions is returned. Rank 0 gives an empty array,
             // which means scalar.
-            var result = new int[arrayRank];
-            return result;
+            return new int[arrayRank];
         }
 
         /// <summary>

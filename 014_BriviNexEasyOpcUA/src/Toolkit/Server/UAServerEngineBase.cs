@@ -639,8 +639,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.Server
         {
             string applicationVersion = MakeApplicationVersion();
             string briviNexVersion = Assembly.GetExecutingAssembly().GetCustomAttribute<AssemblyFileVersionAttribute>()?.Version ?? "";
-            string softwareVersion = applicationVersion + " / " + briviNexVersion;
-            return softwareVersion;
+            return applicationVersion + " / " + briviNexVersion;
         }
 
         [UsedImplicitly]

@@ -86,8 +86,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.Server
             var serverProperties = ServerEngine.MakeSdkServerProperties();
             // The server holds a reference back to this host, and the engine decides whether
             // endpoint control is enabled.
-            var server = new UAServer(this, serverProperties, ServerEngine.EnableEndpointControl);
-            return server;
+            return new UAServer(this, serverProperties, ServerEngine.EnableEndpointControl);
         }
 
         [Throws(typeof(Exception))]
@@ -213,15 +212,13 @@ namespace BriviNex.EasyOpc.UA.Toolkit.Server
                 IEnumerable<RolePermissionType> sdkNullRoles = SdkNullRolePermissionTypeArray;
                 rolePermissionTypes = sdkNullRoles;
             }
-            var collection = new RolePermissionTypeCollection(rolePermissionTypes);
-            return collection;
+            return new RolePermissionTypeCollection(rolePermissionTypes);
         }
 
         [CanBeNull]
         protected virtual ISecurityRole FindSecurityRole([NotNull] string securityRoleId)
         {
-            var securityRole = UASecurityRole.FromSecurityRoleId(securityRoleId);
-            return securityRole;
+            return UASecurityRole.FromSecurityRoleId(securityRoleId);
         }
 
         [NotNull]
@@ -229,8 +226,7 @@ namespace BriviNex.EasyOpc.UA.Toolkit.Server
         protected virtual IEnumerable<string> OnGetIdentityContextSecurityRoleIds([NotNull] IIdentityContext identityContext)
         {
             // No explicit roles by default, so a session only gets the implicit roles.
-            string[] strings = Array.Empty<string>();
-            return strings;
+            return Array.Empty<string>();
         }
 
 
