@@ -225,8 +225,7 @@ public sealed class EasyUACertificateManagementClient : EasyUACertificateManagem
         {
             // The result is returned as an object array so COM callers can enumerate the node IDs
             // as variants.
-            object[] result = GetCertificateGroupIds((UAEndpointDescriptor) gdsEndpointDescriptor, (UANodeId) applicationId);
-            return result;
+            return GetCertificateGroupIds((UAEndpointDescriptor) gdsEndpointDescriptor, (UANodeId) applicationId);
         }
         catch (OperationException error)
         {
