@@ -183,8 +183,7 @@ namespace BriviNex.EasyOpc.UA
             // ReSharper disable RedundantNameQualifier
             get
             {
-                Exception[] result = this.InputArgumentExceptionArray;
-                return result;
+                return this.InputArgumentExceptionArray;
             }
             set
             {

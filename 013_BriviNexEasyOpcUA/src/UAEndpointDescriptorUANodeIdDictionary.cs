@@ -191,8 +191,7 @@ namespace BriviNex.EasyOpc.UA
         [MustUseReturnValue]
         public override string ToString()
         {
-            string result = $"Application Ids: {this.ToStringWithCount(CultureInfo.CurrentCulture, ArrayFormattingParameters.FirstElement)}";
-            return result;
+            return $"Application Ids: {this.ToStringWithCount(CultureInfo.CurrentCulture, ArrayFormattingParameters.FirstElement)}";
         }
         #endregion
 

@@ -192,8 +192,7 @@ namespace BriviNex.EasyOpc.UA
         [MustUseReturnValue]
         public override string ToString()
         {
-            string result = $@"OPC UA field results: {this.ToStringWithCount(CultureInfo.CurrentCulture, ArrayFormattingParameters.FirstElement)}";
-            return result;
+            return $@"OPC UA field results: {this.ToStringWithCount(CultureInfo.CurrentCulture, ArrayFormattingParameters.FirstElement)}";
         }
         #endregion
 

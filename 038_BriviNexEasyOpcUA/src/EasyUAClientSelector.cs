@@ -133,8 +133,7 @@ namespace BriviNex.EasyOpc.UA
                 // affecting later reads of Default.
                 ContractUtils.EnsuresNotNullResult<EasyUAClientSelector>();
 
-                EasyUAClientSelector result = new EasyUAClientSelector();
-                return result;
+                return new EasyUAClientSelector();
             }
         }
 

@@ -1936,8 +1936,7 @@ namespace BriviNex.EasyOpc.UA.AddressSpace
         private UANodeId DeepClone()
         {
             //// Note that the following relies on the copy constructor, which guarantees a deep copy.
-            var other = new UANodeId(this);
-            return other;
+            return new UANodeId(this);
         }
 
         /// <summary>

@@ -199,8 +199,7 @@ namespace BriviNex.EasyOpc.UA.DataTypeSchema
             // array type fails the cast, and any other element fails inside Cast. ToList copies
             // the ids so later changes to the COM array do not affect the search. The ValueResult
             // array goes back as object[] through array covariance.
-            var result = FindDataTypeDescriptions(((object[]) dataTypeIdList).Cast<UANodeId>().ToList(), searchSupertypes);
-            return result;
+            return FindDataTypeDescriptions(((object[]) dataTypeIdList).Cast<UANodeId>().ToList(), searchSupertypes);
         }
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -212,8 +211,7 @@ namespace BriviNex.EasyOpc.UA.DataTypeSchema
 
             // Same conversion as the _UADataTypeSchema version. Both COM interfaces must stay in
             // step with the abstract FindDataTypeDescriptions.
-            var result = FindDataTypeDescriptions(((object[]) dataTypeIdList).Cast<UANodeId>().ToList(), searchSupertypes);
-            return result;
+            return FindDataTypeDescriptions(((object[]) dataTypeIdList).Cast<UANodeId>().ToList(), searchSupertypes);
         }
 
         /// <summary>

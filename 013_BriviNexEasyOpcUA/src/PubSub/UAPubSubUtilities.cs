@@ -166,8 +166,7 @@ public static class UAPubSubUtilities
         // A second comma goes before the final digit, giving ".123,456,7": milliseconds,
         // microseconds, then the single 100 ns digit. FormatTimestampAndPicoseconds relies on the
         // string ending in that single tick digit.
-        var threeCommas = withCommaBeforeLast4.Insert(withCommaBeforeLast4.Length - 1, ",");
-        return threeCommas;
+        return withCommaBeforeLast4.Insert(withCommaBeforeLast4.Length - 1, ",");
     }
 
     /// <summary>

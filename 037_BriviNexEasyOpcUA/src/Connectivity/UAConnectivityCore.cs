@@ -344,8 +344,7 @@ public partial class UAConnectivityCore : ConnectivityBase, IConfigurationServic
         {
             // The collection always holds exactly one part, the current configuration object
             // itself.
-            var result = new ConfigurationPartCollection { Configuration };
-            return result;
+            return new ConfigurationPartCollection { Configuration };
         }
         set
         {

@@ -161,8 +161,7 @@ namespace BriviNex.EasyOpc.UA.Connectivity
             unchecked {
                 // Only the endpoint is hashed here. Derived types combine this value with their
                 // own fields.
-                var hashCode = EndpointDescriptor.GetHashCode();
-                return hashCode;
+                return EndpointDescriptor.GetHashCode();
             }
         }
 

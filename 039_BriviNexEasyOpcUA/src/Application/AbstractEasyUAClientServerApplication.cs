@@ -933,8 +933,7 @@ namespace BriviNex.EasyOpc.UA.Application
                 var registrationRecord = new UAApplicationRecordDataType(applicationElement);
                 // This call records the new id in ApplicationState and keeps the record as the
                 // current one.
-                var applicationId = InternalRegisterToGds(gdsEndpointDescriptor, registrationRecord);
-                return applicationId;
+                return InternalRegisterToGds(gdsEndpointDescriptor, registrationRecord);
             }
         }
 
@@ -1806,8 +1805,7 @@ namespace BriviNex.EasyOpc.UA.Application
                 // entry.
                 if (ApplicationState.TryGetApplicationId(gdsEndpointDescriptor.UrlString, out var applicationId))
                 {
-                    UANodeId newApplicationId = InternalUpdateGdsRegistration(gdsEndpointDescriptor, applicationElement, applicationId, false);
-                    return newApplicationId;
+                    return InternalUpdateGdsRegistration(gdsEndpointDescriptor, applicationElement, applicationId, false);
                 }
 
                 TraceSource.TraceInformation("Updating GDS registration {0}: not found", gdsEndpointDescriptor);
@@ -1993,8 +1991,7 @@ namespace BriviNex.EasyOpc.UA.Application
 
             // Zero failures give null, one gives that exception, and several are combined into an
             // aggregate. A failed sub-id does not stop the others from being revoked.
-            Exception result = ExceptionUtilities.NoneOrSingleOrAggregate(exceptionList);
-            return result;
+            return ExceptionUtilities.NoneOrSingleOrAggregate(exceptionList);
         }
 
         /// <summary>
@@ -2127,8 +2124,7 @@ namespace BriviNex.EasyOpc.UA.Application
                     GlobalDiscoveryClient.UpdateApplication(gdsEndpointDescriptor, oldApplicationRecord);
                     // Remember it as the current good record.
                     SetCurrentApplicationRecord(oldApplicationRecord);
-                    var applicationId = oldApplicationRecord.ApplicationId;
-                    return applicationId;
+                    return oldApplicationRecord.ApplicationId;
                 }
                 catch (UAException exception)
                 {

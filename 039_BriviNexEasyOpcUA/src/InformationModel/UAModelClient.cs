@@ -79,15 +79,13 @@ namespace BriviNex.EasyOpc.UA.InformationModel
         public static UAModelClient CreateWithServerModel()
         {
             // ReSharper disable once NotDisposedResource
-            var result = new UAModelClient(new UAClientReadOnlyModelProvider());
-            return result;
+            return new UAModelClient(new UAClientReadOnlyModelProvider());
         }
 
         [NotNull]
         private static object CreateNode([NotNull] Type nodeType)
         {
-            var result = Activator.CreateInstance(nodeType);
-            return result;
+            return Activator.CreateInstance(nodeType);
         }
 
         [NotNull]
@@ -224,8 +222,7 @@ namespace BriviNex.EasyOpc.UA.InformationModel
 
             // With a Model present, typeof(object) is always replaced inside MakeNode; it only
             // fills the required argument.
-            var result = GetNode(modelNodeDescriptor, typeof(object));
-            return result;
+            return GetNode(modelNodeDescriptor, typeof(object));
         }
 
         /// <summary>
@@ -284,8 +281,7 @@ namespace BriviNex.EasyOpc.UA.InformationModel
 
             // The cast throws InvalidCastException when an earlier call cached a node of a
             // different type for this descriptor, or when Model returns a type that is not TNode.
-            var result = (TNode) GetNode(modelNodeDescriptor, typeof(TNode));
-            return result;
+            return (TNode) GetNode(modelNodeDescriptor, typeof(TNode));
         }
 
         /// <summary>
@@ -584,8 +580,7 @@ namespace BriviNex.EasyOpc.UA.InformationModel
                 nodeType = Model.GetNodeType(modelNodeDescriptor);
             // Activator.CreateInstance needs a public parameterless constructor on the type;
             // without one it throws, and the exception reaches the GetNode caller.
-            var result = CreateNode(nodeType);
-            return result;
+            return CreateNode(nodeType);
         }
 
         /// <summary>

@@ -12,8 +12,7 @@ public partial class SimulatedEasyUAClient
 	{
 		get
 		{
-			var instance = new SimulatedEasyUAClient();
-			return instance;
+			return new SimulatedEasyUAClient();
 		}
 	}
 

@@ -489,8 +489,7 @@ public partial class SimulatedEasyUAClient
 	[NotNull]
 	private SimulatedEasyUAClient DeepClone()
 	{
-		var newObject = new SimulatedEasyUAClient(this);
-		return newObject;
+		return new SimulatedEasyUAClient(this);
 	}
 
 	// Discovery helpers -------------------------------------------------------

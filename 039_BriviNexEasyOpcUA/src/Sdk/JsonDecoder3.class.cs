@@ -944,8 +944,7 @@ namespace BriviNex.EasyOpc.UA.Sdk
                 var value = optimized ? token.Where(pair => !JsonDecoderUtilities.OptimizedExtensionObjectFieldNameSet.Contains(pair.Key)).ToDictionary(pair => pair.Key, pair => pair.Value) : token;
 
                 StructureDescription structureDescription = dataTypeSchemaHeader?.FindStructureDataType(typeId.GetInnerOrNullNodeId());
-                var convertedValue = ConvertDictionaryToStructureCustomData(value, fieldName, dataTypeSchemaHeader, structureDescription, typeId, jsonEncodingType, relaxed);
-                return convertedValue;
+                return ConvertDictionaryToStructureCustomData(value, fieldName, dataTypeSchemaHeader, structureDescription, typeId, jsonEncodingType, relaxed);
             }
 
             if (this.GetField(fieldName) is string tokenAsString)
@@ -982,8 +981,7 @@ namespace BriviNex.EasyOpc.UA.Sdk
                 if (token is null)
                     return Variant.Null;
                 var structureCustomData = ConvertDictionaryToStructureCustomData(token, fieldName, dataTypeSchemaHeader, structureDescription, dataTypeId, jsonEncodingType, relaxed);
-                var variant = CreateLossyVariant(structureCustomData, fieldName);
-                return variant;
+                return CreateLossyVariant(structureCustomData, fieldName);
             }
             catch (Exception exception) when (JsonDecoderUtilities.IsExpectedException(exception))
             {

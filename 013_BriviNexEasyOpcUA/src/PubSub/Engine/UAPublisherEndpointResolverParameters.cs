@@ -166,8 +166,7 @@ public class UAPublisherEndpointResolverParameters : PeriodicResolverParameters,
             // Only the base hash is used; PubSubConfigurationAccessMethod is left out of the hash.
             // Instances that are equal still hash equally, but instances that differ only in the
             // access method collide.
-            var result = base.GetHashCode();
-            return result;
+            return base.GetHashCode();
         }
     }
 

@@ -370,8 +370,7 @@ public static class UAInternalUtilities
             // The element type is chosen by the caller's function, so the same routine serves
             // conversion in either direction.
             var newElementType = newArrayElementTypeFunction(oldArray, convertingBack);
-            var newArray = oldArray.CreateNewFromTemplate(newElementType);
-            return newArray;
+            return oldArray.CreateNewFromTemplate(newElementType);
         }
 
         #endregion

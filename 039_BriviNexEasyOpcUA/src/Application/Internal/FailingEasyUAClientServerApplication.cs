@@ -770,8 +770,7 @@ public class FailingEasyUAClientServerApplication : DisposableObject, IEasyUACli
         // The factory is invoked anew on every failure, so each thrown exception gets its own
         // inner exception instance rather than sharing one object across calls and threads.
         // Whatever the factory throws propagates in place of the intended exception.
-        var result = _createInnerExceptionFunction();
-        return result;
+        return _createInnerExceptionFunction();
     }
     #endregion
 

@@ -164,8 +164,7 @@ internal abstract class UADataTypeDictionaryResolver<TDataTypeDictionaryEntry>
 
         // The provider's result, success or failure, is returned unchanged without adding resolver
         // context.
-        var result = _dataTypeDictionaryProvider.GetDataTypeDictionaryFromDataTypeDictionaryId(dataTypeDictionaryId);
-        return result;
+        return _dataTypeDictionaryProvider.GetDataTypeDictionaryFromDataTypeDictionaryId(dataTypeDictionaryId);
     }
 
     [NotNull]

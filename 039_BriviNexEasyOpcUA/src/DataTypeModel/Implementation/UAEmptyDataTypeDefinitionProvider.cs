@@ -66,8 +66,7 @@ internal sealed class UAEmptyDataTypeDefinitionProvider : IUADataTypeDefinitionP
     {
         // The result array has exactly one failure per requested identifier; an empty list gives
         // an empty array.
-        var result = ArrayUtilities.Repeat(ValueResult.Failure<TValue>(NotSupportedException), count);
-        return result;
+        return ArrayUtilities.Repeat(ValueResult.Failure<TValue>(NotSupportedException), count);
     }
 
     #endregion

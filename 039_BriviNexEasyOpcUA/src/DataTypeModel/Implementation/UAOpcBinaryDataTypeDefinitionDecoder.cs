@@ -54,8 +54,7 @@ internal sealed class UAOpcBinaryDataTypeDefinitionDecoder : UADataTypeDefinitio
 
     protected override ValueResult<GenericData> DecodeStructureField(UAStructureFieldInfo structureFieldInfo, bool allowSubtyping, int nestingLevel, BinaryDecoder decoder)
     {
-        var valueResult = base.DecodeStructureField(structureFieldInfo, allowSubtyping, nestingLevel, decoder);
-        return valueResult;
+        return base.DecodeStructureField(structureFieldInfo, allowSubtyping, nestingLevel, decoder);
     }
 
     protected override ValueResult<GenericData> DecodeStructureWithOptionalFields(string fieldName,

@@ -46,8 +46,7 @@ internal sealed class UAOpcBinaryDataTypeDefinitionEncoder : UADataTypeDefinitio
 
     protected override OperationResult EncodeStructureField(UAStructureTypeInfo structureTypeInfo, UAStructureFieldInfo structureFieldInfo, GenericData genericData, int nestingLevel, BinaryEncoder encoder)
     {
-        var operationResult = base.EncodeStructureField(structureTypeInfo, structureFieldInfo, genericData, nestingLevel, encoder);
-        return operationResult;
+        return base.EncodeStructureField(structureTypeInfo, structureFieldInfo, genericData, nestingLevel, encoder);
     }
 
     /// <summary>

@@ -207,8 +207,7 @@ public sealed class EasyUAClientComplexData
 		var actualDataTypeIdList = ((object[])dataTypeIdList).Cast<UAModelNodeDescriptor>().ToList();
 		// The extension returns its results as an object array so that COM receives a plain
 		// SAFEARRAY of result objects, one per requested ID.
-		object[] resultArray = IEasyUAClientComplexDataExtension.ResolveDataTypes(this, actualDataTypeIdList, (UAQualifiedName)encodingName);
-		return resultArray;
+		return IEasyUAClientComplexDataExtension.ResolveDataTypes(this, actualDataTypeIdList, (UAQualifiedName)encodingName);
 	}
 
 	// ................................................................................................................

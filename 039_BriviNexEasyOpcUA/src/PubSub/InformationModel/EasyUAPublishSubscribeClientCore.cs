@@ -139,8 +139,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.InformationModel
                 }
                 var netNamespaceTable = new NamespaceTable(namespaceTableResult.Value);
                 var converter = new UAMemoryConverter(namespaceTableResult.Value);
-                var netCompatible = UAPubSubConnectionElementUtilities.CreateFrom(pubSubConnectionDataType, converter, netNamespaceTable);
-                return netCompatible;
+                return UAPubSubConnectionElementUtilities.CreateFrom(pubSubConnectionDataType, converter, netNamespaceTable);
             }
             else
             {
@@ -368,8 +367,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.InformationModel
                 }
                 var netNamespaceTable = new NamespaceTable(namespaceTableResult.Value);
                 var converter = new UAMemoryConverter(namespaceTableResult.Value);
-                var netCompatible = UAWriterGroupElementUtilities.CreateFrom(writerGroupDataType, converter, netNamespaceTable);
-                return netCompatible;
+                return UAWriterGroupElementUtilities.CreateFrom(writerGroupDataType, converter, netNamespaceTable);
             }
             else
             {

@@ -443,8 +443,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.InformationModel
                 }
             }
 
-            var names = operationResult.Value;
-            return names;
+            return operationResult.Value;
         }
 
         [NotNull]
@@ -564,8 +563,7 @@ namespace BriviNex.EasyOpc.UA.PubSub.InformationModel
                 }
             }
 
-            var names = operationResult.Value;
-            return names;
+            return operationResult.Value;
         }
 
         [NotNull]

@@ -187,8 +187,7 @@ internal static class BinaryDecoderExtension
             }
             else
             {
-                var dimensions = new long[] { length };
-                return dimensions;
+                return new long[] { length };
             }
         }
         else
@@ -253,8 +252,7 @@ internal static class BinaryDecoderExtension
         }
 
         {
-            var arrayDimensions = arrayDimensionsRead.Select(i => (long)i).ToArray();
-            return arrayDimensions;
+            return arrayDimensionsRead.Select(i => (long)i).ToArray();
         }
     }
 

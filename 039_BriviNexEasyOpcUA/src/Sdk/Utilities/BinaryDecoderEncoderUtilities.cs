@@ -50,8 +50,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.Utilities
             {
                 // Each value widens from uint to long before the checked multiply, so only a
                 // product beyond long.MaxValue overflows.
-                var numberOfElements = arrayDimensions.Aggregate(1L, (accumulator, value) => checked(accumulator * unchecked((long)value)));
-                return numberOfElements;
+                return arrayDimensions.Aggregate(1L, (accumulator, value) => checked(accumulator * unchecked((long)value)));
             }
             catch (OverflowException exception)
             {

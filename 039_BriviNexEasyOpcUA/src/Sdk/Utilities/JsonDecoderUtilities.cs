@@ -1278,8 +1278,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.Utilities
             {
                 var result1 = IsScalar(token, builtInType, true, false, jsonEncodingType, flatTopLevel, rawMode, recognizedBuiltInTypeList, relaxed);
                 var result2 = IsArray(token, builtInType, jsonEncodingType, flatTopLevel, rawMode, recognizedBuiltInTypeList, relaxed, out arrayRank);
-                var result = SignUtilities.Max(result1, result2);
-                return result;
+                return SignUtilities.Max(result1, result2);
             }
             else
             {
@@ -1289,8 +1288,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.Utilities
                 // not used.
                 var result1 = IsAnyScalar(token, recognizedBuiltInTypeList, true, false, jsonEncodingType, flatTopLevel, rawMode, false, out bestBuiltInType);
                 var result2 = IsAnyArray(token, recognizedBuiltInTypeList, jsonEncodingType, flatTopLevel, rawMode, relaxed, out bestBuiltInType, out arrayRank);
-                var result = SignUtilities.Max(result1, result2);
-                return result;
+                return SignUtilities.Max(result1, result2);
             }
         }
 

@@ -53,8 +53,7 @@ namespace BriviNex.EasyOpc.UA.Services.Implementation
         {
             // Pulls only from the local queue; the base pull method is bypassed, so the inner
             // object's own queue is never drained here.
-            var result = _serverConditionChangedEnqueuer.PullMultiple(maximumCount, millisecondsTimeout);
-            return result;
+            return _serverConditionChangedEnqueuer.PullMultiple(maximumCount, millisecondsTimeout);
         }
 
         protected override void InnerClientConnectionMonitoringOnServerConditionChanged(object sender, EasyUAServerConditionChangedEventArgs eventNotificationEventArgs)

@@ -113,8 +113,7 @@ internal class UAOwnCertificateInfo : PkiCertificateInfo
     {
         // Clone must return this derived type, so that the hidden display properties and their
         // metadata survive copying.
-        var result = DeepClone();
-        return result;
+        return DeepClone();
     }
 
     [NotNull]

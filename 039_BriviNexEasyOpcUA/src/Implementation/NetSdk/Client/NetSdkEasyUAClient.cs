@@ -749,8 +749,7 @@ internal sealed class NetSdkEasyUAClient : FinalizableDisposableObject,
     [NotNull]
     private EasyUAMonitoredItemArguments InternalGetMonitoredItemArguments(int handle)
     {
-        var result = new EasyUAMonitoredItemArguments(ClientEngine.GetMonitoredItemEntry(this, handle).MonitoredItemArguments);
-        return result;
+        return new EasyUAMonitoredItemArguments(ClientEngine.GetMonitoredItemEntry(this, handle).MonitoredItemArguments);
     }
 
     private bool InternalIsKnownMonitoredItemSubscriptionHandle(int handle)

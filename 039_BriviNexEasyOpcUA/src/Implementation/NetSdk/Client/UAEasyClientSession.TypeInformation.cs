@@ -684,7 +684,6 @@ internal sealed partial class UAEasyClientSession
             exceptionMessage += " Additional information: " + additionalDetail;
         }
 
-        var exception = new EasyUAEngineException(exceptionMessage).SetErrorId("BriviNex.{B3893FEE}");
-        return exception;
+        return new EasyUAEngineException(exceptionMessage).SetErrorId("BriviNex.{B3893FEE}");
     }
 }

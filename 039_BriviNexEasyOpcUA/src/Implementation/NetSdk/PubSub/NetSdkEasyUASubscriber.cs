@@ -530,8 +530,7 @@ public sealed class NetSdkEasyUASubscriber
         }
 
         PubSubConnection pubSubConnection = pubSubSmartConnection.PubSubConnection;
-        IReadOnlyList<PublisherStateChangedEventArgs> stateNotOperationalEventArguments = provider.GetConnectionPublisherStateNotOperationalEventArgsList(pubSubConnection.Data);
-        return stateNotOperationalEventArguments;
+        return provider.GetConnectionPublisherStateNotOperationalEventArgsList(pubSubConnection.Data);
     }
 
     [NotNull]

@@ -377,8 +377,7 @@ public class UAPubSubMemoryConfiguration : UAAbstractPubSubConfiguration, IUAPub
         Always.RequiresNotNull(publishedDataSetName);
 
         // Find the data set, recursively if necessary
-        var uaPublishedDataSet = FindPublishedDataSetData(publishedDataSetName, dataSetFolderPath);
-        return uaPublishedDataSet;
+        return FindPublishedDataSetData(publishedDataSetName, dataSetFolderPath);
     }
 
     /// <summary>

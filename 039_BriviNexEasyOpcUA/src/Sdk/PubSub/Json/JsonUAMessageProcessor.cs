@@ -88,8 +88,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Json
         [NotNull]
         protected virtual JsonUAMessageParser CreateJsonNetworkMessageParser()
         {
-            var result = new JsonUAMessageParser { MessageParsingParameters = this.MessageParsingParameters };
-            return result;
+            return new JsonUAMessageParser { MessageParsingParameters = this.MessageParsingParameters };
         }
 
         [NotNull]

@@ -106,8 +106,7 @@ namespace BriviNex.EasyOpc.UA.Services.ComTypes.Implementation
             if (e != null)
             {
                 // The vector is built from the typed array once it is known to be non-null.
-                var result = new ElasticVector(e);
-                return result;
+                return new ElasticVector(e);
             }
             else
                 return null;

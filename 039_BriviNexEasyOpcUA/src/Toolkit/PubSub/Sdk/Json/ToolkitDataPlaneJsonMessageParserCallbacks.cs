@@ -43,8 +43,7 @@ internal class ToolkitDataPlaneJsonMessageParserCallbacks : IJsonMessageParserCa
         {
             // In capture mode field values are not parsed, although metadata and discovery bodies
             // still are.
-            var result = !CaptureMode;
-            return result;
+            return !CaptureMode;
         }
     }
 
@@ -81,8 +80,7 @@ internal class ToolkitDataPlaneJsonMessageParserCallbacks : IJsonMessageParserCa
     public bool AcceptDataSetWriterId(object? publisherId, Guid dataSetClassId, ushort dataSetWriterId)
     {
         // A configured writer id of 0 accepts any writer id.
-        var result = DataSetReaderData.DataSetWriterId == 0 || dataSetWriterId == DataSetReaderData.DataSetWriterId;
-        return result;
+        return DataSetReaderData.DataSetWriterId == 0 || dataSetWriterId == DataSetReaderData.DataSetWriterId;
     }
 
     /// <inheritdoc/>
@@ -148,15 +146,13 @@ internal class ToolkitDataPlaneJsonMessageParserCallbacks : IJsonMessageParserCa
     {
         // The configured masks are converted through int into the parser's own flag enums, which
         // must keep the same bit layout.
-        var result = (DataSetFieldContentMask)(int) DataSetReaderData.DataSetFieldContentMask;
-        return result;
+        return (DataSetFieldContentMask)(int) DataSetReaderData.DataSetFieldContentMask;
     }
 
     /// <inheritdoc/>
     public JsonDataSetMessageContentMask GetDataSetMessageContentMask(object? publisherId, Guid dataSetClassId)
     {
-        var result = (JsonDataSetMessageContentMask)(int) JsonDataSetReaderMessageData.DataSetMessageContentMask;
-        return result;
+        return (JsonDataSetMessageContentMask)(int) JsonDataSetReaderMessageData.DataSetMessageContentMask;
     }
 
     /// <inheritdoc/>
@@ -173,8 +169,7 @@ internal class ToolkitDataPlaneJsonMessageParserCallbacks : IJsonMessageParserCa
     /// <inheritdoc/>
     public JsonNetworkMessageContentMask GetNetworkMessageContentMask()
     {
-        var result = (JsonNetworkMessageContentMask)(int)JsonDataSetReaderMessageData.NetworkMessageContentMask;
-        return result;
+        return (JsonNetworkMessageContentMask)(int)JsonDataSetReaderMessageData.NetworkMessageContentMask;
     }
 
     /// <inheritdoc/>
