@@ -60,7 +60,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub
             Always.RequiresNotNull(pubSubLocators, nameof(pubSubLocators));
             // This always fails with code 25001, so any caller relying on this default receives no
             // metadata. Derived classes override the method to supply it.
-            return ValueResult.Failure<DataSetMetaDataType>(new UAEngineException(25001,
+            return ValueResult.Failure<DataSetMetaDataType>(new UAEngineException(UAPubSubEngineErrorCodes.NetworkMessageDataSetMetaDataNotSupported,
                 "The default NetworkMessage processor does not support obtaining DataSetMetaData."));
         }
 

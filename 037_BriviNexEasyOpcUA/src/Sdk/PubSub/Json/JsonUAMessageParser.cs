@@ -547,7 +547,7 @@ public class JsonUAMessageParser
         // Check if array
         if (jsonTextReader.TokenType != JsonToken.StartArray)
         {
-            var exception = new UAEngineException(23213, "When parsing network message array, " +
+            var exception = new UAEngineException(UAPubSubEngineErrorCodes.JsonNetworkMessageStartArrayExpected, "When parsing network message array, " +
                 "the OPC UA PubSub JSON message parser expected '[' (start of array), " +
                 $"but encountered a token of type '{jsonTextReader.TokenType}' instead.");
             return new[]
@@ -590,7 +590,7 @@ public class JsonUAMessageParser
         // Check for end of array
         if (jsonTextReader.TokenType != JsonToken.EndArray)
         {
-            var exception = new UAEngineException(23214, "When parsing network message array, " +
+            var exception = new UAEngineException(UAPubSubEngineErrorCodes.JsonNetworkMessageEndArrayExpected, "When parsing network message array, " +
                 "the OPC UA PubSub JSON message parser expected ']' (end of array), " +
                 $"but encountered a token of type '{jsonTextReader.TokenType}' instead.");
             resultList.Add(ValueResult.Failure<(JsonMessageRejectionReasons, JsonUAMessage?, object?)>(
@@ -619,7 +619,7 @@ public class JsonUAMessageParser
         // absent.
         if (messageId is null)
         {
-            var exception = new UAEngineException(23212, "The OPC UA PubSub JSON message is missing a mandatory MessageId value " +
+            var exception = new UAEngineException(UAPubSubEngineErrorCodes.JsonMessageIdMissing, "The OPC UA PubSub JSON message is missing a mandatory MessageId value " +
                 "in the OPC UA PubSub JSON message parser.");
             return ValueResult.Failure<(JsonMessageRejectionReasons, JsonUAMessage?, object?)>(
                 MessageParser.AddMessageDetails(exception, tickReceived, dateTimeOffsetReceived, origin));
@@ -667,7 +667,7 @@ public class JsonUAMessageParser
             // 23210.
             default:
             {
-                var exception = new UAEngineException(23210, "The OPC UA PubSub JSON message with message ID " + messageId +
+                var exception = new UAEngineException(UAPubSubEngineErrorCodes.JsonMessageTypeUnknown, "The OPC UA PubSub JSON message with message ID " + messageId +
                     $" specifies an unknown message type \"{messageType}\" in the OPC UA PubSub JSON message parser.");
                 return ValueResult.Failure<(JsonMessageRejectionReasons, JsonUAMessage?, object?)>(
                     AddMessageDetails(exception, tickReceived, dateTimeOffsetReceived, origin));
@@ -973,7 +973,7 @@ public class JsonUAMessageParser
             messageArray = messages as List<object?>; // Cast
             if (messageArray == null)
             {
-                var exception = new UAEngineException(23203, "The OPC UA PubSub JSON message parser " +
+                var exception = new UAEngineException(UAPubSubEngineErrorCodes.JsonDataMessageMessagesArrayExpected, "The OPC UA PubSub JSON message parser " +
                     "expected an array for the " + "Messages" + " field of data message with message ID " +
                     messageId + ".");
                 return ValueResult.Failure<(JsonMessageRejectionReasons, JsonUAMessage?, object?)>(
@@ -1173,7 +1173,7 @@ public class JsonUAMessageParser
                 // If it had to be there, then this cannot proceed..
                 if (MessageParsingParameters.RequireDataSetMetadata)
                 {
-                    var exception = new UAEngineException(23204, "Metadata " +
+                    var exception = new UAEngineException(UAPubSubEngineErrorCodes.JsonDataSetMetadataRequired, "Metadata " +
                         $"(major version {metaDataVersionMajorVersion}, minor version {metaDataVersionMinorVersion}) " +
                         "is required but not available in the OPC UA PubSub JSON message parser.", obtainDataSetMetaDataResult.Exception);
                     return ValueResult.Failure<(JsonDataSetMessage, DataSetFieldsData)>(
@@ -1194,7 +1194,7 @@ public class JsonUAMessageParser
             // a bare number or an array as the payload.
             if (fieldNames is null)
             {
-                var exception = new UAEngineException(23205, "The OPC UA PubSub JSON message parser " +
+                var exception = new UAEngineException(UAPubSubEngineErrorCodes.JsonDataSetDataObjectExpected, "The OPC UA PubSub JSON message parser " +
                     "expected an object for the dataset data message.");
                 return ValueResult.Failure<(JsonDataSetMessage, DataSetFieldsData)>(
                     AddMessageDetails(exception, tickReceived, dateTimeOffsetReceived, origin, messageId, publisherId, dataSetClassId,
@@ -1454,7 +1454,7 @@ public class JsonUAMessageParser
                     {
                         // Strict conformance - this is not OK 
                         var result = ValueResult.Failure<(JsonDataSetMessage, DataSetFieldsData?)>(
-                            MessageParser.AddMessageDetails(new UAEngineException(23211,
+                            MessageParser.AddMessageDetails(new UAEngineException(UAPubSubEngineErrorCodes.JsonDataSetWriterIdStringInvalid,
                                 $"In the OPC UA PubSub JSON message parser, the {nameof(JsonDataSetMessage.DataSetWriterId)} field " +
                                 $"is a string, and it has an invalid value \"{value}\"" +
                                 " that cannot be converted to a UInt16."),
@@ -1509,7 +1509,7 @@ public class JsonUAMessageParser
             : new ConfigurationVersionDataType();
         if (metaDataVersion is null && !MessageParsingParameters.AutoRecognizeMessageFormat)
         {
-            var exception = new UAEngineException(23206,
+            var exception = new UAEngineException(UAPubSubEngineErrorCodes.JsonDataMetaDataVersionMissing,
                 "In the OPC UA PubSub JSON message parser, the " +
                 "MetaDataVersion" + " structure is missing.");
             return ValueResult.Failure<(JsonDataSetMessage, DataSetFieldsData?)>(
@@ -1551,7 +1551,7 @@ public class JsonUAMessageParser
             {
                 if (!JsonDataSetMessageTypeUtilities.TryParseJson(messageType, out jsonDataSetMessageType))
                 {
-                    var exception = new UAEngineException(23206,
+                    var exception = new UAEngineException(UAPubSubEngineErrorCodes.JsonDataMetaDataVersionMissing,
                         "In the OPC UA PubSub JSON message parser, the " +
                         $"{"MessageType"} (for the dataset) has an invalid value, \"{messageType}\".");
                     return ValueResult.Failure<(JsonDataSetMessage, DataSetFieldsData?)>(
@@ -1587,7 +1587,7 @@ public class JsonUAMessageParser
         var payloadField = jsonDecoder3.GetField("Payload");
         if (payloadField == null)
         {
-            var exception = new UAEngineException(23207,
+            var exception = new UAEngineException(UAPubSubEngineErrorCodes.JsonDataSetMessagePayloadMissing,
                 "In the OPC UA PubSub JSON message parser, the " +
                 $"{"Payload"} field is missing from the DataSetMessage.");
             return ValueResult.Failure<(JsonDataSetMessage, DataSetFieldsData?)>(
@@ -1742,7 +1742,7 @@ public class JsonUAMessageParser
         // Check if array
         if (jsonTextReader.TokenType != JsonToken.StartArray)
         {
-            var exception = new UAEngineException(23208, "When parsing dataset or dataset data message array, " +
+            var exception = new UAEngineException(UAPubSubEngineErrorCodes.JsonDataSetOrDataSetDataMessageStartArrayExpected, "When parsing dataset or dataset data message array, " +
                 "the OPC UA PubSub JSON message parser expected '[' (start of array), " +
                 $"but encountered a token of type '{jsonTextReader.TokenType}' instead.");
             return ValueResult.Failure<List<(JsonDataSetMessage dataSetMessage, DataSetFieldsData dataSetFieldsData)>>(
@@ -1809,7 +1809,7 @@ public class JsonUAMessageParser
         // Check for end of array
         if (jsonTextReader.TokenType != JsonToken.EndArray)
         {
-            var exception = new UAEngineException(23209, $"When parsing dataset or dataset data message array, " +
+            var exception = new UAEngineException(UAPubSubEngineErrorCodes.JsonDataSetOrDataSetDataMessageEndArrayExpected, $"When parsing dataset or dataset data message array, " +
                 "the OPC UA PubSub JSON message parser expected ']' (end of array), " +
                 $"but encountered a token of type '{jsonTextReader.TokenType}' instead.");
             return ValueResult.Failure<List<(JsonDataSetMessage dataSetMessage, DataSetFieldsData dataSetFieldsData)>>(
@@ -1913,7 +1913,7 @@ public class JsonUAMessageParser
         // A negative best count means every hypothesis was disqualified by at least one field.
         if (bestCount < 0)
         {
-            var exception = new UAEngineException(23201,
+            var exception = new UAEngineException(UAPubSubEngineErrorCodes.JsonDataFieldFormatRecognitionFailed,
                 "Cannot recognize data fields format in OPC UA PubSub JSON message parser.");
             return ValueResult.Failure<(JsonDataSetFieldContentType, JsonEncodingType)>(
                 AddMessageDetails(exception, tickReceived, dateTimeOffsetReceived, origin, messageId, publisherId, dataSetClassId, dataSetWriterId, sequenceNumber, dataSetWriterName, jsonDataSetMessageType));

@@ -72,14 +72,14 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Json
             // code instead of being written as empty.
             if (messageId == null)
                 return OperationResult.Failure(new UAEngineException(
-                    24201,
+                    UAPubSubEngineErrorCodes.JsonMessageIdNull,
                     "The MessageId value is mandatory and therefore cannot be null in the OPC UA PubSub JSON message formatter."));
             jsonEncoder.WriteString("MessageId", messageId, innerIndentation);
 
             string? messageType = jsonUAMessage.MessageType;
             if (messageType == null)
                 return OperationResult.Failure(new UAEngineException(
-                    24202,
+                    UAPubSubEngineErrorCodes.JsonMessageTypeNull,
                     "The MessageType value is mandatory and therefore cannot be null in the OPC UA PubSub JSON message formatter."));
             jsonEncoder.WriteString("MessageType", messageType, innerIndentation);
 

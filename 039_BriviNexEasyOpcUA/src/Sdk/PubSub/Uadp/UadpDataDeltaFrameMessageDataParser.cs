@@ -68,7 +68,7 @@ internal class UadpDataDeltaFrameMessageDataParser : UadpDataSetMessageParser
                     // later value overwrite the earlier one.
                     if (dataValues.ContainsKey(index))
                     {
-                        return ValueResult.Failure<DataSetFieldsData>(new UAEngineException(23128, $"The message uses field index {index} more than once in UADP data delta frame message parser."));
+                        return ValueResult.Failure<DataSetFieldsData>(new UAEngineException(UAPubSubEngineErrorCodes.UadpFieldIndexDuplicated, $"The message uses field index {index} more than once in UADP data delta frame message parser."));
                     }
 
                     dataValues[index] = dataValueValueResult.Value;

@@ -55,7 +55,7 @@ internal class UadpDataKeyFrameMessageDataParser : UadpDataSetMessageParser
                 // 65535 fields fails and is not truncated.
                 if (fieldCountInt > ushort.MaxValue)
                 {
-                    return ValueResult.Failure<DataSetFieldsData>(new UAEngineException(23129, $"Count of Fields in DataSetMetaData ({fieldCountInt}) exceeds the maximum in UADP data key frame message parser."));
+                    return ValueResult.Failure<DataSetFieldsData>(new UAEngineException(UAPubSubEngineErrorCodes.UadpParserFieldCountMaximumExceeded, $"Count of Fields in DataSetMetaData ({fieldCountInt}) exceeds the maximum in UADP data key frame message parser."));
                 }
 
                 fieldCount = (ushort) fieldCountInt;

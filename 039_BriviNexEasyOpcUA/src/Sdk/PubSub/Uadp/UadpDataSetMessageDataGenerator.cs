@@ -200,7 +200,7 @@ internal class UadpDataSetMessageDataGenerator : DataSetMessageGenerator
         if (count > countMaximum)
         {
             return ValueResult.Failure<byte[]>(
-                new UAEngineException(26103,
+                new UAEngineException(UAPubSubEngineErrorCodes.UadpGeneratorFieldCountMaximumExceeded,
                     $"The number of data fields ({count}) in the UADP dataset message generator exceeds the maximum ({countMaximum})."));
         }
 
@@ -286,7 +286,7 @@ internal class UadpDataSetMessageDataGenerator : DataSetMessageGenerator
             if (!pullDataResult.HasValue)
                 return ValueResult.Failure<(byte, DateTime, ushort, StatusCode, byte[], DataValue[], bool
                 )>(
-                    new UAEngineException(26104,
+                    new UAEngineException(UAPubSubEngineErrorCodes.UadpPullDataMessageFailure,
                         "The UADP dataset message generator failed pulling data for a message."));
 
             var dataFields = pullDataResult.Value.DataFields;

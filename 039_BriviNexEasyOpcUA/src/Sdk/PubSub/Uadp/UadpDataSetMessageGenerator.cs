@@ -294,7 +294,7 @@ internal class UadpDataSetMessageGenerator : UadpMessagePayloadGenerator
 				}
 				else if (classId != commonClassId)
 				{
-					this.FormatFailure(OperationResult.Failure(new UAEngineException(26105,
+					this.FormatFailure(OperationResult.Failure(new UAEngineException(UAPubSubEngineErrorCodes.UadpDataSetClassIdConflict,
 						$"The UADP DataSet Payload generator cannot generate a network message with network message number {networkMessageNumber}, because (among {count} elements) there are dataset message elements with at least two different dataset class IDs: {commonClassId} and {classId}.\r\n" +
 						$"This affects the UADP network message generator for publisher ID {UAPubSubUtilities.FormatInternalPublisherId(uadpNetworkMessageGenerator.NetworkMessageGeneratorCallbacks.PublisherId)} and writer group {uadpNetworkMessageGenerator.UadpNetworkMessageGeneratorCallbacks.WriterGroupId}.")));
 					return;
@@ -445,7 +445,7 @@ internal class UadpDataSetMessageGenerator : UadpMessagePayloadGenerator
 					// longer payload cannot be chunked.
 					if (messageLengthWithPadding > uint.MaxValue)
 					{
-						this.FormatFailure(OperationResult.Failure(new UAEngineException(26106,
+						this.FormatFailure(OperationResult.Failure(new UAEngineException(UAPubSubEngineErrorCodes.UadpChunkedPayloadSizeMaximumExceeded,
 							"NetworkMessage payload too long for chunking in UADP DataSet Payload generator.\r\n" +
 #pragma warning disable CA1305 // Specify IFormatProvider
 							$"This affects the UADP network message generator for publisher ID {UAPubSubUtilities.FormatInternalPublisherId(uadpNetworkMessageGenerator.NetworkMessageGeneratorCallbacks.PublisherId)}, writer group {uadpNetworkMessageGenerator.UadpNetworkMessageGeneratorCallbacks.WriterGroupId} and dataset writer ID {dataSetMessageElement.DataSetMessage.DataSetWriterId}.")));
@@ -469,7 +469,7 @@ internal class UadpDataSetMessageGenerator : UadpMessagePayloadGenerator
 					// and the loop below would never end, so the message is dropped.
 					if (this.UadpDataSetMessageGeneratorCallbacks.MaxNetworkMessageSize <= overheadSizeWithPadding)
 					{
-						this.FormatFailure(OperationResult.Failure(new UAEngineException(26107,
+						this.FormatFailure(OperationResult.Failure(new UAEngineException(UAPubSubEngineErrorCodes.UadpChunkedEnvelopeSizeTooLong,
 #pragma warning disable CA1305 // Specify IFormatProvider
 							$"Cannot chunk the message in UADP DataSet Payload generator, because the maximum network message size ({this.UadpDataSetMessageGeneratorCallbacks.MaxNetworkMessageSize}) is shorter than or equal to the chunked envelope size ({overheadSizeWithPadding}).\r\n" +
 							$"This affects the UADP network message generator for publisher ID {UAPubSubUtilities.FormatInternalPublisherId(uadpNetworkMessageGenerator.NetworkMessageGeneratorCallbacks.PublisherId)}, writer group {uadpNetworkMessageGenerator.UadpNetworkMessageGeneratorCallbacks.WriterGroupId} and dataset writer ID {dataSetMessageElement.DataSetMessage.DataSetWriterId}.")));
@@ -549,7 +549,7 @@ internal class UadpDataSetMessageGenerator : UadpMessagePayloadGenerator
 						// that follow share the current number until a split.
 						if (!availableNetworkMessageNumberEnumerator.MoveNext())
 						{
-							this.FormatFailure(OperationResult.Failure(new UAEngineException(26108,
+							this.FormatFailure(OperationResult.Failure(new UAEngineException(UAPubSubEngineErrorCodes.UadpNetworkMessageNumbersExhausted,
 								"Available network message numbers exhausted in UADP DataSet Payload generator.\r\n" +
 								$"This affects the UADP network message generator for publisher ID {UAPubSubUtilities.FormatInternalPublisherId(uadpNetworkMessageGenerator.NetworkMessageGeneratorCallbacks.PublisherId)} and writer group {uadpNetworkMessageGenerator.UadpNetworkMessageGeneratorCallbacks.WriterGroupId}.")));
 							availableNetworkMessageNumbersExhausted = true;

@@ -69,7 +69,7 @@ internal abstract class UadpDataSetMessageParser : MessageParser
         default:
             // Unknown flags give a failed result here and are not thrown, so the caller sees them
             // as a decoding failure.
-            return ValueResult.Failure<Opc.Ua.DataValue>(new UAEngineException(23130, $"Unknown field encoding flags ({encodingFlags}) in UADP DataSetMessage parser."));
+            return ValueResult.Failure<Opc.Ua.DataValue>(new UAEngineException(UAPubSubEngineErrorCodes.UadpEncodingFlagsUnknown, $"Unknown field encoding flags ({encodingFlags}) in UADP DataSetMessage parser."));
         }
 
         if (result == null)

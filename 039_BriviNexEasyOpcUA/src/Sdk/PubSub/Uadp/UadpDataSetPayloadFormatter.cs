@@ -164,7 +164,7 @@ internal class UadpDataSetPayloadFormatter : MessageFormatter
             {
                 // Each size entry takes two bytes, so the table alone must fit in a 16-bit length.
                 if (uadpDataSetMessageElementCount * 2 > 65535)
-                    return OperationResult.Failure(new UAEngineException(24115, $"There are {uadpDataSetMessageElementCount} dataset messages, and their sizes are included in the UADP DataSet Payload, leaving no room for actual DataSetMessages content."));
+                    return OperationResult.Failure(new UAEngineException(UAPubSubEngineErrorCodes.UadpDataSetPayloadNoRoom, $"There are {uadpDataSetMessageElementCount} dataset messages, and their sizes are included in the UADP DataSet Payload, leaving no room for actual DataSetMessages content."));
 
                 startPositionOfSizes = stream.Position;
                 // Skip enough room, we will fill in the values later
@@ -199,9 +199,9 @@ internal class UadpDataSetPayloadFormatter : MessageFormatter
                 {
                     // Verify consistency between dataset / payload offsets
                     if (offsetInNetworkMessage < 0)
-                        return OperationResult.Failure(new UAEngineException(24116, $"Cannot position dataset message #{index} with dataset offset {dataSetOffset}, because the offset in the network message is unknown in UADP dataset payload formatter."));
+                        return OperationResult.Failure(new UAEngineException(UAPubSubEngineErrorCodes.UadpOffsetInNetworkMessageUnknown, $"Cannot position dataset message #{index} with dataset offset {dataSetOffset}, because the offset in the network message is unknown in UADP dataset payload formatter."));
                     if (dataSetOffset < offsetInNetworkMessage)
-                        return OperationResult.Failure(new UAEngineException(24117, $"The dataset offset {dataSetOffset} of dataset message #{index} is less than the payload offset {offsetInNetworkMessage} in UADP dataset payload formatter."));
+                        return OperationResult.Failure(new UAEngineException(UAPubSubEngineErrorCodes.UadpDataSetOffsetLessThanPayloadOffset, $"The dataset offset {dataSetOffset} of dataset message #{index} is less than the payload offset {offsetInNetworkMessage} in UADP dataset payload formatter."));
 
                     // Seek forward if we don't already stand there
                     elementOffset = dataSetOffset - offsetInNetworkMessage + initialStreamPosition;
@@ -232,7 +232,7 @@ internal class UadpDataSetPayloadFormatter : MessageFormatter
                 if (dataSetMessageSize != 0)
                 {
                     if (elementSize > dataSetMessageSize)
-                        return OperationResult.Failure(new UAEngineException(24118, $"The dataset message #{index} has a true size of {elementSize} bytes, overrunning its configured size {dataSetMessageSize} in UADP dataset payload formatter."));
+                        return OperationResult.Failure(new UAEngineException(UAPubSubEngineErrorCodes.UadpDataSetMessageSizeOverrun, $"The dataset message #{index} has a true size of {elementSize} bytes, overrunning its configured size {dataSetMessageSize} in UADP dataset payload formatter."));
                     
                     if (elementSize < dataSetMessageSize)
                     {
@@ -255,7 +255,7 @@ internal class UadpDataSetPayloadFormatter : MessageFormatter
                         if (elementOffsets[otherIndex] != 0 && elementSizes[otherIndex] != 0 &&
                             Int64Range.CreateFromSize(elementOffsets[otherIndex], elementSizes[otherIndex]).Overlaps(elementOffsetRange))
                         {
-                            int messageCode = 24119;
+                            int messageCode = UAPubSubEngineErrorCodes.UadpDataSetMessageOverlap;
                             string hint = "None.";
 
                             var uadpDataSetMessageElement1 = uadpDataSetMessageElementList[index];
@@ -271,17 +271,17 @@ internal class UadpDataSetPayloadFormatter : MessageFormatter
                                 uadpDataSetMessageElementList[otherIndex].DataSetMessage.DataSetMessageType == 2 &&
                                 uadpDataSetMessageElementList[index].DataSetMessage.DataSetMessageType == 2)
                             {
-                                messageCode = 24120;
+                                messageCode = UAPubSubEngineErrorCodes.UadpDataSetMessageOverlapHintEventWithOffset;
                                 hint = "An event dataset producing more than one dataset per publishing interval may be configured with a non-zero dataset offset.";
                             }
                             else if (dataSetOffset2 != 0 && dataSetOffset1 != 0)
                             {
-                                messageCode = 24121;
+                                messageCode = UAPubSubEngineErrorCodes.UadpDataSetMessageOverlapHintConflictingOffsets;
                                 hint = "Conflicting dataset offsets (and/or sizes) might be configured for two different dataset writers.";
                             }
                             else if (dataSetOffset2 != 0 && dataSetOffset1 == 0 || (dataSetOffset2 == 0 && dataSetOffset1 != 0))
                             {
-                                messageCode = 24122;
+                                messageCode = UAPubSubEngineErrorCodes.UadpDataSetMessageOverlapHintPartialOffsets;
                                 hint = "One dataset writer is configured with non-zero dataset offset, while the other is configured with a zero dataset offset.";
                             }
 
@@ -307,7 +307,7 @@ internal class UadpDataSetPayloadFormatter : MessageFormatter
                     // Checked here, after writing, because sizes are only known once every message
                     // is formatted.
                     if (elementSize > UInt16.MaxValue)
-                        return OperationResult.Failure(new UAEngineException(24123, $"The dataset message #{index} has a size of {elementSize} bytes, exceeding the limit ({UInt16.MaxValue}) for payloads with included sizes in UADP dataset payload formatter."));
+                        return OperationResult.Failure(new UAEngineException(UAPubSubEngineErrorCodes.UadpDataSetMessageIncludedSizeExceeded, $"The dataset message #{index} has a size of {elementSize} bytes, exceeding the limit ({UInt16.MaxValue}) for payloads with included sizes in UADP dataset payload formatter."));
                     binaryEncoder.WriteUInt16(string.Empty, (ushort) elementSize);
                 }
 

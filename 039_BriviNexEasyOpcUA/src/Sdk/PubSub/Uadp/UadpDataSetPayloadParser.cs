@@ -220,7 +220,7 @@ internal class UadpDataSetPayloadParser : MessageParser
                     if (size == 0)
                     {
                         return ValueResult.Failure<IReadOnlyList<(UadpDataSetMessageRejectionReasons Reason, UadpDataSetMessage? Message, object? Info)>>(
-                            new UAEngineException(23132, $"Size of DataSetMessage (for message index {index} out of {count}) is 0 in UADP DataSetMessage payload."));
+                            new UAEngineException(UAPubSubEngineErrorCodes.UadpDataSetMessageSizeZero, $"Size of DataSetMessage (for message index {index} out of {count}) is 0 in UADP DataSetMessage payload."));
                     }
                     sizes[index] = size;
                     totalSize += size;
@@ -229,7 +229,7 @@ internal class UadpDataSetPayloadParser : MessageParser
                 if (totalSize > maximumTotalSize)
                 {
                     return ValueResult.Failure<IReadOnlyList<(UadpDataSetMessageRejectionReasons Reason, UadpDataSetMessage? Message, object? Info)>>(
-                        new UAEngineException(23133, $"Total size ({totalSize}) of the ({count}) data set messages exceeds the maximum ({maximumTotalSize}) in UADP DataSetMessage payload."));
+                        new UAEngineException(UAPubSubEngineErrorCodes.UadpTotalDataSetMessagesSizeMaximumExceeded, $"Total size ({totalSize}) of the ({count}) data set messages exceeds the maximum ({maximumTotalSize}) in UADP DataSetMessage payload."));
                 }
             }
 
@@ -304,7 +304,7 @@ internal class UadpDataSetPayloadParser : MessageParser
                     if (position < 0)
                     {
                         return ValueResult.Failure<IReadOnlyList<(UadpDataSetMessageRejectionReasons Reason, UadpDataSetMessage? Message, object? Info)>>(
-                            new UAEngineException(23137, $"The data set offset ({dataSetOffset}) for data set writer Id {dataSetWriterId} (at index {index}) specifies a position before the beginning of the UADP DataSetMessage payload ({offsetInNetworkMessage - startPosition})."));
+                            new UAEngineException(UAPubSubEngineErrorCodes.UadpDataSetOffsetBeforeBegin, $"The data set offset ({dataSetOffset}) for data set writer Id {dataSetWriterId} (at index {index}) specifies a position before the beginning of the UADP DataSetMessage payload ({offsetInNetworkMessage - startPosition})."));
                     }
 
                     // The end check is possible only on seekable streams, where Length is
@@ -315,7 +315,7 @@ internal class UadpDataSetPayloadParser : MessageParser
                         if (streamPosition >= stream.Length)
                         {
                             return ValueResult.Failure<IReadOnlyList<(UadpDataSetMessageRejectionReasons Reason, UadpDataSetMessage? Message, object? Info)>>(
-                                new UAEngineException(23138, $"The data set offset ({dataSetOffset}) for data set writer Id {dataSetWriterId} (at index {index}) specifies a position after the end of the UADP DataSetMessage payload stream."));
+                                new UAEngineException(UAPubSubEngineErrorCodes.UadpDataSetOffsetAfterEnd, $"The data set offset ({dataSetOffset}) for data set writer Id {dataSetWriterId} (at index {index}) specifies a position after the end of the UADP DataSetMessage payload stream."));
                         }
                     }
 

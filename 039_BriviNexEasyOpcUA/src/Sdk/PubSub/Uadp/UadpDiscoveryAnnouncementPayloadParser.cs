@@ -44,7 +44,7 @@ internal class UadpDiscoveryAnnouncementPayloadParser : MessageParser
             switch (announcementType)
             {
                 case announcementTypeReserved:
-                    return ValueResult.Failure<UadpDiscoveryAnnouncementMessage>(new UAEngineException(23144, $"Reserved announcement type ({announcementType}) in UADP discovery announcement header."));
+                    return ValueResult.Failure<UadpDiscoveryAnnouncementMessage>(new UAEngineException(UAPubSubEngineErrorCodes.UadpAnnouncementTypeReserved, $"Reserved announcement type ({announcementType}) in UADP discovery announcement header."));
                 case announcementTypePublisherEndpoints:
                     // The cast to the collection type relies on the decoder returning an
                     // EndpointDescription array.
@@ -68,7 +68,7 @@ internal class UadpDiscoveryAnnouncementPayloadParser : MessageParser
                     // of pairing them up partially.
                     if (statusCodes.Count != dataSetWriterIds.Count)
                     {
-                        return ValueResult.Failure<UadpDiscoveryAnnouncementMessage>(new UAEngineException(23134, $"The size of the StatusCodes array ({statusCodes.Count}) does not match the size of the DataSetWriterIds array ({dataSetWriterIds.Count}) in UADP DataSetWriter configuration message."));
+                        return ValueResult.Failure<UadpDiscoveryAnnouncementMessage>(new UAEngineException(UAPubSubEngineErrorCodes.UadpParserStatusCodesSizeMismatch, $"The size of the StatusCodes array ({statusCodes.Count}) does not match the size of the DataSetWriterIds array ({dataSetWriterIds.Count}) in UADP DataSetWriter configuration message."));
                     }
                     return ValueResult.Success<UadpDiscoveryAnnouncementMessage>(
                         new UadpDataSetWriterConfigurationAnnouncementMessage(sequenceNumber, dataSetWriterIds, dataSetWriterConfiguration, statusCodes)
@@ -121,7 +121,7 @@ internal class UadpDiscoveryAnnouncementPayloadParser : MessageParser
                                 new UadpOpcUAApplicationInformationAnnouncementMessage(sequenceNumber, applicationInformationType, isCyclic, stateStatus, nextReportTime, timestamp)
                             );
                         default:
-                            return ValueResult.Failure<UadpDiscoveryAnnouncementMessage>(new UAEngineException(23141, $"Unknown application information type ({applicationInformationType}) in UADP OPC UA Application information announcement message."));
+                            return ValueResult.Failure<UadpDiscoveryAnnouncementMessage>(new UAEngineException(UAPubSubEngineErrorCodes.UadpApplicationInformationAnnouncementApplicationInformationTypeUnknown, $"Unknown application information type ({applicationInformationType}) in UADP OPC UA Application information announcement message."));
                     }
                 default:
                     // Unknown types can be passed through as a bare header message with only the
@@ -130,7 +130,7 @@ internal class UadpDiscoveryAnnouncementPayloadParser : MessageParser
                     {
                         return ValueResult.Success(new UadpDiscoveryAnnouncementMessage(announcementType, sequenceNumber));
                     }
-                    return ValueResult.Failure<UadpDiscoveryAnnouncementMessage>(new UAEngineException(23135, $"Unknown announcement type ({announcementType}) in UADP discovery announcement header."));
+                    return ValueResult.Failure<UadpDiscoveryAnnouncementMessage>(new UAEngineException(UAPubSubEngineErrorCodes.UadpAnnouncementTypeUnknown, $"Unknown announcement type ({announcementType}) in UADP discovery announcement header."));
             }
         }
         catch(Exception exception) when (BinaryDecoderUtilities.IsExpectedException(exception))

@@ -92,7 +92,7 @@ internal class UadpDiscoveryProbePayloadParser : MessageParser
                                 new UadpPublisherInformationProbeMessage(informationType, transportProfileUris, includeWriterGroups, includeWriterGroupDataSetWriters)
                             );
                         default:
-                            return ValueResult.Failure<UadpDiscoveryProbeMessage>(new UAEngineException(23140, $"Unknown information type ({informationType}) in UADP Publisher information probe message."));
+                            return ValueResult.Failure<UadpDiscoveryProbeMessage>(new UAEngineException(UAPubSubEngineErrorCodes.UadpPublisherInformationProbeInformationTypeUnknown, $"Unknown information type ({informationType}) in UADP Publisher information probe message."));
                     }
                 // Find applications probes have no body fields.
                 case probeTypeFindApplications:
@@ -100,7 +100,7 @@ internal class UadpDiscoveryProbePayloadParser : MessageParser
                         new UadpFindApplicationsProbeMessage()
                     );
                 default:
-                    return ValueResult.Failure<UadpDiscoveryProbeMessage>(new UAEngineException(23139, $"Unknown probe type ({probeType}) in UADP discovery probe header."));
+                    return ValueResult.Failure<UadpDiscoveryProbeMessage>(new UAEngineException(UAPubSubEngineErrorCodes.UadpProbeTypeUnknown, $"Unknown probe type ({probeType}) in UADP discovery probe header."));
             }
         }
         catch(Exception exception) when (BinaryDecoderUtilities.IsExpectedException(exception))

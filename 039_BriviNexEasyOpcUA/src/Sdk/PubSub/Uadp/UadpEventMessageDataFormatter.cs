@@ -22,7 +22,7 @@ internal class UadpEventMessageDataFormatter : UadpDataSetMessageDataFormatter
             int fieldCount = dataValueByIndices.Count;
             // The count is written as UInt16, so more than 65535 fields cannot be represented.
             if (fieldCount > UInt16.MaxValue)
-                return ValueResult.Failure<DataSetFieldsData>(new UAEngineException(24124, $"Count of dataset fields ({fieldCount}) exceeds the maximum in UADP event message formatter."));
+                return ValueResult.Failure<DataSetFieldsData>(new UAEngineException(UAPubSubEngineErrorCodes.UadpEventFieldCountMaximumExceeded, $"Count of dataset fields ({fieldCount}) exceeds the maximum in UADP event message formatter."));
 
             binaryEncoder.WriteUInt16(string.Empty, (ushort)fieldCount);
 

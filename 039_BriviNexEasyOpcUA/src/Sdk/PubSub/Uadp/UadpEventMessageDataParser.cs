@@ -33,7 +33,7 @@ internal class UadpEventMessageDataParser : UadpDataSetMessageParser
         if (encodingFlags != 0)
         {
             return ValueResult.Failure<DataSetFieldsData>(
-                new UAEngineException(23136, $"Invalid encoding flags ({encodingFlags}) in UADP event message."));
+                new UAEngineException(UAPubSubEngineErrorCodes.UadpEncodingFlagsInvalid, $"Invalid encoding flags ({encodingFlags}) in UADP event message."));
         }
 
         var binaryDecoder = new BinaryDecoder(stream, ServiceMessageContext, false);

@@ -583,7 +583,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
                         // A chunk carries exactly one writer ID, as a bare UInt16 with no count
                         // byte.
                         if (dataSetWriterIdCount != 1)
-                            return OperationResult.Failure(new UAEngineException(24101, $"Cannot format UADP Chunked NetworkMessage Payload Header, because there are {dataSetWriterIdCount} dataset writer IDs. There must be precisely one."));
+                            return OperationResult.Failure(new UAEngineException(UAPubSubEngineErrorCodes.UadpChunkedNotOneDataSetWriterId, $"Cannot format UADP Chunked NetworkMessage Payload Header, because there are {dataSetWriterIdCount} dataset writer IDs. There must be precisely one."));
 
                         encoder.WriteUInt16(null, dataSetWriterId);
                     }
@@ -595,14 +595,14 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
                             var dataSetWriterIds = uadpNetworkMessage.DataSetWriterIds;
 
                             if (dataSetWriterIdCount == 0)
-                                return OperationResult.Failure(new UAEngineException(24102, "Cannot format UADP DataSet Payload Header, because there must be at least one DataSetMessage in the UADP NetworkMessage with DataSetMessage payload."));
+                                return OperationResult.Failure(new UAEngineException(UAPubSubEngineErrorCodes.UadpDataSetWriterIdCountZero, "Cannot format UADP DataSet Payload Header, because there must be at least one DataSetMessage in the UADP NetworkMessage with DataSetMessage payload."));
 
                             // The count is written as a single byte, so 255 is the largest value
                             // that can be written.
                             const int maximumCount = 255; // Because it if stored in one byte
 
                             if (dataSetWriterIdCount > maximumCount)
-                                return OperationResult.Failure(new UAEngineException(24103, $"Cannot format UADP DataSet Payload Header, because there are too many ({dataSetWriterIdCount}) dataset writer IDs. The maximum number is {maximumCount}."));
+                                return OperationResult.Failure(new UAEngineException(UAPubSubEngineErrorCodes.UadpDataSetWriterIdCountMaximumExceeded, $"Cannot format UADP DataSet Payload Header, because there are too many ({dataSetWriterIdCount}) dataset writer IDs. The maximum number is {maximumCount}."));
 
                             encoder.WriteByte(null, (byte)dataSetWriterIdCount);
 
@@ -616,7 +616,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
                         // Discovery types are not encoded with a PayloadHeader, so they fail here
                         // even though the size computation allows them.
                         default:
-                            return OperationResult.Failure(new UAEngineException(24104, $"Cannot format UADP NetworkMessage PayloadHeader due to unknown network message type ({networkMessageType})."));
+                            return OperationResult.Failure(new UAEngineException(UAPubSubEngineErrorCodes.UadpFormatterNetworkMessageTypeUnknown, $"Cannot format UADP NetworkMessage PayloadHeader due to unknown network message type ({networkMessageType})."));
                         }
                     }
                 }
@@ -638,7 +638,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
                 {
                     var promotedFields = uadpNetworkMessage.PromotedFields;
                     if (promotedFields == null)
-                        return OperationResult.Failure(new UAEngineException(24125, "Cannot format UADP DataSet Payload Header, because promoted fields are missing."));
+                        return OperationResult.Failure(new UAEngineException(UAPubSubEngineErrorCodes.UadpPromotedFieldsMissing, "Cannot format UADP DataSet Payload Header, because promoted fields are missing."));
 
                     // Size of PromotedFields Field
                     ushort promotedFieldsSize = 0;
@@ -658,7 +658,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
                     // Example: fields encoding to 70000 bytes fail here, since the prefix is a
                     // UInt16. The oversize bytes have already been written to the stream.
                     if (promotedFieldsSizeLong > 65535)
-                        return OperationResult.Failure(new UAEngineException(24126,
+                        return OperationResult.Failure(new UAEngineException(UAPubSubEngineErrorCodes.UadpPromotedFieldsMaximumSizeExceeded,
                             $"Cannot format UADP DataSet Payload Header, because the size of encoded promoted fields ({promotedFieldsSizeLong}) exceeds the maximum ({ushort.MaxValue})."));
 
                     promotedFieldsSize = (ushort)promotedFieldsSizeLong;
@@ -704,7 +704,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
                             // 100 bytes encrypting to 116 gives a footer of 16.
                             var securityFooterSize = encryptedSizeFunction.Invoke(payloadSize) - payloadSize;
                             if (securityFooterSize > int.MaxValue)
-                                return ValueResult.Failure(new UAEngineException(24105, $"SecurityFooterSize ({securityFooterSize}) is greater then the internal maximum in UADP NetworkMessage formatter."));
+                                return ValueResult.Failure(new UAEngineException(UAPubSubEngineErrorCodes.UadpSecurityFooterSizeInternalMaximumExceeded, $"SecurityFooterSize ({securityFooterSize}) is greater then the internal maximum in UADP NetworkMessage formatter."));
 
                             securityFooterSizeSpecified = (int)securityFooterSize;
                         }
@@ -751,12 +751,12 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
                         // securityMethods is set exactly when signing or encrypting.
                         var token = securityMethods.SecurityToken;
                         if (token.Length != 4)
-                            return ValueResult.Failure(new UAEngineException(24106, $"Invalid size of security token ({token.Length} bytes) in UADP NetworkMessage formatter."));
+                            return ValueResult.Failure(new UAEngineException(UAPubSubEngineErrorCodes.UadpSecurityTokenSizeInvalid, $"Invalid size of security token ({token.Length} bytes) in UADP NetworkMessage formatter."));
 
                         securityTokenId = BitConverterUtilities.ToUInt32(token, 0, false);
                         // A token ID of 0 is rejected as an invalid IntegerId.
                         if (securityTokenId == 0)
-                            return ValueResult.Failure(new UAEngineException(24107, "SecurityTokenId must not be 0 in UADP NetworkMessage formatter (0 is not valid for an IntegerId)."));
+                            return ValueResult.Failure(new UAEngineException(UAPubSubEngineErrorCodes.UadpFormatterSecurityTokenIdZero, "SecurityTokenId must not be 0 in UADP NetworkMessage formatter (0 is not valid for an IntegerId)."));
 
                         messageNonce = securityMethods.CreateMessageNonceFunction.Invoke();
                         messageNonceLength = messageNonce.Length;
@@ -765,7 +765,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
                     // The length is a single byte, so the check must happen before the nonce bytes
                     // are written.
                     if (messageNonceLength > 255)
-                        return ValueResult.Failure(new UAEngineException(24108, $"NonceLength ({messageNonceLength}) is greater then the protocol maximum in UADP NetworkMessage formatter."));
+                        return ValueResult.Failure(new UAEngineException(UAPubSubEngineErrorCodes.UadpNonceLengthMaximumExceeded, $"NonceLength ({messageNonceLength}) is greater then the protocol maximum in UADP NetworkMessage formatter."));
                     encoder.WriteByte(null, (byte)messageNonceLength);
                     for (var i = 0; i < messageNonceLength; i++)
                     {
@@ -775,7 +775,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
                     // The footer size is written as UInt16. It was bounded only by int.MaxValue
                     // above.
                     if (securityFooterSizeSpecified > 65535) // Must fit uint16
-                        return ValueResult.Failure(new UAEngineException(24109, $"SecurityFooterSize ({securityFooterSizeSpecified}) is greater then the protocol maximum in UADP NetworkMessage formatter."));
+                        return ValueResult.Failure(new UAEngineException(UAPubSubEngineErrorCodes.UadpSecurityFooterSizeProtocolMaximumExceeded, $"SecurityFooterSize ({securityFooterSizeSpecified}) is greater then the protocol maximum in UADP NetworkMessage formatter."));
                     if (securityFooterEnabled)
                     {
                         encoder.WriteUInt16(null, (ushort)securityFooterSizeSpecified);
@@ -787,7 +787,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
                 {
                     var encryptingFunction = securityMethods.EncryptingFunction;
                     if (encryptingFunction == null)
-                        return ValueResult.Failure<byte[]>(new UAEngineException(24110, "No encrypting function is defined for data encryption in UADP NetworkMessage formatter."));
+                        return ValueResult.Failure<byte[]>(new UAEngineException(UAPubSubEngineErrorCodes.UadpEncryptingFunctionNotDefined, "No encrypting function is defined for data encryption in UADP NetworkMessage formatter."));
 
                     using (var inputStream = new MemoryStream(uadpNetworkMessage.Payload, false))
                     {
@@ -814,7 +814,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
                     stream.Seek(payloadOffset, SeekOrigin.Begin);
                     var signingFunction = securityMethods.SigningFunction;
                     if (signingFunction == null)
-                        return ValueResult.Failure<bool>(new UAEngineException(24111, "No signing function is defined in UADP NetworkMessage formatter."));
+                        return ValueResult.Failure<bool>(new UAEngineException(UAPubSubEngineErrorCodes.UadpFormatterSigningFunctionNotDefined, "No signing function is defined in UADP NetworkMessage formatter."));
                     var signature = signingFunction(stream);
 
                     // Go back to the end of the stream

@@ -159,7 +159,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
                         // rejection.
                         default:
                             return ValueResult.Failure<(UadpNetworkMessageRejectionReasons rejectionReasons,
-                                UadpNetworkMessage message, object details)>(AddMessageDetails(new UAEngineException(23101,
+                                UadpNetworkMessage message, object details)>(AddMessageDetails(new UAEngineException(UAPubSubEngineErrorCodes.UadpPublisherIdTypeUnknown,
                                     $"Unknown PublisherId type ({publisherIdType}) in UADP NetworkMessage parser."),
                                 tickReceived, dateTimeOffsetReceived, origin, decoder.LastFieldName, null,
                                 decoder.LastFieldPosition));
@@ -181,7 +181,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
                     if (groupHeaderEnabled)
                     {
                         return ValueResult.Failure<(UadpNetworkMessageRejectionReasons rejectionReasons,
-                            UadpNetworkMessage message, object details)>(AddMessageDetails(new UAEngineException(23102,
+                            UadpNetworkMessage message, object details)>(AddMessageDetails(new UAEngineException(UAPubSubEngineErrorCodes.UadpGroupHeaderMustNotBeEnabled,
                             $"GroupHeader must not be enabled in the UADP NetworkMessage with UADP discovery probe/announcement payload (network message type {networkMessageType})."),
                             tickReceived, dateTimeOffsetReceived, origin));
                     }
@@ -189,7 +189,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
                     if (payloadHeaderEnabled)
                     {
                         return ValueResult.Failure<(UadpNetworkMessageRejectionReasons rejectionReasons,
-                            UadpNetworkMessage message, object details)>(AddMessageDetails(new UAEngineException(23103,
+                            UadpNetworkMessage message, object details)>(AddMessageDetails(new UAEngineException(UAPubSubEngineErrorCodes.UadpPayloadHeaderMustNotBeEnabled,
                             $"PayloadHeader must not be enabled in the UADP NetworkMessage with UADP discovery probe/announcement payload (network message type {networkMessageType})."),
                             tickReceived, dateTimeOffsetReceived, origin));
                     }
@@ -197,7 +197,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
                     if (!publisherIdEnabled)
                     {
                         return ValueResult.Failure<(UadpNetworkMessageRejectionReasons rejectionReasons,
-                            UadpNetworkMessage message, object details)>(AddMessageDetails(new UAEngineException(23104,
+                            UadpNetworkMessage message, object details)>(AddMessageDetails(new UAEngineException(UAPubSubEngineErrorCodes.UadpPublisherIdMustBeEnabled,
                             $"PublisherId must be enabled in the UADP NetworkMessage with UADP discovery probe/announcement payload (network message type {networkMessageType})."),
                             tickReceived, dateTimeOffsetReceived, origin));
                     }
@@ -205,7 +205,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
                     if (!extendedFlags1Enabled)
                     {
                         return ValueResult.Failure<(UadpNetworkMessageRejectionReasons rejectionReasons,
-                            UadpNetworkMessage message, object details)>(AddMessageDetails(new UAEngineException(23105,
+                            UadpNetworkMessage message, object details)>(AddMessageDetails(new UAEngineException(UAPubSubEngineErrorCodes.UadpExtendedFlags1MustBeEnabled,
                             $"ExtendedFlags1 must be enabled in the UADP NetworkMessage with UADP discovery probe/announcement payload (network message type {networkMessageType})."),
                             tickReceived, dateTimeOffsetReceived, origin));
                     }
@@ -213,7 +213,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
                     if (dataSetClassIdEnabled)
                     {
                         return ValueResult.Failure<(UadpNetworkMessageRejectionReasons rejectionReasons,
-                            UadpNetworkMessage message, object details)>(AddMessageDetails(new UAEngineException(23106,
+                            UadpNetworkMessage message, object details)>(AddMessageDetails(new UAEngineException(UAPubSubEngineErrorCodes.UadpDataSetClassIdMustNotBeEnabled,
                             $"DataSetClassId must not be enabled in the UADP NetworkMessage with UADP discovery probe/announcement payload (network message type {networkMessageType})."),
                             tickReceived, dateTimeOffsetReceived, origin));
                     }
@@ -221,7 +221,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
                     if (timestampEnabled)
                     {
                         return ValueResult.Failure<(UadpNetworkMessageRejectionReasons rejectionReasons,
-                            UadpNetworkMessage message, object details)>(AddMessageDetails(new UAEngineException(23107,
+                            UadpNetworkMessage message, object details)>(AddMessageDetails(new UAEngineException(UAPubSubEngineErrorCodes.UadpTimestampMustNotBeEnabled,
                             $"Timestamp must not be enabled in the UADP NetworkMessage with UADP discovery probe/announcement payload (network message type {networkMessageType})."),
                             tickReceived, dateTimeOffsetReceived, origin));
                     }
@@ -229,7 +229,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
                     if (picoSecondsEnabled)
                     {
                         return ValueResult.Failure<(UadpNetworkMessageRejectionReasons rejectionReasons,
-                            UadpNetworkMessage message, object details)>(AddMessageDetails(new UAEngineException(23108,
+                            UadpNetworkMessage message, object details)>(AddMessageDetails(new UAEngineException(UAPubSubEngineErrorCodes.UadpPicoSecondsMustNotBeEnabled,
                             $"PicoSeconds must not be enabled in the UADP NetworkMessage with UADP discovery probe/announcement payload (network message type {networkMessageType})."),
                             tickReceived, dateTimeOffsetReceived, origin));
                     }
@@ -237,7 +237,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
                     if (!securityHeaderEnabled)
                     {
                         return ValueResult.Failure<(UadpNetworkMessageRejectionReasons rejectionReasons,
-                            UadpNetworkMessage message, object details)>(AddMessageDetails(new UAEngineException(23109,
+                            UadpNetworkMessage message, object details)>(AddMessageDetails(new UAEngineException(UAPubSubEngineErrorCodes.UadpSecurityMustBeEnabled,
                             $"Security (header) must be enabled in the UADP NetworkMessage with UADP discovery probe/announcement payload (network message type {networkMessageType})."),
                             tickReceived, dateTimeOffsetReceived, origin));
                     }
@@ -245,7 +245,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
                     if (!extendedFlags2Enabled)
                     {
                         return ValueResult.Failure<(UadpNetworkMessageRejectionReasons rejectionReasons,
-                            UadpNetworkMessage message, object details)>(AddMessageDetails(new UAEngineException(23110,
+                            UadpNetworkMessage message, object details)>(AddMessageDetails(new UAEngineException(UAPubSubEngineErrorCodes.UadpExtendedFlags2MustBeEnabled,
                             $"ExtendedFlags2 must be enabled in the UADP NetworkMessage with UADP discovery probe/announcement payload (network message type {networkMessageType})."),
                             tickReceived, dateTimeOffsetReceived, origin));
                     }
@@ -255,7 +255,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
                     if (chunkMessageEnabled && networkMessageType == 1)
                     {
                         return ValueResult.Failure<(UadpNetworkMessageRejectionReasons rejectionReasons,
-                            UadpNetworkMessage message, object details)>(AddMessageDetails(new UAEngineException(23111,
+                            UadpNetworkMessage message, object details)>(AddMessageDetails(new UAEngineException(UAPubSubEngineErrorCodes.UadpChunkMessageNotAllowed,
                             "Chunk message is not allowed in the UADP NetworkMessage with UADP discovery probe payload."),
                             tickReceived, dateTimeOffsetReceived, origin));
                     }
@@ -263,7 +263,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
                     if (reservedBit5 || reservedBit6 || reservedBit7)
                     {
                         return ValueResult.Failure<(UadpNetworkMessageRejectionReasons rejectionReasons,
-                            UadpNetworkMessage message, object details)>(AddMessageDetails(new UAEngineException(23112,
+                            UadpNetworkMessage message, object details)>(AddMessageDetails(new UAEngineException(UAPubSubEngineErrorCodes.UadpExtendedFlags2ReservedBitsNotZero,
                             $"ExtendedFlags2 reserved bits must be zero in the UADP NetworkMessage with UADP discovery probe/announcement payload (network message type {networkMessageType})."),
                             tickReceived, dateTimeOffsetReceived, origin));
                     }
@@ -317,7 +317,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
                         if (networkMessageNumber == 0)
                         {
                             return ValueResult.Failure<(UadpNetworkMessageRejectionReasons rejectionReasons,
-                                UadpNetworkMessage message, object details)>(AddMessageDetails(new UAEngineException(23113,
+                                UadpNetworkMessage message, object details)>(AddMessageDetails(new UAEngineException(UAPubSubEngineErrorCodes.UadpNetworkMessageNumberZero,
                                 "NetworkMessageNumber must not be 0 in UADP NetworkMessage parser."), tickReceived,
                                 dateTimeOffsetReceived, origin, publisherId, writerGroupId, sequenceNumber));
                         }
@@ -362,7 +362,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
                                     if (dataSetMessagesEncodedAtSingleByte == 0)
                                     {
                                         return ValueResult.Failure<(UadpNetworkMessageRejectionReasons rejectionReasons,
-                                            UadpNetworkMessage message, object details)>(AddMessageDetails(new UAEngineException(23114,
+                                            UadpNetworkMessage message, object details)>(AddMessageDetails(new UAEngineException(UAPubSubEngineErrorCodes.UadpDataSetMessageCountZero,
                                             "There must be at least one DataSetMessage in the UADP NetworkMessage with DataSetMessage payload (the Count field in the UADP DataSet payload header must not be zero)."),
                                             tickReceived, dateTimeOffsetReceived, origin, publisherId, writerGroupId,
                                             sequenceNumber));
@@ -382,7 +382,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
                                 // Discovery payloads have no payload header, so a header flag
                                 // combined with these types cannot be parsed.
                                 return ValueResult.Failure<(UadpNetworkMessageRejectionReasons rejectionReasons,
-                                    UadpNetworkMessage message, object details)>(AddMessageDetails(new UAEngineException(23143,
+                                    UadpNetworkMessage message, object details)>(AddMessageDetails(new UAEngineException(UAPubSubEngineErrorCodes.UadpPayloadHeaderUnexpected,
                                     $"Cannot parse PayloadHeader in UADP NetworkMessage, because the network message type ({networkMessageType}) has no associated payload header."),
                                     tickReceived, dateTimeOffsetReceived, origin, publisherId, writerGroupId,
                                     sequenceNumber));
@@ -390,7 +390,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
                                 return ValueResult.Failure<(UadpNetworkMessageRejectionReasons rejectionReasons,
                                     UadpNetworkMessage message, object details)>(AddMessageDetails(
                                     new UAEngineException(
-                                        23115,
+                                        UAPubSubEngineErrorCodes.UadpParserNetworkMessageTypeUnknown,
                                         $"Cannot parse PayloadHeader due to unknown network message type ({networkMessageType}) in UADP NetworkMessage."),
                                     tickReceived, dateTimeOffsetReceived, origin, publisherId, writerGroupId,
                                     sequenceNumber));
@@ -434,7 +434,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
                     if (dataSetWriterIds != null && dataSetWriterIds.Length != 1)
                     {
                         return ValueResult.Failure<(UadpNetworkMessageRejectionReasons rejectionReasons,
-                            UadpNetworkMessage message, object details)>(AddMessageDetails(new UAEngineException(23116,
+                            UadpNetworkMessage message, object details)>(AddMessageDetails(new UAEngineException(UAPubSubEngineErrorCodes.UadpPromotedFieldsNotOneDataSetMessage,
                             $"PromotedFields cannot be provided with more than one ({dataSetWriterIds.Length}) DataSetMessage in the UADP NetworkMessage."),
                             tickReceived, dateTimeOffsetReceived, origin, publisherId, writerGroupId, sequenceNumber));
                     }
@@ -481,7 +481,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
                             {
                                 return ValueResult.Failure<(UadpNetworkMessageRejectionReasons rejectionReasons,
                                     UadpNetworkMessage message, object details)>(AddMessageDetails(new UAEngineException(
-                                    23117,
+                                    UAPubSubEngineErrorCodes.UadpFieldMetaDataNull,
                                     "UADP NetworkMessage parser requires that FieldMetaData is not null."),
                                     tickReceived, dateTimeOffsetReceived, origin,
                                     publisherId, writerGroupId, sequenceNumber));
@@ -494,7 +494,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
                                 {
                                     return ValueResult.Failure<(UadpNetworkMessageRejectionReasons rejectionReasons,
                                         UadpNetworkMessage message, object details)>(AddMessageDetails(new UAEngineException(
-                                        23118,
+                                        UAPubSubEngineErrorCodes.UadpPromotedFieldIndexOutOfRange,
                                         $"DataSetMetaData has specified a promoted field with an index ({index}) that is too high in UADP NetworkMessage parser."),
                                         tickReceived, dateTimeOffsetReceived, origin,
                                         publisherId, writerGroupId, sequenceNumber));
@@ -514,7 +514,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
                                 {
                                     return ValueResult.Failure<(UadpNetworkMessageRejectionReasons rejectionReasons,
                                         UadpNetworkMessage message, object details)>(AddMessageDetails(new UAEngineException(
-                                        23119,
+                                        UAPubSubEngineErrorCodes.UadpPromotedFieldsOverrun,
                                         $"PromotedFields overrun (after decoding promoted field with index {index}) in UADP NetworkMessage parser."),
                                         tickReceived, dateTimeOffsetReceived, origin,
                                         publisherId, writerGroupId, sequenceNumber));
@@ -568,7 +568,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
                         {
                             return ValueResult.Failure<(UadpNetworkMessageRejectionReasons rejectionReasons,
                                 UadpNetworkMessage message, object details)>(AddMessageDetails(new UAEngineException(
-                                    23120,
+                                    UAPubSubEngineErrorCodes.UadpParserSecurityTokenIdZero,
                                     "SecurityTokenId must not be 0 in UADP NetworkMessage parser (0 is not valid for an IntegerId), except when bits 1 and 2 of the SecurityFlags are 0."),
                                 tickReceived,
                                 dateTimeOffsetReceived,
@@ -582,7 +582,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
                         {
                             return ValueResult.Failure<(UadpNetworkMessageRejectionReasons rejectionReasons,
                                 UadpNetworkMessage message, object details)>(AddMessageDetails(new UAEngineException(
-                                    23142,
+                                    UAPubSubEngineErrorCodes.UadpParserSecurityTokenIdNotZero,
                                     $"SecurityTokenId is {securityTokenId}, but it must be 0 in UADP NetworkMessage parser when bits 1 and 2 of the SecurityFlags are 0."),
                                 tickReceived,
                                 dateTimeOffsetReceived,
@@ -680,7 +680,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
                         if (!verifySignatureResult.Value)
                         {
                             return ValueResult.Failure<(UadpNetworkMessageRejectionReasons rejectionReasons,
-                                UadpNetworkMessage message, object details)>(AddMessageDetails(new UAEngineException(23121,
+                                UadpNetworkMessage message, object details)>(AddMessageDetails(new UAEngineException(UAPubSubEngineErrorCodes.UadpSignatureIncorrect,
                                     "The UADP NetworkMessage signature is incorrect."), tickReceived,
                                 dateTimeOffsetReceived, origin, publisherId, writerGroupId, sequenceNumber, dataSetWriterId,
                                 securityTokenId));
@@ -706,7 +706,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
                     if (payloadAndSecurityFooterSize < 0)
                     {
                         return ValueResult.Failure<(UadpNetworkMessageRejectionReasons rejectionReasons,
-                            UadpNetworkMessage message, object details)>(AddMessageDetails(new UAEngineException(23122,
+                            UadpNetworkMessage message, object details)>(AddMessageDetails(new UAEngineException(UAPubSubEngineErrorCodes.UadpPayloadAndSecurityFooterSizeNegative,
                                 $"The resulting payload and security footer size is negative ({payloadAndSecurityFooterSize}) in UADP NetworkMessage parser."),
                             tickReceived,
                             dateTimeOffsetReceived,
@@ -748,7 +748,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
                                 if (rawMessageSizeLong < 0)
                                 {
                                     return ValueResult.Failure<(UadpNetworkMessageRejectionReasons rejectionReasons,
-                                        UadpNetworkMessage message, object details)>(AddMessageDetails(new UAEngineException(23123,
+                                        UadpNetworkMessage message, object details)>(AddMessageDetails(new UAEngineException(UAPubSubEngineErrorCodes.UadpPayloadSizeNegative,
                                             $"The resulting payload size is negative ({rawMessageSizeLong}) in UADP NetworkMessage parser."),
                                         tickReceived,
                                         dateTimeOffsetReceived,
@@ -839,13 +839,13 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
             if (messageNonce.Length != receiverSecurityMethods.MessageNonceSize)
             {
                 return ValueResult.Failure<byte[]>(
-                    new UAEngineException(23124,
+                    new UAEngineException(UAPubSubEngineErrorCodes.UadpMessageNonceLengthIncorrect,
                         $"The message nonce length ({messageNonce.Length}) is incorrect (should be {receiverSecurityMethods.MessageNonceSize}) in UADP NetworkMessage parser."));
             }
             var decryptingFunction = receiverSecurityMethods.DecryptingFunction;
             if (decryptingFunction == null)
             {
-                return ValueResult.Failure<byte[]>(new UAEngineException(23125,
+                return ValueResult.Failure<byte[]>(new UAEngineException(UAPubSubEngineErrorCodes.UadpDecryptingFunctionNotDefined,
                     "No decrypting function is defined for data decryption in UADP NetworkMessage parser."));
             }
             byte[] bytes;
@@ -874,14 +874,14 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
             if (longPayloadSize < 0)
             {
                 return ValueResult.Failure<bool>(
-                    new UAEngineException(23126,
+                    new UAEngineException(UAPubSubEngineErrorCodes.UadpNetworkMessageShorterThanSignature,
                         $"The UADP NetworkMessage ({longCount} bytes) is shorter than the signature ({int32SignatureSize} bytes)."));
             }
 
             var signingFunction = securityMethods.SigningFunction;
             if (signingFunction == null)
             {
-                return ValueResult.Failure<bool>(new UAEngineException(23127,
+                return ValueResult.Failure<bool>(new UAEngineException(UAPubSubEngineErrorCodes.UadpParserSigningFunctionNotDefined,
                     "No signing function is defined for signature verification in UADP NetworkMessage parser."));
             }
 

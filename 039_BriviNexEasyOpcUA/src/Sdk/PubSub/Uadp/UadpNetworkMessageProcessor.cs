@@ -694,13 +694,13 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Uadp
                 {
                     // A null ChunkData is rejected, so the stored data array is never null when
                     // lengths are summed later.
-                    return ValueResult.Failure<UadpChunkedMessage>(new UAEngineException(25102,
+                    return ValueResult.Failure<UadpChunkedMessage>(new UAEngineException(UAPubSubEngineErrorCodes.UadpNetworkMessageChunkDataNull,
                         "ChunkData must not be null in chunked NetworkMessage."));
                 }
                 // The chunk must lie within the total size of the message.
                 if (totalSize > int.MaxValue || (ulong)chunkOffset + (ulong)chunkData.Length > totalSize)
                 {
-                    return ValueResult.Failure<UadpChunkedMessage>(new UAEngineException(25102,
+                    return ValueResult.Failure<UadpChunkedMessage>(new UAEngineException(UAPubSubEngineErrorCodes.UadpNetworkMessageChunkDataNull,
                         "ChunkOffset and ChunkData must lie within TotalSize in chunked NetworkMessage."));
                 }
                 // Return result
