@@ -88,7 +88,7 @@ internal class InternalSdkConfigurationProvider : ISdkConfigurationProvider
         // reported as engine error 201.
         ApplicationConfiguration sdkTempApplicationConfiguration = readObject as ApplicationConfiguration;
         if (sdkTempApplicationConfiguration == null)
-            return UAEngineException.Create(201);
+            return UAEngineException.Create(UAClientServerEngineErrorCodes.SdkApplicationConfigurationTypeMismatch);
         // DataContractSerializer does not run the constructor that takes a telemetry context, so
         // the context is set afterwards.
         sdkTempApplicationConfiguration.SetTelemetry(sdkTelemetryContext);
@@ -124,7 +124,7 @@ internal class InternalSdkConfigurationProvider : ISdkConfigurationProvider
         // A null stream means no resource of that name exists in the assembly. That is error 202
         // rather than an exception from the lookup.
         if (stream == null)
-            return UAEngineException.Create(202, null, ResourceName, Assembly);
+            return UAEngineException.Create(UAClientServerEngineErrorCodes.CouldNotRetrieveInternalApplicationConfigurationStream, null, ResourceName, Assembly);
         // The reader and stream are not disposed here and stay open after the configuration has
         // been read.
         System.IO.StreamReader streamReader = new System.IO.StreamReader(stream);

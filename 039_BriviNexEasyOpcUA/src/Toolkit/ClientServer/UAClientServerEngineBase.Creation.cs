@@ -253,7 +253,7 @@ public partial class UAClientServerEngineBase
         // message. Providers that returned a null configuration show an empty message.
         var fullMessage =
             string.Join("\n", configurationProviderExceptionMap.Select(pair => $"{pair.Key} -> {pair.Value?.GetBaseMessage()}"));
-        return UAEngineException.Create(204, null, configurationSourceCount, fullMessage);
+        return UAEngineException.Create(UAClientServerEngineErrorCodes.NoSdkApplicationConfigurationAvailable, null, configurationSourceCount, fullMessage);
     }
 
     [CanBeNull]
