@@ -643,7 +643,7 @@ namespace BriviNex.EasyOpc.UA.Implementation.NetSdk.Server
             if (exception is not null)
             {
                 RaiseAddressSpaceError(new FailureEventArgs(
-                    new UAEngineException(1801,
+                    new UAEngineException(UAServerEngineErrorCodes.CannotResolveServerNodeId,
                         $"Cannot resolve server node Id: {nodeDescriptor.NodeId}.", exception)));
                 return null;
             }
@@ -661,7 +661,7 @@ namespace BriviNex.EasyOpc.UA.Implementation.NetSdk.Server
                     if (exception is not null)
                     {
                         RaiseAddressSpaceError(new FailureEventArgs(
-                            new UAEngineException(1802,
+                            new UAEngineException(UAServerEngineErrorCodes.CannotResolveDataTypeId,
                                 $"Cannot resolve data type Id: {dataVariable.DataTypeId}.", exception)));
 
                         return null;
