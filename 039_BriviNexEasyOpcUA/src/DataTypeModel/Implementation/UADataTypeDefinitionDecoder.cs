@@ -73,7 +73,7 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel.Implementation
 			// Check if we are not exceeding maximum nesting level
 			var maximumNestingLevel = decoder.Context.MaxEncodingNestingLevels;
 			if (nestingLevel > maximumNestingLevel)
-				return ValueResult.Failure<GenericData>(new UAEngineException(12163,
+				return ValueResult.Failure<GenericData>(new UAEngineException(UADataTypeModelErrorCodes.DefinitionDecoderMaximumNestingLevelExceeded,
 					$"Data type definition decoder ({this}) has exceeded the maximum allowed nesting level ({maximumNestingLevel}) when decoding data type \"{dataTypeInfo}\"."));
 
 			// The level is raised before dispatching, so nested fields and array elements are
@@ -138,7 +138,7 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel.Implementation
 					var dataTypeOperationResult = DataTypeSystem.GetDataType(structureFieldInfo.DataTypeInfo);
 					if (!dataTypeOperationResult.Succeeded)
 					{
-						return ValueResult.Failure<GenericData>(new UAEngineException(12174,
+						return ValueResult.Failure<GenericData>(new UAEngineException(UADataTypeModelErrorCodes.DefinitionDecoderCannotGetDataTypeForStructureField,
 							$"Failure getting data type for structure field '{structureFieldInfo}' of data type info \"{structureFieldInfo.DataTypeInfo}\" in data type definition decoder ({this}).",
 							dataTypeOperationResult.Exception));
 					}
@@ -204,7 +204,7 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel.Implementation
 			var dataTypeOperationResult = DataTypeSystem.GetDataType(enumTypeInfo);
 			if (!dataTypeOperationResult.Succeeded)
 			{
-				return ValueResult.Failure<GenericData>(new UAEngineException(12164,
+				return ValueResult.Failure<GenericData>(new UAEngineException(UADataTypeModelErrorCodes.DefinitionDecoderCannotGetDataTypeForEnumType,
 					$"Failure getting data type for enumeration type info \"{enumTypeInfo}\" in data type definition decoder ({this}).",
 					dataTypeOperationResult.Exception));
 			}
@@ -254,14 +254,14 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel.Implementation
 					// or ValidBits array is passed on as null.
 					if (!Relaxed && byteCollection is null)
 					{
-						return ValueResult.Failure<GenericData>(new UAEngineException(12165,
+						return ValueResult.Failure<GenericData>(new UAEngineException(UADataTypeModelErrorCodes.DefinitionDecoderOptionSetValueNull,
 							$"The Value field in an option set with enumeration type \"{enumTypeInfo}\" is null in data type definition decoder ({this})."));
 					}
 
 					var validBitsByteCollection = decoder.ReadByteArray("ValidBits");
 					if (!Relaxed && validBitsByteCollection is null)
 					{
-						return ValueResult.Failure<GenericData>(new UAEngineException(12166,
+						return ValueResult.Failure<GenericData>(new UAEngineException(UADataTypeModelErrorCodes.DefinitionDecoderOptionSetValidBitsNull,
 							$"The ValidBits field in an option set with enumeration type \"{enumTypeInfo}\" is null in data type definition decoder ({this})."));
 					}
 
@@ -269,7 +269,7 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel.Implementation
 					// and pass on, and DecodeOptionSet then returns a structure with no fields.
 					if (validBitsByteCollection?.Count != byteCollection?.Count)
 					{
-						return ValueResult.Failure<GenericData>(new UAEngineException(12167,
+						return ValueResult.Failure<GenericData>(new UAEngineException(UADataTypeModelErrorCodes.DefinitionDecoderOptionSetArraySizesUnequal,
 							$"The sizes of the Value ({byteCollection?.Count}) and ValidBits ({validBitsByteCollection?.Count}) arrays in an option set with enumeration type \"{enumTypeInfo}\" are not equal in data type definition decoder ({this})."));
 					}
 
@@ -279,7 +279,7 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel.Implementation
 
 				default:
 				{
-					return ValueResult.Failure<GenericData>(new UAEngineException(12169,
+					return ValueResult.Failure<GenericData>(new UAEngineException(UADataTypeModelErrorCodes.DefinitionDecoderEnumerationBuiltInTypeInvalid,
 						$"The built-in type '{enumTypeInfo.BuiltInType}' in enumeration type \"{enumTypeInfo}\" is invalid in data type definition decoder ({this})."));
 				}
 			}
@@ -302,7 +302,7 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel.Implementation
 			// is reported as a separate failure.
 			if (!(valueResult.Value is UAGenericObject result))
 			{
-				return ValueResult.Failure<GenericData>(new UAEngineException(12175,
+				return ValueResult.Failure<GenericData>(new UAEngineException(UADataTypeModelErrorCodes.DefinitionDecoderExtensionObjectNotGenericObject,
 					$"Extension object did not convert to generic object in data type definition decoder ({this})."));
 			}
 
@@ -330,7 +330,7 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel.Implementation
 				var bitNumber = uaEnumFieldInfo.Value;
 				if (bitNumber < 0)
 				{
-					return ValueResult.Failure<GenericData>(new UAEngineException(12161,
+					return ValueResult.Failure<GenericData>(new UAEngineException(UADataTypeModelErrorCodes.DefinitionDecoderOptionSetBitNumberNegative,
 						$"The bit number ({bitNumber}) in field '{uaEnumFieldInfo}' of an option set with enumeration type \"{enumTypeInfo}\" is negative in data type definition decoder ({this})."));
 				}
 
@@ -338,7 +338,7 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel.Implementation
 				{
 					if (bitNumber >= validBitsBits.Length)
 					{
-						return ValueResult.Failure<GenericData>(new UAEngineException(12162,
+						return ValueResult.Failure<GenericData>(new UAEngineException(UADataTypeModelErrorCodes.DefinitionDecoderOptionSetBitNumberOutOfRange,
 							$"The bit number ({bitNumber}) in field '{uaEnumFieldInfo}' of an option set with enumeration type \"{enumTypeInfo}\" is out of range ({validBitsBits.Length} bits) in data type definition decoder ({this})."));
 					}
 				}
@@ -375,7 +375,7 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel.Implementation
 			var dataTypeOperationResult = DataTypeSystem.GetDataType<PrimitiveDataType>(simpleTypeInfo);
 			if (!dataTypeOperationResult.Succeeded)
 			{
-				return ValueResult.Failure<GenericData>(new UAEngineException(12170,
+				return ValueResult.Failure<GenericData>(new UAEngineException(UADataTypeModelErrorCodes.DefinitionDecoderCannotGetDataTypeForSimpleType,
 					$"Failure getting data type for simple type info \"{simpleTypeInfo}\" in data type definition decoder ({this}).",
 					dataTypeOperationResult.Exception));
 			}
@@ -388,7 +388,7 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel.Implementation
 			// accepts may appear, and this check runs before anything is read from the stream.
 			if (FixedLayout && !IsAllowedInFixedLayoutForTerminals(builtInType))
 			{
-				return ValueResult.Failure<GenericData>(new UAEngineException(12171,
+				return ValueResult.Failure<GenericData>(new UAEngineException(UADataTypeModelErrorCodes.DefinitionDecoderBuiltInTypeNotAllowedInFixedLayout,
 					$"The simple type info \"{simpleTypeInfo}\" specifies a built-in type '{builtInType}' that is not allowed when fixed layout is used in data type definition decoder ({this})."));
 			}
 
@@ -445,7 +445,7 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel.Implementation
 
 				if (!(operationResult.Value is StructuredData generic))
 				{
-					return ValueResult.Failure<GenericData>(new UAEngineException(12176,
+					return ValueResult.Failure<GenericData>(new UAEngineException(UADataTypeModelErrorCodes.DefinitionDecoderExtensionObjectNotStructuredData,
 						$"Extension object for structure type info \"{structureTypeInfo}\" does not represent structured data in data type definition decoder ({this})."));
 				}
 
@@ -456,7 +456,7 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel.Implementation
 			var dataTypeOperationResult = DataTypeSystem.GetDataType<StructuredDataType>(structureTypeInfo);
 			if (!dataTypeOperationResult.Succeeded)
 			{
-				return ValueResult.Failure<GenericData>(new UAEngineException(12172,
+				return ValueResult.Failure<GenericData>(new UAEngineException(UADataTypeModelErrorCodes.DefinitionDecoderCannotGetDataTypeForStructureType,
 					$"Failure getting data type for structure type info \"{structureTypeInfo}\" in data type definition decoder ({this}).",
 					dataTypeOperationResult.Exception));
 			}
@@ -471,7 +471,7 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel.Implementation
 				// ReSharper disable once RedundantLogicalConditionalExpressionOperand
 				if (!structureTypeInfo.StructureType.HasSubtypedValues() && uaStructureFieldInfo.IsOptional)
 				{
-					return ValueResult.Failure<GenericData>(new UAEngineException(12173,
+					return ValueResult.Failure<GenericData>(new UAEngineException(UADataTypeModelErrorCodes.DefinitionDecoderOptionalStructureFieldInStructure,
 						$"Data type definition decoder ({this}) encountered an optional field '{uaStructureFieldInfo.Name}' which is not allowed in structure type \"{structureTypeInfo}\" without optional fields."));
 				}
 

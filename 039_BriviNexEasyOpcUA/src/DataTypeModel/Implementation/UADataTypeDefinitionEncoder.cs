@@ -79,7 +79,7 @@ where TEncoder: IEncoder
         if (nestingLevel > maxNestingLevel)
         {
             return OperationResult.Failure(
-                new UAEngineException(12181,
+                new UAEngineException(UADataTypeModelErrorCodes.DefinitionEncoderMaximumNestingLevelExceeded,
                     $"Data type definition encoder ({this}) has exceeded the maximum allowed nesting level ({maxNestingLevel}) when encoding data type \"{dataTypeInfo}\"."));
         }
         // The incremented level is passed on to every nested encode, so each level of structure or
@@ -137,7 +137,7 @@ where TEncoder: IEncoder
             if (genericData is null)
             {
                 return OperationResult.Failure(
-                    new UAEngineException(12182,
+                    new UAEngineException(UADataTypeModelErrorCodes.DefinitionEncoderStructureFieldScalarNull,
                         $"Field '{structureFieldInfo}' of a structure with structure type \"{structureTypeInfo}\" is a null scalar in the structured data value in data type definition encoder ({this})."));
             }
             // Encode
@@ -149,7 +149,7 @@ where TEncoder: IEncoder
         if (genericData is not null and not SequenceData)
         {
             return OperationResult.Failure(
-                new UAEngineException(12183,
+                new UAEngineException(UADataTypeModelErrorCodes.DefinitionEncoderStructureFieldArrayDataNotSequence,
                     $"Field '{structureFieldInfo}' of a structure with structure type \"{structureTypeInfo}\" is not sequence data but rather '{genericData.DataTypeKind}' in the structured data value in data type definition encoder ({this})."));
         }
         var sequenceData = (SequenceData?) genericData;
@@ -177,7 +177,7 @@ where TEncoder: IEncoder
 
                 if (elementGenericData is null)
                 {
-                    return new UAEngineException(12184,
+                    return new UAEngineException(UADataTypeModelErrorCodes.DefinitionEncoderArrayElementValueNull,
                         $"Value of array element is null in field '{structureFieldInfo}' of a structure with structure type \"{structureTypeInfo}\" in data type definition encoder ({this}).");
                 }
                 // Array elements are written without a field name; only the containing field is
@@ -213,7 +213,7 @@ where TEncoder: IEncoder
         if (dataTypeInfo is not UAEnumTypeInfo enumTypeInfo)
         {
             return OperationResult.Failure(
-                new UAEngineException(12185,
+                new UAEngineException(UADataTypeModelErrorCodes.DefinitionEncoderEnumerationDataUnexpectedDataTypeInfo,
                     $"Data type info \"{dataTypeInfo}\" is unexpectedly a '{dataTypeInfo.GetType().Name}' for enumeration data in data type definition encoder ({this})."));
         }
 
@@ -228,7 +228,7 @@ where TEncoder: IEncoder
                 if (value < Int32.MinValue || value > Int32.MaxValue)
                 {
                     return OperationResult.Failure(
-                        new UAEngineException(12186,
+                        new UAEngineException(UADataTypeModelErrorCodes.DefinitionEncoderEnumerationDataValueOutOfRange,
                             $"The value ({value}) of enumeration data for data type info \"{dataTypeInfo}\" is outside a valid range in data type definition encoder ({this})."));
                 }
                 encoder.WriteInt32(fieldName, (int) value);
@@ -237,7 +237,7 @@ where TEncoder: IEncoder
             // Only Int32-based enumerations are encoded; every other built-in type fails.
             default:
                 return OperationResult.Failure(
-                    new UAEngineException(12189,
+                    new UAEngineException(UADataTypeModelErrorCodes.DefinitionEncoderEnumerationBuiltInTypeInvalid,
                         $"The built-in type '{enumTypeInfo.BuiltInType}' in enumeration type \"{enumTypeInfo}\" is invalid in data type definition encoder ({this})."));
         }
         #endregion
@@ -289,7 +289,7 @@ where TEncoder: IEncoder
                 break;
             default:
                 return OperationResult.Failure(
-                    new UAEngineException(12187,
+                    new UAEngineException(UADataTypeModelErrorCodes.DefinitionEncoderOptionSetBuiltInTypeInvalid,
                         $"The built-in type '{enumTypeInfo.BuiltInType}' in option set type \"{enumTypeInfo}\" is invalid in data type definition encoder ({this})."));
 
         }
@@ -298,7 +298,7 @@ where TEncoder: IEncoder
         if (maxBitNumber >= maxBitNumberLimit)
         {
             return OperationResult.Failure(
-                new UAEngineException(12188,
+                new UAEngineException(UADataTypeModelErrorCodes.DefinitionEncoderEnumerationBitNumberExceedsLimit,
                     $"The bit number {maxBitNumber} in option set type \"{enumTypeInfo}\" exceeds the bit number limit ({maxBitNumberLimit}) for built-in type '{enumTypeInfo.BuiltInType}' in data type definition encoder ({this})."));
         }
         #endregion
@@ -326,7 +326,7 @@ where TEncoder: IEncoder
             if (bitNumber < 0)
             {
                 return OperationResult.Failure(
-                    new UAEngineException(12190,
+                    new UAEngineException(UADataTypeModelErrorCodes.DefinitionEncoderOptionSetBitNumberNegative,
                         $"The bit number ({bitNumber}) in field '{fieldInfo}' of an option set with enumeration type \"{enumTypeInfo}\" is negative in data type definition encoder ({this})."));
             }
 
@@ -339,19 +339,19 @@ where TEncoder: IEncoder
                 if (fieldData is null)
                 {
                     return OperationResult.Failure(
-                        new UAEngineException(12192,
+                        new UAEngineException(UADataTypeModelErrorCodes.DefinitionEncoderEnumerationFieldDataNull,
                             $"Field '{fieldInfo}' of an option set with enumeration type \"{enumTypeInfo}\" is null in the structured data value in data type definition encoder ({this})."));
                 }
                 if (fieldData is not PrimitiveData fieldPrimitiveData)
                 {
                     return OperationResult.Failure(
-                        new UAEngineException(12193,
+                        new UAEngineException(UADataTypeModelErrorCodes.DefinitionEncoderEnumerationFieldDataNotPrimitive,
                             $"Field '{fieldInfo}' of an option set with enumeration type \"{enumTypeInfo}\" is not primitive data but rather '{fieldData.DataTypeKind}' in the structured data value in data type definition encoder ({this})."));
                 }
                 if (fieldPrimitiveData.Value is not bool fieldValue)
                 {
                     return OperationResult.Failure(
-                        new UAEngineException(12194,
+                        new UAEngineException(UADataTypeModelErrorCodes.DefinitionEncoderEnumerationFieldValueNotBoolean,
                             $"Value of option set field '{fieldInfo}' with enumeration type \"{enumTypeInfo}\" is not Boolean but rather \"{fieldData.GetType().FullName}\" in the structured data value in data type definition encoder ({this})."));
                 }
                 #endregion
@@ -416,7 +416,7 @@ where TEncoder: IEncoder
         if (dataTypeInfo is not UASimpleTypeInfo simpleTypeInfo)
         {
             return OperationResult.Failure(
-                new UAEngineException(12195,
+                new UAEngineException(UADataTypeModelErrorCodes.DefinitionEncoderPrimitiveDataUnexpectedDataTypeInfo,
                     $"Data type info \"{dataTypeInfo}\" is unexpectedly a '{dataTypeInfo.GetType().Name}' for primitive data in data type definition encoder ({this})."));
         }
 
@@ -427,7 +427,7 @@ where TEncoder: IEncoder
         if (this.FixedLayout && !UADataTypeDefinitionDecoderEncoderBase.IsAllowedInFixedLayoutForTerminals(builtInType))
         {
             return OperationResult.Failure(
-                new UAEngineException(12196,
+                new UAEngineException(UADataTypeModelErrorCodes.DefinitionEncoderBuiltInTypeNotAllowedInFixedLayout,
                     $"The simple type info \"{simpleTypeInfo}\" specifies a built-in type '{builtInType}' that is not allowed when fixed layout is used in data type definition encoder ({this})."));
         }
         #endregion
@@ -493,7 +493,7 @@ where TEncoder: IEncoder
             if (structureFieldInfo.IsOptional)
             {
                 return OperationResult.Failure(
-                    new UAEngineException(12197,
+                    new UAEngineException(UADataTypeModelErrorCodes.DefinitionEncoderOptionalStructureFieldInStructure,
                         $"Data type definition encoder ({this}) encountered an optional field '{structureFieldInfo.Name}' which is not allowed in structure type \"{structureTypeInfo}\" (field \"{fieldName}\") without optional fields."));
             }
             // Every declared field must be present in the data. Extra entries in the data that
@@ -501,7 +501,7 @@ where TEncoder: IEncoder
             if (!structuredData.FieldData.TryGetValue(structureFieldInfo.Name, out var structureFieldData))
             {
                 return OperationResult.Failure(
-                    new UAEngineException(12198,
+                    new UAEngineException(UADataTypeModelErrorCodes.DefinitionEncoderStructureFieldNotFound,
                         $"Field '{structureFieldInfo}' of a structure with structure type \"{structureTypeInfo}\" (field \"{fieldName}\") not found in the structured data value in data type definition encoder ({this})."));
             }
             var encodingResult = this.EncodeStructureField(structureTypeInfo, structureFieldInfo, structureFieldData,
@@ -546,7 +546,7 @@ where TEncoder: IEncoder
                     allowSubtyping, nestingLevel, encoder);
             default:
                 return OperationResult.Failure(
-                    new UAEngineException(12199,
+                    new UAEngineException(UADataTypeModelErrorCodes.DefinitionEncoderStructuredDataUnexpectedDataTypeInfo,
                         $"Data type info \"{dataTypeInfo}\" is unexpectedly a '{dataTypeInfo.GetType().Name}' for structured data in data type definition encoder ({this})."));
         }
     }
@@ -592,7 +592,7 @@ where TEncoder: IEncoder
             case UAStructureType.StructureWithSubtypedValues:
             case UAStructureType.UnionWithSubtypedValues:
                 return OperationResult.Failure(
-                    new UAEngineException(12200,
+                    new UAEngineException(UADataTypeModelErrorCodes.DefinitionEncoderStructureTypeCannotBeUnion,
                         $"The type of structure type info \"{structureTypeInfo}\" is unexpectedly a '{structureTypeInfo.StructureType}' for structured data in data type definition encoder ({this})."));
             default:
                 return OperationResult.Failure(new ArgumentException().SetErrorId("BriviNex.{7FE56420}"));

@@ -138,7 +138,7 @@ internal abstract class UADataTypeDictionaryResolver<TDataTypeDictionaryEntry>
         if (copyException != null)
         {
             return ValueResult.Failure<byte[]>(new UAEngineException(
-                12051,
+                UADataTypeModelErrorCodes.DictionaryResolverDictionaryStreamCopyError,
                 string.Format(CultureInfo.CurrentCulture,
                     "The data type dictionary resolver \"{0}\" encountered an error copying the data type dictionary data for resource \"{1}\".",
                     this, resourceDescriptor), copyException));
@@ -156,7 +156,7 @@ internal abstract class UADataTypeDictionaryResolver<TDataTypeDictionaryEntry>
         if (_dataTypeDictionaryProvider == null)
         {
             return ValueResult.Failure<byte[]>(new UAEngineException(
-                12052,
+                UADataTypeModelErrorCodes.DictionaryResolverIsInDetachedMode,
                 string.Format(CultureInfo.CurrentCulture,
                     "The data type dictionary resolver \"{0}\" could not retrieve the type dictionary \"{1}\", because it operates in detached mode.",
                     this, dataTypeDictionaryId)));
@@ -178,7 +178,7 @@ internal abstract class UADataTypeDictionaryResolver<TDataTypeDictionaryEntry>
         if (url == null || !resourceHandler.CanHandle(url))
         {
             return ValueResult.Failure<Stream>(new UAEngineException(
-                12054,
+                UADataTypeModelErrorCodes.DictionaryResolverUnrecognizedResourceScheme,
                 string.Format(CultureInfo.CurrentCulture,
                     "The data type dictionary resolver \"{0}\" does not recognize the data type dictionary resource scheme in \"{1}\".",
                     this, resourceDescriptor)));
@@ -189,7 +189,7 @@ internal abstract class UADataTypeDictionaryResolver<TDataTypeDictionaryEntry>
         {
             // Load failures keep the handler's exception as the inner cause of error 12053.
             return ValueResult.Failure<Stream>(new UAEngineException(
-                12053,
+                UADataTypeModelErrorCodes.DictionaryResolverResourceLoadError,
                 string.Format(CultureInfo.CurrentCulture,
                     "The data type dictionary resolver \"{0}\" could not load the type dictionary from resource \"{1}\".",
                     this, resourceDescriptor), streamResult.Exception));

@@ -72,7 +72,7 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel.Implementation
             #region Check Length
 
             if (bitArray.Length > 63)
-                return ValueResult.Failure<GenericData>(new UAEngineException(12101,
+                return ValueResult.Failure<GenericData>(new UAEngineException(UADataTypeModelErrorCodes.OpcBinaryDictionaryDecoderEnumeratedTypeLengthInBitsTooBig,
                     string.Format(
                         CultureInfo.CurrentCulture,
                         "Length in bits ({2}) of enumerated type \"{1}\" in data type dictionary " +
@@ -406,7 +406,7 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel.Implementation
             {
                 if (lengthInBits%8 != 0)
                 {
-                    return ValueResult.Failure<BitArray>(new UAEngineException(12102,
+                    return ValueResult.Failure<BitArray>(new UAEngineException(UADataTypeModelErrorCodes.OpcBinaryDictionaryDecoderOpaqueTypeLengthInBitsNotMultipleOf8,
                         string.Format(
                             CultureInfo.CurrentCulture,
                             "The length in bits ({2}) of opaque type \"{1}\" in data type dictionary " +
@@ -423,7 +423,7 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel.Implementation
             if (totalBitsRead < lengthInBits)
             {
                 return ValueResult.Failure<BitArray>(new UAEngineException(
-                    12104, $"End of encoded bit stream has been reached prematurely. Attempted to read {lengthInBits} opaque bit(s) of data type '{dataTypeEntry}', but only {totalBitsRead} bit(s) read."));
+                    UADataTypeModelErrorCodes.OpcBinaryDictionaryDecoderPrematureEndOfEncodedStream, $"End of encoded bit stream has been reached prematurely. Attempted to read {lengthInBits} opaque bit(s) of data type '{dataTypeEntry}', but only {totalBitsRead} bit(s) read."));
             }
 
             if (reverseBytes)
@@ -438,7 +438,7 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel.Implementation
         [NotNull]
         private static Exception CreateBitStreamException([NotNull] Exception innerException)
         {
-            return new UAEngineException(12103, "OPC binary decoder bit stream error.", Check.PassThroughNonNull(innerException, nameof(innerException)));
+            return new UAEngineException(UADataTypeModelErrorCodes.OpcBinaryDictionaryDecoderBitStreamError, "OPC binary decoder bit stream error.", Check.PassThroughNonNull(innerException, nameof(innerException)));
         }
 
         #endregion

@@ -36,7 +36,7 @@ internal sealed class UAOpcBinaryDataTypeDictionaryEncoder
     [NotNull]
     private static Exception CreateBitStreamException([NotNull] Exception innerException)
     {
-        return new UAEngineException(12114,
+        return new UAEngineException(UADataTypeModelErrorCodes.OpcBinaryDictionaryEncoderBitStreamError,
             "OPC binary encoder bit stream error.", Check.PassThroughNonNull(innerException, nameof(innerException)));
     }
 
@@ -226,7 +226,7 @@ internal sealed class UAOpcBinaryDataTypeDictionaryEncoder
         var typeDescription = dataTypeEntry.TypeDescription;
         if (typeDescription is not EnumeratedType enumeratedType)
         {
-            var exception = new UAEngineException(12112,
+            var exception = new UAEngineException(UADataTypeModelErrorCodes.OpcBinaryDictionaryEncoderEnumerationDataUnexpectedTypeDescriptor,
                 string.Format(CultureInfo.CurrentCulture,
                     "Type description \"{1}\" in data type dictionary \"{0}\" is unexpectedly a '{2}' for enumeration data.",
                     dataTypeEntry.DataTypeDictionaryEntry.Descriptor, typeDescription.Name, typeDescription.GetType().Name));
@@ -275,7 +275,7 @@ internal sealed class UAOpcBinaryDataTypeDictionaryEncoder
 
         if (!fieldDataDictionary.TryGetValue(sanitizedName, out var fieldData))
         {
-            return OperationResult.Failure(new UAEngineException(12113,
+            return OperationResult.Failure(new UAEngineException(UADataTypeModelErrorCodes.OpcBinaryDictionaryEncoderStructuredDataFieldNotPresent,
                 string.Format(CultureInfo.CurrentCulture,
                     "Field \"{2}\" (mandatory, or optional selected) of structured type \"{1}\" in data type dictionary \"{0}\" is not present in the structured data.",
                     dataTypeEntry.DataTypeDictionaryEntry.Descriptor, structuredType.Name, sanitizedName)));
@@ -337,7 +337,7 @@ internal sealed class UAOpcBinaryDataTypeDictionaryEncoder
                 var writtenLength = encodedPosition - position;
                 if (writtenLength % 8 != 0)
                 {
-                    return OperationResult.Failure(new UAEngineException(12115,
+                    return OperationResult.Failure(new UAEngineException(UADataTypeModelErrorCodes.OpcBinaryDictionaryEncoderFieldTypeLengthInBitsNotMultipleOf8,
                         string.Format(CultureInfo.CurrentCulture,
                             "The length in bits ({3}) of encoded field \"{2}\" in structured type \"{1}\" in data type dictionary \"{0}\" with length field in bytes is not an integer multiple of 8 bits.",
                             dataTypeEntry.DataTypeDictionaryEntry.Descriptor, structuredType.Name, sanitizedName, writtenLength)));
@@ -394,7 +394,7 @@ internal sealed class UAOpcBinaryDataTypeDictionaryEncoder
                 var dataType = fieldDataTypeEntry.DataType;
                 if (dataType is not PrimitiveDataType fieldPrimitiveType)
                 {
-                    return OperationResult.Failure(new UAEngineException(12116,
+                    return OperationResult.Failure(new UAEngineException(UADataTypeModelErrorCodes.OpcBinaryDictionaryEncoderLengthInBytesNotPrimitiveData,
                         string.Format(CultureInfo.CurrentCulture,
                             "Cannot encode the length in bytes field \"{2}\" of structured data type \"{1}\" in data type dictionary \"{0}\" , because it is not of primitive data type, but a '{3}' instead.",
                             dataTypeEntry.DataTypeDictionaryEntry.Descriptor, structuredType.Name, lengthFieldName,
@@ -406,7 +406,7 @@ internal sealed class UAOpcBinaryDataTypeDictionaryEncoder
                     value, fieldValueType, CultureInfo.InvariantCulture, out var newValue);
                 if (changeTypeException != null)
                 {
-                    return OperationResult.Failure(new UAEngineException(12117,
+                    return OperationResult.Failure(new UAEngineException(UADataTypeModelErrorCodes.OpcBinaryDictionaryEncoderCannotConvertLengthInBytesToValueType,
                         string.Format(CultureInfo.CurrentCulture,
                             "Cannot convert length in bytes ({0}) to value type \"{1}\".",
                             value, fieldValueType.Name), changeTypeException));
@@ -436,7 +436,7 @@ internal sealed class UAOpcBinaryDataTypeDictionaryEncoder
         var typeDescription = dataTypeEntry.TypeDescription;
         if (typeDescription is not OpaqueType opaqueType)
         {
-            var exception = new UAEngineException(12118,
+            var exception = new UAEngineException(UADataTypeModelErrorCodes.OpcBinaryDictionaryEncoderOpaqueDataUnexpectedTypeDescriptor,
                 string.Format(CultureInfo.CurrentCulture,
                     "Type description \"{1}\" in data type dictionary \"{0}\" is unexpectedly a '{2}' for opaque data.",
                     dataTypeEntry.DataTypeDictionaryEntry.Descriptor, typeDescription.Name, typeDescription.GetType().Name));
@@ -445,7 +445,7 @@ internal sealed class UAOpcBinaryDataTypeDictionaryEncoder
 
         if (!opaqueType.LengthInBitsSpecified)
         {
-            return OperationResult.Failure(new UAEngineException(12119,
+            return OperationResult.Failure(new UAEngineException(UADataTypeModelErrorCodes.OpcBinaryDictionaryEncoderOpaqueDataLengthInBitsNotSpecified,
                 string.Format(CultureInfo.CurrentCulture,
                     "The length in bits is not specified for opaque type \"{1}\" in data type dictionary \"{0}\".",
                     dataTypeEntry.DataTypeDictionaryEntry.Descriptor, opaqueType.Name)));
@@ -454,7 +454,7 @@ internal sealed class UAOpcBinaryDataTypeDictionaryEncoder
         var typeBitLength = opaqueType.LengthInBits;
         if (typeBitLength < 0)
         {
-            return OperationResult.Failure(new UAEngineException(12120,
+            return OperationResult.Failure(new UAEngineException(UADataTypeModelErrorCodes.OpcBinaryDictionaryEncoderOpaqueDataLengthInBitsInvalid,
                 string.Format(CultureInfo.CurrentCulture,
                     "The length in bits ({2}) of opaque type \"{1}\" in data type dictionary \"{0}\" is invalid (negative).",
                     dataTypeEntry.DataTypeDictionaryEntry.Descriptor, opaqueType.Name, typeBitLength)));
@@ -464,7 +464,7 @@ internal sealed class UAOpcBinaryDataTypeDictionaryEncoder
         var bitLength = opaqueData.SizeInBits;
         if (bitLength != typeBitLength)
         {
-            return OperationResult.Failure(new UAEngineException(12121,
+            return OperationResult.Failure(new UAEngineException(UADataTypeModelErrorCodes.OpcBinaryDictionaryEncoderOpaqueDataActualLengthInBitsMismatch,
                 string.Format(CultureInfo.CurrentCulture,
                     "The actual length in bits of the opaque data to be written ({2}) differs from the length in bits of opaque type \"{1}\" in data type dictionary \"{0}\" ({3}).",
                     dataTypeEntry.DataTypeDictionaryEntry.Descriptor, opaqueType.Name, bitLength, typeBitLength)));
@@ -501,7 +501,7 @@ internal sealed class UAOpcBinaryDataTypeDictionaryEncoder
             // Sequences are only valid as field values, so they are encoded through
             // EncodeSequenceField and never as a top-level type.
             case SequenceData sequenceData:
-                return OperationResult.Failure(new UAEngineException(12122,
+                return OperationResult.Failure(new UAEngineException(UADataTypeModelErrorCodes.OpcBinaryDictionaryEncoderSequenceDataOnlyAllowedInFields,
                     string.Format(CultureInfo.CurrentCulture,
                         "Sequence data (only allowed in fields) provided for type description \"{1}\" in data type dictionary \"{0}\".",
                         dataTypeEntry.DataTypeDictionaryEntry.Descriptor, dataTypeEntry.TypeDescription.Name)));
@@ -551,7 +551,7 @@ internal sealed class UAOpcBinaryDataTypeDictionaryEncoder
 
         if (size > lengthInBits)
         {
-            return OperationResult.Failure(new UAEngineException(12131,
+            return OperationResult.Failure(new UAEngineException(UADataTypeModelErrorCodes.OpcBinaryDictionaryEncoderSequenceWithFixedLengthInBytesTooLong,
                 string.Format(CultureInfo.CurrentCulture,
                     "The encoded size ({4}) of the sequence data (with {5} elements) for field \"{2}\" of structured type \"{1}\" in data type dictionary \"{0}\" exceeds the fixed length in bytes ({3}) specified for the field.",
                     dataTypeEntry.DataTypeDictionaryEntry.Descriptor, structuredType.Name, fieldName, fieldLength, sizeInBytes,
@@ -583,7 +583,7 @@ internal sealed class UAOpcBinaryDataTypeDictionaryEncoder
         // truncation.
         if (actualLength != fieldLength)
         {
-            return OperationResult.Failure(new UAEngineException(12123,
+            return OperationResult.Failure(new UAEngineException(UADataTypeModelErrorCodes.OpcBinaryDictionaryEncoderSequenceDataActualLengthMismatch,
                 string.Format(CultureInfo.CurrentCulture,
                     "The actual length of the sequence to be written ({3}) differs from the length of field \"{2}\" of structured type \"{1}\" in data type dictionary \"{0}\" ({4}).",
                     dataTypeEntry.DataTypeDictionaryEntry.Descriptor, structuredType.Name, fieldName, actualLength, fieldLength)));
@@ -645,7 +645,7 @@ internal sealed class UAOpcBinaryDataTypeDictionaryEncoder
 
                     if (testBytesEqual)
                     {
-                        return OperationResult.Failure(new UAEngineException(12124,
+                        return OperationResult.Failure(new UAEngineException(UADataTypeModelErrorCodes.OpcBinaryDictionaryEncoderSequenceDataElementMatchesTerminator,
                             string.Format(CultureInfo.CurrentCulture,
                                 "The encoded element data at zero-based index {3} for field \"{2}\" in structured type \"{1}\" in data type dictionary \"{0}\" match the sequence terminator, '{4}'.",
                                 dataTypeEntry.DataTypeDictionaryEntry.Descriptor, structuredType.Name, fieldType.Name, index,
@@ -679,7 +679,7 @@ internal sealed class UAOpcBinaryDataTypeDictionaryEncoder
     {
         if (genericData is not SequenceData sequenceData)
         {
-            return OperationResult.Failure(new UAEngineException(12125,
+            return OperationResult.Failure(new UAEngineException(UADataTypeModelErrorCodes.OpcBinaryDictionaryEncoderSequenceFieldNotSequenceData,
                 string.Format(CultureInfo.CurrentCulture,
                     "Generic data is unexpectedly '{3}' for sequence field \"{2}\" in structured type \"{1}\" in data type dictionary \"{0}\". It should be '{4}' instead.",
                     dataTypeEntry.DataTypeDictionaryEntry.Descriptor, structuredType.Name, fieldType.Name,
@@ -727,7 +727,7 @@ internal sealed class UAOpcBinaryDataTypeDictionaryEncoder
                     return lengthFieldPresentResult;
                 if (!lengthFieldPresentResult.Value)
                 {
-                    return OperationResult.Failure(new UAEngineException(12126,
+                    return OperationResult.Failure(new UAEngineException(UADataTypeModelErrorCodes.OpcBinaryDictionaryEncoderSequenceNonDefaultLengthFieldNotPresent,
                         string.Format(CultureInfo.CurrentCulture,
                             "Length ({4}) in elements for field \"{2}\" in structured type \"{1}\" in data type dictionary \"{0}\" given by the length field \"{3}\" is not equal to 1 (the default), but the length field is not present in the encoded data (an optional field that is not selected).",
                             dataTypeEntry.DataTypeDictionaryEntry.Descriptor, structuredType.Name, fieldName, lengthField, fieldLength)));
@@ -762,7 +762,7 @@ internal sealed class UAOpcBinaryDataTypeDictionaryEncoder
         var typeDescription = dataTypeEntry.TypeDescription;
         if (typeDescription is not StructuredType structuredType)
         {
-            var exception = new UAEngineException(12127,
+            var exception = new UAEngineException(UADataTypeModelErrorCodes.OpcBinaryDictionaryEncoderStructuredDataUnexpectedTypeDescriptor,
                 string.Format(CultureInfo.CurrentCulture,
                     "Type description \"{1}\" in data type dictionary \"{0}\" is unexpectedly a '{2}' for structured data.",
                     dataTypeEntry.DataTypeDictionaryEntry.Descriptor, typeDescription.Name, typeDescription.GetType().Name));
@@ -853,7 +853,7 @@ internal sealed class UAOpcBinaryDataTypeDictionaryEncoder
         var intrinsicDataTypeDictionary = _dataTypeSystem.FindIntrinsicDataTypeDictionary(@namespace);
         if (intrinsicDataTypeDictionary == null)
         {
-            return ValueResult.Failure<GenericData>(new UAEngineException(12128,
+            return ValueResult.Failure<GenericData>(new UAEngineException(UADataTypeModelErrorCodes.OpcBinaryDictionaryEncoderPrimitiveDataNamespaceNotRecognized,
                 string.Format(CultureInfo.CurrentCulture,
                     "Namespace \"{2}\" of type description \"{1}\" in data type dictionary \"{0}\" not recognized.",
                     dataTypeEntry.DataTypeDictionaryEntry.Descriptor, typeName, @namespace)));
@@ -862,7 +862,7 @@ internal sealed class UAOpcBinaryDataTypeDictionaryEncoder
         var intrinsicValueResult = intrinsicDataTypeDictionary.ProcessPrimitiveData(typeName, primitiveData);
         if (intrinsicValueResult == null)
         {
-            return ValueResult.Failure<GenericData>(new UAEngineException(12129,
+            return ValueResult.Failure<GenericData>(new UAEngineException(UADataTypeModelErrorCodes.OpcBinaryDictionaryEncoderPrimitiveIntrinsicDataTypeNameNotRecognized,
                 string.Format(CultureInfo.CurrentCulture,
                     "Type name \"{1}\" unrecognized in OPC Binary intrinsic type dictionary \"{0}\".",
                     @namespace, typeName)));
@@ -900,7 +900,7 @@ internal sealed class UAOpcBinaryDataTypeDictionaryEncoder
         {
             if (loopBitLength % 8 != 0)
             {
-                return OperationResult.Failure(new UAEngineException(12130,
+                return OperationResult.Failure(new UAEngineException(UADataTypeModelErrorCodes.OpcBinaryDictionaryEncoderOpaqueTypeLengthInBitsNotMultipleOf8,
                     string.Format(CultureInfo.CurrentCulture,
                         "The length in bits ({2}) of opaque type \"{1}\" in data type dictionary \"{0}\" with significant byte order is not an integer multiple of 8 bits.",
                         dataTypeEntry.DataTypeDictionaryEntry.Descriptor, opaqueType.Name, loopBitLength)));

@@ -92,7 +92,7 @@ internal class UAOpcBinaryDataTypeDictionaryResolver : UADataTypeDictionaryResol
         catch (InvalidOperationException exception)
         {
             return ValueResult.Failure<UAOpcBinaryDataTypeDictionaryEntry>(new UAEngineException(
-                12062,
+                UADataTypeModelErrorCodes.OpcBinaryResolverDictionaryXmlDeserializationError,
                 string.Format(CultureInfo.CurrentCulture,
                     "An error occurred during XML deserialization of the data type dictionary \"{0}\" in OPC Binary data type system.",
                     dataTypeDictionaryId),
@@ -123,7 +123,7 @@ internal class UAOpcBinaryDataTypeDictionaryResolver : UADataTypeDictionaryResol
         if (dictionaryByteArray == null)
         {
             return ValueResult.Failure<UAOpcBinaryDataTypeDictionaryEntry>(new UAEngineException(
-                12061,
+                UADataTypeModelErrorCodes.OpcBinaryResolverDictionaryIsNull,
                 string.Format(CultureInfo.CurrentCulture,
                     "The data type dictionary \"{0}\" in OPC Binary data type system is null.", dataTypeDictionaryId)));
         }

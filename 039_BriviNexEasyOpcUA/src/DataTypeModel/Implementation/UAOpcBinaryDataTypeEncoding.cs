@@ -51,7 +51,7 @@ internal sealed class UAOpcBinaryDataTypeEncoding
         // A field without a type name cannot be decoded, so this is reported as error 12084
         // instead of a null name.
         if (typeName is null)
-            return ValueResult.Failure<System.Xml.XmlQualifiedName>(new UAEngineException(12084, "Field \"{2}\" of structured type \"{1}\" in data type dictionary \"{0}\" does not contain the type name.".FormatCurrent(dataTypeEntry.DataTypeDictionaryEntry.Descriptor, sanitizedName, structuredType.Name)));
+            return ValueResult.Failure<System.Xml.XmlQualifiedName>(new UAEngineException(UADataTypeModelErrorCodes.OpcBinaryEncodingFieldTypeNameMissing, "Field \"{2}\" of structured type \"{1}\" in data type dictionary \"{0}\" does not contain the type name.".FormatCurrent(dataTypeEntry.DataTypeDictionaryEntry.Descriptor, sanitizedName, structuredType.Name)));
         return ValueResult.Success(typeName);
     }
 
@@ -81,7 +81,7 @@ internal sealed class UAOpcBinaryDataTypeEncoding
             // is wrapped as error 12086. A null primitive value also reaches this point.
             var exception = ConvertUtilities.TryToInt64(value, System.Globalization.CultureInfo.InvariantCulture, out var int64Value);
             if (exception != null)
-                return ValueResult.Failure<long>(new UAEngineException(12086, "The value of field \"{2}\" of structured type \"{1}\" in the data type dictionary \"{0}\", used as a length or switch field, is primitive data that cannot be converted to an integer. The value type is \"{3}\".".FormatCurrent(dataTypeEntry.DataTypeDictionaryEntry.Descriptor, structuredType.Name, fieldName, value?.GetType()), exception));
+                return ValueResult.Failure<long>(new UAEngineException(UADataTypeModelErrorCodes.OpcBinaryEncodingCannotConvertPrimitiveLengthOrSwitchValueToInteger, "The value of field \"{2}\" of structured type \"{1}\" in the data type dictionary \"{0}\", used as a length or switch field, is primitive data that cannot be converted to an integer. The value type is \"{3}\".".FormatCurrent(dataTypeEntry.DataTypeDictionaryEntry.Descriptor, structuredType.Name, fieldName, value?.GetType()), exception));
             return ValueResult.Success(int64Value);
         }
 
@@ -93,7 +93,7 @@ internal sealed class UAOpcBinaryDataTypeEncoding
         // If it is opaque data of size ≤ 8 bytes, return the value.
         var uInt64Result = getFieldValueBitArrayResult.Value.TryToUInt64(c_uint64BitSize - 1, out var uInt64Value);
         if (uInt64Result is not null)
-            return ValueResult.Failure<long>(new UAEngineException(12087, "The value of field \"{2}\" of structured type \"{1}\" in the data type dictionary \"{0}\", used as a length or switch field, is Base-2 data that cannot be converted to an integer.".FormatCurrent(dataTypeEntry.DataTypeDictionaryEntry.Descriptor, structuredType.Name, fieldName), uInt64Result));
+            return ValueResult.Failure<long>(new UAEngineException(UADataTypeModelErrorCodes.OpcBinaryEncodingCannotConvertBase2LengthOrSwitchValueToInteger, "The value of field \"{2}\" of structured type \"{1}\" in the data type dictionary \"{0}\", used as a length or switch field, is Base-2 data that cannot be converted to an integer.".FormatCurrent(dataTypeEntry.DataTypeDictionaryEntry.Descriptor, structuredType.Name, fieldName), uInt64Result));
         return ValueResult.Success((long) uInt64Value);
     }
 
@@ -108,10 +108,10 @@ internal sealed class UAOpcBinaryDataTypeEncoding
         // The length is read only when it is explicitly specified, so an unset value is never
         // mistaken for zero. Zero itself is accepted.
         if (!opaqueType.LengthInBitsSpecified)
-            return ValueResult.Failure<int>(new UAEngineException(12111, "Length in bits is not specified for opaque type \"{1}\" in data type dictionary \"{0}\".".FormatCurrent(dataTypeEntry.DataTypeDictionaryEntry.Descriptor, opaqueType.Name)));
+            return ValueResult.Failure<int>(new UAEngineException(UADataTypeModelErrorCodes.OpcBinaryDictionaryEncoderOpaqueTypeLengthInBitsNotSpecified, "Length in bits is not specified for opaque type \"{1}\" in data type dictionary \"{0}\".".FormatCurrent(dataTypeEntry.DataTypeDictionaryEntry.Descriptor, opaqueType.Name)));
         var lengthInBits = opaqueType.LengthInBits;
         if (lengthInBits < 0)
-            return ValueResult.Failure<int>(new UAEngineException(12089, "Length in bits ({2}) of opaque type \"{1}\"  in data type dictionary \"{0}\" is invalid (negative).".FormatCurrent(dataTypeEntry.DataTypeDictionaryEntry.Descriptor, opaqueType.Name, lengthInBits)));
+            return ValueResult.Failure<int>(new UAEngineException(UADataTypeModelErrorCodes.OpcBinaryEncodingOpaqueTypeLengthInBitsInvalid, "Length in bits ({2}) of opaque type \"{1}\"  in data type dictionary \"{0}\" is invalid (negative).".FormatCurrent(dataTypeEntry.DataTypeDictionaryEntry.Descriptor, opaqueType.Name, lengthInBits)));
         return ValueResult.Success(lengthInBits);
     }
 
@@ -207,7 +207,7 @@ internal sealed class UAOpcBinaryDataTypeEncoding
             {
                 var value = primitiveData.Value;
                 if (value is null)
-                    return ValueResult.Failure<BitArray>(new UAEngineException(12095,("The value of primitive data field \"{0}\" of structured type \"{1}\" in the data type dictionary \"{2}\" is null.".FormatCurrent(fieldName, structuredType.Name, dataTypeEntry.DataTypeDictionaryEntry.Descriptor))));
+                    return ValueResult.Failure<BitArray>(new UAEngineException(UADataTypeModelErrorCodes.OpcBinaryEncodingPrimitiveDataFieldValueNull,("The value of primitive data field \"{0}\" of structured type \"{1}\" in the data type dictionary \"{2}\" is null.".FormatCurrent(fieldName, structuredType.Name, dataTypeEntry.DataTypeDictionaryEntry.Descriptor))));
                 var typeName = fieldType.TypeName;
                 if (typeName is not null)
                 {
@@ -229,7 +229,7 @@ internal sealed class UAOpcBinaryDataTypeEncoding
                 return ValueResult.Success(opaqueData.Value);
         }
 
-        return ValueResult.Failure<BitArray>(new UAEngineException(12085, "The value of field \"{2}\" of structured type \"{1}\" in the data type dictionary \"{0}\", used as a length or switch field, is not of a recognized data type kind (primitive, opaque, enumeration, or a sequence of primitive or opaque), but rather \'{3}\'.".FormatCurrent(dataTypeEntry.DataTypeDictionaryEntry.Descriptor, structuredType.Name, fieldName, fieldGenericData.DataTypeKind)));
+        return ValueResult.Failure<BitArray>(new UAEngineException(UADataTypeModelErrorCodes.OpcBinaryEncodingLengthOrSwitchFieldValueTypeNotRecognized, "The value of field \"{2}\" of structured type \"{1}\" in the data type dictionary \"{0}\", used as a length or switch field, is not of a recognized data type kind (primitive, opaque, enumeration, or a sequence of primitive or opaque), but rather \'{3}\'.".FormatCurrent(dataTypeEntry.DataTypeDictionaryEntry.Descriptor, structuredType.Name, fieldName, fieldGenericData.DataTypeKind)));
     }
 
     /// <summary>
@@ -246,7 +246,7 @@ internal sealed class UAOpcBinaryDataTypeEncoding
         // field list yields a failure rather than an exception.
         var lengthFieldType = structuredType.Field?.FirstOrDefault(field => field.Name == lengthField);
         if (lengthFieldType is null)
-            return ValueResult.Failure<FieldType>(new UAEngineException(12082, "Field \"{2}\" of structured type \"{1}\" in the data type dictionary \"{0}\" references a length field \"{3}\" which is not part of this structured type.".FormatCurrent(dataTypeEntry.DataTypeDictionaryEntry.Descriptor, structuredType.Name, fieldType.Name, lengthField)));
+            return ValueResult.Failure<FieldType>(new UAEngineException(UADataTypeModelErrorCodes.OpcBinaryEncodingLengthFieldNotInStructuredType, "Field \"{2}\" of structured type \"{1}\" in the data type dictionary \"{0}\" references a length field \"{3}\" which is not part of this structured type.".FormatCurrent(dataTypeEntry.DataTypeDictionaryEntry.Descriptor, structuredType.Name, fieldType.Name, lengthField)));
         return ValueResult.Success(lengthFieldType);
     }
 
@@ -258,7 +258,7 @@ internal sealed class UAOpcBinaryDataTypeEncoding
     {
         var exception = this._utf8Encoding.TryGetString(byteArray, out var @string);
         if (exception is not null)
-            return ValueResult.Failure<string>(new UAEngineException(12093, $"The input byte sequence ({Convert.ToString(byteArray, System.Globalization.CultureInfo.CurrentCulture)?.Ellipt(60)}) contains invalid an Unicode code point or a character cannot be converted.", exception));
+            return ValueResult.Failure<string>(new UAEngineException(UADataTypeModelErrorCodes.OpcBinaryEncodingCannotDecodeUtf8, $"The input byte sequence ({Convert.ToString(byteArray, System.Globalization.CultureInfo.CurrentCulture)?.Ellipt(60)}) contains invalid an Unicode code point or a character cannot be converted.", exception));
         return ValueResult.Success(@string);
     }
 
@@ -280,7 +280,7 @@ internal sealed class UAOpcBinaryDataTypeEncoding
             // Length and LengthField are mutually exclusive. A fixed Length wins only when no
             // LengthField is given, and giving both is a failure.
             if (!string.IsNullOrEmpty(fieldType.LengthField))
-                return ValueResult.Failure<long>(new UAEngineException(12081, "Both Length and LengthField attributes are given for field \"{2}\" of structured type \"{1}\" in the data type dictionary \"{0}\".".FormatCurrent(dataTypeEntry.DataTypeDictionaryEntry.Descriptor, structuredType.Name, fieldType.Name)));
+                return ValueResult.Failure<long>(new UAEngineException(UADataTypeModelErrorCodes.OpcBinaryEncodingBothLengthAndLengthFieldGiven, "Both Length and LengthField attributes are given for field \"{2}\" of structured type \"{1}\" in the data type dictionary \"{0}\".".FormatCurrent(dataTypeEntry.DataTypeDictionaryEntry.Descriptor, structuredType.Name, fieldType.Name)));
             fieldLength = fieldType.Length;
         }
         else if (!string.IsNullOrEmpty(fieldType.LengthField))
@@ -291,7 +291,7 @@ internal sealed class UAOpcBinaryDataTypeEncoding
                 return ValueResult.FromFailed<long>(getLengthFieldTypeResult);
             // Must be defined earlier in this structure (the length field does not precede this field)
             if (!(structuredType.Field?.TakeWhile(field => field != fieldType)).Any(field => field.Name == lengthField))
-                return ValueResult.Failure<long>(new UAEngineException(12083, "Field \"{2}\" of structured type \"{1}\" in the data type dictionary \"{0}\" references a length field \"{3}\" which is part of this structured type but does not precede the current field.".FormatCurrent(dataTypeEntry.DataTypeDictionaryEntry.Descriptor, structuredType.Name, fieldType.Name, lengthField)));
+                return ValueResult.Failure<long>(new UAEngineException(UADataTypeModelErrorCodes.OpcBinaryEncodingLengthFieldDoesNotPrecedeCurrentField, "Field \"{2}\" of structured type \"{1}\" in the data type dictionary \"{0}\" references a length field \"{3}\" which is part of this structured type but does not precede the current field.".FormatCurrent(dataTypeEntry.DataTypeDictionaryEntry.Descriptor, structuredType.Name, fieldType.Name, lengthField)));
 
             var getFieldValueInt64Result = GetFieldValueInt64(dataTypeSystem, dataTypeEntry, structuredType, fieldType, fieldDataDictionary, lengthField);
             // A null result is not an error here; it is handled by the default below.
@@ -314,7 +314,7 @@ internal sealed class UAOpcBinaryDataTypeEncoding
     {
         var exception = this._utf8Encoding.TryGetBytes(@string, out var byteArray);
         if (exception is not null)
-            return ValueResult.Failure<byte[]>(new UAEngineException(12094, "The character in the string (\"{0}\") cannot be converted to an output byte sequence.".FormatCurrent(@string.Ellipt(20)), exception));
+            return ValueResult.Failure<byte[]>(new UAEngineException(UADataTypeModelErrorCodes.OpcBinaryEncodingCannotEncodeUtf8, "The character in the string (\"{0}\") cannot be converted to an output byte sequence.".FormatCurrent(@string.Ellipt(20)), exception));
         return ValueResult.Success(byteArray);
     }
 
@@ -334,7 +334,7 @@ internal sealed class UAOpcBinaryDataTypeEncoding
         // Unlike a length field, a switch field with no value in the dictionary is a failure
         // rather than a default.
         if (getResult is null)
-            return ValueResult.Failure<long>(new UAEngineException(12090, "Field \"{2}\" of structured type \"{1}\" in the data type dictionary \"{0}\" references a switch field \"{3}\" which is not present in the encoded value.".FormatCurrent(dataTypeEntry.DataTypeDictionaryEntry.Descriptor, structuredType.Name, fieldType.Name, switchField)));
+            return ValueResult.Failure<long>(new UAEngineException(UADataTypeModelErrorCodes.OpcBinaryEncodingSwitchFieldNotPresentInEncodedValue, "Field \"{2}\" of structured type \"{1}\" in the data type dictionary \"{0}\" references a switch field \"{3}\" which is not present in the encoded value.".FormatCurrent(dataTypeEntry.DataTypeDictionaryEntry.Descriptor, structuredType.Name, fieldType.Name, switchField)));
         return getResult;
     }
 
@@ -414,11 +414,11 @@ internal sealed class UAOpcBinaryDataTypeEncoding
         // First find the mentioned switch field.
         var switchFieldType = structuredType.Field.FirstOrDefault(field => field.Name == switchField);
         if (switchFieldType is null)
-            return ValueResult.Failure<bool>(new UAEngineException(12091, "Field \"{2}\" of structured type \"{1}\" in the data type dictionary \"{0}\" references a switch field \"{3}\" which is not part of this structured type.".FormatCurrent(dataTypeEntry.DataTypeDictionaryEntry.Descriptor, structuredType.Name, fieldType.Name, switchField)));
+            return ValueResult.Failure<bool>(new UAEngineException(UADataTypeModelErrorCodes.OpcBinaryEncodingSwitchFieldNotInStructuredType, "Field \"{2}\" of structured type \"{1}\" in the data type dictionary \"{0}\" references a switch field \"{3}\" which is not part of this structured type.".FormatCurrent(dataTypeEntry.DataTypeDictionaryEntry.Descriptor, structuredType.Name, fieldType.Name, switchField)));
         // The switch field must precede this field, checked by reference position in the field
         // list the same way as for length fields.
         if (!(structuredType.Field.TakeWhile(field => field != fieldType)).Any(field => field.Name == switchField))
-            return ValueResult.Failure<bool>(new UAEngineException(12092, "Field \"{2}\" of structured type \"{1}\" in the data type dictionary \"{0}\" references a switch field \"{3}\" which is part of this structured type but does not precede the current field.".FormatCurrent(dataTypeEntry.DataTypeDictionaryEntry.Descriptor, structuredType.Name, fieldType.Name, switchField)));
+            return ValueResult.Failure<bool>(new UAEngineException(UADataTypeModelErrorCodes.OpcBinaryEncodingSwitchFieldDoesNotPrecedeCurrentField, "Field \"{2}\" of structured type \"{1}\" in the data type dictionary \"{0}\" references a switch field \"{3}\" which is part of this structured type but does not precede the current field.".FormatCurrent(dataTypeEntry.DataTypeDictionaryEntry.Descriptor, structuredType.Name, fieldType.Name, switchField)));
 
         // The switch field's own FieldType is passed, so its type name drives any ordinal lookup
         // for primitive switch values.

@@ -595,7 +595,7 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel.Implementation
             if (count == 2)
             {
                 return ValueResult.Failure<TypeDescription>(new UAEngineException(
-                    12027,
+                    UADataTypeModelErrorCodes.OpcBinarySystemDataTypeDescriptionDuplicate,
                     string.Format(CultureInfo.CurrentCulture,
                         "More than one data type description \"{0}\" found in OPC Binary data type system for data type dictionary \"{1}\".",
                         idString, stringDataTypeDescriptor.DataTypeDictionaryId)));
@@ -675,7 +675,7 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel.Implementation
                 {
                     return ValueResult.Failure<UAOpcBinaryDataTypeEntry>(
                         new UAEngineException(
-                            12033,
+                            UADataTypeModelErrorCodes.OpcBinarySystemTypeNameReferenceCircular,
                             string.Format(CultureInfo.CurrentCulture,
                                 "A circular data type definition reference for type name \"{1}\" was detected in the data type dictionary \"{0}\" in OPC Binary data type system.",
                                 dataTypeDictionaryEntry.Descriptor, qualifiedName)));
@@ -763,7 +763,7 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel.Implementation
                     // type, namespace and dictionary it applied to.
                     return ValueResult.Failure<GenericData>(
                         new UAEngineException(
-                            12036,
+                            UADataTypeModelErrorCodes.OpcBinarySystemDictionaryDecoderFailure,
                             string.Format(CultureInfo.CurrentCulture,
                                 "The OPC Binary data type system cannot decode the data for type \"{0}\" in namespace \"{1}\" in the data type dictionary \"{2}\".",
                                 dataTypeEntry.TypeDescription.Name,
@@ -777,7 +777,7 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel.Implementation
                 if (bitStream.Length - bitStream.Position > 7)
                 {
                     var bitStreamDataPastEndException = new UAEngineException(
-                        12034,
+                        UADataTypeModelErrorCodes.OpcBinarySystemExtraDataPastEndOfStream,
                         string.Format(CultureInfo.CurrentCulture,
                             "The OPC Binary data type system has successfully decoded the data for type \"{0}\" in namespace \"{1}\" in the data type dictionary \"{2}\", but the input byte stream contains more data.",
                             dataTypeEntry.TypeDescription.Name,
@@ -811,7 +811,7 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel.Implementation
             {
                 return OperationResult.Failure(
                     new UAEngineException(
-                        12037,
+                        UADataTypeModelErrorCodes.OpcBinarySystemDictionaryEncoderFailure,
                         string.Format(CultureInfo.CurrentCulture,
                             "The OPC Binary data type system cannot encode the data for type \"{0}\" in namespace \"{1}\" in the data type dictionary \"{2}\".",
                             dataTypeEntry.TypeDescription.Name,
@@ -864,7 +864,7 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel.Implementation
                 if (originalNamespace != @namespace)
                 {
                     return ValueResult.Failure<UAOpcBinaryDataTypeDictionaryEntry>(new UAEngineException(
-                        12023,
+                        UADataTypeModelErrorCodes.OpcBinarySystemDictionaryNamespaceDiffersFromTarget,
                         String.Format(CultureInfo.CurrentCulture,
                             "The dictionary imported for data type dictionary \"{0}\" in OPC Binary type system from resolved location \"{1}\" and intended for namespace \"{2}\" specifies a different target namespace, \"{3}\".",
                             originatingDataTypeDictionaryDescriptor, resolvedLocation, @namespace, originalNamespace)));
@@ -914,7 +914,7 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel.Implementation
         {
             ValueResult<string> UnknownNamespaceLocation() =>
                 ValueResult.Failure<string>(new UAEngineException(
-                    12022,
+                    UADataTypeModelErrorCodes.OpcBinarySystemUnknownNamespaceLocation,
                     string.Format(CultureInfo.CurrentCulture,
                         @"The data type dictionary ""{0}"" imports a dictionary for namespace ""{1}"" without a specified location, and the OPC Binary type system does not have a known location for this namespace.",
                         originatingDataTypeDictionaryDescriptor, @namespace)));
@@ -972,7 +972,7 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel.Implementation
             if (!dataTypeDictionaryEntryResults.Any())
             {
                 return ValueResult.Failure<UAOpcBinaryDataTypeEntry>(new UAEngineException(
-                    12024,
+                    UADataTypeModelErrorCodes.OpcBinarySystemNoSatisfyingImportDirective,
                     string.Format(CultureInfo.CurrentCulture,
                         "The data type dictionary \"{0}\" in OPC Binary data type system does not have an import directive with matching namespace to satisfy the resolution of type name \"{1}\". The search included both explicit and implicit imports.",
                         originatingDataTypeDictionaryEntry.Descriptor, typeName)));
@@ -1003,7 +1003,7 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel.Implementation
                             ToList();
                         return ValueResult.Failure<UAOpcBinaryDataTypeEntry>(
                             new UAEngineException(
-                                12025,
+                                UADataTypeModelErrorCodes.OpcBinarySystemTypeNotNotFoundInImports,
                                 string.Format(CultureInfo.CurrentCulture,
                                     @"Cannot find type name ""{0}"" in imports of data type dictionary ""{1}"" in OPC Binary data type system. We have found {2} type dictionary/dictionaries for the namespace, and they have {3} load failure(s). The load failures, if any, are in the inner exception.",
                                     typeName, originatingDataTypeDictionaryEntry.Descriptor,
@@ -1014,7 +1014,7 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel.Implementation
                     {
                         return ValueResult.Failure<UAOpcBinaryDataTypeEntry>(
                             new UAEngineException(
-                                12026,
+                                UADataTypeModelErrorCodes.OpcBinarySystemTypeNameAmbiguousMatch,
                                 string.Format(CultureInfo.CurrentCulture,
                                     @"Ambiguous match for type name ""{0}"" in imports of data type dictionary ""{1}"" in OPC Binary data type system. We have found {2} type dictionary/dictionaries for the namespace, with {3} matches for the type name.",
                                     typeName, originatingDataTypeDictionaryEntry.Descriptor,
@@ -1141,7 +1141,7 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel.Implementation
                 if (opaqueLength < 0)
                 {
                     return ValueResult.Failure<int>(new UAEngineException(
-                        12028,
+                        UADataTypeModelErrorCodes.OpcBinarySystemOpaqueTypeLengthInBitsInvalid,
                         string.Format(CultureInfo.CurrentCulture,
                             "The length in bits ({0}) of opaque type \"{1}\" in the data type dictionary \"{2}\" in OPC Binary data type system is invalid (negative).",
                             opaqueLength, opaqueType.Name, dataTypeDictionaryDescriptor)));
@@ -1228,7 +1228,7 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel.Implementation
                 {
                     return ValueResult.Failure<DataType>(
                         new UAEngineException(
-                            12029,
+                            UADataTypeModelErrorCodes.OpcBinarySystemEnumeratedTypeDuplicateMemberName,
                             string.Format(CultureInfo.CurrentCulture,
                                 "The enumerated type \"{0}\" in data type dictionary \"{1}\" in OPC Binary data type system contains more than one value named \"{2}\".",
                                 enumeratedType.Name,
@@ -1292,7 +1292,7 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel.Implementation
             {
                 return ValueResult.Failure<DataField>(
                     new UAEngineException(
-                        12030,
+                        UADataTypeModelErrorCodes.OpcBinarySystemFieldTypeNameMissing,
                         string.Format(CultureInfo.CurrentCulture,
                             "The data field in the OPC Binary data type system cannot be resolved, because the field \"{0}\" of type \"{1}\" in the data type dictionary \"{2}\" does not contain the type name.",
                             sanitizedName,
@@ -1368,7 +1368,7 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel.Implementation
 
                     default:
                         return ValueResult.Failure<DataType>(new UAEngineException(
-                            12031,
+                            UADataTypeModelErrorCodes.OpcBinarySystemInvalidTypeDescriptionElementType,
                             string.Format(CultureInfo.CurrentCulture,
                                 "The OPC Binary data type system encountered an invalid type description element of type \"{0}\" in data type dictionary \"{1}\".",
                                 typeDescription.GetType(),
@@ -1405,7 +1405,7 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel.Implementation
                 {
                     return ValueResult.Failure<DataType>(
                         new UAEngineException(
-                            12032,
+                            UADataTypeModelErrorCodes.OpcBinarySystemStructuredTypeDuplicateFieldName,
                             string.Format(CultureInfo.CurrentCulture,
                                 "The structured type \"{0}\" in data type dictionary \"{1}\" in OPC Binary data type system contains more than one field named \"{2}\".",
                                 structuredType.Name,
@@ -1472,7 +1472,7 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel.Implementation
 
                 default:
                     return ValueResult.Failure<GenericData>(new UAEngineException(
-                        12035,
+                        UADataTypeModelErrorCodes.OpcBinarySystemObjectBodyClassUnrecognized,
                         $"Unrecognized object body class \"{objectBody.GetType()}\" in OPC binary data type system."));
             }
         }

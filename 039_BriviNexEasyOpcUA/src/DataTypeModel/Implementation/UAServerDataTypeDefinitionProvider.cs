@@ -263,7 +263,7 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel.Implementation
             return (nestingLevel <= 100)
                 ? RetrieveDataTypeInfos(dataTypeIdList, searchSupertypes, requireBaseDataTypes, nestingLevel)
                 : dataTypeIdList.Select(descriptor => ValueResult.Failure<UADataTypeInfo>(new UAEngineException(
-                    12231,
+                    UADataTypeModelErrorCodes.ServerDefinitionProviderMaximumNestingLevelExceeded,
                     $"OPC UA server data type definition provider has exceeded the maximum allowed nesting level ({100}) for data type \""
                     + descriptor + "\"."))).ToArray();
         } // RecursiveRetrieveDataTypeInfos
@@ -312,7 +312,7 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel.Implementation
                     if (baseDataTypeInfo == null)
                     {
                         setResultAction(ValueResult.Failure<UADataTypeInfo>(new UAEngineException(
-                            12233,
+                            UADataTypeModelErrorCodes.ServerDefinitionProviderDataTypeNotInTheModel,
                             $"Data type ID \"{descriptor}\" does not participate in data type definition model.")));
                         return;
                     }
@@ -356,7 +356,7 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel.Implementation
             UADataTypeInfo HandleNone()
             {
                 setResultAction(ValueResult.Failure<UADataTypeInfo>(new UAEngineException(
-                    12232,
+                    UADataTypeModelErrorCodes.ServerDefinitionProviderDataTypeDescriptionClassUnknown,
                     $"Unknown data type description class \"{dataTypeDescription.GetType()}\" for data type ID \"{new UAModelNodeDescriptor(endpointDescriptor, dataTypeDescription.DataTypeId)}\".")));
                 return null;
             }
@@ -401,7 +401,7 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel.Implementation
                         else
                         {
                             setResultAction(ValueResult.Failure<UADataTypeInfo>(new UAEngineException(
-                                12234,
+                                UADataTypeModelErrorCodes.ServerDefinitionProviderStructureFieldDataTypeIdNull,
                                 $"Null StructureField.DataTypeId for field #{i} \"{field.Name}\" of StructureDefinition for data type ID \"{new UAModelNodeDescriptor(endpointDescriptor, dataTypeDescription.DataTypeId)}\".")));
                             return null;
                         }

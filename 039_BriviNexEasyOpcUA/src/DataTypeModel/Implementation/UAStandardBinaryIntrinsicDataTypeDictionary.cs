@@ -54,7 +54,7 @@ internal class UAStandardBinaryIntrinsicDataTypeDictionary : IUABinaryIntrinsicD
     [NotNull]
     static ValueResult MakeTypeMismatchErrorResult([NotNull] string typeName, [NotNull] object value, [NotNull] Exception innerException)
     {
-        return ValueResult.Failure(new UAEngineException(12141,
+        return ValueResult.Failure(new UAEngineException(UADataTypeModelErrorCodes.StandardDictionaryPrimitiveDataTypeMismatch,
             string.Format(CultureInfo.CurrentCulture, "Primitive data value of type \"{0}\" is invalid for type name \"{1}\" in OPC Binary standard type dictionary.",
                 value.GetType(), typeName), innerException));
     }
@@ -155,7 +155,7 @@ internal class UAStandardBinaryIntrinsicDataTypeDictionary : IUABinaryIntrinsicD
                 // instead of being truncated by the byte cast.
                 if (!charValue.Is8BitOnly())
                     return ValueResult.Failure<BitArray>(
-                        new UAEngineException(12142,
+                        new UAEngineException(UADataTypeModelErrorCodes.StandardDictionaryPrimitiveDataCharIsWide,
                             string.Format(CultureInfo.CurrentCulture, "A wide character (0x{1:X4}) provided as a value for type name \"{0}\" in OPC Binary standard type dictionary.",
                                 typeName, Convert.ToUInt16(charValue))
                         )
@@ -195,7 +195,7 @@ internal class UAStandardBinaryIntrinsicDataTypeDictionary : IUABinaryIntrinsicD
         // Null is rejected here because the encoders below call value.GetType() when building
         // their error messages.
         if (value == null)
-            return ValueResult.Failure<GenericData>(new UAEngineException(12145,
+            return ValueResult.Failure<GenericData>(new UAEngineException(UADataTypeModelErrorCodes.StandardDictionaryPrimitiveDataValueNull,
                 "The primitive data value of type \"" + typeName + "\" is null."));
 
         // Ordinal types are encoded first by the shared bit-array routine; a null result there
@@ -276,7 +276,7 @@ internal class UAStandardBinaryIntrinsicDataTypeDictionary : IUABinaryIntrinsicD
                 // cannot be represented and are rejected with 12143 instead of throwing from
                 // ToFileTimeUtc.
                 if (!dateTimeValue.TryToFileTimeUtc(out long fileTimeUtc))
-                    return ValueResult.Failure<GenericData>(new UAEngineException(12143,
+                    return ValueResult.Failure<GenericData>(new UAEngineException(UADataTypeModelErrorCodes.StandardDictionaryPrimitiveDataDateTimeOutOfRange,
                         string.Format(CultureInfo.CurrentCulture, "The date/time value ({0}) is out of valid range for standard type name \"{1}\" in OPC Binary standard type dictionary.",
                             dateTimeValue, typeName)));
                 result = new OpaqueData(fileTimeUtc.ToBitArray());
@@ -314,7 +314,7 @@ internal class UAStandardBinaryIntrinsicDataTypeDictionary : IUABinaryIntrinsicD
         #region Local Helper Methods
 
         ValueResult<GenericData> RawElementDataValueNullResult() =>
-            ValueResult.Failure<GenericData>(new UAEngineException(12146,
+            ValueResult.Failure<GenericData>(new UAEngineException(UADataTypeModelErrorCodes.StandardDictionaryRawElementDataValueNull,
                 "One of raw element values in the data for standard type name \"" + typeName + "\" is null in OPC Binary standard type dictionary."));
 
         #endregion
@@ -439,7 +439,7 @@ internal class UAStandardBinaryIntrinsicDataTypeDictionary : IUABinaryIntrinsicD
                 else
                 {
                     if (!DateTimeUtilities.IsValidFileTime(fileTime))
-                        return ValueResult.Failure<GenericData>(new UAEngineException(12144,
+                        return ValueResult.Failure<GenericData>(new UAEngineException(UADataTypeModelErrorCodes.StandardDictionaryRawDataFileTimeOutOfRange,
                             string.Format(CultureInfo.CurrentCulture, "The file time value ({0}) is out of valid CLR 'DateTime' range for standard type name \"{1}\" in OPC Binary standard type dictionary.",
                                 fileTime, typeName)));
                     dateTime = DateTime.FromFileTimeUtc(fileTime);

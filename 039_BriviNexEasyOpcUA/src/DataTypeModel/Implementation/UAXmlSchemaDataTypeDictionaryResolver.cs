@@ -50,7 +50,7 @@ internal class UAXmlSchemaDataTypeDictionaryResolver :
         catch (System.Security.SecurityException exception)
         {
             return ValueResult.Failure<UAXmlSchemaDataTypeDictionaryEntry>(new UAEngineException(
-                12073,
+                UADataTypeModelErrorCodes.XmlSchemaResolverDictionarySchemaSecurityError,
                 string.Format(CultureInfo.CurrentCulture,
                     "A security error occurred while loading the XML schema of the data type dictionary \"{0}\" in XML Schema data type system.",
                     dataTypeDictionaryId), exception));
@@ -58,7 +58,7 @@ internal class UAXmlSchemaDataTypeDictionaryResolver :
         catch (XmlException exception)
         {
             return ValueResult.Failure<UAXmlSchemaDataTypeDictionaryEntry>(new UAEngineException(
-                12072,
+                UADataTypeModelErrorCodes.XmlSchemaResolverDictionarySchemaParsingError,
                 string.Format(CultureInfo.CurrentCulture,
                     "An error occurred while parsing the XML schema of the data type dictionary \"{0}\" in XML Schema data type system.",
                     dataTypeDictionaryId),
@@ -105,7 +105,7 @@ internal class UAXmlSchemaDataTypeDictionaryResolver :
         if (dictionaryByteArray == null)
         {
             return ValueResult.Failure<UAXmlSchemaDataTypeDictionaryEntry>(new UAEngineException(
-                12071,
+                UADataTypeModelErrorCodes.XmlSchemaResolverDictionaryIsNull,
                 string.Format(CultureInfo.CurrentCulture,
                     "The data type dictionary \"{0}\" in XML Schema data type system is null.", dataTypeDictionaryId)));
         }

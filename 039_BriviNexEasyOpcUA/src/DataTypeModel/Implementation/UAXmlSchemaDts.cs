@@ -95,7 +95,7 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel.Implementation
             {
                 // Too many matching elements.
                 return ValueResult.Failure<XElement>(
-                    new UAEngineException(12043, string.Format(
+                    new UAEngineException(UADataTypeModelErrorCodes.XmlSchemaSystemTypeElementDuplicate, string.Format(
                         CultureInfo.CurrentCulture,
                         "More than one type element for type name \"{0}\" found in XML Schema data type system for data type dictionary \"{1}\".",
                         localTypeName, dataTypeDictionaryEntry.Descriptor)));
@@ -167,7 +167,7 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel.Implementation
             {
                 // Too many matching elements.
                 return ValueResult.Failure<XElement>(
-                    new UAEngineException(12041, string.Format(
+                    new UAEngineException(UADataTypeModelErrorCodes.XmlSchemaSystemDataTypeDescriptionDuplicate, string.Format(
                         CultureInfo.CurrentCulture,
                         "More than one data type description \"{0}\" found in XML Schema data type system for data type dictionary \"{1}\".",
                         dataTypeDescription, stringDataTypeDescriptor.DataTypeDictionaryId)));
@@ -575,7 +575,7 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel.Implementation
                 // recursive call gets through the lock and sees the marker.
                 if (dataTypeEntryResult == null)
                 {
-                    return ValueResult.Failure<UAXmlSchemaDataTypeEntry>(new UAEngineException(12042, string.Format(
+                    return ValueResult.Failure<UAXmlSchemaDataTypeEntry>(new UAEngineException(UADataTypeModelErrorCodes.XmlSchemaSystemTypeNameReferenceCircular, string.Format(
                         CultureInfo.CurrentCulture,
                         "A circular data type definition reference for type name \"{1}\" was detected in the data type dictionary \"{0}\" in XML Schema data type system.",
                         dataTypeDictionaryEntry.Descriptor, typeName)));
