@@ -78,7 +78,7 @@ namespace BriviNex.EasyOpc.UA.Internal.Extensions
                 // Values with no declared scope count as scope 1, so any minimum above 1 removes
                 // them. The scope entry itself has the same base name, so it is kept or dropped
                 // together with its values.
-                var requiredScope = scopes.GetValueOrDefault2(new UAQualifiedName(qualifiedName.NamespaceIndex, qualifiedName.NamespaceUriString, qualifiedName.Name.LeftBefore(':')), 1);
+                var requiredScope = scopes.GetValueOrDefault2(new UAQualifiedName(qualifiedName.NamespaceIndex, qualifiedName.NamespaceUriString, qualifiedName.Name.LeftBefore(':')), Scope.PublishedData);
                 // Example: with minimum 2, a value whose scope is 3 is kept and one whose scope is
                 // 1 is dropped.
                 if (requiredScope >= minimumScope)
