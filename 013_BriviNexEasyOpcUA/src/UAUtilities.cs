@@ -33,7 +33,7 @@ public static class UAUtilities
     /// <summary>
     ///  Namespace index that identifies the built-in OPC UA address space.
     /// </summary>
-    public const int OpcUANamespaceIndex = (int)0;
+    public const int OpcUANamespaceIndex = 0;
 
     /// <summary>
     ///  The largest valid node ID namespace index (the index must fit in an unsigned 16-bit value).
