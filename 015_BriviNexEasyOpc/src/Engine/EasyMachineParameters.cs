@@ -56,8 +56,8 @@ namespace BriviNex.EasyOpc.Engine
         // Default values
         public const bool DefaultBrowseFromRegistry = true;
         public const bool DefaultBrowseViaCategories = true;
-        // 5000 milliseconds is 5 seconds. This must stay equal to the DefaultValue(5000) attribute
-        // on MachineReconnectDelay, or designers and the default-value testers will disagree.
+        // 5000 milliseconds is 5 seconds. The DefaultValue attribute on MachineReconnectDelay names
+        // this constant, so designers and the default-value testers agree with it.
         public const int DefaultMachineReconnectDelay = 5000;
 
         #region Class straight members
@@ -181,7 +181,7 @@ namespace BriviNex.EasyOpc.Engine
         [ValidValue(2_147_483_647)]
         [InvalidValue(-1, typeof(ArgumentOutOfRangeException))]
         [InvalidValue(int.MinValue, typeof(ArgumentOutOfRangeException))]
-        [DefaultValue(5000)]
+        [DefaultValue(DefaultMachineReconnectDelay)]
         [System.ComponentModel.Description(@"Machine reconnect delay. Number of milliseconds.")]
         [System.ComponentModel.DisplayName(@"Machine Reconnect Delay")]
         [System.ComponentModel.Editor("BriviNex.EasyOpc.Forms.Design.OpcMillisecondsInt32Editor, BriviNex.EasyOpcForms, Version=5.64.0.5, Culture=neutral, PublicKeyToken=6faddca41dacb409", "System.Drawing.Design.UITypeEditor, System.Drawing, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]

@@ -63,13 +63,13 @@ public class EasyEngineParameters : Parameters, _EasyEngineParameters, INotifyPr
 	// === VARIABLES ===
 
 	[DebuggerBrowsable(DebuggerBrowsableState.Never)]
-	private int _defaultEventQueueSize = 100000;
+	private int _defaultEventQueueSize = DefaultDefaultEventQueueSize;
 
 	[DebuggerBrowsable(DebuggerBrowsableState.Never)]
-	private int _garbageCollectionPeriod = 2000;
+	private int _garbageCollectionPeriod = DefaultGarbageCollectionPeriod;
 
 	[DebuggerBrowsable(DebuggerBrowsableState.Never)]
-	private int _workerSleepDelay = 100;
+	private int _workerSleepDelay = DefaultWorkerSleepDelay;
 
 	// === METHODS ===
 
