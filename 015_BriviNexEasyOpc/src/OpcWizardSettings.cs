@@ -120,8 +120,7 @@ internal class OpcWizardSettings
     {
         // Uses the 32-bit view, so on 64-bit Windows the settings are read from the 32-bit
         // registry branch.
-        var result = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry32);
-        return result;
+        return RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry32);
     }
 
     [SuppressMessage("Microsoft.Reliability", "CA2000:Dispose objects before losing scope")]

@@ -209,9 +209,8 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
 			set
 			{
 				Always.RequiresNotNull(value, nameof(value));
-				var value2 = value;
 				// The array is stored by reference, not copied.
-				_categories = value2;
+				_categories = value;
 			}
 		}
 

@@ -161,8 +161,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
             // Off Windows, the client is returned unwrapped.
             if (!RuntimeInformationUtilities.OSPlatformIsWindows)
                 return client;
-            IEasyAEClient securityInitializingClient = new ComSecurityInitializingEasyAEClient(client, ComManagement.Instance);
-            return securityInitializingClient;
+            return new ComSecurityInitializingEasyAEClient(client, ComManagement.Instance);
         }
 
         [NotNull]

@@ -804,8 +804,7 @@ namespace BriviNex.EasyOpc.DataAccess
 
             #endregion
 
-            IEasyDAClient result = new ComSecurityInitializingEasyDAClient(client, ComManagement.Instance);
-            return result;
+            return new ComSecurityInitializingEasyDAClient(client, ComManagement.Instance);
         }
 
         [NotNull, ThrowsNothing]

@@ -371,8 +371,7 @@ public partial class EasyDAServer : Component
         // The first check already rules out null, so this one only rejects a descriptor whose
         // IsNull is true.
         Contract.Requires<ArgumentException>(serverDescriptor == null || !serverDescriptor.IsNull);
-        IDAComponentBackEnd result = new OWComponentBackEnd(serverDescriptor);
-        return result;
+        return new OWComponentBackEnd(serverDescriptor);
     }
 
     /// <remarks/>

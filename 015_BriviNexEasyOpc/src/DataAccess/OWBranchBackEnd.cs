@@ -27,8 +27,7 @@ internal sealed partial class OWBranchBackEnd : IDABranchBackEnd
     {
         get
         {
-            var result = OWBranch.Name;
-            return result;
+            return OWBranch.Name;
         }
     }
 

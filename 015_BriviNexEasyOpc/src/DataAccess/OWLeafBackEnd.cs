@@ -35,8 +35,7 @@ internal sealed partial class OWLeafBackEnd : IDALeafBackEnd
         get
         {
             // The leaf's unsigned value is converted to DAAccessRight by an explicit conversion.
-            var result = (DAAccessRight) OWLeaf.AccessRights;
-            return result;
+            return (DAAccessRight) OWLeaf.AccessRights;
         }
 
         [SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "0")]
@@ -56,8 +55,7 @@ internal sealed partial class OWLeafBackEnd : IDALeafBackEnd
         get
         {
             // The COM leaf stores the type as ushort; VarType is converted from it explicitly.
-            var result = (VarType) OWLeaf.CanonicalDataType;
-            return result;
+            return (VarType) OWLeaf.CanonicalDataType;
         }
 
         [SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "0")]
@@ -74,8 +72,7 @@ internal sealed partial class OWLeafBackEnd : IDALeafBackEnd
     {
         get
         {
-            var result = OWLeaf.Name;
-            return result;
+            return OWLeaf.Name;
         }
     }
 

@@ -80,8 +80,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
         [NotNull]
         public static AEEventType FromInt64(Int64 value)
         {
-            AEEventType result = new AEEventType(value);
-            return result;
+            return new AEEventType(value);
         }
 
         /// <summary>Converts an instance of this type to the equivalent Int64 value.</summary>
@@ -175,8 +174,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
         [ThrowsNothing]
         public static bool operator !=([CanBeNull] AEEventType? left, [CanBeNull] AEEventType? right)
         {
-            bool result = !(left == right);
-            return result;
+            return !(left == right);
         }
 
         /// <summary>Implicit conversion operator from this type to Int64.</summary>
@@ -241,8 +239,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
         [NotNull]
         public static AEEventType FromAEEventTypes(AEEventTypes internalValue)
         {
-            AEEventType result = new AEEventType(internalValue);
-            return result;
+            return new AEEventType(internalValue);
         }
 
         /// <summary>Converts this instance to the equivalent value of the enumerated type AEEventTypes (marshal-by-value).</summary>

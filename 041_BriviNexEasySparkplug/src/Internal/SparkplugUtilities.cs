@@ -313,8 +313,7 @@ namespace BriviNex.EasySparkplug.Internal
         {
             // Types with no CLR mapping, such as Template and DataSet, convert to VoidObject.
             var type = DetermineTypeFromDataType(dataType) ?? typeof(VoidObject);
-            var exception = ConvertUtilities.TryEnrichedChangeType(value, type, null, out convertedValue);
-            return exception;
+            return ConvertUtilities.TryEnrichedChangeType(value, type, null, out convertedValue);
         }
 
         #endregion

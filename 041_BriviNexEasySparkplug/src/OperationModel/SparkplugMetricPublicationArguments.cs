@@ -427,8 +427,7 @@ namespace BriviNex.EasySparkplug.OperationModel
 		{
 			// Only the base hash is used, and the metric data is not mixed in. Equal objects still
 			// get equal hashes, but instances that differ only in metric data always collide.
-			var result = base.GetHashCode();
-			return result;
+			return base.GetHashCode();
 		}
 		#endregion
 

@@ -119,8 +119,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Browsing
             {
                 // The hash uses the same single field as equality, so equal filters give equal
                 // hashes. The field is never null, so this call cannot throw.
-                int result = _vendorFilter.GetHashCode();
-                return result;
+                return _vendorFilter.GetHashCode();
             }
         }
 

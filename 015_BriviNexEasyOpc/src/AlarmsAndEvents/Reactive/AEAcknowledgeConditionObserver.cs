@@ -149,8 +149,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Reactive
         {
             // Only the base state enters the hash, matching Equals, which also compares base state
             // only.
-            var result = base.GetHashCode();
-            return result;
+            return base.GetHashCode();
         }
 
         #region Cloning

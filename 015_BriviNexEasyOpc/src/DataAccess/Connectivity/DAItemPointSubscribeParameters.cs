@@ -298,8 +298,7 @@ namespace BriviNex.EasyOpc.DataAccess.Connectivity
                 // The hash uses only base state, matching Equals, so equal instances always share
                 // a hash code. If a field is added here, it must be mixed into both methods
                 // together.
-                int hashCode = base.GetHashCode();
-                return hashCode;
+                return base.GetHashCode();
             }
         }
 

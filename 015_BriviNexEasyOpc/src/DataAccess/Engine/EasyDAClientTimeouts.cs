@@ -448,8 +448,7 @@ public sealed class EasyDAClientTimeouts : Parameters, _EasyDAClientTimeouts, IN
             return false;
 
         // Cannot throw, because the type was verified above.
-        var obj2 = (EasyDAClientTimeouts) obj;
-        return Equals(obj2);
+        return Equals((EasyDAClientTimeouts) obj);
     }
 
     /// <summary>

@@ -207,8 +207,7 @@ public partial class DAServerLeaf<T, TLeafReadEventArgs, TLeafWriteEventArgs> : 
         Contract.Requires<ArgumentNullException>(dataType != null, "dataType");
 
         // By default, we accept all types.
-        const bool result = true;
-        return result;
+        return true;
     }
 
     protected override DALeafReadEventArgs NewLeafReadEventArgs(object value, DateTime timestamp,
@@ -224,8 +223,7 @@ public partial class DAServerLeaf<T, TLeafReadEventArgs, TLeafWriteEventArgs> : 
 
         // The new() constraint lets this build the derived args type. The Vtq and ErrorCode set by
         // its default constructor are replaced here.
-        TLeafReadEventArgs result = new TLeafReadEventArgs {Vtq = vtq, ErrorCode = errorCode};
-        return result;
+        return new TLeafReadEventArgs {Vtq = vtq, ErrorCode = errorCode};
     }
 
     protected override DALeafWriteEventArgs NewLeafWriteEventArgs(object value, bool timestampPresent,

@@ -603,8 +603,7 @@ namespace BriviNex.EasyOpc.DataAccess.LiveBinding
             Ensures(Result<IEnumerable<Type>>() != null);
             Ensures(Contract.ForAll(Result<IEnumerable<Type>>(), type => type != null));
             // This list must match the types that CreateBinding and Bind accept.
-            IEnumerable<Type> result = new[] { typeof(DAItemBinding), typeof(DAPropertyBinding) };
-            return result;
+            return new[] { typeof(DAItemBinding), typeof(DAPropertyBinding) };
         }
 
         /// <summary>
@@ -662,8 +661,7 @@ namespace BriviNex.EasyOpc.DataAccess.LiveBinding
             Ensures(Result<IEnumerable<AbstractBindingGroup>>() != null);
             // This returns the binder's own BindingGroups collection, not a new one. Groups added
             // to BindingGroups are therefore the groups the base class sees.
-            IEnumerable<AbstractBindingGroup> result = _bindingGroups;
-            return result;
+            return _bindingGroups;
         }
 
         /// <summary>
@@ -678,8 +676,7 @@ namespace BriviNex.EasyOpc.DataAccess.LiveBinding
             Ensures(Result<AbstractBindingGroup>() != null);
             // A fresh, unshared default group. ShouldSerializeDefaultBindingGroup also uses it as
             // the reference for the default state.
-            AbstractBindingGroup result = new DABindingGroup();
-            return result;
+            return new DABindingGroup();
         }
 
         /// <summary>
@@ -693,8 +690,7 @@ namespace BriviNex.EasyOpc.DataAccess.LiveBinding
             Ensures(Result<AbstractMapper>() != null);
             // This returns the single mapper made in the constructor, so the base class and the
             // Get, Read, Subscribe and Write methods all use the same instance.
-            AbstractMapper result = _mapper;
-            return result;
+            return _mapper;
         }
 
         /// <summary>

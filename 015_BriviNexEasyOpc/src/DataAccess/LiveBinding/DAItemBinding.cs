@@ -225,8 +225,7 @@ using BriviNex.EasyOpc.DataAccess.LiveMapping;
             Contract.Ensures(Contract.Result<AbstractMapping>() != null);
             // The kind and operations are taken as they stand when the mapping is created. The
             // mapped type is always Object.
-            AbstractMapping result = new DAClientItemMapping(typeof(Object), MappingKind, MappingOperations);
-            return result;
+            return new DAClientItemMapping(typeof(Object), MappingKind, MappingOperations);
         }
 
         /// <summary>
@@ -314,8 +313,7 @@ using BriviNex.EasyOpc.DataAccess.LiveMapping;
             Contract.Ensures(Contract.Result<DAItemBinding>() != null);
             // A deep copy built by the copy constructor. It is reachable only through the explicit
             // ICloneable implementation.
-            DAItemBinding result = new DAItemBinding(this);
-            return result;
+            return new DAItemBinding(this);
         }
 
         private void GroupParametersOnPropertyChanged([NotNull] object sender, [NotNull] PropertyChangedEventArgs propertyChangedEventArgs)
@@ -559,8 +557,7 @@ using BriviNex.EasyOpc.DataAccess.LiveMapping;
             get
             {
                 Contract.Ensures(Contract.Result<DAItemDescriptor>() != null);
-                DAItemDescriptor result = this._itemDescriptor;
-                return result;
+                return this._itemDescriptor;
             }
             [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
             set
@@ -606,8 +603,7 @@ using BriviNex.EasyOpc.DataAccess.LiveMapping;
             get
             {
                 Contract.Ensures(Contract.Result<DAGroupParameters>() != null);
-                DAGroupParameters result = this._groupParameters;
-                return result;
+                return this._groupParameters;
             }
             [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
             set
@@ -650,8 +646,7 @@ using BriviNex.EasyOpc.DataAccess.LiveMapping;
             get
             {
                 Contract.Ensures(Contract.Result<EventSource>() != null);
-                EventSource result = this._readEventSource;
-                return result;
+                return this._readEventSource;
             }
             set
             {
@@ -699,8 +694,7 @@ using BriviNex.EasyOpc.DataAccess.LiveMapping;
             get
             {
                 Contract.Ensures(Contract.Result<DAReadParameters>() != null);
-                DAReadParameters result = this._readParameters;
-                return result;
+                return this._readParameters;
             }
             [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
             set
@@ -742,8 +736,7 @@ using BriviNex.EasyOpc.DataAccess.LiveMapping;
             get
             {
                 Contract.Ensures(Contract.Result<EventSource>() != null);
-                EventSource result = this._writeEventSource;
-                return result;
+                return this._writeEventSource;
             }
             set
             {
@@ -776,8 +769,7 @@ using BriviNex.EasyOpc.DataAccess.LiveMapping;
         object ICloneable.Clone()
         {
             Contract.Ensures(Contract.Result<object>() != null);
-            object result = Clone();
-            return result;
+            return Clone();
         }
 
         #endregion
@@ -809,8 +801,7 @@ using BriviNex.EasyOpc.DataAccess.LiveMapping;
             DAItemDescriptor itemDescriptor = this.ItemDescriptor;
             // The null branch can only be reached if the invariant is broken; the property never
             // returns null otherwise. It keeps the non-null result promised by the postcondition.
-            string result = (itemDescriptor != null ? itemDescriptor.ToString() : "");
-            return result;
+            return (itemDescriptor != null ? itemDescriptor.ToString() : "");
         }
 
         [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]

@@ -198,8 +198,7 @@ namespace BriviNex.EasyOpc.Forms.Browsing
                 ContractUtils.EnsuresNotNullResult<OpcBrowseNodeElement>();
                 // A fresh instance is built on every call, so no caller can alter a shared
                 // default; comparisons with it therefore have to go by value, not by reference.
-                var result = new OpcBrowseNodeElement();
-                return result;
+                return new OpcBrowseNodeElement();
             }
         }
 

@@ -85,8 +85,7 @@ namespace BriviNex.EasyOpc.DataAccess.Browsing
         {
             // A branch filter must be created here. A base clone would fail the exact type check
             // in Equals and would not equal the original.
-            DABranchBrowseFilter result = new DABranchBrowseFilter { NamePattern = this.NamePattern, VendorFilter = this.VendorFilter };
-            return result;
+            return new DABranchBrowseFilter { NamePattern = this.NamePattern, VendorFilter = this.VendorFilter };
         }
 
         /// <summary>

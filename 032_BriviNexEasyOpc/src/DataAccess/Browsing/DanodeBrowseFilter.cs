@@ -197,8 +197,7 @@ namespace BriviNex.EasyOpc.DataAccess.Browsing
         {
             // Copying the string references is enough for an independent copy, because strings are
             // immutable. Subclasses override this so the clone keeps their runtime type.
-            DANodeBrowseFilter result = new DANodeBrowseFilter { NamePattern = this.NamePattern, VendorFilter = this.VendorFilter };
-            return result;
+            return new DANodeBrowseFilter { NamePattern = this.NamePattern, VendorFilter = this.VendorFilter };
         }
 
         /// <summary>

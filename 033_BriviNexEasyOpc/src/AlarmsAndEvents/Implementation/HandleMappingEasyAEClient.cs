@@ -108,8 +108,7 @@ internal class HandleMappingEasyAEClient: ForwardingEasyAEClient
         lock (_serialize)
         {
             int innerHandle = GetInnerHandle(handle);
-            EasyAEEventsSubscriptionArguments arguments = base.GetEventsSubscriptionArguments(innerHandle);
-            return arguments;
+            return base.GetEventsSubscriptionArguments(innerHandle);
         }
     }
 

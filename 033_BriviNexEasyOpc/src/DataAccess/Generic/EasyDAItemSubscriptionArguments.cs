@@ -553,8 +553,7 @@ namespace BriviNex.EasyOpc.DataAccess.Generic
         {
             // The copy constructor copies the base settings and shares the typed delegate, so both
             // objects report to the same handler.
-            var result = new EasyDAItemSubscriptionArguments<T>(this);
-            return result;
+            return new EasyDAItemSubscriptionArguments<T>(this);
         }
 
         #endregion

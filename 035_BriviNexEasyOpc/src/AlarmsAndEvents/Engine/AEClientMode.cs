@@ -157,8 +157,7 @@ public class AEClientMode : Parameters, _AEClientMode, ICloneable
 	{
 		unchecked
 		{
-			var result = 0;
-			return result;
+			return 0;
 		}
 	}
 

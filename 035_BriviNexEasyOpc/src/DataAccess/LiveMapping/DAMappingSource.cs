@@ -62,8 +62,7 @@ namespace BriviNex.EasyOpc.DataAccess.LiveMapping
 		{
 			// Combines the base hash with the node descriptor hash, so equal sources hash alike as
 			// long as the base hash is value-based.
-			var hashCode = base.GetHashCode()*397 ^ this.NodeDescriptor.GetHashCode();
-			return hashCode;
+			return base.GetHashCode()*397 ^ this.NodeDescriptor.GetHashCode();
 		}
 
 		/// <summary>

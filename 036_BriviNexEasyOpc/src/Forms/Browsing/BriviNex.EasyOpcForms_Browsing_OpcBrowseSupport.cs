@@ -952,8 +952,7 @@ internal class OpcBrowseSupport : IBrowseSupport, IDisposable
             browseTypes = new HashSet<Type> { typeof(RootBrowseNode) };
         }
 
-        var result = compositeBrowseable.TypeMatch(browseTypes);
-        return result;
+        return compositeBrowseable.TypeMatch(browseTypes);
     }
 
     /// <summary>
@@ -1009,8 +1008,7 @@ internal class OpcBrowseSupport : IBrowseSupport, IDisposable
             NeedPresentElementType(rootDepth, OpcElementType.AESourceSubcondition))
             compositeNodePresentation.Add(new AESubconditionNodePresentation());
 
-        var result = new TypeEnhancedNodePresentation(compositeNodePresentation);
-        return result;
+        return new TypeEnhancedNodePresentation(compositeNodePresentation);
     }
 
     /// <summary>

@@ -106,8 +106,7 @@ namespace BriviNex.EasySparkplug.Implementation.NetSparkplug
             string timestampText = Timestamp.HasValue ? $"@{Timestamp}" : "";
             // The doubled braces produce literal braces around the data type, for example "Temp
             // @…: {Float} 21.5".
-            string result = $"{nameOrAlias} {timestampText}: {{{DataType}}} {Value}";
-            return result;
+            return $"{nameOrAlias} {timestampText}: {{{DataType}}} {Value}";
         }
     }
 }

@@ -124,10 +124,9 @@ namespace BriviNex.Office.Excel
 
 			// ---
 
-			IObservable<object> observable = Observable.Throw<object>(exception);
 			// The exception reaches the observer only when someone subscribes. This lets callers
 			// return a failing topic instead of throwing while the topic is created.
-			return observable;
+			return Observable.Throw<object>(exception);
 		}
 
 		/// <summary>
