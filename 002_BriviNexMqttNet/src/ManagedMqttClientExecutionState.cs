@@ -688,12 +688,11 @@ public class ManagedMqttClientExecutionState : MqttNetExecutionState
         } //if
         else
         {
-            var message2 = message;
-            message2 += $" Reason code: {connectResult.ResultCode}";
+            message += $" Reason code: {connectResult.ResultCode}";
             if (!string.IsNullOrEmpty(connectResult.ReasonString))
-                message2 += $", \"{connectResult.ReasonString}\".";
-            message2 += ".";
-            channelFailedException = new CustomException(message2, eventException);
+                message += $", \"{connectResult.ReasonString}\".";
+            message += ".";
+            channelFailedException = new CustomException(message, eventException);
         } //else
         // ForAll enumerates the iterator, so every hint is attached as a detail before the
         // exception is returned.
