@@ -27,20 +27,19 @@ namespace BriviNex.EasyOpc.Implementation
             // Captured before any details are added, so the recursion below follows the chain as
             // it was on entry.
             System.Exception? innerException = exception.InnerException;
-            // Each flag selects one block of details emitted after the switch. 1 is access path, 2
-            // is browse filters, 3 is item ID, 4 is property ID and 5 is requested data type.
-            bool exists1 = false;
-            bool exists2 = false;
-            bool exists3 = false;
-            bool exists4 = false;
-            bool exists5 = false;
+            // Each flag selects one block of details emitted after the switch.
+            bool addAccessPath = false;
+            bool addBrowseFilters = false;
+            bool addItemId = false;
+            bool addPropertyId = false;
+            bool addRequestedDataType = false;
 
             string errorId = exception.GetErrorId();
 
             // Any exception carrying a DAQuality in its data gets the item ID detail, whatever its
             // error ID.
             if (exception.Data.Contains(typeof(DAQuality)))
-                exists3 = true;
+                addItemId = true;
 
             // Error IDs are compared as exact, case-sensitive strings in the form
             // "{namespace}name". An ID not listed leaves the flags unchanged.
@@ -50,93 +49,93 @@ namespace BriviNex.EasyOpc.Implementation
                 // in the source code and the code generator works properly
 
                 case ("{http://opcfoundation.org/DataAccess/}E_BADTYPE"):
-                    exists3 = true;
-                    exists5 = true;
+                    addItemId = true;
+                    addRequestedDataType = true;
                     break;
 
                 case ("{http://opcfoundation.org/DataAccess/}E_INVALIDCONTINUATIONPOINT"):
-                    exists3 = true;
+                    addItemId = true;
                     break;
 
                 case ("{http://opcfoundation.org/DataAccess/}E_INVALID_FILTER"):
-                    exists2 = true;
-                    exists3 = true;
+                    addBrowseFilters = true;
+                    addItemId = true;
                     break;
 
                 case ("{http://opcfoundation.org/DataAccess/}E_INVALID_ITEM_NAME"):
-                    exists3 = true;
+                    addItemId = true;
                     break;
 
                 case ("{http://opcfoundation.org/DataAccess/}E_INVALID_ITEM_PATH"):
-                    exists3 = true;
+                    addItemId = true;
                     break;
 
                 case ("{http://opcfoundation.org/DataAccess/}E_INVALID_PID"):
-                    exists3 = true;
-                    exists4 = true;
+                    addItemId = true;
+                    addPropertyId = true;
                     break;
 
                 case ("{http://opcfoundation.org/DataAccess/}E_NO_ITEM_BUFFERING"):
-                    exists3 = true;
+                    addItemId = true;
                     break;
 
                 case ("{http://opcfoundation.org/DataAccess/}E_NO_ITEM_DEADBAND"):
-                    exists3 = true;
+                    addItemId = true;
                     break;
 
                 case ("{http://opcfoundation.org/DataAccess/}E_NO_ITEM_SAMPLING"):
-                    exists3 = true;
+                    addItemId = true;
                     break;
 
                 case ("{http://opcfoundation.org/DataAccess/}E_NO_WRITEQT"):
-                    exists3 = true;
+                    addItemId = true;
                     break;
 
                 case ("{http://opcfoundation.org/DataAccess/}E_RANGE"):
-                    exists3 = true;
+                    addItemId = true;
                     break;
 
                 case ("{http://opcfoundation.org/DataAccess/}E_READONLY"):
-                    exists3 = true;
+                    addItemId = true;
                     break;
 
                 case ("{http://opcfoundation.org/DataAccess/}E_UNKNOWN_ITEM_NAME"):
-                    exists3 = true;
+                    addItemId = true;
                     break;
 
                 case ("{http://opcfoundation.org/DataAccess/}E_UNKNOWN_ITEM_PATH"):
-                    exists1 = true;
-                    exists3 = true;
+                    addAccessPath = true;
+                    addItemId = true;
                     break;
 
                 case ("{http://opcfoundation.org/DataAccess/}E_WRITEONLY"):
-                    exists3 = true;
+                    addItemId = true;
                     break;
 
                 case ("{http://opcfoundation.org/DataAccess/}S_CLAMP"):
-                    exists3 = true;
+                    addItemId = true;
                     break;
 
                 case ("{http://opcfoundation.org/DataAccess/}S_DATAQUEUEOVERFLOW"):
-                    exists3 = true;
+                    addItemId = true;
                     break;
 
                 case ("{http://opcfoundation.org/DataAccess/}S_UNSUPPORTEDRATE"):
-                    exists3 = true;
+                    addItemId = true;
                     break;
             }
 
             // Details are added in a fixed order: item ID, filters, access path, data type,
             // property ID. If the getter returns null or an object of another type, that detail is
             // skipped.
-            if (exists3)
+            if (addItemId)
             {
                 DANodeDescriptor? descriptor = getDataItemFunction.Invoke("NodeDescriptor") as DANodeDescriptor;
                 if (!(descriptor is null))
                     outermostException.AddDetail($"The item ID used was \"{descriptor.ItemId}\".");
             }
 
-            if (exists2)
+            if (addBrowseFilters)
             {
                 DABrowseParameters? parameters = getDataItemFunction.Invoke("BrowseParameters") as DABrowseParameters;
                 if (!(parameters is null))
@@ -144,7 +143,7 @@ namespace BriviNex.EasyOpc.Implementation
                         $"The element name filter used was \"{parameters.ElementNameFilter}\", the vendor filter was \"{parameters.VendorFilter}\".");
             }
 
-            if (exists1)
+            if (addAccessPath)
             {
                 DAItemDescriptor? descriptor = getDataItemFunction.Invoke("ItemDescriptor") as DAItemDescriptor;
                 if (!(descriptor is null))
@@ -153,7 +152,7 @@ namespace BriviNex.EasyOpc.Implementation
 
             // Both this block and the access-path block ask for "ItemDescriptor" separately, so
             // each fetches it independently.
-            if (exists5)
+            if (addRequestedDataType)
             {
                 DAItemDescriptor? descriptor = getDataItemFunction.Invoke("ItemDescriptor") as DAItemDescriptor;
                 if (!(descriptor is null))
@@ -161,7 +160,7 @@ namespace BriviNex.EasyOpc.Implementation
                         $"The data type used was '{descriptor.RequestedDataType}'.");
             }
 
-            if (exists4)
+            if (addPropertyId)
             {
                 DAPropertyDescriptor? descriptor = getDataItemFunction.Invoke("PropertyDescriptor") as DAPropertyDescriptor;
                 if (!(descriptor is null))

@@ -65,15 +65,13 @@ namespace BriviNex.EasyOpc.Implementation
             if (!exception.WeakDataAdd(key, true))
                 return false;
 
-            // Each flag selects a block of details emitted after the switch. 1 is native/NetApi
-            // client presence, 2 is COM security state, 3 is machine name, 4 is process bitness
-            // and 5 is server class.
+            // Each flag selects a block of details emitted after the switch.
             System.Exception? innerException = exception.InnerException;
-            bool exists1 = false;
-            bool exists2 = false;
-            bool exists3 = false;
-            bool exists4 = false;
-            bool exists5 = false;
+            bool addClientPresence = false;
+            bool addComSecurity = false;
+            bool addMachineName = false;
+            bool addProcessBitness = false;
+            bool addServerClass = false;
 
             switch (exception)
             {
@@ -113,7 +111,7 @@ namespace BriviNex.EasyOpc.Implementation
                         {
                             case HRESULT.RPC_S_SERVER_UNAVAILABLE:
                                 {
-                                    exists3 = true;
+                                    addMachineName = true;
                                     outermostException.AddDetail(
                                         "This error can mean that specified machine name of the OPC server is incorrect, the machine is not reachable, or does not have DCOM not enabled.");
                                     if (getDataItemFunction("MachineName") is string machineName)
@@ -153,7 +151,7 @@ namespace BriviNex.EasyOpc.Implementation
                                     else
                                     {
                                         // For a non-NI server, only the server class is reported.
-                                        exists5 = true;
+                                        addServerClass = true;
                                     }
 
                                     break;
@@ -161,8 +159,8 @@ namespace BriviNex.EasyOpc.Implementation
 
                             case HRESULT.CO_E_CLASSSTRING:
                                 {
-                                    exists3 = true;
-                                    exists5 = true;
+                                    addMachineName = true;
+                                    addServerClass = true;
 
                                     ServerDescriptor? serverDescriptor =
                                         getDataItemFunction("ServerDescriptor") as ServerDescriptor;
@@ -176,8 +174,8 @@ namespace BriviNex.EasyOpc.Implementation
                                         break;
                                     }
 
-                                    exists1 = true;
-                                    exists4 = true;
+                                    addClientPresence = true;
+                                    addProcessBitness = true;
                                     outermostException.AddDetail(
                                         "This error usually means that the ProgID of the OPC Server you used is not registered on the specified computer.");
                                     break;
@@ -185,9 +183,9 @@ namespace BriviNex.EasyOpc.Implementation
 
                             case HRESULT.CONNECT_E_CANNOTCONNECT:
                                 {
-                                    exists1 = true;
-                                    exists3 = true;
-                                    exists5 = true;
+                                    addClientPresence = true;
+                                    addMachineName = true;
+                                    addServerClass = true;
 
                                     outermostException.AddDetail(
                                         "This error might be related to DCOM configuration (even locally). Run DCOMCNFG, and in COM Security on My Computer, add Everyone, Interactive, Network and System to the Defaults and Limits for Access Permissions, and Launch and Activation Permissions, allowing Local or Remote permission as needed in your application.");
@@ -196,19 +194,19 @@ namespace BriviNex.EasyOpc.Implementation
 
                             case HRESULT.E_NOINTERFACE:
                                 {
-                                    exists1 = true;
-                                    exists4 = true;
-                                    exists3 = true;
-                                    exists5 = true;
+                                    addClientPresence = true;
+                                    addProcessBitness = true;
+                                    addMachineName = true;
+                                    addServerClass = true;
                                     break;
                                 }
 
                             case HRESULT.REGDB_E_CLASSNOTREG:
                                 {
-                                    exists1 = true;
-                                    exists4 = true;
-                                    exists3 = true;
-                                    exists5 = true;
+                                    addClientPresence = true;
+                                    addProcessBitness = true;
+                                    addMachineName = true;
+                                    addServerClass = true;
 
                                     outermostException.AddDetail(
                                         "This error may be caused by damaged or missing OPC Server registration on the specified computer.\nIt can also be due to a problem with OPC proxies/stubs, which can be resolved by installing OPC Core Components (from OPC Foundation).");
@@ -223,17 +221,17 @@ namespace BriviNex.EasyOpc.Implementation
                     {
                         outermostException.AddDetail(
                             "This error might be caused by requesting an OPC specification from a server that does not support it, such as requesting OPC Data Access from OPC Alarms&Events server, or vice versa, or by specifying an object that is not an OPC Server at all.");
-                        exists3 = true;
-                        exists5 = true;
+                        addMachineName = true;
+                        addServerClass = true;
                         break;
                     }
 
                 case UnauthorizedAccessException:
                     {
-                        exists3 = true;
-                        exists2 = true;
-                        exists1 = true;
-                        exists5 = true;
+                        addMachineName = true;
+                        addComSecurity = true;
+                        addClientPresence = true;
+                        addServerClass = true;
                         break;
                     }
             }
@@ -245,7 +243,7 @@ namespace BriviNex.EasyOpc.Implementation
 
             // When initialization succeeded, the security object and instantiation parameters are
             // shown. Otherwise only the initialization exception is shown.
-            if (exists2)
+            if (addComSecurity)
                 if (ComManagement.Instance.SecurityInitializationException is var securityInitializationException
                     && securityInitializationException is null)
                 {
@@ -257,11 +255,11 @@ namespace BriviNex.EasyOpc.Implementation
                     outermostException.AddDetail($"COM security initialization exception: {securityInitializationException}");
                 }
 
-            if (exists3)
+            if (addMachineName)
                 if (getDataItemFunction("MachineName") is string machineName)
                     outermostException.AddDetail($"The machine name was '{machineName}'.");
 
-            if (exists5)
+            if (addServerClass)
                 if (getDataItemFunction("ServerDescriptor") is ServerDescriptor serverDescriptor)
                     outermostException.AddDetail($"The server class used was '{serverDescriptor.ServerClass}'.");
 
@@ -269,10 +267,10 @@ namespace BriviNex.EasyOpc.Implementation
             // example "Execution details: HasNativeClient=True, HasNetApiClient=False,
             // ProcessBitness=64."
             var optionalInfo = new Dictionary<string, string>();
-            if (exists4)
+            if (addProcessBitness)
                 optionalInfo["ProcessBitness"] = ((IntPtr.Size * 8).ToString(CultureInfo.InvariantCulture));
 
-            if (exists1)
+            if (addClientPresence)
             {
                 optionalInfo["HasNativeClient"] = (getDataItemFunction("NativeClient") is not null).ToString();
                 optionalInfo["HasNetApiClient"] = (getDataItemFunction("NetApiClient") is not null).ToString();
