@@ -787,9 +787,9 @@ namespace BriviNex.EasyOpc.DataAccess
                 return new TechnologyUnsupportedEasyDAClient();
             }
 
-            var client3 = new CompositeEasyDAClient();
-            client3.AddRange(componentClientsList);
-            return client3;
+            var compositeClient = new CompositeEasyDAClient();
+            compositeClient.AddRange(componentClientsList);
+            return compositeClient;
         }
 
         [NotNull, ThrowsNothing]

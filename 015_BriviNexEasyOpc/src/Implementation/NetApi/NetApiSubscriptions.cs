@@ -384,15 +384,15 @@ namespace BriviNex.EasyOpc.Implementation.NetApi
                 {
                     if (_tasks.Count > 0)
                     {
-                        var task1 = _tasks.ElementAt(0);
+                        var firstEntry = _tasks.ElementAt(0);
 
                         long tick = _timing.GetTickCount64();
-                        long recalculatedPeriod = task1.Key.GetRecalculatedPeriod(tick);
+                        long recalculatedPeriod = firstEntry.Key.GetRecalculatedPeriod(tick);
 
                         // determine if delayInterval has been reached
                         if (recalculatedPeriod <= 0)
                         {
-                            task = task1.Value;
+                            task = firstEntry.Value;
                             // Remove task form repository
                             _tasks.RemoveAt(0);
                         }
@@ -468,8 +468,8 @@ namespace BriviNex.EasyOpc.Implementation.NetApi
                     {
                         SubscribedObjectsByHandles.Remove(handle);
                         // Přidáno invalidate, aby už obj nemohl být přidán znovu do SubscribedObjectsByHandles
-                        int handle2 = obj.InvalidateHandle();
-                        _subscriptionHandleManager.FreeHandle(handle2);
+                        int invalidatedHandle = obj.InvalidateHandle();
+                        _subscriptionHandleManager.FreeHandle(invalidatedHandle);
                         fullList.Add(obj);
                     }
                 }

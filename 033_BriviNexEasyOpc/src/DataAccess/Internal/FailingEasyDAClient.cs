@@ -462,12 +462,12 @@ public abstract class FailingEasyDAClient : DisposableObject, IEasyDAClient
         // The handler is read once into a local after the lock is released, so subscribers added
         // or removed during the loop do not change who is notified, and no user code runs while
         // the lock is held.
-        var handler1 = ItemChanged;
+        var handler = ItemChanged;
         // Each failed subscription is reported twice: once to the shared ItemChanged event and
         // once to the per-subscription callback, in that order.
         foreach (var argsKind in kindArgsArray)
         {
-            handler1?.Invoke(this, argsKind);
+            handler?.Invoke(this, argsKind);
             // The callback comes from the arguments stored with the handle, so a subscription
             // without a callback is only reported through the event.
             argsKind.Arguments.Callback?.Invoke(this, argsKind);

@@ -178,9 +178,9 @@ namespace BriviNex.EasySparkplug.Implementation.NetSparkplug
 
             // The publish runs synchronously from the caller's view. SDK failures are wrapped, and
             // null means success.
-            var exception2 = task.TryWait();
-            if (exception2 != null)
-                return SparkplugEngine.CreateExceptionFromSdkException("PublishPayload", exception2);
+            var taskException = task.TryWait();
+            if (taskException != null)
+                return SparkplugEngine.CreateExceptionFromSdkException("PublishPayload", taskException);
 
             return null;
         }

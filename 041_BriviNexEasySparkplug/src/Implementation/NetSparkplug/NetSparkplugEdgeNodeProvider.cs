@@ -232,8 +232,8 @@ namespace BriviNex.EasySparkplug.Implementation.NetSparkplug
                 return SparkplugEngine.CreateUnexpectedSdkExceptionException(exception);
             }
 
-            var exception2 = task.TryWait();
-            return exception2 == null ? null : SparkplugEngine.CreateExceptionFromSdkException(name, exception2);
+            var taskException = task.TryWait();
+            return taskException == null ? null : SparkplugEngine.CreateExceptionFromSdkException(name, taskException);
         }
     }
 }

@@ -30,9 +30,9 @@ protected override MqttClientOptions BuildMqttClientOptions([NotNull] MqttClient
 {
     // The provider's changes must be applied before the base build, otherwise they would not reach
     // the options used to connect.
-    var builder2 = _edgeNodeProvider.ModifyMqttClientOptionsBuilder(builder);
+    var modifiedBuilder = _edgeNodeProvider.ModifyMqttClientOptionsBuilder(builder);
 
-    return base.BuildMqttClientOptions(builder2);
+    return base.BuildMqttClientOptions(modifiedBuilder);
 }
 
 }

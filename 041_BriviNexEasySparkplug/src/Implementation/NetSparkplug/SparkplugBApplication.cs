@@ -30,9 +30,9 @@ protected override MqttClientOptions BuildMqttClientOptions([NotNull] MqttClient
 {
     // The provider may replace or extend the builder; whatever it returns is what the base class
     // builds from.
-    var builder2 = _applicationProvider.ModifyMqttClientOptionsBuilder(builder);
+    var modifiedBuilder = _applicationProvider.ModifyMqttClientOptionsBuilder(builder);
 
-    return base.BuildMqttClientOptions(builder2);
+    return base.BuildMqttClientOptions(modifiedBuilder);
 }
 
 }

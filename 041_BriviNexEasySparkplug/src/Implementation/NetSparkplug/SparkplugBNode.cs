@@ -29,9 +29,9 @@ public SparkplugBNode(SparkplugSpecificationVersion specificationVersion, [NotNu
 protected override MqttClientOptions BuildMqttClientOptions([NotNull] MqttClientOptionsBuilder builder)
 {
     // Provider adjustments go in first so the base class builds from the modified builder.
-    var builder2 = _edgeNodeProvider.ModifyMqttClientOptionsBuilder(builder);
+    var modifiedBuilder = _edgeNodeProvider.ModifyMqttClientOptionsBuilder(builder);
 
-    return base.BuildMqttClientOptions(builder2);
+    return base.BuildMqttClientOptions(modifiedBuilder);
 }
 
 }

@@ -426,9 +426,9 @@ namespace BriviNex.EasyOpc.Implementation.NetApi.DataAccess
                     if (freeHandleForSucceeded)
                     {
                         // Invalidate this item at client first
-                        var handle1 = item.InvalidateHandle();
+                        var invalidatedHandle = item.InvalidateHandle();
                         // Then free up the handle, to make it ready for subsequent reuse
-                        FreeHandle(handle1);
+                        FreeHandle(invalidatedHandle);
                     }
                 }
             }

@@ -91,11 +91,11 @@ namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
         {
             // Only access path nodes fill the column. Other nodes, or other column GUIDs, yield
             // null.
-            var node2 = node as IDAAccessPathBrowseNode;
-            if (node2 != null)
+            var accessPathBrowseNode = node as IDAAccessPathBrowseNode;
+            if (accessPathBrowseNode != null)
             {
                 if (columnGuid == AccessPathColumnGuid)
-                    return node2.AccessPath;
+                    return accessPathBrowseNode.AccessPath;
 
                 return null;
             }
@@ -127,10 +127,10 @@ namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
         public string GetDisplayName(IEnumerable<object> nodePath, BrowseNodesFormViews view)
         {
             var node = nodePath.LastOrDefault();
-            var node2 = node as IDAAccessPathBrowseNode;
-            if (node2 != null)
+            var accessPathBrowseNode = node as IDAAccessPathBrowseNode;
+            if (accessPathBrowseNode != null)
             {
-                return node2.AccessPath;
+                return accessPathBrowseNode.AccessPath;
             }
             return null;
         }

@@ -43,10 +43,10 @@ namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
 
             bool result;
 
-            var node2 = node as IDANodeBrowseNode;
-            if (node2 != null)
+            var nodeBrowseNode = node as IDANodeBrowseNode;
+            if (nodeBrowseNode != null)
             {
-                var nodeElement = node2.NodeElement;
+                var nodeElement = nodeBrowseNode.NodeElement;
                 if (nodeElement != null)
                 {
                     isRoot = nodeElement.IsRoot;
@@ -55,7 +55,7 @@ namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
                 }
                 else
                 {
-                    var nodeDescriptor = node2.NodeDescriptor;
+                    var nodeDescriptor = nodeBrowseNode.NodeDescriptor;
                     isRoot = nodeDescriptor.IsRoot;
                     isHint = false;
                     result = true;
@@ -191,14 +191,14 @@ namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
         public string GetDisplayName(IEnumerable<object> nodePath, BrowseNodesFormViews view)
         {
             var node = nodePath.LastOrDefault();
-            var node2 = node as IDANodeBrowseNode;
-            if (node2 != null)
+            var nodeBrowseNode = node as IDANodeBrowseNode;
+            if (nodeBrowseNode != null)
             {
                 // In the browse path view the descriptor is always used. In other views the
                 // element name is preferred when it is present.
                 if (view != BrowseNodesFormViews.NodeGeneric)
                 {
-                    var nodeElement = node2.NodeElement;
+                    var nodeElement = nodeBrowseNode.NodeElement;
                     if (nodeElement != null)
                     {
                         if (nodeElement.IsRoot)
@@ -213,7 +213,7 @@ namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
                     // Fallback order is the root text, then ItemId, then NodePath, then
                     // BrowsePath. Null comes back only when all three are null and the node is not
                     // the root.
-                    var nodeDescriptor = node2.NodeDescriptor;
+                    var nodeDescriptor = nodeBrowseNode.NodeDescriptor;
                     if (nodeDescriptor.IsRoot)
                     {
                         return Resource1.OpcDAItemDialog_RootElementText;
@@ -247,10 +247,10 @@ namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
 
         public string GetInfoText(object node)
         {
-            var node2 = node as IDANodeBrowseNode;
-            if (node2 != null)
+            var nodeBrowseNode = node as IDANodeBrowseNode;
+            if (nodeBrowseNode != null)
             {
-                return IDANodeBrowseNodeContent.GetRichText(node2, this.PresentationScheme);
+                return IDANodeBrowseNodeContent.GetRichText(nodeBrowseNode, this.PresentationScheme);
             }
 
             return null;
@@ -275,10 +275,10 @@ namespace BriviNex.EasyOpc.DataAccess.Forms.Browsing
                 };
             }
 
-            var node2 = node as IDANodeBrowseNode;
-            if (node2 != null)
+            var nodeBrowseNode = node as IDANodeBrowseNode;
+            if (nodeBrowseNode != null)
             {
-                var nodeElement = node2.NodeElement;
+                var nodeElement = nodeBrowseNode.NodeElement;
                 if (nodeElement != null)
                 {
                     // The branch check comes before the leaf check, so an element flagged as both

@@ -121,9 +121,9 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
             [NotNull] System.Action<UAEndpointDisplay> setSessionEndpointsDisplayAction,
             [NotNull, ItemNotNull] IList<object> nodePathList)
         {
-            var label1 = new ToolStripLabel("Session Endpoints Display:");
-            label1.Font = new Font(label1.Font, FontStyle.Bold);
-            contextMenuItems.Add(label1);
+            var displayLabel = new ToolStripLabel("Session Endpoints Display:");
+            displayLabel.Font = new Font(displayLabel.Font, FontStyle.Bold);
+            contextMenuItems.Add(displayLabel);
 
             var displayChoices = new[]
             {
@@ -264,7 +264,7 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
                     // Lock Connection
                     lock (_unlockConnectionActionDictionary)
                     {
-                        var item1 = new ToolStripMenuItem("&Lock Connection")
+                        var lockConnectionItem = new ToolStripMenuItem("&Lock Connection")
                         {
                             Checked = IsLockedNode(endpointBrowseNode),
                             Image = Resources.ua_lock,
@@ -277,18 +277,18 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
                         // Zero toggles the lock. The check mark is then re-read rather than
                         // flipped, so it stays right when the toggle did nothing, such as when the
                         // connection control service is missing.
-                        item1.Click += (sender, _) =>
+                        lockConnectionItem.Click += (sender, _) =>
                         {
                             OnLockConnectionClick(endpointBrowseNode, browsePresentationHost, nodePathList);
                             ((ToolStripMenuItem) sender).Checked = IsLockedNode(endpointBrowseNode);
                         };
-                        result.Add(item1);
+                        result.Add(lockConnectionItem);
                     }
 
                     // Duplicate
-                    var item2 = new ToolStripMenuItem(Resource1.UAEndpointNodePresentation_GetContextMenuItems_DuplicateEndpointNode);
-                    item2.Click += (_, _) => OnDuplicateEndpointNodeClick(endpointBrowseNode, browsePresentationHost, nodePathList);
-                    result.Add(item2);
+                    var duplicateItem = new ToolStripMenuItem(Resource1.UAEndpointNodePresentation_GetContextMenuItems_DuplicateEndpointNode);
+                    duplicateItem.Click += (_, _) => OnDuplicateEndpointNodeClick(endpointBrowseNode, browsePresentationHost, nodePathList);
+                    result.Add(duplicateItem);
 
                     result.AddSeparator();
 
@@ -298,9 +298,9 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
                     // out.
                     if (treatAsChoiceType.Count >= 2)
                     {
-                        var label1 = new ToolStripLabel("Treat As:");
-                        label1.Font = new Font(label1.Font, FontStyle.Bold);
-                        result.Add(label1);
+                        var treatAsLabel = new ToolStripLabel("Treat As:");
+                        treatAsLabel.Font = new Font(treatAsLabel.Font, FontStyle.Bold);
+                        result.Add(treatAsLabel);
                         foreach (System.Guid treatAsChoice in treatAsChoiceType)
                         {
                             string treatAsText = GetDisplayName(treatAsChoiceType, treatAsChoice);
@@ -325,9 +325,9 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
                     if (endpointBrowseNode.TreatAsChoice == UAEndpointBrowseNode.TreatAsNormalChoice)
                     {
                         // Browse As
-                        var label1 = new ToolStripLabel("Browse As:");
-                        label1.Font = new Font(label1.Font, FontStyle.Bold);
-                        result.Add(label1);
+                        var browseAsLabel = new ToolStripLabel("Browse As:");
+                        browseAsLabel.Font = new Font(browseAsLabel.Font, FontStyle.Bold);
+                        result.Add(browseAsLabel);
 
                         var sessionEndpointsItem = new ToolStripMenuItem("&Session Endpoints")
                         {
@@ -338,14 +338,14 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing.Internal
                             OnBrowseAsClick(endpointBrowseNode, browsePresentationHost, nodePathList, UAEndpointBrowseType.SessionEndpoints);
                         result.Add(sessionEndpointsItem);
 
-                        var item3 = new ToolStripMenuItem(this.DiscoveryEndpointBrowseAsNormalText)
+                        var addressSpaceItem = new ToolStripMenuItem(this.DiscoveryEndpointBrowseAsNormalText)
                         {
                             Checked = (endpointBrowseNode.EndpointBrowseType == UAEndpointBrowseType.AddressSpace),
                             Image = this.DiscoveryEndpointBrowseAsNormalImage,
                         };
-                        item3.Click += (_, _) =>
+                        addressSpaceItem.Click += (_, _) =>
                             OnBrowseAsClick(endpointBrowseNode, browsePresentationHost, nodePathList, UAEndpointBrowseType.AddressSpace);
-                        result.Add(item3);
+                        result.Add(addressSpaceItem);
                         result.AddSeparator();
                     }
 
