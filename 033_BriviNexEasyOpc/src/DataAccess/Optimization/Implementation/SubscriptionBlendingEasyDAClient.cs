@@ -181,9 +181,9 @@ namespace BriviNex.EasyOpc.DataAccess.Optimization.Implementation
                         int handle = ObtainNewHandle();
                         // A copy is stored so that changes the caller makes to its own arguments
                         // object do not reach the blending state.
-                        var arguments2 = new EasyDAItemSubscriptionArguments(arguments);
-                        blendingRecord.ItemSubscriptionDictionary.Add(handle, arguments2);
-                        _itemSubscriptionDictionary.AddNew(handle, (arguments2, blendingRecord));
+                        var argumentsCopy = new EasyDAItemSubscriptionArguments(arguments);
+                        blendingRecord.ItemSubscriptionDictionary.Add(handle, argumentsCopy);
+                        _itemSubscriptionDictionary.AddNew(handle, (argumentsCopy, blendingRecord));
                         resultArray[i] = handle;
                     }
                 }
@@ -280,8 +280,8 @@ namespace BriviNex.EasyOpc.DataAccess.Optimization.Implementation
             {
                 var newInnerGroupParameters = newItemSubscriptionArguments.GroupParameters;
                 oldBlendingRecord.InnerItemSubscriptionArguments.GroupParameters = newInnerGroupParameters;
-                var handleGroupArguments2 = new DAHandleGroupArguments(oldBlendingRecord.InnerHandle, newInnerGroupParameters);
-                InnerClient.ChangeItemSubscription(handleGroupArguments2);
+                var innerHandleGroupArguments = new DAHandleGroupArguments(oldBlendingRecord.InnerHandle, newInnerGroupParameters);
+                InnerClient.ChangeItemSubscription(innerHandleGroupArguments);
                 oldBlendingRecord.ItemSubscriptionDictionary.ReplaceExisting(handle, newItemSubscriptionArguments);
                 _itemSubscriptionDictionary.ReplaceExisting(handle, (newItemSubscriptionArguments, oldBlendingRecord));
             }
@@ -299,14 +299,14 @@ namespace BriviNex.EasyOpc.DataAccess.Optimization.Implementation
             if (!_blendingRecordKeyedCollection.TryGetValue(itemSubscriptionArguments, out var blendingRecord))
             {
                 // Subscription blending record not found, create new
-                var itemSubscriptionArguments2 = new EasyDAItemSubscriptionArguments(itemSubscriptionArguments) { Callback = null };
-                blendingRecord = new SubscriptionBlendingRecord(this, itemSubscriptionArguments2);
+                var innerItemSubscriptionArguments = new EasyDAItemSubscriptionArguments(itemSubscriptionArguments) { Callback = null };
+                blendingRecord = new SubscriptionBlendingRecord(this, innerItemSubscriptionArguments);
                 // State points back at the record so that incoming updates can be traced to their
                 // consumers.
-                itemSubscriptionArguments2.State = blendingRecord;
+                innerItemSubscriptionArguments.State = blendingRecord;
                 // If the inner subscribe throws, the record is never added to the collection, so
                 // no half-built record is left behind.
-                int innerHandle = InnerClient.SubscribeItem(itemSubscriptionArguments2);
+                int innerHandle = InnerClient.SubscribeItem(innerItemSubscriptionArguments);
                 blendingRecord.InnerHandle = innerHandle;
                 _blendingRecordKeyedCollection.AddNew(blendingRecord);
                 return blendingRecord;
@@ -317,8 +317,8 @@ namespace BriviNex.EasyOpc.DataAccess.Optimization.Implementation
             {
                 var newInnerGroupParameters = itemSubscriptionArguments.GroupParameters;
                 blendingRecord.InnerItemSubscriptionArguments.GroupParameters = newInnerGroupParameters;
-                var handleGroupArguments2 = new DAHandleGroupArguments(blendingRecord.InnerHandle, newInnerGroupParameters);
-                InnerClient.ChangeItemSubscription(handleGroupArguments2);
+                var innerHandleGroupArguments = new DAHandleGroupArguments(blendingRecord.InnerHandle, newInnerGroupParameters);
+                InnerClient.ChangeItemSubscription(innerHandleGroupArguments);
                 return blendingRecord;
             }
 

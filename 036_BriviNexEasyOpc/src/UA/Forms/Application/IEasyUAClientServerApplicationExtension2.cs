@@ -250,10 +250,10 @@ namespace BriviNex.EasyOpc.UA.Forms.Application
 						continue;
 					}
 
-					var caption2 = (certificateTypeId == null)
+					var errorCaption = (certificateTypeId == null)
 						? "Error Importing OPC UA Application Certificate Pack"
 						: "Error Importing OPC UA Application Certificate";
-					ErrorBox.ShowException(owner, caption2, exception.InnerException);
+					ErrorBox.ShowException(owner, errorCaption, exception.InnerException);
 					return false;
 				}
 			}

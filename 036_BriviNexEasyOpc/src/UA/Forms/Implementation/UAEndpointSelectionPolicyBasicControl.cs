@@ -228,16 +228,16 @@ namespace BriviNex.EasyOpc.UA.Forms.Implementation
             _policy.CommunicationProfile.ProtocolName = protocolComboBox.Text == AnyProtocolText ? string.Empty : protocolComboBox.Text ?? "";
 
             // transport profile
-            var displayNameItem2 = (DisplayNameItem) transportProfileDisplayNameComboBox.SelectedItem;
-            if ((displayNameItem2 != null) && (displayNameItem2.Text != UnknownTransportProfileText))
+            var transportProfileDisplayNameItem = (DisplayNameItem) transportProfileDisplayNameComboBox.SelectedItem;
+            if ((transportProfileDisplayNameItem != null) && (transportProfileDisplayNameItem.Text != UnknownTransportProfileText))
             {
-                if (displayNameItem2.Text == AnyTransportProfileText)
+                if (transportProfileDisplayNameItem.Text == AnyTransportProfileText)
                 {
                     _policy.CommunicationProfile.TransportProfileUriString = string.Empty;
                 }
                 else
                 {
-                    _policy.CommunicationProfile.TransportProfileDisplayName = displayNameItem2.DisplayName;
+                    _policy.CommunicationProfile.TransportProfileDisplayName = transportProfileDisplayNameItem.DisplayName;
                 }
             }
 

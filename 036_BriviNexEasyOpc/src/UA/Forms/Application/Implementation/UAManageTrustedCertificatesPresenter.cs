@@ -136,26 +136,26 @@ namespace BriviNex.EasyOpc.UA.Forms.Application.Implementation
 			[NotNull] string commandName)
 		{
 			// A null certificate or an unknown command name always gives false.
-			bool checked1;
+			bool isChecked;
 			switch (commandName)
 			{
 				case CommandNames.Trusted:
 					if (trustedCertificateInfo == null) return false;
-					checked1 = trustedCertificateInfo.TrustStatus.HasFlag(CertificateTrustStatus.Trusted);
+					isChecked = trustedCertificateInfo.TrustStatus.HasFlag(CertificateTrustStatus.Trusted);
 					break;
 				case CommandNames.Issuer:
 					if (trustedCertificateInfo == null) return false;
-					checked1 = trustedCertificateInfo.TrustStatus.HasFlag(CertificateTrustStatus.Issuer);
+					isChecked = trustedCertificateInfo.TrustStatus.HasFlag(CertificateTrustStatus.Issuer);
 					break;
 				case CommandNames.Rejected:
 					if (trustedCertificateInfo == null) return false;
-					checked1 = trustedCertificateInfo.TrustStatus.HasFlag(CertificateTrustStatus.Rejected);
+					isChecked = trustedCertificateInfo.TrustStatus.HasFlag(CertificateTrustStatus.Rejected);
 					break;
 				default:
 					return false;
 			}
 
-			return checked1;
+			return isChecked;
 		}
 
 		/// <summary>
