@@ -342,8 +342,7 @@ public sealed class CompositeEasyAEClient : CompositeServiceProvider, IEasyAECli
 
     private void UpdateDisposable()
     {
-        var disposable = GetComposedService<IDisposable>();
-        _disposable = disposable;
+        _disposable = GetComposedService<IDisposable>();
     }
 
     #region ObjectInvariant

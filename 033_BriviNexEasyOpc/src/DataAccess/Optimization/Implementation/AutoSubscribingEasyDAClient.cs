@@ -30,8 +30,7 @@ namespace BriviNex.EasyOpc.DataAccess.Optimization.Implementation
 		public AutoSubscribingEasyDAClient([NotNull] IEasyDAClient innerClient, [NotNull] ITiming timing)
 			: base(new DataAccess.Implementation.StateLockingEasyDAClient(Check.PassThroughNonNull(innerClient, nameof(innerClient))))
 		{
-			var stateLocking = (IStateLocking?)InnerClient.GetService(typeof(IStateLocking));
-			this._stateLocking = stateLocking;
+			this._stateLocking = (IStateLocking?)InnerClient.GetService(typeof(IStateLocking));
 			_timing = timing;
 		}
 

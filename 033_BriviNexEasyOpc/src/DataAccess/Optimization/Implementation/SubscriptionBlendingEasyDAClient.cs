@@ -39,8 +39,7 @@ namespace BriviNex.EasyOpc.DataAccess.Optimization.Implementation
             // same server, same item and same locale. Update rate and deadband are left out, so
             // they can be blended.
             _equalityComparer = new SubscriptionEqualityComparer(this);
-            var stateLocking = (IStateLocking) InnerClient.GetService(typeof(IStateLocking));
-            _stateLocking = stateLocking;
+            _stateLocking = (IStateLocking) InnerClient.GetService(typeof(IStateLocking));
             // Blending records are keyed by their inner arguments through the equality comparer,
             // so a lookup with any consumer's arguments finds the shared record.
             _blendingRecordKeyedCollection = new SelectorDefinedKeyedCollection<EasyDAItemSubscriptionArguments, SubscriptionBlendingRecord>(
