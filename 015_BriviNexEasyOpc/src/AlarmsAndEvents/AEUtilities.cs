@@ -30,7 +30,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
         {
             // The accepted range is 0..4294967295 (UInt32.MaxValue), so every accepted id fits in
             // an unsigned 32-bit value. For example, 4294967296 fails and -1 fails.
-            return (attributeId >= 0) && ((Int64) attributeId <= UInt32.MaxValue);
+            return (attributeId >= 0) && (attributeId <= UInt32.MaxValue);
         }
 
         /// <summary>
@@ -46,7 +46,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
         {
             // This uses the same 0..UInt32.MaxValue range as attribute ids, so any accepted
             // category id converts to an unsigned 32-bit value without loss.
-            return (categoryId >= 0) && ((Int64) categoryId <= UInt32.MaxValue);
+            return (categoryId >= 0) && (categoryId <= UInt32.MaxValue);
         }
 
         /// <summary>

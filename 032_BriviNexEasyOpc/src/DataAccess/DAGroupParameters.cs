@@ -463,7 +463,7 @@ namespace BriviNex.EasyOpc.DataAccess
         {
             // Requiring the exact runtime type keeps equality symmetric: an instance of a derived
             // class never equals an instance of this class.
-            if ((Object)obj == null || GetType() != obj.GetType())
+            if (obj == null || GetType() != obj.GetType())
             {
                 return false;
             }
@@ -673,7 +673,7 @@ namespace BriviNex.EasyOpc.DataAccess
         {
             // This reverses the setter's mapping in an unchecked context: 4294967295 narrows back
             // to -1, so any value set through this interface reads back unchanged.
-            get { return (int)(long)(this.Locale); }
+            get { return (int)(this.Locale); }
             // COM callers pass the locale as a signed 32-bit value, so it is reinterpreted as
             // unsigned before widening. For example, -1 becomes 4294967295 (UInt32.MaxValue),
             // which Locale accepts, whereas widening straight to long would give -1, which Locale

@@ -189,8 +189,8 @@ public class EasyEngineParameters : Parameters, _EasyEngineParameters, INotifyPr
 	[PropertyBehavior(true)]
 	[ValidValue(-1)]
 	[ValidValue(+1)]
-	[ValidValue((Int32)2222)]
-	[ValidValue((Int32)33333333)]
+	[ValidValue(2222)]
+	[ValidValue(33333333)]
 	[ValidValue(+2147483647)]
 	[ValueLimits(-1, +2147483647)]
 	public Int32 GarbageCollectionPeriod
@@ -227,8 +227,8 @@ public class EasyEngineParameters : Parameters, _EasyEngineParameters, INotifyPr
 	[InvalidValue(0, typeof(ArgumentOutOfRangeException))]
 	[PropertyBehavior(true)]
 	[ValidValue(+1)]
-	[ValidValue((Int32)2222)]
-	[ValidValue((Int32)33333333)]
+	[ValidValue(2222)]
+	[ValidValue(33333333)]
 	[ValidValue(+2147483647)]
 	[ValueLimits(+1, +2147483647)]
 	public Int32 WorkerSleepDelay
@@ -261,8 +261,8 @@ public class EasyEngineParameters : Parameters, _EasyEngineParameters, INotifyPr
 	[InvalidValue(0, typeof(ArgumentOutOfRangeException))]
 	[PropertyBehavior(true)]
 	[ValidValue(+1)]
-	[ValidValue((Int32)2222)]
-	[ValidValue((Int32)33333333)]
+	[ValidValue(2222)]
+	[ValidValue(33333333)]
 	[ValidValue(+2147483647)]
 	[ValueLimits(+1, +2147483647)]
 	public Int32 DefaultEventQueueSize

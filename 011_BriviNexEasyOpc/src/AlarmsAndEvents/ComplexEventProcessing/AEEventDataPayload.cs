@@ -249,12 +249,12 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.ComplexEventProcessing
         /// <summary>
         /// Gets or sets the classification of the event.
         /// </summary>
-        [InvalidValue((long) Int64.MinValue, typeof(ArgumentOutOfRangeException))]
+        [InvalidValue(Int64.MinValue, typeof(ArgumentOutOfRangeException))]
         [InvalidValue(Int32.MinValue, typeof(ArgumentOutOfRangeException))]
         [InvalidValue(-2000, typeof(ArgumentOutOfRangeException))]
         [InvalidValue(-1, typeof(ArgumentOutOfRangeException))]
         [InvalidValue(0x100000000L, typeof(ArgumentOutOfRangeException))]
-        [InvalidValue((long) Int64.MaxValue, typeof(ArgumentOutOfRangeException))]
+        [InvalidValue(Int64.MaxValue, typeof(ArgumentOutOfRangeException))]
         [ValidValue(0L)]
         [ValidValue(1L)]
         [ValidValue(1000L)]

@@ -64,9 +64,9 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.ComplexEventProcessing
             : this(
                 ((AEEventsSubscriptionArguments) Always.PassThroughNonNull(eventArgs, nameof(eventArgs)).Arguments).ServerDescriptor.ToString() ?? "",
                 GetErrorId(Always.PassThroughNonNull(eventArgs, nameof(eventArgs)), "??"),
-                ((EasyAENotificationEventArgs) Always.PassThroughNonNull(eventArgs, nameof(eventArgs))).Refresh,
-                ((EasyAENotificationEventArgs) Always.PassThroughNonNull(eventArgs, nameof(eventArgs))).RefreshComplete,
-                GetEventPayload(((EasyAENotificationEventArgs) Always.PassThroughNonNull(eventArgs, nameof(eventArgs)))
+                Always.PassThroughNonNull(eventArgs, nameof(eventArgs)).Refresh,
+                Always.PassThroughNonNull(eventArgs, nameof(eventArgs)).RefreshComplete,
+                GetEventPayload(Always.PassThroughNonNull(eventArgs, nameof(eventArgs))
                     .EventData, Always.PassThroughNonNull(defaultEventDataPayload, nameof(defaultEventDataPayload))))
         {
         }

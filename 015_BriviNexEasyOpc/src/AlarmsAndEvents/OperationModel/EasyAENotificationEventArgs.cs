@@ -69,7 +69,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.OperationModel
 		/// class to be cloned.</param>
 		/// <exception cref="ArgumentNullException"><paramref name="eventArgs"/> is a <b>null</b> reference (<b>Nothing</b> in Visual Basic).</exception>
 		public EasyAENotificationEventArgs([NotNull] EasyAENotificationEventArgs eventArgs)
-			: base((EasyAENotificationEventArgs)Always.PassThroughNonNull(eventArgs, nameof(eventArgs)))
+			: base(Always.PassThroughNonNull(eventArgs, nameof(eventArgs)))
 		{
 			// The base initializer has already rejected a null argument through
 			// PassThroughNonNull; this repeats the check inside the body, where the members are

@@ -451,7 +451,7 @@ public class SimulatedEasyDAClient : SimulatedCommonClient, IEasyDAClient, IServ
             // can match results to inputs. An empty array gives an empty result.
             resultsArray[i] = new DAVtqResult(
                 arguments.State,
-                ((NotImplementedException) new NotImplementedException()).
+                new NotImplementedException().
                     SetErrorId("BriviNex.{E52FD25B}"));
         }
         return resultsArray;
@@ -478,7 +478,7 @@ public class SimulatedEasyDAClient : SimulatedCommonClient, IEasyDAClient, IServ
             DAPropertyArguments arguments = argumentsArray[i];
             resultsArray[i] = new ValueResult(
                 arguments.State,
-                ((NotImplementedException) new NotImplementedException()).
+                new NotImplementedException().
                     SetErrorId("BriviNex.{24735159}"),
                 -1);
         }
@@ -505,7 +505,7 @@ public class SimulatedEasyDAClient : SimulatedCommonClient, IEasyDAClient, IServ
             DAItemVtqArguments arguments = argumentsArray[i];
             resultsArray[i] = new OperationResult(
                 arguments.State,
-                ((NotImplementedException) new NotImplementedException()).
+                new NotImplementedException().
                     SetErrorId("BriviNex.{1123EE50}"));
         }
         return resultsArray;
@@ -531,7 +531,7 @@ public class SimulatedEasyDAClient : SimulatedCommonClient, IEasyDAClient, IServ
             DAItemValueArguments arguments = argumentsArray[i];
             resultsArray[i] = new OperationResult(
                 arguments.State,
-                ((NotImplementedException) new NotImplementedException()).
+                new NotImplementedException().
                     SetErrorId("BriviNex.{31244995}"));
         }
         return resultsArray;
@@ -594,7 +594,7 @@ public class SimulatedEasyDAClient : SimulatedCommonClient, IEasyDAClient, IServ
         BrowsePath parentBrowsePath = parentNodeDescriptor.BrowsePath;
         // Without a parent browse path, the child paths and item IDs below cannot be built.
         if (parentBrowsePath == null)
-            CheckException(((NotImplementedException)new NotImplementedException(Resource1.SimulatedEasyDAClient_BrowseNodes_NoParentBrowsePath)).SetErrorId("BriviNex.{0D7F8A0C}"));
+            CheckException(new NotImplementedException(Resource1.SimulatedEasyDAClient_BrowseNodes_NoParentBrowsePath).SetErrorId("BriviNex.{0D7F8A0C}"));
 
         var result = new DANodeElementCollection();
 
@@ -761,10 +761,10 @@ public class SimulatedEasyDAClient : SimulatedCommonClient, IEasyDAClient, IServ
                 // +++ Sanity checks on handle +++
                 // All handles must exist.
                 if (!_handleManager.IsKnownHandle(handle))
-                    throw ((ArgumentException)new ArgumentException(
+                    throw new ArgumentException(
                         String.Format(CultureInfo.CurrentCulture,
                             "Attempt to change an item subscription using an unknown handle {0} at index {1} in simulated OPC Data Access client.",
-                            handle, i))).SetErrorId("BriviNex.{4ED797D4}");
+                            handle, i)).SetErrorId("BriviNex.{4ED797D4}");
             }
         }
         // --- Input data checking ---
@@ -793,10 +793,10 @@ public class SimulatedEasyDAClient : SimulatedCommonClient, IEasyDAClient, IServ
                 // +++ Sanity checks on handle +++
                 // All handles must exist.
                 if (!_handleManager.IsKnownHandle(handle))
-                    throw ((ArgumentException)new ArgumentException(
+                    throw new ArgumentException(
                         String.Format(CultureInfo.CurrentCulture,
                             "Attempt to unsubscribe an item subscription using an unknown handle {0} at index {1} in simulated OPC Data Access client.",
-                            handle, i))).SetErrorId("BriviNex.{8CB9AE74}");
+                            handle, i)).SetErrorId("BriviNex.{8CB9AE74}");
                 // --- Sanity checks on handle ---
             }
             // --- Input data checking ---
@@ -842,7 +842,7 @@ public class SimulatedEasyDAClient : SimulatedCommonClient, IEasyDAClient, IServ
         Always.Requires<ArgumentOutOfRangeException>(maximumCount >= 1, "maximumCount");
         Always.Requires<ArgumentOutOfRangeException>(TimeoutUtilities.IsValidTimeout(millisecondsTimeout), "millisecondsTimeout");
 
-        throw ((NotSupportedException) new NotSupportedException()).SetErrorId("BriviNex.{F7FFFF2A}");
+        throw new NotSupportedException().SetErrorId("BriviNex.{F7FFFF2A}");
     }
 
     #endregion
@@ -978,10 +978,10 @@ public class SimulatedEasyDAClient : SimulatedCommonClient, IEasyDAClient, IServ
         // A descriptor is accepted when its technology shares at least one flag with Com|Xml. A
         // technology of 0 is rejected.
         if ((technology & SupportedTechnologies) == 0)
-            return ((NotSupportedException) new NotSupportedException(
+            return new NotSupportedException(
                 String.Format(CultureInfo.CurrentCulture,
                     "Technology \"{0}\" is not supported by the simulated OPC Data Access client.",
-                    technology))).SetErrorId("BriviNex.{6E460320}");
+                    technology)).SetErrorId("BriviNex.{6E460320}");
         return null;
     }
 

@@ -74,7 +74,7 @@ partial class EasyDAItemChangedEventArgs
 
 		// Goes through the Vtq setter, so ValidateVtq also runs on deserialized values. A missing
 		// element gives null.
-		this.Vtq = (DAVtq) reader.DeserializeIfPresent<DAVtq>("Vtq", this.XmlNs);
+		this.Vtq = reader.DeserializeIfPresent<DAVtq>("Vtq", this.XmlNs);
 	}
 
 	/// <summary>
