@@ -713,7 +713,7 @@ public class ManagedMqttClientExecutionState : MqttNetExecutionState
         // ReSharper disable once UnnecessarilyVerboseCast
         var portableMqttMessage = new MqttMessage(payload: applicationMessage.Payload ?? Array.Empty<byte>(), retain: applicationMessage.Retain,
             payloadFormatIndicator: (byte)payloadFormatIndicator,
-            messageExpiryInterval: (uint)applicationMessage.MessageExpiryInterval, contentType: applicationMessage.ContentType,
+            messageExpiryInterval: applicationMessage.MessageExpiryInterval, contentType: applicationMessage.ContentType,
             responseTopic: applicationMessage.ResponseTopic, correlationData: applicationMessage.CorrelationData,
             userProperties: portableUserProperties);
 
