@@ -506,10 +506,10 @@ namespace BriviNex.BaseLib.Forms.Common
 			}
 			// Caps the height at the grid height minus the column header height, so one row never
 			// gets taller than the row area.
-			var num4 = this.DataGridView.Height - this.DataGridView.ColumnHeadersHeight;
-			if (result.Height > num4)
+			var maximumHeight = this.DataGridView.Height - this.DataGridView.ColumnHeadersHeight;
+			if (result.Height > maximumHeight)
 			{
-				result.Height = num4;
+				result.Height = maximumHeight;
 			}
 			return result;
 		}

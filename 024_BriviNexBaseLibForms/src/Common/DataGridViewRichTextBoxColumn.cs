@@ -60,17 +60,17 @@ namespace BriviNex.BaseLib.Forms.Common
 					if (this.DataGridView != null)
 					{
 						DataGridViewRowCollection rows = this.DataGridView.Rows;
-						int num = rows.Count;
-						for (int i = 0; i < num; i++)
+						int rowCount = rows.Count;
+						for (int i = 0; i < rowCount; i++)
 						{
 							// SharedRow reads rows without unsharing them. A shared row's cell is
 							// common to all rows that share it.
 							DataGridViewRow dataGridViewRow = rows.SharedRow(i);
 							if (dataGridViewRow != null)
 							{
-								var dataGridViewiCheckBoxCell = dataGridViewRow.Cells[this.Index] as DataGridViewRichTextBoxCell;
-								if (dataGridViewiCheckBoxCell != null)
-									dataGridViewiCheckBoxCell.DetectUrls = value;
+								var richTextBoxCell = dataGridViewRow.Cells[this.Index] as DataGridViewRichTextBoxCell;
+								if (richTextBoxCell != null)
+									richTextBoxCell.DetectUrls = value;
 							}
 						}
 					}
@@ -97,15 +97,15 @@ namespace BriviNex.BaseLib.Forms.Common
 					if (this.DataGridView != null)
 					{
 						DataGridViewRowCollection rows = this.DataGridView.Rows;
-						int num = rows.Count;
-						for (int i = 0; i < num; i++)
+						int rowCount = rows.Count;
+						for (int i = 0; i < rowCount; i++)
 						{
 							DataGridViewRow dataGridViewRow = rows.SharedRow(i);
 							if (dataGridViewRow != null)
 							{
-								var dataGridViewiCheckBoxCell = dataGridViewRow.Cells[this.Index] as DataGridViewRichTextBoxCell;
-								if (dataGridViewiCheckBoxCell != null)
-									dataGridViewiCheckBoxCell.AllowSelectContentPart = value;
+								var richTextBoxCell = dataGridViewRow.Cells[this.Index] as DataGridViewRichTextBoxCell;
+								if (richTextBoxCell != null)
+									richTextBoxCell.AllowSelectContentPart = value;
 							}
 						}
 					}
@@ -132,15 +132,15 @@ namespace BriviNex.BaseLib.Forms.Common
 					if (this.DataGridView != null)
 					{
 						var rows = this.DataGridView.Rows;
-						int num = rows.Count;
-						for (int i = 0; i < num; i++)
+						int rowCount = rows.Count;
+						for (int i = 0; i < rowCount; i++)
 						{
 							DataGridViewRow dataGridViewRow = rows.SharedRow(i);
 							if (dataGridViewRow != null)
 							{
-								var dataGridViewiCheckBoxCell = dataGridViewRow.Cells[this.Index] as DataGridViewRichTextBoxCell;
-								if (dataGridViewiCheckBoxCell != null)
-									dataGridViewiCheckBoxCell.ContentReadOnly = value;
+								var richTextBoxCell = dataGridViewRow.Cells[this.Index] as DataGridViewRichTextBoxCell;
+								if (richTextBoxCell != null)
+									richTextBoxCell.ContentReadOnly = value;
 							}
 						}
 					}
@@ -166,15 +166,15 @@ namespace BriviNex.BaseLib.Forms.Common
 					if (this.DataGridView != null)
 					{
 						var rows = this.DataGridView.Rows;
-						int num = rows.Count;
-						for (int i = 0; i < num; i++)
+						int rowCount = rows.Count;
+						for (int i = 0; i < rowCount; i++)
 						{
 							DataGridViewRow dataGridViewRow = rows.SharedRow(i);
 							if (dataGridViewRow != null)
 							{
-								var dataGridViewiCheckBoxCell = dataGridViewRow.Cells[this.Index] as DataGridViewRichTextBoxCell;
-								if (dataGridViewiCheckBoxCell != null)
-									dataGridViewiCheckBoxCell.CellContextMenuStrip = value;
+								var richTextBoxCell = dataGridViewRow.Cells[this.Index] as DataGridViewRichTextBoxCell;
+								if (richTextBoxCell != null)
+									richTextBoxCell.CellContextMenuStrip = value;
 							}
 						}
 					}
