@@ -227,7 +227,7 @@ internal static class TraceUtils2
         // The foreach casts each key to string, so a non-string key throws InvalidCastException.
         foreach (string text in attributes.Keys)
         {
-            bool flag = false;
+            bool isSupported = false;
             if (supportedAttributes != null)
             {
                 for (int i = 0; i < supportedAttributes.Length; i++)
@@ -235,11 +235,11 @@ internal static class TraceUtils2
                     // The comparison is ordinal and case-sensitive.
                     if (supportedAttributes[i] == text)
                     {
-                        flag = true;
+                        isSupported = true;
                     }
                 }
             }
-            if (!flag)
+            if (!isSupported)
             {
                 throw new ConfigurationErrorsException(
                     "Attribute not supported: " + text + ", " + parent.GetType().FullName).SetErrorId("BriviNex.{8E2B7771}");

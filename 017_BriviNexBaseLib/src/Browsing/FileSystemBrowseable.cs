@@ -173,9 +173,9 @@ public class FileSystemBrowseable : IBrowseable
 
 		// The parent is only checked for being a directory, not for being empty, so any directory
 		// reports both branches and leaves, even an empty one.
-		var flag = (((FileSystemInfo)parentNode).Attributes & FileAttributes.Directory) != 0;
-		parentHasBranches = flag;
-		parentHasLeaves = flag;
+		var isDirectory = (((FileSystemInfo)parentNode).Attributes & FileAttributes.Directory) != 0;
+		parentHasBranches = isDirectory;
+		parentHasLeaves = isDirectory;
 		exceptions = Array.Empty<Exception>();
 	}
 

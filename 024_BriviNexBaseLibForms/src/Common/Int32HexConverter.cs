@@ -73,17 +73,17 @@ namespace BriviNex.BaseLib.Forms.Common
                     {
                         // The base converter reads a "0x"-prefixed token as hexadecimal and a
                         // plain token as decimal.
-                        var item2 = base.ConvertFrom(context, culture, item);
-                        var item3 = item2 as int?; // This is not ambiguous this way
-                        if (item3 != null)
+                        var itemValue = base.ConvertFrom(context, culture, item);
+                        var intValue = itemValue as int?; // This is not ambiguous this way
+                        if (intValue != null)
                         {
                             // Only the first token that differs from the current value is kept.
                             // The later tokens still have to parse.
                             if (convertedValue == null)
                             {
-                                if (originalValue == null || !originalValue.Equals(item2))
+                                if (originalValue == null || !originalValue.Equals(itemValue))
                                 {
-                                    convertedValue = item2;
+                                    convertedValue = itemValue;
                                 }
                             }
                             wasException = false;

@@ -790,10 +790,10 @@ namespace BriviNex.BaseLib.Forms.Common
          }
 
          // The view scrolls to the selected item, or to the focused item when nothing is selected.
-         var item2 = memberListView.SelectedItems.Count == 0
+         var itemToShow = memberListView.SelectedItems.Count == 0
              ? memberListView.FocusedItem
              : memberListView.SelectedItems[0];
-         if (item2 != null) memberListView.EnsureVisible(item2.Index);
+         if (itemToShow != null) memberListView.EnsureVisible(itemToShow.Index);
       }
 
       [LocalizationRequired(true)]

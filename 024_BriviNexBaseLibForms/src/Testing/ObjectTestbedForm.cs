@@ -980,11 +980,11 @@ namespace BriviNex.BaseLib.Forms.Testing
         {
             // Falls back to the hidden tree's selection; a selected namespace node yields no type.
             var treeNode = GetTypesTreeView(true).SelectedNode;
-            var type1 = treeNode?.Tag as Type;
-            if (type1 != null)
-                return type1;
-            var treeNode1 = GetTypesTreeView(false).SelectedNode;
-            return treeNode1?.Tag as Type;
+            var selectedType = treeNode?.Tag as Type;
+            if (selectedType != null)
+                return selectedType;
+            var hiddenTreeNode = GetTypesTreeView(false).SelectedNode;
+            return hiddenTreeNode?.Tag as Type;
         }
 
         /// <summary>
@@ -1666,10 +1666,10 @@ namespace BriviNex.BaseLib.Forms.Testing
                 return null;
             string lastName = null;
             bool secondPass = false;
-            foreach (object value1 in instancesListView.Items)
+            foreach (object value in instancesListView.Items)
             {
-                var item1 = (ListViewItem)value1;
-                string? thisName = item1.Tag as string;
+                var item = (ListViewItem)value;
+                string? thisName = item.Tag as string;
                 if (secondPass && thisName != null)
                     return thisName;
                 if (string.Equals(thisName, name))

@@ -382,8 +382,8 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
                 }
                 else
                 {
-                    var list2 = this.selectedNodesListView;
-                    if ((list2 != null) && list2.Visible && list2.Enabled && (ActiveControl != selectedNodesListView))
+                    var listView = this.selectedNodesListView;
+                    if ((listView != null) && listView.Visible && listView.Enabled && (ActiveControl != selectedNodesListView))
                         ActiveControl = selectedNodesListView;
                 }
             }

@@ -67,12 +67,12 @@ namespace BriviNex.BaseLib.Forms.Common.Extensions
         {
             try
             {
-                var f1 = typeof(ButtonBase).GetField(flagName, BindingFlags.NonPublic | BindingFlags.Static);
-                var flag1 = f1?.GetValue(null);
-                if (flag1 != null)
+                var flagField = typeof(ButtonBase).GetField(flagName, BindingFlags.NonPublic | BindingFlags.Static);
+                var flagValue = flagField?.GetValue(null);
+                if (flagValue != null)
                 {
-                    var m1 = typeof(ButtonBase).GetMethod("GetFlag", BindingFlags.NonPublic | BindingFlags.Instance);
-                    var current = m1?.Invoke(buttonBase, new[] { flag1 });
+                    var getFlagMethod = typeof(ButtonBase).GetMethod("GetFlag", BindingFlags.NonPublic | BindingFlags.Instance);
+                    var current = getFlagMethod?.Invoke(buttonBase, new[] { flagValue });
                     if (current is bool boolCurrent)
                         return boolCurrent;
                 }
