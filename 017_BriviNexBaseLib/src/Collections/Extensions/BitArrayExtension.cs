@@ -64,7 +64,7 @@ public static class BitArrayExtension
         // Argument validation
         Always.RequiresNotNull(bitArray, nameof(bitArray));
         // Only whole bytes can be reversed; for example, a length of 12 fails.
-        Always.Requires(bitArray.Length % 8 == 0, "bitArray.Length");
+        Always.Requires(bitArray.Length % BitsPerByte == 0, "bitArray.Length");
 
         // Bit order inside each byte is kept and only the byte order is reversed; for example,
         // bytes [01,02] become [02,01].
