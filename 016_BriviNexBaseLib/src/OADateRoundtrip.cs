@@ -97,16 +97,14 @@ namespace BriviNex.BaseLib
         {
             // The dictionary lookup gives back the originally recorded value, ticks and Kind
             // included, when the double was produced by FromDateTime.
-            var result = Instance.ToDateTime(comDateTime.ToOADate());
-            return result;
+            return Instance.ToDateTime(comDateTime.ToOADate());
         }
 
 
         public static DateTime Take(DateTime comDateTime, System.DateTimeKind kind)
         {
             // SpecifyKind replaces whatever Kind the lookup returned.
-            var result = DateTime.SpecifyKind(Take(comDateTime), kind);
-            return result;
+            return DateTime.SpecifyKind(Take(comDateTime), kind);
         }
 
 

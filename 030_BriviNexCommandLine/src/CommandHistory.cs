@@ -291,8 +291,7 @@ internal class CommandHistory
     private bool ShouldRememberCommand(string command)
     {
         // A command typed with a leading space is kept out of the history.
-        var result = !command.StartsWith(" ");
-        return result;
+        return !command.StartsWith(" ");
     }
 }
 

@@ -321,8 +321,7 @@ namespace BriviNex.CommandLine
             // propagates to the caller unreported.
             try
             {
-                var result = commandLineApplication.Execute(args);
-                return result;
+                return commandLineApplication.Execute(args);
             }
             catch (System.ArgumentException ex)
             {

@@ -74,8 +74,7 @@ namespace BriviNex.BaseLib.Forms.Common
         private DataGridViewTypedValueColumn DeepClone()
         {
             // The copy constructor rejects a null source before the template is read.
-            var result = new DataGridViewTypedValueColumn(this);
-            return result;
+            return new DataGridViewTypedValueColumn(this);
         }
     }
 }

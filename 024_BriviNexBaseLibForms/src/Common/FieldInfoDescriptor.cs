@@ -87,8 +87,7 @@ namespace BriviNex.BaseLib.Forms.Common
 		{
 			// Static fields ignore the component and read with a null target, so the descriptor
 			// works whatever object is shown.
-			var result = _fieldInfo.GetValue(_fieldInfo.IsStatic ? null : component);
-			return result;
+			return _fieldInfo.GetValue(_fieldInfo.IsStatic ? null : component);
 		}
 
 		/// <summary>
@@ -149,8 +148,7 @@ namespace BriviNex.BaseLib.Forms.Common
 			{
 				// A field inherited through FlattenHierarchy reports its declaring base type, not
 				// the type shown in the grid.
-				var result = _fieldInfo.DeclaringType;
-				return result;
+				return _fieldInfo.DeclaringType;
 			}
 		}
 
@@ -178,8 +176,7 @@ namespace BriviNex.BaseLib.Forms.Common
 			get
 			{
 				Contract.Ensures(Contract.Result<Type>() != null);
-				var result = _fieldInfo.FieldType;
-				return result;
+				return _fieldInfo.FieldType;
 			}
 		}
 

@@ -110,8 +110,7 @@ namespace BriviNex.BaseLib.Forms.Common
 		{
 			Contract.Ensures(Contract.Result<PropertyDescriptorCollection>() != null);
 			// Fields and properties only; methods, events and nested types never reach the result.
-			var result = GetMembers(type, attributes, bindingFlags, setReadOnly, MemberTypes.Field | MemberTypes.Property, skipConstant);
-			return result;
+			return GetMembers(type, attributes, bindingFlags, setReadOnly, MemberTypes.Field | MemberTypes.Property, skipConstant);
 		}
 
 		/// <summary>

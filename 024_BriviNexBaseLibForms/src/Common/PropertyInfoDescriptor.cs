@@ -235,8 +235,7 @@ namespace BriviNex.BaseLib.Forms.Common
 		{
 			get
 			{
-				var result = _propertyInfo.GetReturnedType();
-				return result;
+				return _propertyInfo.GetReturnedType();
 			}
 		}
 

@@ -163,8 +163,7 @@ namespace BriviNex.BaseLib.Forms.Design
                 return value;
             }
 
-            var newValue = comClassRegistrationDialog.ComClassRegistration;
-            return newValue;
+            return comClassRegistrationDialog.ComClassRegistration;
         }
 
         /// --------------------------------------------------------------------------------------------

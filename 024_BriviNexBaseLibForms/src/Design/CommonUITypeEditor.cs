@@ -159,8 +159,7 @@ protected virtual object? UnsafeEditValue([CanBeNull] ITypeDescriptorContext? co
 protected virtual UITypeEditorEditStyle UnsafeGetEditStyle([CanBeNull] ITypeDescriptorContext? context)
 {
 	// The default keeps the base style; overrides choose Modal or DropDown to enable editing.
-	var result = base.GetEditStyle(context!)!;
-	return result;
+	return base.GetEditStyle(context!)!;
 }
 
 /// <summary>

@@ -673,8 +673,7 @@ public abstract class CommandBase : ICommand, IParameterResolver<object>
         }
 
         // Anything not starting with "%" is parsed as a literal value.
-        var result = ParseValue(objectString, GetTypeService);
-        return result;
+        return ParseValue(objectString, GetTypeService);
     }
 
     /// <summary>
@@ -770,8 +769,7 @@ public abstract class CommandBase : ICommand, IParameterResolver<object>
     /// </summary>
     public virtual int Run()
     {
-        var result = RunCommand();
-        return result;
+        return RunCommand();
     }
 
     /// <summary>

@@ -163,8 +163,7 @@ namespace BriviNex.CommandLine.Commands
 					var rootCommand = this.FindAncestorCommand<CommonRootCommand>();
 					// Without a root command in the ancestry there is no interactive loop to run,
 					// and 0 is returned.
-					var exitCode = rootCommand?.RunInteractiveCommand(this) ?? 0;
-					return exitCode;
+					return rootCommand?.RunInteractiveCommand(this) ?? 0;
 
 				}
 				finally
@@ -176,8 +175,7 @@ namespace BriviNex.CommandLine.Commands
 			}
 			else
 			{
-				var exitCode = base.Run();
-				return exitCode;
+				return base.Run();
 			}
 		}
 

@@ -50,8 +50,7 @@ namespace BriviNex.BaseLib.Configuration.Portable
             // The call goes straight through, so the exceptions of
             // System.Configuration.ConfigurationManager, and its null for a missing section, reach
             // the caller unchanged.
-            var result = System.Configuration.ConfigurationManager.GetSection(sectionName);
-            return result;
+            return System.Configuration.ConfigurationManager.GetSection(sectionName);
         }
 
         /// <summary>
@@ -69,8 +68,7 @@ namespace BriviNex.BaseLib.Configuration.Portable
             {
                 // This is read on every access and not cached, so callers always see what
                 // ConfigurationManager currently holds.
-                var result = ConfigurationManager.AppSettings;
-                return result;
+                return ConfigurationManager.AppSettings;
             }
         }
     }

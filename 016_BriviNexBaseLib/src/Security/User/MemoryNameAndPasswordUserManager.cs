@@ -443,8 +443,7 @@ public class MemoryNameAndPasswordUserManager : Info, IEnumerable<UserRecordInfo
         lock (_serialize)
         {
             // Users are removed by security ID, not by name.
-            var returnValue = _nameAndPasswordUserRecord2KeyedCollection.Remove(securityId);
-            return returnValue;
+            return _nameAndPasswordUserRecord2KeyedCollection.Remove(securityId);
         }
     }
 

@@ -81,8 +81,7 @@ internal static class PropertyTreeNodeExtension
 							var invocationTarget = TypeDescriptor.GetAssociation(componentType, component);
 							// A ShouldSerialize result of false means the value is at its default,
 							// hence the negation.
-							var result = !(bool)method.Invoke(invocationTarget, null);
-							return result;
+							return !(bool)method.Invoke(invocationTarget, null);
 						}
 					}
 					catch

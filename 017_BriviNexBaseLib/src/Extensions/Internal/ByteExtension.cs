@@ -47,7 +47,6 @@ public static class ByteExtension
 
         // Setting Length below 8 truncates the high bits, and above 8 pads with zero bits; for
         // example 0xFF with length 3 gives three set bits.
-        var array = new BitArray(new[] { value }) { Length = length };
-        return array;
+        return new BitArray(new[] { value }) { Length = length };
     }
 }

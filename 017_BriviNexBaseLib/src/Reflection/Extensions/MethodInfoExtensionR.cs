@@ -31,8 +31,7 @@ public static class MethodInfoExtensionR
         var eventInfos = declaringType.GetEvents(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
         // The first event whose add or remove accessor equals this method wins; raise accessors
         // are not considered.
-        var eventInfo = eventInfos.FirstOrDefault(info => info.AddMethod == methodInfo || info.RemoveMethod == methodInfo);
-        return eventInfo;
+        return eventInfos.FirstOrDefault(info => info.AddMethod == methodInfo || info.RemoveMethod == methodInfo);
     }
 
     /// <summary>
@@ -50,8 +49,7 @@ public static class MethodInfoExtensionR
         var propertyInfos = declaringType.GetProperties(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
         // The search uses equality on the accessor objects, so a MethodInfo obtained through a
         // derived type may not match.
-        var propertyInfo = propertyInfos.FirstOrDefault(prop => prop.GetMethod == methodInfo || prop.SetMethod == methodInfo);
-        return propertyInfo;
+        return propertyInfos.FirstOrDefault(prop => prop.GetMethod == methodInfo || prop.SetMethod == methodInfo);
     }
 
     /// <summary>

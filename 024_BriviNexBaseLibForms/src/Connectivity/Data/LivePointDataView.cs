@@ -2075,8 +2075,7 @@ namespace BriviNex.BaseLib.Forms.Connectivity.Data
 			ResultValueSelector.Parse(dataColumnDefinition.ResultValueSelector, out resultValueSelectorBeforeExecution, out resultValueSelectorAfterExecution);
 			var resultValueSelector = isOutputSelector ? resultValueSelectorBeforeExecution : resultValueSelectorAfterExecution;
 
-			var retrievedValue = RetrieveValue(targetObject, resultValueSelector);
-			return retrievedValue;
+			return RetrieveValue(targetObject, resultValueSelector);
 		}
 
 		private void ModifyCellTooltip(int columnIndex, int rowIndex, [NotNull] ref string tooltip)

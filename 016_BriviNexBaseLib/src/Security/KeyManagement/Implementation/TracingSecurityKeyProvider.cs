@@ -39,8 +39,7 @@ namespace BriviNex.BaseLib.Security.KeyManagement.Implementation
         {
             // The null-conditional call is only a precaution; the constructor never stores null
             // when the instance is built through the Trace extension.
-            var result = "Tracing -> " + _innerSecurityKeyProvider?.ToString();
-            return result;
+            return "Tracing -> " + _innerSecurityKeyProvider?.ToString();
         }
 
         #endregion

@@ -39,8 +39,7 @@ namespace BriviNex.BaseLib.Security.KeyManagement.Implementation
 
         public override string ToString()
         {
-            var result = "Tracing -> " + _innerSecurityPolicy?.ToString();
-            return result;
+            return "Tracing -> " + _innerSecurityPolicy?.ToString();
         }
 
         #endregion

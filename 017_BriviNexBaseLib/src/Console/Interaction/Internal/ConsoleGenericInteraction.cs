@@ -164,8 +164,7 @@ public class ConsoleGenericInteraction : DisposableObject,
 
             // The choice is made synchronously inside the serialized action, and the result is
             // wrapped in a task that has already completed.
-            var response = Task.FromResult(RichConsole.SerializeAndPerformInputAction(Parameters, Result));
-            return response;
+            return Task.FromResult(RichConsole.SerializeAndPerformInputAction(Parameters, Result));
         });
     }
 

@@ -448,8 +448,7 @@ public static object DeserializeXml([ItemCanBeNull, NotNull] this System.Collect
         var serializer = XmlSerializerCache.Instance.GetSerializer(type, new XmlRootAttribute(elementName));
         // A null entry is read as an empty string, which the serializer then rejects rather than
         // yielding null.
-        var o = serializer.DeserializeFromString(s  ?? "");
-        return o;
+        return serializer.DeserializeFromString(s  ?? "");
     }
     catch (XmlException e)
     {
