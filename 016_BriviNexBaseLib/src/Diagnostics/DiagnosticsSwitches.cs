@@ -96,8 +96,7 @@ namespace BriviNex.BaseLib.Diagnostics
 
             // Reading an undefined name creates and registers the switch as a side effect, so
             // reads can change the registry.
-            bool result = ObtainBooleanSwitch(switchName).Enabled;
-            return result;
+            return ObtainBooleanSwitch(switchName).Enabled;
         }
 
         /// <summary>

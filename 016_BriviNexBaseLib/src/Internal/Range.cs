@@ -562,8 +562,7 @@ public GenericRange<T> Intersect([NotNull] GenericRange<T> value)
 		((LowerBound.CompareTo(value.LowerBound) > 0) ? LowerBound : value.LowerBound);
 	T localUpperBound =
 		((UpperBound.CompareTo(value.UpperBound) >= 0) ? value.UpperBound : UpperBound);
-	GenericRange<T> result = new GenericRange<T>(localLowerBound, localUpperBound);
-	return result;
+	return new GenericRange<T>(localLowerBound, localUpperBound);
 }
 
 /// <summary>
@@ -593,8 +592,7 @@ public GenericRange<T> Union([NotNull] GenericRange<T> value)
 		((LowerBound.CompareTo(value.LowerBound) < 0) ? LowerBound : value.LowerBound);
 	T localUpperBound =
 		((UpperBound.CompareTo(value.UpperBound) > 0) ? UpperBound : value.UpperBound);
-	GenericRange<T> result = new GenericRange<T>(localLowerBound, localUpperBound);
-	return result;
+	return new GenericRange<T>(localLowerBound, localUpperBound);
 }
 
 /// <summary>

@@ -177,8 +177,7 @@ namespace BriviNex.BaseLib.Threading
             Contract.Requires<ArgumentNullException>(groupResultSelector != null, "groupResultSelector");
             Contract.Ensures(Contract.Result<TResult[]>() != null);
             // Keys are compared with the default equality comparer of TKey.
-            TResult[] result = GroupSelect(source, keySelector, groupResultSelector, EqualityComparer<TKey>.Default);
-            return result;
+            return GroupSelect(source, keySelector, groupResultSelector, EqualityComparer<TKey>.Default);
         }
 
         /// <summary>
@@ -410,8 +409,7 @@ namespace BriviNex.BaseLib.Threading
             Contract.Requires<ArgumentNullException>(predicate != null, "predicate");
             // A delay of zero means no element is awaited while the operations are being started.
             // All results are then examined only after every operation has been started.
-            TResult result = That(source, selector, predicate, 0);
-            return result;
+            return That(source, selector, predicate, 0);
         }
 
         /// <summary>
@@ -465,8 +463,7 @@ namespace BriviNex.BaseLib.Threading
                 TResult resultByElement = selector(element);
                 return resultByElement;
             }
-            TResult result = UnoptimizedThat(source, selector, predicate, millisecondsDelay);
-            return result;
+            return UnoptimizedThat(source, selector, predicate, millisecondsDelay);
         }
 
         /// <summary>

@@ -96,8 +96,7 @@ namespace BriviNex.BaseLib.Forms.Common
             // YesNoCancel. The default must exist in the chosen set: OK with Button2 has no index
             // 1, and the lookup throws.
             int index = (int)defaultButton / 256;
-            DialogResult result = dialogResultArray[index];
-            return result;
+            return dialogResultArray[index];
         }
 
         public DialogResult GetDefaultResult()

@@ -98,8 +98,7 @@ namespace BriviNex.BaseLib.Forms.Design
             if (methodInfo != null)
                 return methodInfo.GetCustomAttributes(inherit);
 
-            object[] result = new Attribute[0];
-            return result;
+            return new Attribute[0];
         }
 
         public override bool IsDefined(Type attributeType, bool inherit)

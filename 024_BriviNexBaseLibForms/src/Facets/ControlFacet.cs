@@ -41,8 +41,7 @@ public abstract class ControlFacet
     {
         get
         {
-            Image result = this.image;
-            return result;
+            return this.image;
         }
         private set
         {

@@ -479,8 +479,7 @@ Always.Requires<ArgumentOutOfRangeException>(IsValidTypeValue(value), nameof(val
             ContractUtils.EnsuresNotNullResult<VarType>();
 
             // Copies only the code, so the clone shares no handlers with the source.
-            VarType result = new VarType(_internalValue);
-            return result;
+            return new VarType(_internalValue);
         }
 
         private bool Equals([NotNull] VarType varType)

@@ -674,8 +674,7 @@ namespace BriviNex.BaseLib.Navigation
             // The hash is computed from the names, in line with the element-wise Equals. Two paths
             // that are equal therefore hash alike. Because the collection is mutable, a path must
             // not be changed while it is a key in a hash table.
-            int result = _browseNames.HashCodeOfElements();
-            return result;
+            return _browseNames.HashCodeOfElements();
         }
 
         /// <summary>

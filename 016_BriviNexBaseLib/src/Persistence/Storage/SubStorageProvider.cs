@@ -45,8 +45,7 @@ namespace BriviNex.BaseLib.Persistence.Storage
 			// The scope is passed to the inner provider; the key is then applied under the
 			// directory it returns.
 			IDirectory2 innerDirectory = _innerStorageProvider.GetDirectory(storageScope);
-			IDirectory2 result = innerDirectory.GetDirectoryContents2(_key);
-			return result;
+			return innerDirectory.GetDirectoryContents2(_key);
 		}
 
 		[Throws(typeof(ArgumentException))]

@@ -319,8 +319,7 @@ public static class MemberInfoExtension
             return true;
         }
 
-        bool result = versionNameAttributes.Any(versionAttribute => versionAttribute.Name == version);
-        return result;
+        return versionNameAttributes.Any(versionAttribute => versionAttribute.Name == version);
     }
 
     /// <summary>

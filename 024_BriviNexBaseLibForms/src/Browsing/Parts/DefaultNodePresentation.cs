@@ -104,8 +104,7 @@ internal class DefaultNodePresentation : INodePresentation
         var node = nodePathList.LastOrDefault();
         // Falls back to ToString of the last node, and to an empty string for an empty path or a
         // null node.
-        string result = node?.ToString() ?? "";
-        return result;
+        return node?.ToString() ?? "";
     }
 
     public bool GetIconGuidLegend(Guid iconGuid, out string category, out string displayName, out string description)

@@ -26,8 +26,7 @@ public static class FunctionalList
         ContractUtils.RequiresNotNull(tail, "tail");
         ContractUtils.EnsuresNotNullResult<FunctionalList<T>>();
 
-        FunctionalList<T> result = new FunctionalList<T>(head, tail);
-        return result;
+        return new FunctionalList<T>(head, tail);
     }
 
 
@@ -62,8 +61,7 @@ public static class FunctionalList
         ContractUtils.RequiresNotNull(member, "member");
         ContractUtils.EnsuresNotNullResult<FunctionalList<T>>();
 
-        FunctionalList<T> result = Construct(member, Empty<T>());
-        return result;
+        return Construct(member, Empty<T>());
     }
 
 

@@ -194,8 +194,7 @@ public partial class ObservableDictionary<TKey, TValue> : IDictionary, ICollecti
             // Code contracts
             ContractUtils.EnsuresNotNullResult<ICollection<TKey>>();
 
-            ICollection<TKey> result = Dictionary.Keys;
-            return result;
+            return Dictionary.Keys;
         }
     }
 
@@ -226,8 +225,7 @@ public partial class ObservableDictionary<TKey, TValue> : IDictionary, ICollecti
             // Code contracts
             ContractUtils.EnsuresNotNullResult<ICollection<TValue>>();
 
-            ICollection<TValue> result = Dictionary.Values;
-            return result;
+            return Dictionary.Values;
         }
     }
 
@@ -314,8 +312,7 @@ public partial class ObservableDictionary<TKey, TValue> : IDictionary, ICollecti
             // Code contracts
             ContractUtils.EnsuresNotNullResult<IDictionary<TKey, TValue>>();
 
-            IDictionary<TKey, TValue> result = _dictionary;
-            return result;
+            return _dictionary;
         }
     }
 
@@ -617,8 +614,7 @@ public partial class ObservableDictionary<TKey, TValue> : IDictionary, ICollecti
                 ContractUtils.EnsuresNotNullResult<object>();
 
                 // A dictionary enumerator yields its entries.
-                object result = Entry;
-                return result;
+                return Entry;
             }
         }
 
@@ -628,8 +624,7 @@ public partial class ObservableDictionary<TKey, TValue> : IDictionary, ICollecti
                 // Code contracts
                 ContractUtils.EnsuresNotNullResult<object>();
 
-                object result = _genericEnumerator.Current.Key;
-                return result;
+                return _genericEnumerator.Current.Key;
             }
         }
 

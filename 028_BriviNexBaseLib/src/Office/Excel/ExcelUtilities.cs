@@ -29,8 +29,7 @@ namespace BriviNex.BaseLib.Office.Excel
 
             // Excel spells Boolean literals in upper case; these are the exact tokens a formula
             // expects.
-            string result = booleanConstant ? "TRUE" : "FALSE";
-            return result;
+            return booleanConstant ? "TRUE" : "FALSE";
         }
 
         /// <summary>
@@ -88,8 +87,7 @@ namespace BriviNex.BaseLib.Office.Excel
 
             // The invariant culture text is quoted and handed to DATEVALUE, so Excel parses it at
             // evaluation time rather than this code emitting a serial number.
-            string result = "DATEVALUE(" + FormatStringConstant(dateTimeConstant.ToString(CultureInfo.InvariantCulture) ) + ")";
-            return result;
+            return "DATEVALUE(" + FormatStringConstant(dateTimeConstant.ToString(CultureInfo.InvariantCulture) ) + ")";
         }
 
         /// <summary>
@@ -134,8 +132,7 @@ namespace BriviNex.BaseLib.Office.Excel
             const string delimiter = ",";
             // A null argument becomes an empty slot, so (1, null, 2) formats as "1,,2" and the
             // argument positions are kept.
-            string result = string.Join(delimiter, functionArguments.Select(argument => argument == null ? string.Empty : FormatConstant(argument)));
-            return result;
+            return string.Join(delimiter, functionArguments.Select(argument => argument == null ? string.Empty : FormatConstant(argument)));
         }
 
         /// <summary>
@@ -153,8 +150,7 @@ namespace BriviNex.BaseLib.Office.Excel
 
             // Doubling embedded quotes is how Excel escapes them inside a string literal; for
             // example a"b becomes "a""b".
-            string result = "\"" + stringConstant.Replace("\"", "\"\"") + "\"";
-            return result;
+            return "\"" + stringConstant.Replace("\"", "\"\"") + "\"";
         }
 
         /// <summary>

@@ -129,8 +129,7 @@ public class ConsoleGenericInteraction : DisposableObject,
             // only index 0 is read as true.
             var response = ChooseSingle(serviceProvider, title, question,
                 new[] {"&Yes", "&No"}, promptId, false, defaultAnswer ? 0 : 1, millisecondsTimeout);
-            Task<bool> result = response.ContinueWith(task => task.Result == 0);
-            return result;
+            return response.ContinueWith(task => task.Result == 0);
         });
     }
 

@@ -530,8 +530,7 @@ namespace BriviNex.BaseLib.Collections.Generic.Internal.Extensions
             // 0 yields no elements if the interval already counts as over on the first check.
             if (millisecondsTimeout >= 0)
             {
-                IEnumerable<T> result = new EndAfterEnumerable<T>(items, timing, millisecondsTimeout);
-                return result;
+                return new EndAfterEnumerable<T>(items, timing, millisecondsTimeout);
             }
             return items;
         }
@@ -795,8 +794,7 @@ namespace BriviNex.BaseLib.Collections.Generic.Internal.Extensions
             // returned as one lazy chunk.
             if (keyChunkSize != 0 || keyChunkSizeFunction != null)
                 return source.InternalTrueGroupChunk(keySelector, keyChunkSize, keyChunkSizeFunction, keyComparer);
-            IEnumerable<IEnumerable<TSource>> result = new One<IEnumerable<TSource>>(source);
-            return result;
+            return new One<IEnumerable<TSource>>(source);
         }
 
         /// <summary>
@@ -1277,8 +1275,7 @@ namespace BriviNex.BaseLib.Collections.Generic.Internal.Extensions
             if (keySelector != null)
                 return source.GroupChunkSelect(keySelector, chunkSelector, keyChunkSize);
             // The sequence is copied into a list here as well, before ChunkSelect runs.
-            IEnumerable<TOutput> result = source.ToList().ChunkSelect(chunkSelector, keyChunkSize);
-            return result;
+            return source.ToList().ChunkSelect(chunkSelector, keyChunkSize);
         }
 
         /// <summary>
