@@ -18,7 +18,7 @@ namespace BriviNex.BaseLib.Forms
 			// Uses OptimizedDoubleBuffer, unlike the tab control, and sets it even in the
 			// designer.
 			this.SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer, true);
-			// Needed so that OnNotifyMessage receives messages and the 0x14 filter below can
+			// Needed so that OnNotifyMessage receives messages and the WM_ERASEBKGND filter below can
 			// apply.
 			this.SetStyle(ControlStyles.EnableNotifyMessage, true);
 		}
@@ -28,7 +28,7 @@ namespace BriviNex.BaseLib.Forms
 		protected override void OnNotifyMessage(Message m)
 		{
 			//Filter out the WM_ERASEBKGND message
-			if (m.Msg != 0x14)
+			if (m.Msg != Common.NativeMethods.WM_ERASEBKGND)
 			{
 				base.OnNotifyMessage(m);
 			}

@@ -1162,7 +1162,7 @@ namespace BriviNex.BaseLib.Forms.Common
             // is after a successful non-destroy SetLayout. It repaints the edit background in
             // BackColor and, when EditBorderColor is set, fills the edit rectangle grown by
             // EditBorderWidth on every side.
-            if ((m.Msg == 0x0f) && _isValidInfo)
+            if ((m.Msg == NativeMethods.WM_PAINT) && _isValidInfo)
             {
                 using (var graphics1 = _comboBox.CreateGraphics())
                 {

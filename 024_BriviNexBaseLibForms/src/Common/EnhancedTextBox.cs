@@ -504,7 +504,7 @@ namespace BriviNex.BaseLib.Forms.Common
             // Selections set through EM_SETSEL are clamped as well. The clamp sets the selection
             // itself, and _selectionChanging in EnsureCursorPosition stops the resulting
             // recursion.
-            if (m.Msg == 0x00B1) // EM_SETSEL
+            if (m.Msg == NativeMethods.EM_SETSEL)
             {
                 EnsureCursorPosition();
             }

@@ -395,7 +395,7 @@ namespace BriviNex.BaseLib.Forms.Common
             {
                 // This runs after the control has painted itself, so the underline is drawn over
                 // the finished text and survives each repaint.
-                if (m.Msg == 0xF) // WM_PAINT
+                if (m.Msg == NativeMethods.WM_PAINT)
                 {
                     RectangleCollection rectangles = GetLineRectangles();
                     if (!rectangles.IsEmpty)

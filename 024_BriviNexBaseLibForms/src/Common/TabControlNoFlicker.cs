@@ -42,9 +42,9 @@ namespace BriviNex.BaseLib.Forms.Common
         [SuppressMessage("Microsoft.Security", "CA2122:DoNotIndirectlyExposeMethodsWithLinkDemands")]
         protected override void OnNotifyMessage(Message m)
         {
-            // Messages with code 0x14 are not forwarded to the base handler; all other messages
+            // WM_ERASEBKGND messages are not forwarded to the base handler; all other messages
             // are passed on unchanged.
-            if (m.Msg != 0x14)
+            if (m.Msg != NativeMethods.WM_ERASEBKGND)
                 base.OnNotifyMessage(m);
         }
     }
