@@ -1164,11 +1164,11 @@ namespace BriviNex.BaseLib.Forms.Common
             // EditBorderWidth on every side.
             if ((m.Msg == NativeMethods.WM_PAINT) && _isValidInfo)
             {
-                using (var graphics1 = _comboBox.CreateGraphics())
+                using (var graphics = _comboBox.CreateGraphics())
                 {
-                    using (var brush1 = new SolidBrush(_comboBox.BackColor))
+                    using (var backgroundBrush = new SolidBrush(_comboBox.BackColor))
                     {
-                        graphics1.FillRectangle(brush1, _editBackgroundRectangle);
+                        graphics.FillRectangle(backgroundBrush, _editBackgroundRectangle);
                     }
 
                     if (!_editBorderColor.IsEmpty)
@@ -1177,9 +1177,9 @@ namespace BriviNex.BaseLib.Forms.Common
                         // Example: an edit rectangle at (3,3) sized 100x15 gives a fill at (2,2)
                         // sized 102x17.
                         rect.Inflate(EditBorderWidth, EditBorderWidth);
-                        using (var brush2 = new SolidBrush(_editBorderColor))
+                        using (var borderBrush = new SolidBrush(_editBorderColor))
                         {
-                            graphics1.FillRectangle(brush2, rect);
+                            graphics.FillRectangle(borderBrush, rect);
                         }
                     }
                 }

@@ -58,12 +58,12 @@ public class LinkLabel2: LinkLabel
                 if (linkFontInfo != null && hoverLinkFontInfo != null)
                 {
                     // Get the current non-hover and hover fonts.
-                    var font1 = linkFontInfo.GetValue(this);
+                    var currentLinkFont = linkFontInfo.GetValue(this);
                     // The field values are read as objects and cast only inside RepairFontStyle,
                     // so a null or non-font value gives null there.
-                    var font2 = hoverLinkFontInfo.GetValue(this);
+                    var currentHoverLinkFont = hoverLinkFontInfo.GetValue(this);
                     // If the fonts are not valid, create the fonts.
-                    if (font1 == null || font2 == null)
+                    if (currentLinkFont == null || currentHoverLinkFont == null)
                     {
                         // Initialize the linked label and create valid fonts.
                         Type linkUtilitiesType = typeof(LinkLabel).Assembly.GetType("System.Windows.Forms.LinkUtilities");
@@ -95,12 +95,12 @@ public class LinkLabel2: LinkLabel
                     else
                     {
                         // Defensively override the style with what the containing control has
-                        Font linkFontX = RepairFontStyle(font1 as Font, out bool repaired);
+                        Font linkFontX = RepairFontStyle(currentLinkFont as Font, out bool repaired);
                         // The field is written only when a new font was made, avoiding a field
                         // write on every paint.
                         if (repaired)
                             linkFontInfo.SetValue(this, linkFontX);
-                        Font hoverLinkFontX = RepairFontStyle(font2 as Font, out repaired);
+                        Font hoverLinkFontX = RepairFontStyle(currentHoverLinkFont as Font, out repaired);
                         if (repaired)
                             hoverLinkFontInfo.SetValue(this, hoverLinkFontX);
 

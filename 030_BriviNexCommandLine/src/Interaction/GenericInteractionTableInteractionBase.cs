@@ -248,20 +248,20 @@ public abstract partial class GenericInteractionTableInteractionBase<TParameters
 		string sep = String.IsNullOrEmpty(titleQualifications) ? "" : "; ";
 
 		var labelColors = tableInteractionContext.GetConsoleColors(this.LabelStyle);
-		Span span1 = new Span(title + sep + titleQualifications + ": ")
+		Span labelSpan = new Span(title + sep + titleQualifications + ": ")
 		{
 			Background = labelColors.Background,
 			Color = labelColors.Foreground,
 		};
 
 		var captionDataColors = tableInteractionContext.GetConsoleColors(this.CaptionDataStyle);
-		Span span2 = new Span(text)
+		Span captionSpan = new Span(text)
 		{
 			Background = captionDataColors.Background,
 			Color = captionDataColors.Foreground,
 		};
 
-		return new Span[] { span1, span2 };
+		return new Span[] { labelSpan, captionSpan };
 	}
 
 	/// <summary>

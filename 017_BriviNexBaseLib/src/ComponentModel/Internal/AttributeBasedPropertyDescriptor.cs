@@ -283,12 +283,12 @@ internal class AttributeBasedPropertyDescriptor : DerivedPropertyDescriptor
 		// always grow together so the indices stay matched.
 		if (_editorCount >= _editorTypes.Length)
 		{
-			var tempRef0 = new Type[_editorTypes.Length * 2];
-			var tempRef1 = new object[_editors.Length * 2];
-			Array.Copy(_editorTypes, tempRef0, _editorTypes.Length);
-			Array.Copy(_editors, tempRef1, _editors.Length);
-			_editorTypes = tempRef0;
-			_editors = tempRef1;
+			var newEditorTypes = new Type[_editorTypes.Length * 2];
+			var newEditors = new object[_editors.Length * 2];
+			Array.Copy(_editorTypes, newEditorTypes, _editorTypes.Length);
+			Array.Copy(_editors, newEditors, _editors.Length);
+			_editorTypes = newEditorTypes;
+			_editors = newEditors;
 		}
 
 		// Add to the cache

@@ -293,9 +293,9 @@ public static class MemberInfoExtensionR
         Always.RequiresNotNull(memberInfo, nameof(memberInfo));
 
         // This gives the same result as GetDescription.
-        var attribute1 = memberInfo.GetCustomAttributeOnNearestLevel<DescriptionAttribute>(inherit: true);
+        var descriptionAttribute = memberInfo.GetCustomAttributeOnNearestLevel<DescriptionAttribute>(inherit: true);
 
-        return attribute1?.Description;
+        return descriptionAttribute?.Description;
     }
 
     /// <summary>

@@ -394,18 +394,18 @@ namespace BriviNex.DotProlog.Predicates.ClrInterop
 
                     // Key
                     if ((s = CoerceToClrValue(keyValueRepresentationTermCompound.GetArgument(0), associationsList, executionContext,
-                        out object argument0)) == null)
+                        out object keyArgument)) == null)
                         return null;
                     solution += s;
 
                     // Value
                     if ((s = CoerceToClrValue(keyValueRepresentationTermCompound.GetArgument(1), associationsList, executionContext,
-                        out object argument1)) == null)
+                        out object valueArgument)) == null)
                         return null;
                     solution += s;
 
                     // The return value of Add is written into a scratch variable and ignored.
-                    var exception = addMethod2.TryInvoke(@object, new[] {argument0, argument1}, out argument);
+                    var exception = addMethod2.TryInvoke(@object, new[] {keyArgument, valueArgument}, out argument);
                     if (exception != null)
                         return executionContext.ClrError(exception);
                 }
@@ -422,11 +422,11 @@ namespace BriviNex.DotProlog.Predicates.ClrInterop
                     Solution s;
 
                     // Value
-                    if ((s = CoerceToClrValue(itemRepresentationTerm, associationsList, executionContext, out object argumentn)) == null)
+                    if ((s = CoerceToClrValue(itemRepresentationTerm, associationsList, executionContext, out object itemArgument)) == null)
                         return null;
                     solution += s;
 
-                    var exception2 = addMethod1.TryInvoke(@object, new[] {argumentn}, out argument);
+                    var exception2 = addMethod1.TryInvoke(@object, new[] {itemArgument}, out argument);
                     if (exception2 != null)
                         return executionContext.ClrError(exception2);
                 }

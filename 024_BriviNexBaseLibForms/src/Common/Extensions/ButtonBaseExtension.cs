@@ -21,23 +21,23 @@ namespace BriviNex.BaseLib.Forms.Common.Extensions
             try
             {
                 // Get the FlagMouseDown flag
-                var f1 = typeof(ButtonBase).GetField("FlagMouseDown", BindingFlags.NonPublic | BindingFlags.Static);
+                var flagMouseDownField = typeof(ButtonBase).GetField("FlagMouseDown", BindingFlags.NonPublic | BindingFlags.Static);
                 // Static field, so no instance is passed; null means the field was not found and
                 // no flag is set.
-                var flagMouseDown = f1?.GetValue(null);
+                var flagMouseDown = flagMouseDownField?.GetValue(null);
                 // Call the ButtonBase.SetFlag(FlagMouseDown, ...) unless the flag already has the requested value
                 if (flagMouseDown != null)
                 {
-                    var m1 = typeof(ButtonBase).GetMethod("GetFlag", BindingFlags.NonPublic | BindingFlags.Instance);
-                    var current = m1?.Invoke(buttonBase, new[] { flagMouseDown });
+                    var getFlagMethod = typeof(ButtonBase).GetMethod("GetFlag", BindingFlags.NonPublic | BindingFlags.Instance);
+                    var current = getFlagMethod?.Invoke(buttonBase, new[] { flagMouseDown });
                     // A matching value returns before Invalidate, so an unchanged state causes no
                     // repaint and no flicker.
                     if (current is bool boolCurrent)
                         if (boolCurrent == mouseDownFlag)
                             return;
 
-                    var m2 = typeof(ButtonBase).GetMethod("SetFlag", BindingFlags.NonPublic | BindingFlags.Instance);
-                    m2?.Invoke(buttonBase, new[] { flagMouseDown, mouseDownFlag });
+                    var setFlagMethod = typeof(ButtonBase).GetMethod("SetFlag", BindingFlags.NonPublic | BindingFlags.Instance);
+                    setFlagMethod?.Invoke(buttonBase, new[] { flagMouseDown, mouseDownFlag });
                 }
 
                 // Also reached when the flag field is missing, so the button still repaints.
