@@ -1,5 +1,5 @@
-// Written from its callers (the OPC UA monitoring and attribute point subscription editors, the OPC DA item point
-// subscription editor in BriviNex.EasyOpcForms), which set and read a percent deadband through Value.
+// The OPC UA monitoring and attribute point subscription editors and the OPC DA item point subscription editor (in
+// BriviNex.EasyOpcForms) set and read a percent deadband through Value.
 using System;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
