@@ -415,7 +415,7 @@ namespace BriviNex.BaseLib.Forms.Common
 
             if (this.Content.Region != null)
             {
-                this.Region = (Region)this.Content.Region.Clone();
+                this.Region = this.Content.Region.Clone();
             }
         }
 

@@ -347,11 +347,11 @@ namespace BriviNex.BaseLib.Forms.Design
                     // box's right edge gives a negative increase: the list box shrinks and the
                     // grid widens.
                     int widthIncrease = (int)(HorizontalSplitWidth - leftPaneRight);
-                    collectionEditorControls.Listbox.Width += (int)(widthIncrease);
+                    collectionEditorControls.Listbox.Width += widthIncrease;
                     collectionEditorControls.PropertyGrid.Location =
                         new Point(collectionEditorControls.PropertyGrid.Location.X + widthIncrease,
                         collectionEditorControls.PropertyGrid.Location.Y);
-                    collectionEditorControls.PropertyGrid.Width -= (int)(widthIncrease);
+                    collectionEditorControls.PropertyGrid.Width -= widthIncrease;
                 }
             }
 

@@ -24,8 +24,7 @@ namespace BriviNex.BaseLib.Forms.Extensions
             DataGridViewColumn[] result = new DataGridViewColumn[collection.Count];
             foreach (DataGridViewColumn item in collection)
             {
-                // ReSharper disable once RedundantCast.0
-                int displayIndex = (Int32) item.DisplayIndex;
+                int displayIndex = item.DisplayIndex;
                 // Each column is stored at its DisplayIndex, so indexes must be exactly 0 to
                 // Count-1 without duplicates. Example: display indexes 2, 0, 1 put the columns in
                 // that order.

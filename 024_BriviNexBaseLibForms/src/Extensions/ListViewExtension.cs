@@ -268,7 +268,7 @@ namespace BriviNex.BaseLib.Forms.Extensions
             Always.RequiresNotNull(listView, "listView");
 
             // LVM_ISITEMVISIBLE replies nonzero when the item is in view.
-            return (int) (IntPtr) NativeMethods.SendMessage(listView.Handle,
+            return (int) NativeMethods.SendMessage(listView.Handle,
                 NativeMethods.LVM_ISITEMVISIBLE,
                 (IntPtr) itemIndex, IntPtr.Zero) != 0;
         }

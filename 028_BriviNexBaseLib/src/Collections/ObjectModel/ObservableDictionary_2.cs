@@ -212,7 +212,7 @@ public partial class ObservableDictionary<TKey, TValue> : IDictionary, ICollecti
     [CanBeNull]
     object IDictionary.this[object key] {
         get {
-            return (object) this[(TKey)key];
+            return this[(TKey)key];
         }
         // The setter goes through the generic indexer, so it overwrites an existing key instead of
         // throwing and raises the same notifications.

@@ -508,7 +508,7 @@ public static void SerializeXml([ItemCanBeNull, NotNull] this System.Collections
             xElement.ApplyNamespaces(namespaceDictionary);
         }
         // Formatting is turned off so the whole element stays on one line as one list item.
-        var s = (string) xElement.ToString(SaveOptions.DisableFormatting);
+        var s = xElement.ToString(SaveOptions.DisableFormatting);
         list.Add(s);
     }
     catch (XmlException e)
