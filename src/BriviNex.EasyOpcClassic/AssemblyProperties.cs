@@ -1,4 +1,4 @@
-// Version of the BriviNex.EasyOpcClassic assembly (the same 5.84 build as 006_BriviNex/src/AssemblyProperties.cs of
+// Version of the BriviNex.EasyOpcClassic assembly (the same 5.84 build as src/BriviNex.EasyOpcClassicComponents/AssemblyProperties.cs of
 // BriviNex.EasyOpcClassicComponents), and the test assembly that may see its internals.
 using System.Reflection;
 using System.Runtime.CompilerServices;

@@ -4,7 +4,7 @@ using JetBrains.Annotations;
 
 namespace BriviNex.BaseLib.Graphs;
 
-// The rest of TreeTraversalEnumerator<T> (028_BriviNexBaseLib/src/Graphs/TreeTraversalEnumerator.cs): moving through
+// The rest of TreeTraversalEnumerator<T> (TreeTraversalEnumerator.cs): moving through
 // the tree in pre-order (depth first), with a stack of tree traversors, one for each level.
 internal sealed partial class TreeTraversalEnumerator<T>
 {

@@ -9,7 +9,7 @@ namespace BriviNex.Easy.Internal
     /// the Sparkplug providers (edge nodes).
     /// </summary>
     /// <remarks>
-    /// This assembly compiles <c>005_BriviNex/src/EasyOpc/Internal</c> as shared source; its
+    /// This assembly compiles <c>src/Shared/BriviNex/EasyOpc/Internal</c> as shared source; its
     /// <see cref="global::BriviNex.EasyOpc.Internal.Easy"/> holds the component names, the licensing classes and the
     /// trial license definition. This class only forwards to it, as EasyOpc does for the OPC components.
     /// </remarks>

@@ -9,7 +9,7 @@ namespace BriviNex.Easy.Internal
     /// </summary>
     /// <remarks>
     /// Shared source: each assembly that licenses through it (the OPC Classic client core, the OPC UA client core,
-    /// the OPC UA server) compiles this file together with <c>005_BriviNex/src/EasyOpc/Internal</c>, whose
+    /// the OPC UA server) compiles this file together with <c>src/Shared/BriviNex/EasyOpc/Internal</c>, whose
     /// <see cref="global::BriviNex.EasyOpc.Internal.Easy"/> holds the component names, the licensing classes and the
     /// trial license definition. This class only forwards to it.
     /// </remarks>
