@@ -484,16 +484,16 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
             what |= this._showTreeNodeKinds & showAddNewKinds;
             what |= this._showListNodeKinds & showAddNewKinds;
 
-            var itemList1 = new List<BrowseTypeDescriptionWithKind>();
+            var addableTypes = new List<BrowseTypeDescriptionWithKind>();
 
             if (what != BrowseNodeKinds.None)
             {
                 this.GetAddableTypes(treeNode, what, true, out var addableBranchTypes, out var addableLeafTypes);
 
-                var addableBranchTypesArrayy = addableBranchTypes.ToArray();
+                var addableBranchTypesArray = addableBranchTypes.ToArray();
                 var addableLeafTypesArray = addableLeafTypes.ToArray();
 
-                foreach (var addableBranchType in addableBranchTypesArrayy)
+                foreach (var addableBranchType in addableBranchTypesArray)
                 {
                     if (this._typeDescriptions != null)
                     {
@@ -502,7 +502,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
                         var td = new BrowseTypeDescriptionWithKind(this._typeDescriptions.FindTypeDescriptionWithAutoUpdate(addableBranchType),
                             (BrowseNodeKinds) ((int) BrowseNodeKinds.Branch
                                 | (addableLeafTypesArray.Contains(addableBranchType) ? (int)BrowseNodeKinds.Leaf : 0)));
-                        itemList1.Add(td);
+                        addableTypes.Add(td);
                     }
                 }
 
@@ -512,14 +512,14 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
                     {
                         var td = new BrowseTypeDescriptionWithKind(this._typeDescriptions.FindTypeDescriptionWithAutoUpdate(addableLeafType),
                             BrowseNodeKinds.Leaf);
-                        itemList1.Add(td);
+                        addableTypes.Add(td);
                     }
                 }
             }
 
             // Entries are ordered by display text in the current culture, so slot positions and
             // shortcuts follow that order.
-            itemList1.Sort((thisItem, otherItem) => String.Compare(thisItem?.ToString(), otherItem?.ToString(),
+            addableTypes.Sort((thisItem, otherItem) => String.Compare(thisItem?.ToString(), otherItem?.ToString(),
                 StringComparison.CurrentCulture));
 
             // currentThisObject is typed object, so the match at the end of the loop compares
@@ -550,7 +550,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
                 ? splitButton.DropDownItems.Count
                 : firstAddNewDefaultIndexInContextMenu;
             var itemIndex = 0;
-            foreach (var itemP in itemList1)
+            foreach (var addableType in addableTypes)
             {
                 ToolStripMenuItem? thisItem;
                 if (fromIndex >= toIndex)
@@ -573,9 +573,9 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
                 // uses up the type and the shortcut index.
                 if (thisItem != null)
                 {
-                    thisItem.Tag = itemP;
-                    thisItem.Text = String.Format(CultureInfo.CurrentCulture, BrowsingResource.AddNewNodeMenuItemTextFormat, itemP.ToString());
-                    thisItem.ImageKey = this._typeDescriptions?.GetManuallyAddedTypeImageKey(itemP.Description.ThisType, BrowseNodesFormView.ToolsMenu);
+                    thisItem.Tag = addableType;
+                    thisItem.Text = String.Format(CultureInfo.CurrentCulture, BrowsingResource.AddNewNodeMenuItemTextFormat, addableType.ToString());
+                    thisItem.ImageKey = this._typeDescriptions?.GetManuallyAddedTypeImageKey(addableType.Description.ThisType, BrowseNodesFormView.ToolsMenu);
                     thisItem.ImageScaling = ToolStripItemImageScaling.None;
                     thisItem.Visible = true;
                     thisItem.Enabled = true;
@@ -616,7 +616,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
                     }
                     // The first entry becomes the default unless a later item's Tag is the same
                     // object as the previous default.
-                    if ((currentThisObject == itemP) || firstShortcutted == null)
+                    if ((currentThisObject == addableType) || firstShortcutted == null)
                         firstShortcutted = thisItem;
                 }
                 fromIndex++;
@@ -629,7 +629,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
                 ClearAndHideAddNewMenuItem(itemsToBeUpdated[index]);
             }
 
-            var isEnabled = itemList1.Count > 0;
+            var isEnabled = addableTypes.Count > 0;
 
             // Only one place shows the type entries at a time. Filling one clears the other.
             if (toSplitButton)
@@ -729,10 +729,10 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
 
                 this.GetAddableTypes(treeNode, what, true, out var addableBranchTypes, out var addableLeafTypes);
 
-                var addableBranchTypesArrayy = addableBranchTypes.ToArray();
+                var addableBranchTypesArray = addableBranchTypes.ToArray();
                 var addableLeafTypesArray = addableLeafTypes.ToArray();
 
-                foreach (var addableBranchType in addableBranchTypesArrayy)
+                foreach (var addableBranchType in addableBranchTypesArray)
                 {
                     if (this._typeDescriptions != null)
                     {

@@ -205,13 +205,13 @@ internal partial class BrowseNodesControl : UserControl, IBrowseErrorPresentatio
             // Grows or shrinks the bottom panel by the gap between the list's current and minimum
             // height, keeping the label and padding around it. Example: panel 120, list 90,
             // minimum 60 gives 120 + 60 - 90 = 90.
-            int num = selectedBottomPanel.Height + _options.SelectedListBoxMinimumHeight - selectedNodesListView.Height;
-            selectedBottomPanel.Height = num;
-            selectedBottomPanel.MinimumSize = selectedBottomPanel.MinimumSize with { Height = num };
+            int bottomPanelHeight = selectedBottomPanel.Height + _options.SelectedListBoxMinimumHeight - selectedNodesListView.Height;
+            selectedBottomPanel.Height = bottomPanelHeight;
+            selectedBottomPanel.MinimumSize = selectedBottomPanel.MinimumSize with { Height = bottomPanelHeight };
             // The splitter's MinSize matches the panel's minimum height, so dragging cannot make
             // the list smaller than SelectedListBoxMinimumHeight.
-            selectedBottomSplitter.MinSize = num;
-            selectedBottomSplitter.SplitPosition = num;
+            selectedBottomSplitter.MinSize = bottomPanelHeight;
+            selectedBottomSplitter.SplitPosition = bottomPanelHeight;
         }
 
         // The stop icon points right or down to match where the selected list sits.
@@ -229,62 +229,62 @@ internal partial class BrowseNodesControl : UserControl, IBrowseErrorPresentatio
     /// </summary>
     private void OptionsChangedSetListViewView(bool showList)
     {
-        int num = 0;
+        int allowedViewCount = 0;
         View value = View.Details;
-        bool flag = false;
+        bool currentViewAllowed = false;
         if (showList)
         {
             if (_options.ListAllowViewTile)
             {
-                num++;
+                allowedViewCount++;
                 value = View.Tile;
             }
 
-            if (num > 0 && value == nodesListView.View)
-                flag = true;
+            if (allowedViewCount > 0 && value == nodesListView.View)
+                currentViewAllowed = true;
 
             if (_options.ListAllowViewSmallIcon)
             {
-                num++;
+                allowedViewCount++;
                 value = View.SmallIcon;
             }
 
-            if (num > 0 && value == nodesListView.View)
-                flag = true;
+            if (allowedViewCount > 0 && value == nodesListView.View)
+                currentViewAllowed = true;
 
             if (_options.ListAllowViewList)
             {
-                num++;
+                allowedViewCount++;
                 value = View.List;
             }
 
-            if (num > 0 && value == nodesListView.View)
-                flag = true;
+            if (allowedViewCount > 0 && value == nodesListView.View)
+                currentViewAllowed = true;
 
             if (_options.ListAllowViewLargeIcon)
             {
-                num++;
+                allowedViewCount++;
                 value = View.LargeIcon;
             }
 
-            if (num > 0 && value == nodesListView.View)
-                flag = true;
+            if (allowedViewCount > 0 && value == nodesListView.View)
+                currentViewAllowed = true;
 
             if (_options.ListAllowViewDetails)
             {
-                num++;
+                allowedViewCount++;
                 value = View.Details;
             }
 
-            if (num > 0 && value == nodesListView.View)
-                flag = true;
+            if (allowedViewCount > 0 && value == nodesListView.View)
+                currentViewAllowed = true;
         }
 
-        if (num > 0 && !flag)
+        if (allowedViewCount > 0 && !currentViewAllowed)
             nodesListView.View = value;
 
         // The view toggle is shown only when there are at least two views to switch between.
-        listViewsCheckBox.Visible = num > 1 && _options.ShowListViewButton;
+        listViewsCheckBox.Visible = allowedViewCount > 1 && _options.ShowListViewButton;
     }
 
     /// <summary>
@@ -292,61 +292,61 @@ internal partial class BrowseNodesControl : UserControl, IBrowseErrorPresentatio
     /// </summary>
     private void OptionsChangedSetSelectedListViewView(bool showSelectedList)
     {
-        int num = 0;
+        int allowedViewCount = 0;
         View value = View.Details;
-        bool flag = false;
+        bool currentViewAllowed = false;
         if (showSelectedList)
         {
             if (_options.SelectedListAllowViewTile)
             {
-                num++;
+                allowedViewCount++;
                 value = View.Tile;
             }
 
-            if (num > 0 && value == selectedNodesListView.View)
-                flag = true;
+            if (allowedViewCount > 0 && value == selectedNodesListView.View)
+                currentViewAllowed = true;
 
             if (_options.SelectedListAllowViewSmallIcon)
             {
-                num++;
+                allowedViewCount++;
                 value = View.SmallIcon;
             }
 
-            if (num > 0 && value == selectedNodesListView.View)
-                flag = true;
+            if (allowedViewCount > 0 && value == selectedNodesListView.View)
+                currentViewAllowed = true;
 
             if (_options.SelectedListAllowViewList)
             {
-                num++;
+                allowedViewCount++;
                 value = View.List;
             }
 
-            if (num > 0 && value == selectedNodesListView.View)
-                flag = true;
+            if (allowedViewCount > 0 && value == selectedNodesListView.View)
+                currentViewAllowed = true;
 
             if (_options.SelectedListAllowViewLargeIcon)
             {
-                num++;
+                allowedViewCount++;
                 value = View.LargeIcon;
             }
 
-            if (num > 0 && value == selectedNodesListView.View)
-                flag = true;
+            if (allowedViewCount > 0 && value == selectedNodesListView.View)
+                currentViewAllowed = true;
 
             if (_options.SelectedListAllowViewDetails)
             {
-                num++;
+                allowedViewCount++;
                 value = View.Details;
             }
 
-            if (num > 0 && value == selectedNodesListView.View)
-                flag = true;
+            if (allowedViewCount > 0 && value == selectedNodesListView.View)
+                currentViewAllowed = true;
         }
 
-        if (num > 0 && !flag)
+        if (allowedViewCount > 0 && !currentViewAllowed)
             selectedNodesListView.View = value;
 
-        selectedListViewsCheckBox.Visible = num > 1 && _options.ShowSelectedNodesListViewButton;
+        selectedListViewsCheckBox.Visible = allowedViewCount > 1 && _options.ShowSelectedNodesListViewButton;
     }
 
     private bool OptionsChangedSetNodeIdentificationPanel(bool isTop, bool isBottom, bool isAboveStatusBar)
@@ -456,43 +456,43 @@ internal partial class BrowseNodesControl : UserControl, IBrowseErrorPresentatio
     /// </summary>
     private static void SetPropertyGridDescriptionHeight([NotNull] PropertyGrid propertyGrid, int descriptionHeight)
     {
-        Control control = null;
-        Control control2 = null;
-        Type type = null;
+        Control docComment = null;
+        Control gridView = null;
+        Type docCommentType = null;
         PropertyInfo property = null;
-        foreach (Control control3 in propertyGrid.Controls)
+        foreach (Control child in propertyGrid.Controls)
         {
-            Type type2 = control3.GetType();
-            if (type2.Name == "DocComment")
+            Type childType = child.GetType();
+            if (childType.Name == "DocComment")
             {
-                type = type2;
-                control = control3;
-                property = type.GetProperty("Lines");
-                if (type.BaseType != null)
+                docCommentType = childType;
+                docComment = child;
+                property = docCommentType.GetProperty("Lines");
+                if (docCommentType.BaseType != null)
                 {
-                    FieldInfo field = TypeExtensionR.GetField67(type.BaseType, "userSized");
+                    FieldInfo field = TypeExtensionR.GetField67(docCommentType.BaseType, "userSized");
                     if (field != null)
-                        field.SetValue(control, true);
+                        field.SetValue(docComment, true);
                 }
             }
-            else if (type2.Name == "PropertyGridView")
-                control2 = control3;
+            else if (childType.Name == "PropertyGridView")
+                gridView = child;
         }
 
-        if (!(type == null || control2 == null || property == null))
+        if (!(docCommentType == null || gridView == null || property == null))
         {
             // One extra pixel is added to the requested height. Example: a request of 59 with a
-            // pane 30 high gives num = 60 - 30 = 30, so the pane moves up by 30 and the grid view
+            // pane 30 high gives heightChange = 60 - 30 = 30, so the pane moves up by 30 and the grid view
             // loses 30.
             descriptionHeight++;
-            int num = descriptionHeight - control.Height;
+            int heightChange = descriptionHeight - docComment.Height;
             // The pane is resized only if its new top stays below the grid view's top, so the grid
             // view never ends up with a non-positive height.
-            if (control.Top - num > control2.Top)
+            if (docComment.Top - heightChange > gridView.Top)
             {
-                control.Height = descriptionHeight;
-                control.Top -= num;
-                control2.Height -= num;
+                docComment.Height = descriptionHeight;
+                docComment.Top -= heightChange;
+                gridView.Height -= heightChange;
                 propertyGrid.Refresh();
             }
         }
