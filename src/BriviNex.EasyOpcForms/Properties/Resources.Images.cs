@@ -1,5 +1,5 @@
 //------------------------------------------------------------------------------
-// Resource table written from its callers: The images that 5.84 callers read from BriviNex.EasyOpc.Properties.Resources beyond those of the older (026) designer.
+// The images that callers read from BriviNex.EasyOpc.Properties.Resources beyond those of the designer-made part.
 // The texts are in the .resx beside it; the tables hold no images, so the image properties return blank
 // placeholders.
 //------------------------------------------------------------------------------
