@@ -353,12 +353,12 @@ internal partial class BrowseNodesControl : UserControl, IBrowseErrorPresentatio
     {
         // The panel is shown only in NodeIdentification mode and only if its label or its box is
         // enabled. The caller receives that result.
-        bool flag = _mode == BrowseNodesFormMode.NodeIdentification && (_options.ShowNodeIdentificationLabel || _options.ShowNodeIdentificationBox);
-        nodeIdentificationPanel.Visible = flag;
+        bool nodeIdentificationPanelVisible = _mode == BrowseNodesFormMode.NodeIdentification && (_options.ShowNodeIdentificationLabel || _options.ShowNodeIdentificationBox);
+        nodeIdentificationPanel.Visible = nodeIdentificationPanelVisible;
         nodeIdentificationPanel.Padding = new Padding(_options is { ShowToolBar: true, ToolBarLocation: BrowseNodesToolBarLocation.LeftOnNodeInformationPanel or BrowseNodesToolBarLocation.LeftOnForm } ? 3 : _interiorPadding.Left, isTop ? _interiorPadding.Top : 3, _options is { ShowToolBar: true, ToolBarLocation: BrowseNodesToolBarLocation.RightOnNodeInformationPanel or BrowseNodesToolBarLocation.RightOnForm } ? 3 : _interiorPadding.Right, isBottom ? _interiorPadding.Bottom : isAboveStatusBar ? 3 : 0);
         nodeIdentificationLabel.Visible = _options.ShowNodeIdentificationLabel;
         nodeIdentificationTextBox.Visible = _options.ShowNodeIdentificationBox;
-        return flag;
+        return nodeIdentificationPanelVisible;
     }
 
     /// <summary>
@@ -367,9 +367,9 @@ internal partial class BrowseNodesControl : UserControl, IBrowseErrorPresentatio
     /// </summary>
     private void OptionsChangedSetButtonsPanel()
     {
-        int num = _options is { ShowToolBar: true, ToolBarLocation: BrowseNodesToolBarLocation.RightOnForm } ? 3 : _interiorPadding.Right;
-        buttonsPanel.Width = 3 + okButton.Width + 3 + cancelButton.Width + num;
-        cancelButton.Location = cancelButton.Location with { X = buttonsBottomPanel.Width - cancelButton.Width - num };
+        int rightMargin = _options is { ShowToolBar: true, ToolBarLocation: BrowseNodesToolBarLocation.RightOnForm } ? 3 : _interiorPadding.Right;
+        buttonsPanel.Width = 3 + okButton.Width + 3 + cancelButton.Width + rightMargin;
+        cancelButton.Location = cancelButton.Location with { X = buttonsBottomPanel.Width - cancelButton.Width - rightMargin };
         okButton.Location = okButton.Location with { X = cancelButton.Location.X - okButton.Width - 3 };
     }
 
@@ -398,23 +398,23 @@ internal partial class BrowseNodesControl : UserControl, IBrowseErrorPresentatio
 
         browseErrorsControl1.ShowErrorsLabel = _options.ShowErrorsLabel;
         browseErrorsControl1.ErrorButtonsLocation = _options.ErrorButtonsLocation;
-        int num = 0;
+        int targetExceptionPanelHeight = 0;
         if (_options.ShowErrorsBox)
         {
-            // A negative ErrorsBoxHeight means 52. num is the exception panel height at which the
-            // errors box reaches that height.
+            // A negative ErrorsBoxHeight means 52. targetExceptionPanelHeight is the exception panel
+            // height at which the errors box reaches that height.
             if (_options.ErrorsBoxHeight >= 0)
-                num = exceptionPanel.Height + _options.ErrorsBoxHeight - browseErrorsControl1.ErrorsBoxHeight;
+                targetExceptionPanelHeight = exceptionPanel.Height + _options.ErrorsBoxHeight - browseErrorsControl1.ErrorsBoxHeight;
             else
-                num = exceptionPanel.Height + 52 - browseErrorsControl1.ErrorsBoxHeight;
+                targetExceptionPanelHeight = exceptionPanel.Height + 52 - browseErrorsControl1.ErrorsBoxHeight;
         }
 
         // Takes the taller of the errors pane and the OK/Cancel strip, or 0 when neither shows.
-        // Example: bottom 100, exception 80, num 70 gives 90; against a 30-pixel button strip, 90
-        // wins.
-        int num2 = Math.Max(_options.ShowErrorsBox ? bottomPanel.Height + num - exceptionPanel.Height : 0, _showButtons ? buttonsBottomPanel.Height : 0);
-        bottomPanel.Height = num2;
-        bottomPanel.MinimumSize = bottomPanel.MinimumSize with { Height = num2 };
+        // Example: bottom 100, exception 80, targetExceptionPanelHeight 70 gives 90; against a
+        // 30-pixel button strip, 90 wins.
+        int bottomPanelHeight = Math.Max(_options.ShowErrorsBox ? bottomPanel.Height + targetExceptionPanelHeight - exceptionPanel.Height : 0, _showButtons ? buttonsBottomPanel.Height : 0);
+        bottomPanel.Height = bottomPanelHeight;
+        bottomPanel.MinimumSize = bottomPanel.MinimumSize with { Height = bottomPanelHeight };
         _bottomPanelMinimumHeightWithErrorsPane = bottomPanel.MinimumSize.Height;
         _bottomPanelMinimumHeightWithoutErrorsPane = _showButtons ? buttonsBottomPanel.Height : 0;
         browseErrorsControl1.LinkClickEnabled = _options.DetectUrlsInRichTextBox;
