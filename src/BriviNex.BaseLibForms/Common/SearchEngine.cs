@@ -204,7 +204,8 @@ namespace BriviNex.BaseLib.Forms.Common
             {
                 var filter = new TextSearchFilter(SearchFilterType.StartsWith.ToString(),
                     SearchBoxResource.SearchFilterStartsWithText,
-                    static (s1, s2, matchCase) => s1 != null && s2 != null && s1.StartsWith(s2, matchCase
+                    static (testedText, searchedText, matchCase) => testedText != null && searchedText != null &&
+                        testedText.StartsWith(searchedText, matchCase
                         ? StringComparison.Ordinal
                         : StringComparison.OrdinalIgnoreCase), true)
                 {
@@ -220,7 +221,8 @@ namespace BriviNex.BaseLib.Forms.Common
             {
                 var filter = new TextSearchFilter(SearchFilterType.EndsWith.ToString(),
                     SearchBoxResource.SearchFilterEndsWithText,
-                    static (s1, s2, matchCase) => s1 != null && s2 != null && s1.EndsWith(s2, matchCase
+                    static (testedText, searchedText, matchCase) => testedText != null && searchedText != null &&
+                        testedText.EndsWith(searchedText, matchCase
                         ? StringComparison.Ordinal
                         : StringComparison.OrdinalIgnoreCase), true)
                 {
@@ -236,8 +238,8 @@ namespace BriviNex.BaseLib.Forms.Common
             {
                 var filter = new TextSearchFilter(SearchFilterType.Contains.ToString(),
                     SearchBoxResource.SearchFilterContainsText,
-                    static (s1, s2, matchCase) => s1 != null && s2 != null &&
-                        s1.IndexOf(s2, matchCase ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase) >= 0,
+                    static (testedText, searchedText, matchCase) => testedText != null && searchedText != null &&
+                        testedText.IndexOf(searchedText, matchCase ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase) >= 0,
                     true)
                 {
                     Image = SearchBoxComboBoxEnhancer.MakeTransparentImage(
@@ -252,7 +254,8 @@ namespace BriviNex.BaseLib.Forms.Common
             {
                 var filter = new TextSearchFilter(SearchFilterType.DoesNotContain.ToString(),
                     SearchBoxResource.SearchFilterDoesNotContainText,
-                    static (s1, s2, matchCase) => s1 != null && s2 != null && s1.IndexOf(s2, matchCase
+                    static (testedText, searchedText, matchCase) => testedText != null && searchedText != null &&
+                        testedText.IndexOf(searchedText, matchCase
                         ? StringComparison.Ordinal
                         : StringComparison.OrdinalIgnoreCase) < 0, true)
                 {
@@ -268,7 +271,8 @@ namespace BriviNex.BaseLib.Forms.Common
             {
                 var filter = new TextSearchFilter(SearchFilterType.PreciseText.ToString(),
                     SearchBoxResource.SearchFilterPreciseTextText,
-                    static (s1, s2, matchCase) => s1 != null && s2 != null && s1.Equals(s2, matchCase
+                    static (testedText, searchedText, matchCase) => testedText != null && searchedText != null &&
+                        testedText.Equals(searchedText, matchCase
                         ? StringComparison.Ordinal
                         : StringComparison.OrdinalIgnoreCase), true)
                 {
@@ -284,7 +288,8 @@ namespace BriviNex.BaseLib.Forms.Common
             {
                 var filter = new TextSearchFilter(SearchFilterType.RegularExpression.ToString(),
                     SearchBoxResource.SearchFilterRegularExpressionText,
-                    static (s1, s2, _) => s1 != null && s2 != null && Regex.IsMatch(s1, s2), false)
+                    static (testedText, searchedText, _) => testedText != null && searchedText != null &&
+                        Regex.IsMatch(testedText, searchedText), false)
                     {
                         Image = SearchBoxComboBoxEnhancer.MakeTransparentImage(
                             SearchBoxResource.SearchFilterRegularExpression, Color.Magenta),
