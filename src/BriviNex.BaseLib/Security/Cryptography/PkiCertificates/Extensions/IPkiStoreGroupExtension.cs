@@ -163,11 +163,12 @@ namespace BriviNex.BaseLib.Security.Cryptography.PkiCertificates.Extensions
             return Always.PassThroughNonNull(pkiStoreGroup, nameof(pkiStoreGroup))
                 .StoreDictionary
                 .Values
-                .Aggregate((bool?) false, (b, store) =>
+                .Aggregate((bool?) false, (isSharedSoFar, store) =>
                 {
-                    var b1 = b;
-                    var bb = store.IsShared;
-                    return !b1.GetValueOrDefault() && (bb.GetValueOrDefault() || b1 != null) ? bb : b1;
+                    var storeIsShared = store.IsShared;
+                    return !isSharedSoFar.GetValueOrDefault() && (storeIsShared.GetValueOrDefault() || isSharedSoFar != null)
+                        ? storeIsShared
+                        : isSharedSoFar;
                 });
         }
 
