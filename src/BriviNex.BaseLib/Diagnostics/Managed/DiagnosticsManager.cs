@@ -100,8 +100,8 @@ public class DiagnosticsManager
 		var configurationSection = ConfigurationManager.GetSection("system.diagnostics");
 		// The section is used as is when it already has the typed form. Any other
 		// ConfigurationSection is wrapped.
-		if (configurationSection is SystemDiagnosticsConfigurationSection result1)
-			return result1;
+		if (configurationSection is SystemDiagnosticsConfigurationSection typedSection)
+			return typedSection;
 
 		if (configurationSection is ConfigurationSection section)
 			return new SystemDiagnosticsConfigurationSection(section);

@@ -210,9 +210,9 @@ internal class LinkedListIniFile : IIniFile2
 
         // A key added to an existing section goes directly under the section's first header, so it
         // lands before any keys already there.
-        if (this._sectionOrKeyListDictionary.TryGetValue((sectionName, ""), out var list2))
+        if (this._sectionOrKeyListDictionary.TryGetValue((sectionName, ""), out var sectionHeaderNodes))
         {
-            LinkedListNode<string> sectionLineNode = list2[0];
+            LinkedListNode<string> sectionLineNode = sectionHeaderNodes[0];
 
             // The section already exists, add a value right after its header.
             LinkedListNode<string> lineNode = this._lineLinkedList.AddAfter(sectionLineNode,
