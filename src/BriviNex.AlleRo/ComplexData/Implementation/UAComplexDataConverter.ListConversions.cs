@@ -61,8 +61,8 @@ namespace BriviNex.EasyOpc.UA.ComplexData.Implementation
                 list => list.Select(tuple => ValueResult.FromFailed<GenericData>(tuple.dataTypeInfoResult)),
                 list => list.IfThenElse(
                     tuple => tuple.dataTypeInfoResult.Value is null,
-                    list2 => ConvertExtensionObjectInfosToGenericDataInDataTypeDictionaryModel(list2.Select(tuple => tuple.convertExtensionObjectArguments).ToList(), complexDataParameters),
-                    list2 => ConvertExtensionObjectInfosToGenericDataInDataTypeDefinitionModel(list2.Select(tuple => (tuple.convertExtensionObjectArguments, tuple.dataTypeInfoResult.Value)).ToList())));
+                    dictionaryModelTuples => ConvertExtensionObjectInfosToGenericDataInDataTypeDictionaryModel(dictionaryModelTuples.Select(tuple => tuple.convertExtensionObjectArguments).ToList(), complexDataParameters),
+                    definitionModelTuples => ConvertExtensionObjectInfosToGenericDataInDataTypeDefinitionModel(definitionModelTuples.Select(tuple => (tuple.convertExtensionObjectArguments, tuple.dataTypeInfoResult.Value)).ToList())));
         }
     }
     #endregion

@@ -189,10 +189,10 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel.Implementation
                             list.IfThenElse(
                                 dataTypeId => !requireBaseDataTypes ||
                                               _dataTypeInfoResultDictionary[(dataTypeId, searchSupertypes)].Item1,
-                                list2 => list2.Select(dataTypeId => _dataTypeInfoResultDictionary[
+                                usableCachedIds => usableCachedIds.Select(dataTypeId => _dataTypeInfoResultDictionary[
                                     (dataTypeId, searchSupertypes)].Item2),
-                                list2 => RecursiveRetrieveDataTypeInfos(list2, searchSupertypes, requireBaseDataTypes,
-                                    nestingLevel)),
+                                incompleteCachedIds => RecursiveRetrieveDataTypeInfos(incompleteCachedIds, searchSupertypes,
+                                    requireBaseDataTypes, nestingLevel)),
                         list => RecursiveRetrieveDataTypeInfos(list, searchSupertypes, requireBaseDataTypes,
                             nestingLevel));
             }

@@ -468,9 +468,9 @@ namespace BriviNex.EasyOpc.UA.DataTypeSchema.Implementation
                     list => list.IfThenElse<ValueTuple<UANodeId, ValueResult<ValueTuple<UAQualifiedName, string[], UADataTypeDefinition>>>,
                         ValueTuple<UANodeId, ValueResult<UADataTypeDescription>>>(
                         tuple => tuple.Item2.Value.Item2 != null,
-                        list2 => DataTypeDescriptionResultTuplesFromOptionSetValuesInputs(list2.Select(tuple =>
+                        optionSetTuples => DataTypeDescriptionResultTuplesFromOptionSetValuesInputs(optionSetTuples.Select(tuple =>
                             (tuple.Item1, tuple.Item2.Value.Item1, tuple.Item2.Value.Item2)).ToList()),
-                        list2 => DataTypeDescriptionResultTuplesFromDataTypeDefinitionInputList(list2.Select(tuple =>
+                        definitionTuples => DataTypeDescriptionResultTuplesFromDataTypeDefinitionInputList(definitionTuples.Select(tuple =>
                             (tuple.Item1, tuple.Item2.Value.Item1, tuple.Item2.Value.Item3)).ToList(), searchSupertypes)));
         }
 

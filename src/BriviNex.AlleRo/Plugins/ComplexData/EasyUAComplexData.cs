@@ -278,7 +278,7 @@ namespace BriviNex.EasyOpc.UA.Plugins.ComplexData
             tupleList
                 .ToList()
                 .OptimizingForEach(
-                    list2 => list2
+                    distinctTuples => distinctTuples
                         .IfThenElse(
                             (tuple) => tuple.Item1.HasDataTypeDictionary(tuple.Item2),
                             _ => { },

@@ -91,11 +91,11 @@ namespace BriviNex.EasyOpc.UA.Plugins.ComplexData.Implementation
                             (UAExtensionObject)convertValueArguments.Value)).ToList()),
                 list => list.IfThenElse(
                     convertValueArguments => convertValueArguments.Value is CustomData,
-                    list2 => ConvertSdkCustomDataToGenericObjects(complexDataConverter,
-                        list2
+                    customDataArgumentsList => ConvertSdkCustomDataToGenericObjects(complexDataConverter,
+                        customDataArgumentsList
                             .Select(convertValueArguments => new UAConvertSdkCustomDataInfo(
                                 (StructureCustomData)convertValueArguments.Value)).ToList()),
-                    list2 => base.ConvertValueElements(complexDataConverter, list2)));
+                    otherArgumentsList => base.ConvertValueElements(complexDataConverter, otherArgumentsList)));
         }
 
         /// <summary>
