@@ -376,13 +376,13 @@ namespace BriviNex.EasyOpc.UA.DataTypeModel.Implementation
         [NotNull]
         protected ValueResult<UADataTypeDescriptor<string>> GetStringDataTypeDescriptorResult([NotNull] UADataTypeDescriptor dataTypeDescriptor)
         {
-            var tmp = dataTypeDescriptor.DataTypeDescription;
+            var dataTypeDescription = dataTypeDescriptor.DataTypeDescription;
             // Null and non-string descriptions get separate error codes, 12002 and 12003.
-            if (tmp == null)
+            if (dataTypeDescription == null)
                 return ValueResult.Failure<UADataTypeDescriptor<string>>(new UAEngineException(12002, $"The data type description used with data type dictionary \"{dataTypeDescriptor.DataTypeDictionaryId}\" in data type system \"{this}\" is null."));
-            if (!(tmp is string tyDataTypeDescription))
-                return ValueResult.Failure<UADataTypeDescriptor<string>>(new UAEngineException(12003, $"The data type description used with data type dictionary \"{dataTypeDescriptor.DataTypeDictionaryId}\" in data type system \"{this}\" is not a string, but \"{tmp.GetType()}\"."));
-            return ValueResult.Success(new UADataTypeDescriptor<string>(dataTypeDescriptor.DataTypeDictionaryId, tyDataTypeDescription));
+            if (!(dataTypeDescription is string stringDataTypeDescription))
+                return ValueResult.Failure<UADataTypeDescriptor<string>>(new UAEngineException(12003, $"The data type description used with data type dictionary \"{dataTypeDescriptor.DataTypeDictionaryId}\" in data type system \"{this}\" is not a string, but \"{dataTypeDescription.GetType()}\"."));
+            return ValueResult.Success(new UADataTypeDescriptor<string>(dataTypeDescriptor.DataTypeDictionaryId, stringDataTypeDescription));
         }
 
         [NotNull]

@@ -406,10 +406,10 @@ namespace BriviNex.EasyOpc.UA.PubSub.Implementation
             // Filter
             if (DoesTransformSubscribeDataSetFilter)
             {
-                var result1 = TransformSubscribeDataSetFilter(dataSetSubscriptionDescriptor.Filter);
-                if (!result1.Succeeded)
-                    return ValueResult.FromFailed<UADataSetSubscriptionDescriptor>(result1);
-                filter = result1.Value;
+                var filterResult = TransformSubscribeDataSetFilter(dataSetSubscriptionDescriptor.Filter);
+                if (!filterResult.Succeeded)
+                    return ValueResult.FromFailed<UADataSetSubscriptionDescriptor>(filterResult);
+                filter = filterResult.Value;
             }
             else
             {
@@ -419,10 +419,10 @@ namespace BriviNex.EasyOpc.UA.PubSub.Implementation
             // DataSetMetaData
             if (DoesTransformDataSetMetaData)
             {
-                var result2 = TransformDataSetMetaData(dataSetSubscriptionDescriptor.DataSetMetaData);
-                if (!result2.Succeeded)
-                    return ValueResult.FromFailed<UADataSetSubscriptionDescriptor>(result2);
-                dataSetMetaData = result2.Value;
+                var dataSetMetaDataResult = TransformDataSetMetaData(dataSetSubscriptionDescriptor.DataSetMetaData);
+                if (!dataSetMetaDataResult.Succeeded)
+                    return ValueResult.FromFailed<UADataSetSubscriptionDescriptor>(dataSetMetaDataResult);
+                dataSetMetaData = dataSetMetaDataResult.Value;
             }
             else
             {
@@ -453,10 +453,10 @@ namespace BriviNex.EasyOpc.UA.PubSub.Implementation
             if (DoesTransformDataSetSubscriptionDescriptor &&
                 WillTransformDataSetSubscriptionDescriptor(dataSetSubscriptionDescriptor))
             {
-                var result1 = TransformDataSetSubscriptionDescriptor(dataSetSubscriptionDescriptor);
-                if (!result1.Succeeded)
-                    return ValueResult.FromFailed<EasyUASubscribeDataSetArguments>(result1);
-                dataSetSubscriptionDescriptor = result1.Value;
+                var descriptorResult = TransformDataSetSubscriptionDescriptor(dataSetSubscriptionDescriptor);
+                if (!descriptorResult.Succeeded)
+                    return ValueResult.FromFailed<EasyUASubscribeDataSetArguments>(descriptorResult);
+                dataSetSubscriptionDescriptor = descriptorResult.Value;
             }
 
             // The arguments are always cloned, even when the descriptor was left as is, so the
@@ -535,15 +535,15 @@ namespace BriviNex.EasyOpc.UA.PubSub.Implementation
             // to the mapping subscriber unchanged.
             if (WillDelegateSubscribeDataSetArguments(subscribeDataSetArguments))
             {
-                var result1 = DelegateSubscribeDataSetArguments(subscribeDataSetArguments);
-                if (!result1.Succeeded)
+                var delegatedArgumentsResult = DelegateSubscribeDataSetArguments(subscribeDataSetArguments);
+                if (!delegatedArgumentsResult.Succeeded)
                 {
                     // The failure is recorded under the handle already returned, and reported
                     // through the message event rather than thrown.
-                    FailedSubscribeDataSet(handle, subscribeDataSetArguments, result1.Exception);
+                    FailedSubscribeDataSet(handle, subscribeDataSetArguments, delegatedArgumentsResult.Exception);
                     return;
                 }
-                subscribeDataSetArguments = result1.Value;
+                subscribeDataSetArguments = delegatedArgumentsResult.Value;
             }
             HandleMappingSubscriber.MappedSubscribeDataSet(handle, subscribeDataSetArguments);
         }
@@ -565,10 +565,10 @@ namespace BriviNex.EasyOpc.UA.PubSub.Implementation
             var originalSubscribeDataSetArguments = subscribeDataSetArguments;
             if (DoesTransformSubscribeDataSetArguments)
             {
-                var result1 = TransformSubscribeDataSetArguments(subscribeDataSetArguments);
-                if (!result1.Succeeded)
-                    return result1;
-                subscribeDataSetArguments = result1.Value;
+                var transformedArgumentsResult = TransformSubscribeDataSetArguments(subscribeDataSetArguments);
+                if (!transformedArgumentsResult.Succeeded)
+                    return transformedArgumentsResult;
+                subscribeDataSetArguments = transformedArgumentsResult.Value;
             }
 
             // The stored record holds a copy of the arguments the caller passed (not transformed),

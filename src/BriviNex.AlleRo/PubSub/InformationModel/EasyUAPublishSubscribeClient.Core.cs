@@ -223,14 +223,14 @@ namespace BriviNex.EasyOpc.UA.PubSub.InformationModel
 				extensionFieldDictionary.AddNew(extensionFields[i], result.Value);
 			}
 
-			var result2 = new UAPublishedDataSetElement(publishedDataSetName)
+			var publishedDataSetElement = new UAPublishedDataSetElement(publishedDataSetName)
 			{
 				ConfigurationVersion = configurationVersion,
 				DataSetClassId = dataSetClassId,
 				DataSetMetaData = dataSetMetaData,
 				ExtensionFieldValueDictionary = extensionFieldDictionary,
 			};
-			return result2;
+			return publishedDataSetElement;
 		}
 
 		[Throws(typeof(UAException)), CanBeNull]

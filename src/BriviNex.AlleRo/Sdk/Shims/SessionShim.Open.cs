@@ -317,9 +317,9 @@ namespace BriviNex.EasyOpc.UA.Sdk.Shims
                     // close the session with the server. 
                     this.CloseSessionAsync(null, false, default).Wait();
                 }
-                catch (Exception e2)
+                catch (Exception closeException)
                 {
-                    Microsoft.Extensions.Logging.LoggerExtensions.LogError(m_logger, e2, "Cleanup: CloseSessionAsync() or CloseChannelAsync() raised exception.", Array.Empty<object>());
+                    Microsoft.Extensions.Logging.LoggerExtensions.LogError(m_logger, closeException, "Cleanup: CloseSessionAsync() or CloseChannelAsync() raised exception.", Array.Empty<object>());
                 }
                 finally
                 {

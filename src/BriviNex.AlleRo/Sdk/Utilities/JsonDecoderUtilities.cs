@@ -613,9 +613,9 @@ namespace BriviNex.EasyOpc.UA.Sdk.Utilities
         {
             // The scalar check always runs in raw mode and strict mode, whatever relaxed is. The
             // array check runs in raw mode but honours relaxed.
-            var result1 = IsAnyScalar(token, recognizedBuiltInTypeList, false, false, jsonEncodingType, false, true, false, out _);
-            var result2 = IsAnyArray(token, recognizedBuiltInTypeList, jsonEncodingType, false, true, relaxed, out _, out _);
-            return SignUtilities.Max(result1, result2);
+            var scalarSign = IsAnyScalar(token, recognizedBuiltInTypeList, false, false, jsonEncodingType, false, true, false, out _);
+            var arraySign = IsAnyArray(token, recognizedBuiltInTypeList, jsonEncodingType, false, true, relaxed, out _, out _);
+            return SignUtilities.Max(scalarSign, arraySign);
         }
 
         private static Sign IsBoolean([CanBeNull] object token)
@@ -1276,9 +1276,9 @@ namespace BriviNex.EasyOpc.UA.Sdk.Utilities
             // more positive result wins.
             if (builtInType != BuiltInType.Null)
             {
-                var result1 = IsScalar(token, builtInType, true, false, jsonEncodingType, flatTopLevel, rawMode, recognizedBuiltInTypeList, relaxed);
-                var result2 = IsArray(token, builtInType, jsonEncodingType, flatTopLevel, rawMode, recognizedBuiltInTypeList, relaxed, out arrayRank);
-                return SignUtilities.Max(result1, result2);
+                var scalarSign = IsScalar(token, builtInType, true, false, jsonEncodingType, flatTopLevel, rawMode, recognizedBuiltInTypeList, relaxed);
+                var arraySign = IsArray(token, builtInType, jsonEncodingType, flatTopLevel, rawMode, recognizedBuiltInTypeList, relaxed, out arrayRank);
+                return SignUtilities.Max(scalarSign, arraySign);
             }
             else
             {
@@ -1286,9 +1286,9 @@ namespace BriviNex.EasyOpc.UA.Sdk.Utilities
                 // The scalar check is always run in strict mode here, while the array check
                 // honours relaxed. Both results overwrite the same out variable, so its value is
                 // not used.
-                var result1 = IsAnyScalar(token, recognizedBuiltInTypeList, true, false, jsonEncodingType, flatTopLevel, rawMode, false, out bestBuiltInType);
-                var result2 = IsAnyArray(token, recognizedBuiltInTypeList, jsonEncodingType, flatTopLevel, rawMode, relaxed, out bestBuiltInType, out arrayRank);
-                return SignUtilities.Max(result1, result2);
+                var scalarSign = IsAnyScalar(token, recognizedBuiltInTypeList, true, false, jsonEncodingType, flatTopLevel, rawMode, false, out bestBuiltInType);
+                var arraySign = IsAnyArray(token, recognizedBuiltInTypeList, jsonEncodingType, flatTopLevel, rawMode, relaxed, out bestBuiltInType, out arrayRank);
+                return SignUtilities.Max(scalarSign, arraySign);
             }
         }
 

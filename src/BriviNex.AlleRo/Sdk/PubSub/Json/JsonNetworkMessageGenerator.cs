@@ -529,7 +529,7 @@ namespace BriviNex.EasyOpc.UA.Sdk.PubSub.Json
 
             // Determine whether any of the messages is a keep-alive message.
             var retain = arrayOfJsonDataSetMessageElements
-                .Select(tuple => tuple.IsKeepAliveMessage).Aggregate((b, b1) => b | b1);
+                .Select(tuple => tuple.IsKeepAliveMessage).Aggregate((anyKeepAlive, isKeepAlive) => anyKeepAlive | isKeepAlive);
 
             // Use the general method to generate the message from the constructed fields.
             Generate(currentTick, currentDateTimeOffset, messageId, networkMessageData, dataSetClassId, dataSetMessages,
