@@ -1,5 +1,5 @@
-// Name parts of the assemblies that attribute arguments of this assembly refer to by name (as 013's AssemblyRef;
-// written for 032 DataAccess/Connectivity/DAItemPoint.cs, whose BriviNex.BaseLib.AssemblyRef is internal to BaseLib).
+// Name parts of the assemblies that attribute arguments of this assembly refer to by name (used by
+// DataAccess/Connectivity/DAItemPoint.cs; BriviNex.BaseLib.AssemblyRef is internal to BaseLib).
 
 /// <summary>Contains the name parts of assemblies that attribute arguments refer to.</summary>
 internal static class AssemblyRef

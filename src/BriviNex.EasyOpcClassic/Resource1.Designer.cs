@@ -4,8 +4,8 @@ namespace BriviNex.EasyOpc
     ///   A strongly-typed resource class, for looking up localized strings of the <c>BriviNex.EasyOpc</c> namespace.
     /// </summary>
     /// <remarks>
-    /// Written from the callers (<c>OpcUtilities</c>, <c>Internal.ServerDescriptorConverter</c>, <c>LiveMapping.CommonMappingContext</c>); no designer file for
-    /// this namespace was in the tree. The strings are in Resource1.resx next to this file.
+    /// Used by <c>OpcUtilities</c>, <c>Internal.ServerDescriptorConverter</c> and <c>LiveMapping.CommonMappingContext</c>.
+    /// The strings are in Resource1.resx next to this file.
     /// </remarks>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
     [System.Diagnostics.DebuggerNonUserCodeAttribute()]

@@ -1,6 +1,5 @@
-// Written from its caller (OWComponentBackEnd, which creates the OPC Wizard server of an EasyDAServer): COM activation of
-// the class the descriptor names, on its machine, through the OPC .NET API's COM helpers (as the OPC server enumerator
-// is created).
+// COM activation of the class the descriptor names, on its machine, through the OPC .NET API's COM helpers (as the OPC
+// server enumerator is created). OWComponentBackEnd uses it to create the OPC Wizard server of an EasyDAServer.
 using System;
 using JetBrains.Annotations;
 

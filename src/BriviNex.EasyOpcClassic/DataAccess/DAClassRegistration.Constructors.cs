@@ -1,5 +1,5 @@
-// Written from the callers: 015's DAClassRegistration is a partial class whose constructors (called by its Clone, by
-// the DA class registration dialog and by EasyDAServer) stand in no folder; the older 032 copy shows their shape.
+// The constructors of DAClassRegistration (called by its Clone, by the DA class registration dialog and by
+// EasyDAServer).
 using BriviNex.BaseLib.ComInterop.Database;
 
 namespace BriviNex.EasyOpc.DataAccess

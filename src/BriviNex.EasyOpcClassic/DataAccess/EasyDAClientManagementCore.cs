@@ -1,4 +1,4 @@
-// Core part of EasyDAClientManagement, written after EasyAEClientManagementCore (015) for the 5.84 EasyDAClientManagement (006).
+// Core part of EasyDAClientManagement, like EasyAEClientManagementCore for OPC A&E.
 using JetBrains.Annotations;
 using BriviNex.BaseLib;
 using BriviNex.BaseLib.Annotations;

@@ -1,6 +1,6 @@
-// Written from the licensing it joins: EasyDAServer is the OPC-DA server component (a provider), licensed as the other
-// provider, EasyUAServer, is - by the OPC Wizard licensing of the shared 005 sources (EasyOpc.Provider, whose licensing
-// component is "OPCWizard"). Going online is refused without a valid licence.
+// EasyDAServer is the OPC-DA server component (a provider), licensed as the other provider, EasyUAServer, is - by the
+// OPC Wizard licensing (EasyOpc.Provider, whose licensing component is "OPCWizard"). Going online is refused without a
+// valid licence.
 using System;
 using BriviNex.BaseLib.Internal;
 using BriviNex.BaseLib.Licensing;

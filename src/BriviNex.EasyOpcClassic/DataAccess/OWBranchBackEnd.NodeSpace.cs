@@ -1,6 +1,6 @@
-// Written from its callers: the 5.84 node front-ends (DAServerBranch, DAServerRoot) add and remove the child nodes of
-// their back-end through INodeBackEnd (AddNode, NodeBackEndList, RemoveNode, NodeRejectedError); 015's
-// OWBranchBackEnd adds OPC Wizard branches and leaves by name.
+// The node front-ends (DAServerBranch, DAServerRoot) add and remove the child nodes of their back-end through
+// INodeBackEnd (AddNode, NodeBackEndList, RemoveNode, NodeRejectedError); OWBranchBackEnd adds OPC Wizard branches
+// and leaves by name.
 #nullable enable
 
 using System;

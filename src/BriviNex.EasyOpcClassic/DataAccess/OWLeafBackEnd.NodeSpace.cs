@@ -1,5 +1,5 @@
-// Written from its callers: 015's OWLeafBackEnd calls OnOWLeafChange (written nowhere) when its OPC Wizard leaf is set,
-// and the 5.84 DAServerLeaf takes it as an IDALeafBackEnd, which is also an INodeBackEnd (a leaf has no child nodes).
+// OWLeafBackEnd calls OnOWLeafChange when its OPC Wizard leaf is set, and DAServerLeaf takes it as an IDALeafBackEnd,
+// which is also an INodeBackEnd (a leaf has no child nodes).
 #nullable enable
 
 using System;

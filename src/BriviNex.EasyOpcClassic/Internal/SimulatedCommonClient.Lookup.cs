@@ -12,8 +12,8 @@ namespace BriviNex.EasyOpc.Internal
 {
     /// <content>
     /// Look-ups shared by the simulated DA and A&amp;E clients: computer by location, server CLSID by program, and a
-    /// node under a server root by node descriptor. Written from the callers (SimulatedEasyDAClient,
-    /// SimulatedEasyAEClient); each returns an exception instead of throwing, the callers pass it to
+    /// node under a server root by node descriptor, for SimulatedEasyDAClient and
+    /// SimulatedEasyAEClient; each returns an exception instead of throwing, the callers pass it to
     /// <see cref="CheckException"/> or return it.
     /// </content>
     partial class SimulatedCommonClient

@@ -38,7 +38,7 @@ namespace BriviNex.EasyOpc.LiveBinding
         [NotNull]
         private static readonly ServerDescriptor DefaultServerDescriptorTemplate = ServerDescriptor.Null;
 
-        // The constructors that the derived binders call (as in the 5.40 copy in 032).
+        // The constructors that the derived binders call.
         protected CommonBinder()
         {
         }

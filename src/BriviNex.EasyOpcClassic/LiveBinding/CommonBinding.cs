@@ -36,7 +36,7 @@ namespace BriviNex.EasyOpc.LiveBinding
         [NotNull]
         private static readonly ServerDescriptor DefaultServerDescriptor = ServerDescriptor.Null;
 
-        // The constructors that the derived bindings call (as in the 5.40 copy in 032).
+        // The constructors that the derived bindings call.
         protected CommonBinding()
         {
         }

@@ -1,5 +1,5 @@
-// Written from its callers (OWLeafBackEnd): the event source of a leaf of the OPC Wizard server, through which the
-// server asks for the value of an OPC read and hands on the value of an OPC write (OpcWizardServerLib).
+// The event source of a leaf of the OPC Wizard server, through which the server asks for the value of an OPC read and
+// hands on the value of an OPC write (OpcWizardServerLib); OWLeafBackEnd handles it.
 using System.Runtime.InteropServices;
 
 namespace OpcWizardServerLib

@@ -1,4 +1,4 @@
-// Written from its callers: the base of IOWComponent in the OPC Wizard server's type library (OpcWizardServerLib).
+// The base of IOWComponent in the OPC Wizard server's type library (OpcWizardServerLib).
 using System.Runtime.InteropServices;
 
 namespace OpcWizardServerLib

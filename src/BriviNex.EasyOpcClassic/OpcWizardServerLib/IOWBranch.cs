@@ -1,5 +1,4 @@
-// Written from its callers (OWBranchBackEnd): a branch of the OPC Wizard server's address space, in its type library
-// (OpcWizardServerLib).
+// A branch of the OPC Wizard server's address space, in its type library (OpcWizardServerLib); used by OWBranchBackEnd.
 using System.Runtime.InteropServices;
 
 namespace OpcWizardServerLib

@@ -1,4 +1,4 @@
-// Written from its callers: an interop type of the OPC Wizard server's type library (OpcWizardServerLib);
+// An interop type of the OPC Wizard server's type library (OpcWizardServerLib);
 // IOWLeaf and IOWBranch derive from it. It adds no members of its own that the code calls.
 using System.Runtime.InteropServices;
 

@@ -1,5 +1,5 @@
-// Written from its callers (IOWServer.Component, OWComponentBackEnd): the component class of the OPC Wizard server's
-// type library (OpcWizardServerLib), with IOWComponent as its default interface.
+// The component class of the OPC Wizard server's type library (OpcWizardServerLib), with IOWComponent as its default
+// interface (used by IOWServer.Component and OWComponentBackEnd).
 using System.Runtime.InteropServices;
 
 namespace OpcWizardServerLib

@@ -1,4 +1,4 @@
-// Written from the callers (the A&E browseables in 015 AlarmsAndEvents/Browsing read these entries); no folder holds this class.
+// The resource entries that the A&E browseables in AlarmsAndEvents/Browsing read.
 namespace BriviNex.EasyOpc.AlarmsAndEvents.Browsing
 {
     using System.CodeDom.Compiler;

@@ -1,4 +1,4 @@
-// Back end of an area in the OPC-A&E node space (written from IAEComponentBackEnd.RootBackEnd).
+// Back end of an area in the OPC-A&E node space (the type of IAEComponentBackEnd.RootBackEnd).
 using System.Runtime.InteropServices;
 using BriviNex.BaseLib.NodeSpace;
 

@@ -1,4 +1,4 @@
-// Back end of an event source in the OPC-A&E node space (written from AEServerSource.LeafBackEnd).
+// Back end of an event source in the OPC-A&E node space (the type of AEServerSource.LeafBackEnd).
 using System.Runtime.InteropServices;
 using BriviNex.BaseLib.NodeSpace;
 

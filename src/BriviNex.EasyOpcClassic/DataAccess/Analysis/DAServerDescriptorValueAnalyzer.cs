@@ -11,7 +11,7 @@ namespace BriviNex.EasyOpc.DataAccess.Analysis
     /// <summary>
     /// Server descriptor analyzer for OPC Data Access (OPC-DA), the counterpart of <c>AEServerDescriptorValueAnalyzer</c>.
     /// </summary>
-    /// <remarks>Written from the caller (015 Implementation/ErrorEnhancingEasyDAClient.cs).</remarks>
+    /// <remarks>Used by <c>ErrorEnhancingEasyDAClient</c>.</remarks>
     [CLSCompliant(true)]
     [ComVisible(false)]
     [Tester("BriviNex.UnitTestLib.Testers.DefaultCtorTester, BriviNex.UnitTestLib, Version=" +

@@ -15,9 +15,8 @@ namespace BriviNex.EasyOpc.DataAccess.Analysis
     /// Server scheme analyzer for OPC Data Access (OPC-DA), the counterpart of the A&amp;E one.
     /// </summary>
     /// <remarks>
-    /// Written from the caller (015 Implementation/ErrorEnhancingEasyDAClient.cs, through
-    /// <see cref="DAServerDescriptorValueAnalyzer"/>), after <c>AEServerSchemeValueAnalyzer</c>. The OPC-DA schemes
-    /// are "opcda" and "dcom" (COM) and "http", "https" and "opc.xmlda" (XML-DA).
+    /// Used by <c>ErrorEnhancingEasyDAClient</c> through <see cref="DAServerDescriptorValueAnalyzer"/>. The OPC-DA
+    /// schemes are "opcda" and "dcom" (COM) and "http", "https" and "opc.xmlda" (XML-DA).
     /// </remarks>
     [CLSCompliant(true)]
     [ComVisible(false)]

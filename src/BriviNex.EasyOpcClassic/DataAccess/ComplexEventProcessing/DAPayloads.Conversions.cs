@@ -1,5 +1,5 @@
-// Written from the callers (the implicit conversions and the event-arguments constructor of 015's DAVtqPayload and
-// DAItemChangedPayload call these; no folder holds the partial part that declares them).
+// The conversions that the implicit conversions and the event-arguments constructor of DAVtqPayload and
+// DAItemChangedPayload call.
 namespace BriviNex.EasyOpc.DataAccess.ComplexEventProcessing
 {
     using BriviNex.EasyOpc.DataAccess.Generic;

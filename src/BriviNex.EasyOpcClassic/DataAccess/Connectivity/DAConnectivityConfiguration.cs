@@ -1,5 +1,5 @@
-// Configuration data of DAConnectivityCore, after UAPubSubConnectivityConfiguration of the OPC UA client (written from
-// its user DAConnectivityCore: the client selector parameters and the templates of new item point parameters).
+// Configuration data of DAConnectivityCore (the client selector parameters and the templates of new item point
+// parameters), like UAPubSubConnectivityConfiguration of the OPC UA client.
 using System;
 using System.ComponentModel;
 using System.Diagnostics;

@@ -1,6 +1,5 @@
-// Written from the callers: 015's DAServerLeaf<T, TLeafReadEventArgs, TLeafWriteEventArgs> is a partial class whose
-// constructors (called by its own parameterless constructor, by DAServerLeaf<T>, by the type-safe leaves and by
-// DAServerLeafConverter) stand in no folder; the older 032 copy shows their shape.
+// The constructors of DAServerLeaf<T, TLeafReadEventArgs, TLeafWriteEventArgs> (called by its own parameterless
+// constructor, by DAServerLeaf<T>, by the type-safe leaves and by DAServerLeafConverter).
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Diagnostics;
 

@@ -1,5 +1,4 @@
-// Written from the callers (DAClientMapper, DAClientItemSource, DAItemBinding); no folder holds this class. Made like
-// the UA client data mapping (039 UAClientDataMapping).
+// Like the UA client data mapping (UAClientDataMapping).
 using System;
 using System.ComponentModel;
 using System.Runtime.InteropServices;

@@ -1,6 +1,6 @@
-// The operations of the OPC-DA client mapper on a set of mappings (the parameterless ones in 032's DAClientMapper.cs
-// call them), written from the callers (DAClientMapper, DAClientMapperExtension, DABinder, DAPropertyBinding) in the
-// form of the UA client mapper (039 UAClientMapper.Methods.cs).
+// The operations of the OPC-DA client mapper on a set of mappings (the parameterless ones in DAClientMapper.cs call
+// them; DAClientMapperExtension, DABinder and DAPropertyBinding use them too), in the form of the UA client mapper
+// (UAClientMapper.Methods.cs).
 using System.Collections.Generic;
 using System.Linq;
 using JetBrains.Annotations;

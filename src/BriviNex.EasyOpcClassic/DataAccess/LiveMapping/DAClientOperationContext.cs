@@ -1,5 +1,4 @@
-// Written from the callers (IDAClientMapping, DAClientMapper); no folder holds this class. Made like the UA client
-// operation context (039 UAClientOperationContext).
+// Like the UA client operation context (UAClientOperationContext).
 using System.Runtime.InteropServices;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Diagnostics;

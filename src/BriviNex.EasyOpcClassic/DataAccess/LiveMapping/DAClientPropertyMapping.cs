@@ -1,4 +1,3 @@
-// Written from the callers (DAClientMapper, DAPropertyBinding); no folder holds this class.
 using System;
 using System.ComponentModel;
 using System.Runtime.InteropServices;

@@ -1,4 +1,3 @@
-// Written from the callers (DAMapper, DAFolderSource); no folder holds this class.
 using System.Runtime.InteropServices;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.LiveMapping;

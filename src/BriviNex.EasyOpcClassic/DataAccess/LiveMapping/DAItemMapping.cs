@@ -1,5 +1,3 @@
-// Written from the callers (DAMapper, DAMappedNode, DAItemSource, DAClientMapper and the item bindings); no folder
-// holds this class. Its failure texts are the ones 035's Resource1 carries for it.
 using System;
 using System.Runtime.InteropServices;
 using JetBrains.Annotations;

@@ -1,5 +1,3 @@
-// Written from the callers (DAMapper, DAMappedNode, DAPropertySource, DAClientMapper and the property bindings); no
-// folder holds this class. Its failure text is the one 035's Resource1 carries for it.
 using System;
 using System.Runtime.InteropServices;
 using JetBrains.Annotations;

@@ -1,5 +1,4 @@
-// Written from the callers (DAMapper.CreatePropertySource, DAMappingProvider, DAClientMapper, DAPropertyBinding);
-// no folder holds this class or its client form DAClientPropertySource. Made like their siblings DAItemSource and
+// DAPropertySource and its client form DAClientPropertySource, like their siblings DAItemSource and
 // DAClientItemSource.
 using System.Collections.Generic;
 using System.ComponentModel;

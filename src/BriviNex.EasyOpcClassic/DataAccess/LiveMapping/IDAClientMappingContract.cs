@@ -1,5 +1,5 @@
-// Written from the caller (the ContractClass attribute of IDAClientMapping); no folder holds this class. The contract
-// class of the interface, in the form of BaseLib's contract classes (e.g. IAbstractBindingContract).
+// The contract class of IDAClientMapping (named by its ContractClass attribute), in the form of BaseLib's contract
+// classes (e.g. IAbstractBindingContract).
 using System.Diagnostics.Contracts;
 using BriviNex.BaseLib.Diagnostics.Contracts;
 

@@ -1,5 +1,5 @@
-// Back end of a branch in the OPC-DA node space (written from its users: IDAComponentBackEnd.RootBackEnd,
-// DAServerComponent, which assigns it as the root node back end).
+// Back end of a branch in the OPC-DA node space (the type of IDAComponentBackEnd.RootBackEnd, which
+// DAServerComponent assigns as the root node back end).
 using System.Runtime.InteropServices;
 using BriviNex.BaseLib.NodeSpace;
 

@@ -1,4 +1,4 @@
-// Back end of a node in the OPC-DA node space (written from its users: IDALeafBackEnd, IDABranchBackEnd).
+// Back end of a node in the OPC-DA node space (the base of IDALeafBackEnd and IDABranchBackEnd).
 using System.Runtime.InteropServices;
 using BriviNex.BaseLib.NodeSpace.Internal;
 

@@ -1,6 +1,5 @@
-// Parameters of ParameterBucketingEasyDAClient, written from its callers (ParameterBucketingEasyDAClient,
-// DAOptimizerPluginParameters) after DAParameterRestrictingParameters. Defaults 6 buckets per decade as the older
-// EasyDAClientParameters (032) had them.
+// Parameters of ParameterBucketingEasyDAClient (used by it and by DAOptimizerPluginParameters), like
+// DAParameterRestrictingParameters. Defaults to 6 buckets per decade.
 using System;
 using System.ComponentModel;
 using System.Diagnostics;

@@ -1,6 +1,5 @@
-// Parameters of RequestChunkingEasyDAClient, written from its callers (RequestChunkingEasyDAClient,
-// DAOptimizerPluginParameters) after DAParameterRestrictingParameters. A chunk size of 0 means no limit (as the
-// BaseLib chunking helpers take it).
+// Parameters of RequestChunkingEasyDAClient (used by it and by DAOptimizerPluginParameters), like
+// DAParameterRestrictingParameters. A chunk size of 0 means no limit (as the BaseLib chunking helpers take it).
 using System;
 using System.ComponentModel;
 using System.Diagnostics;

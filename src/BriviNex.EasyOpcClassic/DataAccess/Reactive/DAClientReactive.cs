@@ -1,6 +1,6 @@
-// The 5.84 base of the OPC Data Access reactive classes (015 DAItemSubscription and DAWriteItemValueObserver, 032
-// DAItemChangedObservable<T> and DAWriteItemValueObserver<T>), written from its callers after its twin for OPC
-// Alarms&Events, AEClientReactive: the client comes from EasyDAClientCoreProvider, behind the licensing wrappers.
+// The base of the OPC Data Access reactive classes (DAItemChangedObservable<T> and DAWriteItemValueObserver<T>; used
+// by DAItemSubscription), like its twin for OPC Alarms&Events, AEClientReactive: the client comes from
+// EasyDAClientCoreProvider, behind the licensing wrappers.
 using System;
 using System.ComponentModel;
 using System.Diagnostics;

@@ -1,5 +1,5 @@
-// The constructor of DAItemChangedObservable<TValue> that its default constructor calls and that the 032 part does not
-// hold (after those of AENotificationObservable): the client selector and alias provider of DAClientReactive.
+// The constructor of DAItemChangedObservable<TValue> that its default constructor calls (like those of
+// AENotificationObservable): the client selector and alias provider of DAClientReactive.
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;

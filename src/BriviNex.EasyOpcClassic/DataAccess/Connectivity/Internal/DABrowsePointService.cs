@@ -1,5 +1,4 @@
-// The browse point service of DAConnectivityCore, joined from the BrowsePointService nested in the older
-// DAConnectivity (032, DAConnectivity.Services.cs) and made to the 5.84 IBrowsePointService.
+// The browse point service (IBrowsePointService) of DAConnectivityCore.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

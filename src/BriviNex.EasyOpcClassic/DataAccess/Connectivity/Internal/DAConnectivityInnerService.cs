@@ -1,5 +1,5 @@
-// Base of the services that DAConnectivityCore offers, after UAConnectivityInnerService of the OPC UA client
-// (written from its users, the nested services of DAConnectivityCore and DABrowsePointService).
+// Base of the services that DAConnectivityCore offers (its nested services and DABrowsePointService), like
+// UAConnectivityInnerService of the OPC UA client.
 using System.Runtime.InteropServices;
 using JetBrains.Annotations;
 using BriviNex.BaseLib.Diagnostics;

@@ -1,5 +1,5 @@
-// The OPC-A&E technology client on the OPC .NET API, after NetApiEasyDAClient (written from its users:
-// EasyAEClientCore, NetApiAeSubscriptions, NetApiOpcAeServer).
+// The OPC-A&E technology client on the OPC .NET API, like NetApiEasyDAClient for OPC-DA (used by EasyAEClientCore,
+// NetApiAeSubscriptions, NetApiOpcAeServer).
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

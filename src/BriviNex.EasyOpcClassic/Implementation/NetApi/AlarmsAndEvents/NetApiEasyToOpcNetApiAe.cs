@@ -1,5 +1,5 @@
-// The Alarms and Events part of the EasyOPC implementation on the OPC .NET API, after NetApiEasyToOpcNetApiDa
-// (written from its users: NetApiEasyAEClient and NetApiAeSubscriptions).
+// The Alarms and Events part of the EasyOPC implementation on the OPC .NET API, like NetApiEasyToOpcNetApiDa for
+// Data Access (used by NetApiEasyAEClient and NetApiAeSubscriptions).
 using System;
 using System.Collections.Generic;
 using System.Globalization;

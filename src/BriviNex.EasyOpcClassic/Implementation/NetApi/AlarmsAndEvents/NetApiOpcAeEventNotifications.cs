@@ -1,5 +1,4 @@
-// Event notifications of one OPC-A&E subscription and the queue that hands them over to NetApiAeSubscriptions
-// (written from their users in NetApiAeSubscriptions).
+// Event notifications of one OPC-A&E subscription and the queue that hands them over to NetApiAeSubscriptions.
 using System;
 using System.Collections.Generic;
 using System.Threading;

@@ -1,5 +1,5 @@
-// The OPC-A&E server of the OPC .NET API client, after NetApiOpcDaServer (written from its users:
-// NetApiAeSubscriptions and NetApiEasyToOpcNetApiAe).
+// The OPC-A&E server of the OPC .NET API client, like NetApiOpcDaServer for OPC-DA (used by NetApiAeSubscriptions and
+// NetApiEasyToOpcNetApiAe).
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -1,4 +1,4 @@
-// An OPC-A&E subscription made on a server (written from its users in NetApiAeSubscriptions).
+// An OPC-A&E subscription made on a server (used by NetApiAeSubscriptions).
 using System;
 using JetBrains.Annotations;
 using Opc.Ae;

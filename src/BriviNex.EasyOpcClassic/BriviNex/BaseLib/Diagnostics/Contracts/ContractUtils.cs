@@ -106,8 +106,7 @@ namespace BriviNex.BaseLib.Diagnostics.Contracts
         }
     
         /// <summary>
-        /// Code Contracts abbreviator for a non-null method result (no run-time effect), as in the sibling copies of
-        /// this class (e.g. 037 BriviNex/BaseLib/Contracts/ContractUtils.cs).
+        /// Code Contracts abbreviator for a non-null method result (no run-time effect).
         /// </summary>
         [ContractAbbreviator]
         [SuppressMessage("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
@@ -117,7 +116,7 @@ namespace BriviNex.BaseLib.Diagnostics.Contracts
 
         /// <summary>
         /// Code Contracts abbreviator for a non-null method result of the caller's return type (no run-time effect),
-        /// as <see cref="EnsuresNotNullResult{T}"/> (its callers: 032 DataAccess/Reactive/DAItemChangedObservable.cs).
+        /// as <see cref="EnsuresNotNullResult{T}"/> (its callers: DataAccess/Reactive/DAItemChangedObservable.cs).
         /// </summary>
         [ContractAbbreviator]
         [SuppressMessage("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
