@@ -1,5 +1,5 @@
 //------------------------------------------------------------------------------
-// Resource table written from its callers: The texts and images of the OPC browsing dialogs (computers, servers); 5.84 keeps them in BriviNex.EasyOpc.Forms.Resource1, whose designer no folder holds.
+// Resource table: the texts and images of the OPC browsing dialogs (computers, servers).
 // The texts are in the .resx beside it; the tables hold no images, so the image properties return blank
 // placeholders.
 //------------------------------------------------------------------------------

@@ -1,5 +1,5 @@
 //------------------------------------------------------------------------------
-// Resource table written from its callers: The images of the OPC Data Access address space navigation; 5.84 reads them from BriviNex.EasyOpc.Properties.Resource1, whose designer no folder holds.
+// Resource table: the images of the OPC Data Access address space navigation.
 // The texts are in the .resx beside it; the tables hold no images, so the image properties return blank
 // placeholders.
 //------------------------------------------------------------------------------

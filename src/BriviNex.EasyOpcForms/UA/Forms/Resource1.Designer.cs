@@ -1,5 +1,5 @@
 //------------------------------------------------------------------------------
-// Resource table written from its callers: The texts and images of the OPC UA forms outside browsing (live data view, navigation, designers, element contents); 5.84 reads them from BriviNex.EasyOpc.UA.Forms.Resource1, whose designer no folder holds.
+// Resource table: the texts and images of the OPC UA forms outside browsing (live data view, navigation, designers, element contents).
 // The texts are in the .resx beside it; the tables hold no images, so the image properties return blank
 // placeholders.
 //------------------------------------------------------------------------------

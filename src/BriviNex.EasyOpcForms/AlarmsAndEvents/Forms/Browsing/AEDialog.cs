@@ -28,8 +28,8 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing
     /// <see cref="ClientSelector"/>.
     /// </summary>
     /// <remarks>
-    /// Written from its callers (the four A&amp;E dialogs and their COM interfaces, whose members come from
-    /// <see cref="ComTypes._AEDialog"/>), after its OPC-DA sibling <see cref="DataAccess.Forms.Browsing.DADialog"/>.
+    /// The base of the four A&amp;E dialogs, whose COM interfaces take their members from
+    /// <see cref="ComTypes._AEDialog"/>; like its OPC-DA sibling <see cref="DataAccess.Forms.Browsing.DADialog"/>.
     /// </remarks>
     [ComVisible(false)]
     [ClassInterface(ClassInterfaceType.None)]

@@ -1,5 +1,5 @@
 //------------------------------------------------------------------------------
-// Resource table written from its callers: The texts of the OPC Data Access browsing dialogs (texts as in the 5.40 table that 034 keeps inside DataAccess.Forms.Contracts.cs, a file whose other classes 036 holds newer).
+// Resource table: the texts of the OPC Data Access browsing dialogs.
 // The texts are in the .resx beside it; the tables hold no images, so the image properties return blank
 // placeholders.
 //------------------------------------------------------------------------------

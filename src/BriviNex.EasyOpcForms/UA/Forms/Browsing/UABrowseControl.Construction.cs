@@ -7,8 +7,8 @@ using BriviNex.BaseLib.Licensing;
 
 namespace BriviNex.EasyOpc.UA.Forms.Browsing
 {
-    // The construction part of UABrowseControl (the older 026 part names it, no folder holds it): the arguments, their
-    // change notifications, the browse support, and the refresh steps that the change handlers call.
+    // The construction part of UABrowseControl: the arguments, their change notifications, the browse support, and the
+    // refresh steps that the change handlers call.
     public sealed partial class UABrowseControl
     {
         [Throws(typeof(LicensingException))]

@@ -1,5 +1,5 @@
-// Written from its caller (UAAttributePointSubscribeParametersAdvancedControl), which places it and reads and sets
-// Value, after UAMonitoringParametersAdvancedControl beside it.
+// UAAttributePointSubscribeParametersAdvancedControl places it and reads and sets Value; made like
+// UAMonitoringParametersAdvancedControl beside it.
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
