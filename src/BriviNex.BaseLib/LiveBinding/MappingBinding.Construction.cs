@@ -3,7 +3,7 @@ using BriviNex.BaseLib.LiveMapping;
 
 namespace BriviNex.BaseLib.LiveBinding;
 
-// The constructors and the mapping factory methods of MappingBinding; the rest of the class is in 016 LiveBinding/MappingBinding.cs.
+// The constructors and the mapping factory methods of MappingBinding; the rest of the class is in MappingBinding.cs.
 public partial class MappingBinding
 {
 	/// <summary>

@@ -16,8 +16,8 @@ public static class ModifyingBrowseableExtension
 		=> new ModifyingBrowseable(browseable, modifyNode);
 
 	/// <summary>
-	/// Presents the leaves of the given types as branches (the 5.84 form, with defaults; <paramref name="transformDerivedTypes"/>
-	/// also transforms leaves whose types derive from, or implement, the given types).
+	/// Presents the leaves of the given types as branches (<paramref name="transformDerivedTypes"/> also transforms leaves
+	/// whose types derive from, or implement, the given types).
 	/// </summary>
 	[NotNull]
 	public static LeavesToBranchesBrowseable LeavesToBranches([NotNull] this IBrowseable browseable,
