@@ -6,8 +6,8 @@ using JetBrains.Annotations;
 namespace BriviNex.BaseLib.Presentation.ComponentModel.Internal
 {
     /// <summary>
-    /// A WPF element that hosts a Windows Forms control of the given type, created with the element (written from its
-    /// callers, the WPF browse controls).
+    /// A WPF element that hosts a Windows Forms control of the given type, created with the element (used by the WPF
+    /// browse controls).
     /// </summary>
     /// <typeparam name="TControl">The type of the hosted Windows Forms control.</typeparam>
     [ComVisible(false)]
