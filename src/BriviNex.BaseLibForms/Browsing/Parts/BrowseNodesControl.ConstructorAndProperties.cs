@@ -701,7 +701,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
             }
         }
 
-#if false // The properties from InteriorPadding on stand in their 5.84 form in 024 Parts/BrowseNodesControl.cs.
+#if false // The properties from InteriorPadding on stand in BrowseNodesControl.cs.
         /// <summary>
         /// Distance beyond the edge of the control.
         /// </summary>

@@ -1,8 +1,7 @@
-// The fields and child controls of the 5.84 browse nodes control that the 5.84 partial files use but that no
-// designer file declares: the right-hand actions and legend panes, the pane under the list, the layout/search/
-// add-new tool strip items, the tool-tip providers and the text formats. The designer part that is compiled
-// (029 BrowseNodesControl.Form.cs) is of an older generation; InitializeNewerComponents adds what 5.84 needs on
-// top of it and is called right after InitializeComponent.
+// The fields and child controls of the browse nodes control that the other partial files use but that the designer
+// part (BrowseNodesControl.Form.cs) does not declare: the right-hand actions and legend panes, the pane under the
+// list, the layout/search/add-new tool strip items, the tool-tip providers and the text formats.
+// InitializeNewerComponents adds them on top of the designer part and is called right after InitializeComponent.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -61,7 +60,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
         /// <summary>The list view layouts (Details, Large Icon, ...), shown in the views menu and the layout drop-down.</summary>
         private ToolStripItem[] _listViewViewMenuItems;
 
-        // The 5.84 names of two controls of the older designer part.
+        // The names that the other parts use for two controls of the designer part.
         private Splitter branchFilterSplitter => brancheFilterSplitter;
         private Panel selectedButtons2Panel => selectedBottons2Panel;
 
@@ -142,7 +141,7 @@ namespace BriviNex.BaseLib.Forms.Browsing.Parts
         #endregion
 
         /// <summary>
-        /// Creates the child controls that the 5.84 code needs in addition to those of the designer part, and puts them
+        /// Creates the child controls that the other parts need in addition to those of the designer part, and puts them
         /// into the layout: the actions and legend panes dock on the right of the panels, the pane under the list docks
         /// at the bottom of the list panel.
         /// </summary>
