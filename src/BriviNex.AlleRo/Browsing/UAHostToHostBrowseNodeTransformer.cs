@@ -17,7 +17,7 @@ namespace BriviNex.EasyOpc.UA.Browsing
 
         #region Public Methods
 
-        // IObjectTransformer (5.84): which objects the transformations apply to.
+        // IObjectTransformer: which objects the transformations apply to.
         public bool DoesTransformBackObjectTo(object obj) => obj is HostBrowseNode;
 
         public bool DoesTransformObjectTo(object obj) => obj is UAHostBrowseNode;

@@ -192,7 +192,7 @@ namespace BriviNex.EasyOpc.UA.Browsing
             // checked.
             Always.RequiresNotNull(parentNode, nameof(parentNode));
         }
-        // IBrowseable (5.84): a node of this browseable is a branch or a leaf of it; it takes no action on added nodes.
+        // IBrowseable: a node of this browseable is a branch or a leaf of it; it takes no action on added nodes.
         public bool IsMyNode(object parentNode, object node) => IsBranch(parentNode, node) || IsLeaf(parentNode, node);
 
         public void NodeAdded(object parentNode, object node)

@@ -296,7 +296,7 @@ namespace BriviNex.EasyOpc.UA.Browsing
         {
             Always.RequiresNotNull(parentNode, "parentNode");
         }
-        // IBrowseable (5.84): a node of this browseable is a branch or a leaf of it; it takes no action on added nodes.
+        // IBrowseable: a node of this browseable is a branch or a leaf of it; it takes no action on added nodes.
         public bool IsMyNode(object parentNode, object node) => IsBranch(parentNode, node) || IsLeaf(parentNode, node);
 
         public void NodeAdded(object parentNode, object node)

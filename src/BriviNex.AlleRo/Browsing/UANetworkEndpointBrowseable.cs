@@ -267,7 +267,7 @@ namespace BriviNex.EasyOpc.UA.Browsing
         /// <exception cref="ArgumentException"><paramref name="node"/> is not of correct type.</exception>
         /// <exception cref="ArgumentNullException"><paramref name="parentNode"/> or <paramref name="node"/> is null.</exception>
         [System.Diagnostics.Contracts.Pure]
-        // IBrowseable (5.84): a node of this browseable is a branch or a leaf of it; it takes no action on added nodes.
+        // IBrowseable: a node of this browseable is a branch or a leaf of it; it takes no action on added nodes.
         public bool IsMyNode(object parentNode, object node) => IsBranch(parentNode, node) || IsLeaf(parentNode, node);
 
         public void NodeAdded(object parentNode, object node)
