@@ -298,8 +298,10 @@ public class BranchFrontEnd: Branch, IValueEquatable
         // BranchBackEnd is this node's own back end, so the child's back end is created inside the
         // parent's.
         IBranchBackEnd branchBackEnd = BranchBackEnd.AddBranch(name);
+        // The field is set directly, not through the setter, so the child's nodes are built once,
+        // by the recursive build below.
         // ReSharper disable once AssignmentToNonVolatileField
-        branch.BranchBackEnd = branchBackEnd;
+        branch._branchBackEnd = branchBackEnd;
         // ReSharper disable once PossibleNullReferenceException
         _branchBackEndDictionary.AddNew(branch, branchBackEnd);
 
