@@ -127,6 +127,10 @@ public class ConfigurationServiceCompositor : InterfaceCompositorBase<IConfigura
 
         base.AfterRemove(service);
 
+        // Runs after the base removal, so the rebuilt parts and part types no longer include the
+        // removed service.
+        UpdateInterfaceConfigurations();
+        UpdatePartTypes();
         OnConfigurationChanged();
     }
 
@@ -135,10 +139,6 @@ public class ConfigurationServiceCompositor : InterfaceCompositorBase<IConfigura
         Always.RequiresNotNull(service, nameof(service));
 
         service.ConfigurationPartsChanged -= ServiceOnConfigurationPartsChanged;
-        // Runs before the base removal, so the rebuilt parts and part types still include the
-        // service being removed.
-        UpdateInterfaceConfigurations();
-        UpdatePartTypes();
 
         base.BeforeRemove(service);
     }
