@@ -366,12 +366,12 @@ public class ListTraceListener : TraceListener, ITraceRecordingControl
             Always.Requires<ArgumentOutOfRangeException>(value >= 0, nameof(value));
 
             _maximumTraceEntryCount = value;
-            // Existing entries beyond the new limit are trimmed under the lock. The field itself
-            // is written before the lock, so an append running concurrently may still compare
-            // against the old limit.
+            // The oldest existing entries beyond the new limit are trimmed under the lock. The
+            // field itself is written before the lock, so an append running concurrently may still
+            // compare against the old limit.
             lock (_serialize)
             {
-                _traceEntryList.ShrinkTo(_maximumTraceEntryCount);
+                _traceEntryList.RemoveRange(0, Math.Max(0, _traceEntryList.Count - _maximumTraceEntryCount));
             }
         }
     }
@@ -412,10 +412,12 @@ public class ListTraceListener : TraceListener, ITraceRecordingControl
     {
         lock (_serialize)
         {
-            // Once the limit is reached, new entries are silently dropped and the oldest ones are
-            // kept; nothing is evicted. With the limit at 0, nothing is recorded.
-            if (_traceEntryList.Count < _maximumTraceEntryCount)
+            // Once the limit is reached, the oldest entries are evicted to make room for the new
+            // one. With the limit at 0, nothing is recorded.
+            int maximumTraceEntryCount = _maximumTraceEntryCount;
+            if (maximumTraceEntryCount > 0)
             {
+                _traceEntryList.RemoveRange(0, Math.Max(0, _traceEntryList.Count - maximumTraceEntryCount + 1));
                 _traceEntryList.Add(traceEntry);
             }
         }

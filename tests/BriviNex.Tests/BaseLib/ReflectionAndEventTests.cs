@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using BriviNex.BaseLib.Diagnostics;
 using BriviNex.BaseLib.Extensions.Internal;
 using BriviNex.BaseLib.Internal;
 using Xunit;
@@ -28,6 +30,18 @@ namespace BriviNex.Tests.BaseLib
 			mimic.Handler(this, EventArgs.Empty);
 
 			Assert.Equal(1, _staticHandlerCalls);
+		}
+	
+		[Fact]
+		public void A_full_trace_list_keeps_the_newest_entries()
+		{
+			var listener = new ListTraceListener { MaximumTraceEntryCount = 3 };
+			foreach (var message in new[] { "a", "b", "c", "d" })
+				listener.WriteLine(message);
+			Assert.Equal(new[] { "b", "c", "d" }, listener.GetTraceEntries().Select(entry => entry.Message));
+
+			listener.MaximumTraceEntryCount = 2;
+			Assert.Equal(new[] { "c", "d" }, listener.GetTraceEntries().Select(entry => entry.Message));
 		}
 	}
 }
