@@ -1,9 +1,15 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Net;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters;
+using System.Xml;
 using BriviNex.BaseLib.Communication.Udp;
 using BriviNex.BaseLib.DataTypeModel;
 using BriviNex.BaseLib.Diagnostics.Managed;
 using BriviNex.BaseLib.Runtime.Serialization;
+using BriviNex.BaseLib.Xml.Extensions;
 using Xunit;
 using Assert = Xunit.Assert;
 
@@ -40,6 +46,49 @@ namespace BriviNex.Tests.BaseLib
 			var copy = SerializationUtilities.CloneBinary(new PrimitiveDataType(typeof(Fruit)));
 
 			Assert.Equal(typeof(Fruit), copy.ValueType);
+		}
+
+		[DataContract]
+		public class Settings
+		{
+			[DataMember] public string Name;
+			[DataMember] public Dictionary<string, int> Limits = new Dictionary<string, int>();
+		}
+
+		[Serializable]
+		public class Intruder
+		{
+			public static bool Created;
+
+			[OnDeserialized]
+			private void OnDeserialized(StreamingContext context) => Created = true;
+		}
+
+		private static T NetDataContractRoundTrip<T>(object value) where T : class
+		{
+			var text = new StringWriter();
+			using (var writer = XmlWriter.Create(text))
+			{
+				writer.WriteStartElement("Value", "urn:test");
+				new NetDataContractSerializer { AssemblyFormat = FormatterAssemblyStyle.Simple }.WriteObject(writer, value);
+				writer.WriteEndElement();
+			}
+			using (var reader = XmlReader.Create(new StringReader(text.ToString())))
+			{
+				reader.MoveToContent();
+				return reader.NetDataContractDeserialize<T>("Value", "urn:test");
+			}
+		}
+
+		[Fact]
+		public void Net_data_contract_reading_builds_the_expected_type_and_refuses_others()
+		{
+			var copy = NetDataContractRoundTrip<Settings>(new Settings { Name = "A", Limits = { ["x"] = 1 } });
+
+			Assert.Equal("A", copy.Name);
+			Assert.Equal(1, copy.Limits["x"]);
+			Assert.Throws<SerializationException>(() => NetDataContractRoundTrip<Settings>(new Intruder()));
+			Assert.False(Intruder.Created);
 		}
 	}
 }

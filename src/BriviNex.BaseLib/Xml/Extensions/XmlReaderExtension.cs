@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
@@ -574,16 +576,91 @@ namespace BriviNex.BaseLib.Xml.Extensions
         #endregion
         #region NetDataContractDeserializer-based
 
-        [NotNull]
-        private static readonly NetDataContractSerializer NetDataContractSerializer = new NetDataContractSerializer
+        /// <summary>
+        /// Resolves only the type names that an object graph of the expected type can hold: the type itself,
+        /// its base types, element and generic argument types, known types, and the types of its serialized
+        /// fields and data members, and so on for each of these; also primitive types, arrays of expected types,
+        /// and generic types of the core library over expected type arguments (such as the entries and comparers
+        /// written for dictionaries). Any other type name in the document is refused.
+        /// </summary>
+        private sealed class ExpectedTypesBinder : SerializationBinder
         {
-            AssemblyFormat = System.Runtime.Serialization.Formatters.FormatterAssemblyStyle.Simple
-        };
+            [NotNull]
+            private readonly HashSet<Type> _expectedTypes = new HashSet<Type>();
+
+            public ExpectedTypesBinder([NotNull] Type type)
+            {
+                AddExpectedType(type);
+            }
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                // "0" stands for the core library. Assemblies are looked up only among those of the expected
+                // types, by simple name, so that no other assembly is loaded.
+                Type type = Type.GetType(
+                    typeName + ", " + (assemblyName == "0" ? typeof (object).Assembly.FullName : assemblyName),
+                    name => _expectedTypes.Select(expectedType => expectedType.Assembly)
+                        .FirstOrDefault(assembly => assembly.GetName().Name == name.Name),
+                    null, false);
+                if ((type == null) || !IsExpectedType(type))
+                {
+                    throw new SerializationException(
+                        string.Format(CultureInfo.CurrentCulture,
+                            "The .NET type \"{0}\" from .NET assembly \"{1}\" is not expected in this document.",
+                            typeName, assemblyName));
+                }
+                return type;
+            }
+
+            private void AddExpectedType([CanBeNull] Type type)
+            {
+                if ((type == null) || !_expectedTypes.Add(type))
+                {
+                    return;
+                }
+                AddExpectedType(type.BaseType);
+                if (type.HasElementType)
+                {
+                    AddExpectedType(type.GetElementType());
+                }
+                foreach (Type argumentType in type.IsGenericType ? type.GetGenericArguments() : Type.EmptyTypes)
+                {
+                    AddExpectedType(argumentType);
+                }
+                foreach (KnownTypeAttribute knownTypeAttribute in type.GetCustomAttributes(typeof (KnownTypeAttribute), false))
+                {
+                    AddExpectedType(knownTypeAttribute.Type);
+                }
+                const BindingFlags bindingFlags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic |
+                    BindingFlags.DeclaredOnly;
+                foreach (FieldInfo fieldInfo in type.GetFields(bindingFlags).Where(fieldInfo => !fieldInfo.IsNotSerialized))
+                {
+                    AddExpectedType(fieldInfo.FieldType);
+                }
+                foreach (PropertyInfo propertyInfo in type.GetProperties(bindingFlags)
+                    .Where(propertyInfo => propertyInfo.IsDefined(typeof (DataMemberAttribute), false)))
+                {
+                    AddExpectedType(propertyInfo.PropertyType);
+                }
+            }
+
+            private bool IsExpectedType([NotNull] Type type)
+            {
+                return _expectedTypes.Contains(type) || type.IsPrimitive ||
+                    (type.IsArray && IsExpectedType(type.GetElementType())) ||
+                    (type.IsGenericType && (type.Assembly == typeof (object).Assembly) &&
+                        type.GetGenericArguments().All(IsExpectedType));
+            }
+        }
 
         /// <summary>
         /// Uses the <see cref="NetDataContractSerializer"/> class to deserializes an XML document
         /// into an object graph of the specified type.
         /// </summary>
+        /// <remarks>
+        /// Only the .NET types that an object graph of <typeparamref name="TObject"/> can hold are created;
+        /// a document that names any other type causes a <see cref="SerializationException"/>.
+        /// </remarks>
         /// <returns>
         /// The deserialized object, or <see langword="null"/> if the element is empty.
         /// </returns>
@@ -618,7 +695,11 @@ namespace BriviNex.BaseLib.Xml.Extensions
             TObject result = null;
             if ((!isEmptyElement) && (xmlReader.NodeType != XmlNodeType.EndElement))
             {
-                result = (TObject) NetDataContractSerializer.ReadObject(xmlReader);
+                result = (TObject) new NetDataContractSerializer
+                {
+                    AssemblyFormat = System.Runtime.Serialization.Formatters.FormatterAssemblyStyle.Simple,
+                    Binder = new ExpectedTypesBinder(typeof (TObject))
+                }.ReadObject(xmlReader);
             }
             if (!isEmptyElement)
             {
