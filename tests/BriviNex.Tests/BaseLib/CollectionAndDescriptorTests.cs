@@ -64,6 +64,19 @@ namespace BriviNex.Tests.BaseLib
 		}
 
 		[Fact]
+		public void Selector_keyed_collections_still_key_their_items_after_binary_serialization()
+		{
+			var copy = SerializationUtilities.CloneBinary(new SelectorDefinedKeyedCollection<string, Tuple<string, int>>(item => item.Item1) { Tuple.Create("a", 1) });
+			var observableCopy = SerializationUtilities.CloneBinary(new SelectorDefinedObservableKeyedCollection<string, Tuple<string, int>>(item => item.Item1) { Tuple.Create("a", 1) });
+
+			copy.Add(Tuple.Create("b", 2));
+			observableCopy.Add(Tuple.Create("b", 2));
+
+			Assert.Equal(2, copy["b"].Item2);
+			Assert.Equal(2, observableCopy["b"].Item2);
+		}
+
+		[Fact]
 		public void Ethernet_channel_descriptor_survives_binary_serialization()
 		{
 			var descriptor = new EthernetMessageChannelDescriptor { MacAddress = PhysicalAddress.Parse("01-02-03-04-05-06") };

@@ -26,7 +26,6 @@ public partial class SelectorDefinedObservableKeyedCollection<TKey, TItem>
     /// <summary>
     /// A function that extracts a key from an element.
     /// </summary>
-    [NonSerialized]
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     [NotNull]
     private readonly Func<TItem, TKey> _selector;

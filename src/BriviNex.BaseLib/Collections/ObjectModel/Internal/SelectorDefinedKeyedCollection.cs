@@ -23,10 +23,10 @@ namespace BriviNex.BaseLib.Collections.ObjectModel.Internal
         BriviNex.BaseLib.Collections.Generic.IReadOnlyKeyedCollection<TKey, TItem>
     {
         /// <summary>
-        /// Marked NonSerialized, so a deserialized instance has a null selector and GetKeyForItem
-        /// would fail until a new instance is built.
+        /// Serialized with the collection, so a deserialized instance keys its items the same way;
+        /// the selector must then be a serializable delegate.
         /// </summary>
-        [NonSerialized, System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+        [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
         [NotNull]
         private readonly Func<TItem, TKey> _selector;
 

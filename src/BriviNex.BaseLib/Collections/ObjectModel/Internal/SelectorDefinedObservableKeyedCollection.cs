@@ -25,10 +25,10 @@ namespace BriviNex.BaseLib.Collections.ObjectModel.Internal
     public class SelectorDefinedObservableKeyedCollection<TKey, TItem> : ObservableKeyedCollection<TKey, TItem>, ICloneable
     {
         /// <summary>
-        /// Marked NonSerialized, so after deserialization the selector is null and key lookups
-        /// fail.
+        /// Serialized with the collection, so a deserialized instance keys its items the same way;
+        /// the selector must then be a serializable delegate.
         /// </summary>
-        [NonSerialized, System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+        [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
         [NotNull]
         private readonly Func<TItem, TKey> _selector;
 
