@@ -5,6 +5,7 @@ using System.Linq;
 using System.Net.NetworkInformation;
 using BriviNex.BaseLib.Collections.ObjectModel.Internal;
 using BriviNex.BaseLib.Communication.Ethernet;
+using BriviNex.BaseLib.ComponentModel.Internal;
 using BriviNex.BaseLib.Runtime.Serialization;
 using Xunit;
 using Assert = Xunit.Assert;
@@ -74,6 +75,18 @@ namespace BriviNex.Tests.BaseLib
 
 			Assert.Equal(2, copy["b"].Item2);
 			Assert.Equal(2, observableCopy["b"].Item2);
+		}
+
+		[Fact]
+		public void Deleting_a_renamed_row_of_a_dictionary_binding_list_removes_its_own_entry()
+		{
+			var dictionary = new Dictionary<string, object> { ["a"] = 1, ["b"] = 2, ["c"] = 3 };
+			var list = new MutableDictionaryBindingList<string, object>(dictionary, "");
+
+			list[0].Key = "x";
+			list.RemoveAt(0);
+
+			Assert.Equal(new[] { "b", "c" }, dictionary.Keys.OrderBy(key => key));
 		}
 
 		[Fact]

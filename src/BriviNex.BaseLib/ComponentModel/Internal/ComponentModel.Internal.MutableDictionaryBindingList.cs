@@ -90,15 +90,17 @@ namespace BriviNex.BaseLib.ComponentModel.Internal
             global::BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(e, nameof(e));
 
             base.OnListChanged(e);
-            // Deletion from the list is mirrored into the dictionary by position. This relies on
-            // the list order matching the order the dictionary enumerates its keys. An index past
-            // the key count is ignored rather than thrown.
-            if (e.ListChangedType == global::System.ComponentModel.ListChangedType.ItemDeleted && e.NewIndex < this.Dictionary.Keys.Count)
+            // Deletion from the list is mirrored into the dictionary by key: the deleted row's key
+            // is the one no remaining row holds. Positions cannot be used, because renaming a row
+            // moves its entry in the dictionary order but not in the list. A deleted row whose key
+            // another row still holds, or that never got an entry, removes nothing.
+            if (e.ListChangedType == global::System.ComponentModel.ListChangedType.ItemDeleted)
             {
-                // ElementAt walks the key collection, so each removal costs time in proportion to
-                // the index.
-                var key1 = this.Dictionary.Keys.ElementAt(e.NewIndex);
-                this.Dictionary.Remove(key1);
+                var listedKeys = new global::System.Collections.Generic.HashSet<TKey>(this.Select(element => element.Key));
+                foreach (var key1 in this.Dictionary.Keys.Where(key => !listedKeys.Contains(key)).ToList())
+                {
+                    this.Dictionary.Remove(key1);
+                }
             }
         }
     }
