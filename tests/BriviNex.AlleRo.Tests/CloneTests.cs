@@ -1,5 +1,6 @@
 using BriviNex.EasyOpc.UA;
 using BriviNex.EasyOpc.UA.DataTypeModel;
+using BriviNex.EasyOpc.UA.Discovery;
 using BriviNex.EasyOpc.UA.Filtering;
 using BriviNex.EasyOpc.UA.Generic;
 using Xunit;
@@ -52,6 +53,20 @@ namespace BriviNex.AlleRo.Tests
 
 			Assert.Equal(typeof(int), copy.ValueType);
 			Assert.Equal(operand, copy);
+		}
+
+		[Fact]
+		public void AClonedDiscoveryElementKeepsItsPrimaryUserIdentityTokenPolicy()
+		{
+			var element = new UADiscoveryElement("opc.tcp://localhost:48010")
+			{
+				PrimaryUserIdentityTokenSecurityPolicyUriString = "http://opcfoundation.org/UA/SecurityPolicy#Basic256Sha256"
+			};
+
+			var clone = (UADiscoveryElement)element.Clone();
+
+			Assert.Equal(element.PrimaryUserIdentityTokenSecurityPolicyUriString, clone.PrimaryUserIdentityTokenSecurityPolicyUriString);
+			Assert.Equal(element, clone);
 		}
 	}
 }

@@ -1,13 +1,15 @@
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
+using System.Xml.Serialization;
 using BriviNex.EasyOpc.UA;
 using BriviNex.EasyOpc.UA.Connectivity;
+using BriviNex.EasyOpc.UA.Discovery;
 using BriviNex.EasyOpc.UA.Filtering;
 using Xunit;
 
 namespace BriviNex.AlleRo.Tests
 {
-	// Client objects keep what they hold through a binary serialization round trip.
+	// Client objects keep what they hold through a binary (and, where they support it, XML) serialization round trip.
 	public class SerializationTests
 	{
 		[Fact]
@@ -42,6 +44,18 @@ namespace BriviNex.AlleRo.Tests
 			Assert.Equal(typeof(int), restored.ValueType);
 		}
 
+		[Fact]
+		public void ADiscoveryElementKeepsItsPrimaryUserIdentityTokenPolicy()
+		{
+			var element = new UADiscoveryElement("opc.tcp://localhost:48010")
+			{
+				PrimaryUserIdentityTokenSecurityPolicyUriString = "http://opcfoundation.org/UA/SecurityPolicy#Basic256Sha256"
+			};
+
+			Assert.Equal(element, RoundTrip(element));
+			Assert.Equal(element, XmlRoundTrip(element));
+		}
+
 		private static T RoundTrip<T>(T value)
 		{
 #pragma warning disable SYSLIB0011
@@ -53,6 +67,17 @@ namespace BriviNex.AlleRo.Tests
 				return (T)formatter.Deserialize(stream);
 			}
 #pragma warning restore SYSLIB0011
+		}
+
+		private static T XmlRoundTrip<T>(T value)
+		{
+			var serializer = new XmlSerializer(typeof(T));
+			using (var writer = new StringWriter())
+			{
+				serializer.Serialize(writer, value);
+				using (var reader = new StringReader(writer.ToString()))
+					return (T)serializer.Deserialize(reader);
+			}
 		}
 	}
 }

@@ -166,6 +166,10 @@ namespace BriviNex.EasyOpc.UA.Discovery
             // Cloning the array matters because Equals compares certificate bytes by content;
             // sharing one array would let a change to either element silently alter both.
             ServerCertificateByteArray = (byte[]?) discoveryElement.ServerCertificateByteArray?.Clone();
+            // The read-only interface does not carry the primary user identity token policy, so it
+            // is copied only from a source of this class.
+            if (discoveryElement is UADiscoveryElement sourceElement)
+                _primaryUserIdentityTokenSecurityPolicyUriString = sourceElement.PrimaryUserIdentityTokenSecurityPolicyUriString;
         }
 
         /// <summary>
@@ -337,6 +341,11 @@ namespace BriviNex.EasyOpc.UA.Discovery
             ServerCertificateByteArray = info.GetObject<byte[]>("ServerCertificateByteArray");
             // serverName
             _serverName = info.GetStringNotNull("ServerName");
+            // primaryUserIdentityTokenSecurityPolicyUriString; streams written without it keep the
+            // empty default.
+            foreach (SerializationEntry entry in info)
+                if (entry.Name == "PrimaryUserIdentityTokenSecurityPolicyUriString")
+                    _primaryUserIdentityTokenSecurityPolicyUriString = (string?) entry.Value ?? "";
         }
         #endregion
 
@@ -569,9 +578,8 @@ Name")]
             if (!Equals(EndpointSelectionPolicy, other.EndpointSelectionPolicy)) return false;
             if (EndpointUriString != other.EndpointUriString) return false;
             if (GatewayServerUriString != other.GatewayServerUriString) return false;
-            // The primary user identity token policy takes part in equality but is not written by
-            // GetObjectData or WriteXmlElement, so an element that differs only in this value
-            // compares unequal to its own serialized round trip.
+            // The primary user identity token policy takes part in equality; the copy constructor,
+            // GetObjectData and WriteXmlElement carry it, so copies and round trips stay equal.
             if (PrimaryUserIdentityTokenSecurityPolicyUriString != other.PrimaryUserIdentityTokenSecurityPolicyUriString) return false;
             // Certificates are compared by byte content, not by array reference, so two elements
             // holding separately decoded copies of the same certificate are equal.
@@ -950,6 +958,7 @@ Name")]
             info.AddValue("GatewayServerUriString", GatewayServerUriString);
             info.AddValue("ServerCertificateByteArray", ServerCertificateByteArray);
             info.AddValue("ServerName", ServerName);
+            info.AddValue("PrimaryUserIdentityTokenSecurityPolicyUriString", PrimaryUserIdentityTokenSecurityPolicyUriString);
         }
         #region Xml Support
 
@@ -993,6 +1002,10 @@ Name")]
 
             // serverName
             ServerName = reader.ReadElementContentAsStringWithDefault("ServerName", XmlNs, "");
+
+            // primaryUserIdentityTokenSecurityPolicyUriString
+            PrimaryUserIdentityTokenSecurityPolicyUriString = reader.ReadElementContentAsStringWithDefault(
+                "PrimaryUserIdentityTokenSecurityPolicyUriString", XmlNs, "");
 
 // ReSharper restore ConstantNullCoalescingCondition
 // ReSharper restore ConstantConditionalAccessQualifier
@@ -1054,6 +1067,13 @@ Name")]
                 localName: "ServerName",
                 ns: XmlNs,
                 value: ServerName,
+                defaultValue: "");
+
+            // primaryUserIdentityTokenSecurityPolicyUriString
+            writer.WriteElementStringWithDefault(
+                localName: "PrimaryUserIdentityTokenSecurityPolicyUriString",
+                ns: XmlNs,
+                value: PrimaryUserIdentityTokenSecurityPolicyUriString,
                 defaultValue: "");
             
 // ReSharper restore ConditionIsAlwaysTrueOrFalse
