@@ -178,11 +178,13 @@ namespace BriviNex.EasyOpc.UA.Engine
         [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
         [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
         public UAClientMonitoredItemParameters([NotNull]UAClientMonitoredItemParameters clientMonitoredItemParameters)
+            : base(clientMonitoredItemParameters)
         {
             // Checked before any property is read from the source.
             ContractUtils.RequiresNotNull(clientMonitoredItemParameters, nameof(clientMonitoredItemParameters));
 
-            // Copies only the properties declared in this class, one by one.
+            // The base constructor copies the base part; the properties declared in this class are
+            // copied one by one.
             CheckMonitoredItemId = clientMonitoredItemParameters.CheckMonitoredItemId;
             RequireValidRevisedSamplingInterval = clientMonitoredItemParameters.RequireValidRevisedSamplingInterval;
             RequireValidRevisedQueueSize = clientMonitoredItemParameters.RequireValidRevisedQueueSize;

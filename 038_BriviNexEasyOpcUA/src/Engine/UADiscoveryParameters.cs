@@ -87,13 +87,15 @@ namespace BriviNex.EasyOpc.UA.Engine
         [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
         [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
         public UADiscoveryParameters([NotNull] UADiscoveryParameters discoveryParameters)
+            : base(discoveryParameters)
         {
             // Contract requires
             ContractUtils.RequiresNotNull(discoveryParameters, "discoveryParameters");
 
-            // All four properties are assigned from the source, so every field is set without
-            // calling Reset first. A property added later must also be copied here, or copies will
-            // silently keep the type's zero value.
+            // The base constructor copies the base part. All four properties of this class are
+            // assigned from the source, so every field is set without calling Reset first. A
+            // property added later must also be copied here, or copies will silently keep the
+            // type's zero value.
             CheckApplicationDescription = discoveryParameters.CheckApplicationDescription;
             DiscoveryTimeout = discoveryParameters.DiscoveryTimeout;
             ParallelDiscovery = discoveryParameters.ParallelDiscovery;
