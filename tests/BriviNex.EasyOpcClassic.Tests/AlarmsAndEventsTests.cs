@@ -180,5 +180,19 @@ namespace BriviNex.EasyOpcClassic.Tests
 				Assert.False(client.IsKnownEventsSubscriptionHandle(handle));
 			}
 		}
+
+		[Fact]
+		public void ComBrowseNodesWithNullBrowseParametersBrowsesAsTheDefault()
+		{
+			// Null browse parameters on the COM interface ask for the default browsing; here it goes on to the
+			// licensing refusal (see LicensingTests), as a browse with default parameters does.
+			using (var client = new EasyAEClient())
+			{
+				client.InstanceParameters.EnableNativeClient = false;
+				var exception = Record.Exception(() => ((EasyOpc.AlarmsAndEvents.ComTypes._EasyAEClient)client).BrowseNodes(
+					Servers.Ae("StandIn.AE.ComBrowse"), new AENodeDescriptor("Plant"), null));
+				LicensingTests.AssertLicensingRefusal(exception);
+			}
+		}
 	}
 }

@@ -434,15 +434,14 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
         {
             Always.RequiresNotNull(serverDescriptor, nameof(serverDescriptor));
             Always.RequiresNotNull(parentNodeDescriptor, nameof(parentNodeDescriptor));
-            // Browse parameters must be non-null on this path. The cast that follows requires an
+            // Null browse parameters mean the default browsing. The cast that follows requires an
             // AEBrowseParameters instance, and any other type throws InvalidCastException.
-            Always.RequiresNotNull(browseParameters, nameof(browseParameters));
             ComMethodProlog();
 
             try
             {
                 return BrowseNodes((ServerDescriptor)serverDescriptor, (AENodeDescriptor)parentNodeDescriptor,
-                    (AEBrowseParameters)browseParameters);
+                    (AEBrowseParameters)browseParameters ?? AEBrowseParameters.Default);
             }
             catch (OperationException exception)
             {

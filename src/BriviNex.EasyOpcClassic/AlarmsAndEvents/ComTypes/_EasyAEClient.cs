@@ -277,7 +277,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.ComTypes
             object serverDescriptor,
             [NotNull]
             object parentNodeDescriptor,
-            [NotNull]
+            [CanBeNull]
                 object browseParameters);
 
         // ----------------------------------------------------------------------------------------------
