@@ -1,7 +1,10 @@
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
+using BriviNex.BaseLib.Security;
 using BriviNex.BaseLib.Security.Cryptography;
+using BriviNex.BaseLib.Security.Cryptography.PkiCertificates;
+using BriviNex.BaseLib.Security.Internal;
 using Xunit;
 
 namespace BriviNex.Tests.BaseLib
@@ -38,6 +41,18 @@ namespace BriviNex.Tests.BaseLib
 				Assert.Equal(0xCBF43926u, crc32.ComputeCrc(buffer));
 				Assert.Equal(Crc32.Compute(buffer), crc32.ComputeCrc(buffer));
 			}
+		}
+
+		[Fact]
+		public void Static_certificate_provider_accepts_a_certificate_without_policy_errors_when_not_accepting_any()
+		{
+			var provider = new StaticCertificateSecurityProvider(new StaticCertificateSecurityParameters());
+			Assert.False(provider.Parameters.RemoteCertificateAcceptancePolicy.AcceptAnyCertificate);
+
+			Assert.True(provider.ValidateRemoteCertificate(new ValidateCertificateInput(new object(), "target",
+				new PkiCertificate(), new PkiChain(), TransportPolicyErrors.None)));
+			Assert.False(provider.ValidateRemoteCertificate(new ValidateCertificateInput(new object(), "target",
+				new PkiCertificate(), new PkiChain(), TransportPolicyErrors.RemoteCertificateChainErrors)));
 		}
 	}
 }

@@ -69,7 +69,8 @@ public class StaticCertificateSecurityProvider : ICertificateSecurityProvider
 	{
 		Always.RequiresNotNull(input);
 
-		return Parameters.RemoteCertificateAcceptancePolicy.AcceptAnyCertificate;
+		return input.TransportPolicyErrors == TransportPolicyErrors.None ||
+			Parameters.RemoteCertificateAcceptancePolicy.AcceptAnyCertificate;
 	}
 
 	#endregion

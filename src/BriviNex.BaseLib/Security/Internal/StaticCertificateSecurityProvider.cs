@@ -97,9 +97,10 @@ namespace BriviNex.BaseLib.Security.Internal
         {
             Always.RequiresNotNull(input, nameof(input));
 
-            // The decision depends only on the configured policy. The certificate, chain and
-            // errors in the input are not examined.
-            return Parameters.RemoteCertificateAcceptancePolicy.AcceptAnyCertificate;
+            // A certificate that validated without transport policy errors is accepted; otherwise
+            // the configured policy decides. The certificate and chain are not examined again.
+            return input.TransportPolicyErrors == TransportPolicyErrors.None ||
+                Parameters.RemoteCertificateAcceptancePolicy.AcceptAnyCertificate;
         }
 
         #endregion
