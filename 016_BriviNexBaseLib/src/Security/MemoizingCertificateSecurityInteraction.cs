@@ -60,9 +60,14 @@ public class MemoizingCertificateSecurityInteraction : ICertificateSecurityInter
         // same time.
         lock (_serializeAcceptRemoteCertificate)
         {
-            // The cache is created lazily on the first call, inside the lock.
-            if (_memoizedAcceptRemoteCertificate == null)
+            // The cache is created lazily on the first call, inside the lock. The lambda captures
+            // defaultAccept and millisecondsTimeout, which are not part of the key, so the cache is
+            // created again whenever either of them changes.
+            if (_memoizedAcceptRemoteCertificate == null || defaultAccept != _memoizedDefaultAccept ||
+                millisecondsTimeout != _memoizedAcceptTimeout)
             {
+                _memoizedDefaultAccept = defaultAccept;
+                _memoizedAcceptTimeout = millisecondsTimeout;
                 // Initialize the memoized function that will be storing the cached results
                 _memoizedAcceptRemoteCertificate = new MemoizedComputation<
                     (IServiceProvider serviceProvider, string caption, object target, IPkiCertificate certificate, PkiChain chain,
@@ -112,8 +117,11 @@ public class MemoizingCertificateSecurityInteraction : ICertificateSecurityInter
         // a different key.
         lock (_serializeSupplyLocalCertificates)
         {
-            if (_memoizedSupplyLocalCertificates == null)
+            // The lambda captures millisecondsTimeout, which is not part of the key, so the cache
+            // is created again whenever it changes.
+            if (_memoizedSupplyLocalCertificates == null || millisecondsTimeout != _memoizedSupplyTimeout)
             {
+                _memoizedSupplyTimeout = millisecondsTimeout;
                 // Initialize the memoized function that will be storing the cached results
                 _memoizedSupplyLocalCertificates = new MemoizedComputation
                     <(IServiceProvider serviceProvider, string caption, object target, PkiCertificateCollection defaultCertificates), PkiCertificateCollection>(
@@ -148,9 +156,15 @@ public class MemoizingCertificateSecurityInteraction : ICertificateSecurityInter
     private MemoizedComputation<(IServiceProvider serviceProvider, string caption, object target, IPkiCertificate certificate,
         PkiChain chain, TransportPolicyErrors transportPolicyErrors), bool>? _memoizedAcceptRemoteCertificate;
 
+    [DebuggerBrowsable(DebuggerBrowsableState.Never)] private bool _memoizedDefaultAccept;
+
+    [DebuggerBrowsable(DebuggerBrowsableState.Never)] private int _memoizedAcceptTimeout;
+
     [CanBeNull] [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     private MemoizedComputation<(IServiceProvider serviceProvider, string caption, object target, PkiCertificateCollection defaultCertificates), PkiCertificateCollection>?
         _memoizedSupplyLocalCertificates;
+
+    [DebuggerBrowsable(DebuggerBrowsableState.Never)] private int _memoizedSupplyTimeout;
 
     [NotNull]
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
