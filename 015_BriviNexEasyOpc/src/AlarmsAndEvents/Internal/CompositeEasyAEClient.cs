@@ -220,11 +220,8 @@ public sealed class CompositeEasyAEClient : CompositeServiceProvider, System.IDi
     /// </param>
     public ServerElementCollection BrowseServers(string location, OpcTechnologies technologies)
     {
-        // A null location fails this check, even though the documentation describes null as
-        // meaning the local system.
-        RequiresNotNull(location, nameof(location));
-
-        return _client.BrowseServers(location, technologies);
+        // A null location means the local system, which the composed clients take as an empty string.
+        return _client.BrowseServers(location ?? "", technologies);
     }
 
     /// <summary>

@@ -167,7 +167,8 @@ namespace BriviNex.EasyOpc.DataAccess.Internal
             [ValueDomain(typeof(UncOrDnsComputerNameValueDomain))] [CanBeNull] string location,
             OpcTechnologies technologies)
         {
-            Always.RequiresNotNull(location, nameof(location));
+            // A null location means the local machine, which the inner client takes as an empty string.
+            location = location ?? "";
 
             if (SupportsCom)
             {

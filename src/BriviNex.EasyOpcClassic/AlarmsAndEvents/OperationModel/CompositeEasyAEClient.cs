@@ -184,9 +184,8 @@ public sealed class CompositeEasyAEClient : CompositeServiceProvider, IEasyAECli
         [ValueDomain(typeof(UncOrDnsComputerNameValueDomain))]
         string location, OpcTechnologies technologies)
     {
-        Always.RequiresNotNull(location);
-
-        return _client.BrowseServers(location, technologies);
+        // A null location means the local computer, which the composed clients take as an empty string.
+        return _client.BrowseServers(location ?? "", technologies);
     }
 
     /// <summary>

@@ -145,7 +145,8 @@ public class ComSecurityInitializingEasyDAClient : ForwardingEasyDAClient
     public override ServerElementCollection BrowseServers(
         [ValueDomain(typeof(UncOrDnsComputerNameValueDomain))] string location, OpcTechnologies technologies)
     {
-        location.RequiresNotNull(nameof(location));
+        // A null location means the local computer, which the inner client takes as an empty string.
+        location = location ?? "";
         // Browsing servers names no server descriptor, so initialization is driven by the
         // requested technologies instead.
         if (SupportsCom)
