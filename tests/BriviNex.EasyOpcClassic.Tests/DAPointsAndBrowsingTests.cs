@@ -3,8 +3,13 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Runtime.Serialization.Formatters.Binary;
+using BriviNex.BaseLib.ComInterop;
+using BriviNex.BaseLib.Runtime.InteropServices;
 using BriviNex.EasyOpc;
+using BriviNex.EasyOpc.AlarmsAndEvents.Internal;
+using BriviNex.EasyOpc.AlarmsAndEvents.OperationModel;
 using BriviNex.EasyOpc.DataAccess;
+using BriviNex.EasyOpc.DataAccess.AddressSpace;
 using BriviNex.EasyOpc.DataAccess.Browsing;
 using BriviNex.EasyOpc.DataAccess.Connectivity;
 using BriviNex.EasyOpc.DataAccess.Internal;
@@ -66,6 +71,30 @@ namespace BriviNex.EasyOpcClassic.Tests
 
 			Assert.Empty(exceptions);
 			Assert.Equal(5, leaves.Cast<DAAccessPathBrowseNode>().Count(leaf => leaf.AccessPath.StartsWith("AccessPath")));
+		}
+
+		[Fact]
+		public void ClonedPropertyAndNodeCollectionsDoNotShareElementsWithTheOriginal()
+		{
+			var properties = new DAPropertyElementCollection { new DAPropertyElement(new DAPropertyId(101L), new VarType(), "Item Description") };
+			var nodes = new DANodeElementCollection { new DANodeElement("Int32", null, null, "Demo.Int32", false, true, false) };
+
+			((DAPropertyElementCollection)properties.Clone()).Single().Description = "Changed";
+			((DANodeElementCollection)nodes.Clone()).Single().ItemId = "Demo.Changed";
+
+			Assert.Equal("Item Description", properties.Single().Description);
+			Assert.Equal("Demo.Int32", nodes.Single().ItemId);
+		}
+
+		[Fact]
+		public void BrowsingServersAtANullLocationBrowsesTheLocalComputer()
+		{
+			var aeClient = new CompositeEasyAEClient();
+			aeClient.Add(SimulatedEasyAEClient.Sample);
+			var daClient = new ComSecurityInitializingEasyDAClient(SimulatedEasyDAClient.Sample, ComManagement.Instance);
+
+			Assert.Equal(aeClient.BrowseServers("", OpcTechnologies.All).Count, aeClient.BrowseServers(null, OpcTechnologies.All).Count);
+			Assert.Equal(daClient.BrowseServers("", OpcTechnologies.Xml).Count, daClient.BrowseServers(null, OpcTechnologies.Xml).Count);
 		}
 	}
 }

@@ -215,13 +215,12 @@ namespace BriviNex.EasyOpc.DataAccess.AddressSpace
 
         #region Private stuff
 
-        // A shallow copy is enough because the elements are not cloned; the new collection shares
-        // them.
+        // Both the collection and its elements are new; each element is copied before it is added,
+        // because elements can be changed through their properties.
         [ElementsNotNull, NotNull]
         private DANodeElementCollection DeepClone()
         {
-            // No need to clone the elements as they are immutable
-            return new DANodeElementCollection(this);
+            return new DANodeElementCollection(this.Select(element => new DANodeElement(element)));
         }
 
         // Exposes the runtime type to COM clients through the interface.

@@ -285,12 +285,11 @@ public sealed class DAPropertyElementCollection :
         return new DAPropertyDescriptor(item);
     }
 
-    // Only the collection is new; the elements are passed through the copy constructor as they
-    // are.
+    // Both the collection and its elements are new; each element is copied before it is added.
     [ElementsNotNull, NotNull]
     private DAPropertyElementCollection DeepClone()
     {
-        return new DAPropertyElementCollection(this);
+        return new DAPropertyElementCollection(this.Select(element => new DAPropertyElement(element)));
     }
 
     Type _DAPropertyElementCollection.GetType()

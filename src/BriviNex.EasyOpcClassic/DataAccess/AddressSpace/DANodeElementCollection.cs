@@ -206,9 +206,9 @@ namespace BriviNex.EasyOpc.DataAccess.AddressSpace
         [global::JetBrains.Annotations.ItemNotNull]
         private DANodeElementCollection DeepClone()
         {
-            // The copy constructor re-adds every element, rebuilding the key index for the new
-            // instance.
-            return new DANodeElementCollection(this);
+            // Each element is copied before the copy constructor re-adds it, rebuilding the key index
+            // for the new instance; the new collection shares no element with this one.
+            return new DANodeElementCollection(global::System.Linq.Enumerable.Select(this, element => new DANodeElement(element)));
         }
 
         // Exposes the runtime type to COM clients, which see only the interface and not the

@@ -265,9 +265,9 @@ namespace BriviNex.EasyOpc.DataAccess.AddressSpace
         [global::JetBrains.Annotations.ItemNotNull]
         private DAPropertyElementCollection DeepClone()
         {
-            // The copy constructor re-adds every element, recomputing each descriptor key for the
-            // new instance.
-            return new DAPropertyElementCollection(this);
+            // Each element is copied before the copy constructor re-adds it, recomputing each
+            // descriptor key for the new instance; the new collection shares no element with this one.
+            return new DAPropertyElementCollection(global::System.Linq.Enumerable.Select(this, element => new DAPropertyElement(element)));
         }
 
         // Exposes the runtime type to COM clients, which see only the interface.
