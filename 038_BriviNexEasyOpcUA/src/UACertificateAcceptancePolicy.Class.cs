@@ -57,7 +57,7 @@ public partial class UACertificateAcceptancePolicy : Parameters, _UACertificateA
     /// Specifies the default value for the
     /// <see cref="AcceptAnyCertificate">UACertificateAcceptancePolicy.AcceptAnyCertificate Property</see>.
     /// </summary>
-    public const bool DefaultAcceptAnyCertificate = true;
+    public const bool DefaultAcceptAnyCertificate = false;
 
     /// <summary>
     /// Specifies the default value for the
@@ -332,8 +332,10 @@ public partial class UACertificateAcceptancePolicy : Parameters, _UACertificateA
     {
         base.ReadXmlElement(reader);
 
+        // Documents written when any certificate was accepted by default leave the element out
+        // for true, so a missing element still reads as true.
         this.AcceptAnyCertificate = reader.ReadElementContentAsBooleanWithDefault(
-            "AcceptAnyCertificate", this.XmlNs, DefaultAcceptAnyCertificate);
+            "AcceptAnyCertificate", this.XmlNs, true);
         this.AllowUserAcceptCertificate = reader.ReadElementContentAsBooleanWithDefault(
             "AllowUserAcceptCertificate", this.XmlNs, DefaultAllowUserAcceptCertificate);
 
@@ -361,7 +363,7 @@ public partial class UACertificateAcceptancePolicy : Parameters, _UACertificateA
         base.WriteXmlElement(writer);
 
         writer.WriteElementStringAsBooleanWithDefault(
-            "AcceptAnyCertificate", this.XmlNs, this.AcceptAnyCertificate, DefaultAcceptAnyCertificate);
+            "AcceptAnyCertificate", this.XmlNs, this.AcceptAnyCertificate, true);
         writer.WriteElementStringAsBooleanWithDefault(
             "AllowUserAcceptCertificate", this.XmlNs, this.AllowUserAcceptCertificate,
             DefaultAllowUserAcceptCertificate);

@@ -52,7 +52,7 @@ namespace BriviNex.EasyOpc.UA.Engine
         /// <summary>
         /// Default value of the <see cref="UACertificateAcceptancePolicy.AcceptAnyCertificate"/> property.
         /// </summary>
-        public const bool DefaultAcceptAnyCertificate = true;
+        public const bool DefaultAcceptAnyCertificate = false;
 
         #endregion
 
