@@ -207,6 +207,7 @@ private string _localeId;
         [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
         [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
         public UAClientSessionParameters([NotNull] UAClientSessionParameters clientSessionParameters)
+            : base(clientSessionParameters)
         {
             // The source must be non-null and must carry both a certificate acceptance policy and
             // an endpoint selection policy.

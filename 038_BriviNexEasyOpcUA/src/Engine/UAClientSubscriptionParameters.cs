@@ -259,6 +259,7 @@ namespace BriviNex.EasyOpc.UA.Engine
         [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
         [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
         public UAClientSubscriptionParameters([NotNull] UAClientSubscriptionParameters clientSubscriptionParameters)
+            : base(clientSubscriptionParameters)
         {
             ContractUtils.RequiresNotNull(clientSubscriptionParameters, "clientSubscriptionParameters");
 
