@@ -71,8 +71,9 @@ public sealed class ControlledResetEvent : IDisposable
 	public void Wait()
 	{
 		// Only the manual event is waited on, so every Wait caller is released by a single Set.
-		// This wait does not reset the event.
+		// The event is then reset, so the next Wait blocks until Set is called again.
 		_manualResetEvent.WaitOne();
+		_manualResetEvent.Reset();
 	}
 
 	/// <summary>

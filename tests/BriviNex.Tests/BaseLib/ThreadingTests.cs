@@ -134,6 +134,21 @@ namespace BriviNex.Tests.BaseLib
 		}
 
 		[Fact]
+		public void Controlled_reset_event_blocks_a_wait_after_an_earlier_wait_was_released()
+		{
+			using (var controlledEvent = new ControlledResetEvent(false))
+			{
+				controlledEvent.Set();
+				controlledEvent.Wait();
+
+				var later = Task.Run(() => controlledEvent.Wait());
+				Assert.False(later.Wait(300));
+				controlledEvent.Set();
+				Assert.True(later.Wait(10000));
+			}
+		}
+
+		[Fact]
 		public void Thread_background_value_rethrows_the_exception_of_the_value_factory()
 		{
 			var background = new ThreadBackground<int>(() => throw new InvalidOperationException("factory"), LazyThreadSafetyMode.ExecutionAndPublication);
