@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using System.Diagnostics.Contracts;
-using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
 using System.Security;
@@ -508,12 +507,9 @@ namespace BriviNex.BaseLib.Connectivity
             get
             {
                 ContractUtils.EnsuresNotNullResult<string>();
-                var version = Assembly.GetExecutingAssembly().GetName().Version;
-                // Chooses the XML namespace from the executing assembly's revision number: a
-                // non-zero revision selects Xml5, zero selects Xml4. Reading and writing both use
-                // this, so a document written by an assembly on one side of that split is only
-                // found by a reader on the same side.
-                return version.Revision != 0 ? ConnectivityNamespaces.Xml5 : ConnectivityNamespaces.Xml4;
+                // Reading and writing use the same namespace whatever the assembly's version, so a
+                // document written by one build is found by a reader of another.
+                return ConnectivityNamespaces.Xml5;
             }
         }
 
