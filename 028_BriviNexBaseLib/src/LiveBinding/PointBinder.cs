@@ -1212,8 +1212,8 @@ namespace BriviNex.BaseLib.LiveBinding
         {
             ContractUtils.RequiresNotNull(operation, "operation");
 
-            // Queue a lightweight task.
-            ThreadPool.QueueUserWorkItem(state => operation());
+            // Queue the operation to run after those queued before it, one at a time.
+            FifoExecution.Queue(state => operation());
         }
 
 
