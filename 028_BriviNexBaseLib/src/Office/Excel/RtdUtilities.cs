@@ -55,13 +55,13 @@ namespace BriviNex.BaseLib.Office.Excel
                 #region Determine indexes of fields that are identifiers and spread points.
 
                 // Running sums of the spans give the index of each identifier's first chunk; spans
-                // 2,3 give 2,5.
+                // 2,3 give 0,2.
                 var indexes = new List<int>();
                 int currentIndex = 0;
                 for (int i = 0; i < identifierSpans.Count; i++)
                 {
-                    currentIndex += identifierSpans[i];
                     indexes.Add(currentIndex);
+                    currentIndex += identifierSpans[i];
                 }
 
                 // Full list ends with an empty string.
@@ -93,8 +93,9 @@ namespace BriviNex.BaseLib.Office.Excel
                         if (combiningCount == 1)
                         {
                             // Next item will be the last chunk.
-                            // Adjust the index list by removing the one that would refer to the removed string.
-                            indexes.RemoveAt(j + 1);
+                            // Adjust further indexes in the index list by one, as below.
+                            for (int k = j + 1; k < indexes.Count; k++)
+                                indexes[k]--;
                             break;
                         }
                         else
