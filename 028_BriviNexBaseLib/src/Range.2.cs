@@ -352,7 +352,9 @@ namespace BriviNex.BaseLib
             ContractUtils.EnsuresNotNullResult<IEnumerable<Range<T>>>();
 
             // Body
-            return default(IEnumerable<Range<T>>);
+            var list = new List<Range<T>>(ranges);
+            list.Sort();
+            return list;
         }
 
         /// <summary>
@@ -471,7 +473,7 @@ namespace BriviNex.BaseLib
             ContractUtils.EnsuresNotNullResult<IEnumerable<Range<TKey>>>();
 
             // Body
-            return default(IEnumerable<Range<TKey>>);
+            return ranges.MakeCovariant().Coalesce();
         }
 
         /// <summary>
@@ -490,7 +492,7 @@ namespace BriviNex.BaseLib
             ContractUtils.EnsuresNotNullResult<IEnumerable<Range<int>>>();
 
             // Body
-            return default(IEnumerable<Range<int>>);
+            return ranges.MakeCovariant().Coalesce();
         }
 
         /// <summary>
