@@ -8,6 +8,7 @@ using BriviNex.BaseLib.Runtime.InteropServices;
 using BriviNex.EasyOpc;
 using BriviNex.EasyOpc.AlarmsAndEvents.Internal;
 using BriviNex.EasyOpc.AlarmsAndEvents.OperationModel;
+using BriviNex.EasyOpc.Browsing;
 using BriviNex.EasyOpc.DataAccess;
 using BriviNex.EasyOpc.DataAccess.AddressSpace;
 using BriviNex.EasyOpc.DataAccess.Browsing;
@@ -71,6 +72,34 @@ namespace BriviNex.EasyOpcClassic.Tests
 
 			Assert.Empty(exceptions);
 			Assert.Equal(5, leaves.Cast<DAAccessPathBrowseNode>().Count(leaf => leaf.AccessPath.StartsWith("AccessPath")));
+		}
+
+		[Fact]
+		public void NodeBrowseablePassesTheDataTypeAndAccessOfALeafFilterToTheClient()
+		{
+			var client = new BrowseParametersRecordingClient(SimulatedEasyDAClient.Sample);
+			var browseable = new DANodeBrowseable(() => client);
+			var serverNode = new ServerBrowseNode(new ServerDescriptor("SampleComputer1", "Acme.SimulatedDAServer1"));
+			var filter = new DALeafBrowseFilter { DataType = VarTypes.I4, RequireReadable = true };
+
+			browseable.BrowseLeaves(serverNode, filter, out IEnumerable<object> _, out IEnumerable<Exception> _);
+
+			Assert.Equal((VarType)VarTypes.I4, client.BrowseParameters.DataTypeFilter);
+			Assert.Equal(DAAccessRights.Readable, client.BrowseParameters.AccessRightsFilter.InternalValue);
+		}
+
+		private sealed class BrowseParametersRecordingClient : ForwardingEasyDAClient
+		{
+			public BrowseParametersRecordingClient(IEasyDAClient innerClient) : base(innerClient) { }
+
+			public DABrowseParameters BrowseParameters { get; private set; }
+
+			public override DANodeElementCollection BrowseNodes(ServerDescriptor serverDescriptor,
+				DANodeDescriptor parentNodeDescriptor, DABrowseParameters browseParameters)
+			{
+				BrowseParameters = browseParameters;
+				return base.BrowseNodes(serverDescriptor, parentNodeDescriptor, browseParameters);
+			}
 		}
 
 		[Fact]

@@ -60,14 +60,18 @@ namespace BriviNex.EasyOpc.DataAccess.Browsing
             // Postcondition: the result is never null. Callers pass it straight to the client.
             ContractUtils.EnsuresNotNullResult<DABrowseParameters>();
             // A null filter, or an object that is not a node filter, is replaced by the defaults:
-            // an empty name pattern and an empty vendor filter. Only these two values are carried
-            // into the parameters. The data type and the readable and writable flags of a leaf
-            // filter are not read here.
+            // an empty name pattern and an empty vendor filter. A leaf filter also carries its data
+            // type and its readable and writable flags into the parameters.
             DANodeBrowseFilter nodeBrowseFilter = nodeFilter as DANodeBrowseFilter ?? new DANodeBrowseFilter();
             DABrowseParameters result = new DABrowseParameters {
                 BrowseFilter = browseFilter, ElementNameFilter = nodeBrowseFilter.NamePattern,
                 VendorFilter = nodeBrowseFilter.VendorFilter
             };
+            if (nodeBrowseFilter is DALeafBrowseFilter leafBrowseFilter)
+            {
+                result.DataTypeFilter = leafBrowseFilter.DataType;
+                result.AccessRightsFilter = new DAAccessRight(leafBrowseFilter.RequireReadable, leafBrowseFilter.RequireWritable);
+            }
             return result;
         }
 
