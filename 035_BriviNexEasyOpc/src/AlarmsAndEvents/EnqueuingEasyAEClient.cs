@@ -51,6 +51,11 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
         {
             // Validate arguments
             ContractUtils.RequiresNotNull(baseClient, nameof(baseClient));
+
+            _notificationEnqueuer = new Enqueuer<EasyAENotificationEventArgs>(() => PullNotificationQueueCapacity);
+            _notificationEnqueuer.Overflow += NotificationEnqueuerOnOverflow;
+            _notificationEnqueuer.OverflowClearing += NotificationEnqueuerOnOverflowClearing;
+            baseClient.Notification += BaseClientOnNotification;
         }
 
         /// <summary>
@@ -125,8 +130,11 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
         {
             // Validate arguments
             ContractUtils.RequiresNotNull(sender, nameof(sender));
-            // The handler validates its arguments but does not enqueue the notification here.
             ContractUtils.RequiresNotNull(notificationEventArgs, nameof(notificationEventArgs));
+
+            // Queued as the caller's own notification, the same as the pull methods of the base
+            // return it.
+            _notificationEnqueuer.Push(Undelegate(notificationEventArgs));
         }
 
         /// <summary>

@@ -55,6 +55,11 @@ internal class EnqueuingEasyAEClient : DelegatingEasyAEClient, IEasyAEClientEnqu
     {
         // Contract checks
         ContractUtils.RequiresNotNull(baseClient, nameof(baseClient));
+
+        _notificationEnqueuer = new Enqueuer<EasyAENotificationEventArgs>(GetPullNotificationQueueCapacity);
+        _notificationEnqueuer.Overflow += NotificationEnqueuerOnOverflow;
+        _notificationEnqueuer.OverflowClearing += NotificationEnqueuerOnOverflowClearing;
+        baseClient.Notification += BaseClientOnNotification;
     }
 
 
@@ -146,6 +151,10 @@ internal class EnqueuingEasyAEClient : DelegatingEasyAEClient, IEasyAEClientEnqu
         // Contract checks
         ContractUtils.RequiresNotNull(sender, nameof(sender));
         ContractUtils.RequiresNotNull(notificationEventArgs, nameof(notificationEventArgs));
+
+        // Queued as the caller's own notification, the same as the pull methods of the base
+        // return it.
+        _notificationEnqueuer.Push(Undelegate(notificationEventArgs));
     }
 
     private void NotificationEnqueuerOnOverflow([NotNull] Object sender, [NotNull] EventArgs eventArgs)
