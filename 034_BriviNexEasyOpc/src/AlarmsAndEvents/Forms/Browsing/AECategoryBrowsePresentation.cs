@@ -39,6 +39,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing
 
             this.ServerDescriptor = serverDescriptor;
             this.EventTypes = eventTypes;
+            this.PresentationScheme = new PresentationScheme();
         }
 
         #endregion
@@ -53,8 +54,8 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing
         }
 
         /// <summary>
-        /// Must be assigned after construction and before the brief is built, because its label,
-        /// data and error styles are read there.
+        /// A default scheme after construction; its label and data styles are read when
+        /// the brief is built.
         /// </summary>
         [Testing.InvalidValue(null, typeof(ArgumentNullException))]
         [NotNull]
@@ -166,8 +167,6 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing
             // Code contracts inspector objectives
             Contract.Invariant(this.EventTypes != null);
             Contract.Invariant(this.ServerDescriptor != null);
-            // PresentationScheme is left unset by the constructor, so this invariant holds only
-            // once a caller assigns it.
             Contract.Invariant(this.PresentationScheme != null);
         }
 

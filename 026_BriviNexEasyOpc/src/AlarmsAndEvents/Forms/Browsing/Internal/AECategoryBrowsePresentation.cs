@@ -45,6 +45,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing.Internal
             // time, whatever the caller does with them later.
             ServerDescriptor = (ServerDescriptor) serverDescriptor.Clone();
             EventTypes = (AEEventType)eventTypes.Clone();
+            PresentationScheme = new PresentationScheme();
         }
         #endregion
 
@@ -87,8 +88,6 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing.Internal
                 case BrowseNodesTextId.LocationInformationLabel:
                     using (RichTextBuilder richTextBuilder = new RichTextBuilder())
                     {
-                        // PresentationScheme has to be assigned before this text is requested; the
-                        // constructor leaves it unset.
                         richTextBuilder.SetStyle(PresentationScheme.LabelStyle)
                             .AppendText(Resource1.OpcAECategoriesDialog_LocationLabel)
                             .SetStyle(PresentationScheme.DataStyle)
@@ -163,8 +162,6 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Forms.Browsing.Internal
         [UsedImplicitly]
         private void ObjectInvariant()
         {
-            // PresentationScheme is part of the invariant but is not set in the constructor, so
-            // callers must assign it right after construction.
             Contract.Invariant(EventTypes != null);
             Contract.Invariant(ServerDescriptor != null);
             Contract.Invariant(PresentationScheme != null);
