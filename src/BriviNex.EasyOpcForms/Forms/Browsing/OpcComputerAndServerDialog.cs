@@ -95,8 +95,6 @@ namespace BriviNex.EasyOpc.Forms.Browsing
                 ((ILicensingContextHolder)this).Context = LicensingContext.Empty.AddContextType(typeof (_OpcComputerAndServerDialog));
             }
 
-            // Only this parameterless constructor calls Construct; the container overload shown
-            // here only validates its argument.
             Construct();
         }
 
