@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Text;
 
 using BriviNex.DotProlog.Code;
 using BriviNex.DotProlog.Execution;
@@ -98,6 +99,17 @@ namespace BriviNex.DotProlog.Tests
 
             Assert.Equal(Parse("syntax_error('SpecificTokenExpected')."), exception.Ball);
             Assert.Equal(new[] { "1" }, Answers(new Engine(_program), "good(X).", "X"));
+        }
+
+        [Fact]
+        public void Write_IntegersAndFloats_WritesThemToTheCurrentOutput()
+        {
+            Engine engine = CreateEngine("");
+            var output = new StringBuilder();
+            engine.Environment.CurrentOutputStream = TextStream.Create(output);
+
+            Assert.Single(engine.Call(Parse("write(-12), write(' '), write(2.5), write(' '), write(3.0).")).ToList());
+            Assert.Equal("-12 2.5 3.0", output.ToString());
         }
 
         [Fact]

@@ -42,8 +42,6 @@ namespace BriviNex.DotProlog.Formatting
 
             if (term.IsNumber)
             {
-                // Non-integer numbers make FormatNumber throw an ArgumentException, so Format does
-                // not write them.
                 stream.Write(FormatNumber(formattingParameters, term));
                 return;
             }
@@ -78,7 +76,13 @@ namespace BriviNex.DotProlog.Formatting
                 return integer.Value.ToString(CultureInfo.InvariantCulture);
             }
 
-            // Every number that is not an integer, such as a float, ends up here.
+            if (numberTerm.IsFloat)
+            {
+                // The float's own text: invariant culture, with a decimal point always present.
+                return numberTerm.ToString();
+            }
+
+            // Only a number that is neither an integer nor a float ends up here.
             throw new ArgumentException("Term is not a number.").SetErrorId("BriviNex.{06A3C140}");
         }
     }
