@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using BriviNex.BaseLib.Forms.Common;
 using Xunit;
@@ -143,6 +144,42 @@ namespace BriviNex.BaseLibForms.Tests
                 Assert.Equal(0, dialog.MaximumSize.Width);
                 Assert.True(dialog.MaximumSize.Height >= 300);
                 Assert.True(dialog.Width >= 400);
+            });
+        }
+
+        public class Pump
+        {
+            public event EventHandler Started, Stopped;
+            public bool Hooked(string name) => (name == "Started" ? Started : Stopped) != null;
+        }
+
+        [Fact]
+        public void EventsPropertyGridPanel_RestoredSettings_SetEachSubscription()
+        {
+            UiThread.Run(() =>
+            {
+                using var form = new Form();
+                var panel = new EventsPropertyGridPanel { Dock = DockStyle.Fill };
+                form.Controls.Add(panel);
+                form.Show();
+                var pump = new Pump();
+                panel.ThisInstance = pump;
+                var listView = (ListView)typeof(EventsPropertyGridPanel)
+                    .GetField("_eventListView", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel);
+                var items = listView.Items.Cast<ListViewItem>().ToArray();
+                ListViewItem Item(string name) => items.Single(item => item.Text.Contains(name));
+                Item("Started").Checked = false;
+                var saved = panel.UserSettingsPersistence;
+                Item("Started").Checked = true;
+                Item("Stopped").Checked = false;
+
+                panel.UserSettingsPersistence = saved;
+
+                Assert.False(Item("Started").Checked);
+                Assert.False(pump.Hooked("Started"));
+                Assert.True(Item("Stopped").Checked);
+                Assert.True(pump.Hooked("Stopped"));
+                form.Close();
             });
         }
     }

@@ -842,15 +842,15 @@ public class EventsPropertyGridPanel : UserControl
                 {
                     if (String.Equals(item.Text, eventName))
                     {
-                        if (!item.Checked || subscribed)
+                        if (item.Checked || subscribed)
                         {
-                            if (!(!item.Checked && subscribed))
+                            if (!(item.Checked && subscribed))
                             {
                                 EventWithInstance eventWithInstance = item.Tag as EventWithInstance;
                                 if (eventWithInstance == null)
                                 {
                                     item.Checked = false;
-                                    return;
+                                    continue;
                                 }
 
                                 if (eventWithInstance.CanBeSubscribed)
