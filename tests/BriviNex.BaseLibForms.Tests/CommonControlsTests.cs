@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using BriviNex.BaseLib.Forms.Common;
 using Xunit;
@@ -181,6 +182,25 @@ namespace BriviNex.BaseLibForms.Tests
                 Assert.True(pump.Hooked("Stopped"));
                 form.Close();
             });
+        }
+
+        [Fact]
+        public void ParallelNotifier_CancelRightAfterShow_CancelsTheNotification()
+        {
+            using var notifier = new ParallelNotifier();
+            var canceled = 0;
+            notifier.Canceled += (_, _) => canceled++;
+            // A second notification keeps the shared form open until the notifier is disposed.
+            using var valveShown = new ManualResetEventSlim();
+            notifier.Show(() => { valveShown.Set(); return new Label(); }, (_, _) => { }, DialogResult.OK, -1, "Valve",
+                MessageBoxIcon.None);
+
+            var handle = notifier.Show(() => new Label(), (_, _) => { }, DialogResult.OK, -1, "Pump", MessageBoxIcon.None);
+
+            Assert.True(notifier.Cancel(handle, DialogResult.Abort));
+            Assert.Equal(1, canceled);
+            Assert.Equal(DialogResult.Abort, notifier.Wait(handle));
+            Assert.True(valveShown.Wait(30000));
         }
     }
 }

@@ -228,13 +228,15 @@ namespace BriviNex.BaseLib.Forms.Common
                 try
                 {
                     var parallelNotifierForm = GetParallelNotifierForm();
-                    if (parallelNotifierForm == null)
-                        return false;
 
                     // A fresh token lets the result show whether this call caused the cancellation
                     // or the notification ended some other way first.
                     var requestHandle = new object();
-                    parallelNotifierForm.CancelNotification(resultNotification, cancelResult, requestHandle);
+                    // Cancelled here, so that a notification the shared form does not hold yet (or before the form
+                    // exists) is cancelled too; the form then only drops it from its list.
+                    resultNotification.SetResult(new ResultWithState(cancelResult, ResultNotificationState.Cancelled,
+                        requestHandle));
+                    parallelNotifierForm?.CancelNotification(resultNotification, cancelResult, requestHandle);
                     resultNotification.WaitHandle.WaitOne();
                     var resultWithState = resultNotification.ResultWithState;
                     if (resultWithState.State == ResultNotificationState.Cancelled
