@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using BriviNex.BaseLib.Forms.Common;
+using BriviNex.BaseLib.Security.Internal;
 using Xunit;
 
 namespace BriviNex.BaseLibForms.Tests
@@ -201,6 +202,25 @@ namespace BriviNex.BaseLibForms.Tests
             Assert.Equal(1, canceled);
             Assert.Equal(DialogResult.Abort, notifier.Wait(handle));
             Assert.True(valveShown.Wait(30000));
+        }
+
+        [Fact]
+        public void PasswordBox_OptionalNewWithAutomaticTitle_ShowsTheDialog()
+        {
+            UiThread.Run(() =>
+            {
+                string title = null;
+                UiThread.WhenFormOpens(form => UiThread.Find<OptionalNewPasswordControl>(form) != null, form =>
+                {
+                    title = form.Text;
+                    form.DialogResult = DialogResult.Cancel;
+                    return true;
+                });
+                var password = "";
+
+                Assert.False(PasswordBox.Show(null, PasswordAction.OptionalNew, ref password));
+                Assert.Equal("New Password", title);
+            });
         }
     }
 }

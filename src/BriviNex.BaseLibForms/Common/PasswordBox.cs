@@ -184,14 +184,13 @@ namespace BriviNex.BaseLib.Forms.Common
             // The automatic title is chosen here and then passed to the overload that takes an
             // explicit title.
             string title;
-            // Only Enter, New and Set get a default title, so OptionalNew is rejected
-            // here even though the explicit-title overload handles it.
             switch (passwordAction)
             {
                 case PasswordAction.Enter:
                     title = "Password";
                     break;
                 case PasswordAction.New:
+                case PasswordAction.OptionalNew:
                     title = "New Password";
                     break;
                 case PasswordAction.Set:
