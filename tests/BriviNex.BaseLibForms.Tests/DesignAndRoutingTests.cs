@@ -30,6 +30,7 @@ namespace BriviNex.BaseLibForms.Tests
         [InlineData(typeof(ControlPageIdEditor))]
         [InlineData(typeof(SizeFactorEditor))]
         [InlineData(typeof(MemberNameEditor))]
+        [InlineData(typeof(CreateOrRemoveObjectEditor))]
         public void Editor_WithoutEditorService_ReturnsTheValue(Type editorType)
         {
             var editor = (UITypeEditor)Activator.CreateInstance(editorType);

@@ -121,8 +121,8 @@ namespace BriviNex.BaseLib.Forms.Design
             }
 
             // When context, instance, descriptor, provider or editor service is missing, the
-            // result is null rather than the incoming value.
-            return null;
+            // incoming value is returned unchanged.
+            return value;
         }
 
         /// <summary>
