@@ -1,7 +1,10 @@
 using System;
 using System.ComponentModel.Design;
 using System.Drawing.Design;
+using System.Linq;
 using System.Windows.Forms;
+using System.Windows.Forms.Design;
+using BriviNex.BaseLib.Design;
 using BriviNex.BaseLib.Forms.CommandRouting;
 using BriviNex.BaseLib.Forms.CommandRouting.Runtime;
 using BriviNex.BaseLib.Forms.Common;
@@ -35,6 +38,36 @@ namespace BriviNex.BaseLibForms.Tests
         {
             var editor = (UITypeEditor)Activator.CreateInstance(editorType);
             Assert.Equal(3, editor.EditValue(new ServiceContainer(), 3));
+        }
+
+        private sealed class DropDownService : IServiceProvider, IWindowsFormsEditorService
+        {
+            private readonly Action<Control> _dropDown;
+            public DropDownService(Action<Control> dropDown) => _dropDown = dropDown;
+            public object GetService(Type serviceType) => serviceType == typeof(IWindowsFormsEditorService) ? this : null;
+            public void DropDownControl(Control control) => _dropDown(control);
+            public void CloseDropDown() { }
+            public DialogResult ShowDialog(Form dialog) => DialogResult.Cancel;
+        }
+
+        [Fact]
+        public void DateTimeWithTimeEditor_TimeAndClockStyle_ShowsTheClockUncovered()
+        {
+            UiThread.Run(() =>
+            {
+                var editor = new DateTimeWithTimeEditor();
+                editor.Parameters.Style = DateTimeWithTimeEditorStyle.TimeAndClock;
+                bool shown = false, covered = true;
+                editor.EditValue(new DropDownService(picker =>
+                {
+                    var clock = picker.Controls.OfType<ClockControl>().Single();
+                    shown = clock.Visible;
+                    covered = picker.Controls.Cast<Control>().Any(c => c != clock && c.Visible && c.Bounds.Contains(
+                        clock.Left + clock.Width / 2, clock.Top + clock.Height / 2));
+                }), DateTime.Now);
+                Assert.True(shown);
+                Assert.False(covered);
+            });
         }
 
         [Fact]

@@ -176,8 +176,7 @@ namespace BriviNex.BaseLib.Forms.Design
                 _dateTimePicker.ShowUpDown = true;
                 Controls.Add(_clockControl);
 
-                // Only this local copy is mapped. _style itself stays Default, so the checks for
-                // TimeAndClock in RecalculateSize do not match it.
+                // Only this local copy is mapped; _style itself stays None.
                 var style = _style;
                 if (style == DateTimeWithTimeEditorStyle.None)
                 {
@@ -344,10 +343,8 @@ namespace BriviNex.BaseLib.Forms.Design
                     // 370 - 227 - 1 = 142.
                     _dateTimePicker.Width = _showMonthCalendar && _showClock ? newSize.Width - monthCalendarSize.Width - gapBetweenMainControls : newSize.Width;
                     _dateTimePicker.Height = dateTimePickerSize.Height;
-                    // For TimeAndClock the field is centred vertically against the calendar. For
-                    // example, (162 - 20) / 2 = 71.
                     _dateTimePicker.Location = new Point(_showClock && _showMonthCalendar ? monthCalendarSize.Width + gapBetweenMainControls : 0,
-                        _style == DateTimeWithTimeEditorStyle.TimeAndClock ? (monthCalendarSize.Height - dateTimePickerSize.Height) / 2 : (_showClock && _showMonthCalendar ? 3 : 0));
+                        _showClock && _showMonthCalendar ? 3 : 0);
                 }
 
 
@@ -370,12 +367,6 @@ namespace BriviNex.BaseLib.Forms.Design
                     _clockControl.Location = new Point(startLeft, dateTimePickerSize.Height);
                     // Make it like a square...
                     _clockControl.Size = new Size(clockExtraHeight, clockExtraHeight);
-
-                    // With TimeAndClock the clock is sized and placed first and then hidden.
-                    if (_style == DateTimeWithTimeEditorStyle.TimeAndClock)
-                    {
-                        _clockControl.Visible = false;
-                    }
                 }
             }
 
