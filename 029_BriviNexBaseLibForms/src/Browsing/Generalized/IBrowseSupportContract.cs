@@ -104,9 +104,8 @@ internal abstract class IBrowseSupportContract : IBrowseSupport, IDisposable
 
     public bool SelectableFilter(object? node)
     {
-        // The contract rejects a null node outright, while the interface annotation says null
-        // yields false. Callers should not rely on passing null.
-        ContractUtils.RequiresNotNull(node, nameof(node));
+        // As the interface annotation says, a null node yields false.
+        Contract.Ensures((node != null) || !Contract.Result<bool>());
 
         return default;
     }
