@@ -1,3 +1,5 @@
+using System;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using System.Reflection;
@@ -23,6 +25,34 @@ namespace BriviNex.BaseLib.Forms.Common
         {
             // A null parameter description is rejected before anything is read from it.
             ContractUtils.RequiresNotNull(parameterInfo, nameof(parameterInfo));
+
+            this.ParameterInfo = parameterInfo;
+            // The returned string is discarded; the call only fills the in and out flags, which the
+            // attributes and the descriptor below read.
+            parameterInfo.GetParameterString(true, Resource1.MethodParameter_MethodParameterDisplayName_TextFormat,
+                out this._isIn, out this._isOut, typeNameFormatInfo);
+
+            Attribute[] attributes = { new PropertyKindAttribute(GridItemKind.MethodParameter) };
+            if (this._isIn && this.ParameterInfo.IsOptional)
+            {
+                attributes = new Attribute[] { new PropertyKindAttribute(GridItemKind.MethodParameter), new DefaultValueAttribute(this.ParameterInfo.DefaultValue) };
+            }
+
+            // A parameter that is not an input is read-only; ref and out parameters are edited as
+            // their element type.
+            this.AsPropertyDescriptor = new DynamicPropertyDescriptor(new MethodParameterDisplayName(parameterInfo, typeNameFormatInfo),
+                parameterInfo.ParameterType.WithoutRef(), !this._isIn, attributes, order)
+            {
+                Value = null,
+                DefaultValue = this.DefaultValue,
+                RestrictiveType = true,
+                TypeNameFormatInfo = typeNameFormatInfo,
+            };
+
+            if (setToDefaultValue)
+            {
+                this.SetDefault();
+            }
         }
 
         #region Properties

@@ -48,6 +48,30 @@ namespace BriviNex.BaseLib.Forms.Testing
             [CanBeNull] TypeNameFormatInfo typeNameFormatInfo)
         {
             ContractUtils.RequiresNotNull(parameterInfo, nameof(parameterInfo));
+
+            ParameterInfo = parameterInfo;
+            // The returned string is discarded; the call only fills the in and out flags, which the
+            // attributes and the descriptor below read.
+            parameterInfo.GetParameterString(true, TestingResource.ObjectTestbedForm_Method_ParameterDisplayName_TextFormat,
+                out _isIn, out _isOut, typeNameFormatInfo);
+
+            Attribute[] attributes = { new PropertyKindAttribute(GridItemKind.MethodParameter) };
+            if (_isIn && ParameterInfo.IsOptional)
+                attributes = new Attribute[] { new PropertyKindAttribute(GridItemKind.MethodParameter), new DefaultValueAttribute(ParameterInfo.DefaultValue) };
+
+            // A parameter that is not an input is read-only; ref and out parameters are edited as
+            // their element type.
+            AsPropertyDescriptor = new DynamicPropertyDescriptor(new MethodParameterDisplayName(parameterInfo, typeNameFormatInfo),
+                parameterInfo.ParameterType.WithoutRef(), !_isIn, attributes, order)
+            {
+                Value = null,
+                DefaultValue = DefaultValue,
+                RestrictiveType = true,
+                TypeNameFormatInfo = typeNameFormatInfo,
+            };
+
+            if (setToDefaultValue)
+                SetDefault();
         }
 
         #endregion
