@@ -89,11 +89,10 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.OperationModel
             Contract.Requires<ArgumentException>(eventsSubscriptionArguments.ServerDescriptor != null, null, "eventsSubscriptionArguments.ServerDescriptor != null");
             Contract.Requires<ArgumentException>(eventsSubscriptionArguments.SubscriptionParameters != null, null, "eventsSubscriptionArguments.SubscriptionParameters != null");
 
-            // The copy constructor assigns the source's descriptor and parameters by reference,
-            // not by copying them, so the new arguments object and the source share those two
-            // instances.
-            ServerDescriptor = eventsSubscriptionArguments.ServerDescriptor;
-            SubscriptionParameters = eventsSubscriptionArguments.SubscriptionParameters;
+            // The copy gets its own server descriptor and subscription parameters objects, so
+            // changing them in the source never touches the copy.
+            ServerDescriptor = new ServerDescriptor(eventsSubscriptionArguments.ServerDescriptor);
+            SubscriptionParameters = new AESubscriptionParameters(eventsSubscriptionArguments.SubscriptionParameters);
             RefreshWhenActive = eventsSubscriptionArguments.RefreshWhenActive;
         }
 
