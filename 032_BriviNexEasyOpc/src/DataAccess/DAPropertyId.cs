@@ -199,6 +199,7 @@ namespace BriviNex.EasyOpc.DataAccess
             : base(info, context)
         {
             ContractUtils.RequiresNotNull(info, "info");
+            NumericalValue = info.GetInt64("NumericalValue");
         }
 
         #endregion

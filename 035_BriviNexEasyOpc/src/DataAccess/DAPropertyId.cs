@@ -199,6 +199,7 @@ public sealed partial class DAPropertyId :
         : base(info, context)
     {
         ContractUtils.RequiresNotNull(info, "info");
+        NumericalValue = info.GetInt64("NumericalValue");
     }
 #pragma warning restore 612, 618
 
