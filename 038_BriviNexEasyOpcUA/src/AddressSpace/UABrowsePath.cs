@@ -142,6 +142,8 @@ namespace BriviNex.EasyOpc.UA.AddressSpace
             // startingNodeId.IsNull, because IsNull just forwards to the starting node Id.
             Contract.Ensures(IsNull || !startingNodeId.IsNull);
             Contract.Ensures(!IsNull || startingNodeId.IsNull);
+            _startingNodeId = startingNodeId;
+            _elements = new UABrowsePathElementCollection();
         }
 
         /// <summary>
@@ -184,7 +186,7 @@ namespace BriviNex.EasyOpc.UA.AddressSpace
                 ContractUtils.EnsuresNotNullResult<UANodeId>();
                 // Also used as the default value when reading XML and as the comparison value in
                 // ShouldSerializeStartingNodeId, so all three must stay in agreement.
-                return default(UANodeId);
+                return UANodeId.Null;
             }
         }
 

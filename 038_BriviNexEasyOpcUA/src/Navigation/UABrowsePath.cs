@@ -187,7 +187,7 @@ namespace BriviNex.EasyOpc.UA.Navigation
             get
             {
                 ContractUtils.EnsuresNotNullResult<UANodeId>();
-                return default(UANodeId);
+                return UANodeId.Null;
             }
         }
 
