@@ -171,7 +171,7 @@ namespace BriviNex.EasyOpc.UA.AddressSpace
             {
                 ContractUtils.EnsuresNotNullResult<UABrowsePath>();
                 // Callers can rely only on the contract: a non-null instance whose IsNull is true.
-                return default(UABrowsePath);
+                return new UABrowsePath();
             }
         }
 

@@ -174,7 +174,7 @@ namespace BriviNex.EasyOpc.UA.Navigation
             get
             {
                 ContractUtils.EnsuresNotNullResult<UABrowsePath>();
-                return default(UABrowsePath);
+                return new UABrowsePath();
             }
         }
 
