@@ -126,6 +126,8 @@ namespace BriviNex.EasyOpc.UA.AddressSpace
             // collection exists.
             Contract.Requires<ArgumentException>(browsePath.Elements != null, "browsePath.Elements");
             Contract.Requires(browsePath.StartingNodeId != null);
+            foreach (UABrowsePathElement element in browsePath.Elements)
+                Elements.Add(element);
         }
 
         /// <summary>
