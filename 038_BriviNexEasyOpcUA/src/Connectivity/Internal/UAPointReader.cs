@@ -34,9 +34,10 @@ class UAPointReader : CumulativePointActor, IPointReader
     public UAPointReader([NotNull] UAConnectivity connectivity)
     {
 #pragma warning disable 618,612
-        // Only the null check on connectivity is made here.
         ContractUtils.RequiresNotNull(connectivity, "connectivity");
 #pragma warning restore 618,612
+        Connectivity = connectivity;
+        Client = connectivity.GetLicensedClient();
     }
 
     /// <summary>

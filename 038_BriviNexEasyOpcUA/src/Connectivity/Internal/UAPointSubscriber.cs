@@ -43,6 +43,8 @@ class UAPointSubscriber : CumulativePointSubscriber, IPointSubscriber
 #pragma warning disable 618,612
         ContractUtils.RequiresNotNull(connectivity, "connectivity");
 #pragma warning restore 618,612
+        Connectivity = connectivity;
+        RenewClient();
     }
 
     /// <summary>
