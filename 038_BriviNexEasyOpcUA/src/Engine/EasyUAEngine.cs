@@ -82,9 +82,9 @@ namespace BriviNex.EasyOpc.UA.Engine
 		{
 			Contract.Ensures(Contract.Result<UASmartClientIsolator>() != null);
 
-			// One isolator descriptor is created per identifier, so clients with different
-			// identifiers stay isolated from each other.
-			return UASmartClientIsolator.CreatePerIdentifier(x => new UASmartClientIsolatorDescriptor(x));
+			// The isolator is the engine's adaptable parameters, which AdaptableParameters returns.
+			return new EasyUAAdaptableParameters(CreateDiscoveryParameters(), CreateHostParameters(),
+				CreateSmartSessionParameters(), CreateClientSubscriptionParameters(), CreateClientMonitoredItemParameters());
 		}
 
 		[NotNull]
