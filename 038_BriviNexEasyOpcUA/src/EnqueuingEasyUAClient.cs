@@ -40,6 +40,19 @@ namespace BriviNex.EasyOpc.UA
 		{
 			// The base client must be non-null because every notification is received from it.
 			ContractUtils.RequiresNotNull(baseClient, "baseClient");
+
+			_dataChangeNotificationEnqueuer = new Enqueuer<EasyUADataChangeNotificationEventArgs>(GetPullDataChangeNotificationQueueCapacity);
+			_dataChangeNotificationEnqueuer.Overflow += DataChangeNotificationEnqueuerOnOverflow;
+			_dataChangeNotificationEnqueuer.OverflowClearing += DataChangeNotificationEnqueuerOnOverflowClearing;
+			_eventNotificationEnqueuer = new Enqueuer<EasyUAEventNotificationEventArgs>(GetPullEventNotificationQueueCapacity);
+			_eventNotificationEnqueuer.Overflow += EventNotificationEnqueuerOnOverflow;
+			_eventNotificationEnqueuer.OverflowClearing += EventNotificationEnqueuerOnOverflowClearing;
+			_serverConditionChangedEnqueuer = new Enqueuer<EasyUAServerConditionChangedEventArgs>(GetPullServerConditionChangedQueueCapacity);
+			_serverConditionChangedEnqueuer.Overflow += ServerConditionChangedEnqueuerOnOverflow;
+			_serverConditionChangedEnqueuer.OverflowClearing += ServerConditionChangedEnqueuerOnOverflowClearing;
+			baseClient.DataChangeNotification += BaseClientOnDataChangeNotification;
+			baseClient.EventNotification += BaseClientOnEventNotification;
+			baseClient.ServerConditionChanged += BaseClientOnServerConditionChanged;
 		}
 
 		#endregion
@@ -209,6 +222,7 @@ namespace BriviNex.EasyOpc.UA
 		{
 			ContractUtils.RequiresNotNull(sender, "sender");
 			ContractUtils.RequiresNotNull(dataChangeNotificationEventArgs, "dataChangeNotificationEventArgs");
+			_dataChangeNotificationEnqueuer.Push(Undelegate(dataChangeNotificationEventArgs));
 		}
 
 		private void BaseClientOnEventNotification([NotNull] object sender,
@@ -216,6 +230,7 @@ namespace BriviNex.EasyOpc.UA
 		{
 			ContractUtils.RequiresNotNull(sender, "sender");
 			ContractUtils.RequiresNotNull(eventNotificationEventArgs, "eventNotificationEventArgs");
+			_eventNotificationEnqueuer.Push(Undelegate(eventNotificationEventArgs));
 		}
 
 		private void BaseClientOnServerConditionChanged([NotNull] object sender,
@@ -223,6 +238,7 @@ namespace BriviNex.EasyOpc.UA
 		{
 			ContractUtils.RequiresNotNull(sender, "sender");
 			ContractUtils.RequiresNotNull(serverConditionChangedEventArgs, "serverConditionChangedEventArgs");
+			_serverConditionChangedEnqueuer.Push(Undelegate(serverConditionChangedEventArgs));
 		}
 
 		/// <summary>
