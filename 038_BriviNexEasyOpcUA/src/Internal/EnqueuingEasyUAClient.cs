@@ -314,6 +314,7 @@ namespace BriviNex.EasyOpc.UA.Internal
         {
             ContractUtils.RequiresNotNull(sender, nameof(sender));
             ContractUtils.RequiresNotNull(dataChangeNotificationEventArgs, nameof(dataChangeNotificationEventArgs));
+            _dataChangeNotificationEnqueuer.Push(Undelegate(dataChangeNotificationEventArgs));
         }
 
         #endregion // BaseClientOnDataChangeNotification
@@ -329,6 +330,7 @@ namespace BriviNex.EasyOpc.UA.Internal
         {
             ContractUtils.RequiresNotNull(sender, nameof(sender));
             ContractUtils.RequiresNotNull(eventNotificationEventArgs, nameof(eventNotificationEventArgs));
+            _eventNotificationEnqueuer.Push(Undelegate(eventNotificationEventArgs));
         }
 
         #endregion // BaseClientOnEventNotification
@@ -344,6 +346,7 @@ namespace BriviNex.EasyOpc.UA.Internal
         {
             ContractUtils.RequiresNotNull(sender, nameof(sender));
             ContractUtils.RequiresNotNull(serverConditionChangedEventArgs, nameof(serverConditionChangedEventArgs));
+            _serverConditionChangedEnqueuer.Push(Undelegate(serverConditionChangedEventArgs));
         }
 
         #endregion // BaseClientOnServerConditionChanged
@@ -446,6 +449,19 @@ namespace BriviNex.EasyOpc.UA.Internal
         {
             // Rejects a null base client. Every call that is not queue-related is delegated to it.
             ContractUtils.RequiresNotNull(baseClient, nameof(baseClient));
+
+            _dataChangeNotificationEnqueuer = new Enqueuer<EasyUADataChangeNotificationEventArgs>(GetPullDataChangeNotificationQueueCapacity);
+            _dataChangeNotificationEnqueuer.Overflow += DataChangeNotificationEnqueuerOnOverflow;
+            _dataChangeNotificationEnqueuer.OverflowClearing += DataChangeNotificationEnqueuerOnOverflowClearing;
+            _eventNotificationEnqueuer = new Enqueuer<EasyUAEventNotificationEventArgs>(GetPullEventNotificationQueueCapacity);
+            _eventNotificationEnqueuer.Overflow += EventNotificationEnqueuerOnOverflow;
+            _eventNotificationEnqueuer.OverflowClearing += EventNotificationEnqueuerOnOverflowClearing;
+            _serverConditionChangedEnqueuer = new Enqueuer<EasyUAServerConditionChangedEventArgs>(GetPullServerConditionChangedQueueCapacity);
+            _serverConditionChangedEnqueuer.Overflow += ServerConditionChangedEnqueuerOnOverflow;
+            _serverConditionChangedEnqueuer.OverflowClearing += ServerConditionChangedEnqueuerOnOverflowClearing;
+            baseClient.DataChangeNotification += BaseClientOnDataChangeNotification;
+            baseClient.EventNotification += BaseClientOnEventNotification;
+            baseClient.ServerConditionChanged += BaseClientOnServerConditionChanged;
         }
 
         #endregion // Constructors
