@@ -120,7 +120,7 @@ public sealed class EasyUASubscriptionChangeArguments: HandleArguments,
         get
         {
             BL.Diagnostics.Contracts.ContractUtils.EnsuresNotNullResult<UAMonitoringParameters>();
-            return default(UAMonitoringParameters);
+            return new UAMonitoringParameters();
         }
     }
 
@@ -130,7 +130,7 @@ public sealed class EasyUASubscriptionChangeArguments: HandleArguments,
         get
         {
             BL.Diagnostics.Contracts.ContractUtils.EnsuresNotNullResult<UASubscriptionParameters>();
-            return default(UASubscriptionParameters);
+            return new UASubscriptionParameters();
         }
     }
 
