@@ -110,14 +110,14 @@ namespace BriviNex.EasyOpc.UA
         public static UAMonitoringParameters CreateMonitoringParameters()
         {
             ContractUtils.EnsuresNotNullResult<UAMonitoringParameters>();
-            return default(UAMonitoringParameters);
+            return new UAMonitoringParameters();
         }
 
         [NotNull]
         public static UASubscriptionParameters CreateSubscriptionParameters()
         {
             ContractUtils.EnsuresNotNullResult<UASubscriptionParameters>();
-            return default(UASubscriptionParameters);
+            return new UASubscriptionParameters();
         }
 
         #endregion
