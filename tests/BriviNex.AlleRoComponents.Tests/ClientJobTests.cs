@@ -5,7 +5,9 @@ using BriviNex.EasyOpc.UA;
 using BriviNex.BaseLib.OperationModel;
 using BriviNex.EasyOpc.UA.AddressSpace;
 using BriviNex.EasyOpc.UA.Discovery;
+using BriviNex.EasyOpc.UA.Engine;
 using BriviNex.EasyOpc.UA.OperationModel;
+using BriviNex.EasyOpc.UA.Toolkit.Client;
 using Xunit;
 
 namespace BriviNex.AlleRoComponents.Tests
@@ -124,6 +126,55 @@ namespace BriviNex.AlleRoComponents.Tests
 			UADiscoveryElementCollection elements = Client.DiscoverLocalEndpoints(_fixture.Server.EndpointUrl);
 
 			Assert.Contains(elements, element => element.DiscoveryUriString == _fixture.Server.EndpointUrl);
+		}
+
+		[Fact]
+		public void ForceClosureDisposesSessionsOnceTheEngineLockIsFree()
+		{
+			using (var engine = new ProbingEngine())
+			{
+				engine.RequestSmartSession(Endpoint, engine.ClientAdaptableParameters, null, false);
+
+				engine.ForceClosure();
+
+				// A dispose-time callback that takes the engine lock on another thread gets it.
+				Assert.True(engine.LockFreeAtDispose);
+			}
+		}
+
+		private sealed class ProbingEngine : UASmartClientEngine
+		{
+			public bool LockFreeAtDispose;
+
+			private readonly UASmartClientEngineParameters _engineParameters = new UASmartClientEngineParameters();
+
+			public override UAClientEngineParameters ClientEngineParameters => _engineParameters;
+
+			protected override UASmartClientSession NewSmartSession(UASmartClientSessionKey smartClientSessionKey)
+				=> new ProbingSession(this, smartClientSessionKey);
+
+			private sealed class ProbingSession : UASmartClientSession
+			{
+				private readonly ProbingEngine _engine;
+
+				public ProbingSession(ProbingEngine engine, UASmartClientSessionKey key) : base(engine.ServiceProvider, key)
+					=> _engine = engine;
+
+				protected override void Dispose(bool disposing)
+				{
+					var other = new Thread(() =>
+					{
+						if (Monitor.TryEnter(_engine.SmartSerialize, 2000))
+						{
+							_engine.LockFreeAtDispose = true;
+							Monitor.Exit(_engine.SmartSerialize);
+						}
+					});
+					other.Start();
+					other.Join();
+					base.Dispose(disposing);
+				}
+			}
 		}
 	}
 }

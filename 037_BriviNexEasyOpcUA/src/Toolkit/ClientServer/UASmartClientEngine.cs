@@ -95,12 +95,9 @@ namespace BriviNex.EasyOpc.UA.Toolkit.ClientServer
             // The effect of this method is the same as calling "RemoveAndDisposeUnusedSessions" with a predicate that is "true"
             // for any smart session, waiting infinitely.
 
-            lock (Serialize)
-            {
-                // Every session with a zero usage count matches, and the call waits as long as
-                // needed. Sessions still counted as in use are left open, even here.
-                RemoveAndDisposeUnusedSessions(_ => true, Timeout.Infinite);
-            }
+            // Every session with a zero usage count matches, and the call waits as long as
+            // needed. Sessions still counted as in use are left open, even here.
+            RemoveAndDisposeUnusedSessions(_ => true, Timeout.Infinite);
         }
 
         /// <summary>Gets a browsable representation of the stack session instantiated for the provided parameters.</summary>

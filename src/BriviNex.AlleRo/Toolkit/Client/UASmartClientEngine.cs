@@ -238,13 +238,10 @@ internal class UASmartClientEngine : UAClientEngine
     /// </remarks>
     public void ForceClosure()
     {
-        lock (SmartSerialize)
-        {
-            // Passing a null selector removes and disposes every unused session, ignoring hold and
-            // dormancy. A timeout of -1 waits without limit, which is reentrant here because the
-            // monitor is already held.
-            DisconnectOrRemoveAndDisposeUnusedSessions(null, -1);
-        }
+        // Passing a null selector removes and disposes every unused session, ignoring hold and
+        // dormancy. A timeout of -1 waits without limit for SmartSerialize, which the method takes
+        // itself and releases before it disposes the sessions.
+        DisconnectOrRemoveAndDisposeUnusedSessions(null, -1);
     }
 
     /// <summary>
