@@ -37,7 +37,7 @@ Designable]
 [ClassInterface(ClassInterfaceType.None)]
 [ComSourceInterfaces(typeof(ComTypes.DEasyUAClientManagementEvents))]
 [ComDefaultInterface(typeof(ComTypes._EasyUAClientManagement))]
-[Guid("4F0F5C25-2E2B-406F-9526-75F35F90C87F")]
+[Guid("1C412549-B3D4-498C-92CB-17030BFCE5F3")]
 [ComVisible(true)]
 // ReSharper disable once RedundantExtendsListEntry
 public sealed class EasyUAClientManagement : Widget, ComTypes._EasyUAClientManagement,
