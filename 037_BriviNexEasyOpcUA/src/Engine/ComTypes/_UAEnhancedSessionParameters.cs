@@ -16,7 +16,7 @@ namespace BriviNex.EasyOpc.UA.Engine.ComTypes
     [Description("Contains parameters that influence the behavior of the component on the enhanced session level.")]
     [Guid("2EAA2DB0-9563-4509-8E3B-42DD933A6B59")]
     [InterfaceKind(ComInterfaceKind.Class)]
-    [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
+    [InterfaceType(ComInterfaceType.InterfaceIsDual)]
     [MembersFrom(typeof(_UAClientSessionParameters))]
     // ReSharper disable once ArrangeNamespaceBody
     public interface _UAEnhancedSessionParameters
