@@ -154,6 +154,23 @@ namespace BriviNex.EasyOpcForms.Tests
 			}
 		}
 
+		[Fact]
+		public void TheManifestTabShowsItsMessageOverTheManifestWhenThereIsNoManifest()
+		{
+			UiThread.Run(() =>
+			{
+				using var form = new Form { Size = new System.Drawing.Size(700, 450) };
+				var control = new UAManageApplicationManifestControl { Dock = DockStyle.Fill };
+				form.Controls.Add(control);
+				form.Show();
+				control.SetControlValue(null);
+				var overlay = control.Controls.Cast<Control>().Single(c => c.Name == "overlayMessageLabel");
+				Assert.True(overlay.Visible);
+				Assert.Same(overlay, control.GetChildAtPoint(new System.Drawing.Point(overlay.Left + 10, overlay.Top + 10)));
+				form.Close();
+			});
+		}
+
 		// Under Mono the open file dialog is a form: type the file name and choose Open.
 		private static void ChooseFile(string path) =>
 			UiThread.WhenFormOpens(d => d.Text == "Import PKI Certificate", d =>

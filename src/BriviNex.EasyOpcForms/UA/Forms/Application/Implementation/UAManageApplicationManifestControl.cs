@@ -210,8 +210,8 @@ namespace BriviNex.EasyOpc.UA.Forms.Application.Implementation
             // 
             this.AutoScaleDimensions = new SizeF(6F, 13F);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.Controls.Add(this.applicationManifestControl1);
             this.Controls.Add(this.overlayMessageLabel);
+            this.Controls.Add(this.applicationManifestControl1);
             this.Controls.Add(this.panel1);
             this.Controls.Add(this.label1);
             this.Name = "UAManageApplicationManifestControl";
