@@ -404,6 +404,10 @@ public class EnqueuingEasyDAClient : DelegatingEasyDAClient, IEasyDAClientEnqueu
     {
         ContractUtils.RequiresNotNull(baseClient, "baseClient");
 
+        _itemChangedEnqueuer = new Enqueuer<EasyDAItemChangedEventArgs>(GetItemChangedQueueCapacity);
+        _itemChangedEnqueuer.Overflow += ItemChangedEnqueuerOnOverflow;
+        _itemChangedEnqueuer.OverflowClearing += ItemChangedEnqueuerOnOverflowClearing;
+        baseClient.ItemChanged += BaseClientOnItemChanged;
     }
 
     #endregion
@@ -471,7 +475,7 @@ public class EnqueuingEasyDAClient : DelegatingEasyDAClient, IEasyDAClientEnqueu
     {
         ContractUtils.RequiresNotNull(sender, "sender");
         ContractUtils.RequiresNotNull(itemChangedEventArgs, "itemChangedEventArgs");
-
+        _itemChangedEnqueuer.Push(itemChangedEventArgs);
     }
     #endregion
 

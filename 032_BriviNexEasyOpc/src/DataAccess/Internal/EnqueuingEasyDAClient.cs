@@ -40,6 +40,11 @@ namespace BriviNex.EasyOpc.DataAccess.Internal
         {
             // The check runs after the base constructor has taken the client.
             ContractUtils.RequiresNotNull(baseClient, nameof(baseClient));
+
+            _itemChangedEnqueuer = new Enqueuer<EasyDAItemChangedEventArgs>(() => PullItemChangedQueueCapacity);
+            _itemChangedEnqueuer.Overflow += ItemChangedEnqueuerOnOverflow;
+            _itemChangedEnqueuer.OverflowClearing += ItemChangedEnqueuerOnOverflowClearing;
+            baseClient.ItemChanged += BaseClientOnItemChanged;
         }
 
         /// <summary>
@@ -89,12 +94,13 @@ namespace BriviNex.EasyOpc.DataAccess.Internal
         }
 
         /// <summary>
-        /// Only the arguments are checked; the event is not added to the queue here.
+        /// The arguments are checked, and the event is added to the queue that the pull methods read.
         /// </summary>
         private void BaseClientOnItemChanged([NotNull] object sender, [NotNull] EasyDAItemChangedEventArgs itemChangedEventArgs)
         {
             ContractUtils.RequiresNotNull(sender, nameof(sender));
             ContractUtils.RequiresNotNull(itemChangedEventArgs, nameof(itemChangedEventArgs));
+            _itemChangedEnqueuer.Push(itemChangedEventArgs);
         }
 
         /// <summary>
