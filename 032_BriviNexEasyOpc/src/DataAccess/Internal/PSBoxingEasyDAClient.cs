@@ -29,6 +29,8 @@ namespace BriviNex.EasyOpc.DataAccess.Internal
             : base(baseClient)
         {
             ContractUtils.RequiresNotNull(baseClient, nameof(baseClient));
+
+            _supportedTechnologies = baseClient.SupportedTechnologies;
         }
 
         #endregion
