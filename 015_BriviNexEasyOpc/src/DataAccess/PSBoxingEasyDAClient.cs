@@ -15,6 +15,20 @@ namespace BriviNex.EasyOpc.DataAccess
     [InheritTesters(false)]
     internal class PSBoxingEasyDAClient : DelegatingEasyDAClient
     {
+        #region Construction
+
+        /// <summary>
+        /// Wraps the given client and takes the technologies it supports, which decide whether boxing is done.
+        /// </summary>
+        /// <param name="baseClient">The client to pass the calls on to.</param>
+        public PSBoxingEasyDAClient(IEasyDAClient baseClient)
+            : base(baseClient)
+        {
+            _supportedTechnologies = baseClient.SupportedTechnologies;
+        }
+
+        #endregion
+
         #region Overrides of DelegatingEasyDAClient
 
         /// <summary>

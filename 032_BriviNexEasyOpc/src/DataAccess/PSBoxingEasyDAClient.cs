@@ -25,6 +25,8 @@ namespace BriviNex.EasyOpc.DataAccess
         {
             // The null check runs only after the base constructor has already received baseClient.
             BriviNex.BaseLib.Diagnostics.Contracts.ContractUtils.RequiresNotNull(baseClient, "baseClient");
+
+            this._supportedTechnologies = baseClient.SupportedTechnologies;
         }
 
         [SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "0")]
