@@ -96,7 +96,12 @@ namespace BriviNex.EasyOpc.Implementations.Service.DataAccess
                 // may pass its value on as a required binding without checking it.
                 ContractUtils.EnsuresNotNullResult<Binding>();
 
-                return default(Binding);
+                return new NetHttpBinding(BasicHttpSecurityMode.None, true)
+                {
+                    MaxReceivedMessageSize = Int32.MaxValue,
+                    MessageEncoding = NetHttpMessageEncoding.Binary,
+                    WebSocketSettings = { TransportUsage = WebSocketTransportUsage.Never },
+                };
             }
         }
 
