@@ -84,12 +84,12 @@ namespace BriviNex.EasyOpc.UA
                     return string.Empty;
                 }
 
-                // A non-null node id is rebuilt from its namespace URI string and its identifier
-                // object through the (string, object) constructor.
+                // A non-null node id is rebuilt from its namespace index, its namespace URI string and
+                // its identifier object through the (int, string, object) constructor.
                 if (!valueAsType.IsNull)
                 {
-                    ConstructorInfo constructorInfo = typeof(UANodeId).GetConstructor(new[] { typeof(string), typeof(object) });
-                    return new InstanceDescriptor(constructorInfo, new object[] { valueAsType.NamespaceUriString, valueAsType.Identifier });
+                    ConstructorInfo constructorInfo = typeof(UANodeId).GetConstructor(new[] { typeof(int), typeof(string), typeof(object) });
+                    return new InstanceDescriptor(constructorInfo, new object[] { valueAsType.NamespaceIndex, valueAsType.NamespaceUriString, valueAsType.Identifier });
                 }
 
                 // A null node id is rebuilt through the parameterless constructor.

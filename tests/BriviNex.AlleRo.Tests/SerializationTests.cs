@@ -1,7 +1,10 @@
+using System.ComponentModel;
+using System.ComponentModel.Design.Serialization;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Xml.Serialization;
 using BriviNex.EasyOpc.UA;
+using BriviNex.EasyOpc.UA.AddressSpace;
 using BriviNex.EasyOpc.UA.Connectivity;
 using BriviNex.EasyOpc.UA.Discovery;
 using BriviNex.EasyOpc.UA.Filtering;
@@ -54,6 +57,16 @@ namespace BriviNex.AlleRo.Tests
 
 			Assert.Equal(element, RoundTrip(element));
 			Assert.Equal(element, XmlRoundTrip(element));
+		}
+
+		[Fact]
+		public void ANodeIdWithOnlyANamespaceIndexKeepsItInTheDesignerConstructorCall()
+		{
+			var nodeId = new UANodeId(2, "Boiler.Temperature");
+
+			var descriptor = (InstanceDescriptor)TypeDescriptor.GetConverter(nodeId).ConvertTo(nodeId, typeof(InstanceDescriptor));
+
+			Assert.Equal(nodeId, descriptor.Invoke());
 		}
 
 		private static T RoundTrip<T>(T value)

@@ -66,13 +66,13 @@ namespace BriviNex.EasyOpc.UA.AddressSpace.Internal
                     return string.Empty;
                 }
 
-                // A non-null node id is written through the (string, object) constructor with its
-                // namespace URI string and identifier, so both parts survive reloading.
+                // A non-null node id is written through the (int, string, object) constructor with its
+                // namespace index, namespace URI string and identifier, so all parts survive reloading.
                 if (!uaNodeIdValue!.IsNull)
                 {
-                    var constructorInfo = typeof(UANodeId).GetConstructor(new Type[] { typeof(string), typeof(object) })!;
+                    var constructorInfo = typeof(UANodeId).GetConstructor(new Type[] { typeof(int), typeof(string), typeof(object) })!;
                     return new System.ComponentModel.Design.Serialization.InstanceDescriptor(constructorInfo,
-                        new object?[] { uaNodeIdValue.NamespaceUriString, uaNodeIdValue.Identifier });
+                        new object?[] { uaNodeIdValue.NamespaceIndex, uaNodeIdValue.NamespaceUriString, uaNodeIdValue.Identifier });
                 }
 
                 // A null node id is written as a parameterless constructor call, which gives a
