@@ -1,8 +1,10 @@
+using System;
 using System.ComponentModel;
 using System.ComponentModel.Design.Serialization;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Xml.Serialization;
+using BriviNex.BaseLib.Data;
 using BriviNex.EasyOpc.UA;
 using BriviNex.EasyOpc.UA.AddressSpace;
 using BriviNex.EasyOpc.UA.Connectivity;
@@ -67,6 +69,16 @@ namespace BriviNex.AlleRo.Tests
 			var descriptor = (InstanceDescriptor)TypeDescriptor.GetConverter(nodeId).ConvertTo(nodeId, typeof(InstanceDescriptor));
 
 			Assert.Equal(nodeId, descriptor.Invoke());
+		}
+
+		[Fact]
+		public void SubscribeArgumentsAssignedAnExceptionReportAnErrorStatus()
+		{
+			var arguments = new UAAttributePointSubscribeArguments();
+
+			arguments.Assign(new InvalidOperationException("The subscription failed."));
+
+			Assert.Equal(StatusInfo.Error, arguments.StatusInfo);
 		}
 
 		private static T RoundTrip<T>(T value)

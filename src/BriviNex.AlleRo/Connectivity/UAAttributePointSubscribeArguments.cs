@@ -343,9 +343,9 @@ namespace BriviNex.EasyOpc.UA.Connectivity
             // changes.
             exception.RequiresNotNull(nameof(exception));
             base.Assign(exception);
-            // Resets StatusInfo to its zero value, which is also the default declared on the
-            // property, so it does not keep the outcome of a previous assignment.
-            StatusInfo = 0;
+            // Sets StatusInfo to Error, as a notification that carries an exception reports it, so
+            // it does not keep the outcome of a previous assignment.
+            StatusInfo = StatusInfo.Error;
             // Runs after the base assignment so that, once an exception has been assigned,
             // AttributeData holds its default rather than data from an earlier successful
             // notification.
