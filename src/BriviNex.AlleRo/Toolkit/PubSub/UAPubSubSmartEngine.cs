@@ -175,18 +175,17 @@ public class UAPubSubSmartEngine : UAPubSubEngine
         // and the key is needed afterwards to remove the entry.
         UAPubSubSmartConnectionKey key = smartConnection.SmartConnectionKey;
         
-        // Decrement the usage count
-        int usageCount = --smartConnection.UsageCount;
-
-        // If still in use, return
-        if (usageCount != 0) return;
-
-        // Otherwise, remove it and destroy it
         lock (_smartConnectionDictionary)
         {
-            // Removal and destruction happen under the same lock that RequestSmartConnection
-            // takes, so a concurrent request cannot get this connection while it is being torn
-            // down.
+            // Decrement the usage count
+            int usageCount = --smartConnection.UsageCount;
+
+            // If still in use, return
+            if (usageCount != 0) return;
+
+            // Otherwise, remove it and destroy it. The count, removal and destruction happen under
+            // the same lock that RequestSmartConnection takes, so a concurrent request cannot get
+            // this connection while it is being torn down.
             _smartConnectionDictionary.RemoveExisting(key);
             DestroySmartConnection(smartConnection);
         }
