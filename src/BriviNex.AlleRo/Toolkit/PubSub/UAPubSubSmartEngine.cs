@@ -204,16 +204,16 @@ public class UAPubSubSmartEngine : UAPubSubEngine
 
         UAPubSubSmartResolverKey key = smartResolver.SmartResolverKey;
 
-        // Decrement the usage count
-        int usageCount = --smartResolver.UsageCount;
-
-        // If still in use, return
-        if (usageCount != 0) return;
-
-        // Otherwise, remove it and destroy it
         lock (_smartResolverDictionary)
         {
-            // Removal and destruction happen under the same lock that RequestSmartResolver takes.
+            // Decrement the usage count
+            int usageCount = --smartResolver.UsageCount;
+
+            // If still in use, return
+            if (usageCount != 0) return;
+
+            // Otherwise, remove it and destroy it. The count, removal and destruction happen under
+            // the same lock that RequestSmartResolver takes.
             _smartResolverDictionary.RemoveExisting(key);
             DestroySmartResolver(smartResolver);
         }
