@@ -159,11 +159,12 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub
 
             // The group is torn down only when its last user releases it. Any further release
             // after that drives the count negative and is not caught here.
-            if (--smartReaderGroup.UsageCount == 0)
+            // The count is changed, the entry removed and the group torn down under the same lock
+            // that RequestSmartReaderGroup takes, so a concurrent request cannot get a group that
+            // is being torn down.
+            lock (_smartReaderGroupDictionary)
             {
-                // The entry is removed and the group torn down under the same lock, so a
-                // concurrent request cannot find a group that is half torn down.
-                lock (_smartReaderGroupDictionary)
+                if (--smartReaderGroup.UsageCount == 0)
                 {
                     _smartReaderGroupDictionary.RemoveExisting(smartReaderGroupKey);
                     DestroySmartReaderGroup(smartReaderGroup);
