@@ -252,17 +252,16 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub
             Always.Requires(smartDataSetReader.SmartReaderGroup == this, nameof(smartDataSetReader) + "." + nameof(UAPubSubSmartDataSetReader.SmartReaderGroup));
 
             var key = smartDataSetReader.SmartDataSetReaderKey;
-            // UsageCount is decremented before any lock is taken, so the decrement is not guarded
-            // by the dictionary lock. The reader is only removed and torn down when the count
-            // reaches exactly zero. Releasing a reader more times than it was requested drives the
-            // count below zero, and it is then never removed.
-            if (--smartDataSetReader.UsageCount != 0)
-                return;
-
             lock (_smartDataSetReaderDictionary)
             {
-                // Removal and teardown both happen under the lock, so a concurrent request cannot
-                // find the key halfway through removal.
+                // The reader is only removed and torn down when the count reaches exactly zero.
+                // Releasing a reader more times than it was requested drives the count below
+                // zero, and it is then never removed.
+                if (--smartDataSetReader.UsageCount != 0)
+                    return;
+
+                // The decrement, removal and teardown all happen under the lock, so a concurrent
+                // request cannot get the reader while it is being torn down.
                 _smartDataSetReaderDictionary.RemoveExisting(key);
                 DestroySmartDataSetReader(smartDataSetReader);
             }
@@ -288,12 +287,10 @@ namespace BriviNex.EasyOpc.UA.Toolkit.PubSub
 
                     _smartDataSetReaderDictionary.AddNew(smartDataSetReaderKey, smartDataSetReader);
                 }
+                // The usage count is incremented under the same lock as the lookup, so a
+                // concurrent release of the same key cannot tear the reader down in between.
+                smartDataSetReader.UsageCount++;
             }
-            // The usage count is incremented after the lock is released. In that gap, a concurrent
-            // release of the same key can see the count reach zero and tear the reader down, and
-            // this call would still hand it out. Any change to locking must cover both the lookup
-            // and this increment.
-            smartDataSetReader.UsageCount++;
 
             return smartDataSetReader;
         }
