@@ -51,6 +51,9 @@ namespace BriviNex.EasyOpc.UA.Toolkit
             // The descriptor is set only here, because its setter is private. The session
             // therefore keeps, for its whole life, the identity it was created and matched under.
             this.SmartSessionDescriptor = smartSessionDescriptor;
+            // The templates start as defaults, so a subscription can be requested before they are assigned.
+            this.ClientMonitoredItemParameters = new UAClientMonitoredItemParameters();
+            this.ClientSubscriptionParameters = new UAClientSubscriptionParameters();
         }
 
         #endregion
