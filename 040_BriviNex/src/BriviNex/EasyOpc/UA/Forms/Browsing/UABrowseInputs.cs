@@ -13,12 +13,12 @@ namespace BriviNex.EasyOpc.UA.Forms.Browsing
     #region ComVisible interface
 
     /// <summary>
-    /// The interface and the class share one GUID.
+    /// The COM interface of UABrowseInputs; it has its own interface ID, apart from the class ID.
     /// </summary>
     [ComVisible(true)]
     [CLSCompliant(true)]
     [Designable]
-    [Guid("1F58092E-A5D1-410E-9CD8-3071934FE9C4")]
+    [Guid("8DEC0ADC-E183-47BD-BB3D-EA22ADA30341")]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     [SuppressMessage("Microsoft.Design", "CA1037:TypeNamesShouldNotMatchNamespaces")]
     [SuppressMessage("Microsoft.Design", "CA1030:UseEventsWhereAppropriate")]
