@@ -1,3 +1,5 @@
+using System.IO;
+using System.Xml.Serialization;
 using BriviNex.EasyOpc.UA.Engine;
 using Xunit;
 
@@ -21,6 +23,17 @@ namespace BriviNex.ServerOpcUA.Tests
 			Assert.Equal(EasyUAServerInstanceParameters.DefaultMinimumSamplingInterval, instanceParameters.MinimumSamplingInterval);
 			Assert.Equal(EasyUAServerInstanceParameters.DefaultParallelPolling, instanceParameters.ParallelPolling);
 			Assert.False(instanceParameters.RestrictDiagnosticsVisibility);
+		}
+
+		[Fact]
+		public void XmlRoundTripKeepsTheLocalSettings()
+		{
+			var original = new EasyUAServerInstanceParameters { MinimumSamplingInterval = 2000, ParallelPolling = false, RestrictDiagnosticsVisibility = true };
+			var serializer = new XmlSerializer(typeof(EasyUAServerInstanceParameters));
+			var writer = new StringWriter();
+			serializer.Serialize(writer, original);
+
+			Assert.Equal(original, serializer.Deserialize(new StringReader(writer.ToString())));
 		}
 	}
 }

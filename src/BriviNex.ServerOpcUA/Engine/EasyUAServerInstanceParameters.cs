@@ -371,9 +371,14 @@ public sealed partial class EasyUAServerInstanceParameters : ComponentParameters
 	[Throws(typeof(XmlException))]
 	protected override void ReadXmlElement(XmlReader reader)
 	{
-		// Only the base content is read. The three local settings are not taken from the XML
-		// element here, so after reading they keep their current values.
+		// The three local settings follow the base content, in the order WriteXmlElement writes
+		// them; an absent element (the writer omits default values) gives the default.
 		base.ReadXmlElement(reader);
+		MinimumSamplingInterval = reader.ReadElementContentAsIntWithDefault(nameof(MinimumSamplingInterval), XmlNs,
+			DefaultMinimumSamplingInterval);
+		ParallelPolling = reader.ReadElementContentAsBooleanWithDefault(nameof(ParallelPolling), XmlNs, DefaultParallelPolling);
+		RestrictDiagnosticsVisibility = reader.ReadElementContentAsBooleanWithDefault(nameof(RestrictDiagnosticsVisibility),
+			XmlNs, false);
 	}
 
 	/// <summary>
@@ -391,12 +396,28 @@ public sealed partial class EasyUAServerInstanceParameters : ComponentParameters
 	[Throws(typeof(InvalidOperationException))]
 	protected override void WriteXmlElement(XmlWriter writer)
 	{
-		// Only the base content is written. The three local settings do not appear in the XML,
-		// only in ISerializable data.
+		// The base content is written first, then the three local settings, each only when it
+		// differs from its default.
 		base.WriteXmlElement(writer);
+		writer.WriteElementStringAsIntWithDefault(nameof(MinimumSamplingInterval), XmlNs, MinimumSamplingInterval,
+			DefaultMinimumSamplingInterval);
+		writer.WriteElementStringAsBooleanWithDefault(nameof(ParallelPolling), XmlNs, ParallelPolling, DefaultParallelPolling);
+		writer.WriteElementStringAsBooleanWithDefault(nameof(RestrictDiagnosticsVisibility), XmlNs,
+			RestrictDiagnosticsVisibility, false);
 	}
 
 	#region Auxiliary methods
+
+	/// <summary>
+	/// Provides a C# serialization/deserialization using static XML namespace.
+	/// </summary>
+	[DebuggerBrowsable(DebuggerBrowsableState.Never)]
+	[NotNull]
+	private string XmlNs
+	{
+		[ThrowsNothing]
+		get => ObjectUtilities.DataContractStaticNamespace<EasyUAServerInstanceParameters>(this);
+	}
 
 	/// <summary>
 	/// Clones the object on which the method is called.
