@@ -60,6 +60,12 @@ public class IPDatagramReassembler
         (IPAddress sourceIPAddress, IPAddress destinationIPAddress, byte protocol, int identification) reassemblyBufferIdentifier,
         IpFragment fragment)
     {
+        // Discard the buffers of datagrams whose fragments did not all arrive within the reassembly timeout.
+        var utcNow = DateTime.UtcNow;
+        foreach (var staleIdentifier in _reassemblyBufferDictionary
+                     .Where(pair => utcNow - pair.Value.CreationTime > ReassemblyTimeout).Select(pair => pair.Key).ToList())
+            _reassemblyBufferDictionary.Remove(staleIdentifier);
+
         // Try to find the reassembly buffer, or create a new buffer if it does not exist.
         if (!_reassemblyBufferDictionary.TryGetValue(reassemblyBufferIdentifier, out var reassemblyBuffer))
         {
@@ -76,6 +82,11 @@ public class IPDatagramReassembler
 
         return datagram;
     }
+
+    /// <summary>
+    /// Time after which the buffer of a datagram that is still incomplete is discarded.
+    /// </summary>
+    private static readonly TimeSpan ReassemblyTimeout = TimeSpan.FromSeconds(60);
 
     /// <summary>
     /// Dictionary that maps reassembly buffer identifiers to reassembly buffers.

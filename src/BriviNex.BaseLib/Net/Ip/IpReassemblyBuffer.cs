@@ -91,6 +91,11 @@ internal class IpReassemblyBuffer
     } // ObjectInvariant
 
     /// <summary>
+    /// The time (UTC) when the buffer was created.
+    /// </summary>
+    public DateTime CreationTime { get; } = DateTime.UtcNow;
+
+    /// <summary>
     /// Buffer to be assembled.
     /// </summary>
     [CanBeNull]
