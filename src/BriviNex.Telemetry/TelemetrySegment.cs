@@ -193,12 +193,10 @@ namespace BriviNex.Telemetry
         {
             if (Monitoring)
             {
-                // Services are cleared on every start of monitoring, so sources added before a
-                // restart are not carried over. Only sources added after the subscription is made
-                // reach a service.
+                // Services are cleared on every start of monitoring. Subscribing sends the handler
+                // the sources already registered, so sources added before a start or restart reach
+                // a service too.
                 _telemetryServiceDictionary.Clear();
-                // Only sources announced after this line are seen; sources added earlier are not
-                // replayed here.
                 _activitySourceManager.ActivitySourcesAdded += ActivitySourceManager_ActivitySourcesAdded;
             }
             else
