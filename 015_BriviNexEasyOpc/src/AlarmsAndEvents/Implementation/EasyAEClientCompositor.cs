@@ -288,8 +288,7 @@ internal class EasyAEClientCompositor : InterfaceCompositorBase<IEasyAEClient>, 
 
     public EasyAENotificationEventArgs[] PullMultipleNotifications(int maximumCount, int millisecondsTimeout)
     {
-        // The maximumCount argument is not passed to the merger; only the timeout is.
-        return _notificationPullMerger.PullMultiple(millisecondsTimeout);
+        return _notificationPullMerger.PullMultiple(maximumCount, millisecondsTimeout);
     }
 
     [field: NonSerialized]
