@@ -1,6 +1,7 @@
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using BriviNex.EasyOpc.AlarmsAndEvents.Engine;
+using BriviNex.EasyOpc.AlarmsAndEvents.Graphs;
 using Xunit;
 
 namespace BriviNex.EasyOpcClassic.Tests
@@ -37,6 +38,16 @@ namespace BriviNex.EasyOpcClassic.Tests
 
 				Assert.Equal("Operator7", copy.Mode.AcknowledgerId);
 			}
+		}
+
+		[Fact]
+		public void AFailedBrowsePositionStaysFailedThroughABinaryRoundTrip()
+		{
+			var stream = new MemoryStream();
+			new BinaryFormatter().Serialize(stream, new AENodeTreePosition { BrowseException = new System.Exception("x") });
+			stream.Position = 0;
+
+			Assert.False(((AENodeTreePosition)new BinaryFormatter().Deserialize(stream)).BrowseSucceeded);
 		}
 	}
 }

@@ -70,6 +70,7 @@ public sealed class AENodeTreePosition : AENodeElement
         // The parent is read back under the same name that GetObjectData stores it, which restores
         // the whole ancestor chain recursively.
         ParentPosition = info.GetObject<AENodeTreePosition>(nameof(ParentPosition));
+        BrowseException = info.GetObject<Exception>(nameof(BrowseException));
     }
 
 
@@ -219,6 +220,7 @@ public sealed class AENodeTreePosition : AENodeElement
         base.GetObjectData(info, context);
         // Storing the parent serializes the full ancestor chain, not only this node.
         info.AddValue(nameof(ParentPosition), ParentPosition);
+        info.AddValue(nameof(BrowseException), BrowseException);
     }
 
     #endregion

@@ -86,8 +86,8 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Graphs
             : base(Check.PassThroughNonNull(info, nameof(info)), context)
         {
             // The parent is restored by name, which must match the key written in GetObjectData.
-            // BrowseException is not restored.
             ParentPosition = info.GetObject<AENodeTreePosition>("ParentPosition");
+            BrowseException = info.GetObject<Exception>("BrowseException");
         }
 #pragma warning restore HAA0302
 
@@ -220,8 +220,9 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Graphs
 
             base.GetObjectData(info, context);
             // The parent is serialized along with this node, so serializing one position writes
-            // its whole ancestor chain. BrowseException is not written.
+            // its whole ancestor chain.
             info.AddValue("ParentPosition", ParentPosition);
+            info.AddValue("BrowseException", BrowseException);
         }
 
         #endregion
