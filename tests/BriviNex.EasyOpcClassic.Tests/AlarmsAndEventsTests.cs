@@ -7,6 +7,7 @@ using BriviNex.EasyOpc.AlarmsAndEvents;
 using BriviNex.EasyOpc.AlarmsAndEvents.AddressSpace;
 using BriviNex.EasyOpc.AlarmsAndEvents.Diagnostics;
 using BriviNex.EasyOpc.AlarmsAndEvents.Internal;
+using BriviNex.EasyOpc.AlarmsAndEvents.NodeSpace;
 using BriviNex.EasyOpc.AlarmsAndEvents.OperationModel;
 using BriviNex.EasyOpc.Implementation.NetApi.AlarmsAndEvents;
 using Opc.StandIn;
@@ -192,6 +193,24 @@ namespace BriviNex.EasyOpcClassic.Tests
 				var exception = Record.Exception(() => ((EasyOpc.AlarmsAndEvents.ComTypes._EasyAEClient)client).BrowseNodes(
 					Servers.Ae("StandIn.AE.ComBrowse"), new AENodeDescriptor("Plant"), null));
 				LicensingTests.AssertLicensingRefusal(exception);
+			}
+		}
+
+		private sealed class BackEnd : IAEComponentBackEnd
+		{
+			public bool Disposed;
+			public IAEAreaBackEnd RootBackEnd => null;
+			public void Dispose() => Disposed = true;
+		}
+
+		[Fact]
+		public void DisposingACopiedServerComponentLeavesTheOriginalsBackEnd()
+		{
+			var backEnd = new BackEnd();
+			using (var original = new AEServerComponent { ComponentBackEnd = backEnd })
+			{
+				((AEServerComponent)original.Clone()).Dispose();
+				Assert.False(backEnd.Disposed);
 			}
 		}
 	}

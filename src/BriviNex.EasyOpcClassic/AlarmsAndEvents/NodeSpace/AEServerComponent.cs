@@ -57,11 +57,8 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.NodeSpace
         public AEServerComponent([NotNull] AEServerComponent serverComponent)
             : base(Diagnostics.Always.PassThroughNonNull(serverComponent, nameof(serverComponent)))
         {
-            // Assigned to the field directly, not through the property, so no change handler runs:
-            // nothing is disposed and the copied root gets no back end attached here.
-            _componentBackEnd = serverComponent.ComponentBackEnd;
-            // The root is cloned so the copy owns its own node tree; the back end is shared by
-            // reference, not copied, so both components then point at the same back end.
+            // The copy starts without a back end, because the source owns and disposes its back
+            // end; the root is cloned so the copy owns its own node tree.
             Root = serverComponent.Root.TypedClone();
         }
 
@@ -276,8 +273,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.NodeSpace
 
         private void OnComponentBackEndChange([CanBeNull] IAEComponentBackEnd oldValue)
         {
-            // The component owns its back end: replacing it disposes the old one, even when it was
-            // shared with a copy of this component.
+            // The component owns its back end: replacing it disposes the old one.
             if (oldValue != null)
                 oldValue.Dispose();
 
