@@ -48,6 +48,11 @@ namespace BriviNex.EasyOpcClassic.Tests
 			stream.Position = 0;
 
 			Assert.False(((AENodeTreePosition)new BinaryFormatter().Deserialize(stream)).BrowseSucceeded);
+
+			stream = new MemoryStream();
+			new BinaryFormatter().Serialize(stream, new BriviNex.EasyOpc.DataAccess.Graphs.DANodeTreePosition { BrowseException = new System.Exception("x") });
+			stream.Position = 0;
+			Assert.False(((BriviNex.EasyOpc.DataAccess.Graphs.DANodeTreePosition)new BinaryFormatter().Deserialize(stream)).BrowseSucceeded);
 		}
 	}
 }

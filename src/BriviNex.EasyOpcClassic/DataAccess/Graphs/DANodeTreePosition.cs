@@ -96,6 +96,7 @@ public sealed class DANodeTreePosition : DANodeElement
         : base(BriviNex.BaseLib.Diagnostics.Check.PassThroughNonNull(info, nameof(info)), context)
     {
         this.ParentPosition = info.GetObject<DANodeTreePosition>(nameof(this.ParentPosition));
+        this.BrowseException = info.GetObject<Exception>(nameof(this.BrowseException));
     }
 
     public static bool operator ==([CanBeNull] DANodeTreePosition left, [CanBeNull] DANodeTreePosition right)
@@ -180,6 +181,7 @@ public sealed class DANodeTreePosition : DANodeElement
         base.GetObjectData(info, context);
         // Serializes the whole ancestor chain, since each parent in turn writes its own parent.
         info.AddValue("ParentPosition", this.ParentPosition);
+        info.AddValue("BrowseException", this.BrowseException);
     }
 
     [NotNull]
