@@ -4,6 +4,7 @@ using System.Text;
 using BriviNex.BaseLib.Configuration.Abstract;
 using BriviNex.BaseLib.Configuration.Abstract.Internal;
 using BriviNex.BaseLib.OperationModel;
+using BriviNex.EasyOpc.UA.PubSub;
 using BriviNex.EasyOpc.UA.PubSub.Connectivity;
 using BriviNex.EasyOpc.UA.PubSub.InformationModel;
 using BriviNex.EasyOpc.UA.Sdk.PubSub;
@@ -14,8 +15,8 @@ using Xunit;
 
 namespace BriviNex.AlleRo.Tests
 {
-	// PubSub JSON parsing with a fixed message format, the part types of the PubSub connectivity, and the value
-	// equality of a publish-subscribe element.
+	// PubSub JSON parsing with a fixed message format, the part types of the PubSub connectivity, the value
+	// equality of a publish-subscribe element and writer key matching.
 	public class PubSubParsingAndConfigurationTests
 	{
 		[Fact]
@@ -69,6 +70,16 @@ namespace BriviNex.AlleRo.Tests
 			Assert.True(connection.RemoveWriterGroupData(new WriterGroupDataType { Name = "Group1" }));
 
 			Assert.Empty(connection.Data.WriterGroups);
+		}
+
+		[Fact]
+		public void AWriterKeyGivingOnlyANameMatchesNoWriterOfAnotherName()
+		{
+			var type = typeof(UACaptureHeader).Assembly.GetType("BriviNex.EasyOpc.UA.Toolkit.PubSub.Discovery.PubSubDataSetWriterKey");
+			var connection = new PubSubConnectionDataType();
+			object Key(ushort id, string name) => Activator.CreateInstance(type, connection, (object)1, "G", id, name);
+
+			Assert.False((bool)type.GetMethod("Match", new[] { type }).Invoke(Key(0, "a"), new[] { Key(5, "b") }));
 		}
 
 		private sealed class TestPubSubConnectivityCore : UAPubSubConnectivityCore

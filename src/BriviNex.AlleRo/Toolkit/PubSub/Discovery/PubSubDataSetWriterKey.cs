@@ -135,19 +135,18 @@ internal class PubSubDataSetWriterKey : PubSubPublisherKey
         // Optionally check DataSetWriterId and DataSetWriterName
         if (this.DataSetWriterId != 0)
         {
-            // A zero DataSetWriterId matches any writer, and then the name is not checked at all.
+            // A zero DataSetWriterId matches any writer ID.
             if (pubSubDataSetWriterKey.DataSetWriterId != this.DataSetWriterId)
             {
                 return false;
             }
-            // The name is checked only when a nonzero ID was given; with ID 0, a name set on this
-            // key is ignored.
-            if (!string.IsNullOrEmpty(this.DataSetWriterName))
+        }
+        // The name is checked whenever it is set on this key, with or without an ID.
+        if (!string.IsNullOrEmpty(this.DataSetWriterName))
+        {
+            if (pubSubDataSetWriterKey.DataSetWriterName != this.DataSetWriterName)
             {
-                if (pubSubDataSetWriterKey.DataSetWriterName != this.DataSetWriterName)
-                {
-                    return false;
-                }
+                return false;
             }
         }
 
