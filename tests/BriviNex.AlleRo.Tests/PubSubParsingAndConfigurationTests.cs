@@ -1,9 +1,12 @@
 using System;
 using System.Linq;
 using System.Text;
+using System.Threading;
 using BriviNex.BaseLib.Configuration.Abstract;
 using BriviNex.BaseLib.Configuration.Abstract.Internal;
 using BriviNex.BaseLib.OperationModel;
+using BriviNex.BaseLib.Threading;
+using BriviNex.BaseLib.Timing;
 using BriviNex.EasyOpc.UA.PubSub;
 using BriviNex.EasyOpc.UA.PubSub.Connectivity;
 using BriviNex.EasyOpc.UA.PubSub.InformationModel;
@@ -16,7 +19,7 @@ using Xunit;
 namespace BriviNex.AlleRo.Tests
 {
 	// PubSub JSON parsing with a fixed message format, the part types of the PubSub connectivity, the value
-	// equality of a publish-subscribe element and writer key matching.
+	// equality of a publish-subscribe element, writer key matching and publisher status timeouts.
 	public class PubSubParsingAndConfigurationTests
 	{
 		[Fact]
@@ -82,8 +85,36 @@ namespace BriviNex.AlleRo.Tests
 			Assert.False((bool)type.GetMethod("Match", new[] { type }).Invoke(Key(0, "a"), new[] { Key(5, "b") }));
 		}
 
+		[Fact]
+		public void EachCyclicStatusReschedulesThePublisherStatusTimeout()
+		{
+			var timing = new CountingTiming();
+			var type = typeof(UACaptureHeader).Assembly.GetType("BriviNex.EasyOpc.UA.Toolkit.PubSub.Discovery.PubSubDiscoveryAndMetaDataProvider");
+			var provider = Activator.CreateInstance(type, timing, DefaultSystemClock.Instance, new DataTypeSchemaHeader());
+			var connection = new PubSubConnectionDataType();
+			var now = DateTime.UtcNow;
+			for (var i = 0; i < 2; i++)
+				type.GetMethod("OnStatus").Invoke(provider, new object[] { 0L, DateTimeOffset.UtcNow, connection, (object)1, now,
+					true, PubSubState.Operational, now.AddSeconds(1), "Uadp" });
+
+			Assert.Equal(1, timing.Changes);
+		}
+
 		private sealed class TestPubSubConnectivityCore : UAPubSubConnectivityCore
 		{
+		}
+
+		// Hands out itself as a timer that never fires and counts the reschedules.
+		private sealed class CountingTiming : ITiming, ITimerAbstraction
+		{
+			public int Changes;
+			public ITimerAbstraction CreateTimer(TimerCallback callback, object state, long dueTime, long period) => this;
+			public long GetTickCount64() => 0;
+			public bool Change(long dueTime, long period) => ++Changes > 0;
+			public bool Dispose(WaitHandle notifyObject) => true;
+			public void Dispose()
+			{
+			}
 		}
 
 		// Callbacks of a subscriber configured for JSON with multiple network messages, accepting everything.

@@ -584,16 +584,12 @@ internal class PubSubDiscoveryAndMetaDataProvider : IDiscoveryProvider, IDiscove
                 if (_publisherStatusTimerRecordDictionary.TryGetValue(publisherKey, out timerRecord))
                 {
                     // Timer exists.
-                    // Change its waiting time only if the time was changed because making unnecessary change may produce unnecessary delay in execution.
-                    if (dueTime != timerRecord.DueTime)
+                    // The due time counts from now, so the timer is rescheduled on every report, even when the value is the same.
+                    // The stored due time changes only when rescheduling succeeded.
+                    if (timerRecord.Timer.SafeOnce(dueTime))
                     {
-                        // The stored due time changes only when rescheduling succeeded, so a
-                        // failed attempt is retried on the next report even with the same value.
-                        if (timerRecord.Timer.SafeOnce(dueTime))
-                        {
-                            var newTimerRecord = new TimerRecord(timerRecord.Timer, dueTime);
-                            _publisherStatusTimerRecordDictionary[publisherKey] = newTimerRecord;
-                        }
+                        var newTimerRecord = new TimerRecord(timerRecord.Timer, dueTime);
+                        _publisherStatusTimerRecordDictionary[publisherKey] = newTimerRecord;
                     }
                 }
                 else
