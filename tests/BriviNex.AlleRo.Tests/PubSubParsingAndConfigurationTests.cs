@@ -4,12 +4,14 @@ using System.Text;
 using System.Threading;
 using BriviNex.BaseLib.Configuration.Abstract;
 using BriviNex.BaseLib.Configuration.Abstract.Internal;
+using BriviNex.BaseLib.Graphs.Extensions;
 using BriviNex.BaseLib.OperationModel;
 using BriviNex.BaseLib.Threading;
 using BriviNex.BaseLib.Timing;
 using BriviNex.EasyOpc.UA.PubSub;
 using BriviNex.EasyOpc.UA.PubSub.Connectivity;
 using BriviNex.EasyOpc.UA.PubSub.InformationModel;
+using BriviNex.EasyOpc.UA.PubSub.Internal;
 using BriviNex.EasyOpc.UA.Sdk.PubSub;
 using BriviNex.EasyOpc.UA.Sdk.PubSub.Configuration;
 using BriviNex.EasyOpc.UA.Sdk.PubSub.Json;
@@ -19,7 +21,7 @@ using Xunit;
 namespace BriviNex.AlleRo.Tests
 {
 	// PubSub JSON parsing with a fixed message format, the part types of the PubSub connectivity, the value
-	// equality of a publish-subscribe element, writer key matching and publisher status timeouts.
+	// equality of a publish-subscribe element, writer key matching, publisher status timeouts and capture trees.
 	public class PubSubParsingAndConfigurationTests
 	{
 		[Fact]
@@ -73,6 +75,20 @@ namespace BriviNex.AlleRo.Tests
 			Assert.True(connection.RemoveWriterGroupData(new WriterGroupDataType { Name = "Group1" }));
 
 			Assert.Empty(connection.Data.WriterGroups);
+		}
+
+		[Fact]
+		public void CapturesOfOneGroupWithWritersInterleavedByNameShareOneGroupNode()
+		{
+			var aggregator = UACaptureHeaderAggregateAlgorithms.Instance.HierarchizeByObjectIds.CreateSequenceAggregator();
+			var publisherId = UAPublisherId.CreateUInt16(1);
+			aggregator.OnNext(new UACaptureHeader { PublisherId = publisherId, WriterGroupId = 1, DataSetWriterName = "a" });
+			aggregator.OnNext(new UACaptureHeader { PublisherId = publisherId, WriterGroupId = 2, DataSetWriterName = "b" });
+			aggregator.OnNext(new UACaptureHeader { PublisherId = publisherId, WriterGroupId = 1, DataSetWriterName = "c" });
+
+			var nodes = aggregator.GetAggregate(0).ToEnumerable().Where(node => node != null);
+
+			Assert.Equal(1, nodes.Count(node => Equals(node.Key, 1)));
 		}
 
 		[Fact]

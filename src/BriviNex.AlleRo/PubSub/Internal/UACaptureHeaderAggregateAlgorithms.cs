@@ -66,7 +66,7 @@ public class UACaptureHeaderAggregateAlgorithms : UAPubSubHeaderAggregateAlgorit
 
     /// <summary>
     /// The OrderBy steps are stable, so the last one applied is the primary key: pairs end up
-    /// ordered by writer name, then writer Id, then group, then publisher.
+    /// ordered by publisher, then group, then writer Id, then writer name.
     /// GroupedPathForestTraverser groups path elements by node key; equal prefixes must be adjacent
     /// for grouping to merge them.
     /// </summary>
@@ -76,10 +76,10 @@ public class UACaptureHeaderAggregateAlgorithms : UAPubSubHeaderAggregateAlgorit
         HierarchizeByObjectIds { get; } = new FunctionDefinedSequenceAggregateAlgorithm<UACaptureHeader, float,
             SortedDictionary<UACaptureHeader, TemporalSequenceStatisticsEntry>>(() => new OrderedDistinctInputStatisticsSequenceAggregator<UACaptureHeader>())
             // Hierarchize Publisher/WriterGroup/DataSetWriter stats, independently of origin object Ids
-            .MapAggregate(pairs => pairs.OrderBy(pair => pair.Key.PublisherId))
-            .MapAggregate(pairs => pairs.OrderBy(pair => pair.Key.WriterGroupId))
-            .MapAggregate(pairs => pairs.OrderBy(pair => pair.Key.DataSetWriterId))
             .MapAggregate(pairs => pairs.OrderBy(pair => pair.Key.DataSetWriterName))
+            .MapAggregate(pairs => pairs.OrderBy(pair => pair.Key.DataSetWriterId))
+            .MapAggregate(pairs => pairs.OrderBy(pair => pair.Key.WriterGroupId))
+            .MapAggregate(pairs => pairs.OrderBy(pair => pair.Key.PublisherId))
             .MapAggregate(pairs => new ForestTraverserCreatorForestTraversable<UACaptureHeaderStatisticsForestNode>(
                 () => new GroupedPathForestTraverser<UACaptureHeaderStatisticsForestNode>(
                     pairs.Select(pair => MakeObjectIdsPath(pair.Key, pair.Value)),
