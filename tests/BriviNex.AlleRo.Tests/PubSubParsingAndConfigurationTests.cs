@@ -92,6 +92,19 @@ namespace BriviNex.AlleRo.Tests
 		}
 
 		[Fact]
+		public void CapturesOfOneTransportWithOriginsInterleavedByAnotherShareOneTransportNode()
+		{
+			var aggregator = UACaptureHeaderAggregateAlgorithms.Instance.HierarchizeByOriginPath.CreateSequenceAggregator();
+			aggregator.OnNext(new UACaptureHeader { TransportMappingName = "Udp", Origin = "a" });
+			aggregator.OnNext(new UACaptureHeader { TransportMappingName = "Mqtt", Origin = "b" });
+			aggregator.OnNext(new UACaptureHeader { TransportMappingName = "Udp", Origin = "c" });
+
+			var nodes = aggregator.GetAggregate(0).ToEnumerable().Where(node => node != null);
+
+			Assert.Equal(1, nodes.Count(node => Equals(node.Key, "Udp")));
+		}
+
+		[Fact]
 		public void AWriterKeyGivingOnlyANameMatchesNoWriterOfAnotherName()
 		{
 			var type = typeof(UACaptureHeader).Assembly.GetType("BriviNex.EasyOpc.UA.Toolkit.PubSub.Discovery.PubSubDataSetWriterKey");

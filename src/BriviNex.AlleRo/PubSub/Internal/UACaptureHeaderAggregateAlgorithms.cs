@@ -88,7 +88,7 @@ public class UACaptureHeaderAggregateAlgorithms : UAPubSubHeaderAggregateAlgorit
             .MapAggregate(forestTraversable => forestTraversable.ToTreeTraversable(null));
 
     /// <summary>
-    /// Pairs end up ordered by origin first, then by transport mapping name, since the later stable
+    /// Pairs end up ordered by transport mapping name first, then by origin, since the later stable
     /// sort takes priority. Each element of TransportAndOriginPath becomes one level of the tree.
     /// </summary>
     [DisplayName2("Hierarchize By Origin Path")]
@@ -97,8 +97,8 @@ public class UACaptureHeaderAggregateAlgorithms : UAPubSubHeaderAggregateAlgorit
         HierarchizeByOriginPath { get; } = new FunctionDefinedSequenceAggregateAlgorithm<UACaptureHeader, float,
             SortedDictionary<UACaptureHeader, TemporalSequenceStatisticsEntry>>(() => new OrderedDistinctInputStatisticsSequenceAggregator<UACaptureHeader>())
             // Hierarchize origin object types stats
-            .MapAggregate(pairs => pairs.OrderBy(pair => pair.Key.TransportMappingName))
             .MapAggregate(pairs => pairs.OrderBy(pair => pair.Key.Origin, UAPubSubHeader.OriginComparer))
+            .MapAggregate(pairs => pairs.OrderBy(pair => pair.Key.TransportMappingName))
             .MapAggregate(pairs => new ForestTraverserCreatorForestTraversable<UACaptureHeaderStatisticsForestNode>(
                 () => new GroupedPathForestTraverser<UACaptureHeaderStatisticsForestNode>(
                     pairs.Select(pair => from element in pair.Key.TransportAndOriginPath
