@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading;
 using BriviNex.BaseLib.Instrumentation;
 using BriviNex.EasyOpc.UA;
+using BriviNex.EasyOpc.UA.Toolkit.ClientServer;
 using Xunit;
 
 namespace BriviNex.AlleRoComponents.Tests
@@ -43,6 +44,20 @@ namespace BriviNex.AlleRoComponents.Tests
 					entry = _fixture.LogEntries.FirstOrDefault(e => e.EventId == SessionConnectedEventId && e.Message.Contains(server.EndpointUrl));
 			}
 			Assert.NotNull(entry);
+		}
+
+		[Fact]
+		public void AStoreThatFailedToOpenOpensOnReopen()
+		{
+			string blocker = Path.GetTempFileName();
+			using (NetSdkPkiStore store = NetSdkPkiStore.Create(Path.Combine(blocker, "store")))
+			{
+				Assert.NotNull(store.OpenException);
+				File.Delete(blocker);
+				store.Reopen();
+				Assert.Null(store.OpenException);
+			}
+			Directory.Delete(blocker, true);
 		}
 	}
 }

@@ -393,12 +393,12 @@ internal class NetSdkPkiStore : PkiStore
         {
             if (_isOpen)
             {
-                // The error is cleared only inside the open branch, so a store that never opened
-                // keeps its failure.
                 _isOpen = false;
-                _openException = null;
                 _sdkCertificateStore.Close();
             }
+            // The error is cleared also for a store that never opened, so the next access tries
+            // the open again.
+            _openException = null;
         }
     }
 
