@@ -1,6 +1,9 @@
+using System.ComponentModel.Design;
 using BriviNex.BaseLib.OperationModel;
+using BriviNex.BaseLib.Security.Cryptography.PkiCertificates;
 using BriviNex.EasyOpc.UA;
 using BriviNex.EasyOpc.UA.Engine;
+using BriviNex.EasyOpc.UA.Interaction;
 using BriviNex.EasyOpc.UA.OperationModel;
 using Xunit;
 
@@ -44,5 +47,9 @@ namespace BriviNex.AlleRoComponents.Tests
 				policy.AllowUserAcceptCertificate = allowUserAccept;
 			}
 		}
+
+		[Fact]
+		public void WithNoInteractionTheDefaultAcceptanceIsTheAnswer() =>
+			Assert.True(NullEasyUAClientServerInteraction.Instance.AcceptCertificate(new ServiceContainer(), "", "", "", new PkiCertificate(), null, true, 0, null));
 	}
 }

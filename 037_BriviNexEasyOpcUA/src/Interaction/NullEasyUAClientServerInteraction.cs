@@ -83,7 +83,7 @@ public class NullEasyUAClientServerInteraction : IEasyUAClientServerInteraction
     /// Decides whether to accept an invalid certificate, without any interaction.
     /// </summary>
     /// <returns>
-    /// Always <c>false</c>; the certificate is not accepted.
+    /// The value of <paramref name="defaultAccept"/>.
     /// </returns>
     public bool AcceptCertificate(IServiceProvider serviceProvider, string caption, string endpointUriString,
         string validationErrorMessage, IPkiCertificate certificate, IPkiCommunicationStoreGroup pkiCommunicationStoreGroup,
@@ -96,9 +96,9 @@ public class NullEasyUAClientServerInteraction : IEasyUAClientServerInteraction
         Always.RequiresNotNull(caption, nameof(caption));
         Always.RequiresNotNull(validationErrorMessage, nameof(validationErrorMessage));
         Always.RequiresNotNull(certificate, nameof(certificate));
-        // Any invalid certificate is rejected here, even when defaultAccept is true and whatever
-        // the timeout; only the caller's own validation can let such a server through.
-        return false;
+        // The default acceptance is passed back unchanged, so whether the certificate is
+        // accepted rests wholly on the caller; the timeout is not used.
+        return defaultAccept;
     }
 
     #endregion

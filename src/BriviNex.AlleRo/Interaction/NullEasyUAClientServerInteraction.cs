@@ -59,7 +59,7 @@ public class NullEasyUAClientServerInteraction : IEasyUAClientServerInteraction
 		Always.RequiresNotNull(validationErrorMessage, nameof(validationErrorMessage));
 		Always.RequiresNotNull(certificate, nameof(certificate));
 
-		// No interaction possible - reject, regardless of default
-		return false;
+		// No interaction possible - return default
+		return defaultAccept;
 	}
 }
