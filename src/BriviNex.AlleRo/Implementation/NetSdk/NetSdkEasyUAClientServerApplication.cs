@@ -424,8 +424,8 @@ public sealed class NetSdkEasyUAClientServerApplication : AbstractEasyUAClientSe
     /// </summary>
     /// <param name="certificateSubId">Certificate SubId</param>
     /// <param name="certificateTypeId">Certificate type ID.</param>
-    /// <param name="newPrivateKeyPassword">If not <b>null</b>, the new password to protect the private key by.
-    /// If <b>null</b>, the private key gets stored unprotected.</param>
+    /// <param name="newPrivateKeyPassword">If not empty, the new password to protect the private key by.
+    /// If empty, the private key gets stored unprotected.</param>
     /// <returns><b>true</b> if the certificate/pack existed, <b>false</b> otherwise.</returns>
     /// <exception cref="ArgumentNullException">One or more required arguments are null.</exception>
     /// <exception cref="ObjectDisposedException">The object has been disposed.</exception>
@@ -437,8 +437,7 @@ public sealed class NetSdkEasyUAClientServerApplication : AbstractEasyUAClientSe
         UANodeId certificateTypeId, string newPrivateKeyPassword)
     {
         Always.RequiresNotNull(certificateSubId, nameof(certificateSubId));
-        // Although the documentation describes null as meaning "store unprotected", null is
-        // rejected here.
+        // An empty password, not null, stores the private key unprotected.
         Always.RequiresNotNull(newPrivateKeyPassword, nameof(newPrivateKeyPassword));
         Always.RequiresState<ObjectDisposedException>(!IsDisposed);
 
