@@ -6,7 +6,10 @@ using BriviNex.BaseLib.OperationModel;
 using BriviNex.EasyOpc.UA.AddressSpace;
 using BriviNex.EasyOpc.UA.Discovery;
 using BriviNex.EasyOpc.UA.Engine;
+using BriviNex.EasyOpc.UA.FileTransfer.Implementation;
+using BriviNex.EasyOpc.UA.Internal;
 using BriviNex.EasyOpc.UA.OperationModel;
+using BriviNex.EasyOpc.UA.Stack;
 using BriviNex.EasyOpc.UA.Toolkit.Client;
 using Xunit;
 
@@ -139,6 +142,37 @@ namespace BriviNex.AlleRoComponents.Tests
 
 				// A dispose-time callback that takes the engine lock on another thread gets it.
 				Assert.True(engine.LockFreeAtDispose);
+			}
+		}
+
+		[Fact]
+		public void FileTransferReadsUpToTheResponseLimitAndWritesUpToTheRequestLimit()
+		{
+			using var client = new SessionLimitsClient();
+			var sizeProvider = new UAClientReadWriteSizeProvider(client);
+
+			Assert.Equal(20000, sizeProvider.GetReadSize(Endpoint, null));
+			Assert.Equal(10000, sizeProvider.GetWriteSize(Endpoint, null));
+		}
+
+		// Its session takes requests of up to 10200 bytes and responses of up to 20200 bytes, in the binary encoding.
+		private sealed class SessionLimitsClient : ForwardingEasyUAClient, IUAClientStackAccess
+		{
+			public SessionLimitsClient() : base(EngineClient.Create()) { }
+
+			protected override object GetService(Type serviceType, bool isRequired)
+				=> serviceType == typeof(IUAClientStackAccess) ? this : base.GetService(serviceType, isRequired);
+
+			public UAStackSessionInfo GetSessionInfo(UAEndpointDescriptor endpointDescriptor) => new Limits();
+
+			private sealed class Limits : UAStackSessionInfo
+			{
+				public Limits()
+				{
+					MaximumRequestMessageSize = 10200;
+					MaximumResponseMessageSize = 20200;
+					TransportDataEncodingName = "Binary";
+				}
 			}
 		}
 

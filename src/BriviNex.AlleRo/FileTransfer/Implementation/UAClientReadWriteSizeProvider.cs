@@ -76,8 +76,8 @@ internal class UAClientReadWriteSizeProvider : IUAReadWriteSizeProvider
     private static long? GetSessionMaximumByteStringLength([CanBeNull] UAStackSessionInfo? stackSessionInfo, bool forWrite)
     {
         // Reading needs the data to fit into a response and writing needs it to fit into a
-        // request, which is the opposite of what the names of these two properties suggest.
-        var maximumMessageSize = forWrite ? stackSessionInfo?.MaximumResponseMessageSize : stackSessionInfo?.MaximumRequestMessageSize;
+        // request.
+        var maximumMessageSize = forWrite ? stackSessionInfo?.MaximumRequestMessageSize : stackSessionInfo?.MaximumResponseMessageSize;
         // A missing session, a missing value, zero or a negative value all mean the session
         // imposes no limit, so null is returned instead of a negative size.
         if (maximumMessageSize is not > 0)
