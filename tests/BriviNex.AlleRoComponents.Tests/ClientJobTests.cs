@@ -1,7 +1,9 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using BriviNex.EasyOpc.UA;
+using BriviNex.BaseLib.Net.Http;
 using BriviNex.BaseLib.OperationModel;
 using BriviNex.EasyOpc.UA.AddressSpace;
 using BriviNex.EasyOpc.UA.Discovery;
@@ -174,6 +176,19 @@ namespace BriviNex.AlleRoComponents.Tests
 					TransportDataEncodingName = "Binary";
 				}
 			}
+		}
+
+		[Fact]
+		public void AnHttpsChannelWithoutAValidationCallbackGetsTheEngineValidation()
+		{
+			using var engine = new ProbingEngine();
+			using var channel = new Opc.Ua.Bindings.HttpsTransportChannel(new Opc.Ua.EndpointDescription(), null, null, null);
+
+			engine.SetupSdkTransportChannelForHttpsValidation(new Opc.Ua.ApplicationConfiguration(), channel);
+
+			object client = channel.GetType().GetField("m_client", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(channel);
+			object handler = typeof(HttpMessageInvokerExtension).GetMethod("GetHandler").Invoke(null, new[] { client });
+			Assert.NotNull(handler.GetType().GetProperty("ServerCertificateCustomValidationCallback").GetValue(handler));
 		}
 
 		private sealed class ProbingEngine : UASmartClientEngine

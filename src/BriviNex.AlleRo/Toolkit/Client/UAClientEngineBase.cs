@@ -133,11 +133,9 @@ internal partial class UAClientEngineBase : UAClientServerEngine
             return;
         }
 
-        // The existing callback is captured before being replaced, so the wrapper can still
-        // consult it first; if there is none, nothing is installed.
+        // The existing callback, if any, is captured before being replaced, so the wrapper can
+        // still consult it first.
         var originalServerCertificateCustomValidationCallback = httpClientHandler.ServerCertificateCustomValidationCallback;
-        if (originalServerCertificateCustomValidationCallback == null)
-            return;
 
         httpClientHandler.ServerCertificateCustomValidationCallback = (httpRequestMessage, x509Certificate2, x509Chain, sslPolicyErrors) 
             => VerifyServerCertificate(httpRequestMessage, x509Certificate2, x509Chain, sslPolicyErrors, sdkApplicationConfiguration,
