@@ -1,9 +1,13 @@
+using System.Collections.Generic;
 using System.Linq;
+using BriviNex.BaseLib;
 using BriviNex.BaseLib.Runtime.Serialization;
 using BriviNex.EasyOpc.UA;
 using BriviNex.EasyOpc.UA.AddressSpace;
 using BriviNex.EasyOpc.UA.Navigation.Parsing;
+using BriviNex.EasyOpc.UA.Sdk.Utilities;
 using BriviNex.EasyOpc.UA.Security.Subject;
+using Opc.Ua;
 using Xunit;
 
 namespace BriviNex.AlleRo.Tests
@@ -57,6 +61,15 @@ namespace BriviNex.AlleRo.Tests
 
 			Assert.Equal(exception.Message, copy.Message);
 			Assert.Equal(exception.Source, copy.Source);
+		}
+
+		[Fact]
+		public void AReversibleJsonLocalizedTextIsAnObjectWithLocaleAndText()
+		{
+			var token = new Dictionary<string, object> { ["Locale"] = "en", ["Text"] = "Pump" };
+
+			Assert.Equal(Sign.Positive, JsonDecoderUtilities.IsScalar(token, BuiltInType.LocalizedText, false, false,
+				JsonEncodingType.Reversible, false, false, new BuiltInType[0], false));
 		}
 	}
 }

@@ -1002,14 +1002,14 @@ namespace BriviNex.EasyOpc.UA.Sdk.Utilities
 
             switch (jsonEncodingType)
             {
-                // Reversible writes localized text as a plain string. The other encodings write an
+                // NonReversible writes localized text as a plain string. The other encodings write an
                 // object with Locale and Text.
-                case JsonEncodingType.Reversible:
+                case JsonEncodingType.NonReversible:
                     return (token is string).ToSign();
 
                 case JsonEncodingType.Compact:
                 case JsonEncodingType.Verbose:
-                case JsonEncodingType.NonReversible:
+                case JsonEncodingType.Reversible:
                     var dictionary = token as Dictionary<string, object>;
                     if (dictionary == null)
                         return Sign.Negative;
