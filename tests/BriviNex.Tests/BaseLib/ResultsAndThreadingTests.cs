@@ -55,6 +55,19 @@ namespace BriviNex.Tests.BaseLib
 			Assert.Equal(security, copy);
 		}
 
+		[Fact]
+		public void An_IPv6_datagram_with_a_32_bit_identification_is_reassembled_from_its_fragments()
+		{
+			var reassembler = new BriviNex.BaseLib.Net.Ip.IPDatagramReassembler();
+			var address = System.Net.IPAddress.IPv6Loopback;
+
+			Assert.Null(reassembler.FragmentArrival(address, address, 0, unchecked((int)0x8badf00d), 1, new byte[] { 9 }, false));
+			var datagram = reassembler.FragmentArrival(address, address, 0, unchecked((int)0x8badf00d), 0, new byte[8], true);
+
+			Assert.Equal(9, datagram.Length);
+			Assert.Equal(9, datagram[8]);
+		}
+
 		public static class Speeds
 		{
 			public static int Slow => 1;

@@ -18,7 +18,7 @@ public class IPDatagramReassembler
     /// <param name="sourceIPAddress">The source IP address of the datagram.</param>
     /// <param name="destinationIPAddress">The destination IP address of the datagram.</param>
     /// <param name="protocol">The protocol field of the datagram.</param>
-    /// <param name="identification">The identification field of the datagram.</param>
+    /// <param name="identification">The identification field of the datagram: 16 bits for IPv4, 32 bits for IPv6.</param>
     /// <param name="fragmentOffset">Offset of this fragment, in 64-bit blocks, in the datagram.</param>
     /// <param name="fragmentData">Payload of this fragment.</param>
     /// <param name="moreFragments">Value determining whether or not there are more fragments</param>
@@ -33,7 +33,7 @@ public class IPDatagramReassembler
         // Argument checks
         BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(sourceIPAddress);
         BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(destinationIPAddress);
-        BriviNex.BaseLib.Diagnostics.Always.Requires<ArgumentOutOfRangeException>(identification >= 0 && identification <= 65535, nameof(identification));
+        BriviNex.BaseLib.Diagnostics.Always.Requires<ArgumentOutOfRangeException>(sourceIPAddress.AddressFamily != System.Net.Sockets.AddressFamily.InterNetwork || identification is >= 0 and <= 65535, nameof(identification));
         BriviNex.BaseLib.Diagnostics.Always.Requires<ArgumentOutOfRangeException>(fragmentOffset <= 8191, nameof(fragmentOffset));
         BriviNex.BaseLib.Diagnostics.Always.RequiresNotNull(fragmentData);
         BriviNex.BaseLib.Diagnostics.Always.Requires(fragmentData.Length != 0, "fragmentData.Length");
